@@ -1,0 +1,9 @@
+namespace AuditFileDLL
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    class Enums
+    {
+    }
+}

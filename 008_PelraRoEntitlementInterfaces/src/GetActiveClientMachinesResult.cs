@@ -1,0 +1,29 @@
+namespace PelraRo.Entitlement.Interfaces
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// EntitlementService.GetActiveClientMachines Result Code
+    /// </summary>
+    [DataContract(Namespace = Constants.SERVICE_NAMESPACE)]
+    public enum GetActiveClientMachinesResult
+    {
+        /// <summary>
+        /// None is the default value, so an unset result reads as None rather than Success.
+        /// </summary>
+        [EnumMember]
+        None,
+
+        [EnumMember]
+        UnknownRegistrationInfo,
+
+        [EnumMember] 
+        UnknownParentService,
+
+        [EnumMember] 
+        UnknownClientService,
+
+        [EnumMember]
+        Success
+    }
+}

@@ -1,0 +1,20 @@
+namespace ZalriRix.BusinessObjects.Payroll
+{
+    /// <summary>
+    /// Pay type definition linked to a system pay type.
+    /// </summary>
+    public class PayType
+    {
+        public int RecordNumber { get; set; }
+        public string TypeName { get; set; }
+        public string ShortName { get; set; }
+        public string AbbreviatedName { get; set; }
+        public int SystemPayType { get; set; }
+        /// <summary>
+        /// Flags the default pay type for its system pay type; this class does not check that only
+        /// one is set.
+        /// </summary>
+        public bool IsDefaultForSystempayType { get; set; }
+        public bool IsSubjectToTimeOffAccrual { get; set; }
+    }
+}

@@ -1,0 +1,96 @@
+using NorveTor.SQL;
+using System;
+
+namespace NorveTor.Database
+{
+	/// <summary>
+	/// This class is responsible for reading the information
+	/// for the ralvizo database, and the database that
+	/// the application is associated with.
+	/// </summary>
+	public class DatabaseInfo
+	{
+		/// <summary>
+		/// True if this is an archive, false otherwise
+		/// </summary>
+		public bool IsArchive = false;
+
+		/// <summary>
+		/// Provides access to the DatabaseName
+		/// </summary>
+		public string DatabaseName = string.Empty;
+
+		/// <summary>
+		/// True if the current user is a member of a role/admin
+		/// </summary>
+		public bool IsCurrentUserAdmin = false;
+
+		/// <summary>
+		/// Provides access to the Edition of the database
+		/// </summary>
+		public LocalizedVersion Edition = LocalizedVersion.UnitedStates;
+
+		/// <summary>
+		/// provides access to the version
+		/// </summary>
+		public NorveTor.SQL.Database.Version Version = NorveTor.SQL.Database.Version.Empty;
+
+        /// <summary>
+        /// the last backup performed on this database
+        /// </summary>
+        public DateTime? LastBackup;
+
+		/// <summary>
+		/// The last database maintenance performed on this database
+		/// </summary>
+		public DateTime? LastMaintenance;
+	}
+
+	/// <summary>
+	/// This class is responsible for reading the information
+	/// for the ralvizo database, and the database that
+	/// the application is associated with.
+	/// </summary>
+	public class DatabaseInfo_Extended : DatabaseInfo
+    {
+        /// <summary>
+		/// True if this is an archive, false otherwise
+		/// </summary>
+		public new bool IsArchive = false;
+
+        /// <summary>
+        /// Provides access to the DatabaseName
+        /// </summary>
+        public new string DatabaseName = string.Empty;
+
+        /// <summary>
+		/// True if the current user is a member of a role/admin
+		/// </summary>
+		public new bool IsCurrentUserAdmin = false;
+
+		/// <summary>
+		/// If true, the current user has exclusive access to the database
+		/// </summary>
+		public bool IsCurrentUserPermittedExclusiveAccess = false;
+
+		/// <summary>
+		/// Provides access to the Edition of the database
+		/// </summary>
+		public new LocalizedVersion Edition = LocalizedVersion.UnitedStates;
+
+        /// <summary>
+		/// provides access to the version
+		/// </summary>
+		public new NorveTor.SQL.Database.Version Version = NorveTor.SQL.Database.Version.Empty;
+
+        /// <summary>
+        /// the last backup performed on this database
+        /// </summary>
+        public new DateTime? LastBackup;
+
+        /// <summary>
+        /// The last database maintenance performed on this database
+        /// </summary>
+        public new DateTime? LastMaintenance;
+    }
+}

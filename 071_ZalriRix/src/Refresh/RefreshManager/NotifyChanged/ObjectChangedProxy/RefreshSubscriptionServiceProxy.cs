@@ -1,0 +1,8 @@
+using System.ServiceModel;
+using PelraRo.HostingFramework.Proxy.Advanced;
+using Sage.ServiceModel;
+
+
+namespace ZalriRix.Refresh.RefreshManager.NotifyChanged.ObjectChangedProxy
+{
+}

@@ -1,0 +1,80 @@
+namespace ZalriRix.MasterBuilder.Forms.GL
+{
+	partial class Frm1_5 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
+	{
+		private static Frm1_5 m_vb6FormDefInstance;
+		private static bool m_InitializingDefInstance;
+
+		private System.ComponentModel.IContainer components;
+		public System.Windows.Forms.ToolTip ToolTip1;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Exit;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_New;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Save;
+		public System.Windows.Forms.ToolStripSeparator Mnu_FileSep;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Print;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_File;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_GoToTrans;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Options;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Context;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_Help;
+		private System.Windows.Forms.ToolStripMenuItem _Mnu_Pop_0;
+		public System.Windows.Forms.ToolStripMenuItem Mnu_PopUp;
+		public System.Windows.Forms.MenuStrip MainMenu1;
+		private System.Windows.Forms.Button _Btn_Gtx_1;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text6;
+		public ZalriRix.MasterBuilder.UIManagement.MBGrid Grid1;
+		public System.Windows.Forms.Button Btn_Display;
+		private System.Windows.Forms.Button _Btn_View_1;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text12;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text10;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text9;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text8;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text7;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text5;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text4;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text3;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text2;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text11;
+		private System.Windows.Forms.Label _Label5_1;
+		private System.Windows.Forms.Label _Label5_0;
+		private System.Windows.Forms.Label _Label3_1;
+		private System.Windows.Forms.Label _Label4_1;
+		private System.Windows.Forms.Label _Label4_0;
+		private System.Windows.Forms.Label _Label3_0;
+		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_4;
+		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_1;
+		private System.Windows.Forms.Button _Btn_Sht_0;
+		private System.Windows.Forms.Button _Btn_Wnd_0;
+		private System.Windows.Forms.Button _Btn_Grd_13;
+		private System.Windows.Forms.Button _Btn_Grd_12;
+		public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_GridBtn;
+		public System.Windows.Forms.Label Label6;
+		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_2;
+		private System.Windows.Forms.Button _Btn_View_2;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_AddCheck;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_RefreshGrid;
+		private System.Windows.Forms.Button _Btn_View_3;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_AddDeposit;
+		private System.Windows.Forms.RadioButton sortByTranNum;
+		private System.Windows.Forms.RadioButton sortByTranDate;
+		private ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel vbxPanel1;
+		public System.Windows.Forms.StatusStrip StatusBar1;
+		private System.Windows.Forms.ToolStripStatusLabel StatuBar1;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+		public ZalriRix.MasterBuilder.CodePort.Controls.MBToolBar mbToolBar1;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_BankFeeds;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_ConnectToBankFeeds;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_DisconnectBankFeeds;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_ShowBankFeedsTransactions;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_GridSum;
+		private System.Windows.Forms.RadioButton sortByAmount;
+		public System.Windows.Forms.Button Btn_Reverse;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_PreviousReconciliations;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_SavedReconciliations;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_View;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_ViewSecurity;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+		private System.Windows.Forms.ToolStripMenuItem Mnu_UndoFinal;
+	}
+}

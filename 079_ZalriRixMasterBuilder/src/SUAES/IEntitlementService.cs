@@ -1,0 +1,56 @@
+using PelraRo.Entitlement.Interfaces;
+using System.CodeDom.Compiler;
+using System.ServiceModel;
+
+namespace ZalriRix.MasterBuilder.SUAES
+{
+	[ServiceContract(
+Namespace = "http://PelraRo.Entitlement.com",
+ConfigurationName = "SUAES.IEntitlementService")]
+	[GeneratedCode("System.ServiceModel", "4.0.0.0")]
+	public interface IEntitlementService
+	{
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/ReAllocateEntitlements",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/ReAllocateEntitlementsRespon" +
+			"se")]
+		ReAllocateEntitlementsResp ReAllocateEntitlements(ReAllocateEntitlementsReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateEntitlements",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateEntitlementsResponse")]
+		UpdateEntitlementsResp UpdateEntitlements(UpdateEntitlementsReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeServer",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeServerRespons" +
+			"e")]
+		DeauthorizeServerResult DeauthorizeServer(DeauthorizeServerReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeMultipleSer" +
+			"vers",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeMultipleSer" +
+			"versResponse")]
+		DeauthorizeServerResult DeauthorizeMultipleServers(DeauthorizeServerReq[] requestCollection);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContractRe" +
+			"sponse")]
+		GetMainenanceContractResp GetMaintenanceContract(GetMaintenanceContractReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract2" +
+			"",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract2Re" +
+			"sponse")]
+		GetMaintenanceContract2Resp GetMaintenanceContract2(GetMaintenanceContractReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateProfileData",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateProfileDataRespon" +
+			"se")]
+		UpdateProfileDataResult UpdateProfileData(UpdateProfileDataReq request);
+
+		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetActiveClientMachine" +
+			"sForServer",
+		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/GetActiveClientMachines" +
+			"ForServerResponse")]
+		GetActiveClientMachinesResp GetActiveClientMachinesForServer(GetActiveClientMachinesReq request);
+	}
+}
