@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using Sage.Diagnostics;
 
 namespace Sage.Templates {
+	using Debugger = System.Diagnostics.Debugger;
+	using Environment = System.Environment;
 	/// <summary>
 	/// Defines methods and fields that are useful for console-based executatables (e.g., CLI utilities).
 	/// </summary>

@@ -13,6 +13,7 @@ namespace Sage.Templates
     using System.Windows.Forms;
 
     using Sage.Diagnostics;
+    using Debugger = System.Diagnostics.Debugger;
 
     public static class Service
     {

@@ -463,7 +463,7 @@ namespace Sage.Diagnostics
 
                 var startInfo = new ProcessStartInfo
                 {
-                    FileName = IO.Path.GetDirectoryName(IO.Path.GetDirectoryName(Internal.CurrentLog.FileName)),
+                    FileName = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Internal.CurrentLog.FileName)),
                     CreateNoWindow = false,
                     Verb = "open"
                 };

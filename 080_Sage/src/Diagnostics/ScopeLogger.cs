@@ -46,7 +46,7 @@ namespace Sage.Diagnostics
                     // Frame 3 of the trace text is taken as the caller of this constructor, and
                     // Substring(3) drops the leading "at ". If the stack is shorter or the format
                     // differs, this throws and the catch leaves tracing off for this scope.
-                    _scope = Environment.StackTrace.Split('\n')[3].Trim().Trim('\n').Substring(3);
+                    _scope = System.Environment.StackTrace.Split('\n')[3].Trim().Trim('\n').Substring(3);
                     // Frame 1 of a fresh StackTrace is the method that created this logger, whose
                     // type supplies the namespace and name.
                     var t = new StackTrace()?.GetFrame(1)?.GetMethod()?.DeclaringType;

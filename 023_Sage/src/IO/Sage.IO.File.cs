@@ -1,0 +1,67 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+
+namespace Sage.IO
+{
+    /// <summary>
+    /// File helpers.
+    /// </summary>
+    public static class File
+    {
+        /// <summary>
+        /// An id of the file that stays the same while the file exists where it is.
+        /// </summary>
+        public static Guid GetId(string fileName)
+        {
+            var info = new System.IO.FileInfo(fileName);
+            string key = info.FullName.ToUpperInvariant() + "|" + info.CreationTimeUtc.Ticks;
+            using (MD5 md5 = MD5.Create())
+            {
+                return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(key)));
+            }
+        }
+
+        /// <summary>
+        /// Encrypts the file for the current user, where the file system can.
+        /// </summary>
+        public static void Encrypt(string fileName)
+        {
+            try
+            {
+                System.IO.File.Encrypt(fileName);
+            }
+            catch (Exception x) when (x is PlatformNotSupportedException || x is NotSupportedException || x is System.IO.IOException)
+            {
+                Sage.Diagnostics.Log.Exception(x);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the file on a background thread, trying again while it is in use.
+        /// </summary>
+        public static void DeleteWithRetriesInThread(string fileName, int retries)
+        {
+            new Thread(() =>
+            {
+                for (int attempt = 0; attempt <= retries; attempt++)
+                {
+                    try
+                    {
+                        System.IO.File.Delete(fileName);
+                        return;
+                    }
+                    catch (System.IO.IOException)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+        }
+    }
+}
