@@ -1,4 +1,5 @@
 using System;
+using Cloud = Sage.Environment.Machine;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;

@@ -10,7 +10,7 @@ namespace ZalriRix.PathUtilities
     /// <summary>
     /// Class to work with legacy MB7 and new Win7 (and higher OS) folders.
     /// </summary>
-    public class PathHelper
+    public partial class PathHelper
     {
         #region Private fields
 
