@@ -5,7 +5,7 @@ namespace ZalriRix.PayrollTax
     /// period's gross into an annual amount, computes the annual tax, then divides back down to a
     /// per-period figure.
     /// </summary>
-    internal class TaxTables
+    internal partial class TaxTables
     {
         /// <summary>
         /// Worked example, table 1, weekly pay of 1000: annual 52000, exemption 0 (above 36000),

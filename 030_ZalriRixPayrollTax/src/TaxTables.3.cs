@@ -10,7 +10,7 @@ namespace ZalriRix.PayrollTax
     // THESE TAX TABLES ARE UPDATED DURING TAX YEAR CHANGES!
     // THESE TAX TABLES ARE UPDATED DURING TAX YEAR CHANGES!
     // ===================================================================
-    internal class TaxTables
+    internal partial class TaxTables
     {
         // This method looks up the amount of federal tax to withhold
         // Current tables, including the W4 2020 changes

@@ -7,7 +7,7 @@ namespace ZalriRix.PayrollTax
     /// divides the annual tax back down to one pay period. Methods with a _PreviousTable suffix use
     /// the same steps with the prior year's amounts.
     /// </summary>
-    internal class TaxTables
+    internal partial class TaxTables
     {
         /// <summary>
         /// Marital status codes 1, 3 and 4 use the single brackets and 2 and 5 the married

@@ -7,7 +7,7 @@ namespace ZalriRix.PayrollTax
     /// annual amounts and returns one period's withholding, never negative; current and previous
     /// tables differ only in their constants.
     /// </summary>
-    class TaxTables
+    partial class TaxTables
     {
         #region Alabama state income tax
 
