@@ -1,0 +1,30 @@
+using Xunit;
+using ZalriRix.DateUtilities;
+
+namespace Base.Tests
+{
+    public class DateUtilitiesTests
+    {
+        [Fact]
+        public void UsSettingReadsAndWritesMonthFirst()
+        {
+            MBDate.SetDateFormat("US");
+
+            Assert.Equal("03/14/2021", MBDate.FormatDate("3-14-2021"));
+            Assert.Equal("", MBDate.FormatDate("14-3-2021"));
+            Assert.Equal(3, MBDate.GetMonthValue("03/04/2021"));
+            Assert.Equal("03/04/2021", MBDate.Num2Date(MBDate.Date2Num("03/04/2021")));
+        }
+
+        [Fact]
+        public void CanadianSettingReadsAndWritesDayFirst()
+        {
+            MBDate.SetDateFormat("CA");
+
+            Assert.Equal("14/03/2021", MBDate.FormatDate("14.3.2021"));
+            Assert.Equal("", MBDate.FormatDate("3-14-2021"));
+            Assert.Equal(4, MBDate.GetMonthValue("03/04/2021"));
+            Assert.Equal("03/04/2021", MBDate.Num2Date(MBDate.Date2Num("03/04/2021")));
+        }
+    }
+}

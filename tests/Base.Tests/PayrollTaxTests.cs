@@ -1,0 +1,55 @@
+using Xunit;
+using ZalriRix.DateUtilities;
+using ZalriRix.PayrollTax;
+
+namespace Base.Tests
+{
+    public class PayrollTaxTests
+    {
+        private static PayrollTaxes UsTaxes()
+        {
+            MBDate.SetDateFormat("US");
+            var taxes = new PayrollTaxes();
+            taxes.Init("FUZZYSAUSAGE");
+            return taxes;
+        }
+
+        [Fact]
+        public void FederalWithholdingForOneBiweeklyPay()
+        {
+            // 2,000 x 26 = 52,000 less the 8,600 single deduction = 43,400;
+            // 1,240 + (43,400 - 19,900) x 12% = 4,060 a year, 156.15 a pay.
+            decimal tax = UsTaxes().ComputeFederalTax("01/16/2026", 1, 2000m, 0m, 26, 1, 0, 0m, 1, false, 0m, 0m, 0m, 0m);
+
+            Assert.Equal(156.15m, tax);
+        }
+
+        [Fact]
+        public void StateWithholdingForOneBiweeklyPay()
+        {
+            // Wisconsin, married, one allowance: 52,000 less 4,206.40 deduction and 400 = 47,393.60;
+            // 1,045.04 + (47,393.60 - 25,520) x 5.30% = 2,204.34 a year, 84.78 a pay.
+            decimal tax = UsTaxes().ComputeStateTax("01/16/2026", 1, "WI", 2000m, 0m, 0m, 0m, 0m, 26, 2, 1, 0, 0m, 0, 1m, 0, 0m);
+
+            Assert.Equal(84.78m, tax);
+        }
+
+        [Fact]
+        public void CanadianIncomeTaxForOneBiweeklyPay()
+        {
+            var taxes = new PayrollTaxes_Canada();
+            taxes.Init("FUZZYSAUSAGE");
+
+            // Alberta, claim codes 1, no CPP or EI this pay: A = 2,000 x 26 = 52,000.
+            // Federal: 14% x 52,000 - 14% x 16,452 - 14% x 1,501 = 4,766.58 a year, 183.33 a pay.
+            // Alberta: 8% x 52,000 - 8% x 22,769 = 2,338.48 a year, 89.94 a pay.
+            decimal federalTax, provincialTax;
+            taxes.ComputeIncomeTaxes(26, 2000m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m,
+                1, 1, 0, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, "AB",
+                out federalTax, out provincialTax);
+
+            Assert.Equal(183.33m, federalTax);
+            Assert.Equal(89.94m, provincialTax);
+        }
+    }
+}
