@@ -26,6 +26,84 @@ namespace ZalriRix.PathUtilities
         public static string DataDirectoryRootOnServer { get; set; } = string.Empty;
 
         /// <summary>
+        /// The UNC name of the open company's share on the server, set after a company is opened.
+        /// </summary>
+        public static string CompanyShareName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Gets the open company's folder on the server; it always ends with a backslash.
+        /// </summary>
+        public static string CompanyDataFolderUNC
+        {
+            get { return CompanyShareName.TrimEnd('\\') + "\\"; }
+        }
+
+        public static string CompanyReportFormsFolder
+        {
+            get { return CompanyDataFolderUNC + ReportFormsFolderName + "\\"; }
+        }
+
+        public static string CompanyCustomReportsFolder
+        {
+            get { return CompanyDataFolderUNC + CustomReportsFolderName + "\\"; }
+        }
+
+        /// <summary>
+        /// Gets the common data folder under the data root on the server (the folder the product share names).
+        /// </summary>
+        public static string CommonDataDirectoryOnServer
+        {
+            get { return Path.Combine(DataDirectoryRootOnServer, "Common"); }
+        }
+
+        /// <summary>
+        /// Gets the signed-in Windows account as DOMAIN\user.
+        /// </summary>
+        public static string WindowsUserName
+        {
+            get { return System.Environment.UserDomainName + "\\" + System.Environment.UserName; }
+        }
+
+        /// <summary>
+        /// Gets the SQL-era local application data folder of this user; it always ends with a backslash.
+        /// </summary>
+        public static string UserLocalAppDataRootSQL
+        {
+            get { return CreatedFolder(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Sage100Con")) + "\\"; }
+        }
+
+        /// <summary>
+        /// Gets the SQL-era temporary file folder of this user, creating it when it is missing.
+        /// </summary>
+        public static string TempFileFolderSQL
+        {
+            get { return CreatedFolder(Path.Combine(UserLocalAppDataRootSQL, TempFileFolderName)) + "\\"; }
+        }
+
+        public static string TempFileFolderLegacy { get { return TempFileFolder; } }
+
+        /// <summary>
+        /// Deletes a folder with everything in it; read-only files are cleared first.
+        /// Always returns true; failures surface as exceptions.
+        /// </summary>
+        public static bool DeleteRecursiveFolder(string folderPath)
+        {
+            foreach (string subfolderPath in Directory.GetDirectories(folderPath))
+            {
+                DeleteRecursiveFolder(subfolderPath);
+            }
+
+            foreach (string filePath in Directory.GetFiles(folderPath))
+            {
+                File.SetAttributes(filePath, FileAttributes.Normal);
+                File.Delete(filePath);
+            }
+
+            Directory.Delete(folderPath);
+            return true;
+        }
+
+        /// <summary>
         /// Gets the settings folder on the server, creating it when it is missing.
         /// </summary>
         public static string SettingsDirectoryOnServer
