@@ -5,7 +5,6 @@ using NorveTor.SQL;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DataAccess;
-using ZalriRix.Database;
 using NorveTor.DB.Constants.GL.Enums;
 using ZalriRix.BusinessObjects;
 using ZalriRix.BusinessObjects.GL;

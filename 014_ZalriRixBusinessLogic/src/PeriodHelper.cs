@@ -150,14 +150,10 @@ namespace ZalriRix.BusinessLogic
             DateTime fiscalYearEnd = MBDate.Parse(LedgerProps.FiscalYearEnd);
 
             // A fiscal year that ends in February on day 28 or later always ends on the last day
-            // of February. For example, year 2024 gives Feb 29 and 2023 gives Feb 28. Leap years
-            // are tested as divisible by 4 only.
+            // of February. For example, year 2024 gives Feb 29, and 2023 and 2100 give Feb 28.
             if (fiscalYearEnd.Month == 2 && fiscalYearEnd.Day >= 28)
             {
-                int remainder;
-                Math.DivRem(year, 4, out remainder);
-
-                if (remainder == 0)
+                if (DateTime.IsLeapYear(year))
                 {
                     return new DateTime(year, 2, 29);
                 }

@@ -1,0 +1,9 @@
+// Namespaces that this part's files name in a using line but that hold nothing here.
+namespace ZalriRixService.SharedWithWebApi { }
+namespace ZalriRix.SharedWithWebApi { }
+namespace ZalriRix.Foundation { }
+namespace ZalriRix.BusinessObjects.Application { }
+namespace ZalriRix.BusinessObjects.Tax { }
+namespace NorveTor.DB.Constants.GL.Enums { }
+namespace Sage.Common.Syscfg { }
+namespace NorveTor.Database { }
