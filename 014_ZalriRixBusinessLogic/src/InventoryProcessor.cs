@@ -3575,9 +3575,9 @@ namespace ZalriRix.BusinessLogic
             {
                 strMsg = strMsg + "period " + newPostingPeriod.ToString() + " of fiscal year " + newPostingYear.ToString() + ", based on today's date?";
 
-                strMsg = strMsg + Ledger.CrtLnf + Ledger.CrtLnf + "Click No if you want to post to the current period " + existingPostingPeriod.ToString() + " of fiscal year " + existingPostingYear.ToString() + ".";
+                strMsg = strMsg + LedgerProps.CrtLnf + LedgerProps.CrtLnf + "Click No if you want to post to the current period " + existingPostingPeriod.ToString() + " of fiscal year " + existingPostingYear.ToString() + ".";
 
-                strMsg = strMsg + Ledger.CrtLnf + Ledger.CrtLnf + "Click Cancel if you do not want to post an adjustment.";
+                strMsg = strMsg + LedgerProps.CrtLnf + LedgerProps.CrtLnf + "Click Cancel if you do not want to post an adjustment.";
 
             }
 
