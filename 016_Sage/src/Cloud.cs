@@ -2,6 +2,7 @@ using Azure.Core;
 using Azure.Identity;
 using Azure.Security.KeyVault.Secrets;
 using Microsoft.Win32;
+using Registry = Microsoft.Win32.Registry;
 using Newtonsoft.Json;
 using Sage.Diagnostics;
 using Sage.Environment;

@@ -605,7 +605,7 @@ namespace NorveTor.ORM.dbo
 		/// </summary>
 		public class PrimaryKey : global::NorveTor.SQL.IdentityRecord.PrimaryKey
 		{
-			public PrimaryKey(PrimaryKey other) : base(other)
+			public PrimaryKey(PrimaryKey other) : base((global::NorveTor.SQL.IdentityRecord.PrimaryKey)other)
 			{
 			}
 

@@ -300,7 +300,7 @@ namespace NorveTor.ORM.dbo
     {
         public class PrimaryKey: NorveTor.SQL.GuidRecord.PrimaryKey
         {
-            public PrimaryKey(Grplst.PrimaryKey other): base(other)
+            public PrimaryKey(Grplst.PrimaryKey other): base((NorveTor.SQL.GuidRecord.PrimaryKey)other)
             {
             }
 

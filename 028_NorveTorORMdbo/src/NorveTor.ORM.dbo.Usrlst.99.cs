@@ -631,7 +631,7 @@ namespace NorveTor.ORM.dbo
 	
 		public class PrimaryKey : global::NorveTor.SQL.GuidRecord.PrimaryKey
 		{
-			public PrimaryKey(global::NorveTor.ORM.dbo.Usrlst.PrimaryKey other) : base(other) { }
+			public PrimaryKey(global::NorveTor.ORM.dbo.Usrlst.PrimaryKey other) : base((global::NorveTor.SQL.GuidRecord.PrimaryKey)other) { }
 			public PrimaryKey(global::NorveTor.ORM.dbo.Usrlst item) : base(item) {}
 			public PrimaryKey(global::System.Guid id) : base(id) { }
 			public static implicit operator global::NorveTor.ORM.dbo.Usrlst.PrimaryKey(global::System.Guid id) { return new global::NorveTor.ORM.dbo.Usrlst.PrimaryKey(id); }

@@ -6,7 +6,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics;
-using Sage.ExtensionMethods.System_String;
+using static Sage.ExtensionMethods.System_String;
 using Sage.Environment;
 using Sage.ExtensionMethods.System_Diagnostics_Process;
 using Sage.Diagnostics;

@@ -357,9 +357,9 @@ ELSE
         private static ConcurrentDictionary<string, bool> AuditLoginFriendlyName_Cache = new ConcurrentDictionary<string, bool>();
         private void PopulateAuditLoginFriendlyName()
         {
-            if (Cloud.IsSageCloud())
+            if (Sage.Cloud.IsSageCloud())
             {
-                string name = Environment.User.Name() + "¦" + this.ConnectionString;
+                string name = Sage.Environment.User.Name() + "¦" + this.ConnectionString;
                 try
                 {
                     if (!string.IsNullOrEmpty(Database.Name))

@@ -15,6 +15,9 @@ using System.Text.RegularExpressions;
 using System.Threading;
 
 using Sage.Settings;
+using Settings = Sage.Settings;
+using Directory = System.IO.Directory;
+using Debugger = System.Diagnostics.Debugger;
 using Sage.IO;
 using Sage.Diagnostics;
 using NorveTor.SQL.Exceptions;
@@ -1910,7 +1913,7 @@ WHERE [Roles].[name] = @roleName AND [Users].[name] = @userName)) SELECT CAST(1 
             // its server.
             lock (_connections)
             {
-                for (int i = 0; i < _connections.Count; i++)
+                for (int i = _connections.Count - 1; i >= 0; i--)
                 {
                     _connections[i].Dispose();
                 }

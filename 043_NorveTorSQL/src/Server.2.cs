@@ -112,7 +112,7 @@ namespace NorveTor.SQL
 		public int DoesDatabaseHaveCorruption(string databaseName, out string errors)
 		{
 			// This setting returns 1 without contacting the server at all.
-			if(Application.IsSet("SimulateDatabaseCorruption"))
+			if(Sage.Settings.Application.IsSet("SimulateDatabaseCorruption"))
 			{
 				errors = "Simulated database corruption.";
 				return 1;
@@ -742,7 +742,7 @@ GO
 					createDatabaseSql += $"{Environment.NewLine}LOG ON {log.SQLString()}";
 
 				// Database Collation
-				if(collation != Collation.None)
+				if(collation != Collation.ServerDefault)
 					createDatabaseSql += string.Format(CultureInfo.InvariantCulture, $"{Environment.NewLine}COLLATE {{0}}", collation);
 
 				// Database With Line items

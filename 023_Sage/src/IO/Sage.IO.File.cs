@@ -63,5 +63,44 @@ namespace Sage.IO
                 }
             }) { IsBackground = true }.Start();
         }
+
+        /// <summary>
+        /// Runs the action on a file kept hidden: the hidden mark is taken off while the action runs
+        /// and put back on the file (if it is there) afterwards.
+        /// </summary>
+        public static void WithObscureFile(string fileName, Action action)
+        {
+            if (System.IO.File.Exists(fileName))
+                System.IO.File.SetAttributes(fileName, System.IO.File.GetAttributes(fileName) & ~System.IO.FileAttributes.Hidden);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                if (System.IO.File.Exists(fileName))
+                    System.IO.File.SetAttributes(fileName, System.IO.File.GetAttributes(fileName) | System.IO.FileAttributes.Hidden);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action on a folder kept hidden, as WithObscureFile does for a file.
+        /// </summary>
+        public static void WithObscureDirectory(string directoryName, Action action)
+        {
+            var info = new System.IO.DirectoryInfo(directoryName);
+            if (info.Exists)
+                info.Attributes &= ~System.IO.FileAttributes.Hidden;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                info.Refresh();
+                if (info.Exists)
+                    info.Attributes |= System.IO.FileAttributes.Hidden;
+            }
+        }
     }
 }

@@ -32,7 +32,7 @@ namespace NorveTor.SQL.Exceptions
 
             // ParseExceptionString fills params1 in place from the placeholders, in order. Value
             // reads the captured text.
-            SQLExceptionFactory.ParseExceptionString("SAGE ERROR 50004: The application '%.\\*ls' is not allowed to connect to this server.", sqlX.Message, params1);
+            SQLExceptionFactory.ParseExceptionString("SAGE ERROR 50004: The application '%.*ls' is not allowed to connect to this server.", sqlX.Message, params1);
             this.ApplicationName = params1[0].Value;
         }
 
@@ -156,7 +156,7 @@ namespace NorveTor.SQL.Exceptions
 
             // The template uses typographic quotes, so a message built with straight quotes may
             // not match.
-            SQLExceptionFactory.ParseExceptionString("SAGE ERROR 50002: Conflict with enhanced foreign key constraint “%.\\*ls” on column “%.\\*ls” in table “%.\\*ls”.", sqlX.Message, params1);
+            SQLExceptionFactory.ParseExceptionString("SAGE ERROR 50002: Conflict with enhanced foreign key constraint “%.*ls” on column “%.*ls” in table “%.*ls”.", sqlX.Message, params1);
 
             this.ConstraintName = params1[0].Value;
             this.ColumnName = params1[1].Value;

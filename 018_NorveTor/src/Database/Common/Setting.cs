@@ -537,7 +537,7 @@ namespace NorveTor.Database.Common
             #region Constructors
 
             public PrimaryKey(PrimaryKey other)
-                : base(other)
+                : base((NorveTor.SQL.GuidRecord.PrimaryKey)other)
             {
             }
 

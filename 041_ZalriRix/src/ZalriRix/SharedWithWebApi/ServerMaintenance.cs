@@ -100,7 +100,7 @@ namespace ZalriRix.SharedWithWebApi
                 {
                     // Outside the cloud environment, the Global\ prefix shares the flag across
                     // sessions and app pools.
-                    var mutexName = !Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
+                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
                     semaphore = new Semaphore(1, 1, mutexName);
                     namedSemaphores.Add(companyName, semaphore);
                 }
