@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
@@ -17,6 +18,12 @@ namespace NorveTor.SQL
     public sealed class Command : IDisposable
     {
         internal SqlCommand command;
+
+        /// <summary>
+        /// Tables (lower case) whose update or delete without criteria is meant to touch every
+        /// row; the MiddleMan gives those an explicit WHERE (1=1).
+        /// </summary>
+        public static readonly HashSet<string> exceptionsToWhereClauseCheck = new HashSet<string>();
 
         internal Command(Connection connection, Transaction transaction, SqlCommand command)
         {
@@ -119,6 +126,14 @@ namespace NorveTor.SQL
         /// Runs a query and returns its rows.
         /// </summary>
         public Reader ExecuteQuery(string query)
+        {
+            return ExecuteReader(CommandType.Text, query, CommandBehavior.Default);
+        }
+
+        /// <summary>
+        /// As ExecuteQuery; named for callers that read the columns in any order.
+        /// </summary>
+        public Reader ExecuteQuery_NonSequentialAccess(string query)
         {
             return ExecuteReader(CommandType.Text, query, CommandBehavior.Default);
         }
