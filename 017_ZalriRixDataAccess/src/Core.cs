@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using Sage.Diagnostics;
+using Debugger = System.Diagnostics.Debugger;
 using NorveTor.SQL;
 using System.IO;
 using System.Reflection;

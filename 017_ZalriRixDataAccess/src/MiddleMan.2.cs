@@ -1002,7 +1002,7 @@ namespace ZalriRix.DataAccess
 				{
 					fixedFields = fields;
 				}
-				NorveTor.SQL.RowData rd = Core.Read(command, sql, fixedFields);
+				RowData rd = Core.Read(command, sql, fixedFields);
 				List<string> objects = rd.GetFieldData();
 				if (objects.Count > 0)
 				{

@@ -186,12 +186,12 @@ namespace ZalriRix.DataAccess
                         // EvaluateOperatorInsideOfString adjusts the position by reference. This
                         // is presumably so that an operator inside a quoted string is not treated
                         // as a boundary.
-                        MBString.EvaluateOperatorInsideOfString(") AND (", remainingWhere, ref indexAndPos);
+                        MBString.EvaluateOperatorInsideOfString(") AND (", remainingWhere, ref indexAndPos, 0);
                     }
                     int indexOrPos = remainingWhere.ToUpper().IndexOf(") OR (") + 1;
                     if (indexOrPos > 0)
                     {
-                        MBString.EvaluateOperatorInsideOfString(") OR (", remainingWhere, ref indexOrPos);
+                        MBString.EvaluateOperatorInsideOfString(") OR (", remainingWhere, ref indexOrPos, 0);
                     }
                     
 
@@ -339,12 +339,12 @@ namespace ZalriRix.DataAccess
                         int indexAndPos = remainingWhere.ToUpper().IndexOf(") AND (") + 1;
                         if (indexAndPos > 0)
                         {
-                            MBString.EvaluateOperatorInsideOfString(") AND (", remainingWhere, ref indexAndPos);
+                            MBString.EvaluateOperatorInsideOfString(") AND (", remainingWhere, ref indexAndPos, 0);
                         }
                         int indexOrPos = remainingWhere.ToUpper().IndexOf(") OR (") + 1;
                         if (indexOrPos > 0)
                         {
-                            MBString.EvaluateOperatorInsideOfString(") OR (", remainingWhere, ref indexOrPos);
+                            MBString.EvaluateOperatorInsideOfString(") OR (", remainingWhere, ref indexOrPos, 0);
                         }
 
 

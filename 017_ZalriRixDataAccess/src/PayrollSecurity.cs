@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using ZalriRix.Database;
 using ZalriRix.DateUtilities;
 using ZalriRix.PathUtilities;
 using ZalriRix.SS.Foundation.FoundationHelpers;
