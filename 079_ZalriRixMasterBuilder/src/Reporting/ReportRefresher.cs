@@ -13,7 +13,7 @@ using ZalriRix.Messaging;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
-using GlobalConstants = ZalriRix.MasterBuilder.Common.GlobalConstants;
+using GlobalConstants = ZalriRix.MasterBuilder.GlobalConstants;
 
 namespace ZalriRix.MasterBuilder.Reporting
 {

@@ -691,7 +691,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
 			// On a miss, the caller's parent and child names go to the error log with the user,
 			// time, database and assembly version, and null is returned.
-			ZalriRix.PathUtilities.PathHelper.WriteLineToErrorLog(ZalriRix.MasterBuilder.UIManagement.GlobalConstants.CurUsr, ZalriRix.DateUtilities.MBDate.CurDateTimeNow(), "Failed to find form by handle", "Parent: " + strParent, "Child: " + strChild, ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name, System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMajorPart + "." + System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMinorPart + "." + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Revision);
+			ZalriRix.PathUtilities.PathHelper.WriteLineToErrorLog(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, ZalriRix.DateUtilities.MBDate.CurDateTimeNow(), "Failed to find form by handle", "Parent: " + strParent, "Child: " + strChild, ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name, System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMajorPart + "." + System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMinorPart + "." + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Revision);
 			return null;
 		}
 

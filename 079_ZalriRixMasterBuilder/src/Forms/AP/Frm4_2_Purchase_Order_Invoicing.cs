@@ -27,7 +27,7 @@ using ZalriRix.StringUtilities;
 using ZalriRix.SystemInformation;
 using ZalriRix.WebTime.Common;
 using Sage.UX.Fancy.ColumnarData;
-using GlobalConstants = ZalriRix.MasterBuilder.AppInit.GlobalConstants;
+using GlobalConstants = ZalriRix.MasterBuilder.GlobalConstants;
 using ZalriRix.Messaging;
 using ZalriRix.LicensingHelper;
 

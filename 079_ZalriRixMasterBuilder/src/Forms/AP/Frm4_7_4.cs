@@ -140,7 +140,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 DisplayImportantNote();
                 SetPSTLabelForQuebec(connection, (int)ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[34].Text));
 
-				if (ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.UsePeriodSetFromDate) {
+				if (ZalriRix.MasterBuilder.GlobalConstants.UsePeriodSetFromDate) {
                     // After a multiple post where the user chose the current period, records keep
                     // showing that default period instead of one from their date.
                     if (postMultipleToCurrentPeriod)
@@ -423,15 +423,15 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
             ImportantNotes.SetFonts();
 
-			FrmSave = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.PmSave;
-			mblnHasFormDeleteRights = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.gblnHasDeleteRights;
-			FrmPrd = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.PmPrd;
+			FrmSave = ZalriRix.MasterBuilder.GlobalConstants.PmSave;
+			mblnHasFormDeleteRights = ZalriRix.MasterBuilder.GlobalConstants.gblnHasDeleteRights;
+			FrmPrd = ZalriRix.MasterBuilder.GlobalConstants.PmPrd;
 
 
 			mbToolBar1.SetCommandButtonEnablement("btnCut", false);
 			Mnu_Delete.Enabled = false;
 
-            if (ZalriRix.BusinessLogic.Security.IsUserSupervisor(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr)) {
+            if (ZalriRix.BusinessLogic.Security.IsUserSupervisor(ZalriRix.MasterBuilder.GlobalConstants.CurUsr)) {
                 Mnu_ViewRecordHistory.Enabled = false;
                 Mnu_ViewFieldHistory.Enabled = false;
             }
@@ -491,8 +491,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             }
 
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Unl_Glb(this);
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.WndSql = "";
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.WndSrc = 0;
+			ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
+			ZalriRix.MasterBuilder.GlobalConstants.WndSrc = 0;
 			_dropMan.Dispose();
 		}
 
@@ -533,7 +533,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			string FilNum = String.Empty;
 			string Curnum = String.Empty;
 
-			if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Displayed_No_Delete_Right_Message(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr, mblnHasFormDeleteRights))
+			if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Displayed_No_Delete_Right_Message(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, mblnHasFormDeleteRights))
 			{
 				return;
 			}
@@ -606,11 +606,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		public void Mnu_Find_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			// FndQry is -1 only while the modal query window is open.
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.FndQry = -1;
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.DlgTxt = ThsFle;
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.QGrdDrill = 1;
+			ZalriRix.MasterBuilder.GlobalConstants.FndQry = -1;
+			ZalriRix.MasterBuilder.GlobalConstants.DlgTxt = ThsFle;
+			ZalriRix.MasterBuilder.GlobalConstants.QGrdDrill = 1;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.Queries.DefInstance, ZalriRix.MasterBuilder.Enums._MBModalConstants.vbModal);
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.FndQry = 0;
+			ZalriRix.MasterBuilder.GlobalConstants.FndQry = 0;
 		}
 
 
@@ -625,7 +625,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             var existingImportantNotes = Text1[33].Text;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Edt_Nte(Text1[33], ref Changes);
             
-            if (!ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.HideImportantNotesPopUpOnSave)
+            if (!ZalriRix.MasterBuilder.GlobalConstants.HideImportantNotesPopUpOnSave)
                 DisplayImportantNote(existingImportantNotes);
             else
                 ImportantNotes.Visible = false;
@@ -675,10 +675,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 			// PrtRecNum limits the report to this record. The 4/7/4 menu numbers pick this
 			// window's report.
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.PrtRecNum = "rcccrd.recnum," + Text1[0].Text;
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.RptMn1 = 4;
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.RptMn2 = 7;
-			ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.RptMn3 = 4;
+			ZalriRix.MasterBuilder.GlobalConstants.PrtRecNum = "rcccrd.recnum," + Text1[0].Text;
+			ZalriRix.MasterBuilder.GlobalConstants.RptMn1 = 4;
+			ZalriRix.MasterBuilder.GlobalConstants.RptMn2 = 7;
+			ZalriRix.MasterBuilder.GlobalConstants.RptMn3 = 4;
 
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.ReportPrinting.DefInstance, (ZalriRix.MasterBuilder.Enums._MBModalConstants)(System.Convert.ToInt32(this.Modal)));
 		}
@@ -726,16 +726,16 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 String TstLnk = String.Empty;
 
                 // Sec_Msg returns true when the user lacks save rights, and nothing is saved.
-                if (!ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr, FrmSave))
+                if (!ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, FrmSave))
                 {
                     // Post to Audit Trail
 
-                    Text1[30].Text = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr;
+                    Text1[30].Text = ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
                     Text1[28].Text = ZalriRix.DateUtilities.MBDate.CurDte();
                     RcdNum = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
 
                     // CtlAct gives the subaccount lookup and check the current account.
-                    ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
+                    ZalriRix.MasterBuilder.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
 
                     //Verify Values
                     if (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this, RcdNum) != 0)
@@ -889,7 +889,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     sRecord1 = sRecord1 + "postyr" + "\t" + postingYear.ToString() + "\t";
                     sRecord1 = sRecord1 + "entdte" + "\t" + ZalriRix.DateUtilities.MBDate.CurDte() + "\t";
                     sRecord1 = sRecord1 + "payee1" + "\t" + Text1[1].Text + "\t";
-                    sRecord1 = sRecord1 + "usrnme" + "\t" + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr + "\t";
+                    sRecord1 = sRecord1 + "usrnme" + "\t" + ZalriRix.MasterBuilder.GlobalConstants.CurUsr + "\t";
                     sRecord1 = sRecord1 + "usrdf1" + "\t" + Text1[17].Text + "\t";
                     sRecord1 = sRecord1 + "usrdf2" + "\t" + Text1[18].Text + "\t";
                     sRecord1 = sRecord1 + "ntetxt" + "\t" + Text1[33].Text + "\t";
@@ -989,7 +989,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 alert.RecordNumber = JrnNum;
                                 alert.DrillTable = "lgrtrn";
                                 alert.TransactionSource = 27; //Recurring Credit Card
-                                alert.TransactionEnteredBy = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr;
+                                alert.TransactionEnteredBy = ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
                                 alert.PostDateMismatch = true;
                                 alert.PostingYear = postingYear;
                                 alert.Period = pst;
@@ -1005,7 +1005,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                             if (transaction.HasMessages())
                             {
-                                using (ZalriRix.Messaging.ScrollableMessage scrollableMessage = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.dpiFactor))
+                                using (ZalriRix.Messaging.ScrollableMessage scrollableMessage = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                                 {
                                     scrollableMessage.Show(transaction.CreateConcatenatedMessage(), ZalriRix.Messaging.ScrollableMessage.MsgBoxIcon.Information, ZalriRix.Messaging.ScrollableMessage.MsgBoxButtons.OK, ZalriRix.Messaging.ScrollableMessage.MsgBoxDefaultButton.Button1);
                                 }
@@ -1108,7 +1108,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 return;
             }
             if (System.Array.IndexOf(Text1, eventSender) == 8)
-                ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
+                ZalriRix.MasterBuilder.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
 
             // While viewing security, only F7 gets through to the field handler.
             if (IsShowingSecurity && eventArgs.KeyCode != System.Windows.Forms.Keys.F7)
@@ -1145,7 +1145,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         // Work runs only while this form is still the active one. Focus moving to
                         // a popup or lookup does not trigger reloads or tax lookups.
                         if (System.Array.IndexOf(Text1, eventSender) == 8 && Text1[8].FindForm().Text == System.Windows.Forms.Form.ActiveForm.Text)
-                            ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
+                            ZalriRix.MasterBuilder.GlobalConstants.CtlAct = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[6].Text).ToString();
                     }
                     Vfy = ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
 
@@ -1230,13 +1230,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
             // DlgDrl holds a record number passed in by drill-down. It is cleared after use so a
             // later opening does not reload it.
-            if (ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.DlgDrl) > 0)
+            if (ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.GlobalConstants.DlgDrl) > 0)
             {
                 using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                 {
-                    Dsp_Rcd(connection, ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.DlgDrl));
+                    Dsp_Rcd(connection, ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.GlobalConstants.DlgDrl));
                 }
-                ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.DlgDrl = "";
+                ZalriRix.MasterBuilder.GlobalConstants.DlgDrl = "";
             }
 
             _dropMan.Populate("rcccrd", ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text), ThsFle, ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text), Text1[1].Text, "");
@@ -1449,7 +1449,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Mnu_PostAll_Click(object sender, EventArgs e)
         {
-            if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr, FrmSave))
+            if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, FrmSave))
                 return;
 
             // The menu item's Tag names its security option, and a restricted option stops the
@@ -1460,10 +1460,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
             using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
-                ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.TmpNte = "";
+                ZalriRix.MasterBuilder.GlobalConstants.TmpNte = "";
                 ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.PostingCutoffDate.DefInstance, ZalriRix.MasterBuilder.Enums._MBModalConstants.vbModal);
 
-                if (ZalriRix.DateUtilities.MBDate.MbIsDate(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.TmpNte))
+                if (ZalriRix.DateUtilities.MBDate.MbIsDate(ZalriRix.MasterBuilder.GlobalConstants.TmpNte))
                 {
                     string sRecord2 = string.Empty;
                     decimal Jnr;
@@ -1476,7 +1476,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     string Qry_RcC = "recnum,crdcrd,payee1,nxtdte,dscrpt,usrdf1,usrdf2,actnum,subact,amount,prddys,ntetxt,issuer,taxcde,gstamt,pstamt,hstamt,ttlamt";
                     // Every charge whose next date is on or before the cutoff is selected. The
                     // cutoff text is wrapped in # date delimiters.
-                    string RcC_Sql = "Select " + Qry_RcC + " from rcccrd where rcccrd.nxtdte <= #" + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.TmpNte + "#";
+                    string RcC_Sql = "Select " + Qry_RcC + " from rcccrd where rcccrd.nxtdte <= #" + ZalriRix.MasterBuilder.GlobalConstants.TmpNte + "#";
                     // Sized 19 so that indexes 1 to 18 line up with the 18 selected columns.
                     string[] Vals = new string[19];
                     bool IsAccOK = false;
@@ -1510,16 +1510,16 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             common_x = " from each record.";
                         }
 
-						string CrLf = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf;
+						string CrLf = ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf;
 						bool reminderFlag = false;
 
                         // With period-from-date on, the user can choose Yes to derive each period
                         // from the transaction date, or No to force the current default period.
                         // Dsp_Rcd reads that choice later through postMultipleToCurrentPeriod.
-                        if (ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.UsePeriodSetFromDate)
+                        if (ZalriRix.MasterBuilder.GlobalConstants.UsePeriodSetFromDate)
                         {
                             postMultipleToCurrentPeriod = false;
-                            cql = part_cql + Rcc_Recurring.Count.ToString() + plural_p + " will be posted." + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf;
+                            cql = part_cql + Rcc_Recurring.Count.ToString() + plural_p + " will be posted." + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf;
                             cql = cql + "Due to your company settings, the program will set the posting period using the transaction date" + common_x + CrLf;
                             cql = cql + "Do you want to continue?" + CrLf;
                             cql = cql + "Click No to post to the current period, " + ZalriRix.BusinessLogic.LedgerProps.DefaultPeriod.ToString() + ".";
@@ -1692,7 +1692,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                                 sRecord1 = sRecord1 + "postyr" + "\t" + postingYear.ToString() + "\t";
                                                 sRecord1 = sRecord1 + "entdte" + "\t" + ZalriRix.DateUtilities.MBDate.CurDte() + "\t";
                                                 sRecord1 = sRecord1 + "payee1" + "\t" + Vals[3] + "\t";
-                                                sRecord1 = sRecord1 + "usrnme" + "\t" + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr + "\t";
+                                                sRecord1 = sRecord1 + "usrnme" + "\t" + ZalriRix.MasterBuilder.GlobalConstants.CurUsr + "\t";
                                                 sRecord1 = sRecord1 + "usrdf1" + "\t" + Vals[6] + "\t";
                                                 sRecord1 = sRecord1 + "usrdf2" + "\t" + Vals[7] + "\t";
                                                 sRecord1 = sRecord1 + "ntetxt" + "\t" + Vals[12] + "\t";
@@ -1756,7 +1756,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                                             alert.RecordNumber = Jnr;
                                                             alert.DrillTable = "lgrtrn";
                                                             alert.TransactionSource = 27; //Recurring Credit Card
-                                                            alert.TransactionEnteredBy = ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr;
+                                                            alert.TransactionEnteredBy = ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
                                                             alert.PostDateMismatch = true;
                                                             alert.PostingYear = postingYear;
                                                             alert.Period = Pst;
@@ -1769,7 +1769,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                                                         if (transaction.HasMessages())
                                                         {
-                                                            using (ZalriRix.Messaging.ScrollableMessage scrollableMessage = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.dpiFactor))
+                                                            using (ZalriRix.Messaging.ScrollableMessage scrollableMessage = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                                                             {
                                                                 scrollableMessage.Show(transaction.CreateConcatenatedMessage(), ZalriRix.Messaging.ScrollableMessage.MsgBoxIcon.Information, ZalriRix.Messaging.ScrollableMessage.MsgBoxButtons.OK, ZalriRix.Messaging.ScrollableMessage.MsgBoxDefaultButton.Button1);
                                                             }
@@ -1801,7 +1801,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             // accounts are listed by record number afterwards.
                             if (invPstCounter > 0)
                             {
-                                message = invPstCounter.ToString() + " recurring credit card transaction(s) posted." + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf;
+                                message = invPstCounter.ToString() + " recurring credit card transaction(s) posted." + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf;
                             }
 
                             if (invPstCounterWarnnings > 0)
@@ -1811,18 +1811,18 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                             if (whereListDictionaryInactive.Count > 0 || whereListDictionaryInactiveSubaccount.Count > 0)
                             {
-                                message = message + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + "The following record(s) have an inactive account:";
+                                message = message + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "The following record(s) have an inactive account:";
                                 System.Collections.Generic.Dictionary<string, string>.Enumerator myEnumerator;
                                 myEnumerator = whereListDictionaryInactive.GetEnumerator();
                                 while (myEnumerator.MoveNext())
                                 {
-                                    message = message + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + "Record " + myEnumerator.Current.Key + ", " + myEnumerator.Current.Value;
+                                    message = message + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "Record " + myEnumerator.Current.Key + ", " + myEnumerator.Current.Value;
                                 }
 
                                 myEnumerator = whereListDictionaryInactiveSubaccount.GetEnumerator();
                                 while (myEnumerator.MoveNext())
                                 {
-                                    message = message + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + "Record " + myEnumerator.Current.Key + ", " + myEnumerator.Current.Value;
+                                    message = message + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "Record " + myEnumerator.Current.Key + ", " + myEnumerator.Current.Value;
                                 }
                             }
 
@@ -1840,7 +1840,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private ZalriRix.MasterBuilder.Utilities.VerifyPost VerifyPostingDate(NorveTor.SQL.Connection connection, int Pst, int postingYear, string NxtDte, string recurringRecord)
         {
-            string warningMessage = "The transaction date for record# " + recurringRecord + " does not correspond to the posting period." + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + "Do you want to post this record anyway?";
+            string warningMessage = "The transaction date for record# " + recurringRecord + " does not correspond to the posting period." + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "Do you want to post this record anyway?";
             // Adds the record number to the warning so the user knows which charge is meant during
             // multiple posting.
             return (ZalriRix.MasterBuilder.Utilities.DateFunctions.Dte_Vfy_Pst(connection, Pst, postingYear, NxtDte, warningMessage));
@@ -1848,7 +1848,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         public new void Mnu_Period_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.PmPrd = FrmPrd;
+            ZalriRix.MasterBuilder.GlobalConstants.PmPrd = FrmPrd;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Act_Prd(this);
         }
 
@@ -1859,10 +1859,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 return;
 
             // Changes is -1 for unsaved edits. Posting uses the values on screen, saved or not.
-            if (Changes == -1 && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Your changes have not been saved." + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CrtLnf + "Do you want to post anyway?", (int)ZalriRix.MasterBuilder.Enums._MbMsgBoxStyle2010.vbYesNo) == (int)ZalriRix.MasterBuilder.Enums._MBMsgBoxResult.vbNo)
+            if (Changes == -1 && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Your changes have not been saved." + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "Do you want to post anyway?", (int)ZalriRix.MasterBuilder.Enums._MbMsgBoxStyle2010.vbYesNo) == (int)ZalriRix.MasterBuilder.Enums._MBMsgBoxResult.vbNo)
                 return;
 
-            if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.CurUsr, FrmSave))
+            if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, FrmSave))
                 return;
 
             // Period 0 asks for an archive warning, and the user can stop here.
@@ -1875,7 +1875,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             {
                 // With period-from-date on, the period is taken from the charge date without an
                 // advisory message. If it cannot be set, the toolbar period stays.
-                if (ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.UsePeriodSetFromDate)
+                if (ZalriRix.MasterBuilder.GlobalConstants.UsePeriodSetFromDate)
                 {
                     int setMonth;
                     int setPostingYear;
@@ -2207,7 +2207,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private void SetPeriodToCompanyDefault(NorveTor.SQL.Connection connection)
         {          
             // Only resets the period when the company derives periods from dates.
-            if (ZalriRix.MasterBuilder.BusinessLogic.GlobalConstants.UsePeriodSetFromDate)
+            if (ZalriRix.MasterBuilder.GlobalConstants.UsePeriodSetFromDate)
             {
                 mbToolBar1.SetPostingPeriodOnButton(ZalriRix.BusinessLogic.LedgerProps.DefaultPeriod, ZalriRix.BusinessLogic.PeriodHelper.GetCurrentFiscalYear(connection));
             }            

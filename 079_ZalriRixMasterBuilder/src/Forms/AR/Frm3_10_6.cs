@@ -273,7 +273,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void Btn_Gtx_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			UIManagement.GlobalConstants.WndSql = "";
+			ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
 			int Index = Array.IndexOf(this.Btn_Gtx, eventSender);
 
 			// Btn_Gtx[1] is the only element given a control, so only index 1 is handled.
@@ -295,19 +295,19 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             RcdNum = default(decimal);
             if ((Grid1.Picklist))
             {
-                ZalriRix.MasterBuilder.UIManagement.GlobalConstants.WndSql = "";
+                ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
                 // The "1,1" and "2,2" arguments and the following indexes are passed straight to
                 // Imp_Lst and must match the column being filled.
                 if ((Grid1.Col == 1))
                 {
-                    ZalriRix.MasterBuilder.UIManagement.GlobalConstants.WndTbl = "eqptyp";
-                    UIManagement.GridManager.Imp_Lst(connection, Grid1, ZalriRix.MasterBuilder.UIManagement.GlobalConstants.WndTbl, ref Changes, "1,1", "eqptyp.recnum,eqptyp.typnme", 0, 2, RcdNum);
+                    ZalriRix.MasterBuilder.GlobalConstants.WndTbl = "eqptyp";
+                    UIManagement.GridManager.Imp_Lst(connection, Grid1, ZalriRix.MasterBuilder.GlobalConstants.WndTbl, ref Changes, "1,1", "eqptyp.recnum,eqptyp.typnme", 0, 2, RcdNum);
 
                 }
                 else if ((Grid1.Col == 2))
                 {
-                    ZalriRix.MasterBuilder.UIManagement.GlobalConstants.WndTbl = "eqpmnt";
-                    UIManagement.GridManager.Imp_Lst(connection, Grid1, ZalriRix.MasterBuilder.UIManagement.GlobalConstants.WndTbl, ref Changes, "2,2", "eqpmnt.recnum,eqpmnt.eqpnme", 0, 3, RcdNum);
+                    ZalriRix.MasterBuilder.GlobalConstants.WndTbl = "eqpmnt";
+                    UIManagement.GridManager.Imp_Lst(connection, Grid1, ZalriRix.MasterBuilder.GlobalConstants.WndTbl, ref Changes, "2,2", "eqpmnt.recnum,eqpmnt.eqpnme", 0, 3, RcdNum);
                 }
                 UIManagement.GridManager.Grt_Mve_Pos(Btn_Gtx[1], Grid1, Text2);
             }
@@ -397,9 +397,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void Frm3_10_6_Activated(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			// SkipActivate is a one-shot flag set elsewhere and cleared on the next activation.
-			if (UIManagement.GlobalConstants.SkipActivate == -1)
+			if (ZalriRix.MasterBuilder.GlobalConstants.SkipActivate == -1)
 			{
-				UIManagement.GlobalConstants.SkipActivate = 0;
+				ZalriRix.MasterBuilder.GlobalConstants.SkipActivate = 0;
 			}
 			
 		}
@@ -459,9 +459,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
 
 			ImportantNotes.SetFonts();
-			FrmSave = UIManagement.GlobalConstants.PmSave;
+			FrmSave = ZalriRix.MasterBuilder.GlobalConstants.PmSave;
 
-			mblnHasFormDeleteRights = UIManagement.GlobalConstants.gblnHasDeleteRights;
+			mblnHasFormDeleteRights = ZalriRix.MasterBuilder.GlobalConstants.gblnHasDeleteRights;
 
 			mbToolBar1.SetCommandButtonEnablement("btnCut", false);
 			Mnu_Delete.Enabled = false;
@@ -537,8 +537,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			UIManagement.FormManager.Frm_Unl_Glb(this);
 			// Lookup globals shared by all forms are cleared so that a later form does not pick up
 			// this form's lookup state.
-			UIManagement.GlobalConstants.WndSql = "";
-			UIManagement.GlobalConstants.WndSrc = 0;
+			ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
+			ZalriRix.MasterBuilder.GlobalConstants.WndSrc = 0;
 		}
 
 		private void Grid1_ColResize(System.Object eventSender, System.EventArgs eventArgs)
@@ -558,7 +558,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		private void Grid1_Enter(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			UIManagement.GlobalConstants.WndSql = "";
+			ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
 			GridManager.Grd_Gfc(Grid1);
 		}
 		private void Grid1_KeyDownEvent(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
@@ -708,7 +708,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 string RecNum = "";
                 // The delete-rights message helper returns true when it has shown a refusal, and
                 // the delete stops there.
-                if (UserMessages.MessageStrings.Displayed_No_Delete_Right_Message(UIManagement.GlobalConstants.CurUsr,
+                if (UserMessages.MessageStrings.Displayed_No_Delete_Right_Message(ZalriRix.MasterBuilder.GlobalConstants.CurUsr,
                     mblnHasFormDeleteRights))
                 {
                     return;
@@ -775,13 +775,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		public void Mnu_Find_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			UIManagement.GlobalConstants.FndQry = -1;
-			UIManagement.GlobalConstants.DlgTxt = ThsFle;
-			UIManagement.GlobalConstants.QGrdDrill = 1;
+			ZalriRix.MasterBuilder.GlobalConstants.FndQry = -1;
+			ZalriRix.MasterBuilder.GlobalConstants.DlgTxt = ThsFle;
+			ZalriRix.MasterBuilder.GlobalConstants.QGrdDrill = 1;
 			// FndQry is set to -1 only while the query window runs in find mode. It is reset
 			// afterwards so that other callers of the query form are not affected.
 			FormManager.Frm_Shw_Frm(Queries.DefInstance, 1);
-			UIManagement.GlobalConstants.FndQry = 0;
+			ZalriRix.MasterBuilder.GlobalConstants.FndQry = 0;
 		}
 		public void mnu_Help_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -818,7 +818,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		public void Mnu_Pop_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			Grid1.Refresh();
-			UIManagement.GlobalConstants.WndSql = "";
+			ZalriRix.MasterBuilder.GlobalConstants.WndSql = "";
 			// Index 2 has no menu element and is handled for the pick list. Any other index that
 			// is not 0 goes to the grid's generic button handler.
 			int Index = Array.IndexOf(this.Mnu_Pop, eventSender);
@@ -887,7 +887,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			decimal OldRcd;
 			OldRcd = default(decimal);
 			// Sec_Msg returns true when it has shown that the user may not save.
-			if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.UIManagement.GlobalConstants.CurUsr, FrmSave))
+			if (ZalriRix.MasterBuilder.UserMessages.MessageStrings.Sec_Msg(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, FrmSave))
 			{
 				return;
 			}
@@ -945,7 +945,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         return;
                     }
                 }
-				if (UIManagement.GlobalConstants.AssNew == -1)
+				if (ZalriRix.MasterBuilder.GlobalConstants.AssNew == -1)
 				{
 					Data.DBFunctions.Dbs_Sav_Frm_AssNewMsg(RcdNum);
 				}
@@ -2124,10 +2124,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Text = FormManager.GetDynamicWindowTitle(this.formBasicCaption, Width, Font, this.ControlBox, this.MinimizeBox, this.MaximizeBox);
 			// A record number left in DlgDrl, for example from a drill-down, is shown once and
 			// then cleared so that it is not reused.
-			if (StringUtilities.MBString.Str_Num_Val(UIManagement.GlobalConstants.DlgDrl) > 0)
+			if (StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.GlobalConstants.DlgDrl) > 0)
 			{
-				Dsp_Rcd(StringUtilities.MBString.Str_Num_Val(UIManagement.GlobalConstants.DlgDrl));
-				UIManagement.GlobalConstants.DlgDrl = "";
+				Dsp_Rcd(StringUtilities.MBString.Str_Num_Val(ZalriRix.MasterBuilder.GlobalConstants.DlgDrl));
+				ZalriRix.MasterBuilder.GlobalConstants.DlgDrl = "";
 			}
 		}
 

@@ -180,10 +180,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					// Closes from any other source skip the prompt.
 					switch (FormManager.Frm_Ext_Msg(Changes))
 					{
-						case Forms.Common.GlobalConstants.vbCancel:
+						case ZalriRix.MasterBuilder.GlobalConstants.vbCancel:
 							eventArgs.Cancel = true;
 							break;
-						case Forms.Common.GlobalConstants.vbYes:
+						case ZalriRix.MasterBuilder.GlobalConstants.vbYes:
 							Mnu_Save_Click(Mnu_Save, eventArgs);
 							// Saving may fail or be refused and leave Changes nonzero. In that
 							// case the close is cancelled so the unsaved edits are not lost.

@@ -972,7 +972,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
             ReportInitializer rptInit = new ReportInitializer();
 
-            GlobalValues.strUserID = ZalriRix.MasterBuilder.Functions.GlobalConstants.CurUsr;
+            GlobalValues.strUserID = ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
             using (NorveTor.SQL.Connection Conn = DatabaseConnection.singleton.Database.CreateConnection())
             {
                 rptInit.Init_Report(Conn, reportIntializer.DocumentSettingForEmail.ReportData, null, null, false, true);
@@ -1630,7 +1630,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                 ReportInitializer rptInit = new ReportInitializer();
 
-                GlobalValues.strUserID = ZalriRix.MasterBuilder.Functions.GlobalConstants.CurUsr;
+                GlobalValues.strUserID = ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
 
                 ZalriRix.DrillDown.Controller ddCntrl = null;
 

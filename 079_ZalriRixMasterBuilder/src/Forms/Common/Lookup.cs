@@ -27,7 +27,7 @@ using Conversion = ZalriRix.MasterBuilder.CodePort.VbCompatibility.Conversion;
 using Global = ZalriRix.MasterBuilder.CodePort.VbCompatibility.Global;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.NameAddress;
-using GlobalConstants = ZalriRix.MasterBuilder.UIManagement.GlobalConstants;
+using GlobalConstants = ZalriRix.MasterBuilder.GlobalConstants;
 
 namespace ZalriRix.MasterBuilder.Forms.Common
 {

@@ -776,14 +776,14 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 								pnl_ShowHideReports.Width = pic_Slider.Left;
 								cmdShowHideReports.Width = lstReportRun.Width + 2;
 
-								var hideMessageWarning = MBString.Str_Pad_Wrd("HiddenReportsWarning-" + Global.GlobalConstants.CurUsr.ToUpper(), 150);
+								var hideMessageWarning = MBString.Str_Pad_Wrd("HiddenReportsWarning-" + ZalriRix.MasterBuilder.GlobalConstants.CurUsr.ToUpper(), 150);
 								// The notice about other users is shown until this user's stored
 								// flag for this key reads "true". The key is the user name in
 								// upper case, padded to 150 characters.
 								if (MiddleMan.GetField(connection, "msctbl", "dtalin", hideMessageWarning, "dtanme").ToLower() != "true")
 								{
 									string message = "Shown and hidden reports are applied to other users when they log in.";
-									using (ScrollableMessage messageBox = new ScrollableMessage(AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, ZalriRix.Global.GlobalConstants.dpiFactor))
+									using (ScrollableMessage messageBox = new ScrollableMessage(AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
 									{
                                         messageBox.Show(message, false, 0, true, hideMessageWarning);
 									}
@@ -830,7 +830,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			returnValue.List1.AutoResizeColumn(1, ColumnHeaderAutoResizeStyle.ColumnContent);
 
 			// hide the second column from the user
-			if (!ZalriRix.Global.GlobalConstants.gblnQAShowHiddenColumns)
+			if (!ZalriRix.MasterBuilder.GlobalConstants.gblnQAShowHiddenColumns)
 			{
 				// The file name column keeps its data at zero width, because the click handler
 				// reads SubItems[1] from every item.

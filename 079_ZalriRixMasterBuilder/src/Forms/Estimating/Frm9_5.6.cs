@@ -232,12 +232,12 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             /// Layout sizes are scaled by the DPI factor once when the form is created; values are
             /// truncated to whole pixels, e.g. 976 at a factor of 1.25 gives 1220.
             /// </summary>
-            int formDesignWidth = (int)(976 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
-            int textBoxDesignWidth = (int)(200 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
-            int comboBoxDesignWidth = (int)(200 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
-            int groupBoxDesignHeight = (int)(134 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
-            int spaceBetweenColumns_DetailsTab = (int)(80 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
-            int spaceBetweenColumns_InsuranceTab = (int)(46 * ZalriRix.MasterBuilder.Common.GlobalConstants.dpiFactor);
+            int formDesignWidth = (int)(976 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
+            int textBoxDesignWidth = (int)(200 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
+            int comboBoxDesignWidth = (int)(200 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
+            int groupBoxDesignHeight = (int)(134 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
+            int spaceBetweenColumns_DetailsTab = (int)(80 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
+            int spaceBetweenColumns_InsuranceTab = (int)(46 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
 
             public string GrdVewRtn = string.Empty;
             public string UpdVndPrc = string.Empty;

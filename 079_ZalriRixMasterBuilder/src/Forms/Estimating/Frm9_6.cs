@@ -1450,10 +1450,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref intBatch, "mscfld", this);
         // Column widths are scaled by the DPI factor, and the two text columns share the remaining
         // width equally.
-        int intWidth = (int)(28 * ZalriRix.PathUtilities.GlobalConstants.dpiFactor);
+        int intWidth = (int)(28 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
         Grid1.set_ColWidth(0, intWidth);
 
-        int lngScrollWid = (int)(Grid1.ScrollWidth * ZalriRix.PathUtilities.GlobalConstants.dpiFactor);
+        int lngScrollWid = (int)(Grid1.ScrollWidth * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
         int intTrueWidth = (Grid1.Width - intWidth - lngScrollWid - 25) / 2;
 
         Grid1.set_ColWidth(1, intTrueWidth);
@@ -2079,7 +2079,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     else
                     {
                         cmd_Import.Enabled = false;
-                        txt_Sourcefile.Text = txt_Sourcefile.Text + ZalriRix.PathUtilities.GlobalConstants.CrtLnf + "THIS FILE COULD NOT BE FOUND OR IS CORRUPT.";
+                        txt_Sourcefile.Text = txt_Sourcefile.Text + ZalriRix.MasterBuilder.GlobalConstants.CrtLnf + "THIS FILE COULD NOT BE FOUND OR IS CORRUPT.";
                     }
                 }
                 else
@@ -2617,10 +2617,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                                             strPartLog.Append(mstrLog[i] + "\r");
                                         }
 
-                                        ZalriRix.PathUtilities.GlobalConstants.DlgFmt = ">Row|>Part#|<Description";
-                                        ZalriRix.PathUtilities.GlobalConstants.DlgDta = strPartLog.ToString();
-                                        ZalriRix.PathUtilities.GlobalConstants.DlgTtl = "Add Parts/Update Prices Error Log";
-                                        ZalriRix.PathUtilities.GlobalConstants.DlgEdt = 0;
+                                        ZalriRix.MasterBuilder.GlobalConstants.DlgFmt = ">Row|>Part#|<Description";
+                                        ZalriRix.MasterBuilder.GlobalConstants.DlgDta = strPartLog.ToString();
+                                        ZalriRix.MasterBuilder.GlobalConstants.DlgTtl = "Add Parts/Update Prices Error Log";
+                                        ZalriRix.MasterBuilder.GlobalConstants.DlgEdt = 0;
                                         ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                                     }
                                 }

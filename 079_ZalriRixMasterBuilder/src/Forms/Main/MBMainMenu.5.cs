@@ -297,7 +297,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             if (connection.Database.GetExtendedProperty_DateTime("Sage.Database.DataCorruptionFound").HasValue || System.IO.File.Exists(dataCorruptionFile))
             {
                 DialogResult result = DialogResult.None;
-                ZalriRix.MasterBuilder.AppInit.GlobalConstants.IsCorruptedDatabase = true;
+                ZalriRix.MasterBuilder.GlobalConstants.IsCorruptedDatabase = true;
                 SetCompanyDesktopColor(Color.Black);
 
                 // build the header
@@ -315,7 +315,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                 "\r\n" +
                                 "Do you want to log in to this company?\r\n";
 
-                using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.AppInit.GlobalConstants.dpiFactor))
+                using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                 {
                     // Both prompts default to Button2, which is No, so pressing Enter does not log
                     // in.
@@ -330,7 +330,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     sb.AppendLine("Sage strongly advises that you do not open the company until you have restored your database from a backup. If you have an urgent need to open it (for example, to print a required Payroll report), be aware of the consequences.");
                     sb.AppendLine("");
                     sb.AppendLine("Do you still want to log in to this company before restoring from a backup?");
-                    using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.AppInit.GlobalConstants.dpiFactor))
+                    using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                     {
                         result = f.Show(sb.ToString(), ZalriRix.Messaging.ScrollableMessage.MsgBoxIcon.Critical, ZalriRix.Messaging.ScrollableMessage.MsgBoxButtons.YesNo, ZalriRix.Messaging.ScrollableMessage.MsgBoxDefaultButton.Button2);
                     }
@@ -355,7 +355,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 sb.AppendLine("WARNING: The last nightly maintenance and backup process encountered an error that prevented a data integrity check of this database. Most likely, the error was caused by another backup system running at the same time as the Sage nightly maintenance.");
                 sb.AppendLine("");
                 sb.AppendLine("For more information about the conditions that might have caused this error, see KB article 'Causes of SQL Server database inaccessibility.'");
-                using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.AppInit.GlobalConstants.dpiFactor))
+                using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                 {
                     f.Show(sb.ToString(), ZalriRix.Messaging.ScrollableMessage.MsgBoxIcon.Exclamation);
                 }
@@ -368,7 +368,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
         private void HandleWarningForSaamNotRunning(NorveTor.SQL.Connection connection)
         {
-            var warnDt = ZalriRix.DataAccess.MiddleMan.GetField(connection, "altscd", "lstrun,wrndys,wrnshw", ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(ZalriRix.MasterBuilder.AppInit.GlobalConstants.CurUsr, 128), "usrnme");
+            var warnDt = ZalriRix.DataAccess.MiddleMan.GetField(connection, "altscd", "lstrun,wrndys,wrnshw", ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, 128), "usrnme");
             if (warnDt.Length > 0)
             {
                 var lastRun = ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref warnDt, "\t");
@@ -381,7 +381,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 if (lastRun.Length > 0 && days > 0 && ZalriRix.DateUtilities.MBDate.Date2Num(lastRun) + days < ZalriRix.DateUtilities.MBDate.Date2Num(ZalriRix.DateUtilities.MBDate.CurDte())
                     && ZalriRix.DateUtilities.MBDate.Date2Num(lastWarned) != ZalriRix.DateUtilities.MBDate.Date2Num(ZalriRix.DateUtilities.MBDate.CurDte()))
                 {
-                    using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.AppInit.GlobalConstants.dpiFactor))
+                    using (var f = new ZalriRix.Messaging.ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
                     {
                         f.Show("WARNING: Alerts are not being processed! You have set up alert processing, which should occur every day, but your alerts were last processed on "
                         + lastRun + ".\r\n\r\nGo to menu 7-6 Alerts Manager and review the troubleshooting help topic for solutions.", ZalriRix.Messaging.ScrollableMessage.MsgBoxIcon.Exclamation);
@@ -397,7 +397,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             // Stores today as the warned date, so the same day does not warn
                             // again. A failed write is only logged, so the warning may repeat
                             // later.
-                            ZalriRix.DataAccess.MiddleMan.IsUpdatedRecord(trans, "altscd", fld, dt, ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(ZalriRix.MasterBuilder.AppInit.GlobalConstants.CurUsr.ToUpper(), 128), "usrnme");
+                            ZalriRix.DataAccess.MiddleMan.IsUpdatedRecord(trans, "altscd", fld, dt, ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(ZalriRix.MasterBuilder.GlobalConstants.CurUsr.ToUpper(), 128), "usrnme");
                             trans.Commit();
                         }
                     }
@@ -420,7 +420,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             const string TableName = "msctbl";
 
             // only the company supervisor can receive this notification.  Other users are silently ignored
-            if (ZalriRix.BusinessLogic.Security.IsUserSupervisor(ZalriRix.MasterBuilder.AppInit.GlobalConstants.CurUsr) == false)
+            if (ZalriRix.BusinessLogic.Security.IsUserSupervisor(ZalriRix.MasterBuilder.GlobalConstants.CurUsr) == false)
             {
                 return;
             }
@@ -621,7 +621,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
             bigTab1.SetTitles(menuMan.GetTitles());
 
-            Desktop1.LoadProcessMaps(ZalriRix.MasterBuilder.AppInit.GlobalConstants.CurUsr, menuMan.GetTitles(), isInitLoad);
+            Desktop1.LoadProcessMaps(ZalriRix.MasterBuilder.GlobalConstants.CurUsr, menuMan.GetTitles(), isInitLoad);
             Desktop1.ShowHome();
 
             // This assumes at least one root node was added; an empty menu table makes Nodes[0]
@@ -800,7 +800,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             }
 
             // set last company logged in
-            if (ZalriRix.MasterBuilder.AppInit.GlobalConstants.IsArchiveCompany == false)
+            if (ZalriRix.MasterBuilder.GlobalConstants.IsArchiveCompany == false)
             {
                 mainSetting.Add(new XElement("LastCompany", ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name));
             }

@@ -6,7 +6,7 @@ using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
 using ZalriRix.DateUtilities;
 using ZalriRix.DataAccess;
-using ZalriRix.GlobalConstants.Common.Licensing;
+using ZalriRix.MasterBuilder.GlobalConstants.Common.Licensing;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.AppInit.Licensing;
 using ZalriRix.MasterBuilder.UIManagement;

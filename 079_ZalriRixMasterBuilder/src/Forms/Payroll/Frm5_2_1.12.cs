@@ -411,7 +411,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 while (Fld.Length > 0)
                 {
                     string NxtFld = MBString.Str_Nxt_Stx(ref Fld, ",");
-                    if (MasterBuilder.GlobalConstants.ScrLst.IndexOf(NxtFld.ToLower()) >= 0)
+                    if (ZalriRix.MasterBuilder.GlobalConstants.ScrLst.IndexOf(NxtFld.ToLower()) >= 0)
                     {
                         hasSecurityForHireHistory = false;
                         break;

@@ -17,7 +17,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Forms.Reports;
-using RENBEREN = NorveTor;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

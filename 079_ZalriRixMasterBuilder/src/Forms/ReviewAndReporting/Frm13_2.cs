@@ -28,7 +28,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.Data;
 using ScrollEventArgs = System.Windows.Forms.ScrollEventArgs;
-using Wg = ZalriRix.Glb.GlobalConstants;
+using Wg = ZalriRix.MasterBuilder.GlobalConstants;
 using Wf = ZalriRix.MasterBuilder.Utilities.GraphFunctions;
 using Wi = ZalriRix.StringUtilities.MBString;
 using Wm = ZalriRix.MasterBuilder.Data.DBFunctions;

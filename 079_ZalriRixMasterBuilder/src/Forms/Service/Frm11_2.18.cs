@@ -3,7 +3,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Service.Helpers;
 using ZalriRix.MasterBuilder.UIManagement;
-using VELNENIX = ZalriRix.MasterBuilder.Business;
 using ZalriRix.MasterBuilder.StringUtilities;
 using System;
 using System.Collections.Generic;

@@ -196,7 +196,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 				string field = _warningMessageField;
 
 				// the following line is needed to meet the vb6 code path
-				field = field + ZalriRix.MasterBuilder.Global.GlobalConstants.CurUsr;
+				field = field + ZalriRix.MasterBuilder.GlobalConstants.CurUsr;
 
 				// finish making the key
 				field = MBString.Str_Pad_Wrd(field, 15, false).ToUpper();

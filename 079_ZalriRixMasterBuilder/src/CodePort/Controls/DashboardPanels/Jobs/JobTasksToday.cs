@@ -234,7 +234,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
         /// The padding scales with the screen DPI and is truncated to whole pixels. For example, a
         /// factor of 1.5 gives 6.
         /// </summary>
-        private int _buffer = (int)(4.0 * ZalriRix.MasterBuilder.AppInit.GlobalConstants.dpiFactor);
+        private int _buffer = (int)(4.0 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
 
 		/// <summary>
 		/// Rebuilds the drill zones for this panel. The old zones are removed first so that rows

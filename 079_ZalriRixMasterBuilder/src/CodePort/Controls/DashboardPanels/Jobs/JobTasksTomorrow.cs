@@ -59,7 +59,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 		private int _lastZoneTabIndex;
 		private string _criteria = string.Empty;
 		private string _AllTaskQuery = string.Empty;
-		private int _buffer = (int)(4 * ZalriRix.GlobalConstants.dpiFactor);
+		private int _buffer = (int)(4 * ZalriRix.MasterBuilder.GlobalConstants.dpiFactor);
 		public bool ShowEditState { get; set; }
 		public bool ShowHelpState { get; set; }
 		private string _panelGUID = string.Empty;

@@ -81,7 +81,7 @@ namespace ZalriRix.MelvaVio.Reporting.CodedReports
                 {
                     StatusField = "acrinv.hldrem";
                 }
-                RptFld = ZalriRix.ReportManager.GlobalConstants.AllFld;
+                RptFld = ZalriRix.MasterBuilder.GlobalConstants.AllFld;
                 // The acrinv columns are appended after the base fields, and the optional blocks
                 // below are appended in a fixed order that the report line layouts depend on.
                 RptFld = RptFld + ",acrinv.status,acrinv.invnum,acrinv.duedte,acrinv.dscrpt,acrinv.invttl,acrinv.ttlpad,acrinv.invnet," + StatusField + ",acrinv.recnum";
