@@ -42,7 +42,7 @@ namespace ZalriRix.Messaging
 		/// <summary>
 		/// Specifies which icon to display on the message box. None, Error, Warning, or Information. 
 		/// </summary>
-		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40 };
+		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40, Critical = Error, Exclamation = Warning };
 
 		/// <summary>
 		/// Show stores its arguments here because Load, Paint and SetButtons run later, inside

@@ -683,5 +683,63 @@ namespace ZalriRix.MasterBuilder {
         /// off.
         /// </summary>
         public static bool IsEmailAvailableForAlerts = true;
+
+		#region " Names the windows read "
+
+		/// <summary>
+		/// The data path argument of the Dbs_ calls. With the company data in SQL Server the calls
+		/// work on the open company's connection, so it holds no folder.
+		/// </summary>
+		public static string DtaPth = "";
+
+		/// <summary>
+		/// Tab, the field separator of the tab-delimited strings (same as GrdStp's first character).
+		/// </summary>
+		public const string CrtTab = "\t";
+		public const string cTab = CrtTab;
+		public const string vbTab = CrtTab;
+		public const string Tab = CrtTab;
+		public const string LINE_FEED = "\n";
+		public const string ZERO_STRING = "0";
+
+		public const decimal curZero = 0m;
+		public const decimal curOne = 1m;
+
+		/// <summary>
+		/// The ledger's deduction accounts, kept by the business logic's LedgerProps.
+		/// </summary>
+		public static decimal[] LgrDed
+		{
+			get { return ZalriRix.BusinessLogic.LedgerProps.LgrDed; }
+		}
+
+		/// <summary>
+		/// QA hook: offers to simulate an archiving failure. Kept by LedgerProps, which the
+		/// business logic's archiving reads too.
+		/// </summary>
+		public static bool gblnQATestArchivingFailure
+		{
+			get { return ZalriRix.BusinessLogic.LedgerProps.gblnQATestArchivingFailure; }
+			set { ZalriRix.BusinessLogic.LedgerProps.gblnQATestArchivingFailure = value; }
+		}
+
+		public static bool gblnIsBratalinRegistered = false;
+		public static bool ExclusiveAccess = false;
+		/// <summary>
+		/// Insert statement handed from a window to the parts lookup, used once then cleared.
+		/// </summary>
+		public static string WndIsq = "";
+		public static ZalriRix.HelpViewer.HelpSystem HelpSystem = ZalriRix.HelpViewer.HelpSystem.RalviZo;
+
+		// Form show style and message box numbers (as mbMsgBox takes and answers them).
+		public const int MODAL = 1;
+		public const int YESNO = 4, D_YESNO = 4;
+		public const int gintYes_Response = 6, MSG_YES = 6, D_YES = 6, IDYES = 6, vbYes = 6;
+		public const int MSG_NO = 7;
+		public const int gintCancel_Response = 2, MSG_CANCEL = 2, IDCANCEL = 2, vbCancel = 2;
+		public enum enuMBMessageBoxButtons { OKOnly = 0, OKCancel = 1, YesNoCancel = 3, YesNo = 4 }
+		public enum enuMBMessageBoxIcons { Critical = 16, Question = 32, Exclamation = 48, Information = 64 }
+
+		#endregion
     }
 }

@@ -14,7 +14,6 @@ using ZalriRix.MasterBuilder.Forms.Main;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Strings;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.GlobalConstants.Editions;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.ObjectRelationalMapper;
 using ZalriRix.PathUtilities;

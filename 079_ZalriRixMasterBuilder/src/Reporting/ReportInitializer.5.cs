@@ -111,8 +111,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                         using (var formDfcReminder = new ScrollableMessage(
                             GateKeeper.FullProdName,
                             DatabaseConnection.singleton.Database,
-                            GlobalConstants.dpiFactor,
-                            GlobalConstants.FormDpi))
+                            GlobalConstants.dpiFactor))
                         {
                             if (formDfcReminder.Show(
                                 "Reminder: You are about to calculate and post an invoice for finance charges for statements." +

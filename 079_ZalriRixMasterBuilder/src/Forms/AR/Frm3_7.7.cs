@@ -5,7 +5,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
   using NorveTor.SQL.Exceptions;
   using ZalriRix.BusinessLogic;
   using ZalriRix.DataAccess;
-  using ZalriRix.MasterBuilder.GlobalConstants;
+  using static ZalriRix.MasterBuilder.GlobalConstants;
   using ZalriRix.MasterBuilder.AppInit;
   using ZalriRix.MasterBuilder.CodePort;
   using ZalriRix.MasterBuilder.CodePort.Controls;

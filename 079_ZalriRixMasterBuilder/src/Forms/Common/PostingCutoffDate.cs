@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.GlobalConstants;
+using static ZalriRix.MasterBuilder.GlobalConstants;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 

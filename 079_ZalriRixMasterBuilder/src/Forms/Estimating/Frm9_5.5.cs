@@ -33,7 +33,7 @@ using ZalriRix.DataAccess;
 using ZalriRix.ErrorHandling;
 using ZalriRix.SageDBFileUtil;
 using ZalriRix.ReportingUtilities;
-using ZalriRix.MasterBuilder.GlobalConstants;
+using static ZalriRix.MasterBuilder.GlobalConstants;
 using ZalriRix.NumberUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.HelpViewer;

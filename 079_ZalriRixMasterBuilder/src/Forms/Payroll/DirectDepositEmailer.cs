@@ -6,7 +6,6 @@ using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
 using ZalriRix.DateUtilities;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.GlobalConstants.Common.Licensing;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.AppInit.Licensing;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -17,7 +17,7 @@ using ZalriRix.AuditTrails.Interfaces;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.DataPortal.Criteria;
 using ZalriRix.BusinessLogic.DataPortal.Exceptions;
-using ZalriRix.CommonGlobalConstants;
+using static ZalriRix.MasterBuilder.GlobalConstants;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.FormManager.DataForms;

@@ -4,7 +4,7 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Labed;
 using ZalriRix.MasterBuilder.CodePort.Majic;
 using ZalriRix.MasterBuilder.CodePort.Properties;
-using ZalriRix.MasterBuilder.GlobalConstants;
+using static ZalriRix.MasterBuilder.GlobalConstants;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
