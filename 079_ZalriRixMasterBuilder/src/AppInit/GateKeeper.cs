@@ -24,6 +24,23 @@ namespace ZalriRix.MasterBuilder.AppInit
 	}
 
 	/// <summary>
+	/// Object kinds of the gatekeeper file (the numbers of GateKeeper.Gk_Objs).
+	/// </summary>
+	internal enum ObjectType
+	{
+		ObjectMainMenu = 1,
+		ObjectForm = 2,
+		ObjectField = 3,
+		ObjectButton = 4,
+		ObjectFormMenu = 5,
+		ObjectFrameLabel = 6,
+		ObjectTab = 7,
+		ObjectColumn = 8,
+		ObjectTable = 9,
+		ObjectFieldName = 10
+	}
+
+	/// <summary>
 	/// The edition and module gate. Modules holds what the licence server entitled (set by
 	/// LicenseManagement); the gatekeeper file (PathHelper.GatekeeperFile) lists the menus, forms,
 	/// fields, buttons, tables ... that stay locked unless a module that frees them is entitled.

@@ -20,8 +20,6 @@ using ZalriRix.BusinessLogic.DataPortal.Exceptions;
 using static ZalriRix.MasterBuilder.GlobalConstants;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
-using ZalriRix.FormManager.DataForms;
-using ZalriRix.FormManager.FormTypes;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Database;
