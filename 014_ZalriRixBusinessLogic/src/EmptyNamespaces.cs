@@ -4,6 +4,5 @@ namespace ZalriRix.SharedWithWebApi { }
 namespace ZalriRix.Foundation { }
 namespace ZalriRix.BusinessObjects.Application { }
 namespace ZalriRix.BusinessObjects.Tax { }
-namespace NorveTor.DB.Constants.GL.Enums { }
 namespace Sage.Common.Syscfg { }
 namespace NorveTor.Database { }

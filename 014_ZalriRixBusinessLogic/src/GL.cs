@@ -1,6 +1,7 @@
 using NorveTor.Database;
 using NorveTor.SQL;
 using ZalriRix.BusinessObjects.GL;
+using NorveTor.DB.Constants.GL.Enums;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;
