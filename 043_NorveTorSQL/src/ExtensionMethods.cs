@@ -228,7 +228,7 @@ namespace NorveTor.SQL
                 case Server.Protocol.NamedPipes:
                     // These return the short protocol prefixes used in SQL Server connection
                     // strings, e.g. "tcp" as in "tcp:server".
-                    return "nm";
+                    return "np";
 
                 case Server.Protocol.Multiprotocol:
                     return "rpc";
