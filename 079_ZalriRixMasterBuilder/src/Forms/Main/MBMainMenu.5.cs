@@ -17,14 +17,6 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 {
     partial class MBMainMenu : VbxForm
     {
-        public static string ConnectToServer_LastServerName;
-        public static string ConnectToServer_PreviousServer1;
-        public static string ConnectToServer_PreviousServer2;
-        public static string ConnectToServer_PreviousServer3;
-        public static string ConnectToServer_PreviousServer4;
-        public static string ConnectToServer_PreviousServer5;
-        public static string ConnectToServer_LastLoginName;
-        public static int ConnectToServer_AuthenticationMode;
 
         /// <summary>
         /// The copy file records the last log that counted as sent. The log needs sending when no

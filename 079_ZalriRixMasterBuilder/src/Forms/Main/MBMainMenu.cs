@@ -32,7 +32,6 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         private static MBMainMenu m_vb6FormDefInstance;
         private static bool m_InitializingDefInstance;
 
-        private static CDIntfEx.CDIntfEx _PDFPrinter;
 		public static CDIntfEx.CDIntfEx PDFPrinter => _PDFPrinter;
 		public int ReLoad;
         private int LstMnu;
@@ -42,7 +41,6 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         private static int TABWIDTH;
         public bool mblnDesktopHasFocus;
         private static System.Timers.Timer IpmTimer;
-        static bool IsIpmEnabled;
 
         private bool isMenuHidden = false;
         private bool ignoreMenuHide = false;
