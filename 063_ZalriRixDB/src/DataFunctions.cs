@@ -2651,6 +2651,7 @@ namespace ZalriRix.DB
             return join;
         }
 
+#if CODEBASE // needs the CodeBase file engine (mbCodeBase.Data4), which is not in this build
         public static bool HasAccessToJobRelatedField(mbCodeBase.Data4 fleNbr, string jobRelatedFieldToFilter)
         {
             bool access = false;
@@ -2674,6 +2675,7 @@ namespace ZalriRix.DB
 
             return access;
         }
+#endif
 
         public static bool HasAccessToJobRecord(decimal jobRecord)
         {
