@@ -1,0 +1,62 @@
+using System;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.DataAccess;
+
+namespace Data.Tests
+{
+    public class MiddleManRoundTripTests
+    {
+        [SqlStubFact]
+        public void ReadDataAndGetFieldGoThroughTheCompanyDatabase()
+        {
+            string name = "datatests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                using (var master = server.GetMasterDatabase())
+                using (var connection = master.CreateConnection())
+                using (var command = connection.CreateCommand())
+                    command.ExecuteNonQuery("CREATE DATABASE [" + name + "]");
+                try
+                {
+                    using (var database = server.GetDatabase(name))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("CREATE TABLE [dbo].[actrec] ([recnum] int NOT NULL, [jobnme] nvarchar(50) NULL, [status] int NULL)");
+                            command.ExecuteNonQuery("CREATE SCHEMA [Common]");
+                            // The column catalogue the MiddleMan loads from every company database.
+                            command.ExecuteNonQuery(@"CREATE PROCEDURE [Common].[LoadStaticColumnProperties_dbo] AS
+SELECT N'actrec', N'recnum', 1, N'Int', N'NO', NULL, N'', 0, CAST(0 AS bit)
+UNION ALL SELECT N'actrec', N'jobnme', 2, N'NVarChar', N'YES', 50, N'', NULL, CAST(0 AS bit)
+UNION ALL SELECT N'actrec', N'status', 3, N'Int', N'YES', NULL, N'', 0, CAST(0 AS bit)");
+                            foreach (var row in new[] { Tuple.Create(7, "Smith", 2), Tuple.Create(8, "Jones", 6), Tuple.Create(9, "Brown", 2) })
+                            {
+                                command.SetParameter("recnum", row.Item1);
+                                command.SetParameter("jobnme", row.Item2);
+                                command.SetParameter("status", row.Item3);
+                                command.ExecuteNonQuery("INSERT INTO [dbo].[actrec] ([recnum],[jobnme],[status]) VALUES (@recnum, @jobnme, @status)");
+                            }
+                        }
+                        MiddleMan.LoadStaticColumnProperties(connection);
+
+                        var rows = connection.ReadData("Select recnum,jobnme from actrec where status = 2 order by recnum").GetFieldData();
+                        Assert.Equal(new[] { "7\tSmith", "9\tBrown" }, rows);
+
+                        Assert.Equal("Jones", MiddleMan.GetField(connection, "actrec", "jobnme", "8", "recnum"));
+                        Assert.True(MiddleMan.RecordExists(connection, "actrec", "9", "recnum"));
+                        Assert.False(MiddleMan.RecordExists(connection, "actrec", "10", "recnum"));
+                    }
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+    }
+}
