@@ -1,0 +1,162 @@
+-- SQL Server stand-in: what each PostgreSQL database needs to stand for a SQL Server database
+-- (the dbo schema, T-SQL procedures, the built-in functions and catalog views that T-SQL callers use).
+CREATE SCHEMA IF NOT EXISTS dbo;
+CREATE SCHEMA IF NOT EXISTS tsql;
+CREATE SCHEMA IF NOT EXISTS sys;
+
+CREATE TABLE IF NOT EXISTS tsql.procs (
+    id serial,
+    schema_name text NOT NULL,
+    name text NOT NULL,
+    params text NOT NULL,
+    body text NOT NULL,
+    create_date timestamp NOT NULL DEFAULT localtimestamp,
+    modify_date timestamp NOT NULL DEFAULT localtimestamp,
+    PRIMARY KEY (schema_name, name));
+
+-- bit columns are boolean: T-SQL compares and assigns them with 0 and 1.
+UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
+CREATE OR REPLACE FUNCTION tsql.bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';
+CREATE OR REPLACE FUNCTION tsql.bool_ne_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> ($2 <> 0)';
+CREATE OR REPLACE FUNCTION tsql.int_eq_bool(integer, boolean) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT ($1 <> 0) = $2';
+CREATE OR REPLACE FUNCTION tsql.concat_text(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1 || $2';
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'boolean'::regtype AND oprright = 'integer'::regtype) THEN
+        CREATE OPERATOR public.= (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql.bool_eq_int);
+        CREATE OPERATOR public.<> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql.bool_ne_int);
+        CREATE OPERATOR public.= (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql.int_eq_bool);
+        -- T-SQL joins strings with +.
+        CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = tsql.concat_text);
+    END IF;
+END $$;
+
+-- Built-in functions.
+CREATE OR REPLACE FUNCTION public.getdate() RETURNS timestamp LANGUAGE sql VOLATILE AS 'SELECT clock_timestamp()::timestamp(3)';
+CREATE OR REPLACE FUNCTION public.sysdatetime() RETURNS timestamp LANGUAGE sql VOLATILE AS 'SELECT clock_timestamp()::timestamp';
+CREATE OR REPLACE FUNCTION public.getutcdate() RETURNS timestamp LANGUAGE sql VOLATILE AS $$SELECT (clock_timestamp() AT TIME ZONE 'UTC')::timestamp(3)$$;
+CREATE OR REPLACE FUNCTION public.newid() RETURNS uuid LANGUAGE sql VOLATILE AS 'SELECT gen_random_uuid()';
+CREATE OR REPLACE FUNCTION public.len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$SELECT length(rtrim($1, ' '))$$;
+CREATE OR REPLACE FUNCTION public.charindex(text, text, integer DEFAULT 1) RETURNS integer LANGUAGE sql IMMUTABLE AS
+    $$SELECT CASE WHEN position(lower($1) IN lower(substr($2, greatest($3, 1)))) = 0 THEN 0 ELSE position(lower($1) IN lower(substr($2, greatest($3, 1)))) + greatest($3, 1) - 1 END$$;
+CREATE OR REPLACE FUNCTION public.space(integer) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT repeat(' ', $1)$$;
+CREATE OR REPLACE FUNCTION public.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';
+CREATE OR REPLACE FUNCTION public.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';
+CREATE OR REPLACE FUNCTION public.day(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(day FROM $1)::integer';
+CREATE OR REPLACE FUNCTION tsql.datepart_unit(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE lower($1)
+        WHEN 'yy' THEN 'year' WHEN 'yyyy' THEN 'year' WHEN 'qq' THEN 'quarter' WHEN 'q' THEN 'quarter'
+        WHEN 'mm' THEN 'month' WHEN 'm' THEN 'month' WHEN 'dd' THEN 'day' WHEN 'd' THEN 'day' WHEN 'dy' THEN 'doy' WHEN 'y' THEN 'doy'
+        WHEN 'dayofyear' THEN 'doy' WHEN 'wk' THEN 'week' WHEN 'ww' THEN 'week' WHEN 'dw' THEN 'dow' WHEN 'weekday' THEN 'dow'
+        WHEN 'hh' THEN 'hour' WHEN 'mi' THEN 'minute' WHEN 'n' THEN 'minute' WHEN 'ss' THEN 'second' WHEN 's' THEN 'second'
+        WHEN 'ms' THEN 'millisecond' ELSE lower($1) END$$;
+CREATE OR REPLACE FUNCTION public.dateadd(text, numeric, timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE tsql.datepart_unit($1)
+        WHEN 'quarter' THEN $3 + make_interval(months => 3 * $2::integer)
+        WHEN 'week' THEN $3 + make_interval(weeks => $2::integer)
+        WHEN 'doy' THEN $3 + make_interval(days => $2::integer)
+        WHEN 'dow' THEN $3 + make_interval(days => $2::integer)
+        WHEN 'millisecond' THEN $3 + $2 * interval '1 millisecond'
+        ELSE $3 + $2::integer * ('1 ' || tsql.datepart_unit($1))::interval END$$;
+CREATE OR REPLACE FUNCTION public.datediff(text, timestamp, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE tsql.datepart_unit($1)
+        WHEN 'year' THEN extract(year FROM $3)::integer - extract(year FROM $2)::integer
+        WHEN 'quarter' THEN (extract(year FROM $3)::integer * 4 + extract(quarter FROM $3)::integer) - (extract(year FROM $2)::integer * 4 + extract(quarter FROM $2)::integer)
+        WHEN 'month' THEN (extract(year FROM $3)::integer * 12 + extract(month FROM $3)::integer) - (extract(year FROM $2)::integer * 12 + extract(month FROM $2)::integer)
+        WHEN 'week' THEN ((date_trunc('day', $3)::date - extract(dow FROM $3)::integer) - (date_trunc('day', $2)::date - extract(dow FROM $2)::integer)) / 7
+        WHEN 'hour' THEN floor(extract(epoch FROM date_trunc('hour', $3) - date_trunc('hour', $2)) / 3600)::integer
+        WHEN 'minute' THEN floor(extract(epoch FROM date_trunc('minute', $3) - date_trunc('minute', $2)) / 60)::integer
+        WHEN 'second' THEN floor(extract(epoch FROM date_trunc('second', $3) - date_trunc('second', $2)))::integer
+        WHEN 'millisecond' THEN floor(extract(epoch FROM date_trunc('milliseconds', $3) - date_trunc('milliseconds', $2)) * 1000)::integer
+        ELSE $3::date - $2::date END$$;
+CREATE OR REPLACE FUNCTION public.datepart(text, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE tsql.datepart_unit($1) WHEN 'dow' THEN extract(dow FROM $2)::integer + 1
+        ELSE date_part(tsql.datepart_unit($1), $2)::integer END$$;
+CREATE OR REPLACE FUNCTION public.datename(text, timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE tsql.datepart_unit($1) WHEN 'month' THEN trim(to_char($2, 'Month')) WHEN 'dow' THEN trim(to_char($2, 'Day'))
+        ELSE public.datepart($1, $2)::text END$$;
+CREATE OR REPLACE FUNCTION public.db_name() RETURNS text LANGUAGE sql STABLE AS 'SELECT current_database()::text';
+CREATE OR REPLACE FUNCTION public.db_id() RETURNS integer LANGUAGE sql STABLE AS 'SELECT oid::integer FROM pg_database WHERE datname = current_database()';
+CREATE OR REPLACE FUNCTION public.db_name(integer) RETURNS text LANGUAGE sql STABLE AS 'SELECT datname::text FROM pg_database WHERE oid::integer = $1';
+CREATE OR REPLACE FUNCTION public.db_id(text) RETURNS integer LANGUAGE sql STABLE AS 'SELECT oid::integer FROM pg_database WHERE datname = $1';
+CREATE OR REPLACE FUNCTION public.suser_sname() RETURNS text LANGUAGE sql STABLE AS 'SELECT session_user::text';
+CREATE OR REPLACE FUNCTION public.user_name() RETURNS text LANGUAGE sql STABLE AS 'SELECT current_user::text';
+CREATE OR REPLACE FUNCTION public.host_name() RETURNS text LANGUAGE sql STABLE AS $$SELECT current_setting('tsql.host_name', true)$$;
+CREATE OR REPLACE FUNCTION public.app_name() RETURNS text LANGUAGE sql STABLE AS $$SELECT current_setting('application_name')$$;
+CREATE OR REPLACE FUNCTION public.scope_identity() RETURNS numeric LANGUAGE plpgsql VOLATILE AS $$
+BEGIN RETURN lastval(); EXCEPTION WHEN object_not_in_prerequisite_state THEN RETURN NULL; END $$;
+CREATE OR REPLACE FUNCTION public.serverproperty(text) RETURNS text LANGUAGE sql STABLE AS $$
+    SELECT CASE lower($1)
+        WHEN 'productversion' THEN '13.0.4001.0'
+        WHEN 'productlevel' THEN 'SP1'
+        WHEN 'productmajorversion' THEN '13'
+        WHEN 'edition' THEN 'Developer Edition (64-bit)'
+        WHEN 'engineedition' THEN '3'
+        WHEN 'collation' THEN 'SQL_Latin1_General_CP1_CI_AS'
+        WHEN 'servername' THEN 'SQLSTUB'
+        WHEN 'machinename' THEN 'SQLSTUB'
+        WHEN 'isintegratedsecurityonly' THEN '0'
+        WHEN 'isclustered' THEN '0'
+        WHEN 'issingleuser' THEN '0'
+        WHEN 'processid' THEN pg_backend_pid()::text
+        ELSE NULL END$$;
+-- OBJECT_ID('schema.name'): tables, views and sequences, T-SQL procedures, then PostgreSQL functions.
+CREATE OR REPLACE FUNCTION public.object_id(object_name text, object_type text DEFAULT NULL) RETURNS integer LANGUAGE plpgsql STABLE AS $$
+DECLARE
+    n text := lower(replace(replace(object_name, '[', ''), ']', ''));
+    s text; o text; r integer;
+BEGIN
+    IF n LIKE '%.%.%' THEN n := substr(n, position('.' IN n) + 1); END IF;
+    IF position('.' IN n) > 0 THEN s := split_part(n, '.', 1); o := split_part(n, '.', 2); ELSE s := ''; o := n; END IF;
+    IF s = '' THEN s := 'dbo'; END IF;
+    IF o LIKE '#%' THEN
+        SELECT c.oid::integer INTO r FROM pg_class c WHERE c.relname = o AND c.relnamespace = pg_my_temp_schema();
+        RETURN r;
+    END IF;
+    IF object_type IS NULL OR upper(object_type) IN ('U', 'V', 'SO') THEN
+        SELECT c.oid::integer INTO r FROM pg_class c JOIN pg_namespace ns ON ns.oid = c.relnamespace
+        WHERE ns.nspname = s AND c.relname = o AND c.relkind IN ('r', 'v', 'm', 'S', 'p')
+          AND (object_type IS NULL OR (upper(object_type) = 'U' AND c.relkind IN ('r', 'p')) OR (upper(object_type) = 'V' AND c.relkind IN ('v', 'm')) OR (upper(object_type) = 'SO' AND c.relkind = 'S'));
+    END IF;
+    IF r IS NULL AND (object_type IS NULL OR upper(object_type) = 'P') THEN
+        SELECT -p.id INTO r FROM tsql.procs p WHERE p.schema_name = s AND p.name = o;
+    END IF;
+    IF r IS NULL AND (object_type IS NULL OR upper(object_type) IN ('FN', 'IF', 'TF')) THEN
+        SELECT p.oid::integer INTO r FROM pg_proc p JOIN pg_namespace ns ON ns.oid = p.pronamespace WHERE ns.nspname = s AND p.proname = o LIMIT 1;
+    END IF;
+    RETURN r;
+END $$;
+
+-- Catalog views.
+CREATE OR REPLACE VIEW sys.databases AS
+    SELECT d.datname::varchar(128) AS name, d.oid::integer AS database_id,
+           (pg_stat_file('base/' || d.oid::text || '/PG_VERSION', true)).modification::timestamp(3) AS create_date,
+           'SQL_Latin1_General_CP1_CI_AS'::varchar(128) AS collation_name, 130::smallint AS compatibility_level,
+           false AS is_db_chaining_on, false AS is_trustworthy_on, false AS is_read_only,
+           0::smallint AS state, 'ONLINE'::varchar(60) AS state_desc, 'SIMPLE'::varchar(60) AS recovery_model_desc,
+           'MULTI_USER'::varchar(60) AS user_access_desc
+    FROM pg_database d WHERE d.datallowconn AND d.datname NOT IN ('template0', 'template1', 'postgres');
+CREATE OR REPLACE VIEW sys.schemas AS
+    SELECT n.nspname::varchar(128) AS name, n.oid::integer AS schema_id, n.nspowner::integer AS principal_id
+    FROM pg_namespace n WHERE n.nspname NOT LIKE 'pg\_%' AND n.nspname NOT IN ('information_schema', 'tsql');
+CREATE OR REPLACE VIEW sys.objects AS
+    SELECT c.relname::varchar(128) AS name, c.oid::integer AS object_id, c.relnamespace::integer AS schema_id,
+           (CASE c.relkind WHEN 'v' THEN 'V' WHEN 'm' THEN 'V' WHEN 'S' THEN 'SO' ELSE 'U' END)::char(2) AS type,
+           (CASE c.relkind WHEN 'v' THEN 'VIEW' WHEN 'm' THEN 'VIEW' WHEN 'S' THEN 'SEQUENCE_OBJECT' ELSE 'USER_TABLE' END)::varchar(60) AS type_desc,
+           NULL::timestamp(3) AS create_date, NULL::timestamp(3) AS modify_date, false AS is_ms_shipped
+    FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
+    WHERE c.relkind IN ('r', 'v', 'm', 'S', 'p') AND n.nspname NOT LIKE 'pg\_%' AND n.nspname NOT IN ('information_schema', 'tsql', 'sys')
+    UNION ALL
+    SELECT p.name::varchar(128), -p.id, (SELECT oid::integer FROM pg_namespace WHERE nspname = p.schema_name), 'P'::char(2),
+           'SQL_STORED_PROCEDURE'::varchar(60), p.create_date::timestamp(3), p.modify_date::timestamp(3), false
+    FROM tsql.procs p;
+CREATE OR REPLACE VIEW sys.tables AS SELECT * FROM sys.objects WHERE type = 'U';
+CREATE OR REPLACE VIEW sys.views AS SELECT * FROM sys.objects WHERE type = 'V';
+CREATE OR REPLACE VIEW sys.procedures AS SELECT * FROM sys.objects WHERE type = 'P';
+CREATE OR REPLACE VIEW sys.columns AS
+    SELECT a.attrelid::integer AS object_id, a.attname::varchar(128) AS name, a.attnum::integer AS column_id,
+           NOT a.attnotnull AS is_nullable, a.attidentity <> '' AS is_identity
+    FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
+    WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind IN ('r', 'v', 'm', 'p');
+-- This server has no server-level triggers.
+CREATE OR REPLACE VIEW sys.server_triggers AS
+    SELECT NULL::varchar(128) AS name, NULL::integer AS object_id WHERE false;

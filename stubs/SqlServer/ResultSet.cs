@@ -1,0 +1,64 @@
+// SQL Server stand-in: describes a PostgreSQL result in TDS column types and writes its rows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Npgsql;
+
+namespace SqlServerStub
+{
+    public static class ResultSet
+    {
+        public static void Write(TdsWriter w, NpgsqlDataReader r, List<object[]> rows)
+        {
+            var schema = r.GetColumnSchema();
+            var cols = new List<(string, TdsType)>();
+            for (int i = 0; i < r.FieldCount; i++)
+            {
+                string name = r.GetName(i);
+                if (name == "?column?") name = "";
+                Type clr = r.GetFieldType(i);
+                string pgName = r.GetDataTypeName(i);
+                TdsType type;
+                if (clr == typeof(bool)) type = TdsType.Bit();
+                else if (clr == typeof(short)) type = TdsType.Int(2);
+                else if (clr == typeof(int)) type = TdsType.Int(4);
+                else if (clr == typeof(long)) type = TdsType.Int(8);
+                else if (clr == typeof(float)) type = TdsType.Float(4);
+                else if (clr == typeof(double)) type = TdsType.Float(8);
+                else if (clr == typeof(decimal))
+                {
+                    int scale = schema[i].NumericScale ?? 0;
+                    foreach (var row in rows)
+                        if (row[i] is decimal d) scale = Math.Max(scale, (decimal.GetBits(d)[3] >> 16) & 0xFF);
+                    type = TdsType.Numeric((byte)scale);
+                }
+                else if (clr == typeof(DateTime) && pgName == "date") type = TdsType.Date();
+                else if (clr == typeof(DateTime))
+                {
+                    foreach (var row in rows)
+                        if (row[i] is DateTime d && d.Kind == DateTimeKind.Utc) row[i] = d.ToLocalTime();
+                    bool old = rows.Any(row => row[i] is DateTime d && d.Year < 1753);
+                    type = old ? TdsType.DateTime2() : TdsType.DateTime();
+                }
+                else if (clr == typeof(TimeSpan)) type = TdsType.Time();
+                else if (clr == typeof(Guid)) type = TdsType.Guid();
+                else if (clr == typeof(byte[])) type = TdsType.VarBinary();
+                else
+                {
+                    int size = schema[i].ColumnSize ?? -1;
+                    int longest = 1;
+                    foreach (var row in rows)
+                    {
+                        if (row[i] is DBNull) continue;
+                        if (!(row[i] is string)) row[i] = Convert.ToString(row[i], System.Globalization.CultureInfo.InvariantCulture);
+                        longest = Math.Max(longest, ((string)row[i]).Length);
+                    }
+                    type = TdsType.NVarChar(size > 0 && size <= 4000 && longest <= size ? size : longest <= 4000 ? 4000 : 4001);
+                }
+                cols.Add((name, type));
+            }
+            w.ColMetadata(cols);
+            foreach (var row in rows) w.Row(cols, row);
+        }
+    }
+}

@@ -1,0 +1,311 @@
+// SQL Server stand-in: one client connection (pre-login, login, batches, RPC calls, transaction requests).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using Npgsql;
+
+namespace SqlServerStub
+{
+    public class Session
+    {
+        private readonly TdsChannel _ch;
+        private readonly string _pgBase;
+        private readonly int _spid;
+        private Engine _engine;
+        private string _login, _password, _initialDatabase, _appName, _hostName;
+
+        public Session(Stream stream, string pgBase, int spid)
+        {
+            _ch = new TdsChannel(stream);
+            _pgBase = pgBase;
+            _spid = spid;
+        }
+
+        public void Run()
+        {
+            try
+            {
+                if (!_ch.ReadMessage(out byte type, out _, out byte[] data) || type != TdsChannel.PreLogin) return;
+                _ch.WriteMessage(TdsChannel.Reply, PreLoginReply());
+                if (!_ch.ReadMessage(out type, out _, out data) || type != TdsChannel.Login7) return;
+                if (!Login(data)) return;
+                while (_ch.ReadMessage(out type, out byte status, out data))
+                {
+                    _engine.Out = new TdsWriter();
+                    if ((status & 0x18) != 0) ResetConnection();
+                    try
+                    {
+                        switch (type)
+                        {
+                            case TdsChannel.SqlBatch: Batch(data); break;
+                            case TdsChannel.Rpc: Rpc(data); break;
+                            case TdsChannel.TransactionManager: TransactionRequest(data); break;
+                            case TdsChannel.Attention: _engine.Out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
+                            default: return;
+                        }
+                    }
+                    catch (TsqlException e) { _engine.Report(e, null); _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0); }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        Console.Error.WriteLine("spid " + _spid + ": " + e);
+                        _engine.Report(new TsqlException(50000, 16, "Internal error in the SQL Server stand-in: " + e.Message), null);
+                        _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0);
+                    }
+                    _ch.WriteMessage(TdsChannel.Reply, _engine.Out.ToArray());
+                }
+            }
+            catch (IOException) { }
+            catch (SocketException) { }
+            finally
+            {
+                _engine?.Pg?.Dispose();
+            }
+        }
+
+        private static byte[] PreLoginReply()
+        {
+            // VERSION, ENCRYPTION = not supported, INSTOPT, THREADID, MARS = off, terminator.
+            var options = new (byte Token, byte[] Data)[]
+            {
+                (0, new byte[] { 13, 0, 0x0F, 0xA1, 0, 0 }),
+                (1, new byte[] { 2 }),
+                (2, new byte[] { 0 }),
+                (3, new byte[4]),
+                (4, new byte[] { 0 }),
+            };
+            var ms = new MemoryStream();
+            int offset = options.Length * 5 + 1;
+            foreach (var o in options)
+            {
+                ms.WriteByte(o.Token);
+                ms.WriteByte((byte)(offset >> 8)); ms.WriteByte((byte)offset);
+                ms.WriteByte((byte)(o.Data.Length >> 8)); ms.WriteByte((byte)o.Data.Length);
+                offset += o.Data.Length;
+            }
+            ms.WriteByte(0xFF);
+            foreach (var o in options) ms.Write(o.Data, 0, o.Data.Length);
+            return ms.ToArray();
+        }
+
+        private static string LoginString(byte[] d, int at, bool password = false)
+        {
+            int off = BitConverter.ToUInt16(d, at), len = BitConverter.ToUInt16(d, at + 2);
+            var bytes = new byte[len * 2];
+            Buffer.BlockCopy(d, off, bytes, 0, bytes.Length);
+            if (password)
+                for (int i = 0; i < bytes.Length; i++)
+                {
+                    byte b = (byte)(bytes[i] ^ 0xA5);
+                    bytes[i] = (byte)((b << 4) | (b >> 4));
+                }
+            return Encoding.Unicode.GetString(bytes);
+        }
+
+        public NpgsqlConnection Connect(string database)
+        {
+            var csb = new NpgsqlConnectionStringBuilder(_pgBase)
+            {
+                Username = _login,
+                Password = _password,
+                Database = database,
+                SearchPath = "dbo,public",
+                ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
+            };
+            var c = new NpgsqlConnection(csb.ConnectionString);
+            c.Open();
+            using (var cmd = new NpgsqlCommand("SELECT to_regclass('tsql.procs') IS NULL, set_config('tsql.host_name', $1, false)", c))
+            {
+                cmd.Parameters.Add(new NpgsqlParameter { Value = _hostName });
+                if ((bool)cmd.ExecuteScalar())
+                    using (var boot = new NpgsqlCommand(Program.Bootstrap, c)) boot.ExecuteNonQuery();
+            }
+            return c;
+        }
+
+        private bool Login(byte[] d)
+        {
+            uint tdsVersion = BitConverter.ToUInt32(d, 4);
+            int packetSize = BitConverter.ToInt32(d, 8);
+            _hostName = LoginString(d, 36);
+            _login = LoginString(d, 40);
+            _password = LoginString(d, 44, true);
+            _appName = LoginString(d, 48);
+            _initialDatabase = LoginString(d, 68);
+            if (string.IsNullOrEmpty(_initialDatabase)) _initialDatabase = "master";
+            _engine = new Engine(Connect) { Spid = _spid, Database = _initialDatabase };
+            var w = _engine.Out;
+            try
+            {
+                if ((d[25] & 0x80) != 0 || string.IsNullOrEmpty(_login))
+                    throw new TsqlException(18452, 14, "Login failed. The login is from an untrusted domain and cannot be used with Integrated authentication.");
+                try { _engine.Pg = Connect(_initialDatabase); }
+                catch (PostgresException e) when (e.SqlState == "28P01" || e.SqlState == "28000")
+                {
+                    throw new TsqlException(18456, 14, "Login failed for user '" + _login + "'.");
+                }
+                catch (PostgresException e) when (e.SqlState == "3D000")
+                {
+                    w.Message(true, 4060, 1, 11, "Cannot open database \"" + _initialDatabase + "\" requested by the login. The login failed.", _engine.ServerName, "", 1);
+                    throw new TsqlException(18456, 14, "Login failed for user '" + _login + "'.");
+                }
+            }
+            catch (TsqlException e)
+            {
+                w.Message(true, e.Number, 1, e.Severity, e.Message, _engine.ServerName, "", 1);
+                w.Done(0xFD, TdsWriter.DoneError, 0, 0);
+                _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
+                return false;
+            }
+            catch (NpgsqlException e)
+            {
+                w.Message(true, 18456, 1, 14, "Login failed for user '" + _login + "'. " + e.Message, _engine.ServerName, "", 1);
+                w.Done(0xFD, TdsWriter.DoneError, 0, 0);
+                _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
+                return false;
+            }
+            if (packetSize < 512 || packetSize > 32767) packetSize = 4096;
+            w.EnvChange(1, _initialDatabase, "master");
+            w.Message(false, 5701, 2, 0, "Changed database context to '" + _initialDatabase + "'.", _engine.ServerName, "", 1);
+            w.EnvChangeBytes(7, TdsType.Collation, new byte[0]);
+            w.EnvChange(2, "us_english", "");
+            w.EnvChange(4, packetSize.ToString(), "4096");
+            uint version = tdsVersion >= 0x74000004 ? 0x74000004u : 0x730B0003u;
+            w.LoginAck(version, "Microsoft SQL Server", new byte[] { 13, 0, 0x0F, 0xA1 });
+            w.Done(0xFD, 0, 0, 0);
+            _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
+            _ch.PacketSize = packetSize;
+            return true;
+        }
+
+        private void ResetConnection()
+        {
+            _engine.Reset();
+            if (_engine.Database != _initialDatabase)
+            {
+                try { _engine.Use(_initialDatabase); } catch (TsqlException) { }
+            }
+            _engine.Out = new TdsWriter();
+            _engine.Out.EnvChangeBytes(18, new byte[0], new byte[0]);
+        }
+
+        /// <summary>Skips ALL_HEADERS (TDS 7.2 and later).</summary>
+        private static int SkipHeaders(byte[] d) => d.Length >= 4 ? BitConverter.ToInt32(d, 0) : 0;
+
+        private void Batch(byte[] d)
+        {
+            int at = SkipHeaders(d);
+            string sql = Encoding.Unicode.GetString(d, at, d.Length - at);
+            _engine.InRpc = false;
+            _engine.RunBatch(sql, new Scope());
+            _engine.Out.Done(0xFD, 0, 0, 0);
+        }
+
+        private static readonly Dictionary<int, string> ProcIds = new Dictionary<int, string>
+        {
+            { 10, "sp_executesql" }, { 11, "sp_prepare" }, { 12, "sp_execute" }, { 13, "sp_prepexec" }, { 15, "sp_unprepare" },
+        };
+
+        private void Rpc(byte[] d)
+        {
+            var r = new TdsReader(d, SkipHeaders(d));
+            _engine.InRpc = true;
+            while (!r.AtEnd)
+            {
+                int nameLen = r.UShort();
+                string name;
+                if (nameLen == 0xFFFF)
+                {
+                    int id = r.UShort();
+                    name = ProcIds.TryGetValue(id, out var n) ? n : "proc id " + id;
+                }
+                else name = Encoding.Unicode.GetString(r.Bytes(nameLen * 2));
+                r.UShort(); // option flags
+                var args = new List<Engine.Argument>();
+                while (!r.AtEnd && r.Peek() != 0xFF && r.Peek() != 0x80 && r.Peek() != 0xFE)
+                {
+                    var a = new Engine.Argument { Name = r.BVarChar() };
+                    byte flags = r.Byte();
+                    a.Output = (flags & 1) != 0;
+                    a.Tds = TdsType.ReadInfo(r);
+                    a.Value = a.Tds.ReadValue(r);
+                    if ((flags & 2) != 0) a.Value = Engine.DefaultMarker.Value;
+                    if (string.IsNullOrEmpty(a.Name)) a.Name = null;
+                    args.Add(a);
+                }
+                if (!r.AtEnd) r.Byte(); // batch separator
+                RunRpc(name, args);
+            }
+        }
+
+        private void RunRpc(string name, List<Engine.Argument> args)
+        {
+            var w = _engine.Out;
+            int status = 0;
+            bool failed = false;
+            try
+            {
+                var (schema, proc) = Engine.SplitName(name);
+                status = _engine.CallProcedure(schema, proc, args);
+            }
+            catch (TsqlException e) { _engine.Report(e, new Scope { Procedure = name }); failed = true; status = -6; }
+            w.ReturnStatus(status);
+            ushort ordinal = 0;
+            foreach (var a in args)
+            {
+                if (a.Output && a.Name != null && a.Tds != null)
+                    w.ReturnValue(ordinal, a.Name, a.Tds, ConvertForTds(a.Value, a.Tds));
+                ordinal++;
+            }
+            w.Done(0xFE, (ushort)(failed ? TdsWriter.DoneError : 0), 0xE0, 0);
+        }
+
+        private static object ConvertForTds(object v, TdsType t)
+        {
+            if (v == null || v is DBNull) return DBNull.Value;
+            switch (t.Type)
+            {
+                case 0x24: return v is Guid ? v : Guid.Parse(v.ToString());
+                case 0xA5: case 0xAD: return v is byte[]? v : Encoding.Unicode.GetBytes(v.ToString());
+                default: return v;
+            }
+        }
+
+        private void TransactionRequest(byte[] d)
+        {
+            var r = new TdsReader(d, SkipHeaders(d));
+            int request = r.UShort();
+            _engine.InRpc = false;
+            switch (request)
+            {
+                case 5: // begin
+                {
+                    byte isolation = r.Byte();
+                    string level = isolation switch { 1 => "READ UNCOMMITTED", 2 => "READ COMMITTED", 3 => "REPEATABLE READ", 4 => "SERIALIZABLE", 5 => "REPEATABLE READ", _ => null };
+                    _engine.BeginTransaction(level);
+                    break;
+                }
+                case 7: // commit
+                    r.BVarChar();
+                    while (_engine.TranCount > 0) _engine.Commit();
+                    if (!r.AtEnd && (r.Byte() & 1) != 0) _engine.BeginTransaction();
+                    break;
+                case 8: // rollback
+                {
+                    string name = r.BVarChar();
+                    if (string.IsNullOrEmpty(name)) _engine.RollbackAll(); else _engine.Rollback(name);
+                    if (!r.AtEnd && (r.Byte() & 1) != 0) _engine.BeginTransaction();
+                    break;
+                }
+                case 9: // save
+                    _engine.Save(r.BVarChar());
+                    break;
+                default:
+                    throw new TsqlException(8509, 16, "Distributed transactions are not supported by this server.");
+            }
+            _engine.Out.Done(0xFD, 0, 0, 0);
+        }
+    }
+}

@@ -1,0 +1,445 @@
+// SQL Server stand-in: the T-SQL statements that the stand-in carries out itself (variables, EXEC, transactions, errors, procedures).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Npgsql;
+
+namespace SqlServerStub
+{
+    public partial class Engine
+    {
+        private void Simple(List<Tok> t, Scope scope)
+        {
+            string first = t[0].Kind == TokKind.Word ? t[0].Text.ToUpperInvariant() : "";
+            string second = t.Count > 1 && t[1].Kind == TokKind.Word ? t[1].Text.ToUpperInvariant() : "";
+            switch (first)
+            {
+                case "SELECT":
+                    if (IsAssignmentSelect(t)) { AssignmentSelect(t, scope); return; }
+                    break;
+                case "DECLARE": Declare(t, scope); return;
+                case "SET": Set(t, scope); return;
+                case "EXEC": case "EXECUTE": ExecStatement(t, scope); return;
+                case "USE": Use(t[1].Value); return;
+                case "BEGIN":
+                    BeginTransaction();
+                    return;
+                case "COMMIT": Commit(); return;
+                case "ROLLBACK":
+                {
+                    string name = t.Count > 2 ? t[2].Value : (t.Count == 2 && !t[1].Is("TRAN") && !t[1].Is("TRANSACTION") && !t[1].Is("WORK") ? t[1].Value : null);
+                    Rollback(name);
+                    return;
+                }
+                case "SAVE": Save(t[t.Count - 1].Value); return;
+                case "RETURN":
+                    throw new ReturnSignal { Value = t.Count > 1 ? Convert.ToInt32(Eval(t, 1, t.Count, scope)) : (int?)null };
+                case "BREAK": throw new BreakSignal();
+                case "CONTINUE": throw new ContinueSignal();
+                case "PRINT":
+                    Out.Message(false, 0, 1, 0, Convert.ToString(Eval(t, 1, t.Count, scope), CultureInfo.InvariantCulture), ServerName, scope.Procedure, 1);
+                    return;
+                case "RAISERROR": RaisError(t, scope); return;
+                case "THROW": Throw(t, scope); return;
+                case "GRANT": case "REVOKE": case "DENY":
+                    return; // permissions: every login of this stand-in is a PostgreSQL role that owns its objects
+                case "CREATE":
+                    if (second == "DATABASE") { CreateDatabase(t); return; }
+                    if (second == "SCHEMA")
+                    {
+                        int auth = t.FindIndex(x => x.Is("AUTHORIZATION"));
+                        var tr0 = NewTranslator(scope, out var a0);
+                        RunToClient("CREATE SCHEMA " + tr0.Expr(t, 2, auth < 0 ? t.Count : auth), a0, "CREATE");
+                        return;
+                    }
+                    break;
+                case "DROP":
+                    if (second == "DATABASE") { DropDatabase(t); return; }
+                    if (second == "PROC" || second == "PROCEDURE") { DropProcedure(t, scope); return; }
+                    break;
+                case "ALTER":
+                    if (second == "DATABASE") return; // recovery model, user access and other file options have no PostgreSQL counterpart
+                    break;
+                case "TRUNCATE": case "INSERT": case "UPDATE": case "DELETE": case "WITH": break;
+                case "MERGE": case "WAITFOR":
+                    throw new TsqlException(102, 15, "Incorrect syntax near '" + t[0].Text + "': not supported by this server.");
+            }
+            if (first == "CREATE" && (second == "FUNCTION" || second == "TRIGGER"))
+                throw new TsqlException(102, 15, "CREATE " + second + " is not supported by this server.");
+            var tr = NewTranslator(scope, out var args);
+            RunToClient(tr.Statement(t), args, first);
+        }
+
+        // ---------------------------------------------------------------- variables
+
+        private static bool IsAssignmentSelect(List<Tok> t)
+        {
+            int i = 1;
+            if (i < t.Count && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) i++;
+            if (i < t.Count && t[i].Is("TOP")) { i++; i = t[i].IsOp("(") ? Translator.Close(t, i) + 1 : i + 1; }
+            return i + 1 < t.Count && t[i].Kind == TokKind.Var && !t[i].Text.StartsWith("@@") && (t[i + 1].IsOp("=") || t[i + 1].Text.EndsWith("="));
+        }
+
+        private void AssignmentSelect(List<Tok> t, Scope scope)
+        {
+            // SELECT @a = x, @b = y FROM ...  ->  SELECT x, y FROM ...; the last row is assigned.
+            int from = t.Count, depth = 0;
+            for (int i = 1; i < t.Count; i++)
+            {
+                if (t[i].IsOp("(")) depth++; else if (t[i].IsOp(")")) depth--;
+                else if (depth == 0 && (t[i].Is("FROM") || t[i].Is("WHERE") || t[i].Is("ORDER") || t[i].Is("GROUP"))) { from = i; break; }
+            }
+            int listStart = 1;
+            while (!(t[listStart].Kind == TokKind.Var)) listStart = t[listStart].Is("TOP") && t[listStart + 1].IsOp("(") ? Translator.Close(t, listStart + 1) + 1 : listStart + 1;
+            var targets = new List<(Var, string)>();
+            var rebuilt = new List<Tok>(t.Take(listStart));
+            foreach (var (a, b) in Translator.SplitCommas(t, listStart, from))
+            {
+                var v = Lookup(scope, t[a].Text);
+                string op = t[a + 1].Text;
+                if (rebuilt.Count > listStart) rebuilt.Add(new Tok { Kind = TokKind.Op, Text = "," });
+                if (op != "=")
+                {
+                    rebuilt.Add(t[a]);
+                    rebuilt.Add(new Tok { Kind = TokKind.Op, Text = op.Substring(0, 1) });
+                    rebuilt.Add(new Tok { Kind = TokKind.Op, Text = "(" });
+                    rebuilt.AddRange(t.GetRange(a + 2, b - a - 2));
+                    rebuilt.Add(new Tok { Kind = TokKind.Op, Text = ")" });
+                }
+                else rebuilt.AddRange(t.GetRange(a + 2, b - a - 2));
+                targets.Add((v, op));
+            }
+            rebuilt.AddRange(t.Skip(from));
+            var tr = NewTranslator(scope, out var args);
+            long rows = Run(tr.Statement(rebuilt), args, r =>
+            {
+                long n = 0;
+                while (r.Read())
+                {
+                    n++;
+                    for (int k = 0; k < targets.Count; k++) targets[k].Item1.Value = Coerce(r.GetValue(k), targets[k].Item1.PgType);
+                }
+                return n;
+            }, "SELECT");
+            RowCount = rows;
+            LastError = 0;
+        }
+
+        private void Declare(List<Tok> t, Scope scope)
+        {
+            foreach (var (a, b) in Translator.SplitCommas(t, 1, t.Count))
+            {
+                string name = t[a].Text;
+                int i = a + 1;
+                if (i < b && t[i].Is("AS")) i++;
+                if (i < b && (t[i].Is("TABLE") || t[i].Is("CURSOR")))
+                    throw new TsqlException(102, 15, "DECLARE ... " + t[i].Text.ToUpperInvariant() + " is not supported by this server.");
+                string type = Translator.Type(t, ref i);
+                var v = new Var { PgType = type, Value = DBNull.Value };
+                scope.Vars[name] = v;
+                if (i < b && t[i].IsOp("=")) v.Value = Coerce(Eval(t, i + 1, b, scope), type);
+            }
+        }
+
+        private void Set(List<Tok> t, Scope scope)
+        {
+            if (t.Count > 2 && t[1].Kind == TokKind.Var)
+            {
+                var v = Lookup(scope, t[1].Text);
+                string op = t[2].Text;
+                object value;
+                if (op == "=") value = Eval(t, 3, t.Count, scope);
+                else
+                {
+                    var expr = new List<Tok> { t[1], new Tok { Kind = TokKind.Op, Text = op.Substring(0, 1) }, new Tok { Kind = TokKind.Op, Text = "(" } };
+                    expr.AddRange(t.Skip(3));
+                    expr.Add(new Tok { Kind = TokKind.Op, Text = ")" });
+                    value = Eval(expr, 0, expr.Count, scope);
+                }
+                v.Value = Coerce(value, v.PgType);
+                RowCount = 1;
+                return;
+            }
+            string option = t.Count > 1 ? t[1].Text.ToUpperInvariant() : "";
+            bool on = t.Count > 2 && t[t.Count - 1].Is("ON");
+            if (option == "NOCOUNT") NoCount = on;
+            else if (option == "XACT_ABORT") XactAbort = on;
+            // Other SET options (ANSI_NULLS, QUOTED_IDENTIFIER, DATEFORMAT, LOCK_TIMEOUT, isolation level, IDENTITY_INSERT ...)
+            // have no effect here: PostgreSQL identity columns accept given values, and its defaults match the client's.
+        }
+
+        // ---------------------------------------------------------------- errors raised by T-SQL
+
+        private void RaisError(List<Tok> t, Scope scope)
+        {
+            int open = 1;
+            if (!t[open].IsOp("(")) throw new TsqlException(102, 15, "Incorrect syntax near 'RAISERROR'.");
+            int close = Translator.Close(t, open);
+            var args = Translator.SplitCommas(t, open + 1, close).Select(p => Eval(t, p.Item1, p.Item2, scope)).ToList();
+            object msg = args[0];
+            int number = 50000;
+            string text;
+            if (msg is int id) { number = id; text = "Error " + id + " was raised."; }
+            else text = Format(Convert.ToString(msg, CultureInfo.InvariantCulture), args.Skip(3).ToList());
+            byte severity = (byte)Convert.ToInt32(args[1]);
+            var e = new TsqlException(number, severity, text, false) { State = (byte)Convert.ToInt32(args[2]) };
+            if (severity <= 10) { Report(e, scope); return; }
+            throw e;
+        }
+
+        private static string Format(string template, List<object> args)
+        {
+            int k = 0;
+            return Regex.Replace(template, @"%[-+ 0#]*(\d+|\*)?(\.(\d+|\*))?(hh|h|ll|l|I64)?([sdiuoxX%])", m =>
+            {
+                if (m.Groups[5].Value == "%") return "%";
+                if (k >= args.Count) return "(null)";
+                object a = args[k++];
+                return a is DBNull ? "(null)" : Convert.ToString(a, CultureInfo.InvariantCulture);
+            });
+        }
+
+        private void Throw(List<Tok> t, Scope scope)
+        {
+            if (t.Count == 1)
+            {
+                if (_caught == null) throw new TsqlException(10704, 16, "To rethrow an error, a THROW statement must be used inside a CATCH block.");
+                throw _caught;
+            }
+            var args = Translator.SplitCommas(t, 1, t.Count).Select(p => Eval(t, p.Item1, p.Item2, scope)).ToList();
+            throw new TsqlException(Convert.ToInt32(args[0]), 16, Convert.ToString(args[1], CultureInfo.InvariantCulture))
+            { State = (byte)Convert.ToInt32(args[2]) };
+        }
+
+        // ---------------------------------------------------------------- databases
+
+        private void CreateDatabase(List<Tok> t)
+        {
+            if (TranCount > 0) throw new TsqlException(226, 16, "CREATE DATABASE statement not allowed within multi-statement transaction.");
+            string name = t[2].Value;
+            try { Plain("CREATE DATABASE " + Translator.Ident(name, true)); }
+            catch (PostgresException e) { throw ErrorMap.FromPostgres(e, "CREATE", Database, Spid); }
+            // A database made from template1 has the stand-in's functions already; one made otherwise gets them now.
+            using (var c = _connect(name)) { }
+        }
+
+        private void DropDatabase(List<Tok> t)
+        {
+            if (TranCount > 0) throw new TsqlException(226, 16, "DROP DATABASE statement not allowed within multi-statement transaction.");
+            bool ifExists = t[2].Is("IF");
+            foreach (var (a, b) in Translator.SplitCommas(t, ifExists ? 4 : 2, t.Count))
+            {
+                string name = t[a].Value;
+                if (name == Database) throw new TsqlException(3702, 16, "Cannot drop database \"" + name + "\" because it is currently in use.");
+                try { Plain("DROP DATABASE " + (ifExists ? "IF EXISTS " : "") + Translator.Ident(name, true) + " WITH (FORCE)"); }
+                catch (PostgresException e) { throw ErrorMap.FromPostgres(e, "DROP", Database, Spid); }
+            }
+        }
+
+        // ---------------------------------------------------------------- procedures
+
+        private static (string Schema, string Name) SplitName(List<Tok> t, ref int i)
+        {
+            var parts = new List<string> { t[i].Value };
+            while (i + 2 < t.Count && t[i + 1].IsOp(".")) { parts.Add(t[i + 2].Value); i += 2; }
+            i++;
+            string name = parts[parts.Count - 1].ToLowerInvariant();
+            string schema = parts.Count > 1 && !string.IsNullOrEmpty(parts[parts.Count - 2]) ? parts[parts.Count - 2].ToLowerInvariant() : "dbo";
+            return (schema, name);
+        }
+
+        public static (string Schema, string Name) SplitName(string text)
+        {
+            var t = Lexer.Tokenize(text);
+            int i = 0;
+            return SplitName(t, ref i);
+        }
+
+        private void CreateProcedure(ProcStmt p, Scope scope)
+        {
+            var h = p.Head;
+            bool replace = h[0].Is("ALTER") || (h.Count > 2 && h[1].Is("OR"));
+            int i = h.FindIndex(x => x.Is("PROC") || x.Is("PROCEDURE")) + 1;
+            var (schema, name) = SplitName(h, ref i);
+            int end = h.Count;
+            int depth = 0;
+            for (int k = i; k < h.Count; k++)
+            {
+                if (h[k].IsOp("(")) depth++; else if (h[k].IsOp(")")) depth--;
+                else if (depth == 0 && h[k].Is("WITH")) { end = k; break; }
+            }
+            int a = i, b = end;
+            if (a < b && h[a].IsOp("(") && Translator.Close(h, a) == b - 1) { a++; b--; }
+            string parameters = a < b ? string.Join(" ", h.Skip(a).Take(b - a).Select(x => x.Kind == TokKind.String ? Translator.Literal(x.Value) : x.Text)) : "";
+            ParseParameters(parameters); // reports a malformed list now rather than at the first call
+            string sql = replace
+                ? "INSERT INTO tsql.procs (schema_name, name, params, body) VALUES ($1, $2, $3, $4) ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body, modify_date = localtimestamp"
+                : "INSERT INTO tsql.procs (schema_name, name, params, body) VALUES ($1, $2, $3, $4)";
+            try
+            {
+                Run(sql, new List<NpgsqlParameter> { Param(schema, null), Param(name, null), Param(parameters, null), Param(p.Body, null) }, r => 0);
+            }
+            catch (TsqlException e) when (e.Number == 2627)
+            {
+                throw new TsqlException(2714, 16, "There is already an object named '" + name + "' in the database.");
+            }
+        }
+
+        private void DropProcedure(List<Tok> t, Scope scope)
+        {
+            bool ifExists = t[2].Is("IF");
+            int i = ifExists ? 4 : 2;
+            var (schema, name) = SplitName(t, ref i);
+            int n = Run("DELETE FROM tsql.procs WHERE schema_name = $1 AND name = $2",
+                new List<NpgsqlParameter> { Param(schema, null), Param(name, null) }, r => r.RecordsAffected);
+            if (n == 0 && !ifExists)
+                throw new TsqlException(3701, 11, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
+        }
+
+        /// <summary>Parses "@a int = 1, @b nvarchar(10) OUTPUT".</summary>
+        public static List<(string Name, Var Var)> ParseParameters(string text)
+        {
+            var result = new List<(string, Var)>();
+            if (string.IsNullOrWhiteSpace(text)) return result;
+            var t = Lexer.Tokenize(text);
+            foreach (var (a, b) in Translator.SplitCommas(t, 0, t.Count))
+            {
+                if (t[a].Kind != TokKind.Var) throw new TsqlException(102, 15, "Incorrect syntax near '" + t[a].Text + "'.");
+                int i = a + 1;
+                if (i < b && t[i].Is("AS")) i++;
+                var v = new Var { PgType = Translator.Type(t, ref i), Value = DBNull.Value };
+                if (i < b && t[i].IsOp("="))
+                {
+                    v.HasDefault = true;
+                    i++;
+                    bool negative = t[i].IsOp("-");
+                    if (negative) i++;
+                    var x = t[i++];
+                    v.Default = x.Kind == TokKind.String ? x.Value : x.Is("NULL") ? DBNull.Value
+                        : (object)decimal.Parse((negative ? "-" : "") + x.Text, CultureInfo.InvariantCulture);
+                    v.Default = Coerce(v.Default, v.PgType);
+                }
+                while (i < b) { if (t[i].Is("OUT") || t[i].Is("OUTPUT")) v.Output = true; i++; }
+                result.Add((t[a].Text, v));
+            }
+            return result;
+        }
+
+        public class Argument { public string Name; public object Value; public bool Output; public Var Bound; public TdsType Tds; }
+
+        /// <summary>Runs a stored procedure (or sp_executesql) with the given arguments; returns its RETURN value.</summary>
+        public int CallProcedure(string schema, string name, List<Argument> args)
+        {
+            if (name == "sp_executesql") return ExecuteSql(args);
+            string parameters = null, body = null;
+            Run("SELECT params, body FROM tsql.procs WHERE schema_name = $1 AND name = $2",
+                new List<NpgsqlParameter> { Param(schema, null), Param(name, null) },
+                r => { if (r.Read()) { parameters = r.GetString(0); body = r.GetString(1); } return 0; });
+            if (body == null) throw new TsqlException(2812, 16, "Could not find stored procedure '" + name + "'.");
+            var scope = new Scope { Procedure = name };
+            var declared = ParseParameters(parameters);
+            Bind(declared, args, scope, name);
+            int result = 0;
+            try
+            {
+                var stmts = new Parser(body).ParseBatch();
+                ExecList(stmts, scope);
+            }
+            catch (ReturnSignal r) { result = r.Value ?? 0; }
+            CopyOutputs(args, scope);
+            return result;
+        }
+
+        private int ExecuteSql(List<Argument> args)
+        {
+            if (args.Count == 0) throw new TsqlException(201, 16, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
+            string sql = Convert.ToString(args[0].Value);
+            var declared = args.Count > 1 ? ParseParameters(Convert.ToString(args[1].Value)) : new List<(string, Var)>();
+            var scope = new Scope();
+            Bind(declared, args.Skip(2).ToList(), scope, "sp_executesql");
+            try
+            {
+                var stmts = new Parser(sql).ParseBatch();
+                ExecList(stmts, scope);
+            }
+            catch (ReturnSignal) { }
+            CopyOutputs(args, scope);
+            return 0;
+        }
+
+        private static void Bind(List<(string Name, Var Var)> declared, List<Argument> args, Scope scope, string proc)
+        {
+            foreach (var d in declared) scope.Vars[d.Name] = d.Var;
+            var given = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            for (int k = 0; k < args.Count; k++)
+            {
+                var a = args[k];
+                string name = !string.IsNullOrEmpty(a.Name) ? a.Name : k < declared.Count ? declared[k].Name : null;
+                if (name == null || !scope.Vars.TryGetValue(name, out var v))
+                    throw new TsqlException(8145, 16, (name ?? "An argument") + " is not a parameter for procedure " + proc + ".");
+                if (a.Value is DefaultMarker) continue;
+                v.Value = Coerce(a.Value, v.PgType);
+                a.Name = name;
+                given.Add(name);
+            }
+            foreach (var d in declared)
+            {
+                if (given.Contains(d.Name)) continue;
+                if (d.Var.HasDefault) d.Var.Value = d.Var.Default;
+                else
+                    throw new TsqlException(201, 16, "Procedure or function '" + proc + "' expects parameter '" + d.Name + "', which was not supplied.");
+            }
+        }
+
+        private static void CopyOutputs(List<Argument> args, Scope scope)
+        {
+            foreach (var a in args)
+                if (a.Output && a.Name != null && scope.Vars.TryGetValue(a.Name, out var v))
+                {
+                    a.Value = v.Value;
+                    if (a.Bound != null) a.Bound.Value = Coerce(v.Value, a.Bound.PgType);
+                }
+        }
+
+        public sealed class DefaultMarker { public static readonly DefaultMarker Value = new DefaultMarker(); }
+
+        /// <summary>EXEC [@rc =] proc args | EXEC (string).</summary>
+        private void ExecStatement(List<Tok> t, Scope scope)
+        {
+            int i = 1;
+            if (t[i].IsOp("("))
+            {
+                int c = Translator.Close(t, i);
+                var parts = Translator.SplitCommas(t, i + 1, c);
+                string sql = string.Concat(parts.Select(p => Convert.ToString(Eval(t, p.Item1, p.Item2, scope))));
+                var inner = new Scope();
+                try { ExecList(new Parser(string.Join("", sql)).ParseBatch(), inner); }
+                catch (ReturnSignal) { }
+                return;
+            }
+            Var returnTo = null;
+            if (t[i].Kind == TokKind.Var && i + 1 < t.Count && t[i + 1].IsOp("=")) { returnTo = Lookup(scope, t[i].Text); i += 2; }
+            var (schema, name) = SplitName(t, ref i);
+            var args = new List<Argument>();
+            foreach (var (a, b) in Translator.SplitCommas(t, i, t.Count))
+            {
+                var arg = new Argument();
+                int s = a, e = b;
+                if (e - s >= 2 && t[s].Kind == TokKind.Var && t[s + 1].IsOp("=")) { arg.Name = t[s].Text; s += 2; }
+                if (e > s && (t[e - 1].Is("OUTPUT") || t[e - 1].Is("OUT"))) { arg.Output = true; e--; }
+                if (e - s == 1 && t[s].Is("DEFAULT")) arg.Value = DefaultMarker.Value;
+                else
+                {
+                    if (arg.Output && t[s].Kind == TokKind.Var) arg.Bound = Lookup(scope, t[s].Text);
+                    arg.Value = Eval(t, s, e, scope);
+                }
+                args.Add(arg);
+            }
+            int rc = CallProcedure(schema, name, args);
+            if (returnTo != null) returnTo.Value = Coerce(rc, returnTo.PgType);
+        }
+    }
+}
