@@ -112,6 +112,7 @@ namespace SqlServerStub
                 Password = _password,
                 Database = database,
                 SearchPath = "dbo,public",
+                IncludeErrorDetail = true,
                 ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
             };
             var c = new NpgsqlConnection(csb.ConnectionString);

@@ -67,10 +67,39 @@ namespace SqlServerStub
                 case "MERGE": case "WAITFOR":
                     throw new TsqlException(102, 15, "Incorrect syntax near '" + t[0].Text + "': not supported by this server.");
             }
+            if (first == "INSERT" && _identityInsert != null)
+            {
+                int i = second == "INTO" ? 2 : 1;
+                var (schema, name) = SplitName(t, ref i);
+                if (schema + "." + name == _identityInsert) { InsertWithIdentity(t, i, scope); return; }
+            }
             if (first == "CREATE" && (second == "FUNCTION" || second == "TRIGGER"))
                 throw new TsqlException(102, 15, "CREATE " + second + " is not supported by this server.");
             var tr = NewTranslator(scope, out var args);
             RunToClient(tr.Statement(t), args, first);
+        }
+
+        private string _identityInsert;
+
+        /// <summary>INSERT under SET IDENTITY_INSERT ON: the given values win, and the identity moves past them.</summary>
+        private void InsertWithIdentity(List<Tok> t, int afterName, Scope scope)
+        {
+            int at = afterName;
+            if (at < t.Count && t[at].IsOp("(")) at = Translator.Close(t, at) + 1;
+            var u = new List<Tok>(t);
+            u.Insert(at, new Tok { Kind = TokKind.Op, Text = "OVERRIDING SYSTEM VALUE" });
+            var tr = NewTranslator(scope, out var args);
+            RunToClient(tr.Statement(u), args, "INSERT");
+            var parts = _identityInsert.Split('.');
+            string table = Translator.Ident(parts[0]) + "." + Translator.Ident(parts[1]);
+            var columns = new List<string>();
+            var tableArg = new List<NpgsqlParameter> { Param(table, null) };
+            Run("SELECT attname::text FROM pg_attribute WHERE attrelid = $1::regclass AND attidentity <> ''", tableArg,
+                r => { while (r.Read()) columns.Add(r.GetString(0)); return 0; });
+            foreach (var column in columns)
+                Run("SELECT setval(pg_get_serial_sequence($1, $2), max(" + Translator.Ident(column) + ")) FROM " + table
+                    + " HAVING max(" + Translator.Ident(column) + ") > coalesce(pg_sequence_last_value(pg_get_serial_sequence($1, $2)::regclass), 0)",
+                    new List<NpgsqlParameter> { Param(table, null), Param(column, null) }, r => 0);
         }
 
         // ---------------------------------------------------------------- variables
@@ -166,6 +195,12 @@ namespace SqlServerStub
             string option = t.Count > 1 ? t[1].Text.ToUpperInvariant() : "";
             bool on = t.Count > 2 && t[t.Count - 1].Is("ON");
             if (option == "NOCOUNT") NoCount = on;
+            else if (option == "IDENTITY_INSERT")
+            {
+                int i = 2;
+                var (schema, name) = SplitName(t, ref i);
+                _identityInsert = on ? schema + "." + name : null;
+            }
             else if (option == "XACT_ABORT") XactAbort = on;
             // Other SET options (ANSI_NULLS, QUOTED_IDENTIFIER, DATEFORMAT, LOCK_TIMEOUT, isolation level, IDENTITY_INSERT ...)
             // have no effect here: PostgreSQL identity columns accept given values, and its defaults match the client's.

@@ -1,0 +1,164 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using Xunit;
+
+namespace SqlServerStub.Tests
+{
+    public class SqlServerStubTests : IClassFixture<StandInDatabase>
+    {
+        private readonly StandInDatabase _db;
+
+        public SqlServerStubTests(StandInDatabase db)
+        {
+            _db = db;
+            using (var c = _db.Open())
+            using (var cmd = new SqlCommand(@"
+IF OBJECT_ID('dbo.Customer') IS NULL
+BEGIN
+    CREATE TABLE [dbo].[Customer] ([ID] int IDENTITY(1,1) NOT NULL, [Code] nvarchar(8) NOT NULL, [Balance] money NULL,
+        [Active] bit NOT NULL DEFAULT ((1)), [Opened] datetime NULL, CONSTRAINT [PK_Customer] PRIMARY KEY CLUSTERED ([ID] ASC));
+    CREATE TABLE [dbo].[Invoice] ([ID] int NOT NULL PRIMARY KEY, [CustomerID] int NOT NULL
+        CONSTRAINT [FK_Invoice_Customer] FOREIGN KEY REFERENCES [dbo].[Customer] ([ID]));
+END", c))
+                cmd.ExecuteNonQuery();
+        }
+
+        private static object Scalar(SqlConnection c, string sql, SqlTransaction tx = null)
+        {
+            using (var cmd = new SqlCommand(sql, c, tx)) return cmd.ExecuteScalar();
+        }
+
+        [Fact]
+        public void Login_and_batch_answer_as_DatabasePing_asks()
+        {
+            using (var c = _db.Open())
+            {
+                Assert.Equal(_db.Name, c.Database);
+                Assert.StartsWith("13.", (string)Scalar(c, "SELECT SERVERPROPERTY('productversion')"));
+                // T-SQL that the programs send: brackets, N'', TOP, IF EXISTS, @@ROWCOUNT, COUNT as int, bit.
+                Scalar(c, "INSERT INTO [dbo].[Customer] ([Code]) VALUES (N'BATCH1'), (N'BATCH2')");
+                Assert.Equal(2, Scalar(c, "UPDATE [dbo].[Customer] SET [Balance] = 0 WHERE [Code] LIKE N'BATCH[12]'; SELECT @@ROWCOUNT"));
+                Assert.Equal(true, Scalar(c, "IF (EXISTS(SELECT * FROM [dbo].[Customer] WHERE [Code] = N'BATCH2')) SELECT CAST(1 AS bit) ELSE SELECT CAST(0 AS bit)"));
+                Assert.Equal("BATCH2", Scalar(c, "SELECT TOP (1) [Code] FROM [dbo].[Customer] WITH (NOLOCK) WHERE [Active] = 1 AND [Code] LIKE 'BATCH%' ORDER BY [ID] DESC"));
+                Assert.IsType<int>(Scalar(c, "SELECT COUNT(*) FROM [dbo].[Customer]"));
+            }
+        }
+
+        [Fact]
+        public void Parameterised_command_goes_through_sp_executesql_and_values_round_trip()
+        {
+            var opened = new DateTime(2024, 2, 29, 13, 45, 10);
+            using (var c = _db.Open())
+            {
+                using (var insert = new SqlCommand("INSERT INTO [dbo].[Customer] ([Code], [Balance], [Active], [Opened]) VALUES (@code, @balance, @active, @opened)", c))
+                {
+                    insert.Parameters.AddWithValue("@code", "PARAM1");
+                    insert.Parameters.AddWithValue("@balance", 1234.5678m);
+                    insert.Parameters.AddWithValue("@active", false);
+                    insert.Parameters.AddWithValue("@opened", opened);
+                    Assert.Equal(1, insert.ExecuteNonQuery());
+                }
+                using (var select = new SqlCommand("SELECT [Balance], [Active], [Opened] FROM [dbo].[Customer] WHERE [Code] = @code", c))
+                {
+                    select.Parameters.AddWithValue("@code", "PARAM1");
+                    using (var r = select.ExecuteReader())
+                    {
+                        Assert.True(r.Read());
+                        Assert.Equal(1234.5678m, r.GetDecimal(0));
+                        Assert.False(r.GetBoolean(1));
+                        Assert.Equal(opened, r.GetDateTime(2));
+                        Assert.False(r.Read());
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void Stored_procedure_is_called_by_name_with_output_and_return_value()
+        {
+            using (var c = _db.Open())
+            {
+                Scalar(c, "IF OBJECT_ID('dbo.AddCustomer') IS NOT NULL DROP PROCEDURE [dbo].[AddCustomer]");
+                Scalar(c, @"CREATE PROCEDURE [dbo].[AddCustomer] @Code nvarchar(8), @Count int OUTPUT
+AS
+BEGIN
+    SET NOCOUNT ON;
+    INSERT INTO [dbo].[Customer] ([Code]) VALUES (@Code);
+    SELECT @Count = COUNT(*) FROM [dbo].[Customer] WHERE [Code] LIKE 'PROC%';
+    RETURN 5;
+END");
+                using (var cmd = new SqlCommand("dbo.AddCustomer", c) { CommandType = CommandType.StoredProcedure })
+                {
+                    cmd.Parameters.AddWithValue("@Code", "PROC1");
+                    var count = cmd.Parameters.Add("@Count", SqlDbType.Int);
+                    count.Direction = ParameterDirection.Output;
+                    var result = cmd.Parameters.Add("@RETURN_VALUE", SqlDbType.Int);
+                    result.Direction = ParameterDirection.ReturnValue;
+                    cmd.ExecuteNonQuery();
+                    Assert.Equal(1, count.Value);
+                    Assert.Equal(5, result.Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void Rolled_back_transaction_leaves_no_rows_and_committed_one_keeps_them()
+        {
+            using (var c = _db.Open())
+            {
+                using (var tx = c.BeginTransaction(IsolationLevel.ReadCommitted, "T1"))
+                {
+                    using (var cmd = new SqlCommand("INSERT INTO [dbo].[Customer] ([Code]) VALUES (@code)", c, tx))
+                    {
+                        cmd.Parameters.AddWithValue("@code", "TXROLL");
+                        cmd.ExecuteNonQuery();
+                    }
+                    Assert.Equal(1, Scalar(c, "SELECT @@TRANCOUNT", tx));
+                    // A failing statement inside the transaction does not end it.
+                    Assert.Throws<SqlException>(() => Scalar(c, "INSERT INTO [dbo].[Invoice] ([ID], [CustomerID]) VALUES (1, -1)", tx));
+                    Assert.Equal(1, Scalar(c, "SELECT COUNT(*) FROM [dbo].[Customer] WHERE [Code] = 'TXROLL'", tx));
+                    tx.Rollback();
+                }
+                Assert.Equal(0, Scalar(c, "SELECT COUNT(*) FROM [dbo].[Customer] WHERE [Code] = 'TXROLL'"));
+                using (var tx = c.BeginTransaction())
+                {
+                    Scalar(c, "INSERT INTO [dbo].[Customer] ([Code]) VALUES ('TXKEEP')", tx);
+                    tx.Commit();
+                }
+                Assert.Equal(1, Scalar(c, "SELECT COUNT(*) FROM [dbo].[Customer] WHERE [Code] = 'TXKEEP'"));
+            }
+        }
+
+        [Theory]
+        [InlineData("INSERT INTO [dbo].[Invoice] ([ID], [CustomerID]) VALUES (100, -1)", 547, 16, "The INSERT statement conflicted with the FOREIGN KEY constraint")]
+        [InlineData("SET IDENTITY_INSERT [dbo].[Customer] ON; INSERT INTO [dbo].[Customer] ([ID], [Code]) VALUES (9001, 'A'); INSERT INTO [dbo].[Customer] ([ID], [Code]) VALUES (9001, 'B')", 2627, 14, "Violation of PRIMARY KEY constraint")]
+        [InlineData("INSERT INTO [dbo].[Customer] ([ID], [Code]) VALUES (9002, 'A')", 544, 16, "Cannot insert explicit value for identity column")]
+        [InlineData("INSERT INTO [dbo].[Customer] ([Code]) VALUES ('NINE-CHARS')", 8152, 16, "String or binary data would be truncated")]
+        [InlineData("RAISERROR('SAGE ERROR 50003: %s is reserved', 16, 1, N'Job 7')", 50000, 16, "SAGE ERROR 50003: Job 7 is reserved")]
+        [InlineData("SELECT * FROM [dbo].[NoSuchTable]", 208, 16, "Invalid object name")]
+        public void Errors_carry_SQL_Server_numbers(string sql, int number, int severity, string message)
+        {
+            using (var c = _db.Open())
+            {
+                var e = Assert.Throws<SqlException>(() => Scalar(c, sql));
+                Assert.Equal(number, e.Number);
+                Assert.Equal(severity, e.Class);
+                Assert.Contains(message, e.Message);
+            }
+        }
+
+        [Theory]
+        [InlineData(null, "wrong password", 18456, 14)]
+        [InlineData("NoSuchDatabase", null, 4060, 11)]
+        public void Failed_login_carries_SQL_Server_numbers(string database, string password, int number, int severity)
+        {
+            using (var c = new SqlConnection(StandInDatabase.ConnectionString(database ?? _db.Name, password)))
+            {
+                var e = Assert.Throws<SqlException>(() => c.Open());
+                Assert.Equal(number, e.Number);
+                Assert.Equal(severity, e.Class);
+            }
+        }
+    }
+}
