@@ -64,10 +64,21 @@ namespace SqlServerStub
             catch (TsqlException e) { Report(e, scope); }
         }
 
+        public volatile bool Cancelled;
+        private volatile NpgsqlCommand _current;
+
+        /// <summary>Attention from the client: stops the running statement and the rest of the batch.</summary>
+        public void Cancel()
+        {
+            Cancelled = true;
+            try { _current?.Cancel(); } catch (Exception) { }
+        }
+
         private void ExecList(IEnumerable<Stmt> stmts, Scope scope)
         {
             foreach (var st in stmts)
             {
+                if (Cancelled) throw new TsqlException(3617, 16, "The operation was cancelled by the client.");
                 try { Exec(st, scope); }
                 catch (TsqlException e) when (_tryDepth == 0 && !e.AbortsBatch && !XactAbort) { Report(e, scope); }
             }
@@ -188,6 +199,9 @@ namespace SqlServerStub
             });
         }
 
+        /// <summary>PostgreSQL dates and times as the .NET types SqlClient uses.</summary>
+        public static object Normalize(object v) => v is DateOnly d ? d.ToDateTime(TimeOnly.MinValue) : v is TimeOnly t ? t.ToTimeSpan() : v;
+
         public static NpgsqlParameter Param(object value, string pgType)
         {
             var p = new NpgsqlParameter { Value = value ?? DBNull.Value };
@@ -249,7 +263,9 @@ namespace SqlServerStub
                 case "numeric": return Convert.ToDecimal(v, inv);
                 case "double precision": return Convert.ToDouble(v, inv);
                 case "real": return Convert.ToSingle(v, inv);
-                case "timestamp": case "date": return v is DateTime ? v : Convert.ToDateTime(v, inv);
+                case "timestamp": case "date":
+                    if (v is DateOnly dOnly) return dOnly.ToDateTime(TimeOnly.MinValue);
+                    return v is DateTime ? v : Convert.ToDateTime(v, inv);
                 case "uuid": return v is Guid ? v : Guid.Parse(v.ToString());
                 case "varchar": case "char": case "text":
                     string str = v is DateTime dt ? dt.ToString("yyyy-MM-dd HH:mm:ss.fff", inv) : Convert.ToString(v, inv);
@@ -265,7 +281,7 @@ namespace SqlServerStub
         private object Scalar(string sql, List<NpgsqlParameter> args)
         {
             object result = DBNull.Value;
-            Run(sql, args, r => { if (r.FieldCount > 0 && r.Read()) result = r.GetValue(0); return 0; });
+            Run(sql, args, r => { if (r.FieldCount > 0 && r.Read()) result = Normalize(r.GetValue(0)); return 0; });
             return result;
         }
 
@@ -280,7 +296,12 @@ namespace SqlServerStub
                 using (var cmd = new NpgsqlCommand(sql, Pg))
                 {
                     if (args != null) foreach (var p in args) cmd.Parameters.Add(p);
-                    using (var r = cmd.ExecuteReader()) result = read(r);
+                    _current = cmd;
+                    try
+                    {
+                        using (var r = cmd.ExecuteReader()) result = read(r);
+                    }
+                    finally { _current = null; }
                 }
                 if (guard) Plain("RELEASE SAVEPOINT tsql_stmt");
                 return result;

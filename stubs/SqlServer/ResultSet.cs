@@ -32,7 +32,16 @@ namespace SqlServerStub
                         if (row[i] is decimal d) scale = Math.Max(scale, (decimal.GetBits(d)[3] >> 16) & 0xFF);
                     type = TdsType.Numeric((byte)scale);
                 }
-                else if (clr == typeof(DateTime) && pgName == "date") type = TdsType.Date();
+                else if (clr == typeof(DateOnly) || (clr == typeof(DateTime) && pgName == "date"))
+                {
+                    foreach (var row in rows) if (row[i] is DateOnly d) row[i] = d.ToDateTime(TimeOnly.MinValue);
+                    type = TdsType.Date();
+                }
+                else if (clr == typeof(TimeOnly))
+                {
+                    foreach (var row in rows) if (row[i] is TimeOnly t) row[i] = t.ToTimeSpan();
+                    type = TdsType.Time();
+                }
                 else if (clr == typeof(DateTime))
                 {
                     foreach (var row in rows)

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Npgsql;
 
 namespace SqlServerStub
@@ -32,29 +33,41 @@ namespace SqlServerStub
                 _ch.WriteMessage(TdsChannel.Reply, PreLoginReply());
                 if (!_ch.ReadMessage(out type, out _, out data) || type != TdsChannel.Login7) return;
                 if (!Login(data)) return;
-                while (_ch.ReadMessage(out type, out byte status, out data))
+                // Each request runs on a worker while this thread keeps reading, so that an attention
+                // (command timeout or SqlCommand.Cancel) can stop the PostgreSQL statement.
+                byte status;
+                bool have = _ch.ReadMessage(out type, out status, out data);
+                while (have)
                 {
-                    _engine.Out = new TdsWriter();
-                    if ((status & 0x18) != 0) ResetConnection();
-                    try
+                    if (type == TdsChannel.Attention)
                     {
-                        switch (type)
+                        SendAttentionAck();
+                        have = _ch.ReadMessage(out type, out status, out data);
+                        continue;
+                    }
+                    var gate = new object();
+                    bool finished = false, cancelled = false;
+                    byte t0 = type, s0 = status; byte[] d0 = data;
+                    var work = Task.Run(() =>
+                    {
+                        byte[] reply = Handle(t0, s0, d0);
+                        lock (gate)
                         {
-                            case TdsChannel.SqlBatch: Batch(data); break;
-                            case TdsChannel.Rpc: Rpc(data); break;
-                            case TdsChannel.TransactionManager: TransactionRequest(data); break;
-                            case TdsChannel.Attention: _engine.Out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
-                            default: return;
+                            finished = true;
+                            if (!cancelled && reply != null) _ch.WriteMessage(TdsChannel.Reply, reply);
                         }
-                    }
-                    catch (TsqlException e) { _engine.Report(e, null); _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0); }
-                    catch (Exception e) when (!(e is IOException))
+                    });
+                    have = _ch.ReadMessage(out type, out status, out data);
+                    if (!have || type == TdsChannel.Attention)
                     {
-                        Console.Error.WriteLine("spid " + _spid + ": " + e);
-                        _engine.Report(new TsqlException(50000, 16, "Internal error in the SQL Server stand-in: " + e.Message), null);
-                        _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0);
+                        lock (gate) { if (!finished) { cancelled = true; _engine.Cancel(); } }
+                        work.Wait();
+                        if (!have) break;
+                        SendAttentionAck();
+                        have = _ch.ReadMessage(out type, out status, out data);
+                        continue;
                     }
-                    _ch.WriteMessage(TdsChannel.Reply, _engine.Out.ToArray());
+                    work.Wait();
                 }
             }
             catch (IOException) { }
@@ -63,6 +76,39 @@ namespace SqlServerStub
             {
                 _engine?.Pg?.Dispose();
             }
+        }
+
+        private void SendAttentionAck()
+        {
+            var w = new TdsWriter();
+            w.Done(0xFD, TdsWriter.DoneAttn, 0, 0);
+            _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
+        }
+
+        /// <summary>Carries out one request; returns the reply, or null when the client has gone.</summary>
+        private byte[] Handle(byte type, byte status, byte[] data)
+        {
+            _engine.Out = new TdsWriter();
+            _engine.Cancelled = false;
+            if ((status & 0x18) != 0) ResetConnection();
+            try
+            {
+                switch (type)
+                {
+                    case TdsChannel.SqlBatch: Batch(data); break;
+                    case TdsChannel.Rpc: Rpc(data); break;
+                    case TdsChannel.TransactionManager: TransactionRequest(data); break;
+                    default: throw new TsqlException(50000, 20, "Unexpected TDS message type " + type + ".");
+                }
+            }
+            catch (TsqlException e) { _engine.Report(e, null); _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0); }
+            catch (Exception e) when (!(e is IOException))
+            {
+                Console.Error.WriteLine("spid " + _spid + ": " + e);
+                _engine.Report(new TsqlException(50000, 16, "Internal error in the SQL Server stand-in: " + e.Message), null);
+                _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0);
+            }
+            return _engine.Out.ToArray();
         }
 
         private static byte[] PreLoginReply()
@@ -184,12 +230,11 @@ namespace SqlServerStub
         private void ResetConnection()
         {
             _engine.Reset();
+            _engine.Out.EnvChangeBytes(18, new byte[0], new byte[0]);
             if (_engine.Database != _initialDatabase)
             {
                 try { _engine.Use(_initialDatabase); } catch (TsqlException) { }
             }
-            _engine.Out = new TdsWriter();
-            _engine.Out.EnvChangeBytes(18, new byte[0], new byte[0]);
         }
 
         /// <summary>Skips ALL_HEADERS (TDS 7.2 and later).</summary>

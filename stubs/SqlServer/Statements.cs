@@ -149,7 +149,7 @@ namespace SqlServerStub
                 while (r.Read())
                 {
                     n++;
-                    for (int k = 0; k < targets.Count; k++) targets[k].Item1.Value = Coerce(r.GetValue(k), targets[k].Item1.PgType);
+                    for (int k = 0; k < targets.Count; k++) targets[k].Item1.Value = Coerce(Normalize(r.GetValue(k)), targets[k].Item1.PgType);
                 }
                 return n;
             }, "SELECT");
