@@ -11,7 +11,8 @@ HERE=$(cd "$(dirname "$0")" && pwd)
 if ! command -v pg_ctlcluster >/dev/null; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql >/dev/null
 fi
-VER=$(ls /etc/postgresql | sort -n | tail -1)
+VER=$(ls /usr/lib/postgresql | sort -n | tail -1)
+[ -d "/etc/postgresql/$VER/main" ] || pg_createcluster "$VER" main >/dev/null
 pg_ctlcluster "$VER" main start 2>/dev/null || true
 for i in $(seq 1 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 
