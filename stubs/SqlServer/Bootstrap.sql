@@ -160,3 +160,10 @@ CREATE OR REPLACE VIEW sys.columns AS
 -- This server has no server-level triggers.
 CREATE OR REPLACE VIEW sys.server_triggers AS
     SELECT NULL::varchar(128) AS name, NULL::integer AS object_id WHERE false;
+
+-- Every login reaches the stand-in's schemas; rights on the tables themselves stay with their owners.
+GRANT USAGE ON SCHEMA tsql, sys, dbo TO PUBLIC;
+GRANT CREATE ON SCHEMA dbo TO PUBLIC;
+GRANT SELECT, INSERT, UPDATE, DELETE ON tsql.procs TO PUBLIC;
+GRANT USAGE ON SEQUENCE tsql.procs_id_seq TO PUBLIC;
+GRANT SELECT ON ALL TABLES IN SCHEMA sys TO PUBLIC;

@@ -48,6 +48,7 @@ namespace SqlServerStub
                     return; // permissions: every login of this stand-in is a PostgreSQL role that owns its objects
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
+                    if (second == "LOGIN") { Login(t, "CREATE"); return; }
                     if (second == "SCHEMA")
                     {
                         int auth = t.FindIndex(x => x.Is("AUTHORIZATION"));
@@ -58,10 +59,12 @@ namespace SqlServerStub
                     break;
                 case "DROP":
                     if (second == "DATABASE") { DropDatabase(t); return; }
+                    if (second == "LOGIN") { Login(t, "DROP"); return; }
                     if (second == "PROC" || second == "PROCEDURE") { DropProcedure(t, scope); return; }
                     break;
                 case "ALTER":
                     if (second == "DATABASE") return; // recovery model, user access and other file options have no PostgreSQL counterpart
+                    if (second == "LOGIN") { Login(t, "ALTER"); return; }
                     break;
                 case "TRUNCATE": case "INSERT": case "UPDATE": case "DELETE": case "WITH": break;
                 case "MERGE": case "WAITFOR":
@@ -272,6 +275,36 @@ namespace SqlServerStub
                 try { Plain("DROP DATABASE " + (ifExists ? "IF EXISTS " : "") + Translator.Ident(name, true) + " WITH (FORCE)"); }
                 catch (PostgresException e) { throw ErrorMap.FromPostgres(e, "DROP", Database, Spid); }
             }
+        }
+
+        // ---------------------------------------------------------------- logins
+
+        /// <summary>CREATE/ALTER/DROP LOGIN: logins are PostgreSQL roles that may log in.</summary>
+        private void Login(List<Tok> t, string verb)
+        {
+            string role = Translator.Ident(t[2].Value, true);
+            string password = null;
+            int at = t.FindIndex(x => x.Is("PASSWORD"));
+            if (at > 0 && at + 2 < t.Count && t[at + 1].IsOp("=")) password = Convert.ToString(Eval(t, at + 2, at + 3, new Scope()));
+            if (t.Any(x => x.Is("WINDOWS")))
+                throw new TsqlException(15401, 16, "Windows NT user or group '" + t[2].Value + "' not found: this server has SQL logins only.");
+            string sql;
+            if (verb == "DROP") sql = "DROP ROLE " + role;
+            else if (verb == "CREATE") sql = "CREATE ROLE " + role + " LOGIN" + (password != null ? " PASSWORD " + Translator.Literal(password) : "");
+            else if (t.Count > 3 && t[3].Is("ENABLE")) sql = "ALTER ROLE " + role + " LOGIN";
+            else if (t.Count > 3 && t[3].Is("DISABLE")) sql = "ALTER ROLE " + role + " NOLOGIN";
+            else if (password != null) sql = "ALTER ROLE " + role + " PASSWORD " + Translator.Literal(password);
+            else return; // default database, language and policy options: nothing to keep
+            try { Plain(sql); }
+            catch (PostgresException e) when (e.SqlState == "42704")
+            {
+                throw new TsqlException(15151, 16, "Cannot " + verb.ToLowerInvariant() + " the login '" + t[2].Value + "', because it does not exist or you do not have permission.");
+            }
+            catch (PostgresException e) when (e.SqlState == "42710")
+            {
+                throw new TsqlException(15025, 16, "The server principal '" + t[2].Value + "' already exists.");
+            }
+            catch (PostgresException e) { throw ErrorMap.FromPostgres(e, verb, Database, Spid); }
         }
 
         // ---------------------------------------------------------------- procedures
