@@ -145,6 +145,7 @@ CREATE OR REPLACE VIEW sys.objects AS
            NULL::timestamp(3) AS create_date, NULL::timestamp(3) AS modify_date, false AS is_ms_shipped
     FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
     WHERE c.relkind IN ('r', 'v', 'm', 'S', 'p') AND n.nspname NOT LIKE 'pg\_%' AND n.nspname NOT IN ('information_schema', 'tsql', 'sys')
+      AND NOT EXISTS (SELECT 1 FROM pg_depend d WHERE d.classid = 'pg_class'::regclass AND d.objid = c.oid AND d.deptype IN ('a', 'i'))
     UNION ALL
     SELECT p.name::varchar(128), -p.id, (SELECT oid::integer FROM pg_namespace WHERE nspname = p.schema_name), 'P'::char(2),
            'SQL_STORED_PROCEDURE'::varchar(60), p.create_date::timestamp(3), p.modify_date::timestamp(3), false

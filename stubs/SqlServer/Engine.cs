@@ -64,6 +64,9 @@ namespace SqlServerStub
             catch (TsqlException e) { Report(e, scope); }
         }
 
+        /// <summary>The table the current INSERT/UPDATE/DELETE writes to, for error messages.</summary>
+        public string Target;
+
         public volatile bool Cancelled;
         private volatile NpgsqlCommand _current;
 
@@ -308,7 +311,7 @@ namespace SqlServerStub
             }
             catch (PostgresException e)
             {
-                var tx = ErrorMap.FromPostgres(e, verb, Database, Spid);
+                var tx = ErrorMap.FromPostgres(e, verb, Database, Spid, Target);
                 if (guard)
                 {
                     if (e.SqlState == "40P01") RollbackAll();

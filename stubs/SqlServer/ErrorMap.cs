@@ -7,7 +7,7 @@ namespace SqlServerStub
 {
     public static class ErrorMap
     {
-        public static TsqlException FromPostgres(PostgresException e, string verb, string database, int spid)
+        public static TsqlException FromPostgres(PostgresException e, string verb, string database, int spid, string target = null)
         {
             string table = (e.SchemaName != null ? e.SchemaName + "." : "") + e.TableName;
             string quoted = Regex.Match(e.MessageText, "\"([^\"]*)\"").Groups[1].Value;
@@ -28,7 +28,7 @@ namespace SqlServerStub
                 }
                 case "23502":
                     return new TsqlException(515, 16, $"Cannot insert the value NULL into column '{e.ColumnName}', table '{database}.{table}'; column does not allow nulls. {verb} fails.\r\nThe statement has been terminated.", false);
-                case "428C9": return new TsqlException(544, 16, $"Cannot insert explicit value for identity column in table '{e.TableName ?? quoted}' when IDENTITY_INSERT is set to OFF.", false);
+                case "428C9": return new TsqlException(544, 16, $"Cannot insert explicit value for identity column in table '{e.TableName ?? target}' when IDENTITY_INSERT is set to OFF.", false);
                 case "22001": return new TsqlException(8152, 16, "String or binary data would be truncated.\r\nThe statement has been terminated.", false);
                 case "22003": return new TsqlException(8115, 16, "Arithmetic overflow error converting expression to data type. " + e.MessageText, false);
                 case "22012": return new TsqlException(8134, 16, "Divide by zero error encountered.", false);

@@ -14,6 +14,7 @@ namespace SqlServerStub
     {
         public const string ProductVersion = "13.0.4001.0";
         public static string Bootstrap;
+        public static string BootstrapVersion;
 
         public static int Main(string[] args)
         {
@@ -27,6 +28,8 @@ namespace SqlServerStub
             }
             using (var s = Assembly.GetExecutingAssembly().GetManifestResourceStream("Bootstrap.sql"))
             using (var r = new StreamReader(s)) Bootstrap = r.ReadToEnd();
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                BootstrapVersion = "stand-in " + Convert.ToHexString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Bootstrap))).Substring(0, 16);
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + port + " (PostgreSQL: " + pg + ")");

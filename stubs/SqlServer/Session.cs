@@ -163,11 +163,19 @@ namespace SqlServerStub
             };
             var c = new NpgsqlConnection(csb.ConnectionString);
             c.Open();
-            using (var cmd = new NpgsqlCommand("SELECT to_regclass('tsql.procs') IS NULL, set_config('tsql.host_name', $1, false)", c))
+            // A database gets (or updates) the stand-in's functions and views when its marker differs from this build's.
+            using (var cmd = new NpgsqlCommand("SELECT coalesce(obj_description(to_regnamespace('tsql')::oid, 'pg_namespace'), ''), set_config('tsql.host_name', $1, false)", c))
             {
                 cmd.Parameters.Add(new NpgsqlParameter { Value = _hostName });
-                if ((bool)cmd.ExecuteScalar())
-                    using (var boot = new NpgsqlCommand(Program.Bootstrap, c)) boot.ExecuteNonQuery();
+                if ((string)cmd.ExecuteScalar() != Program.BootstrapVersion)
+                {
+                    try
+                    {
+                        using (var boot = new NpgsqlCommand(Program.Bootstrap + ";\nCOMMENT ON SCHEMA tsql IS '" + Program.BootstrapVersion + "'", c))
+                            boot.ExecuteNonQuery();
+                    }
+                    catch (PostgresException e) { Console.Error.WriteLine("bootstrap of " + database + ": " + e.MessageText); }
+                }
             }
             return c;
         }

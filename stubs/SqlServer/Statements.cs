@@ -70,6 +70,12 @@ namespace SqlServerStub
                 case "MERGE": case "WAITFOR":
                     throw new TsqlException(102, 15, "Incorrect syntax near '" + t[0].Text + "': not supported by this server.");
             }
+            Target = null;
+            if (first == "INSERT" || first == "UPDATE" || first == "DELETE")
+            {
+                int k = second == "INTO" || second == "FROM" ? 2 : 1;
+                if (k < t.Count && t[k].IsName) Target = SplitName(t, ref k).Name;
+            }
             if (first == "INSERT" && _identityInsert != null)
             {
                 int i = second == "INTO" ? 2 : 1;
