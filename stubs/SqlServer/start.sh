@@ -13,7 +13,7 @@ if ! command -v pg_ctlcluster >/dev/null; then
 fi
 VER=$(ls /usr/lib/postgresql | sort -n | tail -1)
 [ -d "/etc/postgresql/$VER/main" ] || pg_createcluster "$VER" main >/dev/null
-pg_ctlcluster "$VER" main start 2>/dev/null || true
+pg_ctlcluster "$VER" main start >/dev/null 2>&1 || true
 for i in $(seq 1 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 
 # The login "sa" is a PostgreSQL role; "master" is a PostgreSQL database. template1 carries the
