@@ -416,7 +416,7 @@ namespace SqlServerStub
         public void Reset()
         {
             if (TranCount > 0) { TranCount = 0; _savepoints.Clear(); try { Plain("ROLLBACK"); } catch (NpgsqlException) { } }
-            NoCount = false; XactAbort = false; RowCount = 0; LastError = 0; _identityInsert = null;
+            NoCount = false; XactAbort = false; RowCount = 0; LastError = 0; _identityInsert = null; _fmtOnly = false;
         }
 
         public void Use(string database)

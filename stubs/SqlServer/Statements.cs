@@ -85,10 +85,17 @@ namespace SqlServerStub
             if (first == "CREATE" && (second == "FUNCTION" || second == "TRIGGER"))
                 throw new TsqlException(102, 15, "CREATE " + second + " is not supported by this server.");
             var tr = NewTranslator(scope, out var args);
+            if (_fmtOnly)
+            {
+                if (first == "SELECT" || first == "WITH") RunToClient("SELECT * FROM (" + tr.Statement(t) + ") AS fmtonly LIMIT 0", args, "SELECT");
+                return;
+            }
             RunToClient(tr.Statement(t), args, first);
         }
 
         private string _identityInsert;
+        private bool _fmtOnly; // SET FMTONLY ON (SqlClient's SchemaOnly): results are described, nothing runs
+
 
         /// <summary>INSERT under SET IDENTITY_INSERT ON: the given values win, and the identity moves past them.</summary>
         private void InsertWithIdentity(List<Tok> t, int afterName, Scope scope)
@@ -204,6 +211,7 @@ namespace SqlServerStub
             string option = t.Count > 1 ? t[1].Text.ToUpperInvariant() : "";
             bool on = t.Count > 2 && t[t.Count - 1].Is("ON");
             if (option == "NOCOUNT") NoCount = on;
+            else if (option == "FMTONLY") _fmtOnly = on;
             else if (option == "IDENTITY_INSERT")
             {
                 int i = 2;
