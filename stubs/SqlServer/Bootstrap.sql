@@ -78,6 +78,9 @@ CREATE OR REPLACE FUNCTION public.db_name() RETURNS text LANGUAGE sql STABLE AS 
 CREATE OR REPLACE FUNCTION public.db_id() RETURNS integer LANGUAGE sql STABLE AS 'SELECT oid::integer FROM pg_database WHERE datname = current_database()';
 CREATE OR REPLACE FUNCTION public.db_name(integer) RETURNS text LANGUAGE sql STABLE AS 'SELECT datname::text FROM pg_database WHERE oid::integer = $1';
 CREATE OR REPLACE FUNCTION public.db_id(text) RETURNS integer LANGUAGE sql STABLE AS 'SELECT oid::integer FROM pg_database WHERE datname = $1';
+CREATE OR REPLACE FUNCTION public.schema_name() RETURNS text LANGUAGE sql STABLE AS $$SELECT 'dbo'::text$$;
+CREATE OR REPLACE FUNCTION public.schema_name(integer) RETURNS text LANGUAGE sql STABLE AS 'SELECT nspname::text FROM pg_namespace WHERE oid::integer = $1';
+CREATE OR REPLACE FUNCTION public.schema_id(text) RETURNS integer LANGUAGE sql STABLE AS 'SELECT oid::integer FROM pg_namespace WHERE nspname = lower($1)';
 CREATE OR REPLACE FUNCTION public.suser_sname() RETURNS text LANGUAGE sql STABLE AS 'SELECT session_user::text';
 CREATE OR REPLACE FUNCTION public.user_name() RETURNS text LANGUAGE sql STABLE AS 'SELECT current_user::text';
 CREATE OR REPLACE FUNCTION public.host_name() RETURNS text LANGUAGE sql STABLE AS $$SELECT current_setting('tsql.host_name', true)$$;
@@ -125,6 +128,9 @@ BEGIN
     END IF;
     RETURN r;
 END $$;
+
+CREATE OR REPLACE FUNCTION public.object_name(integer) RETURNS text LANGUAGE sql STABLE AS
+    'SELECT coalesce((SELECT relname::text FROM pg_class WHERE oid::integer = $1), (SELECT name FROM tsql.procs WHERE -id = $1))';
 
 -- Catalog views.
 CREATE OR REPLACE VIEW sys.databases AS

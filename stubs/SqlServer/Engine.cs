@@ -291,6 +291,26 @@ namespace SqlServerStub
         /// <summary>Runs one statement; inside a transaction a savepoint keeps a failed statement from ending it.</summary>
         public T Run<T>(string sql, List<NpgsqlParameter> args, Func<NpgsqlDataReader, T> read, string verb = null)
         {
+            for (int attempt = 0; ; attempt++)
+            {
+                try { return RunOnce(sql, args, read); }
+                catch (PostgresException e) when ((e.SqlState == "42P18" || e.SqlState == "42P08") && attempt < 20
+                    && Regex.Match(e.MessageText, @"\$(\d+)") is var m && m.Success && int.Parse(m.Groups[1].Value) <= args.Count)
+                {
+                    // A string or NULL whose type nothing in the statement decides is text, as in T-SQL.
+                    int k = int.Parse(m.Groups[1].Value) - 1;
+                    args = args.Select(p => p.Clone()).ToList();
+                    args[k].NpgsqlDbType = NpgsqlDbType.Text;
+                }
+                catch (PostgresException e)
+                {
+                    throw ErrorMap.FromPostgres(e, verb, Database, Spid, Target);
+                }
+            }
+        }
+
+        private T RunOnce<T>(string sql, List<NpgsqlParameter> args, Func<NpgsqlDataReader, T> read)
+        {
             bool guard = TranCount > 0;
             if (guard) Plain("SAVEPOINT tsql_stmt");
             try
@@ -311,13 +331,12 @@ namespace SqlServerStub
             }
             catch (PostgresException e)
             {
-                var tx = ErrorMap.FromPostgres(e, verb, Database, Spid, Target);
                 if (guard)
                 {
                     if (e.SqlState == "40P01") RollbackAll();
                     else Plain("ROLLBACK TO SAVEPOINT tsql_stmt");
                 }
-                throw tx;
+                throw;
             }
         }
 

@@ -203,6 +203,7 @@ namespace SqlServerStub
                     continue;
                 }
                 if (up == "COLLATE") { i++; continue; }
+                if (up == "INTO" && next != null && next.Text.StartsWith("#") && !(i > a && t[i - 1].Is("INSERT"))) { Emit("INTO TEMP"); continue; }
                 if (call && ErrorFunctions.Contains(up) && i + 2 < b && t[i + 2].IsOp(")"))
                 {
                     Emit(_parameter(up)); i += 2; continue;
