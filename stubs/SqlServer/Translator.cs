@@ -172,6 +172,7 @@ namespace SqlServerStub
                         if (x.IsOp("("))
                         {
                             int c = Close(t, i);
+                            if (c == i + 2 && t[i + 1].Is("NOLOCK")) { i = c; continue; } // old table hint form: t (NOLOCK)
                             Emit("(" + Expr(t, i + 1, c) + ")");
                             i = c;
                             continue;
@@ -266,9 +267,16 @@ namespace SqlServerStub
                     i++;
                     continue;
                 }
+                if (call && up == "ISNULL")
+                {
+                    // ISNULL(bitColumn, 0) needs the stand-in's isnull(boolean, integer); COALESCE covers the rest.
+                    var args = SplitCommas(t, i + 2, Close(t, i + 1));
+                    bool bitDefault = args.Count == 2 && args[1].Item2 - args[1].Item1 == 1 && (t[args[1].Item1].Text == "0" || t[args[1].Item1].Text == "1");
+                    Emit(bitDefault ? "isnull" : "coalesce");
+                    continue;
+                }
                 switch (up)
                 {
-                    case "ISNULL": if (call) { Emit("coalesce"); continue; } break;
                     case "COUNT_BIG": if (call) { Emit("count"); continue; } break;
                     case "REPLICATE": if (call) { Emit("repeat"); continue; } break;
                     case "DATALENGTH": if (call) { Emit("octet_length"); continue; } break;
