@@ -106,7 +106,7 @@ namespace SqlServerStub
                     else if (i.Else != null) Exec(i.Else, scope);
                     return;
                 case WhileStmt w:
-                    for (int n = 0; Condition(w.Cond, scope); n++)
+                    while (Condition(w.Cond, scope))
                     {
                         try { Exec(w.Body, scope); }
                         catch (BreakSignal) { break; }

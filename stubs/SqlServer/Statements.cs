@@ -498,7 +498,7 @@ namespace SqlServerStub
                 var parts = Translator.SplitCommas(t, i + 1, c);
                 string sql = string.Concat(parts.Select(p => Convert.ToString(Eval(t, p.Item1, p.Item2, scope))));
                 var inner = new Scope();
-                try { ExecList(new Parser(string.Join("", sql)).ParseBatch(), inner); }
+                try { ExecList(new Parser(sql).ParseBatch(), inner); }
                 catch (ReturnSignal) { }
                 return;
             }

@@ -104,9 +104,35 @@ namespace SqlServerStub
             return Expr(t, 0, t.Count);
         }
 
+        private static Tok Raw(string text) => new Tok { Kind = TokKind.Op, Text = text };
+
         /// <summary>CREATE/ALTER TABLE and CREATE INDEX: types, IDENTITY, storage clauses.</summary>
         private string Ddl(List<Tok> t)
         {
+            if (t[0].Is("ALTER"))
+            {
+                int add = t.FindIndex(x => x.Is("ADD")), def = t.FindIndex(x => x.Is("DEFAULT")), forAt = t.FindLastIndex(x => x.Is("FOR"));
+                if (add > 0 && def > add && forAt > def && forAt == t.Count - 2)
+                {
+                    // ADD [CONSTRAINT name] DEFAULT value FOR column
+                    var v = t.Take(add).ToList();
+                    v.Add(Raw("ALTER COLUMN")); v.Add(t[forAt + 1]); v.Add(Raw("SET DEFAULT"));
+                    v.AddRange(t.Skip(def + 1).Take(forAt - def - 1));
+                    return Expr(v, 0, v.Count);
+                }
+                int alter = t.FindIndex(2, x => x.Is("ALTER"));
+                if (alter > 0 && alter + 3 < t.Count && t[alter + 1].Is("COLUMN"))
+                {
+                    // ALTER COLUMN column type [NULL | NOT NULL]
+                    int i = alter + 3;
+                    string type = Type(t, ref i);
+                    var v = t.Take(alter + 3).ToList();
+                    v.Add(Raw("TYPE " + type));
+                    if (i < t.Count && t[i].Is("NULL")) { v.Add(Raw(",")); v.AddRange(t.Skip(alter).Take(3)); v.Add(Raw("DROP NOT NULL")); }
+                    else if (i + 1 < t.Count && t[i].Is("NOT") && t[i + 1].Is("NULL")) { v.Add(Raw(",")); v.AddRange(t.Skip(alter).Take(3)); v.Add(Raw("SET NOT NULL")); }
+                    return Expr(v, 0, v.Count);
+                }
+            }
             var u = new List<Tok>();
             for (int i = 0; i < t.Count; i++)
             {
