@@ -43,5 +43,17 @@ namespace PelraRo.Licensing.Interfaces
         /// </summary>
         [EnumMember]
         ActionNotAllowedForClientLicenseService,
+        [EnumMember]
+        Deauthorized,
+        [EnumMember]
+        EntitlementManagementSystemBelievesSiteNotRegistered,
+        [EnumMember]
+        InClientMode,
+        [EnumMember]
+        NotAbleToContactEntitlementManagementSystem,
+        [EnumMember]
+        ServerNotKnown,
+        [EnumMember]
+        SiteNotRegistered,
     }
 }

@@ -177,5 +177,53 @@ namespace PelraRo.Licensing.Interfaces
         /// </summary>
         [EnumMember]
         UpdateEntitlementsForCheckout,
+        [EnumMember]
+        AllocationAndInfoUpdateClientNotAuthorized,
+        [EnumMember]
+        AllocationAndInfoUpdateClientSiteNotKnown,
+        [EnumMember]
+        AllocationAndInfoUpdateClientSiteNotRegisteredBelieved,
+        [EnumMember]
+        AllocationAndInfoUpdateCommunicationError,
+        [EnumMember]
+        AllocationAndInfoUpdateSuccessful,
+        [EnumMember]
+        AllocationAndInfoUpdateUnauthorized,
+        [EnumMember]
+        AllocationAndInfoUpdateUnknownError,
+        [EnumMember]
+        CheckInSuccessful,
+        [EnumMember]
+        CheckOutSuccessful,
+        [EnumMember]
+        ClientCheckInPerformed,
+        [EnumMember]
+        ClientCheckOutPerformed,
+        [EnumMember]
+        DeauthorizeClientNotBelievedRegistered,
+        [EnumMember]
+        DeauthorizeCommunicationError,
+        [EnumMember]
+        DeauthorizeDeauthorizationFailure,
+        [EnumMember]
+        DeauthorizeRespFromServerIsUnknown,
+        [EnumMember]
+        DeauthorizeServerNotKnown,
+        [EnumMember]
+        DeauthorizeSuccess,
+        [EnumMember]
+        EventLogCleared,
+        [EnumMember]
+        InvalidSystemFingerprint,
+        [EnumMember]
+        LicenseNotAvailable,
+        [EnumMember]
+        LicenseRequestSucceeded,
+        [EnumMember]
+        OverdueAllocationUpdateCritical,
+        [EnumMember]
+        OverdueAllocationUpdateWarning,
+        [EnumMember]
+        UseCountExceeded,
     }
 }

@@ -23,5 +23,19 @@ namespace PelraRo.Licensing.Interfaces
         /// </summary>
         [EnumMember]
         AllAvailableUseCounts,
+        [EnumMember]
+        Unknown,
+        [EnumMember]
+        AllocationExceptRequestedUseCounts,
+        [EnumMember]
+        Site,
+        [EnumMember]
+        VariableCount,
+        [EnumMember]
+        MaximumCount,
+        [EnumMember]
+        AutomaticAllocation,
+        [EnumMember]
+        Relative,
     }
 }

@@ -48,5 +48,19 @@ namespace PelraRo.Licensing.Interfaces
         /// </summary>
         [EnumMember]
         ActionNotAllowedForClientLicenseService,
+        [EnumMember]
+        InClientMode,
+        [EnumMember]
+        NoLicense,
+        [EnumMember]
+        RegistrationRejected,
+        [EnumMember]
+        SiteNotKnown,
+        [EnumMember]
+        SiteNotRegistered,
+        [EnumMember]
+        Updated,
+        [EnumMember]
+        CommunicationError,
     }
 }

@@ -24,6 +24,14 @@ namespace PelraRo.Entitlement.Interfaces
         WrongRegistrationInfoForServer,
 
         [EnumMember]
-        Success
+        Success,
+        [EnumMember]
+        ClientNotBelievedRegistered,
+        [EnumMember]
+        DeauthorizationFailure,
+        [EnumMember]
+        ServerNotKnown,
+        [EnumMember]
+        Unknown,
     }
 }

@@ -21,6 +21,8 @@ namespace PelraRo.Entitlement.Interfaces
         NoContractAvailable,
 
         [EnumMember]
-        Success
+        Success,
+        [EnumMember]
+        SupportPlanExpired,
     }
 }

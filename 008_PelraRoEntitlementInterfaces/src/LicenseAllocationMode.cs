@@ -29,6 +29,16 @@ namespace PelraRo.Entitlement.Interfaces
         /// allocation will occur utilizing all uses available.
         /// </summary>
         [EnumMember]
-        AllAvailableUseCounts
+        AllAvailableUseCounts,
+        [EnumMember]
+        Allocation,
+        [EnumMember]
+        AllocationExceptRequestedUseCounts,
+        [EnumMember]
+        FixedCount,
+        [EnumMember]
+        VariableCount,
+        [EnumMember]
+        MaximumCount,
     }
 }

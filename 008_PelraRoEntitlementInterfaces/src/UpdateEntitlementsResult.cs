@@ -35,6 +35,16 @@ namespace PelraRo.Entitlement.Interfaces
         UnknownParentService, 
 
         [EnumMember]
-        Success
+        Success,
+        [EnumMember]
+        ClientNotAuthorized,
+        [EnumMember]
+        ClientSiteNotKnown,
+        [EnumMember]
+        ClientSiteNotRegistered,
+        [EnumMember]
+        InvalidRequest,
+        [EnumMember]
+        Unauthorized,
     }
 }

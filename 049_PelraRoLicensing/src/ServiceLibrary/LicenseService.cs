@@ -590,10 +590,10 @@ namespace PelraRo.Licensing.ServiceLibrary
             {
                 uses = SiteInfoManager.RequestUses(clientRequestContext, licenses);
 
-                uses.Where(x => x.AuthorizationStatus == AuthorizationStatus.NotAvailable).Select(x => x.License.Product).Distinct(new ProductEqualityComparer()).ForEach(x =>
+                uses.Where(x => x.AuthorizationStatus == AuthorizationStatus.NoUsesAvailable).Select(x => x.License.Product).Distinct(new ProductEqualityComparer()).ForEach(x =>
                     EventLogManager.Append(new EventLogEntry(DateTime.UtcNow, EventLogEntryMessage.LicenseNotAvailable, clientRequestContext.UserName, clientRequestContext.MachineName, x.ProductId, x.Version.ToString())));
 
-                uses.Where(x => x.AuthorizationStatus == AuthorizationStatus.Granted).Select(x => x.License.Product).Distinct(new ProductEqualityComparer()).ForEach(x =>
+                uses.Where(x => x.AuthorizationStatus == AuthorizationStatus.Authorized).Select(x => x.License.Product).Distinct(new ProductEqualityComparer()).ForEach(x =>
                     EventLogManager.Append(new EventLogEntry(DateTime.UtcNow, EventLogEntryMessage.LicenseRequestSucceeded, clientRequestContext.UserName, clientRequestContext.MachineName, x.ProductId, x.Version.ToString())));
             }
             catch (Exception ex)
@@ -658,7 +658,7 @@ namespace PelraRo.Licensing.ServiceLibrary
         {
             VerboseTrace.WriteLine(this, "{0}, {1} invoked", clientRequestContext, feature);
 
-            AuthorizationStatus result = AuthorizationStatus.Unknown;
+            AuthorizationStatus result = AuthorizationStatus.None;
             try
             {
                 string contextSignificantData = ClientRequestContextEqualityComparer.GetUseCountedSignificantData(clientRequestContext);
@@ -680,12 +680,12 @@ namespace PelraRo.Licensing.ServiceLibrary
                     }
                     else
                     {
-                        result = AuthorizationStatus.Unauthorized;
+                        result = AuthorizationStatus.RequiredLicenseNotAcquired;
                     }
                 }
                 else
                 {
-                    result = AuthorizationStatus.ServerDoesNotKnowProductLicense;
+                    result = AuthorizationStatus.UnknownFeature;
                 }
             }
             catch (Exception ex)

@@ -9,6 +9,8 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
     using Sage.Diagnostics;
     using Sage.ExtensionMethods;
     using Product = PelraRo.Licensing.Interfaces.Product;
+    using License = PelraRo.Licensing.Interfaces.License;
+    using LicenseAllocationMode = PelraRo.Licensing.Interfaces.LicenseAllocationMode;
 
     /// <summary>
     /// Keeps one CheckOutInfo per client machine, matched by fingerprint, in a single stored
@@ -74,7 +76,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
                                 // Each stored checkout entry counts as one use, with -1 in both
                                 // total and allocated-to-other-servers. Only the license identity
                                 // and the single use are meaningful here.
-                                newLicenseInfoList.Add(new LicenseInfo(x.License, -1, -1, 1, true));
+                                newLicenseInfoList.Add(new LicenseInfo(x.License, -1, -1, 1, true, null));
                             }
                         });
 
@@ -107,7 +109,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
 
                                 if (licenseFound == false)
                                 {
-                                    refreshedLicenseInfoList.Add(new LicenseInfo(licenseUseToCheckOut.License, -1, -1, 1, true));
+                                    refreshedLicenseInfoList.Add(new LicenseInfo(licenseUseToCheckOut.License, -1, -1, 1, true, null));
                                 }
                             }
                         });
@@ -297,7 +299,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
                             {
                                 // Survivors are rebuilt with the standard checkout values (-1, -1,
                                 // 1, enabled), so any other counts stored on them are discarded.
-                                remainingLicenseInfoList.Add(new LicenseInfo(licenseInfoToCheck.License, -1, -1, 1, true));
+                                remainingLicenseInfoList.Add(new LicenseInfo(licenseInfoToCheck.License, -1, -1, 1, true, null));
                             }
                         }
 

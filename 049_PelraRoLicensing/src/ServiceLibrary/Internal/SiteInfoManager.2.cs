@@ -15,6 +15,8 @@ using PelraRo.Licensing.Proxy;
 using Sage.Diagnostics;
 using Sage.ExtensionMethods;
 using Sage.ServiceModel;
+using License = PelraRo.Licensing.Interfaces.License;
+using EventLogEntry = PelraRo.Licensing.Interfaces.EventLogEntry;
 
 
 namespace PelraRo.Licensing.ServiceLibrary.Internal
@@ -284,17 +286,17 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
                   // SingleOrDefault throws if two stored licenses compare equal to the request.
                   LicenseInfo storedLicenseInfo = storedLicenseInfos.SingleOrDefault(x => licenseComparer.Equals(x.License, requestedLicense));
                   if(storedLicenseInfo == null)
-                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.FailureInvalidLicense, null);
+                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.UnknownLicense, null);
 
                   // Only reached when storedLicenseInfo is not null, because the first check
                   // already set licenseUse for an unknown license.
                   if(licenseUse == null && !storedLicenseInfo.Enabled)
-                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.FailureLicenseDisabled, null);
+                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.LicenseNotEnabled, null);
 
                   // ExpirationDate is compared with UTC now, so a license expiring at 12:00 fails
                   // from 12:00:00.0001 UTC on.
                   if(licenseUse == null && storedLicenseInfo.License.IsExpiringLicense && storedLicenseInfo.License.ExpirationDate < DateTime.UtcNow)
-                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.FailureLicenseExpired, null);
+                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.LicenseExpired, null);
 
                   Uri grantingLicenseService = licenseServicUri;
                   if(isClientMode)
@@ -316,7 +318,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
                      // A matching earlier use is renewed even when a check above already produced
                      // a failure token, so a disabled or expired license still renews a use that
                      // exists. The renewal keeps the old RequestId and moves LastRenewal to now.
-                     licenseUse = LicenseUseToken.CreateRenewedUse(useInfo.RequestId, storedLicenseInfo.License, AuthorizationStatus.Success, grantingLicenseService);
+                     licenseUse = LicenseUseToken.CreateRenewedUse(useInfo.RequestId, storedLicenseInfo.License, AuthorizationStatus.Authorized, grantingLicenseService);
                      updatedUseInfos.Add(new UseInfo(requestedLicense, clientRequestContext, licenseUse.RequestId, DateTime.UtcNow, useInfo.LicenseServiceCheckedOutFrom));
                      // Taken out of the stored list so the merge below does not keep both the old
                      // and the renewed record.
@@ -335,14 +337,14 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
                      // a context already holding a use gets another one.
                      if(!distinctUseContexts.Contains(clientRequestContext, new ClientRequestContextEqualityComparer()) &&
                          distinctUseContexts.Count() >= GetTotalServerUseCountForLicense(storedLicenseInfo.License))
-                        licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.FailureInsufficientLicenses, grantingLicenseService);
+                        licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.NoUsesAvailable, grantingLicenseService);
                   }
 
                   if(licenseUse == null)
                   {
                      // Only client mode records the granting server on the UseInfo; a local grant
                      // stores null, which keeps it out of the client-mode checks.
-                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.Success, grantingLicenseService);
+                     licenseUse = LicenseUseToken.CreateNewUse(requestedLicense, AuthorizationStatus.Authorized, grantingLicenseService);
                      updatedUseInfos.Add(new UseInfo(requestedLicense, clientRequestContext, licenseUse.RequestId, DateTime.UtcNow, isClientMode ? grantingLicenseService : null));
                      VerboseTrace.WriteLine(null, "granting new use to {1} as {2}", typeof(SiteInfoManager).FullName, requestedLicense.DomainIdentity, licenseUse.RequestId);
                   }
@@ -795,7 +797,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
       public static IEnumerable<LicenseUseToken> CheckOutUses(IEnumerable<LicenseUseToken> existingUseTokens)
       {
          // Failed tokens are dropped; only successful grants are carried into a checkout.
-         IEnumerable<LicenseUseToken> existingUseTokensToMaintain = existingUseTokens.Where(x => x.AuthorizationStatus == AuthorizationStatus.Success);
+         IEnumerable<LicenseUseToken> existingUseTokensToMaintain = existingUseTokens.Where(x => x.AuthorizationStatus == AuthorizationStatus.Authorized);
          List<LicenseUseToken> results = new List<LicenseUseToken>();
 
          LockManager.Lock(Locks.SiteInfo);
@@ -896,7 +898,7 @@ namespace PelraRo.Licensing.ServiceLibrary.Internal
       public static void CheckInUses(IEnumerable<LicenseUseToken> existingUseTokens)
       {
          LockManager.Lock(Locks.SiteInfo);
-         IEnumerable<LicenseUseToken> existingUseTokensToRelinquish = existingUseTokens.Where(x => x.AuthorizationStatus == AuthorizationStatus.Success);
+         IEnumerable<LicenseUseToken> existingUseTokensToRelinquish = existingUseTokens.Where(x => x.AuthorizationStatus == AuthorizationStatus.Authorized);
          try
          {
             IEnumerable<LicenseUseToken> useTokensToRelinquishWithGrantingLicenseServices = existingUseTokensToRelinquish.Where(x => x.GrantingLicenseService != null);
