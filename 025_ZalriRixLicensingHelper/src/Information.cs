@@ -1,4 +1,5 @@
 using System.Linq;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.LicensingHelper
 {

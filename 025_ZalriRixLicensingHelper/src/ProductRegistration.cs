@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Diagnostics = Sage.Diagnostics;
 using PelraRo.Licensing.Proxy;
 using Sage.Settings;
 using PelraRo.HostingFramework.Proxy.Advanced;

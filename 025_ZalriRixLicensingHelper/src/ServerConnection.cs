@@ -177,7 +177,7 @@ namespace ZalriRix.LicensingHelper
             // Zero means no topic is mapped for this context.
             if (helpTopicId > 0)
             {
-                using (HelpManager helpMan = new HelpManager(HelpSystem.SBD))
+                using (HelpManager helpMan = new HelpManager(HelpSystem.SpecifyLicenseServer))
                 {
                     helpMan.ShowHelp(helpTopicId);
                 }
