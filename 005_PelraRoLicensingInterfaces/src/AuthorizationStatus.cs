@@ -50,5 +50,11 @@ namespace PelraRo.Licensing.Interfaces
         /// </summary>
         [EnumMember]
         RequiredLicenseNotAcquired,
+        /// <summary>
+        /// The names under which the main program reads NoUsesAvailable and LicenseNotEnabled
+        /// (same values, not sent as names of their own).
+        /// </summary>
+        CannotGetGuaranteedResponse = NoUsesAvailable,
+        OperationDeniedForOriginator = LicenseNotEnabled,
     }
 }
