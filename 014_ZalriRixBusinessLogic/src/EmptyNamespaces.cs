@@ -5,4 +5,3 @@ namespace ZalriRix.Foundation { }
 namespace ZalriRix.BusinessObjects.Application { }
 namespace ZalriRix.BusinessObjects.Tax { }
 namespace Sage.Common.Syscfg { }
-namespace NorveTor.Database { }
