@@ -58,6 +58,14 @@ namespace ZalriRix.BusinessLogic
         /// </summary>
         public bool Cancel { get; private set; }
 
+        /// <summary>
+        /// The same flag under the name the report loops (012) read.
+        /// </summary>
+        public bool CancelReport
+        {
+            get { return Cancel; }
+        }
+
         public string ProgressTitle
         {
             get { return this.Text; }
@@ -101,6 +109,15 @@ namespace ZalriRix.BusinessLogic
             currentItemLabel.Text = description ?? string.Empty;
             this.Refresh();
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Shows the record number and name being worked on; a zero record number shows the name
+        /// alone.
+        /// </summary>
+        public void RefreshProgress(int count, decimal recordNumber, string name)
+        {
+            RefreshProgress(count, recordNumber == decimal.Zero ? name : recordNumber + " " + name);
         }
 
         /// <summary>
