@@ -155,7 +155,7 @@ namespace ZalriRix.BusinessLogic
 
             string hired = source.GetField("employ", "dtehre", Criteria("recnum", employee.ToString()));
 
-            foreach (string[] calc in source.Read("Select " + fields + " from payded where taxtyp = " + SickHoursAccrual.ToString() + " order by recnum", fields))
+            foreach (string[] calc in source.Read("payded", fields, "taxtyp = " + SickHoursAccrual.ToString(), "recnum"))
             {
                 int accrualCalc = (int)MBString.Str_Num_Val(calc[1]);
                 string state = calc[2].Trim();

@@ -78,26 +78,47 @@ namespace ZalriRix.BusinessLogic
             }
 
             /// <summary>
-            /// Runs a select against the current books (or the snapshot year) and returns each row
-            /// as a 1-based array of its fields. For a snapshot read the query names the plain
-            /// table; fields lists the selected columns.
+            /// Selects the fields of the table's rows that meet the condition (none when empty),
+            /// in the given order, from the current books or the snapshot year. Each row comes back
+            /// as a 1-based array of its fields.
             /// </summary>
-            public List<string[]> Read(string query, string fields)
+            public List<string[]> Read(string table, string fields, string condition, string orderBy)
             {
                 RowData rowData;
                 if (snapShotYear > 0)
                 {
-                    rowData = transaction != null
-                        ? transaction.ReadData_FromSnapShot(query, fields)
-                        : connection.ReadData_FromSnapShot(query, fields);
+                    string query = "Select " + fields + " From [dbo_SnapShot].[" + table + "] Where [payrollyear] = @payrollyear" +
+                        (condition.Length > 0 ? " And " + condition : string.Empty) + " Order By " + orderBy;
+                    if (transaction != null)
+                    {
+                        rowData = ReadSnapShot(transaction, query, fields);
+                    }
+                    else
+                    {
+                        using (Transaction readOnly = connection.BeginNoopTransaction(string.Empty, false))
+                        {
+                            rowData = ReadSnapShot(readOnly, query, fields);
+                            readOnly.Commit();
+                        }
+                    }
                 }
                 else
                 {
+                    string query = "Select " + fields + " from " + table + (condition.Length > 0 ? " where " + condition : string.Empty) + " order by " + orderBy;
                     rowData = transaction != null
                         ? MiddleMan.ReadData(transaction, query)
                         : MiddleMan.ReadData(connection, query);
                 }
                 return rowData.GetFieldData().Select(MBString.ConvertToStringArray).ToList();
+            }
+
+            private RowData ReadSnapShot(Transaction readTransaction, string query, string fields)
+            {
+                using (Command command = readTransaction.CreateCommand())
+                {
+                    command.SetParameter("payrollyear", snapShotYear);
+                    return Core.Read(command, query, fields);
+                }
             }
         }
 
@@ -472,11 +493,6 @@ namespace ZalriRix.BusinessLogic
             return MiddleMan.RecordExists(connection, "tmcddd", calcNumber.ToString(), "clcnum");
         }
 
-        public static bool IsPayrollCalcUsed(Connection connection, decimal calcNumber)
-        {
-            return IsPayrollCalcUsed(connection, (int)calcNumber);
-        }
-
         #endregion
 
         #region Pay types
@@ -500,7 +516,7 @@ namespace ZalriRix.BusinessLogic
         private static List<PayType> GetCustomPayTypes(Source source)
         {
             var payTypes = new List<PayType>();
-            foreach (string[] row in source.Read("Select " + PayTypeFields + " from paytyp order by recnum", PayTypeFields))
+            foreach (string[] row in source.Read("paytyp", PayTypeFields, string.Empty, "recnum"))
             {
                 payTypes.Add(new PayType
                 {
@@ -684,9 +700,16 @@ namespace ZalriRix.BusinessLogic
         /// </summary>
         public static void AddSingleRecordToSnapShot(Transaction transaction, string table, string keyField, decimal keyValue, int year)
         {
-            if (MiddleMan.Dbs_Qry_Cnt_FromSnapShot(transaction, table, "where [" + keyField + "] = " + keyValue.ToString(), year) > 0)
+            string key = "[" + keyField.Replace("]", "]]") + "]";
+            string safeTable = "[" + table.Replace("]", "]]") + "]";
+            using (Command command = transaction.CreateCommand())
             {
-                return;
+                command.SetParameter("year", year);
+                command.SetParameter("key", keyValue);
+                if (Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo_SnapShot]." + safeTable + " WHERE " + key + " = @key AND [payrollyear] = @year")) > 0)
+                {
+                    return;
+                }
             }
 
             var columns = new List<string>();
@@ -706,14 +729,12 @@ namespace ZalriRix.BusinessLogic
                 }
             }
 
-            string key = "[" + keyField.Replace("]", "]]") + "]";
             if (columns.Count == 0 || !columns.Contains(key))
             {
                 return;
             }
 
             string columnList = string.Join(",", columns);
-            string safeTable = "[" + table.Replace("]", "]]") + "]";
             using (Command command = transaction.CreateCommand())
             {
                 command.SetParameter("year", year);
