@@ -618,7 +618,6 @@ public static MBMainMenu DefInstance {
 			}
 		}
 
-		static bool IsIpmEnabled = false;
 		private void UpdateIpmMessagesButton()
 		{
 			if (IsIpmEnabled == false)
