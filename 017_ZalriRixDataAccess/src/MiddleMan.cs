@@ -412,6 +412,14 @@ namespace ZalriRix.DataAccess
         }
 
         /// <summary>
+        /// Reads the record whose recnum is searchValue; an empty searchValue reads a one-record table.
+        /// </summary>
+        public static string GetField(NorveTor.SQL.Connection connection, string table, string fields, string searchValue)
+        {
+            return GetField(connection, table, fields, searchValue, "recnum");
+        }
+
+        /// <summary>
         /// Returns the first row's converted field data, or an empty string when nothing matches.
         /// Without criteria, the read only runs for tables limited to one record, so an unfiltered
         /// read never returns an arbitrary row.

@@ -9,6 +9,9 @@ namespace ZalriRix.PrintingUtilities
 		Company,
 		Default,
 		Generic,
+		CouldNotFindAtPathDefinedInCompanyTable,
+		CouldNotFindAtPathInReportFileQualifierLogo,
+		CouldNotFindSetByReportForm,
 	};
 
 	/// <summary>

@@ -1406,7 +1406,7 @@ namespace ZalriRix.ReportManager
             EmailHandler.EmailMethod emailMethod = EmailHandler.GetUsersEmailMethod(connection, userName, EmailHandler.EmailSource.Alerts);
             string emailAddress = EmailHandler.GetUsersEmailAddress(connection, userName, emailMethod);
 
-            if (emailMethod == EmailHandler.EmailMethod.NotDefined)
+            if (emailMethod == EmailHandler.EmailMethod.Undefined)
             {
                 ProgramAlertLoggingHandler.AddEvent(ProgramAlertEventTypes.NotificationEmailFailed, "Email method is undefined");
                 return false;

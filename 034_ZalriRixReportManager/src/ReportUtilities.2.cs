@@ -54,7 +54,7 @@ namespace ZalriRix.ReportManager
                 if (cfd.cfTempFormatString.Length > 0)
                 {
                     cfd.cfGridFormat = cfd.cfTempFormatString;
-                    cfd.cfFieldType = CalcFieldType.SUB_SELECT;
+                    cfd.cfFieldType = CalcFieldType.eQuery;
                     cfd.cfCanDrill = true;
                 }
                 else
@@ -271,7 +271,7 @@ namespace ZalriRix.ReportManager
 
             for (i = 0; i < clcExp.Length; i++)
             {
-                if (clcExp[i] == GlobalValues.CHR164)
+                if (clcExp[i].ToString() == GlobalValues.CHR164)
                     inQuotes = !inQuotes;
                 else if (clcExp[i] == char.Parse("[") && !inQuotes)
                 {

@@ -287,7 +287,7 @@ namespace ZalriRix.ReportManager
                     else
                     {
                         string str2 = string.Empty;
-                        if (GlobalValues.CustomReportType != CustomReportType.None)
+                        if (GlobalValues.CustomReportType != GlobalValues.ReportType.None)
                         {
                             str2 = " [" + GlobalValues.CustomReportType.ToString() + "]";
                         }

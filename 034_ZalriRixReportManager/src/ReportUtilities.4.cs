@@ -24,7 +24,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using ReflectionUtilities = ZalriRix.Foundation.ReflectionUtilities;
 
 namespace ZalriRix.ReportManager
 {

@@ -450,7 +450,7 @@ namespace ZalriRix.ReportManager
                     SetEmptyToZero(ref OldFld[FstLev], ref OldFld[SecLev], ref OldFld[ThrLev]);
                     if (drillDownController != null)
                     {
-                        drillDownController.rowType = eRowType.GroupingRow;
+                        drillDownController.rowType = eRowType.eGroup;
                     }
                     // Group headers print from outer to inner. Resetting HldSt2 (and HldSt3 below)
                     // makes every inner header print again under a new outer group. The DtlGrp > 1
@@ -530,7 +530,7 @@ namespace ZalriRix.ReportManager
                         HldRec = CalcProcessing.GetReportPageNumber().ToString();
                         if (drillDownController != null)
                         {
-                            drillDownController.rowType = eRowType.BodyRow;
+                            drillDownController.rowType = eRowType.eDetail;
                             drillDownController.mstrPrePrintDetail = RptHdr;
                         }
                         ReportUtilities.Rpt_Usg_Str(connection, RecFld, RptLin, OldFld, ref RptHdr, ref TxtHgt, ref GlobalValues.RptHdr, ref noPageFeed, ref drillDownController);
@@ -543,7 +543,7 @@ namespace ZalriRix.ReportManager
                     {
                         if (drillDownController != null)
                         {
-                            drillDownController.rowType = eRowType.OtherRows;
+                            drillDownController.rowType = eRowType.eSubtotal;
                         }
 
                         ReportUtilities.Rpt_Evl_Str(connection, RecFld, GlobalValues.RptClcNme, OldFld, ref GlobalValues.RptClcNme, ref drillDownController, ref SqlRcd);
@@ -665,7 +665,7 @@ namespace ZalriRix.ReportManager
                 if (drillDownController != null)
                 {
                     drillDownController.mstrPrePrintDetail = DtlTxt;
-                    drillDownController.rowType = eRowType.OtherRows;
+                    drillDownController.rowType = eRowType.eSubtotal;
                 }
                 ReportUtilities.Rpt_Usg_Str(connection, FldStr, TmpTxt, TmpDta, ref DtlTxt, ref TxtHgt, ref GlobalValues.RptHdr, ref noPageFeed, ref drillDownController);
 

@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 
-namespace ZalriRix.PrintingUtilities
+namespace ZalriRix.ReportManager
 {
     /// <summary>
     /// One element on a report page. Position and size live in a single Rectangle, so Top, Left,

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+
+namespace ZalriRix.PathUtilities
+{
+    /// <summary>
+    /// SQL-era report and report form look-ups for a login: the user's folder on the server, then
+    /// the open company's folder, then the system folder (reports: system first, as GetReports).
+    /// </summary>
+    public partial class PathHelper
+    {
+        /// <summary>
+        /// Gets the path of a report form for the login, or an empty string when none is found.
+        /// </summary>
+        public static string GetReportFormPath(string loginName, string reportFormName)
+        {
+            if (string.IsNullOrEmpty(reportFormName))
+                return string.Empty;
+
+            List<string> forms = GetReportFormsSQL(loginName, reportFormName);
+            return forms.Count > 0 ? forms[0] : string.Empty;
+        }
+
+        /// <summary>
+        /// Gets the path of a report for the login, or an empty string when none is found.
+        /// </summary>
+        public static string GetReportPath(string loginName, string reportName)
+        {
+            if (string.IsNullOrEmpty(reportName))
+                return string.Empty;
+
+            List<string> reports = GetReportsSQL(loginName, reportName);
+            return reports.Count > 0 ? reports[0] : string.Empty;
+        }
+
+        /// <summary>
+        /// Gets all reports (*.rpf) the login can run.
+        /// </summary>
+        public static string[] GetReportsAsArray(string loginName)
+        {
+            return GetReportsSQL(loginName, "*.rpf").ToArray();
+        }
+
+        private static List<string> GetReportFormsSQL(string loginName, string searchPattern)
+        {
+            Dictionary<string, string> forms = new Dictionary<string, string>();
+            AddFilesFromFolder(forms, UserCustomReportFormsFolderSQL(loginName), searchPattern);
+            AddFilesFromFolder(forms, CompanyReportFormsFolder, searchPattern);
+            AddFilesFromFolder(forms, SystemReportFormsFolder, searchPattern);
+            return new List<string>(forms.Values);
+        }
+
+        private static List<string> GetReportsSQL(string loginName, string searchPattern)
+        {
+            Dictionary<string, string> reports = new Dictionary<string, string>();
+            AddFilesFromFolder(reports, SystemReportsFolder, searchPattern);
+            AddFilesFromFolder(reports, UserCustomReportsFolderSQL(loginName), searchPattern);
+            AddFilesFromFolder(reports, CompanyCustomReportsFolder, searchPattern);
+            return new List<string>(reports.Values);
+        }
+    }
+}
