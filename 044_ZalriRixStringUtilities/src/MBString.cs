@@ -19,7 +19,7 @@ using Infragistics.Win.CalcEngine;
 namespace ZalriRix.StringUtilities
 {
     #region common routines
-    public class MBString
+    public static class MBString
     {
 
         #region defines
@@ -67,7 +67,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   1-based array; element zero is not used.
         /// </returns>
-        public static string[] ConvertToStringArray(string row)
+        public static string[] ConvertToStringArray(this string row)
         {
             return ConvertToStringArray(row, "\t");
         }
@@ -84,7 +84,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   1-based array; element zero is not used.
         /// </returns>
-        public static string[] ConvertToStringArray(string row, string delim)
+        public static string[] ConvertToStringArray(this string row, string delim)
         {
             if (string.IsNullOrEmpty(row))
             {
@@ -406,7 +406,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   Number of times the string was found.
         /// </returns>
-        public static int Str_Ins_Cnt(string source, string search)
+        public static int Str_Ins_Cnt(this string source, string search)
         {
             int cnt = 0;
 
@@ -1192,7 +1192,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   Column number or 0 if not found.
         /// </returns>
-        public static int Str_Ins_Col(string ExtStr, string SchStr, string DlmStr)
+        public static int Str_Ins_Col(this string ExtStr, string SchStr, string DlmStr)
         {
             int column = 0;
             int position = ExtStr.IndexOf(SchStr) + 1;
@@ -1273,7 +1273,7 @@ namespace ZalriRix.StringUtilities
         ///   String contain numeric values.
         ///   0 If nothing.
         /// </param>
-        public static decimal Str_Num_Val(string NumStr)
+        public static decimal Str_Num_Val(this string NumStr)
         {
             if (NumStr == null || NumStr.Length == 0)
             {
@@ -1894,7 +1894,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   String
         /// </returns>
-        public static string Str_Fmt_Cur(decimal CurVal)
+        public static string Str_Fmt_Cur(this decimal CurVal)
         {
             return (CurVal.ToString("###,###,##0.00"));
         }
@@ -2024,7 +2024,7 @@ namespace ZalriRix.StringUtilities
             return Str_Not_Ins(Start, SrcStr, SchStr, out i);
         }
 
-        public static string Str_Fmt_Num(decimal Nbr, int NumDec)
+        public static string Str_Fmt_Num(this decimal Nbr, int NumDec)
         {
             switch (NumDec)
             {
@@ -2059,7 +2059,7 @@ namespace ZalriRix.StringUtilities
             return ("");
         }
 
-        public static string Str_Fmt_Num(decimal Nbr)
+        public static string Str_Fmt_Num(this decimal Nbr)
         {
             return (Str_Fmt_Num(Nbr, 0));
         }
@@ -2297,7 +2297,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   The final paded string.
         /// </returns>
-        public static string Str_Pad_Wrd(string text, int length, bool isMixedCase)
+        public static string Str_Pad_Wrd(this string text, int length, bool isMixedCase)
         {
             if (text != string.Empty)
             {
@@ -2317,7 +2317,7 @@ namespace ZalriRix.StringUtilities
             return text;
         }
 
-        public static string Str_Pad_Wrd(string text, int length)
+        public static string Str_Pad_Wrd(this string text, int length)
         {
             return Str_Pad_Wrd(text, length, false);
 
@@ -2332,7 +2332,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   String with charactes stripped out.
         /// </returns>
-        public static string Str_Stp_Chr(string text, string chars)
+        public static string Str_Stp_Chr(this string text, string chars)
         {
             string Rtn = chars;
             for (int i = 0; i < Rtn.Length; i++)
@@ -2488,7 +2488,7 @@ namespace ZalriRix.StringUtilities
             }
         }
         
-        public static int GetTextWidth(string text, Font font)
+        public static int GetTextWidth(this string text, Font font)
         {
             if (text.Length == 0)
             {
@@ -2594,7 +2594,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         /// bool
         /// </returns>
-        public static bool Str_Valid_Email(string strEmail)
+        public static bool Str_Valid_Email(this string strEmail)
         {
 
             //check for empty string or default Blank Address
@@ -3287,7 +3287,7 @@ namespace ZalriRix.StringUtilities
             return vbxText;
         }
 
-        public static string FormatPhoneWithOnlyNumbers(string phoneNumber)
+        public static string FormatPhoneWithOnlyNumbers(this string phoneNumber)
         {
             if(phoneNumber.Length == 0)
             {
@@ -3355,7 +3355,7 @@ namespace ZalriRix.StringUtilities
             return isCanada;
         }
 
-        public static string omEncryptEx(string strUnencryptedString, bool killDecryptMsg)
+        public static string omEncryptEx(this string strUnencryptedString, bool killDecryptMsg)
         {
             bool prevKillDecrypt = KillDecryptMsg;
             try
@@ -3369,7 +3369,7 @@ namespace ZalriRix.StringUtilities
             }
         }
 
-        public static string omEncryptEx(string strUnencryptedString)
+        public static string omEncryptEx(this string strUnencryptedString)
         {
             string strKey = STR227 + STR229;
 
@@ -4272,7 +4272,7 @@ namespace ZalriRix.StringUtilities
             return string.Empty;
         }
 
-        public static string GetImportantNotes(string notes, string existingNotes)
+        public static string GetImportantNotes(this string notes, string existingNotes)
         {
             string rtnVal = string.Empty;
             char delimChar = (char)30;

@@ -9,7 +9,7 @@ namespace ZalriRix.FileUtilities
     using Microsoft.Win32;
     using ZalriRix.PathUtilities;
 
-    public class MBFile
+    public partial class MBFile
     {
         /// <summary>
         /// Returns "major.minor.build" from the product version of the executable in the programs

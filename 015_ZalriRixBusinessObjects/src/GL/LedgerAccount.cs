@@ -19,6 +19,16 @@ namespace ZalriRix.BusinessObjects.GL
         public decimal NextCheck { get; set; }
         public decimal NextDeposit { get; set; }
         public decimal StartingBalance { get; set; }
+        /// <summary>
+        /// Account types (lgract.acttyp) that the posting rules tell apart.
+        /// </summary>
+        public enum Types
+        {
+            WorkInProgress = 3,
+            DirectCosts = 13,
+            EquipmentCosts = 14,
+        }
+
         public int AccountType { get; set; }
         public int DebitCredit { get; set; }
         public string NoteText { get; set; }
