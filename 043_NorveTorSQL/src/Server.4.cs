@@ -25,6 +25,10 @@ namespace NorveTor.SQL
             Windows,
             Sql,
             integrated = Windows,
+            SQL = Sql,
+            SQLServer = Sql,
+            Server = Sql,
+            SqlServerAuthentication = Sql,
         }
 
         #region Connection string
@@ -140,6 +144,37 @@ namespace NorveTor.SQL
         public Database GetMasterDatabase()
         {
             return GetDatabase(SystemDatabase.Master.SQLString());
+        }
+
+        /// <summary>
+        /// True when a connection to master opens within the timeout; failures are logged.
+        /// </summary>
+        public bool ConnectionPossible(int timeOutInSeconds = 15)
+        {
+            try
+            {
+                using (Database master = GetMasterDatabase())
+                using (Connection connection = master.CreateConnection(timeOutInSeconds))
+                    return true;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The server's product version, e.g. 15.0.2000.5.
+        /// </summary>
+        public Version GetVersion()
+        {
+            using (Database master = GetMasterDatabase())
+            using (Connection connection = master.CreateConnection())
+            using (Command command = connection.CreateCommand())
+            {
+                return new Version((string)command.ExecuteScalarFunction("CAST(SERVERPROPERTY(N'ProductVersion') AS nvarchar(128))"));
+            }
         }
 
         /// <summary>
