@@ -47,6 +47,17 @@ UNION ALL SELECT N'actrec', N'status', 3, N'Int', N'YES', NULL, N'', 0, CAST(0 A
                         Assert.Equal("Jones", MiddleMan.GetField(connection, "actrec", "jobnme", "8", "recnum"));
                         Assert.True(MiddleMan.RecordExists(connection, "actrec", "9", "recnum"));
                         Assert.False(MiddleMan.RecordExists(connection, "actrec", "10", "recnum"));
+
+                        // A company copy marks cmpany.docopy until it is done.
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("CREATE TABLE [dbo].[cmpany] ([cmpnme] nvarchar(50) NULL, [docopy] nvarchar(20) NULL)");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[cmpany] ([cmpnme],[docopy]) VALUES (N'Test', N'')");
+                        }
+                        Assert.False(NorveTor.Database.Database_Extensions.IsCopyInProgress(database));
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("UPDATE [dbo].[cmpany] SET [docopy] = N'InProgress'");
+                        Assert.True(NorveTor.Database.Database_Extensions.IsCopyInProgress(database));
                     }
                 }
                 finally

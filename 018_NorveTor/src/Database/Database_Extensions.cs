@@ -38,5 +38,20 @@ namespace NorveTor.Database
                 return value as string;
             }
         }
+
+        /// <summary>
+        /// True while a company copy into this database has not finished: cmpany.docopy still
+        /// holds the InProgress marker the copy sets first and clears last.
+        /// </summary>
+        public static bool IsCopyInProgress(NorveTor.SQL.Database database)
+        {
+            using (Connection connection = database.CreateConnection())
+            using (Command command = connection.CreateCommand())
+            {
+                command.SetParameter("marker", "InProgress");
+                var value = command.ExecuteScalar("SELECT CAST(COUNT(*) AS int) FROM [dbo].[cmpany] WHERE [docopy] = @marker");
+                return System.Convert.ToInt32(value) > 0;
+            }
+        }
     }
 }
