@@ -1,4 +1,5 @@
 using System;
+using Cloud = Sage.Cloud;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;

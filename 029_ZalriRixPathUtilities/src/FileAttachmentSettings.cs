@@ -1,5 +1,5 @@
 using System;
-using Cloud = Sage.Environment.Machine;
+using Cloud = Sage.Cloud;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
