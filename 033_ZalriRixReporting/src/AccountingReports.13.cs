@@ -18,7 +18,6 @@ using ZalriRix.FileUtilities;
 using ZalriRix.ReportManager.SubReports;
 using System.Linq;
 using static ZalriRix.ReportManager.ReportUtilities;
-using static ZalriRix.StringUtilities.MBString;
 using static ZalriRix.DateUtilities.MBDate;
 namespace ZalriRix.Reporting
 {
@@ -205,7 +204,7 @@ namespace ZalriRix.Reporting
                     // line-printing call.
                     while (sEntryNbr.Length > 0)
                     {
-                        nLedNums = (int)(nLedNums + Str_Num_Val(Str_Nxt_Str(3, ref sEntryNbr, "\t")));
+                        nLedNums = (int)(nLedNums + MBString.Str_Num_Val(Str_Nxt_Str(3, ref sEntryNbr, "\t")));
                         string sTemp = Str_Nxt_Str(2, ref sEntryNbr, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
@@ -273,7 +272,7 @@ namespace ZalriRix.Reporting
                             // Read the "lgrsub" rows: "recnum,lngnme,ctract,begbal,endbal" elements in srcLnLgrSubs.
                             foreach (var srcLine in lgrSubValues)
                             {
-                                srcLnLgrSubs = ConvertToStringArray(srcLine);
+                                srcLnLgrSubs = MBString.ConvertToStringArray(srcLine);
                                 // DoEvents lets a Stop click be processed between subaccounts;
                                 // without it the stop light below would never turn red while this
                                 // loop runs.
@@ -284,7 +283,7 @@ namespace ZalriRix.Reporting
                                     bPrintStopped = true;
                                     break;
                                 }
-                                dLgrAct = Str_Num_Val(srcLnLgrSubs[3]);
+                                dLgrAct = MBString.Str_Num_Val(srcLnLgrSubs[3]);
 
                                 string lngnme;
                                 int dbtcrd;
@@ -293,10 +292,10 @@ namespace ZalriRix.Reporting
                                 // jobsub is read but not used here.
                                 sAcctLn = MiddleMan.GetField(oSQLConnection01, "lgract", "lngnme,acttyp,dbtcrd,jobsub", dLgrAct.ToString(), "recnum");
                                 lngnme = Str_Nxt_Str(1, ref sAcctLn, "\t");
-                                nSubActType = (int)Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
-                                dbtcrd = (int)Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                nSubActType = (int)MBString.Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                dbtcrd = (int)MBString.Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
 
-                                dSubAcct = Str_Num_Val(srcLnLgrSubs[1]);
+                                dSubAcct = MBString.Str_Num_Val(srcLnLgrSubs[1]);
                                 dSubAcctBegBal = 0;
                                 dSubAcctTotBalance = 0;
 
@@ -382,9 +381,9 @@ namespace ZalriRix.Reporting
 
                                                 // Print the Account group-by total
                                                 Fields[1] = "Account Total:";
-                                                Fields[2] = Str_Fmt_Cur(dAcctTotBal);
-                                                Fields[3] = Str_Fmt_Cur(dAcctTotChg);
-                                                Fields[4] = Str_Fmt_Cur(dAcctTotEnd);
+                                                Fields[2] = MBString.Str_Fmt_Cur(dAcctTotBal);
+                                                Fields[3] = MBString.Str_Fmt_Cur(dAcctTotChg);
+                                                Fields[4] = MBString.Str_Fmt_Cur(dAcctTotEnd);
                                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
                                                 // Print the total lines for each account grouping displayed in the
@@ -473,7 +472,7 @@ namespace ZalriRix.Reporting
                                             // empty before the first), so the job number checked
                                             // for the heading comes from that row.
                                             string jbnum = SrcLns[8];
-                                            decimal jbnumIdx = Str_Num_Val(jbnum);
+                                            decimal jbnumIdx = MBString.Str_Num_Val(jbnum);
                                             if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(oSQLConnection01, jbnumIdx, true))
                                             {
                                                 subjectToJobSecurity = true;
@@ -502,7 +501,7 @@ namespace ZalriRix.Reporting
                                         else
                                         {
                                             Fields[1] = (dSubAcct).ToString().Trim() + "  " + srcLnLgrSubs[2];
-                                            Fields[2] = Str_Fmt_Cur(dSubAcctBegBal);
+                                            Fields[2] = MBString.Str_Fmt_Cur(dSubAcctBegBal);
                                         }
                                         datafield = "lgrsub*actnme,lgrsub*begbal";
                                         ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, datafield, RptLns[3], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr, "lgrsub*begbal");
@@ -524,12 +523,12 @@ namespace ZalriRix.Reporting
 
                                         foreach (var src in dataReslut)
                                         {
-                                            SrcLns = ConvertToStringArray(src);
+                                            SrcLns = MBString.ConvertToStringArray(src);
                                             // Print detail line.
                                             if (ZalriRix.ReportManager.GlobalValues.UserSubjectToJobLevelSecurity)
                                             {
                                                 string jbnum = SrcLns[8];
-                                                decimal jbnumIdx = Str_Num_Val(jbnum);
+                                                decimal jbnumIdx = MBString.Str_Num_Val(jbnum);
                                                 if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(oSQLConnection01, jbnumIdx, true))
                                                 {
                                                     subjectToJobSecurity = true;
@@ -549,7 +548,7 @@ namespace ZalriRix.Reporting
                                                 Fields[1] = SrcLns[6];
                                                 Fields[2] = SrcLns[4];
                                                 Fields[3] = SrcLns[5];
-                                                nStatus = (int)Str_Num_Val(SrcLns[3]);
+                                                nStatus = (int)MBString.Str_Num_Val(SrcLns[3]);
                                                 string dbtAmtFml = string.Empty;
                                                 // Only held (2) and active (1) batches move the
                                                 // running balance and subaccount totals; a voided
@@ -564,7 +563,7 @@ namespace ZalriRix.Reporting
                                                     // otherwise.
                                                     if (dbtcrd == 1)
                                                     {
-                                                        dCheckSum = dCheckSum + Str_Num_Val(SrcLns[1]) - Str_Num_Val(SrcLns[2]);
+                                                        dCheckSum = dCheckSum + MBString.Str_Num_Val(SrcLns[1]) - MBString.Str_Num_Val(SrcLns[2]);
                                                         // The line's ending amount formula is previous
                                                         // balance guid plus this line's debit minus its
                                                         // credit, so the printed report recalculates the
@@ -575,14 +574,14 @@ namespace ZalriRix.Reporting
                                                     }
                                                     else
                                                     {
-                                                        dCheckSum = dCheckSum - Str_Num_Val(SrcLns[1]) + Str_Num_Val(SrcLns[2]);
+                                                        dCheckSum = dCheckSum - MBString.Str_Num_Val(SrcLns[1]) + MBString.Str_Num_Val(SrcLns[2]);
                                                         dbtAmtFml = $"lgrsub*endamt{ZalriRix.ReportManager.GlobalValues.CHR164}{ZalriRix.ReportManager.GlobalValues.CHR167}{begBalrecnum}{ZalriRix.ReportManager.GlobalValues.CHR167}-{ZalriRix.ReportManager.GlobalValues.CHR167}lgrsub*dbtamt{ZalriRix.ReportManager.GlobalValues.CHR167}+{ZalriRix.ReportManager.GlobalValues.CHR167}lgrsub*crdamt{ZalriRix.ReportManager.GlobalValues.CHR167}";
                                                         Fields[5] = SrcLns[1];
                                                         Fields[6] = SrcLns[2];
                                                     }
                                                     // Keep track of the totals for each sub account.
-                                                    dSubAcctDbtAmt += Str_Num_Val(SrcLns[1]);
-                                                    dSubAcctCrdAmt += Str_Num_Val(SrcLns[2]);
+                                                    dSubAcctDbtAmt += MBString.Str_Num_Val(SrcLns[1]);
+                                                    dSubAcctCrdAmt += MBString.Str_Num_Val(SrcLns[2]);
                                                 }
                                                 else if (nStatus == 3)  // Voided
                                                 {
@@ -590,7 +589,7 @@ namespace ZalriRix.Reporting
                                                     Fields[5] = "";
                                                     Fields[6] = "";
                                                 }
-                                                Fields[7] = Str_Fmt_Cur(dCheckSum);
+                                                Fields[7] = MBString.Str_Fmt_Cur(dCheckSum);
 
                                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgrsub*dbtamt,lgrsub*crdamt,lgrsub*endamt", RptLns[4], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr, "lgrsub*dbtamt,lgrsub*crdamt,lgrsub*endamt", dbtAmtFml);
 
@@ -640,9 +639,9 @@ namespace ZalriRix.Reporting
 
                                         // Print the total for each sub account grouping.
                                         Fields[1] = "Subaccount Total:";
-                                        Fields[2] = Str_Fmt_Cur(dSubAcctDbtAmt);
-                                        Fields[3] = Str_Fmt_Cur(dSubAcctCrdAmt);
-                                        Fields[4] = Str_Fmt_Cur(dCheckSum);
+                                        Fields[2] = MBString.Str_Fmt_Cur(dSubAcctDbtAmt);
+                                        Fields[3] = MBString.Str_Fmt_Cur(dSubAcctCrdAmt);
+                                        Fields[4] = MBString.Str_Fmt_Cur(dCheckSum);
                                         ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
 
@@ -718,9 +717,9 @@ namespace ZalriRix.Reporting
 
                                     // Print the Account group-by total
                                     Fields[1] = "Account Total:";
-                                    Fields[2] = Str_Fmt_Cur(dAcctTotBal);
-                                    Fields[3] = Str_Fmt_Cur(dAcctTotChg);
-                                    Fields[4] = Str_Fmt_Cur(dAcctTotEnd);
+                                    Fields[2] = MBString.Str_Fmt_Cur(dAcctTotBal);
+                                    Fields[3] = MBString.Str_Fmt_Cur(dAcctTotChg);
+                                    Fields[4] = MBString.Str_Fmt_Cur(dAcctTotEnd);
                                     ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
                                     // Print the total lines for each account grouping displayed in the
@@ -754,9 +753,9 @@ namespace ZalriRix.Reporting
                                 }
 
                                 // Print the report totals.
-                                Fields[1] = Str_Fmt_Cur(dTrlBal);
-                                Fields[2] = Str_Fmt_Cur(dTrlChg);
-                                Fields[3] = Str_Fmt_Cur(dTrlEnd);
+                                Fields[1] = MBString.Str_Fmt_Cur(dTrlBal);
+                                Fields[2] = MBString.Str_Fmt_Cur(dTrlChg);
+                                Fields[3] = MBString.Str_Fmt_Cur(dTrlEnd);
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[2], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);  // Append record
 
                                 // Print a total line.

@@ -8,7 +8,6 @@ using ZalriRix.PrintingUtilities;
 using ZalriRix.StringUtilities;
 using NorveTor.SQL;
 using System.Linq;
-using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.Reporting
 {
@@ -51,14 +50,14 @@ namespace ZalriRix.Reporting
                 
                     // A zero in Selection1[2] means no date range was chosen. The period must then
                     // pass Rpt_Vfy_Prd, and any nonzero result ends the report quietly.
-                    if ((Str_Num_Val(ReportObjects.Selection1[2]) == 0) && (StandardReports.Rpt_Vfy_Prd(0) != 0)) return;
+                    if ((MBString.Str_Num_Val(ReportObjects.Selection1[2]) == 0) && (StandardReports.Rpt_Vfy_Prd(0) != 0)) return;
                     // IndexOf returns -1 when "lgract =" is missing. This line then gives 0, and
                     // the account number is read from character 8 of the SQL. Adding 8 skips past
                     // "lgract =" to the value that follows it.
                     order_position = (int)(GlobalValues.RptSql.IndexOf("lgract =") + 1);
-                    acc_position = Str_Num_Val(GlobalValues.RptSql.Substring(order_position + 8));
+                    acc_position = MBString.Str_Num_Val(GlobalValues.RptSql.Substring(order_position + 8));
 
-                    AccountingType = (int)Str_Num_Val(MiddleMan.GetField(conn, "lgract", "acttyp", acc_position.ToString(), "recnum"));
+                    AccountingType = (int)MBString.Str_Num_Val(MiddleMan.GetField(conn, "lgract", "acttyp", acc_position.ToString(), "recnum"));
                     // The register is only meaningful for a checking account, type 1. Any other
                     // type stops with a message that names the Selection Criteria tab, so the user
                     // can correct the choice.
@@ -78,7 +77,7 @@ namespace ZalriRix.Reporting
 
 
                     //If Sel1 & Sel2 are periods then comparison should be done with Period and Year fileds only.
-                    if((Str_Num_Val(ReportObjects.Selection1[2]) > 0) || (Str_Num_Val(ReportObjects.Selection2[2]) > 0))
+                    if((MBString.Str_Num_Val(ReportObjects.Selection1[2]) > 0) || (MBString.Str_Num_Val(ReportObjects.Selection2[2]) > 0))
                     {
                         if(ReportObjects.PeriodYearSelection1.Length > 0 || ReportObjects.PeriodYearSelection2.Length > 0)
                         {
@@ -104,7 +103,7 @@ namespace ZalriRix.Reporting
                     // every line is added up to give the total report width in MaxSiz.
                     while (hdrStrn.Length > 0) // count chrs in report
                     {
-                        MaxSiz = (int)(MaxSiz + Str_Num_Val(Str_Nxt_Str(3, ref hdrStrn, "\t")));
+                        MaxSiz = (int)(MaxSiz + MBString.Str_Num_Val(Str_Nxt_Str(3, ref hdrStrn, "\t")));
                         NxtHdr = Str_Nxt_Str(2, ref hdrStrn, GlobalValues.CrtLnf);
                     }
 
@@ -148,7 +147,7 @@ namespace ZalriRix.Reporting
                     RFlds = lstData.Count;
                     // The column count is the number of commas in the returned field list plus
                     // one. The array gets one extra slot because fields are indexed from 1.
-                    SlFlds = Str_Ins_Cnt(StrSql, ",") + 1;
+                    SlFlds = MBString.Str_Ins_Cnt(StrSql, ",") + 1;
                     lstFlds0206 = new string[SlFlds + 1 ]; 
                     if (RFlds == 0)
                     {
@@ -162,7 +161,7 @@ namespace ZalriRix.Reporting
 
                     while (RFlds < lstData.Count)
                     {
-                        lstFlds0206 = ConvertToStringArray(lstData[RFlds]);
+                        lstFlds0206 = MBString.ConvertToStringArray(lstData[RFlds]);
 
                         // Keeps the form responsive and lets a cancel set PrintingStopLight, which
                         // the next line checks.
@@ -177,7 +176,7 @@ namespace ZalriRix.Reporting
                         PRlA[3] = lstFlds0206[3];
                         PRlA[4] = lstFlds0206[4];
                         PRlA[5] = lstFlds0206[5];
-                        TmpFlt = Str_Num_Val(lstFlds0206[1]);
+                        TmpFlt = MBString.Str_Num_Val(lstFlds0206[1]);
                         NumDn = TmpFlt;
                         GrpTot = 0;
 
@@ -188,8 +187,8 @@ namespace ZalriRix.Reporting
                         // and -20 give one line of 130.
                         while (TmpFlt == NumDn)
                         {
-                            GrpTot += Str_Num_Val(lstFlds0206[6]);
-                            RptTot += Str_Num_Val(lstFlds0206[6]);
+                            GrpTot += MBString.Str_Num_Val(lstFlds0206[6]);
+                            RptTot += MBString.Str_Num_Val(lstFlds0206[6]);
 
                             RFlds += 1;
                             if (RFlds == lstData.Count)
@@ -203,11 +202,11 @@ namespace ZalriRix.Reporting
                             {
                                 // Reads ahead one row. The outer loop starts from this row, so the
                                 // outer loop must not advance RFlds again.
-                                lstFlds0206 = ConvertToStringArray(lstData[RFlds]); NumDn = Str_Num_Val(lstFlds0206[1]);
+                                lstFlds0206 = MBString.ConvertToStringArray(lstData[RFlds]); NumDn = MBString.Str_Num_Val(lstFlds0206[1]);
                             }
                         }
 
-                        PRlA[6] = Str_Fmt_Num(GrpTot);
+                        PRlA[6] = MBString.Str_Fmt_Num(GrpTot);
                         RptCount++;
 
                         ReportUtilities.Rpt_Usg_Str(conn, StrSql, RptLns[1], PRlA, ref Hdrs,ref MaxSiz, ref GlobalValues.RptHdr, "lgrtrn.recnum,lgtnln.dbtamt");
@@ -238,7 +237,7 @@ namespace ZalriRix.Reporting
 
                     // The "###,###,###" format prints an empty string when the count is zero.
                     Flds0207[1] = RptCount.ToString("###,###,###");
-                    Flds0207[2] = Str_Fmt_Cur(RptTot);
+                    Flds0207[2] = MBString.Str_Fmt_Cur(RptTot);
 
                     // Widths for report lines 2 and 3 are set before the totals row is written.
                     ReportUtilities.Rpt_Wid_Orp(conn, "2,3", RptLns, GlobalValues.RptHdr, ref Hdrs, ref MaxSiz);
@@ -310,7 +309,7 @@ namespace ZalriRix.Reporting
                     PreVals = GlobalValues.RptHdr;
                     while (PreVals.Length > 0) // count chrs in report
                     {
-                        maxSize = (int)(maxSize + Str_Num_Val(Str_Nxt_Str(3, ref PreVals, "\t")));
+                        maxSize = (int)(maxSize + MBString.Str_Num_Val(Str_Nxt_Str(3, ref PreVals, "\t")));
                         rptHdr = Str_Nxt_Str(2, ref PreVals, GlobalValues.CrtLnf);
                     }
 
@@ -352,7 +351,7 @@ namespace ZalriRix.Reporting
                     List<string> processingData = rowData.GetFieldData();
                     int recordCount = processingData.Count;
 
-                    int SlFlds = Str_Ins_Cnt(selectedFlds, ",") + 1;
+                    int SlFlds = MBString.Str_Ins_Cnt(selectedFlds, ",") + 1;
                     string[] lstFlds0197 = new string[SlFlds + 1];
                     if (recordCount == 0)
                     {
@@ -366,7 +365,7 @@ namespace ZalriRix.Reporting
                         // minus 6 are added for every row in the group.
                         while (RFlds < processingData.Count)
                         {
-                            lstFlds0197 = ConvertToStringArray(processingData[RFlds]);
+                            lstFlds0197 = MBString.ConvertToStringArray(processingData[RFlds]);
                         
                             Application.DoEvents();
                             if (PrintingStopLight.IsRed)
@@ -374,19 +373,19 @@ namespace ZalriRix.Reporting
                                 return;
                             }
 
-                            decimal tempNum = Str_Num_Val(lstFlds0197[1]);
-                            whipDped += Str_Num_Val(lstFlds0197[8]);
-                        adjForCmpltdJobsDepReversal += Str_Num_Val(lstFlds0197[9]);
-                        invventoryVariance += Str_Num_Val(lstFlds0197[2]);
+                            decimal tempNum = MBString.Str_Num_Val(lstFlds0197[1]);
+                            whipDped += MBString.Str_Num_Val(lstFlds0197[8]);
+                        adjForCmpltdJobsDepReversal += MBString.Str_Num_Val(lstFlds0197[9]);
+                        invventoryVariance += MBString.Str_Num_Val(lstFlds0197[2]);
                         
                         decimal tempNum2 = tempNum;
                         while (tempNum == tempNum2 )
                         {
-                            decimal posting = Str_Num_Val(lstFlds0197[5]);
-                            decimal reversal = Str_Num_Val(lstFlds0197[6]);
+                            decimal posting = MBString.Str_Num_Val(lstFlds0197[5]);
+                            decimal reversal = MBString.Str_Num_Val(lstFlds0197[6]);
                             decimal combined = posting - reversal;
 
-                            accountType = (int)(Str_Num_Val(lstFlds0197[3]));
+                            accountType = (int)(MBString.Str_Num_Val(lstFlds0197[3]));
                             // Account type 13 goes to the job line, 3 to the outside-WIP line and
                             // 14 to the equipment line. Rows of any other type are left out of
                             // every total.
@@ -408,8 +407,8 @@ namespace ZalriRix.Reporting
                         RFlds ++;
                             if (RFlds < processingData.Count)
                             {
-                                lstFlds0197 = ConvertToStringArray(processingData[RFlds]);
-                            tempNum2 = Str_Num_Val(lstFlds0197[1]);
+                                lstFlds0197 = MBString.ConvertToStringArray(processingData[RFlds]);
+                            tempNum2 = MBString.Str_Num_Val(lstFlds0197[1]);
                         }
                             else// force exit from while loop
                         {
@@ -431,10 +430,10 @@ namespace ZalriRix.Reporting
                     List<string> processingData2 = rowData2.GetFieldData();
                     foreach (string data2 in processingData2)
                     {
-                        costFlds = ConvertToStringArray(data2);
+                        costFlds = MBString.ConvertToStringArray(data2);
                         // The job cost total covers only status-1 records inside the selected
                         // period range.
-                        beginBalance += Str_Num_Val(costFlds[1]);
+                        beginBalance += MBString.Str_Num_Val(costFlds[1]);
                     }
                     
 
@@ -448,9 +447,9 @@ namespace ZalriRix.Reporting
                     List<string> processingData3 = rowData3.GetFieldData();
                     foreach (string data2 in processingData3)
                     {
-                        costFlds = ConvertToStringArray(data2);
+                        costFlds = MBString.ConvertToStringArray(data2);
                     
-                        ncDepAmm += Str_Num_Val(costFlds[1]);
+                        ncDepAmm += MBString.Str_Num_Val(costFlds[1]);
                     }
                     
 
@@ -464,11 +463,11 @@ namespace ZalriRix.Reporting
                     List<string> processingData4 = rowData4.GetFieldData();
                     foreach (string data2 in processingData4)
                     {
-                        costFlds = ConvertToStringArray(data2);
+                        costFlds = MBString.ConvertToStringArray(data2);
                     
                         // Equipment revenue is subtracted from equipment cost, so ncDepAmm holds
                         // the net cost. For example, a cost of 500 and revenue of 120 give 380.
-                        ncDepAmm -= Str_Num_Val(costFlds[1]);
+                        ncDepAmm -= MBString.Str_Num_Val(costFlds[1]);
                     }
                     
 
@@ -479,14 +478,14 @@ namespace ZalriRix.Reporting
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[3], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, PageObject.eRowType.BoldColumns);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[4], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     
-                    lstFlds[1] = Str_Fmt_Cur(ncLaborJobs);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborJobs);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*lgrjob", RptLns[5], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(ncLaborJobsOutwip);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborJobsOutwip);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*lgrwip", RptLns[6], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(whipDped + adjForCmpltdJobsDepReversal);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(whipDped + adjForCmpltdJobsDepReversal);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*invvar", RptLns[7], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[8], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(ncLaborJobs + ncLaborJobsOutwip + whipDped + adjForCmpltdJobsDepReversal);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborJobs + ncLaborJobsOutwip + whipDped + adjForCmpltdJobsDepReversal);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*lgrttl", RptLns[9], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, "lgrtrn*lgrttl", PageObject.eRowType.NoBorders);
                     // Saves the drill-down guid of the job ledger total. The difference formula
                     // below subtracts the cost-record line from it.
@@ -495,7 +494,7 @@ namespace ZalriRix.Reporting
                     
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[10], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[11], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(beginBalance);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(beginBalance);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*jobcst", RptLns[12], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, "lgrtrn*jobcst");
                     string sGUID5 = ReportUtilities.GetLastReportGUID();
                     // A difference of 0.004 or less counts as balanced, which allows for rounding
@@ -505,7 +504,7 @@ namespace ZalriRix.Reporting
                     {
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[13], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[14], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                        lstFlds[1] = Str_Fmt_Cur(ncLaborJobs + ncLaborJobsOutwip + whipDped + adjForCmpltdJobsDepReversal - beginBalance);
+                        lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborJobs + ncLaborJobsOutwip + whipDped + adjForCmpltdJobsDepReversal - beginBalance);
                         // The net cost cell links to the two totals it is built from. CHR167 wraps
                         // each guid, and "-" sets the order as ledger minus cost.
                         string tempFld = "lgrtrn*netcst" + GlobalValues.CHR164 
@@ -529,12 +528,12 @@ namespace ZalriRix.Reporting
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[20], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[21], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     
-                    lstFlds[1] = Str_Fmt_Cur(ncLaborEquip);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborEquip);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*lgreqp", RptLns[22], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, "lgrtrn*lgreqp");
-                    lstFlds[1] = Str_Fmt_Cur(invventoryVariance);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(invventoryVariance);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*eqpvar", RptLns[23], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[24], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(ncLaborEquip + invventoryVariance);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborEquip + invventoryVariance);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*lgrttl", RptLns[25], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, "lgrtrn*lgrttl", PageObject.eRowType.NoBorders);
                     // Must be read right after line 25 is written, because GetLastReportGUID
                     // returns the most recently written row.
@@ -542,7 +541,7 @@ namespace ZalriRix.Reporting
 
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[26], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[27], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                    lstFlds[1] = Str_Fmt_Cur(ncDepAmm);
+                    lstFlds[1] = MBString.Str_Fmt_Cur(ncDepAmm);
                     ReportUtilities.Rpt_Usg_Str(conn, "lgrtrn*eqpcst", RptLns[28], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr, "lgrtrn*eqpcst");
                     string sGUID3 = ReportUtilities.GetLastReportGUID();
                     // This uses the same 0.004 tolerance as the job section. The difference is
@@ -551,7 +550,7 @@ namespace ZalriRix.Reporting
                     {
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[29], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[30], lstFlds, ref hdrs, ref maxSize, ref GlobalValues.RptHdr);
-                        lstFlds[1] = Str_Fmt_Cur(ncLaborEquip + invventoryVariance - ncDepAmm);
+                        lstFlds[1] = MBString.Str_Fmt_Cur(ncLaborEquip + invventoryVariance - ncDepAmm);
                         string tempFld = "lgrtrn*netcst" + GlobalValues.CHR164 
                             + GlobalValues.CHR167 + sGUID4 + GlobalValues.CHR167 + "-"
                             + GlobalValues.CHR167 + sGUID3 + GlobalValues.CHR167;

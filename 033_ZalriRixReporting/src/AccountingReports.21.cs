@@ -15,9 +15,7 @@ using ZalriRix.PathUtilities;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
-using static ZalriRix.BusinessObjects.ReportProcessing;
 using ZalriRix.BusinessObjects.GL;
-using static ZalriRix.ReportManager.Enumerations.enOverwriteUser;
 using static ZalriRix.ReportManager.ReportUtilities;
 
 

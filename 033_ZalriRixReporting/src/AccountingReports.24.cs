@@ -1,5 +1,6 @@
 namespace ZalriRix.Reporting
 {
+    using RENBEREN = NorveTor;
     using NorveTor.DataAccess;
     using NorveTor.SQL;
     using System.Windows.Forms;

@@ -24,7 +24,6 @@ namespace ZalriRix.Reporting
     {
         #region Public Fields
 
-        public static Controller mDrillDownController = null;
         public static string mDrillReportRPF = String.Empty;
         public static string mDrillSelectionCriteria = String.Empty;
 

@@ -1,4 +1,5 @@
 using System;
+using Diagnostics = Sage.Diagnostics;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -8,7 +9,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DrillDown;
 using ZalriRix.PrintingUtilities;
 using NorveTor.SQL;
-using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.Reporting
 {
@@ -44,7 +44,7 @@ namespace ZalriRix.Reporting
                 // sum is passed to Rpt_Usg_Str as the page/line counter.
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
                     wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 string[] Wrk = new string[3];
@@ -81,7 +81,7 @@ namespace ZalriRix.Reporting
                     }
                     // ConvertToStringArray results are indexed from 1 here. Wrk[1] is recnum and
                     // Wrk[2] is jobnme.
-                    decimal job1 = Str_Num_Val(Wrk[1]);
+                    decimal job1 = MBString.Str_Num_Val(Wrk[1]);
                     string Flds = "jobcst.csttyp,jobcst.cstamt";
                     wrk = "Select " + Flds + " From jobcst Where jobcst.status = 1 And jobcst.jobnum = " + job1.ToString();
                     string[] wrk1 = new string[3];
@@ -93,13 +93,13 @@ namespace ZalriRix.Reporting
                     foreach (string str1 in resultList1)
                     {
                         wrk1 = MBString.ConvertToStringArray(str1);
-                        int cst = (int)Str_Num_Val(wrk1[1]);
+                        int cst = (int)MBString.Str_Num_Val(wrk1[1]);
                         // Cost types above 5 fold into slot 5, which is Other. This matches the
                         // "Between 5 and 9" drill-down query below. Slot 0 gets only type 0 rows,
                         // which are counted in JobTtl but not printed in a column.
                         if (cst > 5) cst = 5;
-                        jobAmt[cst] += Str_Num_Val(wrk1[2]);
-                        JobTtl += Str_Num_Val(wrk1[2]);
+                        jobAmt[cst] += MBString.Str_Num_Val(wrk1[2]);
+                        JobTtl += MBString.Str_Num_Val(wrk1[2]);
                     }
                     TotAmt += JobTtl;
                     // Jobs whose costs net to zero are skipped entirely. Their amounts are still
@@ -114,12 +114,12 @@ namespace ZalriRix.Reporting
                         }
                         tmp[1] = Wrk[1];
                         tmp[2] = Wrk[2];
-                        tmp[3] = Str_Fmt_Num(jobAmt[1]);
-                        tmp[4] = Str_Fmt_Num(jobAmt[2]);
-                        tmp[5] = Str_Fmt_Num(jobAmt[3]);
-                        tmp[6] = Str_Fmt_Num(jobAmt[4]);
-                        tmp[7] = Str_Fmt_Num(jobAmt[5]);
-                        tmp[8] = Str_Fmt_Num(JobTtl);
+                        tmp[3] = MBString.Str_Fmt_Num(jobAmt[1]);
+                        tmp[4] = MBString.Str_Fmt_Num(jobAmt[2]);
+                        tmp[5] = MBString.Str_Fmt_Num(jobAmt[3]);
+                        tmp[6] = MBString.Str_Fmt_Num(jobAmt[4]);
+                        tmp[7] = MBString.Str_Fmt_Num(jobAmt[5]);
+                        tmp[8] = MBString.Str_Fmt_Num(JobTtl);
                         ReportUtilities.Rpt_Usg_Str(cnn, "jobcst.jobnum,actrec.jobnme,jobcst*matcst,jobcst*labcst,jobcst*eqpcst,jobcst*subcst,jobcst*othcst,jobcst.cstamt", RptLns[1], tmp, ref lst, ref jobNum, ref GlobalValues.RptHdr);
                         // Reads back the rows just written, so each drill-down link below attaches
                         // to this job's line.
@@ -157,12 +157,12 @@ namespace ZalriRix.Reporting
                 ReportUtilities.Rpt_Usg_Str(cnn, "", RptLns[2], tmp, ref lst, ref jobNum, ref GlobalValues.RptHdr);
                 // The footer uses slots 1 to 6 of tmp. Slots 7 and 8 keep the last job's values
                 // but are not named in the field list.
-                tmp[1] = Str_Fmt_Num(cstCode[1]);
-                tmp[2] = Str_Fmt_Num(cstCode[2]);
-                tmp[3] = Str_Fmt_Num(cstCode[3]);
-                tmp[4] = Str_Fmt_Num(cstCode[4]);
-                tmp[5] = Str_Fmt_Num(cstCode[5]);
-                tmp[6] = Str_Fmt_Num(TotAmt);
+                tmp[1] = MBString.Str_Fmt_Num(cstCode[1]);
+                tmp[2] = MBString.Str_Fmt_Num(cstCode[2]);
+                tmp[3] = MBString.Str_Fmt_Num(cstCode[3]);
+                tmp[4] = MBString.Str_Fmt_Num(cstCode[4]);
+                tmp[5] = MBString.Str_Fmt_Num(cstCode[5]);
+                tmp[6] = MBString.Str_Fmt_Num(TotAmt);
                 ReportUtilities.Rpt_Usg_Str(cnn, "jobcst*matcst,jobcst*labcst,jobcst*eqpcst,jobcst*subcst,jobcst*othcst,jobcst.cstamt", RptLns[3], tmp, ref lst, ref jobNum, ref GlobalValues.RptHdr);
                 ReportUtilities.Rpt_End_Rpt(cnn, ref lst);
             }
@@ -207,7 +207,7 @@ namespace ZalriRix.Reporting
                 //Set/Get parametes from Where clause
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
                     wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 // IndexOf returns the start of the 15-character marker, and the +1 shifts it.
@@ -216,9 +216,9 @@ namespace ZalriRix.Reporting
                 // number that follows. If the marker is absent, j is 0 and the read starts at
                 // index 14.
                 j = GlobalValues.RepWhr.ToLower().IndexOf("prmchg.jobnum =") + 1;
-                job = Str_Num_Val(GlobalValues.RepWhr.Substring(j + 14));
+                job = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(j + 14));
                 k = GlobalValues.RepWhr.ToLower().IndexOf("sbcgln.cstcde =") + 1;
-                cst = Str_Num_Val(GlobalValues.RepWhr.Substring(k + 14));
+                cst = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(k + 14));
 
                 // The phase filter applies only when check box 4 is set and the clause holds a
                 // phase term. Otherwise ph drops to 0, so the helper reads without a phase.
@@ -228,7 +228,7 @@ namespace ZalriRix.Reporting
                     // which lower-case RepWhr first.
                     l = GlobalValues.RepWhr.IndexOf("prmchg.phsnum =") + 1;
                     if (l > 0)
-                        phs = Str_Num_Val(GlobalValues.RepWhr.Substring(l + 14));
+                        phs = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(l + 14));
                     else
                         ph = 0;
                 }
@@ -251,8 +251,8 @@ namespace ZalriRix.Reporting
                     tmp[3] = Str_Nxt_Str(1, ref lst, "\t");
                     tmp[4] = Str_Nxt_Str(1, ref lst, "\t");
                     tmp[5] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[6] = Str_Fmt_Num(Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
-                    tmp[7] = Str_Fmt_Num(Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[6] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
 
                     ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*subcon,cmtcst*chgnum,cmtcst*chgdte,cmtcst*chgdsc,cmtcst*status,cmtcst*bdgamt,cmtcst*pstamt", RptLns[1], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
 
@@ -264,8 +264,8 @@ namespace ZalriRix.Reporting
 
                 // The first footer figure is budget minus posted. For example, a budget of 5000
                 // with 1200 posted prints 3800 and 1200.
-                tmp[1] = Str_Fmt_Num(bgAmt - pbAmt);
-                tmp[2] = Str_Fmt_Num(pbAmt);
+                tmp[1] = MBString.Str_Fmt_Num(bgAmt - pbAmt);
+                tmp[2] = MBString.Str_Fmt_Num(pbAmt);
 
                 ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*bdgamt,cmtcst*pstamt", RptLns[3], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
                 ReportUtilities.Rpt_End_Rpt(cnn, ref crtLnb);
@@ -307,15 +307,15 @@ namespace ZalriRix.Reporting
                 int chgopt = DDManager.GetReportCheckBox1();
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
                     wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 // Same offset rule as above: the marker is 15 characters long, so j + 14 lands
                 // just after the "=".
                 j = GlobalValues.RepWhr.ToLower().IndexOf("subcon.jobnum =") + 1;
-                job = Str_Num_Val(GlobalValues.RepWhr.Substring(j + 14));
+                job = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(j + 14));
                 k = GlobalValues.RepWhr.ToLower().IndexOf("sbcnln.cstcde =") + 1;
-                cst = Str_Num_Val(GlobalValues.RepWhr.Substring(k + 14));
+                cst = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(k + 14));
 
                 if (ph == 1)
                 {
@@ -323,7 +323,7 @@ namespace ZalriRix.Reporting
                     // turned off.
                     l = GlobalValues.RepWhr.IndexOf("subcon.phsnum =") + 1;
                     if (l > 0)
-                        phs = Str_Num_Val(GlobalValues.RepWhr.Substring(l + 14));
+                        phs = MBString.Str_Num_Val(GlobalValues.RepWhr.Substring(l + 14));
                     else
                         ph = 0;
                 }
@@ -340,8 +340,8 @@ namespace ZalriRix.Reporting
                     tmp[1] = Str_Nxt_Str(1, ref lst, "\t");
                     tmp[2] = Str_Nxt_Str(1, ref lst, "\t");
                     tmp[3] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[4] = Str_Fmt_Num(Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
-                    tmp[5] = Str_Fmt_Num(Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[4] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[5] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
 
                     ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*subcon,cmtcst*subnum,cmtcst*subtyp,cmtcst*orgsub,cmtcst*pstamt", RptLns[1], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
 
@@ -351,8 +351,8 @@ namespace ZalriRix.Reporting
                 }
                 ReportUtilities.Rpt_Usg_Str(cnn, "", RptLns[2], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
 
-                tmp[1] = Str_Fmt_Num(bgAmt - pbAmt);
-                tmp[2] = Str_Fmt_Num(pbAmt);
+                tmp[1] = MBString.Str_Fmt_Num(bgAmt - pbAmt);
+                tmp[2] = MBString.Str_Fmt_Num(pbAmt);
 
                 ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*orgsub,cmtcst*pstamt", RptLns[3], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
                 ReportUtilities.Rpt_End_Rpt(cnn, ref crtLnb);
@@ -379,7 +379,7 @@ namespace ZalriRix.Reporting
                     string wrk = string.Empty;
                     while (work.Length > 0)
                     {
-                        pageNum = (int)(pageNum + Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
+                        pageNum = (int)(pageNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
                         hdr = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                     }
                     string Flds = string.Empty;
@@ -390,7 +390,7 @@ namespace ZalriRix.Reporting
                     List<string> fieldData = readData.GetFieldData();
                     int recCnt = fieldData.Count;
                     //  Read
-                    int Cnt = Str_Ins_Cnt(Flds, ",") + 1;
+                    int Cnt = MBString.Str_Ins_Cnt(Flds, ",") + 1;
                     string[] ResFlds = new string[Cnt + 1];
                     //  If no records found
                     if (recCnt == 0)
@@ -412,21 +412,21 @@ namespace ZalriRix.Reporting
                     foreach (string str in fieldData)
                     {
                         ResFlds = MBString.ConvertToStringArray(str);
-                        Total1 += Str_Num_Val(ResFlds[5]);
+                        Total1 += MBString.Str_Num_Val(ResFlds[5]);
                         // Gross pay is recomputed as hours times rate, rounded to 2 places with
                         // midpoints away from zero. For example, 7.5 × 13.333 = 99.9975, which
                         // prints as 100.00. Total2 sums these rounded values so the footer equals
                         // the sum of the printed lines.
-                        decimal calc = Math.Round(Str_Num_Val(ResFlds[5]) * Str_Num_Val(ResFlds[6]), 2, MidpointRounding.AwayFromZero);
+                        decimal calc = Math.Round(MBString.Str_Num_Val(ResFlds[5]) * MBString.Str_Num_Val(ResFlds[6]), 2, MidpointRounding.AwayFromZero);
                         Total2 += calc;
                         //  Organize Data
                         Tmps[1] = ResFlds[1];
                         Tmps[2] = ResFlds[2];
                         // Pay type code and description are joined into one column.
                         Tmps[3] = ResFlds[3] + " - " + ResFlds[4];
-                        Tmps[4] = Str_Fmt_Num(Str_Num_Val(ResFlds[5]));
-                        Tmps[5] = Str_Fmt_Num(Str_Num_Val(ResFlds[6]));
-                        Tmps[6] = Str_Fmt_Num(calc);
+                        Tmps[4] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(ResFlds[5]));
+                        Tmps[5] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(ResFlds[6]));
+                        Tmps[6] = MBString.Str_Fmt_Num(calc);
                         //  Format Detail 
                         ReportUtilities.Rpt_Usg_Str(cnn, "payrec*recnum,tmcdln*dtewrk,tmcdln*paytyp,tmcdln*hrswrk,tmcdln*payrte,tmcdln*grspay", RptLns[2], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr, PageObject.eRowType.Detail);
                         wrk = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, crtLn, ref LnBtm);
@@ -438,8 +438,8 @@ namespace ZalriRix.Reporting
                     ReportUtilities.Rpt_Wid_Orp(cnn, "3,4", RptLns, GlobalValues.RptHdr, ref crtLn, ref pageNum);
                     //  Format Total
                     ReportUtilities.Rpt_Usg_Str(cnn, Flds, RptLns[3], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr);
-                    Tmps[1] = Str_Fmt_Num(Total1);
-                    Tmps[2] = Str_Fmt_Num(Total2);
+                    Tmps[1] = MBString.Str_Fmt_Num(Total1);
+                    Tmps[2] = MBString.Str_Fmt_Num(Total2);
                     ReportUtilities.Rpt_Usg_Str(cnn, "tmcdln*hrswrk,tmcdln*grspay", RptLns[4], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr, PageObject.eRowType.Total);
                     ReportUtilities.Rpt_End_Rpt(cnn, ref crtLn);
                 }
@@ -479,7 +479,7 @@ namespace ZalriRix.Reporting
                     string wrk = string.Empty;
                     while (work.Length > 0)
                     {
-                        pageNum = (int)(pageNum + Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
+                        pageNum = (int)(pageNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
                         hdr = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                     }
                     string Flds = string.Empty;
@@ -490,7 +490,7 @@ namespace ZalriRix.Reporting
                     List<string> fieldData = readData.GetFieldData();
                     int recCnt = fieldData.Count;
                     //  Read
-                    int Cnt = Str_Ins_Cnt(Flds, ",") + 1;
+                    int Cnt = MBString.Str_Ins_Cnt(Flds, ",") + 1;
                     string[] ResFlds = new string[Cnt + 1];
                     //  If no records found
                     if (recCnt == 0)
@@ -510,16 +510,16 @@ namespace ZalriRix.Reporting
                     foreach (string str in fieldData)
                     {
                         ResFlds = MBString.ConvertToStringArray(str);
-                        Total1 += Str_Num_Val(ResFlds[5]);
-                        decimal calc = Math.Round(Str_Num_Val(ResFlds[5]) * Str_Num_Val(ResFlds[6]), 2, MidpointRounding.AwayFromZero);
+                        Total1 += MBString.Str_Num_Val(ResFlds[5]);
+                        decimal calc = Math.Round(MBString.Str_Num_Val(ResFlds[5]) * MBString.Str_Num_Val(ResFlds[6]), 2, MidpointRounding.AwayFromZero);
                         Total2 += calc;
                         //  Organize Data
                         Tmps[1] = ResFlds[1];
                         Tmps[2] = ResFlds[2];
                         Tmps[3] = ResFlds[3] + " - " + ResFlds[4];
-                        Tmps[4] = Str_Fmt_Num(Str_Num_Val(ResFlds[5]));
-                        Tmps[5] = Str_Fmt_Num(Str_Num_Val(ResFlds[6]));
-                        Tmps[6] = Str_Fmt_Num(calc);
+                        Tmps[4] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(ResFlds[5]));
+                        Tmps[5] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(ResFlds[6]));
+                        Tmps[6] = MBString.Str_Fmt_Num(calc);
                         //  Format Detail 
                         ReportUtilities.Rpt_Usg_Str(cnn, "payrec*recnum,tmcdln*dtewrk,tmcdln*paytyp,tmcdln*hrswrk,tmcdln*payrte,tmcdln*grspay", RptLns[2], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr, PageObject.eRowType.Detail);
                         wrk = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, crtLn, ref LnBtm);
@@ -530,8 +530,8 @@ namespace ZalriRix.Reporting
                     ReportUtilities.Rpt_Wid_Orp(cnn, "3,4", RptLns, GlobalValues.RptHdr, ref crtLn, ref pageNum);
                     //  Format Total
                     ReportUtilities.Rpt_Usg_Str(cnn, Flds, RptLns[3], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr);
-                    Tmps[1] = Str_Fmt_Num(Total1);
-                    Tmps[2] = Str_Fmt_Num(Total2);
+                    Tmps[1] = MBString.Str_Fmt_Num(Total1);
+                    Tmps[2] = MBString.Str_Fmt_Num(Total2);
                     ReportUtilities.Rpt_Usg_Str(cnn, "tmcdln*hrswrk,tmcdln*grspay", RptLns[4], Tmps, ref crtLn, ref pageNum, ref GlobalValues.RptHdr, PageObject.eRowType.Total);
                     ReportUtilities.Rpt_End_Rpt(cnn, ref crtLn);
                 }

@@ -16,7 +16,6 @@ namespace ZalriRix.Reporting
 {
     public partial class DrillDownReports
     {
-        public static ZalriRix.DrillDown.Controller mDrillDownController = null;
         public static string mDrillReportRPF = string.Empty;
         public static string mDrillSelectionCriteria = string.Empty;
         public static string mCashFlowSubTitle = string.Empty;

@@ -1,4 +1,5 @@
 using NorveTor.SQL;
+using Diagnostics = Sage.Diagnostics;
 using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.ReportManager;
@@ -9,6 +10,11 @@ namespace ZalriRix.Reporting
 {
     public partial class GeneralLedgerReports
     {
+        /// <summary>
+        /// The drill-down controller of the report that is running; each report sets it when it starts.
+        /// </summary>
+        public static ZalriRix.DrillDown.Controller mDrillDownController = null;
+
         /******************************************************************
 		Print the financial setup.
 		******************************************************************/

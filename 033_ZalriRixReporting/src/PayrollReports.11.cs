@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using ZalriRix.ReportManager;
-using ZalriRix.ReportManager.PageObject;
+using eRowType = ZalriRix.ReportManager.PageObject.eRowType;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DateUtilities;
@@ -13,7 +13,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.DrillDown;
 using NorveTor.SQL;
-using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.Reporting
 {
@@ -56,7 +55,7 @@ namespace ZalriRix.Reporting
                     // separate copy.
                     while (tmpHdr3.Length > 0)
                     {
-                        slash1 = slash1 + (int)Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
+                        slash1 = slash1 + (int)MBString.Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
                         tmpLne1 = Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
@@ -73,7 +72,7 @@ namespace ZalriRix.Reporting
                     var rowData1 = cn.ReadData(ZalriRix.ReportManager.GlobalValues.RptSql, false, out tmpFlds1);
                     var tmparr1 = rowData1.GetFieldData();
                     var recCnt1 = tmparr1.Count;
-                    var tmpNum2 = (Str_Ins_Cnt(tmpFlds1, ",")) + 1;
+                    var tmpNum2 = (MBString.Str_Ins_Cnt(tmpFlds1, ",")) + 1;
                     var tmpArr2 = new string[tmpNum2 + 1];
 
                     // An empty result stops printing and raises NoRecordsFoundException, which the
@@ -109,7 +108,7 @@ namespace ZalriRix.Reporting
 
                     while (i < tmparr1.Count)
                     {
-                        tmpArr2 = ConvertToStringArray(tmparr1[i]);
+                        tmpArr2 = MBString.ConvertToStringArray(tmparr1[i]);
 
                         // Keeps the UI responsive and lets a cancel set the stop light. It is
                         // checked once per job group pass, not on every row.
@@ -117,7 +116,7 @@ namespace ZalriRix.Reporting
 
                         if (PrintingStopLight.IsRed) { return; }
 
-                        empl1 = Str_Num_Val(tmpArr2[1]);
+                        empl1 = MBString.Str_Num_Val(tmpArr2[1]);
                         empl2 = empl1;
 
                         // The nested loops share the index i, and only the innermost loop advances
@@ -126,7 +125,7 @@ namespace ZalriRix.Reporting
                         // still print.
                         while (empl1 == empl2)
                         {
-                            empl1a = Str_Num_Val(tmpArr2[3]);
+                            empl1a = MBString.Str_Num_Val(tmpArr2[3]);
                             empl2a = empl1a;
 
                             if (prtemp == false)
@@ -152,9 +151,9 @@ namespace ZalriRix.Reporting
                                 // The pay-type code from the row is used directly as an index into
                                 // six-slot arrays. A value outside 0..5 throws, and the exception
                                 // is rewrapped as a CustomErrorException below.
-                                tmpNum1 = (int)Str_Num_Val(tmpArr2[4]);
-                                var tmpQt1 = Str_Num_Val(tmpArr2[5]);
-                                var tmpRt1 = Str_Num_Val(tmpArr2[6]);
+                                tmpNum1 = (int)MBString.Str_Num_Val(tmpArr2[4]);
+                                var tmpQt1 = MBString.Str_Num_Val(tmpArr2[5]);
+                                var tmpRt1 = MBString.Str_Num_Val(tmpArr2[6]);
                                 // Pay is rounded to cents on each row before it is summed, so
                                 // totals add up rounded amounts. For example, 7.5 hours at 22.333
                                 // is 167.4975, which adds 167.50.
@@ -195,9 +194,9 @@ namespace ZalriRix.Reporting
                                 i = i + 1;
                                 if (i < tmparr1.Count)
                                 {
-                                    tmpArr2 = ConvertToStringArray(tmparr1[i]);
-                                    empl2 = Str_Num_Val(tmpArr2[1]);
-                                    empl2a = Str_Num_Val(tmpArr2[3]);
+                                    tmpArr2 = MBString.ConvertToStringArray(tmparr1[i]);
+                                    empl2 = MBString.Str_Num_Val(tmpArr2[1]);
+                                    empl2a = MBString.Str_Num_Val(tmpArr2[3]);
                                 }
                                 else
                                 {
@@ -212,11 +211,11 @@ namespace ZalriRix.Reporting
                             {
                                 tmpFlds[1] = empl1a.ToString();
                                 tmpFlds[2] = tmpTxt;
-                                tmpFlds[3] = Str_Fmt_Num(tmpSbt[1]);
-                                tmpFlds[4] = Str_Fmt_Num(tmpSbt[2]);
-                                tmpFlds[5] = Str_Fmt_Num(tmpSbt[3]);
-                                tmpFlds[6] = Str_Fmt_Num(tmpSbt[4]);
-                                tmpFlds[7] = Str_Fmt_Num(tmpSbt[5]);
+                                tmpFlds[3] = MBString.Str_Fmt_Num(tmpSbt[1]);
+                                tmpFlds[4] = MBString.Str_Fmt_Num(tmpSbt[2]);
+                                tmpFlds[5] = MBString.Str_Fmt_Num(tmpSbt[3]);
+                                tmpFlds[6] = MBString.Str_Fmt_Num(tmpSbt[4]);
+                                tmpFlds[7] = MBString.Str_Fmt_Num(tmpSbt[5]);
                                 // Defines the worked-hours cell on the employee row as the sum of
                                 // the regular, overtime and premium hours columns, using the
                                 // report engine's marker characters.
@@ -243,11 +242,11 @@ namespace ZalriRix.Reporting
                                 // passed to Rpt_Wid_Orp.
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Wid_Orp(cn, "4,5", RptLns, ZalriRix.ReportManager.GlobalValues.RptHdr, ref tmpHdr1, ref slash1);
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, tmpFlds1, RptLns[(int)eJobGroupBody.Group], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
-                                tmpFlds[1] = Str_Fmt_Num(tmpOTl[1]);
-                                tmpFlds[2] = Str_Fmt_Num(tmpOTl[2]);
-                                tmpFlds[3] = Str_Fmt_Num(tmpOTl[3]);
-                                tmpFlds[4] = Str_Fmt_Num(tmpOTl[4]);
-                                tmpFlds[5] = Str_Fmt_Num(tmpOTl[5]);
+                                tmpFlds[1] = MBString.Str_Fmt_Num(tmpOTl[1]);
+                                tmpFlds[2] = MBString.Str_Fmt_Num(tmpOTl[2]);
+                                tmpFlds[3] = MBString.Str_Fmt_Num(tmpOTl[3]);
+                                tmpFlds[4] = MBString.Str_Fmt_Num(tmpOTl[4]);
+                                tmpFlds[5] = MBString.Str_Fmt_Num(tmpOTl[5]);
 
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, "tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs,tmcdln*grswge", RptLns[(int)eJobGroupBody.Total], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr, eRowType.ReportSubTotal);
 
@@ -264,7 +263,7 @@ namespace ZalriRix.Reporting
                     // the number format.
                     for (i = 1; i < 6; i++)
                     {
-                        tmpFlds[i] = Str_Fmt_Cur(tmpRpt[i]);
+                        tmpFlds[i] = MBString.Str_Fmt_Cur(tmpRpt[i]);
                     }
 
                     ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, "tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs,tmcdln*grswge", RptLns[(int)eJobGroupBody.Totals], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr, eRowType.ReportTotal);
@@ -322,7 +321,7 @@ namespace ZalriRix.Reporting
                     var tmpLne1 = string.Empty;
                     while (tmpHdr3.Length > 0)
                     {
-                        slash1 = slash1 + (int)Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
+                        slash1 = slash1 + (int)MBString.Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
                         tmpLne1 = Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
                     var tmpFlds = new string[15];
@@ -336,7 +335,7 @@ namespace ZalriRix.Reporting
                     var rowData1 = cn.ReadData(ZalriRix.ReportManager.GlobalValues.RptSql, false, out tmpFlds1);
                     var tmpDataTable = rowData1.GetFieldData();
                     var recCnt1 = tmpDataTable.Count;
-                    var tmpNum2 = (Str_Ins_Cnt(tmpFlds1, ",")) + 1;
+                    var tmpNum2 = (MBString.Str_Ins_Cnt(tmpFlds1, ",")) + 1;
                     var tmpArr2 = new string[tmpNum2 + 1];
                     if (recCnt1 == 0)
                     {
@@ -366,19 +365,19 @@ namespace ZalriRix.Reporting
                     var prtemp = false;
                     while (i < tmpDataTable.Count)
                     {
-                        tmpArr2 = ConvertToStringArray(tmpDataTable[i]);
+                        tmpArr2 = MBString.ConvertToStringArray(tmpDataTable[i]);
                         Application.DoEvents();
                         if (PrintingStopLight.IsRed)
                         {
                             return;
                         }
                         // The group key is read from column 9 here, not column 1.
-                        empl1 = Str_Num_Val(tmpArr2[9]);
+                        empl1 = MBString.Str_Num_Val(tmpArr2[9]);
                         empl2 = empl1;
 
                         while (empl1 == empl2)
                         {
-                            empl1a = Str_Num_Val(tmpArr2[1]);
+                            empl1a = MBString.Str_Num_Val(tmpArr2[1]);
                             empl2a = empl1a;
                             if (prtemp == false)
                             {
@@ -390,9 +389,9 @@ namespace ZalriRix.Reporting
                             }
                             while ((empl1 == empl2) && (empl1a == empl2a))
                             {
-                                tmpNum1 = (int)Str_Num_Val(tmpArr2[2]);
-                                var tmpQt1 = Str_Num_Val(tmpArr2[3]);
-                                var tmpRt1 = Str_Num_Val(tmpArr2[4]);
+                                tmpNum1 = (int)MBString.Str_Num_Val(tmpArr2[2]);
+                                var tmpQt1 = MBString.Str_Num_Val(tmpArr2[3]);
+                                var tmpRt1 = MBString.Str_Num_Val(tmpArr2[4]);
                                 var tmpBl1 = Math.Round(tmpQt1 * tmpRt1, 2, MidpointRounding.AwayFromZero);
                                 tmpOTl[tmpNum1] = tmpOTl[tmpNum1] + tmpQt1;
                                 tmpSbt[tmpNum1] = tmpSbt[tmpNum1] + tmpQt1;
@@ -421,9 +420,9 @@ namespace ZalriRix.Reporting
                                 i = i + 1;
                                 if (i < tmpDataTable.Count)
                                 {
-                                    tmpArr2 = ConvertToStringArray(tmpDataTable[i]);
-                                    empl2 = Str_Num_Val(tmpArr2[9]);
-                                    empl2a = Str_Num_Val(tmpArr2[1]);
+                                    tmpArr2 = MBString.ConvertToStringArray(tmpDataTable[i]);
+                                    empl2 = MBString.Str_Num_Val(tmpArr2[9]);
+                                    empl2a = MBString.Str_Num_Val(tmpArr2[1]);
                                 }
                                 else
                                 {
@@ -440,11 +439,11 @@ namespace ZalriRix.Reporting
                             {
                                 tmpFlds[1] = empl1a.ToString();
                                 tmpFlds[2] = tmpTxt;
-                                tmpFlds[3] = Str_Fmt_Num(tmpSbt[1]);
-                                tmpFlds[4] = Str_Fmt_Num(tmpSbt[2]);
-                                tmpFlds[5] = Str_Fmt_Num(tmpSbt[3]);
-                                tmpFlds[6] = Str_Fmt_Num(tmpSbt[4]);
-                                tmpFlds[7] = Str_Fmt_Num(tmpSbt[5]);
+                                tmpFlds[3] = MBString.Str_Fmt_Num(tmpSbt[1]);
+                                tmpFlds[4] = MBString.Str_Fmt_Num(tmpSbt[2]);
+                                tmpFlds[5] = MBString.Str_Fmt_Num(tmpSbt[3]);
+                                tmpFlds[6] = MBString.Str_Fmt_Num(tmpSbt[4]);
+                                tmpFlds[7] = MBString.Str_Fmt_Num(tmpSbt[5]);
                                 var tmpLn1 = "tmcdln*wrkhrs" + ZalriRix.ReportManager.GlobalValues.CHR164 + ZalriRix.ReportManager.GlobalValues.CHR167 + "tmcdln*reghrs" + ZalriRix.ReportManager.GlobalValues.CHR167 + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + "tmcdln*ovthrs" + ZalriRix.ReportManager.GlobalValues.CHR167 + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + "tmcdln*prmhrs" + ZalriRix.ReportManager.GlobalValues.CHR167;
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, "payrec.empnum,tmcdln*empnme,tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs,tmcdln*grswge", RptLns[2], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr, "tmcdln*empnme,tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs", tmpLn1, eRowType.Total);
                                 tmpTxt = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[2] + ZalriRix.ReportManager.GlobalValues.CrtLnf, tmpHdr1, ref rptPgs);
@@ -461,11 +460,11 @@ namespace ZalriRix.Reporting
                             {
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Wid_Orp(cn, "3,4", RptLns, ZalriRix.ReportManager.GlobalValues.RptHdr, ref tmpHdr1, ref slash1);
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, tmpFlds1, RptLns[3], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
-                                tmpFlds[1] = Str_Fmt_Num(tmpOTl[1]);
-                                tmpFlds[2] = Str_Fmt_Num(tmpOTl[2]);
-                                tmpFlds[3] = Str_Fmt_Num(tmpOTl[3]);
-                                tmpFlds[4] = Str_Fmt_Num(tmpOTl[4]);
-                                tmpFlds[5] = Str_Fmt_Num(tmpOTl[5]);
+                                tmpFlds[1] = MBString.Str_Fmt_Num(tmpOTl[1]);
+                                tmpFlds[2] = MBString.Str_Fmt_Num(tmpOTl[2]);
+                                tmpFlds[3] = MBString.Str_Fmt_Num(tmpOTl[3]);
+                                tmpFlds[4] = MBString.Str_Fmt_Num(tmpOTl[4]);
+                                tmpFlds[5] = MBString.Str_Fmt_Num(tmpOTl[5]);
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, "tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs,tmcdln*grswge", RptLns[4], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr, eRowType.ReportSubTotal);
                                 prtemp = false;
                                 tmpOTl = new decimal[6];
@@ -479,7 +478,7 @@ namespace ZalriRix.Reporting
                     ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, tmpFlds1, RptLns[5], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
                     for (i = 1; i < 6; i++)
                     {
-                        tmpFlds[i] = Str_Fmt_Cur(tmpRpt[i]);
+                        tmpFlds[i] = MBString.Str_Fmt_Cur(tmpRpt[i]);
                     }
                     ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(cn, "tmcdln*reghrs,tmcdln*ovthrs,tmcdln*prmhrs,tmcdln*wrkhrs,tmcdln*grswge", RptLns[6], tmpFlds, ref tmpHdr1, ref slash1, ref ZalriRix.ReportManager.GlobalValues.RptHdr, eRowType.ReportTotal);
                     ZalriRix.ReportManager.ReportUtilities.Rpt_End_Rpt(cn, ref tmpHdr1);

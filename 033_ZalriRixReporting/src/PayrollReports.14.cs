@@ -1,4 +1,5 @@
 using System;
+using Diagnostics = Sage.Diagnostics;
 using System.Windows.Forms;
 using ZalriRix.ReportManager;
 using ZalriRix.DrillDown;

@@ -18,7 +18,7 @@ using ZalriRix.SQL;
 
 namespace ZalriRix.Reporting
 {
-    public class PayrollReports
+    public partial class PayrollReports
     {
         public static Controller mController;
 

@@ -1,5 +1,6 @@
 namespace ZalriRix.Reporting {
     using System;
+using Diagnostics = Sage.Diagnostics;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using ZalriRix.BusinessLogic;

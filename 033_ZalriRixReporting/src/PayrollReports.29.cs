@@ -17,7 +17,7 @@ namespace ZalriRix.Reporting
     /// Works out one employee's state wages and taxes for one quarter from posted payroll checks
     /// and their calculation lines.
     /// </summary>
-    public class PayrollReports
+    public partial class PayrollReports
 	{
 
         /// <summary>

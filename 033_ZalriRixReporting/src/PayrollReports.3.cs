@@ -9,7 +9,7 @@ using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.BusinessObjects.Payroll;
-using ZalriRix.BusinessLogic.Payroll;
+using static ZalriRix.BusinessLogic.Payroll;
 using NorveTor.PrintingUtilities;
 
 namespace ZalriRix.Reporting

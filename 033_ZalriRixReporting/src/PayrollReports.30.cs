@@ -14,7 +14,7 @@ using System.Linq;
 
 namespace ZalriRix.Reporting
 {
-    public class PayrollReports
+    public partial class PayrollReports
     {
 
         /// <summary>

@@ -11,7 +11,6 @@ using ZalriRix.DateUtilities;
 using ZalriRix.PrintingUtilities;
 using NorveTor.SQL;
 using ZalriRix.PathUtilities;
-using static ZalriRix.StringUtilities.MBString;
 using static ZalriRix.DateUtilities.MBDate;
 
 //PROGRAM OVERVIEW:
@@ -99,7 +98,7 @@ namespace ZalriRix.Reporting
                 // written.
                 while (GetWhr.Length > 0) {
 
-                    LineCount = LineCount + (int)(Str_Num_Val(Str_Nxt_Str(3, ref GetWhr, "\t")));
+                    LineCount = LineCount + (int)(MBString.Str_Num_Val(Str_Nxt_Str(3, ref GetWhr, "\t")));
                     // Keep the header-only line count so that LineCount can be restored to it
                     // whenever a new page starts for the next employee or job.
                     previousLineCount = LineCount;
@@ -142,11 +141,11 @@ namespace ZalriRix.Reporting
                     string employees = job.Value.ToString();
                     // The employee list is tab-separated. This count is compared with
                     // employeeCount to tell whether the employee just printed is the last one.
-                    int numberOfEmployees = Str_Ins_Cnt(employees, "\t");
+                    int numberOfEmployees = MBString.Str_Ins_Cnt(employees, "\t");
                     int employeeCount=0;
                     while (employees.Length > 0)
                     {
-                        decimal EmpNum = Str_Num_Val(Str_Nxt_Stx(ref employees, "\t"));
+                        decimal EmpNum = MBString.Str_Num_Val(Str_Nxt_Stx(ref employees, "\t"));
                         string empNumberClean = MiddleMan.GetField(connection, "employ", "fulfst", EmpNum.ToString());
                         string chkNum = string.Empty;
 
@@ -177,7 +176,7 @@ namespace ZalriRix.Reporting
                                 string efbHourWorking = efbHour;
                                 // Each entry starts with the pay group number, and the
                                 // classification is read from the third field.
-                                decimal payGroup = Str_Num_Val(Str_Nxt_Stx(ref efbHourWorking, "\t"));
+                                decimal payGroup = MBString.Str_Num_Val(Str_Nxt_Stx(ref efbHourWorking, "\t"));
                                 string classification = Str_Nxt_Str(3, ref efbHourWorking, "\t");
 
                                 IEnumerable<IGrouping<int, PayrollAdds>> payrollAdjustmentGroups = 
@@ -223,18 +222,18 @@ namespace ZalriRix.Reporting
                                             }
 
                                             if (regular > 0) {
-                                                Usg0[2] = Str_Fmt_Num(inner.RegularAddRate);
-                                                Usg0[3] = Str_Fmt_Num(regular);
+                                                Usg0[2] = MBString.Str_Fmt_Num(inner.RegularAddRate);
+                                                Usg0[3] = MBString.Str_Fmt_Num(regular);
                                             }
 
                                             if (overtime > 0) {
-                                                Usg0[4] = Str_Fmt_Num(inner.OvertimeAddRate);
-                                                Usg0[5] = Str_Fmt_Num(overtime);
+                                                Usg0[4] = MBString.Str_Fmt_Num(inner.OvertimeAddRate);
+                                                Usg0[5] = MBString.Str_Fmt_Num(overtime);
                                             }
 
                                             if (premium > 0) {
-                                                Usg0[6] = Str_Fmt_Num(inner.PremiumAddRate);
-                                                Usg0[7] = Str_Fmt_Num(premium);
+                                                Usg0[6] = MBString.Str_Fmt_Num(inner.PremiumAddRate);
+                                                Usg0[7] = MBString.Str_Fmt_Num(premium);
                                             }
 
                                             payrollRegularTotal += regular;
@@ -253,9 +252,9 @@ namespace ZalriRix.Reporting
                                         ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[10], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
                                         // Usg0 is reused, so slots 1 to 3 are overwritten with the
                                         // three totals for the subtotal line.
-                                        Usg0[1] = Str_Fmt_Num(payrollRegularTotal);
-                                        Usg0[2] = Str_Fmt_Num(payrollOvertimeTotal);
-                                        Usg0[3] = Str_Fmt_Num(payrollPremiumTotal);
+                                        Usg0[1] = MBString.Str_Fmt_Num(payrollRegularTotal);
+                                        Usg0[2] = MBString.Str_Fmt_Num(payrollOvertimeTotal);
+                                        Usg0[3] = MBString.Str_Fmt_Num(payrollPremiumTotal);
                                         ReportUtilities.Rpt_Usg_Str(connection, "payrec*regamt,payrec*ovtamt,payrec*prmamt", RptLns[11], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
                                     }
                                 }
@@ -306,7 +305,7 @@ namespace ZalriRix.Reporting
                                         // The benefit type code stored on the deduction selects
                                         // the printed name. Codes outside 1 to 12 leave the name
                                         // blank.
-                                        int bnfType = (int)Str_Num_Val(MiddleMan.GetField(connection, "payded", "bnftyp", dedrecord.ToString()));
+                                        int bnfType = (int)MBString.Str_Num_Val(MiddleMan.GetField(connection, "payded", "bnftyp", dedrecord.ToString()));
 
                                         Usg0[1] = dedrecord.ToString();
                                         Usg0[2] = string.Empty;
@@ -353,7 +352,7 @@ namespace ZalriRix.Reporting
                                         }
 
                                         Usg0[2] = fullName;
-                                        Usg0[3] = Str_Fmt_Num(benefitAmount);
+                                        Usg0[3] = MBString.Str_Fmt_Num(benefitAmount);
 
                                         ReportUtilities.Rpt_Usg_Str(connection, "payrec*dedrcd,payrec*frgnme,payrec*frgamt", RptLns[14], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
 
@@ -366,7 +365,7 @@ namespace ZalriRix.Reporting
                                 if (gradTotal > 0) {
                                     ReportUtilities.Rpt_Wid_Orp(connection, "15,17", RptLns, GlobalValues.RptHdr, ref Lines, ref LineCount);
                                     ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[15], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
-                                    Usg0[1] = Str_Fmt_Num(gradTotal);
+                                    Usg0[1] = MBString.Str_Fmt_Num(gradTotal);
                                     ReportUtilities.Rpt_Usg_Str(connection, "payrec*frgamt", RptLns[16], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
                                 }
                             }
@@ -380,7 +379,7 @@ namespace ZalriRix.Reporting
                                 decimal payrollOtherTotal = 0;
                                 foreach (KeyValuePair<int, decimal> prc in payrollOtherAdjustments) {
                                     Usg0[1] = prc.Key.ToString() + " - " + MiddleMan.GetField(connection, "payded", "clcnme", prc.Key.ToString());
-                                    Usg0[2] = Str_Fmt_Num(prc.Value);
+                                    Usg0[2] = MBString.Str_Fmt_Num(prc.Value);
                                     payrollOtherTotal += prc.Value;
 
                                     ReportUtilities.Rpt_Usg_Str(connection, "payrec*othnme,payrec*othamt", RptLns[3], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
@@ -388,7 +387,7 @@ namespace ZalriRix.Reporting
 
                                 ReportUtilities.Rpt_Wid_Orp(connection, "4,5", RptLns, GlobalValues.RptHdr, ref Lines, ref LineCount);
                                 ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
-                                Usg0[1] = Str_Fmt_Num(payrollOtherTotal);
+                                Usg0[1] = MBString.Str_Fmt_Num(payrollOtherTotal);
                                 ReportUtilities.Rpt_Usg_Str(connection, "payrec*othamt", RptLns[5], Usg0, ref Lines, ref LineCount, ref GlobalValues.RptHdr);
                             }
 
@@ -481,12 +480,12 @@ namespace ZalriRix.Reporting
 
                     foreach (string item in Row) {
 
-                        tmpBen = ConvertToStringArray(item);
-                        NewVal = Str_Num_Val(tmpBen[1]);
+                        tmpBen = MBString.ConvertToStringArray(item);
+                        NewVal = MBString.Str_Num_Val(tmpBen[1]);
                         x = MiddleMan.GetField(connection, "payded", "clctyp,clcmth", NewVal.ToString());
 
-                        mth = (int)(Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
-                        typ = (int)(Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
+                        mth = (int)(MBString.Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
+                        typ = (int)(MBString.Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
 
                         // Only methods 2 and 3 produce fringe entries. Deductions with any other
                         // method are skipped.
@@ -498,7 +497,7 @@ namespace ZalriRix.Reporting
                             switch (typ) {
                             case 8:
                                 Pct = 1;
-                                AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours + overtimeHours + premiumHours,
+                                AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours + overtimeHours + premiumHours,
                                     Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 break;
 
@@ -507,7 +506,7 @@ namespace ZalriRix.Reporting
                                 // zero-hour kinds create no entries.
                                 if (regularHours > 0) {
                                     Pct = 1;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours,
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours,
                                         Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
@@ -515,7 +514,7 @@ namespace ZalriRix.Reporting
                             case 12:
                                 if (overtimeHours + premiumHours > 0) {
                                     Pct = 1;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours,
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours,
                                         Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
@@ -525,11 +524,11 @@ namespace ZalriRix.Reporting
                             case 13:
                                 if (overtimeHours > 0) {
                                     Pct = (decimal)1.5;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), overtimeHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), overtimeHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 if (premiumHours > 0) {
                                     Pct = 2;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
 
@@ -538,11 +537,11 @@ namespace ZalriRix.Reporting
                             case 14:
                                 if (regularHours > 0) {
                                     Pct = 1;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 if (overtimeHours + premiumHours > 0) {
                                     Pct = (decimal)1.5;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
 
@@ -552,15 +551,15 @@ namespace ZalriRix.Reporting
                             case 15:
                                 if (regularHours > 0) {
                                     Pct = 1;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 if (overtimeHours > 0) {
                                     Pct = (decimal)1.5;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), overtimeHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), overtimeHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 if (premiumHours > 0) {
                                     Pct = 2;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
 
@@ -569,17 +568,17 @@ namespace ZalriRix.Reporting
                             case 16:
                                 if (regularHours > 0) {
                                     Pct = 1;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 if (overtimeHours + premiumHours > 0) {
                                     Pct = 2;
-                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
+                                    AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), overtimeHours + premiumHours, Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 }
                                 break;
 
                             case 19:
                                 Pct = 1;
-                                AddEmployeeFringeBenefit(connection, PayGrp, NewVal, Str_Num_Val(tmpBen[2]), regularHours + overtimeHours + premiumHours,
+                                AddEmployeeFringeBenefit(connection, PayGrp, NewVal, MBString.Str_Num_Val(tmpBen[2]), regularHours + overtimeHours + premiumHours,
                                     Pct, totalHours, mth, includeAddToGross, ref efbObjects);
                                 break;
                             }

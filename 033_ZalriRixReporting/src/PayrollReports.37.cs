@@ -11,7 +11,6 @@ namespace ZalriRix.Reporting
         /// Static, so every report in the process shares this controller and the period and date
         /// fields below until they are reassigned.
         /// </summary>
-        public static ZalriRix.DrillDown.Controller mController = null;
 
         /// <summary>
         /// Empty string means no value has been chosen yet.

@@ -6,7 +6,6 @@ using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
 using static ZalriRix.NumberUtilities.MBNumber;
 using static ZalriRix.ReportManager.StandardReports;
-using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.Reporting
 {
@@ -82,7 +81,7 @@ namespace ZalriRix.Reporting
                         // EmpNum is 1-based, so slot 0 stays unused and the array always holds
                         // nTotRecs + 1 entries.
                         Array.Resize(ref EmpNum, nTotRecs + 1);
-                        EmpNum[nTotRecs] = Str_Num_Val(dd_Flds[1]);
+                        EmpNum[nTotRecs] = MBString.Str_Num_Val(dd_Flds[1]);
                     }
 
                     // Lookup table built from the deduction record numbers. Column 0 holds the
@@ -106,7 +105,7 @@ namespace ZalriRix.Reporting
                     // kept in strTot and restored for every group.
                     while (strRec.Length > 0)
                     {
-                        strRow = (int)(strRow + Str_Num_Val(Str_Nxt_Str(3, ref strRec, "\t")));
+                        strRow = (int)(strRow + MBString.Str_Num_Val(Str_Nxt_Str(3, ref strRec, "\t")));
                         strMno = Str_Nxt_Str(2, ref strRec, GlobalValues.CrtLnf);
                     }
 
@@ -135,7 +134,7 @@ namespace ZalriRix.Reporting
                     nTotRecs = listOfData2.Count;
                     // One output slot for each comma in the returned SQL plus one. For example,
                     // "a,b,c" gives 3 fields, so u_Flds gets 4 slots because it is 1-based.
-                    Idx = Str_Ins_Cnt(strSql, ",") + 1;
+                    Idx = MBString.Str_Ins_Cnt(strSql, ",") + 1;
                     u_Flds = new string[Idx + 1];
                     // No matching group ends the report with NoRecordsFoundException. The catch
                     // below logs it and throws it again.
@@ -163,7 +162,7 @@ namespace ZalriRix.Reporting
 
                         strRpt = GlobalValues.RptHdr;
                         strRow = strTot;
-                        strUft = Str_Num_Val(u_Flds[1]);
+                        strUft = MBString.Str_Num_Val(u_Flds[1]);
                         strSwh = new System.Text.StringBuilder(MiddleMan.GetField(conn, "payuni", "uninme", strUft.ToString(), "recnum") + " ");
                         // The group name goes in front of the selection text shown on the report.
                         // The where clause is then rebuilt without payuni.recnum, because the
@@ -199,7 +198,7 @@ namespace ZalriRix.Reporting
                         while (i2 < listOfData3.Count)
                         {
                             dd_Flds = listOfData3[i2].ConvertToStringArray();
-                            strRte = Str_Num_Val(dd_Flds[2]);
+                            strRte = MBString.Str_Num_Val(dd_Flds[2]);
                             strTmp = MiddleMan.GetField(conn, "employ", "lstnme,fstnme,midini,socsec", strRte.ToString(), "recnum");
                             strLst = Str_Nxt_Str(1, ref strTmp, "\t");
                             strFst = Str_Nxt_Str(1, ref strTmp, "\t");
@@ -216,7 +215,7 @@ namespace ZalriRix.Reporting
                             // list so the loop ends.
                             while (strFlr == strRte)
                             {
-                                strEmn = Str_Num_Val(dd_Flds[1]);
+                                strEmn = MBString.Str_Num_Val(dd_Flds[1]);
                                 strSs = "tmcddd.clcnum,tmcddd.amount";
                                 strLft = $"Select {strSs} from tmcddd Where recnum = {strEmn}";
                                 b_Flds = new string[2 + 1];
@@ -229,7 +228,7 @@ namespace ZalriRix.Reporting
                                 foreach (var sValue2 in listOfData4)
                                 {
                                     b_Flds = sValue2.ConvertToStringArray();
-                                    strRwk = Str_Num_Val(b_Flds[1]);
+                                    strRwk = MBString.Str_Num_Val(b_Flds[1]);
                                     // SchDed is searched again only when the calculation number
                                     // changes. Equal numbers in a row reuse the last strUFC.
                                     if (strRwk != strEmp2)
@@ -237,18 +236,18 @@ namespace ZalriRix.Reporting
 
                                     if (strUFC > 0)
                                     {
-                                        TmpTchArr[strUFC, 1] += Str_Num_Val(b_Flds[2]);
+                                        TmpTchArr[strUFC, 1] += MBString.Str_Num_Val(b_Flds[2]);
                                     }
 
                                     strEmp2 = strRwk;
                                 }
 
-                                strFHc = strFHc + Str_Num_Val(dd_Flds[3]);
-                                strFOc = strFOc + Str_Num_Val(dd_Flds[4]);
-                                strFPc = strFPc + Str_Num_Val(dd_Flds[5]);
+                                strFHc = strFHc + MBString.Str_Num_Val(dd_Flds[3]);
+                                strFOc = strFOc + MBString.Str_Num_Val(dd_Flds[4]);
+                                strFPc = strFPc + MBString.Str_Num_Val(dd_Flds[5]);
                                 // Gross pay is the sum of regular, overtime and premium pay. It is
                                 // kept apart from the hour totals.
-                                strFRc = strFRc + Str_Num_Val(dd_Flds[6]) + Str_Num_Val(dd_Flds[7]) + Str_Num_Val(dd_Flds[8]);
+                                strFRc = strFRc + MBString.Str_Num_Val(dd_Flds[6]) + MBString.Str_Num_Val(dd_Flds[7]) + MBString.Str_Num_Val(dd_Flds[8]);
                                 i2 += 1;
                                 if (i2 == listOfData3.Count)
                                 {
@@ -257,7 +256,7 @@ namespace ZalriRix.Reporting
                                 else
                                 {
                                     dd_Flds = listOfData3[i2].ConvertToStringArray();
-                                    strFlr = Str_Num_Val(dd_Flds[2]);
+                                    strFlr = MBString.Str_Num_Val(dd_Flds[2]);
                                 }
                             }
 
@@ -279,11 +278,11 @@ namespace ZalriRix.Reporting
                                 }
 
                                 Bins[2] = strSct;
-                                Bins[3] = Str_Fmt_Num(strFHc);
-                                Bins[4] = Str_Fmt_Num(strFOc);
-                                Bins[5] = Str_Fmt_Num(strFPc);
-                                Bins[6] = Str_Fmt_Num(strFHc + strFOc + strFPc);
-                                Bins[7] = Str_Fmt_Num(strFRc);
+                                Bins[3] = MBString.Str_Fmt_Num(strFHc);
+                                Bins[4] = MBString.Str_Fmt_Num(strFOc);
+                                Bins[5] = MBString.Str_Fmt_Num(strFPc);
+                                Bins[6] = MBString.Str_Fmt_Num(strFHc + strFOc + strFPc);
+                                Bins[7] = MBString.Str_Fmt_Num(strFRc);
                                 strUsg = $"payrec*totals{GlobalValues.CHR164}{GlobalValues.CHR167}payrec.reghrs{GlobalValues.CHR167}+{GlobalValues.CHR167}payrec.ovthrs{GlobalValues.CHR167}+{GlobalValues.CHR167}payrec.prmhrs{GlobalValues.CHR167}";
                                 ReportUtilities.Rpt_Usg_Str(conn, "employ*empnme,employ.socsec,payrec.reghrs,payrec.ovthrs,payrec.prmhrs,payrec*totals,payrec*grspay", RptLns[1], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr, "payrec.reghrs,payrec.ovthrs,payrec.prmhrs,payrec*totals", strUsg);
                                 strLFH += strFHc;
@@ -297,11 +296,11 @@ namespace ZalriRix.Reporting
                         // alone at the top of a new page.
                         ReportUtilities.Rpt_Wid_Orp(conn, "2,3", RptLns, GlobalValues.RptHdr, ref strRpt, ref strRow);
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[2], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr);
-                        Bins[1] = Str_Fmt_Num(strLFH);
-                        Bins[2] = Str_Fmt_Num(strLOH);
-                        Bins[3] = Str_Fmt_Num(strLPH);
-                        Bins[4] = Str_Fmt_Num(strLFH + strLOH + strLPH);
-                        Bins[5] = Str_Fmt_Num(strTOH);
+                        Bins[1] = MBString.Str_Fmt_Num(strLFH);
+                        Bins[2] = MBString.Str_Fmt_Num(strLOH);
+                        Bins[3] = MBString.Str_Fmt_Num(strLPH);
+                        Bins[4] = MBString.Str_Fmt_Num(strLFH + strLOH + strLPH);
+                        Bins[5] = MBString.Str_Fmt_Num(strTOH);
                         ReportUtilities.Rpt_Usg_Str(conn, "payrec*regttl,payrec*ovtttl,payrec*prmttl,payrec*ttlhrs,payrec*grspay", RptLns[3], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr, PageObject.eRowType.PageTotal);
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[4], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr);
                         ReportUtilities.Rpt_Wid_Orp(conn, "5,6,7", RptLns, GlobalValues.RptHdr, ref strRpt, ref strRow);
@@ -319,9 +318,9 @@ namespace ZalriRix.Reporting
                         {
                             dd_Flds = sValue5.ConvertToStringArray();
                             Bins[1] = dd_Flds[2];
-                            strRwk = Str_Num_Val(dd_Flds[1]);
-                            strDrt = Str_Num_Val(dd_Flds[4]);
-                            strMth = (int)Str_Num_Val(dd_Flds[3]);
+                            strRwk = MBString.Str_Num_Val(dd_Flds[1]);
+                            strDrt = MBString.Str_Num_Val(dd_Flds[4]);
+                            strMth = (int)MBString.Str_Num_Val(dd_Flds[3]);
                             strUsg = $"payrec*totals{GlobalValues.CHR164}{GlobalValues.CHR167}payrec*regamt{GlobalValues.CHR167}+{GlobalValues.CHR167}payrec*ovtamt{GlobalValues.CHR167}+{GlobalValues.CHR167}payrec*prmamt{GlobalValues.CHR167}";
                             strSs = "";
                             // Methods printed with a calculation type other than "Hour" or "RegHr"
@@ -347,7 +346,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -364,7 +363,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -376,18 +375,18 @@ namespace ZalriRix.Reporting
                                 case 19:
                                     Bins[2] = "Hour";
                                     Bins[3] = dd_Flds[4];
-                                    Bins[4] = Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(strLPH * strDrt, 2));
+                                    Bins[4] = MBString.Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(strLPH * strDrt, 2));
                                     // The total is taken from the rounded, formatted parts, so it
                                     // always equals the sum of the printed columns.
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 9:
                                     Bins[2] = "RegHr";
                                     Bins[3] = dd_Flds[4];
-                                    Bins[4] = Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
+                                    Bins[4] = MBString.Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
                                     Bins[5] = "";
                                     Bins[6] = "";
                                     Bins[7] = Bins[4];
@@ -406,7 +405,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -423,7 +422,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -435,9 +434,9 @@ namespace ZalriRix.Reporting
                                     Bins[2] = "Hour";
                                     Bins[3] = dd_Flds[4];
                                     Bins[4] = "0";
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(strLPH * strDrt, 2));
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(strLPH * strDrt, 2));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 13:
@@ -447,36 +446,36 @@ namespace ZalriRix.Reporting
                                     // Overtime hours are weighted 1.5 and premium hours 2. For
                                     // example, 10 overtime hours at rate 1 give 15.00, and 5
                                     // premium hours give 10.00. Regular hours count as 0 here.
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 14:
                                     Bins[2] = "Hour";
                                     Bins[3] = dd_Flds[4];
-                                    Bins[4] = Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(1.5m * strLPH * strDrt, 2));
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[4] = MBString.Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(1.5m * strLPH * strDrt, 2));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 15:
                                     Bins[2] = "Hour";
                                     Bins[3] = dd_Flds[4];
-                                    Bins[4] = Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[4] = MBString.Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(1.5m * strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 16:
                                     Bins[2] = "Hour";
                                     Bins[3] = dd_Flds[4];
-                                    Bins[4] = Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
-                                    Bins[5] = Str_Fmt_Num(Rnd_Num(2m * strLOH * strDrt, 2));
-                                    Bins[6] = Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
-                                    Bins[7] = Str_Fmt_Num(Str_Num_Val(Bins[4]) + Str_Num_Val(Bins[5]) + Str_Num_Val(Bins[6]));
+                                    Bins[4] = MBString.Str_Fmt_Num(Rnd_Num(strLFH * strDrt, 2));
+                                    Bins[5] = MBString.Str_Fmt_Num(Rnd_Num(2m * strLOH * strDrt, 2));
+                                    Bins[6] = MBString.Str_Fmt_Num(Rnd_Num(2m * strLPH * strDrt, 2));
+                                    Bins[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Bins[4]) + MBString.Str_Num_Val(Bins[5]) + MBString.Str_Num_Val(Bins[6]));
                                     strSs = strUsg;
                                     break;
                                 case 17:
@@ -488,7 +487,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -505,7 +504,7 @@ namespace ZalriRix.Reporting
                                     SchDed(ref strUFC, TmpTchArr, strRwk);
                                     if (strUFC > 0)
                                     {
-                                        Bins[7] = Str_Fmt_Num(TmpTchArr[strUFC, 1]);
+                                        Bins[7] = MBString.Str_Fmt_Num(TmpTchArr[strUFC, 1]);
                                     }
                                     else
                                     {
@@ -517,19 +516,19 @@ namespace ZalriRix.Reporting
 
                             // The group totals add whatever is left in Bins 4 to 7, including
                             // blanks. A blank adds nothing only if Str_Num_Val turns it into zero.
-                            strUPH += Str_Num_Val(Bins[4]);
-                            strUOH += Str_Num_Val(Bins[5]);
-                            strUFH += Str_Num_Val(Bins[6]);
-                            strFSc += Str_Num_Val(Bins[7]);
+                            strUPH += MBString.Str_Num_Val(Bins[4]);
+                            strUOH += MBString.Str_Num_Val(Bins[5]);
+                            strUFH += MBString.Str_Num_Val(Bins[6]);
+                            strFSc += MBString.Str_Num_Val(Bins[7]);
                             ReportUtilities.Rpt_Usg_Str(conn, "payrec*clcnme,payrec*clctyp,payrec*payrte,payrec*regamt,payrec*ovtamt,payrec*prmamt,payrec*totals", RptLns[7], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr, "payrec*regamt,payrec*ovtamt,payrec*prmamt,payrec*totals", strSs);
                         }
 
                         ReportUtilities.Rpt_Wid_Orp(conn, "8,9", RptLns, GlobalValues.RptHdr, ref strRpt, ref strRow);
                         ReportUtilities.Rpt_Usg_Str(conn, "", RptLns[8], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr);
-                        Bins[1] = Str_Fmt_Num(strUPH);
-                        Bins[2] = Str_Fmt_Num(strUOH);
-                        Bins[3] = Str_Fmt_Num(strUFH);
-                        Bins[4] = Str_Fmt_Num(strFSc);
+                        Bins[1] = MBString.Str_Fmt_Num(strUPH);
+                        Bins[2] = MBString.Str_Fmt_Num(strUOH);
+                        Bins[3] = MBString.Str_Fmt_Num(strUFH);
+                        Bins[4] = MBString.Str_Fmt_Num(strFSc);
                         ReportUtilities.Rpt_Usg_Str(conn, "payrec*regttl,payrec*ovtttl,payrec*prmttl,payrec*ttlamt", RptLns[9], Bins, ref strRpt, ref strRow, ref GlobalValues.RptHdr, PageObject.eRowType.Totals);
                         // Ends the group section before the next group starts again from the
                         // report header.

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.Reporting
 {
-	public class PayrollReports
+	public partial class PayrollReports
 	{
 #region "Report Functions"
 #region "payroll"

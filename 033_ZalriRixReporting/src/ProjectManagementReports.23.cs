@@ -32,7 +32,6 @@ namespace ZalriRix.Reporting
 		/// <summary>
 		/// mDrillDownController : Used to enable drilldowns in the coded report primitives from 'this' report.
 		/// </summary>
-		public static Controller mDrillDownController;
 
 #endregion
 

@@ -1,4 +1,5 @@
 using System;
+using Diagnostics = Sage.Diagnostics;
 using System.Collections.Generic;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;

@@ -11,12 +11,10 @@ using ZalriRix.PrintingUtilities;
 
 namespace ZalriRix.Reporting
 {
-	public class ProjectManagementReports
+	public partial class ProjectManagementReports
 	{
 		#region Fields
 
-		public static Controller mDrillDownController;
-		public static string mDrillReportRPF;
 
 		#endregion
 

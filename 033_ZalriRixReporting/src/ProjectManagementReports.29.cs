@@ -9,7 +9,7 @@ using ZalriRix.ReportManager;
 
 namespace ZalriRix.Reporting
 {
-    public class ProjectManagementReports
+    public partial class ProjectManagementReports
     {
         #region Project Daily Log
 

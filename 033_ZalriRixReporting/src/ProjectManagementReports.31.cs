@@ -7,7 +7,7 @@ using ZalriRix.DataAccess;
 using ZalriRix.DrillDown;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.ReportManager;
-using ZalriRix.ReportManager.PageObject;
+using eRowType = ZalriRix.ReportManager.PageObject.eRowType;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.Reporting

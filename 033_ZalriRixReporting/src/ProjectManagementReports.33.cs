@@ -6,7 +6,7 @@ namespace ZalriRix.Reporting
     using System.Linq.Expressions;
     using System.Reflection;
 
-    public class ProjectManagementReports
+    public partial class ProjectManagementReports
     {
         #region Job Cost Comparison
 

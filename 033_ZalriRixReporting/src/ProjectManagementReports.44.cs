@@ -19,7 +19,6 @@ namespace ZalriRix.Reporting
         /// <summary>
         /// The drill down controller
         /// </summary>
-        public static Controller mDrillDownController = null;
         /// <summary>
         /// The mDrillReportRPF
         /// </summary>

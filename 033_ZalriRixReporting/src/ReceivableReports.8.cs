@@ -8,7 +8,7 @@ using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
 namespace ZalriRix.Reporting
 {
-	public class ReceivableReports
+	public partial class ReceivableReports
 	{
 		public static void Rpt03100836(string[] RptLns)
 		{

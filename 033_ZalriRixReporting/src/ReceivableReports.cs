@@ -9,7 +9,6 @@ using ZalriRix.StringUtilities;
 using ZalriRix.PrintingUtilities;
 using static ZalriRix.ReportManager.PageObject;
 using static ZalriRix.ReportManager.ReportUtilities;
-using static ZalriRix.StringUtilities.MBString;
 using static ZalriRix.DateUtilities.MBDate;
 
 namespace ZalriRix.Reporting
@@ -155,7 +154,7 @@ namespace ZalriRix.Reporting
             // column is filled.
             if (Age == 1)
             {
-                St[4] = Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn);
+                St[4] = MBString.Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn);
             }
             else
             {
@@ -164,7 +163,7 @@ namespace ZalriRix.Reporting
                     St[4] = "";
                     // Aged columns start at St[5] for Age 2. The retention slot is blanked because
                     // this version carries no retention.
-                    St[(Age + 3)] = Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn);
+                    St[(Age + 3)] = MBString.Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn);
                 }
                 else
                 {
@@ -172,7 +171,7 @@ namespace ZalriRix.Reporting
                     // a total of 1000 with 300 paid and 100 retention at Age 3 gives St[4]=100 and
                     // St[6]=600.
                     St[4] = FldDta[7];
-                    St[(Age + 3)] = Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn - FldDta[7].Str_Num_Val());
+                    St[(Age + 3)] = MBString.Str_Fmt_Num(FldDta[6].Str_Num_Val() - AmtPad - DscTkn - FldDta[7].Str_Num_Val());
                 }
             }
 
@@ -183,7 +182,7 @@ namespace ZalriRix.Reporting
                 {
                     // Subtotal column m takes St[m+3], so columns 1 to 7 cover St[4] to St[10].
                     // All three levels add the same values.
-                    SubTtl[n, m] += Str_Num_Val(St[m + 3]);
+                    SubTtl[n, m] += MBString.Str_Num_Val(St[m + 3]);
                 }
             }
 
@@ -361,34 +360,34 @@ namespace ZalriRix.Reporting
             }
 
             // St[4] is the balance column and is always filled, whatever the age.
-            St[4] = Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn);
+            St[4] = MBString.Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn);
 
             string sta;
             if (GlobalValues.IsCanadaVersion == true)
             {
                 // In the long layout aged columns start one slot later than in the short one: Age
                 // 1 is St[5] and Age 2 is St[6].
-                St[Age + 4] = Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn);
+                St[Age + 4] = MBString.Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn);
                 // St[10] repeats the balance as the last column, because this version has no
                 // retention to subtract.
-                St[10] = Str_Fmt_Num(St[4].Str_Num_Val());
+                St[10] = MBString.Str_Fmt_Num(St[4].Str_Num_Val());
                 // Calculate Subtotals
                 for (int n = 1; n <= 3; n++)
                 {
                     for (int m = 1; m <= 7; m++)
                     {
-                        SubTtl[n, m] += Str_Num_Val(St[m + 3]);
+                        SubTtl[n, m] += MBString.Str_Num_Val(St[m + 3]);
                     }
                 }
             }
             else
             {
-                St[5] = Str_Fmt_Num(FldDta[8].Str_Num_Val());
+                St[5] = MBString.Str_Fmt_Num(FldDta[8].Str_Num_Val());
                 // With retention in St[5], the aged columns shift to St[Age+5]. St[11] is the
                 // balance less retention. For example, 1000-300-100 gives 600 aged, and St[11] is
                 // 600.
-                St[Age + 5] = Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn - FldDta[8].Str_Num_Val());
-                St[11] = Str_Fmt_Num(St[4].Str_Num_Val() - St[5].Str_Num_Val());
+                St[Age + 5] = MBString.Str_Fmt_Num(FldDta[7].Str_Num_Val() - AmtPad - DscTkn - FldDta[8].Str_Num_Val());
+                St[11] = MBString.Str_Fmt_Num(St[4].Str_Num_Val() - St[5].Str_Num_Val());
 
                 // Calculate Subtotals
                 for (int n = 1; n <= 3; n++)
@@ -397,7 +396,7 @@ namespace ZalriRix.Reporting
                     // the Canadian one.
                     for (int m = 1; m <= 8; m++)
                     {
-                        SubTtl[n, m] += Str_Num_Val(St[m + 3]);
+                        SubTtl[n, m] += MBString.Str_Num_Val(St[m + 3]);
                     }
                 }
             }

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ZalriRix.FileUtilities;
-using MBInt = ZalriRix.NumberUtilities.MBInt;
 using MBString = ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.Reporting

@@ -9,7 +9,7 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.Reporting
 {
-	public class ServiceReports
+	public partial class ServiceReports
 	{
 		public static ZalriRix.DrillDown.Controller mDrillDownController = null;
 

@@ -1,4 +1,5 @@
 using System;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.Reporting
 {

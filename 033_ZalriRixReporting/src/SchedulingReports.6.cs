@@ -18,14 +18,12 @@ namespace ZalriRix.Reporting
 {
     //The "SchedulingReports.cs" will contain all the Scheduling Manager Reporting "entry point" Modules
     //-------------------------------------------------------------------
-    public class SchedulingReports
+    public partial class SchedulingReports
     {
 
         //Variable declarations local to this module
         //*******************************************************************
 
-        public static DrillDown.Controller mDrillDownController;
-        public static string mDrillReportRPF;
 
         // v-3.2.1.8:  Added parameter - VB passed ByRef so does not support overload.
         public static void Rpt10010721(string[] RptLns, Controller drillDownController)

@@ -10,14 +10,13 @@ using ZalriRix.StringUtilities;
 namespace ZalriRix.Reporting
 
 {
-    public class ServiceReports
+    public partial class ServiceReports
     {
 
         /// <summary>
         /// Static, so it holds the controller from the most recent call and is shared by every
         /// caller of this class.
         /// </summary>
-        public static ZalriRix.DrillDown.Controller mDrillDownController;
         /// <summary>
         /// Prints the service invoice profitability report. RptLns must hold layout lines at
         /// indexes 1 through 11; index 0 is never read. Rows are walked once with control breaks:

@@ -4,7 +4,7 @@ using System.Linq;
 using ZalriRix.DrillDown;
 using ZalriRix.DataAccess;
 using ZalriRix.PrintingUtilities;
-using ZalriRix.ReportManager.PageObject;
+using eRowType = ZalriRix.ReportManager.PageObject.eRowType;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
 
