@@ -204,8 +204,8 @@ namespace ZalriRix.Reporting
                     // line-printing call.
                     while (sEntryNbr.Length > 0)
                     {
-                        nLedNums = (int)(nLedNums + MBString.Str_Num_Val(Str_Nxt_Str(3, ref sEntryNbr, "\t")));
-                        string sTemp = Str_Nxt_Str(2, ref sEntryNbr, ZalriRix.ReportManager.GlobalValues.CrtLnf);
+                        nLedNums = (int)(nLedNums + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref sEntryNbr, "\t")));
+                        string sTemp = MBString.Str_Nxt_Str(2, ref sEntryNbr, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
                     // Set up the report fields: masterfile additional fields and ledger subaccount fields.
@@ -291,9 +291,9 @@ namespace ZalriRix.Reporting
                                 // acttyp, dbtcrd, jobsub, and are consumed in that order below;
                                 // jobsub is read but not used here.
                                 sAcctLn = MiddleMan.GetField(oSQLConnection01, "lgract", "lngnme,acttyp,dbtcrd,jobsub", dLgrAct.ToString(), "recnum");
-                                lngnme = Str_Nxt_Str(1, ref sAcctLn, "\t");
-                                nSubActType = (int)MBString.Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
-                                dbtcrd = (int)MBString.Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                lngnme = MBString.Str_Nxt_Str(1, ref sAcctLn, "\t");
+                                nSubActType = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                dbtcrd = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref sAcctLn, "\t"));
 
                                 dSubAcct = MBString.Str_Num_Val(srcLnLgrSubs[1]);
                                 dSubAcctBegBal = 0;
@@ -414,9 +414,9 @@ namespace ZalriRix.Reporting
                                                 // Keep track of all the guid references created so far
                                                 sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
                                                 string debitGuid, creditGUID, balGuid;
-                                                debitGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                                creditGUID = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                                balGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                debitGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                creditGUID = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                balGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
 
 
 
@@ -607,23 +607,23 @@ namespace ZalriRix.Reporting
                                                 if (gIntHeadGuid)
                                                 {
                                                     string tGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                                    dbtAmtrecNums = Str_Nxt_Stx(ref tGuids, ",");
+                                                    dbtAmtrecNums = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                     dbtAmt = dbtAmtrecNums;
-                                                    crdAmtrecNums = Str_Nxt_Stx(ref tGuids, ",");
+                                                    crdAmtrecNums = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                     crdAmt = crdAmtrecNums;
 
                                                     // The third guid becomes the previous balance for
                                                     // the next detail line's running balance formula.
-                                                    begBalrecnum = Str_Nxt_Stx(ref tGuids, ",");
+                                                    begBalrecnum = MBString.Str_Nxt_Stx(ref tGuids, ",");
 
                                                     gIntHeadGuid = false;
                                                 }
                                                 else
                                                 {
                                                     string tGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                                    dbtAmt = Str_Nxt_Stx(ref tGuids, ",");
-                                                    crdAmt = Str_Nxt_Stx(ref tGuids, ",");
-                                                    begBalrecnum = Str_Nxt_Stx(ref tGuids, ",");
+                                                    dbtAmt = MBString.Str_Nxt_Stx(ref tGuids, ",");
+                                                    crdAmt = MBString.Str_Nxt_Stx(ref tGuids, ",");
+                                                    begBalrecnum = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                 }
                                                 // Get the last rows as stated in the CODED file.
                                                 sBlockPtr = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[4] + ZalriRix.ReportManager.GlobalValues.CrtLnf, sDataLn, ref nBottomRow);
@@ -677,9 +677,9 @@ namespace ZalriRix.Reporting
 
                                         // Save the reference guids for the next summary guid tabulation.
                                         sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                        sSubDbtGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                        sSubCrdGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                        sSubEndGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubDbtGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubCrdGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubEndGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
 
                                         // Keep track of the total for each subaccount group summarized to be printed later.
                                         sAccTotDbl = sAccTotDbl + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + sSubDbtGuids + ZalriRix.ReportManager.GlobalValues.CHR167;
@@ -744,9 +744,9 @@ namespace ZalriRix.Reporting
                                     // Keep track of the total for each account group summarized to be printed later.
                                     sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
                                     string debitguid, creditguid, balGuid;
-                                    debitguid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                    creditguid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                    balGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    debitguid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    creditguid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    balGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
                                     sTrlDbl = sTrlDbl + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + debitguid + ZalriRix.ReportManager.GlobalValues.CHR167;
                                     sTrlCrd = sTrlCrd + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + creditguid + ZalriRix.ReportManager.GlobalValues.CHR167;
                                     sTrlEnd = sTrlEnd + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + balGuid + ZalriRix.ReportManager.GlobalValues.CHR167;

@@ -103,8 +103,8 @@ namespace ZalriRix.Reporting
                     // every line is added up to give the total report width in MaxSiz.
                     while (hdrStrn.Length > 0) // count chrs in report
                     {
-                        MaxSiz = (int)(MaxSiz + MBString.Str_Num_Val(Str_Nxt_Str(3, ref hdrStrn, "\t")));
-                        NxtHdr = Str_Nxt_Str(2, ref hdrStrn, GlobalValues.CrtLnf);
+                        MaxSiz = (int)(MaxSiz + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref hdrStrn, "\t")));
+                        NxtHdr = MBString.Str_Nxt_Str(2, ref hdrStrn, GlobalValues.CrtLnf);
                     }
 
                     //StrSql
@@ -211,8 +211,8 @@ namespace ZalriRix.Reporting
 
                         ReportUtilities.Rpt_Usg_Str(conn, StrSql, RptLns[1], PRlA, ref Hdrs,ref MaxSiz, ref GlobalValues.RptHdr, "lgrtrn.recnum,lgtnln.dbtamt");
                         tempH = ReportUtilities.GetLastReportGUIDs(2);
-                        EndGGuid = Str_Nxt_Stx(ref tempH, ",");
-                        BegGGuid = Str_Nxt_Stx(ref tempH, ",");
+                        EndGGuid = MBString.Str_Nxt_Stx(ref tempH, ",");
+                        BegGGuid = MBString.Str_Nxt_Stx(ref tempH, ",");
                         // The first printed line keeps its guids as the start of the drill-down
                         // ranges. Every later line moves only the range ends, so CountA and Sum in
                         // the footer cover every detail line from first to last.
@@ -309,8 +309,8 @@ namespace ZalriRix.Reporting
                     PreVals = GlobalValues.RptHdr;
                     while (PreVals.Length > 0) // count chrs in report
                     {
-                        maxSize = (int)(maxSize + MBString.Str_Num_Val(Str_Nxt_Str(3, ref PreVals, "\t")));
-                        rptHdr = Str_Nxt_Str(2, ref PreVals, GlobalValues.CrtLnf);
+                        maxSize = (int)(maxSize + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref PreVals, "\t")));
+                        rptHdr = MBString.Str_Nxt_Str(2, ref PreVals, GlobalValues.CrtLnf);
                     }
 
 

@@ -219,7 +219,7 @@ namespace ZalriRix.Reporting
                     // 1 to 3 in this order: gtpdac, qtpdac, gtclac.
                     RptWhr = "Select " + RptFrmPsc + " from ca_tax Where Upper(ca_tax.prvabr) = 'QC '";
                     string[] TmpArr = new string[4];
-                    RowData data1 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: true, bUserLock: false);
+                    RowData data1 = MiddleMan_Extensions.ReadData(con, RptWhr);
                     List<string> qtpricInfo = data1.GetFieldData();
                     string ptr = string.Empty;
                     string ptr2 = string.Empty;
@@ -354,7 +354,7 @@ namespace ZalriRix.Reporting
                         RptWhr = RptWhr + " Order By acrinv.jobnum,acrinv.invdte";   // ORDER BY
                         bool bUsrLck = false;
                         TmpArr = new string[10];
-                        RowData data2 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                        RowData data2 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                         List<string> records5 = data2.GetFieldData();
                         if (records5.Count > 0)
                         {
@@ -464,7 +464,7 @@ namespace ZalriRix.Reporting
 
                         RptWhr = RptWhr + " Order By srvinv.clnnum,srvinv.invdte";   // ORDER BY
                         TmpArr = new string[10];
-                        RowData data3 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);   // CREATE DATA RECORDSET
+                        RowData data3 = MiddleMan_Extensions.ReadData(con, RptWhr);   // CREATE DATA RECORDSET
                         List<string> records2 = data3.GetFieldData();
                         if (records2.Count > 0)
                         {
@@ -589,7 +589,7 @@ namespace ZalriRix.Reporting
                             RptWhr = "Select " + _otherPotentialFields + " from lgrtrn,lgtnln,lgrtrn left join lgtnln on lgrtrn.recnum = lgtnln.recnum Where lgrtrn.srcnum Between 1 And 4 And lgrtrn.actprd = " + PdcPrn.ToString() + " And lgrtrn.status < 3 And " + PotInv + " And lgrtrn.postyr = " + FrsYr.ToString();  
                             RptWhr = RptWhr + " Order By lgrtrn.trndte";
                             TmpArr = new string[6];
-                            RowData data4 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                            RowData data4 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                             List<string> records3 = data4.GetFieldData();
                             if (records3.Count() > 0)
                             {
@@ -681,7 +681,7 @@ namespace ZalriRix.Reporting
                             RptWhr = "Select " + _nonPotentialFields + " from lgrtrn,lgtnln,lgrtrn left join lgtnln on lgrtrn.recnum = lgtnln.recnum Where ((lgrtrn.srcnum = 26 And lgrtrn.vndnum = 0) Or lgrtrn.srcnum = 34) And lgrtrn.actprd = " + PdcPrn.ToString() + " And lgrtrn.status < 3 And " + RptWhrNot + " And lgrtrn.postyr = " + FrsYr.ToString(); 
                             RptWhr = RptWhr + " Order By lgrtrn.trndte";
                             TmpArr = new string[7];
-                            RowData data5 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                            RowData data5 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                             List<string> records6 = data5.GetFieldData();
                             foreach (string lgr in records6)
                             {
@@ -726,7 +726,7 @@ namespace ZalriRix.Reporting
                             RptWhr = "Select " + _postedFields + " from lgrtrn,lgtnln,lgrtrn left join lgtnln on lgrtrn.recnum = lgtnln.recnum Where ((lgrtrn.srcnum = 26 And lgrtrn.vndnum = 0) Or lgrtrn.srcnum = 34) And lgrtrn.actprd = " + PdcPrn.ToString() + " And lgrtrn.status < 3 And " + RptWhrPsc + " And lgrtrn.postyr = " + FrsYr.ToString(); 
                             RptWhr = RptWhr + " Order By lgrtrn.trndte";
                             TmpArr = new string[5];
-                            RowData data6 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                            RowData data6 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                             List<string> records7 = data6.GetFieldData();
                             foreach (string rec in records7)
                             {
@@ -775,7 +775,7 @@ namespace ZalriRix.Reporting
 
                         RptWhr = RptWhr + " Order By acpinv.vndnum,acpinv.invdte";   // ORDER BY
                         TmpArr = new string[10];
-                        RowData data10 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);   // CREATE DATA RECORDSET
+                        RowData data10 = MiddleMan_Extensions.ReadData(con, RptWhr);   // CREATE DATA RECORDSET
                         List<string> records4 = data10.GetFieldData();
                         foreach (string _recordLine in records4)
                         {
@@ -849,7 +849,7 @@ namespace ZalriRix.Reporting
                                 RptWhr = "Select " + _nonPotentialFields + " from lgrtrn,lgtnln,lgrtrn left join lgtnln on lgrtrn.recnum = lgtnln.recnum Where lgrtrn.srcnum Between 1 And 4 And lgrtrn.actprd = " + PdcPrn.ToString() + " And lgrtrn.status < 3 And " + RptWhrNot + " And lgrtrn.postyr = " + FrsYr.ToString();   // WHERE CLAUSE
                                 RptWhr = RptWhr + " Order By lgrtrn.trndte";
                                 TmpArr = new string[6];
-                                RowData data8 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                                RowData data8 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                                 List<string> records9 = data8.GetFieldData();
                                 if (records9.Count() > 0)
                                 {
@@ -903,7 +903,7 @@ namespace ZalriRix.Reporting
                                 RptWhr = "Select " + _postedFields + " from lgrtrn,lgtnln,lgrtrn left join lgtnln on lgrtrn.recnum = lgtnln.recnum Where lgrtrn.srcnum Between 1 And 4 And lgrtrn.actprd = " + PdcPrn.ToString() + " And lgrtrn.status < 3 And " + RptWhrPsc + " And lgrtrn.postyr = " + FrsYr.ToString();   // WHERE CLAUSE
                                 RptWhr = RptWhr + " Order By lgrtrn.trndte";
                                 TmpArr = new string[6];
-                                RowData data9 = MiddleMan_Extensions.ReadData(con, RptWhr, bDROnly: bUsrLck, bUserLock: false);  // CREATE DATA RECORDSET
+                                RowData data9 = MiddleMan_Extensions.ReadData(con, RptWhr);  // CREATE DATA RECORDSET
                                 List<string> records10 = data9.GetFieldData();
                                 if (records10.Count() > 0)
                                 {

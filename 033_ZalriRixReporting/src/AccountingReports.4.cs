@@ -172,8 +172,8 @@ namespace ZalriRix.Reporting
                             // user selected rounding balances to whole dollars
                             curBal1NoRound = curBal1;
                             curBal2NoRound = curBal2;
-                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
-                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
+                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1, 0);
+                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2, 0);
                             }
                         }
                     else
@@ -191,8 +191,8 @@ namespace ZalriRix.Reporting
                             curBal2 = GetAccountPeriodBalance(connection, accountType, endingPeriod, endingYear - 1);
                             curBal1NoRound = curBal1;
                             curBal2NoRound = curBal2;
-                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
-                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
+                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1, 0);
+                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2, 0);
                             }
                         }
                     // Only the current-earnings account gets the prior-years profit or loss folded
@@ -215,8 +215,8 @@ namespace ZalriRix.Reporting
                             curBal2NoRound = curBal2NoRound + profitLossPriorYearsForLastYearComparison;
                             // These lines overwrite the rounded balances set above. Without them,
                             // the prior-years amount would be missing from the printed figure.
-                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1NoRound, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
-                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2NoRound, ZalriRix.NumberUtilities.MBNumber.RoundingMultiplier.DecimalPlaces0);
+                            curBal1 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal1NoRound, 0);
+                            curBal2 = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(curBal2NoRound, 0);
                             }
                         }
                     // Totals are accumulated on every call when rounding is off. When rounding is

@@ -44,8 +44,8 @@ namespace ZalriRix.Reporting
                 // sum is passed to Rpt_Usg_Str as the page/line counter.
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
-                    wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref work, "\t")));
+                    wrk = MBString.Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 string[] Wrk = new string[3];
                 string SQL = string.Empty;
@@ -207,8 +207,8 @@ namespace ZalriRix.Reporting
                 //Set/Get parametes from Where clause
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
-                    wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref work, "\t")));
+                    wrk = MBString.Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 // IndexOf returns the start of the 15-character marker, and the +1 shifts it.
                 // Substring(j + 14) therefore starts just past the "=". For example, a marker at
@@ -245,14 +245,14 @@ namespace ZalriRix.Reporting
                     if (PrintingStopLight.IsRed) return;
                     // The first five fields are printed as text. The last two are amounts, so they
                     // are re-parsed and formatted.
-                    lst = Str_Nxt_Str(1, ref tmpSQL, GlobalValues.CrtLnf);
-                    tmp[1] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[2] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[3] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[4] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[5] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[6] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
-                    tmp[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    lst = MBString.Str_Nxt_Str(1, ref tmpSQL, GlobalValues.CrtLnf);
+                    tmp[1] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[2] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[3] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[4] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[5] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[6] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[7] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref lst, "\t")));
 
                     ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*subcon,cmtcst*chgnum,cmtcst*chgdte,cmtcst*chgdsc,cmtcst*status,cmtcst*bdgamt,cmtcst*pstamt", RptLns[1], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
 
@@ -307,8 +307,8 @@ namespace ZalriRix.Reporting
                 int chgopt = DDManager.GetReportCheckBox1();
                 while (work.Length > 0)
                 {
-                    jobNum = (int)(jobNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
-                    wrk = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
+                    jobNum = (int)(jobNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref work, "\t")));
+                    wrk = MBString.Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                 }
                 // Same offset rule as above: the marker is 15 characters long, so j + 14 lands
                 // just after the "=".
@@ -336,12 +336,12 @@ namespace ZalriRix.Reporting
                 {
                     Application.DoEvents();
                     if (PrintingStopLight.IsRed) return;
-                    lst = Str_Nxt_Str(1, ref tmpSQL, GlobalValues.CrtLnf);
-                    tmp[1] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[2] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[3] = Str_Nxt_Str(1, ref lst, "\t");
-                    tmp[4] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
-                    tmp[5] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(Str_Nxt_Str(1, ref lst, "\t")));
+                    lst = MBString.Str_Nxt_Str(1, ref tmpSQL, GlobalValues.CrtLnf);
+                    tmp[1] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[2] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[3] = MBString.Str_Nxt_Str(1, ref lst, "\t");
+                    tmp[4] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref lst, "\t")));
+                    tmp[5] = MBString.Str_Fmt_Num(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref lst, "\t")));
 
                     ReportUtilities.Rpt_Usg_Str(cnn, "cmtcst*subcon,cmtcst*subnum,cmtcst*subtyp,cmtcst*orgsub,cmtcst*pstamt", RptLns[1], tmp, ref crtLnb, ref jobNum, ref GlobalValues.RptHdr);
 
@@ -379,8 +379,8 @@ namespace ZalriRix.Reporting
                     string wrk = string.Empty;
                     while (work.Length > 0)
                     {
-                        pageNum = (int)(pageNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
-                        hdr = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
+                        pageNum = (int)(pageNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref work, "\t")));
+                        hdr = MBString.Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                     }
                     string Flds = string.Empty;
                     string[] Tmps = new string[15];
@@ -479,8 +479,8 @@ namespace ZalriRix.Reporting
                     string wrk = string.Empty;
                     while (work.Length > 0)
                     {
-                        pageNum = (int)(pageNum + MBString.Str_Num_Val(Str_Nxt_Str(3, ref work, "\t")));
-                        hdr = Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
+                        pageNum = (int)(pageNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref work, "\t")));
+                        hdr = MBString.Str_Nxt_Str(2, ref work, GlobalValues.CrtLnf);
                     }
                     string Flds = string.Empty;
                     string[] Tmps = new string[15];

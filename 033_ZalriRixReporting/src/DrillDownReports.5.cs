@@ -55,8 +55,8 @@ namespace ZalriRix.Reporting
                 // this loop never ends.
                 while (lHdrStr.Length > 0)
                 {
-                    hdrBufferTTL = (int)(hdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str((uint)3, ref lHdrStr, "\t")));
-                    lHdrBufferLine = MBString.Str_Nxt_Str((uint)2, ref lHdrStr, GlobalValues.CrtLnf);
+                    hdrBufferTTL = (int)(hdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lHdrStr, "\t")));
+                    lHdrBufferLine = MBString.Str_Nxt_Str(2, ref lHdrStr, GlobalValues.CrtLnf);
                 }
 
                 cmCheckBoxWdt = DDManager.GetReportCheckBox1();
@@ -193,8 +193,8 @@ namespace ZalriRix.Reporting
             lHdrStr = GlobalValues.RptHdr;
             while (lHdrStr.Length > 0)
             {
-                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str((uint)3, ref lHdrStr, "\t")));
-                LHdrBufferLine = MBString.Str_Nxt_Str((uint)2, ref lHdrStr, GlobalValues.CrtLnf);
+                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lHdrStr, "\t")));
+                LHdrBufferLine = MBString.Str_Nxt_Str(2, ref lHdrStr, GlobalValues.CrtLnf);
             }
 
             OtherItemPos = (GlobalValues.RepWhr.IndexOf("bdglin.recnum =") + 1);
@@ -292,8 +292,8 @@ namespace ZalriRix.Reporting
             lHdrStr = GlobalValues.RptHdr;
             while (lHdrStr.Length > 0)
             {
-                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str((uint)3, ref lHdrStr, "\t")));
-                LHdrBufferLine = MBString.Str_Nxt_Str((uint)2, ref lHdrStr, GlobalValues.CrtLnf);
+                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lHdrStr, "\t")));
+                LHdrBufferLine = MBString.Str_Nxt_Str(2, ref lHdrStr, GlobalValues.CrtLnf);
             }
 
             OtherItemPos = (GlobalValues.RepWhr.IndexOf("bdglin.recnum =") + 1);
@@ -418,8 +418,8 @@ namespace ZalriRix.Reporting
                 lHdrStr = GlobalValues.RptHdr;
                 while (lHdrStr.Length > 0)
                 {
-                    HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str((uint)3, ref lHdrStr, "\t")));
-                    LHdrBufferLine = MBString.Str_Nxt_Str((uint)2, ref lHdrStr, GlobalValues.CrtLnf);
+                    HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lHdrStr, "\t")));
+                    LHdrBufferLine = MBString.Str_Nxt_Str(2, ref lHdrStr, GlobalValues.CrtLnf);
                 }
 
                 OtherItemPos = (GlobalValues.RepWhr.IndexOf("bdglin.recnum =") + 1);
@@ -515,8 +515,8 @@ namespace ZalriRix.Reporting
             lHdrStr = GlobalValues.RptHdr;
             while (lHdrStr.Length > 0)
             {
-                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str((uint)3, ref lHdrStr, "\t")));
-                LHdrBufferLine = MBString.Str_Nxt_Str((uint)2, ref lHdrStr, GlobalValues.CrtLnf);
+                HdrBufferTTL = (int)(HdrBufferTTL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lHdrStr, "\t")));
+                LHdrBufferLine = MBString.Str_Nxt_Str(2, ref lHdrStr, GlobalValues.CrtLnf);
             }
 
             OtherItemPos = (GlobalValues.RepWhr.IndexOf("bdglin.recnum =") + 1);

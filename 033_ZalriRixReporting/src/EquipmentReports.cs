@@ -1,3 +1,4 @@
+using RENBEREN = NorveTor;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -55,8 +55,8 @@ namespace ZalriRix.Reporting
                     // separate copy.
                     while (tmpHdr3.Length > 0)
                     {
-                        slash1 = slash1 + (int)MBString.Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
-                        tmpLne1 = Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
+                        slash1 = slash1 + (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref tmpHdr3, "\t"));
+                        tmpLne1 = MBString.Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
                     var tmpFlds = new string[15];
@@ -321,8 +321,8 @@ namespace ZalriRix.Reporting
                     var tmpLne1 = string.Empty;
                     while (tmpHdr3.Length > 0)
                     {
-                        slash1 = slash1 + (int)MBString.Str_Num_Val(Str_Nxt_Str(3, ref tmpHdr3, "\t"));
-                        tmpLne1 = Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
+                        slash1 = slash1 + (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref tmpHdr3, "\t"));
+                        tmpLne1 = MBString.Str_Nxt_Str(2, ref tmpHdr3, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
                     var tmpFlds = new string[15];
                     var tmpFlds1 = string.Empty;

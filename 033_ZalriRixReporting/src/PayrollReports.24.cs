@@ -217,12 +217,12 @@ namespace ZalriRix.Reporting {
 										break;
 									case 1:
 										// make sure it is not empty for condition 1 or 2
-										if (tmpPay[4].Length > 0 && tmpPay[4].Date2Num() >= i_pyr.Date2Num()) {
+										if (tmpPay[4].Length > 0 && MBDate.Date2Num(tmpPay[4]) >= MBDate.Date2Num(i_pyr)) {
 											rpt_nxt = -1;
 										}
 										break;
 									case 2:
-										if (tmpPay[8].Length > 0 && tmpPay[8].Date2Num() >= i_pyr.Date2Num()) {
+										if (tmpPay[8].Length > 0 && MBDate.Date2Num(tmpPay[8]) >= MBDate.Date2Num(i_pyr)) {
 											rpt_nxt = -1;
 										}
 										break;

@@ -1,3 +1,4 @@
+using RENBEREN = NorveTor;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

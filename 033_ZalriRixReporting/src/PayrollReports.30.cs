@@ -301,13 +301,13 @@ namespace ZalriRix.Reporting
                                         chkSts = -1;
                                         break;
                                     case 1:
-                                        if ((MscRow[4].Length > 0) && (MscRow[4].Date2Num().CompareTo(DatVal.Date2Num()) >= 0))
+                                        if ((MscRow[4].Length > 0) && (MBDate.Date2Num(MscRow[4]).CompareTo(MBDate.Date2Num(DatVal)) >= 0))
                                         {
                                             chkSts = -1; // Use pay period date this is ok
                                         }
                                         break;
                                     case 2:
-                                        if ((MscRow[8].Length > 0) && (MscRow[8].Date2Num().CompareTo(DatVal.Date2Num()) >= 0)) // MscRow(8),   payrec.chkdte
+                                        if ((MscRow[8].Length > 0) && (MBDate.Date2Num(MscRow[8]).CompareTo(MBDate.Date2Num(DatVal)) >= 0)) // MscRow(8),   payrec.chkdte
                                         {
                                             chkSts = -1; // Use check date, this is ok
                                         }

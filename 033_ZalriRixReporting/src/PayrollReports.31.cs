@@ -98,11 +98,11 @@ namespace ZalriRix.Reporting
                 // written.
                 while (GetWhr.Length > 0) {
 
-                    LineCount = LineCount + (int)(MBString.Str_Num_Val(Str_Nxt_Str(3, ref GetWhr, "\t")));
+                    LineCount = LineCount + (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref GetWhr, "\t")));
                     // Keep the header-only line count so that LineCount can be restored to it
                     // whenever a new page starts for the next employee or job.
                     previousLineCount = LineCount;
-                    GetFld = Str_Nxt_Str(2, ref GetWhr, GlobalValues.CrtLnf);
+                    GetFld = MBString.Str_Nxt_Str(2, ref GetWhr, GlobalValues.CrtLnf);
 
                 }
 
@@ -145,7 +145,7 @@ namespace ZalriRix.Reporting
                     int employeeCount=0;
                     while (employees.Length > 0)
                     {
-                        decimal EmpNum = MBString.Str_Num_Val(Str_Nxt_Stx(ref employees, "\t"));
+                        decimal EmpNum = MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref employees, "\t"));
                         string empNumberClean = MiddleMan.GetField(connection, "employ", "fulfst", EmpNum.ToString());
                         string chkNum = string.Empty;
 
@@ -176,8 +176,8 @@ namespace ZalriRix.Reporting
                                 string efbHourWorking = efbHour;
                                 // Each entry starts with the pay group number, and the
                                 // classification is read from the third field.
-                                decimal payGroup = MBString.Str_Num_Val(Str_Nxt_Stx(ref efbHourWorking, "\t"));
-                                string classification = Str_Nxt_Str(3, ref efbHourWorking, "\t");
+                                decimal payGroup = MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref efbHourWorking, "\t"));
+                                string classification = MBString.Str_Nxt_Str(3, ref efbHourWorking, "\t");
 
                                 IEnumerable<IGrouping<int, PayrollAdds>> payrollAdjustmentGroups = 
                                     payrollAdjustments.Where(u => u.PayGroup == payGroup).GroupBy(u => u.DeductionRecord);
@@ -484,8 +484,8 @@ namespace ZalriRix.Reporting
                         NewVal = MBString.Str_Num_Val(tmpBen[1]);
                         x = MiddleMan.GetField(connection, "payded", "clctyp,clcmth", NewVal.ToString());
 
-                        mth = (int)(MBString.Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
-                        typ = (int)(MBString.Str_Num_Val(Str_Nxt_Str(1, ref x, "\t")));
+                        mth = (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref x, "\t")));
+                        typ = (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref x, "\t")));
 
                         // Only methods 2 and 3 produce fringe entries. Deductions with any other
                         // method are skipped.

@@ -105,8 +105,8 @@ namespace ZalriRix.Reporting
                     // kept in strTot and restored for every group.
                     while (strRec.Length > 0)
                     {
-                        strRow = (int)(strRow + MBString.Str_Num_Val(Str_Nxt_Str(3, ref strRec, "\t")));
-                        strMno = Str_Nxt_Str(2, ref strRec, GlobalValues.CrtLnf);
+                        strRow = (int)(strRow + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strRec, "\t")));
+                        strMno = MBString.Str_Nxt_Str(2, ref strRec, GlobalValues.CrtLnf);
                     }
 
                     strTot = strRow;
@@ -200,10 +200,10 @@ namespace ZalriRix.Reporting
                             dd_Flds = listOfData3[i2].ConvertToStringArray();
                             strRte = MBString.Str_Num_Val(dd_Flds[2]);
                             strTmp = MiddleMan.GetField(conn, "employ", "lstnme,fstnme,midini,socsec", strRte.ToString(), "recnum");
-                            strLst = Str_Nxt_Str(1, ref strTmp, "\t");
-                            strFst = Str_Nxt_Str(1, ref strTmp, "\t");
-                            strMid = Str_Nxt_Str(1, ref strTmp, "\t");
-                            strSct = Str_Nxt_Str(1, ref strTmp, "\t");
+                            strLst = MBString.Str_Nxt_Str(1, ref strTmp, "\t");
+                            strFst = MBString.Str_Nxt_Str(1, ref strTmp, "\t");
+                            strMid = MBString.Str_Nxt_Str(1, ref strTmp, "\t");
+                            strSct = MBString.Str_Nxt_Str(1, ref strTmp, "\t");
                             strEmp = $"{strLst.Trim()}, {strFst} {strMid}";
                             strFlr = strRte;
                             strFHc = 0;

@@ -287,8 +287,8 @@ namespace ZalriRix.Reporting
 										// rounded to 2 places. For example, cost 40,000 against a
 										// budget of 100,000 gives 40.00, and on a revised contract
 										// of 150,000 that earns 60,000.
-										RecArr[10] = (100 * RecArr[5] / RecArr[9]).Rnd_Num(2);
-										RecArr[11] = (RecArr[3] * RecArr[10] / 100).Rnd_Num(2);
+										RecArr[10] = MBNumber.Rnd_Num(100 * RecArr[5] / RecArr[9], 2);
+										RecArr[11] = MBNumber.Rnd_Num(RecArr[3] * RecArr[10] / 100, 2);
 
 									}
 									// At most one of over billing (12) and under billing (13) is

@@ -457,7 +457,7 @@ namespace ZalriRix.Reporting
 							// skipped.
 							if (CstTtl[2] > 0)
 							{
-								CstTtl[5] = ((decimal)100 * CstTtl[4] / CstTtl[2]).Rnd_Num(2); // Calculate Percent Complete to Budget
+								CstTtl[5] = MBNumber.Rnd_Num((decimal)100 * CstTtl[4] / CstTtl[2], 2); // Calculate Percent Complete to Budget
 							}
 
 							// Example: contract 1000, budget 800, cost 400 and invoiced 300.
@@ -465,8 +465,8 @@ namespace ZalriRix.Reporting
 							// 500. Unbilled is 200, cost to complete is 400 and remaining contract
 							// is 700.
 							CstTtl[3] = CstTtl[1] - CstTtl[2];          // Calculate Budgeted Income
-							CstTtl[6] = (CstTtl[3] * CstTtl[5] / 100).Rnd_Num(2); // Calculate Profit to Date
-							CstTtl[7] = (CstTtl[1] * CstTtl[5] / 100).Rnd_Num(2); // Calculate Earned to Date
+							CstTtl[6] = MBNumber.Rnd_Num(CstTtl[3] * CstTtl[5] / 100, 2); // Calculate Profit to Date
+							CstTtl[7] = MBNumber.Rnd_Num(CstTtl[1] * CstTtl[5] / 100, 2); // Calculate Earned to Date
 							CstTtl[9] = CstTtl[7] - CstTtl[8];        // Calculate Unbilled Revenue
 							CstTtl[10] = CstTtl[2] - CstTtl[4];     // Calculate Cost to Complete
 							CstTtl[11] = CstTtl[1] - CstTtl[8];       // Calculate Remaining Contract

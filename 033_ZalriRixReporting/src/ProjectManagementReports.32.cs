@@ -171,9 +171,9 @@ namespace ZalriRix.Reporting
                                 // The cost code and cost type numbers are looked up by recnum to
                                 // get their names. Each is printed as the number followed by two
                                 // spaces and the name.
-                                sbcnln = cnn.GetField("cstcde", "cdenme", MBString.Str_Num_Val(RptVls[2]).ToString(), "recnum");
+                                sbcnln = MiddleMan.GetField(cnn, "cstcde", "cdenme", MBString.Str_Num_Val(RptVls[2]).ToString(), "recnum");
                                 Vls[2] = RptVls[2].Trim() + "  " + sbcnln;
-                                sbcgln = cnn.GetField("csttyp", "typnme", MBString.Str_Num_Val(RptVls[3]).ToString(), "recnum");
+                                sbcgln = MiddleMan.GetField(cnn, "csttyp", "typnme", MBString.Str_Num_Val(RptVls[3]).ToString(), "recnum");
                                 Vls[3] = RptVls[3].Trim() + "  " + sbcgln;
                                 Vls[4] = RptVls[4];
                                 ReportUtilities.Rpt_Usg_Str(cnn, "sbcgln.dscrpt,subcon*cstcde,subcon*csttyp,sbcnln*amount", RptLns[2], Vls, ref rpt, ref i, ref GlobalValues.RptHdr, "sbcnln*amount");
@@ -233,9 +233,9 @@ namespace ZalriRix.Reporting
                                 Vls[1] = RptVls[1];
                                 Vls[2] = RptVls[2];
                                 Vls[3] = RptVls[3];
-                                chgsts = cnn.GetField("cstcde", "cdenme", MBString.Str_Num_Val(RptVls[4]).ToString(), "recnum");
+                                chgsts = MiddleMan.GetField(cnn, "cstcde", "cdenme", MBString.Str_Num_Val(RptVls[4]).ToString(), "recnum");
                                 Vls[4] = RptVls[4].Trim() + "  " + chgsts;
-                                chgsts = cnn.GetField("csttyp", "typnme", MBString.Str_Num_Val(RptVls[5]).ToString(), "recnum");
+                                chgsts = MiddleMan.GetField(cnn, "csttyp", "typnme", MBString.Str_Num_Val(RptVls[5]).ToString(), "recnum");
                                 Vls[5] = RptVls[5].Trim() + "  " + chgsts;
                                 Vls[6] = RptVls[6];
                                 ReportUtilities.Rpt_Usg_Str(cnn, "prmchg*recnum,prmchg*ordnum,prmchg*dscrpt,prmchg*cstcde,prmchg*csttyp,prmchg*chgttl", RptLns[7], Vls, ref rpt, ref i, ref GlobalValues.RptHdr, "prmchg*chgttl");
@@ -306,9 +306,9 @@ namespace ZalriRix.Reporting
                                     Vls[1] = RptVls[1];
                                     Vls[2] = RptVls[2];
                                     Vls[3] = RptVls[3];
-                                    chgsts = cnn.GetField("cstcde", "cdenme", MBString.Str_Num_Val(RptVls[4]).ToString(), "recnum");
+                                    chgsts = MiddleMan.GetField(cnn, "cstcde", "cdenme", MBString.Str_Num_Val(RptVls[4]).ToString(), "recnum");
                                     Vls[4] = RptVls[4].Trim() + "  " + chgsts;
-                                    chgsts = cnn.GetField("csttyp", "typnme", MBString.Str_Num_Val(RptVls[5]).ToString(), "recnum");
+                                    chgsts = MiddleMan.GetField(cnn, "csttyp", "typnme", MBString.Str_Num_Val(RptVls[5]).ToString(), "recnum");
                                     Vls[5] = RptVls[5].Trim() + "  " + chgsts;
                                     Vls[6] = RptVls[6];
 

@@ -1,5 +1,6 @@
 namespace ZalriRix.Reporting
 {
+    using SMB = ZalriRix;
     using ZalriRix.DataAccess;
     using ZalriRix.DrillDown;
     using ZalriRix.PrintingUtilities;

@@ -1,3 +1,5 @@
+using VELNENIX = ZalriRix;
+using RENBEREN = NorveTor;
 using ZalriRix.DataAccess;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;

@@ -242,9 +242,9 @@ namespace ZalriRix.Reporting
                             Job_Nme = ZalriRix.DataAccess.MiddleMan.GetField(conn,
                                 "actrec", "jobnme,clnnum", lineArray[1], "recnum");
 
-                            sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme);
+                            sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t");
 
-                            decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme));
+                            decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t"));
                             // A client number of zero or less means no client, so the client name
                             // is left empty. This also decides whether a client drill-down link is
                             // added below.
@@ -730,8 +730,8 @@ namespace ZalriRix.Reporting
                                 Job_Nme = ZalriRix.DataAccess.MiddleMan.GetField(conn,
                                     "actrec", "jobnme,clnnum", lineArray[1], "recnum");
                                 
-                                sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme);
-                                decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme));
+                                sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t");
+                                decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t"));
                                 // A client number of zero or less means no client, so the client
                                 // name is left empty. This also decides whether a client
                                 // drill-down link is added below.

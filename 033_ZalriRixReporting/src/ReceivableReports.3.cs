@@ -1,3 +1,4 @@
+using SMB = ZalriRix;
 using System;
 using System.Windows.Forms;
 
@@ -158,10 +159,10 @@ namespace ZalriRix.Reporting
                                 SMB.DataAccess.RowData rArray = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(
                                         conn,
                                         RptSql,
-                                        blankStringIfNull:false,
+                                        false,
                                         out Msg_Stg,
-                                        logErrorToEvent:false,
-                                        applyDatabaseCharacterSet:false);
+                                        false,
+                                        false);
                                 
                                 var rowsArray = rArray.GetFieldData();
                                 Fld_Cnt = rowsArray.Count;
@@ -230,10 +231,10 @@ namespace ZalriRix.Reporting
                                 SMB.DataAccess.RowData rowArray = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(
                                         conn,
                                         RptSql,
-                                        blankStringIfNull: false,
+                                        false,
                                         out Msg_Stg,
-                                        logErrorToEvent: false,
-                                        applyDatabaseCharacterSet: false);
+                                        false,
+                                        false);
 
                                 var rowsArr = rowArray.GetFieldData();
                                 Fld_Cnt = rowsArr.Count;
@@ -334,10 +335,10 @@ namespace ZalriRix.Reporting
                                 SMB.DataAccess.RowData rowArr = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(
                                         conn,
                                         RptSql,
-                                        blankStringIfNull: false,
+                                        false,
                                         out Msg_Stg,
-                                        logErrorToEvent: false,
-                                        applyDatabaseCharacterSet: false);
+                                        false,
+                                        false);
                                 var rowsArr1 = rowArr.GetFieldData();
                                 Fld_Cnt = rowsArr1.Count;
                                 Msg_Dpt = ZalriRix.StringUtilities.MBString.Str_Ins_Cnt(Msg_Stg, ",") + 1;

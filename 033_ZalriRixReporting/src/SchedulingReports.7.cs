@@ -1,3 +1,4 @@
+using SMB = ZalriRix;
 using System;
 using System.Collections.Generic;
 using NorveTor.SQL;

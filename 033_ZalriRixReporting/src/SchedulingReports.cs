@@ -197,7 +197,7 @@ namespace ZalriRix.Reporting
             // Print a text box
             _reportPage.Add("-*Text*-");
             _reportPage.Add("Times New Roman");
-            _reportPage.Add(ReportUtilities.GetPropertyString(fontSize, Color.Black, Color.White, false, false, false, top, left, width, height, PageObject.eAlignment.aDefault));
+            _reportPage.Add(ReportUtilities.GetPropertyString(fontSize, Color.Black, Color.White, false, false, false, top, left, width, height, PageObject.eAlignment.Left));
             _reportPage.Add(text);
             _reportPage.Add("-*Text*-");
         }

@@ -72,7 +72,7 @@ namespace ZalriRix.Reporting
             // Summary and detail reports share one builder. The last argument is false here and
             // true in Rpt11010391, so swapping it between the two entry points would turn one
             // report into the other while the report number stays the same.
-            Receivable.ReceivableReports.ARSRCombinedInvoiceAgingReport(RptLns, drillDownController, false);
+            ReceivableReports.ARSRCombinedInvoiceAgingReport(RptLns, drillDownController, false);
         }
         
         /// <summary>
@@ -124,7 +124,7 @@ namespace ZalriRix.Reporting
             // The detail report passes true to the combined builder that Rpt11010381 calls with
             // false. RptLns is handed on unchanged, so element 4 means whatever that builder reads
             // at that position, whatever the report's own description says.
-            Receivable.ReceivableReports.ARSRCombinedInvoiceAgingReport(RptLns, drillDownController, true);
+            ReceivableReports.ARSRCombinedInvoiceAgingReport(RptLns, drillDownController, true);
         }
         
         /// <summary>
@@ -172,7 +172,7 @@ namespace ZalriRix.Reporting
             // The summary Long report passes false to the same Long builder that Rpt11010396 calls
             // with true, so this flag is the only thing that makes the two Long reports differ at
             // this level.
-            Receivable.ReceivableReports.ARSRCombinedInvoiceAgingLongReport(RptLns, drillDownController, false);
+            ReceivableReports.ARSRCombinedInvoiceAgingLongReport(RptLns, drillDownController, false);
         }
         
         /// <summary>
@@ -222,7 +222,7 @@ namespace ZalriRix.Reporting
             // does with the non-long builder. Report 11010386 passes false to the same Long
             // builder, so the last argument alone separates the summary and detail layouts within
             // each builder.
-            Receivable.ReceivableReports.ARSRCombinedInvoiceAgingLongReport(RptLns, drillDownController, true);
+            ReceivableReports.ARSRCombinedInvoiceAgingLongReport(RptLns, drillDownController, true);
         }
         
         /// <summary>

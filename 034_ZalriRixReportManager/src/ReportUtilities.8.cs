@@ -612,6 +612,14 @@ namespace ZalriRix.ReportManager
         }
 
         /// <summary>
+        /// A line that names no drill field, report or selection of its own where they are left out.
+        /// </summary>
+        public static void CodedReportMiracleWorker(string Detail, string detailRows, Controller drillDownController, ref int rowNumber, string drillFieldName = "", string worthyFields = "", string reportRPF = "", string selectionCriteria = "")
+        {
+            CodedReportMiracleWorker(Detail, detailRows, drillDownController, ref rowNumber, drillFieldName, worthyFields, reportRPF, selectionCriteria, false, "");
+        }
+
+        /// <summary>
         /// A case-insensitive substring test. A field name that is part of a longer listed name
         /// also counts as present.
         /// </summary>

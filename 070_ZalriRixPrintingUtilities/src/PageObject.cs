@@ -24,7 +24,9 @@ namespace ZalriRix.ReportManager
             Text,
             Picture,
             Detail,
-            Unknown
+            Unknown,
+            // The page itself, as the scheduling charts lay it out.
+            Page
         }
 
         public enum eAlignment
