@@ -635,10 +635,5 @@ namespace ZalriRix.Reporting
                 throw new CustomErrorException("Error in Rpt02030032. " + ex.Message);
             }
         }
-
-        public static void Rpt02030033(string[] RptLns)
-        {
-            Rpt02030033(RptLns, null);
-        }
     }
 }

@@ -653,7 +653,5 @@ namespace ZalriRix.Reporting
             ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(connection, "ttl*hours,ttl*base,ttl*vacton,ttl*penson,ttl*health,ttl*other", RptLns[10], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.rtt);
             ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(connection, NullStr, RptLns[11], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
         }
-
-        public static void Rpt05050221(string[] RptLns) { Rpt05050221(RptLns, null); }
     }
 }

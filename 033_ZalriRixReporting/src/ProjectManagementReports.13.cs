@@ -770,11 +770,6 @@ namespace ZalriRix.Reporting {
             }
         }//Return 
 
-        public static void Rpt06010451(string[] RptLns)
-        {
-            Rpt06010451(RptLns, null);
-        }//Return
-
         /// <summary>
         /// Wraps a date in # delimiters after removing any # already in it, so the value cannot
         /// close the literal early. For example, "1/5/2020" becomes "#1/5/2020#".

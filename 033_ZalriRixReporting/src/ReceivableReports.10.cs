@@ -94,7 +94,7 @@ namespace ZalriRix.Reporting
                     // Sv_Hdr. The loop ends once TH is empty.
                     while (TH.Length > 0)
                     {
-                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH)));
+                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH, "\t")));
                         Sv_Hdr = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(2, ref TH, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
@@ -580,7 +580,7 @@ namespace ZalriRix.Reporting
                     // Sv_Hdr. The loop ends once TH is empty.
                     while(TH.Length > 0)
                     {
-                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH)));
+                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH, "\t")));
                         Sv_Hdr = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(2, ref TH, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
