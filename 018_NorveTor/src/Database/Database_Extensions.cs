@@ -1,4 +1,6 @@
 using NorveTor.SQL;
+using System;
+using System.Globalization;
 
 namespace NorveTor.Database
 {
@@ -52,6 +54,33 @@ namespace NorveTor.Database
                 var value = command.ExecuteScalar("SELECT CAST(COUNT(*) AS int) FROM [dbo].[cmpany] WHERE [docopy] = @marker");
                 return System.Convert.ToInt32(value) > 0;
             }
+        }
+
+        /// <summary>
+        /// The next ledger reference (Link#, lgrtrn.lgrrec): one past the highest in lgrtrn. With
+        /// no ledger rows (an archive removed last year's) it follows the last number the archive
+        /// kept, the larger of the MscTbl LastYrLgrRec entry and lgrset.lstlgr; 1 when both are 0.
+        /// </summary>
+        public static decimal GetNextLedgerRef(this Transaction transaction)
+        {
+            using (Command command = transaction.CreateCommand())
+            {
+                decimal last = ToNumber(command.ExecuteScalar("SELECT MAX([lgrrec]) FROM [dbo].[lgrtrn]"));
+                if (last == 0)
+                {
+                    last = ToNumber(command.ExecuteScalar("SELECT MAX([lstlgr]) FROM [dbo].[lgrset]"));
+                    // The archive stores the key upper case and padded to 30 characters.
+                    command.SetParameter("dtanme", "LASTYRLGRREC".PadRight(30));
+                    last = Math.Max(last, ToNumber(command.ExecuteScalar("SELECT [dtalin] FROM [dbo].[msctbl] WHERE [dtanme] = @dtanme")));
+                }
+                return last + 1;
+            }
+        }
+
+        private static decimal ToNumber(object value)
+        {
+            decimal number;
+            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out number) ? number : 0;
         }
     }
 }
