@@ -56,6 +56,14 @@ namespace ZalriRix.Messaging
 			return mbMsgBox(prompt, (int)Buttons, title);
 		}
 
+		/// <summary>
+		/// A question with the given icon, answered Yes or No (the buttons may be given as well).
+		/// </summary>
+		public static MBMsgBoxResult mbMsgBox(string prompt, int enmMessageIcon, int Buttons = mbYesNo)
+		{
+			return mbMsgBox(prompt, enmMessageIcon | Buttons, null);
+		}
+
 		public static MBMsgBoxResult mbMsgBox(string prompt, System.Windows.Forms.MessageBoxButtons buttons, MessageBoxIcon icon)
 		{
 			return mbMsgBox(prompt, (int)buttons | (int)icon, null);
