@@ -215,6 +215,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
 			}
 		}
 
+		/// <summary>
+		/// As above, on a window whose posted record may be edited in the exceptionFields only; the
+		/// key handlers apply that rule, so entering a box selects its text all the same.
+		/// </summary>
+		public static void Frm_Txt_Gfc(ref int Changes, Control TextX, bool userCanEditPostedRecord, string exceptionFields)
+		{
+			Frm_Txt_Gfc(ref Changes, TextX);
+		}
+
 		public static void Frm_Cmb_Gfc(Control ComboX)
 		{
 			ComboBox comboBox = ComboX as ComboBox;
