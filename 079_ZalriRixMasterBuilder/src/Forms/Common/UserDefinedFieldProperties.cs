@@ -208,14 +208,22 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		private void UserDefinedFieldProperties_Load(object sender, EventArgs e)
 		{
 			FormManager.Frm_Frm_Lod_Lite(this, false);
-			if (this._udfMan == null)
+			// Opened from a custom field's box (FormManager.Frm_Set_Prp) it edits the field named
+			// in GlobalConstants.DlgTxt.
+			if (!this.IsNewUDF && this._tableDotField.Length == 0 && GlobalConstants.DlgTxt.IndexOf('.') > 0)
+			{
+				this._tableDotField = GlobalConstants.DlgTxt;
+			}
+			if (this._udfMan == null && this._tableDotField.Length == 0)
 			{
 				this.Close();
 				return;
 			}
 
 			bool isNew = this.IsNewUDF || this._tableDotField.Length == 0;
-			this.Text = (isNew ? "New Custom Field - " : "Custom Field Properties - ") + DBFunctions.GetTableDescription(this._udfMan.ParentTable);
+			string parentTable = this._udfMan != null ? this._udfMan.ParentTable
+				: MiddleMan.GetUDFParentTableName(this._tableDotField.Substring(0, this._tableDotField.IndexOf('.')));
+			this.Text = (isNew ? "New Custom Field - " : "Custom Field Properties - ") + DBFunctions.GetTableDescription(parentTable);
 			this.cmbType.Enabled = isNew;
 			this.nudLength.Enabled = isNew;
 			this.nudDecimals.Enabled = isNew;
@@ -238,6 +246,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		private void UserDefinedFieldProperties_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			this.IsNewUDF = false;
+			this._tableDotField = string.Empty;
 		}
 
 		private string SelectedType()
@@ -283,8 +292,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				return;
 			}
 
-			this._udfMan.SavedProperties = true;
-			this._udfMan.RedisplayCustomFieldEntry = true;
+			if (this._udfMan != null)
+			{
+				this._udfMan.SavedProperties = true;
+				this._udfMan.RedisplayCustomFieldEntry = true;
+			}
 			this.Close();
 		}
 
