@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ZalriRix.MasterBuilder.UIManagement
+namespace ZalriRix.MasterBuilder.CodePort.Controls
 {
     /// <summary>
     /// Label of a dashboard panel. Its mouse events carry positions in its parent's coordinates, so
