@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             }
         }
 
-        public int MaxRows { get; set; }
+        public long MaxRows { get; set; }
 
         private RowData NewRow()
         {
@@ -477,6 +477,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
             ClampCurrentCell();
             Invalidate_View();
             RowAdded?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Adds a row before the row given as a boxed number.</summary>
+        public void AddItem(string item, object index)
+        {
+            AddItem(item, Convert.ToInt32(index));
         }
 
         public void RemoveItem(int index)
@@ -771,7 +777,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             set { if (Rows == 0 || Cols == 0) return; foreach (CellData c in TargetCells()) c.Picture = value; InvalidateSelection(); }
         }
 
-        public int CellPictureAlignment { get; set; }
+        public ContentAlignment CellPictureAlignment { get; set; }
         public Image CellHeaderPicture { get; set; }
 
         public void SetCellPicture(Image picture, int row, int col)

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ZalriRix.MasterBuilder.CodePort.Controls
+namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 {
     /// <summary>
     /// Label of a dashboard panel. Its mouse events carry positions in its parent's coordinates, so
