@@ -1423,14 +1423,33 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
         private void InvalidateCell(int row, int col)
         {
+            if (!_redraw || _viewDirty) { Invalidate_View(); return; }
             if (row < FixedRows || col < FixedCols)
             {
-                Invalidate_View();
+                ShowHeaderText(row, col);
                 return;
             }
-            if (!_redraw || _viewDirty) { Invalidate_View(); return; }
             int vr = row - FixedRows, vc = col - FixedCols;
             if (vr < _grid.RowCount && vc < _grid.ColumnCount) _grid.InvalidateCell(vc, vr);
+        }
+
+        /// <summary>Shows a fixed cell's text: the last fixed row in the column headers, column 0 in the row headers.</summary>
+        private void ShowHeaderText(int row, int col)
+        {
+            if (row < FixedRows && col < FixedCols)
+            {
+                if (row == FixedRows - 1 && col == 0) _grid.TopLeftHeaderCell.Value = _rows[row].Cells[col].Text;
+            }
+            else if (row < FixedRows)
+            {
+                if (row == FixedRows - 1 && col - FixedCols < _grid.ColumnCount) _grid.Columns[col - FixedCols].HeaderText = _rows[row].Cells[col].Text;
+            }
+            else if (col == 0 && row - FixedRows < _grid.RowCount)
+            {
+                object current = _grid.Rows[row - FixedRows].HeaderCell.Value;
+                string text = _rows[row].Cells[0].Text;
+                if (!Equals(current, text)) _grid.Rows[row - FixedRows].HeaderCell.Value = text;
+            }
         }
 
         private void InvalidateSelection()
@@ -1447,8 +1466,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
             try
             {
                 int dataCols = Math.Max(0, Cols - FixedCols);
-                int dataRows = Math.Max(0, Rows - FixedRows);
-                _grid.RowCount = 0;
+                int dataRows = dataCols == 0 ? 0 : Math.Max(0, Rows - FixedRows);
+                if (dataCols == 0) _grid.RowCount = 0;
                 while (_grid.ColumnCount > dataCols) _grid.Columns.RemoveAt(_grid.ColumnCount - 1);
                 while (_grid.ColumnCount < dataCols)
                 {
@@ -1461,6 +1480,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     int col = vc + FixedCols;
                     int w = get_ColWidth(col);
                     DataGridViewColumn column = _grid.Columns[vc];
+                    if (w <= 0 && _grid.CurrentCell != null && _grid.CurrentCell.ColumnIndex == vc) _grid.CurrentCell = null;
                     column.Visible = w > 0;
                     if (w > 0) column.Width = Math.Max(w, column.MinimumWidth);
                     column.HeaderText = FixedRows > 0 ? _rows[FixedRows - 1].Cells[col].Text : string.Empty;
@@ -1470,24 +1490,25 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 if (FixedCols > 0 && Cols > 0)
                 {
                     int w = get_ColWidth(0);
-                    _grid.RowHeadersVisible = _grid.RowHeadersVisible && w > 0;
                     if (w >= 4) _grid.RowHeadersWidth = w;
                 }
                 if (FixedRows > 0 && Rows > 0)
                 {
-                    int h = get_RowHeight(0);
+                    int h = get_RowHeight(FixedRows - 1);
                     if (h >= 4) _grid.ColumnHeadersHeight = h;
+                    if (FixedCols > 0 && Cols > 0) _grid.TopLeftHeaderCell.Value = _rows[FixedRows - 1].Cells[0].Text;
                 }
-                if (dataCols > 0) _grid.RowCount = dataRows;
+                if (_grid.RowCount != dataRows) _grid.RowCount = dataRows;
                 for (int vr = 0; vr < _grid.RowCount; vr++)
                 {
                     RowData rd = _rows[vr + FixedRows];
-                    if (rd.Height >= 0)
-                    {
-                        DataGridViewRow gr = _grid.Rows[vr];
-                        gr.Visible = rd.Height > 0;
-                        if (rd.Height > 2) gr.Height = rd.Height;
-                    }
+                    DataGridViewRow gr = _grid.Rows[vr];
+                    bool visible = rd.Height != 0;
+                    if (!visible && _grid.CurrentCell != null && _grid.CurrentCell.RowIndex == vr) _grid.CurrentCell = null;
+                    if (gr.Visible != visible) gr.Visible = visible;
+                    int height = rd.Height > 2 ? rd.Height : _grid.RowTemplate.Height;
+                    if (visible && gr.Height != height) gr.Height = height;
+                    if (FixedCols > 0 && Cols > 0 && !Equals(gr.HeaderCell.Value, rd.Cells[0].Text)) gr.HeaderCell.Value = rd.Cells[0].Text;
                 }
                 _viewDirty = false;
             }
