@@ -227,9 +227,9 @@ namespace ZalriRix.MasterBuilder.UIManagement
             _grid.Scroll += (s, e) => OnScroll(e);
             _grid.KeyDown += (s, e) => OnKeyDown(e);
             _grid.KeyPress += (s, e) => OnKeyPress(e);
-            _grid.KeyUp += (s, e) => OnKeyUp(e);
+            _grid.KeyUp += (s, e) => { UpdateSelectionFromView(); OnKeyUp(e); };
             _grid.MouseDown += Grid_MouseDown;
-            _grid.MouseUp += (s, e) => OnMouseUp(e);
+            _grid.MouseUp += (s, e) => { UpdateSelectionFromView(); OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + _grid.Left, e.Y + _grid.Top, e.Delta)); };
             _grid.MouseMove += Grid_MouseMove;
             _grid.Click += (s, e) => OnClick(e);
             _grid.DragDrop += (s, e) => OnDragDrop(e);
@@ -1661,6 +1661,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
         private void Grid_SelectionChanged(object sender, EventArgs e)
         {
+            UpdateSelectionFromView();
+        }
+
+        /// <summary>Takes the user's selection rectangle from the DataGridView (RowSel/ColSel and the multi-selection).</summary>
+        private void UpdateSelectionFromView()
+        {
             if (_syncingView) return;
             DataGridViewSelectedCellCollection cells = _grid.SelectedCells;
             if (cells.Count == 0) return;
@@ -1671,6 +1677,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 c1 = Math.Min(c1, c.ColumnIndex); c2 = Math.Max(c2, c.ColumnIndex);
             }
             int anchorRow = _row - FixedRows, anchorCol = _col - FixedCols;
+            int oldRowSel = _rowSel, oldColSel = _colSel, oldCount = _grid.CustomMultiSelection.Values.Count;
             // The selection corner is the rectangle's corner opposite the current cell.
             _rowSel = (anchorRow <= r1 ? r2 : r1) + FixedRows;
             _colSel = (anchorCol <= c1 ? c2 : c1) + FixedCols;
@@ -1679,7 +1686,10 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 foreach (DataGridViewCell c in cells) _grid.CustomMultiSelection.Add(new CellId(c.RowIndex, c.ColumnIndex), c);
             }
-            MultiCellSelectionChanged?.Invoke(this, EventArgs.Empty);
+            if (oldRowSel != _rowSel || oldColSel != _colSel || oldCount != _grid.CustomMultiSelection.Values.Count)
+            {
+                MultiCellSelectionChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         private void Grid_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
