@@ -47,6 +47,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             PlaceCloseButton();
             SetCaption();
             SetFonts();
+            // Nothing to show until SetText is given notes.
+            Visible = false;
         }
 
         /// <summary>True for a record's important notes, false for a client alert.</summary>
