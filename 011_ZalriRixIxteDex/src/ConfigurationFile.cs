@@ -150,8 +150,8 @@ namespace ZalriRix.IxteDex
                 case eHistoryFilter.Payroll: result = "ShowPayroll=Y\r\nShowW2=Y"; break;
                 case eHistoryFilter.l099:    result = "Show1099=Y";break;
                 case eHistoryFilter.Contractor: result = "ShowContractor=Y"; break;
-                case eHistoryFilter.HumanResources: result = "ShowHR=Y";break;
-                case eHistoryFilter.None: result = string.Empty; break;
+                case eHistoryFilter.HR: result = "ShowHR=Y";break;
+                case eHistoryFilter.All: result = string.Empty; break;
                 default:
                     throw new ArgumentOutOfRangeException("filter", "Unrecognized eHistoryFilter value.");
             }
