@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
+using ZalriRix.PEP.Internal;
 
 namespace ZalriRix.PEP.ClientWrapper
 {
