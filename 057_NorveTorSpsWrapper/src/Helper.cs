@@ -28,13 +28,22 @@ namespace NorveTor.SpsWrapper
             return Resources.LanguageID;
         }
 
+        /// <summary>
+        /// The gateway client key is set per installation in the appSettings key "SpsClientKey";
+        /// without it the key is empty.
+        /// </summary>
+        internal static string GetClientKey()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["SpsClientKey"] ?? string.Empty;
+        }
+
 
         /// <summary>
         /// Reads the edition from the registry on each call, with no caching.
         /// </summary>
         private static string GetProductEdition()
         {
-            return RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProdEdition);
+            return RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductEdition);
         }
     }
 }
