@@ -15,7 +15,12 @@ namespace ZalriRix.RefreshManager
         UpdateTimeOff,
         NewTimeOff,
         DeleteTimeOff,
-        GlobalRefresh
+        GlobalRefresh,
+        None,
+        Saved,
+        Updated,
+        Deleted,
+        WorkOrderDeleted
     }
 
     /// <summary>
@@ -25,6 +30,12 @@ namespace ZalriRix.RefreshManager
     {
         All,
         UnassignedListRefreshOnly,
-        MainBoardRefreshOnly
+        MainBoardRefreshOnly,
+        None,
+        Unassigned,
+        Appointment,
+        Message,
+        ServiceWorkOrders,
+        Unscheduling
     }
 }
