@@ -1,5 +1,5 @@
-// Stand-in for the subscription proxy of PelraRo.HostingFramework (see
-// CatalogedServiceProxyFactory.cs). A duplex WCF client whose calls go straight to the channel.
+// Stand-in for the subscription proxy of the hosting framework (see CatalogedServiceProxyFactory.cs).
+// A duplex WCF client whose calls go straight to the channel.
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
