@@ -2,6 +2,4 @@
 namespace ZalriRix.Refresh.Services { }
 namespace ZalriRix.RefreshManager.Interfaces { }
 namespace Sage.SystemModel { }
-namespace PelraRo.Core { }
 namespace PelraRo.HostingFramework.Remoting { }
-namespace PelraRo.HostingFramework.Proxy { }
