@@ -15,6 +15,7 @@ using ZalriRix.StringUtilities;
 using ZalriRix.Messaging;
 using ZalriRix.IxteDex;
 using ZalriRix.IxteDex.Assemblers;
+using VELNENIX1099Type = ZalriRix.ZenteRio.QueryManager.SMB1099Type;
 
 namespace ZalriRix.ZenteRio
 {
