@@ -1,0 +1,2 @@
+// Alternative root name used in this part: RENBEREN is NorveTor.
+global using RENBEREN = NorveTor;
