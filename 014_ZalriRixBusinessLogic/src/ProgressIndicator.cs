@@ -5,58 +5,77 @@ using System.Windows.Forms;
 namespace ZalriRix.BusinessLogic
 {
     /// <summary>
-    /// Small progress window for long loops that run on the UI thread. The caller sets
-    /// TotalRecordCount, calls RefreshProgress for each record and stops when CancelReport turns
-    /// true; RefreshProgress lets the window handle its own events, so Cancel can be pressed.
+    /// Small modeless window that shows how far a long job has come: a title, a fixed
+    /// description, a line about the current item, a progress bar and a Cancel button.
+    /// The caller sets TotalRecordCount, shows the window, and calls RefreshProgress with the
+    /// number of records done; it polls Cancel between records and closes the window itself.
     /// </summary>
     public class ProgressIndicator : Form
     {
-        private readonly Label descriptionLabel = new Label();
-        private readonly Label detailLabel = new Label();
+        private readonly Label staticDescriptionLabel = new Label();
+        private readonly Label currentItemLabel = new Label();
         private readonly ProgressBar progressBar = new ProgressBar();
         private readonly Button cancelButton = new Button();
+
         private int totalRecordCount;
+        private int currentCount;
 
         public ProgressIndicator() : this(1.0)
         {
         }
 
+        /// <param name="dpiFactor">Scale of the screen against 96 dpi; sizes are multiplied by it.</param>
         public ProgressIndicator(double dpiFactor)
         {
-            int Scale(int value) { return (int)(value * dpiFactor); }
+            int Scale(int value) => (int)(value * dpiFactor);
 
-            Text = "Progress";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            ControlBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(Scale(360), Scale(120));
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.ControlBox = false;
+            this.ClientSize = new Size(Scale(400), Scale(130));
 
-            descriptionLabel.SetBounds(Scale(12), Scale(10), Scale(336), Scale(18));
-            detailLabel.SetBounds(Scale(12), Scale(30), Scale(336), Scale(18));
-            progressBar.SetBounds(Scale(12), Scale(52), Scale(336), Scale(20));
-            cancelButton.SetBounds(Scale(273), Scale(82), Scale(75), Scale(26));
+            staticDescriptionLabel.SetBounds(Scale(12), Scale(10), Scale(376), Scale(18));
+            currentItemLabel.SetBounds(Scale(12), Scale(30), Scale(376), Scale(18));
+            progressBar.SetBounds(Scale(12), Scale(54), Scale(376), Scale(22));
+            progressBar.Minimum = 0;
+            progressBar.Maximum = 100;
+            cancelButton.SetBounds(Scale(156), Scale(90), Scale(88), Scale(28));
             cancelButton.Text = "Cancel";
-            cancelButton.Click += delegate { CancelReport = true; cancelButton.Enabled = false; };
+            cancelButton.Click += (sender, e) => Cancel = true;
 
-            Controls.AddRange(new Control[] { descriptionLabel, detailLabel, progressBar, cancelButton });
+            this.Controls.Add(staticDescriptionLabel);
+            this.Controls.Add(currentItemLabel);
+            this.Controls.Add(progressBar);
+            this.Controls.Add(cancelButton);
+            this.CancelButton = cancelButton;
         }
 
         /// <summary>
-        /// True once the user has pressed Cancel.
+        /// Set once the user presses Cancel; it stays set.
         /// </summary>
-        public bool CancelReport { get; private set; }
+        public bool Cancel { get; private set; }
+
+        /// <summary>
+        /// The same flag under the name the report loops (012) read.
+        /// </summary>
+        public bool CancelReport
+        {
+            get { return Cancel; }
+        }
 
         public string ProgressTitle
         {
-            get { return Text; }
-            set { Text = value; }
+            get { return this.Text; }
+            set { this.Text = value; }
         }
 
         public string StaticDescription
         {
-            get { return descriptionLabel.Text; }
-            set { descriptionLabel.Text = value; }
+            get { return staticDescriptionLabel.Text; }
+            set { staticDescriptionLabel.Text = value; }
         }
 
         public bool CancelVisible
@@ -65,20 +84,30 @@ namespace ZalriRix.BusinessLogic
             set { cancelButton.Visible = value; }
         }
 
+        /// <summary>
+        /// The count that stands for a full bar. Zero or less leaves the bar empty.
+        /// </summary>
         public int TotalRecordCount
         {
             get { return totalRecordCount; }
             set
             {
-                totalRecordCount = Math.Max(0, value);
-                progressBar.Maximum = Math.Max(1, totalRecordCount);
+                totalRecordCount = value;
+                progressBar.Maximum = Math.Max(value, 1);
+                SetBarValue(currentCount);
             }
         }
 
-        public void RefreshProgress(int currentRecord, string description)
+        /// <summary>
+        /// Moves the bar to count records of TotalRecordCount and shows description as the
+        /// current item. Counts beyond the total show a full bar.
+        /// </summary>
+        public void RefreshProgress(int count, string description)
         {
-            progressBar.Value = Math.Max(progressBar.Minimum, Math.Min(progressBar.Maximum, currentRecord));
-            detailLabel.Text = description;
+            currentCount = count;
+            SetBarValue(count);
+            currentItemLabel.Text = description ?? string.Empty;
+            this.Refresh();
             Application.DoEvents();
         }
 
@@ -86,9 +115,22 @@ namespace ZalriRix.BusinessLogic
         /// Shows the record number and name being worked on; a zero record number shows the name
         /// alone.
         /// </summary>
-        public void RefreshProgress(int currentRecord, decimal recordNumber, string name)
+        public void RefreshProgress(int count, decimal recordNumber, string name)
         {
-            RefreshProgress(currentRecord, recordNumber == decimal.Zero ? name : recordNumber + " " + name);
+            RefreshProgress(count, recordNumber == decimal.Zero ? name : recordNumber + " " + name);
+        }
+
+        /// <summary>
+        /// The count last given to RefreshProgress, as the bar shows it (0 to TotalRecordCount).
+        /// </summary>
+        public int GetProgressValue()
+        {
+            return progressBar.Value;
+        }
+
+        private void SetBarValue(int count)
+        {
+            progressBar.Value = Math.Max(progressBar.Minimum, Math.Min(count, progressBar.Maximum));
         }
     }
 }
