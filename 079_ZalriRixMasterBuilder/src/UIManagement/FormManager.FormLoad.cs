@@ -127,7 +127,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		/// </summary>
 		public static void Frm_Frm_Lod(ref int Changes, string ThsFle, Form FormX)
 		{
-			Frm_Frm_Lod_Lite(FormX);
+			Frm_Frm_Lod(ref Changes, ThsFle, FormX, false);
+		}
+
+		/// <summary>
+		/// As above; isFormManagingFonts keeps the fonts the form set itself.
+		/// </summary>
+		public static void Frm_Frm_Lod(ref int Changes, string ThsFle, Form FormX, bool isFormManagingFonts)
+		{
+			Frm_Frm_Lod_Lite(FormX, isFormManagingFonts);
 
 			List<string> indexes = new List<string>();
 			if (!string.IsNullOrEmpty(ThsFle))
@@ -195,6 +203,39 @@ namespace ZalriRix.MasterBuilder.UIManagement
 				{
 					Frm_Lod_Mnu_Itm(child, FormX);
 				}
+			}
+		}
+
+		#endregion
+
+		#region Keys
+
+		/// <summary>
+		/// Frm_Key_Dwn without the check and verify fields.
+		/// </summary>
+		public static void Frm_Key_Dwn(VbxTextBox TextX, int KeyDwn, int Shift, ref int Changes)
+		{
+			Frm_Key_Dwn(TextX, KeyDwn, Shift, ref Changes, string.Empty, string.Empty, string.Empty);
+		}
+
+		/// <summary>
+		/// In a spell-checking text box, as in a plain one (Frm_Key_Dwn), Delete and Insert change
+		/// an editable record; so does Backspace, which the plain box reports as a key press.
+		/// </summary>
+		public static void Frm_Key_Dwn_SpellChecker(WpfTextBox TextX, System.Windows.Input.Key key, ref int Changes)
+		{
+			Form form = TextX.FindForm();
+			if (form != null && TextX.BackColor == form.BackColor)
+			{
+				return;
+			}
+			switch (key)
+			{
+				case System.Windows.Input.Key.Delete:
+				case System.Windows.Input.Key.Insert:
+				case System.Windows.Input.Key.Back:
+					Changes = -1;
+					break;
 			}
 		}
 
