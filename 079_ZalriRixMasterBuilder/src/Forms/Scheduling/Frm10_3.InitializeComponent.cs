@@ -572,11 +572,11 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.Grid1.DblClick += this.Grid1_DblClick;
 			this.Grid1.EnterCell += this.Grid1_EnterCell;
 			this.Grid1.Enter += this.Grid1_Enter;
-			this.Grid1.KeyDownEvent += this.Grid1_KeyDownEvent;
-			this.Grid1.KeyPressEvent += this.Grid1_KeyPressEvent;
+			this.Grid1.KeyDown += this.Grid1_KeyDownEvent;
+			this.Grid1.KeyPress += this.Grid1_KeyPressEvent;
 			this.Grid1.LeaveCell += this.Grid1_LeaveCell;
 			this.Grid1.Leave += this.Grid1_Leave;
-			this.Grid1.MouseDownEvent += this.Grid1_MouseDownEvent;
+			this.Grid1.MouseDown += this.Grid1_MouseDownEvent;
 			this.Grid1.RowColChange += this.Grid1_RowColChange;
 			this.Grid1.Scroll += this.Grid1_Scroll;
 			this.HScroll1.Scroll += this.HScroll1_Scroll;
