@@ -73,18 +73,18 @@ namespace ZalriRix.ZenteRio
 				jobNumber = newJobNumber;
 				jobName = "*" + jobName;
 			}
-			cJIMap.SetData(eCJI.CJI_JobNumber, jobNumber.ToString());
-			cJIMap.SetData(eCJI.CJI_JobName, jobName);
-			cJIMap.SetData(eCJI.CJI_JobLocationStreetAddress1, data[1]);
+			cJIMap.SetData(eCJI.JobId, jobNumber.ToString());
+			cJIMap.SetData(eCJI.ProjectName, jobName);
+			cJIMap.SetData(eCJI.ProjectNumber, data[1]);
 			// A value of 1 in data[16] marks the job type "S"; any other value gives "C".
 			bool isPublicJob = MBString.Str_Num_Val(data[16]) == 1;
 			if (isPublicJob)
 			{
-				cJIMap.SetData(eCJI.CJI_Type, "S");
+				cJIMap.SetData(eCJI.ContractorType, "S");
 			}
 			else
 			{
-				cJIMap.SetData(eCJI.CJI_Type, "C");
+				cJIMap.SetData(eCJI.ContractorType, "C");
 			}
 			string jobLocationStreetAddress2 = data[3];
 			// data[4] is appended to data[3] with a space only when it is non-empty, so no
@@ -93,39 +93,39 @@ namespace ZalriRix.ZenteRio
 			{
 				jobLocationStreetAddress2 = jobLocationStreetAddress2 + " " + data[4];
 			}
-			cJIMap.SetData(eCJI.CJI_JobLocationStreetAddress2, jobLocationStreetAddress2);
-			cJIMap.SetData(eCJI.CJI_FederalContractID, FormatDecimalValue(data[2]));
+			cJIMap.SetData(eCJI.ProjectAddress, jobLocationStreetAddress2);
+			cJIMap.SetData(eCJI.ContractAmount, FormatDecimalValue(data[2]));
 			// The registration license number comes from the company record, not the job record,
 			// so every job gets the same value.
 			string projectLicense = MiddleMan.GetField(connection, "cmpany", "cmpany.licnum", "", "");
-			cJIMap.SetData(eCJI.CJI_RegistrationLicenseNumber, projectLicense);
-			cJIMap.SetData(eCJI.CJI_JobLocationCity, data[24]);
-			cJIMap.SetData(eCJI.CJI_JobLocationState, data[25]);
-			cJIMap.SetData(eCJI.CJI_JobLocationZip, data[26]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorName, data[27]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorAddress1, data[28]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorCity, data[29]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorState, data[30]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorZip, data[31]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorCounty, data[32]);
-			cJIMap.SetData(eCJI.CJI_PrimeContractorEMail, data[33]);
-			cJIMap.SetData(eCJI.CJI_WorkDescription, data[11]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionFederalWageRateDeterminationNumber, data[8]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionStateWageRateDeterminationNumber, data[9]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionLocalWageRateDeterminationNumber, data[10]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionName, data[13]);
-			cJIMap.SetData(eCJI.CJI_CityOfJobLocation, data[14]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionAddress, data[15]);
-			cJIMap.SetData(eCJI.CJI_AwardingAgencyName, data[17]);
-			cJIMap.SetData(eCJI.CJI_CountyOfJobLocation, data[18]);
-			cJIMap.SetData(eCJI.CJI_AwardingAgencyCity, data[19]);
-			cJIMap.SetData(eCJI.CJI_AwardingAgencyState, data[20]);
-			cJIMap.SetData(eCJI.CJI_AwardingAgencyContactPhone, data[21]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionContactFirstName, data[22]);
-			cJIMap.SetData(eCJI.CJI_GovernmentalJurisdictionContactLastName, data[23]);
-			cJIMap.SetData(eCJI.CJI_ContractorsSubContractsAwardedDate, data[5]);
-			cJIMap.SetData(eCJI.CJI_ContractorsPercentageOfOwnershipForWork, data[6]);
-			cJIMap.SetData(eCJI.CJI_ContractorsCompleteOrAwardedDate, data[7]);
+			cJIMap.SetData(eCJI.LicenseNumber, projectLicense);
+			cJIMap.SetData(eCJI.AwardingContractor, data[24]);
+			cJIMap.SetData(eCJI.AC_FirstName, data[25]);
+			cJIMap.SetData(eCJI.AC_LastName, data[26]);
+			cJIMap.SetData(eCJI.AC_Address, data[27]);
+			cJIMap.SetData(eCJI.AC_City, data[28]);
+			cJIMap.SetData(eCJI.AC_State, data[29]);
+			cJIMap.SetData(eCJI.AC_ZipCode, data[30]);
+			cJIMap.SetData(eCJI.AC_PhoneNumber, data[31]);
+			cJIMap.SetData(eCJI.AC_Email, data[32]);
+			cJIMap.SetData(eCJI.ProjectStartDate, data[33]);
+			cJIMap.SetData(eCJI.AwardDate, data[11]);
+			cJIMap.SetData(eCJI.County, data[8]);
+			cJIMap.SetData(eCJI.FederalProjectNumber, data[9]);
+			cJIMap.SetData(eCJI.StateProjectNumber, data[10]);
+			cJIMap.SetData(eCJI.EstimatedCompletionDate, data[13]);
+			cJIMap.SetData(eCJI.EstimatedPercentComplete, data[14]);
+			cJIMap.SetData(eCJI.TypeOfWork, data[15]);
+			cJIMap.SetData(eCJI.PrimeContractor, data[17]);
+			cJIMap.SetData(eCJI.PC_Address, data[18]);
+			cJIMap.SetData(eCJI.PC_City, data[19]);
+			cJIMap.SetData(eCJI.PC_State, data[20]);
+			cJIMap.SetData(eCJI.PC_ZipCode, data[21]);
+			cJIMap.SetData(eCJI.PC_PhoneNumber, data[22]);
+			cJIMap.SetData(eCJI.PC_EmailAddress, data[23]);
+			cJIMap.SetData(eCJI.ProjectCity, data[5]);
+			cJIMap.SetData(eCJI.ProjectState, data[6]);
+			cJIMap.SetData(eCJI.ProjectZipCode, data[7]);
 			// Total weeks is set only when the date in data[12] is present and on or before the
 			// report end date. Otherwise the field is left unset.
 			if (data[12].Length > 0)
@@ -134,7 +134,7 @@ namespace ZalriRix.ZenteRio
 				int marvinEndDate = MBDate.Date2Num(endDate);
 				if (subawardedDate <= marvinEndDate)
 				{
-					cJIMap.SetData(eCJI.CJI_TotalWeeksToCompleteWork, MBDate.NumberOfWeeks(data[12], endDate).ToString());
+					cJIMap.SetData(eCJI.PayrollNumber, MBDate.NumberOfWeeks(data[12], endDate).ToString());
 				}
 			}
 			return cJIMap;
@@ -147,45 +147,45 @@ namespace ZalriRix.ZenteRio
 			EJWMap ejwMap = new EJWMap();
 
 			// Job Level information
-			ejwMap.SetData(eEJW.FederalWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.JobId, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			// Str_Nxt_Stx removes the next field from the front of ejwData. The order of these
 			// calls must match the column order of the line exactly, and a moved call shifts every
 			// later field.
-			ejwMap.SetData(eEJW.StateWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.LocalWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProjectName, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProjectNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.VendorID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProgramIdentifier, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.MunicipalityJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CountyJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.StateJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.RegionJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.WeekEndDate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.WorkClassification, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.JobGross, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalGross, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FWH, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SWH, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SUI, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SDI, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Other, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Net, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			// Employee Level information
-			ejwMap.SetData(eEJW.EmployeeID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PayrollPeriodEndDate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PayrateUsed, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.SkillCode, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.WorkType, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CheckHook, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.HoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.OvertimeHoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.DoubletimeHoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.DaysWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CashFringeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 
-			ejwMap.SetData(eEJW.WorkSiteState, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CertifiedJobsProjectsFlag, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PrimeProjectID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PrimeProjectState, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarWeek, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarMonth, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarYear, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 
-			ejwMap.SetData(eEJW.ExtendedField37, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField38, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField39, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField40, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField41, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SS, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Medicare, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.ClassLevel, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.ClassPercent, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CashFringeOvertimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			return ejwMap;
 		}
 
@@ -196,73 +196,73 @@ namespace ZalriRix.ZenteRio
 			EJWMap ejwMap = new EJWMap();
 
 			// Job Level information
-			ejwMap.SetData(eEJW.FederalWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.JobId, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			// Fields are consumed front to back, as in the federal record, so the call order must
 			// follow the line.
-			ejwMap.SetData(eEJW.StateWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.LocalWageDeterminationNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProjectName, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProjectNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.VendorID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ProgramIdentifier, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.MunicipalityJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CountyJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.StateJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.RegionJurisdiction, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.WeekEndDate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.WorkClassification, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.JobGross, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalGross, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FWH, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SWH, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SUI, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SDI, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Other, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Net, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			// Employee Level information
-			ejwMap.SetData(eEJW.EmployeeID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PayrollPeriodEndDate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PayrateUsed, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.SkillCode, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.WorkType, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CheckHook, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.HoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.OvertimeHoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.DoubletimeHoursWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.DaysWorked, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CashFringeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.RegularHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 
-			ejwMap.SetData(eEJW.WorkSiteState, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CertifiedJobsProjectsFlag, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PrimeProjectID, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.PrimeProjectState, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarWeek, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarMonth, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.CalendarYear, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.OvertimeHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 
-			ejwMap.SetData(eEJW.ExtendedField29, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField30, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField31, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField32, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField33, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField34, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField35, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField36, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField37, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField38, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField39, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField40, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField41, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField42, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField43, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField44, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField45, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField46, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField47, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField48, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField49, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField50, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField51, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField52, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField53, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField54, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField55, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField56, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField57, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField58, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField59, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField60, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField61, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
-			ejwMap.SetData(eEJW.ExtendedField62, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.DoubleTimeHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.SS, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.Medicare, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.ClassLevel, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.ClassPercent, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CashFringeOvertimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CashFringeDoubleTimeHourlyRate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.FringeBenefitHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CheckNumber, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.WorkClassificationCode, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.NonPrevailing, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.CheckDate, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours1, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours2, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours3, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours4, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours5, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours6, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.TotalHours7, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
+			ejwMap.SetData(eEJW.UnionDues, MBString.Str_Nxt_Stx(ref ejwData, "\t"));
 			return ejwMap;
 		}
 		#endregion

@@ -102,18 +102,18 @@ namespace ZalriRix.ZenteRio
             string fbCode = MBString.Str_Nxt_Stx(ref cfbInfo, "\t");
             string fbRate = MBString.Str_Nxt_Stx(ref cfbInfo, "\t");
 
-            cfbMap.SetData(eCFB.CalcNumber, calcNumber.ToString());
-            cfbMap.SetData(eCFB.CfbCode, fbCode);
-            cfbMap.SetData(eCFB.CfbRate, fbRate);
+            cfbMap.SetData(eCFB.FBId, calcNumber.ToString());
+            cfbMap.SetData(eCFB.BenefitType, fbCode);
+            cfbMap.SetData(eCFB.BenefitName, fbRate);
             // The tax fields are set to empty strings explicitly, so every record carries them
             // even though no value is known here.
-            cfbMap.SetData(eCFB.FedTax, "");
-            cfbMap.SetData(eCFB.SSTax, "");
-            cfbMap.SetData(eCFB.MedTax, "");
-            cfbMap.SetData(eCFB.FutaTax, "");
-            cfbMap.SetData(eCFB.ui_Tax, "");
-            cfbMap.SetData(eCFB.Sui_Tax, "");
-            cfbMap.SetData(eCFB.Wc_Tax, "");
+            cfbMap.SetData(eCFB.Address, "");
+            cfbMap.SetData(eCFB.City, "");
+            cfbMap.SetData(eCFB.State, "");
+            cfbMap.SetData(eCFB.ZipCode, "");
+            cfbMap.SetData(eCFB.PhoneNumber, "");
+            cfbMap.SetData(eCFB.AccountNumber, "");
+            cfbMap.SetData(eCFB.ContactPerson, "");
 
             return cfbMap;
         }
@@ -125,13 +125,13 @@ namespace ZalriRix.ZenteRio
         private EFBMap CreateEFBRecord(int calcNumber, decimal efbRate, string paymentMethod, decimal jobNumber)
         {
             EFBMap efbMap = new EFBMap();
-            efbMap.SetData(eEFB.CalcNumber, calcNumber.ToString());
-            efbMap.SetData(eEFB.FBRate, efbRate.ToString());
+            efbMap.SetData(eEFB.FBId, calcNumber.ToString());
+            efbMap.SetData(eEFB.HourlyRate, efbRate.ToString());
             // The payment method is written only when it is exactly one character. Empty or longer
             // values leave the field unset. A null value throws here.
             if (paymentMethod.Length == 1)
                 efbMap.SetData(eEFB.PaymentMethod, paymentMethod);
-            efbMap.SetData(eEFB.JobNumber, jobNumber.ToString());
+            efbMap.SetData(eEFB.FBFilter, jobNumber.ToString());
             return efbMap;
         }
 
@@ -145,35 +145,35 @@ namespace ZalriRix.ZenteRio
 
             // Self insured 
             if (companyIsSelfInsured)
-                aleMap.SetData(eALE.IsSelfInsured, "X");
+                aleMap.SetData(eALE.SelfInsuredEmployerIndicator, "X");
 
             // Both arrays are read at indexes 1 through 12, so index 0 is never used. Each array
             // must have at least 13 elements, or this throws IndexOutOfRangeException. A null
             // array throws NullReferenceException.
-            aleMap.SetData(eALE.Jan_FullTimeCount, fullTimeEmployeeCount[1].ToString());
-            aleMap.SetData(eALE.Jan_AllEmployeesCount, allEmployeesCount[1].ToString());
-            aleMap.SetData(eALE.Feb_FullTimeCount, fullTimeEmployeeCount[2].ToString());
-            aleMap.SetData(eALE.Feb_AllEmployeesCount, allEmployeesCount[2].ToString());
-            aleMap.SetData(eALE.Mar_FullTimeCount, fullTimeEmployeeCount[3].ToString());
-            aleMap.SetData(eALE.Mar_AllEmployeesCount, allEmployeesCount[3].ToString());
-            aleMap.SetData(eALE.Apr_FullTimeCount, fullTimeEmployeeCount[4].ToString());
-            aleMap.SetData(eALE.Apr_AllEmployeesCount, allEmployeesCount[4].ToString());
-            aleMap.SetData(eALE.May_FullTimeCount, fullTimeEmployeeCount[5].ToString());
-            aleMap.SetData(eALE.May_AllEmployeesCount, allEmployeesCount[5].ToString());
-            aleMap.SetData(eALE.Jun_FullTimeCount, fullTimeEmployeeCount[6].ToString());
-            aleMap.SetData(eALE.Jun_AllEmployeesCount, allEmployeesCount[6].ToString());
-            aleMap.SetData(eALE.Jul_FullTimeCount, fullTimeEmployeeCount[7].ToString());
-            aleMap.SetData(eALE.Jul_AllEmployeesCount, allEmployeesCount[7].ToString());
-            aleMap.SetData(eALE.Aug_FullTimeCount, fullTimeEmployeeCount[8].ToString());
-            aleMap.SetData(eALE.Aug_AllEmployeesCount, allEmployeesCount[8].ToString());
-            aleMap.SetData(eALE.Sep_FullTimeCount, fullTimeEmployeeCount[9].ToString());
-            aleMap.SetData(eALE.Sep_AllEmployeesCount, allEmployeesCount[9].ToString());
-            aleMap.SetData(eALE.Oct_FullTimeCount, fullTimeEmployeeCount[10].ToString());
-            aleMap.SetData(eALE.Oct_AllEmployeesCount, allEmployeesCount[10].ToString());
-            aleMap.SetData(eALE.Nov_FullTimeCount, fullTimeEmployeeCount[11].ToString());
-            aleMap.SetData(eALE.Nov_AllEmployeesCount, allEmployeesCount[11].ToString());
-            aleMap.SetData(eALE.Dec_FullTimeCount, fullTimeEmployeeCount[12].ToString());
-            aleMap.SetData(eALE.Dec_AllEmployeesCount, allEmployeesCount[12].ToString());
+            aleMap.SetData(eALE.JanFullTimeEmpCount, fullTimeEmployeeCount[1].ToString());
+            aleMap.SetData(eALE.JanTotalEmpCount, allEmployeesCount[1].ToString());
+            aleMap.SetData(eALE.FebFullTimeEmpCount, fullTimeEmployeeCount[2].ToString());
+            aleMap.SetData(eALE.FebTotalEmpCount, allEmployeesCount[2].ToString());
+            aleMap.SetData(eALE.MarFullTimeEmpCount, fullTimeEmployeeCount[3].ToString());
+            aleMap.SetData(eALE.MarTotalEmpCount, allEmployeesCount[3].ToString());
+            aleMap.SetData(eALE.AprFullTimeEmpCount, fullTimeEmployeeCount[4].ToString());
+            aleMap.SetData(eALE.AprTotalEmpCount, allEmployeesCount[4].ToString());
+            aleMap.SetData(eALE.MayFullTimeEmpCount, fullTimeEmployeeCount[5].ToString());
+            aleMap.SetData(eALE.MayTotalEmpCount, allEmployeesCount[5].ToString());
+            aleMap.SetData(eALE.JunFullTimeEmpCount, fullTimeEmployeeCount[6].ToString());
+            aleMap.SetData(eALE.JunTotalEmpCount, allEmployeesCount[6].ToString());
+            aleMap.SetData(eALE.JulFullTimeEmpCount, fullTimeEmployeeCount[7].ToString());
+            aleMap.SetData(eALE.JulTotalEmpCount, allEmployeesCount[7].ToString());
+            aleMap.SetData(eALE.AugFullTimeEmpCount, fullTimeEmployeeCount[8].ToString());
+            aleMap.SetData(eALE.AugTotalEmpCount, allEmployeesCount[8].ToString());
+            aleMap.SetData(eALE.SepFullTimeEmpCount, fullTimeEmployeeCount[9].ToString());
+            aleMap.SetData(eALE.SepTotalEmpCount, allEmployeesCount[9].ToString());
+            aleMap.SetData(eALE.OctFullTimeEmpCount, fullTimeEmployeeCount[10].ToString());
+            aleMap.SetData(eALE.OctTotalEmpCount, allEmployeesCount[10].ToString());
+            aleMap.SetData(eALE.NovFullTimeEmpCount, fullTimeEmployeeCount[11].ToString());
+            aleMap.SetData(eALE.NovTotalEmpCount, allEmployeesCount[11].ToString());
+            aleMap.SetData(eALE.DecFullTimeEmpCount, fullTimeEmployeeCount[12].ToString());
+            aleMap.SetData(eALE.DecTotalEmpCount, allEmployeesCount[12].ToString());
 
             return aleMap;
         }
@@ -404,140 +404,140 @@ namespace ZalriRix.ZenteRio
             // The consent mark is written only when consent is true. Otherwise the field is left
             // unset rather than cleared.
             if (hasEmployeeElectronicConsent)
-                ecvMap.SetData(eECV.HasElectronicConsentToConsentOnFutureW2s, "X");
+                ecvMap.SetData(eECV.ElectronicOnly, "X");
 
             // The offer index is passed by ref, so the code lookup can change it. The zero-share
             // check on the following lines sees the value as it stands after that call, not the
             // raw index from the list.
-            ecvMap.SetData(eECV.OfferOfCoverage1, GetOfferOfCoverageCode(ref infoOfferOfCoverage1, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.JanOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage1, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium1 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage1))
-                ecvMap.SetData(eECV.Premium1, string.Empty);
+                ecvMap.SetData(eECV.JanEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium1, infoShareOfPremium1.ToString());
+                ecvMap.SetData(eECV.JanEmployeeShare, infoShareOfPremium1.ToString());
             // The safe-harbor index is written through the lookup for every month, including
             // months that had no entry and still hold 0.
-            ecvMap.SetData(eECV.SafeHarbor1, MBString.GetSafeHarborCode(infoSafeHarborCode1));
-            ecvMap.SetData(eECV.ZipCode1, zipCode1);
+            ecvMap.SetData(eECV.JanSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode1));
+            ecvMap.SetData(eECV.JanZipCode, zipCode1);
 
-            ecvMap.SetData(eECV.OfferOfCoverage2, GetOfferOfCoverageCode(ref infoOfferOfCoverage2, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.FebOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage2, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium2 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage2))
-                ecvMap.SetData(eECV.Premium2, string.Empty);
+                ecvMap.SetData(eECV.FebEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium2, infoShareOfPremium2.ToString());
-            ecvMap.SetData(eECV.SafeHarbor2, MBString.GetSafeHarborCode(infoSafeHarborCode2));
-            ecvMap.SetData(eECV.ZipCode2, zipCode2);
+                ecvMap.SetData(eECV.FebEmployeeShare, infoShareOfPremium2.ToString());
+            ecvMap.SetData(eECV.FebSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode2));
+            ecvMap.SetData(eECV.FebZipCode, zipCode2);
 
-            ecvMap.SetData(eECV.OfferOfCoverage3, GetOfferOfCoverageCode(ref infoOfferOfCoverage3, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.MarOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage3, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium3 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage3))
-                ecvMap.SetData(eECV.Premium3, string.Empty);
+                ecvMap.SetData(eECV.MarEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium3, infoShareOfPremium3.ToString());
-            ecvMap.SetData(eECV.SafeHarbor3, MBString.GetSafeHarborCode(infoSafeHarborCode3));
-            ecvMap.SetData(eECV.ZipCode3, zipCode3);
+                ecvMap.SetData(eECV.MarEmployeeShare, infoShareOfPremium3.ToString());
+            ecvMap.SetData(eECV.MarSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode3));
+            ecvMap.SetData(eECV.MarZipCode, zipCode3);
 
-            ecvMap.SetData(eECV.OfferOfCoverage4, GetOfferOfCoverageCode(ref infoOfferOfCoverage4, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.AprOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage4, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium4 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage4))
-                ecvMap.SetData(eECV.Premium4, string.Empty);
+                ecvMap.SetData(eECV.AprEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium4, infoShareOfPremium4.ToString());
-            ecvMap.SetData(eECV.SafeHarbor4, MBString.GetSafeHarborCode(infoSafeHarborCode4));
-            ecvMap.SetData(eECV.ZipCode4, zipCode4);
+                ecvMap.SetData(eECV.AprEmployeeShare, infoShareOfPremium4.ToString());
+            ecvMap.SetData(eECV.AprSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode4));
+            ecvMap.SetData(eECV.AprZipCode, zipCode4);
 
-            ecvMap.SetData(eECV.OfferOfCoverage5, GetOfferOfCoverageCode(ref infoOfferOfCoverage5, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.MayOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage5, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium5 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage5))
-                ecvMap.SetData(eECV.Premium5, string.Empty);
+                ecvMap.SetData(eECV.MayEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium5, infoShareOfPremium5.ToString());
-            ecvMap.SetData(eECV.SafeHarbor5, MBString.GetSafeHarborCode(infoSafeHarborCode5));
-            ecvMap.SetData(eECV.ZipCode5, zipCode5);
+                ecvMap.SetData(eECV.MayEmployeeShare, infoShareOfPremium5.ToString());
+            ecvMap.SetData(eECV.MaySafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode5));
+            ecvMap.SetData(eECV.MayZipCode, zipCode5);
 
-            ecvMap.SetData(eECV.OfferOfCoverage6, GetOfferOfCoverageCode(ref infoOfferOfCoverage6, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.JunOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage6, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium6 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage6))
-                ecvMap.SetData(eECV.Premium6, string.Empty);
+                ecvMap.SetData(eECV.JunEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium6, infoShareOfPremium6.ToString());
-            ecvMap.SetData(eECV.SafeHarbor6, MBString.GetSafeHarborCode(infoSafeHarborCode6));
-            ecvMap.SetData(eECV.ZipCode6, zipCode6);
+                ecvMap.SetData(eECV.JunEmployeeShare, infoShareOfPremium6.ToString());
+            ecvMap.SetData(eECV.JunSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode6));
+            ecvMap.SetData(eECV.JunZipCode, zipCode6);
 
-            ecvMap.SetData(eECV.OfferOfCoverage7, GetOfferOfCoverageCode(ref infoOfferOfCoverage7, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.JulOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage7, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium7 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage7))
-                ecvMap.SetData(eECV.Premium7, string.Empty);
+                ecvMap.SetData(eECV.JulEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium7, infoShareOfPremium7.ToString());
-            ecvMap.SetData(eECV.SafeHarbor7, MBString.GetSafeHarborCode(infoSafeHarborCode7));
-            ecvMap.SetData(eECV.ZipCode7, zipCode7);
+                ecvMap.SetData(eECV.JulEmployeeShare, infoShareOfPremium7.ToString());
+            ecvMap.SetData(eECV.JulSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode7));
+            ecvMap.SetData(eECV.JulZipCode, zipCode7);
 
-            ecvMap.SetData(eECV.OfferOfCoverage8, GetOfferOfCoverageCode(ref infoOfferOfCoverage8, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.AugOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage8, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium8 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage8))
-                ecvMap.SetData(eECV.Premium8, string.Empty);
+                ecvMap.SetData(eECV.AugEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium8, infoShareOfPremium8.ToString());
-            ecvMap.SetData(eECV.SafeHarbor8, MBString.GetSafeHarborCode(infoSafeHarborCode8));
-            ecvMap.SetData(eECV.ZipCode8, zipCode8);
+                ecvMap.SetData(eECV.AugEmployeeShare, infoShareOfPremium8.ToString());
+            ecvMap.SetData(eECV.AugSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode8));
+            ecvMap.SetData(eECV.AugZipCode, zipCode8);
 
-            ecvMap.SetData(eECV.OfferOfCoverage9, GetOfferOfCoverageCode(ref infoOfferOfCoverage9, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.SepOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage9, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium9 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage9))
-                ecvMap.SetData(eECV.Premium9, string.Empty);
+                ecvMap.SetData(eECV.SepEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium9, infoShareOfPremium9.ToString());
-            ecvMap.SetData(eECV.SafeHarbor9, MBString.GetSafeHarborCode(infoSafeHarborCode9));
-            ecvMap.SetData(eECV.ZipCode9, zipCode9);
+                ecvMap.SetData(eECV.SepEmployeeShare, infoShareOfPremium9.ToString());
+            ecvMap.SetData(eECV.SepSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode9));
+            ecvMap.SetData(eECV.SepZipCode, zipCode9);
 
-            ecvMap.SetData(eECV.OfferOfCoverage10, GetOfferOfCoverageCode(ref infoOfferOfCoverage10, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.OctOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage10, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium10 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage10))
-                ecvMap.SetData(eECV.Premium10, string.Empty);
+                ecvMap.SetData(eECV.OctEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium10, infoShareOfPremium10.ToString());
-            ecvMap.SetData(eECV.SafeHarbor10, MBString.GetSafeHarborCode(infoSafeHarborCode10));
-            ecvMap.SetData(eECV.ZipCode10, zipCode10);
+                ecvMap.SetData(eECV.OctEmployeeShare, infoShareOfPremium10.ToString());
+            ecvMap.SetData(eECV.OctSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode10));
+            ecvMap.SetData(eECV.OctZipCode, zipCode10);
 
-            ecvMap.SetData(eECV.OfferOfCoverage11, GetOfferOfCoverageCode(ref infoOfferOfCoverage11, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.NovOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage11, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium11 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage11))
-                ecvMap.SetData(eECV.Premium11, string.Empty);
+                ecvMap.SetData(eECV.NovEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium11, infoShareOfPremium11.ToString());
-            ecvMap.SetData(eECV.SafeHarbor11, MBString.GetSafeHarborCode(infoSafeHarborCode11));
-            ecvMap.SetData(eECV.ZipCode11, zipCode11);
+                ecvMap.SetData(eECV.NovEmployeeShare, infoShareOfPremium11.ToString());
+            ecvMap.SetData(eECV.NovSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode11));
+            ecvMap.SetData(eECV.NovZipCode, zipCode11);
 
-            ecvMap.SetData(eECV.OfferOfCoverage12, GetOfferOfCoverageCode(ref infoOfferOfCoverage12, showOCCodeAsBlank));
+            ecvMap.SetData(eECV.DecOfferOfCoverageCode, GetOfferOfCoverageCode(ref infoOfferOfCoverage12, showOCCodeAsBlank));
 			//(CPS-17372) - Some filers may charge $0 when offering employees a subsidized health care plan in order to avoid the aggregation penalty under 4980H.
 			//Prohibited language that takes $0 at face value and identifies it as applying to unsubsidized health care plans should be excluded from W2s where such a claim would be inaccurate.
             if (infoShareOfPremium12 == 0.00M && ZeroSharePremiumShouldClearForCoverageOffer(infoOfferOfCoverage12))
-                ecvMap.SetData(eECV.Premium12, string.Empty);
+                ecvMap.SetData(eECV.DecEmployeeShare, string.Empty);
             else
-                ecvMap.SetData(eECV.Premium12, infoShareOfPremium12.ToString());
-            ecvMap.SetData(eECV.SafeHarbor12, MBString.GetSafeHarborCode(infoSafeHarborCode12));
-            ecvMap.SetData(eECV.ZipCode12, zipCode12);
+                ecvMap.SetData(eECV.DecEmployeeShare, infoShareOfPremium12.ToString());
+            ecvMap.SetData(eECV.DecSafeHarborCode, MBString.GetSafeHarborCode(infoSafeHarborCode12));
+            ecvMap.SetData(eECV.DecZipCode, zipCode12);
 
             //Policy Ownership
             if (companyPOC > 0)
-                ecvMap.SetData(eECV.PolicyOrigin, GetPolicyOriginCode(companyPOC));
+                ecvMap.SetData(eECV.PolicyOriginCode, GetPolicyOriginCode(companyPOC));
 
             //self-insured employee?
             if (isSelfInsuredEmployee)
-                ecvMap.SetData(eECV.IsSelfInsured, "X");
+                ecvMap.SetData(eECV.SelfInsuredEmployeeIndicator, "X");
 
             return ecvMap;
         }
@@ -577,37 +577,37 @@ namespace ZalriRix.ZenteRio
             // The date of birth is written only when the SSN is empty, so a record carries one or
             // the other. A null SSN throws here.
             if (aCACoveredIndividual.SSN.Length == 0)
-                eciMap.SetData(eECI.DOB, aCACoveredIndividual.DOB);
+                eciMap.SetData(eECI.BirthDate, aCACoveredIndividual.DOB);
             eciMap.SetData(eECI.FirstName, firstName);
             eciMap.SetData(eECI.MiddleName, middleName);
             eciMap.SetData(eECI.LastName, lastName);
-            eciMap.SetData(eECI.NameSuffix, suffix);
+            eciMap.SetData(eECI.Suffix, suffix);
 
             // Each covered month gets an "X". Uncovered months are left unset, not cleared.
             if (aCACoveredIndividual.CoveredJanuary)
-                eciMap.SetData(eECI.C_Jan, "X");
+                eciMap.SetData(eECI.JanCoverage, "X");
             if (aCACoveredIndividual.CoveredFebruary)
-                eciMap.SetData(eECI.C_Feb, "X");
+                eciMap.SetData(eECI.FebCoverage, "X");
             if (aCACoveredIndividual.CoveredMarch)
-                eciMap.SetData(eECI.C_Mar, "X");
+                eciMap.SetData(eECI.MarCoverage, "X");
             if (aCACoveredIndividual.CoveredApril)
-                eciMap.SetData(eECI.C_Apr, "X");
+                eciMap.SetData(eECI.AprCoverage, "X");
             if (aCACoveredIndividual.CoveredMay)
-                eciMap.SetData(eECI.C_May, "X");
+                eciMap.SetData(eECI.MayCoverage, "X");
             if (aCACoveredIndividual.CoveredJune)
-                eciMap.SetData(eECI.C_Jun, "X");
+                eciMap.SetData(eECI.JunCoverage, "X");
             if (aCACoveredIndividual.CoveredJuly)
-                eciMap.SetData(eECI.C_Jul, "X");
+                eciMap.SetData(eECI.JulCoverage, "X");
             if (aCACoveredIndividual.CoveredAugust)
-                eciMap.SetData(eECI.C_Aug, "X");
+                eciMap.SetData(eECI.AugCoverage, "X");
             if (aCACoveredIndividual.CoveredSeptember)
-                eciMap.SetData(eECI.C_Sep, "X");
+                eciMap.SetData(eECI.SepCoverage, "X");
             if (aCACoveredIndividual.CoveredOctober)
-                eciMap.SetData(eECI.C_Oct, "X");
+                eciMap.SetData(eECI.OctCoverage, "X");
             if (aCACoveredIndividual.CoveredNovember)
-                eciMap.SetData(eECI.C_Nov, "X");
+                eciMap.SetData(eECI.NovCoverage, "X");
             if (aCACoveredIndividual.CoveredDecember)
-                eciMap.SetData(eECI.C_Dec, "X");
+                eciMap.SetData(eECI.DecCoverage, "X");
 
             return eciMap;
         }
@@ -708,6 +708,7 @@ namespace ZalriRix.ZenteRio
         public enum Country
         {
             UnitedStates    = 0,            
+            US              = UnitedStates,
             Canada          = 1,           
         }
         #endregion

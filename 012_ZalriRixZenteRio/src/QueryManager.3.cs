@@ -84,8 +84,8 @@ namespace ZalriRix.ZenteRio
                 // Only calcs outside the range of standard tax types are emitted. For the US that
                 // means TaxType None or above CityLocal. For Canada it means None, CityLocal, or
                 // above PrivateHealthService. Standard tax types are not emitted from this loop.
-                if ((ReportingCountry == Country.US && (payCalc.TaxType == (int)TaxType.None || payCalc.TaxType > (int)TaxType.CityLocal)) ||
-                    (ReportingCountry == Country.Canada && (payCalc.TaxType == (int)TaxType.None || payCalc.TaxType == (int)TaxType.CityLocal || payCalc.TaxType > (int)TaxType.PrivateHealthService)))
+                if ((ReportingCountry == Country.US && (payCalc.TaxType == (int)ZalriRix.BusinessObjects.TaxType.None || payCalc.TaxType > (int)ZalriRix.BusinessObjects.TaxType.CityLocal)) ||
+                    (ReportingCountry == Country.Canada && (payCalc.TaxType == (int)ZalriRix.BusinessObjects.TaxType.None || payCalc.TaxType == (int)ZalriRix.BusinessObjects.TaxType.CityLocal || payCalc.TaxType > (int)ZalriRix.BusinessObjects.TaxType.PrivateHealthService)))
                 {
                     // Even a qualifying calc is written only if payroll has actually used it, so
                     // unused calcs produce no record.
@@ -280,13 +280,13 @@ namespace ZalriRix.ZenteRio
                             {
                                 CLIMap newCli = new CLIMap();
 
-                                newCli.SetData(eCLI.CalcItemPIMID,payCalc.RecNum.ToString());
+                                newCli.SetData(eCLI.PIM_ID,payCalc.RecNum.ToString());
                                 // The effective date is the end date of the report, not the date
                                 // the calc was set up.
-                                newCli.SetData(eCLI.EffectiveDate,MBDate.SwapCanadianFormat(_endDate));
+                                newCli.SetData(eCLI.CheckDate,MBDate.SwapCanadianFormat(_endDate));
                                 // The rate keeps four decimal places with no group separators. For
                                 // example, 0.0125 becomes "0.0125" and 12.5 becomes "12.5000".
-                                newCli.SetData(eCLI.PIMRate,payCalc.CalcRate.ToString("########0.0000"));
+                                newCli.SetData(eCLI.Rate,payCalc.CalcRate.ToString("########0.0000"));
                                 newCli.SetData(eCLI.State,payCalc.TaxState);
                                 cliItems.Add(aufEntries.GenerateRecordFile(Assembler.eRecordType.CLI,newCli));
                                 newCli = null;
@@ -295,11 +295,11 @@ namespace ZalriRix.ZenteRio
                             {
                                 CSIMap newCsi = new CSIMap();
 
-                                newCsi.SetData(eCSI.CalcItemPIMID,payCalc.RecNum.ToString());
+                                newCsi.SetData(eCSI.PIM_ID,payCalc.RecNum.ToString());
 
-                                newCsi.SetData(eCSI.EffectiveDate,MBDate.SwapCanadianFormat(_endDate));
+                                newCsi.SetData(eCSI.CheckDate,MBDate.SwapCanadianFormat(_endDate));
 
-                                newCsi.SetData(eCSI.PIMRate,payCalc.CalcRate.ToString("########0.0000"));
+                                newCsi.SetData(eCSI.Rate,payCalc.CalcRate.ToString("########0.0000"));
                                 newCsi.SetData(eCSI.State,payCalc.TaxState);
                                 csiItems.Add(aufEntries.GenerateRecordFile(Assembler.eRecordType.CSI,newCsi));
                                 newCsi = null;
@@ -347,9 +347,9 @@ namespace ZalriRix.ZenteRio
             {
                 fieldsEmp = MBString.ConvertToStringArray(eData[0]);
 
-                emp.SetData(eEMP.EmployeeNumber,fieldsEmp[1]);// fstnme
-                emp.SetData(eEMP.EmployeeMI,fieldsEmp[2]);// midini
-                emp.SetData(eEMP.EmployeeLast,fieldsEmp[3]);// lstnme
+                emp.SetData(eEMP.FirstName,fieldsEmp[1]);// fstnme
+                emp.SetData(eEMP.MiddleName,fieldsEmp[2]);// midini
+                emp.SetData(eEMP.LastName,fieldsEmp[3]);// lstnme
 
                 string socSec = fieldsEmp[4];
                 // A SIN stored with a check digit looks like "123456789, 7". socSec is passed by
@@ -357,110 +357,110 @@ namespace ZalriRix.ZenteRio
                 // the check digit.
                 if (socSec.Contains(", "))
                 {
-                    emp.SetData(eEMP.EmployeeTIN,MBString.Str_Nxt_Str(1,ref socSec,", "));
-                    emp.SetData(eEMP.EmployeeTINCheckDigit, socSec);
+                    emp.SetData(eEMP.SSN,MBString.Str_Nxt_Str(1,ref socSec,", "));
+                    emp.SetData(eEMP.NameSuffix, socSec);
                 }
                 else
-                    emp.SetData(eEMP.EmployeeTIN,fieldsEmp[4]);// socsec
+                    emp.SetData(eEMP.SSN,fieldsEmp[4]);// socsec
 
                 if (ReportingCountry == Country.US)
                 {
-                    emp.SetData(eEMP.EmployeeNameAddress,fieldsEmp[5]);// addrs1
+                    emp.SetData(eEMP.AddressLine1,fieldsEmp[5]);// addrs1
                     
                     // The length check means an Alaska employee with no office city falls back to
                     // the home address.
                     if (isStateCertifiedReport==true && _reportingState=="AK" && fieldsEmp[25].Length > 0)
                     {
                         // state certified alaska report - use office address for employee instead of home
-                        emp.SetData(eEMP.EmployeeCity, fieldsEmp[25]);
-                        emp.SetData(eEMP.EmployeeState, fieldsEmp[26]);
-                        emp.SetData(eEMP.EmployeeZip, fieldsEmp[27]);
-                        emp.SetData(eEMP.EmployeeCountryPhone,fieldsEmp[28]);
-                        emp.SetData(eEMP.EmployeeEmail, fieldsEmp[29]);
+                        emp.SetData(eEMP.City, fieldsEmp[25]);
+                        emp.SetData(eEMP.State, fieldsEmp[26]);
+                        emp.SetData(eEMP.ZIPCode, fieldsEmp[27]);
+                        emp.SetData(eEMP.PhoneNumber,fieldsEmp[28]);
+                        emp.SetData(eEMP.EmailAddress, fieldsEmp[29]);
                     }
                     else {
-                        emp.SetData(eEMP.EmployeeCity, fieldsEmp[6]);// ctynme
-                        emp.SetData(eEMP.EmployeeState, fieldsEmp[7]);
-                        emp.SetData(eEMP.EmployeeZip, fieldsEmp[8]);// zipcde
-                        emp.SetData(eEMP.EmployeeCountryPhone, fieldsEmp[9]);// phnnum
-                        emp.SetData(eEMP.EmployeeEmail, fieldsEmp[10]);// e_mail
+                        emp.SetData(eEMP.City, fieldsEmp[6]);// ctynme
+                        emp.SetData(eEMP.State, fieldsEmp[7]);
+                        emp.SetData(eEMP.ZIPCode, fieldsEmp[8]);// zipcde
+                        emp.SetData(eEMP.PhoneNumber, fieldsEmp[9]);// phnnum
+                        emp.SetData(eEMP.EmailAddress, fieldsEmp[10]);// e_mail
                     }
 
                     if (MBString.Str_Num_Val(fieldsEmp[30]) == 1) //w_2elc
                     {
-                        emp.SetData(eEMP.ElectronicConsent, "X");// w_2elc
+                        emp.SetData(eEMP.ElectronicW2, "X");// w_2elc
                     }
                 }
                 else if (ReportingCountry == Country.Canada)
                 {
                     // Hyphens are stripped so that, for example, "123-456-789" becomes
                     // "123456789".
-                    emp.SetData(eEMP.EmployeeSIN, fieldsEmp[5].Replace("-", "")); //socsec
-                    emp.SetData(eEMP.EmployeeCity, fieldsEmp[6]);// ctynme
-                    emp.SetData(eEMP.EmployeeState, fieldsEmp[7]);
-                    emp.SetData(eEMP.EmployeeZip, fieldsEmp[8]);// zipcde
-                    emp.SetData(eEMP.EmployeePhoneNumber, fieldsEmp[9]);// phnnum
-                    emp.SetData(eEMP.EmployeeEmailAddress, fieldsEmp[10]);// e_mail
-                    emp.SetData(eEMP.EmployeeJobCode, fieldsEmp[36]);// soccde
+                    emp.SetData(eEMP.NationalIDNumber, fieldsEmp[5].Replace("-", "")); //socsec
+                    emp.SetData(eEMP.City, fieldsEmp[6]);// ctynme
+                    emp.SetData(eEMP.State, fieldsEmp[7]);
+                    emp.SetData(eEMP.ZIPCode, fieldsEmp[8]);// zipcde
+                    emp.SetData(eEMP.PhoneNumber, fieldsEmp[9]);// phnnum
+                    emp.SetData(eEMP.EmailAddress, fieldsEmp[10]);// e_mail
+                    emp.SetData(eEMP.StandardOccupationalClassification, fieldsEmp[36]);// soccde
                 }
 
-                emp.SetData(eEMP.EmployeeSex, fieldsEmp[11]);// gender
+                emp.SetData(eEMP.Female, fieldsEmp[11]);// gender
                 // On W-2s, a non-empty pay position name replaces the employee's tax state
                 // abbreviation.
                 if (fieldsEmp[32].Length > 0 && IsFormW2)
-                    emp.SetData(eEMP.EmployeeTaxStateAbbrev, fieldsEmp[32]); // pstnme
+                    emp.SetData(eEMP.SUTAState, fieldsEmp[32]); // pstnme
                 else
-                    emp.SetData(eEMP.EmployeeTaxStateAbbrev, fieldsEmp[12]);// taxste
+                    emp.SetData(eEMP.SUTAState, fieldsEmp[12]);// taxste
 
                 if (MBString.Str_Num_Val(fieldsEmp[13]) > 1) // retchk
-                    emp.SetData(eEMP.EmployeeOwnerRetired, "X");// emptyp only an X on a boolean
+                    emp.SetData(eEMP.Seasonal, "X");// emptyp only an X on a boolean
 
-                emp.SetData(eEMP.EmployeeHireDate, MBDate.SwapCanadianFormat(fieldsEmp[14]));// dtehre
+                emp.SetData(eEMP.HireDate, MBDate.SwapCanadianFormat(fieldsEmp[14]));// dtehre
 
                 if (IsFormHR)
                 {
-                    emp.SetData(eEMP.EmployeeCessationDate, MBDate.SwapCanadianFormat(fieldsEmp[33])); // dteina
+                    emp.SetData(eEMP.FireDate, MBDate.SwapCanadianFormat(fieldsEmp[33])); // dteina
                 }
-                    emp.SetData(eEMP.EmployeeBirthDate, MBDate.SwapCanadianFormat(fieldsEmp[15]));// dtebth
+                    emp.SetData(eEMP.BirthDate, MBDate.SwapCanadianFormat(fieldsEmp[15]));// dtebth
 
                 // salary / payrt1
                 if (MBString.Str_Num_Val(fieldsEmp[16]) > 0)
                 {
-                    emp.SetData(eEMP.EmployeeSalaryRate, FormatDecimalValue(fieldsEmp[16]));
-                    emp.SetData(eEMP.EmployeePayrates, "H");
+                    emp.SetData(eEMP.PayRate, FormatDecimalValue(fieldsEmp[16]));
+                    emp.SetData(eEMP.PayType, "H");
                 }
                 else
                 {
                     decimal periodsPerYear = NumberOfPayrollPeriodsPerYear(MBString.Str_Num_Val(fieldsEmp[18]));
                     string salary = FormatDecimalValue(MBString.Str_Num_Val(fieldsEmp[17]) * periodsPerYear);                                        
-                    emp.SetData(eEMP.EmployeeSalaryRate, salary);
-                    emp.SetData(eEMP.EmployeePayrates, "S");
+                    emp.SetData(eEMP.PayRate, salary);
+                    emp.SetData(eEMP.PayType, "S");
                 }
 
-                emp.SetData(eEMP.EmployeePayPeriod, fieldsEmp[19]);
+                emp.SetData(eEMP.WorkType, fieldsEmp[19]);
                 
                 int marriageStatus = (int)MBString.Str_Num_Val(fieldsEmp[20]);
                 // Statuses 1 and 3 flag the record as missing information. All other values leave
                 // the flag blank.
                 if (marriageStatus==1 || marriageStatus==3) // mrtsts
                 {
-                    emp.SetData(eEMP.EmployeeMissingInfo, "X");
+                    emp.SetData(eEMP.Changed, "X");
                 }
 
                 // dirdep
                 switch ((int)MBString.Str_Num_Val(fieldsEmp[21]))
                 {
                     case 1:
-                    case 3: emp.SetData(eEMP.EmployeeFederalFilingStatus, "Single"); break;
+                    case 3: emp.SetData(eEMP.MaritalStatus, "Single"); break;
                     case 2:
-                    case 4: emp.SetData(eEMP.EmployeeFederalFilingStatus, "Married"); break;
+                    case 4: emp.SetData(eEMP.MaritalStatus, "Married"); break;
                 }
 
                 // dental
                 if (MBString.Str_Num_Val(fieldsEmp[24]) == 1)
-                    emp.SetData(eEMP.Employee403BIndicator, "X");
+                    emp.SetData(eEMP.DentalBenefits, "X");
 
-                emp.SetData(eEMP.EmployeePIMID, fieldsEmp[37]);
+                emp.SetData(eEMP.InternalID, fieldsEmp[37]);
 
 
                 if (ReportingCountry == Country.US)
@@ -490,7 +490,7 @@ namespace ZalriRix.ZenteRio
                             if (eqtdData.Count > 0)
                             {
                                 fieldsEmpqtd = MBString.ConvertToStringArray(eqtdData[0]);
-                                emp.SetData(eEMP.EmployeeFederalAllowances,
+                                emp.SetData(eEMP.Exemptions,
                                     MBString.Str_Num_Val(fieldsEmpqtd[1]).ToString());
                             }
                         }
@@ -500,9 +500,9 @@ namespace ZalriRix.ZenteRio
 
                     //occnum
                     if (MBString.Str_Num_Val(fieldsEmp[22]) == 1) // occnum
-                        emp.SetData(eEMP.EmployeeStatutoryIndicator, "X");
+                        emp.SetData(eEMP.StatutoryEmployee, "X");
                     if (MBString.Str_Num_Val(fieldsEmp[23]) == 1) // arecde (retirement a deferred)
-                        emp.SetData(eEMP.EmployeePension, "X");
+                        emp.SetData(eEMP.RetirementPlan, "X");
                     // For Alaska reports, the occupation and area codes are read from alkdom as
                     // tab-separated text. The area code is cut to at most two characters, and
                     // Math.Min stops Substring from throwing when the text is shorter.
@@ -511,12 +511,12 @@ namespace ZalriRix.ZenteRio
                         string alaskaOccArea = ZalriRix.DataAccess.MiddleMan.GetField(connection, "alkdom", "occnum,arecde", employeeNumber.ToString(), "recnum");
                         string alaskaOccCode = MBString.Str_Nxt_Str(1, ref alaskaOccArea, "\t");
                         string alaskaAreaCode = alaskaOccArea.Substring(0,Math.Min(alaskaOccArea.Length, 2));
-                        emp.SetData(eEMP.EmployeeAlaskaJobCode, alaskaOccCode);
-                        emp.SetData(eEMP.EmployeeAlaskaAreaCode, alaskaAreaCode);
+                        emp.SetData(eEMP.StandardOccupationalClassification, alaskaOccCode);
+                        emp.SetData(eEMP.GeographicCode, alaskaAreaCode);
                     }
                     else
                     {
-                        emp.SetData(eEMP.EmployeeAlaskaJobCode, fieldsEmp[35]);
+                        emp.SetData(eEMP.StandardOccupationalClassification, fieldsEmp[35]);
                     }
 
                     //Ethinicity
@@ -524,11 +524,11 @@ namespace ZalriRix.ZenteRio
                     eeocat = string.Empty; eeocatid = string.Empty; eeocatstate = string.Empty;
 
                     GetEthnicityFromEmployeeHeritage((int)MBString.Str_Num_Val(fieldsEmp[31]),(int)MBString.Str_Num_Val(fieldsEmp[13]),out eeocat, out eeocatid, out eeocatstate);
-                    emp.SetData(eEMP.EmployeeStatus, eeocat);
-                    emp.SetData(eEMP.EmployeeStatusId, eeocatid);
-                    emp.SetData(eEMP.EmployeeStatusState, eeocatstate);
+                    emp.SetData(eEMP.Ethnicity, eeocat);
+                    emp.SetData(eEMP.EEOEthnicity, eeocatid);
+                    emp.SetData(eEMP.CAEEOEthnicity, eeocatstate);
 
-                    emp.SetData(eEMP.EmployeeFullTimeEquivalent, fieldsEmp[34]);// FTE
+                    emp.SetData(eEMP.Fulltime, fieldsEmp[34]);// FTE
                 }
                 else if (ReportingCountry == Country.Canada)
                 {
@@ -602,14 +602,14 @@ namespace ZalriRix.ZenteRio
                                                     fourth = MBString.Str_Num_Val(fieldsEmpqtd[5]);
 
                                                     if (first + second + third + fourth == 0)
-                                                        emp.SetData(eEMP.EmployeeCanadaInactive, "X");
+                                                        emp.SetData(eEMP.CanadaPensionPlanQuebecPensionPlanExempt, "X");
                                                 }
                                             }
                                             else
-                                                emp.SetData(eEMP.EmployeeCanadaInactive, "X");
+                                                emp.SetData(eEMP.CanadaPensionPlanQuebecPensionPlanExempt, "X");
                                         }
                                         else
-                                            emp.SetData(eEMP.EmployeeCanadaInactive, "X");
+                                            emp.SetData(eEMP.CanadaPensionPlanQuebecPensionPlanExempt, "X");
                                     }
                                 }
                             }
@@ -646,7 +646,7 @@ namespace ZalriRix.ZenteRio
 
                                     if (first + second + third + fourth == 0)
                                     {
-                                        emp.SetData(eEMP.EmployeeCanadaPensionInactive, "X");
+                                        emp.SetData(eEMP.EmploymentInsuranceExempt, "X");
                                     }
                                 }
                             }
@@ -683,7 +683,7 @@ namespace ZalriRix.ZenteRio
 
                                     if (first + second + third + fourth == 0)
                                     {
-                                        emp.SetData(eEMP.EmployeeCanadaUsSocialSecurityInactive, "X");
+                                        emp.SetData(eEMP.ProvincialParentalInsurancePlanExempt, "X");
                                     }
                                 }
                             }

@@ -175,7 +175,7 @@ namespace ZalriRix.ZenteRio
                         // at the first calc type that has a record with RecNum above zero, so
                         // QueryReporting_CalcOnly wins over QPIPCalcOnly, which wins over Social,
                         // which wins over CPP. The loop variable itself is not read.
-                        PayCalc calc = this.PayrollCalcs.Find(x => x.TaxType == (int)TaxType.QueryReporting_CalcOnly);
+                        PayCalc calc = this.PayrollCalcs.Find(x => x.TaxType == (int)ZalriRix.BusinessObjects.TaxType.QueryReporting_CalcOnly);
                         if (calc.RecNum > 0)
                         {
                             if (calc.WageMax == 0)
@@ -188,7 +188,7 @@ namespace ZalriRix.ZenteRio
                             }
                             break;
                         }
-                        calc = this.PayrollCalcs.Find(x => x.TaxType == (int)TaxType.QPIPCalcOnly);
+                        calc = this.PayrollCalcs.Find(x => x.TaxType == (int)ZalriRix.BusinessObjects.TaxType.QPIPCalcOnly);
                         if (calc.RecNum > 0)
                         {
                             if (calc.WageMax == 0)
@@ -214,7 +214,7 @@ namespace ZalriRix.ZenteRio
                             }
                             break;
                         }
-                        calc = this.PayrollCalcs.Find(x => x.TaxType == (int)TaxType.CPP);
+                        calc = this.PayrollCalcs.Find(x => x.TaxType == (int)ZalriRix.BusinessObjects.TaxType.CPP);
                         if (calc.RecNum > 0)
                         {
                             if (calc.WageMax == 0)
@@ -252,7 +252,7 @@ namespace ZalriRix.ZenteRio
                 case TaxType.Canada_PPIP:
                     foreach (PayCalc paycalc in this.PayrollCalcs)
                     {
-                        if (paycalc.TaxType == (int)TaxType.PPIP)
+                        if (paycalc.TaxType == (int)ZalriRix.BusinessObjects.TaxType.PPIP)
                         {
                             if (paycalc.WageMax == 0)
                             {

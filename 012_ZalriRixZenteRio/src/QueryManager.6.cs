@@ -57,8 +57,8 @@ namespace ZalriRix.ZenteRio
 
                 var query =
                     MiddleMan.GetField(connection, "employ", "fstwrk,lstroe,payprd", employee.ToString(), "recnum");
-                var firstDayWorked = MBString.Str_Nxt_Stx(ref query);
-                var lastROE = MBString.Str_Nxt_Stx(ref query);
+                var firstDayWorked = MBString.Str_Nxt_Stx(ref query, "\t");
+                var lastROE = MBString.Str_Nxt_Stx(ref query, "\t");
                 var payPeriodType = (int)MBString.Str_Num_Val(query);
 
                 switch (payPeriodType)
@@ -617,15 +617,15 @@ namespace ZalriRix.ZenteRio
                     if (calc.BratalinAufType == "ELI")
                     {
                         var eliMap = new ELIMap();
-                        eliMap.SetData(eELI.StateCode, taxState);
+                        eliMap.SetData(eELI.State, taxState);
                         eliMap.SetData(eELI.CheckDate, checkDate);
-                        eliMap.SetData(eELI.TaxCode, calc.RecNum.ToString());
-                        eliMap.SetData(eELI.GrossAmount, FormatDecimalValue(stateGross));
-                        eliMap.SetData(eELI.TaxableGrossAmount, FormatDecimalValue(taxableStateGross));
-                        eliMap.SetData(eELI.LeaveRate, FormatDecimalValue(amount));
+                        eliMap.SetData(eELI.PIM_ID, calc.RecNum.ToString());
+                        eliMap.SetData(eELI.TotalWagesAndTips, FormatDecimalValue(stateGross));
+                        eliMap.SetData(eELI.TaxableWagesAndTips, FormatDecimalValue(taxableStateGross));
+                        eliMap.SetData(eELI.Amount, FormatDecimalValue(amount));
                         eliMap.SetData(eELI.Hours, FormatDecimalValue(reportedHours));
-                        eliMap.SetData(eELI.DaysWorked, FormatDecimalValue(reportedDays));
-                        eliMap.SetData(eELI.WeeksEarning, FormatDecimalValue(daysOfService));
+                        eliMap.SetData(eELI.Days, FormatDecimalValue(reportedDays));
+                        eliMap.SetData(eELI.Weeks, FormatDecimalValue(daysOfService));
                         eliMap.SetData(eELI.PayPeriodStart, payPeriodStart);
                         eliMap.SetData(eELI.PayPeriodEnd, payPeriodEnd);
 
@@ -635,18 +635,18 @@ namespace ZalriRix.ZenteRio
                     else
                     {
                         var esiMap = new ESIMap();
-                        esiMap.SetData(eESI.StateCode, taxState);
+                        esiMap.SetData(eESI.State, taxState);
                         esiMap.SetData(eESI.CheckDate, checkDate);
-                        esiMap.SetData(eESI.TaxCode, calc.RecNum.ToString());
-                        esiMap.SetData(eESI.GrossAmount, FormatDecimalValue(stateGross));
-                        esiMap.SetData(eESI.TaxableGrossAmount, FormatDecimalValue(taxableStateGross));
-                        esiMap.SetData(eESI.TaxAmount, FormatDecimalValue(amount));
+                        esiMap.SetData(eESI.PIM_ID, calc.RecNum.ToString());
+                        esiMap.SetData(eESI.TotalWagesAndTips, FormatDecimalValue(stateGross));
+                        esiMap.SetData(eESI.TaxableWagesAndTips, FormatDecimalValue(taxableStateGross));
+                        esiMap.SetData(eESI.Amount, FormatDecimalValue(amount));
                         esiMap.SetData(eESI.Hours, FormatDecimalValue(reportedHours));
-                        esiMap.SetData(eESI.DaysWorked, FormatDecimalValue(reportedDays));
-                        esiMap.SetData(eESI.WeeksEarning, FormatDecimalValue(daysOfService));
+                        esiMap.SetData(eESI.Days, FormatDecimalValue(reportedDays));
+                        esiMap.SetData(eESI.Weeks, FormatDecimalValue(daysOfService));
                         esiMap.SetData(eESI.PayPeriodStart, payPeriodStart);
                         esiMap.SetData(eESI.PayPeriodEnd, payPeriodEnd);
-                        esiMap.SetData(eESI.CategoryCode, FormatDecimalValue(categoryCode));
+                        esiMap.SetData(eESI.ExemptOTWages, FormatDecimalValue(categoryCode));
 
                         ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, esiMap));
                         esiMap = null;
@@ -658,15 +658,15 @@ namespace ZalriRix.ZenteRio
                         && isMissingBratalinTaxType5730)
                     {
                         var eliMap = new ELIMap();
-                        eliMap.SetData(eELI.StateCode, taxState);
+                        eliMap.SetData(eELI.State, taxState);
                         eliMap.SetData(eELI.CheckDate, checkDate);
-                        eliMap.SetData(eELI.TaxCode, "99991");
-                        eliMap.SetData(eELI.GrossAmount, FormatDecimalValue(stateGross));
-                        eliMap.SetData(eELI.TaxableGrossAmount, FormatDecimalValue(taxableStateGross));
-                        eliMap.SetData(eELI.LeaveRate, "0.00");
+                        eliMap.SetData(eELI.PIM_ID, "99991");
+                        eliMap.SetData(eELI.TotalWagesAndTips, FormatDecimalValue(stateGross));
+                        eliMap.SetData(eELI.TaxableWagesAndTips, FormatDecimalValue(taxableStateGross));
+                        eliMap.SetData(eELI.Amount, "0.00");
                         eliMap.SetData(eELI.Hours, FormatDecimalValue(reportedHours));
-                        eliMap.SetData(eELI.DaysWorked, FormatDecimalValue(reportedDays));
-                        eliMap.SetData(eELI.WeeksEarning, FormatDecimalValue(daysOfService));
+                        eliMap.SetData(eELI.Days, FormatDecimalValue(reportedDays));
+                        eliMap.SetData(eELI.Weeks, FormatDecimalValue(daysOfService));
                         eliMap.SetData(eELI.PayPeriodStart, payPeriodStart);
                         eliMap.SetData(eELI.PayPeriodEnd, payPeriodEnd);
 
@@ -683,10 +683,10 @@ namespace ZalriRix.ZenteRio
                 && checkDateValue <= hireActExemptionEndDateNum)
             {
                 var esiMap = new ESIMap();
-                esiMap.SetData(eESI.StateCode, "FE");
+                esiMap.SetData(eESI.State, "FE");
                 esiMap.SetData(eESI.CheckDate, checkDate);
-                esiMap.SetData(eESI.TaxCode, "99999");
-                esiMap.SetData(eESI.TaxAmount, FormatDecimalValue(socialWage));
+                esiMap.SetData(eESI.PIM_ID, "99999");
+                esiMap.SetData(eESI.Amount, FormatDecimalValue(socialWage));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, esiMap));
                 esiMap = null;
@@ -696,10 +696,10 @@ namespace ZalriRix.ZenteRio
             if(qualifiedOvertimeCompensation != 0)
             {
                 var esiMap = new ESIMap();
-                esiMap.SetData(eESI.StateCode, "FE");
+                esiMap.SetData(eESI.State, "FE");
                 esiMap.SetData(eESI.CheckDate, checkDate);
-                esiMap.SetData(eESI.TaxCode, "99998");
-                esiMap.SetData(eESI.TaxAmount, FormatDecimalValue(qualifiedOvertimeCompensation));
+                esiMap.SetData(eESI.PIM_ID, "99998");
+                esiMap.SetData(eESI.Amount, FormatDecimalValue(qualifiedOvertimeCompensation));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, esiMap));
                 esiMap = null;

@@ -111,13 +111,13 @@ namespace ZalriRix.ZenteRio
                         taxLineRecNum = calc.RecNum;
 
                     ESIMap ESI = new ESIMap();
-                    ESI.SetData(eESI.PayerProvince, province);
-                    ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                    ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                    ESI.SetData(eESI.State, province);
+                    ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                    ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                     ESI.SetData(eESI.Amount, FormatDecimalValue(checkItem));
-                    ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                    ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
-                    ESI.SetData(eESI.CraAccountNumber, calc.BratalinAccountNumber.ToString());
+                    ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                    ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
+                    ESI.SetData(eESI.AccountNumber, calc.BratalinAccountNumber.ToString());
 
                     ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -144,12 +144,12 @@ namespace ZalriRix.ZenteRio
                 PimIds_CanadaIncomeTaxDeducted.TryGetValue(province, out taxLineRecNum);
 
                 ESIMap ESI = new ESIMap();
-                ESI.SetData(eESI.PayerProvince, province);
-                ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                ESI.SetData(eESI.State, province);
+                ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                 ESI.SetData(eESI.Amount, FormatDecimalValue(incomeTax));
-                ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -164,12 +164,12 @@ namespace ZalriRix.ZenteRio
                 PimIds_CanadaEmploymentIncome.TryGetValue(province, out taxLineRecNum);
 
                 ESIMap ESI = new ESIMap();
-                ESI.SetData(eESI.PayerProvince, province);
-                ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                ESI.SetData(eESI.State, province);
+                ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                 ESI.SetData(eESI.Amount, FormatDecimalValue(employmentIncome));
-                ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -184,12 +184,12 @@ namespace ZalriRix.ZenteRio
                     // to 0.
                     PimIds_CanadaEmploymentIncome_COVID.TryGetValue(province, out taxLineRecNum);
                     ESI = new ESIMap();
-                    ESI.SetData(eESI.PayerProvince, province);
-                    ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                    ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                    ESI.SetData(eESI.State, province);
+                    ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                    ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                     ESI.SetData(eESI.Amount, FormatDecimalValue(employmentIncome));
-                    ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                    ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                    ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                    ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                     ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
                     ESI = null; // Dispose of the object
@@ -204,12 +204,12 @@ namespace ZalriRix.ZenteRio
                 PimIds_CanadaCppQppEarnings.TryGetValue(province, out taxLineRecNum);
 
                 ESIMap ESI = new ESIMap();
-                ESI.SetData(eESI.PayerProvince, province);
-                ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                ESI.SetData(eESI.State, province);
+                ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                 ESI.SetData(eESI.Amount, FormatDecimalValue(cppPensionableEarnings));
-                ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -224,12 +224,12 @@ namespace ZalriRix.ZenteRio
                 PimIds_CanadaEIEarnings.TryGetValue(province, out taxLineRecNum);
 
                 ESIMap ESI = new ESIMap();
-                ESI.SetData(eESI.PayerProvince, province);
-                ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                ESI.SetData(eESI.TaxLineNumber, taxLineRecNum.ToString());
+                ESI.SetData(eESI.State, province);
+                ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                ESI.SetData(eESI.PIM_ID, taxLineRecNum.ToString());
                 ESI.SetData(eESI.Amount, FormatDecimalValue(eiInsurableEarnings));
-                ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -244,12 +244,12 @@ namespace ZalriRix.ZenteRio
                 if (ppipInsurableEarnings != 0)
                 {
                     ESIMap ESI = new ESIMap();
-                    ESI.SetData(eESI.PayerProvince, province);
-                    ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                    ESI.SetData(eESI.TaxLineNumber, "99993");
+                    ESI.SetData(eESI.State, province);
+                    ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                    ESI.SetData(eESI.PIM_ID, "99993");
                     ESI.SetData(eESI.Amount, FormatDecimalValue(ppipInsurableEarnings));
-                    ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                    ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                    ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                    ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                     ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -263,11 +263,11 @@ namespace ZalriRix.ZenteRio
                 // Unlike the other ESI records, this one carries no payer province or CRA account
                 // number.
                 ESIMap ESI = new ESIMap();
-                ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-                ESI.SetData(eESI.TaxLineNumber, "99994");
+                ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+                ESI.SetData(eESI.PIM_ID, "99994");
                 ESI.SetData(eESI.Amount, FormatDecimalValue(pensionAdjustment));
-                ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-                ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+                ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+                ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
                 ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -291,12 +291,12 @@ namespace ZalriRix.ZenteRio
             var assembler = new Assembler();
 
             ESIMap ESI = new ESIMap();
-            ESI.SetData(eESI.PayerProvince, province);
-            ESI.SetData(eESI.Date, MBDate.SwapCanadianFormat(checkDate));
-            ESI.SetData(eESI.TaxLineNumber, "99995");
+            ESI.SetData(eESI.State, province);
+            ESI.SetData(eESI.CheckDate, MBDate.SwapCanadianFormat(checkDate));
+            ESI.SetData(eESI.PIM_ID, "99995");
             ESI.SetData(eESI.Amount, FormatDecimalValue(allowanceAmount));
-            ESI.SetData(eESI.PayPeriodBeginDate, MBDate.SwapCanadianFormat(payPeriodStart));
-            ESI.SetData(eESI.PayPeriodEndDate, MBDate.SwapCanadianFormat(payPeriodEnd));
+            ESI.SetData(eESI.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStart));
+            ESI.SetData(eESI.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEnd));
 
             ESIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ESI, ESI));
 
@@ -413,15 +413,15 @@ namespace ZalriRix.ZenteRio
             if (wages != 0 || amount != 0)
             {
                 ELIMap ELI = new ELIMap();
-                ELI.SetData(eELI.Jurisdiction, calc.TaxState);
+                ELI.SetData(eELI.State, calc.TaxState);
                 // Unlike the Canadian ESI records, these dates are passed through without
                 // SwapCanadianFormat.
-                ELI.SetData(eELI.Date, checkDate);
-                ELI.SetData(eELI.TaxLineNumber, taxLineRecNum.ToString());
-                ELI.SetData(eELI.Wages, FormatDecimalValue(wages));
+                ELI.SetData(eELI.CheckDate, checkDate);
+                ELI.SetData(eELI.PIM_ID, taxLineRecNum.ToString());
+                ELI.SetData(eELI.TaxableWagesAndTips, FormatDecimalValue(wages));
                 ELI.SetData(eELI.Amount, FormatDecimalValue(amount));
-                ELI.SetData(eELI.PayPeriodBeginDate, payPeriodStart);
-                ELI.SetData(eELI.PayPeriodEndDate, payPeriodEnd);
+                ELI.SetData(eELI.PayPeriodStart, payPeriodStart);
+                ELI.SetData(eELI.PayPeriodEnd, payPeriodEnd);
 
                 ELIs.Add(assembler.GenerateRecordFile(Assembler.eRecordType.ELI, ELI));
 

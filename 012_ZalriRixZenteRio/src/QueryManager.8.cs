@@ -446,34 +446,34 @@ namespace ZalriRix.ZenteRio
 			// set.
 			if (ReportingCountry == Country.US)
 			{
-				cmp.SetData(IxteDex.eCMP.egCMPPositionNot, "United States");
-				cmp.SetData(IxteDex.eCMP.egCMPName, companyArray[0]);
-				cmp.SetData(IxteDex.eCMP.egCMPAddress1, companyArray[1]);
-				cmp.SetData(IxteDex.eCMP.egCMPAddress2, companyArray[2]);
-				cmp.SetData(IxteDex.eCMP.egCMPCity, companyArray[3]);
-				cmp.SetData(IxteDex.eCMP.egCMPState, companyArray[4]);
-				cmp.SetData(IxteDex.eCMP.egCMPZip, companyArray[5]);
-				cmp.SetData(IxteDex.eCMP.egCMPPhone, companyArray[6]);
-				cmp.SetData(IxteDex.eCMP.egCMPFax, companyArray[7]);
-				cmp.SetData(IxteDex.eCMP.egCMPFEID, CompanyID);
-				cmp.SetData(IxteDex.eCMP.egCMPTotalEmployees, numberOfEmployees.ToString());
-				cmp.SetData(IxteDex.eCMP.egCMPEmailAddress, companyArray[8]);
+				cmp.SetData(IxteDex.eCMP.Country, "United States");
+				cmp.SetData(IxteDex.eCMP.Name, companyArray[0]);
+				cmp.SetData(IxteDex.eCMP.Address1, companyArray[1]);
+				cmp.SetData(IxteDex.eCMP.Address2, companyArray[2]);
+				cmp.SetData(IxteDex.eCMP.City, companyArray[3]);
+				cmp.SetData(IxteDex.eCMP.State, companyArray[4]);
+				cmp.SetData(IxteDex.eCMP.ZIPCode, companyArray[5]);
+				cmp.SetData(IxteDex.eCMP.PhoneNumber, companyArray[6]);
+				cmp.SetData(IxteDex.eCMP.FaxNumber, companyArray[7]);
+				cmp.SetData(IxteDex.eCMP.EIN, CompanyID);
+				cmp.SetData(IxteDex.eCMP.NumberOfEmployees, numberOfEmployees.ToString());
+				cmp.SetData(IxteDex.eCMP.EmailAddress, companyArray[8]);
 			}
 			else if (ReportingCountry == Country.Canada)
 			{
-				cmp.SetData(IxteDex.eCMP.egCMPPositionNot, "Canada");
-				cmp.SetData(IxteDex.eCMP.egCMPPosition, "CA");
-				cmp.SetData(IxteDex.eCMP.egCMPName, companyArray[0]);
-				cmp.SetData(IxteDex.eCMP.egCMPAddress1, companyArray[1]);
-				cmp.SetData(IxteDex.eCMP.egCMPAddress2, companyArray[2]);
-				cmp.SetData(IxteDex.eCMP.egCMPCity, companyArray[3]);
-				cmp.SetData(IxteDex.eCMP.egCMPProvince, companyArray[4]);
-				cmp.SetData(IxteDex.eCMP.egCMPPostalCode, companyArray[5]);
-				cmp.SetData(IxteDex.eCMP.egCMPPhone, companyArray[6]);
-				cmp.SetData(IxteDex.eCMP.egCMPFax, companyArray[7]);
-				cmp.SetData(IxteDex.eCMP.egCMPBN, CompanyID);
-				cmp.SetData(IxteDex.eCMP.egCMPTotalEmployees, numberOfEmployees.ToString());
-				cmp.SetData(IxteDex.eCMP.egCMPEmailAddress, companyArray[8]);
+				cmp.SetData(IxteDex.eCMP.Country, "Canada");
+				cmp.SetData(IxteDex.eCMP.CountryCode, "CA");
+				cmp.SetData(IxteDex.eCMP.Name, companyArray[0]);
+				cmp.SetData(IxteDex.eCMP.Address1, companyArray[1]);
+				cmp.SetData(IxteDex.eCMP.Address2, companyArray[2]);
+				cmp.SetData(IxteDex.eCMP.City, companyArray[3]);
+				cmp.SetData(IxteDex.eCMP.ForeignStateOrProvince, companyArray[4]);
+				cmp.SetData(IxteDex.eCMP.ForeignPostalCode, companyArray[5]);
+				cmp.SetData(IxteDex.eCMP.PhoneNumber, companyArray[6]);
+				cmp.SetData(IxteDex.eCMP.FaxNumber, companyArray[7]);
+				cmp.SetData(IxteDex.eCMP.NationalIDNumber, CompanyID);
+				cmp.SetData(IxteDex.eCMP.NumberOfEmployees, numberOfEmployees.ToString());
+				cmp.SetData(IxteDex.eCMP.EmailAddress, companyArray[8]);
 			}
 			return cmp;
 		}

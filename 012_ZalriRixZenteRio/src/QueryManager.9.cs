@@ -218,15 +218,15 @@ namespace ZalriRix.ZenteRio
 
 				RCPMap rcpMap = new RCPMap();
 
-				rcpMap.SetData(eRCP.Address1, address1);
-				rcpMap.SetData(eRCP.Address2, address2);
+				rcpMap.SetData(eRCP.AddressLine1, address1);
+				rcpMap.SetData(eRCP.AddressLine2, address2);
 				rcpMap.SetData(eRCP.City, city);
-				rcpMap.SetData(eRCP.Account_Number, accountNumber);
+				rcpMap.SetData(eRCP.AccountNumber, accountNumber);
 				if (calviTroFlag)
 				{
-					rcpMap.SetData(eRCP.Electronic_Delivery, "X");
+					rcpMap.SetData(eRCP.Electronic1099, "X");
 				}
-				rcpMap.SetData(eRCP.Email, email);
+				rcpMap.SetData(eRCP.EmailAddress, email);
 
 				if (this.ReportingCountry == Country.US)
 				{
@@ -235,43 +235,43 @@ namespace ZalriRix.ZenteRio
 					// 2.
 					if (Regex.IsMatch(tin, @"^\d\d\-\d\d\d\d\d\d\d$"))
 					{
-						rcpMap.SetData(eRCP.Recipient_ID_Qual, "1");
+						rcpMap.SetData(eRCP.TINType, "1");
 					}
 					else
 					{
-						rcpMap.SetData(eRCP.Recipient_ID_Qual, "2");
+						rcpMap.SetData(eRCP.TINType, "2");
 					}
 					// If the state is neither a US nor a Canadian code, no state, zip or TIN is
 					// written for that recipient.
 					if (MBString.IsUSAddress(state))
 					{
 						rcpMap.SetData(eRCP.State, state);
-						rcpMap.SetData(eRCP.Zip_Code, zip);
-						rcpMap.SetData(eRCP.TIN, tin);
+						rcpMap.SetData(eRCP.ZIPCode, zip);
+						rcpMap.SetData(eRCP.RecepientTIN, tin);
 					}
 					else if (MBString.IsCanadaAddress(state))
 					{
-						rcpMap.SetData(eRCP.XProvince_Code, state);
-						rcpMap.SetData(eRCP.XCountry_Code, "CA");
-						rcpMap.SetData(eRCP.XPostal_Zip_Code, zip);
-						rcpMap.SetData(eRCP.XSSN, tin);
+						rcpMap.SetData(eRCP.ForeignStateOrProvince, state);
+						rcpMap.SetData(eRCP.CountryCode, "CA");
+						rcpMap.SetData(eRCP.ForeignPostalCode, zip);
+						rcpMap.SetData(eRCP.NationalIDNumber, tin);
 					}
 
 					// The prt199 code is cast straight to the enum, so the enum's numbering must
 					// match the stored codes.
 					t1099Type = (VELNENIX1099Type)boxNum;
 
-					rcpMap.SetData(eRCP.Payer_Payment_Account, companyName);
+					rcpMap.SetData(eRCP.CompanyName, companyName);
 
 					String firstName = String.Empty;
 					String middleName = String.Empty;
 					String lastName = String.Empty;
 					SplitVendorOwnersNameField(vendorName, out firstName, out middleName, out lastName);
 
-					rcpMap.SetData(eRCP.First_Name, firstName);
-					rcpMap.SetData(eRCP.Middle_Name, middleName);
-					rcpMap.SetData(eRCP.Last_Name, lastName);
-					rcpMap.SetData(eRCP.Name_Line, vendorName);
+					rcpMap.SetData(eRCP.FirstName, firstName);
+					rcpMap.SetData(eRCP.MiddleName, middleName);
+					rcpMap.SetData(eRCP.LastName, lastName);
+					rcpMap.SetData(eRCP.Name, vendorName);
 				}
 				else if (this.ReportingCountry == Country.Canada)
 				{
@@ -280,18 +280,18 @@ namespace ZalriRix.ZenteRio
 					tin = tin.Replace("-", "");
 					tin = tin.Replace(" ", "");
 
-					rcpMap.SetData(eRCP.XProvince_Code, state);
-					rcpMap.SetData(eRCP.XPostal_Zip_Code, zip);
+					rcpMap.SetData(eRCP.ForeignStateOrProvince, state);
+					rcpMap.SetData(eRCP.ForeignPostalCode, zip);
 
 					// The province field is always filled, and the country code is set only when
 					// the state is recognised as US or Canadian.
 					if (MBString.IsUSAddress(state))
 					{
-						rcpMap.SetData(eRCP.XCountry_Code, "US");
+						rcpMap.SetData(eRCP.CountryCode, "US");
 					}
 					else if (MBString.IsCanadaAddress(state))
 					{
-						rcpMap.SetData(eRCP.XCountry_Code, "CA");
+						rcpMap.SetData(eRCP.CountryCode, "CA");
 					}
 
 					t5018Type = (SMBT5018Type)boxNum;
@@ -306,19 +306,19 @@ namespace ZalriRix.ZenteRio
 						String lastName = String.Empty;
 						SplitVendorOwnersNameField(vendorName, out firstName, out middleName, out lastName);
 
-						rcpMap.SetData(eRCP.First_Name, firstName);
-						rcpMap.SetData(eRCP.Middle_Name, middleName);
-						rcpMap.SetData(eRCP.Last_Name, lastName);
-						rcpMap.SetData(eRCP.Recipient_ID_Qual, "2");
-						rcpMap.SetData(eRCP.XBusiness_Relationship_Code, "1");
-						rcpMap.SetData(eRCP.XSSN, tin);
+						rcpMap.SetData(eRCP.FirstName, firstName);
+						rcpMap.SetData(eRCP.MiddleName, middleName);
+						rcpMap.SetData(eRCP.LastName, lastName);
+						rcpMap.SetData(eRCP.TINType, "2");
+						rcpMap.SetData(eRCP.RecipientTypeCode, "1");
+						rcpMap.SetData(eRCP.NationalIDNumber, tin);
 					}
 					else
 					{
-						rcpMap.SetData(eRCP.Recipient_ID_Qual, "1");
-						rcpMap.SetData(eRCP.Payer_Payment_Account, companyName);
-						rcpMap.SetData(eRCP.XBusiness_Relationship_Code, "3");
-						rcpMap.SetData(eRCP.XBN_BC_521, tin);
+						rcpMap.SetData(eRCP.TINType, "1");
+						rcpMap.SetData(eRCP.CompanyName, companyName);
+						rcpMap.SetData(eRCP.RecipientTypeCode, "3");
+						rcpMap.SetData(eRCP.NationalEIN, tin);
 					}
 				}
 
@@ -387,29 +387,29 @@ namespace ZalriRix.ZenteRio
 
 			if (this.ReportingCountry == Country.US)
 			{
-				pyrMap.SetData(ePYR.Name_Control, valueArray[0]);
-				pyrMap.SetData(ePYR.Address1, valueArray[1]);
-				pyrMap.SetData(ePYR.Address2, valueArray[2]);
+				pyrMap.SetData(ePYR.CompanyName, valueArray[0]);
+				pyrMap.SetData(ePYR.AddressLine1, valueArray[1]);
+				pyrMap.SetData(ePYR.AddressLine2, valueArray[2]);
 				pyrMap.SetData(ePYR.City, valueArray[3]);
 				pyrMap.SetData(ePYR.State, valueArray[4]);
-				pyrMap.SetData(ePYR.Zip_Code, valueArray[5]);
-				pyrMap.SetData(ePYR.Phone_Number, valueArray[6]);
-				pyrMap.SetData(ePYR.Fax_Number, valueArray[7]);
-				pyrMap.SetData(ePYR.Email, valueArray[8]);
-				pyrMap.SetData(ePYR.TIN, CompanyID);
+				pyrMap.SetData(ePYR.ZIPCode, valueArray[5]);
+				pyrMap.SetData(ePYR.PhoneNumber, valueArray[6]);
+				pyrMap.SetData(ePYR.FaxNumber, valueArray[7]);
+				pyrMap.SetData(ePYR.EmailAddress, valueArray[8]);
+				pyrMap.SetData(ePYR.PayerTIN, CompanyID);
 			}
 			else if (this.ReportingCountry == Country.Canada)
 			{
-				pyrMap.SetData(ePYR.Name_Control, valueArray[0]);
-				pyrMap.SetData(ePYR.Address1, valueArray[1]);
-				pyrMap.SetData(ePYR.Address2, valueArray[2]);
+				pyrMap.SetData(ePYR.CompanyName, valueArray[0]);
+				pyrMap.SetData(ePYR.AddressLine1, valueArray[1]);
+				pyrMap.SetData(ePYR.AddressLine2, valueArray[2]);
 				pyrMap.SetData(ePYR.City, valueArray[3]);
-				pyrMap.SetData(ePYR.XProvince_Code, valueArray[4]);
-				pyrMap.SetData(ePYR.XPostal_Zip_Code, valueArray[5]);
-				pyrMap.SetData(ePYR.Phone_Number, valueArray[6]);
-				pyrMap.SetData(ePYR.Fax_Number, valueArray[7]);
-				pyrMap.SetData(ePYR.Email, valueArray[8]);
-				pyrMap.SetData(ePYR.XTransmitter_Account_No, CompanyID);
+				pyrMap.SetData(ePYR.ForeignStateOrProvince, valueArray[4]);
+				pyrMap.SetData(ePYR.ForeignPostalCode, valueArray[5]);
+				pyrMap.SetData(ePYR.PhoneNumber, valueArray[6]);
+				pyrMap.SetData(ePYR.FaxNumber, valueArray[7]);
+				pyrMap.SetData(ePYR.EmailAddress, valueArray[8]);
+				pyrMap.SetData(ePYR.NationalIDNumber, CompanyID);
 			}
 			return pyrMap;
 		}
@@ -440,15 +440,15 @@ namespace ZalriRix.ZenteRio
 			String email = MBString.Str_Nxt_Str(1, ref query, "\t");
 			Boolean calviTroFlag = ((Int32)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref query, "\t")) == 1);
 
-			rcpMap.SetData(eRCP.Address1, address1);
-			rcpMap.SetData(eRCP.Address2, address2);
+			rcpMap.SetData(eRCP.AddressLine1, address1);
+			rcpMap.SetData(eRCP.AddressLine2, address2);
 			rcpMap.SetData(eRCP.City, city);
-			rcpMap.SetData(eRCP.Account_Number, accountNumber);
+			rcpMap.SetData(eRCP.AccountNumber, accountNumber);
 			if (calviTroFlag)
 			{
-				rcpMap.SetData(eRCP.Electronic_Delivery, "X");
+				rcpMap.SetData(eRCP.Electronic1099, "X");
 			}
-			rcpMap.SetData(eRCP.Email, email);
+			rcpMap.SetData(eRCP.EmailAddress, email);
 
 			if (this.ReportingCountry == Country.US)
 			{
@@ -456,45 +456,45 @@ namespace ZalriRix.ZenteRio
                 if (MBString.IsUSAddress(state))
 				{
 					rcpMap.SetData(eRCP.State, state);
-					rcpMap.SetData(eRCP.Zip_Code, zip);
-					rcpMap.SetData(eRCP.TIN, tin);
+					rcpMap.SetData(eRCP.ZIPCode, zip);
+					rcpMap.SetData(eRCP.RecepientTIN, tin);
 				}
                 else if (MBString.IsCanadaAddress(state))
 				{
-					rcpMap.SetData(eRCP.XProvince_Code, state);
-					rcpMap.SetData(eRCP.XCountry_Code, "CA");
-					rcpMap.SetData(eRCP.XPostal_Zip_Code, zip);
-					rcpMap.SetData(eRCP.XSSN, tin);
+					rcpMap.SetData(eRCP.ForeignStateOrProvince, state);
+					rcpMap.SetData(eRCP.CountryCode, "CA");
+					rcpMap.SetData(eRCP.ForeignPostalCode, zip);
+					rcpMap.SetData(eRCP.NationalIDNumber, tin);
 				}
 
                 if (Regex.IsMatch(tin, @"^\d\d\-\d\d\d\d\d\d\d$"))
                 {
-                    rcpMap.SetData(eRCP.Recipient_ID_Qual, "1");
+                    rcpMap.SetData(eRCP.TINType, "1");
                 }
                 else
                 {
-                    rcpMap.SetData(eRCP.Recipient_ID_Qual, "2");
+                    rcpMap.SetData(eRCP.TINType, "2");
                 }
-                rcpMap.SetData(eRCP.Payer_Payment_Account, companyName);
-                rcpMap.SetData(eRCP.First_Name, "First Name");
-                rcpMap.SetData(eRCP.Last_Name, "Last Name");
-                rcpMap.SetData(eRCP.Name_Line, vendorName);
+                rcpMap.SetData(eRCP.CompanyName, companyName);
+                rcpMap.SetData(eRCP.FirstName, "First Name");
+                rcpMap.SetData(eRCP.LastName, "Last Name");
+                rcpMap.SetData(eRCP.Name, vendorName);
             }
             else if (this.ReportingCountry == Country.Canada)
 			{
 				tin = tin.Replace("-", "");
 				tin = tin.Replace(" ", "");
 
-				rcpMap.SetData(eRCP.XProvince_Code, state);
-				rcpMap.SetData(eRCP.XPostal_Zip_Code, zip);
+				rcpMap.SetData(eRCP.ForeignStateOrProvince, state);
+				rcpMap.SetData(eRCP.ForeignPostalCode, zip);
 
 				if (MBString.IsUSAddress(state))
 				{
-					rcpMap.SetData(eRCP.XCountry_Code, "US");
+					rcpMap.SetData(eRCP.CountryCode, "US");
 				}
 				else if (MBString.IsCanadaAddress(state))
 				{
-					rcpMap.SetData(eRCP.XCountry_Code, "CA");
+					rcpMap.SetData(eRCP.CountryCode, "CA");
 				}
 
 				t5018Type = (SMBT5018Type)boxNum;
@@ -506,19 +506,19 @@ namespace ZalriRix.ZenteRio
 					String lastName = String.Empty;
 					SplitVendorOwnersNameField(vendorName, out firstName, out middleName, out lastName);
 
-					rcpMap.SetData(eRCP.First_Name, firstName);
-					rcpMap.SetData(eRCP.Middle_Name, middleName);
-					rcpMap.SetData(eRCP.Last_Name, lastName);
-					rcpMap.SetData(eRCP.Recipient_ID_Qual, "2");
-					rcpMap.SetData(eRCP.XBusiness_Relationship_Code, "1");
-					rcpMap.SetData(eRCP.XSSN, tin);
+					rcpMap.SetData(eRCP.FirstName, firstName);
+					rcpMap.SetData(eRCP.MiddleName, middleName);
+					rcpMap.SetData(eRCP.LastName, lastName);
+					rcpMap.SetData(eRCP.TINType, "2");
+					rcpMap.SetData(eRCP.RecipientTypeCode, "1");
+					rcpMap.SetData(eRCP.NationalIDNumber, tin);
 				}
 				else
 				{
-					rcpMap.SetData(eRCP.Recipient_ID_Qual, "1");
-					rcpMap.SetData(eRCP.Payer_Payment_Account, companyName);
-					rcpMap.SetData(eRCP.XBusiness_Relationship_Code, "3");
-					rcpMap.SetData(eRCP.XBN_BC_521, tin);
+					rcpMap.SetData(eRCP.TINType, "1");
+					rcpMap.SetData(eRCP.CompanyName, companyName);
+					rcpMap.SetData(eRCP.RecipientTypeCode, "3");
+					rcpMap.SetData(eRCP.NationalEIN, tin);
 				}
 			}
 			return rcpMap;
@@ -527,7 +527,7 @@ namespace ZalriRix.ZenteRio
 		private RIGMap CreateRIGRecord(decimal amount)
 		{
 			RIGMap rigMap = new RIGMap();
-			rigMap.SetData(eRIG.Interest_Income, FormatDecimalValue(amount));
+			rigMap.SetData(eRIG.InterestIncome, FormatDecimalValue(amount));
 			return rigMap;
 		}
 
@@ -542,11 +542,11 @@ namespace ZalriRix.ZenteRio
 			}
 			else if (type == VELNENIX1099Type.Attorney)
 			{
-				rmgMap.SetData(eRMG.Payment_to_Attorney, FormatDecimalValue(amount));
+				rmgMap.SetData(eRMG.ProceedsPaidToAttorney, FormatDecimalValue(amount));
 			}
 			else if (type == VELNENIX1099Type.Medical)
 			{
-				rmgMap.SetData(eRMG.Medical_Payments, FormatDecimalValue(amount));
+				rmgMap.SetData(eRMG.MedicalPayments, FormatDecimalValue(amount));
 			}
 			return rmgMap;
 		}
@@ -554,21 +554,21 @@ namespace ZalriRix.ZenteRio
         private RNGMap CreateRNGRecord(decimal amount)
 		{
 			RNGMap rngMap = new RNGMap();
-			rngMap.SetData(eRNG.Nonemp_Compensation, FormatDecimalValue(amount));
+			rngMap.SetData(eRNG.NonemployeeCompensation, FormatDecimalValue(amount));
 			return rngMap;
 		}
 
 		private RDGMap CreateRDGRecord(decimal amount)
 		{
 			RDGMap rdgMap = new RDGMap();
-			rdgMap.SetData(eRDG.Ordinary_Dividends, FormatDecimalValue(amount));
+			rdgMap.SetData(eRDG.TotalOrdinaryDividends, FormatDecimalValue(amount));
 			return rdgMap;
 		}
 
 		private T50Map CreateT50Record(decimal amount)
 		{
 			T50Map t50Map = new T50Map();
-			t50Map.SetData(eT50.Subcontract_Payments, FormatDecimalValue(amount));
+			t50Map.SetData(eT50.ConstructionSubcontractorPayments, FormatDecimalValue(amount));
 			return t50Map;
 		}
 	}

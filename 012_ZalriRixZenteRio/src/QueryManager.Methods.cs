@@ -63,10 +63,10 @@ namespace ZalriRix.ZenteRio
 				{
 					//FFD
 					FFDMap ffdMap = new FFDMap();
-					ffdMap.SetData(eFFD.Form_Name, "WA_PFML_FORM");
-					ffdMap.SetData(eFFD.Entity_Specific_Label, "WA Cares Exempt");
+					ffdMap.SetData(eFFD.FormName, "WA_PFML_FORM");
+					ffdMap.SetData(eFFD.FieldName, "WA Cares Exempt");
 					ffdMap.SetData(eFFD.State, "WA");
-					ffdMap.SetData(eFFD.Entity_Id, "4041");
+					ffdMap.SetData(eFFD.FFD_ID, "4041");
 					auf.WriteAufRecord(assembler.GenerateRecordFile(Assembler.eRecordType.FFD, ffdMap));
 					ffdMap = null;
 				}
@@ -163,8 +163,8 @@ namespace ZalriRix.ZenteRio
 						if (employeeIsWorkingInWashington)
 						{
 							EFFMap effMap = new EFFMap();
-							effMap.SetData(eEFF.Entity_Id, "4041");
-							effMap.SetData(eEFF.Paid_Leave_Only, "Y");
+							effMap.SetData(eEFF.FFD_ID, "4041");
+							effMap.SetData(eEFF.FieldValue, "Y");
 							auf.WriteAufRecord(assembler.GenerateRecordFile(Assembler.eRecordType.EFF, effMap));
 							effMap = null;
 						}
@@ -424,28 +424,28 @@ namespace ZalriRix.ZenteRio
 
 								//GEN
 								GENMap gen = new GENMap();
-								gen.SetData(eGEN.Date, payDate);
-								gen.SetData(eGEN.State_Period_From_Date, payPeriodStartDate);
-								gen.SetData(eGEN.State_Period_To_Date, payPeriodEndDate);
-								gen.SetData(eGEN.State_Gross_Wages, FormatDecimalValue(grossPay + additionalAmounts));
-								gen.SetData(eGEN.State_Net_Wages, FormatDecimalValue(netPay));
+								gen.SetData(eGEN.CheckDate, payDate);
+								gen.SetData(eGEN.PayPeriodStart, payPeriodStartDate);
+								gen.SetData(eGEN.PayPeriodEnd, payPeriodEndDate);
+								gen.SetData(eGEN.GrossPay, FormatDecimalValue(grossPay + additionalAmounts));
+								gen.SetData(eGEN.NetPay, FormatDecimalValue(netPay));
 								// Social Security wages are reported as "0" when neither the
 								// employee nor the employer paid Social Security tax on this
 								// check. The same rule applies to Medicare wages below.
-								gen.SetData(eGEN.Social_Security_Wages, (totalSocialSecurityTax + totalEmployerSocialSecurityTax) == decimal.Zero ? "0" : FormatDecimalValue(federalTaxableSocialSecurityWages));
-								gen.SetData(eGEN.Social_Security_Tax, FormatDecimalValue(totalSocialSecurityTax));
-								gen.SetData(eGEN.Medicare_Wages, (totalMedicareTax + totalEmployerMedicareTax) == decimal.Zero ? "0" : FormatDecimalValue(federalTaxableMedicareWages));
-								gen.SetData(eGEN.Medicare_Tax, FormatDecimalValue(totalMedicareTax));
-								gen.SetData(eGEN.Federal_Wages, FormatDecimalValue(federalTaxableWages));
-								gen.SetData(eGEN.Federal_Tax, FormatDecimalValue(totalFederalIncomeTax));
-								gen.SetData(eGEN.FUTA_Tax, FormatDecimalValue(totalFederalUnemploymentTax));
-								gen.SetData(eGEN.Other_Wages, FormatDecimalValue(otherFederalWages));
-								gen.SetData(eGEN.FUTA_Wages, FormatDecimalValue(federalUnemploymentTaxableWages));
-								gen.SetData(eGEN.Employer_Social_Security_Tax, FormatDecimalValue(totalEmployerSocialSecurityTax));
-								gen.SetData(eGEN.Employer_Medicare_Tax, FormatDecimalValue(totalEmployerMedicareTax));
-								gen.SetData(eGEN.Other_Tax, FormatDecimalValue(totalOtherFederalTax));
-								gen.SetData(eGEN.Excess_Additional_Medicare_Tax, FormatDecimalValue(excessAddlMediTax));
-								gen.SetData(eGEN.Additional_Medicare_Wages, FormatDecimalValue(additionalMedicareTaxableWages));
+								gen.SetData(eGEN.SSWages, (totalSocialSecurityTax + totalEmployerSocialSecurityTax) == decimal.Zero ? "0" : FormatDecimalValue(federalTaxableSocialSecurityWages));
+								gen.SetData(eGEN.SSWithheld, FormatDecimalValue(totalSocialSecurityTax));
+								gen.SetData(eGEN.MedicareWages, (totalMedicareTax + totalEmployerMedicareTax) == decimal.Zero ? "0" : FormatDecimalValue(federalTaxableMedicareWages));
+								gen.SetData(eGEN.MedicareWithheld, FormatDecimalValue(totalMedicareTax));
+								gen.SetData(eGEN.FedWages, FormatDecimalValue(federalTaxableWages));
+								gen.SetData(eGEN.FedWithheld, FormatDecimalValue(totalFederalIncomeTax));
+								gen.SetData(eGEN.FUTALiability, FormatDecimalValue(totalFederalUnemploymentTax));
+								gen.SetData(eGEN.TotalFUTAWages, FormatDecimalValue(otherFederalWages));
+								gen.SetData(eGEN.TaxableFUTAWages, FormatDecimalValue(federalUnemploymentTaxableWages));
+								gen.SetData(eGEN.SSEmployerMatch, FormatDecimalValue(totalEmployerSocialSecurityTax));
+								gen.SetData(eGEN.MedicareEmployerMatch, FormatDecimalValue(totalEmployerMedicareTax));
+								gen.SetData(eGEN.EIC, FormatDecimalValue(totalOtherFederalTax));
+								gen.SetData(eGEN.AdditionalMedicareTax, FormatDecimalValue(excessAddlMediTax));
+								gen.SetData(eGEN.AdditionalMedicareWages, FormatDecimalValue(additionalMedicareTaxableWages));
 								//EEO-1 Hours or CA Pay Data Hours
 								if ((IsFormEEO1 || IsFormCAPayData) && employeeEEO)
 								{
@@ -453,16 +453,16 @@ namespace ZalriRix.ZenteRio
 									// the employee's first written check. Regular hours are those
 									// hours minus premium overtime, sick and holiday hours, and
 									// the overtime field carries the full annual figure.
-									gen.SetData(eGEN.Regular_Hours, FormatDecimalValue((ytdHoursEEO - totalHoursPremOT - totalHoursSick - totalHoursHoliday)));
-									gen.SetData(eGEN.Overtime_Hours, FormatDecimalValue(ytdHoursEEO));
+									gen.SetData(eGEN.EEOHours, FormatDecimalValue((ytdHoursEEO - totalHoursPremOT - totalHoursSick - totalHoursHoliday)));
+									gen.SetData(eGEN.CAEEOHours, FormatDecimalValue(ytdHoursEEO));
 									// Zeroing the annual hours here makes any later check in the
 									// period report 0 hours from the annual figure.
 									ytdHoursEEO = decimal.Zero; //So it's only added once
 								}
 								else
 								{
-									gen.SetData(eGEN.Regular_Hours, FormatDecimalValue(totalHoursReg));
-									gen.SetData(eGEN.Overtime_Hours, FormatDecimalValue(totalHoursOT));
+									gen.SetData(eGEN.EEOHours, FormatDecimalValue(totalHoursReg));
+									gen.SetData(eGEN.CAEEOHours, FormatDecimalValue(totalHoursOT));
 								}
 								kediList.Add(assembler.GenerateRecordFile(Assembler.eRecordType.GEN, gen));
 								gen = null;
@@ -505,11 +505,11 @@ namespace ZalriRix.ZenteRio
 								GENMap gen = new GENMap();
 								// Canadian dates are rewritten with the Canadian swap before being
 								// put in the GEN record.
-								gen.SetData(eGEN.Date, MBDate.SwapCanadianFormat(payDate)); 
-								gen.SetData(eGEN.State_Period_From_Date, MBDate.SwapCanadianFormat(payPeriodStartDate)); 
-								gen.SetData(eGEN.State_Period_To_Date, MBDate.SwapCanadianFormat(payPeriodEndDate)); 
-								gen.SetData(eGEN.State_Gross_Wages, FormatDecimalValue(grossWagesAmount));
-								gen.SetData(eGEN.State_Net_Wages, FormatDecimalValue(netPay));
+								gen.SetData(eGEN.CheckDate, MBDate.SwapCanadianFormat(payDate)); 
+								gen.SetData(eGEN.PayPeriodStart, MBDate.SwapCanadianFormat(payPeriodStartDate)); 
+								gen.SetData(eGEN.PayPeriodEnd, MBDate.SwapCanadianFormat(payPeriodEndDate)); 
+								gen.SetData(eGEN.GrossPay, FormatDecimalValue(grossWagesAmount));
+								gen.SetData(eGEN.NetPay, FormatDecimalValue(netPay));
 								kediList.Add(assembler.GenerateRecordFile(Assembler.eRecordType.GEN, gen));
 								gen = null;
 							}
@@ -534,10 +534,10 @@ namespace ZalriRix.ZenteRio
 					if (_941ThirdPartyAdjustment > decimal.Zero)
 					{
 						FFDMap ffdMap = new FFDMap();
-						ffdMap.SetData(eFFD.Form_Name, "941_FORM");
-						ffdMap.SetData(eFFD.Entity_Specific_Label, "Sick Pay");
+						ffdMap.SetData(eFFD.FormName, "941_FORM");
+						ffdMap.SetData(eFFD.FieldName, "Sick Pay");
 						// The third-party sick pay adjustment is written as a negative value.
-						ffdMap.SetData(eFFD.Entity_Specific_Value, FormatDecimalValue(_941ThirdPartyAdjustment * -1M));
+						ffdMap.SetData(eFFD.FieldValue, FormatDecimalValue(_941ThirdPartyAdjustment * -1M));
 						auf.WriteAufRecord(assembler.GenerateRecordFile(Assembler.eRecordType.FFD, ffdMap));
 						ffdMap = null;
 					}
@@ -564,14 +564,14 @@ namespace ZalriRix.ZenteRio
 						string[] companyValues = cmpanyFields.Split(char.Parse("\t"));
 
 						FFDMap ffdMap = new FFDMap();
-						ffdMap.SetData(eFFD.Form_Name, formName);
-						ffdMap.SetData(eFFD.Entity_Specific_Label, "EEO Unit Number");
-						ffdMap.SetData(eFFD.Entity_Specific_Value, companyValues[0]);
+						ffdMap.SetData(eFFD.FormName, formName);
+						ffdMap.SetData(eFFD.FieldName, "EEO Unit Number");
+						ffdMap.SetData(eFFD.FieldValue, companyValues[0]);
 						auf.WriteAufRecord(assembler.GenerateRecordFile(Assembler.eRecordType.FFD, ffdMap));
 						ffdMap = new FFDMap();
-						ffdMap.SetData(eFFD.Form_Name, formName);
-						ffdMap.SetData(eFFD.Entity_Specific_Label, "NAICS Code");
-						ffdMap.SetData(eFFD.Entity_Specific_Value, companyValues[1]);
+						ffdMap.SetData(eFFD.FormName, formName);
+						ffdMap.SetData(eFFD.FieldName, "NAICS Code");
+						ffdMap.SetData(eFFD.FieldValue, companyValues[1]);
 						auf.WriteAufRecord(assembler.GenerateRecordFile(Assembler.eRecordType.FFD, ffdMap));
 						ffdMap = null;
 					}
