@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.ZenteRio;
+using Data.Tests;
+
+namespace ZenteRio.Tests
+{
+    /// <summary>
+    /// The blank form run on the SQL Server stand-in: the company row read from cmpany and written
+    /// as the CMP record of a readable AUF file next to the encrypted one.
+    /// </summary>
+    public class BlankFormTests
+    {
+        [SqlStubFact]
+        public void BlankFormWritesTheCompanyRecord()
+        {
+            string name = "zenterio_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string folder = Path.Combine(Path.GetTempPath(), name);
+            Directory.CreateDirectory(folder);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                using (var master = server.GetMasterDatabase())
+                using (var connection = master.CreateConnection())
+                using (var command = connection.CreateCommand())
+                    command.ExecuteNonQuery("CREATE DATABASE [" + name + "]");
+                try
+                {
+                    using (var database = server.GetDatabase(name))
+                    using (var connection = database.CreateConnection())
+                    {
+                        string[] columns = { "cmpnme", "cmpad1", "cmpad2", "ctynme", "state_", "zipcde", "phnnum", "faxnum", "e_mail" };
+                        string[] values = { "Acme Builders", "1 Main St", "Suite 2", "Springfield", "IL", "62701", "217-555-0100", "217-555-0101", "office@acme.test" };
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("CREATE TABLE [dbo].[cmpany] (" + string.Join(",", columns.Select(c => "[" + c + "] nvarchar(50) NULL")) + ")");
+                            command.ExecuteNonQuery("CREATE SCHEMA [Common]");
+                            command.ExecuteNonQuery("CREATE PROCEDURE [Common].[LoadStaticColumnProperties_dbo] AS\n" + string.Join("\nUNION ALL ",
+                                columns.Select((c, i) => "SELECT N'cmpany', N'" + c + "', " + (i + 1) + ", N'NVarChar', N'YES', 50, N'', NULL, CAST(0 AS bit)")));
+                            for (int i = 0; i < columns.Length; i++)
+                                command.SetParameter(columns[i], values[i]);
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[cmpany] (" + string.Join(",", columns.Select(c => "[" + c + "]")) + ") VALUES (" + string.Join(",", columns.Select(c => "@" + c)) + ")");
+                        }
+                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+
+                        ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                        var manager = new QueryManager(database, "01/01/2024", "12/31/2024", 2024, 0, 0, Path.Combine(folder, "blank"));
+                        manager.Key = "0123456789ABCDEF0123456789ABCDEF";
+                        manager.IncludeReadableOutput = true;
+                        manager.CompanyID = "12-3456789";
+                        manager.RunBlankForm(connection);
+
+                        Assert.True(manager.HasRecords);
+                        Assert.True(File.Exists(Path.Combine(folder, "blank.aef")));
+                        string[] lines = File.ReadAllLines(Path.Combine(folder, "blank.auf"));
+                        string[] cmp = lines.Single(l => l.StartsWith("CMP\t")).Split('\t');
+                        Assert.Equal("Acme Builders", cmp[1]);      // Name
+                        Assert.Equal("1 Main St", cmp[3]);          // Address1
+                        Assert.Equal("Suite 2", cmp[4]);            // Address2
+                        Assert.Equal("Springfield", cmp[5]);        // City
+                        Assert.Equal("IL", cmp[6]);                 // State
+                        Assert.Equal("62701", cmp[9]);              // ZIPCode
+                        Assert.Equal("United States", cmp[10]);     // Country
+                        Assert.Equal("217-555-0100", cmp[16]);      // PhoneNumber
+                        Assert.Equal("217-555-0101", cmp[18]);      // FaxNumber
+                        Assert.Equal("12-3456789", cmp[20]);        // EIN
+                        Assert.Equal("0", cmp[28]);                 // NumberOfEmployees
+                        Assert.Equal("office@acme.test", cmp[30]);  // EmailAddress
+                    }
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+    }
+}
