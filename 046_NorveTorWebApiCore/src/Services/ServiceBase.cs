@@ -124,7 +124,7 @@ namespace NorveTor.WebApi.Core.Services {
 
     protected bool IsDateValid(DateTime date, string name, DateTime min, DateTime max) {
       if (date < min || date > max) {
-        OnValidationEvent(FeedbackCode.InvalidDate[name, min, max]);
+        OnValidationEvent(FeedbackCode.InvalidDate[date, name, min, max]);
         return false;
       }
       return true;
@@ -197,7 +197,7 @@ namespace NorveTor.WebApi.Core.Services {
       }
 
       if ((date < InvalidDateException.MinDate) || (date > InvalidDateException.MaxDate)) {
-        OnValidationEvent(FeedbackCode.InvalidDate[name, InvalidDateException.MinDate, InvalidDateException.MaxDate]);
+        OnValidationEvent(FeedbackCode.InvalidDate[date, name, InvalidDateException.MinDate, InvalidDateException.MaxDate]);
         return false;
       }
       return true;
