@@ -733,17 +733,20 @@ REVERT;
         }
 
         /// <summary>
-        /// This opens a connection, runs sqlStatement through the action inside a transaction, and
+        /// This opens a connection, runs sqlText through commandAction inside a transaction, and
         /// commits. The whole transaction is retried after a deadlock.
         /// </summary>
         protected static async Task UsingTextCommand(
             string connectionString,
-			string sqlStatement,
+			string sqlText,
 			Guid correlationId,
             CancellationToken cancellationToken,
-            Func<SqlCommand, Task> action,
-            int totalRetries = 3)
+            Func<SqlCommand, Task> commandAction,
+            int totalRetries = 3,
+            int? connectionTimeOutSeconds = null)
         {
+            if (connectionTimeOutSeconds.HasValue)
+                connectionString = new SqlConnectionStringBuilder(connectionString) { ConnectTimeout = connectionTimeOutSeconds.Value }.ConnectionString;
             using (SqlConnection connection = new SqlConnection(connectionString))
             {
                 await connection.OpenAsync(cancellationToken)
@@ -775,9 +778,9 @@ REVERT;
 									// The text is reset on every attempt because each callback
 									// appends to CommandText. A retry therefore starts from the
 									// original statement, not from one with a second REVERT added.
-									command.CommandText = sqlStatement;
+									command.CommandText = sqlText;
 
-                                    await action(command)
+                                    await commandAction(command)
                                         .ConfigureAwait(continueOnCapturedContext: false);
                                 }
 

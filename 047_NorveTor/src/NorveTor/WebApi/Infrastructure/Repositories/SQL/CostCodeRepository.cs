@@ -38,10 +38,10 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
 
 		private static readonly string[] orderByColumns = { "Id", "Name" };
 		/// <summary>
-		/// Built once from orderByColumns, for example "'Id' or 'Name'", to name the allowed sort
+		/// Built once from orderByColumns, for example “Id” or “Name”, to name the allowed sort
 		/// fields in messages.
 		/// </summary>
-		private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, surroundWithSingleQuotes: true, addOrBeforeLast: true);
+		private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, conjuction: "or");
 		public override string[] OrderByColumnNames { get { return orderByColumns; } }
 		public override string OrderByColumnNamesDisplay { get { return orderByColumnsDisplay; } }
 

@@ -420,7 +420,7 @@ WHERE
         /// </summary>
         private async Task<Job> ConstructJobFromReader(SqlDataReader reader, Dictionary<string, int> columnOrdinals, CancellationToken cancellationToken)
         {
-            var Id = (await reader.GetFieldValueAsync<long>(columnOrdinals["Id"], cancellationToken).ConfigureAwait(false)).ToUInt64();
+            var Id = (ulong)(await reader.GetFieldValueAsync<long>(columnOrdinals["Id"], cancellationToken).ConfigureAwait(false));
             var name = await reader.GetFieldValueAsync<string>(columnOrdinals["Name"], cancellationToken).ConfigureAwait(false);
             return new Job(Id, name);
         }
@@ -430,7 +430,7 @@ WHERE
         /// </summary>
         private async Task<Phase> ConstructPhaseFromReader(SqlDataReader reader, Dictionary<string, int> columnOrdinals, CancellationToken cancellationToken)
         {
-            var Id = (await reader.GetFieldValueAsync<long>(columnOrdinals["Id"], cancellationToken).ConfigureAwait(false)).ToUInt64();
+            var Id = (ulong)(await reader.GetFieldValueAsync<long>(columnOrdinals["Id"], cancellationToken).ConfigureAwait(false));
             var name = await reader.GetFieldValueAsync<string>(columnOrdinals["Name"], cancellationToken).ConfigureAwait(false);
             return new Phase(Id, name);
         }

@@ -40,7 +40,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
 			string dirName = Path.Combine(ZalriRix.SharedWithWebApi.PathHelper_Methods.DataDirectoryRootOnServer, "Company", companyName, "Files", ZalriRix.SharedWithWebApi.PathHelper_Methods.UserAgreementsForMobileAppsFolderName);
 			var commandParameters = new CommandParameters();
 			commandParameters.SetParameter("identity", identity);
-			string fileName = await GetSingularAsync(commandText: @"
+			string fileName = await GetSingularAsync(selectStatement: @"
 -- !JQM! where is the EXECUTE AS?
 SELECT TOP 1 [lgltim] FROM [dbo].[remset]
 ", companyName, identity, correlationId, commandParameters,

@@ -21,7 +21,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
         {
         };
 
-        private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, coordinateName: true, camelCase: true, finalConjuctiveJunction: "or");
+        private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, conjuction: "or");
 
         public RSVPRepository(IConfiguration configuration) : base(configuration)
         {

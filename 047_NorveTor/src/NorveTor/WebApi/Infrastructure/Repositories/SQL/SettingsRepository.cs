@@ -16,7 +16,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
     {
         private static readonly string[] orderByColumns = new string[0];
         private static readonly string orderByColumnsDisplay =
-            StringLists.CreateCommaSeparatedList(orderByColumns, separatorEnd_CanBeOmitted: true, commaAndspace: true, lastItemSeparator: "or");
+            StringLists.CreateCommaSeparatedList(orderByColumns, conjuction: "or");
 
         public SettingsRepository(IConfiguration configuration) : base(configuration) { }
 
@@ -60,12 +60,12 @@ WHERE
             // thread.
             var task = GetSingularAsync
             (
-                sqlCommandText: sqlCommandText,
+                selectStatement: sqlCommandText,
                 companyName: companyName,
                 identity: identity,
                 correlationId: correlationId,
                 commandParameters: commandParameters,
-                entityBuilder: (reader, columnOrdinals) => CtorSettings(reader, columnOrdinals, cancellationToken),
+                readerAction: (reader, columnOrdinals) => CtorSettings(reader, columnOrdinals, cancellationToken),
                 cancellationToken: cancellationToken
             );
 

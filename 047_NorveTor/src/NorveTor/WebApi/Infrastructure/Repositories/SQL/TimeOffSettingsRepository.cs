@@ -18,7 +18,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
         {
         };
 
-        private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, coordinateName: true, camelCase: true, finalConjuctiveJunction: "or");
+        private static readonly string orderByColumnsDisplay = StringLists.CreateCommaSeparatedList(orderByColumns, conjuction: "or");
 
         public TimeOffSettingsRepository(IConfiguration configuration) : base(configuration)
         {
@@ -132,7 +132,7 @@ FROM [dbo].[cmpany];",
                 allowTimeOff: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["AllowTimeOff"], cancellationToken).ConfigureAwait(false)) == (byte)1,
                 sickSupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["SickSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
                 sickLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["SickLabel"], cancellationToken).ConfigureAwait(false),
-                vacationSupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["VacationSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
+                vacationSupport: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["VacationSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
                 vacationLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["VacationLabel"], cancellationToken).ConfigureAwait(false),
                 holidaySupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["HolidaySupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
                 holidayLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["HolidayLabel"], cancellationToken).ConfigureAwait(false),
