@@ -15,7 +15,7 @@ using NorveTor.WebApi.Configuration;
 using NorveTor.WebApi.Core.Exceptions;
 using NorveTor.WebApi.Core.Interfaces;
 using NorveTor.WebApi.Helpers;
-using NorveTor.WebApi.Helpers.UnityHelper;
+using static NorveTor.WebApi.Helpers.UnityHelper;
 using NorveTor.WebApi.Infrastructure.Repositories.SQL;
 using NorveTor.WebApi.Infrastructure.Services;
 using ZalriRix.SharedWithWebApi;

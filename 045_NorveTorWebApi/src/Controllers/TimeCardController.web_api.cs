@@ -14,6 +14,8 @@ using System.Linq;
 using ZalriRix.SharedWithWebApi;
 using NorveTor.WebApi.Core.Validation;
 using Sage.Diagnostics;
+using Log = Sage.Diagnostics.Log;
+using ZalriRix.PathUtilities;
 using Sage.ExtensionMethods;
 
 namespace NorveTor.WebApi.Controllers

@@ -1,0 +1,13 @@
+using System;
+
+namespace NorveTor.WebApi.Models
+{
+    /// <summary>
+    /// The licence agreement text and its checksum.
+    /// </summary>
+    public class EULAModel
+    {
+        public string Checksum { get; set; }
+        public string Contents { get; set; }
+    }
+}
