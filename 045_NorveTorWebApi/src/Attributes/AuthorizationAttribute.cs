@@ -74,8 +74,8 @@ namespace NorveTor.WebApi.Attributes
                                                  actionContext.Request.Headers.Host,
                                                  actionContext.Request.Headers.UserAgent,
                                                  actionContext.Request.Headers.Referrer,
-                                                 HttpContext.Current.Request.UserHostAddress,
-                                                 HttpContext.Current.Request.UserHostName,
+                                                 HttpContext.Current?.Request.UserHostAddress,
+                                                 HttpContext.Current?.Request.UserHostName,
                                                  actionContext.Request.Headers.AcceptLanguage?.FirstOrDefault()?.Value);
 
             actionContext.Response = new HttpResponseMessage

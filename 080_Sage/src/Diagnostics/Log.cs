@@ -1029,8 +1029,8 @@ namespace Sage.Diagnostics
                 return data;
             }
 
-            static readonly Type type = Type.GetTypeFromProgID("WScript.Shell");
-            static object shell = Activator.CreateInstance(type);
+            static Type type => Type.GetTypeFromProgID("WScript.Shell");
+            static object shell => Activator.CreateInstance(type);
         }
     }
 }
