@@ -81,11 +81,12 @@ namespace WebApi.Tests
         public void AdministrationSelfTestIsRecognised()
         {
             // Database Administration calls api/test on this machine with the token "TestAPI" and
-            // takes feedback code 2011 as "the API is up".
+            // takes feedback code 2011 as "the API is up". (A company with no folder here: for one
+            // with a folder the maintenance check first tries its database.)
             using (var server = Api.Start(behindTheLicenceGate: true))
             {
                 var response = Api.Get(server, "api/test", "ApiKey", Api.Key, "CorrelationId", Guid.NewGuid().ToString(),
-                                       "CompanyName", "Acme", "Authorization", "TestAPI");
+                                       "CompanyName", "Elsewhere", "Authorization", "TestAPI");
 
                 Assert.True(response.StatusCode == HttpStatusCode.Forbidden, Api.Text(response));
                 Assert.Equal(new[] { 2011 }, Codes(Api.Text(response)));
@@ -98,9 +99,9 @@ namespace WebApi.Tests
             using (var server = Api.Start(behindTheLicenceGate: true))
             {
                 var noCorrelation = Api.Get(server, "api/job/timeentry", "ApiKey", Api.Key, "ProtocolVersion", "1", "CorrelationId", "x",
-                                            "CompanyName", "Acme", "Authorization", Api.BearerToken("someone"));
+                                            "CompanyName", "Elsewhere", "Authorization", Api.BearerToken("someone"));
                 var notSignedIn = Api.Get(server, "api/job/timeentry", "ApiKey", Api.Key, "ProtocolVersion", "1", "CorrelationId", Guid.NewGuid().ToString(),
-                                          "CompanyName", "Acme", "Authorization", Api.BearerToken("someone"));
+                                          "CompanyName", "Elsewhere", "Authorization", Api.BearerToken("someone"));
 
                 Assert.Equal(HttpStatusCode.Forbidden, noCorrelation.StatusCode);
                 Assert.Equal(new[] { 1202 }, Codes(Api.Text(noCorrelation)));
