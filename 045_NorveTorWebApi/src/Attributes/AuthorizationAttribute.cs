@@ -15,7 +15,7 @@ using NorveTor.WebApi.Configuration;
 using NorveTor.WebApi.Core.Exceptions;
 using NorveTor.WebApi.Core.Interfaces;
 using NorveTor.WebApi.Helpers;
-using NorveTor.WebApi.Helpers.UnityHelper;
+using static NorveTor.WebApi.Helpers.UnityHelper;
 using NorveTor.WebApi.Infrastructure.Repositories.SQL;
 using NorveTor.WebApi.Infrastructure.Services;
 using ZalriRix.SharedWithWebApi;
@@ -74,8 +74,8 @@ namespace NorveTor.WebApi.Attributes
                                                  actionContext.Request.Headers.Host,
                                                  actionContext.Request.Headers.UserAgent,
                                                  actionContext.Request.Headers.Referrer,
-                                                 HttpContext.Current.Request.UserHostAddress,
-                                                 HttpContext.Current.Request.UserHostName,
+                                                 HttpContext.Current?.Request.UserHostAddress,
+                                                 HttpContext.Current?.Request.UserHostName,
                                                  actionContext.Request.Headers.AcceptLanguage?.FirstOrDefault()?.Value);
 
             actionContext.Response = new HttpResponseMessage
