@@ -488,12 +488,9 @@ namespace ZalriRix.PathUtilities
         /// <summary>
         /// Gets the full name of the common file that holds the printer data (including path).
         /// </summary>
-        public static string PrinterDataFile
+        public static string PrinterDataFile(string loginName)
         {
-            get
-            {
-                return Path.Combine(UserAppDataRoot, "PrinterSetD.dta");
-            }
+            return Path.Combine(UserAppDataRootSQL(loginName), "PrinterSetD.dta");
         }
 
         /// <summary>
