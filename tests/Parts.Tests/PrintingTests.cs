@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Linq;
 using System.Drawing.Drawing2D;
 using Xunit;
-using ZalriRix.PrintingUtilities;
+using ZalriRix.ReportManager;
 
 namespace Parts.Tests
 {
