@@ -1,3 +1,9 @@
+using System.Runtime.CompilerServices;
+
+// The report engine passes the connection's login (authentication mode and password) to the
+// alert e-mail program it starts.
+[assembly: InternalsVisibleTo("ZalriRix.ReportManager")]
+
 namespace NorveTor.SQL
 {
     public sealed partial class Server
