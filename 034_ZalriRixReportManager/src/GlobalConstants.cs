@@ -70,7 +70,22 @@ namespace ZalriRix.ReportManager
         Standard,
         Grid,
         FormDesign,
-        Custom
+        Custom,
+        // The kinds the program's report window sets before it prints.
+        PrintJobTypeReport,
+        PrintJobTypeGraph,
+        PrintJobTypeCustomReport,
+        PrintJobTypeGrid,
+        PrintJobTypeForm,
+        StandardCoded,
+        StandardCodedBudget,
+        LaborPackage,
+        SystemReport,
+        MultiSelect,
+        GLFinancials,
+        FormDesignPrint,
+        Preview,
+        Json
     }
     #endregion
 }
