@@ -16,12 +16,12 @@ namespace ZalriRix.TaskWriter
 		/// The values are fixed by the native header and are stored in TASK_TRIGGER.TriggerType, so
 		/// they must not be renumbered.
 		/// </summary>
-		public enum TASK_TRIGGER_TYPE
+		public enum _TASK_TRIGGER_TYPE
 		{
 			TASK_TIME_TRIGGER_ONCE                 = 0,
 			TASK_TIME_TRIGGER_DAILY                = 1,
 			TASK_TIME_TRIGGER_WEEKLY               = 2,
-			TASK_TIME_TRIGGER_MONTHLY              = 3,
+			TASK_TIME_TRIGGER_MONTHLYDATE            = 3,
 			TASK_TIME_TRIGGER_MONTHLYDOW           = 4,
 			TASK_EVENT_TRIGGER_ON_IDLE             = 5,
 			TASK_EVENT_TRIGGER_AT_SYSTEMSTART      = 6,
@@ -109,7 +109,7 @@ namespace ZalriRix.TaskWriter
 			/// This decides which member of Type is read. The event triggers (idle, start-up,
 			/// logon) use none of them.
 			/// </summary>
-			public TASK_TRIGGER_TYPE TriggerType;        // Trigger type.
+			public _TASK_TRIGGER_TYPE TriggerType;        // Trigger type.
 			public TRIGGER_TYPE_UNION Type;				// Trigger Schedule Union.
 			public UInt16 Reserved2;            // Reserved. Must be zero.
 			public UInt16 wRandomMinutesInterval; // Maximum number of random minutes after trigger start time. 

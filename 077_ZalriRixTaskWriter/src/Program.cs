@@ -664,7 +664,7 @@ namespace ZalriRix.TaskWriter
             taskTrigger.wStartHour = (UInt16)intHr;
             taskTrigger.wStartMinute = (UInt16)intMin;
             taskTrigger.rgFlags = (UInt32)intFlags;
-            taskTrigger.TriggerType = (MSTask.TASK_TRIGGER_TYPE)lngTriggerType;
+            taskTrigger.TriggerType = (MSTask._TASK_TRIGGER_TYPE)lngTriggerType;
 
             // An end date is stored only for repeating triggers (any type other than 0) that have
             // an end year above 0. A one-time trigger never gets an end date.
