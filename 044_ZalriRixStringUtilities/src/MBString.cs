@@ -3446,6 +3446,16 @@ namespace ZalriRix.StringUtilities
             return string.Empty;
         }
 
+        /// <summary>
+        /// Decrypts a value that omEncryptEx encrypted outside any table, such as a password
+        /// passed to a scheduled program on its command line.
+        /// </summary>
+        public static string omDecryptEx(string strEncryptedString)
+        {
+            bool failed;
+            return DecryptValue(strEncryptedString, string.Empty, out failed);
+        }
+
         public static string omDecryptEx(string strEncryptedString, string table, string field)
         {
             string strKey = STR227 + STR229;

@@ -39,6 +39,26 @@ namespace Sage.IO
         }
 
         /// <summary>
+        /// Deletes the file, trying again 100 ms apart while it is in use; the last failure is
+        /// thrown. A missing file is not an error.
+        /// </summary>
+        public static void DeleteWithRetries(string fileName, int retries = 10)
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                try
+                {
+                    System.IO.File.Delete(fileName);
+                    return;
+                }
+                catch (Exception x) when ((x is System.IO.IOException || x is UnauthorizedAccessException) && attempt < retries)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        /// <summary>
         /// Deletes the file on a background thread, trying again while it is in use.
         /// </summary>
         public static void DeleteWithRetriesInThread(string fileName, int retries)

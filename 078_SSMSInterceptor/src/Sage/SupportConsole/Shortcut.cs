@@ -5,6 +5,8 @@ using System.Runtime.InteropServices;
 
 namespace Sage.SupportConsole
 {
+    using Environment = System.Environment;
+
     /// <summary>
     /// Provides methods for creating and inspecting Windows shortcut (.lnk) files.
     /// Encapsulates COM interop via WshShell for shortcut creation.
