@@ -1029,8 +1029,9 @@ namespace Sage.Diagnostics
                 return data;
             }
 
-            static readonly Type type = Type.GetTypeFromProgID("WScript.Shell");
-            static object shell = Activator.CreateInstance(type);
+            // The shell is made when a shortcut is made, so logging works where the Windows Script Host is absent.
+            static Type type => Type.GetTypeFromProgID("WScript.Shell");
+            static object shell => Activator.CreateInstance(type);
         }
     }
 }
