@@ -37,7 +37,7 @@ namespace ZalriRix.Saam
       
       // Any value other than exactly "Canada", including a missing one, leaves the US date format
       // in place.
-      string arch = ZalriRix.StringUtilities.RegistryIO.GetProductValueFromRegistry (ZalriRix.StringUtilities.RegistryIO.RegistryItems.Application_Package_Name);
+      string arch = ZalriRix.StringUtilities.RegistryIO.GetProductValueFromRegistry (ZalriRix.StringUtilities.RegistryIO.RegistryItems.ProductEdition);
       ZalriRix.ReportManager.GlobalValues.IsCanadaVersion = arch == "Canada";
       
       if (ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
@@ -92,9 +92,9 @@ namespace ZalriRix.Saam
               if (dbInfo == null)
               {
                 if (!ProcessOnlyProgramAlerts)
-                  ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Invalid_Database_To_Access, companyName);
+                  ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.InvalidDatabaseConnection, companyName);
                 else
-                  ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Invalid_Database_To_Access, companyName);
+                  ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.InvalidDatabaseConnection, companyName);
               }
               
               else
@@ -104,9 +104,9 @@ namespace ZalriRix.Saam
                 if (!ProgramVersionsMatch ())
                 {
                   if (!ProcessOnlyProgramAlerts)
-                    ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Different_Versions_Of_Program_Running, companyName);
+                    ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.ProgramVersionMismatch, companyName);
                   else
-                    ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Different_Versions_Of_Program_Running, companyName);
+                    ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.ProgramVersionMismatch, companyName);
                 }
                 
                 else
@@ -119,7 +119,7 @@ namespace ZalriRix.Saam
                   if (dbInfo.Version != requiredDbVersion)
                   {
                     if (!ProcessOnlyProgramAlerts)
-                      ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Different_Database_Versions, companyName);
+                      ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.CompanyNeedsUpgradeScript, companyName);
                   }
                   
                   else
@@ -150,9 +150,9 @@ namespace ZalriRix.Saam
                     if (DatabaseConnection.singleton.ExclusiveAccess)
                     {
                       if (!ProcessOnlyProgramAlerts)
-                        ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_An_Exclusive_User_Is_Using_Company, companyName);
+                        ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.CompanyOpenedExclusive, companyName);
                       else
-                        ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Notice_An_Exclusive_User_Is_Using_Company);
+                        ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.CompanyOpenedExclusive);
                     }
                     
                     else
@@ -368,7 +368,7 @@ namespace ZalriRix.Saam
                             } // if (alertFieldData.Count > 0)
                           }
                           else
-                            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Standard_Event, UserName + " does not have security clearance to run alerts in " + ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name + ".");
+                            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.CustomErrorMsg, UserName + " does not have security clearance to run alerts in " + ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name + ".");
                         } // if (!ProcessOnlyProgramAlerts)
 
                         // When UserName is empty (six-argument form), this sends the queued
@@ -384,9 +384,9 @@ namespace ZalriRix.Saam
             else
             {
               if (!ProcessOnlyProgramAlerts)
-                ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Unsupported_SQL_Server_Version);
+                ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.SQLServerVersionNotMinimum);
               else
-                ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Unsupported_SQL_Server_Version);
+                ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.SQLServerVersionNotMinimum);
             }
           }
         }
@@ -397,9 +397,9 @@ namespace ZalriRix.Saam
           Sage.Diagnostics.Log.Exception (objExcept);
 
           if (!ProcessOnlyProgramAlerts)
-            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Invalid_Database_To_Access, companyName);
+            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.InvalidDatabaseConnection, companyName);
           else
-            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Invalid_Database_To_Access, companyName);
+            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.InvalidDatabaseConnection, companyName);
         }
       
         return;  
@@ -414,9 +414,9 @@ namespace ZalriRix.Saam
         if (validated)
         {
           if (!ProcessOnlyProgramAlerts)
-            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Standard_Event, "Error in Sub Main. " + objExcept.Message);
+            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.CustomErrorMsg, "Error in Sub Main. " + objExcept.Message);
           else
-            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Standard_Event, "Error in Sub Main. " + objExcept.Message);
+            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.CustomErrorMsg, "Error in Sub Main. " + objExcept.Message);
         }
 
 				return;
@@ -484,7 +484,7 @@ namespace ZalriRix.Saam
           catch (NorveTor.SQL.Exceptions.SQLException e)
           {
             Sage.Diagnostics.Log.Exception (e);
-            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_An_SQL_Exception_Occurred, e.Message);
+            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.SQLServerDataUpdateError, e.Message);
           }
         } // if (recordNumsToBeDeleted.Count > 0)
       }
@@ -582,7 +582,7 @@ namespace ZalriRix.Saam
           {
             // The error goes to the alert log because ProcessOnlyProgramAlerts is false in this
             // form.
-            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.Error_Invalid_Command_Line_Argument, "Error in ParseCommandLine: " + errorMessage);
+            ZalriRix.ReportManager.AlertLoggingHandler.AddEvent (ZalriRix.ReportManager.EventTypes.CommandLineParseError, "Error in ParseCommandLine: " + errorMessage);
             ZalriRix.ReportManager.AlertLoggingHandler.CloseStartupLogFile ();
             ZalriRix.ReportManager.AlertLoggingHandler.CloseLogFile ();
             // Close_Program ends the process immediately. The return below is never reached, and
@@ -665,7 +665,7 @@ namespace ZalriRix.Saam
           // exit the program if there's a problem with the data in the auto-run file.
           if (errorMessage.Length > 0) 
           {
-            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.Error_Invalid_Command_Line_Argument, "Error in ParseCommandLine: " + errorMessage);
+            ZalriRix.ReportManager.ProgramAlertLoggingHandler.AddEvent (ZalriRix.ReportManager.ProgramAlertEventTypes.CommandLineParseError, "Error in ParseCommandLine: " + errorMessage);
             ZalriRix.ReportManager.AlertLoggingHandler.CloseStartupLogFile ();
             ZalriRix.ReportManager.AlertLoggingHandler.CloseLogFile ();
             Cleanup.Close_Program ();
