@@ -8,7 +8,7 @@ namespace ZalriRix.ReportManager
     /// selection, options, page counters) and the report bodies and the engine read and update it.
     /// Members are fields, as the callers pass many of them by ref.
     /// </summary>
-    public static class GlobalValues
+    public static partial class GlobalValues
     {
         #region Separators
 

@@ -208,7 +208,7 @@ namespace ZalriRix.Sara
                 }
 
                 // Check the cases and populate the description accordingly
-                if (enumEvtTyp == Event_Types.ScheduledStart)
+                if (enumEvtTyp == Event_Types.ReportStarted)
                 {
                     strRptDesc = "=== Report processing started";
                 }

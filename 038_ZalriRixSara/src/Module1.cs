@@ -66,7 +66,7 @@ namespace ZalriRix.Sara
             bool isInitialized = false;
 
             // The license profile picks the date format before any dates are parsed or logged.
-            IsCanadaLicense = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.LicenseProfile) == "Canada";
+            IsCanadaLicense = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductEdition) == "Canada";
             if (IsCanadaLicense)
                 MBDate.SetDateFormat("CA");
             else
@@ -160,7 +160,7 @@ namespace ZalriRix.Sara
                     }
                     else
                     {
-                        server = Server_Extensions.CreateServer(sqlServerDataSource, Server.Authentication.WindowsAuthentication, GlobalValues.strUserID, password);
+                        server = Server_Extensions.CreateServer(sqlServerDataSource, Server.Authentication.Windows, GlobalValues.strUserID, password);
                     }
 
                     // Make sure we're able to see the server and that it's at least the minimum SQL Server version
@@ -177,7 +177,7 @@ namespace ZalriRix.Sara
                         {
                             if (server.GetVersion() >= MinimumSQLServerVersion.MinimumSQLServer)
                             {
-                                ourDatabase = server.IsValidRalviZoDatabases(companyName);
+                                ourDatabase = Server_Extensions.IsValidRalviZoDatabases(server, companyName);
 
                                 if (ourDatabase == null)
                                 {
@@ -528,12 +528,12 @@ namespace ZalriRix.Sara
                 // No listed recipients means no email and no events.
                 if (strMailTo.Length > 0)
                 {
-                    EmailHandler.EmailMethod emailMethod = EmailHandler.GetUsersEmailMethod(connection, GlobalValues.strUserID, EmailHandler.EmailSource.ReportsAndForms);
+                    EmailHandler.EmailMethod emailMethod = EmailHandler.GetUsersEmailMethod(connection, GlobalValues.strUserID, EmailHandler.EmailSource.SARA);
                     string fromAddress = EmailHandler.GetUsersEmailAddress(connection, GlobalValues.strUserID, emailMethod);
 
                     // Both sender checks log the problem with the file name before calling
                     // Close_Program.
-                    if (emailMethod == EmailHandler.EmailMethod.Unknown)
+                    if (emailMethod == EmailHandler.EmailMethod.Undefined)
                     {
                         CEventHandler.AddEvent(Event_Types.ReportCustomErrorMsg, "Unable to send email: Email method is not selected. File: " + GlobalValues.gstrKillFile2);
                         Module13.Close_Program();
@@ -768,7 +768,7 @@ namespace ZalriRix.Sara
 
                 // If the fax service fails to initialise, the event is logged and no faxes are
                 // attempted.
-                if (faxOBJ.Init() != enumMBFaxSrv.enumMBFaxSrv_SUCCESS)
+                if (faxOBJ.Init() != enumMBFaxSrv.eSuccess)
                 {
                     CEventHandler.AddEvent(Event_Types.ReportCustomErrorMsg, "Could not connect to fax services");
                     faxOBJ = null;
@@ -780,7 +780,7 @@ namespace ZalriRix.Sara
                 strFieldsName = "cmpnme,phnnum,faxnum,dilout";
                 // The company fields come back tab-separated in the requested order and are taken
                 // off strMessage one at a time.
-                strMessage = MiddleMan.GetField(connection, "cmpany", strFieldsName);
+                strMessage = MiddleMan.GetField(connection, "cmpany", strFieldsName, string.Empty);
 
                 strCompanyName = MBString.Str_Nxt_Str(1, ref strMessage, "\t");
                 strCompanyVoicePhone = MBString.Str_Nxt_Str(1, ref strMessage, "\t");
@@ -830,7 +830,7 @@ namespace ZalriRix.Sara
                     faxOBJ.CoverMessage = strMessage;
                     faxOBJ.CoverSubject = strSubject;
                     faxOBJ.CoverRecipient = strName;
-                    string strTmpTable = PathHelper.StripRoot(PathHelper.SMBFaxFile(GlobalValues.strUserID), true);
+                    string strTmpTable = PathHelper.StripRoot(Path.Combine(PathHelper.UserAppDataRootSQL(GlobalValues.strUserID), "smbfax.cov"), true);
                     faxOBJ.CoverTemplate = strTmpTable;
                     faxOBJ.SendCoverPage = true;
                     faxOBJ.SenderName = strScheduledType;
@@ -844,7 +844,7 @@ namespace ZalriRix.Sara
                     string faxHyphenRemoved = astrFaxNum[i].Replace("-", "");
 
                     // A failed fax is logged and the loop goes on to the next number.
-                    if (faxOBJ.SendFax(ref GlobalValues.gstrKillFile2, faxHyphenRemoved) != enumMBFaxSrv.enumMBFaxSrv_SUCCESS)
+                    if (faxOBJ.SendFax(ref GlobalValues.gstrKillFile2, faxHyphenRemoved) != enumMBFaxSrv.eSuccess)
                     {
                         CEventHandler.AddEvent(Event_Types.ReportCustomErrorMsg, "Fax send failed to " + strName + " at fax number " + astrFaxNum[i]);
                     }

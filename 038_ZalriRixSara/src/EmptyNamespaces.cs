@@ -1,0 +1,3 @@
+namespace ZalriRix.Fax { }
+namespace ZalriRix.Media { }
+namespace ZalriRix.SystemOutput { }
