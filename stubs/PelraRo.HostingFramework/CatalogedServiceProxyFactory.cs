@@ -16,7 +16,7 @@ namespace PelraRo.HostingFramework.Proxy.Advanced
         TProxy Create(EndpointAddress endpointAddress, InstanceContext instanceContext);
     }
 
-    public class CatalogedServiceProxyFactory<TProxy, TParams>
+    public partial class CatalogedServiceProxyFactory<TProxy, TParams>
         where TParams : ICatalogedServiceProxyFactoryParams<TProxy>, new()
     {
         private const int ConnectTimeout = 10000;
