@@ -1029,7 +1029,6 @@ namespace Sage.Diagnostics
                 return data;
             }
 
-            // The shell is made when a shortcut is made, so logging works where the Windows Script Host is absent.
             static Type type => Type.GetTypeFromProgID("WScript.Shell");
             static object shell => Activator.CreateInstance(type);
         }
