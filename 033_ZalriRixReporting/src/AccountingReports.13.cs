@@ -18,7 +18,6 @@ using ZalriRix.FileUtilities;
 using ZalriRix.ReportManager.SubReports;
 using System.Linq;
 using static ZalriRix.ReportManager.ReportUtilities;
-using static ZalriRix.StringUtilities.MBString;
 using static ZalriRix.DateUtilities.MBDate;
 namespace ZalriRix.Reporting
 {
@@ -205,8 +204,8 @@ namespace ZalriRix.Reporting
                     // line-printing call.
                     while (sEntryNbr.Length > 0)
                     {
-                        nLedNums = (int)(nLedNums + Str_Num_Val(Str_Nxt_Str(3, ref sEntryNbr, "\t")));
-                        string sTemp = Str_Nxt_Str(2, ref sEntryNbr, ZalriRix.ReportManager.GlobalValues.CrtLnf);
+                        nLedNums = (int)(nLedNums + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref sEntryNbr, "\t")));
+                        string sTemp = MBString.Str_Nxt_Str(2, ref sEntryNbr, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
                     // Set up the report fields: masterfile additional fields and ledger subaccount fields.
@@ -273,7 +272,7 @@ namespace ZalriRix.Reporting
                             // Read the "lgrsub" rows: "recnum,lngnme,ctract,begbal,endbal" elements in srcLnLgrSubs.
                             foreach (var srcLine in lgrSubValues)
                             {
-                                srcLnLgrSubs = ConvertToStringArray(srcLine);
+                                srcLnLgrSubs = MBString.ConvertToStringArray(srcLine);
                                 // DoEvents lets a Stop click be processed between subaccounts;
                                 // without it the stop light below would never turn red while this
                                 // loop runs.
@@ -284,7 +283,7 @@ namespace ZalriRix.Reporting
                                     bPrintStopped = true;
                                     break;
                                 }
-                                dLgrAct = Str_Num_Val(srcLnLgrSubs[3]);
+                                dLgrAct = MBString.Str_Num_Val(srcLnLgrSubs[3]);
 
                                 string lngnme;
                                 int dbtcrd;
@@ -292,11 +291,11 @@ namespace ZalriRix.Reporting
                                 // acttyp, dbtcrd, jobsub, and are consumed in that order below;
                                 // jobsub is read but not used here.
                                 sAcctLn = MiddleMan.GetField(oSQLConnection01, "lgract", "lngnme,acttyp,dbtcrd,jobsub", dLgrAct.ToString(), "recnum");
-                                lngnme = Str_Nxt_Str(1, ref sAcctLn, "\t");
-                                nSubActType = (int)Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
-                                dbtcrd = (int)Str_Num_Val(Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                lngnme = MBString.Str_Nxt_Str(1, ref sAcctLn, "\t");
+                                nSubActType = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref sAcctLn, "\t"));
+                                dbtcrd = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref sAcctLn, "\t"));
 
-                                dSubAcct = Str_Num_Val(srcLnLgrSubs[1]);
+                                dSubAcct = MBString.Str_Num_Val(srcLnLgrSubs[1]);
                                 dSubAcctBegBal = 0;
                                 dSubAcctTotBalance = 0;
 
@@ -382,9 +381,9 @@ namespace ZalriRix.Reporting
 
                                                 // Print the Account group-by total
                                                 Fields[1] = "Account Total:";
-                                                Fields[2] = Str_Fmt_Cur(dAcctTotBal);
-                                                Fields[3] = Str_Fmt_Cur(dAcctTotChg);
-                                                Fields[4] = Str_Fmt_Cur(dAcctTotEnd);
+                                                Fields[2] = MBString.Str_Fmt_Cur(dAcctTotBal);
+                                                Fields[3] = MBString.Str_Fmt_Cur(dAcctTotChg);
+                                                Fields[4] = MBString.Str_Fmt_Cur(dAcctTotEnd);
                                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
                                                 // Print the total lines for each account grouping displayed in the
@@ -415,9 +414,9 @@ namespace ZalriRix.Reporting
                                                 // Keep track of all the guid references created so far
                                                 sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
                                                 string debitGuid, creditGUID, balGuid;
-                                                debitGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                                creditGUID = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                                balGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                debitGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                creditGUID = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                                balGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
 
 
 
@@ -473,7 +472,7 @@ namespace ZalriRix.Reporting
                                             // empty before the first), so the job number checked
                                             // for the heading comes from that row.
                                             string jbnum = SrcLns[8];
-                                            decimal jbnumIdx = Str_Num_Val(jbnum);
+                                            decimal jbnumIdx = MBString.Str_Num_Val(jbnum);
                                             if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(oSQLConnection01, jbnumIdx, true))
                                             {
                                                 subjectToJobSecurity = true;
@@ -502,7 +501,7 @@ namespace ZalriRix.Reporting
                                         else
                                         {
                                             Fields[1] = (dSubAcct).ToString().Trim() + "  " + srcLnLgrSubs[2];
-                                            Fields[2] = Str_Fmt_Cur(dSubAcctBegBal);
+                                            Fields[2] = MBString.Str_Fmt_Cur(dSubAcctBegBal);
                                         }
                                         datafield = "lgrsub*actnme,lgrsub*begbal";
                                         ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, datafield, RptLns[3], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr, "lgrsub*begbal");
@@ -524,12 +523,12 @@ namespace ZalriRix.Reporting
 
                                         foreach (var src in dataReslut)
                                         {
-                                            SrcLns = ConvertToStringArray(src);
+                                            SrcLns = MBString.ConvertToStringArray(src);
                                             // Print detail line.
                                             if (ZalriRix.ReportManager.GlobalValues.UserSubjectToJobLevelSecurity)
                                             {
                                                 string jbnum = SrcLns[8];
-                                                decimal jbnumIdx = Str_Num_Val(jbnum);
+                                                decimal jbnumIdx = MBString.Str_Num_Val(jbnum);
                                                 if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(oSQLConnection01, jbnumIdx, true))
                                                 {
                                                     subjectToJobSecurity = true;
@@ -549,7 +548,7 @@ namespace ZalriRix.Reporting
                                                 Fields[1] = SrcLns[6];
                                                 Fields[2] = SrcLns[4];
                                                 Fields[3] = SrcLns[5];
-                                                nStatus = (int)Str_Num_Val(SrcLns[3]);
+                                                nStatus = (int)MBString.Str_Num_Val(SrcLns[3]);
                                                 string dbtAmtFml = string.Empty;
                                                 // Only held (2) and active (1) batches move the
                                                 // running balance and subaccount totals; a voided
@@ -564,7 +563,7 @@ namespace ZalriRix.Reporting
                                                     // otherwise.
                                                     if (dbtcrd == 1)
                                                     {
-                                                        dCheckSum = dCheckSum + Str_Num_Val(SrcLns[1]) - Str_Num_Val(SrcLns[2]);
+                                                        dCheckSum = dCheckSum + MBString.Str_Num_Val(SrcLns[1]) - MBString.Str_Num_Val(SrcLns[2]);
                                                         // The line's ending amount formula is previous
                                                         // balance guid plus this line's debit minus its
                                                         // credit, so the printed report recalculates the
@@ -575,14 +574,14 @@ namespace ZalriRix.Reporting
                                                     }
                                                     else
                                                     {
-                                                        dCheckSum = dCheckSum - Str_Num_Val(SrcLns[1]) + Str_Num_Val(SrcLns[2]);
+                                                        dCheckSum = dCheckSum - MBString.Str_Num_Val(SrcLns[1]) + MBString.Str_Num_Val(SrcLns[2]);
                                                         dbtAmtFml = $"lgrsub*endamt{ZalriRix.ReportManager.GlobalValues.CHR164}{ZalriRix.ReportManager.GlobalValues.CHR167}{begBalrecnum}{ZalriRix.ReportManager.GlobalValues.CHR167}-{ZalriRix.ReportManager.GlobalValues.CHR167}lgrsub*dbtamt{ZalriRix.ReportManager.GlobalValues.CHR167}+{ZalriRix.ReportManager.GlobalValues.CHR167}lgrsub*crdamt{ZalriRix.ReportManager.GlobalValues.CHR167}";
                                                         Fields[5] = SrcLns[1];
                                                         Fields[6] = SrcLns[2];
                                                     }
                                                     // Keep track of the totals for each sub account.
-                                                    dSubAcctDbtAmt += Str_Num_Val(SrcLns[1]);
-                                                    dSubAcctCrdAmt += Str_Num_Val(SrcLns[2]);
+                                                    dSubAcctDbtAmt += MBString.Str_Num_Val(SrcLns[1]);
+                                                    dSubAcctCrdAmt += MBString.Str_Num_Val(SrcLns[2]);
                                                 }
                                                 else if (nStatus == 3)  // Voided
                                                 {
@@ -590,7 +589,7 @@ namespace ZalriRix.Reporting
                                                     Fields[5] = "";
                                                     Fields[6] = "";
                                                 }
-                                                Fields[7] = Str_Fmt_Cur(dCheckSum);
+                                                Fields[7] = MBString.Str_Fmt_Cur(dCheckSum);
 
                                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgrsub*dbtamt,lgrsub*crdamt,lgrsub*endamt", RptLns[4], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr, "lgrsub*dbtamt,lgrsub*crdamt,lgrsub*endamt", dbtAmtFml);
 
@@ -608,23 +607,23 @@ namespace ZalriRix.Reporting
                                                 if (gIntHeadGuid)
                                                 {
                                                     string tGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                                    dbtAmtrecNums = Str_Nxt_Stx(ref tGuids, ",");
+                                                    dbtAmtrecNums = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                     dbtAmt = dbtAmtrecNums;
-                                                    crdAmtrecNums = Str_Nxt_Stx(ref tGuids, ",");
+                                                    crdAmtrecNums = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                     crdAmt = crdAmtrecNums;
 
                                                     // The third guid becomes the previous balance for
                                                     // the next detail line's running balance formula.
-                                                    begBalrecnum = Str_Nxt_Stx(ref tGuids, ",");
+                                                    begBalrecnum = MBString.Str_Nxt_Stx(ref tGuids, ",");
 
                                                     gIntHeadGuid = false;
                                                 }
                                                 else
                                                 {
                                                     string tGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                                    dbtAmt = Str_Nxt_Stx(ref tGuids, ",");
-                                                    crdAmt = Str_Nxt_Stx(ref tGuids, ",");
-                                                    begBalrecnum = Str_Nxt_Stx(ref tGuids, ",");
+                                                    dbtAmt = MBString.Str_Nxt_Stx(ref tGuids, ",");
+                                                    crdAmt = MBString.Str_Nxt_Stx(ref tGuids, ",");
+                                                    begBalrecnum = MBString.Str_Nxt_Stx(ref tGuids, ",");
                                                 }
                                                 // Get the last rows as stated in the CODED file.
                                                 sBlockPtr = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[4] + ZalriRix.ReportManager.GlobalValues.CrtLnf, sDataLn, ref nBottomRow);
@@ -640,9 +639,9 @@ namespace ZalriRix.Reporting
 
                                         // Print the total for each sub account grouping.
                                         Fields[1] = "Subaccount Total:";
-                                        Fields[2] = Str_Fmt_Cur(dSubAcctDbtAmt);
-                                        Fields[3] = Str_Fmt_Cur(dSubAcctCrdAmt);
-                                        Fields[4] = Str_Fmt_Cur(dCheckSum);
+                                        Fields[2] = MBString.Str_Fmt_Cur(dSubAcctDbtAmt);
+                                        Fields[3] = MBString.Str_Fmt_Cur(dSubAcctCrdAmt);
+                                        Fields[4] = MBString.Str_Fmt_Cur(dCheckSum);
                                         ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
 
@@ -678,9 +677,9 @@ namespace ZalriRix.Reporting
 
                                         // Save the reference guids for the next summary guid tabulation.
                                         sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
-                                        sSubDbtGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                        sSubCrdGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                        sSubEndGuids = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubDbtGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubCrdGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                        sSubEndGuids = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
 
                                         // Keep track of the total for each subaccount group summarized to be printed later.
                                         sAccTotDbl = sAccTotDbl + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + sSubDbtGuids + ZalriRix.ReportManager.GlobalValues.CHR167;
@@ -718,9 +717,9 @@ namespace ZalriRix.Reporting
 
                                     // Print the Account group-by total
                                     Fields[1] = "Account Total:";
-                                    Fields[2] = Str_Fmt_Cur(dAcctTotBal);
-                                    Fields[3] = Str_Fmt_Cur(dAcctTotChg);
-                                    Fields[4] = Str_Fmt_Cur(dAcctTotEnd);
+                                    Fields[2] = MBString.Str_Fmt_Cur(dAcctTotBal);
+                                    Fields[3] = MBString.Str_Fmt_Cur(dAcctTotChg);
+                                    Fields[4] = MBString.Str_Fmt_Cur(dAcctTotEnd);
                                     ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[5], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
 
                                     // Print the total lines for each account grouping displayed in the
@@ -745,18 +744,18 @@ namespace ZalriRix.Reporting
                                     // Keep track of the total for each account group summarized to be printed later.
                                     sLinkGuids = ZalriRix.ReportManager.ReportUtilities.GetLastReportGUIDs(3);
                                     string debitguid, creditguid, balGuid;
-                                    debitguid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                    creditguid = Str_Nxt_Stx(ref sLinkGuids, ",");
-                                    balGuid = Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    debitguid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    creditguid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
+                                    balGuid = MBString.Str_Nxt_Stx(ref sLinkGuids, ",");
                                     sTrlDbl = sTrlDbl + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + debitguid + ZalriRix.ReportManager.GlobalValues.CHR167;
                                     sTrlCrd = sTrlCrd + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + creditguid + ZalriRix.ReportManager.GlobalValues.CHR167;
                                     sTrlEnd = sTrlEnd + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + balGuid + ZalriRix.ReportManager.GlobalValues.CHR167;
                                 }
 
                                 // Print the report totals.
-                                Fields[1] = Str_Fmt_Cur(dTrlBal);
-                                Fields[2] = Str_Fmt_Cur(dTrlChg);
-                                Fields[3] = Str_Fmt_Cur(dTrlEnd);
+                                Fields[1] = MBString.Str_Fmt_Cur(dTrlBal);
+                                Fields[2] = MBString.Str_Fmt_Cur(dTrlChg);
+                                Fields[3] = MBString.Str_Fmt_Cur(dTrlEnd);
                                 ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[2], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);  // Append record
 
                                 // Print a total line.
