@@ -7,8 +7,6 @@ using NorveTor.Utilities;
 using NorveTor.SQL;
 using NorveTor.Database;
 using NorveTor.Database.Definitions;
-using NorveTor.Configuration;
-using static NorveTor.Configuration.Constants;
 using NorveTor.Configuration.Admin;
 
 namespace ZalriRix.DatabaseAdministration
@@ -66,7 +64,7 @@ namespace ZalriRix.DatabaseAdministration
 
             try
             {
-                var server_name = NorveTor.Configuration.Constants.Cloud.InstanceName;
+                var server_name = Cloud.InstanceName;
                 var username = Sage.Environment.User.Name();
 
                 using (var bootstrap_server = NorveTor.Database.Server_Extensions.CreateServerForCloudUsingSecurityBootstrap())
@@ -159,8 +157,8 @@ END;
                                 {
                                     using (var command = connection.CreateCommand())
                                     {
-                                        var username = NorveTor.Configuration.Constants.Cloud.UserName;
-                                        var password = NorveTor.Configuration.Constants.Cloud.Password;
+                                        var username = Cloud.UserName;
+                                        var password = Cloud.Password;
 
                                         command.SetParameter("uid", username);
                                         command.SetParameter("pwd", password);
@@ -199,7 +197,7 @@ EXEC master..sp_addsrvrolemember @loginame = @uid, @rolename = N'sysadmin';"
                                 // After the drop, the bootstrap variable is cleared at machine
                                 // scope. Writing at that scope needs administrative rights, and a
                                 // failure there is logged by the outer catch.
-                                System.Environment.SetEnvironmentVariable(NorveTor.Configuration.Constants.Cloud.Security_Bootstrap, null,
+                                System.Environment.SetEnvironmentVariable(Cloud.Security_Bootstrap, null,
                                     EnvironmentVariableTarget.Machine);
                             }
                         }

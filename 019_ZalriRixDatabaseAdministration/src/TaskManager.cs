@@ -1,8 +1,9 @@
 using Sage.Diagnostics;
 using NorveTor.Database;
 using NorveTor.SQL;
-using NorveTor.SQL.Server;
+using static NorveTor.SQL.Server;
 using ZalriRix.DatabaseAdministration.Migration_Tab;
+using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.DateUtilities;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;

@@ -13,7 +13,8 @@ using Twilio;
 using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;
-using NorveTor.SQL.Server;
+using Login = NorveTor.SQL.Server.Login;
+using Authentication = NorveTor.SQL.Server.Authentication;
 using Server = NorveTor.Database.Server_Extensions;
 
 namespace ZalriRix.DatabaseAdministration.Admins_Tab

@@ -1,4 +1,4 @@
-using ZalriRix.Database;
+using NorveTor.Database;
 
 namespace ZalriRix.DatabaseAdministration.Common
 {

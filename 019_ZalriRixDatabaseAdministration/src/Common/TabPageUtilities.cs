@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Sage.Diagnostics;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;
-using NorveTor.SQL.Server;
+using static NorveTor.SQL.Server;
 using NorveTor.Database;
 using ZalriRix.DatabaseAdministration.Migration_Tab;
 using ZalriRix.FileUtilities;

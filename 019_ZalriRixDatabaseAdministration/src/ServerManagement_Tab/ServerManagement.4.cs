@@ -7,11 +7,10 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
     using NorveTor.SharedBetweenClientAndServer_v1;
     using ZalriRix.DatabaseAdministration.Common;
     using ZalriRix.Messaging;
-    using ZalriRix.Settings;
+    using Sage.Settings;
     using SMB.DatabaseAdministration;
     #region Global Declarations
     public partial class ServerManagement : UserControl {
-        public static ushort WebsitePort;
         #endregion Global Declarations
         #region btnTestApi
         private async void btnTestApi_Click(object sender, EventArgs e) {

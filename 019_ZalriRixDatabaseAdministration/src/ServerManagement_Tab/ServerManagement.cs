@@ -26,7 +26,7 @@ using ST = System.Threading;
 using System.Net.Sockets;
 #endif
 using System.Net.Http;
-using ZalriRix.Cloud.AAD;
+// using ZalriRix.Cloud.AAD; (no such namespace; Cloud is Sage.Cloud, aliased for the project)
 using Sage.Installation;
 using Sage.Installation.Properties;
 
@@ -56,7 +56,6 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
         public const string AppName = "Sage.100.Contractor.WebApi";
         public const string WebsiteName = "Sage 100 Contractor Web API";
         public const string AadapServiceName = "WAPCSvc";
-        public static ushort WebsitePort = 0;
 
         /// <summary>
         /// Variables used throughout the code

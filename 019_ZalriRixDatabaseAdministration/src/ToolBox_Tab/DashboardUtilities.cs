@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 using NorveTor.Database;
 using NorveTor.SQL;
-using NorveTor.SQL.Server;
+using static NorveTor.SQL.Server;
 using NorveTor.StringUtilities;
 using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.Messaging;

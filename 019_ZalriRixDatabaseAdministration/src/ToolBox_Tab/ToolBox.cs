@@ -32,7 +32,7 @@ namespace ZalriRix.DatabaseAdministration.ToolBox_Tab
             // environment.
             if (Sage.Settings.Application.IsSet("ShowAllToolBoxTools") == false)
             {
-                if (ZalriRix.Cloud.Cloud.IsSageCloud())
+                if (Cloud.IsSageCloud())
                 {
                     this.rdoStartProfiler.Visible = false;
                     this.rdoOpenSupportConsole.Visible = false;
@@ -146,7 +146,7 @@ namespace ZalriRix.DatabaseAdministration.ToolBox_Tab
                         this.pnlCopyUserSettings.Visible = false;
 
                         this.pnlServerTools.Visible = true;
-                        if (ZalriRix.Cloud.Cloud.IsSageCloud())
+                        if (Cloud.IsSageCloud())
                         {
                             this.rdoRemoveOrphanedShares.Checked = true;
                             this.btnDoIt.Text = "Remove Orphans";
@@ -245,7 +245,7 @@ namespace ZalriRix.DatabaseAdministration.ToolBox_Tab
                     //=============================================================================================================//
                     //Dashboard
                     //=============================================================================================================//
-                    if (ZalriRix.Cloud.Cloud.IsSageCloud() == false)
+                    if (Cloud.IsSageCloud() == false)
                     {
                         // The dashboard checks run only outside the cloud. In the cloud the click
                         // only resets the cursor.
