@@ -5,7 +5,7 @@ namespace NorveTor.Database
     /// <summary>
     /// Company-database jobs of the product.
     /// </summary>
-    public static class Database_Extensions
+    public static partial class Database_Extensions
     {
         /// <summary>
         /// The version a company database must be at for this build: the latest of the upgrade
