@@ -1,0 +1,4 @@
+using Xunit;
+
+// Server connection overrides are process-wide, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Xunit;
+
+namespace Admin.Tests
+{
+    /// <summary>
+    /// The server jobs Database Administration (019) runs through 043 and 018, against the SQL
+    /// Server stand-in, and the rules they rest on.
+    /// </summary>
+    public class ServerAdministrationTests
+    {
+        private static Server Connect()
+        {
+            return new Server(SqlStub.Address, SqlStub.User, SqlStub.Password);
+        }
+
+        [SqlStubFact]
+        public void LoginJob_TheServerNamesTheSignedInLogin()
+        {
+            using (var server = Connect())
+            {
+                Assert.Equal(SqlStub.User, server.CurrentLogin(), StringComparer.OrdinalIgnoreCase);
+                Assert.Equal(Server.Authentication.Sql, server.AuthenticationMode);
+            }
+        }
+
+        [SqlStubFact]
+        public void VersionJob_TitleTextComesFromTheServersVersionAndLevel()
+        {
+            using (var server = Connect())
+            {
+                string nameAndLevel = server.GetVersionNamePlusProductLevel();
+                Assert.StartsWith(Server.VersionName(server.GetVersion()) + " ", nameAndLevel);
+                string enhanced = server.GetEnhancedVersionString();
+                Assert.StartsWith(nameAndLevel, enhanced);
+                Assert.EndsWith(server.GetVersion().ToString(), enhanced);
+                Assert.Contains(server.GetEditionString(), enhanced);
+            }
+        }
+
+        [SqlStubFact]
+        public void DatabaseListingJob_LeavesOutDatabasesThatAreNotCompanies()
+        {
+            string name = "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = Connect())
+            {
+                server.CreateDatabase(name).Dispose();
+                try
+                {
+                    Assert.Contains(name, server.EnumerateNonSystemDatabases());
+                    Assert.DoesNotContain(name, server.EnumerateRalviZoDatabase());
+                    Assert.DoesNotContain(server.EnumerateAllValidRalviZoDatabases(), x => x.DatabaseName == name);
+
+                    // Dropping a company refuses a database that is not one, and leaves it be.
+                    Assert.Throws<ArgumentException>(() => server.DropCompanyDatabase(name));
+                    Assert.True(server.DoesDatabaseExist(name));
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("MACHINE", true)]
+        [InlineData(@"MACHINE\SAGE100CON", true)]
+        [InlineData("tcp:127.0.0.1,14330", true)]
+        [InlineData(@"tcp:MACHINE\SAGE100CON,1433", true)]
+        [InlineData("", false)]
+        [InlineData(@"MACHINE\", false)]
+        [InlineData(@"\SAGE100CON", false)]
+        [InlineData(@"A\B\C", false)]
+        [InlineData("tcp:127.0.0.1,port", false)]
+        [InlineData("tcp:127.0.0.1,70000", false)]
+        [InlineData("MY MACHINE", false)]
+        public void DataSourceMustNameAMachineAndAtMostOneInstance(string dataSource, bool wellFormed)
+        {
+            Assert.Equal(wellFormed, Server.ProperlyFormattedDataSource(dataSource));
+        }
+
+        [Theory]
+        [InlineData("13.0.4001.0", "SQL Server 2016")]
+        [InlineData("15.0.2000.5", "SQL Server 2019")]
+        [InlineData("16.0.1000.6", "SQL Server 2022")]
+        [InlineData("10.50.1600.1", "SQL Server 2008 R2")]
+        [InlineData("10.0.1600.22", "SQL Server 2008")]
+        public void ReleaseNameFollowsTheMajorVersion(string version, string name)
+        {
+            Assert.Equal(name, Server.VersionName(new Version(version)));
+        }
+
+        [Fact]
+        public void CompanyOfABackupIsItsBakEntry()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "AdminTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string backup = Path.Combine(folder, "backup.zip");
+                using (var archive = ZipFile.Open(backup, ZipArchiveMode.Create))
+                {
+                    archive.CreateEntry(Database_Extensions.AttachmentsFolderInBackup + "/Other.bak");
+                    archive.CreateEntry("Acme Builders.bak");
+                }
+                Assert.Equal("Acme Builders", Server_Extensions.GetCompanyNameFromZipFile(backup));
+
+                string noBak = Path.Combine(folder, "nobak.zip");
+                using (var archive = ZipFile.Open(noBak, ZipArchiveMode.Create))
+                    archive.CreateEntry("readme.txt");
+                Assert.Equal(string.Empty, Server_Extensions.GetCompanyNameFromZipFile(noBak));
+
+                string notZip = Path.Combine(folder, "plain.zip");
+                File.WriteAllText(notZip, "not a zip");
+                Assert.Equal(string.Empty, Server_Extensions.GetCompanyNameFromZipFile(notZip));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
