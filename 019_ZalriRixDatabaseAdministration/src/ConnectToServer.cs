@@ -1659,7 +1659,7 @@ namespace ZalriRix.DatabaseAdministration
 
                     var server = Server_Extensions.CreateServer( Program.ConnectedServer.DataSource,
                       string.IsNullOrEmpty( Program.ConnectedServer.Password )
-                        ? Server.Authentication.WindowsAuthentication
+                        ? Server.Authentication.Windows
                         : Server.Authentication.SQLServer, Program.ConnectedServer.UserName, Program.ConnectedServer.Password );
 
                     Server_Extensions.RecordSQLServerInformation( server );

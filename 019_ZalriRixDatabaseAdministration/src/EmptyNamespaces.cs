@@ -14,7 +14,6 @@ namespace ZalriRix.DateMigration { }
 namespace ZalriRix.DatabaseAdministration.MobileApplications { }
 namespace ZalriRix.DatabaseAdministration.Foundation { }
 namespace ZalriRix.DatabaseAdministration.Dialogs { }
-namespace ZalriRix.DatabaseAdministration.Properties { }
 namespace ZalriRix.DataVerification { }
 namespace ZalriRix.DataUtilities { }
 namespace ZalriRix.Contractor.Server.Settings { }

@@ -504,7 +504,7 @@ namespace ZalriRix.DatabaseAdministration
 
                     // Update all the general information and tree nodes
                     ZalriRix.DatabaseAdministration.Common.DatabaseManager.LoadAllDatabases();
-                    ZalriRix.DatabaseAdministration.Common.TaskManager.LoadTasksFromScheduler();
+                    ZalriRix.DatabaseAdministration.TaskManager.LoadTasksFromScheduler();
                     
                     // Only on-site connections may be steered to the SQL upgrade page.
                     if (Cloud.IsSageCloud() == false)

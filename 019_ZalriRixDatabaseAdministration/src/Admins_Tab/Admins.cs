@@ -71,7 +71,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 			// changed.
 			if (Cloud.IsSageCloud())
 			{
-				createSqlLoginPanel.cmbAuthentication.SelectedIndex	= (int)Authentication.SqlServer;
+				createSqlLoginPanel.cmbAuthentication.SelectedIndex	= (int)Authentication.SQLServer;
 				createSqlLoginPanel.cmbAuthentication.Enabled		= false;
 			}
 
@@ -679,7 +679,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 								bool includeSysAdminRole		= createSqlLoginPanel.GetIncludeSysAdminRole();
 
 								//Prevent the use of 'GUEST' as a SQL Server login.
-								if (authentication == Authentication.SqlServer && loginName.ToUpper() == "GUEST")
+								if (authentication == Authentication.SQLServer && loginName.ToUpper() == "GUEST")
 								{
 									Cursor = Cursors.Default;
 									MBMessageBox.mbMsgBox("Login '" + loginName + "' is a dedicated SQL Server login name and cannot be used as a Sage 100 Contractor login.");

@@ -670,8 +670,8 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 										if (restoredCompanyProductEdition != ApplicationInfo.Product)
 										{
 											// Any edition other than US is shown as "Canadian".
-											string restoredDatabaseLocale = restoredCompanyProductEdition == ProductEdition.US ? "U.S." : "Canadian";
-											string currentProductLocale = ApplicationInfo.Product == ProductEdition.US ? "U.S." : "Canadian";
+											string restoredDatabaseLocale = restoredCompanyProductEdition == ProductEdition.UnitedStates ? "U.S." : "Canadian";
+											string currentProductLocale = ApplicationInfo.Product == ProductEdition.UnitedStates ? "U.S." : "Canadian";
 											MBMessageBox.mbMsgBox("NOTE: " + databaseNameToRestore + " is a " +
 												restoredDatabaseLocale + " Edition database, but your program is the " +
 												currentProductLocale + " Edition.");

@@ -10,5 +10,15 @@ namespace ZalriRix.DatabaseAdministration.Common
     internal static BusinessLogic.ProductEdition Product { get; set; }
     internal static string ApplicationName { get; set; }
     internal static System.Drawing.Icon ApplicationIcon { get; set; }
+
+    /// <summary>
+    /// Product from the installation's ProductEdition registry value: Canada for "Canada" (any
+    /// case), the United States edition otherwise.
+    /// </summary>
+    internal static void SetProductionEditionFromRegistry()
+    {
+      string edition = Sage.ApplicationTelemetry.AppTel.ProductEdition ?? string.Empty;
+      Product = edition.Trim().ToUpperInvariant() == "CANADA" ? BusinessLogic.ProductEdition.Canada : BusinessLogic.ProductEdition.UnitedStates;
+    }
   }
 }

@@ -49,6 +49,14 @@ namespace ZalriRix.DatabaseAdministration.Common
             Controls.AddRange(new Control[] { label2, cmbAuthentication, lblUserName, txtUserName, lblPassword, txtPassword, chkAddSysAdminRole });
         }
 
+        internal void SetEnablement(bool enabled)
+        {
+            foreach (Control control in Controls)
+                control.Enabled = enabled;
+            if (enabled)
+                lblPassword.Enabled = txtPassword.Enabled = cmbAuthentication.SelectedIndex == (int)Server.Authentication.Sql;
+        }
+
         private void OnChanged()
         {
             Changed?.Invoke(this, EventArgs.Empty);

@@ -18,7 +18,7 @@ using System.Runtime.InteropServices;
 
 namespace ZalriRix.DatabaseAdministration.Migration_Tab
 {
-    public static class Migrator
+    public static partial class Migrator
     {
         private const int progressBarThreshold = 7500;
         private static bool hasFatalError;

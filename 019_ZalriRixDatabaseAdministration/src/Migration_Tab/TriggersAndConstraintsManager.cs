@@ -55,7 +55,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("fdrpun.itmnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Field Report Units table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("fdrpun.itmnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Field Report Units table", ex.Message, lblErrorCount, true); }
                     break;
                 case "lgract":
                     try
@@ -66,7 +66,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("lgract.sumact", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Ledger Accounts table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("lgract.sumact", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Ledger Accounts table", ex.Message, lblErrorCount, true); }
                     break;
                 case "srvlin":
                     CreateMigrationTrigger(tableName, connection, lblErrorCount);
@@ -78,7 +78,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srvlin.eqpnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Invoice Lines table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("srvlin.eqpnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Invoice Lines table", ex.Message, lblErrorCount, true); }
                     break;
                 case "srcneq":
                     CreateMigrationTrigger(tableName, connection, lblErrorCount);
@@ -90,7 +90,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcneq.eqpnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcneq.eqpnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", ex.Message, lblErrorCount, true); }
                     // This table has two foreign keys, each in its own try, so a failure on the
                     // first still lets the second be disabled.
                     try
@@ -101,7 +101,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcneq.locnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcneq.locnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", ex.Message, lblErrorCount, true); }
                     break;
                 case "srcnlc":
                     CreateMigrationTrigger(tableName, connection, lblErrorCount);
@@ -113,7 +113,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcnlc.locnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Locations table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcnlc.locnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Locations table", ex.Message, lblErrorCount, true); }
                     break;
                 case "tkfprt":
                     try
@@ -124,7 +124,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         }
                     }
                     catch (Exception ex)
-                    { Sage.Diagnostics.Log.Exception(ex); NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("tkfprt.labnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Takeoff Parts table", ex.Message, lblErrorCount, true); }
+                    { Sage.Diagnostics.Log.Exception(ex); FieldProps.Props fieldProps = FieldProps.GetFieldProps("tkfprt.labnum", connection); ErrorHandler.LogError("Unable to disable referential integrity on the " + fieldProps.FieldDescription + " field in the Takeoff Parts table", ex.Message, lblErrorCount, true); }
                     break;
                 default:
                     // Nothing to do
@@ -182,7 +182,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         // The field description is looked up only on failure, to word the message
                         // for the user; the lookup itself is outside any try, so if it throws the
                         // exception leaves this method.
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("fdrpun.itmnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("fdrpun.itmnum", connection);
                         // The last argument is false here while PreProcessor passes true, and the
                         // detail text is empty because the list of offending records written below
                         // takes its place.
@@ -212,7 +212,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("lgract.sumact", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("lgract.sumact", connection);
                         ErrorHandler.LogError("Unable to reinstate and verify referential integrity on the " + fieldProps.FieldDescription + " field in the Ledger Accounts table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "lgract.sumact", "Ledger Accounts", fieldProps.FieldDescription);
@@ -235,7 +235,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srvlin.eqpnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("srvlin.eqpnum", connection);
                         ErrorHandler.LogError("A FATAL ERROR occurred while reinstating and verifying referential integrity on the " + fieldProps.FieldDescription + " field in the Service Invoice Lines table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "srvlin.eqpnum", "Service Invoice Lines", fieldProps.FieldDescription);
@@ -260,7 +260,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcneq.eqpnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcneq.eqpnum", connection);
                         ErrorHandler.LogError("Unable to reinstate and verify referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "srcneq.eqpnum", "Service Contract Equipment", fieldProps.FieldDescription);
@@ -282,7 +282,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcneq.locnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcneq.locnum", connection);
                         ErrorHandler.LogError("Unable to reinstate and verify referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Equipment table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "srcneq.locnum", "Service Contract Equipment", fieldProps.FieldDescription);
@@ -305,7 +305,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("srcnlc.locnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("srcnlc.locnum", connection);
                         ErrorHandler.LogError("Unable to reinstate and verify referential integrity on the " + fieldProps.FieldDescription + " field in the Service Contract Locations table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "srcnlc.locnum", "Service Contract Locations", fieldProps.FieldDescription);
@@ -327,7 +327,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     catch (Exception ex)
                     {
                         Sage.Diagnostics.Log.Exception(ex);
-                        NorveTor.SQL.Common.FieldProps.Props fieldProps = NorveTor.SQL.Common.FieldProps.GetFieldProps("tkfprt.labnum", connection);
+                        FieldProps.Props fieldProps = FieldProps.GetFieldProps("tkfprt.labnum", connection);
                         ErrorHandler.LogError("Unable to reinstate and verify referential integrity on the " + fieldProps.FieldDescription + " field in the Takeoff Parts table", string.Empty, lblErrorCount, false);
 
                         List<string> recordIdListList = GetReferentialIntegrityViolations(connection, "tkfprt.labnum", "Takeoff Parts", fieldProps.FieldDescription);

@@ -539,7 +539,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
         private void ConfigureNewServer(string instanceName, string saPassword) {
             using (new ScopeLogger()) {
                 // 1. Create a ServerConnection object for the new server instance.
-                using (NorveTor.SQL.Server newServer = new NorveTor.SQL.Server(Environment.MachineName + "\\" + instanceName, "sa", saPassword, NorveTor.SQL.Server.Language.English_US)) {
+                using (NorveTor.SQL.Server newServer = new NorveTor.SQL.Server(Environment.MachineName + "\\" + instanceName, "sa", saPassword, NorveTor.SQL.Server.Language.English)) {
                     try {
                         if (newServer.ConnectionPossible(timeOutInSeconds: 10)) {
                             // 2. Turn on/off Allow remote connections via TCP/IP
@@ -551,7 +551,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             }
 
                             // 3. Set the connection string Encrypt setting (ignore the trust setting)
-                            NorveTor.SQL.ConnectionSettings csb = new NorveTor.SQL.ConnectionSettings(connectionString: ZalriRix.DatabaseAdministration.Common.DatabaseManager.GetCSB());
+                            NorveTor.SQL.ConnectionSettings csb = new NorveTor.SQL.ConnectionSettings(csb: ZalriRix.DatabaseAdministration.Common.DatabaseManager.GetCSB());
                             csb.DataSource = newServer.DataSource;
                             csb.Encrypt = Encrypt_Control.Checked;
 
@@ -614,9 +614,9 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     NorveTor.Database.Server_Extensions.DropCompanyDatabase(server: Program.ConnectedServer, databaseName: companyName, removeUserNamesFromDB: true);
 
                     // Remove the scheduled task for this database, if it exists
-                    ZalriRix.DatabaseAdministration.Common.TaskObject taskObject = ZalriRix.DatabaseAdministration.Common.TaskManager.GetTaskObjectForDatabase(dbname: companyName);
+                    ZalriRix.DatabaseAdministration.TaskObject taskObject = ZalriRix.DatabaseAdministration.TaskManager.GetTaskObjectForDatabase(dbname: companyName);
                     if (taskObject != null) {
-                        ZalriRix.DatabaseAdministration.Common.TaskManager.DeleteTaskFromScheduler(guid: taskObject.TaskID);
+                        ZalriRix.DatabaseAdministration.TaskManager.DeleteTaskFromScheduler(guid: taskObject.TaskID);
                     }
 
                     ZalriRix.DatabaseAdministration.Common.DatabaseManager.RemoveDatabaseFromList(databaseName: companyName);
@@ -793,7 +793,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // also check that the collation is for US, the language is English, and the datasource/service is running
                             if (otherServer.GetVersion() >= NorveTor.Database.MinimumSQLServerVersion.MinimumSQLServer) {
                                 if (otherServer.GetCollation() == NorveTor.SQL.Server.Collation.Latin1CaseInsensitive_AccentInsensitive_Utf16LittleEndian_BinaryCodePointSortWithoutExtendedCharacterSupport) {
-                                    if (otherServer.GetLanguage() == NorveTor.SQL.Server.Language.English_US) {
+                                    if (otherServer.GetLanguage() == NorveTor.SQL.Server.Language.English) {
                                         if (otherServer.IsLocalServerServiceRunning()) {
                                             ValidSage100ConLocalServers.Add(item: otherServer.DataSource);
                                         }

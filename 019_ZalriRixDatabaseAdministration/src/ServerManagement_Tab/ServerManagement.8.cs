@@ -22,7 +22,15 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
             EnableMobileApps,
             UpgradeSqlServer,
             ManageLoginsForAddons,
-            ManageConnectorsForAddons
+            ManageConnectorsForAddons,
+            // Names the other pieces of this class use for the same tree nodes.
+            AddNewCompany = MoveCompanies,
+            ManageWebApi = EnableMobileApps,
+            ManageConnectors = ManageLoginsForAddons,
+            ManageService = ManageConnectorsForAddons,
+            // Setup and licence files run from the browse button; no tree node selects these.
+            PreConfigureWebServer,
+            ApplyLicenseFile
         }
 
         /// <summary>

@@ -32,7 +32,8 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
         {
             NotInstalled = 0,
             Stopped = 1,
-            Running = 2
+            Running = 2,
+            Unknown = 3
         }
         #endregion
 
