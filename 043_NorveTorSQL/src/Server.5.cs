@@ -146,7 +146,7 @@ SELECT @BackupDirectory;"))
                 return service.Status;
         }
 
-        private static void StartLocalService(string serviceName)
+        public static void StartLocalService(string serviceName)
         {
             using (var service = new ServiceController(serviceName))
             {
@@ -158,7 +158,7 @@ SELECT @BackupDirectory;"))
             }
         }
 
-        private static void StopLocalService(string serviceName)
+        public static void StopLocalService(string serviceName)
         {
             using (var service = new ServiceController(serviceName))
             {

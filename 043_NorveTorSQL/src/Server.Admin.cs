@@ -265,17 +265,6 @@ EXEC (@sql);");
             }
         }
 
-        private int GetConfiguration(string name)
-        {
-            using (Database master = GetMasterDatabase())
-            using (Connection connection = master.CreateConnection())
-            using (Command command = connection.CreateCommand())
-            {
-                command.SetParameter("@name", name);
-                return Convert.ToInt32(command.ExecuteScalar("SELECT CAST([value_in_use] AS int) FROM sys.configurations WHERE [name] = @name"), CultureInfo.InvariantCulture);
-            }
-        }
-
         private void SetConfiguration(string name, int value, bool advanced)
         {
             using (Database master = GetMasterDatabase())
@@ -290,11 +279,16 @@ EXEC (@sql);");
         }
 
         /// <summary>
-        /// The server's "max server memory (MB)" setting.
+        /// The physical memory of the server's machine in MB.
         /// </summary>
         public int GetServerMemorySize()
         {
-            return GetConfiguration("max server memory (MB)");
+            using (Database master = GetMasterDatabase())
+            using (Connection connection = master.CreateConnection())
+            using (Command command = connection.CreateCommand())
+            {
+                return Convert.ToInt32(command.ExecuteScalar("SELECT CAST([physical_memory_kb] / 1024 AS int) FROM sys.dm_os_sys_info"), CultureInfo.InvariantCulture);
+            }
         }
 
         /// <summary>
