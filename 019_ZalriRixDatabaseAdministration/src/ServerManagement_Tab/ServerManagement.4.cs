@@ -565,16 +565,16 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // 6. Set or remove SQL Connection limits.
                             // Since this just inserts or removes a row from a table, there's not much time window between one connection being opened and the next being closed, which should avoid the haze seen when other connection limits are applied.
                             if (LimitSysAdminLocalMachine_CheckBox.Checked || RestrictAccess_CheckBox.Checked) {
-                                newServer.LimitSQLConnections(path: System.IO.Path.Combine(ZalriRix.PathUtilities.PathHelper.SettingsDirectoryOnServer, newServer.InstanceName + "_RestrictedApplications.xml"), sysAdminAccountOnly: LimitSysAdminLocalMachine_CheckBox.Checked, restrictACcessToRestrictedApplications: RestrictAccess_CheckBox.Checked);
+                                newServer.LimitSQLConnections(System.IO.Path.Combine(ZalriRix.PathUtilities.PathHelper.SettingsDirectoryOnServer, newServer.InstanceName + "_RestrictedApplications.xml"), LimitSysAdminLocalMachine_CheckBox.Checked, RestrictAccess_CheckBox.Checked);
                             } else {
                                 newServer.RemoveConnectionLimits();
                             }
 
                             // 7. Set the SQL memory size
-                            newServer.SetSQLMemorySize(memoryInGigs: Program.ConnectedServer.GetSQLMemorySize(), restart: false);
+                            newServer.SetSQLMemorySize(sizeInMB: Program.ConnectedServer.GetSQLMemorySize(), restartSQL: false);
 
                             // 8. Add trace flag 272
-                            newServer.SetTraceFlag(flag: 272, restart: false);
+                            newServer.SetTraceFlag(flagNumber: 272, restartSQL: false);
 
                             // 9. Add firewall exceptions
                             newServer.CreateFirewallExceptionsForSQLServer();
