@@ -96,9 +96,10 @@ ORDER BY [name]"))
 
         /// <summary>
         /// Creates a login: a Windows login (FROM WINDOWS) or a SQL login with the given password.
-        /// The name and password reach the server as parameters and are quoted there.
+        /// The name and password reach the server as parameters and are quoted there. Returns what
+        /// the server reports for the batch (-1: no rows, as for any DDL).
         /// </summary>
-        public void CreateLogin(string login, Authentication authentication, string password)
+        public int CreateLogin(string login, Authentication authentication, string password)
         {
             using (Database master = GetMasterDatabase())
             using (Connection connection = master.CreateConnection())
@@ -107,14 +108,14 @@ ORDER BY [name]"))
                 command.SetParameter("@name", login);
                 if (authentication == Authentication.Windows)
                 {
-                    command.ExecuteNonQuery(@"
+                    return command.ExecuteNonQuery(@"
 DECLARE @sql nvarchar(max) = N'CREATE LOGIN ' + QUOTENAME(@name) + N' FROM WINDOWS';
 EXEC (@sql);");
                 }
                 else
                 {
                     command.SetParameter("@password", password ?? string.Empty);
-                    command.ExecuteNonQuery(@"
+                    return command.ExecuteNonQuery(@"
 DECLARE @sql nvarchar(max) = N'CREATE LOGIN ' + QUOTENAME(@name) + N' WITH PASSWORD = ' + QUOTENAME(@password, N'''') + N', CHECK_POLICY = OFF';
 EXEC (@sql);");
                 }
@@ -302,6 +303,15 @@ EXEC (@sql);");
                 StopLocalSQLService();
                 StartLocalSQLService();
             }
+        }
+
+        /// <summary>
+        /// Applies the restricted-applications file with applications limited, as
+        /// LimitSQLConnections(filename, limitSysadminLocal, true).
+        /// </summary>
+        public void LimitSQLConnections(string filename, bool limitSysadminLocal)
+        {
+            LimitSQLConnections(filename, limitSysadminLocal, true);
         }
 
         /// <summary>

@@ -426,7 +426,7 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 					string errorMessage;
 					// The validator returns DialogResult.None for a valid name. Any other value
 					// means the name is invalid and errorMessage explains why.
-					if (TabPageUtilities.IsValidCompanyName(databaseNameToRestore, out errorMessage) != DialogResult.None)
+					if (TabPageUtilities.IsValidCompanyName(databaseNameToRestore, out errorMessage) != IsValidDatabaseNameResult.OK)
 					{
 						MBMessageBox.mbMsgBox("The name you entered in 'Restore as' is not valid. " + errorMessage, MsgBoxStyle.Critical);
 						this.SetControlsEnablement(task, true);

@@ -75,7 +75,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 					// that case the server lists are not updated, because the instance cannot be
 					// used until the computer restarts. An exitCode of -1 means the user
 					// cancelled.
-					if (SqlInstallation.InstallSqlFromSetupFile(setupFileLocation, InstanceName, out var version, out var exitCode))
+					if (SqlInstallation.InstallSqlFromSetupFile(setupFileLocation, InstanceName, out var version, out var exitCode, "install"))
 					{
 						lblOutput.Text = "Configuring SQL Server...";
 						Application.DoEvents();

@@ -64,7 +64,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     );
                 }
                 catch (Exception ex) {
-                    Log.Exception(exception: ex);
+                    Log.Exception(ex);
                 }
                 return false;
             }
@@ -94,11 +94,11 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // earlier code in the same exception.
                             returnValue &= true;
                             string message = $"WebAPI endpoint “{endpointName}” responded as expected.";
-                            Log.Detail(message: message);
+                            Log.Detail(message);
                         }
                         else {
                             returnValue = false;
-                            Log.Exception(exception: ex);
+                            Log.Exception(ex);
                             Log.Error(code);
                         }
                     }
@@ -106,7 +106,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
 
                 if (!returnValue) {
                     string message = $"WebAPI endpoint “{endpointName}” failed.";
-                    Log.Error(message: message);
+                    Log.Error(message);
                 }
 
                 return returnValue;
@@ -124,7 +124,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
 
                 // This call blocks the UI thread until the restart returns. Refresh forces the
                 // label to paint before the wait begins.
-                SetupWebApi.RestartAadapService(serviceName: AadapServiceName);
+                SetupWebApi.RestartAadapService(AadapServiceName);
 
                 Cursor = Cursors.Default;
                 SetControlsEnablement(true);
@@ -547,7 +547,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                 // TCP/IP is only ever switched off here, never turned on, so the
                                 // new instance keeps its installed default when remote access is
                                 // checked.
-                                newServer.SetTCPIPEnabled(enabled: false, restartService: true);
+                                newServer.SetTCPIPEnabled(enabled: false, restartSQL: true);
                             }
 
                             // 3. Set the connection string Encrypt setting (ignore the trust setting)
@@ -586,7 +586,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             newServer.MoveTempDatabaseLocation(path: databaseCompanyDirectory);
                         }
                     } catch (Exception ex) {
-                        Log.Exception(exception: ex);
+                        Log.Exception(ex);
                     } finally {
                         // 12. Restart local sql server service
                         // Must be done last since the restart will release the database files locks
@@ -614,9 +614,9 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     NorveTor.Database.Server_Extensions.DropCompanyDatabase(server: Program.ConnectedServer, databaseName: companyName, removeUserNamesFromDB: true);
 
                     // Remove the scheduled task for this database, if it exists
-                    ZalriRix.DatabaseAdministration.TaskObject taskObject = ZalriRix.DatabaseAdministration.TaskManager.GetTaskObjectForDatabase(dbname: companyName);
+                    ZalriRix.DatabaseAdministration.TaskObject taskObject = ZalriRix.DatabaseAdministration.TaskManager.GetTaskObjectForDatabase(companyName);
                     if (taskObject != null) {
-                        ZalriRix.DatabaseAdministration.TaskManager.DeleteTaskFromScheduler(guid: taskObject.TaskID);
+                        ZalriRix.DatabaseAdministration.TaskManager.DeleteTaskFromScheduler(taskObject.TaskID);
                     }
 
                     ZalriRix.DatabaseAdministration.Common.DatabaseManager.RemoveDatabaseFromList(databaseName: companyName);
@@ -640,8 +640,8 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                         foreach (string loginName in companyLogins) {
                             // 1. copy the existing logins to the new server with the new password
                             using (NorveTor.SQL.Command cmd = conn.CreateCommand()) {
-                                cmd.SetParameter(key: "login_name", value: loginName);
-                                string command = (string)cmd.ExecuteScalar(commandText: "EXEC sp_help_revlogin @login_name");
+                                cmd.SetParameter("login_name", loginName);
+                                string command = (string)cmd.ExecuteScalar("EXEC sp_help_revlogin @login_name");
                                 sql.Add(item: command);
                             }
                         }
@@ -657,9 +657,9 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                     // There's no error check on WWW accounts (does not exist in SQL 2012 and later, but exists in 2008)
                                     // When trying to add others, they may already exist.
                                     // So any errors should simply be ignored
-                                    command.ExecuteNonQuery(commandText: cmd);
+                                    command.ExecuteNonQuery(cmd);
                                 } catch (Exception ex) {
-                                    Log.Exception(exception: ex);
+                                    Log.Exception(ex);
                                 } // catch exception
                             } // outer command
                         } // inner command loop
@@ -740,7 +740,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
         /// Both lists are sorted again after every change so that they keep the same order
         /// LoadLocalServers produces.
         /// </summary>
-        private void UpdateServerAndInstanceLists(string serverName, string instanceName, bool isAddingToList) {
+        private void UpdateServerAndInstanceLists(string serverName, string instanceName, bool isAddingToList = true) {
             using (new ScopeLogger()) {
                 if (isAddingToList) {
                     AllLocalInstanceNames.Add(instanceName);
@@ -782,7 +782,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // name is still added below, so it counts toward the duplicate-name check.
                     if (serverName.ToUpper() != Program.ConnectedServer.DataSource.ToUpper()) {
 
-                        using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(name: serverName)) {
+                        using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(serverName)) {
                             if (otherServer == null) {
                                 // A server that cannot be reached is skipped entirely. Its
                                 // instance name is not recorded.
@@ -792,7 +792,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // check that each version for each sql server other than the current is the same or newer as the current
                             // also check that the collation is for US, the language is English, and the datasource/service is running
                             if (otherServer.GetVersion() >= NorveTor.Database.MinimumSQLServerVersion.MinimumSQLServer) {
-                                if (otherServer.GetCollation() == NorveTor.SQL.Server.Collation.Latin1CaseInsensitive_AccentInsensitive_Utf16LittleEndian_BinaryCodePointSortWithoutExtendedCharacterSupport) {
+                                if (otherServer.GetCollation() == NorveTor.SQL.Server.Collation.SQL_Latin1_General_CP1_CI_AS) {
                                     if (otherServer.GetLanguage() == NorveTor.SQL.Server.Language.English) {
                                         if (otherServer.IsLocalServerServiceRunning()) {
                                             ValidSage100ConLocalServers.Add(item: otherServer.DataSource);
