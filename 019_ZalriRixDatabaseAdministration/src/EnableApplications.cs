@@ -383,7 +383,7 @@ namespace ZalriRix.DatabaseAdministration
                                 {
 
                                     // Newly discovered applications start denied.
-                                    Application app = new Application(appName, appName, false, null, null, true);
+                                    Application app = new Application { FormalName = appName, AppName = appName, SysAdminOnly = false };
                                     app.Allowed = false;
 
                                     bool found = false;

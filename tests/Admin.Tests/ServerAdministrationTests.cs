@@ -69,6 +69,53 @@ namespace Admin.Tests
             }
         }
 
+        [SqlStubFact]
+        public void RemovingAUserFromACompanyDeletesOnlyThatUsersRow()
+        {
+            string name = "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = Connect())
+            {
+                server.CreateDatabase(name).Dispose();
+                try
+                {
+                    using (var database = server.GetDatabase(name))
+                    {
+                        using (var connection = database.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("CREATE TABLE [dbo].[usrlst] ([usrnme] nvarchar(50) NOT NULL); INSERT INTO [dbo].[usrlst] ([usrnme]) VALUES (N'RalviZoWebUser'), (N'Pat O''Hara');");
+
+                        Assert.True(database.TryDeleteFromUsrLst("RalviZoWebUser", out string error), error);
+                        Assert.True(database.TryDeleteFromUsrLst("nobody", out error), error);
+
+                        using (var connection = database.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                        using (var reader = command.ExecuteQuery("SELECT [usrnme] FROM [dbo].[usrlst]"))
+                        {
+                            Assert.True(reader.Read());
+                            Assert.Equal("Pat O'Hara", reader.GetString(0));
+                            Assert.False(reader.Read());
+                        }
+                    }
+
+                    using (var database = server.GetDatabase(name))
+                    {
+                        using (var connection = database.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP TABLE [dbo].[usrlst]");
+                        Assert.False(database.TryDeleteFromUsrLst("RalviZoWebUser", out string error));
+                        Assert.NotEmpty(error);
+                    }
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+
         [Theory]
         [InlineData("MACHINE", true)]
         [InlineData(@"MACHINE\SAGE100CON", true)]

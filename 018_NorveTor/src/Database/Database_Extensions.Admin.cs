@@ -144,5 +144,30 @@ IF (LEN(@sql) > 0) EXEC (@sql);");
         {
             return database.UpgradeDatabase(typeof(LocalizedVersion).Assembly, "NorveTor.Database.UpgradeScripts", GetRequiredDatabaseVersion());
         }
+
+        /// <summary>
+        /// Removes the user's row from the company's user list (usrlst); false, with the server's
+        /// message, when it fails. No row is no failure.
+        /// </summary>
+        public static bool TryDeleteFromUsrLst(this NorveTor.SQL.Database database, string usrnme, out string error)
+        {
+            try
+            {
+                using (Connection connection = database.CreateConnection())
+                using (Command command = connection.CreateCommand())
+                {
+                    command.SetParameter("@usrnme", usrnme);
+                    command.ExecuteNonQuery("DELETE FROM [dbo].[usrlst] WHERE [usrnme] = @usrnme");
+                }
+                error = string.Empty;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex);
+                error = ex.Message;
+                return false;
+            }
+        }
     }
 }

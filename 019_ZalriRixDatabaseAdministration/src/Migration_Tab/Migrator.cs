@@ -2344,7 +2344,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
             List<FieldProps.Props> destinationFPs = FieldProps.GetFieldProps(destinationProps, connection);
             StringBuilder sb = new StringBuilder("UPDATE [dbprps] SET");
             sb.Append(" [prdedt]=" + existingValues[0]);
-            string usDateAsSQLDate = Utilities.ReformatDateStringFromVELNENIXDateToSQLDate(existingValues[1]);
+            string usDateAsSQLDate = Utilities.ReformatDateStringFromSMBDateToSQLDate(existingValues[1]);
             // A date that cannot be converted is stored as NULL rather than failing the update.
             if (usDateAsSQLDate == null)
             {

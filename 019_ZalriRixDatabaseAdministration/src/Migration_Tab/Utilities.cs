@@ -168,7 +168,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                                             if (tryThisValue > 0) // If we ran out of numbers, we have a problem.
                                             {
                                                 ErrorHandler.deletedAssemblyReplacementValue = tryThisValue;
-                                                Migrator.CreateMissingReference(relation: "assemb.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
+                                                Migrator.CreateMissingReference(tableDotField: "assemb.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
                                             }
                                         }
                                         // Runs even when creation was skipped, so the reference
@@ -214,12 +214,12 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         if (FldDta[2].ToUpper() == "V")
                         {
                             if (ForeignKeyManager.MigratedVendors.Contains(Int64.Parse(fieldValue)) == false)
-                                Migrator.CreateMissingReference(relation: "actpay.recnum", fieldValue: fieldValue, connection: connection);
+                                Migrator.CreateMissingReference(tableDotField: "actpay.recnum", fieldValue: fieldValue, connection: connection);
                         }
                         else
                         {
                             if (ForeignKeyManager.MigratedEmployees.Contains(Int64.Parse(fieldValue)) == false)
-                                Migrator.CreateMissingReference(relation: "employ.recnum", fieldValue: fieldValue, connection: connection);
+                                Migrator.CreateMissingReference(tableDotField: "employ.recnum", fieldValue: fieldValue, connection: connection);
                         }
                         sqlCmdBuilder.Append("," + NumericLiteral(fieldValue));
                     }
@@ -603,7 +603,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                             if (tryThisValue > 0) // If we ran out of numbers, we have a problem.
                             {
                                 ErrorHandler.missingClientStatusValue = tryThisValue;
-                                Migrator.CreateMissingReference(relation: "clnsts.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
+                                Migrator.CreateMissingReference(tableDotField: "clnsts.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
                             }
                         }
 
@@ -632,7 +632,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                             if (tryThisValue > 0) // If we ran out of numbers, we have a problem.
                             {
                                 ErrorHandler.missingTaskTypeValue = tryThisValue;
-                                Migrator.CreateMissingReference(relation: "tsktyp.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
+                                Migrator.CreateMissingReference(tableDotField: "tsktyp.recnum", fieldValue: tryThisValue.ToString(), connection: connection);
                             }
                         }
 

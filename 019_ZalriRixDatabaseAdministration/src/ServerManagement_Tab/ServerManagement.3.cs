@@ -221,7 +221,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 													{
 														// List users that must be removed.
 														using (var dbUsers = Program.ConnectedServer.GetDatabase(item.Text))
-														using (var smg = new ScrollableMessage("Sage 100 Contractor Database Administration", dbUsers, UIManagement.DpiFactor))
+														using (var smg = new ScrollableMessage("Sage 100 Contractor Database Administration", dbUsers, (double)UIManagement.DpiFactor))
 														{
 															smg.Show($@"Cannot remove '{item.Text}' from the current instance because the following resources are in use:
 
@@ -355,7 +355,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 							var resultsMessage = GenerateResultsMessageForMovingCompanies(headerMoved, headerNoBackup, cntErrors, headerError, headerRemoveCompany);
 							if (resultsMessage.Length > 0)
 							{
-								using (var sm = new ScrollableMessage("Sage 100 Contractor Database Administration", null, UIManagement.DpiFactor))
+								using (var sm = new ScrollableMessage("Sage 100 Contractor Database Administration", null, (double)UIManagement.DpiFactor))
 								{
 									sm.Show(resultsMessage, true);
 								}

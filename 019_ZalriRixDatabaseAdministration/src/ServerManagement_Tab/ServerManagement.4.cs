@@ -154,7 +154,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // 0x4 + 0x100 asks for Yes/No buttons with the second button as default, so
                     // pressing Enter declines. A result of 7 is No, and choosing it leaves the
                     // site untouched and skips the status refresh below.
-                    if (MBMessageBox.mbMsgBox(Text: "Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == 7) {
+                    if (MBMessageBox.mbMsgBox("Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == 7) {
                         return;
                     }
                     if (SetupWebApi.StopWebsite(websiteName: WebsiteName)) {
@@ -296,14 +296,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  1. make sure user entered text in the Server Name (instanceName) textbox
                 string instanceName = this.txtServerName.Text.Trim().ToUpper();
                 if (instanceName.Length == 0) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first enter a name for the new SQL Server.");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first enter a name for the new SQL Server.");
                     this.txtServerName.Focus();
                     return false;
                 }
 
                 //  2. make sure instanceName is valid server instance name
                 if (!IsValidInstanceName(name: instanceName)) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "The name you entered is not valid for a SQL Server.\n\nSQL Server names can consist only of characters, numbers, underscores (_) and dollar signs ($).\n\nAdditionally, the name needs to begin with either a letter or an underscore.");
+                    Messaging.MBMessageBox.mbMsgBox("The name you entered is not valid for a SQL Server.\n\nSQL Server names can consist only of characters, numbers, underscores (_) and dollar signs ($).\n\nAdditionally, the name needs to begin with either a letter or an underscore.");
                     this.txtServerName.Focus();
                     return false;
                 }
@@ -314,14 +314,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     foreach (string instance in AllLocalInstanceNames) {
                         sb.Append("     " + instance + "\n");
                     }
-                    Messaging.MBMessageBox.mbMsgBox(Text: sb.ToString());
+                    Messaging.MBMessageBox.mbMsgBox(sb.ToString());
                     this.txtServerName.Focus();
                     return false;
                 }
 
                 //  4. make sure a valid install file is specified and that it's for the same or newer version
                 if (!System.IO.File.Exists(path: this.txtFileLocation.Text)) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "Unable to find the specified setup file '" + txtFileLocation.Text + "'.");
+                    Messaging.MBMessageBox.mbMsgBox("Unable to find the specified setup file '" + txtFileLocation.Text + "'.");
                     this.txtFileLocation.Focus();
                     return false;
                 }
@@ -332,7 +332,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // version is at least 11. The text box path is only read after File.Exists has
                     // succeeded above.
                     if (fileVersionInfo.CompanyName != "Microsoft Corporation" || fileVersionInfo.ProductMajorPart < 11 || !fileVersionInfo.ProductName.StartsWith("Microsoft SQL Server")) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "The specified setup file is not a valid Microsoft SQL Server installation for Sage 100 Contractor.");
+                        Messaging.MBMessageBox.mbMsgBox("The specified setup file is not a valid Microsoft SQL Server installation for Sage 100 Contractor.");
                         this.txtFileLocation.Focus();
                         return false;
                     }
@@ -349,7 +349,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                             $"The setup file is for {fileDescription};\nyou're currently using {currentServerDescription}.\n\n" +
                                             $"Do you want to install from this setup file?";
 
-                        if (MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4 + 0x100) == 7) {
+                        if (MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
                             this.txtFileLocation.Focus();
                             return false;
                         }
@@ -368,7 +368,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  1. make sure the connection to the selected server instance is open and we create a new server object for that instance.
                 using (NorveTor.SQL.Server server = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(cmbSqlServers.Text)) {
                     if (server == null) {
-                        MBMessageBox.mbMsgBox(Text: "Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
+                        MBMessageBox.mbMsgBox("Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
                         return false;
                     }
 
@@ -390,7 +390,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             } else {
                                 countString = cnt.ToString() + " databases";
                             }
-                            Messaging.MBMessageBox.mbMsgBox(Text: "Unable to delete the selected SQL Server instance. It contains " + countString + "; only empty instances can be removed.");
+                            Messaging.MBMessageBox.mbMsgBox("Unable to delete the selected SQL Server instance. It contains " + countString + "; only empty instances can be removed.");
                             return false;
                         }
                     }
@@ -400,7 +400,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // Removal needs a setup file with exactly the same major version as the
                     // instance, whether newer or older.
                     if (fileVersionInfo.ProductMajorPart != server.GetVersion().Major) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.FileVersion)) + ".");
+                        Messaging.MBMessageBox.mbMsgBox("Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.FileVersion)) + ".");
                         return false;
                     }
 
@@ -413,7 +413,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             using (new ScopeLogger()) {
                 //  1. make sure the user has selected a company or companies to move
                 if (smbListView1.CheckedItems.Count == 0) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first select a company or companies to move.");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first select a company or companies to move.");
                     smbListView1.Focus();
                     return false;
                 }
@@ -424,7 +424,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     if (smbListView1.CheckedItems.Count == 1) {
                         companyString = "company";
                     }
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first select a SQL Server to which to move the selected " + companyString + ".");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first select a SQL Server to which to move the selected " + companyString + ".");
                     this.cmbSqlServers.Focus();
                     return false;
                 }
@@ -432,7 +432,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  3. make sure the connection to the selected server instance is open and we create a new server object for that instance.
                 using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(cmbSqlServers.Text)) {
                     if (otherServer == null) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
+                        Messaging.MBMessageBox.mbMsgBox("Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
                         return false;
                     }
 
@@ -444,7 +444,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // below the level that description distinguishes.
                     if (otherServerVersion < currentServerVersion) {
                         if (RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) != RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion)) {
-                            Messaging.MBMessageBox.mbMsgBox(Text: "Unable to move companies to an older version of SQL Server.\n\nThese databases are currently in " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion) + " but the selected server '" + cmbSqlServers.Text + "' is " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) + ".");
+                            Messaging.MBMessageBox.mbMsgBox("Unable to move companies to an older version of SQL Server.\n\nThese databases are currently in " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion) + " but the selected server '" + cmbSqlServers.Text + "' is " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) + ".");
                             return false;
                         }
                     }
@@ -488,12 +488,12 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     errorMessage += "or call Sage 100 Contractor Sales toll-free at 1-800-555-0100.";
                     errorMessage += "\n\n";
                     errorMessage += "If you have purchased Sage mobile apps and need assistance, please contact Sage 100 Contractor Customer Support.";
-                    Messaging.MBMessageBox.mbMsgBox(Text: errorMessage);
+                    Messaging.MBMessageBox.mbMsgBox(errorMessage);
                     return false;
                 }
             } else if (btnDoIt.Text == DoItButtonText_InstallProxy) {
                 if (Sage.Environment.OS.UpdateRestartRequired()) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "Before you can install AADAP, Windows needs to restart this machine." + Environment.NewLine + Environment.NewLine
+                    Messaging.MBMessageBox.mbMsgBox("Before you can install AADAP, Windows needs to restart this machine." + Environment.NewLine + Environment.NewLine
                         + "After restarting the machine, install any pending Windows Updates, and restart once more.");
                     return false;
                 }
@@ -501,20 +501,20 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 // parts would compare as lower than this value.
                 var minPowershellVersion = new Version(5, 1, 1, 1);
                 if (Sage.Environment.Powershell.GetVersion() < minPowershellVersion) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: $"Powershell version {minPowershellVersion} or later is required to install the proxy.");
+                    Messaging.MBMessageBox.mbMsgBox($"Powershell version {minPowershellVersion} or later is required to install the proxy.");
                     return false;
                 }
                 string message = "AADAP installation can take up to 30 minutes, and in some cases you might need to restart your computer as part of the process." +
                                 "\n\nDo you want to continue?";
                 // This prompt uses plain Yes/No with no default button flag, unlike the others, so
                 // Yes is the default here.
-                if (Messaging.MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4) == 7) {
                     return false;
                 }
                 // The extra warning appears only when WAPCSvc is already present and the shared
                 // "AADAPInstalledBySage" setting has not been set.
                 if (Sage.Environment.Service.IsServiceInstalled(AadapServiceName) && !Sage.Settings.Shared.IsSet("AADAPInstalledBySage")) {
-                    if (Messaging.MBMessageBox.mbMsgBox(Text: "The Microsoft AAD Application Proxy Connector service (WAPCSvc) is already installed on this machine." + Environment.NewLine + Environment.NewLine
+                    if (Messaging.MBMessageBox.mbMsgBox("The Microsoft AAD Application Proxy Connector service (WAPCSvc) is already installed on this machine." + Environment.NewLine + Environment.NewLine
                         + "If Database Administration reconfigures this service for Sage 100 Contractor Mobile apps, the service might no longer work for the application that originally installed it." + Environment.NewLine + Environment.NewLine
                         + "Do you want to continue?", Buttons: 0x4 + 0x100) == 7) {
                         return false;
@@ -523,7 +523,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             } else if (btnDoIt.Text == DoItButtonText_UninstallProxy) {
                 string message = "If you uninstall the proxy service, users will not be able to use their Sage mobile apps.\n\n"
                                + "Do you want to uninstall the proxy service for Sage mobile apps?";
-                if (Messaging.MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4 + 0x100) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
                     return false;
                 }
             }
@@ -818,7 +818,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             using (new ScopeLogger()) {
                 // A result of 6 is Yes. Once a cancel is pending, further clicks do nothing
                 // because HasUserCancelled is already true.
-                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox(Text: "Do you want to abort the running process?", Buttons: 0x4) == 6) { // Yes button was selected.
+                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox("Do you want to abort the running process?", Buttons: 0x4) == 6) { // Yes button was selected.
                     this.HasUserCancelled = true;
                     this.btnCancel.Enabled = false;
                     if (IsRunningMoveDataDriveProcess && lblOutput.Text.Length > 0) {

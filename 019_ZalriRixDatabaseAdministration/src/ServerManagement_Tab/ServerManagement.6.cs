@@ -69,7 +69,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
         continueMessage.AppendLine("");
         continueMessage.AppendLine("Do you want to continue?");
 
-        using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, DatabaseAdministration.Common.UIManagement.DpiFactor))
+        using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, (double)DatabaseAdministration.Common.UIManagement.DpiFactor))
         {
           if (smf.Show(continueMessage.ToString(), Messaging.ScrollableMessage.MsgBoxIcon.Warning, Messaging.ScrollableMessage.MsgBoxButtons.YesNo, Messaging.ScrollableMessage.MsgBoxDefaultButton.Button2) == DialogResult.No)
           {
@@ -95,7 +95,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
           previousBackupMessage.AppendLine("If you continue, this backup file will be lost.");
           previousBackupMessage.AppendLine("");
           previousBackupMessage.AppendLine("Do you want to continue?");
-          using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, DatabaseAdministration.Common.UIManagement.DpiFactor))
+          using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, (double)DatabaseAdministration.Common.UIManagement.DpiFactor))
           {
             if (smf.Show(previousBackupMessage.ToString(), Messaging.ScrollableMessage.MsgBoxIcon.Warning, Messaging.ScrollableMessage.MsgBoxButtons.YesNo, Messaging.ScrollableMessage.MsgBoxDefaultButton.Button2) == DialogResult.No)
             {
@@ -157,7 +157,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
           {
             this.Cursor = Cursors.Default;
 
-            using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, DatabaseAdministration.Common.UIManagement.DpiFactor))
+            using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, (double)DatabaseAdministration.Common.UIManagement.DpiFactor))
             {
               if (smf.Show(nonSageUserDatabases.ToString(), Messaging.ScrollableMessage.MsgBoxIcon.Warning, Messaging.ScrollableMessage.MsgBoxButtons.YesNo, Messaging.ScrollableMessage.MsgBoxDefaultButton.Button2) == DialogResult.No)
               {
@@ -511,7 +511,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
             manualRestoreMessage.AppendLine("");
             manualRestoreMessage.AppendLine(string.Format("Backups can be found in the '{0}' folder.", companyBackupsLocation));
 
-            using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, DatabaseAdministration.Common.UIManagement.DpiFactor))
+            using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, (double)DatabaseAdministration.Common.UIManagement.DpiFactor))
             {
               smf.Show(manualRestoreMessage.ToString(), Messaging.ScrollableMessage.MsgBoxIcon.Warning);
             }
