@@ -28,10 +28,11 @@ namespace NorveTor.Database
 
         /// <summary>
         /// Backs the company up into a zip in backupLocation (made when missing): "[company].bak"
-        /// from SQL Server, and with includeAttachments the files of the company's share under
-        /// "Attachments/". The zip is named "[company] [UTC time].zip"; a backup for Sage
-        /// support carries "Support" in its name. Returns the zip's path, or an empty string with
-        /// the reason added to errors.
+        /// from SQL Server, and with includeAttachments the files of the company share's
+        /// Attachments folder under "Attachments/" (where RestoreDataAndAttachments puts them
+        /// back). The zip is named "[company] [UTC time].zip"; a backup for Sage support carries
+        /// "Support" in its name. Returns the zip's path, or an empty string with the reason
+        /// added to errors.
         /// </summary>
         public static string BackupDataAndAttachments(this NorveTor.SQL.Database database, string backupLocation, List<string> errors, bool includeAttachments = true, bool isBackupForSage = false)
         {
@@ -51,18 +52,18 @@ namespace NorveTor.Database
                     archive.CreateEntryFromFile(bakFile, company + ".bak", CompressionLevel.Optimal);
                     if (includeAttachments)
                     {
-                        string share = database.GetCompanyUNCShare();
-                        if (Directory.Exists(share))
+                        string attachments = Path.Combine(database.GetCompanyUNCShare(), AttachmentsFolderInBackup);
+                        if (Directory.Exists(attachments))
                         {
-                            foreach (string file in Directory.GetFiles(share, "*", SearchOption.AllDirectories))
+                            foreach (string file in Directory.GetFiles(attachments, "*", SearchOption.AllDirectories))
                             {
-                                string relative = file.Substring(share.Length).TrimStart('\\', '/').Replace('\\', '/');
+                                string relative = file.Substring(attachments.Length).TrimStart('\\', '/').Replace('\\', '/');
                                 archive.CreateEntryFromFile(file, AttachmentsFolderInBackup + "/" + relative, CompressionLevel.Optimal);
                             }
                         }
                         else
                         {
-                            errors?.Add(string.Format("The company folder “{0}” could not be found; the backup holds the data only.", share));
+                            errors?.Add(string.Format("The company's attachment folder “{0}” could not be found; the backup holds the data only.", attachments));
                         }
                     }
                 }
