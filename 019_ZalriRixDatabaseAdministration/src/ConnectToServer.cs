@@ -6,7 +6,7 @@ using Sage.Peers.CRMServices;
 using NorveTor.BusinessLogic;
 using NorveTor.Cloud;
 using NorveTor.Database;
-using NorveTor.SageID;
+// using NorveTor.SageID; (no such namespace; SageID is Sage.SageID, aliased for the project)
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.DatabaseAdministration.Common;
@@ -1985,11 +1985,11 @@ namespace ZalriRix.DatabaseAdministration
         {
             bool settingsUpdated = false;
 
-            if ( NorveTor.SageID.SageID.Login( this, Application.ProductName + " - Log into Sage ID" ) )
+            if ( SageID.Login( this, Application.ProductName + " - Log into Sage ID" ) )
             {
                 string Email, Password, BootStrapPassword;
                 DateTime Expiration;
-                if( NorveTor.SageID.SageID.GetUsersSageIDInfo( out Email, out Password, out BootStrapPassword, out Expiration ) )
+                if( SageID.GetUsersSageIDInfo( out Email, out Password, out BootStrapPassword, out Expiration ) )
                 {
                     cmbAuthentication.SelectedIndex = 1;
                     txtUserName.Text = Email;
@@ -2015,7 +2015,7 @@ namespace ZalriRix.DatabaseAdministration
 
         // If the user created a Sage ID before we got to Shown,
         // pass the ID info into the connection data and attempt to connect to the server.
-                if ( NorveTor.SageID.SageID.IsSageID() )
+                if ( SageID.IsSageID() )
                 {
                     // If the SageID already exists when the form is shown, the connection uses it.
                     // A failed sign-in or unreadable ID info ends the application.

@@ -1,11 +1,11 @@
-// Namespaces that this part's files name in a using line but that hold nothing.
+// Root aliases of the project, and namespaces that its files name in a using line but that hold nothing.
 global using RENBEREN = NorveTor;
 global using SMB = ZalriRix;
 global using Cloud = Sage.Cloud;
 global using Settings = Sage.Settings;
+global using SageID = Sage.SageID;
 namespace ZalriRix.StringEncryption { }
 namespace ZalriRix.SmbMessaging { }
-namespace ZalriRix.SageID { }
 namespace ZalriRix.SQL { }
 namespace ZalriRix.Resources { }
 namespace ZalriRix.PreviewHelper { }
@@ -30,7 +30,6 @@ namespace Sage.Persistence { }
 namespace Sage.Peers.CRMServices { }
 namespace Sage.Database { }
 namespace NorveTor.Utilities { }
-namespace NorveTor.SageID { }
 namespace NorveTor.SQL.SqlResources { }
 namespace NorveTor.License { }
 namespace NorveTor.Database.EntityFramework.Entity.PRU { }
@@ -40,5 +39,4 @@ namespace NorveTor.ApplicationTelemetry { }
 namespace NorveTor.Configuration.Admin { }
 namespace NorveTor.BusinessLogic { }
 namespace NorveTor.StringUtilities { }
-namespace Twilio { }
 namespace VBUpgradeStubs { }

@@ -9,7 +9,7 @@ using Sage.Diagnostics;
 using ZalriRix.DataAccess;
 using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.Messaging;
-using Twilio;
+using static Twilio;
 using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;

@@ -15,7 +15,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
     using ZalriRix.DateUtilities;
     using ZalriRix.LicensingHelper;
     using ZalriRix.PathUtilities;
-    using ZalriRix.SageID;
+    // using ZalriRix.SageID; (no such namespace; SageID is Sage.SageID, aliased for the project)
     using Sage._100Contractor.Data;
     using Sage._100Contractor.Web;
     using Sage._100Contractor.Web.DataManagement;
