@@ -1655,7 +1655,7 @@ namespace ZalriRix.DatabaseAdministration
                 Log.SetCurrentThreadName("Report AppTel Information");
                 using ( new ScopeLogger() )
                 {
-                    ApplicationTelemetry.AppTel.MachineData();
+                    Sage.ApplicationTelemetry.AppTel.MachineData();
 
                     var server = Server_Extensions.CreateServer( Program.ConnectedServer.DataSource,
                       string.IsNullOrEmpty( Program.ConnectedServer.Password )

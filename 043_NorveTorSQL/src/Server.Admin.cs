@@ -142,9 +142,10 @@ EXEC (@sql);");
         }
 
         /// <summary>
-        /// Gives a SQL login a new password.
+        /// Gives a SQL login a new password. Returns what the server reports for the batch
+        /// (-1: no rows, as for any DDL).
         /// </summary>
-        public void ChangeLoginPassword(string login, string password)
+        public int ChangeLoginPassword(string login, string password)
         {
             using (Database master = GetMasterDatabase())
             using (Connection connection = master.CreateConnection())
@@ -152,7 +153,7 @@ EXEC (@sql);");
             {
                 command.SetParameter("@name", login);
                 command.SetParameter("@password", password ?? string.Empty);
-                command.ExecuteNonQuery(@"
+                return command.ExecuteNonQuery(@"
 DECLARE @sql nvarchar(max) = N'ALTER LOGIN ' + QUOTENAME(@name) + N' WITH PASSWORD = ' + QUOTENAME(@password, N'''');
 EXEC (@sql);");
             }
