@@ -170,5 +170,14 @@ IF (LEN(@sql) > 0) EXEC (@sql);");
                 return false;
             }
         }
+
+        /// <summary>
+        /// Empties the history (audit) tables of the company's data (schema dbo) of entries older
+        /// than the given number of days; 0 empties them.
+        /// </summary>
+        public static void FlushHistoryTables(this NorveTor.SQL.Database database, int retentionDays)
+        {
+            database.FlushAuditTables("dbo", retentionDays);
+        }
     }
 }
