@@ -249,7 +249,8 @@ EXEC (@sql);");
         }
 
         /// <summary>
-        /// The connection's language: English for us_english / British, otherwise ClientDefault.
+        /// The connection's language, found by its alias in sys.syslanguages (us_english has the
+        /// alias English); ClientDefault for a language the enum does not name.
         /// </summary>
         public Language GetLanguage()
         {
@@ -257,7 +258,7 @@ EXEC (@sql);");
             using (Connection connection = master.CreateConnection())
             using (Command command = connection.CreateCommand())
             {
-                string language = Convert.ToString(command.ExecuteScalar("SELECT @@LANGUAGE"), CultureInfo.InvariantCulture) ?? string.Empty;
+                string language = Convert.ToString(command.ExecuteScalar("SELECT ISNULL((SELECT TOP (1) [alias] FROM sys.syslanguages WHERE [name] = @@LANGUAGE), @@LANGUAGE)"), CultureInfo.InvariantCulture) ?? string.Empty;
                 foreach (Language candidate in Enum.GetValues(typeof(Language)))
                 {
                     if (candidate != Language.ClientDefault && string.Equals(candidate.SQLString(), language, StringComparison.OrdinalIgnoreCase))
