@@ -982,7 +982,7 @@ For further details, review the SQL Server installer log files located at {2}.
 				var processStartInfo = new ProcessStartInfo();
 				processStartInfo.FileName = fullPathOfSetupFile;
 				string kSQLSVCACCOUNT = string.Empty;
-				if (Environment.Machine.IsDomainController()) kSQLSVCACCOUNT = @" /SQLSVCACCOUNT=""NT Authority\System""";
+				if (Sage.Environment.Machine.IsDomainController()) kSQLSVCACCOUNT = @" /SQLSVCACCOUNT=""NT Authority\System""";
 
 				// Adding the argument /SQLSVCACCOUNT="NT Authority\System" when the server/database machine is also a Windows domain controller running the Active Directory Domain Services role.
 				// The SQL Server install fails when the service account is not specified, because the default is the "blank" user. 

@@ -484,7 +484,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 
 					// The proxy needs the Windows 10 build base or later. Older systems are
 					// refused here, before any credentials are requested.
-					if (Environment.OSVersion.IsAcceptableVersion(Environment.OSVersion.CodeBaseVersions.Windows10BuildBase))
+					if (Sage.Environment.OSVersion.IsAcceptableVersion(Sage.Environment.OSVersion.CodeBaseVersions.Windows10BuildBase))
 					{
 						await EnableMobileApps_Async();
 					}
@@ -695,7 +695,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 			lblOutput.Text = "Ensuring that Powershell.exe can execute...";
 			lblOutput.Refresh();
 
-			if (!Environment.Powershell.CanLaunch())
+			if (!Sage.Environment.Powershell.CanLaunch())
 			{
 				lblOutput.Text = "Unable to execute Powershell.exe";
 				lblOutput.Refresh();
@@ -780,7 +780,7 @@ When both methods of executing PowerShell work, try re-installing the proxy.";
 
 				// When the port is already bound, a reply from the API means this proxy is already
 				// installed; no reply means another program owns the port.
-				if (Environment.Network.IsTCPPortInUse(WebsitePort))
+				if (Sage.Environment.Network.IsTCPPortInUse(WebsitePort))
 				{
 					await Task.Run(() =>
 					{
