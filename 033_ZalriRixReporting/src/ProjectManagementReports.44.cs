@@ -1,5 +1,6 @@
 namespace ZalriRix.Reporting
 {
+    using SMB = ZalriRix;
     using ZalriRix.DataAccess;
     using ZalriRix.DrillDown;
     using ZalriRix.PrintingUtilities;
@@ -19,7 +20,6 @@ namespace ZalriRix.Reporting
         /// <summary>
         /// The drill down controller
         /// </summary>
-        public static Controller mDrillDownController = null;
         /// <summary>
         /// The mDrillReportRPF
         /// </summary>

@@ -94,7 +94,7 @@ namespace ZalriRix.Reporting
                     // Sv_Hdr. The loop ends once TH is empty.
                     while (TH.Length > 0)
                     {
-                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH)));
+                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH, "\t")));
                         Sv_Hdr = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(2, ref TH, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
@@ -242,9 +242,9 @@ namespace ZalriRix.Reporting
                             Job_Nme = ZalriRix.DataAccess.MiddleMan.GetField(conn,
                                 "actrec", "jobnme,clnnum", lineArray[1], "recnum");
 
-                            sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme);
+                            sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t");
 
-                            decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme));
+                            decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t"));
                             // A client number of zero or less means no client, so the client name
                             // is left empty. This also decides whether a client drill-down link is
                             // added below.
@@ -580,7 +580,7 @@ namespace ZalriRix.Reporting
                     // Sv_Hdr. The loop ends once TH is empty.
                     while(TH.Length > 0)
                     {
-                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH)));
+                        Hdr_Vrt = (int)(Hdr_Vrt + ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(3, ref TH, "\t")));
                         Sv_Hdr = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(2, ref TH, ZalriRix.ReportManager.GlobalValues.CrtLnf);
                     }
 
@@ -730,8 +730,8 @@ namespace ZalriRix.Reporting
                                 Job_Nme = ZalriRix.DataAccess.MiddleMan.GetField(conn,
                                     "actrec", "jobnme,clnnum", lineArray[1], "recnum");
                                 
-                                sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme);
-                                decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme));
+                                sLdgArr[1] = lineArray[1].Trim() + " - " + ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t");
+                                decimal val = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref Job_Nme, "\t"));
                                 // A client number of zero or less means no client, so the client
                                 // name is left empty. This also decides whether a client
                                 // drill-down link is added below.
