@@ -16,14 +16,6 @@ namespace NorveTor.SQL
     public sealed partial class Server
     {
         /// <summary>
-        /// How this connection signs in: Windows (integrated) or SQL Server authentication.
-        /// </summary>
-        public Authentication AuthenticationMode
-        {
-            get { return this.csb.IntegratedSecurity ? Authentication.Windows : Authentication.Sql; }
-        }
-
-        /// <summary>
         /// The login the server sees for this connection (SUSER_SNAME()).
         /// </summary>
         public string CurrentLogin()
