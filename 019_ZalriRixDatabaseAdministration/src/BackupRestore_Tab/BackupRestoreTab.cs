@@ -426,7 +426,7 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 					string errorMessage;
 					// The validator returns DialogResult.None for a valid name. Any other value
 					// means the name is invalid and errorMessage explains why.
-					if (TabPageUtilities.IsValidCompanyName(databaseNameToRestore, out errorMessage) != DialogResult.None)
+					if (TabPageUtilities.IsValidCompanyName(databaseNameToRestore, out errorMessage) != IsValidDatabaseNameResult.OK)
 					{
 						MBMessageBox.mbMsgBox("The name you entered in 'Restore as' is not valid. " + errorMessage, MsgBoxStyle.Critical);
 						this.SetControlsEnablement(task, true);
@@ -670,8 +670,8 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 										if (restoredCompanyProductEdition != ApplicationInfo.Product)
 										{
 											// Any edition other than US is shown as "Canadian".
-											string restoredDatabaseLocale = restoredCompanyProductEdition == ProductEdition.US ? "U.S." : "Canadian";
-											string currentProductLocale = ApplicationInfo.Product == ProductEdition.US ? "U.S." : "Canadian";
+											string restoredDatabaseLocale = restoredCompanyProductEdition == ProductEdition.UnitedStates ? "U.S." : "Canadian";
+											string currentProductLocale = ApplicationInfo.Product == ProductEdition.UnitedStates ? "U.S." : "Canadian";
 											MBMessageBox.mbMsgBox("NOTE: " + databaseNameToRestore + " is a " +
 												restoredDatabaseLocale + " Edition database, but your program is the " +
 												currentProductLocale + " Edition.");

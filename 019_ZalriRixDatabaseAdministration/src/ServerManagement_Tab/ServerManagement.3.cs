@@ -75,7 +75,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 					// that case the server lists are not updated, because the instance cannot be
 					// used until the computer restarts. An exitCode of -1 means the user
 					// cancelled.
-					if (SqlInstallation.InstallSqlFromSetupFile(setupFileLocation, InstanceName, out var version, out var exitCode))
+					if (SqlInstallation.InstallSqlFromSetupFile(setupFileLocation, InstanceName, out var version, out var exitCode, "install"))
 					{
 						lblOutput.Text = "Configuring SQL Server...";
 						Application.DoEvents();
@@ -221,7 +221,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 													{
 														// List users that must be removed.
 														using (var dbUsers = Program.ConnectedServer.GetDatabase(item.Text))
-														using (var smg = new ScrollableMessage("Sage 100 Contractor Database Administration", dbUsers, UIManagement.DpiFactor))
+														using (var smg = new ScrollableMessage("Sage 100 Contractor Database Administration", dbUsers, (double)UIManagement.DpiFactor))
 														{
 															smg.Show($@"Cannot remove '{item.Text}' from the current instance because the following resources are in use:
 
@@ -355,7 +355,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 							var resultsMessage = GenerateResultsMessageForMovingCompanies(headerMoved, headerNoBackup, cntErrors, headerError, headerRemoveCompany);
 							if (resultsMessage.Length > 0)
 							{
-								using (var sm = new ScrollableMessage("Sage 100 Contractor Database Administration", null, UIManagement.DpiFactor))
+								using (var sm = new ScrollableMessage("Sage 100 Contractor Database Administration", null, (double)UIManagement.DpiFactor))
 								{
 									sm.Show(resultsMessage, true);
 								}
@@ -484,7 +484,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 
 					// The proxy needs the Windows 10 build base or later. Older systems are
 					// refused here, before any credentials are requested.
-					if (Environment.OSVersion.IsAcceptableVersion(Environment.OSVersion.CodeBaseVersions.Windows10BuildBase))
+					if (Sage.Environment.OSVersion.IsAcceptableVersion(Sage.Environment.OSVersion.CodeBaseVersions.Windows10BuildBase))
 					{
 						await EnableMobileApps_Async();
 					}
@@ -695,7 +695,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 			lblOutput.Text = "Ensuring that Powershell.exe can execute...";
 			lblOutput.Refresh();
 
-			if (!Environment.Powershell.CanLaunch())
+			if (!Sage.Environment.Powershell.CanLaunch())
 			{
 				lblOutput.Text = "Unable to execute Powershell.exe";
 				lblOutput.Refresh();
@@ -780,7 +780,7 @@ When both methods of executing PowerShell work, try re-installing the proxy.";
 
 				// When the port is already bound, a reply from the API means this proxy is already
 				// installed; no reply means another program owns the port.
-				if (Environment.Network.IsTCPPortInUse(WebsitePort))
+				if (Sage.Environment.Network.IsTCPPortInUse(WebsitePort))
 				{
 					await Task.Run(() =>
 					{

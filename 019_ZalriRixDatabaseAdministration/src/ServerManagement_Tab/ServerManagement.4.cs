@@ -7,11 +7,10 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
     using NorveTor.SharedBetweenClientAndServer_v1;
     using ZalriRix.DatabaseAdministration.Common;
     using ZalriRix.Messaging;
-    using ZalriRix.Settings;
+    using Sage.Settings;
     using SMB.DatabaseAdministration;
     #region Global Declarations
     public partial class ServerManagement : UserControl {
-        public static ushort WebsitePort;
         #endregion Global Declarations
         #region btnTestApi
         private async void btnTestApi_Click(object sender, EventArgs e) {
@@ -65,7 +64,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     );
                 }
                 catch (Exception ex) {
-                    Log.Exception(exception: ex);
+                    Log.Exception(ex);
                 }
                 return false;
             }
@@ -95,11 +94,11 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // earlier code in the same exception.
                             returnValue &= true;
                             string message = $"WebAPI endpoint “{endpointName}” responded as expected.";
-                            Log.Detail(message: message);
+                            Log.Detail(message);
                         }
                         else {
                             returnValue = false;
-                            Log.Exception(exception: ex);
+                            Log.Exception(ex);
                             Log.Error(code);
                         }
                     }
@@ -107,7 +106,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
 
                 if (!returnValue) {
                     string message = $"WebAPI endpoint “{endpointName}” failed.";
-                    Log.Error(message: message);
+                    Log.Error(message);
                 }
 
                 return returnValue;
@@ -125,7 +124,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
 
                 // This call blocks the UI thread until the restart returns. Refresh forces the
                 // label to paint before the wait begins.
-                SetupWebApi.RestartAadapService(serviceName: AadapServiceName);
+                SetupWebApi.RestartAadapService(AadapServiceName);
 
                 Cursor = Cursors.Default;
                 SetControlsEnablement(true);
@@ -155,7 +154,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // 0x4 + 0x100 asks for Yes/No buttons with the second button as default, so
                     // pressing Enter declines. A result of 7 is No, and choosing it leaves the
                     // site untouched and skips the status refresh below.
-                    if (MBMessageBox.mbMsgBox(Text: "Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == 7) {
+                    if (MBMessageBox.mbMsgBox("Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == 7) {
                         return;
                     }
                     if (SetupWebApi.StopWebsite(websiteName: WebsiteName)) {
@@ -297,14 +296,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  1. make sure user entered text in the Server Name (instanceName) textbox
                 string instanceName = this.txtServerName.Text.Trim().ToUpper();
                 if (instanceName.Length == 0) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first enter a name for the new SQL Server.");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first enter a name for the new SQL Server.");
                     this.txtServerName.Focus();
                     return false;
                 }
 
                 //  2. make sure instanceName is valid server instance name
                 if (!IsValidInstanceName(name: instanceName)) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "The name you entered is not valid for a SQL Server.\n\nSQL Server names can consist only of characters, numbers, underscores (_) and dollar signs ($).\n\nAdditionally, the name needs to begin with either a letter or an underscore.");
+                    Messaging.MBMessageBox.mbMsgBox("The name you entered is not valid for a SQL Server.\n\nSQL Server names can consist only of characters, numbers, underscores (_) and dollar signs ($).\n\nAdditionally, the name needs to begin with either a letter or an underscore.");
                     this.txtServerName.Focus();
                     return false;
                 }
@@ -315,14 +314,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     foreach (string instance in AllLocalInstanceNames) {
                         sb.Append("     " + instance + "\n");
                     }
-                    Messaging.MBMessageBox.mbMsgBox(Text: sb.ToString());
+                    Messaging.MBMessageBox.mbMsgBox(sb.ToString());
                     this.txtServerName.Focus();
                     return false;
                 }
 
                 //  4. make sure a valid install file is specified and that it's for the same or newer version
                 if (!System.IO.File.Exists(path: this.txtFileLocation.Text)) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "Unable to find the specified setup file '" + txtFileLocation.Text + "'.");
+                    Messaging.MBMessageBox.mbMsgBox("Unable to find the specified setup file '" + txtFileLocation.Text + "'.");
                     this.txtFileLocation.Focus();
                     return false;
                 }
@@ -333,7 +332,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // version is at least 11. The text box path is only read after File.Exists has
                     // succeeded above.
                     if (fileVersionInfo.CompanyName != "Microsoft Corporation" || fileVersionInfo.ProductMajorPart < 11 || !fileVersionInfo.ProductName.StartsWith("Microsoft SQL Server")) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "The specified setup file is not a valid Microsoft SQL Server installation for Sage 100 Contractor.");
+                        Messaging.MBMessageBox.mbMsgBox("The specified setup file is not a valid Microsoft SQL Server installation for Sage 100 Contractor.");
                         this.txtFileLocation.Focus();
                         return false;
                     }
@@ -350,7 +349,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                             $"The setup file is for {fileDescription};\nyou're currently using {currentServerDescription}.\n\n" +
                                             $"Do you want to install from this setup file?";
 
-                        if (MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4 + 0x100) == 7) {
+                        if (MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
                             this.txtFileLocation.Focus();
                             return false;
                         }
@@ -369,7 +368,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  1. make sure the connection to the selected server instance is open and we create a new server object for that instance.
                 using (NorveTor.SQL.Server server = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(cmbSqlServers.Text)) {
                     if (server == null) {
-                        MBMessageBox.mbMsgBox(Text: "Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
+                        MBMessageBox.mbMsgBox("Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
                         return false;
                     }
 
@@ -391,7 +390,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             } else {
                                 countString = cnt.ToString() + " databases";
                             }
-                            Messaging.MBMessageBox.mbMsgBox(Text: "Unable to delete the selected SQL Server instance. It contains " + countString + "; only empty instances can be removed.");
+                            Messaging.MBMessageBox.mbMsgBox("Unable to delete the selected SQL Server instance. It contains " + countString + "; only empty instances can be removed.");
                             return false;
                         }
                     }
@@ -401,7 +400,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // Removal needs a setup file with exactly the same major version as the
                     // instance, whether newer or older.
                     if (fileVersionInfo.ProductMajorPart != server.GetVersion().Major) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.FileVersion)) + ".");
+                        Messaging.MBMessageBox.mbMsgBox("Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.FileVersion)) + ".");
                         return false;
                     }
 
@@ -414,7 +413,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             using (new ScopeLogger()) {
                 //  1. make sure the user has selected a company or companies to move
                 if (smbListView1.CheckedItems.Count == 0) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first select a company or companies to move.");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first select a company or companies to move.");
                     smbListView1.Focus();
                     return false;
                 }
@@ -425,7 +424,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     if (smbListView1.CheckedItems.Count == 1) {
                         companyString = "company";
                     }
-                    Messaging.MBMessageBox.mbMsgBox(Text: "You need to first select a SQL Server to which to move the selected " + companyString + ".");
+                    Messaging.MBMessageBox.mbMsgBox("You need to first select a SQL Server to which to move the selected " + companyString + ".");
                     this.cmbSqlServers.Focus();
                     return false;
                 }
@@ -433,7 +432,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 //  3. make sure the connection to the selected server instance is open and we create a new server object for that instance.
                 using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(cmbSqlServers.Text)) {
                     if (otherServer == null) {
-                        Messaging.MBMessageBox.mbMsgBox(Text: "Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
+                        Messaging.MBMessageBox.mbMsgBox("Unable to connect to the selected server '" + cmbSqlServers.Text + "'.");
                         return false;
                     }
 
@@ -445,7 +444,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // below the level that description distinguishes.
                     if (otherServerVersion < currentServerVersion) {
                         if (RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) != RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion)) {
-                            Messaging.MBMessageBox.mbMsgBox(Text: "Unable to move companies to an older version of SQL Server.\n\nThese databases are currently in " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion) + " but the selected server '" + cmbSqlServers.Text + "' is " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) + ".");
+                            Messaging.MBMessageBox.mbMsgBox("Unable to move companies to an older version of SQL Server.\n\nThese databases are currently in " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(currentServerVersion) + " but the selected server '" + cmbSqlServers.Text + "' is " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(otherServerVersion) + ".");
                             return false;
                         }
                     }
@@ -489,12 +488,12 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     errorMessage += "or call Sage 100 Contractor Sales toll-free at 1-800-555-0100.";
                     errorMessage += "\n\n";
                     errorMessage += "If you have purchased Sage mobile apps and need assistance, please contact Sage 100 Contractor Customer Support.";
-                    Messaging.MBMessageBox.mbMsgBox(Text: errorMessage);
+                    Messaging.MBMessageBox.mbMsgBox(errorMessage);
                     return false;
                 }
             } else if (btnDoIt.Text == DoItButtonText_InstallProxy) {
                 if (Sage.Environment.OS.UpdateRestartRequired()) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: "Before you can install AADAP, Windows needs to restart this machine." + Environment.NewLine + Environment.NewLine
+                    Messaging.MBMessageBox.mbMsgBox("Before you can install AADAP, Windows needs to restart this machine." + Environment.NewLine + Environment.NewLine
                         + "After restarting the machine, install any pending Windows Updates, and restart once more.");
                     return false;
                 }
@@ -502,20 +501,20 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 // parts would compare as lower than this value.
                 var minPowershellVersion = new Version(5, 1, 1, 1);
                 if (Sage.Environment.Powershell.GetVersion() < minPowershellVersion) {
-                    Messaging.MBMessageBox.mbMsgBox(Text: $"Powershell version {minPowershellVersion} or later is required to install the proxy.");
+                    Messaging.MBMessageBox.mbMsgBox($"Powershell version {minPowershellVersion} or later is required to install the proxy.");
                     return false;
                 }
                 string message = "AADAP installation can take up to 30 minutes, and in some cases you might need to restart your computer as part of the process." +
                                 "\n\nDo you want to continue?";
                 // This prompt uses plain Yes/No with no default button flag, unlike the others, so
                 // Yes is the default here.
-                if (Messaging.MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4) == 7) {
                     return false;
                 }
                 // The extra warning appears only when WAPCSvc is already present and the shared
                 // "AADAPInstalledBySage" setting has not been set.
                 if (Sage.Environment.Service.IsServiceInstalled(AadapServiceName) && !Sage.Settings.Shared.IsSet("AADAPInstalledBySage")) {
-                    if (Messaging.MBMessageBox.mbMsgBox(Text: "The Microsoft AAD Application Proxy Connector service (WAPCSvc) is already installed on this machine." + Environment.NewLine + Environment.NewLine
+                    if (Messaging.MBMessageBox.mbMsgBox("The Microsoft AAD Application Proxy Connector service (WAPCSvc) is already installed on this machine." + Environment.NewLine + Environment.NewLine
                         + "If Database Administration reconfigures this service for Sage 100 Contractor Mobile apps, the service might no longer work for the application that originally installed it." + Environment.NewLine + Environment.NewLine
                         + "Do you want to continue?", Buttons: 0x4 + 0x100) == 7) {
                         return false;
@@ -524,7 +523,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             } else if (btnDoIt.Text == DoItButtonText_UninstallProxy) {
                 string message = "If you uninstall the proxy service, users will not be able to use their Sage mobile apps.\n\n"
                                + "Do you want to uninstall the proxy service for Sage mobile apps?";
-                if (Messaging.MBMessageBox.mbMsgBox(Text: message, Buttons: 0x4 + 0x100) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
                     return false;
                 }
             }
@@ -540,7 +539,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
         private void ConfigureNewServer(string instanceName, string saPassword) {
             using (new ScopeLogger()) {
                 // 1. Create a ServerConnection object for the new server instance.
-                using (NorveTor.SQL.Server newServer = new NorveTor.SQL.Server(Environment.MachineName + "\\" + instanceName, "sa", saPassword, NorveTor.SQL.Server.Language.English_US)) {
+                using (NorveTor.SQL.Server newServer = new NorveTor.SQL.Server(Environment.MachineName + "\\" + instanceName, "sa", saPassword, NorveTor.SQL.Server.Language.English)) {
                     try {
                         if (newServer.ConnectionPossible(timeOutInSeconds: 10)) {
                             // 2. Turn on/off Allow remote connections via TCP/IP
@@ -548,11 +547,11 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                 // TCP/IP is only ever switched off here, never turned on, so the
                                 // new instance keeps its installed default when remote access is
                                 // checked.
-                                newServer.SetTCPIPEnabled(enabled: false, restartService: true);
+                                newServer.SetTCPIPEnabled(enabled: false, restartSQL: true);
                             }
 
                             // 3. Set the connection string Encrypt setting (ignore the trust setting)
-                            NorveTor.SQL.ConnectionSettings csb = new NorveTor.SQL.ConnectionSettings(connectionString: ZalriRix.DatabaseAdministration.Common.DatabaseManager.GetCSB());
+                            NorveTor.SQL.ConnectionSettings csb = new NorveTor.SQL.ConnectionSettings(csb: ZalriRix.DatabaseAdministration.Common.DatabaseManager.GetCSB());
                             csb.DataSource = newServer.DataSource;
                             csb.Encrypt = Encrypt_Control.Checked;
 
@@ -566,16 +565,16 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // 6. Set or remove SQL Connection limits.
                             // Since this just inserts or removes a row from a table, there's not much time window between one connection being opened and the next being closed, which should avoid the haze seen when other connection limits are applied.
                             if (LimitSysAdminLocalMachine_CheckBox.Checked || RestrictAccess_CheckBox.Checked) {
-                                newServer.LimitSQLConnections(path: System.IO.Path.Combine(ZalriRix.PathUtilities.PathHelper.SettingsDirectoryOnServer, newServer.InstanceName + "_RestrictedApplications.xml"), sysAdminAccountOnly: LimitSysAdminLocalMachine_CheckBox.Checked, restrictACcessToRestrictedApplications: RestrictAccess_CheckBox.Checked);
+                                newServer.LimitSQLConnections(System.IO.Path.Combine(ZalriRix.PathUtilities.PathHelper.SettingsDirectoryOnServer, newServer.InstanceName + "_RestrictedApplications.xml"), LimitSysAdminLocalMachine_CheckBox.Checked, RestrictAccess_CheckBox.Checked);
                             } else {
                                 newServer.RemoveConnectionLimits();
                             }
 
                             // 7. Set the SQL memory size
-                            newServer.SetSQLMemorySize(memoryInGigs: Program.ConnectedServer.GetSQLMemorySize(), restart: false);
+                            newServer.SetSQLMemorySize(sizeInMB: Program.ConnectedServer.GetSQLMemorySize(), restartSQL: false);
 
                             // 8. Add trace flag 272
-                            newServer.SetTraceFlag(flag: 272, restart: false);
+                            newServer.SetTraceFlag(flagNumber: 272, restartSQL: false);
 
                             // 9. Add firewall exceptions
                             newServer.CreateFirewallExceptionsForSQLServer();
@@ -587,7 +586,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             newServer.MoveTempDatabaseLocation(path: databaseCompanyDirectory);
                         }
                     } catch (Exception ex) {
-                        Log.Exception(exception: ex);
+                        Log.Exception(ex);
                     } finally {
                         // 12. Restart local sql server service
                         // Must be done last since the restart will release the database files locks
@@ -615,9 +614,9 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     NorveTor.Database.Server_Extensions.DropCompanyDatabase(server: Program.ConnectedServer, databaseName: companyName, removeUserNamesFromDB: true);
 
                     // Remove the scheduled task for this database, if it exists
-                    ZalriRix.DatabaseAdministration.Common.TaskObject taskObject = ZalriRix.DatabaseAdministration.Common.TaskManager.GetTaskObjectForDatabase(dbname: companyName);
+                    ZalriRix.DatabaseAdministration.TaskObject taskObject = ZalriRix.DatabaseAdministration.TaskManager.GetTaskObjectForDatabase(companyName);
                     if (taskObject != null) {
-                        ZalriRix.DatabaseAdministration.Common.TaskManager.DeleteTaskFromScheduler(guid: taskObject.TaskID);
+                        ZalriRix.DatabaseAdministration.TaskManager.DeleteTaskFromScheduler(taskObject.TaskID);
                     }
 
                     ZalriRix.DatabaseAdministration.Common.DatabaseManager.RemoveDatabaseFromList(databaseName: companyName);
@@ -641,8 +640,8 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                         foreach (string loginName in companyLogins) {
                             // 1. copy the existing logins to the new server with the new password
                             using (NorveTor.SQL.Command cmd = conn.CreateCommand()) {
-                                cmd.SetParameter(key: "login_name", value: loginName);
-                                string command = (string)cmd.ExecuteScalar(commandText: "EXEC sp_help_revlogin @login_name");
+                                cmd.SetParameter("login_name", loginName);
+                                string command = (string)cmd.ExecuteScalar("EXEC sp_help_revlogin @login_name");
                                 sql.Add(item: command);
                             }
                         }
@@ -658,9 +657,9 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                     // There's no error check on WWW accounts (does not exist in SQL 2012 and later, but exists in 2008)
                                     // When trying to add others, they may already exist.
                                     // So any errors should simply be ignored
-                                    command.ExecuteNonQuery(commandText: cmd);
+                                    command.ExecuteNonQuery(cmd);
                                 } catch (Exception ex) {
-                                    Log.Exception(exception: ex);
+                                    Log.Exception(ex);
                                 } // catch exception
                             } // outer command
                         } // inner command loop
@@ -741,7 +740,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
         /// Both lists are sorted again after every change so that they keep the same order
         /// LoadLocalServers produces.
         /// </summary>
-        private void UpdateServerAndInstanceLists(string serverName, string instanceName, bool isAddingToList) {
+        private void UpdateServerAndInstanceLists(string serverName, string instanceName, bool isAddingToList = true) {
             using (new ScopeLogger()) {
                 if (isAddingToList) {
                     AllLocalInstanceNames.Add(instanceName);
@@ -783,7 +782,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // name is still added below, so it counts toward the duplicate-name check.
                     if (serverName.ToUpper() != Program.ConnectedServer.DataSource.ToUpper()) {
 
-                        using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(name: serverName)) {
+                        using (NorveTor.SQL.Server otherServer = ZalriRix.DatabaseAdministration.Common.SharedUtilities.GetOtherServer(serverName)) {
                             if (otherServer == null) {
                                 // A server that cannot be reached is skipped entirely. Its
                                 // instance name is not recorded.
@@ -793,8 +792,8 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                             // check that each version for each sql server other than the current is the same or newer as the current
                             // also check that the collation is for US, the language is English, and the datasource/service is running
                             if (otherServer.GetVersion() >= NorveTor.Database.MinimumSQLServerVersion.MinimumSQLServer) {
-                                if (otherServer.GetCollation() == NorveTor.SQL.Server.Collation.Latin1CaseInsensitive_AccentInsensitive_Utf16LittleEndian_BinaryCodePointSortWithoutExtendedCharacterSupport) {
-                                    if (otherServer.GetLanguage() == NorveTor.SQL.Server.Language.English_US) {
+                                if (otherServer.GetCollation() == NorveTor.SQL.Server.Collation.SQL_Latin1_General_CP1_CI_AS) {
+                                    if (otherServer.GetLanguage() == NorveTor.SQL.Server.Language.English) {
                                         if (otherServer.IsLocalServerServiceRunning()) {
                                             ValidSage100ConLocalServers.Add(item: otherServer.DataSource);
                                         }
@@ -819,7 +818,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             using (new ScopeLogger()) {
                 // A result of 6 is Yes. Once a cancel is pending, further clicks do nothing
                 // because HasUserCancelled is already true.
-                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox(Text: "Do you want to abort the running process?", Buttons: 0x4) == 6) { // Yes button was selected.
+                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox("Do you want to abort the running process?", Buttons: 0x4) == 6) { // Yes button was selected.
                     this.HasUserCancelled = true;
                     this.btnCancel.Enabled = false;
                     if (IsRunningMoveDataDriveProcess && lblOutput.Text.Length > 0) {
