@@ -156,7 +156,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                         }
                         else if( !IsMinimumOSLevel() )
                         {
-                            if( SMB.FileUtilities.OSVersion.IsWindowsServer() )
+                            if( Sage.Environment.OSVersion.IsWindowsServer() )
                             {
                                 MBMessageBox.mbMsgBox( GateKeeper.FullProdName + " requires Windows Server 2016 or later." );
                             }
@@ -438,7 +438,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                 return true;
             }
 
-            return ZalriRix.FileUtilities.OSVersion.HasMinimumRequiredOperatingSystem();
+            return Sage.Environment.OSVersion.HasMinimumRequiredOperatingSystem();
         }
         #endregion
 

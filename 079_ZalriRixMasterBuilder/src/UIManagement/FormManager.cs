@@ -18,7 +18,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.MultiWindow;
 using ZalriRix.MasterBuilder.MBUtilities;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.Ole;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -6,7 +6,6 @@ namespace ZalriRix.MasterBuilder.UIManagement
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.Data;
     using ZalriRix.MasterBuilder.Forms.Common;
-    using ZalriRix.MBGrid;
     using ZalriRix.Messaging;
     using ZalriRix.NumberUtilities;
     using ZalriRix.StringUtilities;

@@ -70,7 +70,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			_CoverageMonth_1 = new ZalriRix.MasterBuilder.UIManagement.VbxCheckBox();
 			_CoverageMonth_1.CheckedChanged += new System.EventHandler(CoverageMonth_CheckedChanged);
 			_CoverageMonth_1.Enter += new System.EventHandler(Checkbox_Enter);
-			_Text1_3 = new ZalriRix.MasterBuilder.UIManagement.VbxTextBox();
+			_Text1_3 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox();
 			_Text1_3.Enter += new System.EventHandler(Text1_Enter);
 			_Text1_3.KeyDown += new System.Windows.Forms.KeyEventHandler(Text1_KeyDown);
 			_Text1_3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(Text1_KeyPress);
@@ -80,12 +80,12 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			cmbCoveredIndividual_Relation.Enter += new System.EventHandler(cmbCoveredIndividual_Relation_Enter);
 			cmbCoveredIndividual_Relation.KeyDown += new System.Windows.Forms.KeyEventHandler(cmbCoveredIndividual_Relation_KeyDown);
 			cmbCoveredIndividual_Relation.KeyPress += new System.Windows.Forms.KeyPressEventHandler(cmbCoveredIndividual_Relation_KeyPress);
-			_Text1_2 = new ZalriRix.MasterBuilder.UIManagement.VbxTextBox();
+			_Text1_2 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox();
 			_Text1_2.Enter += new System.EventHandler(Text1_Enter);
 			_Text1_2.KeyDown += new System.Windows.Forms.KeyEventHandler(Text1_KeyDown);
 			_Text1_2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(Text1_KeyPress);
 			_Text1_2.Leave += new System.EventHandler(Text1_Leave);
-			_Text1_1 = new ZalriRix.MasterBuilder.UIManagement.VbxTextBox();
+			_Text1_1 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox();
 			_Text1_1.Enter += new System.EventHandler(Text1_Enter);
 			_Text1_1.KeyDown += new System.Windows.Forms.KeyEventHandler(Text1_KeyDown);
 			_Text1_1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(Text1_KeyPress);

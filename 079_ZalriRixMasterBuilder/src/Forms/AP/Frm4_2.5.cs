@@ -37,7 +37,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 	using ZalriRix.MasterBuilder.Forms.Common;
 	using ZalriRix.MasterBuilder.Forms.SC;
 	using ZalriRix.MasterBuilder.Interfaces.IDataManagers;
-	using ZalriRix.MasterBuilder.Messaging;
 	using ZalriRix.MasterBuilder.Security.Enums;
 	using ZalriRix.MasterBuilder.Security.Licensing.Utils;
 	using ZalriRix.MasterBuilder.UIManagement;

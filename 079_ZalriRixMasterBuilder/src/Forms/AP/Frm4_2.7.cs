@@ -28,7 +28,6 @@ using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.Payroll;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -14,7 +14,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.AR;
 using ZalriRix.MasterBuilder.Forms.AR.CommissionTypeManagement;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;

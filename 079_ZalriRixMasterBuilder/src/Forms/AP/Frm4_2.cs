@@ -14,7 +14,6 @@ using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.GUIControls;
 using ZalriRix.MasterBuilder.IRManager;
 using ZalriRix.MasterBuilder.LicenseManager;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;

@@ -16,7 +16,6 @@ using ZalriRix.MasterBuilder.Forms.AR.Excel_Export;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Help;
 using ZalriRix.MasterBuilder.Licensing;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.PayrollTax;
 using ZalriRix.MasterBuilder.Security;
 using ZalriRix.MasterBuilder.UIManagement;

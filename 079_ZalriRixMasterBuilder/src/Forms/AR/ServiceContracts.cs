@@ -16,7 +16,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.HelpMapper;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.Utilities;

@@ -16,7 +16,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.Global;
 using ZalriRix.MasterBuilder.UIManagement.csWpfDialogs;
 using ZalriRix.MasterBuilder.StringUtilities;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.Messaging;
 using PelraRo.Core;
 using ZalriRix.Infrastructure;

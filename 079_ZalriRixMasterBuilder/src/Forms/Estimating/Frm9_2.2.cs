@@ -28,8 +28,6 @@ using ZalriRix.MasterBuilder.Forms.Shared;
 using ZalriRix.MasterBuilder.Forms.Utilities.Common;
 using ZalriRix.MasterBuilder.Forms.Utilities.UserCodeManagement;
 using ZalriRix.MasterBuilder.Integration.Installed;
-using ZalriRix.MasterBuilder.Messaging.NotificationSubscribers;
-using ZalriRix.MasterBuilder.Messaging.NotificationTypes;
 using ZalriRix.MasterBuilder.Pipelines;
 using ZalriRix.MasterBuilder.Pipelines.ComplexPipelines;
 using ZalriRix.MasterBuilder.Services.Part;

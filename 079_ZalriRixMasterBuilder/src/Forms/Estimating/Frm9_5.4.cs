@@ -18,7 +18,6 @@ using ZalriRix.MasterBuilder.Forms.Estimating.Common;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.Logging;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.Native;
 using ZalriRix.NumberUtilities;

@@ -13,7 +13,6 @@ using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.DataHelper;
 using ZalriRix.MasterBuilder.Forms.Inventory;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.StringUtilities;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -18,7 +18,6 @@ using ZalriRix.BusinessLogic.UDF;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.DateUtilities;

@@ -9,7 +9,6 @@ using ZalriRix.HelpViewer;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
 using Diagnostic;

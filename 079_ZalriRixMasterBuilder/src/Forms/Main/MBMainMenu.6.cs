@@ -34,7 +34,6 @@ using ZalriRix.MasterBuilder.Forms.Reports.Reference;
 using ZalriRix.MasterBuilder.Forms.SalesMarketing;
 using ZalriRix.MasterBuilder.Forms.Software;
 using ZalriRix.MasterBuilder.IO;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.RDABase;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;

@@ -27,7 +27,7 @@ using ZalriRix.MasterBuilder.Reports.Payroll;
 using ZalriRix.Messaging;
 using ZalriRix.BusinessObjects;
 using ZalriRix.BusinessObjects.Payroll;
-using ZalriRix.BusinessLogic.Payroll;
+using static ZalriRix.BusinessLogic.Payroll;
 using ZalriRix.SageID;
 using Sage.SQL.DataAccess;
 using ZalriRix.DataAccess;

@@ -14,7 +14,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.InternalBatch;
 using ZalriRix.MasterBuilder.Forms.RefreshCommunications;
 using ZalriRix.MasterBuilder.HelpersOrManagers;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Forms.SageTimeClockCodeport;
 using ZalriRix.MasterBuilder.Reporting;

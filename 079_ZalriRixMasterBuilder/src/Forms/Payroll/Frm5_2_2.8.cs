@@ -9,7 +9,6 @@ using ClosedXML.Excel;
 using NorveTor.DataAccess;
 using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
-using ZalriRix.BusinessLogic.Payroll.Wrappers;
 using ZalriRix.BusinessLogic.SageOne;
 using ZalriRix.BusinessLogic.Security;
 using ZalriRix.BusinessObjects.AP;
@@ -31,15 +30,13 @@ using System.ServiceModel;
 using System.Threading;
 using Timer = System.Windows.Forms.Timer;
 using System.Data;
-using ZalriRix.BusinessLogic.Payroll;
+using static ZalriRix.BusinessLogic.Payroll;
 using ZalriRix.MasterBuilder.Payroll.Workflows.Encompass_TimeCards;
 using ZalriRix.ORM;
 using ZalriRix.Messaging;
 using BmoFileMaintenance = ZalriRix.BusinessObjects.Payroll.FileMaintenance;
 using BmoExpenseType = ZalriRix.BusinessObjects.Payroll.ExpenseType;
-using BlmFileMaintenance = ZalriRix.BusinessLogic.Payroll.FileMaintenance;
 using BmoTransaction = ZalriRix.BusinessObjects.GL.Transaction;
-using BLMPayroll = ZalriRix.BusinessLogic.Payroll.Payroll;
 using BlmTransaction = ZalriRix.BusinessLogic.ARGL.Transaction;
 #endregion
 

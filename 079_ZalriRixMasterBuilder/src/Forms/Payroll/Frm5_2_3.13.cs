@@ -1,4 +1,4 @@
-using ZalriRix.BusinessLogic.Payroll;
+using static ZalriRix.BusinessLogic.Payroll;
 using ZalriRix.BusinessObjects.Contracts;
 using ZalriRix.BusinessObjects.Equipment;
 using ZalriRix.BusinessObjects.GL;
@@ -13,8 +13,6 @@ using ZalriRix.MasterBuilder.Database;
 using ZalriRix.MasterBuilder.Equipment;
 using ZalriRix.MasterBuilder.HelpViewer;
 using ZalriRix.MasterBuilder.LicensingHelper;
-using ZalriRix.MasterBuilder.Messaging;
-using ZalriRix.MasterBuilder.Messaging.MessageRouting;
 using ZalriRix.MasterBuilder.PayrollTax;
 using ZalriRix.MasterBuilder.Printing;
 using ZalriRix.MasterBuilder.ReportManager;

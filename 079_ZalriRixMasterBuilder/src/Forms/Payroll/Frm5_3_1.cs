@@ -35,7 +35,6 @@ using ZalriRix.NumberUtilities;
 
 using NorveTor.SQL;
 
-using ContractorPayrollCalc = ZalriRix.BusinessLogic.Payroll.Calculations;
 using ZalriRix.MasterBuilder.BP;
 using ZalriRix.MasterBuilder.BP.Interfaces;
 using Scrs = ZalriRix.DataAccess.SpsQuery;

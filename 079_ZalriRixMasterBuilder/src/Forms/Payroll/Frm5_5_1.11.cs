@@ -1,8 +1,7 @@
 using System.Windows.Forms;
 
 using ZalriRix.BusinessLogic.Validation;
-using ZalriRix.BusinessLogic.Payroll;
-using ZalriRix.BusinessLogic.Payroll.PayrollCache;
+using static ZalriRix.BusinessLogic.Payroll;
 using ZalriRix.BusinessLogic.Construction.Services;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.BusinessObjects.Payroll.TimeEntry;

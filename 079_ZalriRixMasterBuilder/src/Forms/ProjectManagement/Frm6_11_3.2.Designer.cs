@@ -21,7 +21,6 @@ using ZalriRix.MasterBuilder.ConfigValues;
 using ZalriRix.MasterBuilder.Monitoring;
 using VbCore = ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic.CompilerServices.Conversions;
 using ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic.CompilerServices;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

@@ -23,7 +23,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.DateUtilities;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.SecurityManagement;
 using ZalriRix.StringUtilities;

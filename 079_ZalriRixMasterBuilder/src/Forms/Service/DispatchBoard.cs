@@ -16,7 +16,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	using global::ZalriRix.MasterBuilder.Forms.Common;
 	using global::ZalriRix.MasterBuilder.Forms.Janitorial;
 	using global::ZalriRix.MasterBuilder.Functions;
-	using global::ZalriRix.MasterBuilder.Messaging;
 	using global::ZalriRix.MasterBuilder.ProdLite;
 	using global::ZalriRix.MasterBuilder.RefreshManager;
 	using global::ZalriRix.MasterBuilder.UIManagement;

@@ -26,7 +26,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Framework;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -23,7 +23,6 @@ using ZalriRix.MasterBuilder.Forms.IN;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Forms.HR;
 using ZalriRix.MasterBuilder.Forms.Setups;
-using ZalriRix.MasterBuilder.Messaging;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.BusinessLogic;
