@@ -11,6 +11,7 @@ using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.StringUtilities;
+using ProgressIndicator = ZalriRix.BusinessLogic.ProgressIndicator;
 
 namespace ZalriRix.MasterBuilder.Data
 {

@@ -11,6 +11,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.PathUtilities;
 using ZalriRix.SBSUtils;
 using ZalriRix.StringUtilities;
+using ProgressIndicator = ZalriRix.BusinessLogic.ProgressIndicator;
 
 namespace ZalriRix.MasterBuilder.Data
 {   

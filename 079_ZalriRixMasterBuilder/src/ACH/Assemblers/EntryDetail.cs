@@ -1,4 +1,5 @@
 using System;
+using ZalriRix.MasterBuilder.EFT;
 
 namespace ZalriRix.MasterBuilder.ACH.Assemblers
 {
