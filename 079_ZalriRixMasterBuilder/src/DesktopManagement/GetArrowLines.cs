@@ -1,7 +1,8 @@
 #region Using System
 
 using System.Drawing;
-using ZalriRix.MasterBuilder.CodePort.Controls.Target;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using static ZalriRix.MasterBuilder.CodePort.Controls.Target;
 
 #endregion Using System
 

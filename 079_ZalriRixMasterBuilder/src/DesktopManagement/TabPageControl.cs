@@ -10,7 +10,6 @@ using ZalriRix.MasterBuilder.OldCodePort.SpsWrapper;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Data;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Controls.Target;
 using ZalriRix.Messaging;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.IO;
