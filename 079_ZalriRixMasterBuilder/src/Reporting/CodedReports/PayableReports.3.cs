@@ -22,7 +22,6 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
     public partial class PayableReports
     {
-        public static int MinNumInv;
 
         public static void Rpt04030221(string[] RptLns)
         {   // Check Transmittal Printing With User-Selectable Count

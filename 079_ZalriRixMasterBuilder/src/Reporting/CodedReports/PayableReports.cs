@@ -20,10 +20,8 @@ using NorveTor.ReportManager.CommonEnums;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-    public class PayableReports
+    public partial class PayableReports
     {
-        public static int APPrd;
-        public static int APPostingYear;
 
         /// <summary>
         /// Posts one voucher inside the caller's transaction: writes the ledger record, its

@@ -19,11 +19,8 @@ using System.Data.Common;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-    public class ReceivableReports
+    public partial class ReceivableReports
     {
-        public static int FinPrd;
-        public static int FinYear;
-        public static string StmDte;
 
         /// <summary>
         /// Posts one finance-charge invoice for the job in convertit, with its ledger entries,

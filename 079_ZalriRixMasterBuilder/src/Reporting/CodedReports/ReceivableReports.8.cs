@@ -21,15 +21,10 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-    public class ReceivableReports
+    public partial class ReceivableReports
     {
-        static public string EmailSubject;
-        static public string EmailMessage;
 
-        static public string StatementReportFileName;
 
-        static public int FinPrd;
-        static public int FinYear;
 
         static private bool Statement_Srv_Pst_Fin(decimal Cln, string[] VarDta, int FinPrd, decimal NxtAct, decimal InvTyp, decimal TypDpt, int postingYear)
         {

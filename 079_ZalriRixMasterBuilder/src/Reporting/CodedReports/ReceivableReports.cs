@@ -18,7 +18,7 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-  public class ReceivableReports
+  public partial class ReceivableReports
   {
     public static void ReceiptsLandscape(Connection connection, string[] RptLns, bool isCashReceipts)
     {
