@@ -12,7 +12,6 @@ using App_Scribe;
 
 using ZalriRix.MasterBuilder.Forms.Main;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Strings;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.ObjectRelationalMapper;

@@ -8,13 +8,10 @@ using NorveTor.SQL;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.Admin;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.Help;
 using ZalriRix.MasterBuilder.Lib;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.BusinessLogic;
-using ZalriRix.ServiceContracts;
 using ZalriRix.StringUtilities;
 using ZalriRix.EncryptionUtilities;
 using ZalriRix.GenericUtilities;
@@ -22,7 +19,6 @@ using ZalriRix.DateUtilities;
 using System.Text.RegularExpressions;
 using ZalriRix.ProxyClient;
 using System.Data.SqlClient;
-using ZalriRix.MasterBuilder.Data.Tables;
 using ZalriRix.Messaging;
 namespace ZalriRix.MasterBuilder.Data
 {

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Sage.Diagnostics;
 using NorveTor.SQL;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Misc;
 using ZalriRix.DataAccess;

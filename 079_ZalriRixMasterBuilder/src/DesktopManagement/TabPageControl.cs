@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using ZalriRix.MasterBuilder.OldCodePort.ORM;
 using ZalriRix.MasterBuilder.OldCodePort.SpsWrapper;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.CodePort.Data;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.Messaging;
 using ZalriRix.DataAccess;

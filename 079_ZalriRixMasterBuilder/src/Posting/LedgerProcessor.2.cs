@@ -7,7 +7,6 @@ using System.Linq;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.StringUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;

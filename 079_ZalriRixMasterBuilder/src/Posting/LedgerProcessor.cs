@@ -16,7 +16,6 @@ using ZalriRix.SpsWrapper;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
-using ZalriRix.MasterBuilder.Classes.Ledger.PostAP;
 using NorveTor.SQL;
 
 namespace ZalriRix.MasterBuilder.Posting

@@ -9,7 +9,6 @@ using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.OtherFormsAndModules;
 using ZalriRix.StringUtilities;
-using ZalriRix.Database;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.DataAccess.Reports;
 using ZalriRix.Reporting;
@@ -24,7 +23,6 @@ using ZalriRix.PathUtilities;
 using ZalriRix.DrillDown;
 using ZalriRix.Maintmsc;
 using ZalriRix.Messaging;
-using ZalriRix.SQL;
 using System.Linq;
 
 namespace ZalriRix.MasterBuilder.Reporting

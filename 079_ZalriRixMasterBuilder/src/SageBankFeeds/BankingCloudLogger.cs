@@ -1,6 +1,5 @@
 using Sage.BankingCloud.Client;
 using Sage.BankingCloud.Client.Interfaces;
-using ZalriRix.Database;
 using ZalriRix.FileUtilities;
 using Sage.Diagnostics;
 using ZalriRix.PathUtilities;

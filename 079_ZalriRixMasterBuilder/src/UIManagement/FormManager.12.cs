@@ -4,7 +4,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Properties;
-using ZalriRix.SQL.Query.ANSI2011;
 using ZalriRix.StringUtilities;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Common.Utilities;
 using ZalriRix.MasterBuilder.Forms.SystemManager;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.Messaging;

@@ -12,7 +12,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.Graphics;
 
 namespace ZalriRix.MasterBuilder.UIManagement
 {

@@ -4,15 +4,12 @@ using System.Windows.Forms;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.BC;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Tables;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.StringUtilities;
-using ZalriRix.MasterBuilder.Constants;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DataAccess.JobCost;
 

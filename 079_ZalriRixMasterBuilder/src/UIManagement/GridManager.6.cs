@@ -16,7 +16,6 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.ReportManager;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Windows.Forms;
-using ZalriRix.Utilities;
 using ZalriRix.ScriptManager.ScriptStepClasses;
 using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.Messaging;

@@ -1,6 +1,5 @@
 using System;
 using NorveTor.SQL;
-using ZalriRix.Data.SM;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.DataAccess;

@@ -10,7 +10,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.UI;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.NumberUtilities;

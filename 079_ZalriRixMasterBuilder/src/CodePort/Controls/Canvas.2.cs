@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using ZalriRix.MasterBuilder.Forms.FormDesigner;
 using ZalriRix.ReportManager;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls

@@ -5,7 +5,6 @@ using Infragistics.Win.UltraWinGrid;
 
 using PelraRo.Licensing.Proxy;
 using PelraRo.Licensing.Interfaces;
-using ZalriRix.MasterBuilder.BusinessObjects.CodePort;
 using ZalriRix.MasterBuilder.BusinessObjects.ProfessionalServices;
 using Control = System.Windows.Forms.Control;
 using ZalriRix.CommonControls;

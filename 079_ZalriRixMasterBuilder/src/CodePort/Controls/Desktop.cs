@@ -21,7 +21,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Reflection;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.Globals;
 using ZalriRix.PathUtilities;
 using Sage.Diagnostics;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.CodePort.Application;
-using ZalriRix.MasterBuilder.Reporting.DB;
 using NorveTor.SQL;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using ZalriRix.MasterBuilder.BusinessObjects.CodePort;
 using ZalriRix.MasterBuilder.BusinessObjects.ProfessionalServices;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls

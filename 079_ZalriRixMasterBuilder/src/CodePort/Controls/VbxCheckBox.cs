@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.CodePort.Globals;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls
 {

@@ -10,7 +10,6 @@ using ZalriRix.MasterBuilder.Forms.GL;
 using ZalriRix.MasterBuilder.Interfaces;
 using ZalriRix.MasterBuilder.ODataServices;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.Security;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.ReportManager;

@@ -7,7 +7,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Helpers;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.PathUtilities;

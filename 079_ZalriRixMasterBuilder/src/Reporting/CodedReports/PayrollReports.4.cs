@@ -11,7 +11,6 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.Forms.Payroll;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.Reporting.CrystalFormulas;
-using ZalriRix.Payroll;
 using ZalriRix.ReportManager;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.StringUtilities;

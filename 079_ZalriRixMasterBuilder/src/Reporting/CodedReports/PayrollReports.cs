@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.BusinessLogic.Providers.StyleManager;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.VbFunctions;
 using ZalriRix.MasterBuilder.Forms.Common;
@@ -15,7 +14,6 @@ using NorveTor.SQL;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Providers.GlobalProvider;
-using ZalriRix.MasterBuilder.Forms.Dialogs;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.UserMessages;
 using Sage.Diagnostics;

@@ -14,7 +14,6 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.PrintingUtilities;
-using ZalriRix.MasterBuilder.Reporting.ReportManager;
 using System.Data.Common;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports

@@ -6,7 +6,6 @@ using ZalriRix.MasterBuilder.BusinessObjects;
 using ZalriRix.MasterBuilder.DataAccessLayer;
 using ZalriRix.MasterBuilder.Languages;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.PrintingUtilities;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.NumberUtilities;

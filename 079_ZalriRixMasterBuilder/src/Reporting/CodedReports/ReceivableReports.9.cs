@@ -13,7 +13,6 @@ using ZalriRix.MasterBuilder.IO;
 using NorveTor.SQL;
 using NorveTor.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Services.ExchangeForms;
 using PelraRo.Core;
 using ZalriRix.StringUtilities;
 using ZalriRix.DataAccess;

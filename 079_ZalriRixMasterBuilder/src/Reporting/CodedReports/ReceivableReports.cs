@@ -6,13 +6,10 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CommonDataStructures;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Structures;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.Business;
 using ZalriRix.BusinessLogic;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.StringUtilities;
 

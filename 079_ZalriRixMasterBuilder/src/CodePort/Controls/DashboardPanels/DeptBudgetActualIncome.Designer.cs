@@ -1,5 +1,4 @@
 using System;
-using ZalriRix.UIManagement;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 {

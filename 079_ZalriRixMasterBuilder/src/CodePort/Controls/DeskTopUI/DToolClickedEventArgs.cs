@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.ReportManager;
 using System.Windows.Forms.Design;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls.DeskTopUI

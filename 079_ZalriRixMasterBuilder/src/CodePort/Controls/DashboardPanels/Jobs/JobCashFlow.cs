@@ -14,7 +14,6 @@ using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.Containers;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.DataLoad;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.Main;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using ZalriRix.MasterBuilder.Forms.Main;
 using ZalriRix.EventManagement;
-using ZalriRix.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 using ZalriRix.HelpViewer;
