@@ -12,7 +12,7 @@ namespace NorveTor.Database
     /// Server-level jobs of the product: opening a server and finding its company databases and
     /// shares.
     /// </summary>
-    public static class Server_Extensions
+    public static partial class Server_Extensions
     {
         /// <summary>
         /// The product's own company databases are marked with this database type.

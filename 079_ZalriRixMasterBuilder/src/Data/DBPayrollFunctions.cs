@@ -22,7 +22,7 @@ namespace ZalriRix.MasterBuilder.Data
     using System.Windows.Forms;
     using ZalriRix.MasterBuilder.UserMessages;
 
-    class DBPayrollFunctions
+    partial class DBPayrollFunctions
     {
         public enum UpdatePayrollResult
         {

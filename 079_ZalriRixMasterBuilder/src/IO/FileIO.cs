@@ -28,7 +28,7 @@ using ZalriRix.DataAccess;
 
 namespace ZalriRix.MasterBuilder.IO
 {
-    internal class FileIO
+    internal partial class FileIO
     {
         #region Local Attributes
 
