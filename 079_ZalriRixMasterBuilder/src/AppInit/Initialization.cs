@@ -18,7 +18,6 @@ using ZalriRix.ObjectRelationalMapper;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;
 
-using MBControls = ZalriRix.MasterBuilder.Controls;
 
 using SMBFaxServer = ZalriRix.FaxServer;
 
@@ -31,7 +30,7 @@ namespace ZalriRix.MasterBuilder.AppInit
 
         #region Static Fields
 
-        public static Splash splashScreen;
+        internal static Splash splashScreen;
 
         #endregion
 

@@ -13,6 +13,7 @@ using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.ReportManager;
+using InvPartQtyTotal = ZalriRix.BusinessLogic.InventoryProcessor.InvPartQtyTotal;
 
 namespace ZalriRix.MasterBuilder.Posting
 {

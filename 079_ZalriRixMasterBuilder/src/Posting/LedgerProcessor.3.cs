@@ -20,7 +20,7 @@ using ZalriRix.MasterBuilder.AppInit;
 
 namespace ZalriRix.MasterBuilder.Posting
 {
-    internal class LedgerProcessor
+    internal partial class LedgerProcessor
     {
         /// <summary>
         /// Posts one vendor check: writes the ledger header, its debit and credit grid lines, then

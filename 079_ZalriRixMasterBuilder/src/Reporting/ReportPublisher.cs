@@ -7,6 +7,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
 	using ZalriRix.MasterBuilder.Forms.Common;
 	using ZalriRix.Messaging;
+	using AttachmentFile = ZalriRix.MasterBuilder.UIManagement.AttachmentFile;
 	using ZalriRix.FaxServer;
 	using NorveTor.SQL;
 	using ZalriRix.DataAccess;

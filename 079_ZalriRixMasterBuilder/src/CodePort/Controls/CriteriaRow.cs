@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.Reporting.WizardManager;
+using static ZalriRix.MasterBuilder.Reporting.WizardManager;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.StringUtilities;

@@ -33,11 +33,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.rdoBold = new System.Windows.Forms.RadioButton();
             this.rdoItalic = new System.Windows.Forms.RadioButton();
             this.rdoRegular = new System.Windows.Forms.RadioButton();
-            this.chkIsUnderline = new ZalriRix.MasterBuilder.CodePort.VbxCheckBox();
+            this.chkIsUnderline = new ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox();
             this._Label1_12 = new System.Windows.Forms.Label();
             this._Label1_13 = new System.Windows.Forms.Label();
-            this.cmbFontSize = new ZalriRix.MasterBuilder.CodePort.VbxComboBox();
-            this.cmbFontName = new ZalriRix.MasterBuilder.CodePort.VbxComboBox();
+            this.cmbFontSize = new ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox();
+            this.cmbFontName = new ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox();
             this.frameFont.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -213,11 +213,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         #endregion
 
         public System.Windows.Forms.GroupBox frameFont;
-        public ZalriRix.MasterBuilder.CodePort.VbxCheckBox chkIsUnderline;
+        public ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox chkIsUnderline;
         private System.Windows.Forms.Label _Label1_12;
         private System.Windows.Forms.Label _Label1_13;
-        private ZalriRix.MasterBuilder.CodePort.VbxComboBox cmbFontSize;
-        private ZalriRix.MasterBuilder.CodePort.VbxComboBox cmbFontName;
+        private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox cmbFontSize;
+        private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox cmbFontName;
         private System.Windows.Forms.RadioButton rdoBoldItalic;
         private System.Windows.Forms.RadioButton rdoBold;
         private System.Windows.Forms.RadioButton rdoItalic;
