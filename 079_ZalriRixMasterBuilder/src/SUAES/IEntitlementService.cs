@@ -18,34 +18,34 @@ ConfigurationName = "SUAES.IEntitlementService")]
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateEntitlements",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateEntitlementsResponse")]
-		UpdateEntitlementsResp UpdateEntitlements(UpdateEntitlementsReq request);
+		PelraRo.Entitlement.Interfaces.UpdateEntitlementsResp UpdateEntitlements(UpdateEntitlementsReq request);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeServer",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeServerRespons" +
 			"e")]
-		DeauthorizeServerResult DeauthorizeServer(DeauthorizeServerReq request);
+		DeauthorizeServerResult DeauthorizeServer(PelraRo.Entitlement.Interfaces.DeauthorizeServerReq request);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeMultipleSer" +
 			"vers",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/DeauthorizeMultipleSer" +
 			"versResponse")]
-		DeauthorizeServerResult DeauthorizeMultipleServers(DeauthorizeServerReq[] requestCollection);
+		DeauthorizeServerResult DeauthorizeMultipleServers(PelraRo.Entitlement.Interfaces.DeauthorizeServerReq[] requestCollection);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContractRe" +
 			"sponse")]
-		GetMainenanceContractResp GetMaintenanceContract(GetMaintenanceContractReq request);
+		PelraRo.Entitlement.Interfaces.GetMainenanceContractResp GetMaintenanceContract(PelraRo.Entitlement.Interfaces.GetMaintenanceContractReq request);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract2" +
 			"",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/GetMaintenanceContract2Re" +
 			"sponse")]
-		GetMaintenanceContract2Resp GetMaintenanceContract2(GetMaintenanceContractReq request);
+		GetMaintenanceContract2Resp GetMaintenanceContract2(PelraRo.Entitlement.Interfaces.GetMaintenanceContractReq request);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateProfileData",
 		ReplyAction = "http://PelraRo.Entitlement.com/IEntitlementService/UpdateProfileDataRespon" +
 			"se")]
-		UpdateProfileDataResult UpdateProfileData(UpdateProfileDataReq request);
+		UpdateProfileDataResult UpdateProfileData(PelraRo.Entitlement.Interfaces.UpdateProfileDataReq request);
 
 		[OperationContract(Action = "http://PelraRo.Entitlement.com/IEntitlementService/GetActiveClientMachine" +
 			"sForServer",

@@ -13,7 +13,7 @@ using static ZalriRix.NumberUtilities.MBNumber;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 {
-    public class UnderBilledJobs : CodePort.Controls.DashboardPanels.DashboardPanel, ZalriRix.MasterBuilder.UIManagement.IDashboard
+    public class UnderBilledJobs : CodePort.Controls.DashboardPanel, ZalriRix.MasterBuilder.UIManagement.IDashboard
     {
         private string _underBilledJobs = string.Empty;
         /// <summary>

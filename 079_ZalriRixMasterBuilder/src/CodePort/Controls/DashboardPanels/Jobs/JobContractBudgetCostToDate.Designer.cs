@@ -4,7 +4,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 {
-	partial class JobContractBudgetCostToDate : ZalriRix.MasterBuilder.UIManagement.DashboardPanel
+	partial class JobContractBudgetCostToDate : ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel
 	{
 		/// <summary>	
 		/// Required designer variable.
