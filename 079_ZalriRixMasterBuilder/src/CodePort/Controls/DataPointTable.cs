@@ -322,9 +322,6 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 	/// Delegate for the CalculatedFieldSelected event 
 	/// handler. 
 	/// </summary>
-	public delegate void CalculatedFieldSelectedEventHandler(
-		object sender,
-		CalculatedFieldSelectedEventArgs e);
 
 	#endregion CalculatedFieldSelectedEventHandler
 
