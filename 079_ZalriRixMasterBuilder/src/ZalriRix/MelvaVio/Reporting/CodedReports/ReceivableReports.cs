@@ -16,7 +16,7 @@ using ZalriRix.FileUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.BusinessLogic;
 
-namespace ZalriRix.MelvaVio.Reporting.CodedReports
+namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
     public partial class ReceivableReports
     {
