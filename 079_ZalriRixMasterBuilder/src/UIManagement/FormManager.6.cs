@@ -9,7 +9,6 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using Sage.CAS.WrapperServices;
 using Sage.CAS.SDO;
 using Sage.Common.Syndication;
-using SearchOption = NorveTor.SQL.SearchOption;
 using NorveTor.SQL.Exceptions;
 using NorveTor.SQL.Schema;
 using SqlData = System.Data.SqlClient;

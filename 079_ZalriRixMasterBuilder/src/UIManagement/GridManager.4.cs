@@ -14,7 +14,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using static ZalriRix.StringUtilities.PaasMBStringConcat;
 
 namespace ZalriRix.MasterBuilder.UIManagement
 {

@@ -21,7 +21,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 		#region Controls
 
 		private System.ComponentModel.IContainer components;
-		private NorveTor.Shared.WinForms.DoubleBufferPanel JobTasksTomorrowPanel;
+		private DoubleBufferPanel JobTasksTomorrowPanel;
 		public System.Windows.Forms.Label lblDayHead;
 		public System.Windows.Forms.Label lblPhaseHead;
 		private DashboardLabel _lblDay_6;
@@ -604,7 +604,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.JobTasksTomorrowPanel = new NorveTor.Shared.WinForms.DoubleBufferPanel(this.components);
+			this.JobTasksTomorrowPanel = new DoubleBufferPanel(this.components);
 			this.lblDayHead = new System.Windows.Forms.Label();
 			this.lblPhaseHead = new System.Windows.Forms.Label();
 			this._lblDay_6 = new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardLabel(this.components);
