@@ -12,14 +12,12 @@ using App_Scribe;
 
 using ZalriRix.MasterBuilder.Forms.Main;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Strings;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.ObjectRelationalMapper;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;
 
-using MBControls = ZalriRix.MasterBuilder.Controls;
 
 using SMBFaxServer = ZalriRix.FaxServer;
 
@@ -32,7 +30,7 @@ namespace ZalriRix.MasterBuilder.AppInit
 
         #region Static Fields
 
-        public static Splash splashScreen;
+        internal static Splash splashScreen;
 
         #endregion
 
@@ -156,7 +154,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                         }
                         else if( !IsMinimumOSLevel() )
                         {
-                            if( SMB.FileUtilities.OSVersion.IsWindowsServer() )
+                            if( Sage.Environment.OSVersion.IsWindowsServer() )
                             {
                                 MBMessageBox.mbMsgBox( GateKeeper.FullProdName + " requires Windows Server 2016 or later." );
                             }
@@ -438,7 +436,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                 return true;
             }
 
-            return ZalriRix.FileUtilities.OSVersion.HasMinimumRequiredOperatingSystem();
+            return Sage.Environment.OSVersion.HasMinimumRequiredOperatingSystem();
         }
         #endregion
 

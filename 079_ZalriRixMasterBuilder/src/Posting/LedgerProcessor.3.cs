@@ -9,9 +9,7 @@ using ZalriRix.BusinessLogic.Job;
 using ZalriRix.BusinessObjects.Job;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
-using ZalriRix.Logging.Trace;
 using ZalriRix.MasterBuilder;
-using ZalriRix.MasterBuilder.Billing;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
@@ -22,7 +20,7 @@ using ZalriRix.MasterBuilder.AppInit;
 
 namespace ZalriRix.MasterBuilder.Posting
 {
-    internal class LedgerProcessor
+    internal partial class LedgerProcessor
     {
         /// <summary>
         /// Posts one vendor check: writes the ledger header, its debit and credit grid lines, then

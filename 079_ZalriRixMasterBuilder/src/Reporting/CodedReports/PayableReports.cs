@@ -7,7 +7,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Helpers;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.PathUtilities;
@@ -20,10 +19,8 @@ using NorveTor.ReportManager.CommonEnums;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-    public class PayableReports
+    public partial class PayableReports
     {
-        public static int APPrd;
-        public static int APPostingYear;
 
         /// <summary>
         /// Posts one voucher inside the caller's transaction: writes the ledger record, its

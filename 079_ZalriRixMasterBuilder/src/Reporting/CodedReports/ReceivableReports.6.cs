@@ -14,16 +14,12 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.PrintingUtilities;
-using ZalriRix.MasterBuilder.Reporting.ReportManager;
 using System.Data.Common;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-    public class ReceivableReports
+    public partial class ReceivableReports
     {
-        public static int FinPrd;
-        public static int FinYear;
-        public static string StmDte;
 
         /// <summary>
         /// Posts one finance-charge invoice for the job in convertit, with its ledger entries,

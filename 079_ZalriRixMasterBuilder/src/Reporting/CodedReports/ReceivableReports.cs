@@ -6,19 +6,16 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CommonDataStructures;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Structures;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.Business;
 using ZalriRix.BusinessLogic;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
-  public class ReceivableReports
+  public partial class ReceivableReports
   {
     public static void ReceiptsLandscape(Connection connection, string[] RptLns, bool isCashReceipts)
     {
