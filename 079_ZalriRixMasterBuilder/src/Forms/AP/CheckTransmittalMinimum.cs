@@ -8,7 +8,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Forms.General;
 using ZalriRix.MasterBuilder.Reporting.CodedReports;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.ReportManager;

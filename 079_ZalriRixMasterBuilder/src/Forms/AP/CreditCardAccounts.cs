@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalriRix.Common;
 
 using ZalriRix.MasterBuilder.CodePort.Controls;
 
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
-using ZalriRix.MasterBuilder.UserMessages.Messaging;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

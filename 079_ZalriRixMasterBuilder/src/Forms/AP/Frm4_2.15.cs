@@ -1,7 +1,6 @@
 using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.CodePort.Common;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;

@@ -17,16 +17,8 @@ using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.Files;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Shared;
-using ZalriRix.MasterBuilder.Forms.Common.Payroll;
-using ZalriRix.MasterBuilder.Forms.Shared.Dialog;
-using ZalriRix.MasterBuilder.Forms.Utility;
-using ZalriRix.MasterBuilder.Forms.Reports.Shared;
-using ZalriRix.MasterBuilder.Forms.Common.Payroll.Bratalin;
-using ZalriRix.MasterBuilder.Forms.Document;
 using ZalriRix.MasterBuilder.Forms.Drawings;
 using static ZalriRix.StringUtilities.MBString;
 

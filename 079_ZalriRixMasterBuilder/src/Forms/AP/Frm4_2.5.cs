@@ -4,8 +4,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 	#pragma warning disable CS1591
 	#pragma warning disable CHARP0004
 
-	using Entitlement;
-	using Foundation.Interfaces;
 	using MasterBuilderHelper;
 	using PelraRo.Licensing;
 	using Sage.FileSystem;
@@ -24,24 +22,16 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 	using ZalriRix.FileUtilities.Enums;
 	using ZalriRix.FileUtilities.Interfaces.Models.Paths;
 	using ZalriRix.FileUtilities.Local;
-	using ZalriRix.Licensing.Helper;
 	using ZalriRix.MapiManagement;
 	using ZalriRix.MasterBuilder.AppInit;
 	using ZalriRix.MasterBuilder.CodePort;
 	using ZalriRix.MasterBuilder.CodePort.Controls;
 	using ZalriRix.MasterBuilder.Data;
 	using ZalriRix.MasterBuilder.Data.Interfaces.IDataManagers;
-	using ZalriRix.MasterBuilder.Data.Utils;
 	using ZalriRix.MasterBuilder.Forms.ADM.CustomControls;
-	using ZalriRix.MasterBuilder.Forms.Admin;
 	using ZalriRix.MasterBuilder.Forms.Common;
-	using ZalriRix.MasterBuilder.Forms.SC;
 	using ZalriRix.MasterBuilder.Interfaces.IDataManagers;
-	using ZalriRix.MasterBuilder.Security.Enums;
-	using ZalriRix.MasterBuilder.Security.Licensing.Utils;
 	using ZalriRix.MasterBuilder.UIManagement;
-	using ZalriRix.MasterBuilder.UIManagement.Constants;
-	using ZalriRix.MasterBuilder.UIManagement.Controls;
 	using ZalriRix.MasterBuilder.Utilities;
 	using ZalriRix.MasterBuilderServices.FileUtilityMigrationExts;
 	using ZalriRix.Messaging;
@@ -52,9 +42,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 	using ZalriRix.NumberUtilities;
 	using ZalriRix.ORM;
 	using ZalriRix.PathUtilities;
-	using ZalriRix.Printing;
-	using ZalriRix.Printing.Extensions.Enums;
-	using ZalriRix.Printing.Utilities;
 	using ZalriRix.ProductionUpdateAgent.Common.Utils;
 	using ZalriRix.PurchaseInvoiceLink;
 	using ZalriRix.PurchaseInvoiceLink.Constants;
@@ -65,22 +52,17 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 	using ZalriRix.PurchaseInvoiceLink.Models;
 	using ZalriRix.RefreshManager;
 	using ZalriRix.Reporting;
-	using ZalriRix.Reporting.Reports;
 	using ZalriRix.SageCloudModule.SageCloudTokenHelper;
 	using ZalriRix.SharedWithTabletUI.Model;
 	using ZalriRix.SMBFoundation.Settings;
 	using ZalriRix.StringUtilities;
 	using ZalriRix.Taxing.UI.Messages;
-	using ZalriRix.Telemetry;
 	using ZalriRix.WebSync.Tools.Utilities.Helpers;
 	using System;
 	using System.Data;
 	using System.Linq;
 	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
-	using SMBCommon.Logging;
-	using SMBCommon.Logging.Enums;
-	using SMBCommon.SMBException;
 	using SMBDA = SMB.DataAccess;
 
 	internal partial class Frm4_2 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

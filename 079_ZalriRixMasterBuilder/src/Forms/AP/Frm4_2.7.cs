@@ -12,40 +12,25 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessObjects.AP;
 using ZalriRix.BusinessObjects.CommonBusinessObjects;
 using ZalriRix.DataAccess;
-using ZalriRix.Helpers;
-using ZalriRix.Login.Impl;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.AppSecurity;
 using ZalriRix.MasterBuilder.Builders;
-using ZalriRix.MasterBuilder.Business;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Forms;
-using ZalriRix.MasterBuilder.CodePort.VB;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Constants;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Payroll;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.Messaging.Messages;
 using ZalriRix.StringUtilities;
-using ZalriRix.Taxes;
 using Sage.Timberline.TMO.Infrastructure;
 using Sage.Timberline.TMO.Infrastructure.ORM.CRUD;
 using Sage.Timberline.TMO.Messaging;
 
 using static ZalriRix.MasterBuilder.AppInit.GateKeeper;
-using AggregateCodeComboBox = ZalriRix.MasterBuilder.CodePort.Forms.AggregateCodeComboBox;
-using BANKACCOUNT_REF = NorveTor.Core.Sql.ALIAS.BANK_ACCOUNT.REF;
-using CM_CASHACCT_REF = NorveTor.DataAccess.ALIAS.CM_CASHACCT.REF;
-using DateTimePicker = ZalriRix.MasterBuilder.CodePort.Controls.DateTimePicker;
-using HoldbackType = ZalriRix.MasterBuilder.Managers.ValidationManager.HoldbackType;
-using Label = ZalriRix.MasterBuilder.CodePort.Controls.Label;
 #endregion
 
 namespace ZalriRix.MasterBuilder.Forms.AP

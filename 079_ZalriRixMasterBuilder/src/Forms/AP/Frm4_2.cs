@@ -7,13 +7,11 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessObjects.AP;
 using ZalriRix.BusinessObjects.UI;
 using ZalriRix.DataAccess;
-using ZalriRix.Documents;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.GUIControls;
 using ZalriRix.MasterBuilder.IRManager;
-using ZalriRix.MasterBuilder.LicenseManager;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
@@ -24,10 +22,8 @@ using BL.ContractorClassic.BusinessLogic.Vendors;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Staff;
-using ZalriRix.MasterBuilder.Forms.JobCost;
 using ZalriRix.MasterBuilder.Forms.GL;
 using Sage.Foundation.Common.Validation;
-using DBNullable = ZalriRix.DataAccess.DBNullable;
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
 	internal partial class Frm4_2 : VbxForm

@@ -6,7 +6,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Reporting.CodedReports;
 using ZalriRix.MasterBuilder.UserMessages;
-using ZalriRix.SQL;
 
 using System;
 using System.Collections.Generic;

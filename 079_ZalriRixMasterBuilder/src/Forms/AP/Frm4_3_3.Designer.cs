@@ -15,7 +15,6 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Types;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.IO;

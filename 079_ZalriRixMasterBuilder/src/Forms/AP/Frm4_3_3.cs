@@ -20,7 +20,6 @@ using ZalriRix.Messaging;
 using ZalriRix.Netbase;
 using ZalriRix.StringUtilities;
 using ZalriRix.BusinessLogic;
-using ZalriRix.Business.Objects;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

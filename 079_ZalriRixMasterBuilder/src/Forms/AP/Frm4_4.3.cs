@@ -6,21 +6,17 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.Combos;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Forms;
 using ZalriRix.MasterBuilder.CodePort.FileSystem;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Data.Queries;
 using ZalriRix.MasterBuilder.Forms.Common;
 using Sage.ClientAndServerShared;
 using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using ZalriRix.ClientProperties;
-using ZalriRix.MasterBuilder.Cloud.Services;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -10,7 +10,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.BusinessLogic;
-using ZalriRix.Common;
 using ZalriRix.MasterBuilder.Forms.Common;
 using PelraRo.Security;
 using ZalriRix.DataAccess;

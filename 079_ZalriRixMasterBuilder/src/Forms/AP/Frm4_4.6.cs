@@ -5,7 +5,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Common.Payroll;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement.ControlData;
 using ZalriRix.Messaging;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.Utilities.WinFormHelpers;
-using DrillDown = PelraRo.Contractor.DrillDown;
 using ZalriRix.MasterBuilder.MainCollection;
 using ZalriRix.MasterBuilder.SQLInterface;
 using PelraRo.Database;

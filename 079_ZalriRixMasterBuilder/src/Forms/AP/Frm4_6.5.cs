@@ -12,7 +12,6 @@ using ZalriRix.Foundation.ManagedPrintUtilities;
 using ZalriRix.Foundation.ValueDataMapper;
 using ZalriRix.MasterBuilder.BusinessObjects.DropTypes.BC.RecurringPayables;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.VB;
 using ZalriRix.MasterBuilder.CodePort.VB_Collection;
 using ZalriRix.MasterBuilder.CodePort.VB_FileSystem;
 using ZalriRix.MasterBuilder.CodePort.VB_Information;

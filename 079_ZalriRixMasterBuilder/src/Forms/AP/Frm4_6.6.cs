@@ -10,7 +10,6 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.MasterBuilder.IntrinsicFunctions;
 using ZalriRix.StringUtilities;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Constants;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.SearchForms;

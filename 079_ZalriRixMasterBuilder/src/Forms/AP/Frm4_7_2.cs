@@ -1,5 +1,4 @@
 #pragma warning disable 0108
-using ZalriRix.MasterBuilder.CodePort.Support;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.DataAccess;
 using Sage.Diagnostics;

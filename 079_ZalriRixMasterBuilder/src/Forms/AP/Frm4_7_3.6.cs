@@ -13,9 +13,7 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Forms;
 using ZalriRix.MasterBuilder.DocumentManagement;
-using ZalriRix.MasterBuilder.Drawing;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Common.SecurityMessage;
 using ZalriRix.MasterBuilder.UIManagement;
@@ -41,13 +39,7 @@ using ZalriRix.Foundation;
 using ZalriRix.Foundation.FormsFramework;
 using ZalriRix.Foundation.Implementation;
 using ZalriRix.BusinessLogic.Generated;
-using ZalriRix.Common;
-using ZalriRix.Cloud;
-using ZalriRix.Database;
-using ZalriRix.Database.MidLayer;
-using ZalriRix.Enums;
 using ZalriRix.JobTransactionManagment.BusinessLogic.Payroll;
-using ZalriRix.Objects;
 using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AP

@@ -3,7 +3,6 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.DataModel;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.Forms.Shared;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.AR;
 using ZalriRix.DataAccess;

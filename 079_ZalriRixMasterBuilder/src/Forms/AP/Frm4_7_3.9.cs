@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.BusinessObjects;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Communication;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Interfaces;
 using ZalriRix.MasterBuilder.NavigationInterfaces;
@@ -15,8 +12,6 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.SMBMatrix;
 using ZalriRix.MasterBuilder.UIInterfaces;
 using ZalriRix.MasterBuilder.UIManagement;
-using Cell = ZalriRix.MasterBuilder.SMBMatrix.Cell;
-using Grid = ZalriRix.MasterBuilder.SMBMatrix.Grid;
 using ZalriRix.MasterBuilder.Application_Settings;
 
 namespace ZalriRix.MasterBuilder.Forms.AP

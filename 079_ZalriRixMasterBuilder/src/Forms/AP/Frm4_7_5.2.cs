@@ -8,7 +8,6 @@ using ZalriRix.BusinessObjects.ServiceLib;
 using ZalriRix.DataAccess;
 using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.BusinessLogic.GL;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.HelperClasses;

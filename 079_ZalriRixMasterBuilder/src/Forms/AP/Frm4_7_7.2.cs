@@ -4,17 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.BusinessLogicForTheUI;
 using ZalriRix.MasterBuilder.BusinessLogicForTheUI.Controls;
 using ZalriRix.MasterBuilder.BusinessLogicForTheUI.Controls.General;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Services;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessObjects;
-using ZalriRix.Data.ORM;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DateUtilities;

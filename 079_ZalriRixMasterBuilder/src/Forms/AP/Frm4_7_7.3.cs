@@ -20,7 +20,6 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Data;
 using NorveTor.SQL;
 using System.Linq;
-using ZalriRix.Database.Data;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

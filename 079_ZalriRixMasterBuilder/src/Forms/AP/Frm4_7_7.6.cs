@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System;
-using OpenCasesAccessor = ZalriRix.OpenCasesAccessor.OpenCasesAccessor;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -11,7 +10,6 @@ using ZalriRix.BusinessLogic.Cash;
 using ZalriRix.BusinessLogic.Cash.CashBatchVoidMiddleMan;
 using ZalriRix.BusinessLogic.Sage_BUG_31597;
 using ZalriRix.CashBatchManagement;
-using ZalriRix.CodePort;
 using ZalriRix.CompanyUtilities;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
@@ -22,21 +20,16 @@ using MasterBuilder2;
 using ZalriRix.MessageUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.ReaderStream;
-using ZalriRix.ReportManagerServices;
 using ZalriRix.SMBControls;
 using ZalriRix.StringUtilities;
-using ZalriRix.UIManagement;
 using ZalriRix.VisualBasicCompat;
 using ZalriRix.DataEntry;
 using ZalriRix.Datastream.Databottics.V1;
 using ZalriRix.ReturnValues;
 using ZalriRix.MasterBuilder.Forms.AR;
-using ZalriRix.Cache;
 using ZalriRix.CatalogLogging;
 using ZalriRix.Vertex;
 using ZalriRix.MasterBuilder;
-using ZalriRix.Reports.QB;
-using QBClientServices = ZalriRix.Reports.QB.QBClientServices;
 using ZalriRix.QueryReferenceManagement;
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -1,17 +1,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalriRix.Security;
 using ZalriRix.StringUtilities;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.ErrorManagement.Exceptions;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.ErrorManagement;
-using ZalriRix.MasterBuilder.CodePort.Shared;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.Messaging;
 using Sage.Diagnostics;
-using ZalriRix.Utility;
 using NorveTor.SQL;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.VB6;
-using ZalriRix.MasterBuilder.SystemInformation;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;

@@ -7,7 +7,6 @@ using ZalriRix.MasterBuilder.AbstractBase;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.DataAccess;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;

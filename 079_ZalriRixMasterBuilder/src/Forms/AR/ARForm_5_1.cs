@@ -27,7 +27,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 	using ZalriRix.MasterBuilder.GridStyle;
 	using ZalriRix.MasterBuilder.MasterBuilderRegistry;
 	using ZalriRix.MasterBuilder.Properties;
-	using ZalriRix.MasterBuilder.Restore;
 	using ZalriRix.MasterBuilder.SecurityComponents;
 	using ZalriRix.MasterBuilder.SupportTicket;
 	using ZalriRix.MasterBuilder.UIManagement;

@@ -7,7 +7,6 @@ using Sage.CA.SBS.ERP.Sage3.Common.ExceptionHandling;
 
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Data;
 
 namespace ZalriRix.MasterBuilder.Forms.AR 
 {

@@ -2,7 +2,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	using System;
 	
-	using ZalriRix.MasterBuilder.Apps.Interfaces;
 	using ZalriRix.MasterBuilder.CodePort;
 	using ZalriRix.MasterBuilder.CodePort.Controls;
 	using ZalriRix.MasterBuilder.Data;
@@ -14,7 +13,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 	using ZalriRix.MasterBuilder.AppInit;
 	using ZalriRix.MasterBuilder.UserMessages;
     using ZalriRix.DataAccess;
-    using ZalriRix.MasterBuilder.BusinessLogic;
 	
 	
 	internal class Frm3_10_6 : VbxForm

@@ -18,15 +18,11 @@ using ZalriRix.MasterBuilder.ErrorManagement;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Fox;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.UI;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.Lookups;
 using ZalriRix.DataAccess.UIInterface.Models;
-using ZalriRix.MasterBuilder.UI.AccountsReceivable.AutoNumbering;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.BusinessLogic;
-using ZalriRix.ProgressBar;
-using ZalriRix.ProgressBar.Interfaces;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

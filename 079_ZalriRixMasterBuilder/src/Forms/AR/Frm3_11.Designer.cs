@@ -1,14 +1,10 @@
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.BusinessLogic.Encryption;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.VBCompatibility;
-using ZalriRix.MasterBuilder.DataAccess.QueryBuilder;
-using ZalriRix.MasterBuilder.Diagnostics;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Operators;
 using ZalriRix.MasterBuilder.Posting;
-using ZalriRix.MasterBuilder.Status;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement.ToolBialog;
 using ZalriRix.MasterBuilder.UserMessages;

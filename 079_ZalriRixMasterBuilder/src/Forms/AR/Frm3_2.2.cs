@@ -24,8 +24,6 @@ using ZalriRix.UserApplication.Common;
 using ZalriRix.DateUtilities;
 using System.Linq;
 using ZalriRix.MasterBuilder.Reporting;
-using ZalriRix.MasterBuilder.Reporting.Reports;
-using Infragistics.Win.UltraWinGrid;
 using ZalriRix.MasterBuilder.WINFORM_DataLibrary.NCRPT;
 using ZalriRix.ReportResource.AR;
 using ZalriRix.ViewReportProvider.Extensions;

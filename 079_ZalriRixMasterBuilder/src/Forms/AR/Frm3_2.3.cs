@@ -10,8 +10,6 @@ using ZalriRix.BusinessObjects.PM;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.AppInit.InitialData;
-using ZalriRix.MasterBuilder.Database;
-using ZalriRix.MasterBuilder.DrillDown;
 using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Front;

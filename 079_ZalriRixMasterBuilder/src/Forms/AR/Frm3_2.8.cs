@@ -35,7 +35,6 @@ using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Integration;
 using ZalriRix.PathUtilities;
 using ZalriRix.MasterBuilder.Forms.Sales_Orders;
-using ZalriRix.MasterBuilder.Forms.Common.Sync;
 using ZalriRix.FileUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.AR

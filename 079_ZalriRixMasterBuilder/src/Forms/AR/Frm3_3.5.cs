@@ -12,7 +12,6 @@ using static ZalriRix.MasterBuilder.UIManagement.FormManager;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using static ZalriRix.MasterBuilder.CodePort.Controls.ControlExtensions;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Common;
 using ZalriRix.MasterBuilder.Common.MBClasses;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Functions.Standard;
 using ZalriRix.MasterBuilder.CodePort.Interfaces;
-using ZalriRix.MasterBuilder.Controls;
-using ZalriRix.MasterBuilder.Support;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

@@ -1,12 +1,9 @@
 #pragma warning disable 109
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
-   using ZalriRix.MasterBuilder.CodePort.GC;
-   using ZalriRix.MasterBuilder.CodePort.VB;
     using System;
     using System.Drawing;
    using System.Collections.Generic;
-   using compatibility = ZalriRix.MasterBuilder.CodePort.VB.VBCompatibility;
    
    /// <summary>
    /// Definition of class Frm3_5

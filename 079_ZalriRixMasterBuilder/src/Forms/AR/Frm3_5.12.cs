@@ -1,13 +1,9 @@
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.Constants;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Emulation;
 using System.Timers;
-using ZalriRix.MasterBuilder.C;
 using System;
 using ZalriRix.MasterBuilder.BO;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.AR;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

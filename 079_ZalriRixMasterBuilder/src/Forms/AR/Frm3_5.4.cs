@@ -14,10 +14,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.AR.Excel_Export;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Help;
-using ZalriRix.MasterBuilder.Licensing;
-using ZalriRix.MasterBuilder.PayrollTax;
-using ZalriRix.MasterBuilder.Security;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.Utilities;
@@ -25,7 +21,6 @@ using ZalriRix.PathUtilities;
 using ZalriRix.PayrollTax;
 using ZalriRix.SageID;
 using ZalriRix.StringUtilities;
-using ZalriRix.Telemetry.AppTelemetry;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

@@ -14,21 +14,14 @@ using NorveTor.SageID;
 using NorveTor.Licensing;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
-using ZalriRix.MasterBuilder.DataAccess;
-using ZalriRix.MasterBuilder.DateUtilities;
 using ZalriRix.MasterBuilder.ErrorHandling;
-using ZalriRix.MasterBuilder.Base;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.InProductMessaging;
-using ZalriRix.MasterBuilder.NumberUtilities;
 using ZalriRix.MasterBuilder.ReportingUtilities;
-using ZalriRix.MasterBuilder.StringUtilities;
 using ZalriRix.SageID;
 using Sage.Telemetry;
 
-using static ZalriRix.MasterBuilder.CodePort.Language;
 
-using static ZalriRix.MasterBuilder.Forms.AR.Procedures;
 #endregion
 namespace ZalriRix.MasterBuilder.Forms.AR {
 	partial class Frm3_5 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm {

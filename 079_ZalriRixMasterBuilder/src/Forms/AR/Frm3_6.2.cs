@@ -15,13 +15,9 @@ using ZalriRix.RefreshManager;
 using ZalriRix.Refresh.RefreshManager;
 using ZalriRix.ServiceClient.ClientHelpers;
 using ZalriRix.StringUtilities;
-using ZalriRix.Utilities;
-using ZalriRix.Progress;
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using ZalriRix.MasterBuilder.Data.BankInfo;
-using ZalriRix.Security;
 using PelraRo.Licensing.Client;
 
 namespace ZalriRix.MasterBuilder.Forms.AR

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.Attribute;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement.Extensions;

@@ -5,14 +5,11 @@ using Sage.CDN.Conversion;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.UIManagement.ReportManager.PrintAtPayer;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.UtilityClasses;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
-using ZalriRix.Library;
 using NorveTor.SQL;
 
 namespace ZalriRix.MasterBuilder.Forms.AR

@@ -1,10 +1,9 @@
 using System;
-using ZalriRix.MasterBuilder.CodePort.VB;
 using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AR {
 
-	internal class Frm3_7 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm {
+	internal partial class Frm3_7 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm {
 
 		private void Post(NorveTor.SQL.Connection connection)
 		{

@@ -7,8 +7,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DropDownManager;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Flush;
-using ZalriRix.MasterBuilder.CodePort.Data;
-using ZalriRix.MasterBuilder.CodePort.Runtime.Compiler;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;

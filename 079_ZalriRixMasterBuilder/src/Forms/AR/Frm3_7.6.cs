@@ -12,7 +12,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
     using ZalriRix.MasterBuilder;
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.UIManagement;
-    using ZalriRix.MasterBuilder.Forms.Utility;
     using ZalriRix.NumberUtilities;
     using ZalriRix.StringUtilities;
 

@@ -9,8 +9,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
   using ZalriRix.MasterBuilder.AppInit;
   using ZalriRix.MasterBuilder.CodePort;
   using ZalriRix.MasterBuilder.CodePort.Controls;
-  using ZalriRix.MasterBuilder.CodePort.Miscellaneous;
-  using ZalriRix.MasterBuilder.CodePort.Modules;
   using ZalriRix.MasterBuilder.Data;
   using ZalriRix.MasterBuilder.Forms.Common;
   using ZalriRix.MasterBuilder.Posting;

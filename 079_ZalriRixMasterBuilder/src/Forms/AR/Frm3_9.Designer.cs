@@ -11,7 +11,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		using System;
 		using System.Windows.Forms;
 		using System.Windows.Forms.DataVisualization.Charting;
-		using ZalriRix.MasterBuilder.CodePort.Forms;
 
 
     #endregion

@@ -4,7 +4,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Forms.Common;

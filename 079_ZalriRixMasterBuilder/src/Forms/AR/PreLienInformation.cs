@@ -12,7 +12,6 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.DataAccess;
 
 #endregion
 

@@ -13,7 +13,6 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Enumerator;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.HelpMapper;
 using ZalriRix.MasterBuilder.UIManagement;
@@ -23,7 +22,6 @@ using ZalriRix.MasterBuilder.MasterBuilderCommonResources;
 using ZalriRix.MasterBuilderResources;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
-using ZalriRix.ApplicationTelemetry;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

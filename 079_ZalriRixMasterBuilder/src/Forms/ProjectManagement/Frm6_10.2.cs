@@ -2,7 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Text;
 using System.Windows.Forms;
 using PelraRo.Licensing.Interfaces;
@@ -22,7 +21,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Database;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.UIManagement;

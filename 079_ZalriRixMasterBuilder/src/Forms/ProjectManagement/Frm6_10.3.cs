@@ -7,7 +7,6 @@ using NorveTor.SQL.Exceptions;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Constants;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIControls;
@@ -17,7 +16,6 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.SpsWrapper;
 using ZalriRix.StringUtilities;
-using static ZalriRix.MasterBuilder.CodePort.Controls.VbDrawingPeer;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Labed;
 using ZalriRix.MasterBuilder.CodePort.Majic;
-using ZalriRix.MasterBuilder.CodePort.Properties;
 using static ZalriRix.MasterBuilder.GlobalConstants;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

@@ -15,8 +15,6 @@ using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Controls;
-using ZalriRix.MasterBuilder.Forms.Reports;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.ImportInterfaceServices.QueryLoader;

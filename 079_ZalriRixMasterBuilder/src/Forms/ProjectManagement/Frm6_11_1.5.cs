@@ -17,7 +17,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
-using ZalriRix.MasterBuilder.UIManagement.BM;
 
 #endregion Using Directives
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

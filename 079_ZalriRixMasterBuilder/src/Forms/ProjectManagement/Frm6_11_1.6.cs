@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.Forms.AccountsPayable;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Math;
 using ZalriRix.MasterBuilder.CodePort.Storage;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.Common;
@@ -15,8 +14,8 @@ using ZalriRix.MasterBuilder.Forms.ImportExport;
 using ZalriRix.MasterBuilder.Forms.SalesOrderProcessing;
 using ZalriRix.MasterBuilder.UIManagement;
 using ClosedXML;
-using NumberUtilities;
-using StringUtilities;
+using ZalriRix.NumberUtilities;
+using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
     internal partial class Frm6_11_1 : VbxForm {

@@ -15,7 +15,6 @@ using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.BusinessLogic;
 using Bsl = ZalriRix.BusinessLogic;
-using CredEntitlement = ZalriRix.MasterBuilder.Licensing.Entitlement;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

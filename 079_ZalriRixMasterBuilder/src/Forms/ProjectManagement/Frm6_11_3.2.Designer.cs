@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
 using ZalriRix.StringUtilities;
-using ZalriRix.Common;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
@@ -13,15 +12,11 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Helpers;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.QueryManagement;
 using ZalriRix.MasterBuilder.ConfigValues;
 using ZalriRix.MasterBuilder.Monitoring;
-using VbCore = ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic.CompilerServices.Conversions;
-using ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic;
-using ZalriRix.MasterBuilder.CodePort.Microsoft.VisualBasic.CompilerServices;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

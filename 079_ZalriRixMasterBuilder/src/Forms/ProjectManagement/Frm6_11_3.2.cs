@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using NorveTor.SQL;
 using ZalriRix.AlertProcessorAccess;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Subscriptions;
 using ZalriRix.DataAccess;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.DataManager;
 using ZalriRix.MasterBuilder.Forms.Common;

@@ -8,7 +8,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.DBConversion;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Reporting;
 using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

@@ -2,7 +2,6 @@ using System;
 using NorveTor.SQL;
 using Sage.Database;
 using ZalriRix.MasterBuilder;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;

@@ -15,11 +15,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 	using MasterBuilder.CodePort;
 	using MasterBuilder.CodePort.Controls;
-	using MasterBuilder.CodePort.Data;
 	using MasterBuilder.AppInit;
 	using MasterBuilder.Compatibility;
 	using MasterBuilder.Forms.Common;
-	using MasterBuilder.Messaging;
 	using MasterBuilder.UIManagement;
 	using MasterBuilder.UserMessages;
 	using MasterBuilder.Data;

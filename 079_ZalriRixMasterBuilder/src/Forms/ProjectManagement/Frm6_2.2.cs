@@ -5,7 +5,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.HelpViewer;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Data;
 using NorveTor.SQL;

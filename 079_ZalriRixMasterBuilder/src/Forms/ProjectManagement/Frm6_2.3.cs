@@ -9,7 +9,6 @@ using ZalriRix.Messaging;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.IO;
-using ZalriRix.MasterBuilder.Structures;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.PathUtilities;

@@ -9,11 +9,9 @@ using ZalriRix.MasterBuilder.IO;
 using ZalriRix.ExtensionMethods;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.Utils;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.JobCosting;
 using ZalriRix.DataAccess;
-using Objects = ZalriRix.MasterBuilder.Forms.Objects;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.PathUtilities;
 

@@ -6,7 +6,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.MBLedger;
-using ZalriRix.MasterBuilder.Security;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.VELNENIXCore.Permissions;
 using ZalriRix.StringUtilities;

@@ -1,5 +1,4 @@
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Support;
 
 
 using System.Windows.Forms;

@@ -7,7 +7,6 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.A100C;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Environment;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;

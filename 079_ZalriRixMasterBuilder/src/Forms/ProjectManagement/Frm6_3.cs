@@ -1,7 +1,6 @@
 #region Using Directives
 
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Forms.Sys;
 using ZalriRix.MasterBuilder.UIManagement;
 using System;
 using System.Collections.Generic;

@@ -6,23 +6,7 @@ using MasterBuilder2;
 
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Modules;
 
-using static ZalriRix.MasterBuilder.CodePort.VbAsserts;
-using static ZalriRix.MasterBuilder.CodePort.VbCollections;
-using static ZalriRix.MasterBuilder.CodePort.VbConstants;
-using static ZalriRix.MasterBuilder.CodePort.VbConversions;
-using static ZalriRix.MasterBuilder.CodePort.VbDatabaseUtilities;
-using static ZalriRix.MasterBuilder.CodePort.VbDummyRDO;
-using static ZalriRix.MasterBuilder.CodePort.VbErrorHandling;
-using static ZalriRix.MasterBuilder.CodePort.VbFileSystem;
-using static ZalriRix.MasterBuilder.CodePort.VbForms;
-using static ZalriRix.MasterBuilder.CodePort.VbGlobals;
-using static ZalriRix.MasterBuilder.CodePort.VbInformationMethods;
-using static ZalriRix.MasterBuilder.CodePort.VbInteractionMethods;
-using static ZalriRix.MasterBuilder.CodePort.VbMath;
-using static ZalriRix.MasterBuilder.CodePort.VbRDO;
-using static ZalriRix.MasterBuilder.CodePort.VbStringMethods;
 
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

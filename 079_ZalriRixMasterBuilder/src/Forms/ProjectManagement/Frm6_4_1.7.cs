@@ -12,7 +12,6 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
-using ZalriRix.MasterBuilder.FileAccess;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

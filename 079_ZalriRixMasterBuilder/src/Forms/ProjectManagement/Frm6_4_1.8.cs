@@ -10,7 +10,6 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Forms.Common;
 using PelraRo.HostingFramework.Proxy;
 using ZalriRix.DataAccess;
-using ZalriRix.MasterBuilder.Forms.MainMenu;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.BusinessLogic;

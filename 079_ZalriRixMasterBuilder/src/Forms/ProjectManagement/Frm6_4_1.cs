@@ -6,7 +6,6 @@ using ZalriRix.StringUtilities;
 using ZalriRix.Quinn;
 using ZalriRix.QueryManager;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.Forms.Bratalin;
 using ZalriRix.MasterBuilder.Forms.QueryManager.QueryManager;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.CodePort.Controls;

@@ -11,7 +11,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.AutoComplete;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Grid;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.SharedObjects11;
 using ZalriRix.StringUtilities;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Accounting;
-using ZalriRix.MasterBuilder.CodePort.Common;
-using ZalriRix.MasterBuilder.CodePort.Tools;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;

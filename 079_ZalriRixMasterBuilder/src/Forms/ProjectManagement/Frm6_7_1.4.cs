@@ -12,7 +12,6 @@ using ZalriRix.BusinessObjects;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.Messaging;
-using ZalriRix.Common;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.NumberUtilities;
 using ZalriRix.BusinessObjects.ProjectManagement;

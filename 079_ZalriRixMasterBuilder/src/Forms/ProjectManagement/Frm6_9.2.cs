@@ -15,12 +15,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 	using ZalriRix.MasterBuilder.CodePort.Visual_Basic__6._0_Support;
 	using ZalriRix.MasterBuilder.Data;
 	using ZalriRix.MasterBuilder.DTOs;
-	using ZalriRix.MasterBuilder.Setup;
 	using ZalriRix.MasterBuilder.UIManagement;
 	using ZalriRix.Messaging;
 	using ZalriRix.PathUtilities;
 	using ZalriRix.StringUtilities;
-	using ZalriRix.ApplicationTelemetry;
 
 
 	using System;

@@ -4,10 +4,7 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Support;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Reports;
-using ZalriRix.MasterBuilder.Support;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.NumberUtilities;
 using ZalriRix.Reporting;
@@ -18,9 +15,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static ZalriRix.MasterBuilder.Support.Common;
 
-using static ZalriRix.MasterBuilder.Support.MasterBuilderEnums;
 
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement

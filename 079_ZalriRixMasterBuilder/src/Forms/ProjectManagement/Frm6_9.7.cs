@@ -9,10 +9,8 @@ using System.Windows.Forms;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Database.CodePort;
 using ZalriRix.MasterBuilder.SharedCode.ManualEntryCode;
 using ZalriRix.MasterBuilder.UserMaintainedCode;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {

@@ -7,14 +7,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 	using System.Reflection;
 	using System.Windows.Forms;
 
-	using HelpViewer;
+	using ZalriRix.HelpViewer;
 	using UserMessages;
 	using Messaging;
 	using VELNENIX_DataAccess = ZalriRix.DataAccess;
 	using Reporting;
 	using UIManagement;
 	using CodePort.Controls;
-	using CodePort.Printing;
 	using DateUtilities;
 	using NumberUtilities;
 	using StringUtilities;
