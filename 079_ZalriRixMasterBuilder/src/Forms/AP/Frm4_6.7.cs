@@ -125,10 +125,5 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             Subaccount = 14,
             UserDef = 15
         }
-        private enum SyncDirection
-        {
-            UsaToCanada = 0,
-            CanadaToUsa = 1
-        }
     }
 }

@@ -64,11 +64,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		private VbxTextBox _Text1_10;
 		private VbxTextBox _Text1_9;
 		private VbxTextBox _Text1_4;
-		public Button[] Btn_Gtx;
-		public Button[] Btn_Sht;
-		public Button[] Btn_Wnd;
-		public ToolStripItem[] Mnu_Pop;
-		public VbxTextBox[] Text1;
 
 		private void InitializeMnu_Pop()
 		{

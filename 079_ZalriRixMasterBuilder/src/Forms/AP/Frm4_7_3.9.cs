@@ -92,26 +92,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		public Label[] Label1 = new Label[16];
 		public ToolStripItem[] Mnu_Pop = new ToolStripItem[1];
 		public VbxTextBox[] Text1 = new VbxTextBox[64];
-
 		#endregion
-
 		#region Enums
-		/// <summary>
-		/// Salt starts at 1, so the columns that follow count up from 2.
-		/// </summary>
-		private enum GridColumn
-		{
-			Salt = 1,
-			LineNum,
-			DocNumber,
-			PODate,
-			VendorNum,
-			VendorName,
-			Description,
-			OpenPOQty,
-			OpenPOAmount,
-			LVSeqLine
-		}
 		#endregion
 
         /// <summary>

@@ -1722,50 +1722,22 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             this.PerformLayout();
         }
         #region MasterBuilder Designer Generated Fields
-        
-        private System.Windows.Forms.Button _Btn_Sht_0;
         public System.Windows.Forms.Button Ctc_Btn;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_15;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_33;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_Total;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_10;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_63;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_25;
         public System.Windows.Forms.ToolStripMenuItem Mnu_Equipment;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_6;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_18;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_17;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_7;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_8;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_2;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_1;
         public System.Windows.Forms.StatusStrip StatusBar1;
         private System.Windows.Forms.ToolStripStatusLabel StatuBar1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_GridSum;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox cmbCreditCard;
         public System.Windows.Forms.GroupBox groupBox1;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_45;
         public ZalriRix.MasterBuilder.UIManagement.MBGrid Grid1;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text2;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_3;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox cmbCardIssuer;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox chkPrintReceiptOnSave;
         public System.Windows.Forms.ToolStripMenuItem Mnu_UseTaxExpenseAccountForInventory;
-        private ZalriRix.MasterBuilder.CodePort.Controls.MBToolBar mbToolBar1;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_Total_Canada;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_42;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_43;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_41;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_40;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_44;
         public System.Windows.Forms.ToolStripMenuItem Mnu_ViewSecurity;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_46;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_47;
         public System.Windows.Forms.Button RefreshGridFromPO;
-        private ZalriRix.MasterBuilder.CodePort.Controls.AlertNotes ImportantNotes;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_4;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_9;
-        private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_5;
         private System.Windows.Forms.Label lblTotalCharge;
         #endregion
     }

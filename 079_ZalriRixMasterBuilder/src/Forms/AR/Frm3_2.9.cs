@@ -108,40 +108,5 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			Btn_View[3] = _Btn_View_3;
 			Btn_View[4] = _Btn_View_4;
 		}
-
-		/// <summary>
-		/// Column numbers start at 1 and are contiguous through 23, with no column 0 defined here;
-		/// inserting or renumbering a member shifts the meaning of every later column.
-		/// </summary>
-		public enum GridColumn : int
-		{
-			Part = 1,
-			Description = 2,
-			AlphaPart = 3,
-			Unit = 4,
-			Quantity = 5,
-			Price = 6,
-			Total = 7,
-			/// <summary>
-			/// Each tax amount column directly follows its subject-to flag column, as in 12 then 13
-			/// for GST.
-			/// </summary>
-			Taxable = 8,
-			HoldbackRate = 9,
-			HoldbackAmount = 10,
-			InvoiceAmount = 11,
-			IsSubjectToGST = 12,
-			GSTAmount = 13,
-			IsSubjectToPST = 14,
-			PSTAmount = 15,
-			IsSubjectToHST = 16,
-			HSTAmount = 17,
-			Account =18,
-			Subaccount = 19,
-			CostCode = 20,
-			UserDef = 21,
-			Notes = 22,
-			RelatedInvoiceRecordNumber = 23,
-		}
 	}
 }

@@ -23,17 +23,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 {
     internal partial class Frm3_9 : VbxForm
     {
-        private int Changes;
-        private int FrmVoid;
-        private decimal gstRate;
-        private decimal pstRate;
-        private decimal hstRate;
-        public ToolStripMenuItem Mnu_New;
-        public ToolStripMenuItem Mnu_Save;
-        public VbxTextBox Text2;
-        public MBGrid Grid1;
-        public StatusStrip StatusBar1;
-        public MBToolBar mbToolBar1;
         private string ThsFle = string.Empty;
         private UDFManager _udfMan;
         public Button[] Btn_Gtx;

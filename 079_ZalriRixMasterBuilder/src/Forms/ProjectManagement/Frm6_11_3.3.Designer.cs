@@ -2,51 +2,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
     internal partial class Frm6_11_3 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
     {
-
-        //Required by the Windows Form Designer
-        private System.ComponentModel.IContainer components;
-        public System.Windows.Forms.ToolTip ToolTip1;
-
-        public ZalriRix.MasterBuilder.CodePort.Controls.MBToolBar mbToolBar1;
 		private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox _Combo1_0;
-		private System.Windows.Forms.Button _Btn_Sht_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox Text2;
-		private ZalriRix.MasterBuilder.UIManagement.MBGrid Grid1;
-		private System.Windows.Forms.Button _Btn_Gtx_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxPictureBox _Btn_Find_0;
-		private System.Windows.Forms.Button _Cmb_Lst_1;
-
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_21;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_20;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox _Check1_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_14;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox _Check1_2;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_6;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_5;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_13;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_12;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_11;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_4;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_2;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_1;
-
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox TrnType;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_19;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_10;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_9;
-		private System.Windows.Forms.Button _Btn_Wnd_0;
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_Total;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_16;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_15;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_18;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_17;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_7;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_8;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_3;
-		public System.Windows.Forms.StatusStrip StatusBar1;
-        private System.Windows.Forms.ToolStripStatusLabel StatuBar1;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_GridSum;
 
         //NOTE: The following procedure is required by the Windows Form Designer
         //It can be modified using the Windows Form Designer.

@@ -7,40 +7,6 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
     internal partial class Frm6_11_6 : VbxForm
     {
-        private ToolStripMenuItem _Mnu_Pop_0;
-        private Button _Btn_Gtx_1;
-        private Button _Btn_Gtx_2;
-        private Button _Btn_Gtx_3;
-        private Button _Btn_Gtx_4;
-        private VbxPictureBox _Btn_Find_0;
-        private VbxCheckBox _Check1_2;
-        private VbxTextBox _Text1_5;
-        private VbxTextBox _Text1_4;
-        private VbxTextBox _Text1_2;
-        private VbxTextBox _Text1_1;
-        private VbxTextBox _Text1_14;
-        private VbxCheckBox _Check1_1;
-        private Button _Command1_3;
-        private Button _Command1_1;
-        private Button _Command1_2;
-        private VbxTextBox _Text1_16;
-        private VbxTextBox _Text1_15;
-        private VbxTextBox _Text1_0;
-        private VbxTextBox _Text1_18;
-        private VbxTextBox _Text1_17;
-        private VbxTextBox _Text1_7;
-        private VbxTextBox _Text1_8;
-        private Button _Btn_Sht_0;
-        private Button _Btn_Wnd_0;
-        private VbxTextBox _Text1_3;
-        public VbxPictureBox[] Btn_Find;
-        public Button[] Btn_Gtx;
-        public Button[] Btn_Sht;
-        public Button[] Btn_Wnd;
-        public VbxCheckBox[] Check1;
-        public Button[] Command1;
-        public ToolStripItem[] Mnu_Pop;
-        public VbxTextBox[] Text1;
 
         private void InitializeMnu_Pop()
         {

@@ -29,43 +29,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 	internal partial class Frm6_2 : VbxForm
 	{
 		#region Private Member Variables
-
-		private bool TextPop; // Flag for context menu popup
-		private int Changes; // Flag showing data has changed
-		private int LoadedFrm; // Flag to control form loading
-		private int FrmSave; // Variable holding form's security save rights
-		private bool mblnHasFormDeleteRights; // Variable holding form's security delete rights
-		private ToolStripMenuItem Mnu_Attachments;
-		public MBToolBar mbToolBar1;
-		private ToolStripMenuItem Mnu_View;
-		private ToolStripMenuItem Mnu_ViewRecordHistory;
-		private ToolStripMenuItem Mnu_ViewFieldHistory;
-		private ToolStripMenuItem Mnu_UserDefinedFields;
-		private ToolStripMenuItem Mnu_SavePrint;
-		public AlertNotes ImportantNotes;
-
         #endregion
-
-
         #region Designer Declarations
-
-        public ToolStripMenuItem Mnu_New;
-		public ToolStripMenuItem Mnu_Save;
-		public ToolStripMenuItem Mnu_Recall;
-		public ToolStripMenuItem Mnu_Print;
-		public ToolStripMenuItem Mnu_Delete;
-		public ToolStripMenuItem Mnu_Notes;
-		public ToolStripMenuItem Mnu_Export;
-		public ToolStripMenuItem Mnu_PopUp;
-		public MenuStrip MainMenu1;
-		public VbxTextBox Text2;
-		public UIManagement.MBGrid Grid1;
-		public VbxPanel Frame1;
-		public VbxCheckBox Check1;
-		public VbxPanel Frame_Total;
-		public VbxComboBox BdgtCombo;
-		public UIManagement.MBGrid Grid2;
-		public System.Windows.Forms.StatusStrip StatusBar1;
 
         #endregion
 
@@ -152,9 +117,6 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				}
 			}
 		}
-
-		// Toolbar button clicks
-		private bool skipBtnCmd = false;
 		/// <summary>
 		/// Every data-control and command toolbar button is wired here in ConfigureToolBar.
 		/// Frm_Nxt_Tab runs first so the focused control's leave logic finishes before the command

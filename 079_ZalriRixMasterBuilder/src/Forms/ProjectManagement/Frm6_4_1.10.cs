@@ -40,69 +40,6 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			SubcontractLineRef = 16,
 		}
 
-		private System.Windows.Forms.ToolStripMenuItem _Mnu_Pop_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox _Check1_3;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxPictureBox _Btn_Find_0;
-		private System.Windows.Forms.Button _Cmb_Lst_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox _Check1_2;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox _Check1_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_25;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_23;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_24;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_22;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_21;
-		private System.Windows.Forms.Button _Btn_View_2;
-		private System.Windows.Forms.Button _Btn_View_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_29;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_28;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_14;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_27;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_32;
-		private System.Windows.Forms.Button _Btn_View_4;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_20;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_19;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_16;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_15;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_13;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_10;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_9;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_6;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_5;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_4;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox _ChgComb_1;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox _ChgComb_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_33;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_18;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_17;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_12;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_11;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_7;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_8;
-		private System.Windows.Forms.Button _Btn_Sht_0;
-		private System.Windows.Forms.Button _Btn_Wnd_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_3;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_2;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_1;
-		private System.Windows.Forms.Button _Btn_Gtx_1;
-		private System.Windows.Forms.Button _Btn_Gtx_2;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_31;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_26;
-		/// <summary>
-		/// These public arrays let code reach the private control fields above by index. The
-		/// Initialize methods below fill them, and any index those methods skip stays unset.
-		/// </summary>
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxPictureBox[] Btn_Find;
-		public System.Windows.Forms.Button[] Btn_Gtx;
-		public System.Windows.Forms.Button[] Btn_Sht;
-		public System.Windows.Forms.Button[] Btn_View;
-		public System.Windows.Forms.Button[] Btn_Wnd;
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox[] Check1;
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox[] ChgComb;
-		public System.Windows.Forms.Button[] Cmb_Lst;
-		public System.Windows.Forms.ToolStripItem[] Mnu_Pop;
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox[] Text1;
-
 		/// <summary>
 		/// Each Initialize method needs its array already allocated and long enough for its highest
 		/// index, or the store throws. Here that means a length of at least 2.

@@ -2,7 +2,6 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement;
 
 internal partial class Frm6_8_1 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 {
-	public ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox[] Check1;
 
 	private void InitializeLabel1()
 	{
