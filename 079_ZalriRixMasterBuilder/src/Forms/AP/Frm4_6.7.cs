@@ -7,10 +7,7 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Module1;
-using ZalriRix.MasterBuilder.Dialogs;
 using ZalriRix.MasterBuilder.DomainModel.AP;
-using ZalriRix.MasterBuilder.Forms.General;
-using ZalriRix.MasterBuilder.Strings;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Paths;
 using ZalriRix.ReportManager;
@@ -127,11 +124,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             Account = 13,
             Subaccount = 14,
             UserDef = 15
-        }
-        private enum SyncDirection
-        {
-            UsaToCanada = 0,
-            CanadaToUsa = 1
         }
     }
 }

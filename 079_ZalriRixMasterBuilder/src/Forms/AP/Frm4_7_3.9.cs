@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.BusinessObjects;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Communication;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Interfaces;
 using ZalriRix.MasterBuilder.NavigationInterfaces;
@@ -15,8 +12,6 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.SMBMatrix;
 using ZalriRix.MasterBuilder.UIInterfaces;
 using ZalriRix.MasterBuilder.UIManagement;
-using Cell = ZalriRix.MasterBuilder.SMBMatrix.Cell;
-using Grid = ZalriRix.MasterBuilder.SMBMatrix.Grid;
 using ZalriRix.MasterBuilder.Application_Settings;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
@@ -97,26 +92,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		public Label[] Label1 = new Label[16];
 		public ToolStripItem[] Mnu_Pop = new ToolStripItem[1];
 		public VbxTextBox[] Text1 = new VbxTextBox[64];
-
 		#endregion
-
 		#region Enums
-		/// <summary>
-		/// Salt starts at 1, so the columns that follow count up from 2.
-		/// </summary>
-		private enum GridColumn
-		{
-			Salt = 1,
-			LineNum,
-			DocNumber,
-			PODate,
-			VendorNum,
-			VendorName,
-			Description,
-			OpenPOQty,
-			OpenPOAmount,
-			LVSeqLine
-		}
 		#endregion
 
         /// <summary>
