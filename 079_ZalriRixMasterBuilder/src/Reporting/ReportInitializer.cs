@@ -17,7 +17,6 @@ using ZalriRix.PathUtilities;
 using NorveTor.Database;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.ReportManager;
-using ZalriRix.ReportManager.SariGenerator;
 using ZalriRix.Messaging;
 using ZalriRix.Reporting;
 using ZalriRix.StringUtilities;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZalriRix.ReportManager;
-using ZalriRix.ReportManager.AlertManager;
+using static ZalriRix.ReportManager.AlertManager;
 using ZalriRix.MasterBuilder.Forms.ReviewAndReporting;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;

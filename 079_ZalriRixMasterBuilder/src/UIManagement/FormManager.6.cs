@@ -30,7 +30,6 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.Reporting;
-using ZalriRix.Reporting.Subreports;
 using ZalriRix.SagePayroll.PayrollData;
 using ZalriRix.SagePayroll.PayrollData.ORM;
 using ZalriRix.SagePayroll.TaxCalculation;

@@ -1,6 +1,4 @@
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Misc;
-using ZalriRix.MasterBuilder.Helper;
 using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.RegistryManagement;
 using ZalriRix.MasterBuilder.UIManagement;

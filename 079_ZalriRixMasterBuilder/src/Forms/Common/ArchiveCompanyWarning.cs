@@ -4,10 +4,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.Preferences;
-using ZalriRix.MasterBuilder.Helper;
 using ZalriRix.MasterBuilder.RegistryManagement;
-using ZalriRix.MasterBuilder.CodePort.Misc;
 using ZalriRix.MasterBuilder.CodePort.CompilerMirage;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder;
@@ -16,11 +13,8 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
-using ZalriRix.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.Telemetry;
-using ZalriRix.MasterBuilder.Framework.Licensing;
 
 namespace ZalriRix.MasterBuilder.Forms.Common
 {

@@ -4,7 +4,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.UIManagement;
     using ZalriRix.MasterBuilder.UserMessages;
-    using ZalriRix.Shared.UILibrary;
     using ZalriRix.StringUtilities;
     using System;
     using System.Collections.Generic;

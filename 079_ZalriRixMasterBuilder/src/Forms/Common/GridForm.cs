@@ -4,23 +4,17 @@ using System.ComponentModel.Design.Serialization;
 using System.Text;
 using System.Windows.Forms;
 using ZalriRix.DataAccess;
-using ZalriRix.DataAccess.MiddleMan;
+using static ZalriRix.DataAccess.MiddleMan;
 using ZalriRix.DateUtilities;
 using ZalriRix.DrillDown;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.MenuWindow.Controls;
 using ZalriRix.MasterBuilder.CodePort.DBTier;
-using ZalriRix.MasterBuilder.CodePort.UserMessages;
-using ZalriRix.MasterBuilder.CodePort.Global;
-using ZalriRix.MasterBuilder.Services.Management;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
-using ZalriRix.Utilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.CodePort.Sql;
-using ZalriRix.MasterBuilder.CodePort.Testing;
 using ZalriRix.MasterBuilder.UserMessages;
 
 

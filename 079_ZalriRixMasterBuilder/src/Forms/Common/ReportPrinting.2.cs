@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using CodePort;
 using ZalriRix.MasterBuilder.Forms.Common;
 using System.Windows.Forms;
 
@@ -17,7 +16,7 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.Reporting.CodedReports;
-using ZalriRix.MasterBuilder.Reporting.CodedReports.ReceivableReports;
+using static ZalriRix.MasterBuilder.Reporting.CodedReports.ReceivableReports;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;

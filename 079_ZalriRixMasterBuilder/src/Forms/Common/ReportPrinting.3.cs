@@ -10,16 +10,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 	using NorveTor.Foundation;
 	using NorveTor.SQL;
 	using NorveTor.SQL.Exceptions;
-	using ZalriRix.ApplicationTelemetry;
-	using ZalriRix.AppInit;
 	using ZalriRix.BankingCloud;
 	using ZalriRix.BusinessLogic;
 	using ZalriRix.BusinessObjects;
     using ZalriRix.MasterBuilder.CodePort.Controls;
-	using ZalriRix.Data;
 	using ZalriRix.DataAccess;
 	using ZalriRix.DateUtilities;								//used for program porting from VB6 to C#
-	using ZalriRix.EmployeeSelfService;							//used for BankingCloud
 	using ZalriRix.FileUtilities;
 	using ZalriRix.HelpViewer;
 	using ZalriRix.LicensingHelper;
@@ -32,11 +28,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 	using ZalriRix.RefreshManager;								//used for sending refresh triggers to server
 	using ZalriRix.SageDrawer;
 	using ZalriRix.SharedCode;
-	using ZalriRix.SharedWithWebApi.Requests;					//used for sending refresh triggers to server
 	using ZalriRix.StringUtilities;								//used for program porting from VB6 to C#
 	using ZalriRix.MasterBuilder.Forms.ReviewAndReporting;
 	using ZalriRix.MasterBuilder.Forms.SystemManager;
-	using ZalriRix.Tax;
 	using ZalriRix.MasterBuilder.UIManagement;
 	using ZalriRix.MasterBuilder.UserMessages;
 	using SageID;

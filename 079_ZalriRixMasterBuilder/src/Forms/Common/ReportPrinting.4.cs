@@ -30,7 +30,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using NorveTor.SQL.Exceptions;
-using ZalriRix.Common;
 using NorveTor.SQL;
 
 

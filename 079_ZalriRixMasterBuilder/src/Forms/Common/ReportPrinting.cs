@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.ComponentModel;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.ReportManager;
 using ZalriRix.MasterBuilder.AppInit;
 using System.Linq;
 using ZalriRix.S100Common.Licensing;

@@ -14,7 +14,7 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.UserMessages;
-using ZalriRix.ReportManager.ProgramAlertManager;
+using static ZalriRix.ReportManager.ProgramAlertManager;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Equipment

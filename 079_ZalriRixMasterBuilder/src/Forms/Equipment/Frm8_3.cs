@@ -5,7 +5,6 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.VB;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;

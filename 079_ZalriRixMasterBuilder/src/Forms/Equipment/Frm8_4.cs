@@ -3,7 +3,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Job;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;

@@ -15,7 +15,6 @@ using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.Reporting.CodedReports;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Properties;
-using ZalriRix.MasterBuilder.Resources;
 using ZalriRix.MasterBuilder.UserMessages;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;

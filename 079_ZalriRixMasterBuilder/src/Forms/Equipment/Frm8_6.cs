@@ -18,7 +18,6 @@ using ZalriRix.HelpViewer;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Posting;
-using ZalriRix.MasterBuilder.ReportManager;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.UserMessages;

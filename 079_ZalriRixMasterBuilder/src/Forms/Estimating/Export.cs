@@ -4,7 +4,6 @@ using NorveTor.SQL;
 using System.Text;
 using ZalriRix.MasterBuilder.SharedBetweenClientAndServer.EntityClasses;
 using ZalriRix.StringUtilities;
-using ZalriRix.MasterBuilder.DataFunctions;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;
 using ZalriRix.DataAccess;

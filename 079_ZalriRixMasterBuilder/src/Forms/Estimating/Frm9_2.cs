@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ZalriRix.StringUtilities;
-using ZalriRix.MasterBuilder.CodePort.VB6;
 using ZalriRix.MasterBuilder.NumberCruncher;
 using NorveTor.SQL;
 using System.Linq;

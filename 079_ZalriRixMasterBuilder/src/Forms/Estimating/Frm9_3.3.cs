@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Helpers;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using NorveTor.SQL;
-using ZalriRix.MasterBuilder.Component;
 using ZalriRix.ExceptionHandling;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Forms.Components;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.Messaging;

@@ -8,13 +8,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
     using System.Drawing;
     using System.Windows.Forms;
     using Collection = CollectionsHelper.Collection;
-    using ZalriRix.MasterBuilder.Controls;
     using ZalriRix.MasterBuilder.Extensions;
     using ZalriRix.MasterBuilder.CodePort.Controls;
-    using ZalriRix.MasterBuilder.CodePort.VB;
-    using ZalriRix.MasterBuilder.Implementation;
-    using ZalriRix.MasterBuilder.BusinessLogic;
-    using ZalriRix.MasterBuilder.Services;
     using ZalriRix.MasterBuilder.Utilities;
     #endregion
     internal partial class Frm9_5 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

@@ -3,7 +3,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Resources;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;

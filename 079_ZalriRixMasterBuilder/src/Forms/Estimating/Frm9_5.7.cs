@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.BusinessLogic;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating

@@ -7,7 +7,6 @@ using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.AP;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Reporting;
-using ZalriRix.MasterBuilder.StringUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using System;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Estimating;
 using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating

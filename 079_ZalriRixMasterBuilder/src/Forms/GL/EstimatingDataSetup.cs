@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Functions;
 using ZalriRix.MasterBuilder.UIManagement;
 using System.Diagnostics;
 

@@ -3,7 +3,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Support;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Posting;

@@ -1,6 +1,5 @@
 namespace ZalriRix.MasterBuilder.Forms.GL
 {
-    using ZalriRix.ApplicationTelemetry;
     using ZalriRix.BusinessLogic;
     using ZalriRix.ControlSupport;
     using ZalriRix.DataAccess;
@@ -9,30 +8,17 @@ namespace ZalriRix.MasterBuilder.Forms.GL
     using ZalriRix.MasterBuilder.AppInit;
     using ZalriRix.MasterBuilder.CodePort;
     using ZalriRix.MasterBuilder.CodePort.Controls;
-    using ZalriRix.MasterBuilder.Controls;
     using ZalriRix.MasterBuilder.Forms.AP;
     using ZalriRix.MasterBuilder.Forms.Common;
-    using ZalriRix.MasterBuilder.Forms.Misc;
-    using ZalriRix.MasterBuilder.Forms.PR;
     using ZalriRix.MasterBuilder.Forms.SL;
     using ZalriRix.MasterBuilder.HelperClasses;
-    using ZalriRix.MasterBuilder.Installation;
-    using ZalriRix.MasterBuilder.Installation.Objects;
-    using ZalriRix.MasterBuilder.Installation.Reconcilation;
     using ZalriRix.MasterBuilder.PrintClasses;
     using ZalriRix.MasterBuilder.UIManagement;
-    using ZalriRix.MasterBuilder.Utilities.Common;
     using ZalriRix.NumberUtilities;
     using ZalriRix.PrintingUtilities;
     using ZalriRix.SageObjects;
     using ZalriRix.StringUtilities;
-    using ZalriRix.Support;
-    using ZalriRix.System.BusinessObjects.OP;
     using ZalriRix.SystemManagement;
-    using ZalriRix.Utilities.BankingFiles;
-    using ZalriRix.Utilities.BankingFiles.BFCCVSelectScreenRules;
-    using ZalriRix.Utilities.BankingFiles.BFSPAYSelectScreenRules;
-    using ZalriRix.Utilities.Common;
     using NorveTor.CSharp.Constants;
     using NorveTor.SQL;
     using NorveTor.WindowsForms;
@@ -41,7 +27,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using ZalriRix.MasterBuilder.Reports.PL;
 
     internal partial class Frm1_3 : VbxForm
     {

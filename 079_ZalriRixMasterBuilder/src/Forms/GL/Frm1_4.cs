@@ -16,20 +16,14 @@ using ZalriRix.BusinessObjects;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Drawing;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Common.Equipment;
-using ZalriRix.MasterBuilder.Common.Job;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.File;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.CoreIntegration.H100CoreIntegration.FaxData;
-using T4;
 
 
 #endregion

@@ -15,7 +15,6 @@ using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.My;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using Microsoft.VisualBasic;

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.CodePort.Convert;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.UI;
-using ZalriRix.MasterBuilder.CodePort.Utility;
-using ZalriRix.MasterBuilder.VB;
 using ZalriRix.Messaging;
 namespace ZalriRix.MasterBuilder.Forms.GL
 {

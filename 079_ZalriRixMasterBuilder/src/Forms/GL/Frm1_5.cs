@@ -1,12 +1,10 @@
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.SecurityManager;
 using ZalriRix.MasterBuilder.DataCommon;
-using ZalriRix.MasterBuilder.Printing;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.Forms.Common;
 using Sage.CA.BusinessBridge.ComponentIntegrator;

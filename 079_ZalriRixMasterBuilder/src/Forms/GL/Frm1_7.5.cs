@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.CodePort.Basic;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Interfaces;
 using ZalriRix.MasterBuilder.CodePort.PeachtreeAccountingForms.Controllers;
 using ZalriRix.MasterBuilder.CodePort.PeachtreeAccountingForms.Restrictions;
-using ZalriRix.MasterBuilder.CodePort.Utilities;
 namespace ZalriRix.MasterBuilder.Forms.GL;
 
 internal partial class Frm1_7 : VbxForm

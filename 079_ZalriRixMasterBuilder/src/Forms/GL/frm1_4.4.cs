@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.BusinessLogic;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.DataAccess;

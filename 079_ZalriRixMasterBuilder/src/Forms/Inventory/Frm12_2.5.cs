@@ -16,7 +16,6 @@ using ZalriRix.StringUtilities;
 
 using NorveTor.SQL;
 using ZalriRix.ORM;
-using ZalriRix.SQL;
 
 namespace ZalriRix.MasterBuilder.Forms.Inventory
 {

@@ -11,7 +11,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
-using Diagnostic;
 using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.AzureRelay;

@@ -1,5 +1,5 @@
 using NorveTor.Database;
-using NorveTor.SQL.Database;
+using static NorveTor.SQL.Database;
 using ZalriRix.BusinessLogic;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Forms.DefaultSettings;

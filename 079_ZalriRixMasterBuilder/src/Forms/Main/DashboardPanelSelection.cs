@@ -16,7 +16,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.GL;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.Jobs;
-using ZalriRix.MasterBuilder.Forms.Dashboard;
 
 namespace ZalriRix.MasterBuilder.Forms.Main
 {

@@ -19,7 +19,6 @@ using System.Threading;
 using ZalriRix.BusinessLogic;
 using Sage.Diagnostics;
 using Sage.Environment;
-using Cloud;
 using ZalriRix.StringUtilities;
 using Sage.SWAT.SageID;
 using Sage.SForce.TSPayment.Helpers;

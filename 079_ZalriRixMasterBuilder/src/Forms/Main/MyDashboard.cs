@@ -19,7 +19,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels;
-using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Alerts;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR;
 using ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL;

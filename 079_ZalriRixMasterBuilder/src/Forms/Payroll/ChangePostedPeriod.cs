@@ -20,7 +20,6 @@ using Sage.Diagnostics;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;
 using ZalriRix.BusinessLogic;
-using ZalriRix.CodePort.Controls;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;

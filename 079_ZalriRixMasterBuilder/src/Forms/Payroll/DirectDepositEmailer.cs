@@ -1,4 +1,3 @@
-using MasterBuilder.Master;
 using Sage.Diagnostics;
 using Sage.ExtensionMethods;
 using NorveTor.License.BrandedAppRestrictions;
@@ -7,7 +6,6 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.DateUtilities;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.AppInit.Licensing;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.ReportManager;

@@ -3,7 +3,6 @@ using NorveTor.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.Utilities.File;
 using ZalriRix.SQLAccess;
 using ZalriRix.SQLStringUtilities;
 using ZalriRix.StringUtilities;

@@ -12,7 +12,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Controls.CatalogTreeview;
 using ZalriRix.MasterBuilder.ExtensionMethods;
 using ZalriRix.MasterBuilder.IO.Devices;
-using ZalriRix.MasterBuilder.IO.Files;
 using ZalriRix.MasterBuilder.OtherFiles;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.UIManagement;

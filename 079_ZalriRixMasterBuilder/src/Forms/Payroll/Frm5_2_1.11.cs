@@ -18,8 +18,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
     using ZalriRix.MasterBuilder.AppInit;
     using ZalriRix.MasterBuilder.CodePort;
     using ZalriRix.MasterBuilder.CodePort.Controls;
-    using ZalriRix.MasterBuilder.CodePort.Drawing;
-    using ZalriRix.MasterBuilder.CodePort.Forms;
     using ZalriRix.MasterBuilder.CodePort.SQLControls;
     using ZalriRix.MasterBuilder.CodePort.WinApi;
     using ZalriRix.MasterBuilder.Data;
@@ -29,11 +27,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
     using ZalriRix.MasterBuilder.Forms.AccountsPayable;
     using ZalriRix.MasterBuilder.Forms.AccountsReceivable;
     using ZalriRix.MasterBuilder.Forms.Common;
-    using ZalriRix.MasterBuilder.Forms.Job;
-    using ZalriRix.MasterBuilder.Forms.Order;
     using ZalriRix.MasterBuilder.Forms.Payroll.BratalinHelpers;
-    using ZalriRix.MasterBuilder.Forms.PurchaseOrder;
-    using ZalriRix.MasterBuilder.Forms.Reports;
     using ZalriRix.MasterBuilder.UIManagement;
     using ZalriRix.MasterBuilder.UserMessages;
     using ZalriRix.Messaging;

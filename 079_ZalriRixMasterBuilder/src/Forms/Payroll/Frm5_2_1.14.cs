@@ -9,14 +9,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
     using Sage.Data;
     using ZalriRix.MasterBuilder.CodePort;
     using ZalriRix.MasterBuilder.CodePort.Controls;
-    using ZalriRix.MasterBuilder.CodePort.VB;
-    using ZalriRix.MasterBuilder.Controls;
-    using MB;
-    using MB.Shared;
     using ZalriRix.MasterBuilder.Properties;
     using ZalriRix.MasterBuilder.Forms;
-    using ZalriRix.MasterBuilder.Payroll;
-    using ZalriRix.MasterBuilder.BusinessLogic;
     
     partial class Frm5_2_1 : VbxForm {
         [System.Diagnostics.DebuggerStepThrough()]

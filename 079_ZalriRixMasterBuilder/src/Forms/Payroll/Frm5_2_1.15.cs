@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Design;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

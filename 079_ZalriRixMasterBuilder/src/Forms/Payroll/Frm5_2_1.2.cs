@@ -9,11 +9,7 @@ using System.Windows.Forms;
 
 using NorveTor.SQL;
 using ZalriRix.Reporting;
-using ZalriRix.Auditing;
-using ZalriRix.Cloud.Imaging;
 using Sage.CustomerImplementations;
-using ZalriRix.Cloud.Services;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Forms.Payroll;
 using ZalriRix.MasterBuilder.Guns;
@@ -23,7 +19,6 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.LicensingHelper;
-using ZalriRix.MasterBuilder.Reports.Payroll;
 using ZalriRix.Messaging;
 using ZalriRix.BusinessObjects;
 using ZalriRix.BusinessObjects.Payroll;
@@ -37,7 +32,6 @@ using System.Security.Cryptography;
 using ZalriRix.BusinessLogic.Spare;
 using ZalriRix.BusinessLogic;
 using ZalriRix.MasterBuilder.AppInit;
-using MasterBuilder;
 using NorveTor.Cloud.Documents;
 using ZalriRix.BusinessObjects.Payroll.ScheduledDeductions;
 namespace ZalriRix.MasterBuilder.Forms.Payroll

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using ZalriRix.BusinessObjects.E4Business;
-using ZalriRix.MasterBuilder.AppInit.Services;
 using ZalriRix.VELNENIXOregon.BusinessLogic;
 using ZalriRix.VELNENIXOregon.BusinessObjects;
 using B1 = ZalriRix.VELNENIXOregon.BusinessObjects.B1Business;

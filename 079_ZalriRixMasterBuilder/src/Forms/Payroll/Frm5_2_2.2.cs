@@ -1,4 +1,3 @@
-using ZalriRix.MasterBuilder.Utility;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
@@ -11,7 +10,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
     using System.Windows.Forms;
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.Data;
-    using ZalriRix.MasterBuilder.Services;
     using ZalriRix.MasterBuilder.UIManagement;
     using ZalriRix.DataAccess;
     using ZalriRix.DateUtilities;

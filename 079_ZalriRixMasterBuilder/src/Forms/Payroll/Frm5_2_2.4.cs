@@ -14,7 +14,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.BusinessLogic;
 
 using PelraRo.HostingFramework;
-using ZalriRix.MasterBuilder.Forms.Receivables;
 using ZalriRix.MasterBuilder.Reporting.POReport;
 using PelraRo.Licensing.Exceptions;
 using PelraRo.Licensing.Interfaces.V3;

@@ -6,24 +6,14 @@ using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Support;
 using ZalriRix.MasterBuilder.CommonUtilities;
 using ZalriRix.MasterBuilder.CommonUtilities.Payroll;
-using ZalriRix.MasterBuilder.Database;
-using ZalriRix.MasterBuilder.Equipment;
-using ZalriRix.MasterBuilder.HelpViewer;
-using ZalriRix.MasterBuilder.LicensingHelper;
-using ZalriRix.MasterBuilder.PayrollTax;
-using ZalriRix.MasterBuilder.Printing;
-using ZalriRix.MasterBuilder.ReportManager;
-using ZalriRix.MasterBuilder.ReportManager.Collators;
-using ZalriRix.MasterBuilder.ReportManager.Windows;
+using static ZalriRix.MasterBuilder.HelpViewer;
 using ZalriRix.MasterBuilder.SecurityProxyDomain;
 using ZalriRix.MasterBuilder.SharedBetweenClientAndServer;
 using ZalriRix.MasterBuilder.SharedWithWebApi;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement.FileMaintenance.MasterView;
-using ZalriRix.MasterBuilder.Validation;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll {
   internal partial class Frm5_2_3 : VbxForm {

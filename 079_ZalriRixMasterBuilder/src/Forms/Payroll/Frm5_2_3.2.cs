@@ -2,7 +2,6 @@ using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessObjects.GL;
 using ZalriRix.BusinessObjects.Payroll;
-using ZalriRix.CodePort.Controls;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;

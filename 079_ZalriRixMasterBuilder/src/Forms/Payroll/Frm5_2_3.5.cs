@@ -6,7 +6,6 @@ using NorveTor.SQL;
 using ZalriRix.BusinessObjects;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
-using ZalriRix.Language;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.Messaging;

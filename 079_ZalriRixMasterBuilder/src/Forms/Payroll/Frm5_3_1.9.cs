@@ -12,8 +12,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.Payroll.AccountDistributions;
-using ZalriRix.MasterBuilder.Payroll.PayRates;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;

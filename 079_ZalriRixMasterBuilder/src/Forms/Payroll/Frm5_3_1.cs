@@ -13,13 +13,8 @@ using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Common.Cloud;
-using ZalriRix.MasterBuilder.Common.FileUtilities;
 using ZalriRix.MasterBuilder.Common.MessagingFramework.Messages;
 using ZalriRix.MasterBuilder.CodePort.Core;
-using ZalriRix.MasterBuilder.CodePort.Data;
-using ZalriRix.MasterBuilder.CodePort.Utility;
-using ZalriRix.MasterBuilder.CodePort.Win32;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.SCRS;
 using PelraRo.Licensing.Proxy.Mediation;
@@ -38,8 +33,6 @@ using NorveTor.SQL;
 using ZalriRix.MasterBuilder.BP;
 using ZalriRix.MasterBuilder.BP.Interfaces;
 using Scrs = ZalriRix.DataAccess.SpsQuery;
-using ZalriRix.MasterBuilder.Framework;
-using ZalriRix.MasterBuilder.Forms.Payroll.Helpers;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

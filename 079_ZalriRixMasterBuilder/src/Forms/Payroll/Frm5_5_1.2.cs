@@ -3,14 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.BusinessObjects;
-using ZalriRix.Database;
 using ZalriRix.Extensions;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Controls;
-using ZalriRix.MasterBuilder.PayrollTax;
-using ZalriRix.MasterBuilder.Security;
 using ZalriRix.MasterBuilder.UIManagement;
 using static ZalriRix.DataAccess.PayrollSecurity;
 

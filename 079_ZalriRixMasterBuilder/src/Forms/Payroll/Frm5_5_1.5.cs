@@ -5,7 +5,6 @@ using System.Data.Odbc;
 using System.Linq;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Controls.EventArgs;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;

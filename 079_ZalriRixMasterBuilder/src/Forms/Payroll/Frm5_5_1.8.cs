@@ -12,11 +12,9 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.Models.Contractor;
 using ZalriRix.BusinessLogic;
 using ZalriRix.NumberUtilities;
-using ZalriRix.Cloud.Services;
 using ZalriRix.SharedWithWebApi.Business;
 using ZalriRix.SharedBetweenClientAndServer.Business;
 using ZalriRix.MasterBuilder.PayrollEngine.Helpers;
-using ZalriRix.MasterBuilder.Tools.Helpers;
 using System.Windows.Forms;
 using ZalriRix.BusinessObjects.Payroll;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using ZalriRix.MasterBuilder.Fields;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.DateUtilities;
 using ZalriRix.ReportManager;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.ReportManager;
-using ZalriRix.MasterBuilder.ReportManager.PageObjects;
 using ZalriRix.MasterBuilder.LabelManager.UI;
 using ZalriRix.MasterBuilder.UIManagement;
 

@@ -1,6 +1,6 @@
 using Sage.Diagnostics;
 using ZalriRix.DataAccess;
-using ZalriRix.DataAccess.MiddleMan;
+using static ZalriRix.DataAccess.MiddleMan;
 using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;

@@ -9,7 +9,6 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.CompanyMaintenance;
 using ZalriRix.MasterBuilder.IO;
-using ZalriRix.MasterBuilder.Project;
 using ZalriRix.MasterBuilder.Project2;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.UIManagement;

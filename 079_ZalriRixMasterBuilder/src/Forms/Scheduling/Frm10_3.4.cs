@@ -4,8 +4,6 @@ using System.Reflection;
 using System.Text;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Support;
-using ZalriRix.MasterBuilder.CodePort.Utility;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.DateUtilities;

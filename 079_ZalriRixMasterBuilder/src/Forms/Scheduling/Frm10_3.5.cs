@@ -14,7 +14,6 @@ using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Estimating;
 using ZalriRix.MasterBuilder.Forms.Gl;
 using ZalriRix.MasterBuilder.Forms.SystemManager;
-using ZalriRix.MasterBuilder.Forms.UserDefinedFields;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.MngFre;
 using ZalriRix.MasterBuilder.MngRtn;
@@ -35,7 +34,6 @@ using ClosedXML.Excel;
 using ZalriRix.UserBusinessLogic.Scheduling;
 using NorveTor.SQL;
 using ZalriRix.PathUtilities;
-using ZalriRix.MasterBuilder.UIManagement.Grid;
 
 namespace ZalriRix.MasterBuilder.Forms.Scheduling
 {

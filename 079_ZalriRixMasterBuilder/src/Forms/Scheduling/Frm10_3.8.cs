@@ -9,7 +9,6 @@ using Sage.Fundamentals.Mathematics;
 using ZalriRix.DataAccess;
 using ZalriRix.DataAccess.Interfaces;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.Reports;
 using Sage.Reports;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;

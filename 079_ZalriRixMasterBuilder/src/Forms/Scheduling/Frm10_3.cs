@@ -6,7 +6,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.CodePort.Structures;
 using ZalriRix.ReportManager;
 using ZalriRix.NumberUtilities;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder;
 using ZalriRix.BusinessLogic;
-using ZalriRix.MasterBuilder.Inventory;
 using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.Service

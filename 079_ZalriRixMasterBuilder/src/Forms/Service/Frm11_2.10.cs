@@ -13,18 +13,12 @@ namespace ZalriRix.MasterBuilder.Forms.Service
     using ZalriRix.MasterBuilder.CodePort;
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.CustomerQueryUtilities;
-    using ZalriRix.MasterBuilder.Database;
     using ZalriRix.MasterBuilder.Forms.Common;
-    using ZalriRix.MasterBuilder.Forms.GeneralLedger;
-    using ZalriRix.MasterBuilder.Logging;
     using ZalriRix.MasterBuilder.Properties;
-    using ZalriRix.MasterBuilder.ReportManager;
     using ZalriRix.MasterBuilder.SecurityManager;
     using ZalriRix.MasterBuilder.UIManagement;
     using ZalriRix.MasterBuilder.UserMessages;
     using ZalriRix.Messaging;
-    using ZalriRix.Product.InProductMessaging;
-    using ZalriRix.Product.InProductMessaging.BusinessAccess;
     using ZalriRix.SageID;
     using ZalriRix.StringUtilities;
     using System;

@@ -14,7 +14,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DataAccess.OBDBC;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Forms.Service.Dispatch;
 using ZalriRix.MasterBuilder.Forms.Service.WorkOrderSettings;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.UserMessages;

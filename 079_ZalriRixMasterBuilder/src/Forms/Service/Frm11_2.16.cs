@@ -25,23 +25,17 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Framework;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Triggers.Service.ServiceInvoice;
-using ZalriRix.MasterBuilder.Forms.Misc.UpdateAccountNumber;
 
-using ZalriRix.Statements;
 using ZalriRix.DatabasePRC;
 
 using MBMESSAGE = ZalriRix.Messaging;
 using _MBMESSAGEBOX = ZalriRix.Messaging.MBMessageBox;
 using Sage.Diagnostics;
-using ZalriRix.MasterBuilder.Licensing.Support;
 using ZalriRix.BankingCloud.Support;
 using ZalriRix.BusinessObjects.Service;
-using ZalriRix.MasterBuilder.Cloud;
 using ZalriRix.MasterBuilder.UserMessages;
 
 namespace ZalriRix.MasterBuilder.Forms.Service

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.OCXReplacements;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {

@@ -1,14 +1,10 @@
 using ZalriRix.MasterBuilder.CodePort.ByRefModifier;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.MasterBuilder.Forms.Service.Helpers;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.MasterBuilder.StringUtilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.UIManagement.Events;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Business_Integration.Business;
 using ZalriRix.DataAccess;
 using NorveTor.Core;

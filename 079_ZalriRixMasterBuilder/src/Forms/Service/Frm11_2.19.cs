@@ -11,7 +11,6 @@ using ZalriRix.MasterBuilder.CodePort.Adapters;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.VbxForms;
 using ZalriRix.MasterBuilder.CodePort.VbxModules;
-using ZalriRix.MasterBuilder.Forms.Misc;
 using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.Service;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Sage.Diagnostics;
 using ZalriRix.DataAccess;
-using ZalriRix.ReportManager.Extensions;
 using ZalriRix.Messaging;
 using NorveTor.SQL;
 using ZalriRix.StringUtilities;
@@ -12,21 +11,16 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.ReportManager;
 using ZalriRix.ReportManager;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.CSharpFormHelper;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.DateUtilities;
-using ZalriRix.MasterBuilder.PayrollTax;
 using ZalriRix.BusinessObjects.Service;
 using ZalriRix.AccessibilityTranslation;
-using ZalriRix.MasterBuilder.Security;
 using Sage.BankingCloud.Client.V1.AccountScores;
 using ZalriRix.BusinessLogic;
-using ZalriRix.MasterBuilder.IxteDex.TaxationQuery;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {

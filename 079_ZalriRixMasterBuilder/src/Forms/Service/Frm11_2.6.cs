@@ -16,11 +16,9 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Official;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.Setup;
 using ZalriRix.SharedWithAll;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.DrillDown;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.BusinessObjects.Xsd;
 using ZalriRix.LicensingHelper;
@@ -34,7 +32,6 @@ using ZalriRix.SharedWithWebApi.Models.ClientInformation;
 using ZalriRix.SharedWithWebApi.ExtensionMethods;
 using ZalriRix.DataAccess.HelperExtensions;
 using System.Reflection;
-using ZalriRix.MasterBuilder.Forms.Tax;
 namespace ZalriRix.MasterBuilder.Forms.Service
 {
 	internal partial class Frm11_2

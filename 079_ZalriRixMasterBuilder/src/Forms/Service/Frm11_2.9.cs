@@ -17,7 +17,6 @@ using Sage.Diagnostics;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.E10;
-using ZalriRix.Actions;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.Forms.Service;
 using ZalriRix.MasterBuilder.Forms.Common;

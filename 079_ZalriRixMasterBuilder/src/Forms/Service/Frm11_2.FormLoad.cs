@@ -5,9 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Design;
-using ZalriRix.MasterBuilder.CodePort.Global;
-using ZalriRix.MasterBuilder.CodePort.Grid;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using ZalriRix.BusinessObjects.Service;
-using ZalriRix.MasterBuilder.Actions;
-using ZalriRix.MasterBuilder.CodePort.SQL;
 using ZalriRix.MasterBuilder.CodePort;
 using PelraRo.Logging;
 using PelraRo.Bulletin;
@@ -15,7 +13,6 @@ using ZalriRix.MasterBuilder.CodePort.ErrorNumbers;
 using ZalriRix.RefreshManager;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.DataAccess;
-using ZalriRix.Framework.Date;
 using ZalriRix.StringUtilities;
 using ZalriRix.Messaging;
 

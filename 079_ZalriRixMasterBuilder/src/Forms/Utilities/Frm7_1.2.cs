@@ -11,8 +11,6 @@ using ZalriRix.MasterBuilder.UIManagement.Drawing;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Windows;
-using ZalriRix.MasterBuilder.CodePort.Sections;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.BusinessLogic;

@@ -18,7 +18,6 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Forms.Main;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement.Drawing;
-using ZalriRix.MasterBuilder.UIManagement.Security;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.PayrollTax;
 using ZalriRix.PathUtilities;

@@ -5,7 +5,6 @@ using DialogResult = ZalriRix.MasterBuilder.CodePort.DialogResult;
 using Environment = ZalriRix.MasterBuilder.Common.Environment;
 using Hashtable = ZalriRix.MasterBuilder.CodePort.Hashtable;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Helpers;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Common.StringManagement;
 using ZalriRix.MasterBuilder.Core.PathManagement;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ZalriRix.MasterBuilder.Code_Routines;
 using ZalriRix.MasterBuilder.Code_Routines.Utility_Code_Routines;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.DataAccess;
-using ZalriRix.MasterBuilder.Forms.Utilities.BusinessLogic;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
@@ -19,7 +17,6 @@ using System.Text;
 using ZalriRix.DateUtilities;
 using System.Text.RegularExpressions;
 using ZalriRix.BusinessLogic;
-using MasterBuilder.Shared.BusinessLogic;
 
 namespace ZalriRix.MasterBuilder.Forms.Utilities
 {

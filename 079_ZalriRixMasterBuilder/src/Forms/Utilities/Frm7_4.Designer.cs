@@ -6,7 +6,6 @@ using NorveTor.SQL;
 
 using ZalriRix.Messaging;
 using ZalriRix.DataAccess;
-using ZalriRix.UIManagement;
 using ZalriRix.BusinessObjects;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;

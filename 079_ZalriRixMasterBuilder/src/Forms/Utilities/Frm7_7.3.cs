@@ -15,7 +15,6 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities {
 	using ZalriRix.StringUtilities;
 	using ZalriRix.MasterBuilder.LicensingHelpers;
 	using ZalriRix.MasterBuilder.Forms.TableFormGeneric;
-	using ZalriRix.MasterBuilder.DataAccess.ORMToSQLHelpers;
 
 
 	partial class Frm7_7 : VbxForm {

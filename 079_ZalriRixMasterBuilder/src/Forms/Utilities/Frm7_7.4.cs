@@ -12,25 +12,18 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CodePort.Core;
-using ZalriRix.MasterBuilder.CodePort.Framework.Fun;
 using ZalriRix.MasterBuilder.IntuitiveTools;
 using ZalriRix.MasterBuilder.Reporting.Bridge;
-using ZalriRix.MasterBuilder.Reporting.Design.MasterViewer;
-using ZalriRix.MasterBuilder.Reporting.Helpers;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.MessagingServiceClient.BusinessLogic;
-using ZalriRix.MasterBuilder.Reporting.Design.FlowStatementViewer;
 using ZalriRix.MasterBuilder.Forms.Utilities;
-using ZalriRix.MasterBuilder.LicenseManagement;
 using ZalriRix.MasterBuilder.UpdateManagment;
 using ZalriRix.SageIntacct;
 using ZalriRix.MasterBuilder.Forms.ExportWizard;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.Payroll;
 using ZalriRix.SageConnectClient.Helpers;
 using ZalriRix.MasterBuilder.CodePlex.Framework;
-using ZalriRix.MasterBuilder.Forms.Administration;
 
 namespace ZalriRix.MasterBuilder.Forms.Utilities
 {

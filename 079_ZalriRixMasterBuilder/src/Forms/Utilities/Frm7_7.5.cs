@@ -1,7 +1,6 @@
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Forms.Utilities;
-using ZalriRix.MasterBuilder.StringUtilities;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
 using ZalriRix.BusinessLogic;

@@ -6,7 +6,6 @@ using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.Common.DebuggingManagement;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Utilities;
-using ZalriRix.MasterBuilder.Global;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;

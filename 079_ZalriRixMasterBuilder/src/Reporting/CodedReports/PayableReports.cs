@@ -11,8 +11,6 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
-using ZalriRix.ReportManager.DataMigrationManager;
-using ZalriRix.ReportManager.ReportPublishingManager.ServerInformation;
 using NorveTor.SQL;
 using ZalriRix.StringUtilities;
 using NorveTor.ReportManager.CommonEnums;

@@ -5,8 +5,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using ZalriRix.PrintingUtilities;
 using ZalriRix.DateUtilities;
-using ZalriRix.ReportManager.CustomSettings;
-using ZalriRix.ReportManager.CustomReports;
 using ZalriRix.BusinessObjects.Payroll;
 
 using ZalriRix.Messaging;
@@ -28,7 +26,6 @@ using System.Data.SqlTypes;
 
 using System.Globalization;
 using Sage.Diagnostics;
-using ZalriRix.ReportManager.ReportViewer;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {

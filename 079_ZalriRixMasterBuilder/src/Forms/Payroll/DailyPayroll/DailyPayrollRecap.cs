@@ -14,9 +14,8 @@ using ZalriRix.BusinessObjects.Payroll.PayrollCache;
 using ZalriRix.BusinessObjects.Payroll.Services;
 using ZalriRix.BusinessLogic.Validation;
 using static ZalriRix.BusinessLogic.Payroll;
-using ZalriRix.Common.CommonGlobalVariable;
 using ZalriRix.BusinessLogic.Construction.Services;
-using ZalriRix.BusinessLogic.Security;
+using static ZalriRix.BusinessLogic.Security;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll
 {
