@@ -34,6 +34,7 @@ using ZalriRix.Workflows;
 using ZalriRix.MasterBuilder;
 
 using ZalriRix.SageID;
+using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.Common
 {

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {
-    internal class Frm9_5 : VbxForm
+    internal partial class Frm9_5 : VbxForm
     {
         /// <summary>
         /// Fills the bid summary labels from the Grid2 totals row and the add-on amounts passed in.

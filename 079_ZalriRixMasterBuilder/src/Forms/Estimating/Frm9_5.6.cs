@@ -23,13 +23,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         internal partial class Frm9_5 : CodePort.Controls.VbxForm
         {
             #region Context Menu Window Handle Notification
-            [StructLayout(LayoutKind.Sequential)]
-            private struct COPYDATASTRUCT
-            {
-                public IntPtr dwData;
-                public int cbData;
-                public IntPtr lpData;
-            }
 
             /// <summary>
             /// Only while the custom-fields panel is shown on a bolted entry screen are

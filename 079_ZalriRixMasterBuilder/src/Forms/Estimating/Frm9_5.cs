@@ -518,7 +518,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		[DllImport("user32.dll", EntryPoint = "mouse_event", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
 		public static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint cButtons, uint dwExtraInfo);
 
-		public TakeoffGrid Grid_Data;
 
 		/// <summary>
 		/// Advances the caller's row index by one and grows the grid when the new index reaches the

@@ -12,6 +12,7 @@ using ZalriRix.Reporting;
 using ZalriRix.UserSecurity;
 using NorveTor.SQL;
 using ZalriRix.PathUtilities;
+using ZalriRix.MasterBuilder.CodePort.Controls;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {

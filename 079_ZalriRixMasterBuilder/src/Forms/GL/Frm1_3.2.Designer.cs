@@ -19,18 +19,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		private VbxTextBox _Text1_11;
 		private VbxTextBox _Label2_1;
 		private VbxTextBox _Text1_31;
-		private VbxCheckBox chkCardCleared;
 		private VbxTextBox _Text1_15;
-		private VbxCheckBox Check1;
 		private VbxTextBox _Text1_13;
-		private VbxCheckBox Reverse;
 		private VbxTextBox _Text1_12;
 		private VbxTextBox _Text1_10;
-		private VbxComboBox Combo1;
 		private VbxTextBox _Text1_8;
 		private System.Windows.Forms.Button _Btn_Gtx_1;
-		private VbxTextBox Text2;
-		private MBGrid Grid1;
 		private VbxTextBox _Text1_2;
 		private VbxTextBox _Text1_7;
 		private VbxTextBox _Text1_1;
@@ -46,18 +40,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		private VbxTextBox _Text1_18;
 		private VbxTextBox _Text1_17;
 		private VbxTextBox _Text1_3;
-		private VbxPanel Frame_Total;
-		private System.Windows.Forms.StatusStrip StatusBar1;
 		private VbxTextBox _Text1_27;
 		private VbxTextBox _Text1_29;
 		private VbxTextBox _Text1_4;
-		private CodePort.Controls.MBToolBar mbToolBar1;
 		private System.Windows.Forms.ToolStripStatusLabel StatuBar1;
-		private VbxCheckBox chkCardActive;
-		private System.Windows.Forms.ToolTip ToolTip1;
-		private VbxComboBox Combo2;
 		private VbxTextBox _Text1_16;
-		private AlertNotes ImportantNotes;
 		private System.Windows.Forms.Panel pnlOptionButtons;
 
 		[System.Diagnostics.DebuggerStepThrough]

@@ -53,6 +53,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         /// </summary>
         private Dictionary<int, decimal> existingStausChanged = new Dictionary<int, decimal>();
         private Dictionary<int, Tuple<decimal, string>> existingAccountChanged = new Dictionary<int, Tuple<decimal, string>>();
+        /// <summary>
+        /// Each array must be allocated before its Initialize method runs, at least one longer than
+        /// the highest index stored (14 here), or the assignment throws IndexOutOfRangeException.
+        /// </summary>
         public Button[] Btn_Grd = new Button[14];
         public Button[] Btn_Gtx = new Button[2];
         public Button[] Btn_Sht = new Button[1];

@@ -3,48 +3,16 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 	partial class Frm1_5 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 
-		private System.Windows.Forms.ToolStripMenuItem _Mnu_Pop_0;
-		private System.Windows.Forms.Button _Btn_Gtx_1;
-		private System.Windows.Forms.Button _Btn_View_1;
-		private System.Windows.Forms.Label _Label5_1;
-		private System.Windows.Forms.Label _Label5_0;
-		private System.Windows.Forms.Label _Label3_1;
-		private System.Windows.Forms.Label _Label4_1;
-		private System.Windows.Forms.Label _Label4_0;
-		private System.Windows.Forms.Label _Label3_0;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_4;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_1;
-		private System.Windows.Forms.Button _Btn_Sht_0;
-		private System.Windows.Forms.Button _Btn_Wnd_0;
-		private System.Windows.Forms.Button _Btn_Grd_13;
-		private System.Windows.Forms.Button _Btn_Grd_12;
-		private ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox _Text1_2;
-		private System.Windows.Forms.Button _Btn_View_2;
-		private System.Windows.Forms.Button _Btn_View_3;
 
-		/// <summary>
-		/// Each array must be allocated before its Initialize method runs, at least one longer than
-		/// the highest index stored (14 here), or the assignment throws IndexOutOfRangeException.
-		/// </summary>
-		public System.Windows.Forms.Button[] Btn_Grd;
 
-		public System.Windows.Forms.Button[] Btn_Gtx;
 
-		public System.Windows.Forms.Button[] Btn_Sht;
 
-		public System.Windows.Forms.Button[] Btn_View;
 
-		public System.Windows.Forms.Button[] Btn_Wnd;
 
-		public System.Windows.Forms.Label[] Label3;
 
-		public System.Windows.Forms.Label[] Label4;
 
-		public System.Windows.Forms.Label[] Label5;
 
-		public System.Windows.Forms.ToolStripItem[] Mnu_Pop;
 
-		public ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox[] Text1;
 		/// <summary>
 		/// Only slots 4, 1 and 2 are filled; slots 0 and 3 stay null, so code indexing Text1 by
 		/// position must expect gaps.

@@ -12,7 +12,7 @@ using Button = System.Windows.Forms.Button;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
-	internal class Frm5_2_1 : VbxForm
+	internal partial class Frm5_2_1 : VbxForm
 	{
 		private int taxYear;
 		private decimal employeeSocialSecurityTaxRate;
@@ -48,8 +48,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		public MBTabControl SSTab1;
 
-		public Button[] Btn_Gtx;
-		public VbxTextBox[] Text1;
 
 		/// <summary>
 		/// Checks each deduction row against the official figures held in the fields for

@@ -27,59 +27,32 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private bool mblnHasFormDeleteRights;
 
-		private int taxYear;
 
-		private decimal employeeSocialSecurityTaxRate;
 
-		private decimal employeeSocialSecurityMaxWage;
 
-		private decimal employeeSocialSecurityMaxDollars;
 
-		private decimal employerSocialSecurityTaxRate;
 
-		private decimal employerSocialSecurityMaxWage;
 
-		private decimal employerSocialSecurityMaxDollars;
 
-		private decimal employeeCPPTaxRate;
 
-		private decimal employeeCPPMaxWage;
 
-		private decimal employerCPPTaxRate;
 
-		private decimal employerCPPMaxWage;
 
-		private decimal employeeEITaxRate;
 
-		private decimal employeeEIMaxWage;
 
-		private decimal employerEITaxRate;
 
-		private decimal employerEIMaxWage;
 
-		private decimal employeeQuebecEITaxRate;
 
-		private decimal employeeQuebecEIMaxWage;
 
-		private decimal employerQuebecEITaxRate;
 
-		private decimal employerQuebecEIMaxWage;
 
-		private decimal employeeQPPTaxRate;
 
-		private decimal employeeQPPMaxWage;
 
-		private decimal employerQPPTaxRate;
 
-		private decimal employerQPPMaxWage;
 
-		private decimal secondCPPTaxRate;
 
-		private decimal secondCPPMaxWage;
 
-		private decimal secondQPPTaxRate;
 
-		private decimal secondQPPMaxWage;
 
 		private bool _employeeExists;
 
@@ -427,15 +400,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private TabPage _SSTab1_TabPage2;
 
-		public VbxTextBox Text2;
 
 		private System.Windows.Forms.Button _Btn_Gtx_1;
 
-		public MBGrid Grid1;
 
 		private TabPage _SSTab1_TabPage4;
 
-		public MBTabControl SSTab1;
 
 		private int SSTab1PreviousTab;
 

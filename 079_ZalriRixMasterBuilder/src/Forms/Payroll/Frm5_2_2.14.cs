@@ -40,6 +40,7 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using NorveTor.SQL;
 using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.MasterBuilder.CodePort.Controls;
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
     partial class Frm5_2_2

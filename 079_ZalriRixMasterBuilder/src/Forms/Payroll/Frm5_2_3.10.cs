@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 internal partial class Frm5_2_3 : VbxForm
 {

@@ -21,17 +21,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
+using ZalriRix.MasterBuilder.CodePort.Controls;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
-	internal class Frm5_2_3 : VbxForm
+	internal partial class Frm5_2_3 : VbxForm
 	{
 		private ZalriRix.PayrollTax.PayrollTaxes MBTax;
 		private ZalriRix.PayrollTax.PayrollTaxes_Canada MBTax_Canada;
 
 		public StatusStrip StatusBar1;
 		private ToolStripMenuItem Mnu_ReciprocalStateIncomeTaxWithholding;
-		public RadioButton[] Trial;
 
 
 		/// <summary>

@@ -12,6 +12,7 @@ using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

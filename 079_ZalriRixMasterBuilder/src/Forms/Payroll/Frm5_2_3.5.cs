@@ -11,6 +11,7 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

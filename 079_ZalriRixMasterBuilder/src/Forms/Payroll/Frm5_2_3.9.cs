@@ -9,6 +9,7 @@ using ZalriRix.PayrollTax;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -20,6 +20,7 @@ using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.PayrollTax;
 using ZalriRix.StringUtilities;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
@@ -35,13 +36,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private int LstFcs;
 
-		private static Frm5_2_3 m_vb6FormDefInstance;
 
-		private static bool m_InitializingDefInstance;
 
-		private PayrollTaxes MBTax;
 
-		private PayrollTaxes_Canada MBTax_Canada;
 
 		private IContainer components;
 
@@ -91,7 +88,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private Label _Label1_0;
 
-		public StatusStrip StatusBar1;
 
 		private ToolStripStatusLabel StatuBar1;
 
@@ -107,7 +103,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		public ToolStripMenuItem Mnu_Context;
 
-		private ToolStripMenuItem Mnu_ReciprocalStateIncomeTaxWithholding;
 
 		private RadioButton rdoUndoFinalCompute;
 
@@ -115,7 +110,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private ToolStripMenuItem Mnu_OutOfStateWithholding;
 
-		public RadioButton[] Trial;
 
 		/// <summary>
 		/// Each tax flag equal to 1 books the deduction once against that employer type (1 to 10).

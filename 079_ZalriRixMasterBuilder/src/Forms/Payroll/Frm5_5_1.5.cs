@@ -643,7 +643,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
 					certified = false;
 				}
 				
-				var dailyPayrollLine = new DailyPayroll
+				var dailyPayrollLine = new ZalriRix.BusinessObjects.Payroll.DailyPayroll
 				                       {
 				                       	LineNumber = RowNum,
 				                       	LineID = guid,

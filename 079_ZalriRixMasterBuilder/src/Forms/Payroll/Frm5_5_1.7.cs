@@ -146,7 +146,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private bool IsLineDataModified(string[] Lin, string idNum)
 		{
-			DailyPayroll originalLine = GetOriginalDailyPayrollLine(idNum);
+			ZalriRix.BusinessObjects.Payroll.DailyPayroll originalLine = GetOriginalDailyPayrollLine(idNum);
 			// When no line with this IDNum was loaded at display time, the line is new and is
 			// always treated as modified.
 			if (originalLine != null)
@@ -193,9 +193,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			return false;
 		}
 
-		private DailyPayroll GetOriginalDailyPayrollLine(string idNum)
+		private ZalriRix.BusinessObjects.Payroll.DailyPayroll GetOriginalDailyPayrollLine(string idNum)
 		{
-			DailyPayroll originalLine = null;
+			ZalriRix.BusinessObjects.Payroll.DailyPayroll originalLine = null;
 			// This is a linear search that returns the first line with a matching IDNum; if two
 			// lines share an ID, the later ones are never compared.
 			foreach (var originalPayroll in orginalDisplayedDailyPayrollLines)

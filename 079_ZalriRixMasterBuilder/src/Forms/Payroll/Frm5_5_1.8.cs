@@ -17,6 +17,7 @@ using ZalriRix.SharedBetweenClientAndServer.Business;
 using ZalriRix.MasterBuilder.PayrollEngine.Helpers;
 using System.Windows.Forms;
 using ZalriRix.BusinessObjects.Payroll;
+using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -31,6 +31,7 @@ using PelraRo.Licensing.Rpc.Interfaces;
 using PelraRo.Licensing.BusinessObjects;
 using ZalriRix.MasterBuilder.Common.Interfaces;
 using PayTypeEventArgs = ZalriRix.MasterBuilder.BusinessObjects.PayTypeEventArgs;
+using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 #endregion
 
@@ -145,7 +146,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         private System.Windows.Forms.ContextMenuStrip popup = new System.Windows.Forms.ContextMenuStrip();
 
         private List<string> orginalDisplayedDailyPayrollLineIDs = new List<string>();
-        private List<DailyPayroll> orginalDisplayedDailyPayrollLines = new List<DailyPayroll>();
+        private List<ZalriRix.BusinessObjects.Payroll.DailyPayroll> orginalDisplayedDailyPayrollLines = new List<ZalriRix.BusinessObjects.Payroll.DailyPayroll>();
 
         private List<FieldChange> gridHistories = new List<FieldChange>();
 

@@ -48,7 +48,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	internal partial class Frm11_2 : VbxForm
 	{
 		int Changes;
-		private bool ignorePriorityChange;
 		private bool hasSavedDepositAmount;
 		private VbxComboBox cmbPriority;
 		public VbxComboBox CycleCmb;
@@ -56,11 +55,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		public MBGrid Grid2;
 		public MBTabControl SSTab1;
 		private int SSTab1PreviousTab;
-		private string ClnSrs;
 
-		List<FieldChange> headerHistories;
-		public VbxComboBox[] ServInvComb;
-		public VbxTextBox[] Text1;
 		static int LstItm_ServInvComb_Click;
 		private void ServInvComb_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{

@@ -23,7 +23,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
     {
         #region OLD_PORTED_CODE
         int LstFcs;
-        int Changes;
         decimal PrvRcd;
         int LstSts;
         decimal LstLoc;
@@ -105,7 +104,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         /// </summary>
         private bool ignorePriorityChange = false;
 
-        private bool hasSavedDepositAmount;
         private ServiceInvoice _serviceInvoiceToVoid;
         private ServiceInvoice _serviceInvoiceDisplayed;
         #endregion
@@ -258,7 +256,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         private VbxTextBox _Text1_56;
         private VbxTextBox _Text1_48;
         private VbxTextBox _Text1_75;
-        private VbxComboBox cmbPriority;
         private VbxTextBox _Text1_15;
         private VbxTextBox _Text1_9;
         private VbxTextBox _Text1_14;
@@ -272,12 +269,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         private VbxTextBox _Text1_18;
         private VbxTextBox _Text1_58;
         public VbxPanel Picture1;
-        public VbxComboBox CycleCmb;
         private VbxTextBox _Text1_55;
         private VbxTextBox _Text1_29;
         private VbxTextBox _Text1_30;
         public GroupBox Frame2;
-        public MBGrid Grid1;
         public VbxTextBox Text2;
         private Button _Btn_Gtx_1;
         private TabPage tabPage0;
@@ -310,7 +305,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         private VbxTextBox _Text1_16;
         private VbxComboBox _ServInvComb_5;
         public VbxPanel Picture3;
-        public MBGrid Grid2;
         public VbxTextBox Text3;
         private Button _Btn_Gtx_2;
         private VbxTextBox _Text1_84;
@@ -353,7 +347,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         private VbxTextBox _Text1_35;
         public VbxPanel Picture2;
         private TabPage tabPage4;
-        public MBTabControl SSTab1;
         private VbxComboBox _ServInvComb_1;
         private VbxComboBox _ServInvComb_0;
         private VbxTextBox _Text1_33;
@@ -363,7 +356,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         private VbxTextBox _Text1_3;
         private VbxTextBox _Text1_2;
         private VbxTextBox _Text1_1;
-        private int SSTab1PreviousTab;
         public StatusStrip StatusBar1;
         private ToolStripStatusLabel StatuBar1;
         private Label _Label1_12;

@@ -122,11 +122,16 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private List<FieldChange> headerHistories = new List<FieldChange>();
 
         // these are the window, short, qry & check arrays
-        public System.Windows.Forms.Button[] Btn_Sht = new System.Windows.Forms.Button[1];
         public System.Windows.Forms.Button[] Btn_Wnd = new System.Windows.Forms.Button[1];
+        /// <summary>
+        /// Check box numbers run 1 to 14. Index 0 is never filled, so Check1[0] is always null.
+        /// </summary>
         public VbxCheckBox[] Check1 = new VbxCheckBox[15];
-        public System.Windows.Forms.Button[] Qry_Btn = new System.Windows.Forms.Button[2];
 
+        /// <summary>
+        /// Text fields 17, 19, 20, 31 to 36, 49 and 60 have no control, so those slots and their
+        /// neighbours in the gaps stay null. The highest number, 79, sets the length of 80.
+        /// </summary>
         public VbxTextBox[] Text1 = new VbxTextBox[80];
         #endregion
 

@@ -9,111 +9,15 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 	internal partial class Frm7_1 : VbxForm
 	{
 		#region "Windows Form Designer generated code "
-		private VbxCheckBox _Check1_4;
-		private VbxTextBox _Text1_16;
-		private VbxTextBox _Text1_14;
-		private VbxTextBox _Text1_13;
-		private VbxTextBox _Text1_12;
-		private VbxTextBox _Text1_11;
-		private VbxCheckBox _Check1_1;
-		private VbxCheckBox _Check1_2;
-		private VbxCheckBox _Check1_3;
-		private Button _Qry_Btn_1;
-		private VbxTextBox _Text1_9;
-		private VbxTextBox _Text1_0;
-		private VbxTextBox _Text1_10;
-		private VbxTextBox _Text1_8;
-		private VbxTextBox _Text1_6;
-		private VbxTextBox _Text1_5;
-		private VbxTextBox _Text1_18;
-		private VbxTextBox _Text1_7;
-		private VbxTextBox _Text1_39;
-		private VbxTextBox _Text1_38;
-		private VbxTextBox _Text1_37;
-		private VbxTextBox _Text1_27;
-		private VbxTextBox _Text1_15;
-		private VbxTextBox _Text1_2;
-		private VbxTextBox _Text1_3;
-		private VbxTextBox _Text1_1;
-		private VbxTextBox _Text1_4;
-		private Button _Btn_Wnd_0;
-		private Button _Btn_Sht_0;
-		private VbxTextBox _Text1_21;
-		private VbxTextBox _Text1_22;
-		private VbxTextBox _Text1_23;
-		private VbxCheckBox _Check1_5;
-		private VbxTextBox _Text1_25;
-		private VbxTextBox _Text1_24;
-		private VbxCheckBox _Check1_7;
-		private VbxCheckBox _Check1_6;
-		private VbxCheckBox _Check1_8;
-		private VbxTextBox _Text1_29;
-		private VbxTextBox _Text1_28;
-		private VbxTextBox _Text1_26;
-		private VbxTextBox _Text1_30;
-		private VbxTextBox _Text1_43;
-		private VbxCheckBox _Check1_9;
-		private VbxCheckBox _Check1_10;
-		private VbxTextBox _Text1_40;
-		private VbxTextBox _Text1_44;
-		private VbxTextBox _Text1_41;
-		private VbxTextBox _Text1_42;
-		private VbxTextBox _Text1_45;
-		private VbxTextBox _Text1_46;
-		private VbxTextBox _Text1_47;
-		private VbxTextBox _Text1_48;
-		private VbxTextBox _Text1_50;
-		private VbxTextBox _Text1_51;
-		private VbxTextBox _Text1_55;
-		private VbxTextBox _Text1_56;
-		private VbxTextBox _Text1_57;
-		private VbxTextBox _Text1_52;
-		private VbxTextBox _Text1_53;
-		private VbxTextBox _Text1_54;
-		private VbxCheckBox _Check1_11;
-		private VbxCheckBox _Check1_12;
-		private VbxTextBox _Text1_58;
-		private VbxTextBox _Text1_59;
-		private VbxCheckBox _Check1_13;
-		private VbxTextBox _Text1_61;
-		private VbxTextBox _Text1_62;
-		private VbxTextBox _Text1_63;
-		private VbxTextBox _Text1_64;
-		private VbxTextBox _Text1_66;
-		private VbxTextBox _Text1_65;
-		private VbxTextBox _Text1_67;
-		private VbxTextBox _Text1_68;
-		private VbxTextBox _Text1_69;
-		private VbxTextBox _Text1_73;
-		private VbxTextBox _Text1_72;
-		private VbxTextBox _Text1_71;
-		private VbxTextBox _Text1_70;
-		private VbxCheckBox _Check1_14;
-		private VbxTextBox _Text1_74;
-		private VbxTextBox _Text1_75;
-		private VbxTextBox _Text1_77;
-		private VbxTextBox _Text1_76;
-		private VbxTextBox _Text1_78;
-		private VbxTextBox _Text1_79;
         /// <summary>
         /// Each array is sized one past its highest control number, so a control's number is its
         /// index. Slots with no control stay null, so loops over these arrays must skip nulls.
         /// </summary>
         public Button[] Btn_Sht = new Button[2];
-        public Button[] Btn_Wnd = new Button[1];
-        /// <summary>
-        /// Check box numbers run 1 to 14. Index 0 is never filled, so Check1[0] is always null.
-        /// </summary>
-        public VbxCheckBox[] Check1 = new VbxCheckBox[15];
         /// <summary>
         /// Only Qry_Btn[1] is assigned. Qry_Btn[0] stays null.
         /// </summary>
         public Button[] Qry_Btn = new Button[2];
-        /// <summary>
-        /// Text fields 17, 19, 20, 31 to 36, 49 and 60 have no control, so those slots and their
-        /// neighbours in the gaps stay null. The highest number, 79, sets the length of 80.
-        /// </summary>
-        public VbxTextBox[] Text1 = new VbxTextBox[80];
 		/// <summary>
 		/// These Initialize methods must run after the designer has created the underscore fields.
 		/// If they run earlier, they copy nulls into the arrays.

@@ -71,12 +71,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         #region Control Arrays
 
         // Button Control Arrays
-        public System.Windows.Forms.Button[] Btn_Gtx;
-        public System.Windows.Forms.Button[] Btn_View;
-        public System.Windows.Forms.Button[] Btn_Grd;
 
         // Menu Control Arrays
-        public System.Windows.Forms.ToolStripItem[] Mnu_Pop;
 
         #endregion
     }

@@ -61,16 +61,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         public System.Windows.Forms.ToolStripMenuItem Mnu_Edit;
         public System.Windows.Forms.ToolStripMenuItem Mnu_Context;
         public System.Windows.Forms.ToolStripMenuItem Mnu_Help;
-        private System.Windows.Forms.ToolStripMenuItem _Mnu_Pop_0;
         public System.Windows.Forms.ToolStripMenuItem Mnu_PopUp;
         
         #endregion
 
         public System.Windows.Forms.MenuStrip MainMenu1;
         public CodePort.Controls.VbxTextBox Text2;
-        private System.Windows.Forms.Button _Btn_Gtx_1;
         public UIManagement.MBGrid Grid1;
-        private System.Windows.Forms.Button _Btn_View_1;
         public CodePort.Controls.VbxPanel Frame_Total;
         public System.Windows.Forms.StatusStrip StatusBar1;
         private System.Windows.Forms.ToolStripStatusLabel StatuBar1;
@@ -78,10 +75,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.ToolStripMenuItem Mnu_Save;
         public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_GridBtn;
-        private System.Windows.Forms.Button _Btn_Grd_13;
-        private System.Windows.Forms.Button _Btn_Grd_12;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Button _Btn_Grd_14;
         private System.Windows.Forms.CheckBox chkShowCompanies;
         public System.Windows.Forms.Label lblOutlookInstruction;
         private System.Windows.Forms.ProgressBar progressBar1;
