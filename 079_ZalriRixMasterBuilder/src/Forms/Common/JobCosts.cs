@@ -25,7 +25,6 @@ using System.Media;
 using System.Windows.Forms;
 using MBString = ZalriRix.StringUtilities.MBString;
 using static ZalriRix.RippleMessages.RippleMessages;
-using psn = ZalriRix.ProductSpecificNames;
 namespace ZalriRix.MasterBuilder.Forms.Common
 {
 	internal class JobCosts : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

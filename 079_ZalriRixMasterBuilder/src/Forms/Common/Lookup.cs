@@ -23,8 +23,6 @@ using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.HelpViewer;
 using GateKeeper = ZalriRix.MasterBuilder.AppInit.GateKeeper;
-using Conversion = ZalriRix.MasterBuilder.CodePort.VbCompatibility.Conversion;
-using Global = ZalriRix.MasterBuilder.CodePort.VbCompatibility.Global;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.NameAddress;
 using GlobalConstants = ZalriRix.MasterBuilder.GlobalConstants;

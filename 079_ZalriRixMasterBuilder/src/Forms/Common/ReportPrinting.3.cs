@@ -37,7 +37,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 	using static ZalriRix.MasterBuilder.CodePort.VbConstants;
 	using static ZalriRix.MasterBuilder.Data.DatabasePaths;
 	using static ZalriRix.MasterBuilder.Workbench.WorkbenchMain;
-	using VB = ZalriRix.MasterBuilder.CodePort.Functions.Conversion;
 	#endregion
 	partial class ReportPrinting
 	{

@@ -24,12 +24,7 @@ using System.Drawing;
 using System.IO;
 using System.Media;
 using System.Windows.Forms;
-using Array = ZalriRix.MasterBuilder.CodePort.Array;
-using ControlArray = ZalriRix.MasterBuilder.CodePort.ControlArray;
-using Convert = ZalriRix.MasterBuilder.CodePort.Convert;
-using Dbs = ZalriRix.SWrapper.MbData.Dbs;
 using MBString = ZalriRix.StringUtilities.MBString;
-using StrArray = ZalriRix.MasterBuilder.CodePort.StrArray;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating

@@ -7,7 +7,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
     using System.Diagnostics;
     using System.Drawing;
     using System.Windows.Forms;
-    using Collection = CollectionsHelper.Collection;
     using ZalriRix.MasterBuilder.Extensions;
     using ZalriRix.MasterBuilder.CodePort.Controls;
     using ZalriRix.MasterBuilder.Utilities;

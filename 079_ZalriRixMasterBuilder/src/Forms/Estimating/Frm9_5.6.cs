@@ -13,10 +13,8 @@ using ZalriRix.MasterBuilder.Takeoffs;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Common;
 using ZalriRix.MasterBuilder.SQLAccess;
-using CommonDateUtilities = ZalriRix.MasterBuilder.Services.DateUtilities;
 using ZalriRix.MasterBuilder.Forms.Common.GridImportAssembly;
 using ClosedXML.Excel;
-using CommonStringUtilities = ZalriRix.MasterBuilder.Services.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {

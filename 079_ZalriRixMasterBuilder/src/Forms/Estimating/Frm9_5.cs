@@ -49,7 +49,6 @@ using ZalriRix.MasterBuilder.BLC.Takeoffs;
 using NorveTor.SageID.UILogic;
 using PelraRo.DrillDownUtilities;
 using PelraRo.PayrollTax.BLC;
-using Doc = PelraRo.PayrollTax.BLC.Doc;
 using ZalriRix.Util;
 using ZalriRix.JobSettingsSharedModels.Enums;
 

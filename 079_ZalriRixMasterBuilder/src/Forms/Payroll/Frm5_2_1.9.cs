@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ZalriRix.BusinessObjects.E4Business;
 using ZalriRix.VELNENIXOregon.BusinessLogic;
 using ZalriRix.VELNENIXOregon.BusinessObjects;
-using B1 = ZalriRix.VELNENIXOregon.BusinessObjects.B1Business;
 using BDate = ZalriRix.DateUtilities.MBDate;
 using ZalriRix.MasterBuilder.Forms.Common;
 using System.Collections.Generic;

@@ -26,7 +26,6 @@ using ZalriRix.MasterBuilder.Integrations.CloudSecurity.WebClients;
 using ZalriRix.SMBDataAccess.ReportTemplates;
 using static ZalriRix.Common.MBConstants;
 using static ZalriRix.MasterBuilder.Shared.Common.NativeDialogMethods;
-using vbc = ZalriRix.MasterBuilder.CodePort.VisualBasic.VBConversions;
 using UserLogging;
 using ZalriRix.ConnectionUtilities;
 using ZalriRix.DataAccess;

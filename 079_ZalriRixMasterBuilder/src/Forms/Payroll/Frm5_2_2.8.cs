@@ -32,10 +32,6 @@ using System.Data;
 using static ZalriRix.BusinessLogic.Payroll;
 using ZalriRix.ORM;
 using ZalriRix.Messaging;
-using BmoFileMaintenance = ZalriRix.BusinessObjects.Payroll.FileMaintenance;
-using BmoExpenseType = ZalriRix.BusinessObjects.Payroll.ExpenseType;
-using BmoTransaction = ZalriRix.BusinessObjects.GL.Transaction;
-using BlmTransaction = ZalriRix.BusinessLogic.ARGL.Transaction;
 #endregion
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll

@@ -15,7 +15,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.StringLogic;
-using ORM = ZalriRix.BusinessLogic.ORMDataObject;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -15,8 +15,6 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
-using payd_NetStng = ZalriRix.MasterBuilder.Payroll.PayDeductions.payd_NetStng;
-using Payd_mod_Globals = ZalriRix.MasterBuilder.Payroll.PayDeductions.Payd_mod_Globals;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

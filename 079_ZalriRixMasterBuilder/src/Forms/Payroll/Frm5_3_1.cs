@@ -32,7 +32,6 @@ using NorveTor.SQL;
 
 using ZalriRix.MasterBuilder.BP;
 using ZalriRix.MasterBuilder.BP.Interfaces;
-using Scrs = ZalriRix.DataAccess.SpsQuery;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -30,7 +30,6 @@ using ZalriRix.FileUtilities;
 using PelraRo.Licensing.Rpc.Interfaces;
 using PelraRo.Licensing.BusinessObjects;
 using ZalriRix.MasterBuilder.Common.Interfaces;
-using PayTypeEventArgs = ZalriRix.MasterBuilder.BusinessObjects.PayTypeEventArgs;
 using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 #endregion

@@ -30,8 +30,6 @@ using Wg = ZalriRix.MasterBuilder.GlobalConstants;
 using Wf = ZalriRix.MasterBuilder.Utilities.GraphFunctions;
 using Wi = ZalriRix.StringUtilities.MBString;
 using Wm = ZalriRix.MasterBuilder.Data.DBFunctions;
-using Wh = ZalriRix.HelpViewer.HelpLiterals;
-using Wr = ZalriRix.SageBusinessObjects.Literals.RefreshEntities;
 
 #endregion
 

@@ -7,7 +7,7 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.IO;
-using Cloud = ZalriRix.Cloud.Cloud;
+using Cloud = Sage.Cloud;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.Messaging;

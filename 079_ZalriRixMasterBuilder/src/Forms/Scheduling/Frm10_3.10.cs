@@ -20,7 +20,6 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 using NorveTor.EnumLibrary.JobCostManagement;
 
-using Task = ZalriRix.DataAccess.ProjectManagement.Task;
 
 namespace ZalriRix.MasterBuilder.Forms.Scheduling
 {

@@ -20,7 +20,6 @@ using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.StringUtilities.DelimitedData;
-using MB_5 = ZalriRix.MasterBuilder.Types.MB_5;
 
 namespace ZalriRix.MasterBuilder.Forms.Scheduling
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 
-using MBGridDataSource = ZalriRix.BusinessLogic.MBGridDataSource;
 
 using MLPrint.PrintManager;
 

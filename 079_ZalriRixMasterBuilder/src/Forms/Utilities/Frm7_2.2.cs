@@ -1,9 +1,5 @@
 using System;
 using ZalriRix.MasterBuilder.CodePort;
-using Array = ZalriRix.MasterBuilder.CodePort.Array;
-using DialogResult = ZalriRix.MasterBuilder.CodePort.DialogResult;
-using Environment = ZalriRix.MasterBuilder.Common.Environment;
-using Hashtable = ZalriRix.MasterBuilder.CodePort.Hashtable;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.Common.StringManagement;
