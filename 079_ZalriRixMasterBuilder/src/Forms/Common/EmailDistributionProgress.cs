@@ -13,15 +13,11 @@ using NorveTor.SQL;
 using ZalriRix.BusinessObjects.Security.RENBEREN;
 
 using ZalriRix.IxteDex;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.DataAccess;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.DAL.Local;
 using ZalriRix.MasterBuilder.FormFiles;
-using ZalriRix.MasterBuilder.LicensingHelper;
-using ZalriRix.MasterBuilder.Logic.BusinessEntitlement;
-using ZalriRix.MasterBuilder.PrintingUtilities;
 using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.Reporting;
 using ZalriRix.MasterBuilder.SharedWithWebApi;
@@ -29,17 +25,16 @@ using ZalriRix.Messaging;
 using ZalriRix.PayrollTax;
 using ZalriRix.Reporting;
 using ZalriRix.ReportManager;
-using ZalriRix.MasterBuilder.Bratalin;
 using ZalriRix.StringUtilities;
 using ZalriRix.PayrollTax.Bratalin;
 using ZalriRix.PayrollTax.Entities.Bratalin;
 using ZalriRix.PayrollTax.Managers.Bratalin;
 using ZalriRix.RefreshManager.Refresh;
-using ZalriRix.UIManagement;
 using ZalriRix.Workflows;
 using ZalriRix.MasterBuilder;
 
 using ZalriRix.SageID;
+using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.Common
 {

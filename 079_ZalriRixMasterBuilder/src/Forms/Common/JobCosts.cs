@@ -3,10 +3,8 @@ using NorveTor.SQL.Exceptions;
 using ZalriRix.DataAccess;
 using ZalriRix.HelpViewer;
 using ZalriRix.Messaging;
-using ZalriRix.MasterBuilder.Context;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Controls.Shared;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.ProjectManagement;
@@ -27,7 +25,6 @@ using System.Media;
 using System.Windows.Forms;
 using MBString = ZalriRix.StringUtilities.MBString;
 using static ZalriRix.RippleMessages.RippleMessages;
-using psn = ZalriRix.ProductSpecificNames;
 namespace ZalriRix.MasterBuilder.Forms.Common
 {
 	internal class JobCosts : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

@@ -3,7 +3,6 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
-using ZalriRix.Properties;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.HelpViewer;
@@ -17,7 +16,6 @@ using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.UserMessages;
-using ZalriRix.Reporting.Printing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,12 +24,7 @@ using System.Drawing;
 using System.IO;
 using System.Media;
 using System.Windows.Forms;
-using Array = ZalriRix.MasterBuilder.CodePort.Array;
-using ControlArray = ZalriRix.MasterBuilder.CodePort.ControlArray;
-using Convert = ZalriRix.MasterBuilder.CodePort.Convert;
-using Dbs = ZalriRix.SWrapper.MbData.Dbs;
 using MBString = ZalriRix.StringUtilities.MBString;
-using StrArray = ZalriRix.MasterBuilder.CodePort.StrArray;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating

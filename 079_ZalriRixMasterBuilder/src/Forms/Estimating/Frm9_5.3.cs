@@ -3,7 +3,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
-using ZalriRix.MasterBuilder.Resources;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
@@ -13,7 +12,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {
-    internal class Frm9_5 : VbxForm
+    internal partial class Frm9_5 : VbxForm
     {
         /// <summary>
         /// Fills the bid summary labels from the Grid2 totals row and the add-on amounts passed in.

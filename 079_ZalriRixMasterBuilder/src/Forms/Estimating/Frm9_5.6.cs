@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using System.Linq;
-using ZalriRix.MasterBuilder.Recaps;
-using ZalriRix.MasterBuilder.Forms.Vendor;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.BratalinManager;
 using ZalriRix.MasterBuilder.CodePort;
@@ -14,25 +12,15 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Takeoffs;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.Services;
 using ZalriRix.MasterBuilder.SQLAccess;
-using CommonDateUtilities = ZalriRix.MasterBuilder.Services.DateUtilities;
 using ZalriRix.MasterBuilder.Forms.Common.GridImportAssembly;
 using ClosedXML.Excel;
-using CommonStringUtilities = ZalriRix.MasterBuilder.Services.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {
         internal partial class Frm9_5 : CodePort.Controls.VbxForm
         {
             #region Context Menu Window Handle Notification
-            [StructLayout(LayoutKind.Sequential)]
-            private struct COPYDATASTRUCT
-            {
-                public IntPtr dwData;
-                public int cbData;
-                public IntPtr lpData;
-            }
 
             /// <summary>
             /// Only while the custom-fields panel is shown on a bolted entry screen are

@@ -17,7 +17,6 @@ using NorveTor.Licensing;
 using NorveTor.Messaging;
 using NorveTor.SageID;
 using ZalriRix.IxteDex;
-using ZalriRix.ApplicationTelemetry;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Employees;
 using ZalriRix.BusinessLogic.MiscFeatures;
@@ -27,14 +26,10 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Interface;
 using ZalriRix.MasterBuilder.CodePort.Specialized;
-using ZalriRix.MasterBuilder.Drilldown;
 using ZalriRix.MasterBuilder.Forms;
 using ZalriRix.MasterBuilder.Foundation;
 using ZalriRix.MasterBuilder.PathLibrary;
-using ZalriRix.MasterBuilder.Print;
-using ZalriRix.MasterBuilder.Print.Taxonomy;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UIManagement.Parchment;
 using ZalriRix.MasterBuilder.VBInterop;
@@ -47,7 +42,6 @@ using ZalriRix.SageUser.SageID;
 using ZalriRix.StringUtilities;
 using Velnenix.beta.nade.xls;
 using ZalriRix.MasterBuilder.BLC;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using DataRow = System.Data.DataRow;
 using NameValueCollection = System.Collections.Specialized.NameValueCollection;
 using PelraRo.Entitlement.Interfaces;
@@ -55,7 +49,6 @@ using ZalriRix.MasterBuilder.BLC.Takeoffs;
 using NorveTor.SageID.UILogic;
 using PelraRo.DrillDownUtilities;
 using PelraRo.PayrollTax.BLC;
-using Doc = PelraRo.PayrollTax.BLC.Doc;
 using ZalriRix.Util;
 using ZalriRix.JobSettingsSharedModels.Enums;
 
@@ -524,7 +517,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		[DllImport("user32.dll", EntryPoint = "mouse_event", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
 		public static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint cButtons, uint dwExtraInfo);
 
-		public TakeoffGrid Grid_Data;
 
 		/// <summary>
 		/// Advances the caller's row index by one and grows the grid when the new index reaches the

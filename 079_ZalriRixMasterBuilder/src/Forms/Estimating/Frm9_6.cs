@@ -7,13 +7,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ZalriRix.Messaging;
-using ZalriRix.IO;
 using ZalriRix.DataAccess;
 using ZalriRix.Reporting;
-using ZalriRix.Database;
 using ZalriRix.UserSecurity;
 using NorveTor.SQL;
 using ZalriRix.PathUtilities;
+using ZalriRix.MasterBuilder.CodePort.Controls;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {

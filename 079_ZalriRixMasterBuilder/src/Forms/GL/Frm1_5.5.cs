@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZalriRix.MasterBuilder.CodePort.Convert;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.UI;
-using ZalriRix.MasterBuilder.CodePort.Utility;
-using ZalriRix.MasterBuilder.VB;
 using ZalriRix.Messaging;
 namespace ZalriRix.MasterBuilder.Forms.GL
 {
@@ -57,6 +53,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         /// </summary>
         private Dictionary<int, decimal> existingStausChanged = new Dictionary<int, decimal>();
         private Dictionary<int, Tuple<decimal, string>> existingAccountChanged = new Dictionary<int, Tuple<decimal, string>>();
+        /// <summary>
+        /// Each array must be allocated before its Initialize method runs, at least one longer than
+        /// the highest index stored (14 here), or the assignment throws IndexOutOfRangeException.
+        /// </summary>
         public Button[] Btn_Grd = new Button[14];
         public Button[] Btn_Gtx = new Button[2];
         public Button[] Btn_Sht = new Button[1];

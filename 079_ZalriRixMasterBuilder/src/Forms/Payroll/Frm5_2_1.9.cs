@@ -5,10 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using ZalriRix.BusinessObjects.E4Business;
-using ZalriRix.MasterBuilder.AppInit.Services;
 using ZalriRix.VELNENIXOregon.BusinessLogic;
 using ZalriRix.VELNENIXOregon.BusinessObjects;
-using B1 = ZalriRix.VELNENIXOregon.BusinessObjects.B1Business;
 using BDate = ZalriRix.DateUtilities.MBDate;
 using ZalriRix.MasterBuilder.Forms.Common;
 using System.Collections.Generic;

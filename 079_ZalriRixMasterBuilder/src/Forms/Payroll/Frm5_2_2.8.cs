@@ -10,7 +10,7 @@ using NorveTor.DataAccess;
 using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.SageOne;
-using ZalriRix.BusinessLogic.Security;
+using static ZalriRix.BusinessLogic.Security;
 using ZalriRix.BusinessObjects.AP;
 using ZalriRix.BusinessObjects.Financials;
 using ZalriRix.BusinessObjects.SharedBetweenClientAndServer.Payroll;
@@ -20,7 +20,6 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.MemberwiseCopy;
-using ZalriRix.MasterBuilder.Payroll.Workflows;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.SageID;
@@ -31,13 +30,8 @@ using System.Threading;
 using Timer = System.Windows.Forms.Timer;
 using System.Data;
 using static ZalriRix.BusinessLogic.Payroll;
-using ZalriRix.MasterBuilder.Payroll.Workflows.Encompass_TimeCards;
 using ZalriRix.ORM;
 using ZalriRix.Messaging;
-using BmoFileMaintenance = ZalriRix.BusinessObjects.Payroll.FileMaintenance;
-using BmoExpenseType = ZalriRix.BusinessObjects.Payroll.ExpenseType;
-using BmoTransaction = ZalriRix.BusinessObjects.GL.Transaction;
-using BlmTransaction = ZalriRix.BusinessLogic.ARGL.Transaction;
 #endregion
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll

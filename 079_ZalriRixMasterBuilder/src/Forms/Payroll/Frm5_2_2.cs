@@ -6,22 +6,18 @@ using System.Drawing;
 using System.Windows.Forms;
 using BuildLegacyInterfaces;
 using PelraRo.HostingFramework;
-using ZalriRix.MasterBuilder.BusinessLogic;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Common;
-using ZalriRix.MasterBuilder.DataAccess;
 using ZalriRix.MasterBuilder.Domain;
 using ZalriRix.MasterBuilder.DomainData;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Foundation;
-using ZalriRix.MasterBuilder.StringUtilities;
 using static ZalriRix.MasterBuilder.BusinessLogic.PayrollDynamicRatioMaintenanceUtilities;
 using static ZalriRix.MasterBuilder.BusinessLogic.PropertyDynamicRatioMaintenanceUtilities;
 using static ZalriRix.MasterBuilder.UIManagement.ClipboardManager;
 using static ZalriRix.MasterBuilder.UIManagement.FormManager;
 using static ZalriRix.MasterBuilder.UIManagement.GridManager;
-using Visibility = ZalriRix.MasterBuilder.CodePort.Controls.Visibility;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

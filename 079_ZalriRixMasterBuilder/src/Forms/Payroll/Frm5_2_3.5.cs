@@ -6,12 +6,12 @@ using NorveTor.SQL;
 using ZalriRix.BusinessObjects;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
-using ZalriRix.Language;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -14,16 +14,13 @@ using ZalriRix.DataAccess;
 using ZalriRix.DataAccess.Payroll;
 using ZalriRix.LicensingHelper;
 using ZalriRix.MasterBuilder.AppInit;
-using ZalriRix.MasterBuilder.CodePort.App;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.Load.AccountsReceivables;
-using ZalriRix.MasterBuilder.Load.Payroll;
-using ZalriRix.MasterBuilder.Load.System;
 using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.PayrollTax;
 using ZalriRix.StringUtilities;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
@@ -39,13 +36,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private int LstFcs;
 
-		private static Frm5_2_3 m_vb6FormDefInstance;
 
-		private static bool m_InitializingDefInstance;
 
-		private PayrollTaxes MBTax;
 
-		private PayrollTaxes_Canada MBTax_Canada;
 
 		private IContainer components;
 
@@ -95,7 +88,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private Label _Label1_0;
 
-		public StatusStrip StatusBar1;
 
 		private ToolStripStatusLabel StatuBar1;
 
@@ -111,7 +103,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		public ToolStripMenuItem Mnu_Context;
 
-		private ToolStripMenuItem Mnu_ReciprocalStateIncomeTaxWithholding;
 
 		private RadioButton rdoUndoFinalCompute;
 
@@ -119,7 +110,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private ToolStripMenuItem Mnu_OutOfStateWithholding;
 
-		public RadioButton[] Trial;
 
 		/// <summary>
 		/// Each tax flag equal to 1 books the deduction once against that employer type (1 to 10).

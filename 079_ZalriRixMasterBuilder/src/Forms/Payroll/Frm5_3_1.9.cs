@@ -12,13 +12,9 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort;
-using ZalriRix.MasterBuilder.Payroll.AccountDistributions;
-using ZalriRix.MasterBuilder.Payroll.PayRates;
 using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
-using payd_NetStng = ZalriRix.MasterBuilder.Payroll.PayDeductions.payd_NetStng;
-using Payd_mod_Globals = ZalriRix.MasterBuilder.Payroll.PayDeductions.Payd_mod_Globals;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -5,7 +5,6 @@ using System.Data.Odbc;
 using System.Linq;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Controls.EventArgs;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
@@ -644,7 +643,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
 					certified = false;
 				}
 				
-				var dailyPayrollLine = new DailyPayroll
+				var dailyPayrollLine = new ZalriRix.BusinessObjects.Payroll.DailyPayroll
 				                       {
 				                       	LineNumber = RowNum,
 				                       	LineID = guid,

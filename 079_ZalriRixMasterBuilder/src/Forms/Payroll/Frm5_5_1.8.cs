@@ -12,13 +12,12 @@ using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.Models.Contractor;
 using ZalriRix.BusinessLogic;
 using ZalriRix.NumberUtilities;
-using ZalriRix.Cloud.Services;
 using ZalriRix.SharedWithWebApi.Business;
 using ZalriRix.SharedBetweenClientAndServer.Business;
 using ZalriRix.MasterBuilder.PayrollEngine.Helpers;
-using ZalriRix.MasterBuilder.Tools.Helpers;
 using System.Windows.Forms;
 using ZalriRix.BusinessObjects.Payroll;
+using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

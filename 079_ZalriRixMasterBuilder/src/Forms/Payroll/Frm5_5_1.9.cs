@@ -11,20 +11,12 @@ using ClosedXML.Excel;
 using Sage.InProductMessaging.BusinessObjects.Helpers;
 using ZalriRix.BusinessObjects.Inventory;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Methods.MB;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.MasterBuilder.BusinessObjects;
 using ZalriRix.MasterBuilder.BusinessObjects.Lookups;
-using ZalriRix.Helpers.Database;
-using ZalriRix.Helpers.Global;
-using ZalriRix.Helpers.InfraStructure.LICENSING;
-using ZalriRix.Helpers.DependencyInjection;
-using ZalriRix.MasterBuilder.Common.Payroll;
 using ZalriRix.MasterBuilder.ProductDecision;
 using ZalriRix.MasterBuilder.RegistryUtilities;
 using ZalriRix.MasterBuilder.UIManagement;
-using ZalriRix.Reporting.EventArguments;
-using ZalriRix.Reporting.BusinessObjects.Payroll;
 using ZalriRix.MasterBuilder.WindowUtilities;
 using ZalriRix.MasterBuilder.LiveEvent;
 using ZalriRix.MasterBuilder.LicensingUtility.Constants;
@@ -35,11 +27,10 @@ using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.FileUtilities;
-using ZalriRix.MasterBuilder.PrintingUtilities.PrintingHelpers;
 using PelraRo.Licensing.Rpc.Interfaces;
 using PelraRo.Licensing.BusinessObjects;
 using ZalriRix.MasterBuilder.Common.Interfaces;
-using PayTypeEventArgs = ZalriRix.MasterBuilder.BusinessObjects.PayTypeEventArgs;
+using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 #endregion
 
@@ -154,7 +145,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         private System.Windows.Forms.ContextMenuStrip popup = new System.Windows.Forms.ContextMenuStrip();
 
         private List<string> orginalDisplayedDailyPayrollLineIDs = new List<string>();
-        private List<DailyPayroll> orginalDisplayedDailyPayrollLines = new List<DailyPayroll>();
+        private List<ZalriRix.BusinessObjects.Payroll.DailyPayroll> orginalDisplayedDailyPayrollLines = new List<ZalriRix.BusinessObjects.Payroll.DailyPayroll>();
 
         private List<FieldChange> gridHistories = new List<FieldChange>();
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using Sage.Diagnostics;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;
-using ZalriRix.AppInit;
 using ZalriRix.AppServer;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
@@ -23,7 +22,6 @@ using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
-using ZalriRix.SageBusinessObjects;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.Data;
@@ -32,8 +30,6 @@ using Wg = ZalriRix.MasterBuilder.GlobalConstants;
 using Wf = ZalriRix.MasterBuilder.Utilities.GraphFunctions;
 using Wi = ZalriRix.StringUtilities.MBString;
 using Wm = ZalriRix.MasterBuilder.Data.DBFunctions;
-using Wh = ZalriRix.HelpViewer.HelpLiterals;
-using Wr = ZalriRix.SageBusinessObjects.Literals.RefreshEntities;
 
 #endregion
 

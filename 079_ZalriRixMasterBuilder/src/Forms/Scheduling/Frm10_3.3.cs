@@ -8,24 +8,18 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.EncryptionUtilities;
-using ZalriRix.MasterBuilder.Attachments;
-using ZalriRix.MasterBuilder.Clipboard;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CustomFields;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.FieldHistory;
-using ZalriRix.MasterBuilder.Lookup;
-using ZalriRix.MasterBuilder.Lookup.Selectors;
 using ZalriRix.MasterBuilder.MBToolbarConfigurations;
 using ZalriRix.MasterBuilder.SchedulingInformation;
 using ZalriRix.MasterBuilder.Serialization;
-using ZalriRix.MasterBuilder.Types;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.StringUtilities.DelimitedData;
-using MB_5 = ZalriRix.MasterBuilder.Types.MB_5;
 
 namespace ZalriRix.MasterBuilder.Forms.Scheduling
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 
-using MBGridDataSource = ZalriRix.BusinessLogic.MBGridDataSource;
 
 using MLPrint.PrintManager;
 
@@ -25,23 +24,17 @@ using ZalriRix.MasterBuilder;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.MasterBuilder.CodePort.Controls;
-using ZalriRix.MasterBuilder.CodePort.Framework;
-using ZalriRix.MasterBuilder.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Triggers.Service.ServiceInvoice;
-using ZalriRix.MasterBuilder.Forms.Misc.UpdateAccountNumber;
 
-using ZalriRix.Statements;
 using ZalriRix.DatabasePRC;
 
 using MBMESSAGE = ZalriRix.Messaging;
 using _MBMESSAGEBOX = ZalriRix.Messaging.MBMessageBox;
 using Sage.Diagnostics;
-using ZalriRix.MasterBuilder.Licensing.Support;
 using ZalriRix.BankingCloud.Support;
 using ZalriRix.BusinessObjects.Service;
-using ZalriRix.MasterBuilder.Cloud;
 using ZalriRix.MasterBuilder.UserMessages;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
