@@ -18,7 +18,8 @@ namespace Sage.ApplicationTelemetry
       None = 0,
       Customer = 1,
       Machine = 2,
-      User = 3
+      User = 3,
+      Internal = 4
     }
     #endregion
 

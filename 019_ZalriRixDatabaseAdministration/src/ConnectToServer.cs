@@ -1107,7 +1107,7 @@ namespace ZalriRix.DatabaseAdministration
 
                                                     PathHelper.ProductShareName = MiddleMan.GetProductShareName( DatabaseConnection.Server );
 
-                                                    if ( !Network.IsShareAvailable(PathHelper.ProductShareName, true) )
+                                                    if ( !Sage.Environment.Network.IsShareAvailable(PathHelper.ProductShareName, true) )
                                                     {
                                                         string s = "Windows File Sharing is not working properly.\r\n\r\nSpecifically, the file share named\r\n“" + PathHelper.ProductShareName
                                                                                           + "” cannot be access with read and write permissions.\r\n\r\nContact your IT professional to fix Windows File Sharing.";
@@ -2209,7 +2209,7 @@ namespace ZalriRix.DatabaseAdministration
     {
       using ( new ScopeLogger() )
       {
-        using ( HelpManager helpMgr = new HelpManager( HelpSystem.DBAdmin ) )
+        using ( HelpManager helpMgr = new HelpManager( HelpSystem.DatabaseAdministration ) )
         {
           helpMgr.ShowHelp( (int)HelpFile.ConnectToSQLServer );
         }

@@ -1235,7 +1235,7 @@ namespace ZalriRix.DatabaseAdministration
         {
             using (new ScopeLogger("Trace"))
             {
-                using (HelpManager helpViewer = new HelpManager(HelpSystem.Archives))
+                using (HelpManager helpViewer = new HelpManager(HelpSystem.DatabaseAdministration))
                 {
                     helpViewer.ShowHelp(GetHelpTopicForSelectedPanel());
                 }

@@ -498,7 +498,7 @@ namespace ZalriRix.DatabaseAdministration
                 // every session on the machine, not just the current user's. The lambda runs only
                 // in the instance that wins; when it returns false, another instance already holds
                 // the name and the block below runs instead.
-                if (!Sage.Environment.Application.SingleInstanceApplication("Global\\A6FA5EC3-4E13-493A-BFC1-EC06FD93FA93", () =>
+                if (!Sage.Environment.SingleInstance.SingleInstanceApplication("Global\\A6FA5EC3-4E13-493A-BFC1-EC06FD93FA93", () =>
                 {
                     Settings.Application.SetSetting("LastLogin", Sage.Environment.User.GetUserName_FromSystemDotEnvironment());
                     Log.SetCurrentThreadName("Main");

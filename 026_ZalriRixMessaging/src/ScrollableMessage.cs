@@ -34,7 +34,7 @@ namespace ZalriRix.Messaging
 		/// <summary>
 		/// Specifies which buttons to display on the message box. OK, OK and Cancel, Abort, Retry, and Ignore button, Yes, No, and Cancel button, Yes and No button, or Retry and Cancel button. 
 		/// </summary>
-		public enum MsgBoxButtons { OK, OKCancel, AbortRetryIgnore, YesNoCancel, YesNo, RetryCancel };
+		public enum MsgBoxButtons { OK, OKCancel, AbortRetryIgnore, YesNoCancel, YesNo, RetryCancel, YES_NO = YesNo };
 		/// <summary>
 		/// Specifies which button is the default. First, second, or third.
 		/// </summary>
@@ -42,7 +42,7 @@ namespace ZalriRix.Messaging
 		/// <summary>
 		/// Specifies which icon to display on the message box. None, Error, Warning, or Information. 
 		/// </summary>
-		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40, Critical = Error, Exclamation = Warning };
+		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40, Critical = Error, Exclamation = Warning, NONE = None, mbString = None, CRITICAL = Error, WARNING = Warning, INFORMATION = Information };
 
 		/// <summary>
 		/// Show stores its arguments here because Load, Paint and SetButtons run later, inside

@@ -14,5 +14,9 @@ namespace Sage
         public static string GetBootStrapPassword(string login) => SolviVan.GetBootStrapPassword(login);
 
         public static void DeleteUsersSageIDInfo() => SolviVan.DeleteUsersSolviVanInfo();
+
+        public static bool Login(System.Windows.Forms.Form form, string caption) => SolviVan.Login(form, caption);
+
+        public static bool GetUsersSageIDInfo(out string email, out string token, out string sqlPassword, out System.DateTime expiration) => SolviVan.GetUsersSolviVanInfo(out email, out token, out sqlPassword, out expiration);
     }
 }

@@ -17,7 +17,7 @@ namespace ZalriRix.DB
     /// Record values travel in 1-based string arrays in the table's field order, and a row's
     /// fields in the query's field order; -1 stands for true, 0 for false.
     /// </summary>
-    public static class CBFunctions
+    public static partial class CBFunctions
     {
         private sealed class Cursor
         {

@@ -8,7 +8,7 @@ namespace ZalriRix.FileUtilities
     /// Reads a text file line by line in the system's default ANSI code page; dispose it or call
     /// CloseFile to release the file handle.
     /// </summary>
-    public class GenReader : IDisposable
+    public partial class GenReader : IDisposable
     {
         private StreamReader rdr;
 

@@ -465,7 +465,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
             errorInfo = string.Empty;
             try
             {
-                Program.ConnectedServer.PrepareForVELNENIX();
+                Program.ConnectedServer.PrepareForSMB();
 
                 using (Database newDatabase = Program.ConnectedServer.CreateSQLBaselineRalviZoDatabase(databaseName, true, DatabaseProps.ProductEdition, sizeInMB))
                 {

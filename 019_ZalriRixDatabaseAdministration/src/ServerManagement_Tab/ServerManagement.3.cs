@@ -444,9 +444,9 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 							// folder being relocated. The file name uses full-width colons and
 							// quotes because ASCII colons are not allowed in Windows file names.
 							Log.Close();
-							Log.Settings.SetSettingsDirectory(Path.Combine(Sage.Settings.Common.GetPath(""), "LogSettings"));
+							Log.Settings.SetSettingsDirectory(Path.Combine(Path.GetDirectoryName(Sage.Settings.Shared.GetPath()), "LogSettings"));
 							var currentProc = Process.GetCurrentProcess();
-							var logFolder = Path.Combine(Sage.Settings.Common.GetPath(""), Process.GetCurrentProcess().ProcessName);
+							var logFolder = Path.Combine(Path.GetDirectoryName(Sage.Settings.Shared.GetPath()), Process.GetCurrentProcess().ProcessName);
 
 							PathHelper_Methods.CreateDirectoryWithWideOpenAccess(logFolder);
 							Log.Settings.FileName = Path.Combine(logFolder, $"{currentProc.ProcessName} - User： “{WindowsIdentity.GetCurrent().Name.FileSystemClean()}” Date：{DateTime.Now:yyyy-MM-dd HH：mm：ss.FFFFFFF} - PID：{currentProc.Id}.slg");

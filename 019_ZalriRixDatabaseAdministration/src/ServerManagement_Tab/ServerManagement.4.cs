@@ -52,7 +52,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     Port = WebsitePort,
                     CompanyName = Guid.NewGuid().ToString(),
                     Authorization = "TestAPI",
-                    ApiKey = Helpers.ApiKey.Generate(),
+                    ApiKey = NorveTor.SharedBetweenClientAndServer_v1.Helpers.ApiKey.Generate(),
                     Email = "testing@vendor.example",
                 };
 

@@ -226,7 +226,7 @@ namespace ZalriRix.DatabaseAdministration.UpgradeDatabases_Tab
         private void btnCancel_Click(object sender, EventArgs e)
         {            
             // This only sets the flag. The upgrade loop reads it before starting the next company.
-            if (MBMessageBox.mbMsgBox("Do you want to abort the running process?" + "\n\nThe process will end when the upgrade of the company currently in progress is complete.", MBButtons.YesNo) == DialogResult.Yes)
+            if (MBMessageBox.mbMsgBox("Do you want to abort the running process?" + "\n\nThe process will end when the upgrade of the company currently in progress is complete.", MBMessageBox.MBButtons.YesNo) == DialogResult.Yes)
             {
                 HasUserCancelled = true; 
                 btnCancel.Cursor = Cursors.WaitCursor;

@@ -5,7 +5,7 @@ namespace Sage.Environment
 	/// <summary>
 	/// Screen sizes of the current machine, as "width x height" text.
 	/// </summary>
-	public static class Display
+	public static partial class Display
 	{
 		/// <summary>
 		/// The size of the screen with the most pixels.
