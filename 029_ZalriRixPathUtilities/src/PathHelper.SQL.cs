@@ -21,9 +21,21 @@ namespace ZalriRix.PathUtilities
         public static string ProductShareName { get; set; } = string.Empty;
 
         /// <summary>
-        /// The local root of the data on the server machine (such as E:\Sage100Con).
+        /// The local root of the data on the server machine (such as E:\Sage100Con), kept in the shared
+        /// setting DataDirectoryRootOnServer that the web API reads too (PathHelper_Methods); C:\Sage100Con when unset.
         /// </summary>
-        public static string DataDirectoryRootOnServer { get; set; } = string.Empty;
+        public static string DataDirectoryRootOnServer
+        {
+            get
+            {
+                string setting = Sage.Settings.Shared.GetSetting("DataDirectoryRootOnServer");
+                if (!string.IsNullOrEmpty(setting))
+                    return setting;
+                string systemDirectory = System.Environment.SystemDirectory;
+                return Path.Combine(string.IsNullOrEmpty(systemDirectory) ? @"C:\" : Path.GetPathRoot(systemDirectory), "Sage100Con");
+            }
+            set { Sage.Settings.Shared.SetSetting("DataDirectoryRootOnServer", value); }
+        }
 
         /// <summary>
         /// The UNC name of the open company's share on the server, set after a company is opened.

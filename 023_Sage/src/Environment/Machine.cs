@@ -435,8 +435,8 @@ namespace Sage.Environment
 				if (Settings.Application.IsSet("SimulateVirtualMachine"))
 					return true;
 
-				string manufacturerValue = WMI.GetValue<string>("Win32_ComputerSystem", "Manufacturer").ToLowerInvariant();
-				string modelValue = WMI.GetValue<string>("Win32_ComputerSystem", "Model").ToLowerInvariant();
+				string manufacturerValue = WMI.GetValue<string>("Win32_ComputerSystem", "Manufacturer", "").ToLowerInvariant();
+				string modelValue = WMI.GetValue<string>("Win32_ComputerSystem", "Model", "").ToLowerInvariant();
 				// Both strings are lowered first, so the literals here must stay lowercase.
 				return ((manufacturerValue == "microsoft corporation") && modelValue.Contains("virtual")) ||
 						manufacturerValue.Contains("vmware") ||

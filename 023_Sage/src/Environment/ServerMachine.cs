@@ -27,7 +27,8 @@ namespace Sage.Environment
 				return 4095;
 
 			string output, errors;
-			string drive = Path.GetPathRoot(System.Environment.SystemDirectory).TrimEnd('\\');
+			string systemDirectory = System.Environment.SystemDirectory;
+			string drive = string.IsNullOrEmpty(systemDirectory) ? string.Empty : Path.GetPathRoot(systemDirectory).TrimEnd('\\');
 			if (string.IsNullOrEmpty(drive) || Powershell.ExecuteCommand64bit("fsutil fsinfo sectorinfo " + drive, out output, out errors) != 0 || output == null)
 				return 0;
 			foreach (string line in output.Split('\n'))

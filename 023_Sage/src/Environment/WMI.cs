@@ -23,6 +23,8 @@ namespace Sage.Environment
                 {
                     T result = defaultValue;
 
+                    try
+                    {
                     using (ManagementObjectSearcher search = new ManagementObjectSearcher(FormattableString.Invariant($"SELECT {column} FROM {table} {where}")))
                     {
                         if (search != null)
@@ -61,6 +63,12 @@ namespace Sage.Environment
                                 }
                             }
                         }
+                    }
+                    }
+                    catch (Exception ex) when (!(ex is InvalidCastException))
+                    {
+                        // The query failed (no WMI service): the default, as documented above.
+                        Diagnostics.Log.Exception(ex);
                     }
 
                     return result;
