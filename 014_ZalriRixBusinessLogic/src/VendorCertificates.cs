@@ -336,6 +336,20 @@ namespace ZalriRix.BusinessLogic
     public enum ProductEdition
     {
         UnitedStates = 1,
-        Canada = 2
+        Canada = 2,
+        // Other editions that screens compare with; GetProductEdition gives only UnitedStates or Canada.
+        ACA, Accountant, Accounting, Accpac, Advanced, ApAc100, Australia, BCA, BCanada, BookKeeping,
+        BuildingEdition, CAA, CAB, CAD, CAN_CORE, CBA, CS, CanadaResidential, CanadaSB, CanadaSalesTax,
+        CanadaStandard, Chargemaster, Cheque, Chequewriter, Cloud, Command, Commercial, CommercialOrBond, Complete, Construction,
+        ConstructionAccounting, Contractor, ContractorClassic, ContractorPM, Corporate, Developer, Dollars, ECI, ENTERPRISE, Eclipse,
+        ElectronicReceipts, Enhanced, Enterprise, Essentials, FieldManagement, Foundation, Full, GeneralLedger, Global, GoldMine,
+        GoldPlus, Government, Grading, GroupPlus, Industry, InternationalEdition, Lite, LiteContractor, Loaded, LocalEditionBanking,
+        MBP, ManageProOnly, Manager, ManagerOnly, Manufacturing, Master, MasterBuilder, MasterBuilderLight, MasterBuilderPlus, MasterBuilderPro,
+        MasterFormat, MasterFormatWithBridging, NonGovernmentWithAdvanced, NonPayroll, None, OFC, Office, OfflineBillPay, PM, PacificSoft,
+        Payroll, PayrollTaxIncome, Preferred, Premier, Premiere, Premium, PremiumAccounting, PremiumConstruction, PremiumEdition, Pro,
+        ProRun, ProSeries, ProVision, Professional, Progress, Proprietary, PsaOffline, QE, Quebec, QuotePro,
+        S100Classic, SAC2006, SBE, SMB, Service, Services, Simple, Small, SmallBusiness, Small_Business_CA_Edition,
+        Small_Business_US_Edition, SpecialCheck, Standard, StandardII, Timberline, Trade, Trial, UK, Up, UsaStandard,
+        Website, cpContractorCanada, eMultiStateTax, pe100, pe500, preProduct, x50
     }
 }

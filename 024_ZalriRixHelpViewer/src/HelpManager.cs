@@ -84,6 +84,11 @@ namespace ZalriRix.HelpViewer {
 			this._helpVersion = fvi.FileMajorPart.ToString() + "_" + fvi.FileMinorPart.ToString();
 		}
 
+		/// <summary>Constructor for callers that pass the product edition, whose numbers are those of <see cref="HelpEdition"/></summary>
+		public HelpManager(HelpSystem? helpSystem, Enum applicationProductEdition)
+			: this(helpSystem, applicationProductEdition == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(applicationProductEdition)) {
+		}
+
 		/// <summary>Activates the remote help system with the specified help topic displayed</summary>
 		/// <param name="helpTopicId">The help topic ID</param>
 		public void ShowHelp (int helpTopicId){

@@ -19,7 +19,7 @@ using Infragistics.Win.CalcEngine;
 namespace ZalriRix.StringUtilities
 {
     #region common routines
-    public static class MBString
+    public class MBString
     {
 
         #region defines
@@ -42,6 +42,13 @@ namespace ZalriRix.StringUtilities
         public static string CHR172 = Convert.ToString((char)172);
         public static string CHR177 = Convert.ToString((char)177);
         public static string CHR191 = Convert.ToString((char)191);
+        /// <summary>
+        /// The tab character, under each name its callers use
+        /// </summary>
+        public static string CHR9 = "\t";
+        public static string CHR09 = CHR9;
+        public static string TAB = CHR9;
+        public static string Tab = CHR9;
 
         private const string STR224 = "<KEY_PART_224>";
         private const string STR225 = "<KEY_PART_225>";
@@ -67,7 +74,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   1-based array; element zero is not used.
         /// </returns>
-        public static string[] ConvertToStringArray(this string row)
+        public static string[] ConvertToStringArray(string row)
         {
             return ConvertToStringArray(row, "\t");
         }
@@ -84,7 +91,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   1-based array; element zero is not used.
         /// </returns>
-        public static string[] ConvertToStringArray(this string row, string delim)
+        public static string[] ConvertToStringArray(string row, string delim)
         {
             if (string.IsNullOrEmpty(row))
             {
@@ -406,7 +413,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   Number of times the string was found.
         /// </returns>
-        public static int Str_Ins_Cnt(this string source, string search)
+        public static int Str_Ins_Cnt(string source, string search)
         {
             int cnt = 0;
 
@@ -1192,7 +1199,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   Column number or 0 if not found.
         /// </returns>
-        public static int Str_Ins_Col(this string ExtStr, string SchStr, string DlmStr)
+        public static int Str_Ins_Col(string ExtStr, string SchStr, string DlmStr)
         {
             int column = 0;
             int position = ExtStr.IndexOf(SchStr) + 1;
@@ -1273,7 +1280,7 @@ namespace ZalriRix.StringUtilities
         ///   String contain numeric values.
         ///   0 If nothing.
         /// </param>
-        public static decimal Str_Num_Val(this string NumStr)
+        public static decimal Str_Num_Val(string NumStr)
         {
             if (NumStr == null || NumStr.Length == 0)
             {
@@ -1894,7 +1901,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   String
         /// </returns>
-        public static string Str_Fmt_Cur(this decimal CurVal)
+        public static string Str_Fmt_Cur(decimal CurVal)
         {
             return (CurVal.ToString("###,###,##0.00"));
         }
@@ -2024,7 +2031,7 @@ namespace ZalriRix.StringUtilities
             return Str_Not_Ins(Start, SrcStr, SchStr, out i);
         }
 
-        public static string Str_Fmt_Num(this decimal Nbr, int NumDec)
+        public static string Str_Fmt_Num(decimal Nbr, int NumDec)
         {
             switch (NumDec)
             {
@@ -2059,7 +2066,7 @@ namespace ZalriRix.StringUtilities
             return ("");
         }
 
-        public static string Str_Fmt_Num(this decimal Nbr)
+        public static string Str_Fmt_Num(decimal Nbr)
         {
             return (Str_Fmt_Num(Nbr, 0));
         }
@@ -2297,7 +2304,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   The final paded string.
         /// </returns>
-        public static string Str_Pad_Wrd(this string text, int length, bool isMixedCase)
+        public static string Str_Pad_Wrd(string text, int length, bool isMixedCase)
         {
             if (text != string.Empty)
             {
@@ -2317,7 +2324,7 @@ namespace ZalriRix.StringUtilities
             return text;
         }
 
-        public static string Str_Pad_Wrd(this string text, int length)
+        public static string Str_Pad_Wrd(string text, int length)
         {
             return Str_Pad_Wrd(text, length, false);
 
@@ -2332,7 +2339,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         ///   String with charactes stripped out.
         /// </returns>
-        public static string Str_Stp_Chr(this string text, string chars)
+        public static string Str_Stp_Chr(string text, string chars)
         {
             string Rtn = chars;
             for (int i = 0; i < Rtn.Length; i++)
@@ -2488,7 +2495,7 @@ namespace ZalriRix.StringUtilities
             }
         }
         
-        public static int GetTextWidth(this string text, Font font)
+        public static int GetTextWidth(string text, Font font)
         {
             if (text.Length == 0)
             {
@@ -2594,7 +2601,7 @@ namespace ZalriRix.StringUtilities
         /// <returns>
         /// bool
         /// </returns>
-        public static bool Str_Valid_Email(this string strEmail)
+        public static bool Str_Valid_Email(string strEmail)
         {
 
             //check for empty string or default Blank Address
@@ -3287,7 +3294,7 @@ namespace ZalriRix.StringUtilities
             return vbxText;
         }
 
-        public static string FormatPhoneWithOnlyNumbers(this string phoneNumber)
+        public static string FormatPhoneWithOnlyNumbers(string phoneNumber)
         {
             if(phoneNumber.Length == 0)
             {
@@ -3355,7 +3362,7 @@ namespace ZalriRix.StringUtilities
             return isCanada;
         }
 
-        public static string omEncryptEx(this string strUnencryptedString, bool killDecryptMsg)
+        public static string omEncryptEx(string strUnencryptedString, bool killDecryptMsg)
         {
             bool prevKillDecrypt = KillDecryptMsg;
             try
@@ -3369,7 +3376,7 @@ namespace ZalriRix.StringUtilities
             }
         }
 
-        public static string omEncryptEx(this string strUnencryptedString)
+        public static string omEncryptEx(string strUnencryptedString)
         {
             string strKey = STR227 + STR229;
 
@@ -4282,7 +4289,7 @@ namespace ZalriRix.StringUtilities
             return string.Empty;
         }
 
-        public static string GetImportantNotes(this string notes, string existingNotes)
+        public static string GetImportantNotes(string notes, string existingNotes)
         {
             string rtnVal = string.Empty;
             char delimChar = (char)30;

@@ -391,7 +391,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                             DatabaseConnection.singleton.Database,
                             GlobalConstants.dpiFactor))
                         {
-                            msgCommunicationRestored.SetHelpSystem = HelpSystem.HelpDocument;
+                            msgCommunicationRestored.SetHelpSystem = HelpSystem.RalviZo;
                             msgCommunicationRestored.SetHelpEdition = GateKeeper.GetProductEdition();
                             msgCommunicationRestored.Show(sb.ToString(),
                                                           ScrollableMessage.MsgBoxIcon.Exclamation,

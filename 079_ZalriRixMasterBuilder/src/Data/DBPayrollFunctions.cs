@@ -1872,7 +1872,7 @@ namespace ZalriRix.MasterBuilder.Data
             {
                 using (ScrollableMessage messageWin = new ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
                 {
-                    messageWin.SetHelpSystem = HelpSystem.ContractorCOW;
+                    messageWin.SetHelpSystem = HelpSystem.RalviZo;
                     messageWin.SetHelpEdition = ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition();
 
                     if (blnIncludeContinueQuestionInMessage)
@@ -2457,7 +2457,7 @@ namespace ZalriRix.MasterBuilder.Data
 
             using (ScrollableMessage messageWin = new ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
             {
-                messageWin.SetHelpSystem = HelpSystem.ContractorCOW;
+                messageWin.SetHelpSystem = HelpSystem.RalviZo;
                 messageWin.SetHelpEdition = ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition();
 
                 dialogResult = messageWin.Show(messageBuilder.ToString(), ScrollableMessage.MsgBoxIcon.Information, ScrollableMessage.MsgBoxButtons.OKCancel, true, 5677);

@@ -597,7 +597,7 @@ namespace ZalriRix.MasterBuilder.Forms
 
 			public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 			{
-				using (var helpManager = new HelpManager(HelpSystem.NewFeatures, AppInit.GateKeeper.GetProductEdition()))
+				using (var helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 				{
 					helpManager.ShowHelp(HelpContextID);
 				}

@@ -86,7 +86,7 @@ namespace ZalriRix.MasterBuilder.Posting
             if ((certificateExpiration != string.Empty) && (MBDate.Date2Num(certificateExpiration) < MBDate.Date2Num(MBDate.CurDte())))
                 ChkDtl += "pchord\tcompexp\t";
             string description = "A/P Check";
-            if(GateKeeper.GetProductEdition()==ProductEdition.Canadian)
+            if(GateKeeper.GetProductEdition()==ProductEdition.Canada)
             {
                 description = "A/P Cheque";
             }
@@ -118,7 +118,7 @@ namespace ZalriRix.MasterBuilder.Posting
             // The description changes from "A/P Check" to "Check" here. The shorter text is used
             // on the grid lines and in the payment history.
             description = "Check";
-            if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 description = "Cheque";
             }

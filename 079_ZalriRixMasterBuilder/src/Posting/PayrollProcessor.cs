@@ -200,7 +200,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                 GlobalConstants.StpAud = 0;
 
-                if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     ficaMax = DBPayrollFunctions.Fic_Max(ref ficaRate, ref medicareRate, ref employeeFicaCalc, ref employeeMedicareCalc, skipMessages);
                     // A zero Social Security maximum always aborts the audit. An error message is
@@ -493,7 +493,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     }
                     Label2.Text = employeeNumber.ToString().Trim() + " - " + firstName + " " + lastName;
 
-                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         if (hireAct && DBPayrollFunctions.IsEmployerFicaDisabled(employeeNumber))
                         {
@@ -757,7 +757,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                 break;
                         }
                     }
-                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         // For an employee exempt from FICA, both the Social Security and Medicare
                         // wages are zeroed before the cap is applied.
@@ -990,7 +990,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                     }
 
-                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         //check fica computations
                         employeeFicaBalance = calcBalances[employeeFicaCalc, 1] + calcBalances[employeeFicaCalc, 2] + calcBalances[employeeFicaCalc, 3] + calcBalances[employeeFicaCalc, 4];

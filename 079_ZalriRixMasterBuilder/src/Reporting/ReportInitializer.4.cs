@@ -117,7 +117,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 					DialogResult dialogResult;
 					using (ScrollableMessage scrollableMessage = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 					{
-						scrollableMessage.SetHelpSystem = new HelpSystem?(HelpSystem.Contractor);
+						scrollableMessage.SetHelpSystem = new HelpSystem?(HelpSystem.RalviZo);
 						scrollableMessage.SetHelpEdition = new HelpEdition?(GateKeeper.GetProductEdition());
 						dialogResult = scrollableMessage.Show(text5 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to send the email(s)?", ScrollableMessage.MsgBoxIcon.mbInformation, ScrollableMessage.MsgBoxButtons.YesNoCancel, ScrollableMessage.MsgBoxDefaultButton.Button1, true, 18031);
 					}

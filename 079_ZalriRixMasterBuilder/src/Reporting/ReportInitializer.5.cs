@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                             DatabaseConnection.singleton.Database,
                             GlobalConstants.dpiFactor))
                         {
-                            msgBox.SetHelpSystem = HelpViewer.HelpSystem.Contractor;
+                            msgBox.SetHelpSystem = HelpViewer.HelpSystem.RalviZo;
                             msgBox.SetHelpEdition = GateKeeper.GetProductEdition();
                             result = msgBox.Show(
                                 recipientMessage +

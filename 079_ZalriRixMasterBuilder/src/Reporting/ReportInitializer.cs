@@ -151,7 +151,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 GlobalValues.UserSubjectToJobLevelSecurity = GlobalConstants.UserSubjectToJobLevelSecurity;
 
 
-                GlobalValues.IsCanadaVersion = (GateKeeper.GetProductEdition() == ProductEdition.ProductEditionCanada);
+                GlobalValues.IsCanadaVersion = (GateKeeper.GetProductEdition() == ProductEdition.Canada);
                 ReportUtilities.ClearReportGUIDS();
 
                 ReportUtilities.SetDollarRounding(false);

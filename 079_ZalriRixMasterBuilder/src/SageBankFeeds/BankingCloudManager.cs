@@ -123,11 +123,11 @@ namespace ZalriRix.MasterBuilder.SageBankFeeds
                 // An edition that is neither US nor CAN gets an empty key. ProductID and the
                 // region behave the same way.
                 var key = string.Empty;
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     key = "<US_PRODUCT_SIGNING_KEY>";
                 }
-                else if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     key = "<CAN_PRODUCT_SIGNING_KEY>";
                 }
@@ -141,11 +141,11 @@ namespace ZalriRix.MasterBuilder.SageBankFeeds
             get
             {
                 var prodId = string.Empty;
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     prodId = US_PRODUCT_ID;
                 }
-                else if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     prodId = CAN_PRODUCT_ID;
                 }
@@ -494,11 +494,11 @@ namespace ZalriRix.MasterBuilder.SageBankFeeds
         private static CommonUI.DefaultAppInfo CreateAppInfo(BankingSystemPrefs bankingCloudSysPrefs)
         {
             var region = String.Empty;
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 region = "USA";
             }
-            else if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+            else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 region = "CAN";
             }

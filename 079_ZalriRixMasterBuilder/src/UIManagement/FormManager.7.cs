@@ -521,7 +521,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                 // Postal codes are forced to upper case only in the US-only edition.
                 bool forceUpperCase = true;
-                if (GateKeeper.GetProductEdition() != BusinessLogic.ProductEdition.US_only)
+                if (GateKeeper.GetProductEdition() != BusinessLogic.ProductEdition.UnitedStates)
                     forceUpperCase = false;
 
 
@@ -966,14 +966,14 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 // In an edition that is neither US-only nor Canada-only, an unknown code fails
                 // silently with -1.
-                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.US_only)
+                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.UnitedStates)
                 {
                     if (!skipMessaging)
                     {
                         MBMessageBox.mbMsgBox("The state you entered is not a valid state.");
                     }
                 }
-                else if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada_only)
+                else if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                 {
                     // In Canada-only, employee and pay-record tax fields also accept "US" and
                     // "ZZ", and the province tax field accepts "ZZ".

@@ -332,12 +332,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 string editedSin = TxtStr.Replace("-", "");
                 if (editedSin.Length == 9 && MBString.IsNumeric(editedSin))
                 {
-                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         // US layout 3-2-4: "123456789" becomes "123-45-6789".
                         TxtStr = editedSin.Substring(0, 3) + "-" + editedSin.Substring(3, 2) + "-" + editedSin.Substring(5);
                     }
-                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
                         // Canadian numbers must also pass the SIN check, then use layout 3-3-3,
                         // for example "123-456-789".
@@ -360,11 +360,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 }
                 if (invalidSin)
                 {
-                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         MBMessageBox.mbMsgBox("The social security number you entered is not a valid social security number.");
                     }
-                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
                         MBMessageBox.mbMsgBox("The social insurance number you entered is not a valid social insurance number.");
                     }
@@ -864,13 +864,13 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 if ("AL,AK,AR,AZ,CA,CO,CT,DE,DC,FL,GA,HI,ID,IL,IN,IA,KS,KY,LA,ME,MD,MA,MI,MN,MS,MO,MT,NE,NH,NJ,NM,NV,NY,NC,ND,OH,OK,OR,PA,RI,SC,SD,TN,TX,UT,VT,VA,WA,WV,WI,WY,PR,GU,VI,AB,BC,MB,NB,NL,NS,NT,NU,ON,PE,QC,SK,YT,"
                                     .IndexOf(holdStr + ",") + 1 == 0 || holdStr.Length == 1)
                                 {
-                                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                                    if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         MBMessageBox.mbMsgBox("The state you entered is not a valid state.");
                                         Frm_Set_Fcs((Control)TextX);
                                         return result;
                                     }
-                                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                                    else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
                                     {
                                         // Canadian editions also accept "US" and "ZZ" in the two
                                         // tax-state fields; any other unknown code is refused.

@@ -380,7 +380,7 @@ namespace ZalriRix.MasterBuilder.UserMessages
                     string mbMsg = "Your license has expired. You can print checks and save, delete, or void records only with a valid license.";
                     // The Canadian edition must say "cheques", so the word is swapped in place and
                     // the rest of the text stays the same.
-                    if (GateKeeper.GetProductEdition() == ProductEdition.CANADA) //Canada License requirement is to use 'cheques' instead of 'checks'
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada) //Canada License requirement is to use 'cheques' instead of 'checks'
                         mbMsg = mbMsg.Replace("checks", "cheques");
                     MBMessageBox.mbMsgBox(mbMsg, MbOkOnly);
                     break;

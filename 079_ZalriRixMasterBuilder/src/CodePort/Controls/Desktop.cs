@@ -2243,7 +2243,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            using (HelpManager help = new HelpManager(HelpSystem.MasterBuilder, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager help = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(2656); //Home & Resources
             }

@@ -641,7 +641,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     // The help manager is disposed straight after showing the page. mHelpContextID
                     // is 0 unless HelpContextID was set.
                     using (var help = new HelpManager(
-                        HelpSystem.GenesisEpicor,
+                        HelpSystem.RalviZo,
                         MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
                     {
                         help.ShowHelp(mHelpContextID);

@@ -48,7 +48,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // ends.
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     this.Text = "Cheque Transmittal Minimum Invoice Number";
                 }

@@ -414,7 +414,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             PayCst._parentHasPOSubcontract = true;
             // Only the US and CAD editions call the ledger processor; any other edition returns an
             // empty string.
-            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.US)
+            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.UnitedStates)
             {
                 defaultGridString = MasterBuilder.Posting.LedgerProcessor.Lgr_Cst_Pch(connection, Grid1, PayCst, phase, date, inv, job, reimExtra, labExtra, 14, 7, 0, getPODefaultGridString);
             }

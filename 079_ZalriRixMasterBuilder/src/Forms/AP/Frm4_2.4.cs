@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				{
 					this.Grid1.set_TextMatrix(i, 7, "");
 				}
-				if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaOnly)
+				if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
 				{
 					decimal extendedRetentionAmt=0 ;
 					decimal lineGstAmount=0;
@@ -414,7 +414,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					}
 				}
 			}
-			else if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaOnly)
+			else if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
 			{
 				decimal lineCanadaPstAmountQuebec = 0;
 

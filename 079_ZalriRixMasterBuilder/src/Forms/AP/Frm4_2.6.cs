@@ -46,7 +46,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // This part is for special Canadian code
             switch (MasterBuilder.AppInit.GateKeeper.GetProductEdition())
             {
-                case BusinessLogic.ProductEdition.US:
+                case BusinessLogic.ProductEdition.UnitedStates:
                     Frame_Total.Visible = true;
 
                     Frame_Total_Canada.Visible = false; Frame_Total_Canada.SendToBack();

@@ -883,7 +883,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager helpMdl = new HelpManager(HelpSystem.MBHelp, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager helpMdl = new HelpManager(HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 				helpMdl.ShowHelp(HelpContextID);
 		}
 

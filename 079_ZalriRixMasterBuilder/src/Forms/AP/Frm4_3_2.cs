@@ -1221,7 +1221,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager help = new HelpManager(HelpSystem.Editions, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager help = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(HelpContextID);
             }

@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
     private void Mnu_Topics_Click(System.Object sender, System.EventArgs e)
     {
-        using (HelpManager helpManager = new HelpManager(HelpSystem.SageBusiness, GateKeeper.GetProductEdition()))
+        using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
         {
             helpManager.ShowHelp(this.HelpContextID);
         }

@@ -113,7 +113,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                         // The CA edition shows holdback columns (hldamt, hldrem). Other editions
                         // show retention and net columns (retain, invnet).
-                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                         {
                             GlobalConstants.DlgTxt = "Select " + "acpinv.recnum,acpinv.invnum,acpinv.invdte,acpinv.dscrpt,acpinv.duedte," + "acpinv.jobnum,acpinv.status,acpinv.invttl,acpinv.amtpad,acpinv.dsctkn,acpinv.invbal," + "acpinv.hldamt,acpinv.hldrem From AcpInv " + "Where vndnum = " + StringUtilities.MBString.Str_Num_Val(Text1[0].Text) + " " + "And Status < 4 " + "order by acpinv.recnum Group By acpinv.vndnum";
                         }
@@ -141,7 +141,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         GlobalConstants.DlgEdt = 0;
 
-                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                         {
                             GlobalConstants.DlgTxt = "Select " + "acpinv.recnum,acpinv.invnum,acpinv.invdte,acpinv.dscrpt,acpinv.duedte," + "acpinv.jobnum,acpinv.status,acpinv.invttl,acpinv.amtpad,acpinv.dsctkn,acpinv.invbal," + "acpinv.hldamt,acpinv.hldrem From AcpInv " + "Where vndnum = " + StringUtilities.MBString.Str_Num_Val(Text1[0].Text) + " " + "And Status = 4 " + "order by acpinv.recnum Group By acpinv.vndnum";
                         }
@@ -224,7 +224,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         GlobalConstants.DlgFmt = "Row   |>Ledger Record#|<Transaction#|<Date    |>Payment Method    |>Payment Amount       |>1099 Amount   ";
                         // For the CA edition, any Check or ACH wording in the grid header is
                         // replaced with Cheque or EFT.
-                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                        if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                         {
                             GlobalConstants.DlgFmt = GlobalConstants.DlgFmt.Replace("Check", "Cheque");
                             GlobalConstants.DlgFmt = GlobalConstants.DlgFmt.Replace("ACH", "EFT");

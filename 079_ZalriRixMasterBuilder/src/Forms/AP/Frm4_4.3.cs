@@ -343,7 +343,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             //  Returns:      None
             // ****************************************************************
 
-            using (HelpViewer.HelpManager helpManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.SMB100, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpViewer.HelpManager helpManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);
             }

@@ -76,12 +76,12 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 GlobalConstants.DlgTag = "";
                 GlobalConstants.DlgTxt = "";
                 GlobalConstants.DlgEdt = 0;
-                if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     GlobalConstants.DlgTtl = "1099 Balances";
                     GlobalConstants.DlgFmt = "Row |>Year  |>1099 Balance ";
                 }
-                else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     GlobalConstants.DlgTtl = "T5018 Balances by Calendar Year";
                     GlobalConstants.DlgFmt = "Row |>Year  |>T5018 Balance ";
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     Data[4] = "ACH Transfer";
                                     break;
                             }
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
                             {
                                 Data[4] = Data[4].Replace("Check", "Cheque");
                                 Data[4] = Data[4].Replace("ACH", "EFT");
@@ -579,12 +579,12 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Mnu_EditDirectDepositInfo_Click(System.Object eventSender, System.EventArgs e)
         {
-            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 SSTab1.SelectedIndex = 4;
                 btnEditAchPaymentInfo.PerformClick();
             }
-            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CAN)
+            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 SSTab1.SelectedIndex = 4;
                 btnEditEftPaymentInfo.PerformClick();

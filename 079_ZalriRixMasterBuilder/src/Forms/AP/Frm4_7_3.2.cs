@@ -359,7 +359,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         int lclPONum = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref PostYrDta, "\t"));
                         int lclUsePrt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref PostYrDta, "\t"));
 
-                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                         {
                             // In the US edition, use tax must have the same sign as the invoice
                             // total. A credit receipt, meaning a negative total, therefore needs a
@@ -884,7 +884,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     columnNameValue.Add(new RecordDataInfo("postyr", Year.ToString()));
                                     columnNameValue.Add(new RecordDataInfo("taxcde", ReceiptTaxCode.ToString()));
                                     columnNameValue.Add(new RecordDataInfo("rcpamt", Text1[46].Text));
-                                    if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                                    if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         columnNameValue.Add(new RecordDataInfo("usedst", ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[15].Text).ToString()));
                                         columnNameValue.Add(new RecordDataInfo("usettl", ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[63].Text).ToString()));
@@ -983,7 +983,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     AddNewChildRecord(tr, "acppmt", receiptPastTransferRow);
                                 }
 
-                                if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                                if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                 {
                                     string Msg2 = string.Empty;
                                     decimal lclTaxAmt = this.GetSalesTax();
@@ -1127,7 +1127,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             GlobalValues.CCRcptDta = GlobalValues.CCRcptDta + Text1[9].Text + "\t";
                             GlobalValues.CCRcptDta = GlobalValues.CCRcptDta + Text1[4].Text + "\t";
                             GlobalValues.CCRcptDta = GlobalValues.CCRcptDta + Text1[6].Text + "\t";
-                            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 GlobalValues.CCRcptDta = GlobalValues.CCRcptDta + Text1[25].Text + "\t";
                                 for (int lclk = 1; lclk <= GridManager.Fnd_Lst(Grid1); lclk++)

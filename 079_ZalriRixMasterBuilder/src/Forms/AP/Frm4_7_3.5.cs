@@ -574,7 +574,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		{
 			using (HelpViewer.HelpManager hm =
 			       new HelpViewer.HelpManager(
-				       HelpViewer.HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+				       HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hm.ShowHelp(18011);
 			}

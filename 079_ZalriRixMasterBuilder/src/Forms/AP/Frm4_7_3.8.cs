@@ -77,7 +77,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         dblMaterials = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7));
                     }
-                    else if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+                    else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
                         // The QST check depends only on the header tax code, so its result is the
                         // same for every row.
@@ -201,7 +201,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     0,
                     getPODefaultGridString);
             }
-            else if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+            else if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 var CanadaTaxQST = CanadaSalesTax.CanadaTaxCodeHasQSTPaidAccount(connection, (int)(MBString.Str_Num_Val(this.Text1[45].Text)));
                 if (CanadaTaxQST)

@@ -401,7 +401,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
             // The US edition has no sales taxes. The form is made shorter and the tax boxes are
             // pushed 100 pixels lower.
-            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US) {
+            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates) {
                 this.Height = 376;
                 Text1[35].Top = Text1[35].Top + 100;
                 Text1[36].Top = Text1[36].Top + 100;
@@ -498,7 +498,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.MBHTMLHelp, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
+			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
 				helpManager.ShowHelp(this.HelpContextID);
 			}
 		}
@@ -897,7 +897,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     string sRecord2 = string.Empty;
                     decimal ttalChrg = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[9].Text);
 
-                    if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+                    if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
                     {
                         // Detail lines are tab-separated description, account, subaccount, debit
                         // and credit, and each ends with a carriage return. The first line debits
@@ -1627,7 +1627,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                             }
                                         }
 
-                                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+                                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
                                         {
                                             GSTQSTAcctFlag = true;
                                         }
@@ -1709,7 +1709,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                                                         //Note: Invoice and Recurring Charge - the 2nd line likes 3rd line, it has Subact
                                                         decimal ttalchrg = ZalriRix.StringUtilities.MBString.Str_Num_Val(Vals[10]);
-                                                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+                                                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
                                                         {
                                                             sRecord2 = "Credit Card" + "\t" + Vals[8] + "\t" + Vals[9] + "\t" + ttalchrg.ToString() + "\t" + "0" + "\r";
                                                             sRecord2 = sRecord2 + "Credit Card" + "\t" + ctract.ToString() + "\t" + crdcrd.ToString() + "\t" + "0" + "\t" + ttalchrg.ToString() + "\r";

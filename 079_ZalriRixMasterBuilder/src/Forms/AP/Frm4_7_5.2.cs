@@ -632,7 +632,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		#region grid logic
 		public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-            using (var helpManager = new HelpManager(HelpSystem.MasterHelp, GateKeeper.GetProductEdition()))
+            using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -1128,7 +1128,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         }
         public void Mnu_Context_Click(object eventSender, EventArgs eventArgs)
         {
-            using (HelpManager helpManager = new HelpManager(HelpSystem.MASW1098, GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }
@@ -1231,7 +1231,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             if (!Security.IsCurrentUserSupervisor && FrmChk == 0)
             {
                 string printPayment = "checks";
-                if (GateKeeper.GetProductEdition() == ProductEdition.CANADA)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     printPayment = "cheques";
                 }
@@ -1470,7 +1470,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                         if (ActTyp != 1)
                                         {
                                             string printPayment = "Checking";
-                                            if (GateKeeper.GetProductEdition() == ProductEdition.CANADA)
+                                            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                                             {
                                                 printPayment = "Chequing";
                                             }

@@ -532,7 +532,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.CustomHelp, GateKeeper.GetProductEdition()))
+			using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 				helpManager.ShowHelp(HelpContextID);
 		}
 

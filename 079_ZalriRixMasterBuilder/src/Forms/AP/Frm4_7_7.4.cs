@@ -285,7 +285,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 				if (zipCode.Length == 0)
 				{
-					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
 						missingdetails += "postal code";
 					else
 						missingdetails += "zip code";

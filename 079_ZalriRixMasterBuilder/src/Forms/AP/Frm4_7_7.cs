@@ -298,7 +298,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             string stateTaxProvinceAbbr = string.Empty;
                             // The province abbreviation is only looked up for the CA edition.
                             // Other editions post an empty state_ field.
-                            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                            if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                             {
                                 stateTaxProvinceAbbr = ZalriRix.DataAccess.MiddleMan.GetField(transaction, "ca_tax", "prvabr", lgrtyp.ToString(), "recnum");
                             }

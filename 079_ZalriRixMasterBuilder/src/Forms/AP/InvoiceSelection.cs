@@ -923,7 +923,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         public void Mnu_About_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (var hlp = new HelpManager(HelpSystem.MB_0001, GateKeeper.GetProductEdition()))
+            using (var hlp = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 hlp.ShowHelp(this.HelpContextID);
             }

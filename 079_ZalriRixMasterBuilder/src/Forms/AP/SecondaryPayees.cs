@@ -500,7 +500,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager help = new HelpManager(HelpSystem.slxHelp, MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
+			using (HelpManager help = new HelpManager(HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
                 help.ShowHelp(HelpContextID);
             }
 		}

@@ -363,7 +363,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			
 
-			if (GateKeeper.GetProductEdition() == ProductEdition.US)
+			if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 			{
 				FldLst = MiddleMan.GetField(connection, "actrec", "slstax,csttym,csttyl,csttye,csttys,csttyo,usrcs6,usrcs7,usrcs8,usrcs9", JobNbr.ToString(), "recnum");
 				TxDist = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref FldLst, "\t"));
@@ -397,7 +397,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					}
 				}
 			}
-			else if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+			else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 			{
 				// In the Canadian edition every cost type is taxable and markup is always taxed.
 				// Exemption is decided per job later.
@@ -999,7 +999,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                                 }
                                                 if (TxtMrk == 1)
                                                 {
-                                                    if ((GateKeeper.GetProductEdition() == ProductEdition.US))
+                                                    if ((GateKeeper.GetProductEdition() == ProductEdition.UnitedStates))
                                                     {
                                                         // US: when markup is taxed, the full line total is
                                                         // subject. Otherwise only the amount after the shown
@@ -1013,7 +1013,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                                             TaxSub = MBNumber.Rnd_Num(TaxSub + AmtTmp, 2);
                                                         }
                                                     }
-                                                    else if ((GateKeeper.GetProductEdition() == ProductEdition.CA))
+                                                    else if ((GateKeeper.GetProductEdition() == ProductEdition.Canada))
                                                     {
                                                         // Canada: GST/HST applies to the full line unless
                                                         // the job is exempt. PST applies to cost (column 6)
@@ -1096,7 +1096,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                         ComNo = -1;
                                     }
                                 }
-                                if ((ComNo == 0) && (GateKeeper.GetProductEdition() == ProductEdition.CA))
+                                if ((ComNo == 0) && (GateKeeper.GetProductEdition() == ProductEdition.Canada))
                                 {
                                     // With no province, the user may continue. Tax is then left at
                                     // zero, because blnTaxablePlace skips the tax call.
@@ -1114,7 +1114,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                 }
                                 if ((ComNo == 0))
                                 {
-                                    if ((GateKeeper.GetProductEdition() == ProductEdition.US))
+                                    if ((GateKeeper.GetProductEdition() == ProductEdition.UnitedStates))
                                     {
                                         // The tax detail has its tabs and carriage returns
                                         // replaced before storing, so it cannot break the
@@ -1125,7 +1125,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                         FldLst = "clcsts\tinvdte\tinvttl\tsubjct\tslstax\ttaxdtl\tjobphs\tinvnum\t";
                                         InvStr = "1" + "\t" + Text1[13].Text + "\t" + TotAmt + "\t" + TaxSub + "\t" + AmtSub + "\t" + GlobalConstants.TaxDtl + "\t" + PhsNbr + "\t" + Text1[14].Text + "\t";
                                     }
-                                    else if ((GateKeeper.GetProductEdition() == ProductEdition.CA))
+                                    else if ((GateKeeper.GetProductEdition() == ProductEdition.Canada))
                                     {
                                         // Retainage is split by rate. For example, at 10% with a
                                         // total of 1500.00, of which 1000.00 is taxable, the
@@ -1266,7 +1266,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		public void bntHelp_Click(object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager HelpDialog = new HelpManager(HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+			using (HelpManager HelpDialog = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				HelpDialog.ShowHelp(HelpContextID);
 			}

@@ -744,7 +744,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (HelpManager HelpProvider = new HelpManager(HelpSystem.ProductOnlineHelp, GateKeeper.GetProductEdition()))
+            using (HelpManager HelpProvider = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 HelpProvider.ShowHelp(this.HelpContextID);
             }

@@ -50,7 +50,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 				switch (GateKeeper.GetProductEdition())
 				{
-					case ProductEdition.US:
+					case ProductEdition.UnitedStates:
 						Frame_Total_Canada.Visible = false;
 						Frame_Total.Visible = true;
 						Frame_Total_Canada.SendToBack();
@@ -528,7 +528,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 							switch (GateKeeper.GetProductEdition())
 							{
-								case ProductEdition.US:
+								case ProductEdition.UnitedStates:
 									if (Text1[9].Text.Length > 0)
 									{
 										CrsRfr = "Yes";

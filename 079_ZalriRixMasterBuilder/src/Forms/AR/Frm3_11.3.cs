@@ -270,7 +270,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 							// In the US edition, discount (19) and retention (20) must not have
 							// the opposite sign to the invoice total (25). A total of zero skips
 							// the sign checks.
-							if ( GateKeeper.GetProductEdition() == ProductEdition.US )
+							if ( GateKeeper.GetProductEdition() == ProductEdition.UnitedStates )
 							{
 								if ( MBString.Str_Num_Val(Text1[25].Text) > 0m )
 								{

@@ -185,7 +185,7 @@ internal partial class Frm3_11
                     // add it to the invoice total
                     Text1[25].Text = (Str_Num_Val(Text1[25].Text) + lclSls).ToString();
                 }
-                else if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+                else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     // In the Canada edition the PST, GST and HST amounts are already on the form
                     // and the total is not changed. The tax figure is only their sum, for example
@@ -589,7 +589,7 @@ internal partial class Frm3_11
                     DftSubAcct = "";
                 }
 
-                if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     string Custaxdata = MiddleMan.GetField(Db, "actrec", "retain,state_,catxex,pstexm", jobNum.ToString(), "recnum");
                     holdbackRate = Str_Num_Val(Str_Nxt_Stx(ref Custaxdata, "\t"));
@@ -648,7 +648,7 @@ internal partial class Frm3_11
 
             // The column visibility and Quebec labels also run when no job is entered. In that
             // case the province code is blank.
-            if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 SetCanadaSalesTaxColumnVisibility(Db, previousProvinceCode);
                 SetPSTLabelsForQuebec(previousProvinceCode);

@@ -179,7 +179,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 
 	public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var helpManager = new SMB.HelpViewer.HelpManager(SMB.HelpViewer.HelpSystem.Manual, SMB.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (var helpManager = new SMB.HelpViewer.HelpManager(SMB.HelpViewer.HelpSystem.RalviZo, SMB.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 				helpManager.ShowHelp (HelpContextID);
 		}
 

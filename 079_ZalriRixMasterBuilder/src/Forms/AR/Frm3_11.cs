@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			IsShowingFieldHistory = false;
 
 			//clear invoice tax fields
-			if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+			if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
 			{
 				// All tax and holdback columns are shown while no customer is chosen. Dsp_Rcd
 				// narrows them once the customer's province and exemptions are known.
@@ -371,7 +371,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 Mnu_ThisInv.Enabled = true;
                 #region Upgrade Support
 
-                if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                 {
                     /*with*/
                     SetHoldbackColumnsVisible(true, true);

@@ -385,7 +385,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 // Totals are then calculated again.
                 if (eventArgs.KeyCode == Keys.Delete || (eventArgs.Modifiers == Keys.Control && eventArgs.KeyCode == Keys.X))
                 {
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
                         if (Grid1.Col == 9 && Grid1.ColSel == 9)
                         {
@@ -440,7 +440,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                 }
 
-                if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     // The holdback rate typed in column 9 becomes the default rate for later rows,
                     // unless a holdback amount was entered by hand.
@@ -518,20 +518,20 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     GridManager.Grd_Dft(2, Text2, Grid1, "1.0000");
                     break;
                 case 8:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         defaultValue = Text1[9].Text.Length > 0 ? "Yes" : "No";
                         GridManager.Grd_Dft(2, Text2, Grid1, defaultValue);
                     }
                     break;
                 case 9:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 9).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 9).Length == 0)
                     {
                         GridManager.Grd_Dft(2, Text2, Grid1, MBString.Str_Fmt_Cur(holdbackRate));
                     }
                     break;
                 case 10:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 10).Length == 0 && Grid1.get_TextMatrix(Grid1.Row, 9).Length > 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 10).Length == 0 && Grid1.get_TextMatrix(Grid1.Row, 9).Length > 0)
                     {
                         decimal extension = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 7));
                         decimal rate = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 9));
@@ -542,7 +542,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     break;
                 case 11:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
                         decimal extension = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 7));
                         decimal holdbackAmount = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10));
@@ -553,14 +553,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     break;
                 case 12:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 12).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 12).Length == 0)
                     {
                         defaultValue = gstRate > 0 ? "Yes" : "No";
                         GridManager.Grd_Dft(2, Text2, Grid1, defaultValue);
                     }
                     break;
                 case 13:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 13).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 13).Length == 0)
                     {
                         decimal netAmount = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 11));
                         bool isTaxable = Grid1.get_TextMatrix(Grid1.Row, 12).StartsWith("Y");
@@ -573,14 +573,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     break;
                 case 14:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 14).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 14).Length == 0)
                     {
                         defaultValue = pstRate > 0 ? "Yes" : "No";
                         GridManager.Grd_Dft(2, Text2, Grid1, defaultValue);
                     }
                     break;
                 case 15:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 15).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 15).Length == 0)
                     {
                         decimal netAmount = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 11));
                         bool isTaxable = Grid1.get_TextMatrix(Grid1.Row, 14).StartsWith("Y");
@@ -603,14 +603,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     break;
                 case 16:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 16).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 16).Length == 0)
                     {
                         defaultValue = hstRate > 0 ? "Yes" : "No";
                         GridManager.Grd_Dft(2, Text2, Grid1, defaultValue);
                     }
                     break;
                 case 17:
-                    if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && Grid1.get_TextMatrix(Grid1.Row, 17).Length == 0)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.Canada && Grid1.get_TextMatrix(Grid1.Row, 17).Length == 0)
                     {
                         decimal netAmount = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 11));
                         bool isTaxable = Grid1.get_TextMatrix(Grid1.Row, 16).StartsWith("Y");

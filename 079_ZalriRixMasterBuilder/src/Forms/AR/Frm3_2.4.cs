@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					DscPct = Str_Num_Val(MiddleMan.GetField(connection, "ActRec", "dsccnt", ClnKey, "recnum"));
 					int LstRow;
 
-					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 					{
 						if (Text1[8].Text.Length > 0)
 						{
@@ -123,7 +123,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 						LinTot += Str_Num_Val(Grid1.get_TextMatrix(Itm, 7));
 
-						if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+						if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 						{
 							// Taking at most one character guards against an empty cell. Only a
 							// leading "Y" marks the line taxable.
@@ -176,7 +176,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 					Grid1.Redraw = true;
 
-					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 					{
 						if (DscPct != 0)
 						{
@@ -202,7 +202,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						}
 					}
 
-					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 					{
 						StxAmt = LedgerProcessor.Lgr_Clc_Stx(connection, TxbTot, Str_Num_Val(Text1[3].Text), Str_Num_Val(Text1[9].Text), "3-2", SubCnt, ChdRec, T_Tax, mbToolBar1.GetPeriodNumberFromButton(), mbToolBar1.GetPostingYearNumberFromButton());
 
@@ -354,7 +354,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 
-			using (var helpManager = new HelpManager(HelpSystem.WebHelp, AppInit.GateKeeper.GetProductEdition()))
+			using (var helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 				helpManager.ShowHelp(HelpContextID);
 		}
 
@@ -438,7 +438,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					}
 
 
-					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+					if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 					{
 						if (Math.Abs(Str_Num_Val(Text1[23].Text)) > 0 || Math.Abs(Str_Num_Val(Text1[22].Text)) > 0)
 						{

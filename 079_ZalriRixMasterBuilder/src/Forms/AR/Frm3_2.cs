@@ -413,7 +413,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             Mnu_Period.Enabled = true;
             mbToolBar1.SetCommandButtonEnablement("btnPeriod", true);
             //Only display the Tax Button on the United States Edition
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 // In other editions these two controls are not turned on by this method.
                 Mnu_TaxDtl.Enabled = true;

@@ -116,7 +116,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         // The Canadian edition shows tax and holdback columns (slstax, hldamt,
                         // hldrem). The other edition shows retain and invnet instead.
-                        if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                        if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                         {
                             GlobalConstants.DlgTxt = "Select acrinv.recnum,acrinv.invnum,acrinv.invdte,acrinv.dscrpt,acrinv.duedte,acrinv.status,acrinv.subttl,acrinv.hldamt,acrinv.invamt,acrinv.slstax,acrinv.invttl,acrinv.amtpad,acrinv.dsctkn,acrinv.invbal,acrinv.hldrem From acrinv Where acrinv.jobnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " And acrinv.Status < 5 order by acrinv.recnum Group By acrinv.jobnum";
                         }
@@ -250,7 +250,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     using (DatabaseConnection.singleton.Database.CreateConnection())
                     {
-                        if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                        if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                         {
                             GlobalConstants.DlgTxt = "Select acpinv.recnum,acpinv.vndnum,acpinv.invnum,acpinv.invdte,acpinv.dscrpt,acpinv.duedte,acpinv.status,acpinv.invttl,acpinv.amtpad,acpinv.dsctkn,acpinv.invbal,acpinv.hldamt,acpinv.hldrem From AcpInv Where acpinv.jobnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " And acpinv.Status < 5 order by acpinv.recnum Group By acpinv.jobnum";
                         }
@@ -470,7 +470,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 Grid1.Redraw = false;
                 ThsFle = "actrec";
 
-                if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     // The Canadian layout realigns the exempt boxes with their text fields. It
                     // then places Text1[20] just above Text1[21] with a DPI-scaled gap; at a
@@ -593,7 +593,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
                 // When the Quebec tax setup is present in the Canadian edition, the second
                 // exemption box is relabelled to cover QST.
-                if (GateKeeper.GetProductEdition() == ProductEdition.Canadian && CanadaSalesTax.TaxSetupHasQuebec(db))
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada && CanadaSalesTax.TaxSetupHasQuebec(db))
                 {
                     Check1[4].Text = "PST/QST Exempt";
                 }

@@ -36,7 +36,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			bool hasUserDef9Changes = budgetWithChanges.Where<BudgetWithChanges>(x => x.UserDefType9Changed != decimal.Zero).Count<BudgetWithChanges>() > 0;
 			bool hasEquipment = budgetWithChanges.Where<BudgetWithChanges>(x => x.Equipment != decimal.Zero).Count<BudgetWithChanges>() > 0;
 			bool hasEquipmentChanges = budgetWithChanges.Where<BudgetWithChanges>(x => x.EquipmentChanged != decimal.Zero).Count<BudgetWithChanges>() > 0;
-			bool isCanadianEdition = GateKeeper.GetProductEdition() == ProductEdition.Canadian;
+			bool isCanadianEdition = GateKeeper.GetProductEdition() == ProductEdition.Canada;
 			string laborLabel;
 			if (isCanadianEdition)
 			{

@@ -65,7 +65,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// Force the display of the appropriate tax total.
 			switch (productEdition)
 			{
-				case ZalriRix.BusinessLogic.ProductEdition.US:
+				case ZalriRix.BusinessLogic.ProductEdition.UnitedStates:
 					this.Frame_Total_Canada.Visible = false;
 					this.Frame_Total.Visible = true;
 					this.Frame_Total_Canada.SendToBack();

@@ -290,7 +290,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// each row.
 			for (int i = 1; i <= Grid1.Rows - 1; i++)
 			{
-				if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+				if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 				{
 					// US
 					if (Grid1.get_TextMatrix(i, 21).Substring(0, System.Math.Min(Grid1.get_TextMatrix(i, 21).Length, 1)) == "Y")
@@ -339,13 +339,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					}
 				}
 			}
-			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				Text1[31].Text = MBString.Str_Fmt_Num(wBtx_Ttl, 0);
 				Text1[32].Text = MBString.Str_Fmt_Num(wOtx_Ttl, 0);
 			}
 
-			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				// A zero taxable total skips the ledger tax lookup and leaves the tax field blank.
 				if (wBtx_Ttl != 0)
@@ -376,7 +376,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 			/// JOB / PHASE WORK
 			Retainage = MBString.Str_Num_Val(Text1[9].Text);
-			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				StoredRetainage = MBString.Str_Num_Val(Text1[27].Text);
 			}
@@ -389,7 +389,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			SecondaryHoldPct = MBString.Str_Num_Val(Text1[41].Text);
 			// The secondary hold only applies to the US edition with a positive retainage. Every
 			// other case shows the stored retainage in both fields.
-			if (Retainage > 0 && ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+			if (Retainage > 0 && ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				decimal NextPayApp = 0;
 				decimal RetGrtrOfHere = 0;
@@ -442,7 +442,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				Text1[42].Text = ProRetAmt;
 				Text1[43].Text = ProRetAmt;
 			}
-			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+			if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				BofRl = MBString.Str_Num_Val(Text1[24].Text) - MBString.Str_Num_Val(Text1[43].Text);
 			}

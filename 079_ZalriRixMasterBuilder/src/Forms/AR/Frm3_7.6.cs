@@ -125,7 +125,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     case 21:
                         // In the US edition, a blank taxable cell defaults to Yes, but only when a
                         // tax rate is entered in Text1[14].
-                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US && Grid1.get_TextMatrix(I, 21).Length == 0)
+                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates && Grid1.get_TextMatrix(I, 21).Length == 0)
                         {
                             if (Text1[14].Text.Length > 0)
                             {
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 }
             }
 
-            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 List<int> taxCols = new List<int>();
                 taxCols.Add(21);

@@ -61,7 +61,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     case 23:
                         // The US edition defaults column 23 to Yes only when the cell is empty and
                         // Text1[14] is filled in.
-                        if ((GateKeeper.GetProductEdition() == ProductEdition.US) && (Grid1.TextMatrix(Grid1.Row, 23) == "") && (Text1[14].Text != ""))
+                        if ((GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) && (Grid1.TextMatrix(Grid1.Row, 23) == "") && (Text1[14].Text != ""))
                         {
                             GridManager.Grd_Dft(2, Text2, Grid1, "Yes");
                         }
@@ -159,7 +159,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
     	public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 	    {
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Menus, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

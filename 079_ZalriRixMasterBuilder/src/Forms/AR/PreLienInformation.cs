@@ -1604,7 +1604,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		public void Mnu_AboutHelp_Click( System.Object eventSender, System.EventArgs eventArgs )
 		{
 
-			using ( ZalriRix.HelpViewer.HelpManager hh = new ZalriRix.HelpViewer.HelpManager( ZalriRix.HelpViewer.HelpSystem.Online, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() ) )
+			using ( ZalriRix.HelpViewer.HelpManager hh = new ZalriRix.HelpViewer.HelpManager( ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() ) )
 			{
 				hh.ShowHelp( HelpContextID );
 			}

@@ -630,7 +630,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-            using (ZalriRix.HelpViewer.HelpManager helpMan = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.ContractorV1Plus,
+            using (ZalriRix.HelpViewer.HelpManager helpMan = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo,
                                                                             AppInit.GateKeeper.GetProductEdition())) {
                 helpMan.ShowHelp(HelpContextID);
 			}

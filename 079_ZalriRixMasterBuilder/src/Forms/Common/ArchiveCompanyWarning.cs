@@ -122,7 +122,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         private void lblArchiveLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Desktop, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(8033);
             }

@@ -246,7 +246,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             bool isValid = true;
             message = string.Empty;
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 // US accepts nine digits as 123456789, 12-3456789 or 123-45-6789. The text box
                 // MaxLength of 11 fits the longest form.
@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         {
             bool isValid = false;
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 isValid = Regex.IsMatch(federalID, @"^\d\d\d\d\d\d\d\d\d$");
                 if (isValid == false)
@@ -533,7 +533,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
             if (ProductRegistration.GetRegistrationInfo(out companyID, out companyRegisteredName) == true)
             {
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     // The ID field is chosen by edition. Any other edition leaves it empty, which
                     // then fails validation and skips registration.

@@ -563,7 +563,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         /// <exclude/>
         public void Mnu_Context_Click(object eventSender, EventArgs eventArgs)
         {
-            using (var hv = new HelpViewer.HelpManager(HelpViewer.HelpSystem.Program, AppInit.GateKeeper.GetProductEdition()))
+            using (var hv = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 hv.ShowHelp(this.HelpContextID);
             }

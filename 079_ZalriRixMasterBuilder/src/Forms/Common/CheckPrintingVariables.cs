@@ -329,7 +329,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							}
 						}
 					}
-					else if (GateKeeper.GetProductEdition() == ProductEdition.US)
+					else if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 					{
 						GlobalValues.VarDta[2] = Text1[2].Text;
 						if (vspFormattedCheckDatePosition > 0)

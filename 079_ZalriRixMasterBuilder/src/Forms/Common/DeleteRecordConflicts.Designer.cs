@@ -331,7 +331,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
 		}
 
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs) {
-			using (HelpManager helpEngine = new HelpManager(HelpSystem.WindowsFeatures, GateKeeper.GetProductEdition())) {
+			using (HelpManager helpEngine = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition())) {
 				helpEngine.ShowHelp(HelpContextID);
 			}
 		}

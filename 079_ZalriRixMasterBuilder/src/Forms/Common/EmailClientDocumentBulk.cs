@@ -1841,7 +1841,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager h = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Context, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager h = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 h.ShowHelp(this.HelpContextID);
             }

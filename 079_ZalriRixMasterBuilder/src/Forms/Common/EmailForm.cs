@@ -628,7 +628,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager hlpForm = new HelpManager(HelpSystem.Book, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager hlpForm = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 hlpForm.ShowHelp(this.HelpContextID);
             }

@@ -2423,7 +2423,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

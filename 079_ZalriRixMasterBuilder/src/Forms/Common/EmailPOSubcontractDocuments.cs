@@ -2907,7 +2907,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(
-                ZalriRix.HelpViewer.HelpSystem.markdig,
+                ZalriRix.HelpViewer.HelpSystem.RalviZo,
                 GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);

@@ -2449,7 +2449,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager helpManager = new HelpManager(HelpSystem.MasterHelp, GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

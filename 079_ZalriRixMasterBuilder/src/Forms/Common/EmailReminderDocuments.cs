@@ -2522,7 +2522,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager viewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Smb100, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager viewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 viewer.ShowHelp(HelpContextID);
             }

@@ -2680,7 +2680,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{			
-			using (HelpManager manager = new HelpManager(HelpSystem.Contractor, GateKeeper.GetProductEdition()))
+			using (HelpManager manager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				manager.ShowHelp(this.HelpContextID);
 			}			

@@ -1550,7 +1550,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager oHelp = new HelpManager(HelpSystem.DESKTOP_APPS, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager oHelp = new HelpManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 oHelp.ShowHelp(HelpContextID);
             }

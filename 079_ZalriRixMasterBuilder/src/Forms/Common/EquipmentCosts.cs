@@ -894,7 +894,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager helper = new HelpManager(HelpSystem.MasterBuilderUserGuideCs, AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager helper = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				helper.ShowHelp(this.HelpContextID);
 			}

@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		public void Mnu_Context_Click(object eventSender, EventArgs eventArgs)
 		{
-			using HelpManager helpManager = new HelpManager(HelpSystem.Help, AppInit.GateKeeper.GetProductEdition());
+			using HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition());
 			helpManager.ShowHelp(base.HelpContextID);
 		}
 

@@ -545,7 +545,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		}
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using(HelpManager helpManager = new HelpManager(HelpSystem.InApp, GateKeeper.GetProductEdition()))
+			using(HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

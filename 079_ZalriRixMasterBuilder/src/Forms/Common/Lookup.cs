@@ -1218,7 +1218,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager help = new HelpManager(HelpSystem.Browser, GateKeeper.GetProductEdition()))
+            using (HelpManager help = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(HelpContextID);
             }
@@ -1562,7 +1562,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                     if (tableField.FldDsc != null)
                     {
-                        string columnName = MBString.GetUserDefOrLocalizedDataIfExists(tableField.FldDsc, tableField.UsrDsc, tableField.CanDsc, GateKeeper.GetProductEdition() == ProductEdition.Canadian);
+                        string columnName = MBString.GetUserDefOrLocalizedDataIfExists(tableField.FldDsc, tableField.UsrDsc, tableField.CanDsc, GateKeeper.GetProductEdition() == ProductEdition.Canada);
 
                         if (requiredColumns.Contains(dataGridView1.Columns[columnIndex].Tag.ToString().ToLower()))
                         {

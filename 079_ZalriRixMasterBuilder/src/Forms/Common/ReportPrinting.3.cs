@@ -548,7 +548,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		#region Event Handlers
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager manager = new HelpManager(HelpSystem.Help, AppInit.GateKeeper.GetProductEdition())) manager.ShowHelp(HelpContextID);
+			using (HelpManager manager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition())) manager.ShowHelp(HelpContextID);
 		}
 		public void Mnu_DeleteDefaults_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{

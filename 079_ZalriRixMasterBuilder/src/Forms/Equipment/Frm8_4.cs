@@ -1991,7 +1991,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (var helpManager = new HelpManager(HelpSystem.Fetched, AppInit.GateKeeper.GetProductEdition()))
+            using (var helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -1206,7 +1206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 			try 
 			{				
                 using (HelpManager helpManager = new HelpManager(
-                    HelpSystem.InProductHelp,
+                    HelpSystem.RalviZo,
                     GateKeeper.GetProductEdition()))
                 {
                     helpManager.ShowHelp(this.HelpContextID);

@@ -2106,7 +2106,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (HelpManager helpManager = new HelpManager(helpSystem: HelpSystem.CHM, helpEdition: GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(helpSystem: HelpSystem.RalviZo, helpEdition: GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -258,7 +258,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (var HV = new SMB.HelpViewer.HelpManager(HelpViewer.HelpSystem.SageCPQ, GateKeeper.GetProductEdition()))
+            using (var HV = new SMB.HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 HV.ShowHelp(this.HelpContextID);
             }

@@ -1513,7 +1513,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (var helpManager = new HelpManager(HelpSystem.Content, GateKeeper.GetProductEdition()))
+			using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

@@ -1787,7 +1787,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
     public void mnu_Context_Click(System.Object eventSender, EventArgs eventArgs)
     {
-        using (ZalriRix.HelpViewer.HelpManager hm = new ZalriRix.HelpViewer.HelpManager(HelpViewer.HelpSystem.WebAPI, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+        using (ZalriRix.HelpViewer.HelpManager hm = new ZalriRix.HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
         {
             hm.ShowHelp(HelpContextID);
         }

@@ -826,7 +826,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Popup help window
 			// ---------------------------------------------------------------------------
 
-			using (var helpMgr = new HelpManager(HelpSystem.Main, AppInit.GateKeeper.GetProductEdition()))
+			using (var helpMgr = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpMgr.ShowHelp(HelpContextID);
 			}

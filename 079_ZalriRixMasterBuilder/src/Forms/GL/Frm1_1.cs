@@ -399,7 +399,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             ChkEqp.Text = "Checks/Bank Charges Equipment Costs";
            
             // In the Canadian edition, captions say "Cheque" instead of "Check".
-            if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.ProductEditionCanadian)
+            if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
             {
                 this.label1.Text = "Net Cheque";
                 this.Text = this.Text.Replace("Checks", "Cheques");
@@ -1062,7 +1062,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             {
                 string obj = "checks";
 
-                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.ProductEditionCanadian)
+                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                 {
                     obj = "cheques";
                 }
@@ -1130,7 +1130,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                     Arr_Str = MBString.ConvertToStringArray(list[0]);
                     
                     string type = "Check#";
-                    if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.ProductEditionCanadian)
+                    if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                     {
                         type = "Cheque#";
                     }

@@ -1325,7 +1325,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Mnu_Topics_Click(object sender, EventArgs e)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpViewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.SageCPAWithPacifica, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpViewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpViewer.ShowHelp(this.HelpContextID);
             }

@@ -808,7 +808,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager helpMgr = new HelpManager(HelpSystem.Ctx, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager helpMgr = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpMgr.ShowHelp(HelpContextID);
             }

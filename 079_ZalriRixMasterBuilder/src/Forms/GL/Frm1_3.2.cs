@@ -555,13 +555,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
             // Only the US and Canadian editions fill Combo2, and their lists differ only in the
             // word for check. Any other edition leaves the list empty.
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 Combo2.Items.Add("0 - Adjustment");
                 Combo2.Items.Add("1 - Check");
                 Combo2.Items.Add("2 - Deposit");
             }
-            else if (GateKeeper.GetProductEdition() == ProductEdition.CANADA)
+            else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 Combo2.Items.Add("0 - Adjustment");
                 Combo2.Items.Add("1 - Cheque");
@@ -626,7 +626,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 this.AddMenuItemHandlers(menuItem);
             }
                       
-            if (GateKeeper.GetProductEdition() == ProductEdition.CANADA)
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 //Moves the layout of the form to make room for larger Canada Postal Code.
                 zipCodeTextBoxDesignWidth -= FormManager.PostalCodeTextBoxSizeReductionForCanada;

@@ -189,7 +189,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		}
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager Help = new HelpManager(HelpSystem.ContractorDesktop, GateKeeper.GetProductEdition()))
+			using (HelpManager Help = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				Help.ShowHelp(HelpContextID);
 			}

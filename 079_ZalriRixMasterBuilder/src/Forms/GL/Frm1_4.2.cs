@@ -635,7 +635,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		public void mnu_Context_Click(object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager hm = new HelpManager(HelpSystem.Standard, GateKeeper.GetProductEdition()))
+			using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hm.ShowHelp(HelpContextID);
 			}

@@ -682,7 +682,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                 {
                                     // Only the USA and Canada editions set a heading word. Any
                                     // other edition reuses whatever text P_Str last held.
-                                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         P_Str = "Checks";
                                     }
@@ -814,7 +814,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                 }
                                 if (Ck == 0)
                                 {
-                                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         P_Str = "Checks";
                                     }
@@ -877,7 +877,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 }
                 if (Ck == 0)
                 {
-                    if (GateKeeper.GetProductEdition() == ProductEdition.USA)
+                    if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         P_Str = "Checks";
                     }

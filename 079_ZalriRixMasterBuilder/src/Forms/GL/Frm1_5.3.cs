@@ -710,7 +710,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpview = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.CodePort, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpview = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpview.ShowHelp(HelpContextID);
             }

@@ -810,7 +810,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 				if (postalCode.Length == 0)
 				{
-					if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.eCanada)
+					if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
 					{
 						missingInformation += "postal code";
 					}

@@ -58,7 +58,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using var help = new ZalriRix.HelpViewer.HelpManager(helpSystem: ZalriRix.HelpViewer.HelpSystem.ContractorHelpSystem, GetProductEdition());
+			using var help = new ZalriRix.HelpViewer.HelpManager(helpSystem: ZalriRix.HelpViewer.HelpSystem.RalviZo, GetProductEdition());
 
 			help.ShowHelp(HelpContextID);
 		}

@@ -258,7 +258,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		public void Mnu_AboutHelp_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var hlpSystem = new HelpManager(HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+			using (var hlpSystem = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hlpSystem.ShowHelp(HelpContextID); // About This Window
 			}

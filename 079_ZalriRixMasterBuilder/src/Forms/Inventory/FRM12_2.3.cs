@@ -602,7 +602,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 			}
 
 			//M: CA-Deployment
-			if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CA)
+			if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
 			{
 				// For the Canadian edition the postal code box is narrower, and CompressTheForm
 				// sizes from this reduced width.

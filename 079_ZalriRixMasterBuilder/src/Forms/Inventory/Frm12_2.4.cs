@@ -462,7 +462,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
 		public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.CSH, AppInit.GateKeeper.GetProductEdition()))
+			using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				help.ShowHelp(HelpContextID);
 			}

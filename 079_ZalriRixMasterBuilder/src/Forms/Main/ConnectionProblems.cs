@@ -218,7 +218,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                                                 else
                                                                 {
                                                                     dbItem.Status = string.Format("The software installation is {0} Edition. The database is {1} Edition.",
-                                                                        edition == ProductEdition.US ? "U.S." : "Canadian",
+                                                                        edition == ProductEdition.UnitedStates ? "U.S." : "Canadian",
                                                                         db.Edition == LocalizedVersion.US ? "U.S." : "Canadian");
                                                                     dbItem.Resolution = "None. The editions needs to match.";
                                                                 }

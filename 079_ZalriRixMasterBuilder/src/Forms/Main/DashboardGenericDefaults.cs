@@ -2336,7 +2336,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         private void btn_Help_Click(object sender, EventArgs e)
         {
             //Calling form must set help id
-            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager(HelpViewer.HelpSystem.WinApplication, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 // Uses the HelpContextID that Load set for the panel kind, or the designer default
                 // if Load has not run.

@@ -256,7 +256,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var helpManager = new HelpManager(HelpSystem.Hosted, GateKeeper.GetProductEdition()))
+			using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

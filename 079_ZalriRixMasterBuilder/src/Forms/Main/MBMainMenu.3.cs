@@ -425,7 +425,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 												string text = "checks";
 												// The message wording follows the product edition:
 												// "cheques" for the CAN edition, "checks" otherwise.
-												if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+												if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 												{
 													text = "cheques";
 												}

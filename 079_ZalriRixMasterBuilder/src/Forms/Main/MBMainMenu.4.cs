@@ -38,7 +38,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 case 1:
                     // The help manager is disposed when the using block ends, so the help topic is
                     // shown before the break leaves the switch.
-                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.WebBrowser), new ZalriRix.HelpViewer.HelpEdition?(ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())))
+                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.RalviZo), new ZalriRix.HelpViewer.HelpEdition?(ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())))
                     {
                         helpManager.ShowHelp(2660);
                         break;
@@ -204,7 +204,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             int minorVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMinorPart;
             str2 = str2.Replace("xx_xx", majorVersion.ToString() + "_" + minorVersion.ToString());
             // "YY" becomes "CA" for the Canadian edition and "US" for every other edition.
-            str2 = str2.Replace("YY", ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadianEdition ? "CA" : "US");
+            str2 = str2.Replace("YY", ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada ? "CA" : "US");
             ZalriRix.MasterBuilder.GlobalConstants.ShellExecute(0, "Open", str2, "", "", 0);
         }
 
@@ -427,7 +427,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         // rccgrp is the group whose members get the recurring-posting reminder
                         // below. A value of 0 or less disables the reminder.
                         int num5 = (int)ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref Field2, "\t"));
-                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadianEdition)
+                        if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                             ZalriRix.BusinessLogic.Date.SetCompanyCanadaDateFormat();
                         ZalriRix.MasterBuilder.Data.DBFunctions.GetUserSecurityGroups(connection);
                         ZalriRix.BusinessLogic.LedgerSetup.GetLedgerSetUp(connection, ref ZalriRix.BusinessLogic.LedgerProps.LgrDed, ref ZalriRix.BusinessLogic.LedgerProps.FiscalYearEnd, ref ZalriRix.BusinessLogic.LedgerProps.DefaultPeriod, ref ZalriRix.BusinessLogic.LedgerProps.VerifyPeriod, ref ZalriRix.BusinessLogic.LedgerProps.RequireCostTypeOnExpenseAccount, ref ZalriRix.BusinessLogic.LedgerProps.RequireUseTaxExpensePostingAccounts);

@@ -899,7 +899,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			this.HideAllTabMenus();
-			using (HelpManager helpManager = new HelpManager(HelpSystem.CHM, Initialization.GetProductEdition()))
+			using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, Initialization.GetProductEdition()))
 			{
 				helpManager.ShowHelp(this.HelpContextID);
 			}

@@ -494,7 +494,7 @@ public static MBMainMenu DefInstance {
 
 		private void SpaceWarning_BalloonTipClicked(object sender, System.EventArgs e)
 		{
-			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.O2k10, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp((int)HelpRef.HR_DashboardGraphWarning);
 			}
@@ -514,7 +514,7 @@ public static MBMainMenu DefInstance {
 
 		private void BackupWarning_NotifyIcon_BalloonTipClicked(object sender, System.EventArgs e)
 		{
-			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.O2k10, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp((int)HelpRef.HR_NoRecentBackupsWarning);
 			}

@@ -461,7 +461,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 }
                 else
                 {
-                    GateKeeper.SetProductEdition(ProductEdition.US);
+                    GateKeeper.SetProductEdition(ProductEdition.UnitedStates);
                     MBDate.SetDateFormat("US");
                 }
 

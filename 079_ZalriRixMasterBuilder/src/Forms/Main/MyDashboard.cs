@@ -4620,7 +4620,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager help = new HelpManager(HelpSystem.CompanyV15, HelpManager.GetHelpEdition(DatabaseConnection.singleton.Database.EditionID)))
+			using (HelpManager help = new HelpManager(HelpSystem.RalviZo, HelpManager.GetHelpEdition(DatabaseConnection.singleton.Database.EditionID)))
 			{
 				help.ShowHelp(this.HelpContextID);
 			}

@@ -833,7 +833,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			}
 			if (cmbPeriod.Text.Length == 0 && cmbCheckingAccount.Text.Length == 0)
 			{
-				if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+				if (GetProductEdition() == ProductEdition.Canada)
 				{
 					MBMessageBox.mbMsgBox("Unable to update records. You need to select a new period or a new chequing account (or both) to assign to the selected records.");
 				}
@@ -864,7 +864,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					// this is used to return error value.
 					var str = Dbs_Red_Dsc(connection, "lgract", Str_Num_Val(cmbCheckingAccount.Text).ToString(), out dbsError) ?? "";
 					var checkingAccountTypeString = "Checking Account";
-					if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+					if (GetProductEdition() == ProductEdition.Canada)
 					{
 						checkingAccountTypeString = checkingAccountTypeString.Replace("Checking", "Chequing");
 					}
@@ -948,7 +948,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				{
 					message = "This update will change the checking account for the selected posted payroll transactions to " + cmbCheckingAccount.Text + ".";
 				}
-				if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+				if (GetProductEdition() == ProductEdition.Canada)
 				{
 					message = message.Replace("checking", "chequing");
 				}
@@ -1135,7 +1135,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			btnPreview.Enabled = false;
 			btnPost.Enabled = false;
 
-			if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+			if (GetProductEdition() == ProductEdition.Canada)
 			{
 				label3.Text = "Cheque Date";
 				label5.Text = "Change Chequing Account to";
@@ -1277,7 +1277,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				GlobalConstants.DlgDta = payrollRecordsList.ToString();
 				GlobalConstants.DlgTtl = "Payroll Records to be Updated";
 				GlobalConstants.DlgTag = "payrec.recnum,payrec.payprd,payrec.chknum,payrec.chkdte,payrec.empnum,lgtnln.lgract,lgrtrn.status,lgrtrn.actprd,lgrtrn.postyr";
-				if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+				if (GetProductEdition() == ProductEdition.Canada)
 				{
 					GlobalConstants.DlgFmt = "Row   |> Payroll Record#|<Pay Period Ending|<Cheque#|<Cheque Date|<Employee|<Chequing Account|<Banking Status|>Posted Period|>Fiscal Year";
 				}
@@ -1326,7 +1326,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				GlobalConstants.DlgDta = ledgerRecordsList.ToString();
 				GlobalConstants.DlgTtl = "Ledger Transactions to be Updated";
 				GlobalConstants.DlgTag = "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.payee1,lgrtrn.dscrpt,lgtnln.lgract,lgrtrn.status,lgrtrn.actprd,lgrtrn.postyr";
-				if (GetProductEdition() == ProductEdition.ProductEditionCanada)
+				if (GetProductEdition() == ProductEdition.Canada)
 				{
 					GlobalConstants.DlgFmt = "Row   |> Ledger Record#|<Cheque#|<Cheque Date|<Payee|<Description|<Chequing Account|<Banking Status|>Posted Period|>Fiscal Year";
 				}

@@ -67,7 +67,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             var utilityType = EmailSource.PayrollChecks;
             if (IsVendorACH)
             {
-                if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     Text = "EFT Payment Email Settings";
                 else
                     Text = "ACH Payment Email Settings";
@@ -82,7 +82,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 }
             }
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 chkDelayedSending.Text = chkDelayedSending.Text.Replace(" check ", " cheque ");
 
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
@@ -181,10 +181,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             {
                 // With no saved record, the US and CA editions get a default message. Other
                 // editions keep the designer text.
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     txtEmailMessage.Text =
                         "The attached document is password protected. Enter the last four digits of your social security number in the password dialog when prompted.";
-                else if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+                else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     txtEmailMessage.Text =
                         "The attached document is password protected. Enter the last three digits of your social insurance number in the password dialog when prompted.";
 

@@ -657,7 +657,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
                 if (fields.Count > 0)
                 {
                     CheckInformation = MBString.ConvertToStringArray(fields[0]);
-                    if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+                    if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
                     {
                         paycheck = "paycheque";
                     }

@@ -76,7 +76,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         GlobalConstants.DlgFmt = "Row    |<Earning Type   |>Quarter 1    |>Quarter 2    |>Quarter 3   |>Quarter 4   |>Ytd Total    ";
                         // For any edition other than US or Canada the row captions stay empty
                         // while the amounts are still shown.
-                        if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                        if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                         {
                             Cap = "Unadjusted Gross Wages";
                             FICName = "Social Security Wages";

@@ -97,7 +97,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						// Plan figures. Any other edition is not checked.
 						if (taxType == 1 || taxType == 3)
 						{
-							if (GateKeeper.GetProductEdition() == ProductEdition.US)
+							if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 							{
 								// Decimal equality ignores scale, so 6.2 and 6.20 count as equal.
 								// Any other difference, even in the fifth decimal place, triggers
@@ -113,7 +113,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									expected = MBString.Str_Fmt_Num(this.employerSocialSecurityTaxRate, 4);
 								}
 							}
-							else if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+							else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 							{
 								if (taxType == 1 && rate != this.employeeCPPTaxRate)
 								{
@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								// the wage prompt a second time.
 								description = string.Empty;
 								expected = string.Empty;
-								if (GateKeeper.GetProductEdition() == ProductEdition.US)
+								if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 								{
 									if (taxType == 1 && maxAmount != this.employeeSocialSecurityMaxWage)
 									{
@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 										expected = MBString.Str_Fmt_Cur(this.employerSocialSecurityMaxWage);
 									}
 								}
-								else if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+								else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 								{
 									if (taxType == 1 && maxAmount != this.employeeCPPMaxWage)
 									{
@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							{
 								description = string.Empty;
 								expected = string.Empty;
-								if (GateKeeper.GetProductEdition() == ProductEdition.US)
+								if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 								{
 									if (taxType == 1 && maxAmount != this.employeeSocialSecurityMaxDollars)
 									{
@@ -239,7 +239,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						}
 						else if (taxType == 2 || taxType == 4)
 						{
-							if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+							if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 							{
 								description = string.Empty;
 								expected = string.Empty;
@@ -334,7 +334,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						}
 						else if (taxType == 8 || taxType == 9)
 						{
-							if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+							if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 							{
 								description = string.Empty;
 								expected = string.Empty;
@@ -403,7 +403,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						{
 							// Types 20 and 21 are the second Canada Pension Plan contribution. The
 							// employee and employer shares use one rate and one ceiling.
-							if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+							if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 							{
 								if (taxType == 20 && rate != this.secondCPPTaxRate)
 								{
@@ -464,7 +464,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						{
 							// Types 22 and 23 mirror 20 and 21 for the Quebec Pension Plan, but
 							// the tax state is not checked here.
-							if (GateKeeper.GetProductEdition() == ProductEdition.CAN)
+							if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 							{
 								if (taxType == 22 && rate != this.secondQPPTaxRate)
 								{

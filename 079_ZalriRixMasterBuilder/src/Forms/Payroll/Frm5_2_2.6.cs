@@ -720,7 +720,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         {
             //Displays context sensitive help
             using (HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(
-                HelpViewer.HelpSystem.ContractorHelp, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+                HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							}
 						}
 					}
-					if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+					if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 					{
 						decimal curEmpRecNum = Str_Num_Val(Text1[1].Text);
 						DateTime curCheckDate = MBDate.GetDateTime(Text1[2].Text);
@@ -620,7 +620,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					}
 				}
 				// Check for Federal Overtime Hours with No Qualifying OT Compensation on timecard record (applies to timecard only)
-				if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.US)
+				if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 				{
 					// This applies to timecard status only, when federal overtime hours are above
 					// zero, compensation is zero and the override is off.

@@ -75,7 +75,7 @@ internal partial class Frm5_2_3 : VbxForm
             // Don't allow for payroll year prior to "fiscal start" -1
             if (pyrYear < fiscalStart - 1)
             {
-                string checkOrCheque = (GateKeeper.GetProductEdition() == ProductEdition.US) ? "check" : "cheque";
+                string checkOrCheque = (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) ? "check" : "cheque";
                 DialogResult cont = (DialogResult)MBMessageBox.mbMsgBox("Unable to undo final computation for payroll record " + recNumb.ToString() + ". This record has a " + checkOrCheque + " date earlier than January " + (fiscalStart - 1).ToString() + ".", 257);
                 if (cont == DialogResult.OK)
                 {
@@ -170,7 +170,7 @@ internal partial class Frm5_2_3 : VbxForm
             if (!resetCheckNumPrompted && (checkNum != "0000"))
             {
                 resetCheckNumPrompted = true;
-                string chequeOrCheck = (GateKeeper.GetProductEdition() == ProductEdition.US) ? "Check#" : "Cheque#";
+                string chequeOrCheck = (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) ? "Check#" : "Cheque#";
 
                 //Ask once if user want to reset all check/cheque nums to zero?
                 DialogResult cont = (DialogResult)MBMessageBox.mbMsgBox("Payroll record " + recNumb.ToString() + " already has a " + chequeOrCheck + ".\n\nDo you want to reset the " + chequeOrCheck + " to '0000' on this and all subsequent records included in this process?", 3);

@@ -116,7 +116,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // them and the final loop can reconcile. Other local overrides take the entered amount
             // directly. The ClcMth 7 and 2 branches then leave that amount alone because they test
             // DedOvr.
-            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 for (var ovr = 1; ovr <= ClcPrp.GetUpperBound(0); ovr++)
                     if (DedOvr[ovr] == "Y" && ClcPrp[ovr].TaxTyp == 13)
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             DedAmt[Dta] =
                                 bid; // DedAmt() denotes the actual amount deducted for the employee for a specified pay deduction type.
 
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 // and carries the federal income tax into ComputeStateTax and the
                                 // Oregon local computations. It is captured here because an
@@ -327,7 +327,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                 }
                             }
 
-                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 // MaxTyp 4 with a positive acc caps cumulative wages: only the
                                 // part of this period's wages that keeps FcaWge + pb within acc is
@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             add = 2;
                             pb = TtlGrs + TtlSub[0, 2];
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 bid = pb * act / 100;
 
@@ -459,7 +459,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         case 5: // Federal Income Tax
                             add = 3;
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 n = 0;
                                 o = 0;
@@ -503,7 +503,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             break;
                         case 6: // Federal unemployment
                         {
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US) // Fed Unemployment
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) // Fed Unemployment
                             {
                                 add = 4;
                                 pb = TtlGrs + TtlSub[0, 4];
@@ -608,7 +608,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         case 7: // state income tax
                             add = 5;
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 bool stateMultiRange = false;  // ZD410379
 
@@ -949,7 +949,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                 }
                             }
                             
-                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US) // state unemployment
+                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) // state unemployment
                             {
                                 // Fix for 178203. SUI was automatically withholding when Taxable should 
                                 // always be gross - 401k (or some percentage)
@@ -1093,7 +1093,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                 }
                             }
                             
-                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US) // state unemployment
+                            else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) // state unemployment
                             {
                                 // Fix for 178203. SUI was automatically withholding when Taxable should 
                                 // always be gross - 401k (or some percentage)
@@ -1136,7 +1136,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             break;
                         case 10:
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US) // state disability insurance
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates) // state disability insurance
                             {
                                 add = 7;
                                 pb = TtlGrs + TtlSub[0, 7];
@@ -1507,7 +1507,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                                                         default:
                                                             if (AppInit.GateKeeper.GetProductEdition() ==
-                                                                ProductEdition.US)
+                                                                ProductEdition.UnitedStates)
                                                             {
                                                                 dt = RegGrs[@is] + TtlSub[@is, 8];
                                                                 if (acc > 0)
@@ -1620,7 +1620,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                 }
 
                                                 if (AppInit.GateKeeper.GetProductEdition() ==
-                                                    ProductEdition.US)
+                                                    ProductEdition.UnitedStates)
                                                 {
                                                     if (acc > 0)
                                                     {
@@ -1684,7 +1684,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             break;
                         case 12: // Liability Insurance
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 add = 9;
                                 pb = TtlGrs + TtlSub[0, add];
@@ -1874,7 +1874,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             break;
                         case 13: // Local income tax - special calculation
                             
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 add = 10;
                                 TaxLc = ClcPrp[Dta].TaxLoc;

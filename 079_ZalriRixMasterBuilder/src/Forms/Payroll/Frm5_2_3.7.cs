@@ -425,7 +425,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                 // from gross when MstDrc is set.
                                                 InvAct = TmeVal;
                                                 // 1198 - Vacation Pay is now included with Salary for Canada payroll calculations
-                                                if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+                                                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                                                 {
                                                     // In the Canada edition vacation pay is folded into
                                                     // salary. For example, salary 1000.00 plus vacation
@@ -762,7 +762,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                 }
 
                                                 // ca5 - Calculate Canada Income Tax
-                                                if (GateKeeper.GetProductEdition() == ProductEdition.CanadaEdition)
+                                                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                                                 {
                                                     // Each Canada earnings base is gross plus one column
                                                     // of HrsOth row 0: column 3, 1 and 2 respectively.

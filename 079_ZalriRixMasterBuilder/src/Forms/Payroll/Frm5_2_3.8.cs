@@ -284,7 +284,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 
-            using (HelpManager helpManager = new HelpManager(HelpSystem.PayrollCalculations, GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(base.HelpContextID);
             }

@@ -691,7 +691,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager hv = new HelpManager(HelpSystem.SageHelp, AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager hv = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
 				hv.ShowHelp(this.HelpContextID);
 			}

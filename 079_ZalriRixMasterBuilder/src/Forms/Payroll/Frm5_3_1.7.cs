@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       string LckTxt = string.Empty;
       // The W-2 code check applies only to the US edition. It runs before any connection is
       // opened.
-      if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US && !IsValidW2Code())
+      if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates && !IsValidW2Code())
       {
         GoodSave = 0;
         return false;
@@ -145,7 +145,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
             // Usage is recorded only after a committed US save of a calculation whose Combo1[1] is
             // 24.
-            if (Str_Num_Val(Combo1[1].Text) == 24 && AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (Str_Num_Val(Combo1[1].Text) == 24 && AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
               AppTel.RecordUsage("StateSickHoursManagement");
           }
         }
@@ -285,7 +285,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
           }
           Cursor = Cursors.Default;
           string TxtSt = string.Empty;
-          if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+          if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
           {
             TxtSt = "Tax State (for state specific calculations)";
           }

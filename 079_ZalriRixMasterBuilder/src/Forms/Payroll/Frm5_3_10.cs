@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
     public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
     {
-      using (var helpManager = new HelpManager(HelpSystem.ContractorPlusCloud, GateKeeper.GetProductEdition()))
+      using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
       {
         helpManager.ShowHelp(this.HelpContextID);
       }

@@ -45,7 +45,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			{
 				selectedForms = formReader.GetFederalPayrollForms(ZalriRix.IxteDex.BratalinFormsReader.Country.UnitedStates);
 			}
-			else if (GateKeeper.GetProductEdition() == ProductEdition.Ca)
+			else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 			{
 				selectedForms = formReader.GetFederalPayrollForms(ZalriRix.IxteDex.BratalinFormsReader.Country.Canada);
 				hasROEReportInList = true;

@@ -128,7 +128,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			// Any edition other than US or Canada leaves both deposit frames as designed.
 			switch (thisProductEdition)
 			{
-				case ProductEdition.US:
+				case ProductEdition.UnitedStates:
 					{
 						Frame_ACH.Visible = true;
 						Frame_EFT.Visible = false;
@@ -187,7 +187,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			FrmSave = GlobalConstants.PmSave;
 			mblnHasFormDeleteRights = GlobalConstants.gblnHasDeleteRights;
 			//For SP-1-1430463 - Picking up current payroll tax year values
-			if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+			if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 			{
 				ZalriRix.PayrollTax.PayrollTaxes loPayrollTaxes = new ZalriRix.PayrollTax.PayrollTaxes();
 				taxYear = loPayrollTaxes.TaxYear;
@@ -736,7 +736,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (HelpManager obj = new HelpManager(ZalriRix.HelpViewer.HelpSystem.Contractor, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager obj = new HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 // Without a context ID, help opens at topic 1.
                 if (HelpContextID != "")

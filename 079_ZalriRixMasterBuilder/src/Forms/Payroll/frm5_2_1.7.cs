@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             return;
                         }
                     }
-                    else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+                    else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
                     {
                         if (!(Vfy_Act_Amt_Canada()))
                         {
@@ -334,7 +334,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // This runs before the loops so the line states they read already reflect the
                 // exemption setting.
                 SetFitCalculationExemptOrActive(dbConn);
-                if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+                if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 				{
 					// First pass, Canada edition only. It records the line number and active state
 					// of each primary CPP/QPP line, taxtyp 1, 3, 8 and 9. The second pass needs
@@ -392,7 +392,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									// the W-4 filing-status field.
 									bHasFederalIncomeTaxMaritalStatus = Grid1[R_Cnt, 5].Length > 0;
 								}
-								else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+								else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 								{
 									if ((Grid1[R_Cnt, 12] == ""))
 									{
@@ -429,7 +429,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 										return;
 									}
 								}
-								else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+								else if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 								{
 									if ((Grid1[R_Cnt, 12] == ""))
 									{
@@ -448,7 +448,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 
 						case 20:
-							if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+							if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 							{
 								// Each second-contribution type, 20 to 23, needs its primary line
 								// from the first pass. Types 20 and 21 pair with 1 and 3, and
@@ -487,7 +487,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 
 					case 21:
-						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 						{
 							if ((ProvTaxEmprLine == 0))
 							{
@@ -523,7 +523,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 
 					case 22:
-						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 						{
 							if ((ProvPensEmpLine == 0))
 							{
@@ -558,7 +558,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 
 					case 23:
-						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition))
+						if ((ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada))
 						{
 							if ((ProvPensEmprLine == 0))
 							{

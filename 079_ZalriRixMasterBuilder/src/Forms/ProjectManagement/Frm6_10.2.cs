@@ -730,7 +730,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 using (var messageBox = new ScrollableMessage(AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
                 {
-                    messageBox.SetHelpSystem = ZalriRix.HelpViewer.HelpSystem.CBL_PJU;
+                    messageBox.SetHelpSystem = ZalriRix.HelpViewer.HelpSystem.RalviZo;
                     messageBox.SetHelpEdition = AppInit.GateKeeper.GetProductEdition();
                     DialogResult messageResult = messageBox.Show(message, (ScrollableMessage.MsgBoxIcon)MessageBoxIcon.Exclamation, (ScrollableMessage.MsgBoxButtons.YesNo), (ScrollableMessage.MsgBoxDefaultButton)MessageBoxDefaultButton.Button1,true);
                     if (messageResult != DialogResult.Yes)

@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (var h = new HelpViewer.HelpManager(HelpViewer.HelpSystem.SageHelpViewer, AppInit.GateKeeper.GetProductEdition()))
+            using (var h = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 h.ShowHelp(HelpContextID);
             }

@@ -172,7 +172,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			Grid1.Redraw = true;
 
 			// need to adjust if the company is setup for canada
-			if (GateKeeper.GetProductEdition() == ProductEdition.Canadian)
+			if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
 			{
 				// The reduced design width is what CompressTheForm subtracts from on every later
 				// resize, and isZipCodeRequired drives the label sizing there.
@@ -722,7 +722,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 						case 10 :
 							//Taxable
-							if (Grid1.get_TextMatrix(Grid1.Row, 10) == "" && GateKeeper.GetProductEdition() == ProductEdition.US)
+							if (Grid1.get_TextMatrix(Grid1.Row, 10) == "" && GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
 							{
 								string taxableDefault = GetTaxableRowDefault(Grid1.Row);
 								if (taxableDefault.Length > 0)
@@ -744,7 +744,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
 
 			//refer to common help file
-			using (HelpManager helper = new HelpManager(HelpSystem.TaskBased, GateKeeper.GetProductEdition()))
+			using (HelpManager helper = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helper.ShowHelp(HelpContextID);
 			}

@@ -139,7 +139,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
 			// The help manager is disposed right after showing the topic for this form's context
 			// ID.
-			using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Logbook, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

@@ -241,7 +241,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
             // The help manager is disposed as soon as the help window is shown.
-            using (HelpManager _helpManager = new HelpManager(HelpSystem.Legacy, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager _helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 _helpManager.ShowHelp(HelpContextID);
             }

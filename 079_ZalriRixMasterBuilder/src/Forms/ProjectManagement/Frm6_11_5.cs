@@ -1055,7 +1055,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
 
-            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(HelpSystem.Classic, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(this.HelpContextID);
             }

@@ -905,7 +905,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
             // For the Canadian edition the postal code box is narrowed. The design width is
             // reduced too, so later compression keeps that reduction.
-            if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CA)
+            if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
             {
                 zipTextBoxDesignWidth -= FormManager.PostalCodeTextBoxSizeReductionForCanada;
                 FormManager.AdjustStateAndZipCodeTextboxForCanada(Text1[21], Text1[20]);
@@ -1128,7 +1128,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-            using (HelpManager helpManager = new HelpManager(HelpSystem.Book, GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -725,7 +725,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		// `mnu_Context_Click`: Event handler for context sensitive help menu option
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (var Help = new HelpManager( HelpSystem.Software, MasterBuilder.AppInit.GateKeeper.GetProductEdition() ) )
+			using (var Help = new HelpManager( HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition() ) )
 			{
 				Help.ShowHelp( HelpContextID );
 			}

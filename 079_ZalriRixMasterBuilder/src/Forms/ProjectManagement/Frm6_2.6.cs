@@ -204,7 +204,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 									bool bAction = false;
 									using (var msgBox = new ScrollableMessage(ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, ZalriRix.MasterBuilder.GlobalConstants.dpiFactor))
 									{
-										msgBox.SetHelpSystem = ZalriRix.HelpViewer.HelpSystem.VELNENIX100Contractor;
+										msgBox.SetHelpSystem = ZalriRix.HelpViewer.HelpSystem.RalviZo;
 										msgBox.SetHelpEdition = ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition();
 										if (msgBox.Show(msg, ScrollableMessage.MsgBoxIcon.msgInformation, ScrollableMessage.MsgBoxButtons.msgYesNo, ScrollableMessage.MsgBoxDefaultButton.msgButton1, true) == DialogResult.Yes)
 										{

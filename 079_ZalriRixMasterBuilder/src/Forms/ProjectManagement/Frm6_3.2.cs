@@ -490,7 +490,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (var helpMan = new HelpManager(HelpSystem.Desktop, GateKeeper.GetProductEdition()))
+			using (var helpMan = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpMan.ShowHelp(HelpContextID);
 			}

@@ -329,7 +329,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpmgr = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.MBPSmall, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpmgr = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpmgr.ShowHelp(HelpContextID);
             }

@@ -152,13 +152,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // as designed.
             switch (productEdition)
             {
-                case ProductEdition.US:
+                case ProductEdition.UnitedStates:
                         Frame_Total.Visible = true;
                         Frame_Total_Canada.Visible = false;
                         Frame_Total_Canada.SendToBack();
                     break;
 
-                case ProductEdition.CA:
+                case ProductEdition.Canada:
                         Frame_Total.Visible = false;
                         Frame_Total_Canada.Visible = true;
                         Frame_Total_Canada.BringToFront();
@@ -293,13 +293,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 FormManager.MakeFieldLabelRequiredAtRuntime(Text1[3]);
             }
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.CA && CanadaSalesTax.TaxSetupHasQSTPaidAccount(DatabaseConnection.singleton.Database))
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada && CanadaSalesTax.TaxSetupHasQSTPaidAccount(DatabaseConnection.singleton.Database))
             {
                 //Change the label caption to show user they can edit/override taxes using the qst paid info they filled out on company maintenance
                 Text1[52].UpdateDynamicLabel("GST/QST/HST", Text1[52].ForeColor);
             }
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+            if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 // The reduced width is stored so later CompressTheForm passes keep the narrower
                 // Canadian postal code box.
@@ -580,7 +580,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
             #region Hide/Show Footer
 
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 Left4 = Text1[13].Left + Text1[13].Width + spaceBeforeLastFooterColumn + fieldLengthIncrease;
                 // The column is pinned to that edge unless it has reached its maximum width and
@@ -589,7 +589,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     Left4 = AvailableSpaceToFillNicelyInOtherGridForm - Text1[6].Width;
 
             }
-            else if (GateKeeper.GetProductEdition() == ProductEdition.CA)
+            else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
             {
                 Left4 = Text1[49].Left + Text1[49].Width + spaceBeforeLastFooterColumn + fieldLengthIncrease;
                 if (Text1[51].Width < Text1[51].MaximumSize.Width || Left4 + Text1[51].Width > AvailableSpaceToFillNicelyInOtherGridForm )

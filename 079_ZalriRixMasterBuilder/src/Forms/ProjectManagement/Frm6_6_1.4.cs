@@ -286,7 +286,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         #region Event Handlers
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager myHelpProvider = new ZalriRix.HelpViewer.HelpManager(HelpViewer.HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager myHelpProvider = new ZalriRix.HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 myHelpProvider.ShowHelp(HelpContextID);
             }

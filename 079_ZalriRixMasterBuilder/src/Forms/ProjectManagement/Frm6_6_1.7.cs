@@ -186,7 +186,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                     // adds sales tax only when the order has a tax district above
                                     // 0 and the line is taxable. Canada adds PST unless
                                     // taxCodeHasQSTPaid is set. Any other edition adds no tax.
-                                    if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                                    if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         decimal taxDistrictNumber = po.TaxDistrict;
 
@@ -196,7 +196,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                             poCost += tax;
                                         }
                                     }
-                                    else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CA && !taxCodeHasQSTPaid)
+                                    else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada && !taxCodeHasQSTPaid)
                                     {
                                         decimal tax = JobWarnings.CalculateCanadaPST(extendedPrice, poLine.GSTisTaxable, poLine.PSTisTaxable,
                                             isPstCompounded, gstRate, pstRate);
@@ -522,7 +522,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         decimal extendedPrice = quantity * newPoLine.Price;
                         newcostNumber += extendedPrice;
 
-                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                         {
                             decimal taxDistrictNumber = po.TaxDistrict;
 
@@ -533,7 +533,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 newcostNumber += tax;
                             }
                         }
-                        else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CA && !taxCodeHasQSTPaid)
+                        else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada && !taxCodeHasQSTPaid)
                         {
                             decimal tax = JobWarnings.CalculateCanadaPST(extendedPrice, newPoLine.GSTisTaxable, 
                                 newPoLine.PSTisTaxable, isPstCompounded, gstRate, pstRate);
@@ -560,7 +560,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         decimal extendedPrice = quantity * existingPoLine.Price;
                         existingCostNumber += extendedPrice;
 
-                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                        if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                         {
                             // Existing lines are taxed with the district now on screen. That
                             // matches _poDisplayed, because a changed district already returned
@@ -574,7 +574,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 existingCostNumber += tax;
                             }
                         }
-                        else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.CA && !taxCodeHasQSTPaid)
+                        else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada && !taxCodeHasQSTPaid)
                         {
                             decimal tax = JobWarnings.CalculateCanadaPST(extendedPrice, existingPoLine.GSTisTaxable, 
                                 existingPoLine.PSTisTaxable, isPstCompounded, gstRate, pstRate);

@@ -504,7 +504,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
 
-            using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Help, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             { help.ShowHelp(HelpContextID); }
 
         }

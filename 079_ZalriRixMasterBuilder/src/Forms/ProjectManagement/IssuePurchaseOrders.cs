@@ -309,7 +309,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 	
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-            using (HelpManager oHelp = new HelpManager(HelpViewer.HelpSystem.HTML, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager oHelp = new HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 oHelp.ShowHelp(HelpContextID);
             }

@@ -848,7 +848,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void mnu_Context_Click(System.Object eventSender, EventArgs eventArgs)
 		{
-            using (ZalriRix.HelpViewer.HelpManager helpMgr = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.ProjectResource, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpMgr = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpMgr.ShowHelp(HelpContextID);
             }

@@ -295,7 +295,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 
                                         using (var errormessage = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
                                         {
-                                            errormessage.SetHelpSystem = HelpSystem.RusticiGo;
+                                            errormessage.SetHelpSystem = HelpSystem.RalviZo;
                                             errormessage.SetHelpEdition = GateKeeper.GetProductEdition();
                                             if (errormessage.Show(phaseAlertMessage, (Messaging.ScrollableMessage.MsgBoxIcon.Warning), (Messaging.ScrollableMessage.MsgBoxButtons.YesNo), (ScrollableMessage.MsgBoxDefaultButton.Button1), true) == DialogResult.Yes)
                                             {

@@ -1163,7 +1163,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
         public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
-            using (HelpManager helpManager = new HelpManager(HelpSystem.LocalCHMFile, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);
             }

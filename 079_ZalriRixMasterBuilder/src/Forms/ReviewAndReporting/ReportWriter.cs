@@ -1400,7 +1400,7 @@ public partial class ReportWriter : VbxForm
 
     private void aboutThisWondowToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        using (var help = new HelpManager(HelpSystem.Browser, GateKeeper.GetProductEdition()))
+        using (var help = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
         {
             help.ShowHelp(HelpContextID);
         }

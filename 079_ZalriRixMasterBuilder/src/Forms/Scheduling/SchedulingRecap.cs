@@ -420,7 +420,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
         public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Jurisdictional, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
                 helpManager.ShowHelp(HelpContextID);
         }
 

@@ -1434,7 +1434,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
 		public void Mnu_HelpAbout_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager helpmanager = new HelpProxyManager(HelpSystem.Professional, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager helpmanager = new HelpProxyManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpmanager.ShowHelp(HelpContextID);
 			}

@@ -14,7 +14,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	{
 		private void SetCanadaTaxRatesFromLocationProvince(NorveTor.SQL.Connection connection)
 		{
-			if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaEdition)
+			if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
 			{
 				//Continue if this is a Canada edition
 
@@ -132,7 +132,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				// PST text back.
 				SetPSTLabelsForQuebec(strLocationProvince);
 				
-			} //if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaEdition)
+			} //if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
 		}
 
 		/// <summary>

@@ -112,7 +112,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
                 // Prompt User for Sales Tax
                 case 15:
-                    if (GateKeeper.GetProductEdition() != ProductEdition.US)
+                    if (GateKeeper.GetProductEdition() != ProductEdition.UnitedStates)
                         break;
 
                     if ((selectedServ_Inv < 6) || (selectedServ_Inv == 8))
@@ -573,7 +573,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                         }
                         totalHst += MBString.Str_Num_Val(Grid2.get_TextMatrix(row, 21));
                     }
-                    else if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                    else if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                     {
                         // In the US edition, a row marked taxable is moved to non-taxable and
                         // relabelled "No" when Text1[77] has text. This keeps the row and the
@@ -595,7 +595,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                     }
                 }
 
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     Text1[80].Text = MBString.Str_Fmt_Num(sttx1, 0);
                     // The taxable total is the base times the percentage in Text1[81], plus the

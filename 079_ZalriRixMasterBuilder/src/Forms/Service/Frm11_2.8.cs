@@ -543,7 +543,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
         }
         public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            using (var helpManager = new ZalriRix.HelpViewer.HelpManager((ZalriRix.HelpViewer.HelpSystem?)ZalriRix.HelpViewer.HelpSystem.Context, AppInit.GateKeeper.GetProductEdition()))
+            using (var helpManager = new ZalriRix.HelpViewer.HelpManager((ZalriRix.HelpViewer.HelpSystem?)ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -2676,7 +2676,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         tempString = checkq.Replace("-", "");
                         if (tempString.Length == 9 && MBString.IsNumeric(tempString))
                         {
-                            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 checkq = tempString.Substring(0, 3) + "-" + tempString.Substring(3, 2) + "-" + tempString.Substring(5);
                             }
@@ -2863,7 +2863,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     if ("AL,AK,AR,AZ,CA,CO,CT,DE,DC,FL,GA,HI,ID,IL,IN,IA,KS,KY,LA,ME,MD,MA,MI,MN,MS,MO,MT,NE,NH,NJ,NM,NV,NY,NC,ND,OH,OK,OR,PA,RI,SC,SD,TN,TX,UT,VT,VA,WA,WV,WI,WY,PR,GU,VI,AB,BC,MB,NB,NL,NS,NT,NU,ON,PE,QC,SK,YT,"
                                 .IndexOf(checkq + ",") + 1 == 0 || checkq.Length == 1)
                     {
-                        if (SMB.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                        if (SMB.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                         {
                             return false;
                         }

@@ -549,7 +549,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager Hlp = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Plus, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager Hlp = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 Hlp.ShowHelp(this.HelpContextID);
             }

@@ -679,7 +679,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void lnkWhatIsVault_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using(var help = new HelpManager(HelpSystem.Contractor, GateKeeper.GetProductEdition()))
+            using(var help = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(635);
             }

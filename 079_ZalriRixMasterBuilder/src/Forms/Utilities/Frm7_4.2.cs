@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
             using (HelpManager helpManager =
-                       new HelpManager(HelpSystem.HtmlHelp, AppInit.GateKeeper.GetProductEdition()))
+                       new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);
             }

@@ -63,7 +63,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 // The relabeling is done only when the table is shown, and it changes this call's
                 // copy of the format string. Replace is case-sensitive, so only the exact text
                 // "State" is affected.
-                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canadian)
+                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                 {
                     gridFormatStringBase = gridFormatStringBase.Replace("State", "Province");
                 }
@@ -212,7 +212,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             if ( !OnlyShowActivityTablesWithRecords ||
                  (OnlyShowActivityTablesWithRecords && ( (insertedRecords.Count > 0) || (modifiedRecords.Count > 0) || (voidedOrDeletedRecords.Count > 0) ) ) )
             {
-                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canadian)
+                if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                 {
                     gridFormatStringBase = gridFormatStringBase.Replace("State", "Province");
                     // This runs after the State replacement, and "Postal Code" contains neither
@@ -229,7 +229,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private void LoadRecords_LocalPayrollTax(string dataTable, string drillTable, string headerText, string sectionTitleForInserts, string sectionTitleForMods, string sectionTitleForVoidsDeletes, string gridFormatStringBase)
         {
             // Canadian editions never show this table, not even as an empty section.
-            if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canadian)
+            if (GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
             {
                 return;
             }

@@ -633,7 +633,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
             // USA Tax Types
             //
-            if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.USAEdition)
+            if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
             {
                 taxTypes.Add(0, "0 - None");
                 taxTypes.Add(1, "1 - Employee Social Security");
@@ -663,7 +663,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             }
             // Canada Tax Types
             //
-            else if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.CanadaEdition)
+            else if (GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
             {
                 taxTypes.Add(0, "0 - None");
                 taxTypes.Add(1, "1 - Employee CPP Contributions");

@@ -700,7 +700,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		{
 			// The help manager is disposed as soon as the help topic for this form's context ID
 			// has been requested.
-			using (HelpManager helpManager = new HelpManager(HelpSystem.ClientHelp, GateKeeper.GetProductEdition()))
+			using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

@@ -350,7 +350,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
             string achBatch = string.Empty;
             ZalriRix.ReportManager.ReportUtilities.Rpt_Whr_Rpt(connection, batchNumber, ref achBatch, true);
-            if (GateKeeper.GetProductEdition() == ProductEdition.US)
+            if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
             {
                 // In the US edition, only vendors with prente = 3 are included.
                 whereClause = whereClause + " Where " + achBatch + " And actpay.prente = 3";

@@ -81,7 +81,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
             {
                 // When no message is stored, a default is used according to the edition. Any other
                 // edition gets an empty message.
-                if (GateKeeper.GetProductEdition() == ProductEdition.US)
+                if (GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                 {
                     directDepositMessage = "The attached document is password protected. Enter the last four digits of your social security number in the password dialog when prompted.";
                 }

@@ -93,7 +93,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 checkingWord = "checking";
                 // The Canada edition prints "cheque" and "chequing" in every prompt and message.
                 // Every other edition prints "check" and "checking".
-                if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaEdition)
+                if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
                 {
                     checkWord = "cheque";
                     checkWordCapital = "Cheque";
@@ -230,7 +230,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 recordNumbers = new decimal[recordCount + 1];
                 checkNumbers = new string[recordCount + 1];
                 GlobalValues.GlbFld = fieldList;
-                var IsCanadaEdition = AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.CanadaEdition;
+                var IsCanadaEdition = AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada;
                 payrollYear = (int)StringUtilities.MBString.Str_Num_Val(MiddleMan.GetField(connection, "dbprps", "pryear", "", ""));
                 for (int rowIndex = 0; rowIndex <= payrollRows.Count - 1; rowIndex++)
                 {

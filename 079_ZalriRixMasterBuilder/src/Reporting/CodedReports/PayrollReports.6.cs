@@ -82,7 +82,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 int FreSpc = GlobalValues.ObjDta[RecPos].Height - GlobalValues.ObjDta[RecPos].Top - ReminderDistnaceFromPrintableArea;
 
                 string Chekwrd = "check";
-                if (GateKeeper.GetProductEdition() == ProductEdition.SageMasterBuilderCanada)
+                if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
                     Chekwrd = "cheque";
                 }
@@ -204,7 +204,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 EftChk = new decimal[RecCnt + 1];
                 ChkNbr = new string[RecCnt + 1];
                 GlobalValues.GlbFld = TxtSel;
-                bool IsCanada = GateKeeper.GetProductEdition() == ProductEdition.SageMasterBuilderCanada;
+                bool IsCanada = GateKeeper.GetProductEdition() == ProductEdition.Canada;
                 int Canyr = (int)MBString.Str_Num_Val(MiddleMan.GetField(connection, "dbprps", "pryear", "", ""));
 
                 int PyrIdx = 0;
@@ -640,11 +640,11 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         if (empStubFilePath.Length > 0)
                         {
                             empStubFilePath = empStubFilePath.Replace("-", "");
-                            if (GateKeeper.GetProductEdition() == ProductEdition.SageMasterBuilderPayroll)
+                            if (GateKeeper.GetProductEdition() == ProductEdition.Payroll)
                             {
                                 empStubFilePath = empStubFilePath.Substring(5);
                             }
-                            else if (GateKeeper.GetProductEdition() == ProductEdition.SageMasterBuilderCanada)
+                            else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                             {
                                 empStubFilePath = empStubFilePath.Substring(6);
                             }

@@ -650,7 +650,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         if (socialSecurityDigits.Length > 0)
                         {
                             socialSecurityDigits = socialSecurityDigits.Replace("-", "");
-                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.US)
+                            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                             {
                                 socialSecurityDigits = socialSecurityDigits.Substring(5);
                             }

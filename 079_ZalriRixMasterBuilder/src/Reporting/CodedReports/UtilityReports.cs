@@ -457,7 +457,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
             int TxtHgt = 0;
             string RptTtl = String.Empty;
             string CrtLnf = String.Empty;
-            bool isCanada = GateKeeper.GetProductEdition() == ProductEdition.Canadian;
+            bool isCanada = GateKeeper.GetProductEdition() == ProductEdition.Canada;
 
             try
             {

@@ -643,7 +643,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
         private void CashAccounts_PanelHelpClicked(object sender)
         {
             //Context Help
-            using (HelpManager helpManager = new HelpManager(HelpSystem.WebHelp, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(2604);
             }

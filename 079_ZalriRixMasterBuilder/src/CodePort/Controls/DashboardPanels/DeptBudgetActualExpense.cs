@@ -480,7 +480,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         private void DeptBudgetActualExpense_PanelHelpClicked(object sender)
         {
-            using (HelpManager helpMan = new HelpManager((HelpSystem.MasterBuilder), GateKeeper.GetProductEdition()))
+            using (HelpManager helpMan = new HelpManager((HelpSystem.RalviZo), GateKeeper.GetProductEdition()))
             {
                 helpMan.ShowHelp(2621);
             }

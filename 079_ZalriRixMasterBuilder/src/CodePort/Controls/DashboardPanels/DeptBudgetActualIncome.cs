@@ -424,7 +424,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         private void DeptBudgetActualIncome_PanelHelpClicked(object sender)
         {
-            using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.MasterBuilder, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(2620);  //2620 = Dashboard.htm
             }

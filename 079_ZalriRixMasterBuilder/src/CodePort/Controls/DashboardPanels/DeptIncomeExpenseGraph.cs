@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         private void DeptIncomeExpenseGraph_PanelHelpClicked(object sender)
         {
-            using (HelpManager hm = new HelpManager(HelpSystem.DataEntry, AppGlobals.GateKeeper.GetProductEdition()))
+            using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, AppGlobals.GateKeeper.GetProductEdition()))
             {
                 hm.ShowHelp(2619);  //Dashboard
             }

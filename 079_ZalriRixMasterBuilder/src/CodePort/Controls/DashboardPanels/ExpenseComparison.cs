@@ -449,7 +449,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
         /// <param name="sender">The invoker.</param>
         private void ExpenseComparison_PanelHelpClicked(object sender)
         {
-            using (HelpManager helpManager = new HelpManager(HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 // Opens the help topic for this panel.
                 helpManager.ShowHelp(2616);

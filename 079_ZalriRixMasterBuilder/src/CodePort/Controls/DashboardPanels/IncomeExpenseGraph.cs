@@ -486,7 +486,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
         {
             // The help manager is disposed as soon as ShowHelp returns, so a new one is created on
             // every click of the help icon.
-            using (ZalriRix.HelpViewer.HelpManager helpMan = new HelpManager(ZalriRix.HelpViewer.HelpSystem.New_In_Version, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpMan = new HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpMan.ShowHelp(HelpContext.IncomeExpenseGraphDashboardPanel);
             }

@@ -273,7 +273,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR {
         }
 
         private void TopCustomers_PanelHelpClicked(object sender) {
-            using (ZalriRix.HelpViewer.HelpManager helpmanager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.Current, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
+            using (ZalriRix.HelpViewer.HelpManager helpmanager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())) {
                 helpmanager.ShowHelp(2629);
             }
         }

@@ -386,7 +386,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
     private void TopServiceCustomers_PanelHelpClicked(object sender)
     {
 
-      using (var helpManager = new HelpManager(HelpSystem.MBDashboard, AppInit.GateKeeper.GetProductEdition()))
+      using (var helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
       {
         helpManager.ShowHelp(kHelpTopics.dshTopCustomAR);
       }

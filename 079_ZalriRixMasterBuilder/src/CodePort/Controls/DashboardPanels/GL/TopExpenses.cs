@@ -365,7 +365,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
 
         private void TopExpenses_PanelHelpClicked(object sender)
         {
-            using (VELNENIX.HelpViewer.HelpManager h = new VELNENIX.HelpViewer.HelpManager(VELNENIX.HelpViewer.HelpSystem.Desktop, VELNENIX.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (VELNENIX.HelpViewer.HelpManager h = new VELNENIX.HelpViewer.HelpManager(VELNENIX.HelpViewer.HelpSystem.RalviZo, VELNENIX.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 h.ShowHelp(VELNENIX.WebServices.WebMaps.DesktopHelpInfo.hlpDshFinTopExpenses);
             }

@@ -334,7 +334,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
         }
 
         private void JobCashFlow_PanelHelpClicked(object sender) {            
-            using (HelpManager helpManager = new HelpManager(HelpSystem.Toc, GateKeeper.GetProductEdition())) {
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition())) {
                 helpManager.ShowHelp(2635);
             }
         }
@@ -551,7 +551,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
                 costsAmount += searchText[1].Str_Num_Val();
             }
 
-            if (ProductEdition.Canadian == GateKeeper.GetProductEdition())
+            if (ProductEdition.Canada == GateKeeper.GetProductEdition())
             {
                 sqlCommand = $@"Select ttlpad,invamt,gstamt,hstamt,pstamt,status,invttl From acrinv Where jobnum = {jobNumber.ToString()} 
                                And status < 5";

@@ -298,7 +298,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             CleanUp();
         }
         private void JobCommittedCosts_PanelHelpClicked(object sender) {
-            using ( HelpManager helpManager = new HelpManager(HelpSystem.JobCosting, AppInit.GateKeeper.GetProductEdition() ) ) {
+            using ( HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition() ) ) {
                 helpManager.ShowHelp(2636);
             }
         }

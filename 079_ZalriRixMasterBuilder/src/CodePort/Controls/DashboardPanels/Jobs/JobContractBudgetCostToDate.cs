@@ -346,7 +346,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
 		private void JobContractBudgetCostToDate_PanelHelpClicked(object sender)
 		{
-			using (HelpManager helpMgr = new HelpManager(HelpSystem.CustomerPortal, AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager helpMgr = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpMgr.ShowHelp(2634);
 			}

@@ -462,7 +462,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
     private void JobHoursOverBudget_PanelHelpClicked(object sender)
     {
-      using (HelpManager helpManager = new HelpManager(HelpSystem.MasterBuilder, AppInit.GateKeeper.GetProductEdition()))
+      using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
       {
         helpManager.ShowHelp(Convert.ToInt32(HelpTopic.Details_of_the_Dashboard_Job_Hours_Over_Budget_Panel));
       }

@@ -552,7 +552,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
         {
             // The help topic is the same in both editions; only the edition is passed to the help
             // manager.
-            using (ZalriRix.HelpViewer.HelpManager hm = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.MasterBuilder, GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager hm = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 hm.ShowHelp(ZalriRix.Help.HelpTopics.Transaction_Retention_from_Payables_By_Jobs);
             }

@@ -453,7 +453,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
         private void JobTasksToday_PanelHelpClicked(object sender)
         {
-            using (HelpManager hm = new HelpManager(HelpSystem.CSH, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             { 
             hm.ShowHelp((int)ZalriRix.MasterBuilder.HelpAccessAPI.HelpIndices.OfficeManagerWindow.FirmwideDashboardArea);
             } 

@@ -366,7 +366,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
         private void JobsRetentionFromReceivables_PanelHelpClicked(object sender)
         {
-            using (HelpManager hm = new HelpManager(HelpSystem.Contractor, GateKeeper.GetProductEdition()))
+            using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 hm.ShowHelp(2640);
             }
