@@ -29,6 +29,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		#endregion
 
+		/// <summary>What FormManager.Frm_Ext_Msg answers: Cancel (no action) and Yes.</summary>
+		private static class DBConstants { public const int RTN_NOACT = 2, RTN_YES = 6; }
+
 		#region Constructors
 		static Correct1099Adjustments m_vb6FormDefInstance;
 		static bool m_InitializingDefInstance;

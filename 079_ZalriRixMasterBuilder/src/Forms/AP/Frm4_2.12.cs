@@ -13,6 +13,7 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
@@ -666,7 +667,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                              "Do you want to unlock the transaction fields for editing?";
 
             // Returns true only when the user answers Yes and the transaction has been unlocked.
-            if (MBMessageBox.mbMsgBox(beforeUnlockedMessage, (int)MsgBoxStyle.MsgBoxYesNo) == (int)MsgBoxResult.MsgBoxYes)
+            if (MBMessageBox.mbMsgBox(beforeUnlockedMessage, (int)MsgBoxStyle.YesNo) == (int)MsgBoxResult.Yes)
             {
                 UnlockPostedTransaction(connection, false);
                 _isMessagingToUnlock = false;

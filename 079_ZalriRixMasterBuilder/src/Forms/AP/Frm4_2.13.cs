@@ -23,6 +23,7 @@ using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.SysFunctions;
+using Delimiters = ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

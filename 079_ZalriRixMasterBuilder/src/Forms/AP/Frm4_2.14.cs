@@ -11,6 +11,7 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using ZalriRix.NumberUtilities;
+using Interaction = Microsoft.VisualBasic;
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
     internal partial class Frm4_2 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

@@ -595,6 +595,274 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         public VbxCheckBox[] Check1 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox[4];
         public VbxTextBox[] Text1 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox[64];
         public Label[] Label1 = new Label[17];
+
+        private static Frm4_2 m_vb6FormDefInstance;
+        private static bool m_InitializingDefInstance;
+        private bool isInitializingComponent;
+        private bool isDisplayingRecord;
+
+        private bool TextPop;
+        private int LstFcs;
+        private int Changes;
+        private decimal PrvRcd;
+        private decimal RefRcd;
+        private int StsMsg, InvMsg, CstMsg, EqpMsg;
+        private int FrmSave, FrmVoid, FrmPrd;
+        private int SecPayChg;
+        private bool mblnHasCheckedForSecondaryPayees;
+        private int VendorAllowDuplicateInvoice;
+        private int DftTyp;
+        private decimal DftCde;
+        private decimal DscRte, RetRte;
+        private decimal BtcNum;
+        private decimal CmpAct, WipAct, DirAct, DirSub, OvrAct, OvrSub;
+        private decimal PORec, POBal, TaxDist;
+        private decimal adjustedPORemaining;
+        private decimal mEntDtaVendorNum;
+        private int mEntDtaTaxCode;
+        private int existingRecordStatus;
+        private decimal existingRecordTotalPaid;
+        private int lastPossiblePeriodDueToPayments, lastPossibleYearDueToPayments;
+        private int _lastPeriodSet, _lastPostingYearSet;
+        private bool hasPayments;
+        private bool focusOnImportantNotes;
+        private bool modblnPostingDateWarningDisplayed;
+        private bool hasElectedToSaveNewRecordWithVoidStatus;
+        private bool skipBtnCmd;
+        private bool _isMessagingToUnlock;
+        private bool _userCanEditPostedRecord;
+        private PayableInvoice _payableInvoiceToVoid;
+        private PayableInvoice _payableInvoiceDisplayed;
+
+        private decimal gstRate, pstRate, hstRate, ritcRate;
+        private bool isPstCompounded;
+        private int lastTaxCode;
+        private bool supressRecalcTaxMessage;
+        private bool skipTaxCodePopulate;
+        private bool blnSkipSalesTax;
+        private bool taxSetupHasQSTPaidAccount;
+        private bool taxSetupHasRecaptureRate;
+        private bool isAutoCostingPO;
+        private decimal lastCalculatedRetentionAmount;
+        private bool userOverrodeRetentionAmount;
+        private decimal invoiceTotalAtLastPOWarningMessageIgrnored;
+        private decimal invoiceTotalAtLastSubcontractWarningMessageIgrnored;
+        private decimal invoiceTotalAtLastUseTaxWarningMessageIgrnored;
+
+        private const int WM_PARENTNOTIFY = 0x0210;
+        private const int WM_LBUTTONDOWN = 0x0201;
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint cButtons, uint dwExtraInfo);
+
+        /// <summary>Invoice type 3 (the PayInvCmb[2] entry "3 - Holdback") marks a holdback bill.</summary>
+        private bool IsRecordHoldbackBill
+        {
+            get { return MBString.Str_Num_Val(PayInvCmb[2].Text) == 3; }
+        }
+
+        /// <summary>The job's department (actrec.dptmnt) becomes the default subaccount; no job clears it.</summary>
+        private void Get_Job_Defaults(Connection connection)
+        {
+            if (Text1[6].Text.Length > 0)
+            {
+                string buf = MiddleMan.GetField(connection, "actrec", "dptmnt", MBString.Str_Num_Val(Text1[6].Text).ToString(), "recnum");
+                DptNum = MBString.Str_Nxt_Stx(ref buf, "\t");
+            }
+            else
+            {
+                DptNum = "";
+            }
+        }
+
+        private void Get_Job_Defaults(Transaction transaction)
+        {
+            if (Text1[6].Text.Length > 0)
+            {
+                string buf = MiddleMan.GetField(transaction, "actrec", "dptmnt", MBString.Str_Num_Val(Text1[6].Text).ToString(), "recnum");
+                DptNum = MBString.Str_Nxt_Stx(ref buf, "\t");
+            }
+            else
+            {
+                DptNum = "";
+            }
+        }
+
+        /// <summary>
+        /// Clears the working values kept for one invoice. When a posted invoice is unlocked for
+        /// editing, the retention values are cleared too, since the unlock reads them again.
+        /// </summary>
+        private void Reset_Variables(bool isUnlockingPostedRecord)
+        {
+            TmpPthDta = "";
+            POBal = 0;
+            PORec = 0;
+            adjustedPORemaining = 0;
+            VndCdeDft = "";
+            VndTypDft = "";
+            StsMsg = 0;
+            InvMsg = 0;
+            CstMsg = 0;
+            EqpMsg = 0;
+            invoiceTotalAtLastPOWarningMessageIgrnored = 0;
+            invoiceTotalAtLastSubcontractWarningMessageIgrnored = 0;
+            invoiceTotalAtLastUseTaxWarningMessageIgrnored = 0;
+            DftAcct = "";
+            DftCde = 0;
+            DftTyp = 0;
+            VendorAllowDuplicateInvoice = 0;
+            Part = "";
+            Stock = "";
+            PartLoc = "";
+            EntDta = "";
+            TaxDist = 0;
+            blnSkipSalesTax = false;
+            mEntDtaOrder = string.Empty;
+            mEntDtaContract = string.Empty;
+            mEntDtaVendorNum = 0;
+            gstRate = 0;
+            pstRate = 0;
+            hstRate = 0;
+            ritcRate = 0;
+            isPstCompounded = false;
+            lastTaxCode = 0;
+            if (isUnlockingPostedRecord)
+            {
+                RetRte = 0;
+                lastCalculatedRetentionAmount = 0;
+                userOverrodeRetentionAmount = false;
+            }
+        }
+
+        private void New_Rcd(Connection connection)
+        {
+            // 2 stops the new record; 6 saves first and goes on only if the save left no changes.
+            switch (FormManager.Frm_Ext_Msg(Changes))
+            {
+                case 2:
+                    return;
+                case 6:
+                    Mnu_Save_Click(Mnu_Save, new EventArgs());
+                    if (Changes != 0)
+                    {
+                        return;
+                    }
+                    break;
+            }
+            Grid1.Redraw = false;
+            FormManager.Frm_Clr_Frm(this, ref Changes);
+            ImportantNotes.Visible = false;
+            _dropMan.ClearAll();
+            GridManager.Grd_Clr_New(Btn_Gtx[1], Grid1);
+            taxablePOLines.Clear();
+            Grid1.Redraw = true;
+            if (PayCst != null)
+            {
+                PayCst.Tag = "";
+                FormManager.Frm_Clr_Frm(PayCst, ref Changes);
+                PayCst.Visible = false;
+                PayCst.hasRetrievedDefaults = false;
+                PayCst.SubcontractNumber = string.Empty;
+                PayCst.PurchaseOrderNumber = string.Empty;
+            }
+            if (PayEqp != null)
+            {
+                PayEqp.Tag = "";
+                FormManager.Frm_Clr_Frm(PayEqp, ref Changes);
+                PayEqp.Visible = false;
+                PayEqp.hasRetrievedDefaults = false;
+            }
+            _payableInvoiceDisplayed = null;
+            _payableInvoiceToVoid = null;
+            _userCanEditPostedRecord = false;
+            headerHistories = new List<FieldChange>();
+            gridHistories = new List<FieldChange>();
+
+            // What Dsp_Rcd turns off for a saved invoice is turned on again for a new one.
+            PayInvCmb[1].Enabled = true;
+            Mnu_Paste.Enabled = true;
+            mbToolBar1.SetCommandButtonEnablement("btnPaste", true);
+            Mnu_Period.Enabled = true;
+            mbToolBar1.SetCommandButtonEnablement("btnPeriod", true);
+            Mnu_AutoCost.Enabled = true;
+            mbToolBar1.SetCommandButtonEnablement("btnSaveAutoCost", true);
+            Mnu_Pay.Enabled = true;
+            mbToolBar1.SetCommandButtonEnablement("btnSaveSetToPay", true);
+            Mnu_Template.Enabled = true;
+            Comp.Enabled = true;
+            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.S100Classic)
+            {
+                LoadStandardInvoiceTypes(false);
+                SetHoldbackColumnVisible(true);
+                Mnu_SaveTmpl.Enabled = true;
+                Mnu_Copy.Enabled = true;
+                mbToolBar1.SetCommandButtonEnablement("btnCopy", true);
+            }
+
+            Reset_Variables(false);
+            SecPay = "";
+            mstrOrgSecPay = "";
+            SecPayChg = 0;
+            mblnHasCheckedForSecondaryPayees = false;
+
+            if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
+            {
+                DisplayGridCellOverride(true);
+                SetTaxAmountColumnsVisible(connection);
+            }
+
+            if (Text1[2].Text.Length > 0)
+            {
+                SetPeriodFromDate(connection);
+            }
+            else
+            {
+                SetPeriodToCompanyDefault(connection);
+            }
+
+            Changes = 0;
+            modblnPostingDateWarningDisplayed = false;
+            hasElectedToSaveNewRecordWithVoidStatus = false;
+            isAutoCostingPO = false;
+        }
+
+        /// <summary>
+        /// The invoice's secondary payees as grid text: payee, amount, paid, balance, to pay and
+        /// line id, tab-separated, one row per line ending in a carriage return.
+        /// </summary>
+        private string Load_Secondary_Payees(Connection connection)
+        {
+            var secondaryPayees = new System.Text.StringBuilder();
+            string strSQL = "Select scdpay.paynme,scdpay.amount,scdpay.amtpad,scdpay.balnce,scdpay.setpay,scdpay._idnum From scdpay Where scdpay.recnum = " +
+                            MBString.Str_Num_Val(Text1[0].Text).ToString() + " Order By scdpay.linnum";
+            foreach (string fields in MiddleMan.ReadData(connection, strSQL).GetFieldData())
+            {
+                string[] payee = MBString.ConvertToStringArray(fields);
+                secondaryPayees.Append(payee[1] + MBString.CHR9 + payee[2] + MBString.CHR9 + payee[3] + MBString.CHR9 +
+                                       payee[4] + MBString.CHR9 + payee[5] + MBString.CHR9 + payee[6] + "\r");
+            }
+            return secondaryPayees.ToString();
+        }
+
+        /// <summary>
+        /// Sums the secondary payee rows held in SecPay: their amounts, their balances and what
+        /// they are set to be paid.
+        /// </summary>
+        private void Secondary_Payees_Totals(ref decimal amountTotal, ref decimal balanceTotal, ref decimal setToPayTotal)
+        {
+            amountTotal = 0;
+            balanceTotal = 0;
+            setToPayTotal = 0;
+            string rows = SecPay;
+            while (rows.Length > 0)
+            {
+                string row = MBString.Str_Nxt_Str(1, ref rows, "\r");
+                MBString.Str_Nxt_Str(1, ref row, "\t");
+                amountTotal += MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref row, "\t"));
+                MBString.Str_Nxt_Str(1, ref row, "\t");
+                balanceTotal += MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref row, "\t"));
+                setToPayTotal += MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref row, "\t"));
+            }
+        }
         #region Default Instance
 
         private List<int> taxablePOLines = new List<int>();

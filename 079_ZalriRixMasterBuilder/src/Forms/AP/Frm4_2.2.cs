@@ -9,6 +9,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
@@ -115,7 +116,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					bool changeTaxCode = true;
 					// The prompt appears only when replacing a voided invoice whose code differs.
 					// Answering No keeps the current code and rates and skips the grid update.
-					if (isVoidReplacement && taxCode != currentTaxCode && MBMessageBox.mbMsgBox("The vendor's normal tax code is different than the currently assigned Tax Code on this invoice.\n\nDo you want to change the Tax Code on this invoice to the vendor's normal tax code?", MsgBoxButton.YesNo) == MsgBoxResult.No)
+					if (isVoidReplacement && taxCode != currentTaxCode && MBMessageBox.mbMsgBox("The vendor's normal tax code is different than the currently assigned Tax Code on this invoice.\n\nDo you want to change the Tax Code on this invoice to the vendor's normal tax code?", MsgBoxStyle.YesNo) == MsgBoxResult.No)
 					{
 						changeTaxCode = false;
 					}

@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				switch (Index)
 				{
 					case 3 :  //  View Purchase Order
-						PORec = Fnd_Ord(db, ChgType.PurOrd);
+						PORec = Fnd_Ord(db, 5);
 						GlobalConstants.DlgDrl = PORec.ToString();
 						ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Tbl("pchord");
 						return;

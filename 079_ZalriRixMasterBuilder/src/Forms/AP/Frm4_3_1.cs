@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using Diagnostics = Sage.Diagnostics;
 
 //--------------------------------------------------------------------------------
 // File 4-3-1.frm - Selecting invoices for payment sub-routines  

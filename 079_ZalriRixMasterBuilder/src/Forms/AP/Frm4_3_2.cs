@@ -18,6 +18,7 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.StringUtilities;
+using MsgBoxButtons = Microsoft.VisualBasic.MsgBoxStyle;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

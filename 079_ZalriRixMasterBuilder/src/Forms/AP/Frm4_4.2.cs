@@ -6,6 +6,7 @@ using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.UIManagement;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -25,6 +25,8 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.DataAccess;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Job_Cost_Objects;
+using VbMsgBoxResult = Microsoft.VisualBasic.MsgBoxResult;
+using VbMsgBoxStyle = Microsoft.VisualBasic.MsgBoxStyle;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

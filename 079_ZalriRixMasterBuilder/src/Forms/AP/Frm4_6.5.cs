@@ -24,6 +24,8 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
+using Microsoft.VisualBasic;
+using DCVB6 = Microsoft.VisualBasic.Constants;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -17,6 +17,7 @@ using ZalriRix.MasterBuilder.Forms.ChildForms;
 using Sage.DataControl;
 using Sage.DataControl.BrowseGrid;
 using ZalriRix.MasterBuilder.Forms.Common.ExpenseUtilities;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -11,6 +11,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.Messaging;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
+using Microsoft.VisualBasic;
 
 #pragma warning disable 1591
 

@@ -8,6 +8,7 @@ using ZalriRix.MasterBuilder.Forms.AR;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -12,6 +12,8 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.BusinessLogic;
 using ZalriRix.FileUtilities;
 using ZalriRix.MasterBuilder.Posting;
+using MessageBoxType = Microsoft.VisualBasic.MsgBoxStyle;
+using MessageBoxResponse = Microsoft.VisualBasic.MsgBoxResult;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -22,6 +22,7 @@ using ZalriRix.BusinessObjects.GL;
 using ZalriRix.MasterBuilder.Forms.GL;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.SageBankFeeds;
+using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

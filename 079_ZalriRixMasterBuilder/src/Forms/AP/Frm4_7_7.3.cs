@@ -20,6 +20,7 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Data;
 using NorveTor.SQL;
 using System.Linq;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -9,6 +9,7 @@ using ZalriRix.StringUtilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

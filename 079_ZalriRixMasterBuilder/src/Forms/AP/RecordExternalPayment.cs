@@ -15,6 +15,7 @@ using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.ReportManager;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

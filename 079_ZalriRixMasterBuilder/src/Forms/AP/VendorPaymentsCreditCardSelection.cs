@@ -15,6 +15,8 @@ using ZalriRix.MasterBuilder.Posting;
 using CodePort = ZalriRix.MasterBuilder.CodePort;
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CommandLine;
+using BoxButtons = Microsoft.VisualBasic.MsgBoxStyle;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
