@@ -168,7 +168,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Frm_Txt_Gfc can change ReadOnly on the focused box. Capture field 21's state so the
 			// secondary-payee lock survives; both 21 and 48 are put back to this one value.
 			var payableInvoicePostedAndEditable = Text1[21].ReadOnly;
-			FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(this.Text1, eventSender)], _userCanEditPostedRecord);
+			FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(this.Text1, eventSender)], _userCanEditPostedRecord, string.Empty);
 			Text1[21].ReadOnly = payableInvoicePostedAndEditable;
 			Text1[48].ReadOnly = payableInvoicePostedAndEditable;
 		}

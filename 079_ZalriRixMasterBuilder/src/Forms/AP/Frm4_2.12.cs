@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // Returns true only when the user answers Yes and the transaction has been unlocked.
             if (MBMessageBox.mbMsgBox(beforeUnlockedMessage, (int)MsgBoxStyle.YesNo) == (int)MsgBoxResult.Yes)
             {
-                UnlockPostedTransaction(connection, false);
+                UnlockPostedTransaction(connection, false, false);
                 _isMessagingToUnlock = false;
                 return true;
             }

@@ -24,6 +24,8 @@ using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.SysFunctions;
 using Delimiters = ZalriRix.StringUtilities.MBString;
+using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
+using GL = ZalriRix.BusinessLogic.GL;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -611,7 +611,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private int SecPayChg;
         private bool mblnHasCheckedForSecondaryPayees;
         private int VendorAllowDuplicateInvoice;
-        private int DftTyp;
+        private int DftTyp, DftStat;
+        private int Internal;
         private decimal DftCde;
         private decimal DscRte, RetRte;
         private decimal BtcNum;

@@ -15,6 +15,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 {
 	internal partial class Frm4_2 : VbxForm
 	{
+		private System.ComponentModel.IContainer components;
 		public System.Windows.Forms.Button Comp;
 		public System.Windows.Forms.Button Ctc_Btn;
 		public ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel Frame_Total;

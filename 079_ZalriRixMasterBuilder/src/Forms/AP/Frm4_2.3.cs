@@ -21,6 +21,7 @@ using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Forms.Drawings;
 using static ZalriRix.StringUtilities.MBString;
+using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

@@ -307,7 +307,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             bool X = false; // MASTERBUILDER-37488
             // The ref result is required by Grd_Srt but is not used afterwards.
-            GridManager.Grd_Srt(Grid1, blnToggleAccrual: false, ref X);
+            GridManager.Grd_Srt(Grid1, false, ref X);
             Grid1.ClearMultiSelect();
             Grid1.RepaintCurrentRowAndColumnHeaderCells();
         }
@@ -415,7 +415,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         // When Text1[3] or Text1[4] has a value, changed cells are marked as
                         // overridden, and tax is not recalculated here.
-                        SetOverriddenGridCells(isPost: true);
+                        SetOverriddenGridCells(isDeleting: true);
                     }
                     else
                     {

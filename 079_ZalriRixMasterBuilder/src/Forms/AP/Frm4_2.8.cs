@@ -256,7 +256,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             // other account the editor is reset instead of defaulted.
                             if (Grid1.get_TextMatrix(Grid1.Row, 16) == "" && MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 14)) != LedgerProps.LgrDed[3])
                             {
-                                GridManager.Grd_Prop_Reset(Grid1, Text2, Btn_Gtx[1], _userCanEditPostedRecord);
+                                GridManager.Grd_Prop_Reset(Grid1, Text2, Btn_Gtx[1], _userCanEditPostedRecord, string.Empty);
                             }
                             else if (Grid1.Col == 16 && Grid1.get_TextMatrix(Grid1.Row, 16) == "" && Grid1.get_TextMatrix(Grid1.Row, 1) != "")
                             {
@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         case 17:
                             if (Grid1.get_TextMatrix(Grid1.Row, 17) == "" && MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 14)) != LedgerProps.LgrDed[3])
                             {
-                                GridManager.Grd_Prop_Reset(Grid1, Text2, Btn_Gtx[1], _userCanEditPostedRecord);
+                                GridManager.Grd_Prop_Reset(Grid1, Text2, Btn_Gtx[1], _userCanEditPostedRecord, string.Empty);
                             }
                             break;
                     }
@@ -591,7 +591,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         // isAutoCostingPO is true only while the save triggered by PO costing
                         // runs, and is cleared afterwards.
-                        JobCostPurchaseOrder(DB_Connection);
+                        JobCostPurchaseOrder(DB_Connection, false);
                         this.isAutoCostingPO = true;
                         //UseForBudgetProjection Check
                         if (PayCst.BudgetIsVerified(DB_Connection, dn_Mgn) == false)

@@ -556,7 +556,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             if (GlobalConstants.IsExpiredSubscription)
             {
                 int dummyRet = 0;
-                MessageStrings.Std_Msg(35, ref dummyRet);
+                MessageStrings.Std_Msg(35, ref dummyRet, string.Empty);
                 return;
             }
 
@@ -637,7 +637,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     if (IsRecordChanged() != 0)
                     {
                         int msgRet = 0;
-                        MessageStrings.Std_Msg(29, ref msgRet);
+                        MessageStrings.Std_Msg(29, ref msgRet, string.Empty);
                         return;
                     }
 

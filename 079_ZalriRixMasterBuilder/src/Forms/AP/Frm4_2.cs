@@ -67,7 +67,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 _udfMan.ParentRecordExists = true;
                 if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
                 {
-                    ShowCustomFieldsScreen(true);
+                    ShowCustomFieldsScreen(true, true);
                 }
             }
 
@@ -294,7 +294,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
                 {
                     _udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
-                    ShowCustomFieldsScreen(true);
+                    ShowCustomFieldsScreen(true, true);
                 }
             }
             else
