@@ -127,7 +127,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			FormManager.Frm_Frm_Lod(ref Changes, strFileName, this, false);
 
             // In the Canadian edition the captions name T5018 instead of 1099.
-            if (AppInit.GateKeeper.GetProductEdition() == AppInit.ProductEdition.Canada)
+            if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
             {
                 this.Text = this.Text.Replace("1099", "T5018");
                 Label1.Text = Label1.Text.Replace("1099", "T5018");
@@ -167,14 +167,14 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 			if (Text1[1].Text.Length == 0)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Missing date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("Missing date.");
 				FormManager.Frm_Set_Fcs(Text1[1]);
 				return;
 			}
 
 			if (Text1[2].Text.Length == 0)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Missing date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("Missing date.");
 				FormManager.Frm_Set_Fcs(Text1[2]);
 				return;
 			}
@@ -184,7 +184,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// but it is not parsed.
 			if (!DateTime.TryParse(Text1[1].Text, out existingDate))
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Invalid date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("Invalid date.");
 				FormManager.Frm_Set_Fcs(Text1[1]);
 				return;
 			}
@@ -220,15 +220,15 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Cursor = Cursors.Default;
 			if (updatedRecords == 0)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("No adjustments updated. There are no existing adjustments with the date of " + Text1[1].Text + ".");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("No adjustments updated. There are no existing adjustments with the date of " + Text1[1].Text + ".");
 			}
 			else if (updatedRecords == 1)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("One adjustment has been updated with the new date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("One adjustment has been updated with the new date.");
 			}
 			else
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox(updatedRecords + " adjustments have been updated with the new date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox(updatedRecords + " adjustments have been updated with the new date.");
 			}
 
 
@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		{
 			if (Text1[1].Text.Length == 0)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Missing date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("Missing date.");
 				FormManager.Frm_Set_Fcs(Text1[1]);
 				return;
 			}
@@ -248,7 +248,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			DateTime existingDate;
 			if (!DateTime.TryParse(Text1[1].Text, out existingDate))
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Invalid date.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("Invalid date.");
 				FormManager.Frm_Set_Fcs(Text1[1]);
 				return;
 			}
@@ -278,15 +278,15 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Cursor = Cursors.Default;
 			if (deletedRecords == 0)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("No adjustments deleted. There are no existing adjustments with the date of " + Text1[1].Text + ".");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("No adjustments deleted. There are no existing adjustments with the date of " + Text1[1].Text + ".");
 			}
 			else if (deletedRecords == 1)
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("One adjustment has been deleted.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("One adjustment has been deleted.");
 			}
 			else
 			{
-				MasterBuilder.UserMessages.MBMessageBox.mbMsgBox(deletedRecords + " adjustments have been deleted.");
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox(deletedRecords + " adjustments have been deleted.");
 			}
 
 
@@ -363,7 +363,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		private void lblViewAdjustments_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			string title = "1099 Balance Startup/Adjustment Records";
-            if (AppInit.GateKeeper.GetProductEdition() == AppInit.ProductEdition.Canada)
+            if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
             {
                 title = "T5018 Balance Startup/Adjustment Records";
             }

@@ -25,10 +25,10 @@ using ZalriRix.StringUtilities;
 using ZalriRix.SysFunctions;
 using Delimiters = ZalriRix.StringUtilities.MBString;
 using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
-using GL = ZalriRix.BusinessLogic.GL;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal partial class Frm4_2 : VbxForm
 	{
 		public void UnlockPostedTransaction(Connection connection, bool fromJobCost, bool fromEquipmentCost)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

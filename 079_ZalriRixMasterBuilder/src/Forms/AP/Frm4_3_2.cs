@@ -1345,6 +1345,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             return listView1.CheckedIndices.Count == 0;
         }
 
+        /// <summary>The vendor payment methods as actpay.paymth stores them (the 4-4 list).</summary>
+        private enum PaymentMethodType { NotSet = 0, Check = 1, CreditCard = 2, ACH = 3, OnlineBanking = 4, ManualCheck = 5, Voucher = 6 }
+
         private int GetPaymentMethod()
         {
             int paymentMethod = 0;

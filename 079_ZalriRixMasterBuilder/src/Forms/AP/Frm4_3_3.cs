@@ -191,7 +191,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             if (GlobalConstants.IsExpiredSubscription)
             {
                 int rv = 0;
-                UserMessages.MessageStrings.Std_Msg(35, ref rv);
+                UserMessages.MessageStrings.Std_Msg(35, ref rv, string.Empty);
                 return;
             }
             

@@ -15,6 +15,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.UserMessages;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

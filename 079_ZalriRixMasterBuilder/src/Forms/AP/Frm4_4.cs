@@ -405,7 +405,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     // If another user already holds it, the number is cleared and focus goes back
                     // to Text1[0]. On success the number is kept so it can be released later. An
                     // empty number is never reserved.
-                    if (!vendorRecordReservation.Reserve(Text1[0].Text, out usr))
+                    if (!vendorRecordReservation.Reserve(Text1[0].Text, ref usr))
                     {
                         MBMessageBox.mbMsgBox("Vendor# " + Text1[0].Text + " is currently being created by " + usr + ". Select a different vendor number.");
                         Text1[0].Enabled = true;

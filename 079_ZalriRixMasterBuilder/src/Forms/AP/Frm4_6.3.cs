@@ -613,10 +613,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             {
                 switch (FormManager.Frm_Ext_Msg(Changes))
                 {
-                    case ZalriRix.MasterBuilder.UserMessages.DialogResult.Cancel:
+                    case (int)System.Windows.Forms.DialogResult.Cancel:
                         Cancel = true;
                         break;
-                    case ZalriRix.MasterBuilder.UserMessages.DialogResult.Yes:
+                    case (int)System.Windows.Forms.DialogResult.Yes:
                         Mnu_Save_Click(Mnu_Save, eventArgs);
                         // A save that fails or is refused leaves Changes nonzero, so the close is
                         // cancelled and the edits are kept.

@@ -717,7 +717,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// sent to the active control.
 			if (this.ActiveControl.Name.ToUpper() == "TEXT2")
 			{
-                GridManager.Grd_Ctl(Grid1, Text2, (short)VbPkey.vbKeyZ, 2);
+                GridManager.Grd_Ctl(Grid1, Text2, (short)Keys.Z, 2);
 				return;
 			}
 			SendKeys.Send("^Z");
@@ -775,7 +775,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 if (Math.Abs(CST) > 0.004m) { CrdEqp.lbl_LgrTotal.Text = CST.ToString("###,###,##0.00"); }                
                 // Reset so the posting date warning can show again for this allocation.
                 this.modblnPostingDateWarningDisplayed = false;
-				FormManager.Frm_Shw_Frm(CrdEqp, (int) FormShowConstants.vbModeless);
+				FormManager.Frm_Shw_Frm(CrdEqp, 0);
 			}
             
 		}

@@ -27,6 +27,7 @@ using ZalriRix.MasterBuilder.Interop;
 using ZalriRix.MasterBuilder.AppInit;
 using static ZalriRix.MasterBuilder.Data.DBFunctions;
 using ZalriRix.RuleController;
+using MBCboBox = ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {

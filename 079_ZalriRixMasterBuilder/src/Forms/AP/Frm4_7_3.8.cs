@@ -19,6 +19,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 {
 	internal partial class Frm4_7_3 : VbxForm
 	{
+		/// <summary>subcon.status 5, "5 - Complete".</summary>
+		private enum SubcontractStatus { Completed = 5 }
+
         /// <summary>
         /// Builds the cost-distribution grid on CrdCst from invoice lines posted to ledger accounts
         /// of type 3 or 13. Every such line adds to the ledger total. Only lines that also carry a

@@ -22,6 +22,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
+	using GL = ZalriRix.BusinessLogic.GL;
     internal class Frm4_7_6
         : VbxForm
     {
@@ -785,7 +786,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 if (Changes != 0)
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    if (FormManager.Frm_Vfy_Txt(this) == 0)
+                    if (FormManager.Frm_Vfy_Txt(this, 0) == 0)
                     {
                         Cursor.Current = Cursors.Default;
                         return;

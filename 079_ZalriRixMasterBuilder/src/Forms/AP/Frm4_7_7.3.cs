@@ -24,6 +24,7 @@ using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
+	using Utilities = ZalriRix.MasterBuilder.Utilities;
 	internal partial class Frm4_7_7 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 		/// <summary>
