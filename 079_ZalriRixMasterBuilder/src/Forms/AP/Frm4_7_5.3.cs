@@ -671,5 +671,201 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         }
         #endregion
+        #region Window button, combos and form events
+
+        // The one window button is the calendar of the cutoff date, Text1[2].
+        private void Btn_Wnd_Click(Object eventSender, EventArgs eventArgs)
+        {
+            FormManager.Frm_Wnd_Clk(Text1[2], ref Changes);
+        }
+
+        private void Btn_Wnd_MouseEnter(Object eventSender, EventArgs eventArgs)
+        {
+            LstFcs = -1;
+        }
+
+        private void Btn_Wnd_MouseLeave(Object eventSender, EventArgs eventArgs)
+        {
+            LstFcs = 0;
+        }
+
+        private void cmbCardIssuer_Enter(Object sender, EventArgs e)
+        {
+            FormManager.Frm_Cmb_Gfc(cmbCardIssuer);
+        }
+
+        private void cmbCardIssuer_KeyDown(Object sender, KeyEventArgs eventArgs)
+        {
+            ComboKeyDown(cmbCardIssuer, eventArgs);
+        }
+
+        private void cmbCardIssuer_KeyPress(Object sender, KeyPressEventArgs eventArgs)
+        {
+            ComboKeyPress(eventArgs);
+        }
+
+        private void cmbCardAccounts_Enter(Object sender, EventArgs e)
+        {
+            FormManager.Frm_Cmb_Gfc(cmbCardAccounts);
+        }
+
+        private void cmbCardAccounts_KeyDown(Object sender, KeyEventArgs eventArgs)
+        {
+            ComboKeyDown(cmbCardAccounts, eventArgs);
+        }
+
+        private void cmbCardAccounts_KeyPress(Object sender, KeyPressEventArgs eventArgs)
+        {
+            ComboKeyPress(eventArgs);
+        }
+
+        // The totals at the bottom are those of the selected card account (see Dsp_Ttl).
+        private void cmbCardAccounts_SelectedIndexChanged(Object sender, EventArgs e)
+        {
+            using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                Dsp_Ttl(connection, existingDisplayedReconciliationRecord > 0);
+            }
+        }
+
+        // While security indicators are shown, every key except F7 is swallowed.
+        private void ComboKeyDown(VbxComboBox combo, KeyEventArgs eventArgs)
+        {
+            int keyCode = (int)eventArgs.KeyCode;
+            if (IsShowingSecurity && eventArgs.KeyCode != Keys.F7)
+            {
+                eventArgs.Handled = true;
+                return;
+            }
+            FormManager.Frm_Cmb_Dwn(combo, ref keyCode);
+            if (IsShowingSecurity)
+            {
+                FormManager.UpdateSecurityIndicator(combo);
+            }
+        }
+
+        private void ComboKeyPress(KeyPressEventArgs eventArgs)
+        {
+            int keyAscii = eventArgs.KeyChar;
+            FormManager.Frm_Cmb_Prs(ref keyAscii);
+            if (keyAscii == 0)
+            {
+                eventArgs.Handled = true;
+            }
+            eventArgs.KeyChar = Convert.ToChar(keyAscii);
+        }
+
+        private void Frm4_7_5_Resize(object sender, EventArgs e)
+        {
+            this.Text = FormManager.GetDynamicWindowTitle(formBasicCaption, this.Width, this.Font, ControlBox, MinimizeBox, MaximizeBox);
+        }
+
+        private void Frm4_7_5_Shown(object sender, EventArgs e)
+        {
+            this.Text = FormManager.GetDynamicWindowTitle(formBasicCaption, this.Width, this.Font, ControlBox, MinimizeBox, MaximizeBox);
+        }
+
+        // No entry while security is shown; the user may leave that mode instead.
+        private void Frm4_7_5_KeyPress(object sender, KeyPressEventArgs eventArgs)
+        {
+            if (IsShowingSecurity && eventArgs.KeyChar != 118)
+            {
+                if (MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\n" +
+                                          "Do you want to exit this mode and return to normal entry mode?",
+                                          (int)MessageBoxButtons.YesNo) == (int)DialogResult.Yes)
+                {
+                    Mnu_ViewSecurity.PerformClick();
+                }
+                eventArgs.Handled = true;
+            }
+        }
+
+        // The item is checked on click, so Checked tells which way the user is going.
+        private void Mnu_ViewSecurity_Click(object sender, EventArgs eventArgs)
+        {
+            if (Mnu_ViewSecurity.Checked)
+            {
+                if (Changes != 0)
+                {
+                    char bullet = Convert.ToChar(8226);
+                    int answer = MBMessageBox.mbMsgBox("This record contains unsaved changes. Do you want to save these changes before viewing security?" +
+                        "\n\n   " + bullet + " Click Yes to save your changes." +
+                        "\n   " + bullet + " Click No to discard your changes." +
+                        "\n   " + bullet + " Click Cancel to return to the record without viewing security.", (int)MessageBoxButtons.YesNoCancel);
+                    if (answer == (int)DialogResult.Yes)
+                    {
+                        Mnu_Save.PerformClick();
+                        if (Changes != 0)
+                        {
+                            Mnu_ViewSecurity.Checked = false;
+                            return;
+                        }
+                    }
+                    else if (answer == (int)DialogResult.No)
+                    {
+                        Changes = 0;
+                        Mnu_New.PerformClick();
+                    }
+                    else
+                    {
+                        Mnu_ViewSecurity.Checked = false;
+                        return;
+                    }
+                }
+                IsShowingSecurity = true;
+                FormManager.SetSecurityIndicators(this, MainMenu1);
+            }
+            else
+            {
+                IsShowingSecurity = false;
+                FormManager.ClearSecurityIndicators(this, MainMenu1);
+            }
+        }
+
+        /// <summary>
+        /// On a saved reconciliation, marks the clear column of the rows whose cleared state the
+        /// user changed (existingClearedCardRecChangedRecords); every other row shows normally.
+        /// With clearGrid, all rows of the grid are reset, not only the filled ones.
+        /// </summary>
+        private void DisplayGridCellOverride(bool clearGrid)
+        {
+            int savedRow = Grid1.Row;
+            int savedCol = Grid1.Col;
+            Grid1.Redraw = false;
+            int lastGridRow = clearGrid ? Grid1.Rows - 1 : GridManager.Fnd_Lst(Grid1);
+            for (int row = 1; row <= lastGridRow; row++)
+            {
+                Grid1.Row = row;
+                Grid1.Col = (int)MBGrid.ColumnSettings.flxClr;
+                Grid1.CurrentCellOverridden = existingClearedCardRecChangedRecords.ContainsKey(row);
+            }
+            Grid1.Row = savedRow;
+            Grid1.Col = savedCol;
+            Grid1.Redraw = true;
+        }
+
+        /// <summary>
+        /// A saved reconciliation is shown read-only: its dates are locked and the commands that
+        /// change the grid or save are off, while Undo Final is offered.
+        /// </summary>
+        private void ConfigureFormForExistingRecord(bool isExisting)
+        {
+            Text1[2].ReadOnly = isExisting;
+            Text1[4].ReadOnly = isExisting;
+            Text1[2].BackColor = Text1[2].HasSecurity ? GlobalConstants.BackColorForControlsWithSecurity : this.BackColor;
+            Text1[4].BackColor = Text1[4].HasSecurity ? GlobalConstants.BackColorForControlsWithSecurity : this.BackColor;
+            toolStripSeparator3.Visible = isExisting;
+            Mnu_UndoFinal.Visible = isExisting;
+            Frame_GridBtn.Visible = !isExisting;
+            Btn_View[2].Visible = !isExisting;
+            Mnu_AddTrans.Enabled = !isExisting;
+            Mnu_RefreshGrid.Enabled = !isExisting;
+            Mnu_Save.Enabled = !isExisting;
+            Mnu_BankFeeds.Enabled = !isExisting;
+            mbToolBar1.SetCommandButtonEnablement("btnRefreshGrid", !isExisting);
+            mbToolBar1.SetCommandButtonEnablement("btnSave", !isExisting);
+        }
+
+        #endregion
     }
 }
