@@ -44,7 +44,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             {
                 //Extract Accounts Payable invoice types
 
-                bool exists = MiddleMan.RecordExists(connection, ThsFle, RcdNum.ToString());
+                bool exists = MiddleMan.RecordExists(connection, ThsFle, RcdNum.ToString(), "recnum");
                 // Invoice types are loaded here only for a record that already exists. New records
                 // get the standard types further down.
                 if (exists)

@@ -822,6 +822,54 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             }
         }
 
+        // Each menu's drop-down handles F7 (option security) for its tagged items.
+        private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
+        {
+            for (int i = 0; i < menuItem.DropDownItems.Count; ++i)
+            {
+                if (menuItem.DropDownItems[i] is ToolStripMenuItem)
+                {
+                    if (((ToolStripMenuItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
+                    {
+                        AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
+                    }
+                    else if (menuItem.DropDownItems[i].Tag != null)
+                    {
+                        menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+                    }
+                }
+            }
+        }
+
+        private void RemoveMenuItemHandlers(ToolStripMenuItem menuItem)
+        {
+            for (int i = 0; i < menuItem.DropDownItems.Count; ++i)
+            {
+                if (menuItem.DropDownItems[i] is ToolStripMenuItem)
+                {
+                    if (((ToolStripMenuItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
+                    {
+                        RemoveMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
+                    }
+                    else if (menuItem.DropDownItems[i].Tag != null)
+                    {
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
+                    }
+                }
+            }
+        }
+
+        private void DropDownItem_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.F7) return;
+            ToolStripDropDownMenu menu = (ToolStripDropDownMenu)sender;
+            FormManager.SetOptionSecurity(menu);
+            if (IsShowingSecurity)
+            {
+                FormManager.UpdateSecurityIndicatorForMenuItem(this, menu);
+            }
+        }
+
         /// <summary>
         /// On a saved reconciliation, marks the clear column of the rows whose cleared state the
         /// user changed (existingClearedCardRecChangedRecords); every other row shows normally.

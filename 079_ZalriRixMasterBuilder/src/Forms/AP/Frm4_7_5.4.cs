@@ -67,6 +67,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private Dictionary<int, decimal> rowSubaccount = new Dictionary<int, decimal>();
 		private Dictionary<int, decimal> existingClearedCardRecChangedRecords = new Dictionary<int, decimal>();
+		// A feed transaction with no user-assigned match is pending (status 0), as in 1-5.
+		private static class TransactionReconciliationStatus { public const int Pending = 0; }
+		// How the quick transaction forms (4-7-3, 4-7-6) are shown from here: modal is 1 for Frm_Shw_Frm.
+		private enum QuickTransactionFormModality { Modal = 1 }
 
 		/// <summary>
 		/// Reopens a cleared item by setting its bank feed transaction back to open. Any automatic

@@ -524,8 +524,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP {
             this.Grid1.ColResize += new ZalriRix
                 .MasterBuilder.UIManagement.MBGrid.ColResizeHandler(
                     this.Grid1_ColResize);
-            this.Grid1.DblClick += new Sage
-                .SMB.MasterBuilder.UIManagement.MBGrid.DblClickHandler(
+            this.Grid1.DblClick += new ZalriRix
+                .MasterBuilder.UIManagement.MBGrid.DblClickHandler(
                     this.Grid1_DblClick);
             this.Grid1.KeyDown += new System.Windows.Forms.KeyEventHandler(
                 this.Grid1_KeyDownEvent);
@@ -538,8 +538,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP {
             this.Grid1.LeaveCell += new ZalriRix
                 .MasterBuilder.UIManagement.MBGrid.LeaveCellHandler(
                     this.Grid1_LeaveCell);
-            this.Grid1.RowColChange += new Sage
-                .SMB.MasterBuilder.UIManagement.MBGrid.RowColChangeHandler(
+            this.Grid1.RowColChange += new ZalriRix
+                .MasterBuilder.UIManagement.MBGrid.RowColChangeHandler(
                     this.Grid1_RowColChange);
             this.Grid1.MultiCellSelectionChanged += new ZalriRix
                 .MasterBuilder.UIManagement.MBGrid.MultiCellSelectionChangedHandler(

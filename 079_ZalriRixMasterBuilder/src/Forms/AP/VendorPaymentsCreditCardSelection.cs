@@ -1036,7 +1036,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             // The Period button is added, then everything but btnPeriod is removed, so the toolbar
             // shows only the period selector.
-            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnSave", MBToolBar.InsertRelation.InsertAfter);
+            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnSave", MBToolBar.InsertRelation.InsertAfter, false);
             mbToolBar1.RemoveAllCommandButtonsExcept(new string[] { "btnPeriod" });
             MainMenu1.Width = mbToolBar1.Left;
 
