@@ -822,6 +822,69 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             }
         }
 
+        // The card issuer's account is connected through the bank-feeds setup; the menus follow
+        // the status the service reports afterwards.
+        private void Mnu_ConnectToBankFeeds_Click(object sender, EventArgs e)
+        {
+            decimal issuerId = MBString.Str_Num_Val(cmbCardIssuer.Text);
+            var bankingCloudManager = new SageBankFeeds.BankingCloudManager();
+            string currentBankStatus = bankingCloudManager.GetBankAccountStatus(issuerId.ToString());
+            if (!string.IsNullOrEmpty(currentBankStatus) && currentBankStatus.ToUpper() == "ACTIVE")
+            {
+                Mnu_ConnectToBankFeeds.Enabled = false;
+                Mnu_DisconnectBankFeeds.Enabled = true;
+                MBMessageBox.mbMsgBox("This account is already connected.");
+                return;
+            }
+
+            string companyName = string.Empty;
+            string zipCode = string.Empty;
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                string temp = MiddleMan.GetField(connection, "cmpany", "cmpnme,zipcde", "", "");
+                companyName = MBString.Str_Nxt_Str(1, ref temp, "\t").Trim();
+                zipCode = MBString.Str_Nxt_Str(1, ref temp, "\t").Trim();
+            }
+            if (companyName.Length == 0 || zipCode.Length == 0)
+            {
+                string missingdetails = string.Empty;
+                if (companyName.Length == 0)
+                {
+                    missingdetails = "company name";
+                    if (zipCode.Length == 0)
+                        missingdetails += " and ";
+                }
+                if (zipCode.Length == 0)
+                {
+                    missingdetails += AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada ? "postal code" : "zip code";
+                }
+                MBMessageBox.mbMsgBox("This company is missing information required to connect to bank feeds. Enter " + missingdetails + " in the 7-1 Company Information window.");
+                return;
+            }
+
+            SageBankFeeds.BankingCloudManager.ShowSetupBankAccount(issuerId.ToString());
+            currentBankStatus = new SageBankFeeds.BankingCloudManager().GetBankAccountStatus(issuerId.ToString());
+            if (!string.IsNullOrEmpty(currentBankStatus))
+            {
+                Mnu_ConnectToBankFeeds.Enabled = currentBankStatus.ToUpper() != "ACTIVE";
+                Mnu_DisconnectBankFeeds.Enabled = !Mnu_ConnectToBankFeeds.Enabled;
+            }
+        }
+
+        private void Mnu_DisconnectBankFeeds_Click(object sender, EventArgs e)
+        {
+            if (MBMessageBox.mbMsgBox("Do you want to disconnect this bank account from Bank Feeds?", (int)MessageBoxIcon.Question + (int)MessageBoxButtons.YesNo, "") == (int)DialogResult.Yes)
+            {
+                decimal issuerId = MBString.Str_Num_Val(cmbCardIssuer.Text);
+                // The menus change only when the service confirms the disconnect.
+                if (new SageBankFeeds.BankingCloudManager().DisconnectBankAccount(issuerId.ToString()))
+                {
+                    Mnu_DisconnectBankFeeds.Enabled = false;
+                    Mnu_ConnectToBankFeeds.Enabled = true;
+                }
+            }
+        }
+
         // Each menu's drop-down handles F7 (option security) for its tagged items.
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
