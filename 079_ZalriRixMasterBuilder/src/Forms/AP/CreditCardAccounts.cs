@@ -177,7 +177,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         public void Mnu_AboutWind_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpViewer.HelpManager myHelp = new HelpViewer.HelpManager(null, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager myHelp = new ZalriRix.HelpViewer.HelpManager(null, AppInit.GateKeeper.GetProductEdition()))
             {
                 myHelp.ShowHelp(HelpContextID);
             }

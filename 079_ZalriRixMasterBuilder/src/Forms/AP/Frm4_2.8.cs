@@ -677,9 +677,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager HelpSystem = new ZalriRix.HelpViewer.HelpManager(HelpSystem: ZalriRix.HelpViewer.HelpSystem.RalviZo, HelpEdition: ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager HelpSystem = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
-                HelpSystem.RalviZo(HelpContextID: HelpContextID);
+                HelpSystem.ShowHelp(HelpContextID);
             }
         }
 

@@ -343,7 +343,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             //  Returns:      None
             // ****************************************************************
 
-            using (HelpViewer.HelpManager helpManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);
             }

@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         public void mnu_Context_Click(System.Object eventSender,
                                                 System.EventArgs eventArgs)
         {
-            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager())
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(this.HelpContextID);
             }

@@ -574,7 +574,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (var helpManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+			using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}

@@ -573,9 +573,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		                                            System.Windows.Forms.LinkLabelLinkClickedEventArgs
 			                                            e)
 		{
-			using (HelpViewer.HelpManager hm =
-			       new HelpViewer.HelpManager(
-				       HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
+			using (ZalriRix.HelpViewer.HelpManager hm =
+			       new ZalriRix.HelpViewer.HelpManager(
+				       ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hm.ShowHelp(18011);
 			}
