@@ -792,7 +792,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             Comp.Enabled = true;
             if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.S100Classic)
             {
-                LoadStandardInvoiceTypes(false);
+                LoadStandardInvoiceTypes();
                 SetHoldbackColumnVisible(true);
                 Mnu_SaveTmpl.Enabled = true;
                 Mnu_Copy.Enabled = true;

@@ -323,13 +323,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private void Mnu_SetOverSubcontractWarning_Click(object sender, EventArgs e)
         {
             OverBudgetWarningSettings.DefInstance._transactionType = JobWarnings.TransactionType.SubcontractCommitments;
-            FormManager.Frm_Shw_Frm(OverBudgetWarningSettings.DefInstance, (uint)FrmStartPosition.CenterParent);
+            FormManager.Frm_Shw_Frm(OverBudgetWarningSettings.DefInstance, 1);
         }
 
         private void Mnu_SetOverPOWarning_Click(object sender, EventArgs e)
         {
             OverBudgetWarningSettings.DefInstance._transactionType = JobWarnings.TransactionType.PurchaseOrderCommitments;
-            FormManager.Frm_Shw_Frm(OverBudgetWarningSettings.DefInstance, (uint)FrmStartPosition.CenterParent);
+            FormManager.Frm_Shw_Frm(OverBudgetWarningSettings.DefInstance, 1);
         }
 
 
