@@ -1,3 +1,4 @@
+using Constants = Microsoft.VisualBasic.Constants;
 using ZalriRix.BusinessLogic;
 using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.AppInit;

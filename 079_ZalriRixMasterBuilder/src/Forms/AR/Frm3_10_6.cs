@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	using System;
@@ -217,7 +218,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 decimal RcdNum = default(decimal);
                 // Unsaved changes are resolved before the form moves to another record. Yes saves
                 // and stops if the save left changes pending, and No throws the edits away.
-                switch (FormManager.Frm_Ext_Msg(Changes))
+                switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
                 {
                     case MsgBoxResult.Cancel:
                         return;
@@ -405,7 +406,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void New_Rcd()
 		{
 			// Only Cancel and Yes need handling here. On No the clear below throws the edits away.
-			switch (FormManager.Frm_Ext_Msg(Changes))
+			switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
 			{
 				case MsgBoxResult.Cancel:
 					return;
@@ -488,7 +489,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// prompt.
 			if (Cancel == System.Windows.Forms.CloseReason.WindowsShutDown || Cancel == System.Windows.Forms.CloseReason.UserClosing || Cancel == System.Windows.Forms.CloseReason.TaskManagerClosing)
 			{
-				switch (FormManager.Frm_Ext_Msg(Changes))
+				switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
 				{
 					case MsgBoxResult.Cancel:
 						eventArgs.Cancel = true;
@@ -757,7 +758,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (FormManager.Frm_Ext_Msg(Changes))
+			switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
 			{
 				case MsgBoxResult.Cancel:
 					return;
@@ -839,7 +840,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (FormManager.Frm_Ext_Msg(Changes))
+			switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
 			{
 				case MsgBoxResult.Cancel:
 					return;
@@ -859,7 +860,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (FormManager.Frm_Ext_Msg(Changes))
+			switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
 			{
 				case MsgBoxResult.Cancel:
 					return;

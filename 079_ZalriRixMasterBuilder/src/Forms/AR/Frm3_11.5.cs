@@ -69,7 +69,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				{
 					if (Grid1.get_TextMatrix(row, 9).Length == 0)
 					{
-						Grid1.set_TextMatrix(row, 9, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(this.holdbackRate));
+						Grid1.set_TextMatrix(row, 9, ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(this.holdbackRate));
 					}
 					holdbackRate = ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 9));
 
@@ -85,18 +85,18 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					{
 						holdbackRate = (holdbackAmount / rowTotal) * 100;
 					}
-					Grid1.set_TextMatrix(row, 9, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(holdbackRate));
+					Grid1.set_TextMatrix(row, 9, ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(holdbackRate));
 				}
 				lineAmount = rowTotal - holdbackAmount;
 
-				Grid1.set_TextMatrix(row, 10, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(holdbackAmount));
-				Grid1.set_TextMatrix(row, 11, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(lineAmount));
+				Grid1.set_TextMatrix(row, 10, ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(holdbackAmount));
+				Grid1.set_TextMatrix(row, 11, ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(lineAmount));
 			}
 			else
 			{
-				Grid1.set_TextMatrix(row, 9, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 10, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 11, (object)string.Empty);
+				Grid1.set_TextMatrix(row, 9, string.Empty);
+				Grid1.set_TextMatrix(row, 10, string.Empty);
+				Grid1.set_TextMatrix(row, 11, string.Empty);
 			}
 		}
 		/// <summary>
@@ -117,15 +117,15 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				// row the user has already set keeps its choice.
 				if (Grid1.get_TextMatrix(row, 12).Length == 0)
 				{
-					Grid1.set_TextMatrix(row, 12, (object)(gstRate > 0 ? "Yes" : ""));
+					Grid1.set_TextMatrix(row, 12, (gstRate > 0 ? "Yes" : ""));
 				}
 				if (Grid1.get_TextMatrix(row, 14).Length == 0)
 				{
-					Grid1.set_TextMatrix(row, 14, (object)(pstRate > 0 ? "Yes" : ""));
+					Grid1.set_TextMatrix(row, 14, (pstRate > 0 ? "Yes" : ""));
 				}
 				if (Grid1.get_TextMatrix(row, 16).Length == 0)
 				{
-					Grid1.set_TextMatrix(row, 16, (object)(hstRate > 0 ? "Yes" : ""));
+					Grid1.set_TextMatrix(row, 16, (hstRate > 0 ? "Yes" : ""));
 				}
 
 				// Any value starting with "Y" counts as taxable. Anything else, including an empty
@@ -158,21 +158,21 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				}
 
 				//Set Gst/Pst/Hst amounts on grid.
-				Grid1.set_TextMatrix(row, 13, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Num(gstAmount, 4));
+				Grid1.set_TextMatrix(row, 13, ZalriRix.StringUtilities.MBString.Str_Fmt_Num(gstAmount, 4));
 				// Amounts are written with four decimals, so rounding to currency happens wherever
 				// these cells are later read.
-				Grid1.set_TextMatrix(row, 15, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Num(pstAmount, 4));
-				Grid1.set_TextMatrix(row, 17, (object)ZalriRix.StringUtilities.MBString.Str_Fmt_Num(hstAmount, 4));
+				Grid1.set_TextMatrix(row, 15, ZalriRix.StringUtilities.MBString.Str_Fmt_Num(pstAmount, 4));
+				Grid1.set_TextMatrix(row, 17, ZalriRix.StringUtilities.MBString.Str_Fmt_Num(hstAmount, 4));
 			}
 			else
 			{
-				Grid1.set_TextMatrix(row, 11, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 12, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 13, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 14, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 15, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 16, (object)string.Empty);
-				Grid1.set_TextMatrix(row, 17, (object)string.Empty);
+				Grid1.set_TextMatrix(row, 11, string.Empty);
+				Grid1.set_TextMatrix(row, 12, string.Empty);
+				Grid1.set_TextMatrix(row, 13, string.Empty);
+				Grid1.set_TextMatrix(row, 14, string.Empty);
+				Grid1.set_TextMatrix(row, 15, string.Empty);
+				Grid1.set_TextMatrix(row, 16, string.Empty);
+				Grid1.set_TextMatrix(row, 17, string.Empty);
 			}
 		}
 		/// <summary>

@@ -37,6 +37,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	internal partial class Frm3_2 : VbxForm
 	{
+		/// <summary>
+		/// Len of the ported code: the length of a string, 0 when there is none.
+		/// </summary>
+		private static class Conversion
+		{
+			public static int Len2(string value) => value == null ? 0 : value.Length;
+		}
+
 		private void Text1_Enter(System.Object eventSender, System.EventArgs eventArgs)
 		{
 

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System;
 using NorveTor.SQL;
 using System.Collections.Generic;

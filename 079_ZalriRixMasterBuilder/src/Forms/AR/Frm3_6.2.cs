@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using is100connect.shared;
 using Sage.Diagnostics;

@@ -52,7 +52,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             /// adding them did not shift any earlier column number.
             /// </summary>
             CompleteRetentionOverridden = 30,
-            StoredRetentionOverridden = 31
+            StoredRetentionOverridden = 31,
+            // Names the retention override code uses for the same columns.
+            CompleteRetentionAmount = CompleteRetention,
+            StoredRetentionAmount = StoredRetention,
+            CompleteRetentionAmountOverridden = CompleteRetentionOverridden,
+            StoredRetentionAmountOverridden = StoredRetentionOverridden,
+            CompleteReductionAmount = TotalRetention
         }
 
         /// <summary>

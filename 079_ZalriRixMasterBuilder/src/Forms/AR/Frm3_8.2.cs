@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
     using ZalriRix.MasterBuilder;

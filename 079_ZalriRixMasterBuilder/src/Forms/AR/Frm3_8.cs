@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -259,10 +260,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 this.Btn_View[2].Enabled = false;
                 this.Mnu_UpdNxtReq.Enabled = false;
                 this.Btn_View[1].Enabled = true;
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSave), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSaveAndPrint), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCut), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCalculate), true);
+                mbToolBar1.SetCommandButtonEnablement("btnSave", true);
+                mbToolBar1.SetCommandButtonEnablement("btnSaveAndPrint", true);
+                mbToolBar1.SetCommandButtonEnablement("btnCut", true);
+                mbToolBar1.SetCommandButtonEnablement("btnCalculate", true);
                 Mnu_Save.Enabled = true;
                 Mnu_SavePrint.Enabled = true;
                 Mnu_Calculate.Enabled = true;
@@ -298,10 +299,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 this.Btn_View[1].Enabled = false;
                 Mnu_Submit.Enabled = false;
                 this.Btn_View[2].Enabled = true;
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSave), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSaveAndPrint), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCut), true);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCalculate), true);
+                mbToolBar1.SetCommandButtonEnablement("btnSave", true);
+                mbToolBar1.SetCommandButtonEnablement("btnSaveAndPrint", true);
+                mbToolBar1.SetCommandButtonEnablement("btnCut", true);
+                mbToolBar1.SetCommandButtonEnablement("btnCalculate", true);
                 Mnu_Save.Enabled = true;
                 Mnu_SavePrint.Enabled = true;
                 Mnu_Calculate.Enabled = true;
@@ -327,9 +328,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             {
                 Btn_View[1].Enabled = false;
                 Btn_View[2].Enabled = false;
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSave), false);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSaveAndPrint), false);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCalculate), false);
+                mbToolBar1.SetCommandButtonEnablement("btnSave", false);
+                mbToolBar1.SetCommandButtonEnablement("btnSaveAndPrint", false);
+                mbToolBar1.SetCommandButtonEnablement("btnCalculate", false);
                 Mnu_Save.Enabled = false;
                 Mnu_SavePrint.Enabled = false;
                 Mnu_Calculate.Enabled = false;
@@ -339,7 +340,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 Mnu_Round.Enabled = false;
                 Mnu_Submit.Enabled = false;
                 Mnu_UpdNxtReq.Enabled = false;
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCut), true);
+                mbToolBar1.SetCommandButtonEnablement("btnCut", true);
                 Mnu_Void.Enabled = true;
                 GridManager.Grd_Set_Edt(Grid1, "none");
             }
@@ -350,10 +351,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             {
                 Btn_View[1].Enabled = false;
                 Btn_View[2].Enabled = false;
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSave), false);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnSaveAndPrint), false);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCut), false);
-                mbToolBar1.SetCommandButtonEnablement(nameof(mbToolBar1.toolStrip_CommandButtons.btnCalculate), false);
+                mbToolBar1.SetCommandButtonEnablement("btnSave", false);
+                mbToolBar1.SetCommandButtonEnablement("btnSaveAndPrint", false);
+                mbToolBar1.SetCommandButtonEnablement("btnCut", false);
+                mbToolBar1.SetCommandButtonEnablement("btnCalculate", false);
                 Mnu_Save.Enabled = false;
                 Mnu_SavePrint.Enabled = false;
                 Mnu_Calculate.Enabled = false;
@@ -557,37 +558,37 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             {
                 switch (((ToolStripButton)eventSender).Name)
                 {
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnSave):
+                    case "btnSave":
                         Mnu_Save_Click(Mnu_Save, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnSaveAndPrint):
+                    case "btnSaveAndPrint":
                         Mnu_SavePrint_Click(Mnu_SavePrint, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnNew):
+                    case "btnNew":
                         New_Rcd();
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnRecall):
+                    case "btnRecall":
                         Mnu_Recall_Click(Mnu_Recall, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnFind):
+                    case "btnFind":
                         Mnu_Find_Click(Mnu_Find, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnAttachments):
+                    case "btnAttachments":
                         Mnu_Attachments_Click(Mnu_Attachments, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnCut):
+                    case "btnCut":
                         Mnu_Void_Click(Mnu_Void, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnUserDefinedFields):
+                    case "btnUserDefinedFields":
                         Mnu_UserDefinedFields_Click(Mnu_UserDefinedFields, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnNotes):
+                    case "btnNotes":
                         this.Mnu_Notes_Click(this.Mnu_Notes, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnCalculate):
+                    case "btnCalculate":
                         Mnu_Calculate_Click(Mnu_Calculate, eventArgs);
                         break;
-                    case nameof(mbToolBar1.toolStrip_CommandButtons.btnPrint):
+                    case "btnPrint":
                         Mnu_Print_Click(Mnu_Print, eventArgs);
                         break;
                 }
@@ -618,7 +619,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
                 decimal RcdNum = default;
-                switch (FormManager.Frm_Ext_Msg(this.IsRecordChanged()))
+                switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(this.IsRecordChanged()))
                 {
                     case MsgBoxResult.Cancel:
                         {
@@ -653,31 +654,31 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 ControlEnabled(mbToolBar1.toolStrip_DataControl, false);
                 switch (((ToolStripButton)eventSender).Name)
                 {
-                    case (nameof(mbToolBar1.toolStrip_DataControl.btnFirst)):
+                    case ("btnFirst"):
                         {
                             RcdNum = DBFunctions.Dbs_Fst_Rcd(connection, this.ThsFle);
                             break;
                         }
 
-                    case (nameof(mbToolBar1.toolStrip_DataControl.btnPrevious)):
+                    case ("btnPrevious"):
                         {
                             RcdNum = DBFunctions.Dbs_Prv_Rcd(connection, this.ThsFle, this.LstRcd);
                             break;
                         }
 
-                    case (nameof(mbToolBar1.toolStrip_DataControl.btnLookup)):
+                    case ("btnLookup"):
                         {
                             RcdNum = DBFunctions.Dbs_Wnd_Rcd(this.Text1[0], this.ThsFle);
                             break;
                         }
 
-                    case (nameof(mbToolBar1.toolStrip_DataControl.btnNext)):
+                    case ("btnNext"):
                         {
                             RcdNum = DBFunctions.Dbs_Nxt_Rcd(connection, this.ThsFle, this.LstRcd);
                             break;
                         }
 
-                    case (nameof(mbToolBar1.toolStrip_DataControl.btnLast)):
+                    case ("btnLast"):
                         {
                             RcdNum = DBFunctions.Dbs_Lst_Rcd(connection, this.ThsFle);
                             break;

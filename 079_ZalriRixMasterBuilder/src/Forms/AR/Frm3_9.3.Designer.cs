@@ -142,7 +142,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             HSTAmount,
             UserDef,
             Notes,
-            RetentionOverridden
+            RetentionOverridden,
+            // Names the retention code uses for the same columns.
+            RetentionPercentage = RetentionRate,
+            RetentionAmount = Retention,
+            IsRetainageAmountOverridden = RetentionOverridden
         }
 
     }

@@ -24,11 +24,30 @@ namespace ZalriRix.MasterBuilder.Forms.AR
     internal partial class Frm3_9 : VbxForm
     {
         private string ThsFle = string.Empty;
-        private UDFManager _udfMan;
-        public Button[] Btn_Gtx;
-        public Button[] Btn_View;
-        public VbxTextBox[] Text1;
-        public static Frm3_9 DefInstance { get; set; }
+        private UDFManager _udfMan = new UDFManager();
+        public Button[] Btn_Gtx = new Button[2];
+        public Button[] Btn_View = new Button[6];
+        public VbxTextBox[] Text1 = new VbxTextBox[69];
+        public static Frm3_9 DefInstance
+        {
+            get
+            {
+                // A new default instance is created the first time it is requested, and again
+                // after the earlier one was disposed.
+                if (m_vb6FormDefInstance == null || m_vb6FormDefInstance.IsDisposed)
+                {
+                    m_InitializingDefInstance = true;
+                    m_vb6FormDefInstance = new Frm3_9();
+                    m_InitializingDefInstance = false;
+                    m_vb6FormDefInstance.mHasDefInstance = true;
+                }
+                return m_vb6FormDefInstance;
+            }
+            set
+            {
+                m_vb6FormDefInstance = value;
+            }
+        }
         /// <summary>
         /// Keeps the lookup context and the tax defaults in line with the selected cell. Nothing
         /// runs while Redraw is off.

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1733,7 +1734,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 // client-number text used to scope navigation.
                 string PrvRcd = string.Empty;
 
-                switch (FormManager.Frm_Ext_Msg(Changes))
+                switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
                 {
                     case MsgBoxResult.Cancel:
                         return;
@@ -2072,7 +2073,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 || CloseMode == System.Windows.Forms.CloseReason.UserClosing
                 || CloseMode == System.Windows.Forms.CloseReason.TaskManagerClosing)
             {
-                switch (FormManager.Frm_Ext_Msg(Changes))
+                switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
                 {
                     case MsgBoxResult.Cancel:
                         eventArgs.Cancel = true;
@@ -2521,7 +2522,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_Exit_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            switch (FormManager.Frm_Ext_Msg(Changes))
+            switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
             {
                 case MsgBoxResult.Cancel:
                     return;
@@ -2551,7 +2552,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_New_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            switch (FormManager.Frm_Ext_Msg(Changes))
+            switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
             {
                 case MsgBoxResult.Cancel:
                     return;
@@ -2681,7 +2682,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_Print_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            switch (FormManager.Frm_Ext_Msg(Changes))
+            switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(Changes))
             {
                 case MsgBoxResult.Cancel:
                     return;
@@ -2701,7 +2702,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         public void Mnu_Recall_Click(Object eventSender, System.EventArgs eventArgs)
         {
             int iExitCode = FormManager.Frm_Ext_Msg(Changes);
-            switch (iExitCode)
+            switch ((MsgBoxResult)iExitCode)
             {
                 case MsgBoxResult.Cancel:
                     return;

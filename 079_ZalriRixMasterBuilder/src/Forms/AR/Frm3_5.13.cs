@@ -1,0 +1,415 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using NorveTor.SQL;
+using ZalriRix.DataAccess;
+using ZalriRix.Messaging;
+using ZalriRix.StringUtilities;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.Forms.Common;
+using ZalriRix.MasterBuilder.UIManagement;
+
+namespace ZalriRix.MasterBuilder.Forms.AR
+{
+    /// <summary>
+    /// Event handlers that the designer of 3-5 Jobs hooks: header text boxes (Text1), job combo
+    /// boxes, the contact grid (Grid1) and its in-place editor (Text2), the form's key and drag
+    /// events, and the custom field, attachment, undo and template menu items. They follow the
+    /// same handlers of the other AR entry screens (3-2 Invoices, 3-6 Clients, 3-7 Progress Billing).
+    /// </summary>
+    internal partial class Frm3_5 : VbxForm
+    {
+        #region Text1
+        private void Text1_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            LstFcs = 0;
+            FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, eventSender)]);
+        }
+
+        private void Text1_KeyDown(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int KeyCode = (int)eventArgs.KeyCode;
+            // KeyData carries the modifiers above bit 16, so this gives the VB shift mask.
+            int Shift = (int)eventArgs.KeyData / 0x10000;
+
+            if (IsShowingFieldHistory)
+            {
+                VbxTextBox box = (VbxTextBox)eventSender;
+                if (box.HasChangeHistory && eventArgs.KeyCode == Keys.F12)
+                {
+                    RecordHistory.ShowFieldHistory(headerHistories, box.DataField, "Job", Text1[0].Text, this);
+                }
+                eventArgs.Handled = true;
+                return;
+            }
+            // In security view only F7 reaches the shared key handler.
+            if (IsShowingSecurity && eventArgs.KeyCode != Keys.F7)
+            {
+                eventArgs.Handled = true;
+                return;
+            }
+            LstFcs = 0;
+            FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
+            if (IsShowingSecurity)
+            {
+                FormManager.UpdateSecurityIndicator(Text1[Array.IndexOf(Text1, eventSender)]);
+            }
+        }
+
+        private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
+            // The shared handler sets KeyAscii to 0 to reject a character.
+            if (KeyAscii == 0)
+            {
+                eventArgs.Handled = true;
+            }
+            eventArgs.KeyChar = Convert.ToChar(KeyAscii);
+        }
+
+        private void Text1_Leave(Object eventSender, EventArgs eventArgs)
+        {
+            // LstFcs of -1 skips this leave once.
+            if (LstFcs == -1)
+            {
+                LstFcs = 0;
+                return;
+            }
+            if (LstFcs == 0)
+            {
+                int Index = Array.IndexOf(Text1, eventSender);
+                FormManager.Frm_Txt_Lfc(Text1[Index]);
+                // The job is looked up only while this form is the active one.
+                if (Form.ActiveForm != null && Text1[Index].FindForm().Text == Form.ActiveForm.Text)
+                {
+                    if (Index == 0 && MBString.Str_Num_Val(Text1[0].Text) > 0 && Text1[0].Enabled)
+                    {
+                        using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                        {
+                            Dsp_Rcd(connection, MBString.Str_Num_Val(Text1[0].Text));
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Job_Cmb
+        private void Job_Cmb_KeyDown(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int KeyCode = (int)eventArgs.KeyCode;
+            if (IsShowingFieldHistory)
+            {
+                VbxComboBox combo = (VbxComboBox)eventSender;
+                if (combo.HasChangeHistory && eventArgs.KeyCode == Keys.F12)
+                {
+                    RecordHistory.ShowFieldHistory(headerHistories, combo.DataField, "Job", Text1[0].Text, this);
+                }
+                eventArgs.Handled = true;
+                return;
+            }
+            // In security view only F7 gets through, so the value cannot change.
+            if (IsShowingSecurity && eventArgs.KeyCode != Keys.F7)
+            {
+                eventArgs.Handled = true;
+                return;
+            }
+            FormManager.Frm_Cmb_Dwn(Job_Cmb[Array.IndexOf(Job_Cmb, eventSender)], ref KeyCode);
+            if (IsShowingSecurity)
+            {
+                FormManager.UpdateSecurityIndicator(Job_Cmb[Array.IndexOf(Job_Cmb, eventSender)]);
+            }
+        }
+
+        private void Job_Cmb_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            FormManager.Frm_Cmb_Prs(ref KeyAscii);
+            if (KeyAscii == 0)
+            {
+                eventArgs.Handled = true;
+            }
+            eventArgs.KeyChar = Convert.ToChar(KeyAscii);
+        }
+        #endregion
+
+        #region Grid1 (contacts)
+        private void Grid1_ColResize(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Col_Sze(Btn_Gtx[1], Grid1, Text2);
+        }
+
+        private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Srt(Grid1, false, ref sortedEditableGridWithLineNum);
+            Grid1.ClearMultiSelect();
+            Grid1.RepaintCurrentRowAndColumnHeaderCells();
+        }
+
+        private void Grid1_DblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Dbc(Grid1, Text2);
+        }
+
+        private void Grid1_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.WndSql = "";
+            GridManager.Grd_Gfc(Grid1);
+        }
+
+        private void Grid1_KeyDownEvent(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int rtnMesg = 0;
+            if (eventArgs.KeyCode == Keys.F12 && Grid1.CurrentCellHasChangeHistory)
+            {
+                // The row ID lives in the last grid column; history is matched on it and on the
+                // field of the current column.
+                int rowIdColumn = Grid1.Cols - 1;
+                string columnDataField = GridManager.GetFieldOfColumnNumber(Grid1, Grid1.Col);
+                var logItems = gridHistories.FindAll(x => x.RecordID == Grid1.get_TextMatrix(Grid1.Row, rowIdColumn) && x.DataField == columnDataField);
+                if (logItems.Count > 0)
+                {
+                    RecordHistory.ShowFieldHistory(logItems, logItems[0].DataField, "Row", Grid1.Row.ToString(), this);
+                }
+                eventArgs.Handled = true;
+                return;
+            }
+            GridManager.Grd_Dwn(ref rtnMesg, 0, ref Changes, Grid1, Text2, eventArgs.KeyCode, eventArgs.Modifiers, Btn_Gtx[1], FormManager.FindJobAndPhase(this, Text2));
+            if (IsShowingSecurity)
+            {
+                FormManager.UpdateSecurityIndicator(Grid1);
+            }
+        }
+
+        private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
+        }
+
+        private void Grid1_LeaveCell(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lvc(Grid1);
+        }
+
+        private void Grid1_Leave(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lfc(Grid1, Text2, Btn_Gtx[1]);
+        }
+
+        private void Grid1_MouseDownEvent(Object eventSender, MouseEventArgs eventArgs)
+        {
+            GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, this, string.Empty, ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
+        }
+
+        private void Grid1_RowColChange(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Chg(Btn_Gtx[1], Text2, Grid1, Text1[0].Enabled);
+            if (Grid1.Redraw)
+            {
+                StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
+            }
+        }
+
+        private void Grid1_Scroll(Object eventSender, ScrollEventArgs eventArgs)
+        {
+            GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
+        }
+        #endregion
+
+        #region Text2 (grid editor)
+        private void Text2_TextChanged(Object eventSender, EventArgs eventArgs)
+        {
+            // Keeps the grid cell in step with the in-place editor text.
+            GridManager.Grd_Tbc(Grid1, Text2);
+        }
+
+        private void Text2_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Fcs(Grid1, Text2);
+        }
+
+        private void Text2_KeyDown(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int KeyCode = (int)eventArgs.KeyCode;
+            GridManager.Grt_Dwn(Grid1, Text2, KeyCode, ref Changes);
+        }
+
+        private void Text2_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                int KeyAscii = eventArgs.KeyChar;
+                GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
+                if (KeyAscii == 0)
+                {
+                    eventArgs.Handled = true;
+                }
+                eventArgs.KeyChar = Convert.ToChar(KeyAscii);
+            }
+        }
+
+        /// <summary>
+        /// The cell-leave handler runs only when this form is active, so focus moving to another
+        /// window doesn't commit the grid edit.
+        /// </summary>
+        private void Text2_Leave(Object eventSender, EventArgs eventArgs)
+        {
+            if (Form.ActiveForm != null && this.Text == Form.ActiveForm.Text)
+            {
+                Grid1_LeaveCell(Grid1, eventArgs);
+            }
+            GridManager.Grt_Lfc(Text2, Grid1, Btn_Gtx[1]);
+            Text2.Visible = false;
+        }
+
+        private void Text2_MouseDown(Object eventSender, MouseEventArgs eventArgs)
+        {
+            // MouseButtons.Left is 0x100000, giving 1; Right is 0x200000, giving 2.
+            int Button = (int)eventArgs.Button / 0x100000;
+            GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text2, Grid1, this, string.Empty, ref TextPop);
+        }
+        #endregion
+
+        #region Form events
+        private void Frm3_5_DragEnter(Object sender, DragEventArgs e)
+        {
+            _dropMan.SetEffect(ref e);
+        }
+
+        private void Frm3_5_DragDrop(Object sender, DragEventArgs e)
+        {
+            if (_dropMan.StoreFiles(e))
+            {
+                // Dropped files count as an unsaved change, so they are saved with the job.
+                Changes = -1;
+                FormManager.Frm_Load_Attachment_Button(true, this);
+            }
+        }
+
+        private void Frm3_5_KeyDown(Object sender, KeyEventArgs eventArgs)
+        {
+            if (eventArgs.KeyCode == Keys.Space)
+            {
+                eventArgs.Handled = BlockKeyEntry(sender, (ushort)eventArgs.KeyCode, false);
+            }
+            if (!eventArgs.Handled)
+            {
+                FormManager.DataControlHotKeyProcessor(this, mbToolBar1, eventArgs, ref isDisplayingRecord);
+            }
+        }
+        #endregion
+
+        #region Menu events
+        private void Mnu_Attachments_Click(Object sender, EventArgs e)
+        {
+            _dropMan.UpdateParentOwner(MBString.Str_Num_Val(Text1[0].Text), MBString.Str_Num_Val(Text1[0].Text), Text1[0].Text);
+            Attachments.DefInstance.SetDropManager(_dropMan);
+            FormManager.Frm_Shw_Frm(Attachments.DefInstance, 1);
+            if (_dropMan.Changes)
+            {
+                Changes = -1;
+            }
+            FormManager.Frm_Load_Attachment_Button(_dropMan.HasUndeletedItems(), this);
+        }
+
+        private void Mnu_UserDefinedFields_Click(Object sender, EventArgs e)
+        {
+            ShowCustomFieldsScreen(false, true);
+        }
+
+        public void Mnu_Undo_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // In the grid editor the grid undoes the cell; elsewhere the text box gets Ctrl+Z.
+            if (this.ActiveControl != null && this.ActiveControl.Name.ToUpper() == "TEXT2")
+            {
+                GridManager.Grd_Ctl(Grid1, Text2, 90, 2);
+            }
+            else
+            {
+                SendKeys.Send("^Z");
+            }
+        }
+
+        public void Mnu_SaveTmpl_Click(Object eventSender, EventArgs eventArgs)
+        {
+            FormManager.Frm_Sve_Tmp(this, "M3M5", _udfMan);
+        }
+
+        public void Mnu_Template_Click(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.TmpltFrm = "M3M5";
+            FormManager.Frm_Shw_Frm(Templates.DefInstance, 1);
+            if (GlobalConstants.DlgTxt.Length > 0)
+            {
+                FormManager.Frm_Lod_Tmp(this, "M3M5", GlobalConstants.DlgTxt, ref Changes, _udfMan);
+                if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
+                {
+                    ShowCustomFieldsScreen(true, false);
+                }
+            }
+            if (GlobalConstants.NumTmpl == 0)
+            {
+                Mnu_Template.Enabled = false;
+            }
+        }
+        #endregion
+
+        private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus, bool forceRedisplay)
+        {
+            _udfMan.SkipSettingFocusToFirstControl = skipCustomFieldsEntryFocus;
+
+            if (_udfMan.UDFData.Count == 0)
+            {
+                _udfMan.Populate(ThsFle, MBString.Str_Num_Val(Text1[0].Text));
+            }
+
+            if (_udfMan.UDFData.Count == 0)
+            {
+                // No custom fields defined yet: a supervisor may define one.
+                if (BusinessLogic.Security.IsCurrentUserSupervisor)
+                {
+                    UserDefinedFieldProperties.DefInstance.IsNewUDF = true;
+                    UserDefinedFieldProperties.DefInstance.SetUDFManager(_udfMan, string.Empty);
+                    FormManager.Frm_Shw_Frm(UserDefinedFieldProperties.DefInstance, 1);
+                    _udfMan.Changes = false;
+                }
+                else
+                {
+                    MBMessageBox.mbMsgBox(_udfMan.GetBlockedSecurityMessage());
+                }
+            }
+            else
+            {
+                _udfMan.IsShowingFieldHistory = IsShowingFieldHistory;
+                _udfMan.IsShowingSecurity = IsShowingSecurity;
+                _udfMan.IsParentModal = Modal;
+
+                if (_udfMan.IsBoltedEntryScreen)
+                {
+                    if (customFields != null && customFields.Visible && !forceRedisplay)
+                    {
+                        customFields.PopulateEntries();
+                    }
+                    else
+                    {
+                        if (customFields != null)
+                        {
+                            customFields.Close();
+                        }
+                        customFields = new UserDefinedFields();
+                        customFields.SetUDFManager(_udfMan);
+                        customFields.Show(this);
+                    }
+                    this.Focus();
+                }
+                else
+                {
+                    UserDefinedFields.DefInstance.SetUDFManager(_udfMan);
+                    FormManager.Frm_Shw_Frm(UserDefinedFields.DefInstance, 1);
+                }
+            }
+        }
+    }
+}
