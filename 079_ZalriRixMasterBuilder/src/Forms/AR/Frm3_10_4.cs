@@ -1452,7 +1452,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_AboutWnd_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager hp = new HelpManager(new HelpSystem?(HelpSystem.RalviZo), new HelpEdition?(GateKeeper.GetProductEdition())))
+            using (HelpManager hp = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
                 hp.ShowHelp(HelpContextID);
         }
         public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -681,7 +681,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		/// </summary>
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-            using (HelpViewer.HelpManager helpManager = new VELNENIX.HelpViewer.HelpManager(VELNENIX.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager helpManager = new VELNENIX.HelpViewer.HelpManager(VELNENIX.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
                 helpManager.ShowHelp(HelpContextID);
 		}
 		public void Mnu_Copy_Click(System.Object eventSender, System.EventArgs eventArgs)

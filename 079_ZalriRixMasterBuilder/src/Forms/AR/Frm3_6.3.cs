@@ -903,7 +903,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void lnkWhatIsVault_LinkClicked(System.Object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager(
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(
                                     GateKeeper.GetProductHelpSystem(),
                                     GateKeeper.GetProductEdition()))
             {

@@ -918,7 +918,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             // The help manager is disposed once the topic for this form has been shown.
-            using (HelpManager Help = new HelpManager((int)K.Hlp_Sys, AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager Help = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 Help.ShowHelp(HelpContextID);
             }

@@ -1,0 +1,194 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.UIManagement;
+
+namespace ZalriRix.MasterBuilder.Forms.AR
+{
+    /// <summary>
+    /// Names the receipt screen gives its tabs, grids, grid buttons and tables, and the handlers
+    /// that its designer hooks on the contract grid (Grid1, edited through Text2) and the service
+    /// grid (Grid2, edited through Text3).
+    /// </summary>
+    internal partial class Frm3_3 : VbxForm
+    {
+        /// <summary>Tab 0 holds the contract grid, tab 1 the service (client) grid.</summary>
+        private enum Tabs { Contracts = 0, Clients = 1 }
+
+        /// <summary>Lookup source (GlobalConstants.WndSrc) of each grid.</summary>
+        private enum Sources { Grd1 = 1, Grd2 = 2 }
+
+        /// <summary>Lookup button of each grid in Btn_Gtx.</summary>
+        private enum BtnGtx { Btngtx1 = 1, Btngtx2 = 2 }
+
+        /// <summary>Shift mask that Grd_Ctl takes with a key.</summary>
+        private enum Buttons { Control = 2 }
+
+        /// <summary>Result of the grid editor's leave (Grt_Lfc) when nothing went wrong.</summary>
+        private enum ErrTypes { None = 0 }
+
+        /// <summary>Tables the screen reads.</summary>
+        private static class Databases
+        {
+            public const string reccln = "reccln";
+            public const string cmpany = "cmpany";
+        }
+
+        private bool sortedEditableGridWithLineNum;
+
+        #region Grid1 (contracts)
+        private void Grid1_ColResize(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Col_Sze(Btn_Gtx[(int)BtnGtx.Btngtx1], Grid1, Text2);
+        }
+
+        private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Srt(Grid1, false, ref sortedEditableGridWithLineNum);
+            Grid1.ClearMultiSelect();
+            Grid1.RepaintCurrentRowAndColumnHeaderCells();
+        }
+
+        private void Grid1_DblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Dbc(Grid1, Text2);
+        }
+
+        private void Grid1_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.WndSql = "";
+            GridManager.Grd_Gfc(Grid1);
+        }
+
+        private void Grid1_EnterCell(Object eventSender, EventArgs eventArgs)
+        {
+            LstDta = Grid1.CtlText;
+        }
+
+        private void Grid1_KeyDownEvent(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int rtnMesg = 0;
+            GlobalConstants.WndSrc = (int)Sources.Grd1;
+            GridManager.Grd_Dwn(ref rtnMesg, 0, ref Changes, Grid1, Text2, eventArgs.KeyCode, eventArgs.Modifiers, Btn_Gtx[(int)BtnGtx.Btngtx1]);
+        }
+
+        private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[(int)BtnGtx.Btngtx1]);
+        }
+
+        private void Grid1_LeaveCell(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lvc(Grid1);
+        }
+
+        private void Grid1_Leave(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lfc(Grid1, Text2, Btn_Gtx[(int)BtnGtx.Btngtx1]);
+        }
+
+        private void Grid1_MouseDownEvent(Object eventSender, MouseEventArgs eventArgs)
+        {
+            GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[(int)BtnGtx.Btngtx1], Grid1, Text2, this, "4,6,8,9,10", ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
+        }
+
+        private void Grid1_MultiCellSelectionChanged(Object sender, EventArgs e)
+        {
+            StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
+        }
+
+        private void Grid1_RowColChange(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Chg(Btn_Gtx[(int)BtnGtx.Btngtx1], Text2, Grid1, true);
+            if (Grid1.Redraw)
+            {
+                StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
+            }
+        }
+
+        private void Grid1_Scroll(Object eventSender, ScrollEventArgs eventArgs)
+        {
+            GridManager.Grd_Scrl(Grid1, Btn_Gtx[(int)BtnGtx.Btngtx1], Text2);
+        }
+        #endregion
+
+        #region Grid2 (service)
+        private void Grid2_ColResize(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Col_Sze(Btn_Gtx[(int)BtnGtx.Btngtx2], Grid2, Text3);
+        }
+
+        private void Grid2_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Srt(Grid2, false, ref sortedEditableGridWithLineNum);
+            Grid2.ClearMultiSelect();
+            Grid2.RepaintCurrentRowAndColumnHeaderCells();
+        }
+
+        private void Grid2_DblClick(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Dbc(Grid2, Text3);
+        }
+
+        private void Grid2_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.WndSql = "";
+            GridManager.Grd_Gfc(Grid2);
+        }
+
+        private void Grid2_EnterCell(Object eventSender, EventArgs eventArgs)
+        {
+            LstDta = Grid2.CtlText;
+        }
+
+        private void Grid2_KeyDownEvent(Object eventSender, KeyEventArgs eventArgs)
+        {
+            int rtnMesg = 0;
+            GlobalConstants.WndSrc = (int)Sources.Grd2;
+            GridManager.Grd_Dwn(ref rtnMesg, 0, ref Changes, Grid2, Text3, eventArgs.KeyCode, eventArgs.Modifiers, Btn_Gtx[(int)BtnGtx.Btngtx2]);
+        }
+
+        private void Grid2_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            GridManager.Grd_Prs(ref KeyAscii, Grid2, Text3, ref Changes, Btn_Gtx[(int)BtnGtx.Btngtx2]);
+        }
+
+        private void Grid2_LeaveCell(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lvc(Grid2);
+        }
+
+        private void Grid2_Leave(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Lfc(Grid2, Text3, Btn_Gtx[(int)BtnGtx.Btngtx2]);
+        }
+
+        private void Grid2_MouseDownEvent(Object eventSender, MouseEventArgs eventArgs)
+        {
+            GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[(int)BtnGtx.Btngtx2], Grid2, Text3, this, "4,6,8,9,10", ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
+        }
+
+        private void Grid2_MultiCellSelectionChanged(Object sender, EventArgs e)
+        {
+            StatusBar1.Items[1].Text = Grid2.GetTextForSumOfSelectedCells(true);
+        }
+
+        private void Grid2_RowColChange(Object eventSender, EventArgs eventArgs)
+        {
+            GridManager.Grd_Chg(Btn_Gtx[(int)BtnGtx.Btngtx2], Text3, Grid2, true);
+            if (Grid2.Redraw)
+            {
+                StatusBar1.Items[1].Text = Grid2.GetTextForSumOfSelectedCells(true);
+            }
+        }
+
+        private void Grid2_Scroll(Object eventSender, ScrollEventArgs eventArgs)
+        {
+            GridManager.Grd_Scrl(Grid2, Btn_Gtx[(int)BtnGtx.Btngtx2], Text3);
+        }
+        #endregion
+    }
+}
