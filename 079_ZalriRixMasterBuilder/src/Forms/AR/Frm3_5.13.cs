@@ -8,6 +8,7 @@ using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.MasterBuilder.Data;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
@@ -353,6 +354,90 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             {
                 Mnu_Template.Enabled = false;
             }
+        }
+        #endregion
+
+        #region File and help menus
+        public void Mnu_Find_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // FndQry is set just while the search form is shown.
+            GlobalConstants.FndQry = -1;
+            GlobalConstants.DlgTxt = ThsFle;
+            GlobalConstants.QGrdDrill = 1;
+            FormManager.Frm_Shw_Frm(Queries.DefInstance, 1);
+            GlobalConstants.FndQry = 0;
+        }
+
+        public void Mnu_Count_Click(Object eventSender, EventArgs eventArgs)
+        {
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                MBMessageBox.mbMsgBox(DBFunctions.Dbs_Rcd_Cnt(connection, ThsFle) + " records found.");
+            }
+        }
+
+        public void mnu_Help_Click(Object eventSender, EventArgs eventArgs)
+        {
+        }
+
+        public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
+        {
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+            {
+                help.ShowHelp(HelpContextID);
+            }
+        }
+        #endregion
+
+        #region Options menu: the same views as the Btn_View buttons
+        private void Mnu_BidItems_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[1], eventArgs);
+        }
+
+        private void Mnu_Phases_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[2], eventArgs);
+        }
+
+        private void Mnu_Budget_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[3], eventArgs);
+        }
+
+        private void Mnu_PurchaseOrders_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[4], eventArgs);
+        }
+
+        private void Mnu_Subcontracts_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[5], eventArgs);
+        }
+
+        private void Mnu_Changes_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[6], eventArgs);
+        }
+
+        private void Mnu_Invoices_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[7], eventArgs);
+        }
+
+        private void Mnu_Payments_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[8], eventArgs);
+        }
+
+        private void Mnu_Recap_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[9], eventArgs);
+        }
+
+        private void Mnu_Proposal_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[10], eventArgs);
         }
         #endregion
 

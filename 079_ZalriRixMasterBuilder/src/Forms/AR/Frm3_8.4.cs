@@ -7,6 +7,7 @@ using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.MasterBuilder.Data;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {

@@ -452,6 +452,111 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
         #endregion
 
+        /// <summary>
+        /// The record must be saved or discarded before security view opens. Cancelling, or a save
+        /// that still leaves changes, unchecks the menu item and stays on the record.
+        /// </summary>
+        private void Mnu_ViewSecurity_Click(Object sender, EventArgs eventArgs)
+        {
+            DialogResult recordResult = DialogResult.No;
+            if (Mnu_ViewSecurity.Checked == true)
+            {
+                // Field history and security indicators are not shown together, so field history
+                // is turned off first.
+                if (IsShowingFieldHistory == true)
+                {
+                    Mnu_ViewFieldHistory.PerformClick();
+                }
+
+                if (IsRecordChanged() != RecordStatus.RecordUnchanged)
+                {
+                    // The record number is read before saving or discarding so the same record can
+                    // be displayed again afterward.
+                    decimal recordNumber = MBString.Str_Num_Val(Text1[0].Text);
+                    char vbBullet = Convert.ToChar(8226);
+                    const string message = "This record contains unsaved changes. Do you want to save these changes before viewing security?\n\n   {0} Click Yes to save your changes.\n   {0} Click No to discard your changes.\n   {0} Click Cancel to return to the record without viewing security.";
+
+                    recordResult = (DialogResult)MBMessageBox.mbMsgBox(string.Format(message, vbBullet), 3);
+
+                    if (recordResult == DialogResult.Yes)
+                    {
+                        Mnu_Save.PerformClick();
+                        // A save that did not clear the changes, such as one that failed
+                        // validation, aborts the switch.
+                        if (IsRecordChanged() != RecordStatus.RecordUnchanged)
+                        {
+                            Mnu_ViewSecurity.Checked = false;
+                            return;
+                        }
+                        using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                        {
+                            Dsp_Rcd(connection, recordNumber);
+                        }
+                    }
+                    else if (recordResult == DialogResult.No)
+                    {
+                        using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                        {
+                            // When changes are discarded on a record that was never saved, there
+                            // is nothing to reload, so a new blank record is started. Changes is
+                            // zeroed first so starting the new record does not prompt again.
+                            if (MiddleMan.RecordExists(connection, ThsFle, recordNumber.ToString(), "recnum"))
+                            {
+                                Dsp_Rcd(connection, recordNumber);
+                            }
+                            else
+                            {
+                                Changes = 0;
+                                Mnu_New.PerformClick();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Mnu_ViewSecurity.Checked = false;
+                        return;
+                    }
+                }
+                IsShowingSecurity = true;
+                FormManager.SetSecurityIndicators(this, MainMenu1);
+                _udfMan.IsShowingSecurity = true;
+                // Custom field indicators are updated only for a bolted entry screen whose custom
+                // field panel is visible.
+                if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
+                {
+                    customFields.IsShowingSecurity = true;
+                    customFields.SetSecurityIndicators();
+                }
+            }
+            else
+            {
+                IsShowingSecurity = false;
+                FormManager.ClearSecurityIndicators(this, MainMenu1);
+                _udfMan.IsShowingSecurity = false;
+                if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
+                {
+                    customFields.IsShowingSecurity = false;
+                    customFields.ClearSecurityIndicators();
+                }
+                //only re-display the record if they were displaying a valid record to start with
+                if (Text1[0].Enabled == false)
+                {
+                    using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    {
+                        Dsp_Rcd(connection, MBString.Str_Num_Val(Text1[0].Text));
+                    }
+                }
+                else
+                {
+                    Mnu_New.PerformClick();
+                }
+
+
+            }
+
+
+        }
+
         #region History and custom fields
         private void SetFieldHistoryIndicators()
         {
