@@ -28,6 +28,19 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         /// <summary>Result of the grid editor's leave (Grt_Lfc) when nothing went wrong.</summary>
         private enum ErrTypes { None = 0 }
 
+        /// <summary>
+        /// Header boxes of Text1 by their data fields: 1 mscfld.dte3_3 (receipt date), 4
+        /// mscfld.trn3_3 (deposit number), 5 mscfld.clnnum (client), 2 mscfld.bal3_3 (bank
+        /// balance shown), 15 mscfld.lgr3_3 (bank account).
+        /// </summary>
+        private enum TxtCtl1 { Datein = 1, Invamt = 2, Cshnum = 4, Custnum = 5, Acnum1 = 15 }
+
+        /// <summary>The same boxes under the names the period and notes code uses.</summary>
+        private enum FRM { fldTransactionDate = 1, Cus_Code = 5 }
+
+        /// <summary>Invoice status values (5 - Void).</summary>
+        private enum PostStatus { Void = 5 }
+
         /// <summary>Tables the screen reads.</summary>
         private static class Databases
         {
@@ -36,6 +49,58 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
 
         private bool sortedEditableGridWithLineNum;
+
+        #region Form and menu events
+        private void Frm3_3_FormClosing(Object eventSender, FormClosingEventArgs eventArgs)
+        {
+            // Only user, task manager and Windows shutdown closes ask about unsaved changes.
+            CloseReason reason = eventArgs.CloseReason;
+            if (reason == CloseReason.WindowsShutDown || reason == CloseReason.TaskManagerClosing || reason == CloseReason.UserClosing)
+            {
+                switch (FormManager.Frm_Ext_Msg(Changes))
+                {
+                    case 2: // Cancel keeps the form open.
+                        eventArgs.Cancel = true;
+                        break;
+                    case 6: // Yes saves first, and the form stays open if the save left changes.
+                        Mnu_Save_Click(Mnu_Save, eventArgs);
+                        if (Changes != 0)
+                        {
+                            eventArgs.Cancel = true;
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void Frm3_3_Closed(Object eventSender, EventArgs eventArgs)
+        {
+            // The menu key handlers added at load are removed, and the shared lookup globals are
+            // cleared so the next window does not reuse this form's filter.
+            foreach (ToolStripMenuItem item in MainMenu1.Items)
+            {
+                RemoveMenuItemHandlers(item);
+            }
+            popup.Dispose();
+            FormManager.Frm_Unl_Glb(this);
+            GlobalConstants.WndSql = "";
+            GlobalConstants.WndSrc = 0;
+        }
+
+        public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // Closing asks about unsaved changes (Frm3_3_FormClosing).
+            this.Close();
+        }
+
+        public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
+        {
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+            {
+                help.ShowHelp(HelpContextID);
+            }
+        }
+        #endregion
 
         #region Grid1 (contracts)
         private void Grid1_ColResize(Object eventSender, EventArgs eventArgs)

@@ -441,7 +441,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
         #endregion
 
-        private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus, bool forceRedisplay)
+        private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus, bool forceRedisplay = false)
         {
             _udfMan.SkipSettingFocusToFirstControl = skipCustomFieldsEntryFocus;
 
