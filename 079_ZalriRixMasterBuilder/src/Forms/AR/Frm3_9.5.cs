@@ -569,9 +569,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             FormManager.SetHistoryFlagForControls(this, headerHistories, Grid1, gridHistories);
         }
 
-        private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus, bool forceRedisplay)
+        /// <summary>
+        /// While a record is loading (formLoading) focus stays on the form. The screen is built
+        /// anew when asked (quitOnEscape_CustomFormOverload), for example to show an invalid entry.
+        /// </summary>
+        private void ShowCustomFieldsScreen(bool formLoading, bool quitOnEscape_CustomFormOverload = false)
         {
-            _udfMan.SkipSettingFocusToFirstControl = skipCustomFieldsEntryFocus;
+            bool forceRedisplay = quitOnEscape_CustomFormOverload;
+            _udfMan.SkipSettingFocusToFirstControl = formLoading;
 
             if (_udfMan.UDFData.Count == 0)
             {
@@ -742,6 +747,201 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             else
             {
                 ImportantNotes.Visible = false;
+            }
+        }
+        #endregion
+
+        #region Retention overrides (retention column and its flag column)
+        /// <summary>
+        /// Writes "Yes" or "No" into the hidden flag column that belongs to a retention amount
+        /// column, then sets the cell's overridden display. Only the retention column has a flag
+        /// column. For any other column, only the display state changes.
+        /// </summary>
+        private void SetGridColumnOverridden(int col, int row, bool removeOverride)
+        {
+            if (col == (int)GridColumn.RetentionAmount)
+            {
+                Grid1.set_TextMatrix(row, (int)GridColumn.IsRetainageAmountOverridden, removeOverride ? "No" : "Yes");
+            }
+
+            // This moves the grid cursor to the cell, because CurrentCellOverridden acts on the
+            // current cell. Callers that care about the cursor position must restore it
+            // themselves.
+            Grid1.Row = row;
+            Grid1.Col = col;
+            Grid1.CurrentCellOverridden = !removeOverride;
+        }
+
+        /// <summary>
+        /// Any flag text that starts with "Y", in any case, counts as overridden. Both "Yes" and
+        /// "y" match.
+        /// </summary>
+        private bool IsGridColumnOverridden(int col, int row)
+        {
+            bool returnValue = false;
+
+            if (col == (int)GridColumn.RetentionAmount && Grid1.get_TextMatrix(row, (int)GridColumn.IsRetainageAmountOverridden).ToUpper().StartsWith("Y"))
+            {
+                returnValue = true;
+            }
+
+            return returnValue;
+        }
+
+        /// <summary>
+        /// Reapplies the overridden display to the retention column on every row from the flag
+        /// columns. With clearGrid set, it walks every row except the header. Otherwise it stops at
+        /// the last row found by Fnd_Lst.
+        /// </summary>
+        private void DisplayGridCellOverride(bool clearGrid)
+        {
+            int GrdCol = Grid1.Col;
+            int GrdRow = Grid1.Row;
+
+            // Redraw is switched off because the loop moves the cursor over every row. The cursor
+            // and redraw are restored at the end.
+            Grid1.Redraw = false;
+
+            int lastRow = 0;
+            if (clearGrid == true)
+            {
+                lastRow = Grid1.Rows - 1;
+            }
+            else
+            {
+                lastRow = GridManager.Fnd_Lst(Grid1);
+            }
+
+            // Row 0 is the header row, so the loop starts at row 1.
+            for (int CntrLp = 1; CntrLp <= lastRow; CntrLp++)
+            {
+                Grid1.Row = CntrLp;
+                Grid1.Col = (int)GridColumn.RetentionAmount;
+                Grid1.CurrentCellOverridden = Grid1.get_TextMatrix(CntrLp, (int)GridColumn.IsRetainageAmountOverridden).ToUpper().StartsWith("Y");
+            }
+
+            Grid1.Row = GrdRow;
+            Grid1.Col = GrdCol;
+            Grid1.Redraw = true;
+        }
+
+        /// <summary>
+        /// Flags the retention cells in the current selection as overridden, after the user
+        /// confirms. When isDeleting is true, it instead clears the override on cells that already
+        /// have one.
+        /// </summary>
+        private void SetOverriddenGridCells(bool isDeleting)
+        {
+            bool askedQuestion = false;
+            bool abortOverride = false;
+
+            int firstColumn = Grid1.Col;
+            int lastColumn = Grid1.ColSel;
+            int firstRow = Grid1.Row;
+            int lastRow = Grid1.RowSel;
+
+            // The corners are normalized so the loops below always run from the low index to the
+            // high index. For example, Col 12 with ColSel 10 gives a loop from 10 to 12.
+            if (Grid1.ColSel < Grid1.Col)
+            {
+                firstColumn = Grid1.ColSel;
+                lastColumn = Grid1.Col;
+            }
+
+            if (Grid1.RowSel < Grid1.Row)
+            {
+                firstRow = Grid1.RowSel;
+                lastRow = Grid1.Row;
+            }
+
+            // the selection must take in the retention column
+            if (firstColumn <= (int)GridColumn.RetentionAmount && lastColumn >= (int)GridColumn.RetentionAmount)
+            {
+                // The cursor and selection are saved in their original orientation so they can be
+                // restored exactly, even if the user dragged upward or leftward.
+                int gridRow = Grid1.Row;
+                int gridRowSel = Grid1.RowSel;
+                int gridColumn = Grid1.Col;
+                int gridColumnSel = Grid1.ColSel;
+                bool resultDisplayed = false;
+
+                for (int col = firstColumn; col <= lastColumn; col++)
+                {
+                    if (col == (int)GridColumn.RetentionAmount)
+                    {
+                        for (int row = firstRow; row <= lastRow; row++)
+                        {
+                            //if it is already overridden, just let the existing or deleted result stand
+                            if (IsGridColumnOverridden(col, row) == false)
+                            {
+                                // The user is asked only once for the whole selection. The answer
+                                // given for the first cell that is not overridden applies to every
+                                // later cell in the same pass.
+                                if (askedQuestion == false)
+                                {
+                                    string overrideMessage = string.Empty;
+                                    // The singular wording is used only when exactly one cell is
+                                    // selected. Any larger range uses the plural wording.
+                                    if (firstColumn == lastColumn && firstRow == lastRow)
+                                    {
+                                        overrideMessage = "Reminder: You are overriding a calculated amount. The program will no longer automatically compute the value for this grid cell.\n\nIf you later change your mind, press Delete to remove the override and resume having the amount calculated.\n\nDo you want to continue?";
+                                    }
+                                    else
+                                    {
+                                        overrideMessage = "Reminder: You are overriding calculated amounts. The program will no longer automatically compute the values for these grid cells.\n\nIf you later change your mind, press Delete to remove the overrides and resume having the amounts calculated.\n\nDo you want to continue?";
+                                    }
+
+                                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == 6)
+                                    {
+                                        SetGridColumnOverridden(col, row, false);
+                                        resultDisplayed = true;
+                                    }
+                                    else
+                                    {
+                                        abortOverride = true;
+                                        //put back the original value
+                                        if (row == firstRow)
+                                        {
+                                            Grid1.set_TextMatrix(row, col, EntDta);
+                                        }
+
+                                    }
+                                }
+                                else
+                                {
+                                    //if they chose not to override, clear the cell or we will set the override flag unknowingly
+                                    if (abortOverride == true)
+                                    {
+                                        Grid1.set_TextMatrix(row, col, string.Empty);
+                                    }
+                                    else
+                                    {
+                                        SetGridColumnOverridden(col, row, false);
+                                        resultDisplayed = true;
+                                    }
+                                }
+                                // This is set after the first cell that is not overridden, whether
+                                // the user accepted or declined, so the prompt never appears twice
+                                // in one pass.
+                                askedQuestion = true;
+                            }
+                            else if (isDeleting)
+                            {
+                                SetGridColumnOverridden(col, row, true);
+                                resultDisplayed = true;
+                            }
+                        }
+                    }
+                }
+                // SetGridColumnOverridden moves the current cell. The original cursor and
+                // selection are restored only when at least one cell was flagged or unflagged.
+                if (resultDisplayed == true)
+                {
+                    Grid1.Row = gridRow;
+                    Grid1.Col = gridColumn;
+                    Grid1.RowSel = gridRowSel;
+                    Grid1.ColSel = gridColumnSel;
+                }
             }
         }
         #endregion
