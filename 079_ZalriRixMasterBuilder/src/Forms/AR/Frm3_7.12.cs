@@ -554,6 +554,20 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         #region Grid checks
         /// <summary>
+        /// Lists the grid columns whose values the line calculation reads and whose totals are
+        /// compared to see whether the grid changed since it was calculated.
+        /// </summary>
+        private void PopulateAmountColumnList()
+        {
+            AmountCols.Clear();
+            // Scheduled (5) through total retention (19): the columns the line calculation reads.
+            for (int col = (int)GridColumn.Scheduled; col <= (int)GridColumn.TotalRetention; col++)
+            {
+                AmountCols.Add(col);
+            }
+        }
+
+        /// <summary>
         /// True when any line has a retention rate other than zero.
         /// </summary>
         private bool GridHasRetention(GridManager.GridColumnValues values)
