@@ -439,7 +439,72 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         {
             Btn_View_Click(Btn_View[10], eventArgs);
         }
+
+        private void Mnu_Prelein_Click(Object eventSender, EventArgs eventArgs)
+        {
+            if (((ToolStripMenuItem)eventSender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)eventSender).Tag.ToString()))
+            {
+                return;
+            }
+            // Pre-lien information is kept for a saved job (PreLienInformation reads it by the
+            // job's record number).
+            if (Frm_Rec_Vld(ref SavBtn, ref SavSuc, Text1[0].Text, "actrec", "pre-lien information", "job") != 0)
+            {
+                PreLienInformation.DefInstance.mcurJobRecNum = MBString.Str_Num_Val(Text1[0].Text);
+                FormManager.Frm_Shw_Frm(PreLienInformation.DefInstance, 1);
+            }
+        }
         #endregion
+
+        /// <summary>
+        /// Returns -1 when the job exists or was just saved, 0 for an empty job number, a declined
+        /// prompt or a failed save. The job must be saved before phases or bid items are entered,
+        /// as on 9-2 Parts.
+        /// </summary>
+        public int Frm_Rec_Vld(ref int SavBtn, ref int SavSuc, string RecNum, string TblNme, string Dscrpt, string RecNme)
+        {
+            int Frm_Rec_Vld = 0;
+            if (MBString.Str_Num_Val(RecNum) > 0)
+            {
+                bool Doesnt_Exist = Text1[0].ReadOnly;
+                if (Doesnt_Exist == false)
+                {
+                    using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    {
+                        if (!MiddleMan.RecordExists(connection, TblNme, RecNum, "recnum"))
+                        {
+                            Doesnt_Exist = true;
+                        }
+                    }
+                }
+                if (Doesnt_Exist == true)
+                {
+                    // 36: a question with Yes and No; 6 is Yes.
+                    if (MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved.\n\nDo you want to save this " + RecNme + " now?", 36) == 6)
+                    {
+                        // The save runs with SavBtn -1, and a nonzero SavSuc afterwards counts as
+                        // success.
+                        SavBtn = -1;
+                        SavSuc = 0;
+                        Mnu_Save_Click(Mnu_Save, new EventArgs());
+                        SavBtn = 0;
+                        if (SavSuc != 0)
+                        {
+                            Frm_Rec_Vld = -1;
+                        }
+                    }
+                }
+                else
+                {
+                    Frm_Rec_Vld = -1;
+                }
+            }
+            else
+            {
+                MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", you need to first enter the " + RecNme + " number!");
+            }
+            return Frm_Rec_Vld;
+        }
 
         private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus, bool forceRedisplay = false)
         {

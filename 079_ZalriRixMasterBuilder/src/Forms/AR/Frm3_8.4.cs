@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalriRix.HelpViewer;
 using ZalriRix.Messaging;
+using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Forms.Common;
@@ -139,6 +140,156 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         private void Grid1_Scroll(object eventSender, ScrollEventArgs eventArgs)
         {
             GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
+        }
+        #endregion
+
+        #region Form events
+        private void Frm3_8_Load(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            MyOnLoad();
+        }
+
+        /// <summary>
+        /// Other screens (6-12 Job Desktop) load the form before showing it.
+        /// </summary>
+        public void BackgroundLoad()
+        {
+            MyOnLoad();
+        }
+
+        /// <summary>
+        /// Runs once, whether BackgroundLoad or the Load event comes first: the screen reads and
+        /// writes lonfrm (the table its header fields name), and loads its toolbar, custom fields
+        /// and rights the way the other entry screens do.
+        /// </summary>
+        private void MyOnLoad()
+        {
+            if (OnLoadRan)
+            {
+                return;
+            }
+            OnLoadRan = true;
+            ThsFle = "lonfrm";
+            formBasicCaption = this.Text;
+            ConfigureToolBar();
+            FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
+            _udfMan.Populate(ThsFle, MBString.Str_Num_Val(Text1[0].Text));
+            FormManager.SetUDFDefaults(_udfMan);
+            _udfMan.IsBoltedEntryScreen = FormManager.IsDockingCustomFieldEntryScreen(_udfMan.UDFTable);
+            ImportantNotes.SetFonts();
+            FrmSave = GlobalConstants.PmSave;
+            FrmVoid = GlobalConstants.PmVoid;
+            // Menu items with a security tag get the F7 key handler.
+            foreach (ToolStripMenuItem parentMenuItem in MainMenu1.Items)
+            {
+                AddMenuItemHandlers(parentMenuItem);
+            }
+        }
+
+        private void Frm3_8_Activated(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // A value of -1 suppresses exactly one activation and is then cleared.
+            if (GlobalConstants.SkipActivate == -1)
+            {
+                GlobalConstants.SkipActivate = 0;
+                return;
+            }
+            // The custom field entry is shown again once per request, when the form is not
+            // maximized and has custom field data.
+            if (WindowState != FormWindowState.Maximized && _udfMan.UDFData.Count > 0 && _udfMan.RedisplayCustomFieldEntry)
+            {
+                _udfMan.RedisplayCustomFieldEntry = false;
+                ShowCustomFieldsScreen(false, true);
+            }
+        }
+
+        private void Frm3_8_FormClosing(object eventSender, FormClosingEventArgs eventArgs)
+        {
+            // Only user, task manager and Windows shutdown closes ask about unsaved changes.
+            CloseReason reason = eventArgs.CloseReason;
+            if (reason == CloseReason.WindowsShutDown || reason == CloseReason.TaskManagerClosing || reason == CloseReason.UserClosing)
+            {
+                switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+                {
+                    case 2: // Cancel keeps the form open.
+                        eventArgs.Cancel = true;
+                        break;
+                    case 6: // Yes saves first, and the form stays open if the save left changes.
+                        Mnu_Save_Click(Mnu_Save, eventArgs);
+                        if (IsRecordChanged() != 0)
+                        {
+                            eventArgs.Cancel = true;
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void Frm3_8_Closed(object eventSender, EventArgs eventArgs)
+        {
+            // The menu key handlers added at load are removed, and the shared lookup globals are
+            // cleared so the next window does not reuse this form's filter.
+            foreach (ToolStripMenuItem item in MainMenu1.Items)
+            {
+                RemoveMenuItemHandlers(item);
+            }
+            popup.Dispose();
+            _dropMan.Dispose();
+            FormManager.Frm_Unl_Glb(this);
+            GlobalConstants.WndSql = "";
+            GlobalConstants.WndSrc = 0;
+            if (customFields != null)
+            {
+                customFields.Close();
+                customFields.Dispose();
+            }
+        }
+
+        private void Frm3_8_Resize(object eventSender, EventArgs eventArgs)
+        {
+            if (isInitializingComponent)
+            {
+                return;
+            }
+            Grid1.Redraw = false;
+            GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
+            Grid1.Redraw = true;
+            _udfMan.IsParentMaximized = WindowState == FormWindowState.Maximized;
+            // A docked custom field window cannot sit beside a maximized form; otherwise it
+            // follows the form and is kept no taller than it.
+            if (_udfMan.IsBoltedEntryScreen && customFields != null)
+            {
+                if (WindowState == FormWindowState.Maximized)
+                {
+                    customFields.Close();
+                    customFields = null;
+                    _udfMan.SaveDocking(false);
+                }
+                else
+                {
+                    customFields.Left = Left + Width;
+                    customFields.Top = Top;
+                    if (customFields.Height > Height)
+                    {
+                        customFields.Height = Height;
+                    }
+                }
+            }
+            Text = FormManager.GetDynamicWindowTitle(formBasicCaption, Width, Font, ControlBox, MinimizeBox, MaximizeBox);
+        }
+
+        private void Frm3_8_LocationChanged(object eventSender, EventArgs eventArgs)
+        {
+            // Moves during setup or before load are ignored; a docked window follows the form.
+            if (isInitializingComponent || !HasLoaded)
+            {
+                return;
+            }
+            if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
+            {
+                customFields.Left = Left + Width;
+                customFields.Top = Top;
+            }
         }
         #endregion
 
