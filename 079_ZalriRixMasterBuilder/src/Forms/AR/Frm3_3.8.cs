@@ -102,6 +102,56 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
         #endregion
 
+        #region Save payment information check box
+        private void AllowSPSVault_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // A change of the box is a change of the receipt (SetSPSVaultCheckbox puts Changes
+            // back after it sets the box itself).
+            Changes = -1;
+        }
+
+        private void AllowSPSVault_CheckStateChanged(Object eventSender, EventArgs eventArgs)
+        {
+            AllowSPSVault_Click(eventSender, eventArgs);
+        }
+
+        private void AllowSPSVault_Enter(Object eventSender, EventArgs eventArgs)
+        {
+            FormManager.Frm_Cmb_Gfc(chkAllowSPSVault);
+        }
+
+        private void AllowSPSVault_KeyDown(Object eventSender, KeyEventArgs eventArgs)
+        {
+            FormManager.Frm_Chk_Dwn(chkAllowSPSVault, (int)eventArgs.KeyCode);
+        }
+
+        private void AllowSPSVault_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
+        {
+            int KeyAscii = eventArgs.KeyChar;
+            FormManager.Frm_Cmb_Prs(ref KeyAscii);
+            if (KeyAscii == 0)
+            {
+                eventArgs.Handled = true;
+            }
+            eventArgs.KeyChar = Convert.ToChar(KeyAscii);
+        }
+        #endregion
+
+        #region Notes and period menus
+        public void Mnu_Notes_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // The receipt's notes box (Text1[33], lgrtrn.ntetxt) is edited in the notes window.
+            FormManager.Frm_Edt_Nte(Text1[33], ref Changes);
+        }
+
+        public void Mnu_Period_Click(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.PmPrd = FrmPrd;
+            FormManager.Frm_Act_Prd(this);
+        }
+
+        #endregion
+
         #region Grid1 (contracts)
         private void Grid1_ColResize(Object eventSender, EventArgs eventArgs)
         {

@@ -274,6 +274,26 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         #endregion
 
         #region Form events
+        private void Frm3_5_Shown(Object sender, EventArgs e)
+        {
+            this.Text = FormManager.GetDynamicWindowTitle(formBasicCaption, this.Width, this.Font, this.ControlBox, this.MinimizeBox, this.MaximizeBox);
+            _udfMan.IsParentMaximized = (this.WindowState == FormWindowState.Maximized);
+            if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
+            {
+                ShowCustomFieldsScreen(true, true);
+            }
+            FormManager.Frm_Tmp_Mnu(this, "M3M5");
+            // A job handed over through DlgDrl (Frm_Shw_Tbl("actrec")) is shown once, then cleared.
+            if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) > 0)
+            {
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    Dsp_Rcd(connection, MBString.Str_Num_Val(GlobalConstants.DlgDrl));
+                }
+                GlobalConstants.DlgDrl = "";
+            }
+        }
+
         private void Frm3_5_DragEnter(Object sender, DragEventArgs e)
         {
             _dropMan.SetEffect(ref e);
@@ -387,6 +407,21 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 help.ShowHelp(HelpContextID);
             }
         }
+        #endregion
+
+        #region Notes menu
+        public void Mnu_Notes_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // The notes box (Text1[39]) is edited in the notes window; its important note is
+            // shown again unless the company hides it after a save.
+            string originalNotes = Text1[39].Text;
+            FormManager.Frm_Edt_Nte(Text1[39], ref Changes);
+            if (!GlobalConstants.HideImportantNotesPopUpOnSave)
+                DisplayImportantNote(originalNotes);
+            else
+                ImportantNotes.Visible = false;
+        }
+
         #endregion
 
         #region Options menu: the same views as the Btn_View buttons

@@ -557,6 +557,27 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         }
 
+        #region Notes and period menus
+        public void Mnu_Notes_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // The notes box (Text1[33]) is edited in the notes window; its important note is
+            // shown again unless the company hides it after a save.
+            string originalNotes = Text1[33].Text;
+            FormManager.Frm_Edt_Nte(Text1[33], ref Changes);
+            if (!GlobalConstants.HideImportantNotesPopUpOnSave)
+                DisplayImportantNote(originalNotes);
+            else
+                ImportantNotes.Visible = false;
+        }
+
+        public void Mnu_Period_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            GlobalConstants.PmPrd = FrmPrd;
+            FormManager.Frm_Act_Prd(this);
+        }
+
+        #endregion
+
         #region History and custom fields
         private void SetFieldHistoryIndicators()
         {
