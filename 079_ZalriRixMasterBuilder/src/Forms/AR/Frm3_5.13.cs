@@ -422,6 +422,61 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 ImportantNotes.Visible = false;
         }
 
+
+        public void Mnu_Image_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // The job's image file is kept in Text1[52] (actrec.imgfle).
+            IO.FileIO.Fil_Img_Vew(Text1[52], ref Changes, ThsFle);
+        }
+        public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // Cancel (2) stops; Yes (6) saves first, and printing stops if changes remain.
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+            {
+                case 2:
+                    return;
+                case 6:
+                    Mnu_Save_Click(Mnu_Save, eventArgs);
+                    if (IsRecordChanged() != 0)
+                    {
+                        return;
+                    }
+                    break;
+            }
+            // The report is tied to this record only when one is loaded (its number box is
+            // locked). The menu numbers select this screen's report group.
+            if (Text1[0].Enabled == false)
+            {
+                GlobalConstants.PrtRecNum = "actrec.recnum," + Text1[0].Text;
+            }
+            GlobalConstants.RptMn1 = 3;
+            GlobalConstants.RptMn2 = 5;
+            GlobalConstants.RptMn3 = 0;
+            FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+        }
+
+        public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // Unsaved changes are settled as for Print before the last record is shown again.
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+            {
+                case 2:
+                    return;
+                case 6:
+                    Mnu_Save_Click(Mnu_Save, eventArgs);
+                    if (IsRecordChanged() != 0)
+                    {
+                        return;
+                    }
+                    break;
+            }
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                Dsp_Rcd(connection, FormManager.Frm_Lst_Rcd(ref LstRcd, this));
+            }
+            FormManager.Frm_Nxt_Tab(this);
+        }
+
         #endregion
 
         #region Options menu: the same views as the Btn_View buttons

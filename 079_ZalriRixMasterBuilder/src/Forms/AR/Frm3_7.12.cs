@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NorveTor.SQL;
+using NorveTor.SQL.Exceptions;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
@@ -410,6 +411,35 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                 {
                     Dsp_Rcd(connection, MBString.Str_Num_Val(Text1[0].Text));
+                }
+            }
+        }
+        #endregion
+
+        #region Allow direct void of invoice
+        /// <summary>
+        /// The check is flipped and saved as the company setting M3M7AllowDirectVoid (MscDta, key padded to
+        /// 150 and upper-cased), which load and 3-2 Invoices read to allow voiding this screen's
+        /// invoices directly. Only supervisors have the item enabled.
+        /// </summary>
+        private void Mnu_AllowDirectVoidOfInvoice_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            Mnu_AllowDirectVoidOfInvoice.Checked = !Mnu_AllowDirectVoidOfInvoice.Checked;
+            string key = MBString.Str_Pad_Wrd("M3M7AllowDirectVoid", 150, false).ToUpper();
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                try
+                {
+                    using (Transaction transaction = connection.BeginTransaction())
+                    {
+                        MiddleMan.IsUpdatedRecord(transaction, "MscDta", "dtalin", Mnu_AllowDirectVoidOfInvoice.Checked.ToString(), key, "dtanme");
+                        transaction.Commit();
+                    }
+                }
+                catch (SQLException exception)
+                {
+                    Sage.Diagnostics.Log.Exception(exception, String.Empty, String.Empty);
+                    UserMessages.MessageStrings.ShowSQLErrorMessage(exception.Message);
                 }
             }
         }

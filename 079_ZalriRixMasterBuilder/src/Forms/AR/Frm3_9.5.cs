@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NorveTor.SQL;
+using NorveTor.SQL.Exceptions;
 using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
@@ -576,6 +577,84 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             FormManager.Frm_Act_Prd(this);
         }
 
+        public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // Cancel (2) stops; Yes (6) saves first, and printing stops if changes remain.
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+            {
+                case 2:
+                    return;
+                case 6:
+                    Mnu_Save_Click(Mnu_Save, eventArgs);
+                    if (IsRecordChanged() != 0)
+                    {
+                        return;
+                    }
+                    break;
+            }
+            // The report is tied to this record only when one is loaded (its number box is
+            // locked). The menu numbers select this screen's report group.
+            if (Text1[0].Enabled == false)
+            {
+                GlobalConstants.PrtRecNum = "untbll.recnum," + Text1[0].Text;
+            }
+            GlobalConstants.RptMn1 = 3;
+            GlobalConstants.RptMn2 = 9;
+            GlobalConstants.RptMn3 = 0;
+            FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+        }
+
+        public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            // Unsaved changes are settled as for Print before the last record is shown again.
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+            {
+                case 2:
+                    return;
+                case 6:
+                    Mnu_Save_Click(Mnu_Save, eventArgs);
+                    if (IsRecordChanged() != 0)
+                    {
+                        return;
+                    }
+                    break;
+            }
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                Dsp_Rcd(connection, FormManager.Frm_Lst_Rcd(ref LstRcd, this));
+            }
+            FormManager.Frm_Nxt_Tab(this);
+        }
+
+        #endregion
+
+        #region Allow direct void of invoice
+        /// <summary>
+        /// The check is flipped and saved as the company setting M3M9AllowDirectVoid (MscDta, key padded to
+        /// 150 and upper-cased), which load and 3-2 Invoices read to allow voiding this screen's
+        /// invoices directly. Only supervisors have the item enabled.
+        /// </summary>
+        private void Mnu_AllowDirectVoidOfInvoice_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            Mnu_AllowDirectVoidOfInvoice.Checked = !Mnu_AllowDirectVoidOfInvoice.Checked;
+            string key = MBString.Str_Pad_Wrd("M3M9AllowDirectVoid", 150, false).ToUpper();
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                try
+                {
+                    using (Transaction transaction = connection.BeginTransaction())
+                    {
+                        MiddleMan.IsUpdatedRecord(transaction, "MscDta", "dtalin", Mnu_AllowDirectVoidOfInvoice.Checked.ToString(), key, "dtanme");
+                        transaction.Commit();
+                    }
+                }
+                catch (SQLException exception)
+                {
+                    Sage.Diagnostics.Log.Exception(exception, String.Empty, String.Empty);
+                    UserMessages.MessageStrings.ShowSQLErrorMessage(exception.Message);
+                }
+            }
+        }
         #endregion
 
         #region History and custom fields
