@@ -45,6 +45,25 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			public static int Len2(string value) => value == null ? 0 : value.Length;
 		}
 
+		/// <summary>
+		/// Key codes the history and security key checks compare with.
+		/// </summary>
+		private static class mbKeyCode
+		{
+			public const int vbKeyF7 = 118;
+			public const int vbKeyF12 = 123;
+		}
+
+		/// <summary>
+		/// Message box styles and results of the holdback questions (Yes/No with a question mark;
+		/// Yes is 6, No is 7).
+		/// </summary>
+		private static class MBCMDefs
+		{
+			public enum esbMessageBoxStyles { esbYesNo = 4, esbQuestion = 32 }
+			public enum esbMessageBoxReturnValues { esbMsgResultYes = 6, esbMsgResultNo = 7 }
+		}
+
 		private void Text1_Enter(System.Object eventSender, System.EventArgs eventArgs)
 		{
 

@@ -41,6 +41,12 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         /// <summary>Invoice status values (5 - Void).</summary>
         private enum PostStatus { Void = 5 }
 
+        /// <summary>Information icon of the message box.</summary>
+        private static class MsgBoxIcon
+        {
+            public const int mbInfo = 64;
+        }
+
         /// <summary>Tables the screen reads.</summary>
         private static class Databases
         {

@@ -25,6 +25,16 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	internal partial class Frm3_6 : VbxForm
 	{
+		/// <summary>
+		/// Results of FormManager.Frm_Ext_Msg: Cancel (2), Yes (6), No (7).
+		/// </summary>
+		private static class ExtMsg
+		{
+			public const int MSGBOX_CANCEL = 2;
+			public const int MSGBOX_YES = 6;
+			public const int MSGBOX_NO = 7;
+		}
+
 		public void Mnu_SaveTmpl_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			FormManager.Frm_Sve_Tmp(this, "M3M6", _udfMan);
