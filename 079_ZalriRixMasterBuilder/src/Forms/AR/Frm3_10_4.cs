@@ -1300,7 +1300,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         {
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnSave", MBToolBar.InsertRelation.InsertBefore, false);
             // Only the period button is left, and any of its clicks opens the period dialog.
-            mbToolBar1.RemoveAllCommandButtonsExcept("btnPeriod");
+            mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnPeriod" });
 
             foreach (ToolStripItem btn in mbToolBar1.toolStrip_CommandButtons.Items)
             {

@@ -394,7 +394,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             //Show independent UDF screen for Bolt when CTRLS + N
             if (_udfMan.IsBoltedEntryScreen)
             {
-                ShowCustomFieldsScreen(omitActiveFormCheck: true, show: true);
+                ShowCustomFieldsScreen(true, true);
             }
             // A record that has not been saved cannot be deleted, cut, or shown with payment or
             // email history. Copy, paste, calculate and period selection stay available.

@@ -340,8 +340,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					"btnNotesSeparator",
 					"btnPrint"
 				});
-				mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Text_ProcessElectronicReceipt, "btnNew", MBToolBar.InsertRelation.InsertBefore, insertSeparator: true);
-				mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Text_PostManualEntry, "btnNew", MBToolBar.InsertRelation.InsertBefore, insertSeparator: true);
+				mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Text_ProcessElectronicReceipt, "btnNew", MBToolBar.InsertRelation.InsertBefore, true);
+				mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Text_PostManualEntry, "btnNew", MBToolBar.InsertRelation.InsertBefore, true);
 			}
             else
 			{
@@ -356,7 +356,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					"btnPrint"
 				});
 			}
-			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnNotes", MBToolBar.InsertRelation.InsertBefore, insertSeparator: true);
+			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
 			// The click handler is hooked up after the buttons are added so the new buttons are
 			// included. Each call to this method attaches the handler again.
 			foreach (ToolStripItem item in mbToolBar1.toolStrip_CommandButtons.Items)

@@ -180,7 +180,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 // fields and the record has data for them.
                 if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0) 
                 {
-                    this.ShowCustomFieldsScreen(showCustomFields: true, lockMainForm: false);
+                    this.ShowCustomFieldsScreen(true, false);
                 }
 
                 //Clear Last Calculate State
@@ -225,7 +225,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     if (this.customFields != null && this.customFields.Visible)
                     {
                         _udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
-                        this.ShowCustomFieldsScreen(showCustomFields: true, lockMainForm: false);
+                        this.ShowCustomFieldsScreen(true, false);
                     }
                 }
             }
