@@ -7,6 +7,15 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	partial class Frm3_11 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
+		/// <summary>
+		/// Message box buttons of the questions this screen asks.
+		/// </summary>
+		private static class MBButtons
+		{
+			public const int YesNoCancel = 3;
+			public const int YesNo = 4;
+		}
+
 		
 		#region Windows Form Designer
 

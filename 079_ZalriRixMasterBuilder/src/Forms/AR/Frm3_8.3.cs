@@ -302,7 +302,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                   }
                   // Attachments are populated after the record may have been displayed, so they
                   // use the header values just loaded.
-                  _dropMan.Populate("actrec", MBString.Str_Num_Val(Text1[1].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[4].Text.Trim());
+                  _dropMan.Populate("actrec", MBString.Str_Num_Val(Text1[1].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[4].Text.Trim(), "");
               }
 
               // Drag and Drop Attachments
