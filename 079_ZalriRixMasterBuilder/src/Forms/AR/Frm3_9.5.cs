@@ -1044,6 +1044,29 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 }
             }
         }
+
+        /// <summary>
+        /// After an override is set or removed, each row in the range that is not overridden gets
+        /// its retention again as the line percentage of the total billed to date, rounded to
+        /// cents (as the line calculation does; zero shows blank), and the totals are rebuilt.
+        /// </summary>
+        private void RecalculateRetention(int firstRow, int lastRow)
+        {
+            int fromRow = Math.Min(firstRow, lastRow);
+            int toRow = Math.Max(firstRow, lastRow);
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                for (int row = fromRow; row <= toRow; row++)
+                {
+                    if (!IsGridColumnOverridden((int)GridColumn.RetentionAmount, row))
+                    {
+                        decimal retention = Math.Round(MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.RetentionPercentage)) * MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.TotalAmount)) / 100, 2, MidpointRounding.AwayFromZero);
+                        Grid1.set_TextMatrix(row, (int)GridColumn.RetentionAmount, retention != 0 ? MBString.Str_Fmt_Cur(retention) : string.Empty);
+                    }
+                }
+                Clc_Ttl(connection);
+            }
+        }
         #endregion
 
         #region Grid checks
