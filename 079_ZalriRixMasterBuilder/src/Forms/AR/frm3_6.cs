@@ -244,7 +244,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 if (((VbxCheckBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     VbxCheckBox ctrl = (VbxCheckBox)eventSender;
-                    if (UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ctrl.DataField, "Client", Text1[0].Text, this)) 
+                    UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ctrl.DataField, "Client", Text1[0].Text, this);
 					{
 						//do nothing
 					}
@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 if (((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12) 
                 {
                     VbxComboBox ctrl = (VbxComboBox)eventSender;
-                    if (UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ctrl.DataField, "Client", Text1[0].Text, this)) 
+                    UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ctrl.DataField, "Client", Text1[0].Text, this);
 					{
 						//do nothing
 					}
