@@ -257,7 +257,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					{
 						decimal recnum = MBString.Str_Num_Val(Text1[0].Text);
 						GlobalConstants.JobAct = MBString.Str_Num_Val(Text1[3].Text).ToString();
-						if ( FormManager.Frm_Vfy_Txt(this, recnum) != 0 && DBFunctions.Dbs_Grd_Vld(Grid1) == 0 )
+						if ( FormManager.Frm_Vfy_Txt(this, recnum) != 0 && DBFunctions.Dbs_Grd_Vld(Grid1, 0) == 0 )
 						{
 							// Totals are recalculated before the amount checks, so Text1[25]
 							// reflects the current grid rather than a stale total.

@@ -104,12 +104,12 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 Dsp_Ttl();
 
                 mbToolBar1.GetPeriodAndYearFromButton(out currentFiscalPeriod, out current_yr);
-                if ((MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid1)) != 0)
+                if ((MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid1, 0)) != 0)
                     return;
                 
-                if ((MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid2)) != 0)
+                if ((MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid2, 0)) != 0)
                     return;
-                if ((MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this)) == 0)
+                if ((MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this, 0)) == 0)
                     return;
                 
                 // The bank account's acttyp must equal 1. Any other type, or a missing account,
@@ -136,7 +136,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 for (int i = 1; i <= (Grid1.Rows - 1); i++)
                 {
                     
-                    tmprec = MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, i, i);
+                    tmprec = MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, i, i, 0, 0);
                     
                     rtnstr = new string[Grid1.Cols];
                     MasterBuilder.UIManagement.GridManager.Grd_Lin(ref rtnidx, ref tmprec, rtnstr);
@@ -246,7 +246,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 for (int i = 1; i <= (Grid2.Rows - 1); i++)
                 {
                     
-                    tmprec = MasterBuilder.UIManagement.GridManager.Grd_Get(Grid2, i, i);
+                    tmprec = MasterBuilder.UIManagement.GridManager.Grd_Get(Grid2, i, i, 0, 0);
                     
                     rtnstr = new string[Grid2.Cols];
                     MasterBuilder.UIManagement.GridManager.Grd_Lin(ref rtnidx, ref tmprec, rtnstr);
@@ -466,7 +466,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         intTotalServiceDiscount1 = default(decimal);
                         // Start of contract invoices
                         for (int i = 1; i <= Grid1.Rows - 1; i++) {
-                            tmprec = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, i, i);
+                            tmprec = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, i, i, 0, 0);
 
                             rtnstr = new string[Grid1.Cols];
                             ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lin(ref rtnidx, ref tmprec, rtnstr);
@@ -585,7 +585,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         // Stop of contract invoices *********************************************************
                         // Start of service invoices
                         for (int i = 1; i <= Grid2.Rows - 1; i++) {
-                            tmprec = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid2, i, i);
+                            tmprec = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid2, i, i, 0, 0);
 
                             rtnstr = new string[Grid2.Cols];
                             ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lin(ref rtnidx, ref tmprec, rtnstr);

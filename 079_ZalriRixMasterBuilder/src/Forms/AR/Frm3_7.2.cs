@@ -427,7 +427,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			object[] args = {
 				1, 0, AmountCols
 			};
-			GrdCmp2 = GridManager.Grd_Get(Grid1, args);
+			GrdCmp2 = GridManager.Grd_Get(Grid1, 1, 0, AmountCols);
 
 			GridManager.Grt_Mve_Pos(Btn_Gtx[1], Grid1, Text2, true);
 		}

@@ -879,7 +879,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				var deletedOverriddenCells = false;
 				// && binds tighter than ||, so Ctrl+X counts whether or not Grd_Edt is true.
 				// Delete needs Grd_Edt.
-				if (GridManager.Grd_Edt(Grid1) && eventArgs.KeyCode == System.Windows.Forms.Keys.Delete
+				if (GridManager.Grd_Edt(Grid1, false) && eventArgs.KeyCode == System.Windows.Forms.Keys.Delete
 					|| eventArgs.Modifiers == System.Windows.Forms.Keys.Control && eventArgs.KeyCode == System.Windows.Forms.Keys.X)
 				{
 					// Is a retainage cell?
