@@ -593,5 +593,69 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+		void InitializeMnu_Pop()
+		{
+			this.Mnu_Pop[0] = _Mnu_Pop_0;
+		}
+		void InitializeBtn_View()
+		{
+			this.Btn_View[7] = _Btn_View_7;
+			this.Btn_View[6] = _Btn_View_6;
+			this.Btn_View[5] = _Btn_View_5;
+			this.Btn_View[4] = _Btn_View_4;
+			this.Btn_View[3] = _Btn_View_3;
+			this.Btn_View[2] = _Btn_View_2;
+			this.Btn_View[1] = _Btn_View_1;
+		}
+		void InitializeText2()
+		{
+			this.Text2[1] = _Text2_1;
+			this.Text2[0] = _Text2_0;
+		}
+		void InitializeBtn_Sht()
+		{
+			this.Btn_Sht[0] = _Btn_Sht_0;
+		}
+		void InitializeBtn_Gtx2()
+		{
+			this.Btn_Gtx2[1] = _Btn_Gtx2_1;
+		}
+		void InitializeBtn_Gtx()
+		{
+			this.Btn_Gtx[1] = _Btn_Gtx_1;
+		}
+		void InitializeBtn_Wnd()
+		{
+			this.Btn_Wnd[0] = _Btn_Wnd_0;
+		}
+		void InitializeGrid2()
+		{
+			this.Grid2[3] = _Grid2_3;
+			this.Grid2[2] = _Grid2_2;
+			this.Grid2[1] = _Grid2_1;
+			this.Grid2[0] = _Grid2_0;
+		}
+		void InitializeOption1()
+		{
+			this.Option1[3] = _Option1_3;
+			this.Option1[2] = _Option1_2;
+			this.Option1[1] = _Option1_1;
+			this.Option1[0] = _Option1_0;
+		}
+		void InitializeText1()
+		{
+			this.Text1[7] = _Text1_7;
+			this.Text1[6] = _Text1_6;
+			this.Text1[5] = _Text1_5;
+			this.Text1[4] = _Text1_4;
+			this.Text1[3] = _Text1_3;
+			this.Text1[2] = _Text1_2;
+			this.Text1[1] = _Text1_1;
+			this.Text1[0] = _Text1_0;
+		}
+		void InitializeBtn_Dtl()
+		{
+			this.Btn_Dtl[0] = _Btn_Dtl_0;
+		}
 	}
 }
