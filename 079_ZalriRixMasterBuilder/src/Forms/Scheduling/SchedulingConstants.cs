@@ -22,6 +22,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 	internal static class IconConstants { public const int vbOKOnly = 0, vbYesNo = 4, vbYes = 6, vbNo = 7; }
 	internal static class MsgBoxConstants { public const int vbYesNo = 4; }
 
+	/// <summary>Show style of FormManager.Frm_Shw_Frm.</summary>
+	internal enum FormShowEnum { Modeless = 0, Modal = 1 }
+
 	/// <summary>Flags of the Windows mouse_event call.</summary>
 	internal static class MouseEventFlags { public const uint LEFTDOWN = 0x0002, LEFTUP = 0x0004; }
 }
