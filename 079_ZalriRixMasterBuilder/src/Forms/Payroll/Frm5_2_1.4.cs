@@ -26,6 +26,7 @@ using ZalriRix.SharedBetweenClientAndServer;
 using ZalriRix.SharedBetweenClientAndServer.Objects;
 using ZalriRix.SharedWithWebApi;
 using ZalriRix.SharedBetweenClientAndServer.Enums;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

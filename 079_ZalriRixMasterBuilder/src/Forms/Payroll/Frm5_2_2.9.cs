@@ -15,6 +15,7 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;
 using static ZalriRix.StringUtilities.MBString;
+using Microsoft.VisualBasic;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll

@@ -19,6 +19,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Sage.Diagnostics;
 using PelraRo.Licensing.Interfaces;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

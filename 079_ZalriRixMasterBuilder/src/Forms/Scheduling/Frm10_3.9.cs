@@ -33,7 +33,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             string exceptionDates = string.Empty;
             // Column 1 of the grid row holds the task number. Exceptions are matched to the task
             // by that number, not by row.
-            double taskNumber = MBString.Str_Num_Val(Grid1[TskLnm, 1]);
+            double taskNumber = (double)MBString.Str_Num_Val(Grid1[TskLnm, 1]);
             // get tasks that have exception
             for (int i = 1; i <= exceptionDays.GetUpperBound(0); i++)
             {

@@ -496,7 +496,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       this.Grid1.Tag = "";
       this.Grid1.TextDefault = "";
       this.Grid1.TextDisplay = true;
-      this.Grid1.TextOffset = 0.0F;
+      this.Grid1.TextOffset = 0;
       this.Grid1.TopRow = 1;
       this.Grid1.UserTag1 = "";
       this.Grid1.WordWrap = false;
@@ -1323,7 +1323,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         Grid1.Tag = ThsFle; // this exit the dirty check in column resize
         Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-        Grid1.Rows = Grid1.MaxRows + 1;
+        Grid1.Rows = (int)Grid1.MaxRows + 1;
       }
       catch (Exception ex)
       {

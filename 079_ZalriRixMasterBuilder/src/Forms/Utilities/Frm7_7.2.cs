@@ -87,7 +87,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // Checks, deposits, transactions and posted recurring entries all read the same lgrtrn
             // history. They are separated only by the srcnum filter appended to the query text: 1
             // for checks, 2 for deposits, 3 for transactions and 4 for posted recurring entries.
-            RecordHistory[] gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 1");
+            List<AuditRecord> gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 1");
             this.CreateActivitySectionForGenericPayments(gridData, headerText);
         }
 
@@ -96,7 +96,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// </summary>
         private void LoadRecords_GeneralLedgerDeposits(string headerText, bool isClientReceipt)
         {
-            RecordHistory[] gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 2");
+            List<AuditRecord> gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 2");
             this.CreateActivitySectionForGenericDeposits(gridData, headerText, isClientReceipt);
         }
 
@@ -105,7 +105,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// </summary>
         private void LoadRecords_GeneralLedgerTransactions(string headerText)
         {
-            RecordHistory[] gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 3");
+            List<AuditRecord> gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 3");
             this.CreateActivitySectionForGenericTransactions(gridData, headerText, false);
         }
 
@@ -185,7 +185,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// </summary>
         private void LoadRecords_RecurringTransactions_Posted(string headerText)
         {
-            RecordHistory[] gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 4");
+            List<AuditRecord> gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND [srcnum] = 4");
             this.CreateActivitySectionForGenericTransactions(gridData, headerText, true);
         }
 
@@ -341,7 +341,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         {
             // Cash receipts combine two srcnum values into a single section. The parentheses keep
             // the OR from escaping the rest of the WHERE clause it is appended to.
-            RecordHistory[] gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND ([srcnum] = 10 OR [srcnum] = 30)");
+            List<AuditRecord> gridData = RecordHistory.GetRecordHistoryForActivityReport("lgrtrn", this.cmbUser.Text, this.StartDate_UTC, this.EndDate_UTC, " AND ([srcnum] = 10 OR [srcnum] = 30)");
             this.CreateActivitySectionForGenericDeposits(gridData, headerText, isClientReceipt);
         }
 

@@ -3,6 +3,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Forms.Utilities;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
+using ZalriRix.StringUtilities;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.BankTransaction;
 using ZalriRix.BusinessLogic.PayrollTaxTablesUpdate;
