@@ -16,6 +16,7 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.Messaging;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
+using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
 
 namespace ZalriRix.MasterBuilder.Forms.Inventory
 {

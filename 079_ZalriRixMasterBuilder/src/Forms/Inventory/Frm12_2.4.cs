@@ -33,6 +33,7 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Reflection;
 using Microsoft.CSharp;
+using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
 
 #pragma warning disable 219, 162
 

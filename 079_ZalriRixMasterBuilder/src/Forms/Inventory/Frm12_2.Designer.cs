@@ -1916,5 +1916,68 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 			this.PerformLayout();
 
 		}
+		void InitializeLabel1()
+		{
+			this.Label1[11] = _Label1_11;
+			this.Label1[5] = _Label1_5;
+		}
+		void InitializeMnu_Pop()
+		{
+			this.Mnu_Pop[0] = _Mnu_Pop_0;
+		}
+		void InitializeBtn_Find()
+		{
+			this.Btn_Find[0] = _Btn_Find_0;
+		}
+		void InitializeBtn_View()
+		{
+			this.Btn_View[3] = _Btn_View_3;
+			this.Btn_View[2] = _Btn_View_2;
+			this.Btn_View[1] = _Btn_View_1;
+		}
+		void InitializeBtn_Gtx()
+		{
+			this.Btn_Gtx[1] = _Btn_Gtx_1;
+		}
+		void InitializeBtn_Wnd()
+		{
+			this.Btn_Wnd[0] = _Btn_Wnd_0;
+		}
+		void InitializeBtn_Sht()
+		{
+			this.Btn_Sht[0] = _Btn_Sht_0;
+		}
+		void InitializeInvStatus()
+		{
+			this.InvStatus[0] = _InvStatus_0;
+		}
+		void InitializeText1()
+		{
+			this.Text1[33] = _Text1_33;
+			this.Text1[31] = _Text1_31;
+			this.Text1[30] = _Text1_30;
+			this.Text1[29] = _Text1_29;
+			this.Text1[28] = _Text1_28;
+			this.Text1[27] = _Text1_27;
+			this.Text1[25] = _Text1_25;
+			this.Text1[18] = _Text1_18;
+			this.Text1[17] = _Text1_17;
+			this.Text1[15] = _Text1_15;
+			this.Text1[14] = _Text1_14;
+			this.Text1[13] = _Text1_13;
+			this.Text1[12] = _Text1_12;
+			this.Text1[11] = _Text1_11;
+			this.Text1[10] = _Text1_10;
+			this.Text1[9] = _Text1_9;
+			this.Text1[8] = _Text1_8;
+			this.Text1[7] = _Text1_7;
+			this.Text1[6] = _Text1_6;
+			this.Text1[5] = _Text1_5;
+			this.Text1[4] = _Text1_4;
+			this.Text1[3] = _Text1_3;
+			this.Text1[2] = _Text1_2;
+			this.Text1[1] = _Text1_1;
+			this.Text1[0] = _Text1_0;
+		}
     }
 }

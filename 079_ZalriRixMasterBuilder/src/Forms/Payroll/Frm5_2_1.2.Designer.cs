@@ -955,5 +955,288 @@ this.InitializeComponentPart7();
 this.InitializeComponentPart8();
 this.InitializeComponentPart9();
 		}
+		void InitializePrenote()
+		{
+			this.Prenote[4] = _Prenote_4;
+			this.Prenote[3] = _Prenote_3;
+			this.Prenote[2] = _Prenote_2;
+			this.Prenote[1] = _Prenote_1;
+		}
+		void InitializeBtn_Gtx()
+		{
+			this.Btn_Gtx[2] = _Btn_Gtx_2;
+			this.Btn_Gtx[1] = _Btn_Gtx_1;
+		}
+		void InitializeBtn_View()
+		{
+			this.Btn_View[8] = _Btn_View_8;
+			this.Btn_View[7] = _Btn_View_7;
+			this.Btn_View[6] = _Btn_View_6;
+			this.Btn_View[5] = _Btn_View_5;
+			this.Btn_View[4] = _Btn_View_4;
+			this.Btn_View[3] = _Btn_View_3;
+			this.Btn_View[2] = _Btn_View_2;
+		}
+		void InitializeLabel4()
+		{
+			this.Label4[2] = _Label4_2;
+			this.Label4[1] = _Label4_1;
+			this.Label4[0] = _Label4_0;
+		}
+		void InitializeBtn_Sht()
+		{
+			this.Btn_Sht[0] = _Btn_Sht_0;
+		}
+		void InitializeCheck1()
+		{
+			this.Check1[12] = _Check1_12;
+			this.Check1[11] = _Check1_11;
+			this.Check1[10] = _Check1_10;
+			this.Check1[9] = _Check1_9;
+			this.Check1[8] = _Check1_8;
+			this.Check1[7] = _Check1_7;
+			this.Check1[6] = _Check1_6;
+			this.Check1[5] = _Check1_5;
+			this.Check1[4] = _Check1_4;
+			this.Check1[3] = _Check1_3;
+			this.Check1[2] = _Check1_2;
+			this.Check1[1] = _Check1_1;
+			this.Check1[0] = _Check1_0;
+		}
+		void InitializeMnu_Pop()
+		{
+			this.Mnu_Pop[0] = _Mnu_Pop_0;
+		}
+		void InitializeText1()
+		{
+			this.Text1[101] = _Text1_101;
+			this.Text1[100] = _Text1_100;
+			this.Text1[99] = _Text1_99;
+			this.Text1[98] = _Text1_98;
+			this.Text1[97] = _Text1_97;
+			this.Text1[96] = _Text1_96;
+			this.Text1[95] = _Text1_95;
+			this.Text1[94] = _Text1_94;
+			this.Text1[93] = _Text1_93;
+			this.Text1[92] = _Text1_92;
+			this.Text1[91] = _Text1_91;
+			this.Text1[90] = _Text1_90;
+			this.Text1[89] = _Text1_89;
+			this.Text1[88] = _Text1_88;
+			this.Text1[87] = _Text1_87;
+			this.Text1[86] = _Text1_86;
+			this.Text1[85] = _Text1_85;
+			this.Text1[84] = _Text1_84;
+			this.Text1[83] = _Text1_83;
+			this.Text1[82] = _Text1_82;
+			this.Text1[81] = _Text1_81;
+			this.Text1[80] = _Text1_80;
+			this.Text1[79] = _Text1_79;
+			this.Text1[78] = _Text1_78;
+			this.Text1[77] = _Text1_77;
+			this.Text1[76] = _Text1_76;
+			this.Text1[75] = _Text1_75;
+			this.Text1[74] = _Text1_74;
+			this.Text1[73] = _Text1_73;
+			this.Text1[72] = _Text1_72;
+			this.Text1[71] = _Text1_71;
+			this.Text1[70] = _Text1_70;
+			this.Text1[69] = _Text1_69;
+			this.Text1[68] = _Text1_68;
+			this.Text1[67] = _Text1_67;
+			this.Text1[66] = _Text1_66;
+			this.Text1[65] = _Text1_65;
+			this.Text1[64] = _Text1_64;
+			this.Text1[63] = _Text1_63;
+			this.Text1[62] = _Text1_62;
+			this.Text1[61] = _Text1_61;
+			this.Text1[60] = _Text1_60;
+			this.Text1[59] = _Text1_59;
+			this.Text1[58] = _Text1_58;
+			this.Text1[57] = _Text1_57;
+			this.Text1[56] = _Text1_56;
+			this.Text1[55] = _Text1_55;
+			this.Text1[54] = _Text1_54;
+			this.Text1[53] = _Text1_53;
+			this.Text1[52] = _Text1_52;
+			this.Text1[51] = _Text1_51;
+			this.Text1[50] = _Text1_50;
+			this.Text1[49] = _Text1_49;
+			this.Text1[48] = _Text1_48;
+			this.Text1[47] = _Text1_47;
+			this.Text1[46] = _Text1_46;
+			this.Text1[45] = _Text1_45;
+			this.Text1[44] = _Text1_44;
+			this.Text1[43] = _Text1_43;
+			this.Text1[42] = _Text1_42;
+			this.Text1[41] = _Text1_41;
+			this.Text1[40] = _Text1_40;
+			this.Text1[39] = _Text1_39;
+			this.Text1[38] = _Text1_38;
+			this.Text1[37] = _Text1_37;
+			this.Text1[36] = _Text1_36;
+			this.Text1[35] = _Text1_35;
+			this.Text1[34] = _Text1_34;
+			this.Text1[33] = _Text1_33;
+			this.Text1[32] = _Text1_32;
+			this.Text1[31] = _Text1_31;
+			this.Text1[29] = _Text1_29;
+			this.Text1[28] = _Text1_28;
+			this.Text1[26] = _Text1_26;
+			this.Text1[25] = _Text1_25;
+			this.Text1[24] = _Text1_24;
+			this.Text1[23] = _Text1_23;
+			this.Text1[22] = _Text1_22;
+			this.Text1[21] = _Text1_21;
+			this.Text1[20] = _Text1_20;
+			this.Text1[19] = _Text1_19;
+			this.Text1[18] = _Text1_18;
+			this.Text1[17] = _Text1_17;
+			this.Text1[16] = _Text1_16;
+			this.Text1[15] = _Text1_15;
+			this.Text1[14] = _Text1_14;
+			this.Text1[13] = _Text1_13;
+			this.Text1[12] = _Text1_12;
+			this.Text1[11] = _Text1_11;
+			this.Text1[10] = _Text1_10;
+			this.Text1[9] = _Text1_9;
+			this.Text1[8] = _Text1_8;
+			this.Text1[7] = _Text1_7;
+			this.Text1[6] = _Text1_6;
+			this.Text1[5] = _Text1_5;
+			this.Text1[4] = _Text1_4;
+			this.Text1[3] = _Text1_3;
+			this.Text1[1] = _Text1_1;
+			this.Text1[0] = _Text1_0;
+		}
+		void InitializeActTyp()
+		{
+			this.ActTyp[4] = _ActTyp_4;
+			this.ActTyp[3] = _ActTyp_3;
+			this.ActTyp[2] = _ActTyp_2;
+			this.ActTyp[1] = _ActTyp_1;
+		}
+		void InitializeFrame1()
+		{
+			this.Frame1[0] = _Frame1_0;
+		}
+		void InitializeEmplComb()
+		{
+			this.EmplComb[12] = _EmplComb_12;
+			this.EmplComb[11] = _EmplComb_11;
+			this.EmplComb[9] = _EmplComb_9;
+			this.EmplComb[8] = _EmplComb_8;
+			this.EmplComb[7] = _EmplComb_7;
+			this.EmplComb[5] = _EmplComb_5;
+			this.EmplComb[4] = _EmplComb_4;
+			this.EmplComb[3] = _EmplComb_3;
+			this.EmplComb[2] = _EmplComb_2;
+			this.EmplComb[1] = _EmplComb_1;
+			this.EmplComb[0] = _EmplComb_0;
+		}
+		void InitializeBtn_Wnd()
+		{
+			this.Btn_Wnd[0] = _Btn_Wnd_0;
+		}
+		void InitializeRteTypEFT()
+		{
+			this.RteTypEFT[4] = _EFTRteTyp_4;
+			this.RteTypEFT[3] = _EFTRteTyp_3;
+			this.RteTypEFT[2] = _EFTRteTyp_2;
+			this.RteTypEFT[1] = _EFTRteTyp_1;
+		}
+		void InitializeRteTyp()
+		{
+			this.RteTyp[4] = _RteTyp_4;
+			this.RteTyp[3] = _RteTyp_3;
+			this.RteTyp[2] = _RteTyp_2;
+			this.RteTyp[1] = _RteTyp_1;
+		}
+		void InitializeBtn_Find()
+		{
+			this.Btn_Find[0] = _Btn_Find_0;
+		}
+		void InitializeEFTStatus()
+		{
+			this.EFTStatus[4] = _EFTStatus_4;
+			this.EFTStatus[3] = _EFTStatus_3;
+			this.EFTStatus[2] = _EFTStatus_2;
+			this.EFTStatus[1] = _EFTStatus_1;
+		}
+		void InitializeACAWorkStatus()
+		{
+			this.ACAWorkStatus[12] = _ACAWorkStatus_12;
+			this.ACAWorkStatus[11] = _ACAWorkStatus_11;
+			this.ACAWorkStatus[10] = _ACAWorkStatus_10;
+			this.ACAWorkStatus[9] = _ACAWorkStatus_9;
+			this.ACAWorkStatus[8] = _ACAWorkStatus_8;
+			this.ACAWorkStatus[7] = _ACAWorkStatus_7;
+			this.ACAWorkStatus[6] = _ACAWorkStatus_6;
+			this.ACAWorkStatus[5] = _ACAWorkStatus_5;
+			this.ACAWorkStatus[4] = _ACAWorkStatus_4;
+			this.ACAWorkStatus[3] = _ACAWorkStatus_3;
+			this.ACAWorkStatus[2] = _ACAWorkStatus_2;
+			this.ACAWorkStatus[1] = _ACAWorkStatus_1;
+		}
+		void InitializeACAOfferOfCoverage()
+		{
+			this.ACAOfferOfCoverage[12] = _ACAOfferOfCoverage_12;
+			this.ACAOfferOfCoverage[11] = _ACAOfferOfCoverage_11;
+			this.ACAOfferOfCoverage[10] = _ACAOfferOfCoverage_10;
+			this.ACAOfferOfCoverage[9] = _ACAOfferOfCoverage_9;
+			this.ACAOfferOfCoverage[8] = _ACAOfferOfCoverage_8;
+			this.ACAOfferOfCoverage[7] = _ACAOfferOfCoverage_7;
+			this.ACAOfferOfCoverage[6] = _ACAOfferOfCoverage_6;
+			this.ACAOfferOfCoverage[5] = _ACAOfferOfCoverage_5;
+			this.ACAOfferOfCoverage[4] = _ACAOfferOfCoverage_4;
+			this.ACAOfferOfCoverage[3] = _ACAOfferOfCoverage_3;
+			this.ACAOfferOfCoverage[2] = _ACAOfferOfCoverage_2;
+			this.ACAOfferOfCoverage[1] = _ACAOfferOfCoverage_1;
+		}
+		void InitializeACASafeHarbor()
+		{
+			this.ACASafeHarbor[12] = _ACASafeHarbor_12;
+			this.ACASafeHarbor[11] = _ACASafeHarbor_11;
+			this.ACASafeHarbor[10] = _ACASafeHarbor_10;
+			this.ACASafeHarbor[9] = _ACASafeHarbor_9;
+			this.ACASafeHarbor[8] = _ACASafeHarbor_8;
+			this.ACASafeHarbor[7] = _ACASafeHarbor_7;
+			this.ACASafeHarbor[6] = _ACASafeHarbor_6;
+			this.ACASafeHarbor[5] = _ACASafeHarbor_5;
+			this.ACASafeHarbor[4] = _ACASafeHarbor_4;
+			this.ACASafeHarbor[3] = _ACASafeHarbor_3;
+			this.ACASafeHarbor[2] = _ACASafeHarbor_2;
+			this.ACASafeHarbor[1] = _ACASafeHarbor_1;
+		}
+		void InitializeACAMinPlanPremium()
+		{
+			this.ACAMinPlanPremium[12] = _ACAMinPlanPremium_12;
+			this.ACAMinPlanPremium[11] = _ACAMinPlanPremium_11;
+			this.ACAMinPlanPremium[10] = _ACAMinPlanPremium_10;
+			this.ACAMinPlanPremium[9] = _ACAMinPlanPremium_9;
+			this.ACAMinPlanPremium[8] = _ACAMinPlanPremium_8;
+			this.ACAMinPlanPremium[7] = _ACAMinPlanPremium_7;
+			this.ACAMinPlanPremium[6] = _ACAMinPlanPremium_6;
+			this.ACAMinPlanPremium[5] = _ACAMinPlanPremium_5;
+			this.ACAMinPlanPremium[4] = _ACAMinPlanPremium_4;
+			this.ACAMinPlanPremium[3] = _ACAMinPlanPremium_3;
+			this.ACAMinPlanPremium[2] = _ACAMinPlanPremium_2;
+			this.ACAMinPlanPremium[1] = _ACAMinPlanPremium_1;
+		}
+		void InitializeACAOfferOfCoverageZipCode()
+		{
+			this.ACAOfferOfCoverageZipCode[12] = _ACAOfferOfCoverageZipCode_12;
+			this.ACAOfferOfCoverageZipCode[11] = _ACAOfferOfCoverageZipCode_11;
+			this.ACAOfferOfCoverageZipCode[10] = _ACAOfferOfCoverageZipCode_10;
+			this.ACAOfferOfCoverageZipCode[9] = _ACAOfferOfCoverageZipCode_9;
+			this.ACAOfferOfCoverageZipCode[8] = _ACAOfferOfCoverageZipCode_8;
+			this.ACAOfferOfCoverageZipCode[7] = _ACAOfferOfCoverageZipCode_7;
+			this.ACAOfferOfCoverageZipCode[6] = _ACAOfferOfCoverageZipCode_6;
+			this.ACAOfferOfCoverageZipCode[5] = _ACAOfferOfCoverageZipCode_5;
+			this.ACAOfferOfCoverageZipCode[4] = _ACAOfferOfCoverageZipCode_4;
+			this.ACAOfferOfCoverageZipCode[3] = _ACAOfferOfCoverageZipCode_3;
+			this.ACAOfferOfCoverageZipCode[2] = _ACAOfferOfCoverageZipCode_2;
+			this.ACAOfferOfCoverageZipCode[1] = _ACAOfferOfCoverageZipCode_1;
+		}
 	}
 }

@@ -26,7 +26,6 @@ using ZalriRix.SharedBetweenClientAndServer;
 using ZalriRix.SharedBetweenClientAndServer.Objects;
 using ZalriRix.SharedWithWebApi;
 using ZalriRix.SharedBetweenClientAndServer.Enums;
-using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -15,7 +15,6 @@ using ZalriRix.DataAccess;
 using ZalriRix.DateUtilities;
 using ZalriRix.Messaging;
 using static ZalriRix.StringUtilities.MBString;
-using Microsoft.VisualBasic;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
@@ -1063,7 +1062,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 												{
 													using (ScrollableMessage sm = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 													{
-														sm.Show(transaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OKOnly);
+														sm.Show(transaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OK);
 													}
 												}
 												transaction.Rollback();
@@ -1168,7 +1167,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							{
 								using (ScrollableMessage sm = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 								{
-									sm.Show(postTransaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OKOnly);
+									sm.Show(postTransaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OK);
 								}
 							}
 							postTransaction.Rollback();

@@ -18,7 +18,6 @@ using static ZalriRix.MasterBuilder.BusinessLogic.PropertyDynamicRatioMaintenanc
 using static ZalriRix.MasterBuilder.UIManagement.ClipboardManager;
 using static ZalriRix.MasterBuilder.UIManagement.FormManager;
 using static ZalriRix.MasterBuilder.UIManagement.GridManager;
-using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

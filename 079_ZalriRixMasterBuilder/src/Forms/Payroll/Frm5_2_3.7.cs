@@ -20,6 +20,8 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.Posting;
+using Employee = ZalriRix.BusinessObjects.Payroll.Employee;
+using LinAry = ZalriRix.MasterBuilder.TcdLin;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

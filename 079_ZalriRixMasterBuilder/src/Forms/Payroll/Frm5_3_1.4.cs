@@ -19,7 +19,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using Sage.Diagnostics;
 using PelraRo.Licensing.Interfaces;
-using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
@@ -574,7 +573,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // selStr is only set for max-only runs. The prompt then reads "All CURRENT
                 // employees with this calculation will be updated ...". Otherwise it names all
                 // current employees.
-                object result = MBMessageBox.mbMsgBox(("Reminder: All CURRENT employees " + selStr + "will be updated with this calculation's " + mesg) + "\n\nDo you want to continue?", MsgBoxStyle.Question | MsgBoxStyle.YesNo);
+                int result = MBMessageBox.mbMsgBox(("Reminder: All CURRENT employees " + selStr + "will be updated with this calculation's " + mesg) + "\n\nDo you want to continue?", MsgBoxStyle.Question | MsgBoxStyle.YesNo);
                 if (result.Equals(MsgBoxResult.Yes))
                 {
                     NoRmnd = -1;

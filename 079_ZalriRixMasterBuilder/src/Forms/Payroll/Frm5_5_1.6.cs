@@ -16,7 +16,6 @@ using ZalriRix.DateUtilities;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
 using System.Text;
-using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

@@ -13,6 +13,7 @@ using ZalriRix.StringUtilities;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.DataAccess;
+using ZalriRix.MasterBuilder.Forms.Payroll.DailyPayroll;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

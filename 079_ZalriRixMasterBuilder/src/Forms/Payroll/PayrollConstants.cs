@@ -84,6 +84,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 	// Message box style and answer numbers (as in MBMessageBox) under the names the payroll screens use.
 	internal static class MBBoxType { public const int YesNo = 4, Question = 32, Information = 64, DefaultButton2 = 256; }
+	internal static class MsgBoxStyle { public const int YesNo = 4, Question = 32, DefaultButton2 = 256; }
+	internal static class MsgBoxResult { public const int Cancel = 2, Yes = 6, No = 7; }
 	internal static class MBResult { public const int Yes = 6, No = 7; }
 	internal static class MsgBoxConstants { public const int vbYesNo = 4, vbQuestion = 32, vbInformation = 64; }
 	internal static class VbQueryResult { public const int vbYes = 6; }

@@ -508,7 +508,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     // that ID and the field of the current column.
                     int rowIDColumn = Grid1.Cols - 1;
                     string columnDataField = GridManager.GetFieldOfColumnNumber(Grid1, Grid1.Col);
-                    System.Collections.Generic.List<ZalriRix.MasterBuilder.UIManagement.FieldChange> filteredList = calculationsGridHistories.FindAll(x => x.RecordID == Grid1.TextMatrix[Grid1.Row, rowIDColumn] && x.DataField == columnDataField);
+                    System.Collections.Generic.List<ZalriRix.MasterBuilder.UIManagement.FieldChange> filteredList = calculationsGridHistories.FindAll(x => x.RecordID == Grid1.get_TextMatrix(Grid1.Row, rowIDColumn) && x.DataField == columnDataField);
                     if (filteredList.Count > 0)
                     {
                         // found matching history
@@ -616,13 +616,13 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			rowNumber = Grid1.Row;
 
             //update the rate and max amounts if user selected a new tax code:
-            if (Grid1.Col == 1 && Grid1.TextMatrix[rowNumber, 1] != "")
+            if (Grid1.Col == 1 && Grid1.get_TextMatrix(rowNumber, 1) != "")
             {
                 if (Text2.BackColor.Equals(SystemColors.Window))
                 {
                     using var orgCon = DatabaseConnection.singleton.Database.CreateConnection();
                     {
-                        tmpVal = (Grid1.TextMatrix[rowNumber, 1] == "") ? "0" : MBString.Str_Num_Val(Grid1.TextMatrix[rowNumber, 1]).ToString();
+                        tmpVal = (Grid1.get_TextMatrix(rowNumber, 1) == "") ? "0" : MBString.Str_Num_Val(Grid1.get_TextMatrix(rowNumber, 1)).ToString();
                         strTmp = MiddleMan.GetField(orgCon, "payded", "dftrte,dftmax", tmpVal, "recnum");
                         // GetField returns the two requested fields tab-separated, dftrte first
                         // and then dftmax, in the order they were requested.
@@ -630,9 +630,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         maxTxt = MBString.Str_Nxt_Str(1, ref strTmp, "\t");
                         // Column 2 is the active flag, so a newly chosen code is always switched
                         // on.
-                        Grid1.TextMatrix[rowNumber, 2] = "Yes";
-                        Grid1.TextMatrix[rowNumber, 3] = pmTxt;
-                        Grid1.TextMatrix[rowNumber, 4] = maxTxt;
+                        Grid1.set_TextMatrix(rowNumber, 2, "Yes");
+                        Grid1.set_TextMatrix(rowNumber, 3, pmTxt);
+                        Grid1.set_TextMatrix(rowNumber, 4, maxTxt);
                     }
                 }
             }
@@ -663,18 +663,18 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			if (Grid1.Redraw)
 			{
 				StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
-                if (Grid1.Col == 1 && Grid1.TextMatrix[Grid1.Row, 1] != "")
+                if (Grid1.Col == 1 && Grid1.get_TextMatrix(Grid1.Row, 1) != "")
                 {
                     // A code in column 1 that fails the Str_Not_Ins check against digits and space
                     // resets the cell editor's properties.
-                    if (MBString.Str_Not_Ins(0, Grid1.TextMatrix[Grid1.Row, 1], ("" + "1234567890 ")))
+                    if (MBString.Str_Not_Ins(0, Grid1.get_TextMatrix(Grid1.Row, 1), ("" + "1234567890 ")))
                     {
                         GridManager.Grd_Prop_Reset(Grid1, Text2, Btn_Gtx[1]);
                     }
                 }
                 else if (Grid1.Col >= 5 && Grid1.Col <= 10)
                 {
-                    if (MBString.Str_Num_Val(Grid1.TextMatrix[this.Grid1.Row, 1]) == federalIncomeTaxCalcNumber)
+                    if (MBString.Str_Num_Val(Grid1.get_TextMatrix(this.Grid1.Row, 1)) == federalIncomeTaxCalcNumber)
                     {
                         StatusBar1.Items[0].Text = "Enter or adjust federal W-4 information on the W-4 Information tab";
                     }
@@ -690,6 +690,11 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             void Image1_DoubleClick(Object eventSender, EventArgs eventArgs)
         {
             Mnu_Image_Click(Mnu_Image, eventArgs);
+        }
+        public void Mnu_Image_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // Text1[44] holds the employee's image file (employ.imgfle).
+            ZalriRix.MasterBuilder.IO.FileIO.Fil_Img_Vew(Text1[44], ref Changes, ThsFle);
         }
         public void Mnu_Alaska_Click(Object eventSender, EventArgs eventArgs)
         {
@@ -739,7 +744,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             using (HelpManager obj = new HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 // Without a context ID, help opens at topic 1.
-                if (HelpContextID != "")
+                if (HelpContextID != 0)
                 {
                     obj.ShowHelp(HelpContextID);
                 }

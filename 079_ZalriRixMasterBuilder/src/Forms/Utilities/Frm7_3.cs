@@ -2851,7 +2851,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       Grid1_RowColChange(Grid1, new System.EventArgs());
       Grid1.Tag = ThsFle; // this exit the dirty check in column resize
       Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-      Grid1.Rows = Grid1.MaxRows + 1;
+      Grid1.Rows = (int)Grid1.MaxRows + 1;
     }
 
     private void DisplayScheduleDate(int recordCounter)
@@ -2869,7 +2869,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       Grid1_RowColChange(Grid1, new System.EventArgs());
       Grid1.Tag = ThsFle; // this exit the dirty check in column resize
       Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-      Grid1.Rows = Grid1.MaxRows + 1;
+      Grid1.Rows = (int)Grid1.MaxRows + 1;
     }
 
     private void DisplayScheduleEmployee(int recordCounter)
@@ -2890,7 +2890,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       Grid1_RowColChange(Grid1, new System.EventArgs());
       Grid1.Tag = ThsFle; // this exit the dirty check in column resize
       Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-      Grid1.Rows = Grid1.MaxRows + 1;
+      Grid1.Rows = (int)Grid1.MaxRows + 1;
     }
 
     private void DisplayScheduleEquipment(int recordCounter)
@@ -2911,7 +2911,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       Grid1_RowColChange(Grid1, new System.EventArgs());
       Grid1.Tag = ThsFle; // this exit the dirty check in column resize
       Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-      Grid1.Rows = Grid1.MaxRows + 1;
+      Grid1.Rows = (int)Grid1.MaxRows + 1;
     }
 
     private void DisplayScheduleSubcontractor(int recordCounter)
@@ -2932,7 +2932,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       Grid1_RowColChange(Grid1, new System.EventArgs());
       Grid1.Tag = ThsFle; // this exit the dirty check in column resize
       Grid1.MaxRows = GridManager.Fnd_Lst(Grid1);
-      Grid1.Rows = Grid1.MaxRows + 1;
+      Grid1.Rows = (int)Grid1.MaxRows + 1;
     }
 
     private void GetSchedulePredecessors()

@@ -1,0 +1,67 @@
+using System;
+using NorveTor.SQL;
+using ZalriRix.DataAccess;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.Forms.Common;
+using ZalriRix.MasterBuilder.UIManagement;
+
+namespace ZalriRix.MasterBuilder.Forms.Payroll
+{
+	// The record menu handlers that the designer connects and that read as on the other entry
+	// screens (3-6 Clients and the like).
+	partial class Frm5_2_1 : VbxForm
+	{
+		public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// A result of 2 (Cancel) leaves the form open. A result of 6 (Yes) saves first, and if
+			// changes remain afterwards the save failed, so the form stays open.
+			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			{
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (IsRecordChanged() != 0)
+					{
+						return;
+					}
+					break;
+			}
+
+			Close();
+		}
+
+		public void Mnu_Find_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// FndQry is -1 only while the find screen is open.
+			GlobalConstants.FndQry = -1;
+			GlobalConstants.DlgTxt = ThsFle;
+			GlobalConstants.QGrdDrill = 1;
+			FormManager.Frm_Shw_Frm(Queries.DefInstance, 1);
+			GlobalConstants.FndQry = 0;
+		}
+
+		public void Mnu_Recall_Click(Object eventSender, EventArgs eventArgs)
+		{
+			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			{
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (IsRecordChanged() != 0)
+					{
+						return;
+					}
+					break;
+			}
+
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				// Shows the list of recent records and displays the one picked.
+				Dsp_Rcd(connection, FormManager.Frm_Lst_Rcd(ref LstRcd, this));
+			}
+			FormManager.Frm_Nxt_Tab(this);
+		}
+	}
+}
