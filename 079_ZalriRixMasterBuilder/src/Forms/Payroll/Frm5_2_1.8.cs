@@ -176,7 +176,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // if we are showing the bolted entry screen, refresh the CustomFieldsScreen
                 if (this._udfMan.IsBoltedEntryScreen && this._udfMan.UDFData.Count > 0)
                 {
-                    ShowCustomFieldsScreen(true);
+                    ShowCustomFieldsScreen(true, false);
                 }
 
                 Text1[32].Text = "";

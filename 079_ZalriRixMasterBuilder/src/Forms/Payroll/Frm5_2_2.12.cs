@@ -15,6 +15,7 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
+using Diagnostics = Sage.Diagnostics;
 
 using FormManager = ZalriRix.MasterBuilder.UIManagement.FormManager;
 

@@ -31,7 +31,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 			// Each pair of TaxTyp codes selects two quarter-to-date rows, and all four quarters of
 			// both are summed.
-			if (payer == PaidBy.Both)
+			if (payer == PaidBy.Employee)
 			{
 				if (isSecondCppQpp == false)
 				{

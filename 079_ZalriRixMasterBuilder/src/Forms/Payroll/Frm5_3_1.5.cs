@@ -12,6 +12,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Forms.Common;
+using Diagnostics = Sage.Diagnostics;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {

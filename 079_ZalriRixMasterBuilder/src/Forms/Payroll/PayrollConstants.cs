@@ -76,6 +76,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		ExcessPayByPayType = 16
 	}
 
+	/// <summary>How an ACA covered individual relates to the employee (RelationIndex); 0 is the employee.</summary>
+	internal enum RelationToPolicy
+	{
+		Self = 0
+	}
+
 	/// <summary>General ledger account types (lgract.acttyp).</summary>
 	internal enum GLAccountType
 	{

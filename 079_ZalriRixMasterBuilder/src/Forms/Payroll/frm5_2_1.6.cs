@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             {
                 switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
                 {
-                    case DialogResult.Yes:
+                    case (int)DialogResult.Yes:
                         Mnu_Save_Click(Mnu_Save, eventArgs);
                         // If the record still reports changes after the save attempt, the save
                         // failed or was refused, so the close is cancelled rather than losing
@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         }
 
                         break;
-                    case DialogResult.Cancel:
+                    case (int)DialogResult.Cancel:
                         eventArgs.Cancel = true;
 
                         break;

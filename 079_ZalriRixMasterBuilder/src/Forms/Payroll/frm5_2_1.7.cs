@@ -51,6 +51,7 @@ using ZalriRix.Messaging;
 using ZalriRix.RefreshManager;
 using ZalriRix.SageID;
 using ZalriRix.StringUtilities;
+using Diagnostics = Sage.Diagnostics;
 
 #endregion
 

@@ -15,6 +15,7 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.StringUtilities;
+using ZalriRix.BusinessLogic;
 
 namespace ZalriRix.MasterBuilder.Forms.Utilities
 {

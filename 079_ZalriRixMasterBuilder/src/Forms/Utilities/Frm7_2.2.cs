@@ -34,7 +34,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
             // Only the United States and Canada editions get edition-specific checks. Any other
             // edition goes straight to the merchant checks, which run for every edition.
-            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.UnitedStates)
+            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
             {
                 // The chain reports only the first failing rule. Payroll pairs account [11] with
                 // routing [12] and ActTyp, and vendor pairs account [25] with routing [24] and
@@ -164,7 +164,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 }
                 // End of ACH validation securities for text elements in Io73.frm
             }
-            else if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada)
+            else if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
             {
                 // Length checks come before presence checks, and lengths count untrimmed
                 // characters. Example: "12345" in [40] fails as not 10 long. An originator ID with

@@ -20,6 +20,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.PayrollTax;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
+using ZalriRix.BusinessLogic;
 
 #endregion
 

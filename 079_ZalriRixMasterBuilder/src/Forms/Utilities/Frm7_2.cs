@@ -9,6 +9,7 @@ using ZalriRix.DateUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.PathUtilities;
+using ZalriRix.BusinessLogic;
 
 namespace ZalriRix.MasterBuilder.Forms.Utilities
 {
