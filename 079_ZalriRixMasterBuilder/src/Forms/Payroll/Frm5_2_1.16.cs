@@ -11,6 +11,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 	// screens (3-6 Clients and the like).
 	partial class Frm5_2_1 : VbxForm
 	{
+		public void Mnu_New_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// The same as the toolbar's New button; New_Rcd offers to save pending changes first.
+			New_Rcd();
+		}
+
 		public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
 		{
 			// A result of 2 (Cancel) leaves the form open. A result of 6 (Yes) saves first, and if

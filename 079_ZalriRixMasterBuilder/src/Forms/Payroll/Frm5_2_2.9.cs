@@ -1062,7 +1062,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 												{
 													using (ScrollableMessage sm = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 													{
-														sm.Show(transaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OK);
+														sm.Show(transaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OKOnly);
 													}
 												}
 												transaction.Rollback();
@@ -1167,7 +1167,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							{
 								using (ScrollableMessage sm = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 								{
-									sm.Show(postTransaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OK);
+									sm.Show(postTransaction.CreateConcatenatedError(), ScrollableMessage.MsgBoxIcon.Critical, ScrollableMessage.MsgBoxButtons.OKOnly);
 								}
 							}
 							postTransaction.Rollback();

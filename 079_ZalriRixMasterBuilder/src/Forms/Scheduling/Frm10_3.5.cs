@@ -752,7 +752,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             // MB-645
             using (ScrollableMessage rgnForm = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
             {
-                rgnForm.Show(messageString, ScrollableMessage.MsgBoxIcon.Exclamation, ScrollableMessage.MsgBoxButtons.OK, true);
+                rgnForm.Show(messageString, ScrollableMessage.MsgBoxIcon.Exclamation, ScrollableMessage.MsgBoxButtons.OkOnly, true);
             }
             
         }

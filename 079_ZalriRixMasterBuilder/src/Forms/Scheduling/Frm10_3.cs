@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				returnValues = row.ConvertToStringArray();
 				// The colour text is split on '|' into ARGB parts. Index 2 is the second selected
 				// column, because values are read from index 1.
-				Color color = POConvert.ToColorFromARGB(returnValues[2], '|');
+				Color color = returnValues[2].ToColorFromARGB('|');
 				if (!color.IsKnownColor)
 				{
 					color = Color.Blue;

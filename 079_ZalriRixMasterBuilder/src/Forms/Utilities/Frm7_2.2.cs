@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 {
                     // A vendor routing number in [24] makes posting cash account [30] required,
                     // and [30] is saved as a number in depact.
-                    ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                     ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[30]);
                     return;
                 }
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 {
                     // An EFT originator ID in [40] makes posting cash account [48] required, and
                     // [48] is saved as a number in vndeft.
-                    ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                     ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[48]);
                     return;
                 }
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // Posting Cash Account Field Validations
             if (Text1[58].Text.Trim().Length > 0 && Text1[61].Text.Trim().Length == 0)
             {
-                ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                 ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[61]);
                 return;
             }
