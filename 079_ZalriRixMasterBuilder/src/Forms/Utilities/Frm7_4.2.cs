@@ -622,9 +622,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
 		{
 			switch(FormManager.Frm_Ext_Msg(Changes)) {
-			case DialogResult.Cancel: 
+			case (int)DialogResult.Cancel: 
 				return;
-			case DialogResult.Yes: 
+			case (int)DialogResult.Yes: 
 				Mnu_Save_Click(Mnu_Save, eventArgs);
 				// If the save leaves changes outstanding, the form stays open.
 				if (Changes != 0) 

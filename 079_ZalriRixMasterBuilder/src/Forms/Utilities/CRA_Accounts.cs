@@ -1,0 +1,81 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+
+namespace ZalriRix.MasterBuilder.Forms.Utilities
+{
+	/// <summary>
+	/// CRA Program Accounts: 7-1 and 7-2 open this window for the company business number (its first nine digits) they
+	/// set in BusinessNumber; the work of the window stands nowhere in the sources, so it holds only its
+	/// caption and the members its callers use
+	/// </summary>
+	public class CRA_Accounts : VbxForm
+	{
+		private static CRA_Accounts m_vb6FormDefInstance;
+
+		public static CRA_Accounts DefInstance
+		{
+			get
+			{
+				if (m_vb6FormDefInstance == null || m_vb6FormDefInstance.IsDisposed)
+				{
+					m_vb6FormDefInstance = new CRA_Accounts();
+					m_vb6FormDefInstance.mHasDefInstance = true;
+				}
+				return m_vb6FormDefInstance;
+			}
+			set
+			{
+				m_vb6FormDefInstance = value;
+			}
+		}
+
+		public string BusinessNumber { get; set; } = string.Empty;
+
+		private Button btnClose;
+
+		public CRA_Accounts()
+		{
+			InitializeComponent();
+		}
+
+		private void btnClose_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void InitializeComponent()
+		{
+			this.btnClose = new Button();
+			this.SuspendLayout();
+			// 
+			// btnClose
+			// 
+			this.btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			this.btnClose.DialogResult = DialogResult.Cancel;
+			this.btnClose.Location = new Point(297, 126);
+			this.btnClose.Name = "btnClose";
+			this.btnClose.Size = new Size(75, 23);
+			this.btnClose.TabIndex = 0;
+			this.btnClose.Text = "Close";
+			this.btnClose.UseVisualStyleBackColor = true;
+			this.btnClose.Click += new EventHandler(this.btnClose_Click);
+			// 
+			// CRA_Accounts
+			// 
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.CancelButton = this.btnClose;
+			this.ClientSize = new Size(384, 161);
+			this.Controls.Add(this.btnClose);
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "CRA_Accounts";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Text = "CRA Program Accounts";
+			this.ResumeLayout(false);
+		}
+	}
+}
