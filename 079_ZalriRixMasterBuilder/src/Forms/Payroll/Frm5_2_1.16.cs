@@ -69,5 +69,43 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			}
 			FormManager.Frm_Nxt_Tab(this);
 		}
+
+		public void Mnu_Notes_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// Text1[7] holds the employee's notes (employ.ntetxt).
+			string currentNoteText = Text1[7].Text;
+			FormManager.Frm_Edt_Nte(Text1[7], ref Changes);
+
+			if (!GlobalConstants.HideImportantNotesPopUpOnSave)
+			{
+				DisplayImportantNote(currentNoteText);
+			}
+			else
+			{
+				ImportantNotes.Visible = false;
+			}
+		}
+
+		public void Mnu_Print_Click(Object eventSender, EventArgs eventArgs)
+		{
+			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			{
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (IsRecordChanged() != 0)
+					{
+						return;
+					}
+					break;
+			}
+
+			// These three numbers pick this screen's entry in the report menu.
+			GlobalConstants.RptMn1 = 5;
+			GlobalConstants.RptMn2 = 2;
+			GlobalConstants.RptMn3 = 1;
+			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+		}
 	}
 }
