@@ -201,7 +201,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (reader.Read())
 					{
-						this.lstQueries.Items.Add(reader.GetString(0).TrimEnd());
+						this.lstQueries.Items.Add((reader.GetString(0) ?? string.Empty).TrimEnd());
 					}
 				}
 			}
@@ -270,12 +270,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						return string.Empty;
 					}
-					tables = reader.GetString(0).Trim();
-					display = reader.GetString(1).Trim();
-					groups = reader.GetString(2).Trim();
-					sorts = reader.GetString(3).Trim();
-					selects = reader.GetString(4).Trim();
-					criteria = reader.GetString(5);
+					tables = (reader.GetString(0) ?? string.Empty).Trim();
+					display = (reader.GetString(1) ?? string.Empty).Trim();
+					groups = (reader.GetString(2) ?? string.Empty).Trim();
+					sorts = (reader.GetString(3) ?? string.Empty).Trim();
+					selects = (reader.GetString(4) ?? string.Empty).Trim();
+					criteria = reader.GetString(5) ?? string.Empty;
 				}
 			}
 			if (tables.Length == 0)
