@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 
 using ZalriRix.LicensingHelper;
 using ZalriRix.MasterBuilder.AppInit;
+using ZalriRix.BusinessLogic;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.IxteDex;

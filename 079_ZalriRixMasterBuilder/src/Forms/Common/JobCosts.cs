@@ -18,6 +18,7 @@ using ZalriRix.BusinessLogic;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using System;
+using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -2,6 +2,7 @@
 #undef TRACE
 
 using System;
+using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -498,7 +499,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             ReportScheduling.DefInstance.mstrFormDesign = ReportUtilities.RemoveFormDesignScope(cmbFormDesign.Text);
             ReportScheduling.DefInstance.mstrReportCriteria = Get_Selection_Datafields();
             // The report item count is appended last and ends with the separator.
-            ReportScheduling.DefInstance.mstrChecksOptions = Get_Checks_And_Options() + Get_Selection_Criteria_Text() + Strings.Str(lstReportRun.Items.Count) + GlobalValues.CHR165;
+            ReportScheduling.DefInstance.mstrChecksOptions = Get_Checks_And_Options() + Get_Selection_Criteria_Text() + Conversion.Str(lstReportRun.Items.Count) + GlobalValues.CHR165;
 
             //this is what we need to get the proper title.
             ReportScheduling.DefInstance.mstrReportTitle = ZalriRix.ReportManager.ReportUtilities.Rpt_Fmt_Shortcut(Strings.Left(Label4.Text, 2), Strings.Mid(Label4.Text, 3, 2), Strings.Mid(Label4.Text, 5, 2), lstReportRun.SelectedItem.ToString());

@@ -1,3 +1,5 @@
+using MBAnswer = Microsoft.VisualBasic.MsgBoxResult;
+using MBStyle = Microsoft.VisualBasic.MsgBoxStyle;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.DataAccess;
@@ -287,7 +289,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			string swap = string.Empty;
 			if (txtFromPage.Text.Length > 0 && txtToPage.Text.Length == 0 || txtFromPage.Text.Length == 0 && txtToPage.Text.Length > 0)
 			{
-				MBMessageBox.mbMsgBox("You only entered one page number in the range to print. (If you want to print only one page then enter that number in both the 'from' and the 'to' boxes.)", MBStyle.OKOnly);
+				MBMessageBox.mbMsgBox("You only entered one page number in the range to print. (If you want to print only one page then enter that number in both the 'from' and the 'to' boxes.)", MBStyle.OkOnly);
 				return false;
 			}
 			else

@@ -124,6 +124,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         private string AccountLookUp = string.Empty;
         private string FldName = string.Empty;
         private string[] FldValue = new string[] {  };
+        private int Valunt = 0;
         private string _subCaption = string.Empty;
         private string _graphCaption = string.Empty;
         public string _menu001 = string.Empty;

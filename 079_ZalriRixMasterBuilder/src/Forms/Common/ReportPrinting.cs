@@ -1,4 +1,5 @@
 using System;
+using Microsoft.VisualBasic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;

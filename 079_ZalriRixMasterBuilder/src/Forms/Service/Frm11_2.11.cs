@@ -19,6 +19,7 @@ using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.Bootstrap;
 using ZalriRix.Messaging;
+using ZalriRix.DateUtilities;
 namespace ZalriRix.MasterBuilder.Forms.Service {
 	internal partial class Frm11_2 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm {
 		
@@ -161,26 +162,26 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                         argvMSG = argvMSG + "Due to your company settings, the program will set the posting period using the transaction date on each record." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
                         argvMSG = argvMSG + "Do you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
                         argvMSG = argvMSG + "Click No to post to the current period, " + LedgerProps.DefaultPeriod.ToString() + ".";
-                        var ans = MBMessageBox.mbMsgBox(argvMSG, (int) ZalriRix.Messaging.MsgBoxStyle.YesNoCancel);
+                        var ans = MBMessageBox.mbMsgBox(argvMSG, (int) Microsoft.VisualBasic.MsgBoxStyle.YesNoCancel);
 
-                        if (ans == (int)ZalriRix.Messaging.MsgBoxResult.Cancel)
+                        if (ans == (int)Microsoft.VisualBasic.MsgBoxResult.Cancel)
                         {
                             return;
                         }
-                        else if (ans == (int)ZalriRix.Messaging.MsgBoxResult.No)
+                        else if (ans == (int)Microsoft.VisualBasic.MsgBoxResult.No)
                         {
                             postMultipleToCurrentPeriod = true;
                             bolcont = true;
                         }
-                        else if (ans == (int)ZalriRix.Messaging.MsgBoxResult.Yes)
+                        else if (ans == (int)Microsoft.VisualBasic.MsgBoxResult.Yes)
                         {
                             bolcont = true;
                         }
                     }
                     else
                     {
-                        var ans = ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: The selected work order(s) will be invoiced." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", (int)ZalriRix.Messaging.MsgBoxStyle.YesNo | (int)ZalriRix.Messaging.MsgBoxStyle.Question);
-                        if (ans == (int)ZalriRix.Messaging.MsgBoxResult.Yes)
+                        var ans = ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: The selected work order(s) will be invoiced." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", (int)Microsoft.VisualBasic.MsgBoxStyle.YesNo | (int)Microsoft.VisualBasic.MsgBoxStyle.Question);
+                        if (ans == (int)Microsoft.VisualBasic.MsgBoxResult.Yes)
                         {
                             bolcont = true;
                         }
@@ -198,7 +199,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                             // another user since selection is skipped while the rest continue.
                             if (ServInvComb[1].Text.Str_Num_Val() != 7)
                             {
-                                ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post work order that has already been posted by another user.\n\nPosting process will continue for any remaining records that have been selected.", (int)ZalriRix.Messaging.MsgBoxStyle.Information);
+                                ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post work order that has already been posted by another user.\n\nPosting process will continue for any remaining records that have been selected.", (int)Microsoft.VisualBasic.MsgBoxStyle.Information);
                                 continue;
                             }
                             var billflag = false;
@@ -208,7 +209,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                                 // billed. That whole order is skipped.
                                 if (Grid2.get_TextMatrix(k, 12).Length > 0)
                                 {
-                                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post partially billed records. Complete the billing process through 'Create Partial Invoice' on the Options menu.\n\nPosting process will continue for any remaining records that have been selected.", (int)ZalriRix.Messaging.MsgBoxStyle.Information);
+                                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post partially billed records. Complete the billing process through 'Create Partial Invoice' on the Options menu.\n\nPosting process will continue for any remaining records that have been selected.", (int)Microsoft.VisualBasic.MsgBoxStyle.Information);
                                     billflag = true;
                                     break;
                                 }
@@ -217,7 +218,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                                 continue;
                             if (Dsp_Ttl(con, lst) == -1)
                             {
-                                ZalriRix.Messaging.MBMessageBox.mbMsgBox("The posting process will continue for any remaining records that have been selected.", (int)ZalriRix.Messaging.MsgBoxStyle.Information);
+                                ZalriRix.Messaging.MBMessageBox.mbMsgBox("The posting process will continue for any remaining records that have been selected.", (int)Microsoft.VisualBasic.MsgBoxStyle.Information);
                             }
 							else
 							{
@@ -387,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                             }
                         }
 
-                        if (MBMessageBox.mbMsgBox("Reminder: This work order will be invoiced." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", (int) ZalriRix.Messaging.MsgBoxStyle.YesNo | (int) ZalriRix.Messaging.MsgBoxStyle.Question) == (int)ZalriRix.Messaging.MsgBoxResult.Yes)
+                        if (MBMessageBox.mbMsgBox("Reminder: This work order will be invoiced." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", (int) Microsoft.VisualBasic.MsgBoxStyle.YesNo | (int) Microsoft.VisualBasic.MsgBoxStyle.Question) == (int)Microsoft.VisualBasic.MsgBoxResult.Yes)
 						{
 							if (Dsp_Ttl(con, lst) == -1)
 							{

@@ -12,6 +12,60 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	internal partial class Frm11_2: CodePort.Controls.VbxForm
 
 	{
+		/// <summary>
+		/// Text1 indexes by the srvinv field each box shows (see the boxes' DataField).
+		/// </summary>
+		private enum Txt
+		{
+			RecordNumber = 0,
+			Type = 3,
+			Note = 4,
+			Province = 56,
+			Date = 76,
+			RecordPeriod = 47,
+			RecordYear = 95,
+			RecordYearAlt = 99,
+			SubjectToGst = 104,
+			GstAmount = 105,
+			SubjectToPst = 108,
+			PstAmount = 109,
+			PostingDate = 111,
+			SubjectToHst = 112,
+			HstAmount = 113,
+			EnteredSalesTaxRate1 = 120,
+			EnteredSalesTaxRate2 = 121,
+			EnteredSalesTaxRate3 = 122,
+			EnteredSalesTaxRatePstCompounded = 123
+		}
+
+		/// <summary>
+		/// Empties the row ids (each grid's last column) of both grids' lines, so a copied or
+		/// repeated work order saves its lines as new ones.
+		/// </summary>
+		private void ClearLineGuids()
+		{
+			for (int i = 1; i <= UIManagement.GridManager.Fnd_Lst(Grid1); i++)
+			{
+				Grid1.set_TextMatrix(i, Grid1.Cols - 1, string.Empty);
+			}
+			for (int i = 1; i <= UIManagement.GridManager.Fnd_Lst(Grid2); i++)
+			{
+				Grid2.set_TextMatrix(i, Grid2.Cols - 1, string.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Empties the posting period, posting year and the two boxes that show them as month and
+		/// year.
+		/// </summary>
+		private void ClearPostingPeriodFields()
+		{
+			Text1[(int)Txt.RecordPeriod].Text = string.Empty;
+			Text1[(int)Txt.RecordYear].Text = string.Empty;
+			Text1[(int)Txt.RecordYearAlt].Text = string.Empty;
+			Text1[(int)Txt.PostingDate].Text = string.Empty;
+		}
+
 		private void SetCanadaTaxRatesFromLocationProvince(NorveTor.SQL.Connection connection)
 		{
 			if (AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada)
