@@ -7,7 +7,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 	/// <summary>
 	/// The printer part of the report window: the handlers its designer hooks up for the printer
 	/// list, the printer attribute boxes and the sample's scroll bars, written as the printer
-	/// selection window (PrinterSelect) does the same work.
+	/// selection window (PrinterSelect) does the same work; and the status bar prompt of the
+	/// criteria boxes, as the criteria rows (CriteriaRow) show it.
 	/// </summary>
 	internal partial class ReportPrinting
 	{
@@ -55,6 +56,36 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// A zero key code from Frm_Cmb_Prs means the key is rejected.
 			if (keyascii == 0) e.Handled = true;
 			e.KeyChar = Convert.ToChar(keyascii);
+		}
+
+		/// <summary>
+		/// Shows the prompt of the criteria box being entered in the status bar, without the
+		/// " | range |" part a previous box may have left.
+		/// </summary>
+		private void UpdatePrompt(ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox textX)
+		{
+			int changes = 0;
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Gfc(ref changes, textX);
+			if (StatusBar1.Items.Count > 0 && StatusBar1.Items[0].Text.Contains(" | "))
+			{
+				StatusBar1.Items[0].Text = StatusBar1.Items[0].Text.Substring(0, StatusBar1.Items[0].Text.IndexOf("|"));
+			}
+		}
+
+		private void UpdatePrompt(ZalriRix.MasterBuilder.CodePort.Controls.PeriodCombo comboX)
+		{
+			if (StatusBar1.Items.Count > 0)
+			{
+				StatusBar1.Items[0].Text = "Select Period";
+			}
+		}
+
+		private void ClearStatusBar()
+		{
+			if (StatusBar1.Items.Count > 0)
+			{
+				StatusBar1.Items[0].Text = "  ";
+			}
 		}
 
 		private void HScroll1_Scroll(object eventSender, ScrollEventArgs eventArgs)

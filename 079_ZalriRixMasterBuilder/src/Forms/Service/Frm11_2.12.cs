@@ -30,7 +30,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		/// Returns -1 when the record saved and 0 when any check or write stopped it. Opr, RptWrk
 		/// and StpBtc tie this save to the batch posting loop in the caller.
 		/// </summary>
-		private int Sav_Inv(int Opr, int RptWrk, ref int StpBtc, int SrcType, bool isPosting, bool includeAttachmentsWhenRepeatingWorkOrder)
+		private int Sav_Inv(int Opr, int RptWrk, ref int StpBtc, int SrcType, bool isPosting = false, bool includeAttachmentsWhenRepeatingWorkOrder = false)
 		{
 			using (NorveTor.SQL.Connection dbs_Cnn = DatabaseConnection.singleton.Database.CreateConnection())
 			{
