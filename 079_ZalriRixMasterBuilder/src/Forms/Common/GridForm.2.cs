@@ -420,6 +420,41 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, this, lstNosShw, ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
 		}
 
+		// The cell editor (Text2) handlers are the ones the other grid windows use.
+		private void Text2_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
+		{
+			int KeyAscii = eventArgs.KeyChar;
+			using (Connection cnn = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				GridManager.Grd_Prt(cnn, Grid1, Text2, ref Changes, ref KeyAscii);
+				// A key code of 0 from the grid routine means the key was swallowed.
+				if (KeyAscii == 0)
+				{
+					eventArgs.Handled = true;
+				}
+				eventArgs.KeyChar = Convert.ToChar(KeyAscii);
+			}
+		}
+
+		private void Text2_Leave(object eventSender, EventArgs eventArgs)
+		{
+			// The cell is committed only when this window is the active one; the editor is
+			// always hidden afterwards.
+			if (Form.ActiveForm != null && this.Text == Form.ActiveForm.Text)
+			{
+				Grid1_LeaveCell(Grid1, eventArgs);
+			}
+			GridManager.Grt_Lfc(Text2, Grid1, Btn_Gtx[1]);
+			Text2.Visible = false;
+		}
+
+		private void Text2_MouseDown(object eventSender, MouseEventArgs eventArgs)
+		{
+			// Left (0x100000) gives 1, Right (0x200000) gives 2.
+			int Button = (int)eventArgs.Button / 0x100000;
+			GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text2, Grid1, this, string.Empty, ref TextPop);
+		}
+
 		private void Grid1_MultiCellSelectionChanged(object Sender, EventArgs e)
 		{
 			StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
