@@ -1,3 +1,5 @@
+using MsgBoxConstants = Microsoft.VisualBasic.Constants;
+using static Microsoft.VisualBasic.Constants;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -66,7 +68,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 			// Existing proposal lines for the job are deleted below, so confirmation is required
 			// first.
-			if (MBMessageBox.mbMsgBox("Warning: Any existing proposal for this job will be overwritten.\n\nDo you want to continue?", MsgBoxConstants.vbQuestion + MsgBoxConstants.vbYesNo) != MsgBoxConstants.vbYes) { return; }
+			if (MBMessageBox.mbMsgBox("Warning: Any existing proposal for this job will be overwritten.\n\nDo you want to continue?", MsgBoxConstants.vbQuestion | MsgBoxConstants.vbYesNo) != MsgBoxConstants.vbYes) { return; }
 
 			this.Cursor = Cursors.WaitCursor;
 
@@ -365,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			}
 			else
 			{
-				if (MBMessageBox.mbMsgBox("Warning: You have chosen to delete this estimate.\n\nDo you want to continue?", MsgBoxConstants.vbQuestion + MsgBoxConstants.vbYesNo) == MsgBoxConstants.vbYes)
+				if (MBMessageBox.mbMsgBox("Warning: You have chosen to delete this estimate.\n\nDo you want to continue?", MsgBoxConstants.vbQuestion | MsgBoxConstants.vbYesNo) == MsgBoxConstants.vbYes)
 				{
 					using (NorveTor.SQL.Connection localCon = DatabaseConnection.singleton.Database.CreateConnection())
 					{

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

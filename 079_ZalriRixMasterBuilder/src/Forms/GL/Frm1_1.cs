@@ -19,6 +19,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using VB = System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.GL
 {
@@ -109,10 +110,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         {
             switch (FormManager.Frm_Ext_Msg(Changes))
             {
-                case VB.DialogResult.Cancel:
+                case (int)VB.DialogResult.Cancel:
                     return;
 
-                case VB.DialogResult.Yes:
+                case (int)VB.DialogResult.Yes:
                     Mnu_Save_Click(Mnu_Save, new EventArgs());
 
                     // If Changes is still nonzero after Save, the save was refused or failed. The
@@ -721,11 +722,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             {
                 switch (FormManager.Frm_Ext_Msg(Changes))
                 {
-                    case VB.DialogResult.Cancel:
+                    case (int)VB.DialogResult.Cancel:
                         eventArgs.Cancel = true;
                         return;
 
-                    case VB.DialogResult.Yes:
+                    case (int)VB.DialogResult.Yes:
                         Mnu_Save_Click(this.Mnu_Save, eventArgs);
 
                         // The close is cancelled when the save did not go through, so unsaved data
@@ -921,10 +922,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         {
             switch (FormManager.Frm_Ext_Msg(Changes))
             {
-                case VB.DialogResult.Cancel:
+                case (int)VB.DialogResult.Cancel:
                     return;
 
-                case VB.DialogResult.Yes:
+                case (int)VB.DialogResult.Yes:
                     Mnu_Save_Click(this.Mnu_Save, eventArgs);
 
                     if (Changes != 0)
@@ -1073,10 +1074,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
             switch (FormManager.Frm_Ext_Msg(Changes))
             {
-                case VB.DialogResult.Cancel:
+                case (int)VB.DialogResult.Cancel:
                     return;
 
-                case VB.DialogResult.Yes:
+                case (int)VB.DialogResult.Yes:
                     Mnu_Save_Click(this.Mnu_Save, eventArgs);
 
                     if (Changes != 0)

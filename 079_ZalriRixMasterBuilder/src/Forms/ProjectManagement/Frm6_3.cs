@@ -1,5 +1,6 @@
 #region Using Directives
 
+using Microsoft.VisualBasic;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using System;

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using NorveTor.SQL;
 using NorveTor.SQL.Exceptions;
 using Sage.Diagnostics;

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

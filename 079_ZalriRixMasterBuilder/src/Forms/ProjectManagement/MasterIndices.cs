@@ -1,0 +1,18 @@
+namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
+{
+	/// <summary>
+	/// Positions in a screen's Text1 array, by the field each box is bound to.
+	/// </summary>
+	internal static class MasterIndices
+	{
+		/// <summary>
+		/// 6-10 Unit Price Proposals (table untprp, keyed by job number).
+		/// </summary>
+		internal static class Form6_10
+		{
+			public const int JobNumber = 0;     // untprp.recnum
+			public const int ModifiedDate = 28; // untprp.edtdte
+			public const int ModifiedBy = 30;   // untprp.usrnme
+		}
+	}
+}
