@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using MsgBoxConstants = Microsoft.VisualBasic.Constants;
 using static Microsoft.VisualBasic.Constants;
 using System;

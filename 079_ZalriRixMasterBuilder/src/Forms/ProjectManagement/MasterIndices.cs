@@ -16,3 +16,14 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		}
 	}
 }
+
+namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
+{
+	/// <summary>
+	/// Positions in 6-8-1 Cost to Complete's Text1 array.
+	/// </summary>
+	internal enum Frm6_8_1_TextBoxControlArray
+	{
+		TextCstNot = 33 // cstcmp.ntetxt: the notes
+	}
+}
