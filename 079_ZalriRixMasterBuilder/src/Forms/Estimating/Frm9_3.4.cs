@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 else if (!FormManager.IsValidCustomFieldEntries(_udfMan))
                 {
                     UserDefinedFields.DefInstance.HasInvalidEntry = true;
-                    ShowCustomFieldsScreen();
+                    ShowCustomFieldsScreen(false, true);
                     return;
                 }
 			}
@@ -87,7 +87,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     return;
                 }
                 UserDefinedFields.DefInstance.MissingTableDotField = invalidDateTableDotFields;
-                ShowCustomFieldsScreen();
+                ShowCustomFieldsScreen(false, true);
 				return;
 			}
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())

@@ -23,6 +23,7 @@ using NorveTor.SQL.Exceptions;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.Forms.Common.Util;
+using MsgBoxButtons = ZalriRix.Messaging.ScrollableMessage.MsgBoxButtons;
 
 namespace ZalriRix.MasterBuilder.Forms.GL
 {

@@ -13,6 +13,7 @@ using ZalriRix.DataAccess;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 using NorveTor.SQL;
+using vbxMsgBoxStyle = Microsoft.VisualBasic.Constants;
 
 namespace  ZalriRix.MasterBuilder.Forms.GL
 {

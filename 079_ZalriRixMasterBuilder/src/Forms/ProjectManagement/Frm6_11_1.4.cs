@@ -20,7 +20,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		private void New_Rcd()
 		{
 			DialogResult Mbr = default(DialogResult);
-			Mbr = FormManager.Frm_Ext_Msg(IsRecordChanged());
+			Mbr = (DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged());
 			if (Mbr == DialogResult.Cancel)
 			{
 				return;
@@ -186,7 +186,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 
-			DialogResult Msr = FormManager.Frm_Ext_Msg(IsRecordChanged());
+			DialogResult Msr = (DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged());
 			if (Msr == DialogResult.Cancel)
 			{
 				return;
@@ -212,7 +212,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 
-			DialogResult Msr = FormManager.Frm_Ext_Msg(IsRecordChanged());
+			DialogResult Msr = (DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged());
 			if (Msr == DialogResult.Cancel)
 			{
 				return;

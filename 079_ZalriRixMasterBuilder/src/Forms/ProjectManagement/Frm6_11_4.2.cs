@@ -545,7 +545,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             _udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
             if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
 			{
-                ShowCustomFieldsScreen(travelSideways: true, shouldPaste: false);
+                ShowCustomFieldsScreen(true, false);
             }
         }
         //================================================================
@@ -724,7 +724,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         if (!FormManager.IsValidCustomFieldEntries(_udfMan))
                         {
                             UserDefinedFields.DefInstance.HasInvalidEntry = true;
-                            ShowCustomFieldsScreen(travelSideways: false, shouldPaste: true);
+                            ShowCustomFieldsScreen(false, true);
                             return;
                         }
                     }
@@ -742,7 +742,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
 
                     UserDefinedFields.DefInstance.MissingTableDotField = missingCodes;
-                    ShowCustomFieldsScreen(travelSideways: false, shouldPaste: true);
+                    ShowCustomFieldsScreen(false, true);
                     return;
                 }
 
@@ -902,7 +902,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
                 if (this._udfMan.IsBoltedEntryScreen && this._udfMan.UDFData.Count > 0)
                 {
-                    ShowCustomFieldsScreen(travelSideways: true, shouldPaste: false);
+                    ShowCustomFieldsScreen(true, false);
                 }
 
                 // Notify the drop manager of the new owner

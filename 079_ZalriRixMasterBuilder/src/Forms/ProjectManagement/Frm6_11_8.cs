@@ -20,6 +20,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 	using Sage.Diagnostics;
 	using ZalriRix.MasterBuilder.UserMessages;
 	using ZalriRix.HelpViewer;
+	using MsgBoxButtons = global::ZalriRix.Messaging.ScrollableMessage.MsgBoxButtons;
 
 	#endregion
 

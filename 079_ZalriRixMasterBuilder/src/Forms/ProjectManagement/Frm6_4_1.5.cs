@@ -503,7 +503,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 			if(_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
 			{
-				ShowCustomFieldsScreen(partOfCopy: true);
+				ShowCustomFieldsScreen(true, false);
 			}
 		}
 		public void Mnu_Period_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -42,7 +42,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				this._udfMan.ParentRecordExists = true;
 				if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
 				{
-					ShowCustomFieldsScreen(showCustomFields: true, setFocusToCustomFieldsForm: false);
+					ShowCustomFieldsScreen(true, true);
 				}
 				LckEdt = (int)this.Check1[2].CheckState;
 				recSelectForSelSql = "pcorln.prtnum,pcorln.prtdsc,pcorln.alpnum,pcorln.untdsc,pcorln.linqty,pcorln.linprc,pcorln.extttl,pcorln.rcvdte,pcorln.currnt,pcorln.cancel,pcorln.gstsbj,pcorln.pstsbj,pcorln.hstsbj,pcorln.cstcde,pcorln.csttyp,pcorln.taxabl,pcorln.invloc,pcorln.lgract,pcorln.subact,pcorln.usrdf1,pcorln.ntetxt,pcorln._idnum";
@@ -109,7 +109,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				if (this._udfMan.IsBoltedEntryScreen && this.customFields != null && this.customFields.Visible)
 				{
 					this._udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
-					ShowCustomFieldsScreen(showCustomFields: true, setFocusToCustomFieldsForm: false);
+					ShowCustomFieldsScreen(true, true);
 				}
 			}
 			else

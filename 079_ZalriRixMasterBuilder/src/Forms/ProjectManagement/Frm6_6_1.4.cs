@@ -363,7 +363,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         }
         public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+            switch ((DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case DialogResult.Cancel:
                     return;

@@ -47,8 +47,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         // Row 0 is never read. Column 1 is matched against recnum in both vndprc
                         // and tkfprt, and column 6 supplies the new price.
-                        refNum = (decimal)MBString.Str_Num_Val(Grid1.TextMatrix[row, 1]);
-                        actPrice = (double)MBString.Str_Num_Val(Grid1.TextMatrix[row, 6]);
+                        refNum = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
+                        actPrice = (double)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 6));
                         // A line is skipped when either value is zero. Blank cells give zero here,
                         // so lines without a price are left alone. Negative prices still pass.
                         if (refNum != 0 && actPrice != 0)
@@ -138,8 +138,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     this.Cursor = Cursors.WaitCursor;
                     for (int row = 1; row <= rowCount; row++)
                     {
-                        refNum = (decimal)MBString.Str_Num_Val(Grid1.TextMatrix[row, 1]);
-                        actPrice = (double)MBString.Str_Num_Val(Grid1.TextMatrix[row, 6]);
+                        refNum = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
+                        actPrice = (double)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 6));
                         if (refNum != 0 && actPrice != 0)
                         {
                             rowUpdated = -1;

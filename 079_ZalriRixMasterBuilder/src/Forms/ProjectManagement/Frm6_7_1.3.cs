@@ -243,7 +243,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     if (_udfMan.IsBoltedEntryScreen
                         && _udfMan.UDFData.Count > 0)
                     {
-                        ShowCustomFieldsScreen(true);
+                        ShowCustomFieldsScreen(true, false);
                     }
                     Get_Vnd_Dft(conn);
                     Clc_Ttl();
