@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating {
 			_udfMan.IsParentMaximized = (WindowState == FormWindowState.Maximized);
 			if(_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
 			{
-				ShowCustomFieldsScreen(showInquiry: true);
+				ShowCustomFieldsScreen(true, true);
 			}
 			
 			 FormManager.Frm_Tmp_Mnu(this, "M9M2");
@@ -706,7 +706,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating {
 		
 		private void Mnu_UserDefinedFields_Click(System.Object sender, System.EventArgs e)
 		{
-			ShowCustomFieldsScreen();
+			ShowCustomFieldsScreen(false, true);
 		}
 
 		private void Mnu_Inactive_Click(System.Object sender, System.EventArgs e)

@@ -251,7 +251,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             List<AuditRecord> headerAuditRecords = RecordHistory.GetCompleteHistoryForRecord("tkfprt", record);
 
             //added to include history records of Detail records...  
-            string[] tablesChild = DataDefs.GetChildTables("tkfprt");
+            string[] tablesChild = DataDefs.GetChildTables("tkfprt").ToArray();
             foreach (string childTblNme in tablesChild)
                 headerAuditRecords.AddRange(RecordHistory.GetCompleteHistoryForRecord(childTblNme, record));
             RecordHistory.DisplayRecordHistory(new SortableBindingList<AuditRecord>(headerAuditRecords), "History for Part " + Text1[0].Text, this);

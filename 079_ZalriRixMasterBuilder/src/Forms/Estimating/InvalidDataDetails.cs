@@ -119,7 +119,7 @@ public class InvalidDataDetails : VbxForm
     this.grid1.CellFontUnderline = false;
     this.grid1.CellFontWidth = 9f;
     this.grid1.CellForeColor = SystemColors.ControlText;
-    this.grid1.CellHeaderPicture = (Icon) null;
+    this.grid1.CellHeaderPicture = (Image) null;
     this.grid1.CellPicture = (Image) null;
     this.grid1.CellPictureAlignment = 0;
     this.grid1.Clip = "";
@@ -160,7 +160,7 @@ public class InvalidDataDetails : VbxForm
     this.grid1.Location = new Point(0, 31 /*0x1F*/);
     this.grid1.Lookup = false;
     this.grid1.MaxRows = 0;
-    this.grid1.MouseIcon = (Icon) null;
+    this.grid1.MouseIcon = (Image) null;
     this.grid1.Name = "grid1";
     this.grid1.NoEditFlag = true;
     this.grid1.Outlook = false;

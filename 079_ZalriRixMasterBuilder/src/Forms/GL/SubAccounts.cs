@@ -210,7 +210,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		private void ConfigureToolBar()
 		{
 			this.Text1[0].TabIndex = 0;
-			this.mbToolBar1.ShowDataControl((TextBox)this.Text1[0]);
+			this.mbToolBar1.ShowDataControl(this.Text1[0]);
 			this.mbToolBar1.RemoveAllCommandButtonsExcept(new string[] {
 				"btnSave",
 				"btnSaveSeparator",

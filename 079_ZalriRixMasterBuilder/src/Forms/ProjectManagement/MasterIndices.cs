@@ -27,3 +27,22 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		TextCstNot = 33 // cstcmp.ntetxt: the notes
 	}
 }
+
+namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
+{
+	internal partial class Frm6_4_1
+	{
+		/// <summary>
+		/// Columns of the Budget and Subcontract Changes grid (Grid2), in the order Dsp_Rcd reads
+		/// sbcgln into it (column 0 is the row number).
+		/// </summary>
+		private enum eGrdChg
+		{
+			ceBdgPrc = 4,  // sbcgln.bdgprc
+			ceSubDsc = 8,  // sbcgln.ctclin: shown as "line - description"
+			ceChgSta = 10, // sbcgln.chgsts
+			ceCstCde = 12, // sbcgln.cstcde
+			ceLinRef = 16  // sbcgln.linref
+		}
+	}
+}
