@@ -18,6 +18,7 @@ using System.Diagnostics;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using NorveTor.HostingFramework.Proxy;
+using CodedReports = ZalriRix.MasterBuilder.Reporting.CodedReports;
 
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
