@@ -42,4 +42,30 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			ccNumber = 1 // mscfld.jobjdk: the job number
 		}
 	}
+
+	/// <summary>
+	/// Job system status (jobsts.sysjob), as in the job status lists ("1 - Bid" ... "6 - Closed").
+	/// </summary>
+	internal enum JobStatus
+	{
+		Bid = 1,
+		Refused = 2,
+		Contract = 3,
+		Current = 4,
+		Complete = 5,
+		Closed = 6
+	}
+
+	/// <summary>
+	/// Change line status (sbcgln.chgsts), as in the change order status list.
+	/// </summary>
+	internal enum Recordstatus
+	{
+		Approved = 1,
+		Open = 2,
+		Review = 3,
+		Disputed = 4,
+		Void = 5,
+		Rejected = 6
+	}
 }

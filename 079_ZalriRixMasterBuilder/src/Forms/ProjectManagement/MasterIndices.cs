@@ -36,6 +36,25 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		/// Columns of the Budget and Subcontract Changes grid (Grid2), in the order Dsp_Rcd reads
 		/// sbcgln into it (column 0 is the row number).
 		/// </summary>
+		/// <summary>
+		/// Positions in Text1 that 6-8-1 fills when it starts a change order from a cost to
+		/// complete (its record number is the job number).
+		/// </summary>
+		internal enum TextBoxControlArray
+		{
+			TextChangeOrderNumber = 1,   // prmchg.chgnum
+			TextCost2CompleteNumber = 3, // prmchg.jobnum
+			TextPhaseNumber = 8          // prmchg.phsnum
+		}
+
+		/// <summary>
+		/// Position in ChgComb of the change order type list.
+		/// </summary>
+		internal enum ChangeOrderTypeTextToValueComboBoxArray
+		{
+			CstCmpTyp = 0 // prmchg.chgtyp
+		}
+
 		private enum eGrdChg
 		{
 			ceBdgPrc = 4,  // sbcgln.bdgprc
