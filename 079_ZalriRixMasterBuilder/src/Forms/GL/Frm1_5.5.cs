@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.Messaging;
+using MBConstants = Microsoft.VisualBasic.Constants;
 namespace ZalriRix.MasterBuilder.Forms.GL
 {
     internal partial class Frm1_5 : VbxForm

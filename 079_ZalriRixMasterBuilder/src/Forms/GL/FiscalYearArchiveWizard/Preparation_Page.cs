@@ -46,7 +46,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
             lblUnprintedChecks.Text = UNPRINTEDCHECKS_NOTRUN;
             // The Canadian edition spells the word "cheques"; btnStart_Click checks this spelling
             // too.
-            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada) { lblUnprintedChecks.Text = lblUnprintedChecks.Text.Replace("checks", "cheques"); }
+            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada) { lblUnprintedChecks.Text = lblUnprintedChecks.Text.Replace("checks", "cheques"); }
             lblRebuildIndexes.Text = REBUILDINDEXES_NOTRUN;
             lblAuditLedger.Text = AUDITLEDGER_NOTRUN;
             lblAuditInventory.Text = AUDITINVENTORY_NOTRUN;
@@ -234,7 +234,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
             decimal lowCashRange = 0, highCashRange = 0;
 
             string taskRunningText = UNPRINTEDCHECKS_RUNNING;
-            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada) { taskRunningText = taskRunningText.Replace("checks", "cheques"); }
+            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada) { taskRunningText = taskRunningText.Replace("checks", "cheques"); }
             SetTaskToRunning(picUnprintedChecks, lblUnprintedChecks, taskRunningText, null, linkViewUnprintedChecksReport, linkUnprintedChecksTryAgain);
 
             // Find out the cash account range
@@ -268,7 +268,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 
                 gridFormQueryForUnprintedChecks = queryString;
                 string checkLabel = "Checks";
-                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada) { checkLabel = "Cheques"; }
+                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada) { checkLabel = "Cheques"; }
                 gridFormTitleForUnprintedChecks = "Unprinted " + checkLabel;
             }
 
@@ -280,7 +280,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
                 hasUnprintedChecksWarning = false;
 
                 string taskPassedText = UNPRINTEDCHECKS_PASSED;
-                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada) { taskPassedText = taskPassedText.Replace("checks", "cheques"); }
+                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada) { taskPassedText = taskPassedText.Replace("checks", "cheques"); }
                 SetTaskToPassed(picUnprintedChecks, lblUnprintedChecks, taskPassedText, null);
             }
             else
@@ -291,7 +291,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 
                 // Show the task failed status with appropriate links
                 string taskFailedText = UNPRINTEDCHECKS_FAILED;
-                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada) { taskFailedText = taskFailedText.Replace("checks", "cheques"); }
+                if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada) { taskFailedText = taskFailedText.Replace("checks", "cheques"); }
                 SetTaskToFailed(picUnprintedChecks, lblUnprintedChecks, taskFailedText, null, linkViewUnprintedChecksReport, linkUnprintedChecksTryAgain);
             }
         }
