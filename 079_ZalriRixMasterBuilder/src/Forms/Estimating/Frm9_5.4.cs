@@ -407,7 +407,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			switch ((MsgBoxResult)FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
 				case MsgBoxResult.Cancel:
 					return;
