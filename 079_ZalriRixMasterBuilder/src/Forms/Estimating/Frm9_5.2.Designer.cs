@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             this.Text4 = new MasterBuilder.CodePort.Controls.VbxTextBox();
             this.UpDown1 = new System.Windows.Forms.NumericUpDown();
             this.Label9 = new System.Windows.Forms.Label();
-            this.takeoffSearcher1 = new MasterBuilder.UIManagement.TakeoffSearcher();
+            this.takeoffSearcher1 = new MasterBuilder.Forms.Estimating.TakeoffSearcher();
             this._Text1_0 = new MasterBuilder.CodePort.Controls.VbxTextBox();
             this.mbToolBar1 = new MasterBuilder.CodePort.Controls.MBToolBar();
             this._Text1_3 = new MasterBuilder.CodePort.Controls.VbxTextBox();
