@@ -31,6 +31,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// to the Text1 handlers but not stored here gets index -1.
         /// </summary>
         public VbxTextBox[] Text1 = new VbxTextBox[5];
+        private enum JobSelectionControlArray { iPanelTitle = 2, iPhase = 3, iHighPhase = 4 }
         public string DashboardDefaultGUID = string.Empty;
         /// <summary>
         /// Criteria text read from the saved default. The job list uses it as a comma list of job
@@ -2336,7 +2337,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         private void btn_Help_Click(object sender, EventArgs e)
         {
             //Calling form must set help id
-            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 // Uses the HelpContextID that Load set for the panel kind, or the designer default
                 // if Load has not run.

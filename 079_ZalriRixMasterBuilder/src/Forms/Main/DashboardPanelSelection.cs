@@ -572,5 +572,1040 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			departmentIncomeExpense1.PanelExists = false;
 			departmentIncomeExpense1.Invalidate();
 		}
+
+		private void budgetActualExpensePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(budgetActualExpensePreview1.PanelType, budgetActualExpensePreview1.PanelPreviewImage.Width);
+				budgetActualExpensePreview1.PanelExists = true;
+				budgetActualExpensePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void budgetActualExpensePreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(budgetActualExpensePreview1.PanelType, "");
+			budgetActualExpensePreview1.PanelExists = false;
+			budgetActualExpensePreview1.Invalidate();
+		}
+
+		private void budgetActualExpensePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = budgetActualExpensePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(budgetActualExpensePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = budgetActualExpensePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = budgetActualExpensePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = budgetActualExpensePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = budgetActualExpensePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void budgetActualIncomePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(budgetActualIncomePreview1.PanelType, budgetActualIncomePreview1.PanelPreviewImage.Width);
+				budgetActualIncomePreview1.PanelExists = true;
+				budgetActualIncomePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void budgetActualIncomePreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(budgetActualIncomePreview1.PanelType, "");
+			budgetActualIncomePreview1.PanelExists = false;
+			budgetActualIncomePreview1.Invalidate();
+		}
+
+		private void budgetActualIncomePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = budgetActualIncomePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(budgetActualIncomePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = budgetActualIncomePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = budgetActualIncomePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = budgetActualIncomePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = budgetActualIncomePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void creditCardAccountsPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Payables))
+			{
+				_previewManager.AddPanel(creditCardAccountsPreview1.PanelType, creditCardAccountsPreview1.PanelPreviewImage.Width);
+				creditCardAccountsPreview1.PanelExists = true;
+				creditCardAccountsPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void creditCardAccountsPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(creditCardAccountsPreview1.PanelType, "");
+			creditCardAccountsPreview1.PanelExists = false;
+			creditCardAccountsPreview1.Invalidate();
+		}
+
+		private void creditCardAccountsPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = creditCardAccountsPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(creditCardAccountsPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = creditCardAccountsPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = creditCardAccountsPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = creditCardAccountsPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = creditCardAccountsPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void departmentIncomeExpense1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = departmentIncomeExpense1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(departmentIncomeExpense1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = departmentIncomeExpense1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = departmentIncomeExpense1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = departmentIncomeExpense1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = departmentIncomeExpense1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void deptBudgetActualExpensePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(deptBudgetActualExpensePreview1.PanelType, deptBudgetActualExpensePreview1.PanelPreviewImage.Width);
+				deptBudgetActualExpensePreview1.PanelExists = true;
+				deptBudgetActualExpensePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void deptBudgetActualExpensePreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(deptBudgetActualExpensePreview1.PanelType);
+			deptBudgetActualExpensePreview1.PanelExists = false;
+			deptBudgetActualExpensePreview1.Invalidate();
+		}
+
+		private void deptBudgetActualExpensePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = deptBudgetActualExpensePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(deptBudgetActualExpensePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = deptBudgetActualExpensePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = deptBudgetActualExpensePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = deptBudgetActualExpensePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = deptBudgetActualExpensePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void deptBudgetActualIncomePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(deptBudgetActualIncomePreview1.PanelType, deptBudgetActualIncomePreview1.PanelPreviewImage.Width);
+				deptBudgetActualIncomePreview1.PanelExists = true;
+				deptBudgetActualIncomePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void deptBudgetActualIncomePreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(deptBudgetActualIncomePreview1.PanelType);
+			deptBudgetActualIncomePreview1.PanelExists = false;
+			deptBudgetActualIncomePreview1.Invalidate();
+		}
+
+		private void deptBudgetActualIncomePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = deptBudgetActualIncomePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(deptBudgetActualIncomePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = deptBudgetActualIncomePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = deptBudgetActualIncomePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = deptBudgetActualIncomePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = deptBudgetActualIncomePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void discountsAvailablePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Payables))
+			{
+				_previewManager.AddPanel(discountsAvailablePreview1.PanelType, discountsAvailablePreview1.PanelPreviewImage.Width);
+				discountsAvailablePreview1.PanelExists = true;
+				discountsAvailablePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void discountsAvailablePreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(discountsAvailablePreview1.PanelType, "");
+			discountsAvailablePreview1.PanelExists = false;
+			discountsAvailablePreview1.Invalidate();
+		}
+
+		private void discountsAvailablePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = discountsAvailablePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(discountsAvailablePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = discountsAvailablePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = discountsAvailablePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = discountsAvailablePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = discountsAvailablePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void expenseComparisonPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(expenseComparisonPreview1.PanelType, expenseComparisonPreview1.PanelPreviewImage.Width);
+				expenseComparisonPreview1.PanelExists = true;
+				expenseComparisonPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void expenseComparisonPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(expenseComparisonPreview1.PanelType, "");
+			expenseComparisonPreview1.PanelExists = false;
+			expenseComparisonPreview1.Invalidate();
+		}
+
+		private void expenseComparisonPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = expenseComparisonPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(expenseComparisonPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = expenseComparisonPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = expenseComparisonPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = expenseComparisonPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = expenseComparisonPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void incomeComparisonPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(incomeComparisonPreview1.PanelType, incomeComparisonPreview1.PanelPreviewImage.Width);
+				incomeComparisonPreview1.PanelExists = true;
+				incomeComparisonPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void incomeComparisonPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(incomeComparisonPreview1.PanelType, "");
+			incomeComparisonPreview1.PanelExists = false;
+			incomeComparisonPreview1.Invalidate();
+		}
+
+		private void incomeComparisonPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = incomeComparisonPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(incomeComparisonPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = incomeComparisonPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = incomeComparisonPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = incomeComparisonPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = incomeComparisonPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void incomeExpenseGraphPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(incomeExpenseGraphPreview1.PanelType, incomeExpenseGraphPreview1.PanelPreviewImage.Width);
+				incomeExpenseGraphPreview1.PanelExists = true;
+				incomeExpenseGraphPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void incomeExpenseGraphPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(incomeExpenseGraphPreview1.PanelType, "");
+			incomeExpenseGraphPreview1.PanelExists = false;
+			incomeExpenseGraphPreview1.Invalidate();
+		}
+
+		private void incomeExpenseGraphPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = incomeExpenseGraphPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(incomeExpenseGraphPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = incomeExpenseGraphPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = incomeExpenseGraphPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = incomeExpenseGraphPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = incomeExpenseGraphPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobCashFlowToDatePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobCashFlowToDatePreview1.PanelType, jobCashFlowToDatePreview1.PanelPreviewImage.Width);
+				jobCashFlowToDatePreview1.PanelExists = true;
+				jobCashFlowToDatePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobCashFlowToDatePreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobCashFlowToDatePreview1.PanelType);
+			jobCashFlowToDatePreview1.PanelExists = false;
+			jobCashFlowToDatePreview1.Invalidate();
+		}
+
+		private void jobCashFlowToDatePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobCashFlowToDatePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobCashFlowToDatePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobCashFlowToDatePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobCashFlowToDatePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobCashFlowToDatePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobCashFlowToDatePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobCommittedCostsPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobCommittedCostsPreview1.PanelType, jobCommittedCostsPreview1.PanelPreviewImage.Width);
+				jobCommittedCostsPreview1.PanelExists = true;
+				jobCommittedCostsPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobCommittedCostsPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobCommittedCostsPreview1.PanelType);
+			jobCommittedCostsPreview1.PanelExists = false;
+			jobCommittedCostsPreview1.Invalidate();
+		}
+
+		private void jobCommittedCostsPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobCommittedCostsPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobCommittedCostsPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobCommittedCostsPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobCommittedCostsPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobCommittedCostsPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobCommittedCostsPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobContractBudgetCostToDatePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobContractBudgetCostToDatePreview1.PanelType, jobContractBudgetCostToDatePreview1.PanelPreviewImage.Width);
+				jobContractBudgetCostToDatePreview1.PanelExists = true;
+				jobContractBudgetCostToDatePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobContractBudgetCostToDatePreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobContractBudgetCostToDatePreview1.PanelType);
+			jobContractBudgetCostToDatePreview1.PanelExists = false;
+			jobContractBudgetCostToDatePreview1.Invalidate();
+		}
+
+		private void jobContractBudgetCostToDatePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobContractBudgetCostToDatePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobContractBudgetCostToDatePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobContractBudgetCostToDatePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobContractBudgetCostToDatePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobContractBudgetCostToDatePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobContractBudgetCostToDatePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobCostsByCostTypePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobCostsByCostTypePreview1.PanelType, jobCostsByCostTypePreview1.PanelPreviewImage.Width);
+				jobCostsByCostTypePreview1.PanelExists = true;
+				jobCostsByCostTypePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobCostsByCostTypePreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobCostsByCostTypePreview1.PanelType);
+			jobCostsByCostTypePreview1.PanelExists = false;
+			jobCostsByCostTypePreview1.Invalidate();
+		}
+
+		private void jobCostsByCostTypePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobCostsByCostTypePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobCostsByCostTypePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobCostsByCostTypePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobCostsByCostTypePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobCostsByCostTypePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobCostsByCostTypePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobHoursOverBudgetPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobHoursOverBudgetPreview1.PanelType, jobHoursOverBudgetPreview1.PanelPreviewImage.Width);
+				jobHoursOverBudgetPreview1.PanelExists = true;
+				jobHoursOverBudgetPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobHoursOverBudgetPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobHoursOverBudgetPreview1.PanelType);
+			jobHoursOverBudgetPreview1.PanelExists = false;
+			jobHoursOverBudgetPreview1.Invalidate();
+		}
+
+		private void jobHoursOverBudgetPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobHoursOverBudgetPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobHoursOverBudgetPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobHoursOverBudgetPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobHoursOverBudgetPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobHoursOverBudgetPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobHoursOverBudgetPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobReceivablesAgingPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(jobReceivablesAgingPreview1.PanelType, jobReceivablesAgingPreview1.PanelPreviewImage.Width);
+				jobReceivablesAgingPreview1.PanelExists = true;
+				jobReceivablesAgingPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobReceivablesAgingPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(jobReceivablesAgingPreview1.PanelType, "");
+			jobReceivablesAgingPreview1.PanelExists = false;
+			jobReceivablesAgingPreview1.Invalidate();
+		}
+
+		private void jobReceivablesAgingPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobReceivablesAgingPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobReceivablesAgingPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobReceivablesAgingPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobReceivablesAgingPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobReceivablesAgingPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobReceivablesAgingPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobRetentionFromPayablesPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobRetentionFromPayablesPreview1.PanelType, jobRetentionFromPayablesPreview1.PanelPreviewImage.Width);
+				jobRetentionFromPayablesPreview1.PanelExists = true;
+				jobRetentionFromPayablesPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobRetentionFromPayablesPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobRetentionFromPayablesPreview1.PanelType);
+			jobRetentionFromPayablesPreview1.PanelExists = false;
+			jobRetentionFromPayablesPreview1.Invalidate();
+		}
+
+		private void jobRetentionFromPayablesPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobRetentionFromPayablesPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobRetentionFromPayablesPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobRetentionFromPayablesPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobRetentionFromPayablesPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobRetentionFromPayablesPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobRetentionFromPayablesPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobTasksTodayPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobTasksTodayPreview1.PanelType, jobTasksTodayPreview1.PanelPreviewImage.Width);
+				jobTasksTodayPreview1.PanelExists = true;
+				jobTasksTodayPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobTasksTodayPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobTasksTodayPreview1.PanelType);
+			jobTasksTodayPreview1.PanelExists = false;
+			jobTasksTodayPreview1.Invalidate();
+		}
+
+		private void jobTasksTodayPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobTasksTodayPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobTasksTodayPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobTasksTodayPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobTasksTodayPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobTasksTodayPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobTasksTodayPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobTasksTomorrowPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobTasksTomorrowPreview1.PanelType, jobTasksTomorrowPreview1.PanelPreviewImage.Width);
+				jobTasksTomorrowPreview1.PanelExists = true;
+				jobTasksTomorrowPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobTasksTomorrowPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobTasksTomorrowPreview1.PanelType);
+			jobTasksTomorrowPreview1.PanelExists = false;
+			jobTasksTomorrowPreview1.Invalidate();
+		}
+
+		private void jobTasksTomorrowPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobTasksTomorrowPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobTasksTomorrowPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobTasksTomorrowPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobTasksTomorrowPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobTasksTomorrowPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobTasksTomorrowPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void jobsRetentionFromReceivablesPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(jobsRetentionFromReceivablesPreview1.PanelType, jobsRetentionFromReceivablesPreview1.PanelPreviewImage.Width);
+				jobsRetentionFromReceivablesPreview1.PanelExists = true;
+				jobsRetentionFromReceivablesPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void jobsRetentionFromReceivablesPreview1_PanelPreviewRemoveAllClicked(object sender)
+		{
+			_previewManager.RemoveAll(jobsRetentionFromReceivablesPreview1.PanelType);
+			jobsRetentionFromReceivablesPreview1.PanelExists = false;
+			jobsRetentionFromReceivablesPreview1.Invalidate();
+		}
+
+		private void jobsRetentionFromReceivablesPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = jobsRetentionFromReceivablesPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(jobsRetentionFromReceivablesPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = jobsRetentionFromReceivablesPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = jobsRetentionFromReceivablesPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = jobsRetentionFromReceivablesPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = jobsRetentionFromReceivablesPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void myAlertsPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Alerts))
+			{
+				_previewManager.AddPanel(myAlertsPreview1.PanelType, myAlertsPreview1.PanelPreviewImage.Width);
+				myAlertsPreview1.PanelExists = true;
+				myAlertsPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void myAlertsPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(myAlertsPreview1.PanelType, "");
+			myAlertsPreview1.PanelExists = false;
+			myAlertsPreview1.Invalidate();
+		}
+
+		private void myAlertsPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = myAlertsPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(myAlertsPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = myAlertsPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = myAlertsPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = myAlertsPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = myAlertsPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void outstandingChangeOrdersPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(outstandingChangeOrdersPreview1.PanelType, outstandingChangeOrdersPreview1.PanelPreviewImage.Width);
+				outstandingChangeOrdersPreview1.PanelExists = true;
+				outstandingChangeOrdersPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void outstandingChangeOrdersPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(outstandingChangeOrdersPreview1.PanelType, "");
+			outstandingChangeOrdersPreview1.PanelExists = false;
+			outstandingChangeOrdersPreview1.Invalidate();
+		}
+
+		private void outstandingChangeOrdersPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = outstandingChangeOrdersPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(outstandingChangeOrdersPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = outstandingChangeOrdersPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = outstandingChangeOrdersPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = outstandingChangeOrdersPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = outstandingChangeOrdersPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void payablesPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Payables))
+			{
+				_previewManager.AddPanel(payablesPreview1.PanelType, payablesPreview1.PanelPreviewImage.Width);
+				payablesPreview1.PanelExists = true;
+				payablesPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void payablesPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(payablesPreview1.PanelType, "");
+			payablesPreview1.PanelExists = false;
+			payablesPreview1.Invalidate();
+		}
+
+		private void payablesPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = payablesPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(payablesPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = payablesPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = payablesPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = payablesPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = payablesPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void receivablesPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(receivablesPreview1.PanelType, receivablesPreview1.PanelPreviewImage.Width);
+				receivablesPreview1.PanelExists = true;
+				receivablesPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void receivablesPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(receivablesPreview1.PanelType, "");
+			receivablesPreview1.PanelExists = false;
+			receivablesPreview1.Invalidate();
+		}
+
+		private void receivablesPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = receivablesPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(receivablesPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = receivablesPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = receivablesPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = receivablesPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = receivablesPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void receivablesServicePreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(receivablesServicePreview1.PanelType, receivablesServicePreview1.PanelPreviewImage.Width);
+				receivablesServicePreview1.PanelExists = true;
+				receivablesServicePreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void receivablesServicePreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(receivablesServicePreview1.PanelType, "");
+			receivablesServicePreview1.PanelExists = false;
+			receivablesServicePreview1.Invalidate();
+		}
+
+		private void receivablesServicePreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = receivablesServicePreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(receivablesServicePreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = receivablesServicePreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = receivablesServicePreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = receivablesServicePreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = receivablesServicePreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topCustomersByContractPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(topCustomersByContractPreview1.PanelType, topCustomersByContractPreview1.PanelPreviewImage.Width);
+				topCustomersByContractPreview1.PanelExists = true;
+				topCustomersByContractPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topCustomersByContractPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topCustomersByContractPreview1.PanelType, "");
+			topCustomersByContractPreview1.PanelExists = false;
+			topCustomersByContractPreview1.Invalidate();
+		}
+
+		private void topCustomersByContractPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topCustomersByContractPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topCustomersByContractPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topCustomersByContractPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topCustomersByContractPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topCustomersByContractPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topCustomersByContractPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topCustomersByMoneyOwedPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(topCustomersByMoneyOwedPreview1.PanelType, topCustomersByMoneyOwedPreview1.PanelPreviewImage.Width);
+				topCustomersByMoneyOwedPreview1.PanelExists = true;
+				topCustomersByMoneyOwedPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topCustomersByMoneyOwedPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topCustomersByMoneyOwedPreview1.PanelType, "");
+			topCustomersByMoneyOwedPreview1.PanelExists = false;
+			topCustomersByMoneyOwedPreview1.Invalidate();
+		}
+
+		private void topCustomersByMoneyOwedPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topCustomersByMoneyOwedPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topCustomersByMoneyOwedPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topCustomersByMoneyOwedPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topCustomersByMoneyOwedPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topCustomersByMoneyOwedPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topCustomersByMoneyOwedPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topCustomersPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(topCustomersPreview1.PanelType, topCustomersPreview1.PanelPreviewImage.Width);
+				topCustomersPreview1.PanelExists = true;
+				topCustomersPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topCustomersPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topCustomersPreview1.PanelType, "");
+			topCustomersPreview1.PanelExists = false;
+			topCustomersPreview1.Invalidate();
+		}
+
+		private void topCustomersPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topCustomersPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topCustomersPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topCustomersPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topCustomersPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topCustomersPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topCustomersPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topExpensesPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.GeneralLedger))
+			{
+				_previewManager.AddPanel(topExpensesPreview1.PanelType, topExpensesPreview1.PanelPreviewImage.Width);
+				topExpensesPreview1.PanelExists = true;
+				topExpensesPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topExpensesPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topExpensesPreview1.PanelType, "");
+			topExpensesPreview1.PanelExists = false;
+			topExpensesPreview1.Invalidate();
+		}
+
+		private void topExpensesPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topExpensesPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topExpensesPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topExpensesPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topExpensesPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topExpensesPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topExpensesPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topServiceCustomersPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Receivables))
+			{
+				_previewManager.AddPanel(topServiceCustomersPreview1.PanelType, topServiceCustomersPreview1.PanelPreviewImage.Width);
+				topServiceCustomersPreview1.PanelExists = true;
+				topServiceCustomersPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topServiceCustomersPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topServiceCustomersPreview1.PanelType, "");
+			topServiceCustomersPreview1.PanelExists = false;
+			topServiceCustomersPreview1.Invalidate();
+		}
+
+		private void topServiceCustomersPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topServiceCustomersPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topServiceCustomersPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topServiceCustomersPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topServiceCustomersPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topServiceCustomersPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topServiceCustomersPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void topVendorsPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Payables))
+			{
+				_previewManager.AddPanel(topVendorsPreview1.PanelType, topVendorsPreview1.PanelPreviewImage.Width);
+				topVendorsPreview1.PanelExists = true;
+				topVendorsPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void topVendorsPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(topVendorsPreview1.PanelType, "");
+			topVendorsPreview1.PanelExists = false;
+			topVendorsPreview1.Invalidate();
+		}
+
+		private void topVendorsPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = topVendorsPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(topVendorsPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = topVendorsPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = topVendorsPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = topVendorsPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = topVendorsPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
+
+		private void underBilledJobsPreview1_PanelPreviewAddClicked(object sender)
+		{
+			if (DashboardPanelManager.DefInstance.PanelGroupSecurityAccessGranted(eDashboardPanelGroup.Jobs))
+			{
+				_previewManager.AddPanel(underBilledJobsPreview1.PanelType, underBilledJobsPreview1.PanelPreviewImage.Width);
+				underBilledJobsPreview1.PanelExists = true;
+				underBilledJobsPreview1.Invalidate();
+			}
+			else
+			{
+				DisplaySecurityDenialMessage();
+			}
+		}
+
+		private void underBilledJobsPreview1_PanelPreviewRemoveClicked(object sender)
+		{
+			_previewManager.RemovePanel(underBilledJobsPreview1.PanelType, "");
+			underBilledJobsPreview1.PanelExists = false;
+			underBilledJobsPreview1.Invalidate();
+		}
+
+		private void underBilledJobsPreview1_PanelPreviewShowPreviewClicked(object sender)
+		{
+			DashboardPreview.DefInstance.SetPreviewManager(ref _previewManager);
+			DashboardPreview.DefInstance.TitleText = underBilledJobsPreview1.TitleText;
+			DashboardPreview.DefInstance.DescriptionText = GetPreviewText(underBilledJobsPreview1.PanelType);
+			DashboardPreview.DefInstance.PanelPreviewImage = underBilledJobsPreview1.PanelPreviewImage;
+			DashboardPreview.DefInstance.AllowMultiple = underBilledJobsPreview1.AllowMultiple;
+			DashboardPreview.DefInstance.PanelExists = underBilledJobsPreview1.PanelExists;
+			DashboardPreview.DefInstance.PanelType = underBilledJobsPreview1.PanelType;
+			FormManager.Frm_Shw_Frm(DashboardPreview.DefInstance, 1);
+		}
 	}
 }

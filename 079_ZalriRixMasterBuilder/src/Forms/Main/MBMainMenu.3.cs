@@ -411,7 +411,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 										if (GlobalConstants.IsExpiredSubscription)
 										{
 											i = 0;
-											MessageStrings.Std_Msg(35, ref i);
+											MessageStrings.Std_Msg(35, ref i, "");
 											return;
 										}
 

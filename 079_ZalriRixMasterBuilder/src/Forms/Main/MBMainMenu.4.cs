@@ -1,3 +1,4 @@
+using System;
 namespace ZalriRix.MasterBuilder.Forms.Main
 {
     internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
@@ -38,7 +39,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 case 1:
                     // The help manager is disposed when the using block ends, so the help topic is
                     // shown before the break leaves the switch.
-                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.RalviZo), new ZalriRix.HelpViewer.HelpEdition?(ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())))
+                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.RalviZo), ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
                     {
                         helpManager.ShowHelp(2660);
                         break;

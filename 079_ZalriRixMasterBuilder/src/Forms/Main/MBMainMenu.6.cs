@@ -124,7 +124,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			}
 
 			// The legacy format stores no authentication mode, so it is fixed to 1 here.
-			this.ConnectToServer_AuthenticationMode = 1;
+			ConnectToServer_AuthenticationMode = 1;
 		}
 
 		//This function is a complete REWRIGTING of previous code from File.Open from (text file
@@ -899,7 +899,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			this.HideAllTabMenus();
-			using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, Initialization.GetProductEdition()))
+			using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(this.HelpContextID);
 			}
@@ -1064,7 +1064,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// contains an exact copy of myMenu. Because customizeMyMenu manipulates the visiblity of
 			// nodes when user adds or removed, the original set is preserved here.
 			for (var i = 0; i < this.myMenu.Nodes.Count; ++i)
-				MBMainMenu.CloneMenuTreeNode(this.myMenu.Nodes[i], this.originalMyMenu);
+				this.CloneMenuTreeNode(this.myMenu.Nodes[i], this.originalMyMenu);
 		}
 
 		private void btnCustomize_Click(object sender, EventArgs e)

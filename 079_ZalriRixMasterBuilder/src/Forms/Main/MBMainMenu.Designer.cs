@@ -695,7 +695,7 @@ public static MBMainMenu DefInstance {
 			if (IsIpmEnabled == false)
 				return;
 
-			if (ZalriRix.MasterBuilder.SageInProductMessaging.Controller.RefreshCycle == ZalriRix.MasterBuilder.SageInProductMessaging.Controller.CycleType.None)
+			if (ZalriRix.MasterBuilder.SageInProductMessaging.Controller.RefreshCycle == ZalriRix.MasterBuilder.SageInProductMessaging.Controller.CycleType.Never)
 				return;
 
 			System.DateTime currentTime = System.DateTime.Now;

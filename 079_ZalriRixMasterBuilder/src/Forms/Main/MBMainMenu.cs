@@ -338,7 +338,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     Controller.GetMessages();
                 }
                 //Initialize the crystals ball to ask periodically if there are new messages
-                if (Controller.RefreshCycle != IpmRefreshCycle.None)
+                if (Controller.RefreshCycle != Controller.CycleType.Never)
                 {
                     // Polls every minute, but only when the messaging refresh cycle is not None;
                     // the Elapsed handler runs on a thread-pool thread, not the UI thread.

@@ -21,7 +21,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 System.Collections.Generic.List<SelectedEmailStatement> selectedStatementsData,
                 System.Collections.Generic.List<StatementData> statementsData,
                 ref System.Collections.Generic.List<decimal> clientsExcludeFinanceCharge,
-                StatementSettings statementSettings
+                StatementSettings statementSettings = null
             )
         {
             #region Declarations

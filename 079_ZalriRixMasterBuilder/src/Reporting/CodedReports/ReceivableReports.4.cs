@@ -21,7 +21,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 		/// postFinanceCharge set, the outer loop first makes a posting pass that prints nothing,
 		/// then runs the same query again to print.
 		/// </summary>
-		public static void Rpt03040023(string[] RptLns, bool postFinanceCharge, decimal recordNumberToEmail, List<SelectedEmailStatement> selectedStatementsData, List<StatementData> statementsData, ref List<decimal> jobsExcludeFinanceCharge, StatementSettings statementSettings)
+		public static void Rpt03040023(string[] RptLns, bool postFinanceCharge, decimal recordNumberToEmail, List<SelectedEmailStatement> selectedStatementsData, List<StatementData> statementsData, ref List<decimal> jobsExcludeFinanceCharge, StatementSettings statementSettings = null)
 		{
 			using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{

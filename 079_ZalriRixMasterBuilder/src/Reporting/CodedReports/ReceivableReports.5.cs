@@ -13,7 +13,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
         /// Rpt03040024s the specified rpt lns.
         /// </summary>
         /// <param name="RptLns">The rpt lns.</param>
-        public static void Rpt03040024(string[] RptLns, bool postFinanceCharge, decimal recordNumberToEmail, List<SelectedEmailStatement> selectedStatementsData, List<StatementData> statementsData, ref List<decimal> clientsExcludeFinanceCharge, StatementSettings statementSettings)
+        public static void Rpt03040024(string[] RptLns, bool postFinanceCharge, decimal recordNumberToEmail, List<SelectedEmailStatement> selectedStatementsData, List<StatementData> statementsData, ref List<decimal> clientsExcludeFinanceCharge, StatementSettings statementSettings = null)
         {
             // The whole run shares this one connection. The e-mail log further down opens a second
             // one so that its transaction stands apart from it.

@@ -28,7 +28,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
         public static void Rpt03040021(string[] RptLns, bool postFinanceCharge,
             decimal recordNumberToEmail, List<SelectedEmailStatement> selectedStatementsData,
             List<StatementData> statementsData, ref List<decimal> jobsExcludeFinanceCharge,
-            StatementSettings statementSettings)
+            StatementSettings statementSettings = null)
         {
 
             using (Connection dbconn = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
