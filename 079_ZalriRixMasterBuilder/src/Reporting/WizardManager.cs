@@ -140,6 +140,8 @@ namespace ZalriRix.MasterBuilder.Reporting
         public enum WizardType
         {
             Undefined = 0,
+            // The type a wizard has before any is set; CriteriaRow reads it under this name.
+            ErrorType = Undefined,
             Report = 1,
             Query = 2,
             Alert = 3,

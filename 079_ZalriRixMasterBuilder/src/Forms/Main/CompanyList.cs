@@ -591,7 +591,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
         private void CompanyList_Load(Object eventSender, System.EventArgs eventArgs)
         {
-            FormManager.Frm_Frm_Lod_Lite(this, bSecurityCheck: false, bLockCompanyChange: false);
+            FormManager.Frm_Frm_Lod_Lite(this, false, false);
 
             this.ConfigureRDPLink();
 
@@ -673,7 +673,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     form.ShowDialog(this);
             }
             else 
-            using (var helpManager = new HelpManager())
+            using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
                 helpManager.ShowHelp(HelpContextID);
         }
 
@@ -900,7 +900,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 var productEdition = GateKeeper.GetProductEdition();
                 // Only databases at the required version and matching the installed product
                 // edition are kept.
-                InitialCompanies = DatabaseConnection.Server.EnumerateValidRalviZoDatabases_WithExtendedProperties(10).Where(x => x.Version == currentVersion && x.Edition == productEdition).ToList();
+                InitialCompanies = DatabaseConnection.Server.EnumerateValidRalviZoDatabases_WithExtendedProperties(10).Where(x => x.Version == currentVersion && (int)x.Edition == (int)productEdition).ToList();
 
                 LoadCompanyList();
             }

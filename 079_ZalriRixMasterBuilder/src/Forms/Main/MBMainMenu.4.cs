@@ -4,6 +4,18 @@ namespace ZalriRix.MasterBuilder.Forms.Main
     internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
     {
         /// <summary>
+        /// Re-reads the company's archive flag (cmpany.isarch, which company setup writes) into
+        /// IsArchiveCompany; 1 means archive.
+        /// </summary>
+        public void SetArchiveFlag()
+        {
+            using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                ZalriRix.MasterBuilder.GlobalConstants.IsArchiveCompany = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.DataAccess.MiddleMan.GetField(connection, "cmpany", "isarch", "", "")) == Decimal.One;
+            }
+        }
+
+        /// <summary>
         /// Returns true only when the job number is nonzero, a takeoff record exists for it and the
         /// user has job-level access to it. The existence check runs before the security check, so
         /// a missing takeoff is reported even for jobs the user could not open.

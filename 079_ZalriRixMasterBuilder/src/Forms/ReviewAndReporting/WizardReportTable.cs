@@ -297,7 +297,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             DatabaseConnection databaseConnection = DatabaseConnection.singleton;
             using (Connection conn = databaseConnection.Database.CreateConnection())
             {
-                FormManager.Frm_Frm_Lod_Lite(this, useKeyboard: false, humanSecurity: false);
+                FormManager.Frm_Frm_Lod_Lite(this, false, false);
                 this.Label1.Font = new Font(this.Font.FontFamily, 9.75f);
 
                 // Change the title if the wizard is making an alert, default should be report wizard.

@@ -335,7 +335,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             // itself to the new text.
             instructionLabelWidth = (int)(Label1.Width * GlobalConstants.dpiFactor);
             Label1.AutoSize = true;
-            FormManager.Frm_Frm_Lod_Lite(this, B_Frm_Mde_Frz_In: false);
+            FormManager.Frm_Frm_Lod_Lite(this, false);
             Label1.Font = new System.Drawing.Font(this.Font.FontFamily, 9.75f);
             // Browse sits in Cancel's column and is shown only on the form-design step.
             Command1[3].Left = Command1[2].Left;

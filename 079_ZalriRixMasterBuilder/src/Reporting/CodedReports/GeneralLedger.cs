@@ -19,6 +19,7 @@ using ZalriRix.PrintingUtilities;
 using ZalriRix.MasterBuilder.Forms.ExceptionHandling;
 
 using System;
+using Diagnostics = Sage.Diagnostics;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ZalriRix.MasterBuilder.Reporting.CodedReports.ReportInitializers;

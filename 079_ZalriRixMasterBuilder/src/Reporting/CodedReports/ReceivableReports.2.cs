@@ -14,6 +14,10 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
     // CSBR-p00898: Rewrite Receivables Reports in C# Wrapper Module
     public partial class ReceivableReports
     {
+        // Grid1 and Grid2 columns of the receipts form, numbered as their names give.
+        private enum eActCol1 { eCol2InvoiceNumber = 2, eCol5ContractNumber = 5, eCol7Balance = 7, eCol10CheckNumber = 10, eCol11Retainage = 11, eCol12Alternate = 12, eCol13Required = 13 }
+        private enum eActColGrid2 { eActColGridCol2InvoiceNum = 2, eActColGridCol5ContractHourlyRate = 5, eActColGridCol7Balance = 7, eActColGridCol9Required = 9, eActColGridCol10Retained = 10, eActColGridCol11Discount = 11, eActColGridCol12ExTax = 12 }
+
         public static void ReceiptsPortait(Connection connection, string[] RptLns, bool isCashReceipts)
         {
             int rc = 0;
