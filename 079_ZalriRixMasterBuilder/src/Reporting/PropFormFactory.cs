@@ -54,7 +54,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                             return new PropsText(new PageObject(pageObject), parentName, rowTop);
                     }
 
-                case PageObject.eElementType.Pic:
+                case PageObject.eElementType.Picture:
                     return new PropsImage(new PageObject(pageObject), parentName, rowTop);
 
                 case PageObject.eElementType.Detail:

@@ -557,7 +557,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             }
         }
 
-        public string GetExportType(ReportPreviewer previewer)
+        public static string GetExportType(ReportPreviewer previewer = null)
         {
             // Export is chosen only by the exact printer name, compared without regard to case,
             // and only when there is no previewer. Previews always report no export type.

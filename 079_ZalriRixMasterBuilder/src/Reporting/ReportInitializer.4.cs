@@ -118,8 +118,8 @@ namespace ZalriRix.MasterBuilder.Reporting
 					using (ScrollableMessage scrollableMessage = new ScrollableMessage(GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
 					{
 						scrollableMessage.SetHelpSystem = new HelpSystem?(HelpSystem.RalviZo);
-						scrollableMessage.SetHelpEdition = new HelpEdition?(GateKeeper.GetProductEdition());
-						dialogResult = scrollableMessage.Show(text5 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to send the email(s)?", ScrollableMessage.MsgBoxIcon.mbInformation, ScrollableMessage.MsgBoxButtons.YesNoCancel, ScrollableMessage.MsgBoxDefaultButton.Button1, true, 18031);
+						scrollableMessage.SetHelpEdition = (HelpEdition)GateKeeper.GetProductEdition();
+						dialogResult = scrollableMessage.Show(text5 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to send the email(s)?", ScrollableMessage.MsgBoxIcon.Information, ScrollableMessage.MsgBoxButtons.YesNoCancel, ScrollableMessage.MsgBoxDefaultButton.Button1, true, 18031);
 					}
 					// Cancel stops the whole run, and IsRed keeps later printing from going ahead.
 					if (dialogResult == DialogResult.Cancel)

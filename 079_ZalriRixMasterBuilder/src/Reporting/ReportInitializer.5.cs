@@ -387,8 +387,8 @@ namespace ZalriRix.MasterBuilder.Reporting
                             DatabaseConnection.singleton.Database,
                             GlobalConstants.dpiFactor))
                         {
-                            msgBox.SetHelpSystem = HelpViewer.HelpSystem.RalviZo;
-                            msgBox.SetHelpEdition = GateKeeper.GetProductEdition();
+                            msgBox.SetHelpSystem = ZalriRix.HelpViewer.HelpSystem.RalviZo;
+                            msgBox.SetHelpEdition = (ZalriRix.HelpViewer.HelpEdition)GateKeeper.GetProductEdition();
                             result = msgBox.Show(
                                 recipientMessage +
                                 GlobalConstants.CrtLnf +

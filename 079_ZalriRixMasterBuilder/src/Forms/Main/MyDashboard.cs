@@ -1,6 +1,7 @@
 #region Imports
 
 using System;
+using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -3649,7 +3650,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			if (Changes)
 			{
 				if (MBMessageBox.mbMsgBox("Do you want to save your dashboard layout changes?",
-					MsgBoxButtonsType.YesNo) == MsgBoxResult.Yes)
+					MsgBoxStyle.YesNo) == MsgBoxResult.Yes)
 				{
 					this.SaveDashboardLayout();
 				}
@@ -4620,7 +4621,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager help = new HelpManager(HelpSystem.RalviZo, HelpManager.GetHelpEdition(DatabaseConnection.singleton.Database.EditionID)))
+			using (HelpManager help = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				help.ShowHelp(this.HelpContextID);
 			}

@@ -951,7 +951,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
         /// <param name="e">The event arguments</param>
         private void aboutThisWondowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (HelpManager helpManager = new HelpManager(MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(this.HelpContextID);
             }

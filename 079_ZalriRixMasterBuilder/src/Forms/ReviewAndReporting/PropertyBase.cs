@@ -54,12 +54,12 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			// row number.
 			ConfigureRowOrPage(parentName);
 			FillInValues(pageObject);
-			if(pageObject.Type == ZalriRix.ReportManager.PageObject.eElementType.OBJTYPE_LINE)
+			if(pageObject.Type == ZalriRix.ReportManager.PageObject.eElementType.Line)
             {
 				txtWidth.Enabled = false;
 				txtHeight.Enabled = false;
             }
-			   else if(pageObject.Type == ZalriRix.ReportManager.PageObject.eElementType.OBJTYPE_RECT)
+			   else if(pageObject.Type == ZalriRix.ReportManager.PageObject.eElementType.Box)
             {
 				if(pageObject.Height == 0)
                 {
@@ -186,7 +186,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			var sizeF = autoSizeTextbox1.GetRectangle(text);
 			txtHeight.Text = sizeF.Height.ToString();
 			txtWidth.Text = sizeF.Width.ToString();
-			if(PageObject.Alignment == ZalriRix.ReportManager.PageObject.eAlignment.TEXT_ALIGN_RIGHT)
+			if(PageObject.Alignment == ZalriRix.ReportManager.PageObject.eAlignment.Right)
             {
 				// Must come before the width is updated below, because ResetLeftPosition reads the
 				// old PageObject.Width.
@@ -205,7 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 				// The width is truncated, e.g. 10 chars at 7.5 average gives 75.
 				int newWidth = (int)(numChars * averageWidth);
 				txtWidth.Text = newWidth.ToString();
-				if (PageObject.Alignment == ZalriRix.ReportManager.PageObject.eAlignment.TEXT_ALIGN_RIGHT)
+				if (PageObject.Alignment == ZalriRix.ReportManager.PageObject.eAlignment.Right)
 				{
 					ResetLeftPosition(newWidth);
 				}

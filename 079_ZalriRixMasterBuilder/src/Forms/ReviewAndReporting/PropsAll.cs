@@ -161,12 +161,12 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
 				// Alignment and font apply only to text, and dash style and width only to boxes
 				// and lines. Colours, row, page and bounds are compared for every type.
-				if (po.Type == PageObject.eElementType.text)
+				if (po.Type == PageObject.eElementType.Text)
 				{
 					//Check the Alignment
 					if (alignSame)
 					{
-						if (dummyPO.Alignment == PageObject.eAlignment.NoAlignment)
+						if (dummyPO.Alignment == PageObject.eAlignment.Unknown)
 							dummyPO.Alignment = po.Alignment;
 						else
 							alignSame = (dummyPO.Alignment == po.Alignment);
@@ -220,7 +220,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 					}
 				}
 
-				if (po.Type == PageObject.eElementType.box || po.Type == PageObject.eElementType.line)
+				if (po.Type == PageObject.eElementType.Box || po.Type == PageObject.eElementType.Line)
 				{
 					//check the dash style
 					if (dashSame)
@@ -313,7 +313,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 				}
 			}
 
-			if (alignSame && dummyPO.Alignment != PageObject.eAlignment.NoAlignment)
+			if (alignSame && dummyPO.Alignment != PageObject.eAlignment.Unknown)
 				SetAlignment(dummyPO.Alignment);
 			if (FCsame && dummyPO.ForeColor != Color.Empty)
 				lblDisplayForecolor.BackColor = dummyPO.ForeColor;
@@ -368,7 +368,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 		/// </summary>
 		private void InitDummyPageObject()
 		{
-			dummyPO.Alignment = PageObject.eAlignment.NoAlignment;
+			dummyPO.Alignment = PageObject.eAlignment.Unknown;
 			dummyPO.BackColor = Color.Empty;
 			dummyPO.ForeColor = Color.Empty;
 			dummyPO.DashStyle = DashStyle.Custom;
@@ -460,7 +460,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 		//Add Font Properties
 		private void UpdateObjectFontValues(PageObject po)
 		{
-			if (po.Type != PageObject.eElementType.text)
+			if (po.Type != PageObject.eElementType.Text)
 				return;
 
 			// An empty name or a zero size means the user left it alone, so each object keeps its

@@ -1,3 +1,4 @@
+using Microsoft.VisualBasic;
 using Sage.Diagnostics;
 using ZalriRix.DataAccess;
 using static ZalriRix.DataAccess.MiddleMan;

@@ -328,7 +328,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             // before the detail fields are filled.
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         // SubTtl and LstRcd are passed by reference so that a bank group can
@@ -359,7 +359,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         SubTtl += tempdec;
@@ -384,7 +384,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         SubTtl += tempdec;
@@ -409,7 +409,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         SubTtl += tempdec;
@@ -434,7 +434,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         SubTtl += tempdec;
@@ -461,7 +461,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[4], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
                             St[1] = MBString.Str_Fmt_Cur(SubTtl);
                             ReportUtilities.Rpt_Usg_Str(connection, "depline*amount", RptLns[5], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eTotal);
-                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.eDetail);
+                            ReportUtilities.Rpt_Usg_Str(connection, string.Empty, RptLns[2], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.Detail);
                             SubTtl = 0m;
                         }
                         SubTtl += tempdec;
