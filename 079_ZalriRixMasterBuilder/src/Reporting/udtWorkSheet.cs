@@ -40,5 +40,13 @@ namespace ZalriRix.MasterBuilder.Reporting
         public Color wsBackColor;
         public PageObject.eAlignment wsAlign;
         public PageObject.eRowType wsLineType;
+
+        /// <summary>
+        /// A separate item with the same values, for a row that starts from the one before it.
+        /// </summary>
+        public udtWorkSheet MakeCopy()
+        {
+            return (udtWorkSheet)MemberwiseClone();
+        }
     }
 }

@@ -196,7 +196,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// The About form closes first so the modal module selection dialog is not stacked on
 			// top of it; the main menu is refreshed afterwards to reflect any module changes.
 			Close();
-			MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ModuleSelection.DefInstance, DialogShowStyle.Modal);
+			MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ModuleSelection.DefInstance, 1);
 			MBMainMenu.DefInstance.RefreshUI();
 		}
 

@@ -14,6 +14,7 @@ using ZalriRix.MasterBuilder.Utilities;
 using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.AzureRelay;
+using Settings = Sage.Settings;
 using static ZalriRix.MasterBuilder.Main.SageCloud;
 
 namespace ZalriRix.MasterBuilder.Forms.Main
@@ -847,11 +848,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             // Error 1223 is the user declining the launch prompt, so it is not
                             // logged.
                             if (ex.NativeErrorCode != 1223) //canceled by user
-                                Log.LogException(ex);
+                                Sage.Diagnostics.Log.Exception(ex);
                         }
                         catch (System.Exception ex)
                         {
-                            Log.LogException(ex);
+                            Sage.Diagnostics.Log.Exception(ex);
                         }
                     }
                     else
@@ -869,18 +870,18 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         catch (System.ComponentModel.Win32Exception ex)
                         {
                             if (ex.NativeErrorCode != 1223) //canceled by user
-                                Log.LogException(ex);
+                                Sage.Diagnostics.Log.Exception(ex);
                         }
                         catch (System.Exception ex)
                         {
-                            Log.LogException(ex);
+                            Sage.Diagnostics.Log.Exception(ex);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.LogException(ex);
+                Sage.Diagnostics.Log.Exception(ex);
             }
         }
 

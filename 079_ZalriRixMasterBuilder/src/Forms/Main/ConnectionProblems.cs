@@ -17,6 +17,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 {
     using NorveTor.SQL;
     using Sage.Settings;
+    using Settings = Sage.Settings;
 
     public partial class ConnectionProblems : Form
     {
@@ -219,7 +220,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                                                 {
                                                                     dbItem.Status = string.Format("The software installation is {0} Edition. The database is {1} Edition.",
                                                                         edition == ProductEdition.UnitedStates ? "U.S." : "Canadian",
-                                                                        db.Edition == LocalizedVersion.US ? "U.S." : "Canadian");
+                                                                        db.Edition == LocalizedVersion.UnitedStates ? "U.S." : "Canadian");
                                                                     dbItem.Resolution = "None. The editions needs to match.";
                                                                 }
                                                             }

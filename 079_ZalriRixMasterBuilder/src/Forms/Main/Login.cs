@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
 		private void Command1_Click(Object eventSender, EventArgs eventArgs)
 		{
-			int Index = VBHelperMethods.GetIndex(eventSender, Command1);
+			int Index = Array.IndexOf(Command1, eventSender);
 
 			switch (Index) {
 				case 0: 
@@ -389,7 +389,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
 		private void Text1_Enter(Object eventSender, EventArgs eventArgs)
 		{
-			int Index = VBHelperMethods.GetIndex(eventSender, Text1);
+			int Index = Array.IndexOf(Text1, eventSender);
 
 			// Selecting the whole text on entry means typing replaces it; an empty box is left
 			// alone.
@@ -405,7 +405,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
 		private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int Index = VBHelperMethods.GetIndex(eventSender, Text1);
+			int Index = Array.IndexOf(Text1, eventSender);
 
 			int KeyAscii = (int)eventArgs.KeyChar;
 
@@ -458,7 +458,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
 		private void Text1_Leave(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			int Index = VBHelperMethods.GetIndex(eventSender, Text1);
+			int Index = Array.IndexOf(Text1, eventSender);
 
 			if (Index == 1) {
 				// A space followed by an apostrophe in the user name is refused, and focus goes

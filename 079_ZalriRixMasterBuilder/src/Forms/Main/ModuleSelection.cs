@@ -465,7 +465,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     MBDate.SetDateFormat("US");
                 }
 
-                var fscyrdVal = MiddleMan.GetField(conn,"lgrset","fscyrd");
+                var fscyrdVal = MiddleMan.GetField(conn,"lgrset","fscyrd", "", "");
                 LedgerProps.FiscalYearEnd = fscyrdVal;
 
                 // The decrypted text is rebuilt with the selected modules; GK_Build_Arrays takes

@@ -518,7 +518,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 										scrollablemessage.Show(transaction.CreateConcatenatedMessage(), 
 											ScrollableMessage.MsgBoxIcon.Information,
 											ScrollableMessage.MsgBoxButtons.OK,
-											ScrollableMessage.MsgBoxDefaultButton.First);
+											ScrollableMessage.MsgBoxDefaultButton.Button1);
 									}
 								}
 							}
@@ -568,7 +568,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 										scrollablemessage.Show(transaction.CreateConcatenatedMessage(),
 										ScrollableMessage.MsgBoxIcon.Information,
 										ScrollableMessage.MsgBoxButtons.OK,
-										ScrollableMessage.MsgBoxDefaultButton.First);
+										ScrollableMessage.MsgBoxDefaultButton.Button1);
 									}
 								}
 							}

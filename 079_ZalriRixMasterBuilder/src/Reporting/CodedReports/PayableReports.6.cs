@@ -557,9 +557,9 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 using (transaction)
                 {
                     // Print Report
-                    VbxTextBox[] txt1 = Frm1.GetReflectedFieldFromForm<VbxTextBox[]>("Text1");
+                    VbxTextBox[] txt1 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxTextBox[]>(Frm1, "Text1");
                     RptCD = txt1[2].Text;
-                    VbxComboBox MBComboBox1 = Frm1.GetReflectedFieldFromForm<VbxComboBox>("cmbCardIssuer");
+                    VbxComboBox MBComboBox1 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxComboBox>(Frm1, "cmbCardIssuer");
 
                     if (RptCD.Length > 0)
                     {
@@ -581,7 +581,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         A2 = MBString.Str_Nxt_Str(2, ref RpB, GlobalValues.CrtLnf);
                     }
 
-                    MBGrid Grid1 = Frm1.GetReflectedFieldFromForm<MBGrid>("Grid1");
+                    MBGrid Grid1 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<MBGrid>(Frm1, "Grid1");
                     for (I1 = 1; I1 <= GridManager.Fnd_Lst(Grid1); I1++)
                     {
                         // A fresh array for each row keeps the status column blank for rows not
@@ -590,7 +590,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
                         // Card-issuer rows print as a section-name line; every other row prints as
                         // a transaction line.
-                        if (Frm1.InvokeReflectedBooleanMethodOnForm("IsCreditCardRow", I1))
+                        if (ZalriRix.MasterBuilder.CodePort.TypeResolver.InvokeReflectedBooleanMethodOnForm(Frm1, "IsCreditCardRow", I1))
                         {
                             EndAry[1] = Grid1.get_TextMatrix(I1, 1).Trim();
                             ReportUtilities.Rpt_Usg_Str(transaction, "lgrtrn*secnme", RptLns[1], EndAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
@@ -617,19 +617,19 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     BlnAry = new string[9]; // RPT.4.7.5.13
                     ReportUtilities.Rpt_Usg_Str(transaction, A1, RptLns[3], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
 
-                    VbxTextBox Text11A = Frm1.GetReflectedFieldFromForm<VbxTextBox>("Text11");
+                    VbxTextBox Text11A = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxTextBox>(Frm1, "Text11");
                     BlnAry[1] = Text11A.Text;
                     ReportUtilities.Rpt_Usg_Str(transaction, "lgrtrn*begbal", RptLns[4], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
 
-                    VbxTextBox Text3 = Frm1.GetReflectedFieldFromForm<VbxTextBox>("Text3");
+                    VbxTextBox Text3 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxTextBox>(Frm1, "Text3");
                     BlnAry[1] = Text3.Text;
                     ReportUtilities.Rpt_Usg_Str(transaction, "lgrtrn*crdvfy", RptLns[5], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
 
-                    VbxTextBox Text5 = Frm1.GetReflectedFieldFromForm<VbxTextBox>("Text5");
+                    VbxTextBox Text5 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxTextBox>(Frm1, "Text5");
                     BlnAry[1] = Text5.Text;
                     ReportUtilities.Rpt_Usg_Str(transaction, "lgrtrn*chgvfy", RptLns[6], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
 
-                    VbxTextBox Text12 = Frm1.GetReflectedFieldFromForm<VbxTextBox>("Text12");
+                    VbxTextBox Text12 = ZalriRix.MasterBuilder.CodePort.TypeResolver.GetReflectedFieldFromForm<VbxTextBox>(Frm1, "Text12");
                     BlnAry[1] = Text12.Text;
                     ReportUtilities.Rpt_Usg_Str(transaction, "lgrtrn*endbal", RptLns[7], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(transaction, A1, RptLns[8], BlnAry, ref RptCB, ref k, ref GlobalValues.RptHdr);

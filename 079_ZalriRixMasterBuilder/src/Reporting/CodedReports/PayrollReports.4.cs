@@ -337,10 +337,10 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
         /// </summary>
         private static bool IsCheckDateChangeCausingPayrollAuditError(string existingCheckDate, string newCheckDate)
         {
-            int existingCheckDateMonth = existingCheckDate.GetMonthValue();
-            int existingCheckDateYear = existingCheckDate.GetYearValue();
-            int newCheckDateMonth = newCheckDate.GetMonthValue();
-            int newCheckDateYear = newCheckDate.GetYearValue();
+            int existingCheckDateMonth = MBDate.GetMonthValue(existingCheckDate);
+            int existingCheckDateYear = MBDate.GetYearValue(existingCheckDate);
+            int newCheckDateMonth = MBDate.GetMonthValue(newCheckDate);
+            int newCheckDateYear = MBDate.GetYearValue(newCheckDate);
 
             // Any change of year counts, even when the month stays the same.
             if (existingCheckDateYear != newCheckDateYear)

@@ -196,7 +196,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 string[] directDepositData = new string[RecCnt + 1];
                 GlobalValues.GlbFld = GlbFld;
                 Boolean isCanadianProduct = (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada);
-                int prevpryear = (int)MBString.Str_Num_Val(MiddleMan.GetField(lcnn, "dbprps", "pryear"));
+                int prevpryear = (int)MBString.Str_Num_Val(MiddleMan.GetField(lcnn, "dbprps", "pryear", "", ""));
                 i = 0;
                 while (i < msRs.Count)
                 {
@@ -667,7 +667,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
                         // get employeeName and companyName for file name.
                         string employeeName = MiddleMan.GetField(lcnn, "employ", "fulfst", employeeNumberToEmail.ToString(), "recnum");
-                        string companyName = MiddleMan.GetField(lcnn, "cmpany", "cmpnme");
+                        string companyName = MiddleMan.GetField(lcnn, "cmpany", "cmpnme", "", "");
 
                         string fileName = BuildTempPDFFile(GlobalValues.VarDta[9], employeeName, companyName);
                         PrinterSetup.SetExportPrinter(MBMainMenu.PDFPrinter);

@@ -206,9 +206,9 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                                                                     GlobalConstants.dpiFactor))
                                         {
                                             scrollableMessage.Show(transaction.CreateConcatenatedMessage(),
-                                                                ScrollableMessage.MsgBoxIcon.TM_EXCLAMATIONPOINT,
-                                                                ScrollableMessage.MsgBoxButtons.TM_OK,
-                                                                ScrollableMessage.MsgBoxDefaultButton.TM_DEFAULTBTN1);
+                                                                ScrollableMessage.MsgBoxIcon.Exclamation,
+                                                                ScrollableMessage.MsgBoxButtons.OK,
+                                                                ScrollableMessage.MsgBoxDefaultButton.Button1);
                                         }
                                     }
                                 }

@@ -273,7 +273,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                 {
                                     using (ScrollableMessage messageForm = new ScrollableMessage(MasterBuilder.AppInit.GateKeeper.FullProdName, DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
                                     {
-                                        messageForm.Show(transaction.CreateConcatenatedMessage(), ScrollableMessage.MsgBoxIcon.IconWarn, ScrollableMessage.MsgBoxButtons.ButtonOK, ScrollableMessage.MsgBoxDefaultButton.Button1);
+                                        messageForm.Show(transaction.CreateConcatenatedMessage(), ScrollableMessage.MsgBoxIcon.Warning, ScrollableMessage.MsgBoxButtons.OK, ScrollableMessage.MsgBoxDefaultButton.Button1);
                                     }
 
                                 }
