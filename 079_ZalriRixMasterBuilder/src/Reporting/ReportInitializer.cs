@@ -606,5 +606,24 @@ namespace ZalriRix.MasterBuilder.Reporting
 
         }
 
+        /// <summary>
+        /// Report 06010461 reads its accounting period criterion as a range: the first of the
+        /// intNumRow selection rows whose field ends in "actper" gets the Between comparison.
+        /// </summary>
+        private void Set_Job_Profit_Rpt_Period(string strRptFnm, int intNumRow)
+        {
+            if (strRptFnm.ToUpper() == "06010461.RPF")
+            {
+                for (int Fld_num = 1; Fld_num <= intNumRow; Fld_num++)
+                {
+                    if (ReportObjects.DataField1[Fld_num].Substring(ReportObjects.DataField1[Fld_num].Length - Math.Min(ReportObjects.DataField1[Fld_num].Length, 6)).ToLower() == "actper")
+                    {
+                        ReportObjects.WhereType[Fld_num] = "Between";
+                        break;
+                    }
+                }
+            }
+        }
+
     }
 }
