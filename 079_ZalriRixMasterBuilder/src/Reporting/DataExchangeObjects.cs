@@ -107,6 +107,103 @@ namespace ZalriRix.MasterBuilder.Reporting
         public string PrintDate { get; set; }
     }
 
+    /// <summary>
+    /// Mail settings for one chosen client document, keyed by its reference record.
+    /// </summary>
+    public class SelectedDocumentData
+    {
+        public decimal ReferenceRecord { get; set; }
+        public string EmailTo { get; set; }
+        public string EmailCC { get; set; }
+        public string EmailBCC { get; set; }
+        public string EmailSubject { get; set; }
+        public string EmailMessage { get; set; }
+        public string ReportName { get; set; }
+        public List<decimal> AttachmentRecordNumbers { get; set; }
+        public decimal ParentRecord { get; set; }
+        public string EmailSentDate { get; set; }
+        public string PrintDate { get; set; }
+    }
+
+    /// <summary>
+    /// Mail settings for one chosen payment reminder, for a job or (service) a client.
+    /// </summary>
+    public class SelectedReminderDocumentData
+    {
+        public decimal JobNumber { get; set; }
+        public decimal ClientNumber { get; set; }
+        public string EmailTo { get; set; }
+        public string EmailCC { get; set; }
+        public string EmailBCC { get; set; }
+        public string EmailSubject { get; set; }
+        public string EmailMessage { get; set; }
+        public string ReportName { get; set; }
+        public List<decimal> AttachmentRecordNumbers { get; set; }
+        public decimal ParentRecord { get; set; }
+        public string EmailSentDate { get; set; }
+        public string PrintDate { get; set; }
+    }
+
+    /// <summary>
+    /// Mail settings for one chosen time and materials invoice.
+    /// </summary>
+    public class SelectedTimeAndMaterialsDocumentData
+    {
+        public decimal JobNumber { get; set; }
+        public decimal ClientNumber { get; set; }
+        public string InvoiceNumber { get; set; }
+        public string EmailTo { get; set; }
+        public string EmailCC { get; set; }
+        public string EmailBCC { get; set; }
+        public string EmailSubject { get; set; }
+        public string EmailMessage { get; set; }
+        public string ReportName { get; set; }
+        public List<decimal> AttachmentRecordNumbers { get; set; }
+        public decimal ParentRecord { get; set; }
+        public string EmailSentDate { get; set; }
+        public string PrintDate { get; set; }
+    }
+
+    /// <summary>
+    /// Mail settings for one chosen purchase order or subcontract, sent to its vendor.
+    /// </summary>
+    public class SelectedPOSubcontractDocumentData
+    {
+        public decimal ReferenceRecord { get; set; }
+        public decimal JobNumber { get; set; }
+        public decimal VendorNumber { get; set; }
+        public string POSubcontractNumber { get; set; }
+        public string EmailTo { get; set; }
+        public string EmailCC { get; set; }
+        public string EmailBCC { get; set; }
+        public string EmailSubject { get; set; }
+        public string EmailMessage { get; set; }
+        public string ReportName { get; set; }
+        public List<decimal> AttachmentRecordNumbers { get; set; }
+        public decimal ParentRecord { get; set; }
+        public string EmailSentDate { get; set; }
+        public string PrintDate { get; set; }
+    }
+
+    /// <summary>
+    /// Mail settings for one chosen lien waiver, sent to its vendor.
+    /// </summary>
+    public class SelectedLienWaiverDocumentData
+    {
+        public decimal JobNumber { get; set; }
+        public decimal VendorNumber { get; set; }
+        public string EmailTo { get; set; }
+        public string EmailCC { get; set; }
+        public string EmailBCC { get; set; }
+        public string EmailSubject { get; set; }
+        public string EmailMessage { get; set; }
+        public string ReportName { get; set; }
+        public List<decimal> AttachmentRecordNumbers { get; set; }
+        public decimal ParentRecord { get; set; }
+        public string EmailSentDate { get; set; }
+        public string PrintDate { get; set; }
+    }
+
     public class ReminderDocumentData
     {
         public decimal JobNumber { get; set; }
