@@ -263,6 +263,7 @@ namespace ZalriRix.MasterBuilder.Reporting
         public string OwnerTable { get; set; }
         public bool SaveReportAsAttachment { get; set; }
         public string ReportData { get; set; }
+        public bool ForSubcontractDocument { get; set; }
     }
     #endregion
 }
