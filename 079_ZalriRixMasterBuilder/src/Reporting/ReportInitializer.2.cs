@@ -616,7 +616,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
                 //This split out Employee Contact List Report Send to Printer and Preview/print in a class file.
                 case "05010331.RPF":
-                    PayrollReports.Rpt05010331(reportLines, ddDrillDownController);
+                    PayrollReports.Rpt05010331(reportLines, ddDrillDownController, false);
                     break;
 
                 case "05010332.RPF": //w-2 entity
@@ -642,7 +642,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
                 //This split out Employee Pay History Lists Send to Printer and Preview/print in a class file.
                 case "05010431.RPF":
-                    PayrollReports.Rpt05010431(reportLines, ddDrillDownController);
+                    PayrollReports.Rpt05010431(reportLines, ddDrillDownController, false);
                     break;
 
                 case "05010432.RPF": //w-2 entity

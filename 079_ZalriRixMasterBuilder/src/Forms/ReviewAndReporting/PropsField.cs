@@ -114,7 +114,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             {
                 // Stored formats use '|' where the list items use ',', e.g. "###|###|##0.00"
                 // selects "###,###,##0.00".
-                cmbFormat.SetSelectionToFixedText(format.Replace("|", ","), setSelectionToTextIndex: true);
+                cmbFormat.SetSelectionToFixedText(format.Replace("|", ","), true);
             }
         }
 

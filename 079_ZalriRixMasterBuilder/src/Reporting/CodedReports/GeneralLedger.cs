@@ -336,10 +336,10 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                                 LastString = rows[i].ToString();
                                                 Tstr = Cheques[i] + "\t" + GlobalValues.VarDta[8] + "\t"; //We update the check # first, then the trandate
                                                 SelCmd = "trnnum\ttrndte\t";
-                                                MiddleMan.IsUpdatedField(trans, "lgrtrn", SelCmd, Tstr, LastString);
+                                                MiddleMan.IsUpdatedField(trans, "lgrtrn", SelCmd, Tstr, LastString, "recnum");
 
                                                 /////////UpdateAPPaymentHistory is to update the ACPPMT table when the Invoices is being paid by the same transaction/check number
-                                                string linkAndSourceTRNInfo = MiddleMan.GetField(trans, "lgrtrn", "lgrrec,srcnum", LastString);
+                                                string linkAndSourceTRNInfo = MiddleMan.GetField(trans, "lgrtrn", "lgrrec,srcnum", LastString, "recnum");
                                                 LinkNum = MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref linkAndSourceTRNInfo, "\t"));
                                                 // ixSql is reused here to hold the srcnum of the
                                                 // transaction, which decides whether the payables
@@ -357,7 +357,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                             // last used value.
                                             if (MBString.Str_Num_Val(Cheques[ChkAm]) < long.MaxValue)
                                             {
-                                                MiddleMan.IsUpdatedField(trans, "lgract", "nxtchk", Cheques[ChkAm], ltAcc.ToString());
+                                                MiddleMan.IsUpdatedField(trans, "lgract", "nxtchk", Cheques[ChkAm], ltAcc.ToString(), "recnum");
                                             }
                                             trans.Commit();
                                         }
@@ -383,10 +383,10 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                                 LastString = rows[i].ToString();
                                                 Tstr = Cheques[i] + "\t" + GlobalValues.VarDta[8] + "\t"; //We update the check # first, then the trandate
                                                 SelCmd = "trnnum\ttrndte\t";
-                                                MiddleMan.IsUpdatedField(trans, "lgrtrn", SelCmd, Tstr, LastString);
+                                                MiddleMan.IsUpdatedField(trans, "lgrtrn", SelCmd, Tstr, LastString, "recnum");
 
                                                 /////////UpdateAPPaymentHistory is to update the ACPPMT table when the Invoices is being paid by the same transaction/check number
-                                                string linkAndSourceTRNInfo = MiddleMan.GetField(trans, "lgrtrn", "lgrrec,srcnum", LastString);
+                                                string linkAndSourceTRNInfo = MiddleMan.GetField(trans, "lgrtrn", "lgrrec,srcnum", LastString, "recnum");
                                                 LinkNum = MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref linkAndSourceTRNInfo, "\t"));
                                                 ixSql = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref linkAndSourceTRNInfo, "\t"));
                                                 /////////
@@ -397,7 +397,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                             }
                                             if (GlobalConstants.ChkAsg < long.MaxValue)
                                             {
-                                                MiddleMan.IsUpdatedField(trans, "lgract", "nxtchk", GlobalConstants.ChkAsg.ToString(), ltAcc.ToString());
+                                                MiddleMan.IsUpdatedField(trans, "lgract", "nxtchk", GlobalConstants.ChkAsg.ToString(), ltAcc.ToString(), "recnum");
                                             }
 
                                             trans.Commit();
