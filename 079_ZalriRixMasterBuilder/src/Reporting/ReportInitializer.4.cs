@@ -281,5 +281,115 @@ namespace ZalriRix.MasterBuilder.Reporting
 				return;
 			}
 		}
+
+		/// <summary>
+		/// Runs a payroll direct-deposit stub report, the payroll counterpart of
+		/// RunAPDirectDepositReport. With printer output and new stubs (not void copies), the
+		/// starting number and date are asked once, employees set up for e-mailed stubs can first get
+		/// theirs by e-mail (each run renders that employee's stub to PDF and sends it), the rest are
+		/// printed, and the numbers are then offered for assignment. Other output leaves the stub
+		/// report to ask its own variables.
+		/// </summary>
+		private void RunDirectDepositReport(Connection connection, string[] ReportLines, PayrollReports.DirectDepositStubReport stubReport)
+		{
+			bool isVoid = GlobalValues.RptCk1 == 1;
+			List<decimal> employeesToEmail = new List<decimal>();
+			if (!GlobalValues.IsPrinterOutput || isVoid)
+			{
+				RunDirectDepositStub(stubReport, ReportLines, 0m, string.Empty, string.Empty, employeesToEmail, string.Empty);
+				return;
+			}
+
+			string checkText = GateKeeper.GetProductEdition() == ProductEdition.Canada ? "cheque" : "check";
+			GlobalValues.VarDta = new string[14];
+			for (int varIndex = 0; varIndex < GlobalValues.VarDta.Length; varIndex++)
+				GlobalValues.VarDta[varIndex] = string.Empty;
+			GlobalConstants.ShwPayAct = 0;
+			CheckPrintingVariables.DefInstance.IsDirectDepsit = true;
+			FormManager.Frm_Shw_Frm(CheckPrintingVariables.DefInstance, 1);
+			if (GlobalValues.VarDta[1] == "Cancel")
+			{
+				GlobalValues.VarDta[1] = string.Empty;
+				PrintingStopLight.IsRed = true;
+				return;
+			}
+			if (GlobalValues.VarDta[1] == string.Empty || GlobalValues.VarDta[2] == string.Empty)
+			{
+				MBMessageBox.mbMsgBox("Starting " + checkText + " number and " + checkText + " date are required!");
+				PrintingStopLight.IsRed = true;
+				return;
+			}
+			string checkNumber = GlobalValues.VarDta[1];
+			string checkDate = GlobalValues.VarDta[2];
+			string formattedCheckDate = GlobalValues.VarDta[9];
+
+			PayrollReports._directDepositChecks.Clear();
+			employeesToEmail = PayrollReports.GetEmployeeNumbersForDirectDepositEmail(connection, false);
+			string rptSql = GlobalValues.RptSql;
+			if (employeesToEmail.Count > 0)
+			{
+				string message = (employeesToEmail.Count == 1 ? "One employee is" : employeesToEmail.Count.ToString() + " employees are")
+					+ " set up to receive direct deposit stubs by email." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf
+					+ "Do you want to send the email(s)? Stubs for other employees are printed afterwards.";
+				DialogResult dialogResult = (DialogResult)(int)MBMessageBox.mbMsgBox(message, 3 + 32, string.Empty);
+				if (dialogResult == DialogResult.Cancel)
+				{
+					PrintingStopLight.IsRed = true;
+					return;
+				}
+				if (dialogResult != DialogResult.Yes)
+				{
+					employeesToEmail.Clear();
+				}
+				else if (!PrinterSetup.IsPDFPrinterAvailable())
+				{
+					MBMessageBox.mbMsgBox("Unable to continue. The 'Sage 100 Contractor PDF Export' printer does not exist. Please reinstall the Sage 100 Contractor program and try again.");
+					return;
+				}
+				else
+				{
+					PrinterSetup.SetPrinter("Sage 100 Contractor PDF Export");
+					this._isEmailOrFax = true;
+					foreach (decimal employeeNumber in employeesToEmail)
+					{
+						ReportUtilities.ResetReportFile();
+						RunDirectDepositStub(stubReport, ReportLines, employeeNumber, checkNumber, checkDate, employeesToEmail, formattedCheckDate);
+						if (PrintingStopLight.IsRed)
+							break;
+					}
+					ReportUtilities.ResetReportFile();
+					GlobalValues.RptSql = rptSql;
+					this._isEmailOrFax = false;
+					foreach (string stubFile in PayrollReports._directDepositEmailStubFilePaths)
+						FileIO.Fil_Kil_Fle(stubFile);
+					PayrollReports._directDepositEmailStubFilePaths.Clear();
+					PrinterSetup.SetPrinter(ReportPrinting.DefInstance.PrinterList.Text);
+				}
+			}
+			if (!PrintingStopLight.IsRed)
+			{
+				RunDirectDepositStub(stubReport, ReportLines, 0m, checkNumber, checkDate, employeesToEmail, formattedCheckDate);
+				PayrollReports.AssignDirectDepositCheckNumbers(PayrollReports._directDepositChecks);
+			}
+		}
+
+		private static void RunDirectDepositStub(PayrollReports.DirectDepositStubReport stubReport, string[] ReportLines, decimal employeeNumberToEmail, string checkNumber, string checkDate, List<decimal> employeesExcludePrint, string formattedCheckDate)
+		{
+			switch (stubReport)
+			{
+				case PayrollReports.DirectDepositStubReport.Report22:
+					PayrollReports.Rpt05020422(ReportLines, employeeNumberToEmail, checkNumber, checkDate, employeesExcludePrint, formattedCheckDate);
+					break;
+				case PayrollReports.DirectDepositStubReport.Report32:
+					PayrollReports.Rpt05020432(ReportLines, employeeNumberToEmail, checkNumber, checkDate, employeesExcludePrint, formattedCheckDate);
+					break;
+				case PayrollReports.DirectDepositStubReport.Report37:
+					PayrollReports.Rpt05020437(ReportLines, employeeNumberToEmail, checkNumber, checkDate, employeesExcludePrint, formattedCheckDate);
+					break;
+				case PayrollReports.DirectDepositStubReport.Report43:
+					PayrollReports.Rpt05020443(ReportLines, employeeNumberToEmail, checkNumber, checkDate, employeesExcludePrint, formattedCheckDate);
+					break;
+			}
+		}
 	}
 }

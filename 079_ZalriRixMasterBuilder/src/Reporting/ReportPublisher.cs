@@ -405,7 +405,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 			//
 			//     ************************************************************
 			CFaxServer objFaxSrv = new CFaxServer();
-			if( objFaxSrv.Init() != enumMBFaxSrv.SUCCESS )
+			if( objFaxSrv.Init() != enumMBFaxSrv.eSuccess )
 			{
 				MBMessageBox.mbMsgBox( "Error initializing fax services. Check your fax modem and "
 															 + "then try again." );
@@ -478,7 +478,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 			// -------------------------------------------------------------
 			// Send the fax (to the Windows fax service)
 			// -------------------------------------------------------------
-			if( objFaxSvr.SendFax( ref mstrRptPath, strFaxNum ) != enumMBFaxSrv.SUCCESS )
+			if( objFaxSvr.SendFax( ref mstrRptPath, strFaxNum ) != enumMBFaxSrv.eSuccess )
 			{
 				mstrFaxErrorList = mstrFaxErrorList + "Error submitting fax for " + strRecipName +
 				" fax number " + strFaxNum + " to Windows Fax Service.\r\n";
