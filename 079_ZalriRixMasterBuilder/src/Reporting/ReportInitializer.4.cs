@@ -306,7 +306,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 				GlobalValues.VarDta[varIndex] = string.Empty;
 			GlobalConstants.ShwPayAct = 0;
 			CheckPrintingVariables.DefInstance.IsDirectDepsit = true;
-			FormManager.Frm_Shw_Frm(CheckPrintingVariables.DefInstance, 1);
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(CheckPrintingVariables.DefInstance, 1);
 			if (GlobalValues.VarDta[1] == "Cancel")
 			{
 				GlobalValues.VarDta[1] = string.Empty;
