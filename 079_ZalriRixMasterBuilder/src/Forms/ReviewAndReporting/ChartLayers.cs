@@ -14,6 +14,18 @@ using Infragistics.UltraChart.Shared.Styles;
 namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 {
     /// <summary>
+    /// The statistics overlay a ChartLayers draws, in the order of the review charts' Statistics
+    /// menu.
+    /// </summary>
+    public enum ChartLayerType
+    {
+        None,
+        Mean,
+        StandardDeviation,
+        BestFit
+    }
+
+    /// <summary>
     /// Chart layer that draws statistical overlays for each plotted line series, using that series'
     /// fill colour as the stroke. Grid must hold the axes under the keys "X" and "Y" before the
     /// scene is filled.
