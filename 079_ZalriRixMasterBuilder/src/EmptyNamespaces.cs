@@ -17,6 +17,7 @@ namespace DBFramework.DBRDefinition { }
 namespace ExtensionMethods { }
 namespace Extensions { }
 namespace Foundation.Interfaces { }
+namespace Infragistics.Win.UltraWinGrid { }
 namespace MBCost { }
 namespace MBCpo { }
 namespace MBCpy { }

@@ -5,7 +5,9 @@ using System.Reflection;
 
 namespace ZalriRix.MasterBuilder
 {
-    internal static class HelpViewer    {	    
+    // Named ProductHelp, not HelpViewer: a class HelpViewer here would hide the help library's
+    // namespace ZalriRix.HelpViewer (HelpManager, HelpSystem) from every file of the program.
+    internal static class ProductHelp    {	    
         static string HelpProductEdition { get; set; }
         static string HelpProductVersion { get; set; }
 

@@ -21,6 +21,7 @@ using ZalriRix.StringUtilities;
 
 using SMBFaxServer = ZalriRix.FaxServer;
 
+using Sage;
 using Sage.ApplicationTelemetry;
 
 namespace ZalriRix.MasterBuilder.AppInit
@@ -163,9 +164,9 @@ namespace ZalriRix.MasterBuilder.AppInit
                                 MBMessageBox.mbMsgBox( GateKeeper.FullProdName + " requires Windows 10 or later." );
                             }
                         }
-                        else if( !SMB.FileUtilities.DotNetVersion.IsMinimumDotNetVersion() )
+                        else if( !Sage.Environment.DotNetVersion.IsMinimumDotNetVersion() )
                         {
-                            MBMessageBox.mbMsgBox( SMB.FileUtilities.DotNetVersion.GetMessageTextForInvalidDotNet() );
+                            MBMessageBox.mbMsgBox( Sage.Environment.DotNetVersion.GetMessageTextForInvalidDotNet() );
                         }
                         else
                         {

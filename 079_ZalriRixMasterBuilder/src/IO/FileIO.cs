@@ -656,7 +656,7 @@ namespace ZalriRix.MasterBuilder.IO
                 {
                     if (WndCap == "Delete File")
                     {
-                        MessageStrings.Std_Msg((int)MessageStrings.Msg.DeleteFileValidation, ref Which, file);
+                        MessageStrings.Std_Msg((int)MessageStrings.Operation.mbMsgDelRec, ref Which, file);
                         // Std_Msg returns 2 when the user declines. Any other answer deletes the
                         // file and clears the result, so the caller gets no name.
                         if (Which != 2)
@@ -723,7 +723,7 @@ namespace ZalriRix.MasterBuilder.IO
                 {
                     if (WndCap == "Delete File")
                     {
-                        MessageStrings.Std_Msg((int)MessageStrings.Msg.DeleteFileValidation, ref Which, file);
+                        MessageStrings.Std_Msg((int)MessageStrings.Operation.mbMsgDelRec, ref Which, file);
                         if (Which != 2)
                         {
                             Fil_Kil_Fle(file);
@@ -770,7 +770,7 @@ namespace ZalriRix.MasterBuilder.IO
 							if (windowCaption == "Delete File")
 							{
 								int response = 0;
-								MessageStrings.Std_Msg((int)MessageStrings.Msg.DeleteFileValidation, ref response, fileResult);
+								MessageStrings.Std_Msg((int)MessageStrings.Operation.mbMsgDelRec, ref response, fileResult);
 								if (response != 2)
 								{
 									Fil_Kil_Fle(fileResult);

@@ -32,6 +32,49 @@ namespace ZalriRix.MasterBuilder.UserMessages
         private const int MbInformation = 64;
 
         /// <summary>
+        /// The standard messages of Std_Msg, numbered from 1 in the order of its cases; callers
+        /// pass these numbers (3 is the internal error in a module, 35 the expired licence notice).
+        /// </summary>
+        internal enum Operation
+        {
+            mbMsgFileChanges = 1,
+            mbMsgTranNotfound = 2,
+            mbMsgInternalErrMod = 3,
+            mbMsgNoLedgers = 4,
+            mbMsgVoidRec = 5,
+            mbMsgPrintRec = 6,
+            mbMsgAlreadyVoided = 7,
+            MbMsgOtherWinLoaded = 8,
+            mbMsgNoEdit = 9,
+            mbMsgDelRec = 10,
+            mbMsgCannotDel = 11,
+            mbMsgNoCriteria = 12,
+            mbMsgNoMatch = 13,
+            mbMsgRecordNotValid = 14,
+            mbMsgInvalidDskDrv = 15,
+            mbMsgDsktveFill = 16,
+            mbMsgCrtNew = 17,
+            mbMsgDelGlAcct = 18,
+            mbMsgDelInUse = 19,
+            mbMsgdelPartPaid = 20,
+            mbMsgNoEntFiled = 21,
+            mbMsgNotValidClpb = 22,
+            mbMsgNoLicense = 23,
+            mbMsgCreateRec = 24,
+            mbMsgNoChgPk = 25,
+            mbMsgInternalErr = 26,
+            mbMsgNoVoidChgFile = 27,
+            mbMsgFileFrmtErr = 28,
+            mbMsgVoid = 29,
+            mbMsgNoLink = 30,
+            mbMsgNoExcLock = 31,
+            mbMsgCannotSaveLocked = 32,
+            mbMsgConfirmUnlocking = 33,
+            mbMsgConfirmTaxUnlocking = 34,
+            MbMsg = 35
+        }
+
+        /// <summary>
         /// This method displays a message if the current tran/field has changes and hasnt been filed. If changes are made, the user
         /// will be prompted to save the changes.
         /// </summary>

@@ -11,7 +11,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 	/// VbxGraphics, and CurrentX and CurrentY track the drawing position the way the legacy
 	/// commands expect.
 	/// </summary>
-	public class VbxPanel : System.Windows.Forms.Panel
+	public partial class VbxPanel : System.Windows.Forms.Panel
 	{
 		private VbxGraphics mVbxGraphics;
 

@@ -10,7 +10,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 	/// PictureBox version of the same drawing surface. Unlike the panel, it always paints its own
 	/// background, and it has no ShiftImage and no rectangle helpers.
 	/// </summary>
-	public class VbxPictureBox : System.Windows.Forms.PictureBox
+	public partial class VbxPictureBox : System.Windows.Forms.PictureBox
 	{
 		private VbxGraphics mVbxGraphics;
 
