@@ -721,10 +721,6 @@ namespace ZalriRix.MasterBuilder.CodePort.Collections { }
 namespace ZalriRix.MasterBuilder.CodePort.Compatibility { }
 namespace ZalriRix.MasterBuilder.CodePort.CompilerMirage { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.CatalogTreeview { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.AR { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.GL { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.Jobs { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.Extensions { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.FormExtensions { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.MaskedTextBoxProvider { }

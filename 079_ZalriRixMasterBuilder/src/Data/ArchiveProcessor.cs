@@ -1,4 +1,6 @@
 using System;
+using PeriodHelper = ZalriRix.BusinessLogic.PeriodHelper;
+using ProductEdition = ZalriRix.BusinessLogic.ProductEdition;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;

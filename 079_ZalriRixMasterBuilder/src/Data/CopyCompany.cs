@@ -1,4 +1,6 @@
 using System;
+using PeriodHelper = ZalriRix.BusinessLogic.PeriodHelper;
+using ProductEdition = ZalriRix.BusinessLogic.ProductEdition;
 using System.Text;
 using System.Collections.Generic;
 using System.Windows.Forms;

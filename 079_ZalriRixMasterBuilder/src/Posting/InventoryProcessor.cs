@@ -1,4 +1,5 @@
 using System;
+using PeriodHelper = ZalriRix.BusinessLogic.PeriodHelper;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;

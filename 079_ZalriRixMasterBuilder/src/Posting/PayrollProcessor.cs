@@ -1,6 +1,7 @@
 #region Imports
 
 using System;
+using ProductEdition = ZalriRix.BusinessLogic.ProductEdition;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using System.Text;
+using Constants = Microsoft.VisualBasic.Constants;
 
 namespace ZalriRix.MasterBuilder.Takeoffs
 {

@@ -65,6 +65,14 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		/// New panel types take the next free number after 1034.
 		/// </summary>
 		JobHoursOverBudget = 1034,
+		// Panel types the panel defaults classify (department panels, job pick lists) whose
+		// panels this program does not add; they take the numbers after 1034.
+		AllDepartmentsIncomeExpense = 1035,
+		DeptIncomeExpenseTable = 1036,
+		AllJobsRetentionFromReceivables = 1037,
+		JobsRetentionFromReceivablesAndPayables = 1038,
+		JobsWithNewManPowerFcst = 1039,
+		JobLocation = 1040,
 
 		/// <summary>
 		///   Unknown
@@ -101,6 +109,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		/// </summary>
 		MyJobs = 1005,
 		ListMyJobs = 1006,
+		// Job list selections the job panels test for, after the ones above.
+		ListSelectedJobs = 1007,
+		ListJobsWithSpecificCriteria = 1008,
+		ListJobsForSuperintendent = 1009,
+		ListJobsForForeman = 1010,
+		ListJobsForEmployee = 1011,
 		//
 		// Summary:
 		//     All Depts

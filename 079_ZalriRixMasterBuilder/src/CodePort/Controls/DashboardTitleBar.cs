@@ -47,22 +47,16 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
 		#endregion
 
-		public delegate void DashboardPanelEditClickEventHandler(object sender);
 		public event DashboardPanelEditClickEventHandler PanelEditClicked;
 
-		public delegate void DashboardPanelOtherLinkClickEventHandler(object sender);
 		public event DashboardPanelOtherLinkClickEventHandler PanelOtherLinkClicked;
 
-		public delegate void DashboardPanelHelpClickEventHandler(object sender);
 		public event DashboardPanelHelpClickEventHandler PanelHelpClicked;
 
-		public delegate void DashboardPanelTitleMouseDownEventHandler(object sender, MouseEventArgs e);
 		public event DashboardPanelTitleMouseDownEventHandler TitleMouseDown;
 
-		public delegate void DashboardPanelCloseClickEventHandler(object sender);
 		public event DashboardPanelCloseClickEventHandler PanelCloseClicked;
 
-		public delegate void DashboardPanelCopyClickEventHandler(object sender);
 		public event DashboardPanelCopyClickEventHandler PanelCopyClicked;
 
 		public DashboardTitleBar()

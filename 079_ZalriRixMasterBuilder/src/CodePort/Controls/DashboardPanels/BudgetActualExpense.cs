@@ -200,7 +200,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
                 //Change the mouse pointer to wait since there could be a delay from the time the user
                 //opens dashboard and when the data is available
-                Cursor.Current = Cursors.WaitCursor;
+                System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
                 // Fourteen slots so a period number can index the array directly: slot 0 is never
                 // filled because the query keeps only actprd > 0, slots 1-12 are charted, and slot
@@ -292,7 +292,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                 MBMessageBox.mbMsgBox("Unable to display the Budget vs. Actual Expense chart. " + err.Message);
             }
             //regardless...
-            Cursor.Current = Cursors.Default;
+            System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
         #endregion
 
@@ -695,7 +695,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             {
                 DataTable dt = null;
 
-               Cursor.Current = Cursors.WaitCursor;
+               System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
 			// Fourteen slots so a period number can index the array directly: slot 0 is never
 			// filled because the query keeps only actprd > 0, slots 1-12 are charted, and slot 13
@@ -786,7 +786,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 				MBMessageBox.mbMsgBox("Unable to display the Budget vs Actual Income chart. " + err.Message);
 			}
 			// Reached after success or a caught failure, so the wait cursor is always cleared.
-			Cursor.Current = Cursors.Default;
+			System.Windows.Forms.Cursor.Current = Cursors.Default;
 		}
         #endregion
 

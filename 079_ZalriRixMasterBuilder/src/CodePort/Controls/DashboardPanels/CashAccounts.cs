@@ -229,7 +229,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             this._lblCashBalance_4 = new DashboardLabel(this.components);
             this._lblCashBalance_3 = new DashboardLabel(this.components);
             this._lblCashBalance_2 = new DashboardLabel(this.components);
-            this.panel1 = new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DoubleBufferPanel(this.components);
+            this.panel1 = new ZalriRix.MasterBuilder.CodePort.Controls.DoubleBufferPanel(this.components);
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -442,9 +442,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             this.ShowHelp = true;
             this.Size = new System.Drawing.Size(287, 189);
             this.TitleText = "Cash Accounts";
-            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanel.DashboardPanelEditClickEventHandler(this.CashAccounts_PanelEditClicked);
-            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanel.DashboardPanelHelpClickEventHandler(this.CashAccounts_PanelHelpClicked);
-            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanel.DashboardPanelTitleMouseDownEventHandler(this.CashAccounts_TitleMouseDown);
+            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelEditClickEventHandler(this.CashAccounts_PanelEditClicked);
+            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelHelpClickEventHandler(this.CashAccounts_PanelHelpClicked);
+            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelTitleMouseDownEventHandler(this.CashAccounts_TitleMouseDown);
             this.Leave += new System.EventHandler(this.CashAccounts_Leave);
             this.MouseLeave += new System.EventHandler(this.CashAccounts_MouseLeave);
             this.Controls.SetChildIndex(this.panel1, 0);

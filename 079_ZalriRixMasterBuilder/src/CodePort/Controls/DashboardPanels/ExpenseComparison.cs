@@ -233,7 +233,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
                 // The wait cursor is reset after the try/catch, so it returns to the default
                 // whether or not the chart was drawn.
-                Cursor.Current = Cursors.WaitCursor;
+                System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
                 // Slots are indexed by ledger period number. Only periods 1 to 12 are charted;
                 // slot 0 and slot 13 are never read.
@@ -327,7 +327,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                 MBMessageBox.mbMsgBox("Unable to display the Prev. Year Expense Comparison chart. " + exception.Message);
             }
 
-            Cursor.Current = Cursors.Default;
+            System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             int borderWidth = (this.ParentForm.Width - this.ParentForm.ClientRectangle.Width);
 
             // Places the cursor at the top-left corner of the graph panel in screen coordinates.
-            Cursor.Position = new Point((this.ParentForm.Left + this.Left) + borderWidth + this.ExpenseComparisonGraphPanel.Left, (this.ParentForm.Top + this.Top) + titleBarHeight + this.ExpenseComparisonGraphPanel.Top);
+            System.Windows.Forms.Cursor.Position = new Point((this.ParentForm.Left + this.Left) + borderWidth + this.ExpenseComparisonGraphPanel.Left, (this.ParentForm.Top + this.Top) + titleBarHeight + this.ExpenseComparisonGraphPanel.Top);
         }
         #endregion
 

@@ -234,7 +234,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
                 // The cursor is reset after the try/catch, so it goes back to the default on both
                 // success and failure.
-                Cursor.Current = Cursors.WaitCursor;
+                System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
                 // Indexed by ledger period number. Periods 1 to 12 are charted; slots 0 and 13 are
                 // never read.
@@ -326,7 +326,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                 MBMessageBox.mbMsgBox("Unable to display the Prev. Year Income Comparison chart. " + exception.Message);
             }
 
-            Cursor.Current = Cursors.Default;
+            System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
         /// <summary>
@@ -424,7 +424,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             int borderWidth = (this.ParentForm.Width - this.ParentForm.ClientRectangle.Width);
 
             // Moves the cursor to the graph panel's top-left corner on screen.
-            Cursor.Position = new Point((this.ParentForm.Left + this.Left) + borderWidth + this.IncomeComparisonGraphPanel.Left, (this.ParentForm.Top + this.Top) + titleBarHeight + this.IncomeComparisonGraphPanel.Top);
+            System.Windows.Forms.Cursor.Position = new Point((this.ParentForm.Left + this.Left) + borderWidth + this.IncomeComparisonGraphPanel.Left, (this.ParentForm.Top + this.Top) + titleBarHeight + this.IncomeComparisonGraphPanel.Top);
         }
         #endregion
 

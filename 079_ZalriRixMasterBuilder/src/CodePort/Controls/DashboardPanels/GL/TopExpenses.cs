@@ -237,7 +237,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
                 zone_7.TabIndex = 7;
                 zone_7.ID = _AllTopExpenses;
                 zone_7.DashboardType = UIManagement.eDashboardPanelType.TopExpenses;
-                zone_7.DashboardDrillType = UIManagement.eDashboardDrillType.AllTopExpenses;
+                zone_7.DashboardDrillType = ZalriRix.MasterBuilder.CodePort.Controls.eDashboardDrillType.AllTopExpenses;
                 zone_7.PanelGUID = this.PanelGUID;
                 zone_7.Left = 0;
                 zone_7.Top = 0;
@@ -259,7 +259,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             zone.ID = lblAccount[zoneIndex].Tag.ToString();
             zone.DashboardType = this.DashboardPanelType;
             zone.PanelGUID = this.PanelGUID;
-            zone.DashboardDrillType = VELNENIX.MasterBuilder.UIManagement.eDashboardDrillType.TopExpenses;
+            zone.DashboardDrillType = ZalriRix.MasterBuilder.CodePort.Controls.eDashboardDrillType.TopExpenses;
             zone.Left = lblAccount[zoneIndex].Left - _buffer;
             zone.Top = lblAccount[zoneIndex].Top - _buffer;
             zone.Width = lblBudget[zoneIndex].Left - lblAccount[zoneIndex].Left + lblBudget[zoneIndex].Width + (_buffer * 2);
@@ -319,7 +319,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
 
         private void TopExpenses_TitleMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            OnMouseDownPanelTitle(sender, new VELNENIX.MasterBuilder.UIManagement.PanelTitleMouseDownEventArgs(e.X, e.Y, _panelGUID));
+            OnMouseDownPanelTitle(sender, new ZalriRix.MasterBuilder.CodePort.Controls.PanelTitleMouseDownEventArgs(e.X, e.Y, _panelGUID));
         }
 
         private void TopExpensesPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

@@ -538,9 +538,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
             this.ShowHelp = true;
             this.Size = new System.Drawing.Size(433, 189);
             this.TitleText = "Job Cash Flow to Date";
-            this.PanelEditClicked += new ZalriRix.MasterBuilder.Common.DashboardPanelEditClickEventHandler(this.JobCashFlow_PanelEditClicked);
-            this.PanelHelpClicked += new ZalriRix.MasterBuilder.Common.DashboardPanelHelpClickEventHandler(this.JobCashFlow_PanelHelpClicked);
-            this.TitleMouseDown += new ZalriRix.MasterBuilder.Common.DashboardPanelTitleMouseDownEventHandler(this.JobCashFlow_TitleMouseDown);
+            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelEditClickEventHandler(this.JobCashFlow_PanelEditClicked);
+            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelHelpClickEventHandler(this.JobCashFlow_PanelHelpClicked);
+            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelTitleMouseDownEventHandler(this.JobCashFlow_TitleMouseDown);
             this.Leave += new System.EventHandler(this.JobCashFlow_Leave);
             this.MouseLeave += new System.EventHandler(this.JobCashFlow_MouseLeave);
             this.Controls.SetChildIndex(this.JobCashFlowPanel, 0);

@@ -538,9 +538,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			ShowHelp = true;
 			Size = new global::System.Drawing.Size(433, 189);
 			TitleText = "Job Contract, Budget and Cost to Date";
-			PanelEditClicked += new global::ZalriRix.MasterBuilder.UIManagement.DashboardPanelEditClickEventHandler(this.JobBudgetCostToDate_PanelEditClicked);
-			PanelHelpClicked += new global::ZalriRix.MasterBuilder.UIManagement.DashboardPanelHelpClickEventHandler(this.JobContractBudgetCostToDate_PanelHelpClicked);
-			TitleMouseDown += new global::ZalriRix.MasterBuilder.UIManagement.DashboardPanelTitleMouseDownEventHandler(this.JobBudgetCostToDate_TitleMouseDown);
+			PanelEditClicked += new global::ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelEditClickEventHandler(this.JobBudgetCostToDate_PanelEditClicked);
+			PanelHelpClicked += new global::ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelHelpClickEventHandler(this.JobContractBudgetCostToDate_PanelHelpClicked);
+			TitleMouseDown += new global::ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelTitleMouseDownEventHandler(this.JobBudgetCostToDate_TitleMouseDown);
 			Leave += new System.EventHandler(this.JobBudgetCostToDate_Leave);
 			MouseLeave += new System.EventHandler(this.JobBudgetCostToDate_MouseLeave);
 			Controls.SetChildIndex(JobsBudgetCostTodatePanel, 0);

@@ -18,7 +18,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Convert = ZalriRix.ReportManager.Convert;
+using Convert = System.Convert;
 
 #endregion
 
@@ -291,7 +291,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
         // Reads slot 1's Tag to get the job before CHR165. This assumes at least one code loaded,
         // which holds when ShowOtherLink was set by LoadJob.
         string cs = lblCodeName[1].Tag.ToString();
-        string _job = cs.Str_Nxt_Stx(GlobalValues.CHR165);
+        string _job = MBString.Str_Nxt_Stx(ref cs, GlobalValues.CHR165);
         _job = _job + GlobalValues.CHR165;
 
         using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
@@ -302,7 +302,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
             string data = item.Value.ToString();
             // Each report line is "code-name", then budget, actual and overage, separated by tabs
             // and ending with a carriage return. The job and a CHR165 come first.
-            _job = _job + item.Key.ToString() + "-" + name + "\t" + data.Str_Nxt_Stx("\t") + "\t" + data.Str_Nxt_Stx("\t") + "\t" + data.Str_Nxt_Stx("\t") + "\r";
+            _job = _job + item.Key.ToString() + "-" + name + "\t" + MBString.Str_Nxt_Stx(ref data, "\t") + "\t" + MBString.Str_Nxt_Stx(ref data, "\t") + "\t" + MBString.Str_Nxt_Stx(ref data, "\t") + "\r";
           }
         }
 
@@ -503,9 +503,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
       {
         // The saved default is tab-separated: type, criteria, then name. Str_Nxt_Stx takes each
         // field in turn.
-        defaultType = (eDashboardPanelDefaultType)data.Str_Nxt_Stx("\t").Str_Num_Val();
-        defaultCriteria = data.Str_Nxt_Stx("\t");
-        defaultName = data.Str_Nxt_Stx("\t");
+        defaultType = (eDashboardPanelDefaultType)MBString.Str_Nxt_Stx(ref data, "\t").Str_Num_Val();
+        defaultCriteria = MBString.Str_Nxt_Stx(ref data, "\t");
+        defaultName = MBString.Str_Nxt_Stx(ref data, "\t");
       }
 
       GetJobHoursOverBudget(connection, defaultType, defaultCriteria, defaultName);
@@ -520,11 +520,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
       // defaultCriteria is split on ¥ into customer type, customer and job number, in that order.
       // Only the job is used here.
-      string customerType = defaultCriteria.Str_Nxt_Stx('¥'.ToString());
+      string customerType = MBString.Str_Nxt_Stx(ref defaultCriteria, '¥'.ToString());
 
-      string customer = defaultCriteria.Str_Nxt_Stx('¥'.ToString());
+      string customer = MBString.Str_Nxt_Stx(ref defaultCriteria, '¥'.ToString());
 
-      string newdecjobDecimal = defaultCriteria.Str_Nxt_Stx('¥'.ToString());
+      string newdecjobDecimal = MBString.Str_Nxt_Stx(ref defaultCriteria, '¥'.ToString());
 
       // job is used as a number in every query below and in each label Tag. newdecjobDecimal stays
       // text for the name lookup.
@@ -562,9 +562,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
           // zone ID, and CreateZones takes the job part back out of slot 1.
           lblCodeName[i].Tag = job.ToString() + GlobalValues.CHR165 + item.Key.ToString();
           string data = item.Value.ToString();
-          lblBudget[i].Text = data.Str_Nxt_Stx("\t");
-          lblActual[i].Text = data.Str_Nxt_Stx("\t");
-          lblOverBudget[i].Text = data.Str_Nxt_Stx("\t");
+          lblBudget[i].Text = MBString.Str_Nxt_Stx(ref data, "\t");
+          lblActual[i].Text = MBString.Str_Nxt_Stx(ref data, "\t");
+          lblOverBudget[i].Text = MBString.Str_Nxt_Stx(ref data, "\t");
 
         }
 

@@ -299,9 +299,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
             this.ShowHelp = true;
             this.Size = new System.Drawing.Size(433, 189);
             this.TitleText = "Payable Retention By Job";
-            this.PanelEditClicked += new ZalriRix.MasterBuilder.UIManagement.DashboardPanelEditClickEventHandler(this.JobsRetentionFromPayables_PanelEditClicked);
-            this.PanelHelpClicked += new ZalriRix.MasterBuilder.UIManagement.DashboardPanelHelpClickEventHandler(this.JobRetentionFromPayables_PanelHelpClicked);
-            this.TitleMouseDown += new ZalriRix.MasterBuilder.UIManagement.DashboardPanelTitleMouseDownEventHandler(this.JobsRetentionFromPayables_TitleMouseDown);
+            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelEditClickEventHandler(this.JobsRetentionFromPayables_PanelEditClicked);
+            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelHelpClickEventHandler(this.JobRetentionFromPayables_PanelHelpClicked);
+            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelTitleMouseDownEventHandler(this.JobsRetentionFromPayables_TitleMouseDown);
             this.Leave += new System.EventHandler(this.JobsRetentionFromPayables_Leave);
             this.MouseLeave += new System.EventHandler(this.JobsRetentionFromPayables_MouseLeave);
             this.Controls.SetChildIndex(this.JobsRetentionFromPayablesPanel, 0);

@@ -301,7 +301,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 				return;
 			}
 
-			this.Cursor = DashboardPanel.DrillCursor;
+			this.Cursor = base.DrillCursor;
 
 			// Begin TabPanelCurrentPanelMisMatch code
 			DashboardPanelManager.DefInstance.SetCurrentPanel(_panelGUID, false);
@@ -985,10 +985,10 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this.ShowHelp = true;
 			this.Size = new System.Drawing.Size(433, 189);
 			this.TitleText = "Tomorrow\'s Job Tasks";
-			this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanelEditClickEventHandler(this.JobTasksTomorrow_PanelEditClicked);
-			this.PanelOtherLinkClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanelOtherLinkClickEventHandler(this.JobTasksTomorrow_PanelOtherLinkClicked);
-			this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanelHelpClickEventHandler(this.JobTasksTomorrow_PanelHelpClicked);
-			this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.DashboardPanelTitleMouseDownEventHandler(this.JobTasksTomorrow_TitleMouseDown);
+			this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelEditClickEventHandler(this.JobTasksTomorrow_PanelEditClicked);
+			this.PanelOtherLinkClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelOtherLinkClickEventHandler(this.JobTasksTomorrow_PanelOtherLinkClicked);
+			this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelHelpClickEventHandler(this.JobTasksTomorrow_PanelHelpClicked);
+			this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelTitleMouseDownEventHandler(this.JobTasksTomorrow_TitleMouseDown);
 			this.Leave += new System.EventHandler(this.JobTasksTomorrow_Leave);
 			this.MouseLeave += new System.EventHandler(this.JobTasksTomorrow_MouseLeave);
 			this.Controls.SetChildIndex(this.JobTasksTomorrowPanel, 0);
