@@ -19,6 +19,16 @@ namespace ZalriRix.MasterBuilder
                 }
                 System.Diagnostics.Trace.TraceError(ex.ToString());
             }
+
+            /// <summary>Traces the exception and, with showMessage, also tells the user what failed.</summary>
+            public static void LogException(Exception ex, bool showMessage)
+            {
+                LogException(ex);
+                if (showMessage && ex != null)
+                {
+                    ZalriRix.Messaging.MBMessageBox.mbMsgBox(ex.Message);
+                }
+            }
         }
     }
 }

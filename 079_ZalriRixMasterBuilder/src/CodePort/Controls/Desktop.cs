@@ -2192,7 +2192,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             if(server == null) return;
             companyName = server.DataSource + " " + company;
             // In the cloud case only the company name is shown, without the data source.
-            if (Cloud.IsSageCloud())
+            if (Sage.Cloud.IsSageCloud())
             {
                 companyName = company;
             }

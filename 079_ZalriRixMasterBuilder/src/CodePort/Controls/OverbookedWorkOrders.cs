@@ -89,9 +89,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 // Entries with a date that cannot be parsed are ignored rather than matched.
                 foreach (WorkOrder wo in _technicianOverbookings[technician])
                     {
-                    if (wo.Date.MbIsDate())
+                    if (MBDate.MbIsDate(wo.Date))
                         {
-                        if (wo.Date.Parse().Date == date.Date)
+                        if (MBDate.Parse(wo.Date).Date == date.Date)
                             {
                             return true;
                             }

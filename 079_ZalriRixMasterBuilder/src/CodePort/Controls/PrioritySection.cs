@@ -243,7 +243,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
 		private Color RestoreColorFromData(string colorRGB)
 		{
-			Color color = colorRGB.ToColorFromARGB('|');
+			Color color = POConvert.ToColorFromARGB(colorRGB, '|');
 			if (!color.IsKnownColor)
 				color = Color.Empty;
 
@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.txtColor = new System.Windows.Forms.TextBox();
             this.lblNumber = new System.Windows.Forms.Label();
-            this.pnlColor = new ZalriRix.MasterBuilder.CodePort.VbxPanel();
+            this.pnlColor = new ZalriRix.MasterBuilder.CodePort.Controls.VbxPanel();
             this.SuspendLayout();
             // 
             // txtTitle

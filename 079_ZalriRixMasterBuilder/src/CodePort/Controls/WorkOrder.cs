@@ -313,7 +313,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 							// Priority
 							Priority = (int) recordData[13].Str_Num_Val();
 							// Time
-							Time = recordData[14].Dte_Tim_Val(true);
+							Time = MBDate.Dte_Tim_Val(recordData[14], true);
 							// Duration
 							if((recordData[14].Length==0) || (recordData[15].Length==0))
 								{
@@ -396,7 +396,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 									Priority = 3;
 								} // End of if the priority hasn't been set
 							// Time
-							Time = recordData[25].Dte_Tim_Val(true);
+							Time = MBDate.Dte_Tim_Val(recordData[25], true);
 							// Duration
 							Duration = .1M;
 							// Status
@@ -453,7 +453,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 							return ((end - start) / 60);
 						} // End of if 12:00 AM is used
 				// Just take the difference
-				return endTime.Dte_Tim_Val(false) - startTime.Dte_Tim_Val(true);
+				return MBDate.Dte_Tim_Val(endTime, false) - MBDate.Dte_Tim_Val(startTime, true);
 			} // End of private decimal CalcDuration
 
 		//---------------------------------------------------------------------
@@ -464,7 +464,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 										string technician, string date)
 		{
 			// Populate the work order based on the new time off record data
-			Time = startTime.Dte_Tim_Val();
+			Time = MBDate.Dte_Tim_Val(startTime);
 			// Adjust to 24 hour clock
 			if((Time > 0) && (Time < 12)		// Not 12:00 AM and before Noon
 				&& (startTime.ToUpper().EndsWith("PM")))
@@ -479,7 +479,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			// numbers, so for example "17" - "13" gives 4.
 			if(startTime.ToUpper().EndsWith("M"))
 					{
-						Duration = endTime.Dte_Tim_Val(false) - startTime.Dte_Tim_Val(true);
+						Duration = MBDate.Dte_Tim_Val(endTime, false) - MBDate.Dte_Tim_Val(startTime, true);
 					} // End of if the Time has meridiem designation
 				else
 					{

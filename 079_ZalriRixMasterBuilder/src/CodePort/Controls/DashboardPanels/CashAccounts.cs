@@ -442,9 +442,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             this.ShowHelp = true;
             this.Size = new System.Drawing.Size(287, 189);
             this.TitleText = "Cash Accounts";
-            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelEditClickEventHandler(this.CashAccounts_PanelEditClicked);
-            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelHelpClickEventHandler(this.CashAccounts_PanelHelpClicked);
-            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanel.DashboardPanelTitleMouseDownEventHandler(this.CashAccounts_TitleMouseDown);
+            this.PanelEditClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelEditClickEventHandler(this.CashAccounts_PanelEditClicked);
+            this.PanelHelpClicked += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelHelpClickEventHandler(this.CashAccounts_PanelHelpClicked);
+            this.TitleMouseDown += new ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanelTitleMouseDownEventHandler(this.CashAccounts_TitleMouseDown);
             this.Leave += new System.EventHandler(this.CashAccounts_Leave);
             this.MouseLeave += new System.EventHandler(this.CashAccounts_MouseLeave);
             this.Controls.SetChildIndex(this.panel1, 0);
