@@ -217,7 +217,7 @@ Frm_Act_Prd(FormX, false);
 		/// example, 12345678 sums to 150, so the check digit must be 0. A sum of 147 needs a check
 		/// digit of 3.
 		/// </summary>
-		private static bool Frm_Vfy_Rou(string VfyTxt)
+		internal static bool Frm_Vfy_Rou(string VfyTxt)
 		{
 			string TotAmt = "";
 			int TmpInt = 0;
