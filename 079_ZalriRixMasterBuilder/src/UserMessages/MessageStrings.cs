@@ -31,6 +31,13 @@ namespace ZalriRix.MasterBuilder.UserMessages
         private const int MbExclamation = 48;
         private const int MbInformation = 64;
 
+        // Bank feed messages.
+        public const string MSG_BF_LinkedAccount = "The bank account is now linked to its bank feed.";
+        public const string MSG_BF_GoToDisplayItemsToDownload = "To download its transactions, open the account's bank feed window and display the items to download.";
+        public const string MSG_BF_ContactBeforeDisconnect = "This account gets its feed directly from the bank. Contact the bank to stop the feed as well as disconnecting it here.";
+        /// <summary>Format: {0} is put before the notice.</summary>
+        public const string MSG_BF_AdvancedConfidentialMessage = "{0}The access key is confidential. Enter it only if your bank feeds administrator gave it to you.";
+
         /// <summary>
         /// The standard messages of Std_Msg, numbered from 1 in the order of its cases; callers
         /// pass these numbers (3 is the internal error in a module, 35 the expired licence notice).
