@@ -1,0 +1,102 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.CodePort.Controls.DeskTopUI;
+
+namespace MainProgram.Tests
+{
+    public class CodePortControlsTests
+    {
+        private static ListViewEx ListWithOneRow(out ListViewItem item)
+        {
+            ListViewEx list = new ListViewEx();
+            list.Columns.Add("Field", 100);
+            list.Columns.Add("Value", 100);
+            item = new ListViewItem(new[] { "jobnum", "old" });
+            list.Items.Add(item);
+            return list;
+        }
+
+        [Fact]
+        public void ListViewEx_Edit_Writes_Back_On_Accept_And_Keeps_The_Cell_On_Cancel()
+        {
+            ListViewItem item;
+            ListViewEx list = ListWithOneRow(out item);
+            TextBox editor = new TextBox();
+
+            list.StartEditing(editor, item, 1);
+            Assert.Equal("old", editor.Text);
+            editor.Text = "new";
+            list.EndEditing(true);
+            Assert.Equal("new", item.SubItems[1].Text);
+            Assert.False(editor.Visible);
+
+            list.StartEditing(editor, item, 1);
+            editor.Text = "dropped";
+            list.EndEditing(false);
+            Assert.Equal("new", item.SubItems[1].Text);
+        }
+
+        [Fact]
+        public void ListViewEx_End_Editing_Handler_Can_Change_Or_Refuse_The_Text()
+        {
+            ListViewItem item;
+            ListViewEx list = ListWithOneRow(out item);
+            TextBox editor = new TextBox();
+            list.SubItemEndEditing += (sender, e) =>
+            {
+                if (e.DisplayText.Length == 0) e.Cancel = true;
+                else e.DisplayText = e.DisplayText.ToUpper();
+            };
+
+            list.StartEditing(editor, item, 1);
+            editor.Text = "abc";
+            list.EndEditing(true);
+            Assert.Equal("ABC", item.SubItems[1].Text);
+
+            list.StartEditing(editor, item, 1);
+            editor.Text = string.Empty;
+            list.EndEditing(true);
+            Assert.Equal("ABC", item.SubItems[1].Text);
+        }
+
+        [Fact]
+        public void DTools_Selects_One_Tool_At_A_Time_And_Clears()
+        {
+            DTools tools = new DTools();
+            CheckBox[] buttons = tools.Controls.OfType<CheckBox>().ToArray();
+            DTools.DrawTools? clicked = null;
+            tools.OnDToolClicked += e => clicked = e.SelectedTool;
+
+            CheckBox group = buttons.Single(b => (DTools.DrawTools)b.Tag == DTools.DrawTools.Group);
+            CheckBox line = buttons.Single(b => (DTools.DrawTools)b.Tag == DTools.DrawTools.Line);
+            group.Checked = true;
+            Assert.Equal(DTools.DrawTools.Group, clicked);
+            line.Checked = true;
+            Assert.Equal(DTools.DrawTools.Line, clicked);
+            Assert.Equal(new[] { line }, buttons.Where(b => b.Checked).ToArray());
+
+            clicked = null;
+            tools.ClearSelection();
+            Assert.Null(tools.SelectedTool);
+            Assert.Null(clicked);
+            Assert.DoesNotContain(buttons, b => b.Checked);
+        }
+
+        [Fact]
+        public void UserActivityGrid_Folds_To_Its_Title_When_There_Are_No_Records()
+        {
+            UserActivityGrid empty = new UserActivityGrid();
+            int fullHeight = empty.Height;
+            empty.TotalNumberOfRecords = 0;
+            empty.ConfigureUIAfterLoadingGrid();
+            Assert.True(empty.Height < fullHeight);
+
+            UserActivityGrid filled = new UserActivityGrid();
+            filled.TotalNumberOfRecords = 3;
+            filled.ConfigureUIAfterLoadingGrid();
+            Assert.Equal(fullHeight, filled.Height);
+        }
+    }
+}
