@@ -624,6 +624,18 @@ namespace ZalriRix.MasterBuilder.AppInit
             return HostedEnvironmentManager.IsHosted;
         }
 
+        /// <summary>True on Windows Vista (NT 6.0) or later.</summary>
+        public static bool IsWindowsVersionVistaOrNewer()
+        {
+            return System.Environment.OSVersion.Platform == PlatformID.Win32NT && System.Environment.OSVersion.Version.Major >= 6;
+        }
+
+        /// <summary>The edition the licence gate found (the same as GateKeeper.GetProductEdition).</summary>
+        public static ZalriRix.BusinessLogic.ProductEdition GetProductEdition()
+        {
+            return GateKeeper.GetProductEdition();
+        }
+
         public static bool IsVistaUserAdmin()
         {
             return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);

@@ -117,11 +117,11 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 			mstrZip = MBString.Str_Nxt_Str(1, ref addressData, "\t");
 			mstrDept = MBString.Str_Nxt_Str(1, ref addressData, "\t");
 
-			// Later checks test "mode > Total" to mean by-phase, so ByPhase must rank above Total.
+			// Later checks test "mode > by job" to mean by-phase, so eByPhase must rank above eByJob.
 			if (blnByPhase)
-				mintExportMode = (int)enumExportMode.eExportMode_ByPhase;
+				mintExportMode = (int)enumExportMode.eByPhase;
 			else
-				mintExportMode = (int)enumExportMode.eExportMode_Total;
+				mintExportMode = (int)enumExportMode.eByJob;
 
 			// Only an exact "Y" turns on subs.
 			mblnIncludeSubs = strIncludeSub == "Y";
@@ -213,7 +213,7 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 			// 12 and phase 3 add "12,3,".
 			mstrExportList = mstrExportList + strVendor + ",";
 
-			if (mintExportMode > (int)enumExportMode.eExportMode_Total)
+			if (mintExportMode > (int)enumExportMode.eByJob)
 				mstrExportList = mstrExportList + strPhase + ",";
 
 			return true;
@@ -280,7 +280,7 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 			astrHeaderData[(int)enumRFPHeader.eRFP_JobNumber] = mstrJobNumber;
 
 			// Phase is filled only by phase; otherwise it stays empty.
-			if (mintExportMode > (int)enumExportMode.eExportMode_Total)
+			if (mintExportMode > (int)enumExportMode.eByJob)
 				astrHeaderData[(int)enumRFPHeader.eRFP_Phase] = strPhase;
 
 			astrHeaderData[(int)enumRFPHeader.eRFP_Description] = strListTitle;
