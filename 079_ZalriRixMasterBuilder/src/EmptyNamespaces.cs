@@ -879,7 +879,6 @@ namespace ZalriRix.MasterBuilder.DrilldownManagement { }
 namespace ZalriRix.MasterBuilder.DropDowns { }
 namespace ZalriRix.MasterBuilder.DropFactory { }
 namespace ZalriRix.MasterBuilder.E10 { }
-namespace ZalriRix.MasterBuilder.EFT.Assemblers { }
 namespace ZalriRix.MasterBuilder.EntityFramework { }
 namespace ZalriRix.MasterBuilder.EntsrvEvents { }
 namespace ZalriRix.MasterBuilder.Enumerations { }

@@ -124,12 +124,12 @@ namespace ZalriRix.MasterBuilder.Data
 					MBMessageBox.mbMsgBox(numberRemovableJobs.ToString().Trim() + " jobs are ready to be removed from the database."
 						+ "\r" + "\r" + numberJobsUnableToRemove.ToString().Trim() + " jobs are unable to be removed. (See "
 						+ " 'RemoveJobs " + company + ".Log'  file in the " + PathHelper.TempFileFolder + " folder for details.)",
-						(int)Constants.MsgBoxStyle.Information);
+						(int)Microsoft.VisualBasic.MsgBoxStyle.Information);
 				}
 				else
 				{
 					MBMessageBox.mbMsgBox("All 'Refused' and 'Closed' jobs are ready to be removed from the database.",
-						(int)Constants.MsgBoxStyle.Information);
+						(int)Microsoft.VisualBasic.MsgBoxStyle.Information);
 				}
 				return;
 			}

@@ -26,6 +26,35 @@ namespace ZalriRix.MasterBuilder.Posting
     /// </summary>
     internal class InventoryProcessor
     {
+        // The coded inventory reports read through one connection to the open company: it is
+        // opened by the first report call that needs it and closed when the report ends.
+        private static NorveTor.SQL.Connection reportConnection;
+
+        private static NorveTor.SQL.Connection ReportConnection
+        {
+            get
+            {
+                if (reportConnection == null)
+                {
+                    reportConnection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection();
+                }
+                return reportConnection;
+            }
+        }
+
+        private static void EndReport(ref string tmp)
+        {
+            try
+            {
+                ReportUtilities.Rpt_End_Rpt(ReportConnection, ref tmp);
+            }
+            finally
+            {
+                reportConnection.Dispose();
+                reportConnection = null;
+            }
+        }
+
         /// <summary>
         /// Set by each report method on entry and read by CodedReportMiracleWorker calls later in
         /// the same run. A null controller is passed through as it is.
@@ -1291,7 +1320,11 @@ namespace ZalriRix.MasterBuilder.Posting
         {
             string strLgr = string.Empty;
             decimal curLedgerRef = 0;
-            int currFiscalYear = PeriodHelper.GetCurrentFiscalYear();
+            int currFiscalYear;
+            using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                currFiscalYear = PeriodHelper.GetCurrentFiscalYear(connection);
+            }
 
             string strTrn = "trnnum\tInv Adj\t";
             strTrn = strTrn + "trndte\t" + MBDate.CurDte() + "\t";
@@ -1460,7 +1493,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             // Rpt_Whr_Rpt can alter RepSel, so it is saved and put back around the call.
             StrTmp = GlobalConstants.RepSel;
-            ReportUtilities.Rpt_Whr_Rpt("invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
             GlobalConstants.RepSel = StrTmp;
             
             if (StrRpt != "")
@@ -1519,7 +1552,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     ((VbxTextBox)ReportPrinting.DefInstance.FirstCriteria[2]).DataField = "pcorln.prtnum";
                     ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[2]).DataField = "pcorln.prtnum";
                     
-                    ReportUtilities.Rpt_Whr_Rpt("pcorln.prtnum", ref StrRpt);
+                    ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "pcorln.prtnum", ref StrRpt);
                     GlobalConstants.RepSel = StrTmp;
                     
                     if (StrRpt != "")
@@ -1628,7 +1661,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             Line[2] = strDesc;
                             Line[3] = strUnit;
                             
-                            ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
                             
@@ -1647,7 +1680,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                     Line[6] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
 
                                     // Detail lines
-                                    ReportUtilities.Rpt_Usg_Str("invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                    ReportUtilities.Rpt_Usg_Str(ReportConnection, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                                 }
                             }
                             
@@ -1681,7 +1714,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             Line[7] = StringUtilities.MBString.Str_Fmt_Qty(curReOrder);
                             
                             // Totals line
-                            ReportUtilities.Rpt_Usg_Str("invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[2] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             // Drill filter that opens the part's open purchase orders from the
                             // outstanding column.
@@ -1693,7 +1726,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     //End of the report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }
@@ -1787,7 +1820,7 @@ namespace ZalriRix.MasterBuilder.Posting
             StrTmp = GlobalConstants.RepSel;
             // Only the location range limits the outer query. The part and class ranges are
             // applied to each location's part query below.
-            ReportUtilities.Rpt_Whr_Rpt("invloc.recnum", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invloc.recnum", ref StrRpt);
             GlobalConstants.RepSel = StrTmp;
             
             if (StrRpt != "")
@@ -1848,7 +1881,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         strDesc = "Select " + strFTrFld2 + " from tkfprt,invqty " + "Left Join tkfprt " + "On invqty.prtnum = tkfprt.recnum " + "Where invqty.locnum = " + currOrs.ToString();
                         StrTmp = GlobalConstants.RepSel;
 
-                        ReportUtilities.Rpt_Whr_Rpt("tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
+                        ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
                         GlobalConstants.RepSel = StrTmp;
                         
                         if (StrRpt != "")
@@ -1880,13 +1913,13 @@ namespace ZalriRix.MasterBuilder.Posting
                                     // Quantity to stock is minimum less available. Example:
                                     // minimum 12, available 5 gives 7.
                                     Buffer[7] = StringUtilities.MBString.Str_Fmt_Qty((decimal)StringUtilities.MBString.Str_Num_Val(strBuf[5]) - (decimal)StringUtilities.MBString.Str_Num_Val(strBuf[4]));
-                                    ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invqty*qtyonh,invqty*qtyavl,invqty*minstk,invqty*qtystk", RptLns[1], Buffer, ref TmpHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                    ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invqty*qtyonh,invqty*qtyavl,invqty*minstk,invqty*qtystk", RptLns[1], Buffer, ref TmpHdr, ref intRow, ref GlobalConstants.RptHdr);
                                 }
                                 else
                                 {
                                     if (GlobalConstants.RptCk1 == 0)
                                     {
-                                        ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invqty*qtyonh,invqty*qtyavl,invqty*minstk,invqty*qtystk", RptLns[1], Buffer, ref TmpHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                        ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invqty*qtyonh,invqty*qtyavl,invqty*minstk,invqty*qtystk", RptLns[1], Buffer, ref TmpHdr, ref intRow, ref GlobalConstants.RptHdr);
                                     }
                                 }
                             }
@@ -1895,7 +1928,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                         QryFld = CBFunctions.Dbs_Cls_Qry(ref intFld, strBnd);
                         // Closes each location section separately.
-                        ReportUtilities.Rpt_End_Rpt(ref TmpHdr);
+                        EndReport(ref TmpHdr);
                         QryFld1 = DBFunctions.Dbs_Nxt_Fil(strFOr1, LstRcd, ref Fld);
                     }
                 }
@@ -2021,7 +2054,7 @@ namespace ZalriRix.MasterBuilder.Posting
             ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[3]).DataField = "tkfprt.prtcls";
             
             StrTmp = GlobalConstants.RepSel;
-            ReportUtilities.Rpt_Whr_Rpt("invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
             GlobalConstants.RepSel = StrTmp;
             
             if (StrRpt != "")
@@ -2076,7 +2109,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                     ((VbxTextBox)ReportPrinting.DefInstance.FirstCriteria[2]).DataField = "pcorln.prtnum";
                     ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[2]).DataField = "pcorln.prtnum";
-                    ReportUtilities.Rpt_Whr_Rpt("pcorln.prtnum", ref StrRpt);
+                    ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "pcorln.prtnum", ref StrRpt);
                     GlobalConstants.RepSel = StrTmp;
                     
                     if (StrRpt != "")
@@ -2177,7 +2210,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             Line[1] = strRecNum;
                             Line[2] = strDesc;
                             Line[3] = strUnit;
-                            ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
                             
@@ -2192,7 +2225,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                     Line[3] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
                                     Line[4] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
                                     Line[6] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
-                                    ReportUtilities.Rpt_Usg_Str("invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*pckqty,invqty*minqty,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                    ReportUtilities.Rpt_Usg_Str(ReportConnection, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*pckqty,invqty*minqty,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                                 }
                             }
                             
@@ -2223,7 +2256,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             Line[7] = StringUtilities.MBString.Str_Fmt_Qty(curPack);
                             Line[8] = StringUtilities.MBString.Str_Fmt_Qty(curMin);
                             Line[9] = StringUtilities.MBString.Str_Fmt_Qty(curReOrder);
-                            ReportUtilities.Rpt_Usg_Str("invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*pckqty,invqty*minqty,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*pckqty,invqty*minqty,invqty*qtyord", RptLns[2], Line, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[2] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             RetVal = "pchord.status = 1 And pcorln.prtnum = " + strRecNum;
                             ReportUtilities.CodedReportMiracleWorker(RptLns[2], ExtLne, mDrillDownController, ref x2, "", "invqty*qtyono", mDrillReportRPF, RetVal, false);
@@ -2233,7 +2266,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // End Of Report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }
@@ -2346,7 +2379,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             StrTmp = GlobalConstants.RepSel;
 
-            ReportUtilities.Rpt_Whr_Rpt("invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
             GlobalConstants.RepSel = StrTmp;
             
             if (StrRpt != "")
@@ -2459,7 +2492,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         
                         ((VbxTextBox)ReportPrinting.DefInstance.FirstCriteria[1]).DataField = "invhst.locnum";
                         ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[1]).DataField = "invhst.locnum";
-                        ReportUtilities.Rpt_Whr_Rpt("invhst.locnum", ref StrRpt);
+                        ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invhst.locnum", ref StrRpt);
                         GlobalConstants.RepSel = StrTmp;
                         
                         if (StrRpt != "")
@@ -2506,7 +2539,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         if (((intCnt | (GlobalConstants.RptCk1 == 0 ? -1 : 0)) & (curOrs != 0 || GlobalConstants.RptCk2 == 0 ? -1 : 0)) != 0)
                         {
                             BufLne[4] = StringUtilities.MBString.Str_Fmt_Num(curBegBalance, 0);
-                            ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invhst*begbal", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invhst*begbal", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
                             intFld_2 = 0;
@@ -2563,7 +2596,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                         BufLne[6] = strRetVal;
                                         BufLne[7] = strHstFld[2];
                                         BufLne[8] = StringUtilities.MBString.Str_Fmt_Num(curRunBal, 0);
-                                        ReportUtilities.Rpt_Usg_Str("invhst*trnrec,invhst*srcnum,invhst*trnnum,invhst*trndte,*locnum,*locdsc,invhst*prtqty,invhst*qtybal", RptLns[2], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                        ReportUtilities.Rpt_Usg_Str(ReportConnection, "invhst*trnrec,invhst*srcnum,invhst*trnnum,invhst*trndte,*locnum,*locdsc,invhst*prtqty,invhst*qtybal", RptLns[2], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                                         ExtLne = DDManager.GetBottomDetailRows(RptLns[2] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                                         
                                         if (strDrillTable.Length > 0)
@@ -2581,7 +2614,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             // The closing line prints only when at least one history row printed.
                             if (intFld_2 == -1)
                             {
-                                ReportUtilities.Rpt_Usg_Str("", RptLns[3], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                                ReportUtilities.Rpt_Usg_Str(ReportConnection, "", RptLns[3], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             }
                         }
                     }
@@ -2589,7 +2622,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // End Of Report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }
@@ -2694,7 +2727,7 @@ namespace ZalriRix.MasterBuilder.Posting
             ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[3]).DataField = "tkfprt.prtcls";
             
             StrTmp = GlobalConstants.RepSel;
-            ReportUtilities.Rpt_Whr_Rpt("invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invqty.locnum,tkfprt.recnum,tkfprt.prtcls", ref StrRpt);
             
             GlobalConstants.RepSel = StrTmp;
             
@@ -2804,7 +2837,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         ((VbxTextBox)ReportPrinting.DefInstance.FirstCriteria[1]).DataField = "invhst.locnum";
                         ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[1]).DataField = "invhst.locnum";
                         
-                        ReportUtilities.Rpt_Whr_Rpt("invhst.locnum", ref StrRpt);
+                        ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invhst.locnum", ref StrRpt);
                         GlobalConstants.RepSel = StrTmp;
                         
                         if (StrRpt != "")
@@ -2855,7 +2888,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             BufLne[5] = StringUtilities.MBString.Str_Fmt_Num(curEndQty - curBegBalance, 0);
                             BufLne[6] = StringUtilities.MBString.Str_Fmt_Num(curEndQty, 0);
                             
-                            ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,tkfprt*balfwd,tkfprt*change,tkfprt*endbal", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,tkfprt*balfwd,tkfprt*change,tkfprt*endbal", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", true);
                             
@@ -2882,7 +2915,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // End Of Report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }
@@ -3001,7 +3034,7 @@ namespace ZalriRix.MasterBuilder.Posting
             StrTmp = GlobalConstants.RepSel;
             // The first field is named as invqty.locnum here, though field 1 was pointed at
             // invhst.locnum above.
-            ReportUtilities.Rpt_Whr_Rpt("invqty.locnum,tkfprt.recnum,invhst.actprd,invhst.entdte", ref StrRpt);
+            ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invqty.locnum,tkfprt.recnum,invhst.actprd,invhst.entdte", ref StrRpt);
             GlobalConstants.RepSel = StrTmp;
             
             if (StrRpt != "")
@@ -3094,8 +3127,8 @@ namespace ZalriRix.MasterBuilder.Posting
                         Buf[5] = Fld[4];
                         
                         // Keeps header and detail together when a page break is near.
-                        ReportUtilities.Rpt_Wid_Orp("1,2", RptLns, GlobalConstants.RptHdr, ref TmpRptHdr, ref intRow);
-                        ReportUtilities.Rpt_Usg_Str("invhst*trnrec,invhst*srcnum,invhst*trndte,invhst*trnnum,*period", RptLns[1], Buf, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                        ReportUtilities.Rpt_Wid_Orp(ReportConnection, "1,2", RptLns, GlobalConstants.RptHdr, ref TmpRptHdr, ref intRow);
+                        ReportUtilities.Rpt_Usg_Str(ReportConnection, "invhst*trnrec,invhst*srcnum,invhst*trndte,invhst*trnnum,*period", RptLns[1], Buf, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                         ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                         
                         if (strTrn.Length > 0)
@@ -3115,7 +3148,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             Buf[3] = Fld[9];
                             Buf[4] = Fld[10];
                             
-                            ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invhst*prtqty", RptLns[2], Buf, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invhst*prtqty", RptLns[2], Buf, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[2] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[2], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
                             
@@ -3136,7 +3169,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // End Of Report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }
@@ -3244,7 +3277,7 @@ namespace ZalriRix.MasterBuilder.Posting
                 ((VbxTextBox)ReportPrinting.DefInstance.FirstCriteria[4]).DataField = "invhst.entdte";
                 ((VbxTextBox)ReportPrinting.DefInstance.SecondCriteria[4]).DataField = "invhst.entdte";
                 StrTmp = GlobalConstants.RepSel;
-                ReportUtilities.Rpt_Whr_Rpt("invhst.locnum,tkfprt.recnum,invhst.actprd,invhst.entdte", ref StrRpt);
+                ReportUtilities.Rpt_Whr_Rpt(ReportConnection, "invhst.locnum,tkfprt.recnum,invhst.actprd,invhst.entdte", ref StrRpt);
                 GlobalConstants.RepSel = StrTmp;
             
                 if (StrRpt != "")
@@ -3327,8 +3360,8 @@ namespace ZalriRix.MasterBuilder.Posting
                         BufLne[2] = Fld[8];
                         BufLne[3] = Fld[9];
                         
-                        ReportUtilities.Rpt_Wid_Orp("1,2", RptLns, GlobalConstants.RptHdr, ref TmpRptHdr, ref intRow);
-                        ReportUtilities.Rpt_Usg_Str("tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                        ReportUtilities.Rpt_Wid_Orp(ReportConnection, "1,2", RptLns, GlobalConstants.RptHdr, ref TmpRptHdr, ref intRow);
+                        ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt", RptLns[1], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                         ExtLne = DDManager.GetBottomDetailRows(RptLns[1] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                         
                         ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
@@ -3370,7 +3403,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                             BufLne[6] = Fld[10];
 
-                            ReportUtilities.Rpt_Usg_Str("invhst*trnrec,invhst*srcnum,invhst*trndte,invhst*trnnum,*period,invhst*prtqty", RptLns[2], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(ReportConnection, "invhst*trnrec,invhst*srcnum,invhst*trndte,invhst*trnnum,*period,invhst*prtqty", RptLns[2], BufLne, ref TmpRptHdr, ref intRow, ref GlobalConstants.RptHdr);
                             ExtLne = DDManager.GetBottomDetailRows(RptLns[2] + GlobalConstants.CrtLnf, TmpRptHdr, ref x2);
                             
                             if (strTrnNum.Length > 0)
@@ -3395,7 +3428,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // End Of Report
                     if (!blnStopped)
                     {
-                        ReportUtilities.Rpt_End_Rpt(ref TmpRptHdr);
+                        EndReport(ref TmpRptHdr);
                     }
                 }
             }

@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.Posting
             // tells the caller to abort.
             if (Messaging.MBMessageBox.mbMsgBox("Reminder: You have selected to post to Period 0 - Prior Year. This option "
                 + "will adjust beginning balances in these books but will not post to your archive company; you need to "
-                + "manually update your archive to reflect these changes.\n\nDo you want to continue?", MBMsgBoxCntrls.mbYesNo) == MBMsgBoxResults.mbNo)
+                + "manually update your archive to reflect these changes.\n\nDo you want to continue?", Messaging.MBMessageBoxButtons.YesNo) == Messaging.MBMessageBoxResult.No)
             {
                 return true;
             }
@@ -836,7 +836,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // use them while it is open.
                     jobCost._parentHasPOSubcontract = invoiceHasPOSubcontract;  //Set the invoice types has a Po Subcontract flag for calculation when total changes
 					// Routine to put a string of data of a grid
-                    GridManager.Grd_Put(jobCost.Grid1, (Int32)GridRows.FixedRow, 0, 2, 0, strRow);
+                    GridManager.Grd_Put(jobCost.Grid1, 0, 0, 2, 0, strRow);
                 }
 
                 // The equipment query has one fewer leading column. Index 1 is eqpnum and index 6
@@ -908,7 +908,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     equipmentCosts.lbl_LgrTotal.Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(dblTotal);
                     equipmentCosts.lbl_TotalCost.Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(dblTotal);
 					// Route to put a string of data in a grd
-                    GridManager.Grd_Put(equipmentCosts.Grid1, (Int32)GridRows.FixedRow, 0, 2, 0, strRow);
+                    GridManager.Grd_Put(equipmentCosts.Grid1, 0, 0, 2, 0, strRow);
                 }
             }  //end using Connection connection
 
@@ -917,9 +917,9 @@ namespace ZalriRix.MasterBuilder.Posting
             {
                 // Changes is set before the modal form opens. The posting-date warning is reset so
                 // the form can show it again.
-                Changes = ZalriRix.BusinessLogic.GlobalModules.GenTrue;
+                Changes = CodePort.VBConstants.vbTrue;
                 modblnPostingDateWarningDisplayed = false;
-                UIManagement.FormManager.Frm_Shw_Frm(jobCost, UIOptions.vbModal);
+                UIManagement.FormManager.Frm_Shw_Frm(jobCost, CodePort.VBConstants.vbModal);
                 //JIRA 10332 This flag is being lost somehow.  Setting it agianother spot for insurance
                 jobCost._parentHasPOSubcontract = invoiceHasPOSubcontract;
 
@@ -931,9 +931,9 @@ namespace ZalriRix.MasterBuilder.Posting
             // form is shown first and then the equipment form.
             if (fromEquipmentCost == true)
             {
-                Changes = ZalriRix.BusinessLogic.GlobalModules.GenTrue;
+                Changes = CodePort.VBConstants.vbTrue;
                 modblnPostingDateWarningDisplayed = false;
-                UIManagement.FormManager.Frm_Shw_Frm(equipmentCosts, UIOptions.vbModal);
+                UIManagement.FormManager.Frm_Shw_Frm(equipmentCosts, CodePort.VBConstants.vbModal);
             }
         }//end PopulateCostingGrids
 

@@ -75,7 +75,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			_Text1_3.KeyDown += new System.Windows.Forms.KeyEventHandler(Text1_KeyDown);
 			_Text1_3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(Text1_KeyPress);
 			_Text1_3.Leave += new System.EventHandler(Text1_Leave);
-			cmbCoveredIndividual_Relation = new ZalriRix.MasterBuilder.UIManagement.VbxComboBox();
+			cmbCoveredIndividual_Relation = new ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox();
 			cmbCoveredIndividual_Relation.SelectedIndexChanged += new System.EventHandler(cmbCoveredIndividual_Relation_SelectedIndexChanged);
 			cmbCoveredIndividual_Relation.Enter += new System.EventHandler(cmbCoveredIndividual_Relation_Enter);
 			cmbCoveredIndividual_Relation.KeyDown += new System.Windows.Forms.KeyEventHandler(cmbCoveredIndividual_Relation_KeyDown);

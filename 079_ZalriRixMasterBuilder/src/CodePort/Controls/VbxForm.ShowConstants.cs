@@ -6,7 +6,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         public enum FormShowConstants
         {
             Modeless = 0,
-            Modal = 1
+            Modal = 1,
+            vbModeless = Modeless,
+            vbModal = Modal
         }
     }
 }
