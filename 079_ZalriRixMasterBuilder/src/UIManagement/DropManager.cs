@@ -25,7 +25,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
     /// DeleteAttachments writes them inside a transaction. ClearAll empties the lists, deletes temp
     /// files and scan folders, and zeroes the record keys.
     /// </summary>
-    internal class DropManager : IDisposable
+    internal partial class DropManager : IDisposable
     {
         #region Properties
         public List<AttachmentFile> AttachedRecords { get; set; }

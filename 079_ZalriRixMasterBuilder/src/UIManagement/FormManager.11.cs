@@ -1013,7 +1013,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             int dbNameSpace = (int)(8 * GlobalConstants.dpiFactor) + MBString.GetTextWidth(DatabaseConnection.singleton.Database.DB_NAME(), formFont);
             int hostNameSpace = (int)(8 * GlobalConstants.dpiFactor) + MBString.GetTextWidth(DatabaseConnection.Server.DataSource, formFont);
 
-            if (Cloud.IsSageCloud())
+            if (Sage.Cloud.IsSageCloud())
                 hostNameSpace = 0;
 
             // Parts are dropped from the right: the host name goes first, then the database name,
@@ -1022,7 +1022,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 dynamicTitle = formBasicTitle;
             else if (windowTitleSpace < titleSpace + dbNameSpace + hostNameSpace)
                 dynamicTitle = formBasicTitle + "  |  " + DatabaseConnection.singleton.Database.DB_NAME();
-            else if (Cloud.IsSageCloud())
+            else if (Sage.Cloud.IsSageCloud())
                 dynamicTitle = formBasicTitle + "  |  " + DatabaseConnection.singleton.Database.DB_NAME();
             else
                 dynamicTitle = formBasicTitle + "  |  " + DatabaseConnection.singleton.Database.DB_NAME() + "  |  " + DatabaseConnection.Server.DataSource;

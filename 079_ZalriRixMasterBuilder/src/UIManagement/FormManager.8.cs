@@ -470,7 +470,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 return -1;
             }
 
-            string pr = FldInf.SplChk;
+            string pr = FldInf.SplChk.ToString();
 
             // FldCse 1 forces upper case and 2 forces lower case; any other value leaves case as
             // typed.

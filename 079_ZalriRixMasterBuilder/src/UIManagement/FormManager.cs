@@ -798,7 +798,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                     // Substring(5) keeps the sign, so "TODAY+7" adds 7 days and
                                     // "TODAY-3" subtracts 3.
                                     double MthCur = Convert.ToDouble(FldInf.Defalt.Substring(5));
-                                    TextX.Text = DateTime.Today.AddDays(MthCur).FormatDate();
+                                    TextX.Text = MBDate.FormatDate(DateTime.Today.AddDays(MthCur));
                                 }
                                 //Initialize if a user edit and the extended record are not true
 

@@ -298,6 +298,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 }
             }
         }
+        /// <summary>Grd_Edt with its message shown, as the callers that name no DspMsg expect.</summary>
+        public static bool Grd_Edt(MBGrid GridX)
+        {
+            return Grd_Edt(GridX, true);
+        }
+
         public static bool Grd_Edt(MBGrid GridX, bool DspMsg)
         {
             #region Function Variables

@@ -441,7 +441,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         {
                             if (!firstCol)
                                 trimmedClip.Append('\t');
-                            System.Drawing.Color checkIfColor = col.ToColorFromARGB('|');
+                            System.Drawing.Color checkIfColor = ZalriRix.ReportManager.POConvert.ToColorFromARGB(col, '|');
                             if (!checkIfColor.IsEmpty && checkIfColor.IsKnownColor)
                             {
                                 hasColors = true;
