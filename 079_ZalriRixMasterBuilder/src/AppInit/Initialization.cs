@@ -21,6 +21,7 @@ using ZalriRix.StringUtilities;
 
 using SMBFaxServer = ZalriRix.FaxServer;
 
+using Sage;
 using Sage.ApplicationTelemetry;
 
 namespace ZalriRix.MasterBuilder.AppInit
@@ -163,9 +164,9 @@ namespace ZalriRix.MasterBuilder.AppInit
                                 MBMessageBox.mbMsgBox( GateKeeper.FullProdName + " requires Windows 10 or later." );
                             }
                         }
-                        else if( !SMB.FileUtilities.DotNetVersion.IsMinimumDotNetVersion() )
+                        else if( !Sage.Environment.DotNetVersion.IsMinimumDotNetVersion() )
                         {
-                            MBMessageBox.mbMsgBox( SMB.FileUtilities.DotNetVersion.GetMessageTextForInvalidDotNet() );
+                            MBMessageBox.mbMsgBox( Sage.Environment.DotNetVersion.GetMessageTextForInvalidDotNet() );
                         }
                         else
                         {
@@ -621,6 +622,18 @@ namespace ZalriRix.MasterBuilder.AppInit
         public static bool IsHosted()
         {
             return HostedEnvironmentManager.IsHosted;
+        }
+
+        /// <summary>True on Windows Vista (NT 6.0) or later.</summary>
+        public static bool IsWindowsVersionVistaOrNewer()
+        {
+            return System.Environment.OSVersion.Platform == PlatformID.Win32NT && System.Environment.OSVersion.Version.Major >= 6;
+        }
+
+        /// <summary>The edition the licence gate found (the same as GateKeeper.GetProductEdition).</summary>
+        public static ZalriRix.BusinessLogic.ProductEdition GetProductEdition()
+        {
+            return GateKeeper.GetProductEdition();
         }
 
         public static bool IsVistaUserAdmin()
