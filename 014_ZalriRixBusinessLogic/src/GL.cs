@@ -24,6 +24,12 @@ namespace ZalriRix.BusinessLogic
             GstHstCollected,
             GstHstPaid,
             RITCPaid,
+            // Names the screens use for the same accounts.
+            PST = PstCollected, PSTCollected = PstCollected, SalesTaxCollected = PstCollected, CanadaProvincialTaxPayableCollected = PstCollected,
+            QST = QstPaid, QSTPSTPosting = QstPaid, CanadaProvincialTaxReceivablePaid = QstPaid,
+            GST = GstHstCollected, GSTCollected = GstHstCollected, CanadaFederalTaxPayableCollected = GstHstCollected,
+            GSTHSTPosting = GstHstPaid, CanadaTaxReceivablePaid = GstHstPaid,
+            RITC = RITCPaid, Ritc = RITCPaid,
         };
         #endregion
         #region Static Class Variables

@@ -23,7 +23,11 @@ namespace ZalriRix.BusinessLogic
             /// <summary>Warning. The user should be able to continue.</summary>
             Warning = 1,
             /// <summary>Error. The user should not proceed.</summary>
-            Error = 2
+            Error = 2,
+            // Names the screens use for the same settings.
+            None = NoMessage,
+            WarnAndRespond = Warning, ShowWarningMessage = Warning, SingleWarning = Warning, DisplayOnly = Warning,
+            DontAllow = Error, StopWarningMessage = Error, NoSave = Error, BlockSave = Error, Stop = Error, MustBeZeroOrPositive = Error
         }
 
         /// <summary>Message tolerance type for job warnings.</summary>
@@ -38,7 +42,14 @@ namespace ZalriRix.BusinessLogic
             /// <summary>Percentage amount tolerance</summary>
             Percent = 2,
             /// <summary>Percentage amount not to exceed tolerance.</summary>
-            PercentNotToExceed = 3
+            PercentNotToExceed = 3,
+            // Names the screens use for the same settings.
+            None = NoSelection, NoWarning = NoSelection,
+            Zero = NoTolerance, DisplayOnly = NoTolerance, DollarAmount = NoTolerance,
+            Fixed = FlatAmount, Amount = FlatAmount, AmountOnly = FlatAmount, ToleranceAmount = FlatAmount, DollarPercent = FlatAmount,
+            Percentage = Percent, PercentOnly = Percent, TolerancePercent = Percent,
+            FixedOrPercentage = PercentNotToExceed, AmountOrPercent = PercentNotToExceed, PercentOrAmount = PercentNotToExceed,
+            TolerancePercentOrDollars = PercentNotToExceed, Capped = PercentNotToExceed
         }
 
         /// <summary>Supported transaction types.</summary>
@@ -55,7 +66,13 @@ namespace ZalriRix.BusinessLogic
             /// <summary>Invoiced Subcontract.</summary>
             InvoicedSubcontract,
             /// <summary>Job Cost.</summary>
-            JobCost
+            JobCost,
+            // Names the screens use for the same transactions.
+            PurchaseOrders = PurchaseOrder,
+            SubContract = Subcontract,
+            AccountsPayableVendor = InvoicedPurchaseOrder, PurchaseOrderCommitments = InvoicedPurchaseOrder,
+            Payables = InvoicedSubcontract, Invoice = InvoicedSubcontract, SubcontractCommitments = InvoicedSubcontract,
+            JobCosting = JobCost, CustomCashMemo = JobCost
         }
 
         #endregion

@@ -34,15 +34,30 @@ namespace ZalriRix.Messaging
 		/// <summary>
 		/// Specifies which buttons to display on the message box. OK, OK and Cancel, Abort, Retry, and Ignore button, Yes, No, and Cancel button, Yes and No button, or Retry and Cancel button. 
 		/// </summary>
-		public enum MsgBoxButtons { OK, OKCancel, AbortRetryIgnore, YesNoCancel, YesNo, RetryCancel, YES_NO = YesNo };
+		public enum MsgBoxButtons { OK, OKCancel, AbortRetryIgnore, YesNoCancel, YesNo, RetryCancel, YES_NO = YesNo,
+			// Names the screens use for the same buttons.
+			Ok = OK, OKOnly = OK, OkOnly = OK, ButtonOK = OK, ButtonsOK = OK, MBOKOnly = OK, mbOK = OK, mbOKOnly = OK, mbOkOnly = OK,
+			mrOK = OK, msOnlyOK = OK, msgbxBtn_Ok = OK, TM_OK = OK,
+			MsgBoxYesNo = YesNo, mbxYesNo = YesNo, msgYesNo = YesNo, vbYesNo = YesNo };
 		/// <summary>
 		/// Specifies which button is the default. First, second, or third.
 		/// </summary>
-		public enum MsgBoxDefaultButton { Button1 = 0x0, Button2 = 0x100, Button3 = 0x200 };
+		public enum MsgBoxDefaultButton { Button1 = 0x0, Button2 = 0x100, Button3 = 0x200,
+			// Names the screens use for the same buttons.
+			DefaultButton1 = Button1, Default = Button1, First = Button1, One = Button1, OK = Button1, Ok = Button1, BTN1 = Button1,
+			MsgBoxDefaultButton1 = Button1, mbDefaultButton1 = Button1, mbcDefaultFirstButton = Button1, msgButton1 = Button1,
+			msgDefaultButton1 = Button1, msgbxDefBtn_Btn1 = Button1, vbDefaultButton1 = Button1, TM_DEFAULTBTN1 = Button1, ServerResponse = Button1,
+			Two = Button2 };
 		/// <summary>
 		/// Specifies which icon to display on the message box. None, Error, Warning, or Information. 
 		/// </summary>
-		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40, Critical = Error, Exclamation = Warning, NONE = None, mbString = None, CRITICAL = Error, WARNING = Warning, INFORMATION = Information };
+		public enum MsgBoxIcon { None = 0x0, Error = 0x10, Warning = 0x30, Information = 0x40, Critical = Error, Exclamation = Warning, NONE = None, mbString = None, CRITICAL = Error, WARNING = Warning, INFORMATION = Information,
+			Question = 0x20,
+			// Names the screens use for the same icons.
+			mbCritical = Error,
+			mbExclamation = Warning, mbxExclamation = Warning, msgbxIco_Exc = Warning, IconWarn = Warning, TM_EXCLAMATIONPOINT = Warning,
+			Info = Information, MsgBoxInformation = Information, mbInformation = Information, mbmsginformation = Information,
+			msgInformation = Information, vbInformation = Information };
 
 		/// <summary>
 		/// Show stores its arguments here because Load, Paint and SetButtons run later, inside
@@ -675,6 +690,9 @@ namespace ZalriRix.Messaging
 					break;
 				case MsgBoxIcon.Information:
 					myIcon = SystemIcons.Information;
+					break;
+				case MsgBoxIcon.Question:
+					myIcon = SystemIcons.Question;
 					break;
 				default:
 					break;

@@ -180,6 +180,71 @@ namespace ZalriRix.PathUtilities
             CreateUserApplicationDataFolders(UserAppDataRootSQL(loginName), UserCustomReportFormsFolderSQL(loginName), UserCustomReportsFolderSQL(loginName), UserMapsFolderSQL(loginName), CommonApplicationDataFolderSQL);
         }
 
+        public static string ProgramsFolderLegacy { get { return ProgramsFolder; } }
+        public static string MainMenuDataLegacyFile { get { return MainMenuDataFile; } }
+
+        /// <summary>
+        /// Gets the file (XML) that holds this user's main menu settings in the SQL era.
+        /// </summary>
+        public static string MainMenuDataSQLFile
+        {
+            get { return Path.Combine(UserLocalAppDataRootSQL, "MainMenu.xml"); }
+        }
+
+        /// <summary>
+        /// Gets the full name of the user's fax cover file.
+        /// </summary>
+        public static string VELNENIXFaxFile(string loginName)
+        {
+            return Path.Combine(UserAppDataRootSQL(loginName), "smbfax.cov");
+        }
+
+        /// <summary>
+        /// Gets the open company's folder of takeoff templates; it always ends with a backslash.
+        /// </summary>
+        public static string CompanyTakeoffTemplatesFolder
+        {
+            get { return CompanyDataFolderUNC + "Takeoff Templates\\"; }
+        }
+
+        /// <summary>
+        /// Opens the open company's takeoff templates folder, creating it when it is missing.
+        /// </summary>
+        public static void OpenTakeoffTemplatesFolder()
+        {
+            System.Diagnostics.Process.Start(CreatedFolder(CompanyTakeoffTemplatesFolder));
+        }
+
+        /// <summary>
+        /// Gets this user's folders of files sent to and received from the cloud; they always end with a backslash.
+        /// </summary>
+        public static string SageCloudUploadsFolder
+        {
+            get { return Path.Combine(UserLocalAppDataRootSQL, "Uploads") + "\\"; }
+        }
+
+        public static string SageCloudDownloadsFolder
+        {
+            get { return Path.Combine(UserLocalAppDataRootSQL, "Downloads") + "\\"; }
+        }
+
+        /// <summary>
+        /// Cuts a file name to at most maximumLength characters, keeping its extension.
+        /// </summary>
+        public static string TruncateFileName(string fileName, int maximumLength)
+        {
+            if (fileName.Length <= maximumLength)
+            {
+                return fileName;
+            }
+            string extension = Path.GetExtension(fileName);
+            if (extension.Length >= maximumLength)
+            {
+                return fileName.Substring(0, maximumLength);
+            }
+            return Path.GetFileNameWithoutExtension(fileName).Substring(0, maximumLength - extension.Length) + extension;
+        }
+
         private static string CreatedFolder(string folder)
         {
             CreateUserApplicationDataFolders(folder);

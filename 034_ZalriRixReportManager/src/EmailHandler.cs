@@ -30,7 +30,12 @@ namespace ZalriRix.ReportManager
             Outlook = 1,
             CompanySmtp = 2,
             AlternateSmtp = 3,
-            Twilio = 4
+            Twilio = 4,
+            // Names the screens use for the same methods.
+            None = Undefined, NONE = Undefined, Other = Undefined,
+            MicrosoftOutlook = Outlook, OutlookEmail = Outlook, SMTPOutlook = Outlook, OnYourOwn = Outlook,
+            SMTP = CompanySmtp,
+            Exchange = AlternateSmtp
         }
 
         public enum EmailSource
@@ -45,6 +50,13 @@ namespace ZalriRix.ReportManager
             Statement = 7,
             MobileAppInvite = 8,
             TimeRejection = 9,
+            // Names the screens use; screens without a source of their own use the default one.
+            MasterBuilder = Default, Email = Default, EmailCenter = Default, History = Default, Estimating = Default,
+            Sage100C = Default, ClientDocumentsEmail = Default,
+            Report = Reporting, Reports = Reporting, Schedule = Reporting, WorkStation = Reporting,
+            PayrollChecks = DirectDeposit, PR_DIRECT_DEPOSIT_ADVICE_FORM = DirectDeposit,
+            ACHPayments = ACH, AP_VENDOR_ACH_ADVICE_FORM = ACH,
+            Statements = Statement, StatementDistribution = Statement, AR_FINANCE_CHARGE_INVOICE_FORM = Statement, Client = Statement,
         }
 
         /// <summary>
@@ -197,7 +209,12 @@ namespace ZalriRix.ReportManager
         {
             Ok = 0,
             MissingOrInvalidInformation,
-            EmailMethodNotSelected
+            EmailMethodNotSelected,
+            // Names the screens use for the same results.
+            OK = Ok,
+            Invalid = MissingOrInvalidInformation, INVALID = MissingOrInvalidInformation, InvalidSettings = MissingOrInvalidInformation,
+            MapiServerNotSet = MissingOrInvalidInformation, SettingsForCompanyNotFound = MissingOrInvalidInformation,
+            KO_RequiredFields_EmailMethod_NA = EmailMethodNotSelected
         }
 
         /// <summary>
@@ -500,6 +517,15 @@ namespace ZalriRix.ReportManager
         /// <returns>The string representation of the requested email method.</returns>
         public static string ServerOptionToString(EmailMethod mailMethod)
         {
+            // The enumeration gives some members more than one name; the stored string is the first name.
+            switch (mailMethod)
+            {
+                case EmailMethod.Undefined: return nameof(EmailMethod.Undefined);
+                case EmailMethod.Outlook: return nameof(EmailMethod.Outlook);
+                case EmailMethod.CompanySmtp: return nameof(EmailMethod.CompanySmtp);
+                case EmailMethod.AlternateSmtp: return nameof(EmailMethod.AlternateSmtp);
+                case EmailMethod.Twilio: return nameof(EmailMethod.Twilio);
+            }
             return mailMethod.ToString();
         }
 
@@ -511,19 +537,19 @@ namespace ZalriRix.ReportManager
         /// <returns>The enumerated member that matches the string form.</returns>
         public static EmailMethod ServerOptionFromString(string smtpServer)
         {
-            if (smtpServer == EmailMethod.Outlook.ToString())
+            if (smtpServer == nameof(EmailMethod.Outlook))
             {
                 return EmailMethod.Outlook;
             }
-            else if (smtpServer == EmailMethod.CompanySmtp.ToString())
+            else if (smtpServer == nameof(EmailMethod.CompanySmtp))
             {
                 return EmailMethod.CompanySmtp;
             }
-            else if (smtpServer == EmailMethod.AlternateSmtp.ToString())
+            else if (smtpServer == nameof(EmailMethod.AlternateSmtp))
             {
                 return EmailMethod.AlternateSmtp;
             }
-            else if (smtpServer == EmailMethod.Twilio.ToString())
+            else if (smtpServer == nameof(EmailMethod.Twilio))
             {
                 return EmailMethod.Twilio;
             }

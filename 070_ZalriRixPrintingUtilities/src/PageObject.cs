@@ -29,6 +29,18 @@ namespace ZalriRix.ReportManager
             Page
         }
 
+        /// <summary>
+        /// Object type numbers of the report files (1 text field, 2 box, 3 line, 4 picture, 5 detail).
+        /// </summary>
+        public enum eType
+        {
+            Field = 1,
+            Box = 2,
+            Line = 3,
+            Picture = 4,
+            Detail = 5
+        }
+
         public enum eAlignment
         {
             Left,
@@ -188,6 +200,7 @@ namespace ZalriRix.ReportManager
             cTaxDistrictName,
             cTaxDistrictTotal,
             detail,
+            eDetail,
             eDta,
             eFootLastDraw,
             eGrandGrandTotal,

@@ -16,5 +16,21 @@ namespace ZalriRix.BusinessObjects.Payroll
         /// </summary>
         public bool IsDefaultForSystempayType { get; set; }
         public bool IsSubjectToTimeOffAccrual { get; set; }
+
+        /// <summary>
+        /// The system pay types (paytyp.systyp) that custom pay types are linked to.
+        /// </summary>
+        public enum SystemPayTypes
+        {
+            Regular = 1,
+            OverTime = 2,
+            PremiumTime = 3,
+            Sick = 4,
+            Vacation = 5,
+            Holiday = 6,
+            Piecework = 7,
+            PerDiem = 8,
+            Miscellaneous = 9
+        }
     }
 }
