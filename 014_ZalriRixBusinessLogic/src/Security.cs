@@ -624,4 +624,12 @@ namespace ZalriRix.BusinessLogic
 
         #endregion Private Static Fields
     }
+
+    /// <summary>
+    /// The Security checks that callers call on the user name itself (user.IsUserSupervisor()).
+    /// </summary>
+    public static class SecurityExtensions
+    {
+        public static bool IsUserSupervisor(this string user) => Security.IsUserSupervisor(user);
+    }
 }

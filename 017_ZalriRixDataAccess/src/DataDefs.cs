@@ -15,6 +15,11 @@ namespace ZalriRix.DataAccess
     /// </summary>
     public class DataDefs
     {
+        /// <summary>Service invoice tables: the invoice, its lines and its schedule.</summary>
+        public static class Srvinv { public const string Table = "srvinv"; }
+        public static class Srvlin { public const string Table = "srvlin"; }
+        public static class Srvsch { public const string Table = "srvsch"; }
+
         /// <summary>
         /// Shared by every thread and guarded by a lock on itself. Only relations that were found
         /// get stored, so a miss is queried again on every call.

@@ -780,4 +780,12 @@ namespace ZalriRix.ReportManager
         #endregion
 
     }
+
+    /// <summary>
+    /// The POConvert methods that callers call on the value itself (text.ToColorFromARGB('|')).
+    /// </summary>
+    public static class POConvertExtensions
+    {
+        public static Color ToColorFromARGB(this string argbString, char delimiter) => POConvert.ToColorFromARGB(argbString, delimiter);
+    }
 }

@@ -261,11 +261,17 @@ ELSE
                             }
         }
 
+        /// <summary>
+        /// True once the connection has been handed back to its Database.
+        /// </summary>
+        public bool Disposed { get; private set; }
+
         public void Dispose()
         {
             // The connection is returned to the Database rather than closed here, so the Database
             // decides its lifetime.
             _database.ReleaseConnection(this);
+            Disposed = true;
         }
 
         [Conditional("DEBUG")]

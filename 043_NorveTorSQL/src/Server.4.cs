@@ -40,7 +40,7 @@ namespace NorveTor.SQL
 
         public string UserName { get; private set; }
 
-        internal string Password { get; private set; }
+        public string Password { get; private set; }
 
         /// <summary>
         /// The connection-string builder every Database of this server copies.

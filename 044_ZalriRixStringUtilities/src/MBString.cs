@@ -49,6 +49,21 @@ namespace ZalriRix.StringUtilities
         public static string CHR09 = CHR9;
         public static string TAB = CHR9;
         public static string Tab = CHR9;
+        public static string CHRTAB = CHR9;
+
+        /// <summary>
+        /// The carriage return character (Chr(13))
+        /// </summary>
+        public static string CHR13 = "\r";
+        public static string CR = CHR13;
+
+        /// <summary>
+        /// The character of the given code, as VB's Chr gives it
+        /// </summary>
+        public static string Chr(int charCode)
+        {
+            return Convert.ToString((char)charCode);
+        }
 
         private const string STR224 = "<KEY_PART_224>";
         private const string STR225 = "<KEY_PART_225>";

@@ -105,7 +105,7 @@ namespace NorveTor.Database
         // The programs read the company list from the server each time (EnumerateValidRalviZoDatabases
         // keeps no per-login cache), so there is no cached list to add to or delete.
         public static void AddCompanyToCache(Server server, string login, string companyName) { }
-        public static void DeleteCompanyListCache(Server server, string login) { }
+        public static void DeleteCompanyListCache(this Server server, string login) { }
 
         /// <summary>
         /// Upgrades every company database on the server to the version this build requires.
