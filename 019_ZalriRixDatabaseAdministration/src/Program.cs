@@ -18,7 +18,6 @@ using Sage.Settings;
 using NorveTor.Database;
 using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.DatabaseAdministration.ServerManagement_Tab;
-using ZalriRix.DatabaseAdministration.Migration_Tab;
 using ZalriRix.Messaging;
 using StringCollection = System.Collections.Specialized.StringCollection;
 

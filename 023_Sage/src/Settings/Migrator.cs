@@ -2,9 +2,12 @@ using System;
 using System.IO;
 using Sage.Diagnostics;
 
-namespace ZalriRix.DatabaseAdministration.Migration_Tab
+namespace Sage.Settings
 {
-    public static partial class Migrator
+    /// <summary>
+    /// Moves settings that earlier versions kept in the settings root into the shared or application settings.
+    /// </summary>
+    public static class Migrator
     {
         /// <summary>
         /// Moves old global settings (files in the settings root) whose names match the pattern
@@ -12,7 +15,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         /// </summary>
         public static void MoveOldSetting_ToShared(string pattern)
         {
-            MoveOldSetting(pattern, Sage.Settings.Shared.GetPath());
+            MoveOldSetting(pattern, Shared.GetPath());
         }
 
         /// <summary>
@@ -20,7 +23,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         /// </summary>
         public static void MoveOldSetting_ToApplication(string pattern)
         {
-            MoveOldSetting(pattern, Sage.Settings.Application.GetPath());
+            MoveOldSetting(pattern, Application.GetPath());
         }
 
         /// <summary>
@@ -30,7 +33,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         {
             try
             {
-                string oldDirectory = Path.GetDirectoryName(Sage.Settings.Shared.GetPath().TrimEnd('\\', '/'));
+                string oldDirectory = Path.GetDirectoryName(Shared.GetPath().TrimEnd('\\', '/'));
                 if (string.IsNullOrEmpty(oldDirectory) || string.IsNullOrEmpty(destinationDirectory) || !Directory.Exists(oldDirectory))
                     return;
 
