@@ -394,7 +394,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
-			HelpViewer.ShowHelp(this.HelpContextID);
+			ProductHelp.ShowHelp(this.HelpContextID);
 		}
 	}
 }

@@ -547,7 +547,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-            using (ZalriRix.HelpViewer.HelpManager helpViewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.HelpViewer.HelpEdition.Standard))
+            using (ZalriRix.HelpViewer.HelpManager helpViewer = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
 
                 helpViewer.ShowHelp(this.HelpContextID);
