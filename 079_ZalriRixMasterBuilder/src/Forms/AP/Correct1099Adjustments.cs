@@ -394,7 +394,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
-			ProductHelp.ShowHelp(this.HelpContextID);
+			ZalriRix.MasterBuilder.ProductHelp.ShowHelp(this.HelpContextID);
 		}
 	}
 }
