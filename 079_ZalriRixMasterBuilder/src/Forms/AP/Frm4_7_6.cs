@@ -266,11 +266,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // All buttons except these are removed, and the period button is inserted before
             // Notes. The handler loop below must run after that, so it sees the final set of
             // buttons.
-            mbToolBar1.RemoveAllCommandButtonsExcept(
+            mbToolBar1.RemoveAllCommandButtonsExcept(new string[] {
                 "btnSave", "btnSaveSeparator",
                 "btnNew", "btnFindSeparator",
                 "btnNotes", "btnNotesSeparator",
-                "btnPrint");
+                "btnPrint" });
 
             this.mbToolBar1.AddCommandButton(
                 MBToolBar.CommandButton.Period, "btnNotes",

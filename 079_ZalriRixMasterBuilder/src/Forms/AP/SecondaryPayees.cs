@@ -328,7 +328,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private void ConfigureToolBar()
         {
 
-            mbToolBar1.RemoveAllCommandButtonsExcept("btnSave");
+            mbToolBar1.RemoveAllCommandButtonsExcept(new string[] { "btnSave" });
 
             foreach (ToolStripItem item in mbToolBar1.toolStrip_CommandButtons.Items)
             {
