@@ -123,7 +123,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						break;
 				}
 			}
-			FormManager.Frm_Txt_Gfc(ref Changes, Text1[System.Array.IndexOf(Text1, eventSender)], _userCanEditPostedRecord);
+			FormManager.Frm_Txt_Gfc(ref Changes, Text1[System.Array.IndexOf(Text1, eventSender)], _userCanEditPostedRecord, string.Empty);
 			// LstFcs is reset to 0 so the next Leave runs its field logic; Leave treats -1 as skip
 			// it once.
 			LstFcs = 0;
