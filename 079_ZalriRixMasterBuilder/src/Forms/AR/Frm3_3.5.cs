@@ -637,7 +637,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 int vaultTypePriority = 0;
                 int savedChanges = Changes;
 
-                bool companyAllowsVaultUse = (MBString.Str_Num_Val(MiddleMan.GetField(connection, Databases.cmpany, "usevlt")) == 1);
+                bool companyAllowsVaultUse = (MBString.Str_Num_Val(MiddleMan.GetField(connection, Databases.cmpany, "usevlt", "", "")) == 1);
                 decimal client = MBString.Str_Num_Val(Text1[(int)TxtCtl1.Custnum].Text);
 
                 if (client == 0) 

@@ -126,12 +126,12 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 										ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post invoice. Missing Income Account! Go to the menu (Options - Setup) and select a valid account.");
 										goto BailOut;
 									}
-									if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "lgract", Str_Num_Val(Text1[15].Text).ToString()))
+									if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "lgract", Str_Num_Val(Text1[15].Text).ToString(), "recnum"))
 									{
 										ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post invoice. The Income Account is not valid. Go to the menu (Options - Setup) and select a valid account.");
 										goto BailOut;
 									}
-									if (ZalriRix.DataAccess.MiddleMan.RecordIsInactive(connection, "lgract", Str_Num_Val(Text1[15].Text).ToString()))
+									if (ZalriRix.DataAccess.MiddleMan.RecordIsInactive(connection, "lgract", Str_Num_Val(Text1[15].Text).ToString(), "recnum"))
 									{
 										ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to post invoice. The Income Account is inactive. Go to the menu (Options - Setup) and select a valid account.");
 										goto BailOut;
@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 												System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 												XApp = "Progress Billing# " + Text1[4].Text.Trim();
 												//Do GL transactions
-												if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "LgrAct", ZalriRix.BusinessLogic.LedgerProps.LgrDed[1].ToString()))
+												if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "LgrAct", ZalriRix.BusinessLogic.LedgerProps.LgrDed[1].ToString(), "recnum"))
 												{
 													ZalriRix.Messaging.MBMessageBox.mbMsgBox("Posting account " + ZalriRix.BusinessLogic.LedgerProps.LgrDed[1].ToString() + " is designated in Ledger Setup but not found in the chart of accounts!");
 												}
@@ -263,7 +263,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 															// Holdback posting uses the account set up as ar_hld
 															// in ledger setup, and posting stops if that account
 															// fails verification.
-															decimal HoldbackLiabilityAct = Str_Num_Val(ZalriRix.DataAccess.MiddleMan.GetField(connection, "lgrset", "ar_hld"));
+															decimal HoldbackLiabilityAct = Str_Num_Val(ZalriRix.DataAccess.MiddleMan.GetField(connection, "lgrset", "ar_hld", "", ""));
 															if (!ZalriRix.BusinessLogic.GL.VerifyPostingAccount(connection, HoldbackLiabilityAct, 0, "Holdback Due", "holdback amount"))
 																goto BailOut;
 															xstrWith = "Holdback" + "\t" + HoldbackLiabilityAct.ToString() + "\t\t" + FrmRet.ToString() + "\t\r";
@@ -283,7 +283,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 													{
 														if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Enterprise)
 														{
-															if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "LgrAct", ZalriRix.BusinessLogic.LedgerProps.LgrDed[8].ToString()))
+															if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "LgrAct", ZalriRix.BusinessLogic.LedgerProps.LgrDed[8].ToString(), "recnum"))
 															{
 																ZalriRix.Messaging.MBMessageBox.mbMsgBox("Posting account " + ZalriRix.BusinessLogic.LedgerProps.LgrDed[8].ToString() + " is designated in Ledger Setup but not found in the chart of accounts!");
 																goto BailOut;
@@ -404,7 +404,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 																	if (ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Enterprise)
 																		insertValues.Add(new ZalriRix.DataAccess.RecordDataInfo("taxdst", Str_Num_Val(Text1[14].Text).ToString()));
 																	Tt = Text1[11].Text;
-																	Xjt = ZalriRix.DataAccess.MiddleMan.GetField(transaction, "actrec", "duedte,dscdte", Str_Num_Val(Text1[7].Text).ToString());
+																	Xjt = ZalriRix.DataAccess.MiddleMan.GetField(transaction, "actrec", "duedte,dscdte", Str_Num_Val(Text1[7].Text).ToString(), "recnum");
 																	// Reads the due and discount terms from the customer
 																	// record as two tab-separated fields. Each pass
 																	// takes two fields, so if more than two come back,
