@@ -291,7 +291,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				if (Text1[0].Text.Length > 0)
 				{
 					string reservedByUser = string.Empty;
-					if (!this.jobRecordReservation.Reserve(Text1[0].Text, out reservedByUser))
+					if (!this.jobRecordReservation.Reserve(Text1[0].Text, ref reservedByUser))
 					{
 						MBMessageBox.mbMsgBox("Job# " + Text1[0].Text + " is currently being created by " + reservedByUser + ". Select a different job number.");
 						Text1[0].Enabled = true;
