@@ -18,6 +18,7 @@ using ZalriRix.MasterBuilder.Properties;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.StringUtilities;
+using MsgBoxButtons = Microsoft.VisualBasic.MsgBoxStyle;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
@@ -1343,6 +1344,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             //user has cancelled all the selected vendors to pay.
             return listView1.CheckedIndices.Count == 0;
         }
+
+        /// <summary>The vendor payment methods as actpay.paymth stores them (the 4-4 list).</summary>
+        private enum PaymentMethodType { NotSet = 0, Check = 1, CreditCard = 2, ACH = 3, OnlineBanking = 4, ManualCheck = 5, Voucher = 6 }
 
         private int GetPaymentMethod()
         {

@@ -14,6 +14,7 @@ using ZalriRix.MasterBuilder.Utilities;
 using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.AzureRelay;
+using Settings = Sage.Settings;
 using static ZalriRix.MasterBuilder.Main.SageCloud;
 
 namespace ZalriRix.MasterBuilder.Forms.Main
@@ -591,7 +592,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
         private void CompanyList_Load(Object eventSender, System.EventArgs eventArgs)
         {
-            FormManager.Frm_Frm_Lod_Lite(this, bSecurityCheck: false, bLockCompanyChange: false);
+            FormManager.Frm_Frm_Lod_Lite(this, false, false);
 
             this.ConfigureRDPLink();
 
@@ -673,7 +674,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     form.ShowDialog(this);
             }
             else 
-            using (var helpManager = new HelpManager())
+            using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
                 helpManager.ShowHelp(HelpContextID);
         }
 
@@ -847,11 +848,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             // Error 1223 is the user declining the launch prompt, so it is not
                             // logged.
                             if (ex.NativeErrorCode != 1223) //canceled by user
-                                Log.LogException(ex);
+                                Sage.Diagnostics.Log.Exception(ex);
                         }
                         catch (System.Exception ex)
                         {
-                            Log.LogException(ex);
+                            Sage.Diagnostics.Log.Exception(ex);
                         }
                     }
                     else
@@ -869,18 +870,18 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         catch (System.ComponentModel.Win32Exception ex)
                         {
                             if (ex.NativeErrorCode != 1223) //canceled by user
-                                Log.LogException(ex);
+                                Sage.Diagnostics.Log.Exception(ex);
                         }
                         catch (System.Exception ex)
                         {
-                            Log.LogException(ex);
+                            Sage.Diagnostics.Log.Exception(ex);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.LogException(ex);
+                Sage.Diagnostics.Log.Exception(ex);
             }
         }
 
@@ -900,7 +901,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 var productEdition = GateKeeper.GetProductEdition();
                 // Only databases at the required version and matching the installed product
                 // edition are kept.
-                InitialCompanies = DatabaseConnection.Server.EnumerateValidRalviZoDatabases_WithExtendedProperties(10).Where(x => x.Version == currentVersion && x.Edition == productEdition).ToList();
+                InitialCompanies = DatabaseConnection.Server.EnumerateValidRalviZoDatabases_WithExtendedProperties(10).Where(x => x.Version == currentVersion && (int)x.Edition == (int)productEdition).ToList();
 
                 LoadCompanyList();
             }
