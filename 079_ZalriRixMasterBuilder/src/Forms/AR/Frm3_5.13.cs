@@ -217,6 +217,32 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         {
             GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
         }
+
+        /// <summary>
+        /// The grid's pop-up menu has one item, Display Lookup Window.
+        /// </summary>
+        public void Mnu_Pop_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Grid1.Refresh();
+            GlobalConstants.WndSql = "";
+            if (Array.IndexOf(Mnu_Pop, eventSender) == 0)
+            {
+                GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
+            }
+            GridManager.Grd_Pop_Fcs(TextPop, Text2, Grid1);
+        }
+
+        private void Btn_Gtx_Click(Object eventSender, EventArgs eventArgs)
+        {
+            GlobalConstants.WndSql = "";
+            // Button 1 opens the lookup for the current contact grid cell.
+            switch (Array.IndexOf(Btn_Gtx, eventSender))
+            {
+                case 1:
+                    GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
+                    break;
+            }
+        }
         #endregion
 
         #region Text2 (grid editor)

@@ -577,6 +577,20 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             FormManager.Frm_Act_Prd(this);
         }
 
+        /// <summary>
+        /// The grid's pop-up menu (Mnu_Pop) has one item, Display Window Lookup.
+        /// </summary>
+        public void Mnu_Pop_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            Grid1.Refresh();
+            GlobalConstants.WndSql = "";
+            if (Array.IndexOf(Mnu_Pop, eventSender) == 0)
+            {
+                GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
+            }
+            GridManager.Grd_Pop_Fcs(TextPop, Text2, Grid1);
+        }
+
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             // Cancel (2) stops; Yes (6) saves first, and printing stops if changes remain.
