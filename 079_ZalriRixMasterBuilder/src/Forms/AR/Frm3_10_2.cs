@@ -1,4 +1,3 @@
-using Constants = Microsoft.VisualBasic.Constants;
 using ZalriRix.BusinessLogic;
 using ZalriRix.HelpViewer;
 using ZalriRix.MasterBuilder.AppInit;
@@ -21,6 +20,8 @@ using ZalriRix.NumberUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+	using Constants = Microsoft.VisualBasic.Constants;
+
 	/// <summary>
 	/// Compute T&amp;M Invoices form. It walks billable job cost records, prices each one, writes
 	/// the per-record billing fields back to jobcst and stores invoice totals and tax on the job's
