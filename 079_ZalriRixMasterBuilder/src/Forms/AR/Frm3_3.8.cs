@@ -93,6 +93,23 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             GlobalConstants.WndSrc = 0;
         }
 
+        private void Frm3_3_Resize(Object eventSender, EventArgs eventArgs)
+        {
+            // Resizes during setup are ignored. The grids' lookup buttons follow the resized
+            // grids, and the caption is fitted to the new width.
+            if (isInitializingComponent)
+            {
+                return;
+            }
+            Grid1.Redraw = false;
+            GridManager.Grd_Scrl(Grid1, Btn_Gtx[(int)BtnGtx.Btngtx1], Text2);
+            Grid1.Redraw = true;
+            Grid2.Redraw = false;
+            GridManager.Grd_Scrl(Grid2, Btn_Gtx[(int)BtnGtx.Btngtx2], Text3);
+            Grid2.Redraw = true;
+            Text = FormManager.GetDynamicWindowTitle(formBasicCaption, Width, Font, ControlBox, MinimizeBox, MaximizeBox);
+        }
+
         public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
         {
             // Closing asks about unsaved changes (Frm3_3_FormClosing).
