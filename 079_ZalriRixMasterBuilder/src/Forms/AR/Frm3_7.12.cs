@@ -631,6 +631,29 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
 
         /// <summary>
+        /// In Quebec the provincial tax is QST: the grid headings and the footer labels of the
+        /// provincial tax boxes (Text1[53] aiafrm.pstsbj, Text1[54] aiafrm.pstamt) say QST
+        /// there and PST elsewhere, as on 3-2 Invoices.
+        /// </summary>
+        private void SetPSTLabelsForQuebec(string province)
+        {
+            if (province.ToUpper() == "QC")
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to QST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "QST Amount");
+                Text1[53].UpdateDynamicLabel("QST Taxable", Text1[53].ForeColor);
+                Text1[54].UpdateDynamicLabel("QST", Text1[54].ForeColor);
+            }
+            else
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to PST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "PST Amount");
+                Text1[53].UpdateDynamicLabel("PST Taxable", Text1[53].ForeColor);
+                Text1[54].UpdateDynamicLabel("PST", Text1[54].ForeColor);
+            }
+        }
+
+        /// <summary>
         /// Hiding a column keeps its width in hiddenColumnsAndWidths, so showing it again restores
         /// that width; the saved grid view gets -1 for a hidden column.
         /// </summary>

@@ -1132,6 +1132,29 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
 
         /// <summary>
+        /// In Quebec the provincial tax is QST: the grid headings and the footer labels of the
+        /// provincial tax boxes (Text1[47] untbll.pstsbj, Text1[48] untbll.pstamt) say QST
+        /// there and PST elsewhere, as on 3-2 Invoices.
+        /// </summary>
+        private void SetPSTLabelsForQuebec(string province)
+        {
+            if (province.ToUpper() == "QC")
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to QST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "QST Amount");
+                Text1[47].UpdateDynamicLabel("QST Taxable", Text1[47].ForeColor);
+                Text1[48].UpdateDynamicLabel("QST", Text1[48].ForeColor);
+            }
+            else
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to PST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "PST Amount");
+                Text1[47].UpdateDynamicLabel("PST Taxable", Text1[47].ForeColor);
+                Text1[48].UpdateDynamicLabel("PST", Text1[48].ForeColor);
+            }
+        }
+
+        /// <summary>
         /// Hiding a column keeps its width in hiddenColumnsAndWidths, so showing it again restores
         /// that width; the saved grid view gets -1 for a hidden column.
         /// </summary>
