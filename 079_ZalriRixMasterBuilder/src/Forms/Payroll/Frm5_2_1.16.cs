@@ -107,5 +107,26 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			GlobalConstants.RptMn3 = 1;
 			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
 		}
+
+		// The View menu items do what their buttons do, as Training does (Btn_View[5]).
+		public void Mnu_Earnings_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Btn_View_Click(Btn_View[2], eventArgs);
+		}
+
+		public void Mnu_Payroll_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Btn_View_Click(Btn_View[3], eventArgs);
+		}
+
+		public void Mnu_Licenses_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Btn_View_Click(Btn_View[4], eventArgs);
+		}
+
+		public void mnu_Help_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// The Help menu only opens its items (as on 5-2-2).
+		}
 	}
 }
