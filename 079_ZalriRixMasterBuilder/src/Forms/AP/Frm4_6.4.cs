@@ -25,6 +25,8 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.DataAccess;
 using ZalriRix.BusinessLogic;
 using ZalriRix.BusinessLogic.Job_Cost_Objects;
+using VbMsgBoxResult = Microsoft.VisualBasic.MsgBoxResult;
+using VbMsgBoxStyle = Microsoft.VisualBasic.MsgBoxStyle;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
@@ -536,7 +538,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         public void mnu_Context_Click(System.Object eventSender,
                                                 System.EventArgs eventArgs)
         {
-            using (HelpViewer.HelpManager help = new HelpViewer.HelpManager())
+            using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 help.ShowHelp(this.HelpContextID);
             }
