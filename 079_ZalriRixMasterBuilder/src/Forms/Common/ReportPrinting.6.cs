@@ -1,3 +1,4 @@
+using GenReader = ZalriRix.MasterBuilder.IO.GenReader;
 using MBAnswer = Microsoft.VisualBasic.MsgBoxResult;
 using MBStyle = Microsoft.VisualBasic.MsgBoxStyle;
 using ZalriRix.MasterBuilder.CodePort.Controls;
