@@ -34,7 +34,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
             // Only the United States and Canada editions get edition-specific checks. Any other
             // edition goes straight to the merchant checks, which run for every edition.
-            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.UnitedStates)
+            if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
             {
                 // The chain reports only the first failing rule. Payroll pairs account [11] with
                 // routing [12] and ActTyp, and vendor pairs account [25] with routing [24] and
@@ -158,13 +158,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 {
                     // A vendor routing number in [24] makes posting cash account [30] required,
                     // and [30] is saved as a number in depact.
-                    ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                     ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[30]);
                     return;
                 }
                 // End of ACH validation securities for text elements in Io73.frm
             }
-            else if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.MasterBuilder.AppInit.ProductEdition.Canada)
+            else if (AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada)
             {
                 // Length checks come before presence checks, and lengths count untrimmed
                 // characters. Example: "12345" in [40] fails as not 10 long. An originator ID with
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 {
                     // An EFT originator ID in [40] makes posting cash account [48] required, and
                     // [48] is saved as a number in vndeft.
-                    ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                    ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                     ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[48]);
                     return;
                 }
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // Posting Cash Account Field Validations
             if (Text1[58].Text.Trim().Length > 0 && Text1[61].Text.Trim().Length == 0)
             {
-                ZalriRix.MasterBuilder.UserMessages.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
+                ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to save: Posting Cash Account is required.");
                 ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[61]);
                 return;
             }
