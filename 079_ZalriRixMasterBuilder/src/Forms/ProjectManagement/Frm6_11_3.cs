@@ -45,6 +45,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
         public static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint cButtons, uint dwExtraInfo);
+        /// <summary>
+        /// mouse_event flags: left button down and up (a click).
+        /// </summary>
+        private enum MouseEventFlags : uint { LEFTDOWN = 0x0002, LEFTUP = 0x0004 }
 
         bool skipBtnCmd = false;    // flag to indicate whether skip button from command click
 

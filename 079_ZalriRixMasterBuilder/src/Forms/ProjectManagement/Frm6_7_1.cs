@@ -191,6 +191,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		[DllImport("user32.dll", EntryPoint = "mouse_event", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
 		public static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint cButtons, uint dwExtraInfo);
+		/// <summary>
+		/// mouse_event flags: left button down and up (a click).
+		/// </summary>
+		private enum MouseEvents : uint { LEFTDOWN = 0x0002, LEFTUP = 0x0004 }
 
 		/// <summary>
 		/// This recalculates line and overall totals without refreshing changes and invoiced from
