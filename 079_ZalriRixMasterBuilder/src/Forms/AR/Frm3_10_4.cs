@@ -1300,7 +1300,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         {
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnSave", MBToolBar.InsertRelation.InsertBefore, false);
             // Only the period button is left, and any of its clicks opens the period dialog.
-            mbToolBar1.RemoveAllCommandButtonsExcept("btnPeriod");
+            mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnPeriod" });
 
             foreach (ToolStripItem btn in mbToolBar1.toolStrip_CommandButtons.Items)
             {
@@ -1452,7 +1452,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_AboutWnd_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager hp = new HelpManager(new HelpSystem?(HelpSystem.RalviZo), new HelpEdition?(GateKeeper.GetProductEdition())))
+            using (HelpManager hp = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
                 hp.ShowHelp(HelpContextID);
         }
         public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -1,7 +1,20 @@
+using System;
 namespace ZalriRix.MasterBuilder.Forms.Main
 {
     internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
     {
+        /// <summary>
+        /// Re-reads the company's archive flag (cmpany.isarch, which company setup writes) into
+        /// IsArchiveCompany; 1 means archive.
+        /// </summary>
+        public void SetArchiveFlag()
+        {
+            using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                ZalriRix.MasterBuilder.GlobalConstants.IsArchiveCompany = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.DataAccess.MiddleMan.GetField(connection, "cmpany", "isarch", "", "")) == Decimal.One;
+            }
+        }
+
         /// <summary>
         /// Returns true only when the job number is nonzero, a takeoff record exists for it and the
         /// user has job-level access to it. The existence check runs before the security check, so
@@ -38,7 +51,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 case 1:
                     // The help manager is disposed when the using block ends, so the help topic is
                     // shown before the break leaves the switch.
-                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.RalviZo), new ZalriRix.HelpViewer.HelpEdition?(ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())))
+                    using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(new ZalriRix.HelpViewer.HelpSystem?(ZalriRix.HelpViewer.HelpSystem.RalviZo), ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
                     {
                         helpManager.ShowHelp(2660);
                         break;
