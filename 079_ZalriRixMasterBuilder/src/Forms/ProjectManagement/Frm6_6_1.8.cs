@@ -229,8 +229,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
                         // The fields come back tab-separated in the order requested, so account
                         // type is read first and cost type second.
-                        int currentAccountType = (int)Str_Num_Val(Str_Nxt_Stx(ref queryResults, MBDataUtilities.TAB));
-                        int currentAccountCostType = (int)Str_Num_Val(Str_Nxt_Stx(ref queryResults, MBDataUtilities.TAB));
+                        int currentAccountType = (int)Str_Num_Val(Str_Nxt_Stx(ref queryResults, GlobalConstants.CrtTab));
+                        int currentAccountCostType = (int)Str_Num_Val(Str_Nxt_Stx(ref queryResults, GlobalConstants.CrtTab));
 
                         // Only cost of sales and expense accounts are checked; other account types
                         // are skipped.
@@ -316,8 +316,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             rowAccount.Value.ToString(), "recnum");
 
                         // Short name and cost type are read in the order they were requested.
-                        string accountDescription = Str_Nxt_Stx(ref query, MBDataUtilities.TAB);
-                        int accountCostType = (int)Str_Num_Val(Str_Nxt_Stx(ref query, MBDataUtilities.TAB));
+                        string accountDescription = Str_Nxt_Stx(ref query, GlobalConstants.CrtTab);
+                        int accountCostType = (int)Str_Num_Val(Str_Nxt_Stx(ref query, GlobalConstants.CrtTab));
 
                         string accountCostTypeDescription = MiddleMan.GetField(connection, "csttyp", "typnme", accountCostType.ToString(), "recnum");
 
