@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using NorveTor.SQL;
+using ZalriRix.DataAccess;
+using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.StringUtilities;
+
+namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
+{
+	// 6-9 Proposals: the proposal line grid's events, as on the sibling job grids (6-2, 6-10).
+	internal partial class Frm6_9 : VbxForm
+	{
+		private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
+		{
+			bool Cancel = false;
+			GridManager.Grd_Srt(Grid1, false, ref Cancel);
+			Grid1.ClearMultiSelect();
+			Grid1.RepaintCurrentRowAndColumnHeaderCells();
+		}
+
+		private void Grid1_DblClick(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Dbc(Grid1, Text2);
+		}
+
+		private void Grid1_EnterCell(Object eventSender, EventArgs eventArgs)
+		{
+			EntDta = Grid1.CtlText;
+		}
+
+		private void Grid1_ColResize(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Col_Sze(Btn_Gtx[1], Grid1, Text2);
+		}
+
+		private void Grid1_MouseDownEvent(Object eventSender, MouseEventArgs eventArgs)
+		{
+			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, this, string.Empty, ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
+		}
+
+		private void Grid1_MultiCellSelectionChanged(Object Sender, EventArgs e)
+		{
+			StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells();
+		}
+
+		private void Grid1_Scroll(Object eventSender, ScrollEventArgs eventArgs)
+		{
+			GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
+		}
+
+		private void Grid1_Enter(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Gfc(Grid1);
+		}
+
+		private void Grid1_KeyDownEvent(Object eventSender, KeyEventArgs eventArgs)
+		{
+			if (eventArgs.KeyCode == Keys.F12 && Grid1.CurrentCellHasChangeHistory)
+			{
+				// The row key follows the view, as SetFieldHistoryIndicators reads it: cost code in
+				// the phase view, item number otherwise.
+				string keyField = Option1[0].Checked ? "cstcde" : "itmnum";
+				int rowKeyColumn = GridManager.GetColumnNumberOfField(Grid1, "prplin." + keyField);
+				string columnDataField = GridManager.GetFieldOfColumnNumber(Grid1, Grid1.Col);
+				List<FieldChange> fields = gridHistories.FindAll(x => x.RecordKey == Grid1.get_TextMatrix(Grid1.Row, rowKeyColumn).Split('-')[0].Trim() && x.DataField == columnDataField);
+				if (fields.Count > 0)
+				{
+					RecordHistory.ShowFieldHistory(fields, fields[0].DataField, Option1[0].Checked ? "Cost Code" : "Item", Grid1.get_TextMatrix(Grid1.Row, rowKeyColumn), string.Empty, this);
+				}
+				eventArgs.Handled = true;
+				return;
+			}
+
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				int Lst = 0;
+				GridManager.Grd_Dwn_Spc(ref EntDta, Grid1, eventArgs.KeyCode, eventArgs.Modifiers);
+				// F8 opens the pick list only when a single cell is selected.
+				if (eventArgs.KeyCode == Keys.F8 && Grid1.Col == Grid1.ColSel && Grid1.Row == Grid1.RowSel)
+				{
+					Pick_List(connection);
+				}
+				else
+				{
+					GridManager.Grd_Dwn(ref Lst, 0, ref Changes, Grid1, Text2, eventArgs.KeyCode, eventArgs.Modifiers, Btn_Gtx[1]);
+					if (IsShowingSecurity)
+					{
+						FormManager.UpdateSecurityIndicator(Grid1);
+					}
+				}
+
+				if (IsRecordChanged() != 0)
+				{
+					BdgtCombo.Enabled = false;
+				}
+
+				// Deleting or cutting cell contents changes values without leaving the cell, so the
+				// totals are recalculated right away.
+				if (eventArgs.KeyCode == Keys.Delete || (eventArgs.Modifiers == Keys.Control && eventArgs.KeyCode == Keys.X))
+				{
+					Dsp_Ttl(connection);
+				}
+			}
+		}
+
+		private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
+		{
+			int KeyAscii = eventArgs.KeyChar;
+			GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
+			if (IsRecordChanged() != 0)
+			{
+				BdgtCombo.Enabled = false;
+			}
+		}
+
+		/// <summary>
+		/// Totals are recalculated when the cell left holds a different value than on entry.
+		/// </summary>
+		private void Grid1_LeaveCell(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Lvc(Grid1);
+			if (Grid1.CtlText != EntDta)
+			{
+				using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+				{
+					Dsp_Ttl(connection);
+				}
+			}
+			EntDta = Grid1.CtlText;
+		}
+
+		private void Grid1_Leave(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Lfc(Grid1, Text2, Btn_Gtx[1]);
+		}
+
+		private void Grid1_RowColChange(Object eventSender, EventArgs eventArgs)
+		{
+			GridManager.Grd_Chg(Btn_Gtx[1], Text2, Grid1, Text1[0].Enabled);
+			StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells();
+			if (IsRecordChanged() != 0)
+			{
+				BdgtCombo.Enabled = false;
+			}
+		}
+	}
+}
