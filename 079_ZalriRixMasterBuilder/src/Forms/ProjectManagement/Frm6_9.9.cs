@@ -4,13 +4,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using NorveTor.SQL;
 using ZalriRix.DataAccess;
+using ZalriRix.HelpViewer;
+using ZalriRix.MasterBuilder.Data;
+using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
-	// 6-9 Proposals: the proposal line grid's events, as on the sibling job grids (6-2, 6-10).
+	// 6-9 Proposals: the proposal line grid's events and the count, notes, undo and help menus, as on the sibling job grids (6-2, 6-10).
 	internal partial class Frm6_9 : VbxForm
 	{
 		private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
@@ -144,6 +147,55 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			if (IsRecordChanged() != 0)
 			{
 				BdgtCombo.Enabled = false;
+			}
+		}
+			public void Mnu_Count_Click(Object eventSender, EventArgs eventArgs)
+		{
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				int count = DBFunctions.Dbs_Rcd_Cnt(connection, ThsFle);
+				MBMessageBox.mbMsgBox(count + " records found.");
+			}
+		}
+
+		public void Mnu_Notes_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// The notes text is kept before editing so DisplayImportantNote can compare it with
+			// the edited text.
+			string notesCurrent = Text1[33].Text;
+			FormManager.Frm_Edt_Nte(Text1[33], ref Changes);
+			if (IsRecordChanged() != 0)
+			{
+				BdgtCombo.Enabled = false;
+			}
+
+			if (GlobalConstants.HideImportantNotesPopUpOnSave == false)
+				DisplayImportantNote(notesCurrent);
+			else
+				ImportantNotes.Visible = false;
+		}
+
+		public void Mnu_Undo_Click(Object eventSender, EventArgs eventArgs)
+		{
+			// In the grid's edit box, undo restores the cell through the grid manager. Anywhere
+			// else, Ctrl+Z is sent to the focused control.
+			if (this.ActiveControl.Name.ToUpper() == "TEXT2")
+			{
+				GridManager.Grd_Ctl(Grid1, Text2, 90, 2);
+				return;
+			}
+			SendKeys.Send("^Z");
+		}
+
+		public void mnu_Help_Click(Object eventSender, EventArgs eventArgs)
+		{
+		}
+
+		public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
+		{
+			using (var Help = new HelpManager(HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			{
+				Help.ShowHelp(HelpContextID);
 			}
 		}
 	}
