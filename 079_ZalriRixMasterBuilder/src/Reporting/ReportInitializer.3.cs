@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     string stResult = string.Empty;
 
                     // WO#132914
-                    bool isCloud = Cloud.IsSageCloud();
+                    bool isCloud = Sage.Cloud.IsSageCloud();
 
                     if (isCloud)
                     {

@@ -398,7 +398,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                 ScrollableMessage.MsgBoxButtons.YesNo,
                                 ScrollableMessage.MsgBoxDefaultButton.Button1,
                                 true,
-                                editionId: 655);
+                                655);
                         }
 
                         if (result == DialogResult.Yes)

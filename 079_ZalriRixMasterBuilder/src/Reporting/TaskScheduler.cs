@@ -442,7 +442,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 arguments += " /Password \"" + windowsPassword + "\"";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Sara.exe\"";
-            arguments += " /IsSageCloud " + Cloud.IsSageCloud().ToString();
+            arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
 
             string travis = FileIO.Combine(PathHelper.ProgramsFolder, "Sage.100.Contractor.TaskWriter.exe");
             if (FileIO.Exist(travis))
@@ -553,7 +553,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 arguments += " /Password \"" + windowsPassword + "\"";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Saam.exe\"";
-            arguments += " /IsSageCloud " + Cloud.IsSageCloud().ToString();
+            arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
 
             string travis = FileIO.Combine(PathHelper.ProgramsFolder, "Sage.100.Contractor.TaskWriter.exe");
             if (FileIO.Exist(travis))
@@ -697,7 +697,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             arguments += " /Command AllTasks";
             arguments += " /Path \"" + tempPath + "\"";
             arguments += " /ExecuteProgram " + executableName;
-            arguments += " /IsSageCloud " + Cloud.IsSageCloud().ToString();
+            arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
 
             if (FileIO.Exist(spb))
             {

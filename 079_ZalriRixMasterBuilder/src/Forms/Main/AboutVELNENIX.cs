@@ -152,7 +152,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 			// In the Sage cloud the licence PDF and system info links are hidden, since both open
 			// local files with local programs.
-			if (Cloud.IsSageCloud())
+			if (Sage.Cloud.IsSageCloud())
 			{
 				lblEULALink.Visible = false;
 				lblSystemInfoLink.Visible = false;

@@ -807,7 +807,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.linkLabel1.Visible = false;
             // The server link appears only outside the Sage cloud and only for server sysadmins; a
             // local server opens the administration tool, a remote one opens Remote Desktop.
-            if (Cloud.IsSageCloud() == false && DatabaseConnection.Server.IsCurrentUserSysAdmin())
+            if (Sage.Cloud.IsSageCloud() == false && DatabaseConnection.Server.IsCurrentUserSysAdmin())
             {
                 if (DatabaseConnection.Server.IsServerLocal())
                 {

@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				var productEdition = GateKeeper.GetProductEdition();
 				this.ValidDatabases.Clear();
 				this.ValidDatabases.AddRange(server.EnumerateValidRalviZoDatabases_WithExtendedProperties(10)
-					.Where(x => x.Version == requiredVersion && x.Edition == productEdition));
+					.Where(x => x.Version == requiredVersion && (int)x.Edition == (int)productEdition));
 			}
 
 			this.DialogResult = DialogResult.OK;

@@ -273,7 +273,7 @@ internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.Vbx
 
 	
 	private void ConfigureFormForSageCloud() {
-		if ( ! Cloud.IsSageCloud() ) {
+		if ( ! Sage.Cloud.IsSageCloud() ) {
 			return;
 		}
 

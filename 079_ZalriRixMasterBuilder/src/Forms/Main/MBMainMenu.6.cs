@@ -542,7 +542,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			this.SetLicenseCheckoutCheckinOptions();
 			// License check-out, check-in and server options are not offered in the cloud edition,
 			// so the list stays empty there.
-			if (!Cloud.IsSageCloud())
+			if (!Sage.Cloud.IsSageCloud())
 			{
 				if (this.mnuCheckOut.Available)
 					nodes.Add(new TabMenuNode("Check Out License Use%99-20-0"));

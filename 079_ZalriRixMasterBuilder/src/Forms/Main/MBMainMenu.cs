@@ -182,11 +182,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             ConfigureFormForDpi();
             ConfigureFormForSageCloud();
             tsLabelCompany.Font = this.Font;
-            if (Cloud.IsSageCloud())
+            if (Sage.Cloud.IsSageCloud())
             {
                 //Add " Cloud" before the last space, so the ED doesn't show as a wrapped to a new line in the About box
                 GateKeeper.FullProdNameWithReleaseNumber = GateKeeper.FullProdNameWithReleaseNumber.Substring(0, GateKeeper.FullProdNameWithReleaseNumber.LastIndexOf(" ")) + " Cloud" + GateKeeper.FullProdNameWithReleaseNumber.Substring(GateKeeper.FullProdNameWithReleaseNumber.LastIndexOf(" "));
-                if (Cloud.IsDevMachine())
+                if (Sage.Cloud.IsDevMachine())
                 {
                     Text = string.Format("{0} on {1}", GateKeeper.FullProdNameWithReleaseNumber, System.Environment.MachineName);
                 }
@@ -281,7 +281,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // The warning is shown only when UAC is on (EnableLUA defaults to 1 when the value is
             // missing), the user is in the Administrators role and the account is not the built-in
             // Administrator; cloud sessions and the skip setting bypass it.
-            if (!skipRunAsAdministratorCheckOnStartup && !Cloud.IsSageCloud() && Convert.ToBoolean(Sage.Environment.Registry.GetValue_LocalMachine("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Policies\\System", "EnableLUA", 1)) && User.InAdministratorsRole() && !User.IsAdministratorAccount())
+            if (!skipRunAsAdministratorCheckOnStartup && !Sage.Cloud.IsSageCloud() && Convert.ToBoolean(Sage.Environment.Registry.GetValue_LocalMachine("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Policies\\System", "EnableLUA", 1)) && User.InAdministratorsRole() && !User.IsAdministratorAccount())
             {
                 char bullet = Convert.ToChar(8226);    // "bullet"
                 // No is the default button, and choosing it shuts the program down before any
@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			using (ConnectToServer frmCts = new ConnectToServer())
             {
                 //Bypass the connect to server screen. Need to login to the database before we can see which dbs are accessible
-                if (Cloud.IsSageCloud())
+                if (Sage.Cloud.IsSageCloud())
                 {
                     frmCts.Connect();
                     if (DatabaseConnection.Server == null)
