@@ -846,30 +846,30 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             mbToolBar1.RemoveAllCommandButtonsExcept(new string[] { "btnSave", "btnSaveSeparator", "btnPrint" });
 
             // Add command buttons
-            mbToolBar1.AddCommandButton(CommandButton.New, "btnSave", InsertRelation.InsertBefore);
-            mbToolBar1.AddCommandButton(CommandButton.OpenFile, "btnSave", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.New, "btnSave", InsertRelation.InsertBefore, false);
+            mbToolBar1.AddCommandButton(CommandButton.OpenFile, "btnSave", InsertRelation.InsertBefore, false);
 
             // Each button is inserted directly before btnPrint, so the buttons keep the order
             // written here. A true last argument adds a separator.
-            mbToolBar1.AddCommandButton(CommandButton.Font, "btnPrint", InsertRelation.InsertBefore);
-            mbToolBar1.AddCommandButton(CommandButton.Color, "btnPrint", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.Font, "btnPrint", InsertRelation.InsertBefore, false);
+            mbToolBar1.AddCommandButton(CommandButton.Color, "btnPrint", InsertRelation.InsertBefore, false);
             mbToolBar1.AddCommandButton(CommandButton.SpellCheck, "btnPrint", InsertRelation.InsertBefore, true);
 
-            mbToolBar1.AddCommandButton(CommandButton.AlignLeft, "btnPrint", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.AlignLeft, "btnPrint", InsertRelation.InsertBefore, false);
             mbToolBar1.AddCommandButton(CommandButton.AlightRight, "btnPrint", InsertRelation.InsertBefore, true);
 
             mbToolBar1.AddCommandButton(CommandButton.Calculate, "btnPrint", InsertRelation.InsertBefore, true);
-            mbToolBar1.AddCommandButton(CommandButton.InsertField, "btnPrint", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.InsertField, "btnPrint", InsertRelation.InsertBefore, false);
             mbToolBar1.AddCommandButton(CommandButton.InsertPicture, "btnPrint", InsertRelation.InsertBefore, true);
 
-            mbToolBar1.AddCommandButton(CommandButton.Pointer, "btnPrint", InsertRelation.InsertBefore);
-            mbToolBar1.AddCommandButton(CommandButton.DrawText, "btnPrint", InsertRelation.InsertBefore);
-            mbToolBar1.AddCommandButton(CommandButton.DrawLine, "btnPrint", InsertRelation.InsertBefore);
-            mbToolBar1.AddCommandButton(CommandButton.DrawBox, "btnPrint", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.Pointer, "btnPrint", InsertRelation.InsertBefore, false);
+            mbToolBar1.AddCommandButton(CommandButton.DrawText, "btnPrint", InsertRelation.InsertBefore, false);
+            mbToolBar1.AddCommandButton(CommandButton.DrawLine, "btnPrint", InsertRelation.InsertBefore, false);
+            mbToolBar1.AddCommandButton(CommandButton.DrawBox, "btnPrint", InsertRelation.InsertBefore, false);
             mbToolBar1.AddCommandButton(CommandButton.DrawDetail, "btnPrint", InsertRelation.InsertBefore, true);
 
             mbToolBar1.AddCommandButton(CommandButton.PageSetup, "btnPrint", InsertRelation.InsertBefore, true);
-            mbToolBar1.AddCommandButton(CommandButton.PrintPreview, "btnPrint", InsertRelation.InsertBefore);
+            mbToolBar1.AddCommandButton(CommandButton.PrintPreview, "btnPrint", InsertRelation.InsertBefore, false);
 
             // Set tool tips
             mbToolBar1.SetCommandButtonToolTip("btnNew", "Create a new report form");

@@ -1303,21 +1303,21 @@ public partial class ReportWriter : VbxForm
         this.mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnSave", "btnSaveSeparator", "btnNotes", "btnNotesSeparator", "btnPrint" });
 
         // Insert the remaining buttons in their correct positions
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.New, "btnSave", MBToolBar.InsertRelation.InsertBefore);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.OpenFile, "btnSave", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.New, "btnSave", MBToolBar.InsertRelation.InsertBefore, false);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.OpenFile, "btnSave", MBToolBar.InsertRelation.InsertBefore, false);
 
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Font, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Font, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
         this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Color, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.AlignLeft, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.AlignLeft, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
         this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.AlightRight, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Calculate, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Sort, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Calculate, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Sort, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
         this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Filter, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.InsertField, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.InsertField, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
         this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.InsertPicture, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Pointer, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.DrawText, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
-        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.DrawLine, "btnNotes", MBToolBar.InsertRelation.InsertBefore);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Pointer, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.DrawText, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
+        this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.DrawLine, "btnNotes", MBToolBar.InsertRelation.InsertBefore, false);
         this.mbToolBar1.AddCommandButton(MBToolBar.CommandButton.DrawBox, "btnNotes", MBToolBar.InsertRelation.InsertBefore, true);
 
         // Now set the tool tips for all of them
