@@ -398,11 +398,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Frame1.CurrentY = 0;
             this.Frame1.Cursor = System.Windows.Forms.Cursors.Default;
             this.Frame1.DataField = "";
-            this.Frame1.DrawMode = DrawModeConstants.vbCopyPen;
-            this.Frame1.DrawStyle = DrawStyleConstants.vbSolid;
+            this.Frame1.DrawMode = CodePort.Controls.DrawModeConstants.vbCopyPen;
+            this.Frame1.DrawStyle = CodePort.Controls.DrawStyleConstants.vbSolid;
             this.Frame1.DrawWidth = 1;
             this.Frame1.FillColor = System.Drawing.SystemColors.ControlText;
-            this.Frame1.FillStyle = FillStyleConstants.vbFSTransparent;
+            this.Frame1.FillStyle = CodePort.Controls.FillStyleConstants.vbFSTransparent;
             this.Frame1.ForeColor = System.Drawing.SystemColors.ControlText;
             this.Frame1.Location = new System.Drawing.Point(106, 246);
             this.Frame1.MouseIcon = null;
