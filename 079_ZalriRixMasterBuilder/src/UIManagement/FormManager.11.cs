@@ -677,7 +677,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     {
                         // vbDefaultButton2 makes No the default, so pressing Enter cancels.
                         if (MBMessageBox.mbMsgBox("Warning: You have open windows. If you continue, you will lose any unsaved data." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
-                            "Do you want to continue?", (int)vbz.Vbx.vbYesNo + (int)vbz.Vbx.vbDefaultButton2) == (int)vbz.Vbx.vbNo)  // display the warning
+                            "Do you want to continue?", MBMessageBoxButtons.vbYesNo + MBMessageBoxButtons.vbDefaultButton2) == MBMessageBoxResult.No)  // display the warning
                         {
                             retVal = true;
                             break;

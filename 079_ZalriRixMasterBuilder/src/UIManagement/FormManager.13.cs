@@ -147,7 +147,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
         /// </returns>
         public static bool IsZipCodeRequired(VbxTextBox zipCodeTextBox)
         {
-            Dbs_Get_Prp_Result properties = MiddleMan.Dbs_Get_Prp_New(zipCodeTextBox.DataField);
+            var properties = MiddleMan.Dbs_Get_Prp_New(zipCodeTextBox.DataField);
             // Only a UsrReq of 1 means required.
             return properties.UsrReq == 1;
         }
