@@ -44,7 +44,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             {
                 //Extract Accounts Payable invoice types
 
-                bool exists = MiddleMan.RecordExists(connection, ThsFle, RcdNum.ToString());
+                bool exists = MiddleMan.RecordExists(connection, ThsFle, RcdNum.ToString(), "recnum");
                 // Invoice types are loaded here only for a record that already exists. New records
                 // get the standard types further down.
                 if (exists)
@@ -67,7 +67,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 _udfMan.ParentRecordExists = true;
                 if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
                 {
-                    ShowCustomFieldsScreen(true);
+                    ShowCustomFieldsScreen(true, true);
                 }
             }
 
@@ -294,7 +294,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
                 {
                     _udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
-                    ShowCustomFieldsScreen(true);
+                    ShowCustomFieldsScreen(true, true);
                 }
             }
             else

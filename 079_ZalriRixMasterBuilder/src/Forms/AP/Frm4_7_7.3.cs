@@ -20,9 +20,11 @@ using ZalriRix.Messaging;
 using ZalriRix.MasterBuilder.Data;
 using NorveTor.SQL;
 using System.Linq;
+using Microsoft.VisualBasic;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
+	using Utilities = ZalriRix.MasterBuilder.Utilities;
 	internal partial class Frm4_7_7 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 		/// <summary>
