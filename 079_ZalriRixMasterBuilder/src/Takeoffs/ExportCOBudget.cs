@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using ZalriRix.DataAccess;
 using ZalriRix.StringUtilities;
 using System.Text;
-using Constants = Microsoft.VisualBasic.Constants;
 
 namespace ZalriRix.MasterBuilder.Takeoffs
 {
+	using Constants = Microsoft.VisualBasic.Constants;
+
     internal class ExportCOBudget
     {
         public string GetGridData(string strJobNumber, string strListText, bool blnByPhase, bool blnIncludeNotes)

@@ -65,7 +65,7 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 
             string strPhase = string.Empty;
             
-            if (mintExportMode > (int)enumExportMode.eExportMode_Total)
+            if (mintExportMode > (int)enumExportMode.eByJob)
                 strPhase = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strListText, ";")).ToString();
 
             return strPhase;
@@ -79,7 +79,7 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 		{
 			//Get the Vendor number from the List's hidden text
 
-            if (mintExportMode > (int)enumExportMode.eExportMode_Total)
+            if (mintExportMode > (int)enumExportMode.eByJob)
                 MBString.Str_Nxt_Str(1, ref strListText, ";");
 
             return MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strListText, "-")).ToString();

@@ -210,6 +210,11 @@ namespace ZalriRix.MasterBuilder.UserMessages
         /// <param name="Opr">-no suffix Operation code</param>
         /// <param name="result">-one suffix Send back argument variable</param>
         /// <param name="Nme">-suffix Input argument name</param>
+        public static void Std_Msg(int Opr, ref int result)
+        {
+            Std_Msg(Opr, ref result, string.Empty);
+        }
+
         public static void Std_Msg(int Opr, ref int result, string Nme)
         {
             string M0 = System.String.Empty;

@@ -703,9 +703,8 @@ namespace ZalriRix.MasterBuilder.Utilities
 			{
 				if (IsNotThisPeriod(transaction, currentPeriod, currentYear, tranDate))
 				{
-					// The transaction variant of GetPostingPeriodFromDate takes ref arguments. The
-					// -1 values set above are the inputs, and they stay -1 when nothing is found.
-					ph.GetPostingPeriodFromDate(transaction, tranDate, ref newPeriod, ref newYear, true);
+					// GetPostingPeriodFromDate gives -1 for both when the date maps to no period.
+					ph.GetPostingPeriodFromDate(transaction, tranDate, out newPeriod, out newYear, true);
 
 					if (newYear > -1)
 					{

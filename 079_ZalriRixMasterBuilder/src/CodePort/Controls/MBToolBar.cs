@@ -866,6 +866,13 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         /// in imageList_CommandButtons.
         /// </summary>
         public void AddCommandButton(CommandButton button, String existingButtonName,
+                                     InsertRelation relation)
+        {
+            // Without a separator, as the callers that name none expect.
+            AddCommandButton(button, existingButtonName, relation, false);
+        }
+
+        public void AddCommandButton(CommandButton button, String existingButtonName,
                                      InsertRelation relation, Boolean addSeparatorAfter)
         {
             int index = this.toolStrip_CommandButtons.Items.IndexOfKey(existingButtonName);
