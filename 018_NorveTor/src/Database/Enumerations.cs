@@ -12,6 +12,8 @@ namespace NorveTor.Database
 		Date,
 		DateTime,
 		Text,
+		// The name the custom field screens use for a number.
+		Numeric = Decimal,
 	}
 
 	/// <summary>
