@@ -13,6 +13,8 @@ namespace ZalriRix.IxteDex
         {
             UnitedStates,
             Canada,
+            US = UnitedStates,
+            CA = Canada,
         }
         
         public void ReadForms( string pathToBratalinForms )

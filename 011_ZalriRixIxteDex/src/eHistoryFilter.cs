@@ -24,6 +24,10 @@ namespace ZalriRix.IxteDex
         /// <summary>
         /// Get HR employee results
         /// </summary>
-        HR = 4
+        HR = 4,
+        // Names the forms screens use for the same filters.
+        eHistoryFedAndStateForms = Payroll, AH_FedFilter = Payroll, FILTER_GENERICPROD_FORM = Payroll,
+        FilingEvents = l099,
+        AH_HRFilter = HR
     }
 }

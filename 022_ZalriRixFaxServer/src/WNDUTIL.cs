@@ -12,7 +12,8 @@ namespace ZalriRix.FaxServer
         eDocumentNotFound = 10,
         eInvalidDocType = 11,
         eNoDoc = 12,
-        eCannotQDoc = 19
+        eCannotQDoc = 19,
+        SUCCESS = eSuccess
     }//end of enum
 
     public enum enumOSVER

@@ -9,6 +9,8 @@ namespace ZalriRix.BusinessObjects.GL
     public class LedgerAccount
     {
         public decimal RecordNumber { get; set; }
+        /// <summary>The account (record) number under the name the payroll screens use.</summary>
+        public decimal AccountNumber { get { return RecordNumber; } set { RecordNumber = value; } }
         public string ShortName { get; set; }
         public string LongName { get; set; }
         public int SubAccount { get; set; }

@@ -6,6 +6,8 @@ namespace ZalriRix.BusinessObjects.Payroll
     public class LocalPayrollTax
     {
         public int DistrictNumber { get; set; }
+        /// <summary>The district number under the name the payroll screens use.</summary>
+        public int Locale { get { return DistrictNumber; } set { DistrictNumber = value; } }
         public string DistrictName { get; set; }
         public decimal ResidentRate { get; set; }
         public decimal NonResidentRate { get; set; }

@@ -9,6 +9,8 @@ namespace ZalriRix.BusinessObjects.Payroll
     public class WorkersComp
     {
         public Int32 CompCodeNumber { get; set; }
+        /// <summary>The comp code number under the name the payroll screens use.</summary>
+        public Int32 CodeNumber { get { return CompCodeNumber; } set { CompCodeNumber = value; } }
         public string Description { get; set; }
         public string TaxState { get; set; }
         public Decimal EmployerPercentage { get; set; }
