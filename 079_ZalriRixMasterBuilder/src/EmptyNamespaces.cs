@@ -17,6 +17,7 @@ namespace DBFramework.DBRDefinition { }
 namespace ExtensionMethods { }
 namespace Extensions { }
 namespace Foundation.Interfaces { }
+namespace Infragistics.Win.UltraWinGrid { }
 namespace MBCost { }
 namespace MBCpo { }
 namespace MBCpy { }
@@ -720,10 +721,6 @@ namespace ZalriRix.MasterBuilder.CodePort.Collections { }
 namespace ZalriRix.MasterBuilder.CodePort.Compatibility { }
 namespace ZalriRix.MasterBuilder.CodePort.CompilerMirage { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.CatalogTreeview { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.AR { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.GL { }
-namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPreviewPanels.Jobs { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.Extensions { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.FormExtensions { }
 namespace ZalriRix.MasterBuilder.CodePort.Controls.MaskedTextBoxProvider { }
@@ -882,7 +879,6 @@ namespace ZalriRix.MasterBuilder.DrilldownManagement { }
 namespace ZalriRix.MasterBuilder.DropDowns { }
 namespace ZalriRix.MasterBuilder.DropFactory { }
 namespace ZalriRix.MasterBuilder.E10 { }
-namespace ZalriRix.MasterBuilder.EFT.Assemblers { }
 namespace ZalriRix.MasterBuilder.EntityFramework { }
 namespace ZalriRix.MasterBuilder.EntsrvEvents { }
 namespace ZalriRix.MasterBuilder.Enumerations { }

@@ -31,6 +31,56 @@ namespace ZalriRix.MasterBuilder.UserMessages
         private const int MbExclamation = 48;
         private const int MbInformation = 64;
 
+        // Bank feed messages.
+        public const string MSG_BF_LinkedAccount = "The bank account is now linked to its bank feed.";
+        public const string MSG_BF_GoToDisplayItemsToDownload = "To download its transactions, open the account's bank feed window and display the items to download.";
+        public const string MSG_BF_ContactBeforeDisconnect = "This account gets its feed directly from the bank. Contact the bank to stop the feed as well as disconnecting it here.";
+        /// <summary>Format: {0} is put before the notice.</summary>
+        public const string MSG_BF_AdvancedConfidentialMessage = "{0}The access key is confidential. Enter it only if your bank feeds administrator gave it to you.";
+
+        /// <summary>
+        /// The standard messages of Std_Msg, numbered from 1 in the order of its cases; callers
+        /// pass these numbers (3 is the internal error in a module, 35 the expired licence notice).
+        /// </summary>
+        internal enum Operation
+        {
+            mbMsgFileChanges = 1,
+            mbMsgTranNotfound = 2,
+            mbMsgInternalErrMod = 3,
+            mbMsgNoLedgers = 4,
+            mbMsgVoidRec = 5,
+            mbMsgPrintRec = 6,
+            mbMsgAlreadyVoided = 7,
+            MbMsgOtherWinLoaded = 8,
+            mbMsgNoEdit = 9,
+            mbMsgDelRec = 10,
+            mbMsgCannotDel = 11,
+            mbMsgNoCriteria = 12,
+            mbMsgNoMatch = 13,
+            mbMsgRecordNotValid = 14,
+            mbMsgInvalidDskDrv = 15,
+            mbMsgDsktveFill = 16,
+            mbMsgCrtNew = 17,
+            mbMsgDelGlAcct = 18,
+            mbMsgDelInUse = 19,
+            mbMsgdelPartPaid = 20,
+            mbMsgNoEntFiled = 21,
+            mbMsgNotValidClpb = 22,
+            mbMsgNoLicense = 23,
+            mbMsgCreateRec = 24,
+            mbMsgNoChgPk = 25,
+            mbMsgInternalErr = 26,
+            mbMsgNoVoidChgFile = 27,
+            mbMsgFileFrmtErr = 28,
+            mbMsgVoid = 29,
+            mbMsgNoLink = 30,
+            mbMsgNoExcLock = 31,
+            mbMsgCannotSaveLocked = 32,
+            mbMsgConfirmUnlocking = 33,
+            mbMsgConfirmTaxUnlocking = 34,
+            MbMsg = 35
+        }
+
         /// <summary>
         /// This method displays a message if the current tran/field has changes and hasnt been filed. If changes are made, the user
         /// will be prompted to save the changes.

@@ -27,6 +27,7 @@ using ZalriRix.MasterBuilder.Interop;
 using ZalriRix.MasterBuilder.AppInit;
 using static ZalriRix.MasterBuilder.Data.DBFunctions;
 using ZalriRix.RuleController;
+using MBCboBox = ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox;
 
 namespace ZalriRix.MasterBuilder.Forms.AP
 {
@@ -572,9 +573,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		                                            System.Windows.Forms.LinkLabelLinkClickedEventArgs
 			                                            e)
 		{
-			using (HelpViewer.HelpManager hm =
-			       new HelpViewer.HelpManager(
-				       HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
+			using (ZalriRix.HelpViewer.HelpManager hm =
+			       new ZalriRix.HelpViewer.HelpManager(
+				       ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hm.ShowHelp(18011);
 			}
