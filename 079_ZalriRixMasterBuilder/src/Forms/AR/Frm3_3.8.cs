@@ -110,6 +110,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             Text = FormManager.GetDynamicWindowTitle(formBasicCaption, Width, Font, ControlBox, MinimizeBox, MaximizeBox);
         }
 
+        /// <summary>
+        /// The Drill Down menu item does what the screen's drill-down button (Btn_View[1]) does.
+        /// </summary>
+        public void Mnu_DrillDwn_Click(Object eventSender, EventArgs eventArgs)
+        {
+            Btn_View_Click(Btn_View[1], eventArgs);
+        }
+
         public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
         {
             // Closing asks about unsaved changes (Frm3_3_FormClosing).
