@@ -404,6 +404,12 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         #endregion
 
         #region File and help menus
+        public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
+        {
+            // Closing asks about unsaved changes (Frm3_5_FormClosing).
+            this.Close();
+        }
+
         public void Mnu_Find_Click(Object eventSender, EventArgs eventArgs)
         {
             // FndQry is set just while the search form is shown.
