@@ -8,7 +8,7 @@ using ZalriRix.DateUtilities;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.CommonUtilities;
 using ZalriRix.MasterBuilder.CommonUtilities.Payroll;
-using static ZalriRix.MasterBuilder.HelpViewer;
+using static ZalriRix.MasterBuilder.ProductHelp;
 using ZalriRix.MasterBuilder.SecurityProxyDomain;
 using ZalriRix.MasterBuilder.SharedBetweenClientAndServer;
 using ZalriRix.MasterBuilder.SharedWithWebApi;

@@ -8,7 +8,7 @@ using ZalriRix.MasterBuilder.ProgramManagement;
 using ZalriRix.MasterBuilder.MessageManagement;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.AppInit;
-using static ZalriRix.MasterBuilder.HelpViewer;
+using static ZalriRix.MasterBuilder.ProductHelp;
 using ZalriRix.MasterBuilder.FileManagement;
 using ZalriRix.MasterBuilder.SQLManagement;
 using ZalriRix.MasterBuilder.UIManagement;

@@ -19,6 +19,7 @@ using ZalriRix.MasterBuilder.Data;
 using ZalriRix.MasterBuilder.IO;
 using ZalriRix.MasterBuilder.UserMessages;
 using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.BusinessLogic;
 
 using R = ZalriRix.MasterBuilder.Properties.Resources;
 

@@ -825,7 +825,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private void lnkWhatIsVault_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Show HELP
-            HelpViewer.ShowHelp(635);
+            ZalriRix.MasterBuilder.ProductHelp.ShowHelp(635);
         }
 
         /// <summary>

@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
 
-            HelpViewer.ShowHelp(this.HelpContextID);
+            ZalriRix.MasterBuilder.ProductHelp.ShowHelp(this.HelpContextID);
 
         }
 

@@ -530,7 +530,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 						break;
 					}
 				}
-				GridManager.Grd_Sze(userActivityGrid.mbGrid1, 1);
+				GridManager.Grd_Sze(userActivityGrid.mbGrid1, 1, 0);
 				Cursor = Cursors.WaitCursor;
 			}
 
