@@ -694,22 +694,22 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             {
                 if (eventArgs.KeyCode == Keys.Add)
                 {
-                    DataRepairForSickAndVacationAccrual(Text1[24], "accsck", isSick: true, increaseBalance: true);
+                    DataRepairForSickAndVacationAccrual(Text1[24], "accsck", isRepairingSick: true, isAdding: true);
                 }
                 else if (eventArgs.KeyCode == Keys.Subtract)
                 {
-                    DataRepairForSickAndVacationAccrual(Text1[24], "accsck", isSick: true, increaseBalance: false);
+                    DataRepairForSickAndVacationAccrual(Text1[24], "accsck", isRepairingSick: true, isAdding: false);
                 }
             }
             if (ctl.Index == 25 && eventArgs.Modifiers == Keys.Shift)
             {
                 if (eventArgs.KeyCode == Keys.Add)
                 {
-                    DataRepairForSickAndVacationAccrual(Text1[25], "accvac", isSick: false, increaseBalance: true);
+                    DataRepairForSickAndVacationAccrual(Text1[25], "accvac", isRepairingSick: false, isAdding: true);
                 }
                 else if (eventArgs.KeyCode == Keys.Subtract)
                 {
-                    DataRepairForSickAndVacationAccrual(Text1[25], "accvac", isSick: false, increaseBalance: false);
+                    DataRepairForSickAndVacationAccrual(Text1[25], "accvac", isRepairingSick: false, isAdding: false);
                 }
             }
             LstFcs = 0;

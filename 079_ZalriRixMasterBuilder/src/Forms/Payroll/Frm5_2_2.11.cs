@@ -124,7 +124,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 			// This must run after the override prompt so that a declined key arrives here already
 			// cleared.
-			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, (Control)tbx);
+			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, tbx);
 
 
 			if (KeyAscii == 0)
