@@ -1734,7 +1734,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (ZalriRix.HelpViewer.HelpManager _pluginManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpViewer.HelpManager _pluginManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 _pluginManager.ShowHelp(HelpContextID);
             }

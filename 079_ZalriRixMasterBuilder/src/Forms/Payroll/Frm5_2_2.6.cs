@@ -719,8 +719,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             //Displays context sensitive help
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(
-                ZalriRix.HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+            using (HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(
+                HelpViewer.HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -414,7 +414,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
             GridManager.Grd_Scrl(Grid1, Btn_Gtx[1], Text2);
         }
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs) {
-            using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition())) {
+            using (HelpViewer.HelpManager helpManager = new HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition())) {
                 helpManager.ShowHelp(this.HelpContextID);
             }
         }

@@ -162,7 +162,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
         }
         public void mnu_Context_Click ( System.Object eventSender, System.EventArgs eventArgs )
         {
-            using (var help = new ZalriRix.HelpViewer.HelpManager (ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition ()))
+            using (var help = new HelpViewer.HelpManager (HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition ()))
             {
                 help.ShowHelp (HelpContextID);
             }
