@@ -39,6 +39,149 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		}
 
 		/// <summary>
+		/// Work order statuses, 1-based as in the status box (ServInvComb[1]). Bold (0) is no
+		/// status: the box is left without a selection until the record is calculated again.
+		/// </summary>
+		private enum enumWorkOrderInvoiceStatus
+		{
+			Bold = 0,
+			QuotedWorkOrder = 1,
+			OpenWorkOrder = 2,
+			ServiceInvoice = 3,
+			OpenInvoice = 4,
+			OpenInvoiceWithPartialPayment = 5,
+			PaidInvoice = 6,
+			OnHoldQuote = 7,
+			OnHoldWorkOrder = 8,
+			OpenCreditMemo = 9,
+			ApplyCreditMemo = 10
+		}
+
+		/// <summary>
+		/// The Canada sales tax columns of the line grid (Grid2), as CalculateCanadaSalesTaxForGridRow
+		/// fills them.
+		/// </summary>
+		private enum InvoiceGridColumn
+		{
+			IsSubjectToGST = 16,
+			GSTAmount = 17,
+			IsSubjectToPST = 18,
+			PSTAmount = 19,
+			IsSubjectToHST = 20,
+			HSTAmount = 21
+		}
+
+		private void Mnu_UserDefinedFields_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			ShowCustomFieldsScreen(false, true);
+		}
+
+		/// <summary>
+		/// The same Canada sales tax columns of the line grid under the names the Quebec labels
+		/// and the rate clearing use.
+		/// </summary>
+		private enum InvOth
+		{
+			cIsSubjGSTL = InvoiceGridColumn.IsSubjectToGST,
+			cIsSubjPSTL = InvoiceGridColumn.IsSubjectToPST,
+			cPstA = InvoiceGridColumn.PSTAmount,
+			cIsSubjHSTL = InvoiceGridColumn.IsSubjectToHST
+		}
+
+		/// <summary>
+		/// Shows the record's custom fields, as the other record windows do: the bolted screen
+		/// beside the window, else the custom fields dialog. With no custom fields defined, a
+		/// supervisor gets the dialog to define one and everyone else the blocked message. A
+		/// display needed for a change (a copied record's values) redraws the bolted screen.
+		/// </summary>
+		private void ShowCustomFieldsScreen(bool skipCustomFieldsEntryFocus = false, bool forceRedisplay = false, bool displayForChangeNeeded = false)
+		{
+			_udfMan.SkipSettingFocusToFirstControl = skipCustomFieldsEntryFocus;
+
+			if (_udfMan.UDFData.Count == 0)
+			{
+				_udfMan.Populate(ThsFle, StringUtilities.MBString.Str_Num_Val(Text1[0].Text));
+			}
+
+			if (_udfMan.UDFData.Count == 0)
+			{
+				if (BusinessLogic.Security.IsCurrentUserSupervisor)
+				{
+					ZalriRix.MasterBuilder.Forms.Common.UserDefinedFieldProperties.DefInstance.IsNewUDF = true;
+					ZalriRix.MasterBuilder.Forms.Common.UserDefinedFieldProperties.DefInstance.SetUDFManager(_udfMan, string.Empty);
+					UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.UserDefinedFieldProperties.DefInstance, 1);
+					// Defining a field from here does not mark the record as changed.
+					_udfMan.Changes = false;
+				}
+				else
+				{
+					Messaging.MBMessageBox.mbMsgBox(_udfMan.GetBlockedSecurityMessage());
+				}
+			}
+			else
+			{
+				_udfMan.IsShowingFieldHistory = this.IsShowingFieldHistory;
+				_udfMan.IsShowingSecurity = this.IsShowingSecurity;
+				_udfMan.IsParentModal = this.Modal;
+
+				if (_udfMan.IsBoltedEntryScreen)
+				{
+					if (customFields != null && customFields.Visible && !forceRedisplay && !displayForChangeNeeded)
+					{
+						customFields.PopulateEntries();
+					}
+					else
+					{
+						if (customFields != null)
+						{
+							customFields.Close();
+						}
+						customFields = new ZalriRix.MasterBuilder.Forms.Common.UserDefinedFields();
+						customFields.SetUDFManager(_udfMan);
+						customFields.Show(this);
+					}
+					this.Focus();
+				}
+				else
+				{
+					ZalriRix.MasterBuilder.Forms.Common.UserDefinedFields.DefInstance.SetUDFManager(_udfMan);
+					UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.UserDefinedFields.DefInstance, 1);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Shows the important part of the work order's notes (Text1[33]) that was not in
+		/// existingNotes, as the other record windows do; empty notes hide the panel.
+		/// </summary>
+		private void DisplayImportantNote(string existingNotes = "")
+		{
+			if (string.IsNullOrEmpty(Text1[33].Text))
+			{
+				ImportantNotes.Visible = false;
+				return;
+			}
+			string notes = StringUtilities.MBString.GetImportantNotes(Text1[33].Text, existingNotes);
+			if (!string.IsNullOrEmpty(notes))
+			{
+				ImportantNotes.SetText(notes);
+			}
+			else
+			{
+				ImportantNotes.Visible = false;
+			}
+		}
+
+		private void ImportantNotes_VisibleChanged(object sender, EventArgs e)
+		{
+			// When the panel hides with the focus in it, the focus moves on to the next box.
+			if (!ImportantNotes.Visible && focusOnImportantNotes)
+			{
+				UIManagement.FormManager.Frm_Nxt_Tab(this);
+			}
+		}
+
+		/// <summary>
 		/// Empties the row ids (each grid's last column) of both grids' lines, so a copied or
 		/// repeated work order saves its lines as new ones.
 		/// </summary>
