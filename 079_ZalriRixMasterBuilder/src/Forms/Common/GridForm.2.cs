@@ -420,6 +420,57 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, this, lstNosShw, ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
 		}
 
+		// F7 on an open drop-down sets the security of the menu, as the record windows do; the
+		// handler is hooked to each drop-down once for each tagged item, and unhooked the same way.
+		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
+		{
+			for (int j = 0; j < menuItem.DropDownItems.Count; j++)
+			{
+				if (menuItem.DropDownItems[j] is ToolStripMenuItem)
+				{
+					if (((ToolStripDropDownItem)menuItem.DropDownItems[j]).DropDownItems.Count > 0)
+					{
+						AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[j]);
+					}
+					else if (menuItem.DropDownItems[j].Tag != null)
+					{
+						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
+					}
+				}
+			}
+		}
+
+		private void RemoveMenuItemHandlers(ToolStripMenuItem menuItem)
+		{
+			for (int j = 0; j < menuItem.DropDownItems.Count; j++)
+			{
+				if (menuItem.DropDownItems[j] is ToolStripMenuItem)
+				{
+					if (((ToolStripDropDownItem)menuItem.DropDownItems[j]).DropDownItems.Count > 0)
+					{
+						RemoveMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[j]);
+					}
+					else if (menuItem.DropDownItems[j].Tag != null)
+					{
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
+					}
+				}
+			}
+		}
+
+		private void DropDownItem_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F7)
+			{
+				var dropDownMenu = (ToolStripDropDownMenu)sender;
+				FormManager.SetOptionSecurity(dropDownMenu);
+				if (IsShowingSecurity)
+				{
+					FormManager.UpdateSecurityIndicatorForMenuItem(this, dropDownMenu);
+				}
+			}
+		}
+
 		// The cell editor (Text2) handlers are the ones the other grid windows use.
 		private void Text2_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{

@@ -27,6 +27,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
     {
         #region Default Instance
 
+        /// <summary>
+        /// The window's name for FormManager.Frm_Shw_Frm (the class it makes when no instance is
+        /// given).
+        /// </summary>
+        public const string reportNameKey = "ReportPrinting";
+
         public static ReportPrinting DefInstance
         {
             get

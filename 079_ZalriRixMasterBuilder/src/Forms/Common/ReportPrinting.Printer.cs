@@ -88,6 +88,15 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			}
 		}
 
+		private void ReportPrinting_Shown(object sender, EventArgs e)
+		{
+			// The caption is fitted to the window width, as the window's resize does.
+			if (formBasicCaption.Length > 0)
+			{
+				this.Text = ZalriRix.MasterBuilder.UIManagement.FormManager.GetDynamicWindowTitle(formBasicCaption, this.Width, this.Font, ControlBox, MinimizeBox, MaximizeBox);
+			}
+		}
+
 		private void HScroll1_Scroll(object eventSender, ScrollEventArgs eventArgs)
 		{
 			if (eventArgs.Type == ScrollEventType.ThumbTrack)
