@@ -633,21 +633,21 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                                 CstFlds.Add(new RecordDataInfo("lstupd", MBDate.CurDte()));
                                                 // Element 1 of the split row is passed as the record
                                                 // key for the update.
-                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1]);
+                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1], "recnum");
                                             }
                                             else if (sCamt != ".")
                                             {
                                                 List<RecordDataInfo> CstFlds = new List<RecordDataInfo>();
                                                 CstFlds.Add(new RecordDataInfo("prtcst", sCamt));
                                                 CstFlds.Add(new RecordDataInfo("lstupd", MBDate.CurDte()));
-                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1]);
+                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1], "recnum");
                                             }
                                             else
                                             {
                                                 List<RecordDataInfo> CstFlds = new List<RecordDataInfo>();
                                                 CstFlds.Add(new RecordDataInfo("prtbil", sAmet));
                                                 CstFlds.Add(new RecordDataInfo("lstupd", MBDate.CurDte()));
-                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1]);
+                                                MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1], "recnum");
                                             }
                                             // iRsp counts part rows processed across all classes,
                                             // and the total is shown once all classes are done.

@@ -120,6 +120,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 LoadReportsList(string.Empty);
                                 return;
                             }
+                            // The report form name is read with the report's header and used again once
+                            // the reader is closed.
+                            string reportFormName = string.Empty;
                             using (GenReader d = new GenReader(reportPath))
                             {
                                 string RptDsc = d.ReadLine();
@@ -146,7 +149,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 // Adding or removing a read here shifts every field after it, so
                                 // it must match the file layout exactly.
                                 TstKey = d.ReadLine();
-                                string reportFormName = d.ReadLine();
+                                reportFormName = d.ReadLine();
                                 TblTre = d.ReadLine();
                                 GlobalConstants.RepFld = d.ReadLine(); //Report Field Records
                                 TblLst = d.ReadLine();
