@@ -2163,7 +2163,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             }
             else
             {
-                MBMessageBox.mbMsgBox("No items selected", ((VBButtons.vbOKOnly)).GetHashCode() + VBMessageBoxIcon.vbInformation.GetHashCode(), string.Empty);
+                MBMessageBox.mbMsgBox("No items selected", (int)Microsoft.VisualBasic.MsgBoxStyle.OkOnly + (int)Microsoft.VisualBasic.MsgBoxStyle.Information, string.Empty);
             }
         }
 
