@@ -577,6 +577,20 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             FormManager.Frm_Act_Prd(this);
         }
 
+        /// <summary>
+        /// The grid's pop-up menu (Mnu_Pop) has one item, Display Window Lookup.
+        /// </summary>
+        public void Mnu_Pop_Click(System.Object eventSender, System.EventArgs eventArgs)
+        {
+            Grid1.Refresh();
+            GlobalConstants.WndSql = "";
+            if (Array.IndexOf(Mnu_Pop, eventSender) == 0)
+            {
+                GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
+            }
+            GridManager.Grd_Pop_Fcs(TextPop, Text2, Grid1);
+        }
+
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             // Cancel (2) stops; Yes (6) saves first, and printing stops if changes remain.
@@ -1115,6 +1129,29 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         private void SetHstTaxColumnsVisible(bool visible)
         {
             SetColumnVisibility(new List<GridColumn>() { GridColumn.IsSubjectToHST, GridColumn.HSTAmount }, visible);
+        }
+
+        /// <summary>
+        /// In Quebec the provincial tax is QST: the grid headings and the footer labels of the
+        /// provincial tax boxes (Text1[47] untbll.pstsbj, Text1[48] untbll.pstamt) say QST
+        /// there and PST elsewhere, as on 3-2 Invoices.
+        /// </summary>
+        private void SetPSTLabelsForQuebec(string province)
+        {
+            if (province.ToUpper() == "QC")
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to QST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "QST Amount");
+                Text1[47].UpdateDynamicLabel("QST Taxable", Text1[47].ForeColor);
+                Text1[48].UpdateDynamicLabel("QST", Text1[48].ForeColor);
+            }
+            else
+            {
+                Grid1.set_TextMatrix(0, (int)GridColumn.IsSubjectToPST, "Subject to PST");
+                Grid1.set_TextMatrix(0, (int)GridColumn.PSTAmount, "PST Amount");
+                Text1[47].UpdateDynamicLabel("PST Taxable", Text1[47].ForeColor);
+                Text1[48].UpdateDynamicLabel("PST", Text1[48].ForeColor);
+            }
         }
 
         /// <summary>
