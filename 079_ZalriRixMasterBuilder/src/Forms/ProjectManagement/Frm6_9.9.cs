@@ -13,7 +13,7 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
-	// 6-9 Proposals: the proposal line grid's events and the count, notes, undo and help menus, as on the sibling job grids (6-2, 6-10).
+	// 6-9 Proposals: the proposal line grid's events, the count, notes, undo and help menus, the hotlist box and the docked custom fields, as on the sibling job grids (6-2, 6-10).
 	internal partial class Frm6_9 : VbxForm
 	{
 		private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
@@ -196,6 +196,34 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			using (var Help = new HelpManager(HelpSystem.RalviZo, MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				Help.ShowHelp(HelpContextID);
+			}
+		}
+			/// <summary>
+		/// Ticking the project hotlist box is an edit of the proposal, as ticking Check1 is.
+		/// </summary>
+		private void Hotlist_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Changes = -1;
+			BdgtCombo.Enabled = false;
+		}
+
+		private void Hotlist_CheckStateChanged(Object eventSender, EventArgs eventArgs)
+		{
+			Hotlist_Click(eventSender, eventArgs);
+		}
+
+		private void Frm6_9_LocationChanged(Object eventSender, EventArgs eventArgs)
+		{
+			// Location changes that fire before the form has loaded are ignored; afterwards the
+			// docked custom fields window follows the form's right edge.
+			if (!HasLoaded)
+			{
+				return;
+			}
+			if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
+			{
+				customFields.Left = Left + Width;
+				customFields.Top = Top;
 			}
 		}
 	}
