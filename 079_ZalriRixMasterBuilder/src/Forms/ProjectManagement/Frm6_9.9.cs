@@ -13,7 +13,7 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 {
-	// 6-9 Proposals: the proposal line grid's events, the count, notes, undo and help menus, the hotlist box and the docked custom fields, as on the sibling job grids (6-2, 6-10).
+	// 6-9 Proposals: the proposal line grid's events and pop-up menu, the count, notes, undo and help menus, the hotlist box and the docked custom fields, as on the sibling job grids (6-2, 6-10).
 	internal partial class Frm6_9 : VbxForm
 	{
 		private void Grid1_ColumnHeaderDblClick(Object eventSender, EventArgs eventArgs)
@@ -224,6 +224,45 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				customFields.Left = Left + Width;
 				customFields.Top = Top;
+			}
+		}
+			public void Mnu_Pop_Click(Object eventSender, EventArgs eventArgs)
+		{
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				Grid1.Refresh();
+				switch (Array.IndexOf(Mnu_Pop, eventSender))
+				{
+					case 0: //Window
+						GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
+						break;
+					case 1: //Append
+						SendKeys.Send("{F6}");
+						break;
+					case 2: //Pick List
+						Pick_List(connection);
+						break;
+					case 4: //Edit
+					case 6: //Validate
+					case 9: //Allow Input
+					case 10: //Move Alternates
+						// These actions change grid lines, so totals are recalculated right after.
+						GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1]);
+						EntDta = Grid1.CtlText;
+						Dsp_Ttl(connection);
+						break;
+					default:
+						GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1]);
+						EntDta = Grid1.CtlText;
+						break;
+				}
+
+				if (IsRecordChanged() != 0)
+				{
+					// The phase cannot be switched while there are unsaved edits.
+					BdgtCombo.Enabled = false;
+				}
+				GridManager.Grd_Pop_Fcs(TextPop, Text2, Grid1);
 			}
 		}
 	}
