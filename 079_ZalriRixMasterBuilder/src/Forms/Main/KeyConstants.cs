@@ -1,20 +1,20 @@
 // Key and window-message values that MBMainMenu's key handling names and that no file defines:
 // character codes for KeyPress handlers and the Windows keyboard message numbers.
 
-namespace ZalriRix.Constants
+namespace ZalriRix.MasterBuilder.Forms.Main
 {
-	public enum AsciiValues
+	internal partial class MBMainMenu
 	{
-		Null = 0,
-		CarriageReturn = 13
-	}
-}
+		private enum AsciiValues
+		{
+			Null = 0,
+			CarriageReturn = 13
+		}
 
-namespace ZalriRix.WinAPI.Definitions
-{
-	public enum WM
-	{
-		KEYDOWN = 0x0100,
-		SYSKEYDOWN = 0x0104
+		private enum WM
+		{
+			KEYDOWN = 0x0100,
+			SYSKEYDOWN = 0x0104
+		}
 	}
 }

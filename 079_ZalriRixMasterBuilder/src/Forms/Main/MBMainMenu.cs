@@ -483,7 +483,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             int System = 0;
             bool MenuKeyPressedWithPropertySheetOpen = false; // properties issue with F7 key
 
-            if (msg.Msg == Convert.ToInt32(ZalriRix.WinAPI.Definitions.WM.KEYDOWN) || msg.Msg == Convert.ToInt32(ZalriRix.WinAPI.Definitions.WM.SYSKEYDOWN))
+            if (msg.Msg == Convert.ToInt32(WM.KEYDOWN) || msg.Msg == Convert.ToInt32(WM.SYSKEYDOWN))
             {
                 // Each case works on the deepest visible tab menu first, tabMenu3 then tabMenu2
                 // then tabMenu1, so keys act on the innermost open level.
@@ -693,7 +693,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
             try
             {
-                if (KeyAscii == (int)ZalriRix.Constants.AsciiValues.CarriageReturn)
+                if (KeyAscii == (int)AsciiValues.CarriageReturn)
                 {
                     if (TV1.Focused)
                     {
@@ -723,7 +723,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                 if (Data.DBFunctions.Dbs_Vfy_Grp(cn, kind, groupVal, 0) == 0)
                                 {
                                     TV1.SelectedNode.Collapse();
-                                    if (KeyAscii == (int)ZalriRix.Constants.AsciiValues.Null)
+                                    if (KeyAscii == (int)AsciiValues.Null)
                                     {
                                         eventArgs.Handled = true;
                                     }
@@ -734,7 +734,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                     // Entering an expanded group moves the selection to its first
                                     // child instead of running anything.
                                     TV1.SelectedNode = TV1.SelectedNode.Nodes[0];
-                                    KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                                    KeyAscii = (int)AsciiValues.Null;
                                     eventArgs.Handled = true;
                                     return;
                                 }
@@ -742,7 +742,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         }
                         else
                         {
-                            KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                            KeyAscii = (int)AsciiValues.Null;
 
                             RunOldDoubleClickCode(TV1.SelectedNode);
                         }
@@ -763,13 +763,13 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         if (myMenu.SelectedNode.GetNodeCount(false) > 0 && (myMenu.SelectedNode.IsExpanded))
                         {
                             myMenu.SelectedNode = myMenu.SelectedNode.Nodes[0];
-                            KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                            KeyAscii = (int)AsciiValues.Null;
                             eventArgs.Handled = true;
                             return;
                         }
                         else
                         {
-                            KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                            KeyAscii = (int)AsciiValues.Null;
 
                             RunOldDoubleClickCode(myMenu.SelectedNode);
                         }
@@ -790,7 +790,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     {
                         SendEscapeKeyToTree(myMenu);
                     }
-                    KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                    KeyAscii = (int)AsciiValues.Null;
                 }
                 else if (KeyAscii >= (int)Keys.D0 && KeyAscii <= (int)Keys.D9)
                 {
@@ -810,7 +810,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 else
                 {
                     Timer1.Enabled = false;
-                    KeyAscii = (int)ZalriRix.Constants.AsciiValues.Null;
+                    KeyAscii = (int)AsciiValues.Null;
                 }
             }
             catch (Exception ex)
@@ -820,7 +820,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
             // Branches mark a consumed key by setting it to the null character; only then is the
             // event flagged as handled.
-            if (KeyAscii == (int)ZalriRix.Constants.AsciiValues.Null)
+            if (KeyAscii == (int)AsciiValues.Null)
             {
                 eventArgs.Handled = true;
             }
