@@ -165,7 +165,7 @@ namespace ZalriRix.MasterBuilder.SageInProductMessaging
             }
         }
 
-        static bool IsCloudEntitled { get { return Cloud.IsSageCloud(); } }
+        static bool IsCloudEntitled { get { return Sage.Cloud.IsSageCloud(); } }
 
         static UserPreferences Preferences
         {
