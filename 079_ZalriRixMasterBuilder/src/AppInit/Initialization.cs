@@ -164,9 +164,9 @@ namespace ZalriRix.MasterBuilder.AppInit
                                 MBMessageBox.mbMsgBox( GateKeeper.FullProdName + " requires Windows 10 or later." );
                             }
                         }
-                        else if( !Sage.Environment.DotNetVersion.IsMinimumDotNetVersion() )
+                        else if( !SMB.FileUtilities.DotNetVersion.IsMinimumDotNetVersion() )
                         {
-                            MBMessageBox.mbMsgBox( Sage.Environment.DotNetVersion.GetMessageTextForInvalidDotNet() );
+                            MBMessageBox.mbMsgBox( SMB.FileUtilities.DotNetVersion.GetMessageTextForInvalidDotNet() );
                         }
                         else
                         {
