@@ -345,6 +345,11 @@ namespace ZalriRix.MasterBuilder.Posting
         /// <param name="connection"></param>
         /// <param name="ledgerRef">The transaction number in the lgrtrn file.</param>
         /// <returns></returns>
+        public static bool HasDuplicateLedgerRef(Connection connection, decimal ledgerRef)
+        {
+            return HasDuplicateLedgerRef(connection, ledgerRef, false);
+        }
+
         public static bool HasDuplicateLedgerRef(Connection connection, decimal ledgerRef, bool skipMessage)
         {
             string queryStatement = "select recnum from lgrtrn where lgrrec = " + ledgerRef.ToString();

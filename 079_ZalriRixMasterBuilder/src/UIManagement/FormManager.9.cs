@@ -542,6 +542,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
         /// <param name="FormX">The form to verify</param>
         /// <param name="RcdNb">The record # context of the form where the verification needs to extend</param>
 
+        /// <summary>Frm_Vfy_Txt for a form whose check needs no record number.</summary>
+        public static int Frm_Vfy_Txt(System.Windows.Forms.Form FormX)
+        {
+            return Frm_Vfy_Txt(FormX, 0);
+        }
+
         public static int Frm_Vfy_Txt(System.Windows.Forms.Form FormX, decimal RcdNb)
         {
             // Uses vendor number 0 and does not skip filling the compound-index globals.

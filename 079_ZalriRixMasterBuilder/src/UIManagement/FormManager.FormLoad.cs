@@ -260,6 +260,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		/// As above, on a window whose posted record may be edited in the exceptionFields only; the
 		/// key handlers apply that rule, so entering a box selects its text all the same.
 		/// </summary>
+		public static void Frm_Txt_Gfc(ref int Changes, Control TextX, bool userCanEditPostedRecord)
+		{
+			Frm_Txt_Gfc(ref Changes, TextX, userCanEditPostedRecord, string.Empty);
+		}
+
 		public static void Frm_Txt_Gfc(ref int Changes, Control TextX, bool userCanEditPostedRecord, string exceptionFields)
 		{
 			Frm_Txt_Gfc(ref Changes, TextX);

@@ -1183,6 +1183,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
             Grd_Arw(GridX, Col, HideDetails, HideLabor, NoRowColChg, false);
         }
 
+        /// <summary>Grd_Arw with details and labor shown.</summary>
+        public static void Grd_Arw(MBGrid GridX, int Col)
+        {
+            Grd_Arw(GridX, Col, false, false, 0, false);
+        }
+
         public static void Grd_Arw(MBGrid GridX, int Col, bool HideDetails, bool HideLabor)
         {
             Grd_Arw(GridX, Col, HideDetails, HideLabor, 0, false);
