@@ -425,7 +425,7 @@ namespace ZalriRix.MasterBuilder.Posting
             decimal curActDef = 0;
             bool blnPrtUpd = false;
 
-            InventoryProcessor.InvPartQtyTotal[] Part = new InventoryProcessor.InvPartQtyTotal[1];
+            BusinessLogic.InventoryProcessor.InvPartQtyTotal[] Part = new BusinessLogic.InventoryProcessor.InvPartQtyTotal[1];
 
             blnLgrPartQtyValidation = true;
 
@@ -614,7 +614,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                 // When Vfy_Total_Qty reports true, the validation fails. It is only consulted if
                 // at least one part total was changed.
-                if (InventoryProcessor.Vfy_Total_Qty(connection, blnPstArcBln, Part))
+                if (BusinessLogic.InventoryProcessor.Vfy_Total_Qty(connection, blnPstArcBln, Part))
                 {
                     blnLgrPartQtyValidation = false;
                 }
