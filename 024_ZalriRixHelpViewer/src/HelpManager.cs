@@ -85,8 +85,12 @@ namespace ZalriRix.HelpViewer {
 		}
 
 		/// <summary>Constructor for callers that pass the product edition, whose numbers are those of <see cref="HelpEdition"/></summary>
-		public HelpManager(HelpSystem? helpSystem, Enum applicationProductEdition)
-			: this(helpSystem, applicationProductEdition == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(applicationProductEdition)) {
+		public HelpManager(HelpSystem? helpSystem, Enum helpEdition)
+			: this(helpSystem, helpEdition == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(helpEdition)) {
+		}
+
+		/// <summary>Constructor for callers that set no help system</summary>
+		public HelpManager() : this(null) {
 		}
 
 		/// <summary>Activates the remote help system with the specified help topic displayed</summary>

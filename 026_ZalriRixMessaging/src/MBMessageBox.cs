@@ -169,7 +169,7 @@ namespace ZalriRix.Messaging
 	public static class MBMessageBoxYesNo { public const int MB_YESNO = 4, MB_DEFBUTTON2 = 256, MB_NO = 7; }
 	public static class MBMessageBoxArgs { public const int mbYesNoCancel = 3, mbYesNo = 4; }
 	public static class MBMessageBoxType { public const int YesNo = 4; }
-	public static class MessageBoxConstants { public const int mbYesNoCancel = 3, mbYesNo = 4, vbYesNo = 4; }
+	public static class MessageBoxConstants { public const int mbYesNoCancel = 3, mbYesNo = 4, vbYesNo = 4, vbCancel = 2, vbYes = 6, vbNo = 7; }
 	public static class MBMessageBoxResult { public const int Yes = 6, No = 7; }
 	public static class MBMessageBoxResults { public const int Yes = 6; }
 	public static class MBMessageBoxReturnCodes { public const int Yes = 6, No = 7; }

@@ -96,11 +96,12 @@ namespace ZalriRix.Messaging
 		/// <summary>
 		/// Set which help edition is going to be used.  Only valid in C200.
 		/// </summary>
-		public HelpEdition? SetHelpEdition
+		public Enum SetHelpEdition
 		{
 			set
 			{
-				this._helpEdition = value;
+				// Callers pass the help edition or the product edition, whose numbers are those of HelpEdition.
+				this._helpEdition = value == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(value);
 			}
 		}
 
