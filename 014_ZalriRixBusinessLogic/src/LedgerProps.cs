@@ -6,6 +6,14 @@ namespace ZalriRix.BusinessLogic
     /// </summary>
     public static class LedgerProps
     {
+        /// <summary>
+        /// Ledger sources (srcnum) that the ledger screens give their program alerts.
+        /// </summary>
+        public enum TransactionSource
+        {
+            Checks = 2
+        }
+
         public const string CrtLnf = "\r\n";
         /// <summary>
         /// Fixed at 26 entries, while the low and high range arrays hold 18 each, so indexes valid

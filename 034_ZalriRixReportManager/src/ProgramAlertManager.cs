@@ -16,6 +16,15 @@ namespace ZalriRix.ReportManager
 {
     public class ProgramAlertManager
     {
+        /// <summary>
+        /// Alert sources under the names the payment screens use (numbers of GlobalValues.PostingType).
+        /// </summary>
+        public static class TransactionSource
+        {
+            /// <summary>Accounts payable vendor payment.</summary>
+            public const int PAY = (int)GlobalValues.PostingType.Check;
+        }
+
         public const string POSTDATEMISMATCH = "Transaction date doesn't match the posting period";
         public const string JOBCOSTOVERBUDGET = "Job costs exceed budget for cost code";
         public const string JOBCOSTNOBUDGET = "Job cost posted with no budget for cost code";
