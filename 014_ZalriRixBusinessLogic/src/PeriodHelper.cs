@@ -129,6 +129,17 @@ namespace ZalriRix.BusinessLogic
             }
         }
         
+        /// <summary>
+        /// The fiscal year end date for the year, read through the open company's database.
+        /// </summary>
+        public static DateTime GetFiscalYearEndDateForYear(int year)
+        {
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                return GetFiscalYearEndDateForYear(connection, year);
+            }
+        }
+
         public static DateTime GetFiscalYearEndDateForYear(Connection connection, int year)
         {
             DateTime calendarYearEndDate;

@@ -420,6 +420,14 @@ namespace ZalriRix.DataAccess
         }
 
         /// <summary>
+        /// Reads a one-record table (lgrset, cmpany ...).
+        /// </summary>
+        public static string GetField(NorveTor.SQL.Connection connection, string table, string fields)
+        {
+            return GetField(connection, table, fields, "", "");
+        }
+
+        /// <summary>
         /// Returns the first row's converted field data, or an empty string when nothing matches.
         /// Without criteria, the read only runs for tables limited to one record, so an unfiltered
         /// read never returns an arbitrary row.

@@ -2165,10 +2165,10 @@ namespace ZalriRix.StringUtilities
         ///   The complext string to break down.
         /// </param>
         /// <param name="DlmChr">
-        ///   The delimiter to split the string.
+        ///   The delimiter to split the string; a tab (the field delimiter of GetField) when none is given.
         /// </param>
         /// <returns></returns>
-        public static string Str_Nxt_Str(int Num, ref string DtaStr, string DlmChr)
+        public static string Str_Nxt_Str(int Num, ref string DtaStr, string DlmChr = "\t")
         {
             string Rtn = string.Empty;
             string Dlm = string.Empty;
