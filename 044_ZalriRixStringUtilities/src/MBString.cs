@@ -1209,12 +1209,12 @@ namespace ZalriRix.StringUtilities
         ///   String to find.
         /// </param>
         /// <param name="DlmStr">
-        ///   Delimiter between the columns.
+        ///   Delimiter between the columns; a tab when none is given.
         /// </param>
         /// <returns>
         ///   Column number or 0 if not found.
         /// </returns>
-        public static int Str_Ins_Col(string ExtStr, string SchStr, string DlmStr)
+        public static int Str_Ins_Col(string ExtStr, string SchStr, string DlmStr = "\t")
         {
             int column = 0;
             int position = ExtStr.IndexOf(SchStr) + 1;
@@ -2194,7 +2194,10 @@ namespace ZalriRix.StringUtilities
             return Rtn;
         }
 
-        public static string Str_Nxt_Stx(ref string DtaStr, string DlmChr)
+        /// <summary>
+        ///   Takes the next field off DtaStr; the delimiter is a tab when none is given.
+        /// </summary>
+        public static string Str_Nxt_Stx(ref string DtaStr, string DlmChr = "\t")
         {
             string Rtn = string.Empty;
 
