@@ -781,7 +781,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			{
 				// Space may be swallowed by BlockKeyEntry. Hotkey processing runs only for keys it
 				// did not handle.
-				eventArgs.Handled = BlockKeyEntry(sender, (ushort)eventArgs.KeyCode);
+				eventArgs.Handled = BlockKeyEntry(sender, (ushort)eventArgs.KeyCode, false);
 			}
 
 			if (!eventArgs.Handled)

@@ -365,7 +365,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			{
 				Grid1.Row = row;
 				Grid1.CellFontBold = false;
-				Grid1.CellAlignment = (int)CellAlignment.centerBottom;
+				Grid1.CellAlignment = AlignmentSettingsConstants.flexAlignCenterBottom;
 			}
 			SetGridCheckMark(2, 1, Grid1.Rows - 1);
 			Dsp_Rcd();
@@ -663,7 +663,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				{
 					Grid1.Row = c;
 					Grid1.CellFontBold = false;
-					Grid1.CellAlignment = (int)CellAlignment.centerBottom;
+					Grid1.CellAlignment = AlignmentSettingsConstants.flexAlignCenterBottom;
 				}
 				if (Text1[2].Text.Length > 0)
 				{
