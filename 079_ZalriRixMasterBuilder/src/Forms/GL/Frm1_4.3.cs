@@ -674,7 +674,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			}
 
 			// Attachments are loaded for the record on screen after any drill-down load.
-			this._dropMan.Populate("rcctrn", MBString.Str_Num_Val(Text1[0].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[1].Text);
+			this._dropMan.Populate("rcctrn", MBString.Str_Num_Val(Text1[0].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[1].Text, "");
 		}
 		private void Frm1_4_DragEnter(object sender, DragEventArgs e)
 		{
