@@ -27,6 +27,7 @@ using ZalriRix.NumberUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal class Frm3_10_4 : VbxForm
 	{
 		#region "Windows Form Designer generated code "

@@ -22,6 +22,7 @@ using Sage.Diagnostics;
 using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AR {
+    using GL = ZalriRix.BusinessLogic.GL;
 internal partial class Frm3_11
     : VbxForm
 {

@@ -15,7 +15,6 @@ using ZalriRix.StringUtilities;
 using ZalriRix.HelpViewer;
 
 using LedgerProps = ZalriRix.BusinessLogic.LedgerProps;
-using GL = ZalriRix.BusinessLogic.GL;
 using MiddleMan = ZalriRix.DataAccess.MiddleMan;
 using Security = ZalriRix.BusinessLogic.Security;
 using static ZalriRix.Messaging.MBMessageBox;
@@ -32,6 +31,7 @@ using ZalriRix.DataAccess;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal partial class Frm3_2 : VbxForm
 	{
 		public void Mnu_Calculate_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -14,6 +14,7 @@ using MBString = ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+    using GL = ZalriRix.BusinessLogic.GL;
     /// <summary>
     /// Invoice/Credit Entry.
     /// </summary>

@@ -12,6 +12,7 @@ using ZalriRix.MasterBuilder.Posting;
 using ZalriRix.MasterBuilder.UIManagement;
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	partial class Frm3_2 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 		/// <summary>

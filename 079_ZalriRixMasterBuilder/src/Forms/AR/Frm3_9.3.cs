@@ -25,6 +25,7 @@ using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	partial class Frm3_9: VbxForm
 	{
 		/// <summary>

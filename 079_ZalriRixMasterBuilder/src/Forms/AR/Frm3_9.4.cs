@@ -21,6 +21,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
+    using GL = ZalriRix.BusinessLogic.GL;
     internal partial class Frm3_9 : VbxForm
     {
         private string ThsFle = string.Empty;

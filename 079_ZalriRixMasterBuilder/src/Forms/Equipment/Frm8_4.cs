@@ -22,6 +22,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.Equipment
 {
+    using GL = ZalriRix.BusinessLogic.GL;
     internal class Frm8_4 : VbxForm
     {
         private int formDesignWidth = (int)(732*GlobalConstants.dpiFactor);

@@ -24,6 +24,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 
 namespace ZalriRix.MasterBuilder.Forms.Equipment
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal class Frm8_6 : VbxForm
 	{
 

@@ -15,6 +15,7 @@ using ZalriRix.MasterBuilder.AppInit;
 
 namespace ZalriRix.MasterBuilder.Forms.Inventory
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	#pragma warning disable CS0108
 	internal partial class Frm12_2 : VbxForm
 	{

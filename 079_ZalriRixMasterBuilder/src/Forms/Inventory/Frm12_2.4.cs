@@ -39,6 +39,7 @@ using InventoryProcessor = ZalriRix.BusinessLogic.InventoryProcessor;
 
 namespace ZalriRix.MasterBuilder.Forms.Inventory
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	partial class Frm12_2: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 		//===============================================================================

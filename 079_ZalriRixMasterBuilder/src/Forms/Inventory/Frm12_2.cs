@@ -29,6 +29,7 @@ using static ZalriRix.StringUtilities.MBString;
 
 namespace ZalriRix.MasterBuilder.Forms.Inventory
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal partial class Frm12_2
 		: VbxForm
 	{

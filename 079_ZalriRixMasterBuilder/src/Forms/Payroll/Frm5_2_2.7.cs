@@ -16,6 +16,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	partial class Frm5_2_2
 		: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{

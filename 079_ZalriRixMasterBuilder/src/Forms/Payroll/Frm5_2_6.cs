@@ -25,6 +25,7 @@ using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
+    using GL = ZalriRix.BusinessLogic.GL;
 
     /// <summary>
     /// Defines the <see cref="ZalriRix.MasterBuilder.Forms.Payroll.Frm5_2_6"/> object.

@@ -23,6 +23,7 @@ using System.Windows.Forms;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal partial class Frm11_2 : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 	{
 

@@ -39,6 +39,7 @@ using ZalriRix.MasterBuilder.UserMessages;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {
+    using GL = ZalriRix.BusinessLogic.GL;
     internal partial class Frm11_2 : VbxForm
     {
         /// <summary>

@@ -19,6 +19,7 @@ using NorveTor.SQL;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {
+	using GL = ZalriRix.BusinessLogic.GL;
 	internal partial class Frm11_2: VbxForm
 	{
 		/// <summary>
