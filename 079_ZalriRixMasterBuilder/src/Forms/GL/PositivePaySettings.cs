@@ -3162,4 +3162,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 #pragma warning restore CS1591
 	}
+	/// <summary>Ledger account types (lgract.acttyp); 1 is the cash account range.</summary>
+	internal enum LedgerAccountType
+	{
+		Asset = 1
+	}
 }
