@@ -3181,7 +3181,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
             _dropMan.UpdateParentOwner(0, 0, Text1[1].Text.Trim());
             Attachments.DefInstance.SetDropManager(_dropMan);
-            FormManager.Frm_Shw_Frm(Attachments.DefInstance, ModeType.Optional);
+            FormManager.Frm_Shw_Frm(Attachments.DefInstance, 1);
 
             // Attachment edits count as unsaved changes of the check.
             if (_dropMan.Changes)
