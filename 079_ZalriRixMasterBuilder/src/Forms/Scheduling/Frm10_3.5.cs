@@ -129,7 +129,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Array.Resize(ref EmpNte, I + 1);
                     // Fields are taken left to right with Str_Nxt_Str, which consumes from Tmp_S;
                     // whatever is left after the fourth field is the note.
-                    EmpTsk[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    EmpTsk[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
                     TskEmp[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     EmpStr[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     EmpEnd[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
@@ -146,7 +146,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Array.Resize(ref EqpStr, I + 1);
                     Array.Resize(ref EqpEnd, I + 1);
                     Array.Resize(ref EqpNte, I + 1);
-                    EqpTsk[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    EqpTsk[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
                     TskEqp[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     EqpStr[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     EqpEnd[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
@@ -165,7 +165,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Array.Resize(ref SubStr, I + 1);
                     Array.Resize(ref SubEnd, I + 1);
                     Array.Resize(ref SubNte, I + 1);
-                    SubTsk[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    SubTsk[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
                     TskSub[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     SubStr[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     SubEnd[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
@@ -187,8 +187,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Array.Resize(ref PrdDsc, I + 1);
                     Array.Resize(ref PrdSrt, I + 1);
                     Array.Resize(ref PrdEnd, I + 1);
-                    TskNum[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
-                    PrdNum[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    TskNum[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    PrdNum[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
                     RelTyp[I] = (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S)));
                     LedLag[I] = (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S)));
                     // With conversion chosen the stored job and phase fields are still consumed,
@@ -225,7 +225,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     I++;
                     Array.Resize(ref tasksWithExcepDays, I + 1);
                     Array.Resize(ref exceptionDays, I + 1);
-                    tasksWithExcepDays[I] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
+                    tasksWithExcepDays[I] = (double)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S));
                     exceptionDays[I] = (int)(MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref Tmp_S)));
                     Tmp_S = Grd_Red.ReadLine();
                 }
