@@ -39,6 +39,33 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		}
 
 		/// <summary>
+		/// Message box buttons, as the VB style numbers MBMessageBox.mbMsgBox takes.
+		/// </summary>
+		private enum eMstBliButton
+		{
+			eOkOnly = 0,
+			eYesNo = 4
+		}
+
+		/// <summary>
+		/// Set_Dte's operation for an invoice made from the work order: the date comes from the
+		/// posting option, as when posting (Set_Dte 2).
+		/// </summary>
+		private enum EtrDte
+		{
+			UseInvoiceDte = 2
+		}
+
+		/// <summary>
+		/// Sav_Inv's operation for saving the window's record (with an empty record number it is
+		/// added as a new one).
+		/// </summary>
+		private enum SsvSav
+		{
+			eNewRecord = 1
+		}
+
+		/// <summary>
 		/// Work order statuses, 1-based as in the status box (ServInvComb[1]). Bold (0) is no
 		/// status: the box is left without a selection until the record is calculated again.
 		/// </summary>
