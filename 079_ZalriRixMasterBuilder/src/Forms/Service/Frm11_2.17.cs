@@ -39,6 +39,16 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		}
 
 		/// <summary>
+		/// The tabs (SSTab1) whose grids the pop-up menus work on: the schedule grid (Grid1) on
+		/// tab 1, the invoice lines (Grid2) on tab 3, "Invoice Details".
+		/// </summary>
+		private enum TabCategory
+		{
+			ClientUs = 1,
+			InvDt = 3
+		}
+
+		/// <summary>
 		/// Message box buttons, as the VB style numbers MBMessageBox.mbMsgBox takes.
 		/// </summary>
 		private enum eMstBliButton
