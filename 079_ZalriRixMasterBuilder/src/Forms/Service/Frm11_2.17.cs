@@ -39,6 +39,18 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		}
 
 		/// <summary>
+		/// Which invoice date posting a work order uses: none chosen yet, today's date, the date
+		/// the work order has, or a new date entered when posting (see Set_Dte).
+		/// </summary>
+		internal enum WorkOrderPostingOption
+		{
+			eNoneSelected = 0,
+			eUseSystemDate = 1,
+			eUseExistingDate = 2,
+			eApplyNewDate = 3
+		}
+
+		/// <summary>
 		/// The tabs (SSTab1) whose grids the pop-up menus work on: the schedule grid (Grid1) on
 		/// tab 1, the invoice lines (Grid2) on tab 3, "Invoice Details".
 		/// </summary>
