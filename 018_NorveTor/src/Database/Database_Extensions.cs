@@ -57,6 +57,19 @@ namespace NorveTor.Database
         }
 
         /// <summary>
+        /// True when a ledger reference (Link#, lgrtrn.lgrrec) is carried by more than one ledger
+        /// transaction, the duplicate that voiding refuses.
+        /// </summary>
+        public static bool HasDuplicateLinkNumbersInLedger(Connection connection)
+        {
+            using (Command command = connection.CreateCommand())
+            {
+                object duplicate = command.ExecuteScalar("SELECT TOP 1 [lgrrec] FROM [dbo].[lgrtrn] GROUP BY [lgrrec] HAVING COUNT(*) > 1");
+                return duplicate != null && !(duplicate is DBNull);
+            }
+        }
+
+        /// <summary>
         /// The next ledger reference (Link#, lgrtrn.lgrrec): one past the highest in lgrtrn. With
         /// no ledger rows (an archive removed last year's) it follows the last number the archive
         /// kept, the larger of the MscTbl LastYrLgrRec entry and lgrset.lstlgr; 1 when both are 0.
