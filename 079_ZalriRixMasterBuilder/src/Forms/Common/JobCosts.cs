@@ -1837,7 +1837,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         {
                                             case JobWarnings.WarningToleranceType.NoWarning:
                                                 break;
-                                            case JobWarnings.WarningToleranceType.None:
+                                            case JobWarnings.WarningToleranceType.NoTolerance:
                                                 if (overBudgetWarningRow == 0)
                                                 {
                                                     overBudgetWarningRow = rowToCheck.RowNumber;
@@ -2168,7 +2168,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         {
                                             case JobWarnings.WarningToleranceType.NoWarning:
                                                 break;
-                                            case JobWarnings.WarningToleranceType.None:
+                                            case JobWarnings.WarningToleranceType.NoTolerance:
                                                 if (overBudgetWarningRow == 0)
                                                 {
                                                     overBudgetWarningRow = rowToCheck.RowNumber;

@@ -562,7 +562,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                                     break;
                                                 // This setting never flags a row, so no message is
                                                 // shown even when warnings are enabled.
-                                                case JobWarnings.WarningToleranceType.NoTolerance:
+                                                case JobWarnings.WarningToleranceType.NoSelection:
                                                     break;
                                             }
                                         }
