@@ -350,6 +350,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		public string Value { get; set; }
 		public bool IsCheckbox { get; set; }
 
+		/// <summary>The field part of TableDotField ("payrec.deminfl1" gives "deminfl1").</summary>
+		public string Name
+		{
+			get { return TableDotField == null ? "" : TableDotField.Substring(TableDotField.IndexOf('.') + 1); }
+		}
+
 		public UDFObject(string tableDotField, int displayOrder, string value, bool isCheckbox)
 		{
 			TableDotField = tableDotField;

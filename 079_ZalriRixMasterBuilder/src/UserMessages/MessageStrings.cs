@@ -81,6 +81,13 @@ namespace ZalriRix.MasterBuilder.UserMessages
             MbMsg = 35
         }
 
+        /// <summary>The standard messages under the names some forms call them by.</summary>
+        internal enum eStandardMessage
+        {
+            MsgSub = Operation.MbMsg,
+            MsgSav = Operation.mbMsgNoVoidChgFile
+        }
+
         /// <summary>
         /// This method displays a message if the current tran/field has changes and hasnt been filed. If changes are made, the user
         /// will be prompted to save the changes.
