@@ -1056,5 +1056,48 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 Frm_Grp_Fld(currentControl);
             }
         }
+
+        /// <summary>
+        /// Before a lookup on the field ChkDta (e.g. a phase), the field it depends on, VfyDta
+        /// (e.g. the job), must be filled on the same form. When it is empty the user is told to
+        /// select the VfyNdt first, the focus goes there and -1 is returned; otherwise 0.
+        /// </summary>
+        public static int Frm_Vfy_Rel(VbxTextBox TextX, string ChkDta, string VfyDta, string VfyNdt)
+        {
+            if (string.IsNullOrEmpty(ChkDta) || string.IsNullOrEmpty(VfyDta)
+                || !string.Equals(TypeResolver.GetControlDataField(TextX), ChkDta, StringComparison.OrdinalIgnoreCase))
+            {
+                return 0;
+            }
+            Control relatedControl = Frm_Fnd_Rel(TextX.FindForm(), VfyDta);
+            if (relatedControl == null || relatedControl.Text.Trim().Length > 0)
+            {
+                return 0;
+            }
+            MBMessageBox.mbMsgBox("You need to first select a " + VfyNdt + ".");
+            Frm_Set_Fcs(relatedControl);
+            return -1;
+        }
+
+        private static Control Frm_Fnd_Rel(Control parent, string dataField)
+        {
+            if (parent == null)
+            {
+                return null;
+            }
+            foreach (Control child in parent.Controls)
+            {
+                if (string.Equals(TypeResolver.GetControlDataField(child), dataField, StringComparison.OrdinalIgnoreCase))
+                {
+                    return child;
+                }
+                Control found = Frm_Fnd_Rel(child, dataField);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
     }
 }

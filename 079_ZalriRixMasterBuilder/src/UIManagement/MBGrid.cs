@@ -94,6 +94,24 @@ namespace ZalriRix.MasterBuilder.UIManagement
             public const int CheckedBox = 3;
         }
 
+        /// <summary>Alignment type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct AlignSetting
+        {
+            private readonly int value;
+            private AlignSetting(int value) { this.value = value; }
+            public static explicit operator AlignSetting(int value) { return new AlignSetting(value); }
+            public static implicit operator int(AlignSetting setting) { return setting.value; }
+        }
+
+        /// <summary>Picture type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct EPictureType
+        {
+            private readonly int value;
+            private EPictureType(int value) { this.value = value; }
+            public static explicit operator EPictureType(int value) { return new EPictureType(value); }
+            public static implicit operator int(EPictureType pictureType) { return pictureType.value; }
+        }
+
         public static class PictureTypes
         {
             public const int NormalBMP = 0;
