@@ -112,6 +112,33 @@ namespace ZalriRix.MasterBuilder.UIManagement
             public static implicit operator int(EPictureType pictureType) { return pictureType.value; }
         }
 
+        /// <summary>Alignment type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct GridAlignment
+        {
+            private readonly int value;
+            private GridAlignment(int value) { this.value = value; }
+            public static explicit operator GridAlignment(int value) { return new GridAlignment(value); }
+            public static implicit operator int(GridAlignment setting) { return setting.value; }
+        }
+
+        /// <summary>Picture alignment type that converted designer code casts to; the grid keeps it as a ContentAlignment.</summary>
+        public struct CellPictureAlignmentType
+        {
+            private readonly int value;
+            private CellPictureAlignmentType(int value) { this.value = value; }
+            public static explicit operator CellPictureAlignmentType(int value) { return new CellPictureAlignmentType(value); }
+            public static implicit operator ContentAlignment(CellPictureAlignmentType setting) { return (ContentAlignment)setting.value; }
+        }
+
+        /// <summary>Picture type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct GridPictureType
+        {
+            private readonly int value;
+            private GridPictureType(int value) { this.value = value; }
+            public static explicit operator GridPictureType(int value) { return new GridPictureType(value); }
+            public static implicit operator int(GridPictureType setting) { return setting.value; }
+        }
+
         public static class PictureTypes
         {
             public const int NormalBMP = 0;
