@@ -88,6 +88,16 @@ namespace ZalriRix.MasterBuilder.UserMessages
             MsgSav = Operation.mbMsgNoVoidChgFile
         }
 
+        internal enum StdMsgDefs
+        {
+            Unlock = Operation.mbMsgConfirmUnlocking
+        }
+
+        internal static class MessageType
+        {
+            public const int PHAS_CHANGES_NOT_AVAILABLE_SINCE_LOCKED = (int)Operation.mbMsgCannotSaveLocked;
+        }
+
         /// <summary>
         /// This method displays a message if the current tran/field has changes and hasnt been filed. If changes are made, the user
         /// will be prompted to save the changes.

@@ -866,7 +866,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                             // Anything else is taken as a record number.
                             if ((textString.IndexOf(' ') + 1 == 0) && MBString.Str_Not_Ins(0, textString, "1234567890."))
                             {
-                                keyVal = DBFunctions.Dbs_Fnd_Nme(connection, TblNme, textString);
+                                keyVal = DBFunctions.Dbs_Fnd_Nme(connection, TblNme, textString, false, true);
                             }
                             else
                             {
