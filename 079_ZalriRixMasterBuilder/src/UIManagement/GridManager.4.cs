@@ -478,7 +478,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
         {
             try
             {
-                int idColumn = gridX.Tag.ToString().Str_Ins_Col("_idnum");
+                int idColumn = gridX.Tag.ToString().Str_Ins_Col("_idnum", ",");
                 // Position 1 is never stripped, so a grid whose ID field is first keeps its pasted
                 // text.
                 if (idColumn > 1)//we have a line guid or ID column

@@ -883,7 +883,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                                 RecNum = keyVal;
                                 // When verification returns nonzero the entry is cleared, not kept
                                 // unverified.
-                                if (DBFunctions.Dbs_Vfy_Rcd(connection, TblNme, ref Dsc, ref RecNum) != 0)
+                                if (DBFunctions.Dbs_Vfy_Rcd(connection, TblNme, ref Dsc, ref RecNum, string.Empty, false) != 0)
                                 {
                                     textString = string.Empty;
                                     textX.Text = string.Empty;

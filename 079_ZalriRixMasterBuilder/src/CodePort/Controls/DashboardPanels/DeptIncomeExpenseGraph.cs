@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                     {
                         //Get the department name for this number
                         string deptNumb = MBString.Str_Num_Val(defaultCriteria).ToString();
-                        string deptName = MiddleMan.GetField(connection, "dptmnt", "dptnme", MBString.Str_Num_Val(defaultCriteria).ToString(), PrimaryKey: "recnum");
+                        string deptName = MiddleMan.GetField(connection, "dptmnt", "dptnme", MBString.Str_Num_Val(defaultCriteria).ToString(), "recnum");
 
                         if (defaultName.Length > 0)
                             _chartSubTitle = defaultName;
@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         private void DeptIncomeExpenseGraph_PanelHelpClicked(object sender)
         {
-            using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, AppGlobals.GateKeeper.GetProductEdition()))
+            using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 hm.ShowHelp(2619);  //Dashboard
             }

@@ -815,7 +815,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         private void UnderBilledJobs_PanelHelpClicked(object sender)
         {
-            using (HelpViewer.HelpManager helpManager = new SMB.HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, new HelpViewer.HelpEdition?(AppInit.GateKeeper.GetProductEdition())))
+            using (HelpViewer.HelpManager helpManager = new SMB.HelpViewer.HelpManager(HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(2610);
             }

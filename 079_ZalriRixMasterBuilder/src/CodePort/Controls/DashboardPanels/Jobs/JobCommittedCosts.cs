@@ -256,7 +256,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
                 DashboardGenericDefaults.DefInstance.DashboardPanelType = this.DashboardPanelType;
                 // The defaults dialog is modal. The saved default is read again afterwards, and
                 // the panel is reloaded only if the criteria changed.
-                FormManager.Frm_Shw_Frm(DashboardGenericDefaults.DefInstance, Dialog: 1);
+                FormManager.Frm_Shw_Frm(DashboardGenericDefaults.DefInstance, 1);
                 string newCriteria = DashboardPanelManager.DefInstance.GetDashboardDefault(_cxn, PanelGUID);
                 if (defaultCriteria != newCriteria) {
                     ClearJobs();

@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 
 		private void JobTasksTomorrow_PanelHelpClicked(object sender)
 		{
-			using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, HelpEdition.Contractor))
+			using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				hm.ShowHelp(2638); // find and show help file
 			}
