@@ -205,8 +205,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			config.SourceAppVersion = Application.ProductVersion;
 			if (form != null)
 			{
+				// The form's data file (DataFile) is not written here; the configuration refuses
+				// Normal mode without it, and the user sees that message.
 				config.BratalinForm = form.FormName;
-				config.DataFile = Path.Combine(workFolder, form.FormName + ".auf");
 			}
 			try
 			{
