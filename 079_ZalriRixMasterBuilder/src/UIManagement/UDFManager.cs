@@ -244,7 +244,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 			Changes = false;
 		}
 
-		internal void SaveDocking(bool isDocked)
+		internal void SaveDocking(bool isDocked = false)
 		{
 			string dtaNme = string.Empty;
 			string[] TxnFld = new string[3];

@@ -100,6 +100,13 @@ namespace ZalriRix.MasterBuilder.UIManagement
             set { _velnenixOutlookGUID = value; }
         }
 
+        /// <summary>The same Outlook ID under its other root name (SMB = VELNENIX).</summary>
+        public string SMBOutlookGUID
+        {
+            get { return _velnenixOutlookGUID; }
+            set { _velnenixOutlookGUID = value; }
+        }
+
         private string _customerID;
         public string CustomerID
         {
