@@ -1190,7 +1190,7 @@ namespace ZalriRix.MasterBuilder.Posting
                 ResetAfterFailedAudit(ProgressBar1, Label1, Label2, logWriter, gLogfile);
                 // Resets the UI and deletes the log, then rethrows the error as a
                 // PayrollAuditInternalException.
-                throw new PayrollAuditInternalException(errorMessage);
+                throw new ZalriRix.BusinessLogic.PayrollAuditInternalException(errorMessage);
             }
 
             GlobalConstants.UsrSpr = 0;
