@@ -94,6 +94,51 @@ namespace ZalriRix.MasterBuilder.UIManagement
             public const int CheckedBox = 3;
         }
 
+        /// <summary>Alignment type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct AlignSetting
+        {
+            private readonly int value;
+            private AlignSetting(int value) { this.value = value; }
+            public static explicit operator AlignSetting(int value) { return new AlignSetting(value); }
+            public static implicit operator int(AlignSetting setting) { return setting.value; }
+        }
+
+        /// <summary>Picture type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct EPictureType
+        {
+            private readonly int value;
+            private EPictureType(int value) { this.value = value; }
+            public static explicit operator EPictureType(int value) { return new EPictureType(value); }
+            public static implicit operator int(EPictureType pictureType) { return pictureType.value; }
+        }
+
+        /// <summary>Alignment type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct GridAlignment
+        {
+            private readonly int value;
+            private GridAlignment(int value) { this.value = value; }
+            public static explicit operator GridAlignment(int value) { return new GridAlignment(value); }
+            public static implicit operator int(GridAlignment setting) { return setting.value; }
+        }
+
+        /// <summary>Picture alignment type that converted designer code casts to; the grid keeps it as a ContentAlignment.</summary>
+        public struct CellPictureAlignmentType
+        {
+            private readonly int value;
+            private CellPictureAlignmentType(int value) { this.value = value; }
+            public static explicit operator CellPictureAlignmentType(int value) { return new CellPictureAlignmentType(value); }
+            public static implicit operator ContentAlignment(CellPictureAlignmentType setting) { return (ContentAlignment)setting.value; }
+        }
+
+        /// <summary>Picture type that converted designer code casts to; the grid keeps it as int.</summary>
+        public struct GridPictureType
+        {
+            private readonly int value;
+            private GridPictureType(int value) { this.value = value; }
+            public static explicit operator GridPictureType(int value) { return new GridPictureType(value); }
+            public static implicit operator int(GridPictureType setting) { return setting.value; }
+        }
+
         public static class PictureTypes
         {
             public const int NormalBMP = 0;

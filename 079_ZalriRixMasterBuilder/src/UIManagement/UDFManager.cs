@@ -244,7 +244,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 			Changes = false;
 		}
 
-		internal void SaveDocking(bool isDocked)
+		internal void SaveDocking(bool isDocked = false)
 		{
 			string dtaNme = string.Empty;
 			string[] TxnFld = new string[3];
@@ -349,6 +349,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
 		public int DisplayOrder { get; set; }
 		public string Value { get; set; }
 		public bool IsCheckbox { get; set; }
+
+		/// <summary>The field part of TableDotField ("payrec.deminfl1" gives "deminfl1").</summary>
+		public string Name
+		{
+			get { return TableDotField == null ? "" : TableDotField.Substring(TableDotField.IndexOf('.') + 1); }
+		}
 
 		public UDFObject(string tableDotField, int displayOrder, string value, bool isCheckbox)
 		{

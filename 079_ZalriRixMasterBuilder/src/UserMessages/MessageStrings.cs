@@ -81,6 +81,23 @@ namespace ZalriRix.MasterBuilder.UserMessages
             MbMsg = 35
         }
 
+        /// <summary>The standard messages under the names some forms call them by.</summary>
+        internal enum eStandardMessage
+        {
+            MsgSub = Operation.MbMsg,
+            MsgSav = Operation.mbMsgNoVoidChgFile
+        }
+
+        internal enum StdMsgDefs
+        {
+            Unlock = Operation.mbMsgConfirmUnlocking
+        }
+
+        internal static class MessageType
+        {
+            public const int PHAS_CHANGES_NOT_AVAILABLE_SINCE_LOCKED = (int)Operation.mbMsgCannotSaveLocked;
+        }
+
         /// <summary>
         /// This method displays a message if the current tran/field has changes and hasnt been filed. If changes are made, the user
         /// will be prompted to save the changes.

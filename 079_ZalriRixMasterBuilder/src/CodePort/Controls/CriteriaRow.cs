@@ -866,7 +866,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                             // Anything else is taken as a record number.
                             if ((textString.IndexOf(' ') + 1 == 0) && MBString.Str_Not_Ins(0, textString, "1234567890."))
                             {
-                                keyVal = DBFunctions.Dbs_Fnd_Nme(connection, TblNme, textString);
+                                keyVal = DBFunctions.Dbs_Fnd_Nme(connection, TblNme, textString, false, true);
                             }
                             else
                             {
@@ -883,7 +883,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                                 RecNum = keyVal;
                                 // When verification returns nonzero the entry is cleared, not kept
                                 // unverified.
-                                if (DBFunctions.Dbs_Vfy_Rcd(connection, TblNme, ref Dsc, ref RecNum) != 0)
+                                if (DBFunctions.Dbs_Vfy_Rcd(connection, TblNme, ref Dsc, ref RecNum, string.Empty, false) != 0)
                                 {
                                     textString = string.Empty;
                                     textX.Text = string.Empty;
