@@ -58,6 +58,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		/// </summary>
 		public bool DeleteShortcut { get; private set; }
 
+		/// <summary>The values of the last query run, by the @name its text (GlobalConstants.DlgTxt) gives them.</summary>
+		public Dictionary<string, object> QueryParameters { get; private set; } = new Dictionary<string, object>();
+
 		private string _tableName = string.Empty;
 		private bool _drillDown;
 
@@ -176,7 +179,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			string sql;
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				sql = BuildQuery(connection, tableName, queryName);
+				sql = BuildQuery(connection, tableName, queryName, this.QueryParameters = new Dictionary<string, object>());
 			}
 			if (sql.Length == 0)
 			{
@@ -257,7 +260,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		/// qrylst keeps the display fields in qryfld, the group fields in qrysrt, the sort fields in
 		/// qrygrp, the selection fields in qrysel and their criteria in qrycrt (see Dbs_New_Qry).
 		/// </summary>
-		private static string BuildQuery(Connection connection, string tableName, string queryName)
+		private static string BuildQuery(Connection connection, string tableName, string queryName, Dictionary<string, object> parameters)
 		{
 			string tables, display, groups, sorts, selects, criteria;
 			using (Command command = connection.CreateCommand())
@@ -298,7 +301,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			fields.Append(display);
 
 			StringBuilder sql = new StringBuilder("Select " + fields.ToString().TrimEnd(',') + " From " + tables);
-			string where = BuildCriteria(selects, criteria);
+			string where = BuildCriteria(selects, criteria, parameters);
 			if (where.Length > 0)
 			{
 				sql.Append(" Where " + where);
@@ -318,9 +321,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		/// The criteria of the selection fields: each field has six parts (and/or, left
 		/// parenthesis, comparison, value, second value, right parenthesis), stored with CHR165
 		/// between them. A line with no value is left out. Text values are compared upper case with
-		/// their quotes doubled, numbers go through Str_Num_Val, dates between # marks.
+		/// numbers go through Str_Num_Val; every value goes into parameters under the @name the text gives it.
 		/// </summary>
-		private static string BuildCriteria(string selects, string criteria)
+		private static string BuildCriteria(string selects, string criteria, Dictionary<string, object> parameters)
 		{
 			criteria = criteria.Replace(MBString.CHR165, "\t");
 			StringBuilder where = new StringBuilder();
@@ -363,29 +366,29 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					case "Z":
 					case "Y":
 						string text = properties.FldTyp == "Y" ? value1.Trim().Substring(0, 1) : value1.Trim().TrimEnd('*');
-						text = text.ToUpper().Replace("'", "''");
+						text = text.ToUpper();
 						if (comparison == "Contains")
 						{
-							test = field + " $ '" + text + "'";
+							test = field + " $ " + AddParameter(parameters, text);
 						}
 						else if (comparison == "Between")
 						{
-							test = "UCase$(" + field + ") Between '" + text + "' AND '" + value2.Trim().ToUpper().Replace("'", "''") + "'";
+							test = "UCase$(" + field + ") Between " + AddParameter(parameters, text) + " AND " + AddParameter(parameters, value2.Trim().ToUpper());
 						}
 						else
 						{
-							test = "UCase$(" + field + ") " + comparison + " '" + text + "'";
+							test = "UCase$(" + field + ") " + comparison + " " + AddParameter(parameters, text);
 						}
 						break;
 					case "D":
 						test = comparison == "Between"
-							? field + " Between #" + DateValue(value1) + "# AND #" + DateValue(value2) + "#"
-							: field + " " + comparison + " #" + DateValue(value1) + "#";
+							? field + " Between " + AddParameter(parameters, DateValue(value1)) + " AND " + AddParameter(parameters, DateValue(value2))
+							: field + " " + comparison + " " + AddParameter(parameters, DateValue(value1));
 						break;
 					default:
 						test = comparison == "Between"
-							? field + " Between " + MBString.Str_Num_Val(value1).ToString() + " AND " + MBString.Str_Num_Val(value2).ToString()
-							: field + " " + comparison + " " + MBString.Str_Num_Val(value1).ToString();
+							? field + " Between " + AddParameter(parameters, MBString.Str_Num_Val(value1)) + " AND " + AddParameter(parameters, MBString.Str_Num_Val(value2))
+							: field + " " + comparison + " " + AddParameter(parameters, MBString.Str_Num_Val(value1));
 						break;
 				}
 				if (where.Length > 0)
@@ -397,14 +400,22 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			return where.ToString();
 		}
 
+		/// <summary>Adds a criteria value as the next parameter and gives its @name for the query text.</summary>
+		private static string AddParameter(Dictionary<string, object> parameters, object value)
+		{
+			string name = "@q" + parameters.Count.ToString();
+			parameters[name] = value;
+			return name;
+		}
+
 		/// <summary>
-		/// A criteria date in the form the query text takes; text that is no date gives the empty
-		/// date, so it matches nothing rather than reaching the query as it stands.
+		/// A criteria date; text that is no date gives DBNull, so it matches nothing rather than
+		/// reaching the query as it stands.
 		/// </summary>
-		private static string DateValue(string value)
+		private static object DateValue(string value)
 		{
 			DateTime date;
-			return DateTime.TryParse(value.Trim(), out date) ? ZalriRix.DateUtilities.MBDate.FormatDate(date) : string.Empty;
+			return DateTime.TryParse(value.Trim(), out date) ? (object)date.Date : DBNull.Value;
 		}
 	}
 }
