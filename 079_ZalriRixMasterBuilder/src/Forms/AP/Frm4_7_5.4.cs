@@ -81,6 +81,14 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		/// </summary>
 		private void OpenBankFeedClearedReconciliation(string transactionHash, List<decimal> multipleUserAssignedLedgerRecordMatchesToClear)
 		{
+			OpenBankFeedClearedReconciliation(bankFeedsTransactions, transactionHash, multipleUserAssignedLedgerRecordMatchesToClear);
+		}
+
+		/// <summary>
+		/// The reopening above on a screen's list of bank feed transactions; 1-5 Bank Reconciliation uses it too.
+		/// </summary>
+		internal static void OpenBankFeedClearedReconciliation(List<BankFeedsTransaction> bankFeedsTransactions, string transactionHash, List<decimal> multipleUserAssignedLedgerRecordMatchesToClear)
+		{
 			if (bankFeedsTransactions != null)
 			{
 				int index = bankFeedsTransactions.FindIndex((BankFeedsTransaction a) => a.TransactionHash == transactionHash);

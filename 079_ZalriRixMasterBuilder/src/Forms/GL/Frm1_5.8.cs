@@ -14,8 +14,8 @@ using ZalriRix.StringUtilities;
 namespace ZalriRix.MasterBuilder.Forms.GL
 {
 	// 1-5 Bank Reconciliation: Bank Feeds disconnect and the override marks of a saved
-	// reconciliation, and the reopening of items cleared from a bank feed, as on the card
-	// reconciliation screen (4-7-5).
+	// reconciliation, and the reopening of items cleared from a bank feed, through the card
+	// reconciliation screen's (4-7-5).
 	internal partial class Frm1_5 : VbxForm
 	{
 		private void Mnu_DisconnectBankFeeds_Click(object sender, EventArgs e)
@@ -54,55 +54,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			Grid1.Redraw = true;
 		}
 		/// <summary>
-		/// Reopens a cleared item by setting its bank feed transaction back to open. Any automatic
-		/// or single user-assigned ledger match goes back into the possible matches without
-		/// creating a duplicate. Multiple user-assigned matches are not cleared here. They are
-		/// added, without duplicates, to the caller's list for the caller to clear, and only if the
-		/// user confirms.
+		/// Reopens a cleared item as 4-7-5 does (Frm4_7_5.OpenBankFeedClearedReconciliation).
 		/// </summary>
 		private void OpenBankFeedClearedReconciliation(string transactionHash, List<decimal> multipleUserAssignedLedgerRecordMatchesToClear)
 		{
-			if (bankFeedsTransactions != null)
-			{
-				int index = bankFeedsTransactions.FindIndex((BankFeedsTransaction a) => a.TransactionHash == transactionHash);
-				if (index > -1)
-				{
-					// The status is reset before the prompt below, so it stays open even if the
-					// user declines.
-					bankFeedsTransactions[index].ReconciliationStatus = (short) 0;
-					if (bankFeedsTransactions[index].AutoMatchedLedgerRecord > 0)
-					{
-						if (!bankFeedsTransactions[index].PossibleLedgerRecordMatches.Contains(bankFeedsTransactions[index].AutoMatchedLedgerRecord))
-						{
-							bankFeedsTransactions[index].PossibleLedgerRecordMatches.Add(bankFeedsTransactions[index].AutoMatchedLedgerRecord);
-						}
-						bankFeedsTransactions[index].AutoMatchedLedgerRecord = 0m;
-					}
-
-					if (bankFeedsTransactions[index].UserAssignedLedgerRecordMatches.Count > 0)
-					{
-						if (bankFeedsTransactions[index].UserAssignedLedgerRecordMatches.Count == 1)
-						{
-							if (!bankFeedsTransactions[index].PossibleLedgerRecordMatches.Contains(bankFeedsTransactions[index].UserAssignedLedgerRecordMatches[0]))
-							{
-								bankFeedsTransactions[index].PossibleLedgerRecordMatches.Add(bankFeedsTransactions[index].UserAssignedLedgerRecordMatches[0]);
-							}
-							bankFeedsTransactions[index].UserAssignedLedgerRecordMatches.Clear();
-						}
-						else if (MBMessageBox.mbMsgBox("Opening this item will also open all other associated items tied to this item's bank feed transaction." +
-							GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") == 6)
-						{
-							foreach (decimal ledgerRecord in bankFeedsTransactions[index].UserAssignedLedgerRecordMatches)
-							{
-								if (!multipleUserAssignedLedgerRecordMatchesToClear.Contains(ledgerRecord))
-								{
-									multipleUserAssignedLedgerRecordMatchesToClear.Add(ledgerRecord);
-								}
-							}
-						}
-					}
-				}
-			}
+			AP.Frm4_7_5.OpenBankFeedClearedReconciliation(bankFeedsTransactions, transactionHash, multipleUserAssignedLedgerRecordMatchesToClear);
 		}
 
 		private bool TranHashExistsInBankTran(Connection connection, string transactionHash)
