@@ -9,11 +9,12 @@ namespace ZalriRix.PathUtilities
         /// </summary>
         public static string LogDirectoryRoot
         {
-            get { return Path.Combine(DataDirectoryRootOnServer, "Logs"); }
+            get { return ZalriRix.SharedWithWebApi.PathHelper_Methods.LogDirectoryRoot; }
         }
 
         /// <summary>
-        /// The folder the server programs (administration, nightly backup) write their logs to.
+        /// The folder the server programs (administration, nightly backup) write their logs to; the web
+        /// API's own logs go in its w3wp folder below it.
         /// </summary>
         public static string LogFileDirectory
         {
@@ -25,7 +26,7 @@ namespace ZalriRix.PathUtilities
         /// </summary>
         public static string LogSettingsDirectory
         {
-            get { return Path.Combine(LogDirectoryRoot, "LogSettings"); }
+            get { return ZalriRix.SharedWithWebApi.PathHelper_Methods.LogSettingsDirectory; }
         }
 
         /// <summary>

@@ -26,14 +26,7 @@ namespace ZalriRix.PathUtilities
         /// </summary>
         public static string DataDirectoryRootOnServer
         {
-            get
-            {
-                string setting = Sage.Settings.Shared.GetSetting("DataDirectoryRootOnServer");
-                if (!string.IsNullOrEmpty(setting))
-                    return setting;
-                string systemDirectory = System.Environment.SystemDirectory;
-                return Path.Combine(string.IsNullOrEmpty(systemDirectory) ? @"C:\" : Path.GetPathRoot(systemDirectory), "Sage100Con");
-            }
+            get { return ZalriRix.SharedWithWebApi.PathHelper_Methods.DataDirectoryRootOnServer; }
             set { Sage.Settings.Shared.SetSetting("DataDirectoryRootOnServer", value); }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NorveTor.SQL;
+using Sage.InProductMessaging.Common;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.DatabaseAdministration.ToolBox_Tab

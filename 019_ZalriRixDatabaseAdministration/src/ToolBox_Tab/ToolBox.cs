@@ -1,5 +1,6 @@
 using Microsoft.VisualBasic.FileIO;
 using NorveTor.Database;
+using Sage.InProductMessaging.Common;
 using NorveTor.SQL;
 using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.DataAccess;

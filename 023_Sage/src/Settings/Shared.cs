@@ -5,14 +5,20 @@ namespace Sage.Settings
   /// </summary>
   public static class Shared
   {
-    private static readonly FileSettings settings = new FileSettings(() => Common.GetPath("Shared"));
+    // The storage directory; the settings themselves work as Application's do.
+    private static string Directory() => Common.GetPath("Shared");
 
-    public static string GetPath() => settings.GetPath();
-    public static string SetSetting(string name) => settings.SetSetting(name);
-    public static string SetSetting(string name, string value) => settings.SetSetting(name, value);
-    public static string GetSetting(string name) => settings.GetSetting(name);
-    public static bool IsSet(string name) => settings.IsSet(name);
-    public static bool FlipSetting(string name) => settings.FlipSetting(name);
-    public static void ClearSetting(string name) => settings.ClearSetting(name);
+    public static string GetPath()
+    {
+      try { return Directory(); }
+      catch { return string.Empty; }
+    }
+
+    public static string SetSetting(string name) => Application.SetSetting(Directory, name);
+    public static string SetSetting(string name, string value) => Application.SetSetting(Directory, name, value);
+    public static string GetSetting(string name) => Application.GetSetting(Directory, name);
+    public static bool IsSet(string name) => Application.IsSet(Directory, name);
+    public static bool FlipSetting(string name) => Application.FlipSetting(Directory, name);
+    public static void ClearSetting(string name) => Application.ClearSetting(Directory, name);
   }
 }

@@ -7,28 +7,34 @@ namespace Sage.Settings
   /// </summary>
   public static class User
   {
-    private static readonly FileSettings settings = new FileSettings(() => Common.CreateDirectory(
-      Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Sage", "Settings")));
+    // The storage directory; the settings themselves work as Application's do.
+    private static string Directory() => Common.CreateDirectory(
+      Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Sage", "Settings"));
 
-    public static string GetPath() => settings.GetPath();
-    public static string SetSetting(string name) => settings.SetSetting(name);
-    public static string SetSetting(string name, string value) => settings.SetSetting(name, value);
-    public static string GetSetting(string name) => settings.GetSetting(name);
-    public static bool IsSet(string name) => settings.IsSet(name);
-    public static bool FlipSetting(string name) => settings.FlipSetting(name);
-    public static void ClearSetting(string name) => settings.ClearSetting(name);
+    public static string GetPath()
+    {
+      try { return Directory(); }
+      catch { return string.Empty; }
+    }
+
+    public static string SetSetting(string name) => Application.SetSetting(Directory, name);
+    public static string SetSetting(string name, string value) => Application.SetSetting(Directory, name, value);
+    public static string GetSetting(string name) => Application.GetSetting(Directory, name);
+    public static bool IsSet(string name) => Application.IsSet(Directory, name);
+    public static bool FlipSetting(string name) => Application.FlipSetting(Directory, name);
+    public static void ClearSetting(string name) => Application.ClearSetting(Directory, name);
 
     /// <summary>
     /// The folder a file dialog last used, remembered per dialog title and calling member.
     /// </summary>
     public static string GetFileDialogInitialDirectory(string title, string memberName, string caller)
     {
-      return settings.GetSetting(FileDialogSettingName(title, memberName, caller));
+      return GetSetting(FileDialogSettingName(title, memberName, caller));
     }
 
     public static void SetFileDialogInitialDirectory(string value, string title, string memberName, string caller)
     {
-      settings.SetSetting(FileDialogSettingName(title, memberName, caller), value);
+      SetSetting(FileDialogSettingName(title, memberName, caller), value);
     }
 
     private static string FileDialogSettingName(string title, string memberName, string caller)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace Sage.InProductMessaging.Common
 {
@@ -12,7 +13,11 @@ namespace Sage.InProductMessaging.Common
         ListSortDirection m_sortDirection;
         PropertyDescriptor m_sortProperty;
 
+        public SortableBindingList() { }
+
         public SortableBindingList(IList<T> list) : base(list) { }
+
+        public SortableBindingList(IEnumerable<T> items) : base(items.ToList()) { }
 
         protected override bool SupportsSortingCore { get { return true; } }
         protected override bool IsSortedCore { get { return m_isSorted; } }

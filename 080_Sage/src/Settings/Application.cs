@@ -18,11 +18,17 @@ namespace Sage.Settings
     /// </summary>
     /// <param name="name">Name of setting.</param>
     /// <returns>Full path to touched setting.</returns>
-    public static string SetSetting(string name)
+    public static string SetSetting(string name) => SetSetting(GetPath, name);
+
+    /// <summary>
+    /// Touch a setting in the storage directory that the function gives (Shared and User keep
+    /// theirs in other directories).
+    /// </summary>
+    internal static string SetSetting(Func<string> directory, string name)
     {
       try
       {
-        return CreateSettingFile(name);
+        return CreateSettingFile(directory, name);
       }
       catch
       {
@@ -36,11 +42,13 @@ namespace Sage.Settings
     /// <param name="name">Name of setting.</param>
     /// <param name="value">Contents of setting.</param>
     /// <returns>Full path to setting.</returns>
-    public static string SetSetting(string name, string value)
+    public static string SetSetting(string name, string value) => SetSetting(GetPath, name, value);
+
+    internal static string SetSetting(Func<string> directory, string name, string value)
     {
       try
       {
-        string fileName = CreateSettingFile(name);
+        string fileName = CreateSettingFile(directory, name);
         File.WriteAllText(fileName, value);
         return fileName;
       }
@@ -55,11 +63,13 @@ namespace Sage.Settings
     /// </summary>
     /// <param name="name">Name of setting.</param>
     /// <returns>Contents of setting, if it is set, or empty string if it is not set.</returns>
-    public static string GetSetting(string name)
+    public static string GetSetting(string name) => GetSetting(GetPath, name);
+
+    internal static string GetSetting(Func<string> directory, string name)
     {
       try
       {
-        string fileName = GetFileName(name);
+        string fileName = GetFileName(directory, name);
 
         return File.Exists(fileName)
           ? File.ReadAllText(fileName)
@@ -100,7 +110,7 @@ namespace Sage.Settings
     {
       try
       {
-        string fileName = GetFileName(name);
+        string fileName = GetFileName(GetPath, name);
 
         return File.Exists(fileName)
           ? File.ReadAllText(fileName)
@@ -117,11 +127,13 @@ namespace Sage.Settings
     /// </summary>
     /// <param name="name">Name of setting.</param>
     /// <returns>True, if setting is set, otherwise false.</returns>
-    public static bool IsSet(string name)
+    public static bool IsSet(string name) => IsSet(GetPath, name);
+
+    internal static bool IsSet(Func<string> directory, string name)
     {
       try
       {
-        return File.Exists(GetFileName(name));
+        return File.Exists(GetFileName(directory, name));
       }
       catch
       {
@@ -134,21 +146,23 @@ namespace Sage.Settings
     /// </summary>
     /// <param name="name">Name of setting.</param>
     /// <returns>Boolean value of setting after flip.</returns>
-    public static bool FlipSetting(string name)
+    public static bool FlipSetting(string name) => FlipSetting(GetPath, name);
+
+    internal static bool FlipSetting(Func<string> directory, string name)
     {
       try
       {
         // Returns the new state; a failure also returns false, which reads the same as cleared.
-        bool value = !IsSet(name);
+        bool value = !IsSet(directory, name);
 
         if(value)
         {
-          CreateSettingFile(name);
+          CreateSettingFile(directory, name);
         }
         else
         {
           // Clearing deletes the file, so any stored value is lost.
-          DeleteSettingsFile(name);
+          DeleteSettingsFile(directory, name);
         }
 
         return value;
@@ -163,13 +177,15 @@ namespace Sage.Settings
     /// Clear an application setting.
     /// </summary>
     /// <param name="name">Name of setting.</param>
-    public static void ClearSetting(string name)
+    public static void ClearSetting(string name) => ClearSetting(GetPath, name);
+
+    internal static void ClearSetting(Func<string> directory, string name)
     {
       try
       {
-        if(IsSet(name))
+        if(IsSet(directory, name))
         {
-          DeleteSettingsFile(name);
+          DeleteSettingsFile(directory, name);
         }
       }
       catch
@@ -256,14 +272,14 @@ namespace Sage.Settings
       }
     }
 
-    private static string GetFileName(string name)
+    private static string GetFileName(Func<string> directory, string name)
     {
-      return Path.Combine(GetPath(), Common.SettingName(name));
+      return Path.Combine(directory(), Common.SettingName(name));
     }
 
-    private static string CreateSettingFile(string name)
+    private static string CreateSettingFile(Func<string> directory, string name)
     {
-      string fileName = GetFileName(name);
+      string fileName = GetFileName(directory, name);
 
       if(!File.Exists(fileName))
       {
@@ -275,9 +291,9 @@ namespace Sage.Settings
       return fileName;
     }
 
-    private static void DeleteSettingsFile(string name)
+    private static void DeleteSettingsFile(Func<string> directory, string name)
     {
-      string fileName = GetFileName(name);
+      string fileName = GetFileName(directory, name);
 
       if(File.Exists(fileName))
       {

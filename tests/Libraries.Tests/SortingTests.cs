@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Xunit;
-using ZalriRix.MasterBuilder.UIManagement;
+using Sage.InProductMessaging.Common;
 
-namespace MainProgram.Tests
+namespace Libraries.Tests
 {
     public class SortingTests
     {
