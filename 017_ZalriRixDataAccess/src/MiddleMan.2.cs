@@ -384,6 +384,13 @@ namespace ZalriRix.DataAccess
 								// x is where the value begins in the term; hasPlaceHolders tells
 								// whether that value is quoted text.
 								int x = GetParameterValueStartPostiion(term, out hasPlaceHolders);
+								// An unquoted IN list ("recnum in (3, 4, 12)") gets a parameter for each value.
+								int inIX = term.ToLower().LastIndexOf(" in (");
+								bool isInList = !hasPlaceHolders && inIX > 0;
+								if (isInList)
+								{
+									x = inIX + 4;
+								}
 
 								wherePart = wherePart + @"(" + term.Substring(0, x);
 								criteria = string.Empty;
@@ -432,7 +439,7 @@ namespace ZalriRix.DataAccess
 									// Only a value made purely of digits, operators and parens
 									// that contains an operator past its first character is
 									// computed, e.g. "(2+3)" becomes "5".
-									if (!MBString.Str_Not_Ins(0, criteria, ops) && MBString.Str_Ins_Tbl(1, criteria, @"+-*/") != -1)
+									if (!isInList && !MBString.Str_Not_Ins(0, criteria, ops) && MBString.Str_Ins_Tbl(1, criteria, @"+-*/") != -1)
 									{
 										string justExpression = criteria;
 									    string evaluate = MBString.Evaluate(ref justExpression).ToString().Trim();
@@ -456,14 +463,29 @@ namespace ZalriRix.DataAccess
 								// Parameter numbers start at 1 and follow term order; the
 								// parameters list and the @ParamN names in wherePart must stay in
 								// step.
-								paramNumber++;
-								Param currentParameter = new Param(paramNumber, criteria, isDate, isLike, hasPlaceHolders);
-								parameters.Add(currentParameter);
-
 								bool doNull = false;
+								if (isInList)
+								{
+									List<string> names = new List<string>();
+									foreach (string value in criteria.Trim().TrimStart('(').TrimEnd(')').Split(','))
+									{
+										paramNumber++;
+										parameters.Add(new Param(paramNumber, value.Trim(), false, false, false));
+										names.Add("@Param" + paramNumber.ToString());
+									}
+									wherePart = wherePart + "(" + string.Join(", ", names) + "))";
+									doNull = true;      // the term is closed, as the null case closes it
+								}
+								else
+								{
+									paramNumber++;
+									Param currentParameter = new Param(paramNumber, criteria, isDate, isLike, hasPlaceHolders);
+									parameters.Add(currentParameter);
+								}
+
 								// Comparing with 0 by "=", or with any other value by "<>", also
 								// matches null, since a blank number is stored as null.
-								if (!hasPlaceHolders && ((criteria.Trim() == "0" && wherePart.TrimEnd().EndsWith("=")) || (criteria.Trim() != "0" && wherePart.TrimEnd().EndsWith("<>"))))
+								if (!isInList && !hasPlaceHolders && ((criteria.Trim() == "0" && wherePart.TrimEnd().EndsWith("=")) || (criteria.Trim() != "0" && wherePart.TrimEnd().EndsWith("<>"))))
 								{
                                     wherePart = AddIsNullCriterium(wherePart, @" @Param" + paramNumber.ToString());
                                     doNull = true;

@@ -43,6 +43,8 @@ UNION ALL SELECT N'actrec', N'status', 3, N'Int', N'YES', NULL, N'', 0, CAST(0 A
 
                         var rows = connection.ReadData("Select recnum,jobnme from actrec where status = 2 order by recnum").GetFieldData();
                         Assert.Equal(new[] { "7\tSmith", "9\tBrown" }, rows);
+                        rows = connection.ReadData("Select recnum,jobnme from actrec where recnum in (7, 8, 9) order by recnum").GetFieldData();
+                        Assert.Equal(new[] { "7\tSmith", "8\tJones", "9\tBrown" }, rows);
 
                         Assert.Equal("Jones", MiddleMan.GetField(connection, "actrec", "jobnme", "8", "recnum"));
                         Assert.True(MiddleMan.RecordExists(connection, "actrec", "9", "recnum"));

@@ -95,5 +95,14 @@ namespace Data.Tests
             Assert.Equal(string.Empty, parts.Table);
             Assert.Empty(parts.Parameters);
         }
+    
+        [Fact]
+        public void InListGivesAParameterForEachValue()
+        {
+            var parts = Parse("Select recnum from actrec where (recnum in (3, 4, 12)) and status = 2");
+
+            Assert.Equal(" Where ((recnum in (@Param1, @Param2, @Param3))) AND (status = @Param4)", parts.Where);
+            Assert.Equal(new[] { "3", "4", "12", "2" }, parts.Values);
+        }
     }
 }
