@@ -180,9 +180,10 @@ namespace ZalriRix.ReportManager
         #region Company and documents
 
         /// <summary>
-        /// The ledger's deduction accounts, fiscal year end date and current period.
+        /// The ledger's deduction accounts (the ones the ledger setup reads into LedgerProps), fiscal
+        /// year end date and current period.
         /// </summary>
-        public static decimal[] LgrDed = new decimal[26];
+        public static ref decimal[] LgrDed => ref ZalriRix.BusinessLogic.LedgerProps.LgrDed;
         public static string FscYrd = "";
         public static int CmpPer = 0;
         /// <summary>

@@ -254,7 +254,7 @@ namespace ZalriRix.MasterBuilder {
 		/// These module values start empty or zero; an empty string or a zero here means not yet
 		/// set.
 		/// </summary>
-		public static string AllFld = "";
+		public static ref string AllFld => ref GlobalValues.AllFld;
 		public static string ClcRpt = "";
 		public static string ScrLst = "";
 		public static int RptClcHlp = 0;
@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder {
 		public static string JobCs9 = "";
 		public static string JobAct = "";
 		public static int QryGrd = 0;
-		public static string TaxDtl = "";
+		public static ref string TaxDtl => ref GlobalValues.TaxDtl;
 		public static int RunQry = 0;
 		public static int FndQry = 0;
 		public static int VfyPrd = 0;
@@ -504,41 +504,41 @@ namespace ZalriRix.MasterBuilder {
 		public static string PayRec = "";
 		public static string SubConRecNum = "";
 		public static string ImgPth = "";
-		public static int RptMn2 = 0;
-		public static int RptMn1 = 0;
-		public static int RptMn3 = 0;
+		public static ref int RptMn2 => ref GlobalValues.RptMn2;
+		public static ref int RptMn1 => ref GlobalValues.RptMn1;
+		public static ref int RptMn3 => ref GlobalValues.RptMn3;
 		public static string CurUsr = "";
 		/// <summary>
 		/// Kept as a plain public string in process memory for as long as it holds a value.
 		/// </summary>
 		public static string PssWrd = "";
-		public static string FscYrd = "";
+		public static ref string FscYrd => ref GlobalValues.FscYrd;
 		public static decimal LowLgr = 0;
 		public static decimal HghLgr = 0;
 		public static int PstPer = 0;
 		public static int PstYear = 0;
-		public static int CmpPer = 0;
+		public static ref int CmpPer => ref GlobalValues.CmpPer;
 		public static int StpPrt = 0;
-		public static string RepTtl = "";
-		public static string RepSel = "";
-		public static string RepPag = "";
-		public static string RepNte = "";
+		public static ref string RepTtl => ref GlobalValues.RepTtl;
+		public static ref string RepSel => ref GlobalValues.RepSel;
+		public static ref string RepPag => ref GlobalValues.RepPag;
+		public static ref string RepNte => ref GlobalValues.RepNte;
 		public static string RepYer = "";
-		public static string RepOpt = "";
-		public static string RepQry = "";
-		public static string RptSql = "";
-		public static string RepGrp = "";
-		public static string RepSrt = "";
-		public static string RepWhr = "";
-		public static string RepFld = "";
-		public static string RepClc = "";
-		public static string FrmClc = "";
+		public static ref string RepOpt => ref GlobalValues.RepOpt;
+		public static ref string RepQry => ref GlobalValues.RepQry;
+		public static ref string RptSql => ref GlobalValues.RptSql;
+		public static ref string RepGrp => ref GlobalValues.RepGrp;
+		public static ref string RepSrt => ref GlobalValues.RepSrt;
+		public static ref string RepWhr => ref GlobalValues.RepWhr;
+		public static ref string RepFld => ref GlobalValues.RepFld;
+		public static ref string RepClc => ref GlobalValues.RepClc;
+		public static ref string FrmClc => ref GlobalValues.FrmClc;
 		public static string GrdHdr = "";
-		public static string VarLst = "";
+		public static ref string VarLst => ref GlobalValues.VarLst;
 		/// <summary>
 		/// Carriage return plus line feed, used where text lines are joined.
 		/// </summary>
-		public static string CrtLnf = "\r\n";
+		public static ref string CrtLnf => ref GlobalValues.CrtLnf;
 		/// <summary>
 		/// Tab, line feed and carriage return, the separators when grid text is split into cells
 		/// and rows.
@@ -548,56 +548,56 @@ namespace ZalriRix.MasterBuilder {
 		/// Null until assigned, like the other arrays and lists in this section without
 		/// initializers.
 		/// </summary>
-		public static string[] VarDta;
-		public static string RptClcNme = "";
-		public static string RptNoTtl = "";
-		public static int ChgSel = 0;
-		public static int ObjChg = 0;
-		public static int PgeNxt = 0;
+		public static ref string[] VarDta => ref GlobalValues.VarDta;
+		public static ref string RptClcNme => ref GlobalValues.RptClcNme;
+		public static ref string RptNoTtl => ref GlobalValues.RptNoTtl;
+		public static ref int ChgSel => ref GlobalValues.ChgSel;
+		public static ref int ObjChg => ref GlobalValues.ObjChg;
+		public static ref int PgeNxt => ref GlobalValues.PgeNxt;
 		public static int GrdOrt = 0;
 		public static int TipDwn = 0;
 		public static string[] W2sRpl;
-		public static string[] ClcLst;
+		public static ref string[] ClcLst => ref GlobalValues.ClcLst;
 		/// <summary>
 		/// Two-dimensional and not allocated here; it must be sized before any element is written.
 		/// </summary>
 		public static double[,] ClcTtl;
-		public static string[,] NonTtl;
+		public static ref string[,] NonTtl => ref GlobalValues.NonTtl;
 		/// <summary>
 		/// Null until assigned; this is a different list from the comma-free string in
 		/// UsedCalcFieldList.
 		/// </summary>
 		public static List<CalcField> CalcFieldList;
 		public static string UsedCalcFieldList = "";
-		public static int RplOpt = 0;
-		public static int RptCk1 = 0;
-		public static int RptCk2 = 0;
-		public static int RptCk3 = 0;
-		public static int RptCk4 = 0;
-		public static int RptCk5 = 0;
-		public static int RptOpt = 0;
-		public static int DspPgn = 0;
-		public static int PagNbr = 0;
-		public static int RptFmt = 0;
-		public static string RptHdr = "";
-		public static int RptPgn = 0;
-		public static int PagRpc = 0;
-		public static int MaxPge = 0;
-		public static float PgeWdt = 0;
-		public static float PgeHgt = 0;
-		public static int NumPge = 0;
-		public static int RptObj = 0;
-		public static int RptNbr = 0;
-		public static string RptFnm = "";
-		public static int RvwNbr = 0;
+		public static ref int RplOpt => ref GlobalValues.RplOpt;
+		public static ref int RptCk1 => ref GlobalValues.RptCk1;
+		public static ref int RptCk2 => ref GlobalValues.RptCk2;
+		public static ref int RptCk3 => ref GlobalValues.RptCk3;
+		public static ref int RptCk4 => ref GlobalValues.RptCk4;
+		public static ref int RptCk5 => ref GlobalValues.RptCk5;
+		public static ref int RptOpt => ref GlobalValues.RptOpt;
+		public static ref int DspPgn => ref GlobalValues.DspPgn;
+		public static ref int PagNbr => ref GlobalValues.PagNbr;
+		public static ref int RptFmt => ref GlobalValues.RptFmt;
+		public static ref string RptHdr => ref GlobalValues.RptHdr;
+		public static ref int RptPgn => ref GlobalValues.RptPgn;
+		public static ref int PagRpc => ref GlobalValues.PagRpc;
+		public static ref int MaxPge => ref GlobalValues.MaxPge;
+		public static ref float PgeWdt => ref GlobalValues.PgeWdt;
+		public static ref float PgeHgt => ref GlobalValues.PgeHgt;
+		public static ref int NumPge => ref GlobalValues.NumPge;
+		public static ref int RptObj => ref GlobalValues.RptObj;
+		public static ref int RptNbr => ref GlobalValues.RptNbr;
+		public static ref string RptFnm => ref GlobalValues.RptFnm;
+		public static ref int RvwNbr => ref GlobalValues.RvwNbr;
 		/// <summary>
 		/// Null until a report populates it.
 		/// </summary>
-		public static List<PageObject> ObjDta;
-		public static string GlbFld = "";
-		public static string[] GlbDta;
-		public static int GrpFrm = 0;
-		public static int GrpPge = 0;
+		public static ref List<PageObject> ObjDta => ref GlobalValues.ObjDta;
+		public static ref string GlbFld => ref GlobalValues.GlbFld;
+		public static ref string[] GlbDta => ref GlobalValues.GlbDta;
+		public static ref int GrpFrm => ref GlobalValues.GrpFrm;
+		public static ref int GrpPge => ref GlobalValues.GrpPge;
 		public static int SatWrk = 0;
 		public static int SunWrk = 0;
 		public static int OptionsMenu_DropDownItem = 0;
@@ -625,7 +625,7 @@ namespace ZalriRix.MasterBuilder {
 		public static bool SkipDisplayRecordSetFocus = false;
 		public static bool DontShowArchiveWarning = false;
 		public static bool IsArchiveCompany = false;
-		public static bool UserSubjectToJobLevelSecurity = false;
+		public static ref bool UserSubjectToJobLevelSecurity => ref GlobalValues.UserSubjectToJobLevelSecurity;
 		public static bool UserSubjectToPayrollSecurity = false;
 
 		#region " UI Fonts & Colors "

@@ -1972,7 +1972,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             decimal currentRecordNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
             var historiesList = ZalriRix.MasterBuilder.UIManagement.RecordHistory.GetCompleteHistoryForRecord("rcccrd", currentRecordNumber);
-            ZalriRix.MasterBuilder.UIManagement.RecordHistory.DisplayRecordHistory(new ZalriRix.MasterBuilder.UIManagement.SortableBindingList<ZalriRix.MasterBuilder.UIManagement.AuditRecord>(historiesList), "History for Recurring Charge " + Text1[0].Text, this);
+            ZalriRix.MasterBuilder.UIManagement.RecordHistory.DisplayRecordHistory(new SortableBindingList<ZalriRix.MasterBuilder.UIManagement.AuditRecord>(historiesList), "History for Recurring Charge " + Text1[0].Text, this);
         }
 
         private void Mnu_ViewFieldHistory_Click(System.Object sender, System.EventArgs e)

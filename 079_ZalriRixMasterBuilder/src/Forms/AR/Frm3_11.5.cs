@@ -415,7 +415,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				auditRecords.AddRange(ZalriRix.MasterBuilder.UIManagement.RecordHistory.GetCompleteHistoryForRecord(childTable, headerKey));
 			}
 
-			ZalriRix.MasterBuilder.UIManagement.RecordHistory.DisplayRecordHistory(new ZalriRix.MasterBuilder.UIManagement.SortableBindingList<ZalriRix.MasterBuilder.UIManagement.AuditRecord>(auditRecords), ("History for Recurring Receivable " + Text1[0].Text), this);
+			ZalriRix.MasterBuilder.UIManagement.RecordHistory.DisplayRecordHistory(new SortableBindingList<ZalriRix.MasterBuilder.UIManagement.AuditRecord>(auditRecords), ("History for Recurring Receivable " + Text1[0].Text), this);
 		}
 		/// <summary>
 		/// Field history is read-only. Security view is switched off first because the two modes

@@ -204,7 +204,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             System.Collections.Generic.List<UIManagement.AuditRecord> auditRecords =
                 UIManagement.RecordHistory.GetCompleteHistoryForRecord("ptotkf", jobNumber);
             auditRecords.AddRange(UIManagement.RecordHistory.GetCompleteHistoryForRecord("glbvar", jobNumber));
-            UIManagement.RecordHistory.DisplayRecordHistory(new UIManagement.SortableBindingList<UIManagement.AuditRecord>(auditRecords), "History for Job " + Text1[0].Text, this);
+            UIManagement.RecordHistory.DisplayRecordHistory(new SortableBindingList<UIManagement.AuditRecord>(auditRecords), "History for Job " + Text1[0].Text, this);
         }
 
         private void Mnu_ViewFieldHistory_Click(object sender, System.EventArgs e)

@@ -680,7 +680,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 auditRecords.AddRange(UIManagement.RecordHistory.GetCompleteHistoryForRecord(tbl, recnum));
             }
 
-            UIManagement.RecordHistory.DisplayRecordHistory(new UIManagement.SortableBindingList<UIManagement.AuditRecord>(auditRecords), "History for Payroll Record " + Text1[0].Text, this);
+            UIManagement.RecordHistory.DisplayRecordHistory(new SortableBindingList<UIManagement.AuditRecord>(auditRecords), "History for Payroll Record " + Text1[0].Text, this);
         }
 	}
 }

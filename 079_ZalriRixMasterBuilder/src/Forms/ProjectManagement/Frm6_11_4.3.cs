@@ -451,7 +451,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			}
 
 			UIManagement.RecordHistory.DisplayRecordHistory(
-				new UIManagement.SortableBindingList<UIManagement.AuditRecord>(history),
+				new SortableBindingList<UIManagement.AuditRecord>(history),
 				"History for Submittal " + Text1[0].Text,
 				this);
 		}

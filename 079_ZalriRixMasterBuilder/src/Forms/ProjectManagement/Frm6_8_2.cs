@@ -3340,7 +3340,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 recordHistoryList.AddRange(RecordHistory.GetCompleteHistoryForRecord(tableName, criteria));
             }
 
-            RecordHistory.DisplayRecordHistory(new MasterBuilder.UIManagement.SortableBindingList<AuditRecord>(recordHistoryList),
+            RecordHistory.DisplayRecordHistory(new SortableBindingList<AuditRecord>(recordHistoryList),
                 "History for Hours to Complete " + Text1[0].Text + ", Phase " + CmpCombo.Text, this);
         }
 

@@ -626,7 +626,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			}
 
 			UIManagement.RecordHistory.DisplayRecordHistory(
-				new UIManagement.SortableBindingList<UIManagement.AuditRecord>(auditRecords), 
+				new SortableBindingList<UIManagement.AuditRecord>(auditRecords), 
 				"History for " + this.Text + " " + Text1[(int)Txt.RecordNumber].Text, this);
 		}
 
