@@ -15,6 +15,7 @@ using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.UserMessages;
 using static ZalriRix.ReportManager.ProgramAlertManager;
+using ProgramAlertManager = ZalriRix.ReportManager.ProgramAlertManager;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Equipment
@@ -2469,7 +2470,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
         {
-            using (HelpManager helpManager = new HelpManager(GateKeeper.GetProductEdition()))
+            using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 helpManager.ShowHelp(HelpContextID);
             }

@@ -1428,7 +1428,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         private void ConfigureToolBar()
         {
-            mbToolBar1.RemoveAllCommandButtonsExcept("btnSave", "btnSaveSeparator", "btnPrint");
+            mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnSave", "btnSaveSeparator", "btnPrint" });
             // Places the Period button just before Print, then hooks every toolbar button to the
             // shared Btn_Cmd_Click dispatcher by name.
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnPrint", MBToolBar.InsertRelation.InsertBefore, true);

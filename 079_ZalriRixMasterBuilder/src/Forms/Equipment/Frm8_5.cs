@@ -801,7 +801,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         private void ConfigureToolBar()
         {
             // remove all unrelated buttons
-            mbToolBar1.RemoveAllCommandButtonsExcept("btnPrint");
+            mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnPrint" });
 
             // add required buttons
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnPrint", MBToolBar.InsertRelation.InsertBefore, true);
@@ -1126,7 +1126,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 			if (GlobalConstants.IsExpiredSubscription)
 			{
 				int RetVal = 0;
-				MessageStrings.Std_Msg((int) StandardMessages.CantAccessExpireData, ref RetVal); return;
+				MessageStrings.Std_Msg((int) MessageStrings.Operation.MbMsg, ref RetVal); return;
 			}
 
 			if (!Security.IsCurrentUserSupervisor && FrmChk == 0)
@@ -1150,7 +1150,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 if (MBString.Str_Num_Val(mbToolBar1.GetPeriodNumberFromButton().ToString()) == 0) { if (LedgerProcessor.Lgr_Archive_Warning()) return ; };
                 //end change
 
-                if (!MiddleMan.RecordExists(conn, "lgract", LedgerProps.LgrDed[((int) LedgerItems.Equipmn)].ToString(), "recnum"))
+                if (!MiddleMan.RecordExists(conn, "lgract", LedgerProps.LgrDed[7].ToString(), "recnum"))
 				{
 					MBMessageBox.mbMsgBox("The equipment loan account on ledger setup (Option 1-8) is not valid.");
 					return;
@@ -1230,7 +1230,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 			string CstCde = String.Empty;
 			
 			GlobalConstants.DlgRtn = "";
-			FormManager.Frm_Shw_Frm(EquipmentPaymentCostCode.DefInstance, ((int) VB6.FormShowConstants.Modal));
+			FormManager.Frm_Shw_Frm(EquipmentPaymentCostCode.DefInstance, ((int) FormShowConstants.Modal));
 			// The dialog returns its result through DlgRtn: -1 means cancel and 0 means no valid
 			// code. DlgRtn is cleared each time so an old value is not read twice.
 			CstCde = MBString.Str_Num_Val(GlobalConstants.DlgRtn).ToString();
@@ -1244,7 +1244,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 			while (CstCde == "0")
 			{
 				MBMessageBox.mbMsgBox("Please re-enter the default Cost Code (assigned to Equipment Cost records.)");
-				FormManager.Frm_Shw_Frm(EquipmentPaymentCostCode.DefInstance, ((int) VB6.FormShowConstants.Modal));
+				FormManager.Frm_Shw_Frm(EquipmentPaymentCostCode.DefInstance, ((int) FormShowConstants.Modal));
 				CstCde = MBString.Str_Num_Val(GlobalConstants.DlgRtn).ToString();
 				GlobalConstants.DlgRtn = "";
 				

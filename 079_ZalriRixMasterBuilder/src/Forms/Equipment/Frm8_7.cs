@@ -2139,7 +2139,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             if (GlobalConstants.IsExpiredSubscription)
             {
                 int Status = 0;
-                MessageStrings.Std_Msg(msgnum: 35, retn: ref Status, oth: "");
+                MessageStrings.Std_Msg(35, ref Status, "");
                 return;
             }
 
@@ -2147,13 +2147,13 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             // load time.
             if (!Security.IsCurrentUserSupervisor && FrmVoid == 0) //not supervisor 
             {
-                MBMessageBox.mbMsgBox("You have not been granted rights to void records in this company!", MsgOption: MsgButtons.OK);
+                MBMessageBox.mbMsgBox("You have not been granted rights to void records in this company!", MBMessageBox.mbOKOnly);
                 return;
             }
 
 
             if (MBMessageBox.mbMsgBox("You are about to void this record.\n\n" +
-                    "Do you want to continue?", MsgButtons.YesNo | MsgButtons.Question) == (int)DialogResult.No)
+                    "Do you want to continue?", MBMessageBox.mbYesNo | MBMessageBox.mbQuestion) == (int)DialogResult.No)
             {
                 return;
             }
@@ -2439,7 +2439,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                     newRecord = true;
                     Control TstCtl;
                     TstCtl = Text1[2];
-                    if (MessageStrings.Pst_Msg(periodSelected: mbToolBar1.GetPeriodNumberFromButton(), yearSelected: mbToolBar1.GetPostingYearNumberFromButton(), TstCtl: ref TstCtl) == -1)
+                    if (MessageStrings.Pst_Msg(mbToolBar1.GetPeriodNumberFromButton(), mbToolBar1.GetPostingYearNumberFromButton(), ref TstCtl) == -1)
                     {
                         return;
                     }
@@ -2482,7 +2482,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                             var postDatePeriod = 0;
                             var postDateYear = 0;
                             mbToolBar1.GetPeriodAndYearFromButton(out postDatePeriod, out postDateYear);
-                            var AlertPostDateMisMatchValue = DateFunctions.AlertPostDateMismatch(SvrTrn, accountingPeriod: postDatePeriod, accountingYear: postDateYear, CompareDate: Text1[2].Text);
+                            var AlertPostDateMisMatchValue = DateFunctions.AlertPostDateMismatch(SvrTrn, postDatePeriod, postDateYear, Text1[2].Text);
                             if (AlertPostDateMisMatchValue)
                             {
                                 ProgramAlertManager.ProgramAlert programAlert = ProgramAlertManager.InitializeAlert();
@@ -2701,7 +2701,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                 allHistories.AddRange(RecordHistory.GetCompleteHistoryForRecord(childTable, headerRecordNumber));
             }
 
-            RecordHistory.DisplayRecordHistory(sortableBindingList: new SortableBindingList<AuditRecord>(allHistories), windowTitle: $"History for Equipment Revenue {Text1[0].Text}", owner: this);
+            RecordHistory.DisplayRecordHistory(new SortableBindingList<AuditRecord>(allHistories), $"History for Equipment Revenue {Text1[0].Text}", this);
         }
 
         private void Mnu_ViewFieldHistory_Click(object sender, EventArgs e)
@@ -2719,7 +2719,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                     // dropped first. Cancel unchecks the item.
                     if (Changes != 0)
                     {
-                        DialogResult res = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MsgButtons.YesNoCancel);
+                        DialogResult res = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBox.mbYesNoCancel);
                         if (res == DialogResult.Yes)
                         {
                             decimal rNum = Str.Str_Num_Val(Text1[0].Text);
@@ -2782,7 +2782,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                 {
                     if (showMessage)  //ask the user if they would like to turn off the field history
                     {
-                        if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, MsgButtons.YesNo) == (int)DialogResult.Yes)
+                        if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, MBMessageBox.mbYesNo) == (int)DialogResult.Yes)
                         {
                             Mnu_ViewFieldHistory.PerformClick();
                         }
@@ -2799,7 +2799,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                     if (showMessage)  //ask the user if they would like to turn off the security view
                     {
                         if (MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\n" +
-                                "Do you want to exit this mode and return to normal entry mode?", MsgButtons.YesNo) == (int)DialogResult.Yes)
+                                "Do you want to exit this mode and return to normal entry mode?", MBMessageBox.mbYesNo) == (int)DialogResult.Yes)
                         {
                             Mnu_ViewSecurity.PerformClick();
                         }
@@ -2901,7 +2901,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                         $"   {bullit.ToString()} Click Yes to save your changes.\n" +
                         $"   {bullit.ToString()} Click No to discard your changes.\n" +
                         $"   {bullit.ToString()} Click Cancel to return to the record without viewing security.";
-                    DialogResult res = (DialogResult)MBMessageBox.mbMsgBox(message, MsgButtons.YesNoCancel);
+                    DialogResult res = (DialogResult)MBMessageBox.mbMsgBox(message, MBMessageBox.mbYesNoCancel);
                     if (res == DialogResult.Yes)
                     {
                         Mnu_Save.PerformClick();
@@ -2942,7 +2942,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                     }
                 }
                 IsShowingSecurity = true;
-                FormManager.SetSecurityIndicators(window: this, menu: this.MainMenu1);
+                FormManager.SetSecurityIndicators(this, this.MainMenu1);
             }
             else
             {
@@ -2979,7 +2979,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             // invalid date leaves them as they were.
             if (yearAndPeriodAssignedFromDate)
             {
-                FormManager.UpdatePeriodInfoFields(connection, mbToolBar1, periodTextBox: Text1[5], yearTextBox: Text1[28], monthYearTextBox: Text1[27]);
+                FormManager.UpdatePeriodInfoFields(connection, mbToolBar1, Text1[5], Text1[28], Text1[27]);
             }
         }
 
@@ -2994,7 +2994,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             if (GlobalConstants.UsePeriodSetFromDate)
             {
                 mbToolBar1.SetPostingPeriodOnButton(LedgerProps.DefaultPeriod, PeriodHelper.GetCurrentFiscalYear(connection));
-                FormManager.UpdatePeriodInfoFields(connection, mbToolBar1, periodTextBox: Text1[5], yearTextBox: Text1[28], monthYearTextBox: Text1[27]);
+                FormManager.UpdatePeriodInfoFields(connection, mbToolBar1, Text1[5], Text1[28], Text1[27]);
             }
         }
 
