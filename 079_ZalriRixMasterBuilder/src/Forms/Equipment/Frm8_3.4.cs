@@ -160,7 +160,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 				}
 
 				_dropMan.ClearAll();
-				_dropMan.Populate("eqpmnt", RcdNum, ThsFle, RcdNum, Text1[0].Text, "");
+				_dropMan.UpdateParentOwner(RcdNum, RcdNum, Text1[0].Text);
 				_udfMan.ClearAll();
 				_udfMan.Populate(ThsFle, RcdNum);
 				_udfMan.ParentRecordExists = true;
