@@ -24,7 +24,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
     using System;
     using System.Globalization;
     using System.Windows.Forms;
-    using static ZalriRix.InProductMessaging.UITopics;
 
     internal partial class Frm11_2 : VbxForm
     {

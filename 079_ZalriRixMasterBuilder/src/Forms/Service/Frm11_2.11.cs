@@ -478,7 +478,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
                 {
                     if (postMultipleToCurrentPeriod)
                     {
-                        base.SetPeriodToCompanyDefault(con, false);
+                        SetPeriodToCompanyDefault(con, false);
                     }
                     else
                     {

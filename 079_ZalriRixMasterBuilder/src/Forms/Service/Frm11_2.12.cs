@@ -485,8 +485,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 											ProgramAlertManager.VerifyInventoryQuantity(transaction, inventoryData, ref partQuantityAlerts);
 										}
 									}
-									InventoryProcessor.Mov_Inv(transaction, false, 22, ledgerTransaction, inventoryData, Text1[76].Text, period);
-									InventoryProcessor.Inv_Hst(transaction, inventoryData, savedRecord, ledgerTransaction, 22, Text1[1].Text, Text1[76].Text, period, postingYear);
+									ZalriRix.BusinessLogic.InventoryProcessor.Mov_Inv(transaction, false, 22, ledgerTransaction, inventoryData, Text1[76].Text, period);
+									ZalriRix.BusinessLogic.InventoryProcessor.Inv_Hst(transaction, inventoryData, savedRecord, ledgerTransaction, 22, Text1[1].Text, Text1[76].Text, period, postingYear);
 									// Applying to the referenced invoice only happens below status
 									// 4. A failure rolls back the whole post, including the ledger
 									// entries.

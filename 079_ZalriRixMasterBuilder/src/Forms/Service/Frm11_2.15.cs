@@ -35,8 +35,6 @@ using ZalriRix.MasterBuilder.UIManagement.UIControls.Service;
 using ZalriRix.NumberUtilities;
 using ZalriRix.SpsWrapper;
 using ZalriRix.StringUtilities;
-using static ZalriRix.MasterBuilder.LibraryApplications.LibraryApplicationClasses;
-using static ZalriRix.MasterBuilder.LibraryApplications.PayrollTax.PayrollTaxGlobalConstants;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {

@@ -881,7 +881,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
             GlobalConstants.DlgTtl = "Document Sent History for Service Record# " + StringUtilities.MBString.Str_Num_Val(Text1[(int) Txt.RecordNumber].Text).ToString();
 			GlobalConstants.DlgEdt = 0;
-			UIManagement.FormManager.Frm_Shw_Frm(null, OCXReplacements.Global.FormShowConstants.Modal, "GridForm");
+			UIManagement.FormManager.Frm_Shw_Frm(null, (int)FormShowConstants.Modal, "GridForm");
 		}
 
 

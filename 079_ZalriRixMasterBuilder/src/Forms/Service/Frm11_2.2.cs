@@ -523,9 +523,9 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			// changed, posting stops.
 			switch(ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(EMst.IsRecordChanged()))
 			{
-				case (uint)DialogResult.Cancel:
+				case (int)DialogResult.Cancel:
 					return;
-				case (uint)DialogResult.Yes:
+				case (int)DialogResult.Yes:
 					Mnu_Save_Click(Mnu_Save, new System.EventArgs());
 					if(EMst.IsRecordChanged() != 0)
 					{
@@ -566,7 +566,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				Mst+=", and Route Numbers between " + Fdc.ToString().Trim() + " and " + Ldc.ToString();
 			}
 			Mst+=" will be posted.";
-			if(MBMessageBox.mbMsgBox(Mst, 49) ==  MBDialogResult.Cancel)
+			if(MBMessageBox.mbMsgBox(Mst, 49) == MBMessageBox.mbCancel)
 			{
 				return;
 			}

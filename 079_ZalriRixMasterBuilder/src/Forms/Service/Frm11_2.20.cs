@@ -1155,11 +1155,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			this.Picture3.Cursor = System.Windows.Forms.Cursors.Default;
 			this.Picture3.DataField = "";
 			this.Picture3.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.Picture3.DrawMode = ZalriRix.MasterBuilder.CodePort.Controls.PictureDrawMode.vbCopyPen;
-			this.Picture3.DrawStyle = ZalriRix.MasterBuilder.CodePort.Controls.PictureDrawStyle.vbSolid;
+			this.Picture3.DrawMode = ZalriRix.MasterBuilder.CodePort.Controls.DrawModeConstants.vbCopyPen;
+			this.Picture3.DrawStyle = ZalriRix.MasterBuilder.CodePort.Controls.DrawStyleConstants.vbSolid;
 			this.Picture3.DrawWidth = 1;
 			this.Picture3.FillColor = System.Drawing.SystemColors.ControlText;
-			this.Picture3.FillStyle = ZalriRix.MasterBuilder.CodePort.Controls.PictureFillStyle.vbFSTransparent;
+			this.Picture3.FillStyle = ZalriRix.MasterBuilder.CodePort.Controls.FillStyleConstants.vbFSTransparent;
 			this.Picture3.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.Picture3.Location = new System.Drawing.Point(0, 0);
 			this.Picture3.Margin = new System.Windows.Forms.Padding(0);

@@ -53,20 +53,20 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
                     // Any answer other than the three handled cases leaves DoPost false, which
                     // returns at the check below.
-                    switch (MBMessageBox.mbMsgBox(confirmationMessage, MB_MSG_TYPE.eMsgYesNoCancel))
+                    switch ((int)MBMessageBox.mbMsgBox(confirmationMessage, MBMessageBox.mbYesNoCancel))
                     {
-                        case MB_MSG.eMsgCancel:
+                        case MBMessageBox.mbCancel:
                             // Cancel
                             Cursor.Current = Cursors.Default;
                             return;
 
-                        case MB_MSG.eMsgNo:
+                        case MBMessageBox.mbNo:
                             // Post all to current period
                             postMultipleToCurrentPeriod = true;
                             DoPost = true;
                             break;
 
-                        case MB_MSG.eMsgYes:
+                        case MBMessageBox.mbYes:
                             DoPost = true;
                             break;
                     }
@@ -74,7 +74,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                 }
                 else
                 {
-                    if (MBMessageBox.mbMsgBox("Reminder: " + NumRcd + (NumRcd > 1 ? " records" : " record") + " will be posted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", MB_MSG_TYPE.eMsgYesNoQuestion) == MB_MSG.eMsgYes)
+                    if (MBMessageBox.mbMsgBox("Reminder: " + NumRcd + (NumRcd > 1 ? " records" : " record") + " will be posted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", MBMessageBox.mbYesNo | MBMessageBox.mbQuestion) == MBMessageBox.mbYes)
                     {
                         DoPost = true;
                     }
@@ -499,12 +499,12 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
             if (SrvCde == decimal.Zero | SrvCsTyp == decimal.Zero)
             {
-                MBMessageBox.mbMsgBox("Unable to post record. Missing 'Cost Code' or 'Cost Type' on invoice Type.\n\nSolution: Enter 'Cost Code' and 'Cost Type' on invoice type screen from invoice type detail button!", MB_MSG_TYPE.eMsgStopExclaim);
+                MBMessageBox.mbMsgBox("Unable to post record. Missing 'Cost Code' or 'Cost Type' on invoice Type.\n\nSolution: Enter 'Cost Code' and 'Cost Type' on invoice type screen from invoice type detail button!", MBMessageBox.mbCritical);
                 return -1;
             }
             if (Text1[42].Text.Length == 0) // Job Number
             {
-                MBMessageBox.mbMsgBox("Unable to post record. This record requires the posting of job costs, but no Job has been designated on the work order!", MB_MSG_TYPE.eMsgStopExclaim);
+                MBMessageBox.mbMsgBox("Unable to post record. This record requires the posting of job costs, but no Job has been designated on the work order!", MBMessageBox.mbCritical);
                 return -1;
             }
 
@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                 return;
             }
 
-            if (MBMessageBox.mbMsgBox("Reminder: All Service Contracts with a Bill date between " + UprLmt + " and " + LwrLmt + " will be posted.", MB_MSG_TYPE.eMsgOKCancelExclaim) == MB_MSG.eMsgCancel)
+            if (MBMessageBox.mbMsgBox("Reminder: All Service Contracts with a Bill date between " + UprLmt + " and " + LwrLmt + " will be posted.", MBMessageBox.mbOKCancel | MBMessageBox.mbExclamation) == MBMessageBox.mbCancel)
             {
                 return;
             }

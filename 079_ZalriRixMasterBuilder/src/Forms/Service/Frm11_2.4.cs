@@ -624,7 +624,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			// only when a record number is on screen.
 			if (Text1[0].Text.Length > 0 && GlobalConstants.EditingPostedTransactionsEnabled)
 			{
-				_serviceInvoiceDisplayed = new BusinessObjects.Service.ServiceInvoice();
+				_serviceInvoiceDisplayed = new ZalriRix.BusinessObjects.Service.ServiceInvoice();
 				_serviceInvoiceDisplayed.Status = LstSts;
 				_serviceInvoiceDisplayed.Period = (int)MBString.Str_Num_Val(Text1[47].Text);
 				_serviceInvoiceDisplayed.PostingYear = (int)MBString.Str_Num_Val(Text1[95].Text);

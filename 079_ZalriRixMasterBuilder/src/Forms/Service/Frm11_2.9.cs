@@ -130,8 +130,9 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
             using (Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                //Calculate carry; make editable if user has rights to carry..and already in edit mode from this form
-                if (DBFunctions.Dbs_Vfy_Grp(conn, (Int32)ZalriRix.BusinessLogic.Constants.EnumFormularyFormId.DispatchBoard, Constants.RtsFrmCry) != 0)
+                // Editable when the user passes the 11-2 group rights (as the main menu checks for the
+                // board) and may save on this form.
+                if (DBFunctions.Dbs_Vfy_Grp(conn, 11, 2, 0, true) != 0)
                     if (FrmSave != 0 || Security.IsCurrentUserSupervisor)
                         makeEditable = true;
                     else
@@ -417,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                                 // reuse the line identities of the copy just stored.
                                 this.ClearLineGuids();
                             }
-                            Changes = (int)Constants.False;
+                            Changes = CodePort.VBConstants.vbFalse;
                             _udfMan.Changes = false;
                             Mnu_New_Click(Mnu_New, eventArgs);
                         }
@@ -769,7 +770,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             
             // Changes are cleared last, because clearing fields and setting defaults above mark
             // the form as changed.
-            Changes = (int)Constants.False;
+            Changes = CodePort.VBConstants.vbFalse;
             _udfMan.Changes = false;
 
             // When a void was in progress, the toolbar posting period goes back to the last period
