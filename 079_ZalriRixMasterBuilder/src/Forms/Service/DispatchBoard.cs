@@ -15,7 +15,6 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	using global::ZalriRix.MasterBuilder.Common;
 	using global::ZalriRix.MasterBuilder.Forms.Common;
 	using global::ZalriRix.MasterBuilder.Forms.Janitorial;
-	using global::ZalriRix.MasterBuilder.Functions;
 	using global::ZalriRix.MasterBuilder.ProdLite;
 	using global::ZalriRix.MasterBuilder.RefreshManager;
 	using global::ZalriRix.MasterBuilder.UIManagement;
@@ -1377,13 +1376,13 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		{
 			if (is1Day == "true")
 			{
-				this.mbToolBar1.UpdateCommandActiveState("btnOneDayView", "btnFiveDayView");
+				this.mbToolBar1.UpdateCommandActiveState("btnOneDayView", new[] { "btnFiveDayView" });
 				this.dispatchPage1.InitSingleDayView();
 				this.trackBar1.Value = last1DayZoom;
 			}
 			else
 			{
-				this.mbToolBar1.UpdateCommandActiveState("btnFiveDayView", "btnOneDayView");
+				this.mbToolBar1.UpdateCommandActiveState("btnFiveDayView", new[] { "btnOneDayView" });
 				this.dispatchPage1.InitFiveDayView();
 				this.trackBar1.Value = last5DayZoom;
 			}
@@ -1434,7 +1433,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
 		public void Mnu_HelpAbout_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager helpmanager = new HelpProxyManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (HelpManager helpmanager = new HelpManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpmanager.ShowHelp(HelpContextID);
 			}
@@ -2128,7 +2127,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		{
 			if (isOneDayView)
 			{
-				this.mbToolBar1.UpdateCommandActiveState("btnOneDayView", "btnFiveDayView");
+				this.mbToolBar1.UpdateCommandActiveState("btnOneDayView", new[] { "btnFiveDayView" });
 				// Switching from 5 -> 1
 				dispatchPage1.InitSingleDayView();
 				// When the stored zoom equals the current value, setting Value would raise no
@@ -2145,7 +2144,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			}
 			else
 			{
-				this.mbToolBar1.UpdateCommandActiveState("btnFiveDayView", "btnOneDayView");
+				this.mbToolBar1.UpdateCommandActiveState("btnFiveDayView", new[] { "btnOneDayView" });
 				// Switching from 1 -> 5
 				dispatchPage1.InitFiveDayView();
 				if (trackBar1.Value != last5DayZoom)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using NorveTor.SQL;
 using Sage.ExtensionMethods;
+using EmailData = ZalriRix.MasterBuilder.Forms.Payroll.EmailData;
 
 namespace ZalriRix.MasterBuilder.Forms.Service
 {
@@ -42,7 +43,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				int EmailsSent = 1;
 				foreach (EmailData email in Emails)
 				{
-					lblTechName.Text = email.TechName;
+					lblTechName.Text = email.EmployeeName;
 					if (email.Recipient.Length > 0)
 					{
 						lblProgress.Text = "Sending " + EmailsSent.ToString() + " of " + Emails.Count.ToString();
@@ -76,7 +77,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					}
 					else
 					{
-						string Question = "Unable to find an email address for " + email.TechName;
+						string Question = "Unable to find an email address for " + email.EmployeeName;
 						if (Question.EndsWith(".") == false)
 							Question += ".";
 						Question += "\r\n\r\nSelect Column Setup from the Settings menu to enter an email address.";

@@ -272,7 +272,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			for (int i = 1; i < sections.Length; i++)
 			{
 				sections[i] = new PrioritySection();
-				sections[i].SetValues(string.Empty, string.Empty, i.ToString());
+				sections[i].SetValues(string.Empty, string.Empty, string.Empty);
 			}
 			RowData rows = DatabaseConnection.singleton.Database.ReadData("Select recnum,title_,color_ from priort order by recnum", true);
 			foreach (string row in rows.GetFieldData())

@@ -220,7 +220,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			// A record handed over by another window (a drill-down) is shown once.
 			if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) > 0)
 			{
-				DisplayWorkOrder((int)MBString.Str_Num_Val(GlobalConstants.DlgDrl));
+				DisplayWorkOrder(MBString.Str_Num_Val(GlobalConstants.DlgDrl));
 				GlobalConstants.DlgDrl = "";
 			}
 			if (GlobalConstants.GblnDlgDrlNew)
@@ -328,7 +328,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		/// Shows the work order the dispatch board points at, offering to save pending changes
 		/// first.
 		/// </summary>
-		internal void DisplayWorkOrder(int recordNumber)
+		internal void DisplayWorkOrder(decimal recordNumber)
 		{
 			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
