@@ -8,6 +8,7 @@ using ZalriRix.DataAccess;
 using NorveTor.SQL;
 using ZalriRix.StringUtilities;
 using ZalriRix.PrintingUtilities;
+using AcctType = NorveTor.DB.Constants.GL.Enums.AcctType;
 
 namespace ZalriRix.Reporting
 {
@@ -353,10 +354,10 @@ namespace ZalriRix.Reporting
 
 											if (decBlnDfr != 0)
 											{
-												// Only lines on exceptional or extraordinary item
-												// accounts print; any other account type is left out
-												// of both the rows and the totals.
-												if (acctTyp == (int)AccountType.eExceptionalItem || acctTyp == (int)AccountType.eExtraordinaryItem)
+												// Only lines on operating income (type 11) or other
+												// income (type 12) accounts print; any other account
+												// type is left out of both the rows and the totals.
+												if (acctTyp == (int)AcctType.Equity || acctTyp == (int)AcctType.Income)
 												{
 													// Marks that this client printed at least one line,
 													// so its subtotal block is printed below.
@@ -382,7 +383,7 @@ namespace ZalriRix.Reporting
 
 													// Determine which account number to print, account number associated with the
 													// ... current transaction colum (either Payments or Accrued exceptional or extraordinary)
-													if (acctTyp == (int)AccountType.eAdvance)
+													if (acctTyp == (int)AcctType.Liability2)
 													{
 														aryTmpDataRow2[4] = aryTmp[1];
 													}
