@@ -51,6 +51,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					tsitem.MouseLeave += Btn_Cmd_MouseLeave;
 				}
 			}
+			using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				// The period button starts on the default period of the current fiscal year.
+				mbToolBar1.SetPostingPeriodOnButton(BusinessLogic.LedgerProps.DefaultPeriod, BusinessLogic.PeriodHelper.GetCurrentFiscalYear(connection));
+			}
 		}
 
 		private void Btn_Cmd_Click(Object eventSender, EventArgs eventArgs)
@@ -546,21 +551,26 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 						}
 						break;
 					case 4:
-						// Only a client different from the one on entry reloads the defaults.
-						if (client > 0 && client != clientExistingRecordAtEnter)
+						// Only a client other than the one on entry and the one whose defaults are
+						// loaded (pcurLastClient, set by a paste) reloads the defaults.
+						if (client > 0 && client != clientExistingRecordAtEnter && client != pcurLastClient)
 						{
 							Get_Cln_Dft(connection, client.ToString());
 							Fll_Cln(client, 0);
 							Vfy_Bal(client.ToString());
 							Dsp_Ttl(connection, 0);
 						}
+						pcurLastClient = client;
 						break;
 					case 5:
-						if (client > 0 && MBString.Str_Num_Val(Text1[5].Text) > 0)
+						// A location other than the last one shown (LstLoc) fills its address.
+						decimal location = MBString.Str_Num_Val(Text1[5].Text);
+						if (client > 0 && location > 0 && location != LstLoc)
 						{
-							Fll_Cln(client, MBString.Str_Num_Val(Text1[5].Text));
+							Fll_Cln(client, location);
 							Dsp_Ttl(connection, 0);
 						}
+						LstLoc = location;
 						break;
 					case 15:
 						Get_Inv_Loc();

@@ -192,8 +192,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				}
 
 				StatusBar1.Items[0].Text = string.Empty;
-				SetPeriodToCompanyDefault(connection, false);
-				mbToolBar1.SetPostingPeriodOnButton(LedgerProps.DefaultPeriod, PeriodHelper.GetCurrentFiscalYear(connection));
+				// Last, after the toolbar exists, since it may update the period button.
+				SetPeriodFromDate(connection, false);
 
 				WindowState = FormManager.GetDefaultWindowState(this);
 			}
