@@ -58,7 +58,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             StoredRetentionAmount = StoredRetention,
             CompleteRetentionAmountOverridden = CompleteRetentionOverridden,
             StoredRetentionAmountOverridden = StoredRetentionOverridden,
-            CompleteReductionAmount = TotalRetention
+            CompleteReductionAmount = TotalRetention,
+            // The retention checks bound each override by the amount it is taken on: completed
+            // retention by the work completed (previous plus this period), stored retention by
+            // the total stored material.
+            Retained = PrevComplete,
+            NonCashRetentionReductions = CurrentComplete,
+            PriorReductionAmount = TotalStored
         }
 
         /// <summary>
