@@ -708,7 +708,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            using (var _HelpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition(), "F0D75FB4-42D9-4AA0-86CB-650ED53E600F"))
+            using (var _HelpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
                 _HelpManager.ShowHelp(HelpContextID);
             }

@@ -787,7 +787,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				}
 				GlobalConstants.DlgDrl = "";
 			}
-			_dropMan.Populate("actrec", MBString.Str_Num_Val(Text1[MasterIndices.Form6_10.JobNumber].Text), ThsFle, MBString.Str_Num_Val(Text1[MasterIndices.Form6_10.JobNumber].Text), Text1[MasterIndices.Form6_10.JobNumber].Text);
+			_dropMan.Populate("actrec", MBString.Str_Num_Val(Text1[MasterIndices.Form6_10.JobNumber].Text), ThsFle, MBString.Str_Num_Val(Text1[MasterIndices.Form6_10.JobNumber].Text), Text1[MasterIndices.Form6_10.JobNumber].Text, "");
 		}
 
         private void Frm6_10_DragEnter(object sender, DragEventArgs e)

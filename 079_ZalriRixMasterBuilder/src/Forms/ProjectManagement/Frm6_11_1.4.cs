@@ -205,7 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 11;
 			GlobalConstants.RptMn3 = 1;
-			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, FormShowEnum.Modal); 
+			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, 1); 
 
 		}
 
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
 
 			GlobalConstants.TmpltFrm = "M6M11M1";
-			FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.Templates.DefInstance, FormShowEnum.Modal);
+			FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.Templates.DefInstance, 1);
 			// An empty dialog text means no template was chosen, and the form is left as it is.
 			if (GlobalConstants.DlgTxt != "")
 			{

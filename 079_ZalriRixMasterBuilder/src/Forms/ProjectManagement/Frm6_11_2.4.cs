@@ -29,7 +29,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     decimal rcdNum = MBString.Str_Num_Val(Text1[0].Text);
                     string msg = "This record contains unsaved changes. Do you want to save these changes before viewing security?" + "\n" + "\n" + "   " + '\u2022' + " Click Yes to save your changes." + "\n" + "   " + '\u2022' + " Click No to discard your changes." + "\n" + "   " + '\u2022' + " Click Cancel to return to the record without viewing security.";
 
-                    System.Windows.Forms.DialogResult saveResult = (System.Windows.Forms.DialogResult)MBMessageBox.mbMsgBox(msg, VB6.FormButtons.YesNoCancel);
+                    System.Windows.Forms.DialogResult saveResult = (System.Windows.Forms.DialogResult)MBMessageBox.mbMsgBox(msg, 3);
 
                     if (saveResult == System.Windows.Forms.DialogResult.Yes)
                     {

@@ -210,7 +210,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
         {            
-            using (var hm = new ZalriRix.HelpViewer.HelpManager(new System.Nullable<ZalriRix.HelpViewer.HelpSystem>(ZalriRix.HelpViewer.HelpSystem.RalviZo), new System.Nullable<ZalriRix.HelpViewer.HelpEdition>(ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition())))
+            using (var hm = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
                 hm.ShowHelp(base.HelpContextID);
             }

@@ -361,7 +361,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		/// </summary>
 		public void Mnu_Context_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			using (HelpManager helpManager = new HelpManager(MiddleMan.GetSageHelpSystem(), null, MasterBuilderAppInitializer.GateKeeper.GetProductEdition()))
+			using (HelpManager helpManager = new HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(HelpContextID);
 			}
@@ -728,7 +728,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 11;
 			GlobalConstants.RptMn3 = 6;
-			FormManager.Frm_Shw_Frm(Common.ReportPrinting.DefInstance, System.Convert.ToInt32(VbxForm.Modal));
+			FormManager.Frm_Shw_Frm(Common.ReportPrinting.DefInstance, System.Convert.ToInt32(Modal));
 		}
 
 		public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)

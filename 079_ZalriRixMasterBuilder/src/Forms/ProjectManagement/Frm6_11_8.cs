@@ -2064,7 +2064,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             }
             // Attachments are loaded for whichever record is now shown, including a drilled-in
             // one.
-            _dropMan.Populate("actrec",MBString.Str_Num_Val(Text1[3].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[0].Text);
+            _dropMan.Populate("actrec",MBString.Str_Num_Val(Text1[3].Text), ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[0].Text, "");
         }
 
         #endregion

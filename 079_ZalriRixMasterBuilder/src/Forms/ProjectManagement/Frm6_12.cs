@@ -1967,8 +1967,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
-			using (HelpManager helpManager = new HelpManager(new HelpSystem?(HelpSystem.RalviZo),
-				new HelpEdition?(GateKeeper.GetProductEdition())))
+			using (HelpManager helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
 			{
 				helpManager.ShowHelp(this.HelpContextID);
 			}

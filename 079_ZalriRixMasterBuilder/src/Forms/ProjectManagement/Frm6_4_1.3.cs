@@ -133,7 +133,7 @@ internal partial class Frm6_4_1 : VbxForm
 
 	private void Grid1_ColumnHeaderDblClick(object eventSender, EventArgs eventArgs)
 	{
-		GridManager.Grd_Srt(Grid1, DontHighlightColumnHeader: false, ref sortedEditableGridWithLineNum);
+		GridManager.Grd_Srt(Grid1, false, ref sortedEditableGridWithLineNum);
 		Grid1.ClearMultiSelect();
 		Grid1.RepaintCurrentRowAndColumnHeaderCells();
 	}
@@ -160,7 +160,7 @@ internal partial class Frm6_4_1 : VbxForm
 
 	private void Grid1_MultiCellSelectionChanged(object Sender, EventArgs e)
 	{
-		StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(addLabels: true);
+		StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
 	}
 
 	private void Grid1_Scroll(object eventSender, ScrollEventArgs eventArgs)
@@ -246,7 +246,7 @@ internal partial class Frm6_4_1 : VbxForm
 			return;
 		}
 		GridManager.Grd_Chg(Btn_Gtx[1], Text2, Grid1, Text1[0].Enabled);
-		StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(addLabels: true);
+		StatusBar1.Items[1].Text = Grid1.GetTextForSumOfSelectedCells(true);
 		switch (Grid1.Col)
 		{
 		case 5:
@@ -355,7 +355,7 @@ internal partial class Frm6_4_1 : VbxForm
 
 	private void Grid2_ColumnHeaderDblClick(object eventSender, EventArgs eventArgs)
 	{
-		GridManager.Grd_Srt(Grid2, DontHighlightColumnHeader: false, ref sortedEditableGridWithLineNum);
+		GridManager.Grd_Srt(Grid2, false, ref sortedEditableGridWithLineNum);
 		Grid2.ClearMultiSelect();
 		Grid2.RepaintCurrentRowAndColumnHeaderCells();
 	}
@@ -382,7 +382,7 @@ internal partial class Frm6_4_1 : VbxForm
 
 	private void Grid2_MultiCellSelectionChanged(object Sender, EventArgs e)
 	{
-		StatusBar1.Items[1].Text = Grid2.GetTextForSumOfSelectedCells(addLabels: true);
+		StatusBar1.Items[1].Text = Grid2.GetTextForSumOfSelectedCells(true);
 	}
 
 	private void Grid2_Enter(object eventSender, EventArgs eventArgs)

@@ -491,9 +491,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // shows as changed after the save. Any other answer closes without saving.
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
-                case VB6.CancelEnum.Cancel:
+                case 2: // Cancel
                     return;
-                case VB6.CancelEnum.Yes:
+                case 6: // Yes
                     Mnu_Save_Click(Mnu_Save, eventArgs);
                     if (IsRecordChanged() != 0)
                     {
@@ -511,7 +511,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             GlobalConstants.FndQry = -1;
             GlobalConstants.DlgTxt = ThsFle;
             GlobalConstants.QGrdDrill = 1;
-            FormManager.Frm_Shw_Frm(Forms.Common.Queries.DefInstance, VB6.FormShowEnum.Modal);
+            FormManager.Frm_Shw_Frm(Forms.Common.Queries.DefInstance, 1);
             GlobalConstants.FndQry = 0;
         }
     }

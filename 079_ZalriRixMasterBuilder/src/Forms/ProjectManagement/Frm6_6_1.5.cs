@@ -166,9 +166,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
-				case MessageConstant.msgCancel :
+				case 2: // Cancel
 					return;
-				case MessageConstant.msgYes :
+				case 6: // Yes
 					// Saving can fail validation and leave changes pending. The print is then
 					// abandoned rather than printing the stored, older record.
 					Mnu_Save_Click(Mnu_Save, eventArgs);
@@ -204,9 +204,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			intExit = FormManager.Frm_Ext_Msg(IsRecordChanged());
 			switch (intExit)
 			{
-				case MessageConstant.msgCancel :
+				case 2: // Cancel
 					return;
-				case MessageConstant.msgYes :
+				case 6: // Yes
 					// As in printing, a save that leaves changes pending cancels the recall.
 					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if (IsRecordChanged() != 0)

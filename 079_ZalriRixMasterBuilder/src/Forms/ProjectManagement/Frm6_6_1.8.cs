@@ -152,7 +152,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 {
                     UserDefinedFieldProperties.DefInstance.IsNewUDF = true;
                     UserDefinedFieldProperties.DefInstance.SetUDFManager(_udfMan);
-                    FormManager.Frm_Shw_Frm(UserDefinedFieldProperties.DefInstance, (int)VBConstants.FormShowConstants.vbModal);
+                    FormManager.Frm_Shw_Frm(UserDefinedFieldProperties.DefInstance, 1);
                     // Defining a field must not count as an unsaved record change, because
                     // IsRecordChanged also reads this flag.
                     _udfMan.Changes = false;
@@ -193,7 +193,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 else
                 {
                     UserDefinedFields.DefInstance.SetUDFManager(_udfMan);
-                    FormManager.Frm_Shw_Frm(UserDefinedFields.DefInstance, (int)VBConstants.FormShowConstants.vbModal);
+                    FormManager.Frm_Shw_Frm(UserDefinedFields.DefInstance, 1);
                 }
             }
         }  //end ShowCustomFieldsScreen()
@@ -844,7 +844,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     return;
                 }
             }
-            FormManager.Frm_Shw_Frm(PurchaseOrderEdit.DefInstance, (int)VBConstants.FormShowConstants.vbModal);
+            FormManager.Frm_Shw_Frm(PurchaseOrderEdit.DefInstance, 1);
         }//End Mnu_SetPOEditingRules_Click()
 
         private void Mnu_SavePrint_Click(object sender, EventArgs e)
@@ -913,7 +913,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         "Do you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
                         "Clicking 'No' will set the vendor back to the previous.";
                     if (MBMessageBox.mbMsgBox(messageText,
-                        (int)MBMessageBox._Buttons.mbYesNo) == (int)VBConstants.DialogResults.vbNo)
+                        (int)MBMessageBox._Buttons.mbYesNo) == 7)
                     {
                         // True tells the caller to put the previous vendor back.
                         isCancel = true;

@@ -59,7 +59,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                         " to save your changes.\n   " + ch + " Click No to discard " +
                                         "your changes.\n   " + ch + " Click Cancel to return to the record without" +
                                         " viewing security.";
-                        DialogResult rspns = (DialogResult)MBMessageBox.mbMsgBox(MsgTxt, (int)((System.Int16)EnumCollection.VbMsgBoxConstants.vbYesNoCancel));
+                        DialogResult rspns = (DialogResult)MBMessageBox.mbMsgBox(MsgTxt, 3);
                         if (rspns == System.Windows.Forms.DialogResult.Yes)
                         {
                             Mnu_Save.PerformClick();

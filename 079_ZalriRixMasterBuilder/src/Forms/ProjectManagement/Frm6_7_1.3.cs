@@ -601,7 +601,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // Attachments are populated after any drill-down load, so they use the keys of the
                 // displayed record.
                 _dropMan.Populate("actrec", MBString.Str_Num_Val(Text1[3].Text),
-                                  ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[23].Text.Trim());
+                                  ThsFle, MBString.Str_Num_Val(Text1[0].Text), Text1[23].Text.Trim(), "");
             }
         }
 

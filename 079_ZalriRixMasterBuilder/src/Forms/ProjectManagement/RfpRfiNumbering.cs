@@ -138,7 +138,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            HelpViewer.ShowHelp(this.HelpContextID);
+            using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+                    helpManager.ShowHelp(this.HelpContextID);
         }
 
         private void RfpRfiNumbering_Load(object sender, EventArgs e)
@@ -159,7 +160,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         {
             if (e.KeyCode == Keys.F1)
             {
-                HelpViewer.ShowHelp(this.HelpContextID);
+                using (var helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
+                    helpManager.ShowHelp(this.HelpContextID);
             }
         }
 
