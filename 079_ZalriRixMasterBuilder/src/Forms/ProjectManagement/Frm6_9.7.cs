@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Grid1.CurrentCellEnabled = true;
 			this.Grid1.CurrentCellHasChangeHistory = false;
 			this.Grid1.CurrentCellOverridden = false;
-			this.Grid1.CursorDirection = MasterBuilder.LeaveCellCursorDirection.Right;
+			this.Grid1.CursorDirection = ZalriRix.MasterBuilder.UIManagement.MBGrid.CursorDirectionConstants.Right;
 			this.Grid1.FillRepeat = false;
 			this.Grid1.FixedCols = 1;
 			this.Grid1.FixedRows = 1;
@@ -1079,7 +1079,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Grid2.CurrentCellEnabled = true;
 			this.Grid2.CurrentCellHasChangeHistory = false;
 			this.Grid2.CurrentCellOverridden = false;
-			this.Grid2.CursorDirection = MasterBuilder.LeaveCellCursorDirection.Right;
+			this.Grid2.CursorDirection = ZalriRix.MasterBuilder.UIManagement.MBGrid.CursorDirectionConstants.Right;
 			this.Grid2.FillRepeat = false;
 			this.Grid2.FixedCols = 0;
 			this.Grid2.FixedRows = 1;
