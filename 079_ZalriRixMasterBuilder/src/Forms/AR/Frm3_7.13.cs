@@ -97,7 +97,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						// bllbas: 1 bills by cost code (Option1[0]), 0 by division.
 						MiddleMan.IsUpdatedField(dbTransaction, "aiafrm", "bllbas", Option1[0].Checked ? "1" : "0", savedRecord.ToString(), "recnum", false);
 
-						_dropMan.UpdateAttachments(savedRecord, MBString.Str_Num_Val(Text1[7].Text));
+						_dropMan.UpdateAttachments(MBString.Str_Num_Val(Text1[7].Text), savedRecord);
 						_dropMan.Save(dbTransaction);
 						_udfMan.UpdateParentRecord(savedRecord);
 						_udfMan.Save(dbTransaction, idref);
