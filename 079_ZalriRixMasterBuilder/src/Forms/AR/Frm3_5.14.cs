@@ -1,0 +1,532 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using NorveTor.SQL;
+using NorveTor.SQL.Exceptions;
+using Sage.Diagnostics;
+using ZalriRix.BusinessLogic;
+using ZalriRix.DataAccess;
+using ZalriRix.Messaging;
+using ZalriRix.StringUtilities;
+using ZalriRix.MasterBuilder.Data;
+using ZalriRix.MasterBuilder.Forms.Common;
+using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.MasterBuilder.UserMessages;
+
+namespace ZalriRix.MasterBuilder.Forms.AR
+{
+	/// <summary>
+	/// 3-5 Jobs: new, save, delete, copy and paste, the contact lookup, the job user list and the
+	/// options and update menu actions. New, save, delete, copy, paste, the contact lookup and the
+	/// phone search reset follow the same-named members of 3-6 Clients; the job's contacts are
+	/// the jobcnt lines of Grid1.
+	/// </summary>
+	internal partial class Frm3_5
+	{
+		private const string PhoneSearchText = "Phone# search";
+		private const string MobileReviewerText = "Mobile Time Reviewer";
+
+		public void Mnu_New_Click(Object eventSender, EventArgs eventArgs)
+		{
+			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			{
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (IsRecordChanged() != 0)
+					{
+						return;
+					}
+					break;
+			}
+
+			// A job number held for a new job is let go when the screen is cleared.
+			if (lastReservation.Length > 0)
+			{
+				jobRecordReservation.Release(lastReservation);
+				lastReservation = string.Empty;
+			}
+
+			Grid1.Redraw = false;
+			FormManager.Frm_Clr_Frm(this, ref Changes);
+			GridManager.Grd_Clr_New(Btn_Gtx[1], Grid1);
+			Grid1.Redraw = true;
+			_dropMan.ClearAll();
+			ImportantNotes.Visible = false;
+
+			headerHistories = new List<FieldChange>();
+			gridHistories = new List<FieldChange>();
+			Mnu_ViewFieldHistory.Checked = false;
+			Mnu_ViewRecordHistory.Enabled = false;
+			Mnu_ViewFieldHistory.Enabled = false;
+			IsShowingFieldHistory = false;
+			sortedEditableGridWithLineNum = false;
+			Mnu_ViewStatementEmailHistory.Enabled = false;
+
+			_udfMan.ClearData();
+			RefreshCustomFields();
+			FormManager.SetUDFDefaults(_udfMan);
+			if (_udfMan.IsBoltedEntryScreen)
+			{
+				ShowCustomFieldsScreen(true, true);
+			}
+
+			// The views and actions that need a stored job stay off until one is shown.
+			for (int index = 1; index < Btn_View.Length; index++)
+			{
+				if (Btn_View[index] != null)
+				{
+					Btn_View[index].Enabled = false;
+				}
+			}
+			Mnu_RecalcReten.Enabled = false;
+			Mnu_ReleaseReten.Enabled = false;
+			Mnu_Waivers.Enabled = false;
+			Mnu_Budget.Enabled = false;
+			Mnu_Proposal.Enabled = false;
+			Mnu_Changes.Enabled = false;
+			Mnu_Invoices.Enabled = false;
+			Mnu_Recap.Enabled = false;
+			Mnu_Payments.Enabled = false;
+			Mnu_PurchaseOrders.Enabled = false;
+			Mnu_Subcontracts.Enabled = false;
+			Mnu_APInvoices.Enabled = false;
+			Mnu_ServiceInvoices.Enabled = false;
+			Mnu_Delete.Enabled = false;
+			mbToolBar1.SetCommandButtonEnablement("btnCut", false);
+			// Paste is offered on a new job, so a copied job can be pasted straight away.
+			Mnu_Paste.Enabled = true;
+			mbToolBar1.SetCommandButtonEnablement("btnPaste", true);
+			Mnu_Template.Enabled = true;
+			Mnu_Inactive.Enabled = false;
+			Mnu_Inactive.Checked = false;
+			OrgWIP = 0;
+			ResetPhoneSearch();
+			Text1[66].Text = GetMobileUserDisplayText();
+
+			Changes = 0;
+			_udfMan.Changes = false;
+		}
+
+		public void Mnu_Save_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave)) return;
+
+			decimal jobNumber = MBString.Str_Num_Val(Text1[0].Text);
+			if (FormManager.Frm_Vfy_Txt(this, jobNumber) == 0)
+			{
+				return;
+			}
+			if (DBFunctions.Dbs_Grd_Vld(Grid1, 0, false) != 0)
+			{
+				return;
+			}
+
+			string missingRequiredField = string.Empty;
+			if (_udfMan.UDFData.Count == 0)
+			{
+				_udfMan.Populate(ThsFle, jobNumber);
+			}
+			if (_udfMan.UDFData.Count > 0)
+			{
+				if (customFields != null && customFields.Visible)
+				{
+					customFields.Focus();
+					if (FormManager.Frm_Vfy_Txt(customFields, jobNumber) == 0)
+					{
+						return;
+					}
+					this.Focus();
+				}
+				else if (!FormManager.IsValidCustomFieldEntries(_udfMan))
+				{
+					UserDefinedFields.DefInstance.HasInvalidEntry = true;
+					ShowCustomFieldsScreen(false, true);
+					return;
+				}
+			}
+			if (!FormManager.HasUDFRequiredFields(_udfMan, jobNumber, out missingRequiredField))
+			{
+				if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible)
+				{
+					customFields.MissingTableDotField = missingRequiredField;
+					customFields.Focus();
+					customFields.SetFocusToMissingRequiredField();
+					return;
+				}
+				UserDefinedFields.DefInstance.MissingTableDotField = missingRequiredField;
+				ShowCustomFieldsScreen(false, true);
+				return;
+			}
+
+			// The phone search box and the reviewer caption are prompts, not data.
+			if (Text1[62].Text == PhoneSearchText)
+			{
+				Text1[62].Text = string.Empty;
+			}
+			if (Text1[66].Text == MobileReviewerText)
+			{
+				Text1[66].Text = string.Empty;
+			}
+
+			bool wasSuccessful = false;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					{
+						string idref = string.Empty;
+						jobNumber = DBFunctions.Dbs_Sav_Frm(transaction, ref LstRcd, ThsFle, this, string.Empty, out idref);
+						if (jobNumber == 0)
+						{
+							return;
+						}
+
+						Dictionary<string, string> lineKeys = new Dictionary<string, string>();
+						lineKeys.Add("_idref", idref);
+						lineKeys.Add("recnum", jobNumber.ToString());
+						DBFunctions.SaveGrid(transaction, "jobcnt", Grid1, lineKeys);
+
+						_dropMan.UpdateAttachments(jobNumber, jobNumber);
+						_dropMan.Save(transaction);
+						_udfMan.UpdateParentRecord(jobNumber);
+						_udfMan.Save(transaction, idref);
+
+						transaction.Commit();
+						wasSuccessful = true;
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+				}
+			}
+
+			ResetPhoneSearch();
+			Text1[66].Text = GetMobileUserDisplayText();
+			if (!wasSuccessful)
+			{
+				return;
+			}
+
+			// The stored job no longer needs its number held.
+			if (lastReservation.Length > 0)
+			{
+				jobRecordReservation.Release(lastReservation);
+				lastReservation = string.Empty;
+			}
+			if (GlobalConstants.AssNew == -1)
+			{
+				DBFunctions.Dbs_Sav_Frm_AssNewMsg(jobNumber);
+			}
+			Changes = 0;
+			_udfMan.Changes = false;
+			SavSuc = -1;
+			// A save asked for by another action (SavBtn set) leaves the job on screen.
+			if (SavBtn != 0) return;
+			Mnu_New_Click(Mnu_New, eventArgs);
+			if (OnlFrm != 0)
+			{
+				GlobalConstants.DlgTxt = jobNumber.ToString();
+				Mnu_Exit_Click(Mnu_Exit, eventArgs);
+			}
+		}
+
+		public void Mnu_Delete_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (MessageStrings.Displayed_No_Delete_Right_Message(GlobalConstants.CurUsr, mblnHasFormDeleteRights)) return;
+
+			string jobNumber = MBString.Str_Num_Val(Text1[0].Text).ToString();
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				CpyTxt = FormManager.Frm_Cpy_Txt(this);
+
+				// A job with balances has ledger activity and stays.
+				if (MBString.Str_Num_Val(Text1[25].Text) != 0 || MBString.Str_Num_Val(Text1[29].Text) != 0)
+				{
+					MBMessageBox.mbMsgBox("Unable to delete. Job#" + jobNumber + " has ledger activity.");
+					return;
+				}
+				if (DBFunctions.HasDeleteReferences(connection, jobNumber, "recnum", ThsFle)) return;
+				if (!DBFunctions.Dbs_Cnf_Del()) return;
+
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					{
+						Dictionary<string, string> key = new Dictionary<string, string>();
+						key.Add("recnum", jobNumber);
+						if (!DBFunctions.Dbs_Del_Rcd(transaction, ThsFle, key, 0))
+						{
+							transaction.Rollback();
+							return;
+						}
+						_dropMan.DeleteAttachments(transaction);
+						transaction.Commit();
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+					return;
+				}
+			}
+			Changes = 0;
+			_udfMan.Changes = false;
+			Mnu_New_Click(Mnu_New, eventArgs);
+		}
+
+		public void Mnu_Copy_Click(Object eventSender, EventArgs eventArgs)
+		{
+			CpyTxt = FormManager.Frm_Cpy_Txt(this);
+			_copyUDMan = new UDFManager();
+			foreach (UDFObject udf in _udfMan.UDFData)
+			{
+				_copyUDMan.UDFData.Add(new UDFObject(udf.TableDotField, udf.DisplayOrder, udf.Value, udf.IsCheckbox));
+			}
+		}
+
+		public void Mnu_Paste_Click(Object eventSender, EventArgs eventArgs)
+		{
+			FormManager.Frm_Pst_Txt(ThsFle, ref Changes, this, CpyTxt);
+			// A pasted job starts with no balances of its own.
+			Text1[25].Text = string.Empty;
+			Text1[29].Text = string.Empty;
+			_dropMan.UpdateParentOwner(MBString.Str_Num_Val(Text1[0].Text), MBString.Str_Num_Val(Text1[0].Text), Text1[0].Text);
+			foreach (UDFObject udfColumn in _copyUDMan.UDFData)
+			{
+				UDFObject udfObject = _udfMan.UDFData.Find(i => i.TableDotField == udfColumn.TableDotField);
+				if (udfObject != null)
+					udfObject.Value = udfColumn.Value;
+			}
+			_udfMan.UpdateParentRecord(MBString.Str_Num_Val(Text1[0].Text));
+			if (_udfMan.IsBoltedEntryScreen && _udfMan.UDFData.Count > 0)
+			{
+				ShowCustomFieldsScreen(true, true);
+			}
+			ResetPhoneSearch();
+			Changes = -1;
+		}
+
+		/// <summary>Looks up a job by one of its contacts and shows that job.</summary>
+		private void btnContact_Click(Object sender, EventArgs eventArgs)
+		{
+			GlobalConstants.WndTbl = "jobcnt";
+			using (Lookup frm = new Lookup())
+			{
+				frm.ShowDialog(this);
+			}
+			if (GlobalConstants.DlgTxt.Length == 0)
+			{
+				return;
+			}
+			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			{
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (IsRecordChanged() != 0)
+					{
+						return;
+					}
+					break;
+				case 7:
+					Changes = 0;
+					_udfMan.Changes = false;
+					Mnu_New_Click(Mnu_New, eventArgs);
+					break;
+			}
+			Text1[0].Text = GlobalConstants.DlgTxt;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				Dsp_Rcd(connection, MBString.Str_Num_Val(GlobalConstants.DlgTxt));
+			}
+			FormManager.Frm_Nxt_Tab(this);
+		}
+
+		private void ResetPhoneSearch()
+		{
+			Text1[62].Text = PhoneSearchText;
+			Text1[62].Font = new Font(Text1[62].Font.Name, Text1[62].Font.Size, FontStyle.Italic);
+			Text1[62].ForeColor = Color.FromKnownColor(KnownColor.GrayText);
+		}
+
+		/// <summary>
+		/// The job's mobile time reviewer (actrec.rtervw) as shown in Text1[66]; with none, the
+		/// box shows its caption.
+		/// </summary>
+		private string GetMobileUserDisplayText()
+		{
+			string reviewer = Text1[66].Text.Trim();
+			if (reviewer.Length == 0 || reviewer == MobileReviewerText)
+			{
+				return MobileReviewerText;
+			}
+			return reviewer;
+		}
+
+		/// <summary>
+		/// Edits the users with security access to the job (actrec.usrlst, kept as |USER|USER|,
+		/// the form the lookups search with like '%|USER|%').
+		/// </summary>
+		private void ShortCutJobUserList(Connection connection)
+		{
+			string current = Text1[63].Text.ToUpper();
+			using (ListViewForm selector = new ListViewForm())
+			{
+				selector.ShowSelectAllClearAllButtons = true;
+				selector.Text = "Users with Access to Job";
+				selector.List1.CheckBoxes = true;
+				selector.List1.FullRowSelect = true;
+				selector.List1.Columns.Add("User", 200, HorizontalAlignment.Left);
+
+				RowData users = connection.ReadData("Select usrnme from usrlst order by usrnme");
+				foreach (string row in users.GetFieldData())
+				{
+					string user = MBString.ConvertToStringArray(row)[1].Trim();
+					if (user.Length == 0) continue;
+					ListViewItem item = new ListViewItem(user);
+					item.Checked = current.Contains("|" + user.ToUpper() + "|");
+					selector.List1.Items.Add(item);
+				}
+
+				if (selector.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				string list = string.Empty;
+				foreach (ListViewItem checkedItem in selector.List1.CheckedItems)
+				{
+					list += "|" + checkedItem.Text.ToUpper();
+				}
+				if (list.Length > 0)
+				{
+					list += "|";
+				}
+				if (list != Text1[63].Text)
+				{
+					Text1[63].Text = list;
+					Changes = -1;
+				}
+			}
+		}
+
+		private void SSTab1_SelectedIndexChanged(Object eventSender, EventArgs eventArgs)
+		{
+			// Tab 1 holds the contacts grid; arriving there starts grid entry as focusing it would.
+			if (SSTab1.SelectedIndex == 1)
+			{
+				Grid1_Enter(Grid1, eventArgs);
+				FormManager.Frm_Set_Fcs(Grid1);
+			}
+		}
+
+		/// <summary>Edits the job's paygroups (jobpgp) in the shared grid window.</summary>
+		private void Mnu_Paygroups_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (((ToolStripMenuItem)eventSender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)eventSender).Tag.ToString()))
+			{
+				return;
+			}
+			if (Frm_Rec_Vld(ref SavBtn, ref SavSuc, Text1[0].Text, "actrec", "paygroups", "job") == 0)
+			{
+				return;
+			}
+			string job = MBString.Str_Num_Val(Text1[0].Text).ToString();
+			GlobalConstants.DlgTtl = "Paygroups for Job# " + job;
+			GlobalConstants.DlgTxt = "Select jobpgp.reggrp,jobpgp.paygrp,jobpgp.pcerte From jobpgp Where jobpgp.recnum = " + job + " Order By jobpgp.reggrp,jobpgp.paygrp";
+			GlobalConstants.DlgParentFields = "jobpgp.recnum\t" + job;
+			GlobalConstants.DlgEdt = -1;
+			FormManager.Frm_Shw_Frm(null, 1, "GridForm");
+			GlobalConstants.DlgTxt = "";
+		}
+
+		/// <summary>
+		/// Whether the client's balance is checked when jobs are entered; the choice is kept for
+		/// the company in MscTbl, as 3-7 keeps its edit-scheduled choice.
+		/// </summary>
+		private void Mnu_ClientBalance_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Mnu_ClientBalance.Checked = !Mnu_ClientBalance.Checked;
+			string key = MBString.Str_Pad_Wrd("M3M5CheckClientBalance", 150, false).ToUpper();
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					{
+						MiddleMan.IsUpdatedRecord(transaction, "MscTbl", "dtalin", Mnu_ClientBalance.Checked.ToString(), key, "dtanme");
+						transaction.Commit();
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Removes the refused and closed jobs that have no activity left (MaintenanceFunctions
+		/// decides which), after a count and a confirmation. Needs supervisor rights and exclusive
+		/// access, as the other remove actions do.
+		/// </summary>
+		private void Mnu_RemoveJobs_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (DatabaseConnection.singleton.ExclusiveAccess == false || Security.IsCurrentUserSupervisor == false)
+			{
+				MBMessageBox.mbMsgBox("Unable to continue. Company administrator rights and exclusive access are required to perform this task.");
+				return;
+			}
+			int removable = 0;
+			int unableToRemove = 0;
+			Cursor.Current = Cursors.WaitCursor;
+			Data.MaintenanceFunctions.RemoveJobs(new ProgressBar(), 0, ref removable, ref unableToRemove, true);
+			Cursor.Current = Cursors.Default;
+			if (removable == 0)
+			{
+				MBMessageBox.mbMsgBox("There were no refused or closed jobs that could be removed.");
+				return;
+			}
+			if (MBMessageBox.mbMsgBox(removable.ToString() + " refused or closed jobs can be removed.\n\nReminder: You should have a backup of this company data before continuing.\n\nDo you want to continue?", 260) != 6)
+			{
+				return;
+			}
+			removable = 0;
+			unableToRemove = 0;
+			Cursor.Current = Cursors.WaitCursor;
+			Data.MaintenanceFunctions.RemoveJobs(new ProgressBar(), 0, ref removable, ref unableToRemove, false);
+			Cursor.Current = Cursors.Default;
+			MBMessageBox.mbMsgBox(removable == 1 ? "One job removed." : removable.ToString() + " jobs removed.");
+			Changes = 0;
+			_udfMan.Changes = false;
+			Mnu_New_Click(Mnu_New, eventArgs);
+		}
+
+		/// <summary>
+		/// Recalculates the job's retention with the shared RecalculateRetention window, at the
+		/// job's retention rate.
+		/// </summary>
+		private void Mnu_RecalcReten_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (Frm_Rec_Vld(ref SavBtn, ref SavSuc, Text1[0].Text, "actrec", "retention", "job") == 0)
+			{
+				return;
+			}
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				RecalculateRetention.DefInstance.CallFrm = "3-5";
+				RecalculateRetention.DefInstance.mstrContractNum = MBString.Str_Num_Val(Text1[0].Text).ToString();
+				RecalculateRetention.DefInstance.mcurRetentionRate = MBString.Str_Num_Val(MiddleMan.GetField(connection, "actrec", "retain", MBString.Str_Num_Val(Text1[0].Text).ToString(), "recnum"));
+			}
+			FormManager.Frm_Shw_Frm(RecalculateRetention.DefInstance, 1);
+		}
+	}
+}
