@@ -951,7 +951,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                                 {
                                                     // Payroll.GetSystemPayTypes is called again for
                                                     // every record priced here.
-                                                    Dictionary<int, int> systemPayTypes = Payroll.GetSystemPayTypes(transaction);
+                                                    Dictionary<int, int> systemPayTypes = ZalriRix.BusinessLogic.Payroll.GetSystemPayTypes(transaction);
                                                     Apl_Mrk(transaction, ref BlgAmt, ref BlgHrs, PrcCtg, BllSts, EmpNum, PayTyp, EqpNum, CstCde, MrkRte, CstAmt, EmpTbl, EqpTbl, EqpTyp, CstRec, ref NotFnd, JobNbr, systemPayTypes);
                                                     if ((NotFnd == -1))
                                                     {

@@ -885,7 +885,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Grid1.CurrentCellEnabled = true;
             this.Grid1.CurrentCellHasChangeHistory = false;
             this.Grid1.CurrentCellOverridden = false;
-            this.Grid1.CursorDirection = PelraRo.Controls.MaskedEdit.CursorDirection.ltrTTB;
+            this.Grid1.CursorDirection = ZalriRix.MasterBuilder.UIManagement.MBGrid.CursorDirectionConstants.Right;
             this.Grid1.FillRepeat = false;
             this.Grid1.FixedCols = 1;
             this.Grid1.FixedRows = 1;

@@ -619,7 +619,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 											_udfMan.UpdateParentRecord(savedRcd);
 											_udfMan.Save(transaction, p3list);
 											//notification of alerts or transactions outside of the current month
-											var blnPostDateMismatch = Utilities.DateFunctions.AlertPostDateMismatch(transaction, postingPeriod, postingYear, Text1[2].Text);
+											var blnPostDateMismatch = ZalriRix.MasterBuilder.Utilities.DateFunctions.AlertPostDateMismatch(transaction, postingPeriod, postingYear, Text1[2].Text);
 											// ---- Add Job Cost Budget Verification Alerts
 											// ---- Create the Out Of Budget Collection 
 											Dictionary<int, string> jbsOutOfBudget = new Dictionary<int, string>();

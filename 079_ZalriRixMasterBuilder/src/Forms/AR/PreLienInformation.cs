@@ -1578,10 +1578,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				short Cancel = eventArgs.Cancel ? ( short ) 1 : ( short ) 0;
 				switch ( ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg( Changes ) )
 				{
-					case NorveTor.BusinessObjects.DialogResult.Cancel:
+					case (int)System.Windows.Forms.DialogResult.Cancel:
 						Cancel = 1;
 						break;
-					case NorveTor.BusinessObjects.DialogResult.Yes:
+					case (int)System.Windows.Forms.DialogResult.Yes:
 						Mnu_Save_Click( Mnu_Save, eventArgs );
 						// Changes is still nonzero if the save was stopped or failed, so the close
 						// is cancelled and the edits are kept.
@@ -1614,9 +1614,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			switch ( ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg( Changes ) )
 			{
-				case NorveTor.BusinessObjects.DialogResult.Cancel:
+				case (int)System.Windows.Forms.DialogResult.Cancel:
 					return;
-				case NorveTor.BusinessObjects.DialogResult.Yes:
+				case (int)System.Windows.Forms.DialogResult.Yes:
 					Mnu_Save_Click( Mnu_Save, eventArgs );
 					if ( Changes != 0 )
 					{

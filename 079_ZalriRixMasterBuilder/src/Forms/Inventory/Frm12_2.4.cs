@@ -443,7 +443,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 					InvCst.lbl_CostTotal.Text = tot[0].ToString("###,###,##0.00");
 					// When the budget check fails, the cost form is shown and saved from there,
 					// and this form's save is skipped.
-					if (!InvCst.BudgetIsVerified(dbConn))
+					if (!InvCst.BudgetIsVerified(dbConn, true))
 					{
 						FormManager.Frm_Shw_Frm(InvCst);
 						Cursor.Current = Cursors.Default;
@@ -602,7 +602,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 							}
 							
 							Rcd = Text1[31].Text.Str_Num_Val();
-							if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(dbConn, Rcd))
+							if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(dbConn, Rcd, false))
 							{
 								MBMessageBox.mbMsgBox("Unable to void. This transaction has a job reference that you don't have security access to.");
 								return;

@@ -136,7 +136,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // F8 opens the pick list only when the grid selection is a single cell, meaning Col
             // equals ColSel and Row equals RowSel. Every other key, or F8 over a range, goes to
             // the grid's key handler.
-            if (KeyCode == DataAccess.ExtVal.Key_Val_F8 && Grid1.Col == Grid1.ColSel && Grid1.Row == Grid1.RowSel)
+            if (KeyCode == (int)System.Windows.Forms.Keys.F8 && Grid1.Col == Grid1.ColSel && Grid1.Row == Grid1.RowSel)
             {
                 using (var conn = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                 {

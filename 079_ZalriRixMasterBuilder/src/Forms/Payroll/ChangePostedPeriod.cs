@@ -1,6 +1,4 @@
 using System;
-using static ZalriRix.MasterBuilder.CodePort.CompatibilityHelpers;
-using static ZalriRix.MasterBuilder.CodePort.NewLateBinding;
 using static ZalriRix.MasterBuilder.UIManagement.FormManager;
 using static ZalriRix.MasterBuilder.AppInit.GateKeeper;
 using static ZalriRix.MasterBuilder.Data.DBFunctions;
@@ -10,7 +8,6 @@ using static ZalriRix.DataAccess.MiddleMan;
 using static ZalriRix.DataAccess.MiddleMan_Extensions;
 using static ZalriRix.ReportManager.ReportUtilities;
 using static ZalriRix.StringUtilities.MBString;
-using static ZalriRix.DebugHelper.DebugHelper;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
@@ -1566,7 +1563,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					//Sets it up to where we can access it
 					periodData = ConvertToStringArray(currentData);
 					//Checks for post level
-					if (PeriodHelper.GetPostingStatus((int)Str_Num_Val(periodData[1])) == PeriodHelper.PeriodPostingStatus.LockedAGI)
+					if (PeriodHelper.GetPostingStatus((int)Str_Num_Val(periodData[1])) == PeriodHelper.PeriodPostingStatus.Locked)
 					{
 						lockedPeriod = true;
 					}

@@ -251,7 +251,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 }
                 if (RecLck == true)
                 {
-                    if (MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved." + "\n\n" + "Do you want to save this " + RecNme + " now?", Sage.MultiBrandSupport.Interactivity.MessageBoxButtons.VbYesNo | Sage.MultiBrandSupport.Interactivity.MessageBoxButtons.VbQuestion, "") == MsgBoxResult.Yes)
+                    if (MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved." + "\n\n" + "Do you want to save this " + RecNme + " now?", 36, "") == MsgBoxResult.Yes)
                     {
                         // SavBtn marks the save as started from here, and Mnu_Save_Click reports
                         // success by setting SavSuc nonzero; SavBtn is cleared right after, so
@@ -458,7 +458,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     W4MessageString += "If you enter information on this tab, Sage 100 Contractor will use it to compute federal income tax withholding, ";
                     W4MessageString += "and it will clear the marital status, allowances and other federal tax-related fields on the Calculations tab.\n\n";
                     W4MessageString += "Are you entering information from a 2020 or newer federal W-4 form?";
-                    if (MBMessageBox.mbMsgBox(W4MessageString, Sage.MultiBrandSupport.Interactivity.MessageBoxButtons.VbYesNo | Sage.MultiBrandSupport.Interactivity.MessageBoxButtons.VbDefaultButton2) == MsgBoxResult.No)
+                    if (MBMessageBox.mbMsgBox(W4MessageString, 260) == MsgBoxResult.No)
                     {
                         // Answering No clears the year selection and returns before
                         // EnableW4Controls, so the newer-style W-4 fields stay as they were and

@@ -751,8 +751,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						if (isAllowedToUpdateHistoricalData)
 						{
 							List<Param> parameters = new List<Param>();
-							parameters.Add(new Param(1, dEmployeeRecordNumber.ToString()));
-							parameters.Add(new Param(2, deductionRecordNumber.ToString()));
+							parameters.Add(new Param(1, dEmployeeRecordNumber.ToString(), false, false, false));
+							parameters.Add(new Param(2, deductionRecordNumber.ToString(), false, false, false));
 							MiddleMan.Dbs_Upd_Qry_ForSnapShot(transaction, "empqtd", "WHERE (recnum = @Param1) AND (clcnum = @Param2)", parameters, FieldName, EmpQtdFields, this.CurrentPayrollYear - 1);
 						}
 						else

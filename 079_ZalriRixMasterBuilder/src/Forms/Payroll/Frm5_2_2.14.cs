@@ -24,8 +24,6 @@ using ZalriRix.MasterBuilder.Utilities;
 using ZalriRix.MasterBuilder.Integrations;
 using ZalriRix.MasterBuilder.Integrations.CloudSecurity.WebClients;
 using ZalriRix.SMBDataAccess.ReportTemplates;
-using static ZalriRix.Common.MBConstants;
-using static ZalriRix.MasterBuilder.Shared.Common.NativeDialogMethods;
 using UserLogging;
 using ZalriRix.ConnectionUtilities;
 using ZalriRix.DataAccess;

@@ -403,7 +403,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 });
                 if (timecardGridRowHistoryChanges.Count > 0)
                 {
-                    RecordHistory.ShowFieldHistory(timecardGridRowHistoryChanges, timecardGridRowHistoryChanges[0].DataField, fieldHistoryGridColumnBrief: "Row", fieldHistoryGridColumnDetail: Grid1.Row.ToString(), fieldHistoryFormOwner: this);
+                    RecordHistory.ShowFieldHistory(timecardGridRowHistoryChanges, timecardGridRowHistoryChanges[0].DataField, "Row", Grid1.Row.ToString(), this);
                 }
                 // F12 is consumed even when no history entry matches.
                 eventArgs.Handled = true;

@@ -210,7 +210,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					{
 						decimal curEmpRecNum = Str_Num_Val(Text1[1].Text);
 						DateTime curCheckDate = MBDate.GetDateTime(Text1[2].Text);
-						List<BusinessObjects.Payroll.StateSickHours> stateSickList = BusinessLogic.Payroll.GetEmployeeStateSickHours(con, curEmpRecNum, curCheckDate);
+						List<ZalriRix.BusinessObjects.Payroll.StateSickHours> stateSickList = BusinessLogic.Payroll.GetEmployeeStateSickHours(con, curEmpRecNum, curCheckDate);
 						Dictionary<string, decimal> sickTakenList = new Dictionary<string, decimal>();
 						if (stateSickList.Count > 0)
 						{
@@ -250,7 +250,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							for (int line = 1; line <= grid2Cnt; line++)
 							{
 								int rowCalcNumber = (int)Str_Num_Val(Grid2.get_TextMatrix(line, 1));
-								BusinessObjects.Payroll.StateSickHours sickAccrued = stateSickList.Find(x => x.CalcNumber_Taken == rowCalcNumber);
+								ZalriRix.BusinessObjects.Payroll.StateSickHours sickAccrued = stateSickList.Find(x => x.CalcNumber_Taken == rowCalcNumber);
 								if (sickAccrued != null)
 								{
 									// The summed hours go into column 3 unless column 4 starts

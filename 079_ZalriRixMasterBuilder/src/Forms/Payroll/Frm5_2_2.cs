@@ -13,9 +13,6 @@ using ZalriRix.MasterBuilder.Domain;
 using ZalriRix.MasterBuilder.DomainData;
 using ZalriRix.MasterBuilder.Forms.Common;
 using ZalriRix.MasterBuilder.Foundation;
-using static ZalriRix.MasterBuilder.BusinessLogic.PayrollDynamicRatioMaintenanceUtilities;
-using static ZalriRix.MasterBuilder.BusinessLogic.PropertyDynamicRatioMaintenanceUtilities;
-using static ZalriRix.MasterBuilder.UIManagement.ClipboardManager;
 using static ZalriRix.MasterBuilder.UIManagement.FormManager;
 using static ZalriRix.MasterBuilder.UIManagement.GridManager;
 

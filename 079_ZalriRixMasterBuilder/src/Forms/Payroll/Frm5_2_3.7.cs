@@ -567,7 +567,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                     // row and the line's date is a valid date.
                                                     for (int Dta = 0; Dta <= Tim_Dta.GetUpperBound(0); Dta++)
                                                     {
-                                                        if (Tim_Dta[Dta].SystemPayType == (int)SystemPaytypeConstants.StateSickLeavePay)
+                                                        if (Tim_Dta[Dta].SystemPayType == (int)SystemPayType.SICK)
                                                         {
                                                             string sickState = pRecord.TaxState;
 
@@ -592,7 +592,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                     }
                                                 }
 
-                                                PayrollPosition position = payrollPositions.SingleOrDefault(x => x.Position == Dfp);
+                                                PayrollPosition position = payrollPositions.SingleOrDefault(x => x.PositionNumber == Dfp);
                                                 string JobAcc = string.Empty;
                                                 CstAct = 0.0M;
                                                 EqpAct = 0.0M;

@@ -190,7 +190,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								bool stateMatches = false;
 								if (ClcPrp[cnt].ClcTyp == 5 && ClcPrp[cnt].TaxSte.Length > 0)
 								{
-									LocalPayrollTax localPayrollTax = localPayrollTaxes.SingleOrDefault((LocalPayrollTax lpt) => lpt.RecordNumber == ClcPrp[cnt].LocTax);
+									LocalPayrollTax localPayrollTax = localPayrollTaxes.SingleOrDefault((LocalPayrollTax lpt) => lpt.DistrictNumber == ClcPrp[cnt].LocTax);
 									if (localPayrollTax != null && localPayrollTax.TaxState.ToUpper() == ClcPrp[cnt].TaxSte.ToUpper())
 									{
 										stateMatches = true;
@@ -357,10 +357,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 											break;
 										}
 										amount = LinDta[dta].HrsWrk * empRate;
-										StateSickHours stateSickHours = EmployeeStateSickHours.Find((StateSickHours e) => e.Jurisdiction == ClcPrp[cnt].TaxSte);
+										StateSickHours stateSickHours = EmployeeStateSickHours.Find((StateSickHours e) => e.State == ClcPrp[cnt].TaxSte);
 										if (stateSickHours != null && stateSickHours.AccrualMax_Total > 0m)
 										{
-											List<StateSickHoursTaken> list = PayrollRecordStateSickHoursTaken.FindAll((StateSickHoursTaken e) => e.Jurisdiction == ClcPrp[cnt].TaxSte);
+											List<StateSickHoursTaken> list = PayrollRecordStateSickHoursTaken.FindAll((StateSickHoursTaken e) => e.State == ClcPrp[cnt].TaxSte);
 											decimal hoursTaken = 0m;
 											foreach (StateSickHoursTaken stateSickHoursTaken in list)
 											{

@@ -107,7 +107,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
     private void ConfigureToolBar()
     {
-      mbToolBar1.RemoveAllCommandButtonsExcept("btnSave");
+      mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnSave" });
       foreach (ToolStripItem toolStripItem in mbToolBar1.toolStrip_CommandButtons.Items)
       {
         if (toolStripItem is ToolStripButton)

@@ -577,7 +577,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									ProgramAlertManager.ProgramAlert palert = ProgramAlertManager.InitializeAlert();
 									palert.RecordNumber = -1;
 									palert.DrillTable = "dlypyr";
-									palert.TransactionSource = (int)ProgramAlertTransactionType.DailyPayroll;
+									palert.TransactionSource = 18; // 5-5-1 Daily Payroll Entry, as ProgramAlertManager reads source 18
 									palert.TransactionEnteredBy = GlobalConstants.CurUsr;
 									palert.JobCostNoBudget = details2.Count > 0;
 									palert.JobCostNoBudgetList = details2;
