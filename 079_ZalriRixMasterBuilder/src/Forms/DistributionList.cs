@@ -300,7 +300,7 @@ namespace ZalriRix.MasterBuilder.Forms
 						// warned before changing them.
 						MBMessageBox.mbMsgBox("Reminder: All scheduled reports use the same email settings. The settings you select will therefore apply to ALL existing scheduled reports that are distributed by email.");
 
-						if (Cloud.IsSageCloud())
+						if (Sage.Cloud.IsSageCloud())
 						{
 							EmailSettings.DefInstance.IsSchedulingEmailEventInCloud = true;
 						}

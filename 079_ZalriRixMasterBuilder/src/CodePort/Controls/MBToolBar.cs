@@ -832,7 +832,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.RemoveCommandButton("btnAttachments");
             this.RemoveCommandButton("btnNotes", true);
         }
-        public void RemoveAllCommandButtonsExcept(String[] buttonNamesToKeep)
+        public void RemoveAllCommandButtonsExcept(params String[] buttonNamesToKeep)
         {
             // Remove all buttons in the toolstrip that do NOT
             // match a button name the caller says to keep...
@@ -866,7 +866,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         /// in imageList_CommandButtons.
         /// </summary>
         public void AddCommandButton(CommandButton button, String existingButtonName,
-                                     InsertRelation relation)
+                                     InsertRelation relation = InsertRelation.InsertBefore)
         {
             // Without a separator, as the callers that name none expect.
             AddCommandButton(button, existingButtonName, relation, false);

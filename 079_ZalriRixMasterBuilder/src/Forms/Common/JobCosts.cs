@@ -25,7 +25,6 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using MBString = ZalriRix.StringUtilities.MBString;
-using static ZalriRix.RippleMessages.RippleMessages;
 namespace ZalriRix.MasterBuilder.Forms.Common
 {
 	internal class JobCosts : ZalriRix.MasterBuilder.CodePort.Controls.VbxForm

@@ -480,7 +480,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         {
             // On Sage Cloud, scheduling needs the global Twilio settings, so the screen stops
             // before doing anything.
-            if (Cloud.IsSageCloud() && !EmailHandler.HasGlobalTwilioSettings())
+            if (Sage.Cloud.IsSageCloud() && !EmailHandler.HasGlobalTwilioSettings())
             {
                 _ = MBMessageBox.mbMsgBox("Unable to schedule report printing. Before you can schedule reports, you need to specify Twilio email settings in Database Administration.");
                 return;

@@ -34,9 +34,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 	using ZalriRix.MasterBuilder.UIManagement;
 	using ZalriRix.MasterBuilder.UserMessages;
 	using SageID;
-	using static ZalriRix.MasterBuilder.CodePort.VbConstants;
-	using static ZalriRix.MasterBuilder.Data.DatabasePaths;
-	using static ZalriRix.MasterBuilder.Workbench.WorkbenchMain;
 	#endregion
 	partial class ReportPrinting
 	{

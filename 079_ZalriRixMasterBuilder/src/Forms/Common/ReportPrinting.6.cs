@@ -772,7 +772,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     // Excel export is always on in Sage Cloud; otherwise it follows the Excel
                     // setting.
-                    if (Cloud.IsSageCloud())
+                    if (Sage.Cloud.IsSageCloud())
                     {
                         excelVal = true;
                     }

@@ -15,7 +15,6 @@ using NorveTor.Database;
 using NorveTor.SQL;
 using NorveTor.AzureRelay;
 using Settings = Sage.Settings;
-using static ZalriRix.MasterBuilder.Main.SageCloud;
 
 namespace ZalriRix.MasterBuilder.Forms.Main
 {

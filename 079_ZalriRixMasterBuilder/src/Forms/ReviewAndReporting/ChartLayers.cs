@@ -8,7 +8,6 @@ using Infragistics.UltraChart.Core.Layers;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Resources;
-using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
 
 namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting

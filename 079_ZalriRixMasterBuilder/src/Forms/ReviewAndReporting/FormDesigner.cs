@@ -17,7 +17,6 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
     using static ZalriRix.MasterBuilder.CodePort.Controls.Canvas;
     using static ZalriRix.MasterBuilder.CodePort.Controls.FormDesignPage;
     using static ZalriRix.MasterBuilder.CodePort.Controls.MBToolBar;
-    using static ZalriRix.MasterBuilder.CodePort.Controls.ToolBar;
     using static ZalriRix.StringUtilities.MBString;
 
     #endregion
