@@ -40,6 +40,29 @@ namespace ZalriRix.PathUtilities
             return GetReportsSQL(loginName, "*.rpf").ToArray();
         }
 
+        /// <summary>
+        /// Gets the report forms matching the pattern that the login can use.
+        /// </summary>
+        public static string[] GetReportFormsAsArray(string loginName, string searchPattern)
+        {
+            return GetReportFormsSQL(loginName, searchPattern).ToArray();
+        }
+
+        /// <summary>
+        /// Gets the reports matching the pattern that the login can run; for the unattached list,
+        /// only the custom reports that IsUnattachedReport accepts, without the system reports.
+        /// </summary>
+        public static string[] GetReportsAsArray(string loginName, string searchPattern, bool isGettingUnattachedReports)
+        {
+            if (!isGettingUnattachedReports)
+                return GetReportsSQL(loginName, searchPattern).ToArray();
+
+            Dictionary<string, string> reports = new Dictionary<string, string>();
+            AddFilesFromFolder(reports, UserCustomReportsFolderSQL(loginName), searchPattern, true);
+            AddFilesFromFolder(reports, CompanyCustomReportsFolder, searchPattern, true);
+            return new List<string>(reports.Values).ToArray();
+        }
+
         private static List<string> GetReportFormsSQL(string loginName, string searchPattern)
         {
             Dictionary<string, string> forms = new Dictionary<string, string>();

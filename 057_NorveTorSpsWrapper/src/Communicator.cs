@@ -32,17 +32,30 @@ namespace NorveTor.SpsWrapper
 		/// </summary>
 		public Communicator()
 		{
-			if (!Directory.Exists(ZalriRix.PathUtilities.PathHelper.UserAppDataRoot + @"SPS Log"))
+			SetLogPath(ZalriRix.PathUtilities.PathHelper.UserAppDataRoot);
+		}
+
+		/// <summary>
+		/// The log folder is under the app data root of the given SQL Server login.
+		/// </summary>
+		public Communicator(string loginName)
+		{
+			SetLogPath(ZalriRix.PathUtilities.PathHelper.UserAppDataRootSQL(loginName));
+		}
+
+		private void SetLogPath(string appDataRoot)
+		{
+			if (!Directory.Exists(appDataRoot + @"SPS Log"))
 			{
 				try
 				{
-					Directory.CreateDirectory(ZalriRix.PathUtilities.PathHelper.UserAppDataRoot + @"SPS Log");
-					XMLLogPath = ZalriRix.PathUtilities.PathHelper.UserAppDataRoot + @"SPS Log";
+					Directory.CreateDirectory(appDataRoot + @"SPS Log");
+					XMLLogPath = appDataRoot + @"SPS Log";
 				}
 				catch { }
 			}
 			else
-				XMLLogPath = ZalriRix.PathUtilities.PathHelper.UserAppDataRoot + @"SPS Log";
+				XMLLogPath = appDataRoot + @"SPS Log";
 
 		}
 		#endregion

@@ -3,6 +3,7 @@ using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NorveTor.SQL;
+using JobWarnings = ZalriRix.BusinessLogic.JobWarnings;
 
 using ZalriRix.DataAccess;
 using ZalriRix.MasterBuilder.CodePort;
@@ -1054,6 +1055,101 @@ namespace ZalriRix.MasterBuilder.Data
         public static bool InvoiceAmountOverPO(NorveTor.SQL.Transaction transaction, decimal vendor, bool isTestingProgramAlert, decimal invoiceTotal, decimal poRecord, decimal poBalance, out string programAlertInfo, string jobText, string phaseText)
         {
             return InvoiceAmountOverPO(transaction, vendor, isTestingProgramAlert, invoiceTotal, poRecord, poBalance, out programAlertInfo, jobText, phaseText, 0, false);
+        }
+
+        /// <summary>
+        /// Checks the invoice against the purchase order's remaining balance with the over-PO
+        /// warning setting, as the invoice screens check subcontract lines. Returns true when the
+        /// save must stop. programAlertInfo gets the alert record (PO record, job, phase, invoiced,
+        /// remaining, variance, tolerance, over tolerance) when the invoice goes over and is saved
+        /// anyway, or when only the program alert is being tested.
+        /// </summary>
+        public static bool InvoiceAmountOverPO(NorveTor.SQL.Transaction transaction, decimal vendor, bool isTestingProgramAlert, decimal invoiceTotal, decimal poRecord, decimal poBalance, out string programAlertInfo, string jobText, string phaseText, decimal adjustedReceivedToDate, bool isEditingPostedTran)
+        {
+            programAlertInfo = string.Empty;
+
+            JobWarnings.WarningMessageType alertLevel = JobWarnings.WarningMessageType.None;
+            JobWarnings.WarningToleranceType toleranceType = JobWarnings.WarningToleranceType.None;
+            decimal tolerancePercent = 0;
+            decimal toleranceAmount = 0;
+            decimal maximumToleranceAmount = 0;
+            JobWarnings.GetOverBudgetSetting(transaction, JobWarnings.TransactionType.PurchaseOrders, ref alertLevel, ref toleranceType, ref toleranceAmount, ref tolerancePercent, ref maximumToleranceAmount);
+            if (alertLevel != JobWarnings.WarningMessageType.WarnAndRespond && alertLevel != JobWarnings.WarningMessageType.DontAllow)
+            {
+                return false;
+            }
+
+            // When a posted invoice is edited, what it took from the PO before is given back.
+            decimal remaining = poBalance + (isEditingPostedTran ? adjustedReceivedToDate : 0);
+            decimal refreshVariance = remaining - invoiceTotal;
+            if (refreshVariance >= 0)
+            {
+                return false;
+            }
+            decimal variance = Math.Abs(refreshVariance);
+
+            // Percentage tolerance is taken from the purchase order's total.
+            string poData = MiddleMan.GetField(transaction, "pchord", "pchttl", poRecord.ToString(), "recnum");
+            decimal percentOfPO = ZalriRix.NumberUtilities.MBNumber.Rnd_Num((tolerancePercent / 100) * MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref poData, "\t")), 2);
+            decimal toleranceAllowed = 0.00M;
+            bool isOver = false;
+            switch (toleranceType)
+            {
+                case JobWarnings.WarningToleranceType.NoTolerance:
+                    isOver = true;
+                    break;
+                case JobWarnings.WarningToleranceType.Fixed:
+                    toleranceAllowed = toleranceAmount;
+                    isOver = variance > toleranceAmount;
+                    break;
+                case JobWarnings.WarningToleranceType.Percentage:
+                    toleranceAllowed = percentOfPO;
+                    isOver = variance > percentOfPO;
+                    break;
+                case JobWarnings.WarningToleranceType.FixedOrPercentage:
+                    toleranceAllowed = percentOfPO < maximumToleranceAmount ? percentOfPO : maximumToleranceAmount;
+                    isOver = variance > toleranceAllowed;
+                    break;
+                default:
+                    break;
+            }
+            if (!isOver)
+            {
+                return false;
+            }
+
+            string poPhase = phaseText.Length > 0 ? phaseText : "0 - None";
+            string alertInfo = poRecord.ToString() + "\t" + MBString.Str_Num_Val(jobText).ToString() + "\t" + MBString.Str_Num_Val(poPhase).ToString() + "\t";
+            alertInfo = alertInfo + invoiceTotal.ToString() + "\t" + remaining.ToString() + "\t" + variance.ToString() + "\t" + toleranceAllowed.ToString() + "\t" + (variance - toleranceAllowed).ToString();
+            if (isTestingProgramAlert)
+            {
+                programAlertInfo = alertInfo;
+                return false;
+            }
+
+            string messageText = "The invoiced amount exceeds the remaining balance on the purchase order plus the tolerance amount.";
+            messageText = messageText + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
+            messageText = messageText + "Purchase Order Record:  " + poRecord.ToString() + GlobalConstants.CrtLnf;
+            messageText = messageText + "Job:  " + jobText + GlobalConstants.CrtLnf;
+            messageText = messageText + "Phase:  " + poPhase + GlobalConstants.CrtLnf;
+            messageText = messageText + "Invoiced Amount:  " + MBString.Str_Fmt_Cur(invoiceTotal) + GlobalConstants.CrtLnf;
+            messageText = messageText + "PO Remaining:  " + MBString.Str_Fmt_Cur(remaining) + GlobalConstants.CrtLnf;
+            messageText = messageText + "Variance:  " + MBString.Str_Fmt_Cur(variance) + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
+            messageText = messageText + "Tolerance Amount:  " + MBString.Str_Fmt_Cur(toleranceAllowed) + GlobalConstants.CrtLnf;
+            messageText = messageText + "Over Tolerance:  " + MBString.Str_Fmt_Cur(variance - toleranceAllowed) + GlobalConstants.CrtLnf;
+            if (alertLevel == JobWarnings.WarningMessageType.DontAllow)
+            {
+                MBMessageBox.mbMsgBox("Unable to save. " + messageText);
+                return true;
+            }
+            // No is the default answer; 6 is Yes, which saves the invoice over the PO.
+            if (MBMessageBox.mbMsgBox("Warning: " + messageText + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save anyway?",
+                MBMessageBox.mbYesNo + MBMessageBox.mbExclamation + MBMessageBox.mbDefaultButton2) == MBMessageBox.mbYes)
+            {
+                programAlertInfo = alertInfo;
+                return false;
+            }
+            return true;
         }
     }
 }

@@ -873,6 +873,15 @@ namespace ZalriRix.MasterBuilder.IO
             }
         }
 
+        /// <summary>
+        /// Lists the companies once kept as folders under the data root. The companies are SQL
+        /// Server databases now, so the list comes from the server as in the overload above.
+        /// </summary>
+        public static void Lst_Red_Dir(ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox Combo1, string dataRoot, bool listArchivesOnly)
+        {
+            Lst_Red_Dir(Combo1, listArchivesOnly, false);
+        }
+
         public static string CreateUniqueFileNameInTempfile()
         {
 			return MBFile.CreateUniqueFileNameInTempfile(".tmp");
@@ -1146,7 +1155,7 @@ namespace ZalriRix.MasterBuilder.IO
             }
             else
             {
-                formDesigns = PathHelper.GetReportFormsAsArray(GlobalConstants.CurUsr);
+                formDesigns = PathHelper.GetReportFormsAsArray(GlobalConstants.CurUsr, "*.*");
             }
             
             foreach (string form in formDesigns) 
@@ -1415,7 +1424,7 @@ namespace ZalriRix.MasterBuilder.IO
             foreach (PageObject po in pageObjects)
             {
                 // We want to copy the path to where the form design is located and change the PageObject's path to the new location.
-                if (po.Type == PageObject.eElementType.Image)
+                if (po.Type == PageObject.eElementType.Picture)
                 {
                     po.Path = CopyImageToFormDesignFolder(fileName, po);
                 }
@@ -1830,7 +1839,7 @@ namespace ZalriRix.MasterBuilder.IO
                     }
 
                     // Handle the text attribute
-                    if (eType == PageObject.eElementType.Image)
+                    if (eType == PageObject.eElementType.Picture)
                     {
                         strData = MBString.Str_Nxt_Stx(ref strLine, "\t");
                         _text = string.Empty;

@@ -63,7 +63,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             {
                 foreach (PageObject po in pageObjs)
                 {
-                    if (po.Type == PageObject.eElementType.Image)
+                    if (po.Type == PageObject.eElementType.Picture)
                     {
                         po.Path = ReportUtilities.ValidImagePath(GlobalConstants.CurUsr, po.Path);
                     }
@@ -229,7 +229,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             string ret = string.Empty;
             foreach (PageObject p in PageObjects)
             {
-                if (p.Type == PageObject.eElementType.CalculatedField)
+                if (p.Type == PageObject.eElementType.Text)
                 {
                     // Only 13-character codes with '^' or '`' at index 6 are listed; each entry
                     // ends with a tab, and an empty string means none matched.
@@ -359,7 +359,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             foreach (PageObject po in PageObjects)
             {
-                if (po.Type == PageObject.eElementType.CalculatedField)
+                if (po.Type == PageObject.eElementType.Text)
                 {
                     foreach (ZalriRix.MasterBuilder.Reporting.CalcField calc in CalcFields)
                     {

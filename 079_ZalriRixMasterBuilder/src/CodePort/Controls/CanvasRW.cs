@@ -1380,7 +1380,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             re_poObj.Left = nowXY.X - (downXY.X - re_poObj.Left);
 			
 			AutosizePageObjectAfterMove(re_poObj, mouseUpRow);
-            if (re_poObj.Type == PageObject.eElementType.Image && re_poObj.Text == "unassigned")
+            if (re_poObj.Type == PageObject.eElementType.Picture && re_poObj.Text == "unassigned")
             {
                 re_poObj.Text = "";
             }
@@ -1471,7 +1471,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 case Canvas.eDrawMode.Text:
                 	return PageObject.eElementType.Text;
                 case Canvas.eDrawMode.Picture:
-                	return PageObject.eElementType.Image;
+                	return PageObject.eElementType.Picture;
                 case Canvas.eDrawMode.Resize:
                 	return selectedObjects[0].Type;
                 default:
@@ -1515,7 +1515,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		{
 			for (int i = 0; i < Rows[0].PageObjects.Count; i++)
 			{
-                if (Rows[0].PageObjects[i].Type == PageObject.eElementType.Image
+                if (Rows[0].PageObjects[i].Type == PageObject.eElementType.Picture
 					&& Rows[0].PageObjects[i].Text == "unassigned")
 				{
 					if (Rows[0].PageObjects[i].Rectangle.Contains(mouse))
@@ -1532,7 +1532,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		{
             for (int i = 0; i < Rows[0].PageObjects.Count; i++)
 			{
-                if (Rows[0].PageObjects[i].Type == PageObject.eElementType.Image
+                if (Rows[0].PageObjects[i].Type == PageObject.eElementType.Picture
 					&& Rows[0].PageObjects[i].Text == "unassigned")
 				{
 					Rows[0].PageObjects[i].Text = "";
@@ -2375,7 +2375,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			int height = Math.Min(image.Height, this.Height / 2);
 			int width = Math.Min(image.Width, this.Width / 2);
 
-			Rows[row].PageObjects.Add(new PageObject(PageObject.eElementType.Image, row, top, left, height, width,
+			Rows[row].PageObjects.Add(new PageObject(PageObject.eElementType.Picture, row, top, left, height, width,
                 this.Font, PageObject.eAlignment.Left, PageForeColor, PageBackColor, text, 0, "", false, false, false, path, dashStyle, LineWidth, 0));
 			
 			int i = Rows[row].PageObjects.Count - 1;
@@ -2752,7 +2752,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     if (pageObjectIndex < Rows[mouseRow].PageObjects.Count)
                     {
                         Rows[mouseRow].PageObjects[pageObjectIndex].Update(poForm.PageObject);
-                        if (Rows[mouseRow].PageObjects[pageObjectIndex].Type == PageObject.eElementType.Image)
+                        if (Rows[mouseRow].PageObjects[pageObjectIndex].Type == PageObject.eElementType.Picture)
                         {
                             // Images are reloaded from their path, because the path may have
                             // changed.
@@ -4751,7 +4751,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 					{
 						if (fieldPair.EndsWith("imgfle"))
 						{
-							elementType = PageObject.eElementType.Image;
+							elementType = PageObject.eElementType.Picture;
                             height = 70;
 							width = 70;
 						}

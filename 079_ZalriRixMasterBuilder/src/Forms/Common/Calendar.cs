@@ -840,7 +840,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             GlobalConstants.DlgTtl = "Calendar Appointments";
             GlobalConstants.DlgEdt = -1;
             GlobalConstants.DlgParentFields= "calnte.caldte\t#" + CalDte + "#";
-            FormManager.Frm_Shw_Frm(null, (int)CommonFunction._Frm_Modal.e_Blk, "GridForm");
+            FormManager.Frm_Shw_Frm(null, 1, "GridForm");
             // Runs after the modal grid form closes. The redraw takes the single-day path, and
             // Prt_Cap reads calnte again, so the mark for the edited date is refreshed.
             Application.DoEvents();
@@ -852,7 +852,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("apttyp");
             GlobalConstants.DlgTtl = "Appointment Types";
             GlobalConstants.DlgEdt = -1;
-            FormManager.Frm_Shw_Frm(null, (int)CommonFunction._Frm_Modal.e_Blk, "GridForm");
+            FormManager.Frm_Shw_Frm(null, 1, "GridForm");
         }
         public void mnu_Context_Click(Object eventSender, EventArgs eventArgs)
         {
@@ -1166,7 +1166,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             string sql = string.Empty;
             string ThsDay = string.Empty;
             if (MBMessageBox.mbMsgBox("Reminder: You have chosen to delete appointments for " + Text1[0].Text + ".\n\n" +
-                "Do you want to continue?", (int)Buttons.YesNo) == (int)Results.Yes)
+                "Do you want to continue?", MBMessageBox.mbYesNo) == MBMessageBox.mbYes)
             {
                 Cursor.Current = Cursors.WaitCursor;
                 ThsDay = "#" + MBDate.FormatDate(MBDate.Parse(Text1[0].Text)) + "#";
@@ -1206,7 +1206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             string sql = string.Empty;
             string ThsDay = string.Empty;
             if (MBMessageBox.mbMsgBox("Reminder: You have chosen to delete appointments through " + Text1[0].Text + ".\n\n" +
-                "Do you want to continue?", (int)Buttons.YesNo) == (int)Results.Yes)
+                "Do you want to continue?", MBMessageBox.mbYesNo) == MBMessageBox.mbYes)
             {
                 Cursor.Current = Cursors.WaitCursor;
                 ThsDay = "#" + MBDate.FormatDate(MBDate.Parse(Text1[0].Text)) + "#";
@@ -1559,7 +1559,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Picture1.CurrentY = 0;
             this.Picture1.Cursor = Cursors.Default;
             this.Picture1.DataField = "";
-            this.Picture1.DragIcon = ((System.Drawing.Icon)(null));
+            this.Picture1.DragIcon = ((System.Drawing.Image)(null));
             this.Picture1.DrawMode = VbxPictureBox.DrawModeConstants.vbCopyPen;
             this.Picture1.DrawStyle = VbxPictureBox.DrawStyleConstants.vbSolid;
             this.Picture1.DrawWidth = 1;
@@ -1568,7 +1568,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Picture1.Font = new System.Drawing.Font("Tahoma", 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
             this.Picture1.Image = global::ZalriRix.MasterBuilder.Properties.Resources.CalendarCheck;
             this.Picture1.Location = new System.Drawing.Point(319, 52);
-            this.Picture1.MouseIcon = ((System.Drawing.Icon)(null));
+            this.Picture1.MouseIcon = ((System.Drawing.Image)(null));
             this.Picture1.Name = "Picture1";
             this.Picture1.Redraw = true;
             this.Picture1.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -1730,7 +1730,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.CalDay.CurrentY = 0;
             this.CalDay.Cursor = Cursors.Default;
             this.CalDay.DataField = "";
-            this.CalDay.DragIcon = ((System.Drawing.Icon)(null));
+            this.CalDay.DragIcon = ((System.Drawing.Image)(null));
             this.CalDay.DrawMode = VbxPictureBox.DrawModeConstants.vbCopyPen;
             this.CalDay.DrawStyle = VbxPictureBox.DrawStyleConstants.vbSolid;
             this.CalDay.DrawWidth = 1;
@@ -1738,7 +1738,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.CalDay.FillStyle = VbxPictureBox.FillStyleConstants.vbFSTransparent;
             this.CalDay.Font = new System.Drawing.Font("Tahoma", 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
             this.CalDay.Location = new System.Drawing.Point(0, 74);
-            this.CalDay.MouseIcon = ((System.Drawing.Icon)(null));
+            this.CalDay.MouseIcon = ((System.Drawing.Image)(null));
             this.CalDay.Name = "CalDay";
             this.CalDay.Redraw = true;
             this.CalDay.RightToLeft = System.Windows.Forms.RightToLeft.No;

@@ -168,7 +168,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             if (eventArgs.CloseReason == System.Windows.Forms.CloseReason.UserClosing && Cmd_Cancel.Visible)
             {
                 //  did not click "Exit"
-                if (MBMessageBox.mbMsgBox("Do you want to abandon this report?", ZalriRix.PrintingUtilities.MbMessageMode.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                if (MBMessageBox.mbMsgBox("Do you want to abandon this report?", MBMessageBox.mbYesNo) == MBMessageBox.mbYes)
                 {
                     // DoEvents lets messages queued by the cancel be handled before the form
                     // finishes closing.

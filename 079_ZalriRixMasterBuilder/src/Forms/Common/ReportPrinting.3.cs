@@ -595,7 +595,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					string frmLayoutName = ReportUtilities.RemoveFormDesignScope(cmbFormDesign.Text); //Ok to send "default" to user folder, will exit out if checkbox clicked
 					// The designer reads its layout path from DlgTxt, so DlgTxt must be set before
 					// the form is shown.
-					GlobalConstants.DlgTxt = PathHelper.GetReportFormPath(GlobalConstants.CurUsr, frmLayoutName); //Send the report form, update Downloads directory
+					GlobalConstants.DlgTxt = ZalriRix.PathUtilities.PathHelper.GetReportFormPath(GlobalConstants.CurUsr, frmLayoutName); //Send the report form, update Downloads directory
 					FormManager.Frm_Shw_Frm((VbxForm)new ZalriRix.MasterBuilder.Forms.ReviewAndReporting.FormDesigner()); //GlobalConstants.DlgTxt is the report form layout filepath
 				}
 			}
@@ -606,7 +606,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// after the form closes means the note was accepted.
 			GlobalConstants.DlgTxt = GlobalValues.RepNte;
 			GlobalConstants.NteEdt = 0;
-			FormManager.Frm_Shw_Frm(Notes.DefInstance, FormModal.Modal);
+			FormManager.Frm_Shw_Frm(Notes.DefInstance, 1);
 
 			if (GlobalConstants.NteEdt == -1)
 			{

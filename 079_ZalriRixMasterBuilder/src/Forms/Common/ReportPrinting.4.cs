@@ -625,6 +625,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		#region Processing Actions
 		public void Mnu_View_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			if (RemoveOldPreview)
+			{
+				CloseOpenPreviews();
+			}
             // The connection is disposed as soon as the run returns, including the preview path.
             using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {

@@ -32,7 +32,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             }
 
 
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod_Lite(this, storeAssta: false, checkDeftab: true);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod_Lite(this, false, true);
             Cmd_Cancel.Font
                 = new System.Drawing.Font(Font.FontFamily, Font.Size, System.Drawing.FontStyle.Bold);
             var ssTab1ClientRectangle = ClientRectangle;
@@ -69,6 +69,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 if (y == "Sage 100 Contractor PDF Export")
                 {
                     _foundPdfPrinter = true;
+                    _pdfPrinterName = y;
                 }
 
                 if (y == "Sage 100 Contractor RTF Export")

@@ -216,7 +216,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				ZalriRix.ReportManager.GlobalValues.IsPrinterOutput = true;
 				_isSendToWord = true;
 				SetUpReportPrinter("SAGE 100 CONTRACTOR RTF EXPORT");
-				ApplicationTelemetry.AppTel.RecordUsage("RTF", "");
+				Sage.ApplicationTelemetry.AppTel.RecordUsage("RTF", "");
 				RunReport(connection);
 				_isSendToWord = false;
 				ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;

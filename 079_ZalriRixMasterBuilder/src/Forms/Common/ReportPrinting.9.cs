@@ -110,7 +110,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					mail.Attachments.Add(mstrKillFile, OlAttachmentType.olByValue, 1, Path.GetFileName(mstrKillFile));
 
 					// now add the other attachments that user might have noted for this reportfile
-					List<AttachmentFile> attachmentFiles = DistributionListManager.GetAttachmentList();
+					List<ZalriRix.MasterBuilder.UIManagement.AttachmentFile> attachmentFiles = DistributionListManager.GetAttachmentList();
 					// A null list means no extra attachments; only the report file is sent.
 					if (attachmentFiles != null)
 					{
@@ -118,7 +118,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 						// goes up before each extra attachment. The noted files then go in at
 						// positions 2, 3 and so on.
 						int i = 1;
-						foreach (AttachmentFile attachmentFile in attachmentFiles)
+						foreach (ZalriRix.MasterBuilder.UIManagement.AttachmentFile attachmentFile in attachmentFiles)
 						{
 							if (attachmentFile.IsSelectedForEmailForm == true)
 							{

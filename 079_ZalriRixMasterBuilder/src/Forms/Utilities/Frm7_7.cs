@@ -49,7 +49,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		{
 			//+++VB2CS markers\FormLoad_Beg
 			formBasicCaption = Text;
-			FormManager.Frm_Frm_Lod_Lite(this, single: false);
+			FormManager.Frm_Frm_Lod_Lite(this, false);
 			// Places New Report just left of Close with a gap of 4 pixels at 100% scaling, scaled
 			// by the DPI factor.
 			btnNewReport.Left = btnClose.Left - btnNewReport.Width - (int) (4.0 * GlobalConstants.dpiFactor);
