@@ -41,6 +41,15 @@ namespace ZalriRix.MasterBuilder.AppInit
 	}
 
 	/// <summary>
+	/// The gatekeeper object kinds under the names the menu security code uses: a menu's
+	/// security is read from the main-menu entries.
+	/// </summary>
+	internal static class GK_ENU
+	{
+		public const int SECURITY = (int)GateKeeper.Gk_Objs.fMainMenu;
+	}
+
+	/// <summary>
 	/// The edition and module gate. Modules holds what the licence server entitled (set by
 	/// LicenseManagement); the gatekeeper file (PathHelper.GatekeeperFile) lists the menus, forms,
 	/// fields, buttons, tables ... that stay locked unless a module that frees them is entitled.
@@ -645,6 +654,15 @@ namespace ZalriRix.MasterBuilder.AppInit
 			}
 			return outSsString.ToString();
 
+		}
+
+		/// <summary>
+		/// The form the menu code calls while it builds or checks a menu. Whether the menu is being
+		/// built changes nothing in what is locked: the answer is the four-argument one.
+		/// </summary>
+		public static bool GK_Lod_Obj(int OBType, string OBName, int OBIndx, string OBPrnt, bool isMenuBuilding)
+		{
+			return GK_Lod_Obj(OBType, OBName, OBIndx, OBPrnt);
 		}
 
 		public static bool GK_Lod_Obj(int OBType, string OBName, int OBIndx, string OBPrnt)

@@ -372,7 +372,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 //Fetch the field length from fieldlibrary to avoid truncation for Databas eobject fields
                                 lenFld = (int)FldInf.FldLen;
                                 string encryptedFieldFilter = String.Empty;
-                                Dictionary<string, ColumnInfo> columnsInfo = DataDefs.GetColumnsInfo(tableName, includeSqlHidden: true);
+                                Dictionary<string, ColumnInfo> columnsInfo = DataDefs.GetColumnsInfo(tableName, false);
                                 ColumnInfo colInfo;
                                 var hasEncryptedField = false;
 

@@ -394,7 +394,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                                 conflict.ConflictTableName = dependent.Value.Table;
 
-                                string dependantDescription = DatabaseConnection.singleton.Database.GetOwnerTableDescription(dependent.Value.Table);
+                                string dependantDescription = ZalriRix.DataAccess.MiddleMan.GetTableDescription(dependent.Value.Table);
 
                                 if (dependantDescription != null)
                                 {

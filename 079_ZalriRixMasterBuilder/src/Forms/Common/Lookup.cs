@@ -2177,7 +2177,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             }
             else
             {
-                MBMessageBox.mbMsgBox("No items selected", ((VBButtons.vbOKOnly)).GetHashCode() + VBMessageBoxIcon.vbInformation.GetHashCode(), string.Empty);
+                MBMessageBox.mbMsgBox("No items selected", MBMessageBox.mbOKOnly + MBMessageBox.mbInformation, string.Empty);
             }
         }
 
