@@ -268,5 +268,21 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				}
 			}
 		}
+
+		/// <summary>
+		/// A form design just saved in 13-5 joins the list of designs, unless it is there already.
+		/// </summary>
+		public void AddFormDesignFile(string fileName)
+		{
+			string name = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+			foreach (object item in cmbFormDesign.Items)
+			{
+				if (string.Equals(ZalriRix.ReportManager.ReportUtilities.RemoveFormDesignScope(item.ToString()), name, StringComparison.OrdinalIgnoreCase))
+				{
+					return;
+				}
+			}
+			cmbFormDesign.Items.Add(name);
+		}
 	}
 }
