@@ -95,7 +95,7 @@ namespace AuditFileDLL
 			foreach(var formEntry in forms)
 			{
 				// Any entry not marked Form becomes a summary.
-				FormType fType=formEntry.FormType==FormTypeEnum.Form?FormType.AcaForm:FormType.AcaSummary;
+				FormType fType=formEntry.FormType==FormTypeEnum.Form?FormType.AcaRecipient:FormType.AcaSummary;
 				// The input file path is resolved under FilingDir. Every form is read-only and
 				// gets paper warnings looked up by vendor code and form file.
 				Form fm =new Form {Description=formEntry.Description,FormName=formEntry.FormFile,AufVersion=AuditFile.CurrentPackage.AufVersion,ReportInputFile=Path.Combine(FilingDir,formEntry.InputFile), Type=fType,Flags=FormFlags.Readonly,
