@@ -14,7 +14,7 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
 {
     public class CalvitroNavigator : Form
     {
-        public static LogFile Logger;
+        public static Logger Logger;
 
         #region Controls
         private WebBrowser2 webBrowser;
@@ -128,7 +128,7 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
         /// </summary>
         public CalvitroNavigator(string pageServerUrl, string[] args)
         {
-            Logger = new LogFile();
+            Logger = Logger ?? new Logger();
 
             //Fix for bug 60473, make sure std proxy timeout is correct.
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PROXY_KEY_LOCATION, true);

@@ -199,7 +199,9 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
                 }
                 startupLog.LogMessageLine("ServerAddress: " + productionUrl + ", starting Navigator", true);
 
-                ClientSettings clientSettings = new ClientSettings(s => startupLog.LogMessageLine(s), args);
+                // The navigator writes to this session log; a second writer could not open it.
+                CalvitroNavigator.Logger = startupLog;
+                ClientSettings clientSettings = new ClientSettings(s => startupLog.LogMessageLine(s), args) { PageServerUrl = productionUrl };
                 string LastEfinPageTitle = "";
                 decimal LastEfinPinCounter = 0;
                 Launcher.RunSkyClient(clientSettings, ref LastEfinPageTitle, ref LastEfinPinCounter);
