@@ -4,7 +4,7 @@ namespace ZalriRix.BusinessLogic
     /// Process-wide mutable state shared by every caller; nothing here synchronizes access, so
     /// concurrent writers see each other's values.
     /// </summary>
-    public static class LedgerProps
+    public static partial class LedgerProps
     {
         /// <summary>
         /// Ledger sources (srcnum) that the ledger screens give their program alerts.

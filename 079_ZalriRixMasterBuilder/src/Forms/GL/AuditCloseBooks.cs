@@ -535,7 +535,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 							{
 								WriteBackdoorFiscalYearAdvancementToAuditHistory();
 								try { db.Database.SetExtendedProperty("Sage.Database.BackdoorFiscalYearAdvancement", DateTime.UtcNow); } catch { }
-								ApplicationTelemetry.Event(Sage.ApplicationTelemetry.Datum.ScopeType.SlicedHost, "7-3 Backdoor", "Action", "FiscalYearAdvancement");
+								ApplicationTelemetry.Event(Sage.ApplicationTelemetry.Datum.ScopeType.Customer, "7-3 Backdoor", "Action", "FiscalYearAdvancement");
 							}
 
 							// Confirming period 12 of the newest posting year creates period 1 of

@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             mbToolBar1.RemoveCommandButton("btnFind");
 
             // Attachment button
-            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnAttachments", MBToolBar.InsertRelation.InsertBefore, insertSeparatorAfter: true);
+            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Period, "btnAttachments", MBToolBar.InsertRelation.InsertBefore, addSeparatorAfter: true);
 
             // These handlers are attached only to the toolbar's command buttons, which don't get
             // them wired automatically.

@@ -205,10 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 {
                     if (Array.IndexOf(Text1, eventSender) == 1)
                     {
-                        ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Prp(Text1[Array.IndexOf(Text1, eventSender)],
-                                                                     HasSecurity: false,
-                                                                     SuppressSelectOnFocus: false,
-                                                                     SuppressMessages: false);
+                        ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Prp(Text1[Array.IndexOf(Text1, eventSender)]);
                     }
                 }
             }

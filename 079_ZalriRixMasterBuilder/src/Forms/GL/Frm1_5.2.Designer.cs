@@ -1179,7 +1179,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Btn_Display.Text = "Display Items";
             this.ToolTip1.SetToolTip(this.Btn_Display, "Displays unreconciled bank transactions");
             this.Btn_Display.UseVisualStyleBackColor = true;
-            this.Btn_Display.Click += new System.EventHandler(this.Btn_Display_Click);
             // 
             // _Btn_View_1
             // 
@@ -1195,7 +1194,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_View_1.Text = "Go to Transaction";
             this.ToolTip1.SetToolTip(this._Btn_View_1, "Displays the journal transactions");
             this._Btn_View_1.UseVisualStyleBackColor = true;
-            this._Btn_View_1.Click += new System.EventHandler(this.Btn_View_Click);
             // 
             // _Btn_Sht_0
             // 
@@ -1217,9 +1215,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.ToolTip1.SetToolTip(this._Btn_Sht_0, "View/Add records");
             this._Btn_Sht_0.UseVisualStyleBackColor = false;
             this._Btn_Sht_0.Visible = false;
-            this._Btn_Sht_0.Click += new System.EventHandler(this.Btn_Sht_Click);
-            this._Btn_Sht_0.MouseEnter += new System.EventHandler(this.Btn_Sht_MouseEnter);
-            this._Btn_Sht_0.MouseLeave += new System.EventHandler(this.Btn_Sht_MouseLeave);
             // 
             // _Btn_Wnd_0
             // 
@@ -1241,9 +1236,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.ToolTip1.SetToolTip(this._Btn_Wnd_0, "Display lookup window");
             this._Btn_Wnd_0.UseVisualStyleBackColor = false;
             this._Btn_Wnd_0.Visible = false;
-            this._Btn_Wnd_0.Click += new System.EventHandler(this.Btn_Wnd_Click);
-            this._Btn_Wnd_0.MouseEnter += new System.EventHandler(this.Btn_Wnd_MouseEnter);
-            this._Btn_Wnd_0.MouseLeave += new System.EventHandler(this.Btn_Wnd_MouseLeave);
             // 
             // _Btn_Grd_13
             // 
@@ -1259,7 +1251,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_Grd_13.Text = "Clear";
             this.ToolTip1.SetToolTip(this._Btn_Grd_13, "Set Status to Cleared for selected items");
             this._Btn_Grd_13.UseVisualStyleBackColor = true;
-            this._Btn_Grd_13.Click += new System.EventHandler(this.Btn_Grd_Click);
             // 
             // _Btn_Grd_12
             // 
@@ -1275,7 +1266,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_Grd_12.Text = "Open";
             this.ToolTip1.SetToolTip(this._Btn_Grd_12, "Set Status to Open for selected items");
             this._Btn_Grd_12.UseVisualStyleBackColor = true;
-            this._Btn_Grd_12.Click += new System.EventHandler(this.Btn_Grd_Click);
             // 
             // _Btn_View_2
             // 
@@ -1292,7 +1282,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_View_2.Text = "Add Checks/Charges";
             this.ToolTip1.SetToolTip(this._Btn_View_2, "Adds checks/bank charges and refreshes the reconciliation grid");
             this._Btn_View_2.UseVisualStyleBackColor = true;
-            this._Btn_View_2.Click += new System.EventHandler(this.Btn_View_Click);
             // 
             // _Btn_View_3
             // 
@@ -1309,7 +1298,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_View_3.Text = "Add Deposits/Interest";
             this.ToolTip1.SetToolTip(this._Btn_View_3, "Adds deposits/interest and refreshes the reconciliation grid");
             this._Btn_View_3.UseVisualStyleBackColor = true;
-            this._Btn_View_3.Click += new System.EventHandler(this.Btn_View_Click);
             // 
             // Btn_Reverse
             // 
@@ -1327,7 +1315,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.ToolTip1.SetToolTip(this.Btn_Reverse, "Reverts final bank transactions to a trial state");
             this.Btn_Reverse.UseVisualStyleBackColor = true;
             this.Btn_Reverse.Visible = false;
-            this.Btn_Reverse.Click += new System.EventHandler(this.Btn_Reverse_Click);
             // 
             // MainMenu1
             // 
@@ -1366,7 +1353,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
             this.Mnu_New.Size = new System.Drawing.Size(141, 22);
             this.Mnu_New.Text = "&New";
-            this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
             // 
             // Mnu_Save
             // 
@@ -1374,7 +1360,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.Mnu_Save.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Save.Text = "&Save";
-            this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
             // 
             // Mnu_FileSep
             // 
@@ -1387,7 +1372,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
             this.Mnu_Print.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Print.Text = "&Print";
-            this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
             // 
             // toolStripSeparator1
             // 
@@ -1399,7 +1383,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_Exit.Name = "Mnu_Exit";
             this.Mnu_Exit.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Exit.Text = "E&xit";
-            this.Mnu_Exit.Click += new System.EventHandler(this.Mnu_Exit_Click);
             // 
             // Mnu_PreviousReconciliations
             // 
@@ -1414,7 +1397,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_SavedReconciliations.Name = "Mnu_SavedReconciliations";
             this.Mnu_SavedReconciliations.Size = new System.Drawing.Size(188, 22);
             this.Mnu_SavedReconciliations.Text = "&Saved Reconciliations";
-            this.Mnu_SavedReconciliations.Click += new System.EventHandler(this.Mnu_SavedReconciliations_Click);
             // 
             // Mnu_View
             // 
@@ -1430,7 +1412,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_ViewSecurity.Name = "Mnu_ViewSecurity";
             this.Mnu_ViewSecurity.Size = new System.Drawing.Size(116, 22);
             this.Mnu_ViewSecurity.Text = "&Security";
-            this.Mnu_ViewSecurity.Click += new System.EventHandler(this.Mnu_ViewSecurity_Click);
             // 
             // Mnu_Options
             // 
@@ -1454,7 +1435,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_GoToTrans.Size = new System.Drawing.Size(260, 22);
             this.Mnu_GoToTrans.Tag = "NOTSECURE";
             this.Mnu_GoToTrans.Text = "&Go to Transaction";
-            this.Mnu_GoToTrans.Click += new System.EventHandler(this.Mnu_GoToTrans_Click);
             // 
             // Mnu_AddCheck
             // 
@@ -1463,7 +1443,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_AddCheck.Size = new System.Drawing.Size(260, 22);
             this.Mnu_AddCheck.Tag = "mscfld.15000a";
             this.Mnu_AddCheck.Text = "&Add Checks/Bank Charges";
-            this.Mnu_AddCheck.Click += new System.EventHandler(this.Mnu_AddCheck_Click);
             // 
             // Mnu_AddDeposit
             // 
@@ -1472,7 +1451,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_AddDeposit.Size = new System.Drawing.Size(260, 22);
             this.Mnu_AddDeposit.Tag = "mscfld.15000b";
             this.Mnu_AddDeposit.Text = "Add &Deposits/Interest";
-            this.Mnu_AddDeposit.Click += new System.EventHandler(this.Mnu_AddDeposit_Click);
             // 
             // Mnu_RefreshGrid
             // 
@@ -1480,7 +1458,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_RefreshGrid.Size = new System.Drawing.Size(260, 22);
             this.Mnu_RefreshGrid.Tag = "NOTSECURE";
             this.Mnu_RefreshGrid.Text = "&Refresh Grid";
-            this.Mnu_RefreshGrid.Click += new System.EventHandler(this.Mnu_RefreshGrid_Click);
             // 
             // toolStripSeparator3
             // 
@@ -1495,7 +1472,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_UndoFinal.Tag = "mscfld.15000c";
             this.Mnu_UndoFinal.Text = "&Undo Final";
             this.Mnu_UndoFinal.Visible = false;
-            this.Mnu_UndoFinal.Click += new System.EventHandler(this.Mnu_UndoFinal_Click);
             // 
             // Mnu_BankFeeds
             // 
@@ -1514,7 +1490,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_ShowBankFeedsTransactions.Name = "Mnu_ShowBankFeedsTransactions";
             this.Mnu_ShowBankFeedsTransactions.Size = new System.Drawing.Size(224, 22);
             this.Mnu_ShowBankFeedsTransactions.Text = "&Match Banking Transactions";
-            this.Mnu_ShowBankFeedsTransactions.Click += new System.EventHandler(this.Mnu_ShowBankFeedsTransactions_Click);
             // 
             // toolStripSeparator2
             // 
@@ -1527,7 +1502,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_ConnectToBankFeeds.Name = "Mnu_ConnectToBankFeeds";
             this.Mnu_ConnectToBankFeeds.Size = new System.Drawing.Size(224, 22);
             this.Mnu_ConnectToBankFeeds.Text = "&Connect to Bank Feeds";
-            this.Mnu_ConnectToBankFeeds.Click += new System.EventHandler(this.Mnu_ConnectToBankFeeds_Click);
             // 
             // Mnu_DisconnectBankFeeds
             // 
@@ -1535,7 +1509,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_DisconnectBankFeeds.Name = "Mnu_DisconnectBankFeeds";
             this.Mnu_DisconnectBankFeeds.Size = new System.Drawing.Size(224, 22);
             this.Mnu_DisconnectBankFeeds.Text = "&Disconnect from Bank Feeds";
-            this.Mnu_DisconnectBankFeeds.Click += new System.EventHandler(this.Mnu_DisconnectBankFeeds_Click);
             // 
             // Mnu_Help
             // 
@@ -1546,7 +1519,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_Help.Name = "Mnu_Help";
             this.Mnu_Help.Size = new System.Drawing.Size(44, 20);
             this.Mnu_Help.Text = "&Help";
-            this.Mnu_Help.Click += new System.EventHandler(this.mnu_Help_Click);
             // 
             // Mnu_Context
             // 
@@ -1554,7 +1526,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Mnu_Context.ShortcutKeys = System.Windows.Forms.Keys.F1;
             this.Mnu_Context.Size = new System.Drawing.Size(195, 22);
             this.Mnu_Context.Text = "&About this Window";
-            this.Mnu_Context.Click += new System.EventHandler(this.mnu_Context_Click);
             // 
             // Mnu_PopUp
             // 
@@ -1572,7 +1543,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Mnu_Pop_0.Name = "_Mnu_Pop_0";
             this._Mnu_Pop_0.Size = new System.Drawing.Size(202, 22);
             this._Mnu_Pop_0.Text = "Display Window Lookup";
-            this._Mnu_Pop_0.Click += new System.EventHandler(this.Mnu_Pop_Click);
             // 
             // Text6
             // 
@@ -1701,16 +1671,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Grid1.TopRow = 1;
             this.Grid1.UserTag1 = "";
             this.Grid1.WordWrap = false;
-            this.Grid1.ColResize += new ZalriRix.MasterBuilder.UIManagement.MBGrid.ColResizeHandler(this.Grid1_ColResize);
-            this.Grid1.DblClick += new ZalriRix.MasterBuilder.UIManagement.MBGrid.DblClickHandler(this.Grid1_DblClick);
-            this.Grid1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Grid1_KeyDownEvent);
-            this.Grid1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Grid1_KeyPressEvent);
-            this.Grid1.Leave += new System.EventHandler(this.Grid1_Leave);
-            this.Grid1.Enter += new System.EventHandler(this.Grid1_Enter);
-            this.Grid1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Grid1_MouseDownEvent);
-            this.Grid1.LeaveCell += new ZalriRix.MasterBuilder.UIManagement.MBGrid.LeaveCellHandler(this.Grid1_LeaveCell);
-            this.Grid1.RowColChange += new ZalriRix.MasterBuilder.UIManagement.MBGrid.RowColChangeHandler(this.Grid1_RowColChange);
-            this.Grid1.MultiCellSelectionChanged += new ZalriRix.MasterBuilder.UIManagement.MBGrid.MultiCellSelectionChangedHandler(this.Grid1_MultiCellSelectionChanged);
             // 
             // _Label5_0
             // 
@@ -2096,10 +2056,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Text1_4.TabStop = false;
             this._Text1_4.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this._Text1_4.UnderlineColor = System.Drawing.Color.Red;
-            this._Text1_4.Enter += new System.EventHandler(this.Text1_Enter);
-            this._Text1_4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Text1_KeyDown);
-            this._Text1_4.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Text1_KeyPress);
-            this._Text1_4.Leave += new System.EventHandler(this.Text1_Leave);
             // 
             // _Text1_1
             // 
@@ -2126,10 +2082,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Text1_1.Tag = " ";
             this._Text1_1.Text = "Account#";
             this._Text1_1.UnderlineColor = System.Drawing.Color.Red;
-            this._Text1_1.Enter += new System.EventHandler(this.Text1_Enter);
-            this._Text1_1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Text1_KeyDown);
-            this._Text1_1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Text1_KeyPress);
-            this._Text1_1.Leave += new System.EventHandler(this.Text1_Leave);
             // 
             // Frame_GridBtn
             // 
@@ -2202,10 +2154,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Text1_2.Tag = " ";
             this._Text1_2.Text = "Cutoff Date";
             this._Text1_2.UnderlineColor = System.Drawing.Color.Red;
-            this._Text1_2.Enter += new System.EventHandler(this.Text1_Enter);
-            this._Text1_2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Text1_KeyDown);
-            this._Text1_2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Text1_KeyPress);
-            this._Text1_2.Leave += new System.EventHandler(this.Text1_Leave);
             // 
             // sortByTranNum
             // 

@@ -666,7 +666,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
          
 		 private void Grid1_Leave(System.Object eventSender, System.EventArgs eventArgs)
 		 {
-            GridManager.Grd_Lfc(Grid1, Text2, Btn_Gtx[1], otherGridControls);
+            GridManager.Grd_Lfc(Grid1, Text6, Btn_Gtx[1], otherGridControls);
 		 }
          
 		 private void Grid1_Enter(System.Object sender, System.EventArgs e)
@@ -803,7 +803,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         public void Mnu_Pop_Click(Object eventSender, System.EventArgs eventArgs)
         {
             Grid1.Refresh();
-            GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref GrdChg, Text2);
+            GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref GrdChg, Text6);
             // Grid popup actions that change rows also mark the whole form as changed.
             if (GrdChg == -1)
             {

@@ -68,7 +68,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             {
                 // Other open forms must close first; if the user cancels that, the period change
                 // does not start.
-                if (FormManager.CancelClosingOpenForms(ShowSaveCloseMessage: true, callingForm: this.Name)) return;
+                if (FormManager.CancelClosingOpenForms(isAudit: true, callingForm: this.Name)) return;
                 AuditCloseBooks.DefInstance.SelectedFunction = AuditCloseBooks.Function.ChangePeriod;
                 AuditCloseBooks.DefInstance.CallingForm = this.Name;
                 AuditCloseBooks.DefInstance.Text = "Change Period";
@@ -79,7 +79,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void btnAuditOnly_Click(object sender, EventArgs e)
         {
-            if (FormManager.CancelClosingOpenForms(ShowSaveCloseMessage: true, callingForm: this.Name)) return;
+            if (FormManager.CancelClosingOpenForms(isAudit: true, callingForm: this.Name)) return;
             AuditCloseBooks.DefInstance.SelectedFunction = AuditCloseBooks.Function.AuditOnly;
             AuditCloseBooks.DefInstance.CallingForm = this.Name;
             AuditCloseBooks.DefInstance.Text = "Audit Books";
@@ -98,7 +98,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
             if (HasExclusiveAccess("recalculate balances"))
             {
-                if (FormManager.CancelClosingOpenForms(ShowSaveCloseMessage: true, callingForm: this.Name)) return;
+                if (FormManager.CancelClosingOpenForms(isAudit: true, callingForm: this.Name)) return;
                 AuditCloseBooks.DefInstance.SelectedFunction = AuditCloseBooks.Function.Repair;
                 AuditCloseBooks.DefInstance.CallingForm = this.Name;
                 AuditCloseBooks.DefInstance.Text = "Recalculate Balances";

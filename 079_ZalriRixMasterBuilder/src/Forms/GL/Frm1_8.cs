@@ -30,6 +30,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			{
 				m_vb6FormDefInstance = this;
 			}
+			InitializeComponent();
 			this.Text = "1-8 General Ledger Setup";
 		}
 
