@@ -719,7 +719,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating {
 						int val = 0;
 						// Stored as 1 for inactive and 0 for active.
 						if (Mnu_Inactive.Checked) { val = 1; }
-						MiddleMan.IsUpdatedField(trans, "tkfprt", "inactv", val.ToString(), Text1[0].Text);
+						MiddleMan.IsUpdatedField(trans, "tkfprt", "inactv", val.ToString(), Text1[0].Text, "recnum");
 						trans.Commit();
 						// The status text changes only after the commit succeeds.
 						if (Mnu_Inactive.Checked) {

@@ -550,7 +550,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                         _dropMan.DeleteAttachments(cmd);
                         Dictionary<string, string> _where = new Dictionary<string, string>();
                         _where.Add("recnum", Text1[0].Text);
-                        if (DBFunctions.Dbs_Del_Rcd(cmd, ThsFle, _where))
+                        if (DBFunctions.Dbs_Del_Rcd(cmd, ThsFle, _where, 0))
                         {
                             cmd.Commit();
                         }

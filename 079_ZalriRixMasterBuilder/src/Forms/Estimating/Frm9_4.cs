@@ -54,7 +54,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		private int indentSpace = (int)(21.0 * GlobalConstants.dpiFactor);
 		private int whiteSpace = (int)(15.0 * GlobalConstants.dpiFactor);
 		private string formBasicCaption = string.Empty;
-		public CodePort.Controls.VbxPictureBox[] img_Sign = new Controls.VbxPictureBox[1];
+		public CodePort.Controls.VbxPictureBox[] img_Sign = new CodePort.Controls.VbxPictureBox[1];
 		#region "Windows Form Designer generated code "
 		static private Frm9_4 m_vb6FormDefInstance;
 		static private bool m_InitializingDefInstance;
@@ -849,7 +849,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// </summary>
 		private void ConfigureToolBar()
 		{
-			mbToolBar1.RemoveAllCommandButtonsExcept("btnSave", "btnPrint");
+			mbToolBar1.RemoveAllCommandButtonsExcept(new[] { "btnSave", "btnPrint" });
 
 			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.CollapseAll, "btnSave", MBToolBar.InsertRelation.InsertBefore);
 			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Append, "btnSave", MBToolBar.InsertRelation.InsertBefore, true);

@@ -343,7 +343,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
 		{
-            MBMessageBox.mbMsgBox("Sage Master Builder Help", "This link requires an internet connection.  It will open the Sage Master Builder Help in your default web browser.", MsgBoxConstants.vbOKOnly, "http://support.example/link/portal/13368/13368/Article/4191/rd-9-4-Proposals-General-Tab");
+            using (var helpManager = new HelpManager(HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
+            {
+                helpManager.ShowHelp(this.HelpContextID);
+            }
 	    }
 
 		public void mnu_COPhase_Click(System.Object eventSender, System.EventArgs eventArgs)
@@ -650,7 +653,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				if (!FormManager.Frm_Vld_Rcd(Text1[0])) { return; }
 			}
 
-			string shftrw = GridManager.Grd_Get(Grid6, Grid6.Row, 0, 1);
+			string shftrw = GridManager.Grd_Get(Grid6, Grid6.Row, Grid6.Rows - 1, 1, Grid6.Cols - 1);
 			string CommonDialog1_FileName = FileIO.Fil_Fle_Nme_OpenFileDialog("", " Takeoff Grid (*.Takeoff_Grid)|*.Takeoff_Grid", PathHelper.CompanyDataFolderUNC, "Open File", "");
 			Grid6.Refresh();
 			System.Text.StringBuilder result;

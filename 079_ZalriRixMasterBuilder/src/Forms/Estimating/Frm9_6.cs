@@ -1813,10 +1813,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         strFileType = "*.Import_format";
 
 
-        strPath = ZalriRix.MasterBuilder.IO.FileIO.Fil_Fle_Nme_SaveFileDialog(strFileSpecifier: string.Empty,
-            strTitle: strTitle,
-            strInitialDirectory: strInitialDirectory,
-            strFileType: strFileType, strFilter: strFileFilter);
+        strPath = ZalriRix.MasterBuilder.IO.FileIO.Fil_Fle_Nme_SaveFileDialog(DftFle: string.Empty,
+            WndCap: strTitle,
+            IntDir: strInitialDirectory,
+            DftExt: strFileType, filter: strFileFilter);
 
         if (strPath.Length > 0)
         {
@@ -1906,10 +1906,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             strInitialDirectory = ZalriRix.PathUtilities.PathHelper.CompanyDataFolderUNC;
             strFileType = "*.Import_format";
 
-            strPath = ZalriRix.MasterBuilder.IO.FileIO.Fil_Fle_Nme_OpenFileDialog(strFileSpecifier: string.Empty,
-                strTitle: strTitle,
-                strInitialDirectory: strInitialDirectory,
-                strFileType: strFileType, strFilter: strFileFilter);
+            strPath = ZalriRix.MasterBuilder.IO.FileIO.Fil_Fle_Nme_OpenFileDialog(DftFle: string.Empty,
+                WndCap: strTitle,
+                IntDir: strInitialDirectory,
+                DftExt: strFileType, filter: strFileFilter);
 
             if (strPath.Length > 0)
             {
@@ -2792,8 +2792,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
     private void Grid1_Leave(System.Object sender, System.EventArgs e)
     {
-        ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lfc(Grid1: Grid1,
-            dummyGridTextbox: dummyGridTextbox, dummyGridButton: dummyGridButton,
+        ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lfc(GridX: Grid1,
+            TextX: dummyGridTextbox, WndBtn: dummyGridButton,
             otherGridControls: otherGridControls);
     }
 

@@ -25,7 +25,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
         private System.ComponentModel.IContainer components;
         private Label label1;
-        private ComboBox cmbOriginal;
+        protected ComboBox cmbOriginal;
         private Label label2;
         private Button btnLookup;
         private Button btnCancel;
@@ -159,7 +159,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         /// The nameTable and nameField parameters shadow the fields of the same name. Only the
         /// parameters are used here.
         /// </summary>
-        private void PopulateOriginalData(string field, string nameTable, string nameField)
+        protected virtual void PopulateOriginalData(string field, string nameTable, string nameField)
         {
             cmbOriginal.Items.Clear();
             List<string> uniqueItems = new List<string>();

@@ -1,10 +1,14 @@
+using System;
+using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
 using ZalriRix.MasterBuilder.UIManagement;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Estimating
 {
-	// 9-5 Takeoffs: opened from the menu when no takeoff is given; sends a drilled-down takeoff to 9-5.
+	// 9-5 Takeoffs: opened from the menu when no takeoff is given; opens 9-5 on the job number
+	// entered, on a template chosen from the templates folder or on a new template. Also sends a
+	// drilled-down takeoff to 9-5.
 	internal partial class TakeoffLaunch : VbxForm
 	{
 		static private TakeoffLaunch m_vb6FormDefInstance;
@@ -17,8 +21,90 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				m_vb6FormDefInstance = this;
 			}
+			InitializeComponent();
 			this.Name = "TakeoffLaunch";
 			this.Text = "9-5 Takeoffs";
+		}
+
+		private void TakeoffLaunch_Load(object sender, EventArgs e)
+		{
+			FormManager.Frm_Frm_Lod_Lite(this);
+			lstTemplates.Items.Clear();
+			foreach (string entry in ZalriRix.MasterBuilder.IO.FileIO.GetTakeoffTemplateFileList(ZalriRix.PathUtilities.PathHelper.CompanyTakeoffTemplatesFolder))
+			{
+				TakeoffTemplate template = new TakeoffTemplate(entry);
+				ListViewItem item = new ListViewItem(template.Name);
+				item.SubItems.Add(template.Date);
+				item.SubItems.Add(template.User);
+				lstTemplates.Items.Add(item);
+			}
+			btnOpenTemplate.Enabled = lstTemplates.Items.Count > 0;
+		}
+
+		private void txtJob_KeyDown(object sender, KeyEventArgs e)
+		{
+			// F5 looks the job up, as the job number box of 9-5 does.
+			int changes = 0;
+			FormManager.Frm_Key_Dwn(txtJob, (int)e.KeyCode, (int)e.KeyData / 65536, ref changes);
+		}
+
+		private void btnOpenTakeoff_Click(object sender, EventArgs e)
+		{
+			decimal job = MBString.Str_Num_Val(txtJob.Text);
+			if (job <= 0)
+			{
+				FormManager.Frm_Set_Fcs(txtJob);
+				return;
+			}
+			// A job without a takeoff yet starts one; the job itself must exist and be open to
+			// the user.
+			using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "actrec", job.ToString(), "recnum"))
+				{
+					ZalriRix.Messaging.MBMessageBox.mbMsgBox("Job number " + job.ToString() + " was not found.");
+					return;
+				}
+			}
+			if (!ZalriRix.DataAccess.JobSecurity.HasAccessToJobRecord(job))
+			{
+				ZalriRix.Messaging.MBMessageBox.mbMsgBox("You don't have security access to this job.");
+				return;
+			}
+			Hide();
+			Frm9_5.DefInstance.isReturningJobFromLaunchWindow = true;
+			Send_To_Tkf(job.ToString(), false);
+			Close();
+		}
+
+		private void btnOpenTemplate_Click(object sender, EventArgs e)
+		{
+			if (lstTemplates.SelectedItems.Count == 0)
+			{
+				return;
+			}
+			string name = lstTemplates.SelectedItems[0].Text;
+			Hide();
+			Frm9_5.DefInstance.BackgroundLoad();
+			Frm9_5.DefInstance.isReturningTemplateFromLaunchWindow = true;
+			Frm9_5.DefInstance.LoadTemplate(name);
+			FormManager.Frm_Shw_Frm(Frm9_5.DefInstance, 0);
+			Close();
+		}
+
+		private void btnNewTemplate_Click(object sender, EventArgs e)
+		{
+			Hide();
+			Frm9_5.DefInstance.BackgroundLoad();
+			Frm9_5.DefInstance.isReturningTemplateFromLaunchWindow = true;
+			Frm9_5.DefInstance.NewTemplate();
+			FormManager.Frm_Shw_Frm(Frm9_5.DefInstance, 0);
+			Close();
+		}
+
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			Close();
 		}
 
 		public static TakeoffLaunch DefInstance
