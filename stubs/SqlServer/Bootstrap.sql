@@ -166,6 +166,38 @@ CREATE OR REPLACE VIEW sys.columns AS
            NOT a.attnotnull AS is_nullable, a.attidentity <> '' AS is_identity
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
     WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind IN ('r', 'v', 'm', 'p');
+-- INFORMATION_SCHEMA.COLUMNS with SQL Server's type names (the translator reads the view under that name).
+CREATE OR REPLACE VIEW sys.information_schema_columns AS
+    SELECT c.table_catalog::varchar(128) AS table_catalog, c.table_schema::varchar(128) AS table_schema, c.table_name::varchar(128) AS table_name,
+           c.column_name::varchar(128) AS column_name, c.ordinal_position::integer AS ordinal_position,
+           (CASE WHEN c.column_default IS NULL OR c.column_default LIKE 'nextval(%' THEN NULL
+                 ELSE '(' || regexp_replace(c.column_default, '::[a-z ]+$', '') || ')' END)::varchar AS column_default,
+           c.is_nullable::varchar(3) AS is_nullable,
+           (CASE c.data_type WHEN 'character varying' THEN 'nvarchar' WHEN 'character' THEN 'nchar' WHEN 'text' THEN 'nvarchar'
+                 WHEN 'integer' THEN 'int' WHEN 'numeric' THEN 'decimal' WHEN 'boolean' THEN 'bit' WHEN 'uuid' THEN 'uniqueidentifier'
+                 WHEN 'timestamp without time zone' THEN 'datetime' WHEN 'double precision' THEN 'float' WHEN 'bytea' THEN 'varbinary'
+                 ELSE c.data_type END)::varchar(128) AS data_type,
+           (CASE WHEN c.data_type IN ('character varying', 'text') AND c.character_maximum_length IS NULL THEN -1
+                 ELSE c.character_maximum_length END)::integer AS character_maximum_length,
+           c.numeric_precision::integer AS numeric_precision, c.numeric_scale::integer AS numeric_scale
+    FROM information_schema.columns c
+    WHERE c.table_schema NOT IN ('pg_catalog', 'information_schema', 'tsql', 'sys');
+
+-- Extended properties of the database (level 0 only): sp_addextendedproperty, sp_updateextendedproperty,
+-- sp_dropextendedproperty and fn_listextendedproperty.
+CREATE TABLE IF NOT EXISTS tsql.extended_properties (name varchar(128) PRIMARY KEY, value text);
+CREATE OR REPLACE FUNCTION sys.fn_listextendedproperty(text, text, text, text, text, text, text)
+    RETURNS TABLE (objtype varchar(60), objname varchar(128), name varchar(128), value text) LANGUAGE sql STABLE AS
+    'SELECT NULL::varchar(60), NULL::varchar(128), p.name, p.value FROM tsql.extended_properties p WHERE $1 IS NULL OR p.name = $1';
+INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
+    ('sys', 'sp_addextendedproperty', '@name nvarchar(128), @value nvarchar(max) = NULL, @level0type varchar(128) = NULL, @level0name nvarchar(128) = NULL, @level1type varchar(128) = NULL, @level1name nvarchar(128) = NULL, @level2type varchar(128) = NULL, @level2name nvarchar(128) = NULL',
+     'INSERT INTO tsql.extended_properties (name, value) VALUES (@name, @value)'),
+    ('sys', 'sp_updateextendedproperty', '@name nvarchar(128), @value nvarchar(max) = NULL, @level0type varchar(128) = NULL, @level0name nvarchar(128) = NULL, @level1type varchar(128) = NULL, @level1name nvarchar(128) = NULL, @level2type varchar(128) = NULL, @level2name nvarchar(128) = NULL',
+     'UPDATE tsql.extended_properties SET value = @value WHERE name = @name'),
+    ('sys', 'sp_dropextendedproperty', '@name nvarchar(128), @level0type varchar(128) = NULL, @level0name nvarchar(128) = NULL, @level1type varchar(128) = NULL, @level1name nvarchar(128) = NULL, @level2type varchar(128) = NULL, @level2name nvarchar(128) = NULL',
+     'DELETE FROM tsql.extended_properties WHERE name = @name')
+ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
+
 -- This server has no server-level triggers.
 CREATE OR REPLACE VIEW sys.server_triggers AS
     SELECT NULL::varchar(128) AS name, NULL::integer AS object_id WHERE false;
@@ -173,6 +205,6 @@ CREATE OR REPLACE VIEW sys.server_triggers AS
 -- Every login reaches the stand-in's schemas; rights on the tables themselves stay with their owners.
 GRANT USAGE ON SCHEMA tsql, sys, dbo TO PUBLIC;
 GRANT CREATE ON SCHEMA dbo TO PUBLIC;
-GRANT SELECT, INSERT, UPDATE, DELETE ON tsql.procs TO PUBLIC;
+GRANT SELECT, INSERT, UPDATE, DELETE ON tsql.procs, tsql.extended_properties TO PUBLIC;
 GRANT USAGE ON SEQUENCE tsql.procs_id_seq TO PUBLIC;
 GRANT SELECT ON ALL TABLES IN SCHEMA sys TO PUBLIC;

@@ -126,6 +126,7 @@ namespace SqlServerStub
                         finally { _caught = saved; }
                     }
                     return;
+                case ProcStmt p when p.Head.Any(x => x.Is("FUNCTION")): CreateFunction(p); return;
                 case ProcStmt p: CreateProcedure(p, scope); return;
                 case SimpleStmt s: Simple(s.T, scope); return;
             }

@@ -118,7 +118,7 @@ namespace SqlServerStub
         {
             int i = _p + 1;
             if (i + 1 < _t.Count && _t[i].Is("OR") && _t[i + 1].Is("ALTER")) i += 2;
-            return i < _t.Count && (_t[i].Is("PROC") || _t[i].Is("PROCEDURE"));
+            return i < _t.Count && (_t[i].Is("PROC") || _t[i].Is("PROCEDURE") || _t[i].Is("FUNCTION"));
         }
 
         private BlockStmt ParseBlockUntilEnd()

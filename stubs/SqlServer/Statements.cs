@@ -82,7 +82,7 @@ namespace SqlServerStub
                 var (schema, name) = SplitName(t, ref i);
                 if (schema + "." + name == _identityInsert) { InsertWithIdentity(t, i, scope); return; }
             }
-            if (first == "CREATE" && (second == "FUNCTION" || second == "TRIGGER"))
+            if (first == "CREATE" && second == "TRIGGER")
                 throw new TsqlException(102, 15, "CREATE " + second + " is not supported by this server.");
             var tr = NewTranslator(scope, out var args);
             if (_fmtOnly)
@@ -368,6 +368,31 @@ namespace SqlServerStub
             {
                 throw new TsqlException(2714, 16, "There is already an object named '" + name + "' in the database.");
             }
+        }
+
+        /// <summary>
+        /// CREATE FUNCTION of a scalar function whose body returns one expression
+        /// (BEGIN RETURN expr END): a PostgreSQL SQL function, its parameters taken by position.
+        /// </summary>
+        private void CreateFunction(ProcStmt p)
+        {
+            var h = p.Head;
+            int i = h.FindIndex(x => x.Is("FUNCTION")) + 1;
+            var (schema, name) = SplitName(h, ref i);
+            int close = Translator.Close(h, i);
+            var parameters = ParseParameters(string.Join(" ", h.Skip(i + 1).Take(close - i - 1).Select(x => x.Text)));
+            int r = close + 2; // RETURNS type
+            string returns = Translator.Type(h, ref r);
+            var body = Lexer.Tokenize(p.Body).Where(x => x.Kind != TokKind.Semicolon).ToList();
+            int a = body.Count > 0 && body[0].Is("BEGIN") ? 1 : 0, b = a == 1 && body[body.Count - 1].Is("END") ? body.Count - 1 : body.Count;
+            if (a >= b || !body[a].Is("RETURN"))
+                throw new TsqlException(102, 15, "CREATE FUNCTION: this server takes a scalar function whose body is RETURN expression.");
+            var names = parameters.Select(x => x.Name).ToList();
+            var tr = new Translator(v => names.Contains(v, StringComparer.OrdinalIgnoreCase) ? "$" + (names.FindIndex(n => n.Equals(v, StringComparison.OrdinalIgnoreCase)) + 1)
+                : throw new TsqlException(137, 15, "Must declare the scalar variable \"" + v + "\"."));
+            string sql = "CREATE OR REPLACE FUNCTION " + Translator.Ident(schema) + "." + Translator.Ident(name) + "(" + string.Join(", ", parameters.Select(x => x.Var.PgType))
+                + ") RETURNS " + returns + " LANGUAGE sql STABLE AS $tsqlfn$ SELECT " + tr.Expr(body, a + 1, b) + " $tsqlfn$";
+            Run(sql, new List<NpgsqlParameter>(), r => 0);
         }
 
         private void DropProcedure(List<Tok> t, Scope scope)

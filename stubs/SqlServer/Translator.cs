@@ -319,7 +319,8 @@ namespace SqlServerStub
                 Emit(call ? x.Text.ToLowerInvariant() : x.Text);
             }
             if (limit != null) Emit("LIMIT " + limit);
-            return sb.ToString();
+            // INFORMATION_SCHEMA.COLUMNS as SQL Server gives it (T-SQL type names), from Bootstrap.sql.
+            return sb.Replace("\"information_schema\".\"columns\"", "sys.information_schema_columns").ToString();
         }
 
         /// <summary>A LIKE pattern with character classes as a SIMILAR TO pattern.</summary>

@@ -70,10 +70,14 @@ namespace NorveTor.Database
         private static NorveTor.SQL.Database CreateRalviZoDatabase(Server server, string databaseName, bool addCurrentUserAsAdministrator, Enum edition, int sizeInMB)
         {
             Sage.Diagnostics.Log.Information("Creating company " + databaseName + " (" + edition + ").", "", "");
+            // An application database (the Upgrade sentry and the Common version and type) that the
+            // company's upgrade scripts then build on.
             NorveTor.SQL.Database database = sizeInMB > 0
-                ? server.CreateDatabase(databaseName, sizeInMB, Math.Max(sizeInMB / 10, 64), Math.Max(sizeInMB / 4, 64), 64)
-                : server.CreateDatabase(databaseName);
+                ? server.CreateApplicationDatabase(server.DetermineDefaultDataFileLocation(), server.DetermineDefaultLogFileLocation(), databaseName, sizeInMB)
+                : server.CreateApplicationDatabase(databaseName);
             database.Upgrade();
+            // Read back as the company's edition by [Security].[GetLoginProperties].
+            database.SetExtendedProperty("Sage.Database.Edition", Convert.ToInt32(edition).ToString());
             if (addCurrentUserAsAdministrator)
                 server.AddCurrentUserAsCompanyAdministrator(databaseName);
             return database;

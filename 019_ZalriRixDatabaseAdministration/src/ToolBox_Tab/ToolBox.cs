@@ -3233,7 +3233,7 @@ FROM
             // 
             // StoplightImages
             // 
-            this.StoplightImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("StoplightImages.ImageStream")));
+            this.StoplightImages.Images.AddStrip((System.Drawing.Image)(resources.GetObject("StoplightImages.Images")));
             this.StoplightImages.TransparentColor = System.Drawing.Color.Transparent;
             this.StoplightImages.Images.SetKeyName(0, "Green");
             this.StoplightImages.Images.SetKeyName(1, "Yellow");

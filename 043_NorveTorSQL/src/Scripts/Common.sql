@@ -1,0 +1,50 @@
+-- What every application database (CreateApplicationDatabase) carries beside [Upgrade].[Sentry]:
+-- its version and type, read and written by Connection.GetVersion/SetVersion and
+-- GetDatabaseType/MarkAsCorrupted. Both are kept as the database's extended properties, where
+-- SetVersionForUpdater keeps the versions below 0.0.0.0003.
+CREATE SCHEMA [Common]
+GO
+CREATE FUNCTION [Common].[GetDatabaseVersion]() RETURNS nvarchar(128) AS
+BEGIN
+    RETURN ISNULL((SELECT CAST([value] AS nvarchar(128)) FROM [sys].[fn_listextendedproperty](N'Sage.Database.Version', NULL, NULL, NULL, NULL, NULL, NULL)), N'0.0.0.0')
+END
+GO
+CREATE PROCEDURE [Common].[SetDatabaseVersion] @version nvarchar(128) AS
+IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Database.Version', NULL, NULL, NULL, NULL, NULL, NULL))
+    EXEC [sys].[sp_updateextendedproperty] N'Sage.Database.Version', @version
+ELSE
+    EXEC [sys].[sp_addextendedproperty] N'Sage.Database.Version', @version
+GO
+CREATE FUNCTION [Common].[GetDatabaseType]() RETURNS nvarchar(128) AS
+BEGIN
+    RETURN (SELECT CAST([value] AS nvarchar(128)) FROM [sys].[fn_listextendedproperty](N'Sage.Common.Type', NULL, NULL, NULL, NULL, NULL, NULL))
+END
+GO
+CREATE PROCEDURE [Common].[SetDatabaseType] @Type nvarchar(128) AS
+IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Common.Type', NULL, NULL, NULL, NULL, NULL, NULL))
+    EXEC [sys].[sp_updateextendedproperty] N'Sage.Common.Type', @Type
+ELSE
+    EXEC [sys].[sp_addextendedproperty] N'Sage.Common.Type', @Type
+GO
+-- Locks held for the life of an open transaction (NorveTor.SQL.Mutex): Mutex_Acquire adds the row
+-- inside the holder's transaction, so a second holder of the name waits until the first ends, and
+-- returns it in the column order Mutex.Read takes. A new Mutex comes with an empty id; it gets one here.
+CREATE TABLE [Common].[Mutex] (
+    [_Id] uniqueidentifier NOT NULL,
+    [_RowVersion] rowversion NOT NULL DEFAULT (0x0000000000000001),
+    [Name] nvarchar(256) NOT NULL,
+    [Description] nvarchar(max) NULL,
+    [Host] nvarchar(128) NOT NULL DEFAULT (HOST_NAME()),
+    [User] nvarchar(128) NOT NULL DEFAULT (SUSER_SNAME()),
+    [Application] nvarchar(128) NOT NULL DEFAULT (APP_NAME()),
+    [Connection] bigint NOT NULL,
+    [Process] bigint NOT NULL
+)
+GO
+CREATE UNIQUE INDEX [UIX:Common.Mutex.Name] ON [Common].[Mutex] ([Name])
+GO
+CREATE PROCEDURE [Common].[Mutex_Acquire] @_Id uniqueidentifier, @Name nvarchar(256), @Description nvarchar(max), @ProcessId bigint AS
+IF @_Id IS NULL OR @_Id = '00000000-0000-0000-0000-000000000000' SET @_Id = NEWID()
+INSERT INTO [Common].[Mutex] ([_Id], [Name], [Description], [Connection], [Process]) VALUES (@_Id, @Name, @Description, @@SPID, @ProcessId)
+SELECT [_Id], [_RowVersion], [Name], [Description], [Host], [User], [Application], [Connection], [Process] FROM [Common].[Mutex] WHERE [_Id] = @_Id
+GO

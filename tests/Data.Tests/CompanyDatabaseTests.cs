@@ -1,0 +1,65 @@
+using System;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.DataAccess;
+
+namespace Data.Tests
+{
+    /// <summary>
+    /// A company made as the program makes one (Server_Extensions.CreateNewRalviZoDatabase, which
+    /// runs the upgrade scripts 018 carries), then records written and read through the MiddleMan
+    /// in a ledger, a payroll and a job table.
+    /// </summary>
+    public class CompanyDatabaseTests
+    {
+        [SqlStubFact]
+        public void NewCompanyTakesLedgerPayrollAndJobRecords()
+        {
+            string name = "company_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        Assert.Equal(Database_Extensions.GetRequiredDatabaseVersion(), database.GetVersion());
+                        Assert.Contains(name, server.EnumerateRalviZoDatabase());
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        // Opening the company as the program does takes its user and terminator locks.
+                        DatabaseConnection.Server = server;
+                        DatabaseConnection.singleton.Database = server.GetDatabase(name);
+                        Assert.False(DatabaseConnection.singleton.ExclusiveAccess);
+                        DatabaseConnection.singleton.Database = null;
+
+                        using (Transaction transaction = connection.BeginTransaction())
+                        {
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd", "1000\tCash\tCash in bank\t1\t1", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "employ", "recnum\tlstnme\tfstnme\tpayrt1", "7\tSmith\tPat\t31.25", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "actrec", "recnum\tjobnme\tstatus", "42\tMain Street\t4", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "actrec", "status", "5", "42", "recnum"));
+                            transaction.Commit();
+                        }
+
+                        Assert.Equal("Cash in bank", MiddleMan.GetField(connection, "lgract", "lngnme", "1000", "recnum"));
+                        Assert.Equal("31.2500", MiddleMan.GetField(connection, "employ", "payrt1", "7", "recnum"));
+                        Assert.Equal(new[] { "42\tMain Street\t5" }, connection.ReadData("Select recnum,jobnme,status from actrec").GetFieldData());
+                        // The company opens with its own name and this login as its administrator.
+                        Assert.Equal(name, MiddleMan.GetField(connection, "cmpany", "cmpnme"));
+                        Assert.Equal("Y", MiddleMan.GetField(connection, "usrlst", "cmpadm", SqlStub.User, "usrnme"));
+                    }
+                }
+                finally
+                {
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+    }
+}
