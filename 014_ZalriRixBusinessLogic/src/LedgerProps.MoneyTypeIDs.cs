@@ -3,7 +3,7 @@ namespace ZalriRix.BusinessLogic
     public static partial class LedgerProps
     {
         /// <summary>
-        /// Ledger transaction sources (lgrtrn.srcnum) as 1-3 Ledger Transactions compares them
+        /// Ledger transaction sources (lgrtrn.srcnum) as 1-3 Journal Transactions compares them
         /// (Text1[9]) and stores them on a transaction to void.
         /// </summary>
         public enum MoneyTypeIDs

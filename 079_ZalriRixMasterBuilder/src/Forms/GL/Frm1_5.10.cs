@@ -31,9 +31,18 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		/// </summary>
 		private void Mnu_SavedReconciliations_Click(Object eventSender, EventArgs eventArgs)
 		{
-			if (FormManager.Frm_Ext_Msg(Changes) == 2)
+			// Unsaved marks are saved first or dropped, as New_Rcd asks.
+			switch (FormManager.Frm_Ext_Msg(Changes))
 			{
-				return;
+				case 2:
+					return;
+				case 6:
+					Mnu_Save_Click(Mnu_Save, eventArgs);
+					if (Changes != 0)
+					{
+						return;
+					}
+					break;
 			}
 
 			List<string> saved;
@@ -111,6 +120,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			GridManager.Clr_Grd(Grid1);
 			bankFeedsTransactions = null;
 			Mnu_ShowBankFeedsTransactions.Enabled = false;
+			existingStausChanged.Clear();
+			existingAccountChanged.Clear();
 			ConfigureFormForExistingRecord(true);
 			bankRecRecord = MBString.Str_Num_Val(header[1]);
 

@@ -19,7 +19,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 	/// Transfer to/from Another Account (1-1 Checks and 1-2 Deposits): moves an amount between two
 	/// cash accounts (lgract.acttyp 1, as 1-5 accepts them) by posting one ledger journal entry
 	/// (source 3, as 1-3 posts it): the receiving account is debited and the paying account
-	/// credited, in the company's default period. DialogResult is OK once it is posted.
+	/// credited, in the company's default period (or the date's, as 1-8 sets). DialogResult is OK
+	/// once it is posted.
 	/// </summary>
 	internal class TransferFunds : VbxForm
 	{
@@ -121,9 +122,17 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					int period = LedgerProps.DefaultPeriod;
 					int year = PeriodHelper.GetCurrentFiscalYear(connection);
+					// As on the posting screens: with the period set from the transaction date
+					// (lgrset.prddte), the date's period is used when it is open.
+					int datePeriod, dateYear;
+					if (GlobalConstants.UsePeriodSetFromDate && ZalriRix.MasterBuilder.Utilities.DateFunctions.CanChangePeriodToMatchTransactionDate(connection, period, year, txtDate.Text, out datePeriod, out dateYear))
+					{
+						period = datePeriod;
+						year = dateYear;
+					}
 					if (PeriodHelper.Is_Period_Locked(connection, period, year))
 					{
-						MBMessageBox.mbMsgBox("The default accounting period is closed; the transfer cannot be posted.");
+						MBMessageBox.mbMsgBox("The accounting period is closed; the transfer cannot be posted.");
 						return;
 					}
 
