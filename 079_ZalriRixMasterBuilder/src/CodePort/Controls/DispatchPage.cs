@@ -766,7 +766,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			RunUpdate(order, NotificationCause.UpdateWorkOrder, transaction =>
 			{
 				MiddleMan.IsUpdatedField(transaction, "srvsch", "empnum\tvndnum\tschdte\tschstr\tschfin",
-					(isVendor ? "0" : tech.Number.Substring(1)) + "\t" + (isVendor ? tech.Number.Substring(1) : "0") + "\t" + date + "\t" + TimeText(time) + "\t" + TimeText(finish),
+					// The other technician field is emptied: the board reads an empty empnum as a vendor's line.
+					(isVendor ? string.Empty : tech.Number.Substring(1)) + "\t" + (isVendor ? tech.Number.Substring(1) : string.Empty) + "\t" + date + "\t" + TimeText(time) + "\t" + TimeText(finish),
 					ScheduleKey(order), false);
 			});
 		}

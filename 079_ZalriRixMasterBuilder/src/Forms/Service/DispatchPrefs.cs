@@ -36,7 +36,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		private readonly DispatchFields fields = new DispatchFields();
 		private readonly Button btnOK = new Button();
 		private readonly Button btnCancel = new Button();
-		private readonly DispatchBoard board = DispatchBoard.DefInstance;
+		// The open board, whose menu opened the preferences.
+		private readonly DispatchBoard board = (DispatchBoard)UIManagement.FormManager.Frm_Get_Dispatch();
 
 		public DispatchPrefs()
 		{
