@@ -59,11 +59,23 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			FrmSave = GlobalConstants.PmSave;
 			mblnHasFormDeleteRights = GlobalConstants.gblnHasDeleteRights;
 
-			ArwCol = 2;
-			LckCol = GridManager.GetColumnNumberOfField(Grid6, "tkflin.lcklin");
-			if (LckCol < 1)
+			// The arrow column is the assembly check field; the line lock column is the takeoff
+			// field list's lock field. Without one, the lock marks go to the row header column,
+			// where Grd_Lck blanks nothing of the takeoff's own.
+			ArwCol = GridManager.GetColumnNumberOfField(Grid6, "tkflin.asmchk");
+			if (ArwCol < 1)
 			{
-				LckCol = 2;
+				ArwCol = 2;
+			}
+			LckCol = 0;
+			string[] gridFields = Convert.ToString(Grid6.Tag).Split(',');
+			for (int i = 0; i < gridFields.Length; i++)
+			{
+				if (gridFields[i].Trim().ToLower().StartsWith("tkflin.lck"))
+				{
+					LckCol = i + 1;
+					break;
+				}
 			}
 
 			Grid_Data.ClearAll();

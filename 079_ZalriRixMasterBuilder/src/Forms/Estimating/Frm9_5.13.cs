@@ -63,7 +63,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			Text1[0].Text = RcdNum.ToString();
 			Red_Tkf(connection);
 			Text1[0].Enabled = false;
-			CacheVendorTaxRates(connection, jobKey);
+			if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Professional)
+			{
+				CacheVendorTaxRates(connection, jobKey);
+			}
 
 			string jobName = MiddleMan.GetField(connection, "actrec", "jobnme", RcdNum.ToString(), "recnum");
 			formBasicCaption = "9-5 Takeoffs" + (jobName.Length > 0 ? " - " + jobName : string.Empty);
