@@ -440,7 +440,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// <summary>
 		/// Saves this user's menu options in MscTbl, CHR165-separated: find zero, hide assembly
 		/// parts, hide labor parts, part notes, assembly notes, reminder on, reminder minutes, save
-		/// without recalculation, minimum quantities by phase/takeoff/task, no assembly cost.
+		/// without recalculation, minimum quantities by phase/takeoff/task, no assembly cost, and
+		/// the grid view last chosen.
 		/// </summary>
 		private void Sav_Mnu_Opt()
 		{
@@ -451,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				mnu_Asm_Nte.Checked.ToString() + sep + Mnu_Reminder.Checked.ToString() + sep +
 				UpDown1.Value.ToString() + sep + chkSaveWithoutRecalc.Checked.ToString() + sep +
 				Mnu_MinQtyPhs.Checked.ToString() + sep + Mnu_MinQtyTkf.Checked.ToString() + sep +
-				Mnu_MinQtyTask.Checked.ToString() + sep + mnuDontCalcAsmblyCost.Checked.ToString();
+				Mnu_MinQtyTask.Checked.ToString() + sep + mnuDontCalcAsmblyCost.Checked.ToString() + sep + DftVew;
 
 			List<RecordDataInfo> fieldUpdateData = new List<RecordDataInfo>();
 			fieldUpdateData.Add(new RecordDataInfo("dtanme", recordName));
@@ -501,33 +502,21 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				check.Checked = MBString.Str_Nxt_Str(1, ref options, MBString.CHR165).ToLower() == "true";
 			}
+			DftVew = MBString.Str_Nxt_Str(1, ref options, MBString.CHR165);
 			Timer1.Enabled = Mnu_Reminder.Checked;
 			TmrFlg = 0;
 		}
 
 		/// <summary>
-		/// Picks the view marked as this user's default in the views combo, else "All".
+		/// Picks the grid view this user chose last (kept with the menu options), else "All".
 		/// </summary>
 		private void Set_View_Default()
 		{
 			isSettingDefaultGridView = true;
-			int defaultIndex = 0;
-			for (int i = 0; i < cmb_View.Items.Count && GrdVew != null && i < GrdVew.Length; i++)
-			{
-				string view = GrdVew[i] ?? string.Empty;
-				if (DftVew.Length > 0 && cmb_View.Items[i].ToString() == DftVew)
-				{
-					defaultIndex = i;
-					break;
-				}
-				if (view.EndsWith(MBString.CHR165 + "DEFAULT"))
-				{
-					defaultIndex = i;
-				}
-			}
+			int defaultIndex = DftVew.Length > 0 ? cmb_View.Items.IndexOf(DftVew) : 0;
 			if (cmb_View.Items.Count > 0)
 			{
-				cmb_View.SelectedIndex = defaultIndex;
+				cmb_View.SelectedIndex = Math.Max(0, defaultIndex);
 				VewNme = cmb_View.Text;
 			}
 			isSettingDefaultGridView = false;
@@ -543,6 +532,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			GridManager.Grd_Arw(Grid6, ArwCol, Mnu_HideAssembly.Checked, Mnu_HideLaborParts.Checked, 0, true);
 			VewNme = cmb_View.Text;
 			Grid6.Redraw = true;
+			if (!isSettingDefaultGridView && OnLoadRan && DftVew != VewNme)
+			{
+				DftVew = VewNme;
+				Sav_Mnu_Opt();
+			}
 		}
 
 		private void SSTab1_SelectedIndexChanged(object eventSender, EventArgs eventArgs)

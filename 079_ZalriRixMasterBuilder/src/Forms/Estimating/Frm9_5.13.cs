@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 						parentFields.Add("_idref", takeoffID);
 						parentFields.Add("recnum", job.ToString());
 						Sav_Tkf(transaction, parentFields);
-						MiddleMan.DeleteRecords(transaction, "Select * from glbvar where recnum = " + job.ToString());
+						MiddleMan.DeleteRecord(transaction, "glbvar", jobKeyCriteria);
 						DBFunctions.SaveGrid(transaction, "glbvar", Grid1, parentFields);
 
 						_dropMan.UpdateAttachments(job, job);
@@ -293,7 +293,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		internal void Sav_Tkf(Transaction transaction, Dictionary<string, string> parentFields)
 		{
 			string job = parentFields.ContainsKey("recnum") ? parentFields["recnum"] : MBString.Str_Num_Val(Text1[0].Text).ToString();
-			MiddleMan.DeleteRecords(transaction, "Select * from tkflin where recnum = " + MBString.Str_Num_Val(job).ToString());
+			Dictionary<string, string> jobLines = new Dictionary<string, string>();
+			jobLines.Add("recnum", MBString.Str_Num_Val(job).ToString());
+			MiddleMan.DeleteRecord(transaction, "tkflin", jobLines);
 
 			string[] fields = ("tkflin.itmnum,tkflin.phsnum," + Convert.ToString(Grid6.Tag)).Split(',');
 			bool contractor = AppInit.GateKeeper.GetProductEdition() == ProductEdition.Contractor;
@@ -665,10 +667,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// </summary>
 		private void GetBidItemTableData(Connection connection, ref List<string> templateData)
 		{
-			RowData rows = connection.ReadData("Select biditm.itmnum,biditm.itmnme,biditm.itmcde,biditm.untdsc,biditm.bidqty,biditm.ovrhed,biditm.profit,biditm.ntetxt From biditm Where biditm.recnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " Order By biditm.itmnum");
-			foreach (string line in rows.GetFieldData())
+			foreach (string[] fields in ReadRows(connection, "Select biditm.itmnum,biditm.itmnme,biditm.itmcde,biditm.untdsc,biditm.bidqty,biditm.ovrhed,biditm.profit,biditm.ntetxt From biditm Where biditm.recnum = @recnum Order By biditm.itmnum", "@recnum", MBString.Str_Num_Val(Text1[0].Text)))
 			{
-				string[] fields = MBString.ConvertToStringArray(line);
 				StringBuilder data = new StringBuilder("True\t");
 				for (int i = 1; i < fields.Length; i++)
 				{
@@ -689,10 +689,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				select.Append(select.Length > 0 ? "," : string.Empty).Append(table).Append(".").Append(name.Trim());
 			}
-			RowData rows = connection.ReadData("Select " + select + " From " + table + " Where " + table + ".recnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " Order By " + table + "." + names[0].Trim());
-			foreach (string line in rows.GetFieldData())
+			foreach (string[] values in ReadRows(connection, "Select " + select + " From " + table + " Where " + table + ".recnum = @recnum Order By " + table + "." + names[0].Trim(), "@recnum", MBString.Str_Num_Val(Text1[0].Text)))
 			{
-				string[] values = MBString.ConvertToStringArray(line);
 				StringBuilder data = new StringBuilder();
 				for (int i = 1; i < values.Length; i++)
 				{
@@ -730,6 +728,36 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				CanadaSalesTax.GetVendorCanadaSalesTaxRates(connection, vendorNum, out gstRate, out pstRate, out hstRate, out isPstCompounded);
 			}
 			vendorRates.Add(vendorNum, new VendorRates(gstRate, pstRate, hstRate, isPstCompounded));
+		}
+
+		/// <summary>
+		/// The rows of a query whose values go to it as parameters (name, value pairs), each row's
+		/// columns as text from index 1, as RowData's lines convert.
+		/// </summary>
+		private static List<string[]> ReadRows(Connection connection, string query, params object[] parameters)
+		{
+			List<string[]> rows = new List<string[]>();
+			using (Command command = connection.CreateCommand())
+			{
+				for (int i = 0; i + 1 < parameters.Length; i += 2)
+				{
+					command.SetParameter((string)parameters[i], parameters[i + 1]);
+				}
+				using (Reader reader = command.ExecuteQuery(query))
+				{
+					while (reader.Read())
+					{
+						string[] row = new string[reader.FieldCount + 1];
+						row[0] = string.Empty;
+						for (int col = 0; col < reader.FieldCount; col++)
+						{
+							row[col + 1] = reader.IsDBNull(col) ? string.Empty : Convert.ToString(reader.Get(col), System.Globalization.CultureInfo.InvariantCulture).Trim();
+						}
+						rows.Add(row);
+					}
+				}
+			}
+			return rows;
 		}
 	}
 }

@@ -464,21 +464,23 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// <summary>
 		/// Writes Grid6 back into Grid_Data as the lines of the given bid item and phase, in
 		/// place of those held; the other lines stay grouped by bid item, then phase. Returns -1,
-		/// or 0 when the grid has a cell still being edited that cannot be taken.
+		/// or 0 when there is no bid item to keep the lines under.
 		/// </summary>
 		internal int Sav_Grd(string item, string phase, bool quiet = false)
 		{
+			// A cell still being edited is taken into the grid first.
 			if (Text6.Visible)
 			{
-				if (GridManager.Grt_Lfc(Text6, Grid6, Btn_Gtx[2]) != 0)
-				{
-					if (!quiet)
-					{
-						FormManager.Frm_Set_Fcs(Text6);
-					}
-					return 0;
-				}
+				GridManager.Grt_Lfc(Text6, Grid6, Btn_Gtx[2]);
 				Text6.Visible = false;
+			}
+			if (Grid6.Rows < 1 || (ptotkfcomb[1].Items.Count == 0 && !IsTemplate))
+			{
+				if (!quiet)
+				{
+					MBMessageBox.mbMsgBox("There is no bid item to keep the takeoff lines under.");
+				}
+				return 0;
 			}
 			decimal itemNum = MBString.Str_Num_Val(item);
 			decimal phaseNum = MBString.Str_Num_Val(phase);

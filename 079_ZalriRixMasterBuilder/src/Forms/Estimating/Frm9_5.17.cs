@@ -36,9 +36,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				MBMessageBox.mbMsgBox("There is no part number on this line.");
 				return;
 			}
-			GlobalConstants.DlgTxt = "Select invqty.prtnum,invqty.locnum,invqty.qtyohn,invqty.qtyavl From invqty Where invqty.prtnum = " + part.ToString() + " Order By invqty.locnum";
-			GlobalConstants.DlgTtl = "Inventory for Part " + part.ToString();
+			// The part's stock by location, read only, as 9-2's Inventory view lists it.
+			GlobalConstants.DlgTxt = "Select invqty.locnum,invqty.qtyohn,invqty.qtyavl,invqty.lststk,invqty.lstpck,invqty.lstinv,invqty.mstcnt,invqty.begqty,invqty.minstk,invqty.maxstk from invqty where invqty.prtnum = " + part.ToString() + " order by invqty.locnum";
+			GlobalConstants.DlgTtl = "Inventory";
 			GlobalConstants.DlgEdt = 0;
+			GlobalConstants.DlgSav = 0;
 			FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
 		}
 
@@ -773,14 +775,13 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				RowData rows = connection.ReadData("Select tkflin.itmnum,tkflin.phsnum,tkflin.linnum From tkflin Where tkflin.recnum = " + MBString.Str_Num_Val(recnum).ToString() +
-					" And tkflin.bidprc <> 0 And (tkflin.cstcde Is Null Or tkflin.cstcde = 0 Or tkflin.csttyp Is Null Or tkflin.csttyp = 0)");
-				List<string> missing = rows.GetFieldData();
+				List<string[]> missing = ReadRows(connection, "Select tkflin.itmnum,tkflin.phsnum,tkflin.linnum From tkflin Where tkflin.recnum = @recnum" +
+					" And tkflin.bidprc <> 0 And (tkflin.cstcde Is Null Or tkflin.cstcde = 0 Or tkflin.csttyp Is Null Or tkflin.csttyp = 0)", "@recnum", MBString.Str_Num_Val(recnum));
 				if (missing.Count == 0)
 				{
 					return 0;
 				}
-				string[] first = MBString.ConvertToStringArray(missing[0]);
+				string[] first = missing[0];
 				MBMessageBox.mbMsgBox(missing.Count.ToString() + " priced takeoff lines have no cost code or cost type; the first is bid item " + first[1] + ", phase " + first[2] + ", line " + first[3] + ".\n\nEnter them before creating the proposal.");
 				return -1;
 			}
@@ -883,10 +884,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				RowData rows = connection.ReadData("Select tkflin.phsnum,tkflin.itmnum,tkflin.csttyp,tkflin.bidprc From tkflin Where tkflin.recnum = " + recnum);
-				foreach (string data in rows.GetFieldData())
+				foreach (string[] fields in ReadRows(connection, "Select tkflin.phsnum,tkflin.itmnum,tkflin.csttyp,tkflin.bidprc From tkflin Where tkflin.recnum = @recnum", "@recnum", MBString.Str_Num_Val(recnum)))
 				{
-					string[] fields = MBString.ConvertToStringArray(data);
 					int type = (int)MBString.Str_Num_Val(fields[3]);
 					decimal price = MBNumber.Rnd_Num(MBString.Str_Num_Val(fields[4]) * multiplier, 2);
 					if (price == 0 || type < 1 || type > 9)
@@ -912,7 +911,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				{
 					using (Transaction transaction = connection.BeginTransaction())
 					{
-						MiddleMan.DeleteRecords(transaction, "select * from prplin where recnum = " + recnum);
+						Dictionary<string, string> proposalLines = new Dictionary<string, string>();
+						proposalLines.Add("recnum", recnum);
+						MiddleMan.DeleteRecord(transaction, "prplin", proposalLines);
 						List<RecordDataInfo> header = new List<RecordDataInfo>();
 						header.Add(new RecordDataInfo("recnum", recnum));
 						header.Add(new RecordDataInfo("edtdte", MBDate.CurDte()));
@@ -1014,10 +1015,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			};
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				RowData rows = connection.ReadData("Select tkflin.phsnum,tkflin.cstcde,tkflin.csttyp,tkflin.extttl,tkflin.extqty From tkflin Where tkflin.recnum = " + recnum);
-				foreach (string data in rows.GetFieldData())
+				foreach (string[] fields in ReadRows(connection, "Select tkflin.phsnum,tkflin.cstcde,tkflin.csttyp,tkflin.extttl,tkflin.extqty From tkflin Where tkflin.recnum = @recnum", "@recnum", MBString.Str_Num_Val(recnum)))
 				{
-					string[] fields = MBString.ConvertToStringArray(data);
 					int type = (int)MBString.Str_Num_Val(fields[3]);
 					decimal cost = MBString.Str_Num_Val(fields[4]);
 					if (type < 1 || type > 9 || (cost == 0 && MBString.Str_Num_Val(fields[5]) == 0))
@@ -1048,7 +1047,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				{
 					using (Transaction transaction = connection.BeginTransaction())
 					{
-						MiddleMan.DeleteRecords(transaction, "Select recnum from bdglin where recnum = " + recnum);
+						Dictionary<string, string> budgetLines = new Dictionary<string, string>();
+						budgetLines.Add("recnum", recnum);
+						MiddleMan.DeleteRecord(transaction, "bdglin", budgetLines);
 						string budgetID;
 						if (!MiddleMan.RecordExists(transaction, "budget", recnum, "recnum"))
 						{
@@ -1134,49 +1135,51 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Mnu_POJob_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Purchase Orders", "export purchase orders", string.Empty, "tkflin.csttyp <> 4");
+			Export_Vendor_Lines(eventSender, "Purchase Orders", "export purchase orders", string.Empty, false);
 		}
 
 		private void Mnu_POPhase_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Purchase Orders by Job/Phase", "export purchase orders", "phsnum", "tkflin.csttyp <> 4");
+			Export_Vendor_Lines(eventSender, "Purchase Orders by Job/Phase", "export purchase orders", "phsnum", false);
 		}
 
 		private void Mnu_POChange_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Purchase Orders by Change", "export purchase orders", "itmnum", "tkflin.csttyp <> 4");
+			Export_Vendor_Lines(eventSender, "Purchase Orders by Change", "export purchase orders", "itmnum", false);
 		}
 
 		private void Mnu_POTask_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Purchase Orders by Task", "export purchase orders", "tsknum", "tkflin.csttyp <> 4");
+			Export_Vendor_Lines(eventSender, "Purchase Orders by Task", "export purchase orders", "tsknum", false);
 		}
 
 		private void Mnu_SubJob_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Subcontracts", "export subcontracts", string.Empty, "tkflin.csttyp = 4");
+			Export_Vendor_Lines(eventSender, "Subcontracts", "export subcontracts", string.Empty, true);
 		}
 
 		private void Mnu_SubPhase_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "Subcontracts by Job/Phase", "export subcontracts", "phsnum", "tkflin.csttyp = 4");
+			Export_Vendor_Lines(eventSender, "Subcontracts by Job/Phase", "export subcontracts", "phsnum", true);
 		}
 
 		private void mnu_RFP_Job_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "RFP", "export requests for proposal", string.Empty, "tkflin.prmvnd > 0");
+			Export_Vendor_Lines(eventSender, "RFP", "export requests for proposal", string.Empty, false);
 		}
 
 		private void mnu_RFP_Phase_Click(object eventSender, EventArgs eventArgs)
 		{
-			Export_Vendor_Lines(eventSender, "RFP by Job/Phase", "export requests for proposal", "phsnum", "tkflin.prmvnd > 0");
+			Export_Vendor_Lines(eventSender, "RFP by Job/Phase", "export requests for proposal", "phsnum", false);
 		}
 
 		/// <summary>
 		/// Hands the takeoff's vendors (and, grouped, their phases, bid items or tasks) with their
-		/// line costs to the Export dialog, which lists them and writes the chosen records.
+		/// line costs to the Export dialog, which lists them and writes the chosen records. The
+		/// lines are those the export classes take (ExportLines.BuildLinesSQL): no assembly
+		/// headers; subcontracts only cost type 4, the others cost type 4 only when asked.
 		/// </summary>
-		private void Export_Vendor_Lines(object sender, string title, string action, string groupField, string lineFilter)
+		private void Export_Vendor_Lines(object sender, string title, string action, string groupField, bool subcontracts)
 		{
 			if (!hasAccess(sender))
 			{
@@ -1187,16 +1190,28 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				return;
 			}
+			string lineFilter = "tkflin.asmnum = 0 And tkflin.extqty <> 0";
+			if (subcontracts)
+			{
+				UpdIncSub = 0;
+				lineFilter += " And tkflin.csttyp = 4";
+			}
+			else
+			{
+				UpdIncSub = MBMessageBox.mbMsgBox("Do you want to include subcontract lines (cost type 4)?", MBMessageBox.MsgBoxStyle.YesNo) == MBMessageBox.eRtnMsg.MB_Yes ? -1 : 0;
+				if (UpdIncSub == 0)
+				{
+					lineFilter += " And tkflin.csttyp <> 4";
+				}
+			}
 			string fields = "tkflin.prmvnd,tkflin.extttl" + (groupField.Length > 0 ? ",tkflin." + groupField : string.Empty);
 			Dictionary<string, decimal> amounts = new Dictionary<string, decimal>();
 			List<string> order = new List<string>();
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				RowData rows = connection.ReadData("Select " + fields + " From tkflin Where tkflin.recnum = " + recnum + " And tkflin.prmvnd > 0 And " + lineFilter +
-					" Order By tkflin.prmvnd" + (groupField.Length > 0 ? ",tkflin." + groupField : string.Empty));
-				foreach (string data in rows.GetFieldData())
+				foreach (string[] values in ReadRows(connection, "Select " + fields + " From tkflin Where tkflin.recnum = @recnum And tkflin.prmvnd > 0 And " + lineFilter +
+					" Order By tkflin.prmvnd" + (groupField.Length > 0 ? ",tkflin." + groupField : string.Empty), "@recnum", MBString.Str_Num_Val(recnum)))
 				{
-					string[] values = MBString.ConvertToStringArray(data);
 					string key = MBString.Str_Num_Val(values[1]).ToString() + (groupField.Length > 0 ? "\t" + MBString.Str_Num_Val(values[3]).ToString() : string.Empty);
 					if (!amounts.ContainsKey(key))
 					{
@@ -1235,7 +1250,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		/// <summary>
 		/// Opens the Export dialog on a list: DlgTxt carries the list, DlgTtl its amounts and
-		/// DlgRtn whether subcontract lines are included, as Export's MyOnLoad reads them.
+		/// DlgRtn whether subcontract lines are included ("Y"/"N"), as Export's MyOnLoad reads
+		/// them.
 		/// </summary>
 		private void Show_Export(string title, string recnum, string list, string amounts)
 		{
@@ -1245,7 +1261,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			Export.DefInstance.pblnIncludeNotes = Mnu_Prt_Nte.Checked;
 			GlobalConstants.DlgTxt = list;
 			GlobalConstants.DlgTtl = amounts;
-			GlobalConstants.DlgRtn = UpdIncSub != 0 ? "-1" : "0";
+			GlobalConstants.DlgRtn = UpdIncSub != 0 ? "Y" : "N";
 			FormManager.Frm_Shw_Frm(Export.DefInstance, 1);
 		}
 
