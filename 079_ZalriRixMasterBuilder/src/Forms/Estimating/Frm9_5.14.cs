@@ -108,10 +108,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				return;
 			}
 			int index = Array.IndexOf(Text3, eventSender);
-			if (FormManager.Frm_Txt_Lfc(Text3[index]) != 0)
-			{
-				return;
-			}
+			FormManager.Frm_Txt_Lfc(Text3[index]);
 			if (index >= 21)
 			{
 				// A cost code shows its name after it, as Red_Tkf reads it.
@@ -173,10 +170,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				return;
 			}
 			int index = Array.IndexOf(Text7, eventSender);
-			if (FormManager.Frm_Txt_Lfc(Text7[index]) != 0)
-			{
-				return;
-			}
+			FormManager.Frm_Txt_Lfc(Text7[index]);
 			if (!mblnLoadingTakeoff)
 			{
 				Clc_Smry();

@@ -548,19 +548,19 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		}
 
 		/// <summary>
-		/// Shows Grid_Data again in Grid6 after lines were changed outside the grid, and the
-		/// totals with it.
+		/// Shows Grid_Data again in Grid6 after lines were changed outside the grid: recalculated
+		/// (quantities or prices changed) or, with recalculate off, as they are (codes replaced).
 		/// </summary>
-		private void RefreshDetails(bool markChanged = true)
+		private void RefreshDetails(bool recalculate = true)
 		{
-			Red_Grd(GetBidItemPointer(ptotkfcomb[1].SelectedIndex), true);
-			UpdateGridRowTagIndicators();
-			Grd_Gtl();
-			Grid6.Redraw = true;
-			if (markChanged)
+			if (!recalculate || !Clc_Tkf(false))
 			{
-				Changes = -1;
+				Red_Grd(GetBidItemPointer(ptotkfcomb[1].SelectedIndex), true);
+				Grd_Gtl();
 			}
+			UpdateGridRowTagIndicators();
+			Grid6.Redraw = true;
+			Changes = -1;
 		}
 
 		/// <summary>

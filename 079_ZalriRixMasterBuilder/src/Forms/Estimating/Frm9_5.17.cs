@@ -468,7 +468,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 					}
 				}
 			}
-			RefreshDetails(updated > 0);
+			if (updated > 0)
+			{
+				RefreshDetails();
+			}
 			MBMessageBox.mbMsgBox(updated.ToString() + (updated == 1 ? " line was" : " lines were") + " updated with prices from vendor " + vendor.ToString() + ".");
 		}
 
