@@ -440,8 +440,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// <summary>
 		/// Saves this user's menu options in MscTbl, CHR165-separated: find zero, hide assembly
 		/// parts, hide labor parts, part notes, assembly notes, reminder on, reminder minutes, save
-		/// without recalculation, minimum quantities by phase/takeoff/task, no assembly cost, and
-		/// the grid view last chosen.
+		/// without recalculation, minimum quantities by phase/takeoff/task, no assembly cost, the
+		/// grid view last chosen and manufacturer details.
 		/// </summary>
 		private void Sav_Mnu_Opt()
 		{
@@ -452,7 +452,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				mnu_Asm_Nte.Checked.ToString() + sep + Mnu_Reminder.Checked.ToString() + sep +
 				UpDown1.Value.ToString() + sep + chkSaveWithoutRecalc.Checked.ToString() + sep +
 				Mnu_MinQtyPhs.Checked.ToString() + sep + Mnu_MinQtyTkf.Checked.ToString() + sep +
-				Mnu_MinQtyTask.Checked.ToString() + sep + mnuDontCalcAsmblyCost.Checked.ToString() + sep + DftVew;
+				Mnu_MinQtyTask.Checked.ToString() + sep + mnuDontCalcAsmblyCost.Checked.ToString() + sep + DftVew + sep +
+				MManufact.Checked.ToString();
 
 			List<RecordDataInfo> fieldUpdateData = new List<RecordDataInfo>();
 			fieldUpdateData.Add(new RecordDataInfo("dtanme", recordName));
@@ -503,6 +504,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				check.Checked = MBString.Str_Nxt_Str(1, ref options, MBString.CHR165).ToLower() == "true";
 			}
 			DftVew = MBString.Str_Nxt_Str(1, ref options, MBString.CHR165);
+			MManufact.Checked = MBString.Str_Nxt_Str(1, ref options, MBString.CHR165).ToLower() == "true";
 			Timer1.Enabled = Mnu_Reminder.Checked;
 			TmrFlg = 0;
 		}

@@ -61,6 +61,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			vendorRates.Clear();
 
 			Text1[0].Text = RcdNum.ToString();
+			// The job's sales tax district goes to the parts entered on the takeoff.
+			TaxDst = MiddleMan.GetField(connection, "actrec", "slstax", RcdNum.ToString(), "recnum");
 			Red_Tkf(connection);
 			Text1[0].Enabled = false;
 			if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.Professional)
@@ -702,7 +704,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		/// <summary>
 		/// Caches the GST/PST rates of a vendor for the Professional edition's tax column; jobKey
-		/// caches the rates of the job's tax district.
+		/// caches the rates of the job's sales tax code (TaxDst).
 		/// </summary>
 		private void CacheVendorTaxRates(Connection connection, decimal vendorNum)
 		{
@@ -716,7 +718,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			bool isPstCompounded;
 			if (vendorNum == jobKey)
 			{
-				int district = (int)MBString.Str_Num_Val(MiddleMan.GetField(connection, "actrec", "taxdst", MBString.Str_Num_Val(Text1[0].Text).ToString(), "recnum"));
+				int district = (int)MBString.Str_Num_Val(TaxDst);
 				if (district <= 0)
 				{
 					return;

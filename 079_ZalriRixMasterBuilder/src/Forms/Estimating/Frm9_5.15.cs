@@ -302,13 +302,13 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				if (col == 1)
 				{
 					GridManager.Grd_Ima(connection, PrcOpt, taxAct, ntxAct, taxSub, ntxSub, TaxDst, 1, Mnu_HideAssembly.Checked ? -1 : 0,
-						string.Empty, false, mnu_Asm_Nte.Checked ? -1 : 0, -1, hideLabor, Grid6, TakeoffImportFields, 0, decimal.Zero, 0, overhead, profit);
+						string.Empty, false, mnu_Asm_Nte.Checked ? -1 : 0, -1, hideLabor, Grid6, TakeoffImportFields, 0, decimal.Zero, MManufact.Checked ? -1 : 0, overhead, profit);
 				}
 				else
 				{
 					int laborFound = 0;
 					GridManager.Grd_Imp(connection, PrcOpt, taxAct, ntxAct, taxSub, ntxSub, TaxDst, includeNotes, -1, hideLabor, 3, Grid6,
-						TakeoffImportFields, 0, decimal.Zero, 0, overhead, profit, decimal.Zero, ref laborFound);
+						TakeoffImportFields, 0, decimal.Zero, MManufact.Checked ? -1 : 0, overhead, profit, decimal.Zero, ref laborFound);
 				}
 				GridManager.Grd_Lvc(Grid6);
 				GridManager.Grd_Arw(Grid6, ArwCol, Mnu_HideAssembly.Checked, Mnu_HideLaborParts.Checked, 0, true);

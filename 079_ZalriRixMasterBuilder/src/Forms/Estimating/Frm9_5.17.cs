@@ -44,22 +44,14 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
 		}
 
+		/// <summary>
+		/// Manufacturer Details: whether parts brought in from the parts database carry their
+		/// manufacturer details (Grd_Imp_Estimating's manufacturer flag), kept with the options.
+		/// </summary>
 		public void MManufact_Click(object eventSender, EventArgs eventArgs)
 		{
-			decimal part = MBString.Str_Num_Val(Grid6.get_TextMatrix(Grid6.Row, 3));
-			if (part <= 0)
-			{
-				MBMessageBox.mbMsgBox("There is no part number on this line.");
-				return;
-			}
-			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
-			{
-				string details = MiddleMan.GetField(connection, "tkfprt", "prtnme,mannme,mannum", part.ToString(), "recnum");
-				string name = MBString.Str_Nxt_Str(1, ref details, "\t");
-				string maker = MBString.Str_Nxt_Str(1, ref details, "\t");
-				string makerNumber = MBString.Str_Nxt_Str(1, ref details, "\t");
-				MBMessageBox.mbMsgBox("Part " + part.ToString() + " - " + name + "\n\nManufacturer: " + maker + "\nManufacturer part#: " + makerNumber);
-			}
+			MManufact.Checked = !MManufact.Checked;
+			Sav_Mnu_Opt();
 		}
 
 		public void mnu_Prt_Nte_Click(object eventSender, EventArgs eventArgs)
@@ -389,7 +381,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 					if (MBString.Str_Num_Val(Grid_Data.get_TextMatrix(row, 5)) > 0)
 					{
 						Grid_Data.Row = row;
-						GridManager.Grd_Imp_Estimating(connection, PrcOpt, TaxDst, Mnu_Prt_Nte.Checked, Grid_Data, false, isCanada);
+						GridManager.Grd_Imp_Estimating(connection, PrcOpt, TaxDst, Mnu_Prt_Nte.Checked, Grid_Data, MManufact.Checked, isCanada);
 					}
 				}
 			}
