@@ -54,18 +54,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		}
 
 		/// <summary>
-		/// Adds a line's labor units times its extended quantity into the TLU variable.
-		/// </summary>
-		private void Calc_TLU(int Row, double ExtQty, ref Dictionary<string, double> formulaVars)
-		{
-			decimal[] laborUnits = new decimal[2];
-			Calc_TLU(Row, ExtQty, laborUnits);
-			double current;
-			formulaVars.TryGetValue("TLU", out current);
-			formulaVars["TLU"] = current + (double)laborUnits[1];
-		}
-
-		/// <summary>
 		/// The names in an expression: runs of letters, digits and underscores that begin with a
 		/// letter, upper-cased.
 		/// </summary>

@@ -321,7 +321,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                                 calcTemp = qtyXPrice;
                                 if (addTLU == true)
                                 {
-                                    Calc_TLU(y, qtyXPrice, ref formulaVars);
+                                    decimal[] laborUnits = new decimal[2];
+                                    Calc_TLU(y, qtyXPrice, laborUnits);
+                                    formulaVars["TLU"] += (double)laborUnits[1];
                                 }
                                 assemblyFormulaCalcd = true;
                             }
@@ -348,7 +350,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                             calcTemp = qtyXPrice;
                             if (addTLU == true)
                             {
-                                Calc_TLU(y, qtyXPrice, ref formulaVars);
+                                decimal[] laborUnits = new decimal[2];
+                                Calc_TLU(y, qtyXPrice, laborUnits);
+                                formulaVars["TLU"] += (double)laborUnits[1];
                             }
                             assemblyFormulaCalcd = false;
                         }
