@@ -302,13 +302,13 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				if (col == 1)
 				{
 					GridManager.Grd_Ima(connection, PrcOpt, taxAct, ntxAct, taxSub, ntxSub, TaxDst, 1, Mnu_HideAssembly.Checked ? -1 : 0,
-						string.Empty, false, mnu_Asm_Nte.Checked ? -1 : 0, -1, hideLabor, Grid6, TakeoffImportFields, 0, decimal.Zero, 0, overhead, profit);
+						string.Empty, false, mnu_Asm_Nte.Checked ? -1 : 0, -1, hideLabor, Grid6, TakeoffImportFields, 0, decimal.Zero, MManufact.Checked ? -1 : 0, overhead, profit);
 				}
 				else
 				{
 					int laborFound = 0;
 					GridManager.Grd_Imp(connection, PrcOpt, taxAct, ntxAct, taxSub, ntxSub, TaxDst, includeNotes, -1, hideLabor, 3, Grid6,
-						TakeoffImportFields, 0, decimal.Zero, 0, overhead, profit, decimal.Zero, ref laborFound);
+						TakeoffImportFields, 0, decimal.Zero, MManufact.Checked ? -1 : 0, overhead, profit, decimal.Zero, ref laborFound);
 				}
 				GridManager.Grd_Lvc(Grid6);
 				GridManager.Grd_Arw(Grid6, ArwCol, Mnu_HideAssembly.Checked, Mnu_HideLaborParts.Checked, 0, true);
@@ -464,21 +464,23 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// <summary>
 		/// Writes Grid6 back into Grid_Data as the lines of the given bid item and phase, in
 		/// place of those held; the other lines stay grouped by bid item, then phase. Returns -1,
-		/// or 0 when the grid has a cell still being edited that cannot be taken.
+		/// or 0 when there is no bid item to keep the lines under.
 		/// </summary>
 		internal int Sav_Grd(string item, string phase, bool quiet = false)
 		{
+			// A cell still being edited is taken into the grid first.
 			if (Text6.Visible)
 			{
-				if (GridManager.Grt_Lfc(Text6, Grid6, Btn_Gtx[2]) != 0)
-				{
-					if (!quiet)
-					{
-						FormManager.Frm_Set_Fcs(Text6);
-					}
-					return 0;
-				}
+				GridManager.Grt_Lfc(Text6, Grid6, Btn_Gtx[2]);
 				Text6.Visible = false;
+			}
+			if (Grid6.Rows < 1 || (ptotkfcomb[1].Items.Count == 0 && !IsTemplate))
+			{
+				if (!quiet)
+				{
+					MBMessageBox.mbMsgBox("There is no bid item to keep the takeoff lines under.");
+				}
+				return 0;
 			}
 			decimal itemNum = MBString.Str_Num_Val(item);
 			decimal phaseNum = MBString.Str_Num_Val(phase);
@@ -546,19 +548,19 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		}
 
 		/// <summary>
-		/// Shows Grid_Data again in Grid6 after lines were changed outside the grid, and the
-		/// totals with it.
+		/// Shows Grid_Data again in Grid6 after lines were changed outside the grid: recalculated
+		/// (quantities or prices changed) or, with recalculate off, as they are (codes replaced).
 		/// </summary>
-		private void RefreshDetails(bool markChanged = true)
+		private void RefreshDetails(bool recalculate = true)
 		{
-			Red_Grd(GetBidItemPointer(ptotkfcomb[1].SelectedIndex), true);
-			UpdateGridRowTagIndicators();
-			Grd_Gtl();
-			Grid6.Redraw = true;
-			if (markChanged)
+			if (!recalculate || !Clc_Tkf(false))
 			{
-				Changes = -1;
+				Red_Grd(GetBidItemPointer(ptotkfcomb[1].SelectedIndex), true);
+				Grd_Gtl();
 			}
+			UpdateGridRowTagIndicators();
+			Grid6.Redraw = true;
+			Changes = -1;
 		}
 
 		/// <summary>
