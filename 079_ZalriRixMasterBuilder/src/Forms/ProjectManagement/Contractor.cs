@@ -18,7 +18,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			ecJobNumber = 3,             // prmchg.jobnum
 			ecPostedGLPeriod = 26,       // prmchg.actper
 			ecPostedGLYear = 31,         // prmchg.postyr
-			ecPostedGLPeriodAndYear = 32 // mscfld.postpr
+			ecPostedGLPeriodAndYear = 32, // mscfld.postpr
+			ecInvNum = 5                 // prmchg.invdte: set when Make Invoice bills the change order
 		}
 
 		/// <summary>

@@ -832,7 +832,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // The space key is checked against blocked entry before the hot-key processor sees it.
             if (eventArgs.KeyCode == Keys.Space)
             {
-                eventArgs.Handled = this.BlockKeyEntry(sender, (ushort)eventArgs.KeyCode);
+                eventArgs.Handled = this.BlockKeyEntry(sender, (ushort)eventArgs.KeyCode, true);
             }
             
             if (!eventArgs.Handled)

@@ -150,7 +150,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             }
             catch (Exception e)
             {
-                Diagnostics.Log.Exception(e, string.Empty, string.Empty);
+                Sage.Diagnostics.Log.Exception(e, string.Empty, string.Empty);
             }
             Grid1.Redraw = true;
 

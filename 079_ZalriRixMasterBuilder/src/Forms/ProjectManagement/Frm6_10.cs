@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             Text1[0].TabIndex = 0;
 
             mbToolBar1.ShowJobDataControl(Text1[0]);
-            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.SaveAndPrint, "btnSave");
+            mbToolBar1.AddCommandButton(MBToolBar.CommandButton.SaveAndPrint, "btnSave", MBToolBar.InsertRelation.InsertAfter, false);
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Delete, "btnAttachments", MBToolBar.InsertRelation.InsertBefore, true);
             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.UserDefinedFields, "btnAttachments", MBToolBar.InsertRelation.InsertBefore);
             mbToolBar1.RemoveButtonSet_CutCopyPaste();

@@ -409,7 +409,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		public void Mnu_New_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             // New goes through the toolbar's New button handler, with that button as the sender.
-            FormManager.Frm_Set_Fcs(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"]);
+            FormManager.Frm_Set_Fcs((ToolStripButton)mbToolBar1.toolStrip_CommandButtons.Items["btnNew"]);
             this.Btn_Cmd_Click(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"], eventArgs);
         }
 
@@ -420,7 +420,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
             string strSQLQry = "";
 
-            FormManager.Frm_Set_Fcs(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"]);
+            FormManager.Frm_Set_Fcs((ToolStripButton)mbToolBar1.toolStrip_CommandButtons.Items["btnNew"]);
             // Cancel keeps the current record. Yes saves it, and stops if changes remain, meaning
             // the save failed validation. Any other answer clears without saving.
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
@@ -641,7 +641,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         //================================================================
         public void Mnu_Routing_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			Btn_View_Click((VbxButton)Btn_View[1], eventArgs);
+			Btn_View_Click(Btn_View[1], eventArgs);
         }
         //================================================================
         //End of Routing
@@ -1036,7 +1036,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				if (Array.IndexOf(Text1, eventSender) == 20)
 				{
 					isZipCodeRequired = FormManager.IsZipCodeRequired(Text1[20]);
-					FormManager.ResizeLabelForZipCodeTextBoxForCanada(Text1[21], Text1[20], zipCodeRequired: isZipCodeRequired);
+					FormManager.ResizeLabelForZipCodeTextBoxForCanada(Text1[21], Text1[20], isZipCodeRequired);
 				}
 
 			}

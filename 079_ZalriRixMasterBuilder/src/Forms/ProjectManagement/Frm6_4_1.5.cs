@@ -94,7 +94,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					{
 						using (Transaction Tr = cnnCA.BeginTransaction())
 						{
-							MiddleMan.IsUpdatedField(Tr, "prmchg", "invdte", Text1[5].Text, CodTxt);
+							MiddleMan.IsUpdatedField(Tr, "prmchg", "invdte", Text1[5].Text, CodTxt, "recnum");
 							Tr.Commit();
 						}
 					}

@@ -172,7 +172,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// set up the object we're displaying
 			if (this.Text1[0].Text.Length > 0)
 			{
-				this._poDisplayed = new BusinessObjects.ProjectManagement.PurchaseOrder();
+				this._poDisplayed = new ZalriRix.BusinessObjects.ProjectManagement.PurchaseOrder();
 				this._poDisplayed.RecordNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
 				this._poDisplayed.Job = ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[3].Text);
 				this._poDisplayed.Phase = ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[8].Text);
@@ -180,13 +180,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				this._poDisplayed.Vendor = ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[22].Text);
 				this._verifyOverBudget = JobWarnings.BudgetExistsAndWarningIsSet(connection, JobWarnings.TransactionType.PurchaseOrder, this._poDisplayed.Job, this._poDisplayed.Phase);
 
-				this._poDisplayed.PurchaseOrderLines = new System.Collections.Generic.List<BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine>();
+				this._poDisplayed.PurchaseOrderLines = new System.Collections.Generic.List<ZalriRix.BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine>();
 
 				// LineNumber is the grid row (1 to Fnd_Lst), not the stored linnum. This holds
 				// only because the grid was loaded in linnum order.
 				for (int r = 1; r <= GridManager.Fnd_Lst(this.Grid1); r++)
 				{
-					BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine pcorli = new BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine();
+					ZalriRix.BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine pcorli = new ZalriRix.BusinessObjects.ProjectManagement.PurchaseOrder.PurchaseOrderLine();
 					pcorli.RecordNumber = this._poDisplayed.RecordNumber;
 					pcorli.LineNumber = r;
 					pcorli.Quantity = ZalriRix.StringUtilities.MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("pcorln.linqty", r, this.Grid1));
@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					this._poDisplayed.PurchaseOrderLines.Add(pcorli);
 				}
 			}
-			GridManager.Grt_Mve_Pos(this.Btn_Gtx[1], this.Grid1, this.Text2, Pre: true);
+			GridManager.Grt_Mve_Pos(this.Btn_Gtx[1], this.Grid1, this.Text2, true);
 			this.isDisplaying = false;
 		}
 

@@ -781,8 +781,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 }
                 // Refreshes the total labels so Vfy_Grd_Ttl compares against the current grid.
                 Dsp_Ttl();
-                Tmp_Cpln = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, 1, 0);
-                if (ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid1) != 0)
+                Tmp_Cpln = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Get(Grid1, 1, 0, 1, 0);
+                if (ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Grd_Vld(Grid1, 0, false) != 0)
                 {
                     return;
                 }

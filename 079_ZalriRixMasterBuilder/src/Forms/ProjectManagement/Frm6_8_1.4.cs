@@ -546,7 +546,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // rows 1 and 2.
                         for (int jdx = 1; jdx <= IntIdx; jdx++)
                         {
-                            decimal overUnderAmount = Grid1.get_TextMatrix(jdx, (int)Frm6_8_1_GridControlArray.CElt2).Str_Num_Val();
+                            decimal overUnderAmount = Grid1.get_TextMatrix(jdx, (int)GridColumn.OverUnder).Str_Num_Val();
                             if (overUnderAmount != 0)
                             {
                                 prmchgDetailIndex++;
@@ -560,8 +560,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                     PMD.Grid2.AddItem(string.Empty);
                                 }
 
-                                PMD.Grid2.set_TextMatrix(prmchgDetailIndex, (int)Frm6_4_1_GridControlArray.CElementPhaseTotal, Grid1.get_TextMatrix(jdx, (int)Frm6_8_1_GridControlArray.CElt2));
-                                PMD.Grid2.set_TextMatrix(prmchgDetailIndex, (int)Frm6_4_1_GridControlArray.CEleCode, Grid1.get_TextMatrix(jdx, (int)Frm6_8_1_GridControlArray.CEleCde));
+                                PMD.Grid2.set_TextMatrix(prmchgDetailIndex, (int)Frm6_4_1.Grid2Column.BudgetAmount, Grid1.get_TextMatrix(jdx, (int)GridColumn.OverUnder));
+                                PMD.Grid2.set_TextMatrix(prmchgDetailIndex, (int)Frm6_4_1.Grid2Column.CostCode, Grid1.get_TextMatrix(jdx, (int)GridColumn.CostCode));
                                 found = true;
                             }
                         }
