@@ -194,9 +194,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					+ Text1[2].Text + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
 					"Are you sure you want to continue?";
 
-			if (ScrollableMessage.DefInstance.Show(message, 
-				ScrollableMessage.MsgBoxIcon.Warning, ScrollableMessage.MsgBoxButtons.YesNo, 
-				ScrollableMessage.MsgBoxDefaultButton.Button1) !=
+			if (AskWithScrollableMessage(message, ScrollableMessage.MsgBoxDefaultButton.Button1) !=
 					System.Windows.Forms.DialogResult.Yes)
 			{
 
@@ -259,8 +257,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					"Are you sure you want to continue?";
 
 			// Button2 (No) is the default here, unlike Update, because deleting cannot be undone.
-			if (ScrollableMessage.DefInstance.Show(message, ScrollableMessage.MsgBoxIcon.Warning,
-				ScrollableMessage.MsgBoxButtons.YesNo, ScrollableMessage.MsgBoxDefaultButton.Button2) != System.Windows.Forms.DialogResult.Yes)
+			if (AskWithScrollableMessage(message, ScrollableMessage.MsgBoxDefaultButton.Button2) != System.Windows.Forms.DialogResult.Yes)
 			{
 				return;
 			}
@@ -395,6 +392,15 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			ZalriRix.MasterBuilder.ProductHelp.ShowHelp(this.HelpContextID);
+		}
+	
+		/// <summary>A Yes/No warning in the scrollable message window, as the payroll screens show theirs.</summary>
+		private System.Windows.Forms.DialogResult AskWithScrollableMessage(string message, ScrollableMessage.MsgBoxDefaultButton defaultButton)
+		{
+			using (ScrollableMessage question = new ScrollableMessage(GateKeeper.FullProdName, ZalriRix.DataAccess.DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
+			{
+				return question.Show(message, ScrollableMessage.MsgBoxIcon.Warning, ScrollableMessage.MsgBoxButtons.YesNo, defaultButton);
+			}
 		}
 	}
 }

@@ -412,7 +412,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text) == 0)
                 {
                     // This invoice is being saved as fully paid, so it shouldn't be costed
-                    if (ZalriRix.MasterBuilder.UIManagement.ListBoxManager.Lst_Cmb_Val(PayInvCmb[1]) == (long)ZalriRix.BusinessObjects.AP.PayableInvoice.TransactionStatuses.PAID)
+                    if (ZalriRix.MasterBuilder.UIManagement.ListBoxManager.Lst_Cmb_Val(PayInvCmb[1]) == 4L) // 4 - Paid (acpinv.status)
                     {
                         if (ConfirmSavingNewRecordWithPaidStatus())
                         {

@@ -38,10 +38,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					"btnPrint",
 				});
 
-			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.RefreshGrid,
-						  insertNextTo: "btnPrint",
-						  insertRelationship: MBToolBar.InsertRelation.InsertBefore,
-						  displayInGridOnlyOption: true);
+			mbToolBar1.AddCommandButton(MBToolBar.CommandButton.RefreshGrid, "btnPrint", MBToolBar.InsertRelation.InsertBefore);
 
 			foreach (ToolStripItem toolStripItem in mbToolBar1.toolStrip_CommandButtons.Items)
 			{
