@@ -6,8 +6,8 @@ using ZalriRix.MasterBuilder.CodePort.Controls;
 namespace ZalriRix.MasterBuilder.Forms.AR
 {
 	/// <summary>
-	/// Asks how the 3-7 progress billing lines are calculated (Mnu_Calculate_Click, which sets
-	/// GlobalConstants.Source to 7). OK leaves the chosen option in GlobalConstants.TmpNte, as
+	/// Asks how the 3-7 progress billing or 3-8 loan draw lines are calculated (their
+	/// Mnu_Calculate_Click, which set GlobalConstants.Source to 7 or 8). OK leaves the chosen option in GlobalConstants.TmpNte, as
 	/// Clc_Lin numbers them: 1 takes each line's percent complete and works out this period's
 	/// amount, 2 keeps the amounts entered and works out the percent complete. Cancel leaves "0".
 	/// </summary>
