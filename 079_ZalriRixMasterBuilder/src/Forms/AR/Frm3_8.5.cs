@@ -247,5 +247,132 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			GridManager.Grt_Mve_Pos(Btn_Gtx[1], Grid1, Text2);
 		}
+	
+		/// <summary>Adds the approved change orders (PmCgLn approved price) to the lines with the same cost code, as 3-7 does.</summary>
+		public void Mnu_ChgExiLines_Click(Object eventSender, EventArgs eventArgs)
+		{
+			DataTable changes = ReadApprovedChanges();
+			if (changes == null) return;
+			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be added to line items with the same cost codes.\n\nDo you want to continue?", 36) != 6) return;
+
+			string missing = string.Empty;
+			int lastRow = GridManager.Fnd_Lst(Grid1);
+			foreach (DataRow change in changes.Rows)
+			{
+				decimal code = MBString.Str_Num_Val(Convert.ToString(change["cstcde"]));
+				bool found = false;
+				for (int row = 1; row <= lastRow && !found; row++)
+				{
+					if (MBString.Str_Num_Val(Grid1.get_TextMatrix(row, ColCostCode)) == code)
+					{
+						SetAmount(row, ColChanges, MBString.Str_Num_Val(Grid1.get_TextMatrix(row, ColChanges)) + Convert.ToDecimal(change["amount"]));
+						found = true;
+					}
+				}
+				if (!found)
+				{
+					missing += (missing.Length > 0 ? ", " : string.Empty) + code.ToString();
+				}
+			}
+			Clc_Lin(2);
+			LstClc = 2;
+			Changes = -1;
+			if (missing.Length > 0)
+			{
+				MBMessageBox.mbMsgBox("No line was found for cost codes " + missing + ". Those change orders were not added.");
+			}
+		}
+
+		/// <summary>Adds the approved change orders as new lines, one per cost code.</summary>
+		public void Mnu_ChgAppend_Click(Object eventSender, EventArgs eventArgs)
+		{
+			DataTable changes = ReadApprovedChanges();
+			if (changes == null) return;
+			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be appended as new lines.\n\nDo you want to continue?", 36) != 6) return;
+
+			int row = GridManager.Fnd_Lst(Grid1);
+			foreach (DataRow change in changes.Rows)
+			{
+				row++;
+				if (Grid1.Rows - 1 < row)
+				{
+					Grid1.AddItem(string.Empty, row);
+				}
+				Grid1.set_TextMatrix(row, ColCostCode, MBString.Str_Num_Val(Convert.ToString(change["cstcde"])).ToString());
+				Grid1.set_TextMatrix(row, ColCodeName, Convert.ToString(change["cdenme"]).Trim());
+				SetAmount(row, ColChanges, Convert.ToDecimal(change["amount"]));
+			}
+			GridManager.Grd_Ren(Grid1, 1);
+			Clc_Lin(2);
+			LstClc = 2;
+			Changes = -1;
+		}
+
+		/// <summary>Approved (status 1) change order amounts of the job and phase by cost code, or null with none.</summary>
+		private DataTable ReadApprovedChanges()
+		{
+			decimal job = MBString.Str_Num_Val(Text1[1].Text);
+			if (job <= 0)
+			{
+				MBMessageBox.mbMsgBox("Job# needs to be entered first.", 64);
+				return null;
+			}
+			DataTable changes;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			using (Command command = connection.CreateCommand())
+			{
+				command.SetParameter("@jobnum", job);
+				command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[30].Text));
+				changes = command.FillTable("Select pmcgln.cstcde, cstcde.cdenme, Sum(pmcgln.aprprc) As amount From pmcgln Inner Join prmchg On prmchg.recnum = pmcgln.recnum" +
+					" Left Join cstcde On cstcde.recnum = pmcgln.cstcde Where pmcgln.cstcde > 0 And prmchg.jobnum = @jobnum And prmchg.phsnum = @phsnum And prmchg.status = 1" +
+					" Group By pmcgln.cstcde, cstcde.cdenme Order By pmcgln.cstcde");
+			}
+			if (changes.Rows.Count == 0)
+			{
+				MBMessageBox.mbMsgBox("No approved changes found!", 64);
+				return null;
+			}
+			return changes;
+		}
+
+		/// <summary>
+		/// Sets each line's total completed to the job cost posted to its cost code (jobcst,
+		/// status 1, as 6-8-1 reads cost to date): this draw becomes that cost less the previous
+		/// draws, and the percents follow.
+		/// </summary>
+		public void Mnu_CostAmts_Click(Object eventSender, EventArgs eventArgs)
+		{
+			decimal job = MBString.Str_Num_Val(Text1[1].Text);
+			if (job <= 0)
+			{
+				MBMessageBox.mbMsgBox("Job# needs to be entered first.", 64);
+				return;
+			}
+			DataTable costs;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			using (Command command = connection.CreateCommand())
+			{
+				command.SetParameter("@jobnum", job);
+				command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[30].Text));
+				costs = command.FillTable("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+			}
+			int lastRow = GridManager.Fnd_Lst(Grid1);
+			for (int row = 1; row <= lastRow; row++)
+			{
+				decimal code = MBString.Str_Num_Val(Grid1.get_TextMatrix(row, ColCostCode));
+				decimal cost = 0;
+				foreach (DataRow line in costs.Rows)
+				{
+					if (MBString.Str_Num_Val(Convert.ToString(line["cstcde"])) == code && line["amount"] != DBNull.Value)
+					{
+						cost = Convert.ToDecimal(line["amount"]);
+					}
+				}
+				SetAmount(row, ColCurrent, cost - MBString.Str_Num_Val(Grid1.get_TextMatrix(row, ColPrevious)));
+			}
+			Clc_Lin(2);
+			LstClc = 2;
+			Changes = -1;
+		}
 	}
 }
