@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
@@ -330,6 +331,52 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			RequiresCalculation = true;
 			GridManager.Grt_Mve_Pos(Btn_Gtx[1], Grid1, Text2);
+		}
+	
+		/// <summary>
+		/// Sets each line's total completed (previous + this period + stored) to the job cost
+		/// posted to its cost code (jobcst, status 1, as 6-8-1 reads cost to date), by changing
+		/// this period's amount, then works out the percents. Lines are matched by cost code, so
+		/// the application needs to be billed by cost code.
+		/// </summary>
+		public void Mnu_UpdTtlCost_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			decimal job = MBString.Str_Num_Val(Text1[7].Text);
+			if (job <= 0)
+			{
+				MBMessageBox.mbMsgBox("Job# needs to be entered first.", 64);
+				return;
+			}
+			if (!Option1[0].Checked)
+			{
+				MBMessageBox.mbMsgBox("Unable to update. The application needs to be billed by cost code.");
+				return;
+			}
+			DataTable costs;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			using (Command command = connection.CreateCommand())
+			{
+				command.SetParameter("@jobnum", job);
+				command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[30].Text));
+				costs = command.FillTable("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+			}
+			Dictionary<decimal, decimal> costByCode = new Dictionary<decimal, decimal>();
+			foreach (DataRow line in costs.Rows)
+			{
+				costByCode[MBString.Str_Num_Val(Convert.ToString(line["cstcde"]))] = line["amount"] == DBNull.Value ? 0 : Convert.ToDecimal(line["amount"]);
+			}
+			int lastRow = GridManager.Fnd_Lst(Grid1);
+			for (int row = 1; row <= lastRow; row++)
+			{
+				decimal cost;
+				costByCode.TryGetValue(MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.CostCode)), out cost);
+				decimal current = cost - MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.PrevComplete))
+					- MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.TotalStored));
+				Grid1.set_TextMatrix(row, (int)GridColumn.CurrentComplete, current != 0 ? MBString.Str_Fmt_Cur(current) : string.Empty);
+			}
+			Clc_Lin(2);
+			LstClc = 2;
+			Changes = -1;
 		}
 	}
 }
