@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using NorveTor.SQL;
@@ -527,6 +528,144 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				RecalculateRetention.DefInstance.mcurRetentionRate = MBString.Str_Num_Val(MiddleMan.GetField(connection, "actrec", "retain", MBString.Str_Num_Val(Text1[0].Text).ToString(), "recnum"));
 			}
 			FormManager.Frm_Shw_Frm(RecalculateRetention.DefInstance, 1);
+		}
+	
+		private void Mnu_Complete_Click(Object eventSender, EventArgs eventArgs)
+		{
+			UpdateJobsToSystemStatus(5, "Complete", 3, 4);
+		}
+
+		private void Mnu_Closed_Click(Object eventSender, EventArgs eventArgs)
+		{
+			UpdateJobsToSystemStatus(6, "Closed", 3, 5);
+		}
+
+		/// <summary>
+		/// Lists the jobs whose status has a system status (jobsts.sysjob) from lowest to highest
+		/// and gives the checked ones the first job status whose system status is the target
+		/// (5 Complete, 6 Closed; the numbers of Forms.ProjectManagement.JobStatus).
+		/// </summary>
+		private void UpdateJobsToSystemStatus(int targetSystemStatus, string targetName, int lowest, int highest)
+		{
+			if (Security.IsCurrentUserSupervisor == false)
+			{
+				MBMessageBox.mbMsgBox("Unable to continue. Company administrator rights are required to perform this task.");
+				return;
+			}
+			if (IsRecordChanged() != 0)
+			{
+				MBMessageBox.mbMsgBox("Reminder: Your changes need to be saved before updating job statuses.");
+				return;
+			}
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				DataTable jobs;
+				object targetStatus;
+				using (Command command = connection.CreateCommand())
+				{
+					command.SetParameter("@target", targetSystemStatus);
+					targetStatus = command.ExecuteScalar("Select Min(recnum) From jobsts Where sysjob = @target");
+					command.SetParameter("@lowest", lowest);
+					command.SetParameter("@highest", highest);
+					jobs = command.FillTable("Select actrec.recnum, actrec.jobnme, jobsts.stsnme From actrec Inner Join jobsts On jobsts.recnum = actrec.status" +
+						" Where jobsts.sysjob Between @lowest And @highest Order By actrec.recnum");
+				}
+				if (targetStatus == null || targetStatus == DBNull.Value)
+				{
+					MBMessageBox.mbMsgBox("Unable to continue. No job status has the " + targetName + " system status.");
+					return;
+				}
+				if (jobs.Rows.Count == 0)
+				{
+					MBMessageBox.mbMsgBox("There are no jobs to update to a " + targetName + " status.");
+					return;
+				}
+
+				List<string> selected = new List<string>();
+				using (ListViewForm selector = new ListViewForm())
+				{
+					selector.ShowSelectAllClearAllButtons = true;
+					selector.Text = "Update Jobs to a " + targetName + " Status";
+					selector.List1.CheckBoxes = true;
+					selector.List1.FullRowSelect = true;
+					selector.List1.Columns.Add("Job#", 80, HorizontalAlignment.Right);
+					selector.List1.Columns.Add("Job Name", 220, HorizontalAlignment.Left);
+					selector.List1.Columns.Add("Status", 120, HorizontalAlignment.Left);
+					foreach (DataRow job in jobs.Rows)
+					{
+						ListViewItem item = new ListViewItem(Convert.ToString(job["recnum"]).Trim());
+						item.SubItems.Add(Convert.ToString(job["jobnme"]).Trim());
+						item.SubItems.Add(Convert.ToString(job["stsnme"]).Trim());
+						selector.List1.Items.Add(item);
+					}
+					if (selector.ShowDialog(this) != DialogResult.OK) return;
+					foreach (ListViewItem checkedItem in selector.List1.CheckedItems)
+					{
+						selected.Add(checkedItem.Text);
+					}
+				}
+				if (selected.Count == 0) return;
+
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					{
+						foreach (string job in selected)
+						{
+							MiddleMan.IsUpdatedField(transaction, "actrec", "status", Convert.ToString(targetStatus), job, "recnum", false);
+						}
+						transaction.Commit();
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+					return;
+				}
+				MBMessageBox.mbMsgBox(selected.Count == 1 ? "One job updated." : selected.Count.ToString() + " jobs updated.");
+				decimal shown = MBString.Str_Num_Val(Text1[0].Text);
+				if (shown > 0)
+				{
+					Dsp_Rcd(connection, shown);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Releases the retention held on the job's open payable invoices (status below 4, paid):
+		/// their retain is set to zero, so the whole balance becomes payable.
+		/// </summary>
+		private void Mnu_ReleaseReten_Click(Object eventSender, EventArgs eventArgs)
+		{
+			decimal job = MBString.Str_Num_Val(Text1[0].Text);
+			if (job == 0) return;
+			if (MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave)) return;
+			if (MBMessageBox.mbMsgBox("The retention held on the open payable invoices of job " + job.ToString() + " will be released.\n\nDo you want to continue?", 36) != 6)
+			{
+				return;
+			}
+			int released = 0;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					using (Command command = transaction.CreateCommand())
+					{
+						command.SetParameter("@jobnum", job);
+						released = command.ExecuteNonQuery("Update acpinv Set retain = 0 Where jobnum = @jobnum And status < 4 And retain <> 0");
+						transaction.Commit();
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+					return;
+				}
+			}
+			MBMessageBox.mbMsgBox(released == 1 ? "Retention released on one invoice." : "Retention released on " + released.ToString() + " invoices.");
 		}
 	}
 }
