@@ -642,7 +642,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			}
 		}
 
-		private bool SavedDownloadedBankTransactions(Connection connection, BankTransaction[] bankTransactions, string bankAccountId, string bankAccountRecord)
+		internal static bool SavedDownloadedBankTransactions(Connection connection, BankTransaction[] bankTransactions, string bankAccountId, string bankAccountRecord)
 		{
 			var isSuccessful = true;
 			Cursor.Current = Cursors.WaitCursor;
