@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using NorveTor.SQL;
 using ZalriRix.BusinessLogic;
@@ -461,6 +462,67 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				Grid1.Col = (int)GridColumn.RetentionAmount;
 			}
 			return valid;
+		}
+	
+		/// <summary>
+		/// Fills the lines from the job's unitary proposal (6-10, unprln) for the phase: one line
+		/// per bid item with its code, unit, proposed quantity and total, the unit price being
+		/// total / quantity; the amounts are then worked out.
+		/// </summary>
+		private void Mnu_Proposal_Click(object sender, EventArgs e)
+		{
+			if (((ToolStripMenuItem)sender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)sender).Tag.ToString()))
+				return;
+			decimal job = MBString.Str_Num_Val(Text1[6].Text);
+			if (job <= 0)
+			{
+				MBMessageBox.mbMsgBox("Job# needs to be entered first.");
+				return;
+			}
+			if (GridManager.Fnd_Lst(Grid1) > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will replace the existing lines.\n\nDo you want to continue?", 36) != 6)
+				return;
+
+			DataTable items;
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				using (Command command = connection.CreateCommand())
+				{
+					command.SetParameter("@recnum", job);
+					command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[12].Text));
+					items = command.FillTable("Select unprln.biditm, biditm.itmnme, Max(unprln.itmcde) As itmcde, Max(unprln.untdsc) As untdsc, Sum(unprln.numunt) As qty, Sum(unprln.ttlcst) As total" +
+						" From unprln Left Join biditm On biditm.recnum = unprln.recnum And biditm.itmnum = unprln.biditm" +
+						" Where unprln.recnum = @recnum And unprln.phsnum = @phsnum And unprln.biditm > 0 Group By unprln.biditm, biditm.itmnme Order By unprln.biditm");
+				}
+				if (items.Rows.Count == 0)
+				{
+					MBMessageBox.mbMsgBox("No unitary proposal lines found for this job and phase.");
+					return;
+				}
+
+				Grid1.Redraw = false;
+				GridManager.Clr_Grd(Grid1);
+				int row = 0;
+				foreach (DataRow item in items.Rows)
+				{
+					row++;
+					if (Grid1.Rows - 1 < row)
+					{
+						Grid1.AddItem(string.Empty, row);
+					}
+					decimal quantity = item["qty"] == DBNull.Value ? 0 : Convert.ToDecimal(item["qty"]);
+					decimal total = item["total"] == DBNull.Value ? 0 : Convert.ToDecimal(item["total"]);
+					Grid1.set_TextMatrix(row, (int)GridColumn.BidItem, MBString.Str_Num_Val(Convert.ToString(item["biditm"])).ToString() + " - " + Convert.ToString(item["itmnme"]).Trim());
+					Grid1.set_TextMatrix(row, (int)GridColumn.ItemCode, Convert.ToString(item["itmcde"]).Trim());
+					Grid1.set_TextMatrix(row, (int)GridColumn.Unit, Convert.ToString(item["untdsc"]).Trim());
+					Grid1.set_TextMatrix(row, (int)GridColumn.SchedQuantity, quantity != 0 ? MBString.Str_Fmt_Num(quantity, 4) : string.Empty);
+					Grid1.set_TextMatrix(row, (int)GridColumn.UnitPrice, quantity != 0 ? MBString.Str_Fmt_Num(total / quantity, 4) : string.Empty);
+					Grid1.set_TextMatrix(row, (int)GridColumn.SchedAmount, total != 0 ? MBString.Str_Fmt_Cur(total) : string.Empty);
+				}
+				GridManager.Grd_Ren(Grid1, 1);
+				Grid1.Redraw = true;
+				Clc_Lin(connection);
+			}
+			Changes = -1;
 		}
 	}
 }
