@@ -78,24 +78,28 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					}
 				}
 
-				bankFeedsTransactions = ReadStoredBankFeeds(connection, bankAccountId);
+				bankFeedsTransactions = ReadStoredBankFeeds(connection, bankAccountId, Text1[2].Text);
 			}
-			MatchBankFeedsToGrid();
+			MatchBankFeeds(bankFeedsTransactions, Grid1, (int)MBGrid.ColumnSettings.flxRecord, (int)MBGrid.ColumnSettings.flxRef,
+				(int)MBGrid.ColumnSettings.flxPayment, (int)MBGrid.ColumnSettings.flxDeposit);
 			Mnu_ShowBankFeedsTransactions.Enabled = bankFeedsTransactions.Count > 0;
 		}
 
-		/// <summary>The stored bank transactions of the account posted up to the cutoff date.</summary>
-		private List<BankFeedsTransaction> ReadStoredBankFeeds(Connection connection, string bankAccountId)
+		/// <summary>
+		/// The stored bank transactions of the account posted up to the cutoff date (1-5 Bank
+		/// Reconciliation reads them too).
+		/// </summary>
+		internal static List<BankFeedsTransaction> ReadStoredBankFeeds(Connection connection, string bankAccountId, string cutoffDate)
 		{
 			List<BankFeedsTransaction> feeds = new List<BankFeedsTransaction>();
 			using (Command command = connection.CreateCommand())
 			{
 				string sql = "Select trnhsh, trn_id, trntyp, amount, chknum, refnum, trnnme, extnme, pay_id, addrs1, addrs2, ctynme, state_, zipcde, pstdte From bnktrn Where bnk_id = @bnk_id";
 				command.SetParameter("@bnk_id", bankAccountId);
-				if (MBDate.MbIsDate(Text1[2].Text))
+				if (MBDate.MbIsDate(cutoffDate))
 				{
 					sql += " And pstdte <= @cutoff";
-					command.SetParameter("@cutoff", MBDate.GetDateTime(Text1[2].Text));
+					command.SetParameter("@cutoff", MBDate.GetDateTime(cutoffDate));
 				}
 				DataTable rows = command.FillTable(sql + " Order By trn_id");
 				foreach (DataRow row in rows.Rows)
@@ -134,26 +138,31 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		}
 
 		/// <summary>
-		/// The ledger transactions on the grid (column 1) with the feed's amount, and its check
-		/// number when both carry one, are its possible matches; a single one is its match.
+		/// The ledger transactions on the grid (record column) with the feed's amount (the sum of
+		/// the amount columns), and its check number when both carry one, are its possible
+		/// matches; a single one is its match.
 		/// </summary>
-		private void MatchBankFeedsToGrid()
+		internal static void MatchBankFeeds(List<BankFeedsTransaction> feeds, MBGrid grid, int recordColumn, int referenceColumn, params int[] amountColumns)
 		{
-			int lastRow = GridManager.Fnd_Lst(Grid1);
-			foreach (BankFeedsTransaction feed in bankFeedsTransactions)
+			int lastRow = GridManager.Fnd_Lst(grid);
+			foreach (BankFeedsTransaction feed in feeds)
 			{
 				feed.PossibleLedgerRecordMatches.Clear();
 				decimal amount = Math.Abs((decimal)feed.TransactionAmount);
 				for (int row = 1; row <= lastRow; row++)
 				{
-					decimal record = MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)MBGrid.ColumnSettings.flxRecord));
+					decimal record = MBString.Str_Num_Val(grid.get_TextMatrix(row, recordColumn));
 					if (record == 0)
 					{
 						continue;
 					}
-					decimal rowAmount = Math.Abs(MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)MBGrid.ColumnSettings.flxPayment))
-						+ MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)MBGrid.ColumnSettings.flxDeposit)));
-					string reference = Grid1.get_TextMatrix(row, (int)MBGrid.ColumnSettings.flxRef).Trim();
+					decimal rowAmount = 0;
+					foreach (int column in amountColumns)
+					{
+						rowAmount += MBString.Str_Num_Val(grid.get_TextMatrix(row, column));
+					}
+					rowAmount = Math.Abs(rowAmount);
+					string reference = grid.get_TextMatrix(row, referenceColumn).Trim();
 					bool referenceFits = feed.CheckNumber.Length == 0 || reference.Length == 0 || reference == feed.CheckNumber;
 					if (rowAmount == amount && referenceFits && !feed.PossibleLedgerRecordMatches.Contains(record))
 					{
