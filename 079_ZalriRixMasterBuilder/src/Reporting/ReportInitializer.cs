@@ -52,6 +52,14 @@ namespace ZalriRix.MasterBuilder.Reporting
         }
 
         /// <summary>
+        /// Runs a main report straight to its output, with no previewer or drill-down controller.
+        /// </summary>
+        public void Init_Report(RENBEREN.SQL.Connection connection, string ReportData)
+        {
+            Init_Report(connection, ReportData, null, null, false, false);
+        }
+
+        /// <summary>
         /// Initialize the Report
         /// </summary>
         /// <param name="ReportData">
@@ -75,7 +83,7 @@ namespace ZalriRix.MasterBuilder.Reporting
         /// 16. OpenDoc flag
         /// Note: Here ReportData = "values indicated above with a '\t'."
         /// </param>
-        public void Init_Report(RENBEREN.SQL.Connection connection, string ReportData, DrillDown.Controller ddDrillDownController, Forms.Common.ReportPreviewer previewer, Boolean isSubReport, Boolean isEmailPreview)
+        public void Init_Report(RENBEREN.SQL.Connection connection, string ReportData, DrillDown.Controller ddDrillDownController, Forms.Common.ReportPreviewer previewer, Boolean isSubReport = false, Boolean isEmailPreview = false)
         {
             // Report objects, page store, logo paths and image fallback are static and shared, so
             // they are reset at the start of every run. Otherwise state from the previous report
