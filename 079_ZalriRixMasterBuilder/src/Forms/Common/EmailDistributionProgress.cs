@@ -103,7 +103,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void cmd_Cancel_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			if (MBMessageBox.mbMsgBox("If you cancel, any remaining emails will not get sent.\n\nDo you want to cancel?", (int)MsgBoxStyleConstants.vbYesNo) == (int)MsgBoxResult.Yes)
+			if (MBMessageBox.mbMsgBox("If you cancel, any remaining emails will not get sent.\n\nDo you want to cancel?", MBMessageBox.mbYesNo) == MBMessageBox.mbYes)
 			{
 				// A value of -1 in StpPrt is how the rest of the program is told to stop sending
 				// the remaining messages.

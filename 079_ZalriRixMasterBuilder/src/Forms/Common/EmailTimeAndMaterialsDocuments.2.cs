@@ -1439,7 +1439,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             int count = (from x in dropManager.AttachedRecords where x.IsSelectedForEmailForm select x).Count();
             string attachmentRecords = string.Empty;
             string tab = string.Empty;
-            foreach (ZalriRix.MasterBuilder.Reporting.AttachmentFile attachment in from x in dropManager.AttachedRecords where x.IsSelectedForEmailForm select x)
+            foreach (ZalriRix.MasterBuilder.UIManagement.AttachmentFile attachment in from x in dropManager.AttachedRecords where x.IsSelectedForEmailForm select x)
             {
                 attachmentRecords = attachmentRecords + tab + attachment.RecordNumber.ToString();
                 tab = "\t";

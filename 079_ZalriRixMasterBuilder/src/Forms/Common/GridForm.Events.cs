@@ -77,12 +77,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
                 GlobalConstants.RptMn1 = 1;
                 GlobalConstants.RptMn2 = 10;
                 GlobalConstants.RptMn3 = 0;
-                GeneralLedger.checksToDeposit = checks;
+                ZalriRix.MasterBuilder.Reporting.CodedReports.GeneralLedger.checksToDeposit = checks;
                 FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, 1);
                 // checksToDeposit is a static handoff that is only valid while the report form is
                 // shown. It is cleared right after Frm_Shw_Frm so a later report does not reuse
                 // it.
-                GeneralLedger.checksToDeposit = null;
+                ZalriRix.MasterBuilder.Reporting.CodedReports.GeneralLedger.checksToDeposit = null;
                 return;
             }
 
