@@ -404,7 +404,7 @@ namespace ZalriRix.MasterBuilder.AppInit
             Sage.Settings.Migrator.MoveOldSetting_ToShared( "*-SageOnlyAppsEnabled" );
             Sage.Settings.Migrator.MoveOldSetting_ToShared( "*-SSMSEnabled" );
 
-            Sage.Settings.Migrator.MoveOldSetting_ToShared(nameof( Sage.Diagnostics.Log.Settings.NoAppTel ) );
+            Sage.Settings.Migrator.MoveOldSetting_ToShared( "NoAppTel" );
             Sage.Settings.Migrator.MoveOldSetting_ToShared(nameof( ZalriRix.MasterBuilder.Properties.GlobalSettings.ProperlyFormattedDataSourceOverride ) );
 
             Sage.Settings.Migrator.MoveOldSetting_ToShared(nameof( ZalriRix.MasterBuilder.Properties.GlobalSettings.InterceptorInstalled ) );

@@ -486,7 +486,7 @@ namespace ZalriRix.MasterBuilder.Data
                                 ZalriRix.MasterBuilder.Forms.Common.QuickAdd.DefInstance.ParentFields.Add("srvloc.recnum", GlobalConstants.ClnLoc);
                                 ZalriRix.MasterBuilder.Forms.Common.QuickAdd.DefInstance.IntialFieldNameValue.Add("srvloc.locnum", RcdNbr.ToString());
 
-                                FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.QuickAdd.DefInstance, RenderOption.STANDARD);
+                                FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.QuickAdd.DefInstance, 1);
                             }
                             else
                             {
