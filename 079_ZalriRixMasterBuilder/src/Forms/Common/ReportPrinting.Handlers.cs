@@ -284,5 +284,30 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			}
 			cmbFormDesign.Items.Add(name);
 		}
+
+		/// <summary>
+		/// The data fields of the report's selection criteria rows, comma separated, as the
+		/// report names them (ReportObjects.DataField1), for a scheduled run.
+		/// </summary>
+		private string Get_Selection_Datafields()
+		{
+			System.Collections.Generic.List<string> fields = new System.Collections.Generic.List<string>();
+			if (ZalriRix.ReportManager.ReportObjects.DataField1 != null)
+			{
+				for (int index = 1; index < ZalriRix.ReportManager.ReportObjects.DataField1.Length && index <= FirstCriteria.Count; index++)
+				{
+					fields.Add(ZalriRix.ReportManager.ReportObjects.DataField1[index] ?? string.Empty);
+				}
+			}
+			return string.Join(",", fields);
+		}
+
+		/// <summary>
+		/// The values typed into the selection criteria, as a run or the saved defaults take them.
+		/// </summary>
+		private string Get_Selection_Criteria_Text()
+		{
+			return Get_Selection_Criteria();
+		}
 	}
 }
