@@ -267,9 +267,9 @@ namespace NorveTor.SQL
 		{
 			get
 			{
-				// Only the machine part before the backslash is kept. A leading "<protocol>:"
+				// Only the machine part before the backslash (or the ",port") is kept. A leading "<protocol>:"
 				// prefix is then removed if it matches a known Protocol.
-				var sqlServer = csb.DataSource.Split('\\')[0]; // machine name
+				var sqlServer = csb.DataSource.Split('\\')[0].Split(',')[0]; // machine name, without a ",port"
 				foreach(Protocol protocol in Enum.GetValues(typeof(Protocol)))
 					if(sqlServer.StartsWith($"{protocol.SQLString()}:", StringComparison.OrdinalIgnoreCase))
 					{

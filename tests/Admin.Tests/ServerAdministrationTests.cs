@@ -75,14 +75,13 @@ namespace Admin.Tests
             string name = "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var server = Connect())
             {
-                server.CreateDatabase(name).Dispose();
                 try
                 {
-                    using (var database = server.GetDatabase(name))
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
                     {
                         using (var connection = database.CreateConnection())
                         using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("CREATE TABLE [dbo].[usrlst] ([usrnme] nvarchar(50) NOT NULL); INSERT INTO [dbo].[usrlst] ([usrnme]) VALUES (N'RalviZoWebUser'), (N'Pat O''Hara');");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[usrlst] ([usrnme]) VALUES (N'RalviZoWebUser'), (N'Pat O''Hara');");
 
                         Assert.True(database.TryDeleteFromUsrLst("RalviZoWebUser", out string error), error);
                         Assert.True(database.TryDeleteFromUsrLst("nobody", out error), error);

@@ -13,24 +13,13 @@ namespace Data.Tests
             string name = "datatests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
-                using (var master = server.GetMasterDatabase())
-                using (var connection = master.CreateConnection())
-                using (var command = connection.CreateCommand())
-                    command.ExecuteNonQuery("CREATE DATABASE [" + name + "]");
                 try
                 {
-                    using (var database = server.GetDatabase(name))
+                    using (var database = NorveTor.Database.Server_Extensions.CreateNewRalviZoDatabase(server, name, false, NorveTor.Database.LocalizedVersion.UnitedStates))
                     using (var connection = database.CreateConnection())
                     {
                         using (var command = connection.CreateCommand())
                         {
-                            command.ExecuteNonQuery("CREATE TABLE [dbo].[actrec] ([recnum] int NOT NULL, [jobnme] nvarchar(50) NULL, [status] int NULL)");
-                            command.ExecuteNonQuery("CREATE SCHEMA [Common]");
-                            // The column catalogue the MiddleMan loads from every company database.
-                            command.ExecuteNonQuery(@"CREATE PROCEDURE [Common].[LoadStaticColumnProperties_dbo] AS
-SELECT N'actrec', N'recnum', 1, N'Int', N'NO', NULL, N'', 0, CAST(0 AS bit)
-UNION ALL SELECT N'actrec', N'jobnme', 2, N'NVarChar', N'YES', 50, N'', NULL, CAST(0 AS bit)
-UNION ALL SELECT N'actrec', N'status', 3, N'Int', N'YES', NULL, N'', 0, CAST(0 AS bit)");
                             foreach (var row in new[] { Tuple.Create(7, "Smith", 2), Tuple.Create(8, "Jones", 6), Tuple.Create(9, "Brown", 2) })
                             {
                                 command.SetParameter("recnum", row.Item1);
@@ -49,11 +38,6 @@ UNION ALL SELECT N'actrec', N'status', 3, N'Int', N'YES', NULL, N'', 0, CAST(0 A
                         Assert.False(MiddleMan.RecordExists(connection, "actrec", "10", "recnum"));
 
                         // A company copy marks cmpany.docopy until it is done.
-                        using (var command = connection.CreateCommand())
-                        {
-                            command.ExecuteNonQuery("CREATE TABLE [dbo].[cmpany] ([cmpnme] nvarchar(50) NULL, [docopy] nvarchar(20) NULL)");
-                            command.ExecuteNonQuery("INSERT INTO [dbo].[cmpany] ([cmpnme],[docopy]) VALUES (N'Test', N'')");
-                        }
                         Assert.False(NorveTor.Database.Database_Extensions.IsCopyInProgress(database));
                         using (var command = connection.CreateCommand())
                             command.ExecuteNonQuery("UPDATE [dbo].[cmpany] SET [docopy] = N'InProgress'");

@@ -9,7 +9,8 @@ using Data.Tests;
 namespace ZenteRio.Tests
 {
     /// <summary>
-    /// The blank form run on the SQL Server stand-in: the company row read from cmpany and written
+    /// The blank form run on a company made with the project's scripts on the SQL Server stand-in:
+    /// the company row read from cmpany and written
     /// as the CMP record of a readable AUF file next to the encrypted one.
     /// </summary>
     public class BlankFormTests
@@ -22,26 +23,18 @@ namespace ZenteRio.Tests
             Directory.CreateDirectory(folder);
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
-                using (var master = server.GetMasterDatabase())
-                using (var connection = master.CreateConnection())
-                using (var command = connection.CreateCommand())
-                    command.ExecuteNonQuery("CREATE DATABASE [" + name + "]");
                 try
                 {
-                    using (var database = server.GetDatabase(name))
+                    using (var database = NorveTor.Database.Server_Extensions.CreateNewRalviZoDatabase(server, name, false, NorveTor.Database.LocalizedVersion.UnitedStates))
                     using (var connection = database.CreateConnection())
                     {
                         string[] columns = { "cmpnme", "cmpad1", "cmpad2", "ctynme", "state_", "zipcde", "phnnum", "faxnum", "e_mail" };
                         string[] values = { "Acme Builders", "1 Main St", "Suite 2", "Springfield", "IL", "62701", "217-555-0100", "217-555-0101", "office@acme.test" };
                         using (var command = connection.CreateCommand())
                         {
-                            command.ExecuteNonQuery("CREATE TABLE [dbo].[cmpany] (" + string.Join(",", columns.Select(c => "[" + c + "] nvarchar(50) NULL")) + ")");
-                            command.ExecuteNonQuery("CREATE SCHEMA [Common]");
-                            command.ExecuteNonQuery("CREATE PROCEDURE [Common].[LoadStaticColumnProperties_dbo] AS\n" + string.Join("\nUNION ALL ",
-                                columns.Select((c, i) => "SELECT N'cmpany', N'" + c + "', " + (i + 1) + ", N'NVarChar', N'YES', 50, N'', NULL, CAST(0 AS bit)")));
                             for (int i = 0; i < columns.Length; i++)
                                 command.SetParameter(columns[i], values[i]);
-                            command.ExecuteNonQuery("INSERT INTO [dbo].[cmpany] (" + string.Join(",", columns.Select(c => "[" + c + "]")) + ") VALUES (" + string.Join(",", columns.Select(c => "@" + c)) + ")");
+                            command.ExecuteNonQuery("UPDATE [dbo].[cmpany] SET " + string.Join(",", columns.Select(c => "[" + c + "] = @" + c)));
                         }
                         ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
 

@@ -1,0 +1,64 @@
+#!/usr/bin/env python3
+"""Writes the company baseline's dbo tables from derive.py's JSON: one table per name the code's SQL
+or MiddleMan calls use, with the columns the code names, typed by how the code compares, sums and
+multiplies them (else by the product's name endings), and the field library (fldlib) rows for them."""
+import json, re, sys, collections
+d = json.load(open(sys.argv[1]))
+NOT_TABLES = {'common', 'apptel', 'export', 'report', 'source', 'select', 'values', 'ledger', 'period', 'status', 'option', 'update', 'column', 'either'}
+allcols = set(c for v in d['cols'].values() for c in v)
+six = lambda x: re.fullmatch(r'[a-z][a-z0-9_]{5}', x) is not None
+tables = sorted(t for t in set(d['tables']) | set(m for m in d['mmtables'] if m not in allcols) if six(t) and t not in NOT_TABLES and t != 'fldlib')
+typ = d['typ']
+TEXT_NUM = {'trnnum', 'invnum', 'chknum', 'phnnum', 'faxnum', 'licnum', 'ordnum', 'pchnum', 'docnum', 'socsec', 'rtnmbr', 'homnum', 'cllphn', 'rslnum', 'rfinum', 'rfpnum', 'vernum', 'bnkact', 'serinv', 'pagnum', 'mannum', 'crtfid', 'usrdf1', 'usrdf2', 'usrdf5'}
+MONEY = re.compile(r'(amt|bal|ttl|bdg|org|ovh|pft|wge|pay|pad|grs|tax|fic|med|cap|dep|lon|cst|bll|bl)$|^(amount|balnce|budget|salary|paymnt|profit|ovrhed|amt199)$')
+RATE = re.compile(r'(rte|prc|qty|hrs|pct|unt|mls|rt[1-4])$')
+INT = re.compile(r'(typ|sts|prd|yr|yer|qtr|cde|cls|grp|lvl|mth|dur|day|idx|seq)$|^(status|postyr|actprd|linnum|srcnum|hotlst|inactv|active|admacs|fldnum|fldlen|flddec|menu_[123]|priort|colnum|indent|haskid)$')
+YESNO = {'cmpadm', 'intsec'}
+
+def coltype(c):
+    if c in ('_idnum', '_idref', '_linref') or c.endswith('gid'): return 'uniqueidentifier', 'g'
+    if 'dte' in c or c in ('fscyrd', 'sentdt', 'needdt', 'issdat', 'usdate', 'schdte'): return 'date', 'd'
+    e = typ.get(c, {}); text = e.get('text', 0); num = e.get('num', 0) + e.get('zero', 0)
+    if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
+    if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
+    if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
+    if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
+        return 'bigint', 'n'
+    if c == 'cstcde': return 'decimal(14,3)', 'n'
+    if MONEY.search(c): return 'decimal(14,2)', 'n'
+    if RATE.search(c): return 'decimal(14,4)', 'n'
+    if INT.search(c) or num > 0: return 'int', 'n'
+    if c.endswith('txt'): return 'nvarchar(max)', 't'
+    return 'nvarchar(50)', 't'
+
+out = []; lib = []; ncols = 0; snapshot = []
+for t in tables:
+    cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
+    cols = [c for c in cols if c not in ('_idnum', 'recnum')]
+    ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
+    lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
+             '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
+    lib.append((t, 0, t, 'C', 0, 0))
+    for i, c in enumerate(cols, 1):
+        sqlt, k = coltype(c)
+        if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
+        elif k == 'g': sqlt += ' NULL'
+        elif k != 'y': sqlt += ' NULL'
+        lines.append('    [%s] %s' % (c, sqlt))
+        m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
+        ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0))
+    ncols += len(lines)
+    out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
+    if t in d['snapshot']:
+        # The payroll year's copy: the same columns and the year it was taken in.
+        snapshot.append('CREATE TABLE [dbo_SnapShot].[%s] (\n    [payrollyear] int NOT NULL,\n%s\n)\nGO' % (t, ',\n'.join(lines).replace(' IDENTITY(1,1)', '')))
+sys.stderr.write('%d tables, %d columns\n' % (len(tables) + 1, ncols + 42))
+print('\n'.join(out))
+print('CREATE SCHEMA [dbo_SnapShot]\nGO')
+print('\n'.join(snapshot))
+sys.stderr.write('snapshot: %d of %s\n' % (len(snapshot), d['snapshot']))
+print('-- The field library: a row per table (fldnum 0) and per column, typed as above.')
+for i in range(0, len(lib), 200):
+    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES\n' +
+          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d)" % r for r in lib[i:i + 200]) + '\nGO')
