@@ -14,7 +14,7 @@ isnull coalesce sum count min max avg union all with nolock asc desc declare beg
 if while return exec execute go int bigint decimal numeric nvarchar varchar char nchar bit date datetime money float
 real smallint tinyint text ntext uniqueidentifier getdate dateadd datediff year month day len ltrim rtrim upper lower
 substring left right replace charindex abs round floor ceiling identity primary key index table create drop alter
-default constraint output inserted deleted merge using matched source target over partition row_number rank dense_rank
+default constraint inserted deleted merge using matched target over partition row_number rank dense_rank
 convert try_convert format iif newid scope_identity rowcount object_id db_name schema dbo sys exists nullif
 cross apply pivot unpivot for xml path type raw stuff concat str space datepart datename escape collate
 offset fetch next rows only percent ties first last noexpand readuncommitted holdlock updlock rowlock
@@ -31,17 +31,24 @@ lit_re = re.compile(r'@"((?:[^"]|"")*)"|\$?"((?:[^"\\\n]|\\.)*)"', re.S)
 assign_re = re.compile(r'\b([A-Za-z_]\w*)\s*\+?=\s*(?:\1\s*\+\s*)?(@"(?:[^"]|"")*"|"(?:[^"\\\n]|\\.)*")')
 def literals(src):
     """String literals, with literals joined by + (and what stands between them) merged into one;
-    a plain string variable between them stands for the literals assigned to it in the file."""
-    var = collections.defaultdict(str)
+    a plain string variable between them stands for the value last assigned to it before that point."""
+    assigns = collections.defaultdict(list)  # name -> [(position, text, appends)]
     for m in assign_re.finditer(src):
-        var[m.group(1)] += m.group(2)[2:-1] if m.group(2).startswith('@') else m.group(2)[1:-1]
+        appends = re.match(r'\w+\s*(\+=|=\s*\w+\s*\+)', m.group(0)) is not None
+        assigns[m.group(1)].append((m.start(), m.group(2)[2:-1] if m.group(2).startswith('@') else m.group(2)[1:-1], appends))
+    def value(name, at):
+        text = ''
+        for pos, t, appends in assigns.get(name, []):
+            if pos >= at: break
+            text = text + t if appends else t
+        return text
     out = []; cur = None; last_end = -1
     for m in lit_re.finditer(src):
         s = m.group(1).replace('""', '"') if m.group(1) is not None else bytes(m.group(2), 'utf-8').decode('unicode_escape', 'ignore') if '\\' in m.group(2) else m.group(2)
         gap = src[last_end:m.start()] if last_end >= 0 else ';'
         if cur is not None and ';' not in gap and '{' not in gap and '}' not in gap and len(gap) < 300 and '+' in gap:
             names = re.findall(r'\b[A-Za-z_]\w*\b', gap)
-            mid = ' '.join(var[n] for n in names if n in var) if len(names) == 1 else ''
+            mid = value(names[0], m.start()) if len(names) == 1 else ''
             cur += (' ' + mid + ' ' if mid else ' @x ') + s if re.search(r'[A-Za-z_\)]', gap.replace('+', '')) else s
         else:
             if cur is not None: out.append(cur)
@@ -87,6 +94,9 @@ def evidence(sql):
         typ[m.group(1).lower()]['num'] += 2
     for m in re.finditer(r'\b([a-z_][a-z0-9_]{5})\s*[*/]\s*[\w(]|[\w)]\s*[*/]\s*([a-z_][a-z0-9_]{5})\b', s, re.I):
         typ[(m.group(1) or m.group(2)).lower()]['num'] += 1
+    # Joined to a record number: a record number itself.
+    for m in re.finditer(r'\b([a-z_][a-z0-9_]{5})\s*=\s*recnum\b|\brecnum\s*=\s*([a-z_][a-z0-9_]{5})\b', s, re.I):
+        typ[(m.group(1) or m.group(2)).lower()]['key'] += 1
     for m in re.finditer(r'\b([a-z_][a-z0-9_]{5})\s*[-+]\s*\d', s, re.I):
         typ[m.group(1).lower()]['num'] += 1
     for m in re.finditer(r'\b([a-z_][a-z0-9_]{5})\s+(?:not\s+)?like\b', s, re.I):
@@ -134,7 +144,7 @@ def statement(sql, where):
         for part in split_top(m.group(1)):
             c = part.split('=')[0].strip().strip('[]').split('.')[-1].strip('[]').lower()
             if is_col(c): cols[t][c].add(where)
-    for m in re.finditer(r'\b(where|and|or|on|by|having)\s+(?:\(\s*)*(?:isnull\s*\(\s*|upper\s*\(\s*|rtrim\s*\(\s*|ltrim\s*\(\s*)?\[?([A-Za-z_]\w*)\]?\s*(=|<>|!=|<=|>=|<|>|\blike\b|\bin\b|\bis\b|\bbetween\b|,|\)|$)', s, re.I):
+    for m in re.finditer(r'\b(where|and|or|on|by|having)\s+(?:\(\s*)*(?:isnull\s*\(\s*|upper\s*\(\s*|ucase\$?\s*\(\s*|rtrim\s*\(\s*|ltrim\s*\(\s*)?\[?([A-Za-z_]\w*)\]?\s*(=|<>|!=|<=|>=|<|>|\blike\b|\bin\b|\bis\b|\bbetween\b|,|\)|$)', s, re.I):
         c = m.group(2).lower()
         if is_col(c) and c not in alias: cols[t][c].add(where)
 

@@ -4,7 +4,7 @@ or MiddleMan calls use, with the columns the code names, typed by how the code c
 multiplies them (else by the product's name endings), and the field library (fldlib) rows for them."""
 import json, re, sys, collections
 d = json.load(open(sys.argv[1]))
-NOT_TABLES = {'common', 'apptel', 'export', 'report', 'source', 'select', 'values', 'ledger', 'period', 'status', 'option', 'update', 'column', 'either'}
+NOT_TABLES = {'common', 'apptel', 'report', 'select', 'values', 'ledger', 'period', 'status', 'option', 'update', 'column', 'either'}
 allcols = set(c for v in d['cols'].values() for c in v)
 six = lambda x: re.fullmatch(r'[a-z][a-z0-9_]{5}', x) is not None
 tables = sorted(t for t in set(d['tables']) | set(m for m in d['mmtables'] if m not in allcols) if six(t) and t not in NOT_TABLES and t != 'fldlib')
@@ -14,15 +14,21 @@ MONEY = re.compile(r'(amt|bal|ttl|bdg|org|ovh|pft|wge|pay|pad|grs|tax|fic|med|ca
 RATE = re.compile(r'(rte|prc|qty|hrs|pct|unt|mls|rt[1-4])$')
 INT = re.compile(r'(typ|sts|prd|yr|yer|qtr|cde|cls|grp|lvl|mth|dur|day|idx|seq)$|^(status|postyr|actprd|linnum|srcnum|hotlst|inactv|active|admacs|fldnum|fldlen|flddec|menu_[123]|priort|colnum|indent|haskid)$')
 YESNO = {'cmpadm', 'intsec'}
+# The field library's columns wherever they stand (fldlib, udfdef), as MiddleMan.LoadStaticFieldProperties
+# and LoadUserDefinedFieldProperties read them: the type letter as text, the flags and menu numbers as numbers.
+FIELD_LIBRARY = {'fldtyp': ('nvarchar(1)', 't'), 'lowval': ('decimal(18,4)', 'n'), 'hghval': ('decimal(18,4)', 'n'),
+                 'qwklst': ('int', 'n'), 'usredt': ('int', 'n'), 'rptmn1': ('int', 'n'), 'rptmn2': ('int', 'n'),
+                 'rptmn3': ('int', 'n'), 'relfld': ('nvarchar(50)', 't'), 'xmltag': ('nvarchar(50)', 't')}
 
 def coltype(c):
     if c in ('_idnum', '_idref', '_linref') or c.endswith('gid'): return 'uniqueidentifier', 'g'
     if 'dte' in c or c in ('fscyrd', 'sentdt', 'needdt', 'issdat', 'usdate', 'schdte'): return 'date', 'd'
     e = typ.get(c, {}); text = e.get('text', 0); num = e.get('num', 0) + e.get('zero', 0)
+    if c in FIELD_LIBRARY: return FIELD_LIBRARY[c]
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
     if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
-    if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
+    if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or e.get('key', 0) > 0 or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
         return 'bigint', 'n'
     if c == 'cstcde': return 'decimal(14,3)', 'n'
     if MONEY.search(c): return 'decimal(14,2)', 'n'

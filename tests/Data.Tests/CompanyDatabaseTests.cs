@@ -8,8 +8,8 @@ namespace Data.Tests
 {
     /// <summary>
     /// A company made as the program makes one (Server_Extensions.CreateNewRalviZoDatabase, which
-    /// runs the upgrade scripts 018 carries), then records written and read through the MiddleMan
-    /// in a ledger, a payroll and a job table.
+    /// runs the upgrade scripts 043 and 018 carry), opened, then records written and read through
+    /// the MiddleMan in a ledger, a payroll and a job table.
     /// </summary>
     public class CompanyDatabaseTests
     {
@@ -21,6 +21,10 @@ namespace Data.Tests
             {
                 try
                 {
+                    // As Database Administration's New Company does: the server first, then the company.
+                    server.PrepareForSMB();
+                    using (var global = server.GetGlobalDatabase())
+                        Assert.Equal("09C00A6B-A5D3-4488-AEBF-395F08A61B60", global.GetExtendedProperty_String("GlobalDatabaseMarker"));
                     using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates))
                     using (var connection = database.CreateConnection())
                     {
