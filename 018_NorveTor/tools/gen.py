@@ -44,7 +44,7 @@ for t in tables:
     ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, t, 'C', 0, 0))
+    lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
     for i, c in enumerate(cols, 1):
         sqlt, k = coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -64,7 +64,7 @@ print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')
 print('\n'.join(snapshot))
 sys.stderr.write('snapshot: %d of %s\n' % (len(snapshot), d['snapshot']))
-print('-- The field library: a row per table (fldnum 0) and per column, typed as above.')
+print('-- The field library: a row per table (fldnum 0, no field name) and per column, typed as above.')
 for i in range(0, len(lib), 200):
     print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES\n' +
           ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d)" % r for r in lib[i:i + 200]) + '\nGO')

@@ -31,11 +31,15 @@ namespace Data.Tests
                         Assert.Equal(Database_Extensions.GetRequiredDatabaseVersion(), database.GetVersion());
                         Assert.Contains(name, server.EnumerateRalviZoDatabase());
                         MiddleMan.LoadStaticColumnProperties(connection);
-                        // Opening the company as the program does takes its user and terminator locks.
+                        // Opening the company as the program does takes its user and terminator locks;
+                        // its field library loads, typed as the tables are.
                         DatabaseConnection.Server = server;
                         DatabaseConnection.singleton.Database = server.GetDatabase(name);
                         Assert.False(DatabaseConnection.singleton.ExclusiveAccess);
-                        DatabaseConnection.singleton.Database = null;
+                        MiddleMan.LoadStaticFieldProperties(database);
+                        var amount = new MiddleMan.FldPrp();
+                        MiddleMan.Dbs_Get_Prp("lgtnln.dbtamt", ref amount);
+                        Assert.Equal("N", amount.FldTyp);
 
                         using (Transaction transaction = connection.BeginTransaction())
                         {
@@ -56,6 +60,7 @@ namespace Data.Tests
                 }
                 finally
                 {
+                    DatabaseConnection.singleton.Database = null;
                     MiddleMan.FlushCaches();
                     if (server.DoesDatabaseExist(name))
                         using (var master = server.GetMasterDatabase())
