@@ -199,6 +199,14 @@ INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
      'DELETE FROM tsql.extended_properties WHERE name = @name')
 ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
 
+-- The database's files: one data file (type 0) and one log (type 1), in the server's default folders
+-- (which SERVERPROPERTY gives as none).
+CREATE OR REPLACE VIEW sys.database_files AS
+    SELECT 1 AS file_id, 0::smallint AS type, 'ROWS'::varchar(60) AS type_desc,
+           (current_database() || '_Data')::varchar(128) AS name, (current_database() || '_Data.mdf')::varchar(260) AS physical_name
+    UNION ALL
+    SELECT 2, 1::smallint, 'LOG'::varchar(60), (current_database() || '_Log')::varchar(128), (current_database() || '_Log.ldf')::varchar(260);
+
 -- This server has no server-level triggers.
 CREATE OR REPLACE VIEW sys.server_triggers AS
     SELECT NULL::varchar(128) AS name, NULL::integer AS object_id WHERE false;

@@ -63,10 +63,7 @@ namespace Data.Tests
                     DatabaseConnection.singleton.Database = null;
                     MiddleMan.FlushCaches();
                     if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                        server.DropCompanyDatabase(name);
                 }
             }
         }
