@@ -207,6 +207,20 @@ CREATE OR REPLACE VIEW sys.database_files AS
     UNION ALL
     SELECT 2, 1::smallint, 'LOG'::varchar(60), (current_database() || '_Log')::varchar(128), (current_database() || '_Log.ldf')::varchar(260);
 
+-- Logins (PostgreSQL roles that can log in) and the fixed server role sysadmin, whose members are the superusers.
+CREATE OR REPLACE VIEW sys.server_principals AS
+    SELECT r.oid::integer AS principal_id, r.rolname::varchar(128) AS name, 'S'::char(1) AS type, 'SQL_LOGIN'::varchar(60) AS type_desc,
+           int4send(r.oid::integer) AS sid, NOT r.rolcanlogin AS is_disabled, 'master'::varchar(128) AS default_database_name
+    FROM pg_roles r WHERE r.rolcanlogin
+    UNION ALL
+    SELECT 3, 'sysadmin', 'R', 'SERVER_ROLE', int4send(3), false, NULL;
+CREATE OR REPLACE VIEW sys.server_role_members AS
+    SELECT 3 AS role_principal_id, r.oid::integer AS member_principal_id FROM pg_roles r WHERE r.rolcanlogin AND r.rolsuper;
+CREATE OR REPLACE FUNCTION public.original_login() RETURNS text LANGUAGE sql STABLE AS 'SELECT session_user::text';
+-- The server's one language.
+CREATE OR REPLACE VIEW sys.syslanguages AS
+    SELECT 0::smallint AS langid, 'us_english'::varchar(128) AS name, 'English'::varchar(128) AS alias;
+
 -- This server has no server-level triggers.
 CREATE OR REPLACE VIEW sys.server_triggers AS
     SELECT NULL::varchar(128) AS name, NULL::integer AS object_id WHERE false;
