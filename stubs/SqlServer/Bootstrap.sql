@@ -40,6 +40,7 @@ CREATE OR REPLACE FUNCTION public.newid() RETURNS uuid LANGUAGE sql VOLATILE AS 
 CREATE OR REPLACE FUNCTION public.len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$SELECT length(rtrim($1, ' '))$$;
 CREATE OR REPLACE FUNCTION public.charindex(text, text, integer DEFAULT 1) RETURNS integer LANGUAGE sql IMMUTABLE AS
     $$SELECT CASE WHEN position(lower($1) IN lower(substr($2, greatest($3, 1)))) = 0 THEN 0 ELSE position(lower($1) IN lower(substr($2, greatest($3, 1)))) + greatest($3, 1) - 1 END$$;
+CREATE OR REPLACE FUNCTION public.quotename(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT '[' || replace($1, ']', ']]') || ']'$$;
 CREATE OR REPLACE FUNCTION public.space(integer) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT repeat(' ', $1)$$;
 CREATE OR REPLACE FUNCTION public.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';
 CREATE OR REPLACE FUNCTION public.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';
@@ -163,7 +164,7 @@ CREATE OR REPLACE VIEW sys.views AS SELECT * FROM sys.objects WHERE type = 'V';
 CREATE OR REPLACE VIEW sys.procedures AS SELECT * FROM sys.objects WHERE type = 'P';
 CREATE OR REPLACE VIEW sys.columns AS
     SELECT a.attrelid::integer AS object_id, a.attname::varchar(128) AS name, a.attnum::integer AS column_id,
-           NOT a.attnotnull AS is_nullable, a.attidentity <> '' AS is_identity
+           NOT a.attnotnull AS is_nullable, a.attidentity <> '' AS is_identity, a.attgenerated <> '' AS is_computed
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
     WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind IN ('r', 'v', 'm', 'p');
 -- INFORMATION_SCHEMA.COLUMNS with SQL Server's type names (the translator reads the view under that name).
@@ -197,6 +198,28 @@ INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
     ('sys', 'sp_dropextendedproperty', '@name nvarchar(128), @level0type varchar(128) = NULL, @level0name nvarchar(128) = NULL, @level1type varchar(128) = NULL, @level1name nvarchar(128) = NULL, @level2type varchar(128) = NULL, @level2name nvarchar(128) = NULL',
      'DELETE FROM tsql.extended_properties WHERE name = @name')
 ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
+
+-- The database's files: one data file (type 0) and one log (type 1), in the server's default folders
+-- (which SERVERPROPERTY gives as none).
+CREATE OR REPLACE VIEW sys.database_files AS
+    SELECT 1 AS file_id, 0::smallint AS type, 'ROWS'::varchar(60) AS type_desc,
+           (current_database() || '_Data')::varchar(128) AS name, (current_database() || '_Data.mdf')::varchar(260) AS physical_name
+    UNION ALL
+    SELECT 2, 1::smallint, 'LOG'::varchar(60), (current_database() || '_Log')::varchar(128), (current_database() || '_Log.ldf')::varchar(260);
+
+-- Logins (PostgreSQL roles that can log in) and the fixed server role sysadmin, whose members are the superusers.
+CREATE OR REPLACE VIEW sys.server_principals AS
+    SELECT r.oid::integer AS principal_id, r.rolname::varchar(128) AS name, 'S'::char(1) AS type, 'SQL_LOGIN'::varchar(60) AS type_desc,
+           int4send(r.oid::integer) AS sid, NOT r.rolcanlogin AS is_disabled, 'master'::varchar(128) AS default_database_name
+    FROM pg_roles r WHERE r.rolcanlogin
+    UNION ALL
+    SELECT 3, 'sysadmin', 'R', 'SERVER_ROLE', int4send(3), false, NULL;
+CREATE OR REPLACE VIEW sys.server_role_members AS
+    SELECT 3 AS role_principal_id, r.oid::integer AS member_principal_id FROM pg_roles r WHERE r.rolcanlogin AND r.rolsuper;
+CREATE OR REPLACE FUNCTION public.original_login() RETURNS text LANGUAGE sql STABLE AS 'SELECT session_user::text';
+-- The server's one language.
+CREATE OR REPLACE VIEW sys.syslanguages AS
+    SELECT 0::smallint AS langid, 'us_english'::varchar(128) AS name, 'English'::varchar(128) AS alias;
 
 -- This server has no server-level triggers.
 CREATE OR REPLACE VIEW sys.server_triggers AS

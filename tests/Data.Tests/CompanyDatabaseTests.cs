@@ -8,8 +8,8 @@ namespace Data.Tests
 {
     /// <summary>
     /// A company made as the program makes one (Server_Extensions.CreateNewRalviZoDatabase, which
-    /// runs the upgrade scripts 018 carries), then records written and read through the MiddleMan
-    /// in a ledger, a payroll and a job table.
+    /// runs the upgrade scripts 043 and 018 carry), opened, then records written and read through
+    /// the MiddleMan in a ledger, a payroll and a job table.
     /// </summary>
     public class CompanyDatabaseTests
     {
@@ -21,17 +21,25 @@ namespace Data.Tests
             {
                 try
                 {
+                    // As Database Administration's New Company does: the server first, then the company.
+                    server.PrepareForSMB();
+                    using (var global = server.GetGlobalDatabase())
+                        Assert.Equal("09C00A6B-A5D3-4488-AEBF-395F08A61B60", global.GetExtendedProperty_String("GlobalDatabaseMarker"));
                     using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates))
                     using (var connection = database.CreateConnection())
                     {
                         Assert.Equal(Database_Extensions.GetRequiredDatabaseVersion(), database.GetVersion());
                         Assert.Contains(name, server.EnumerateRalviZoDatabase());
                         MiddleMan.LoadStaticColumnProperties(connection);
-                        // Opening the company as the program does takes its user and terminator locks.
+                        // Opening the company as the program does takes its user and terminator locks;
+                        // its field library loads, typed as the tables are.
                         DatabaseConnection.Server = server;
                         DatabaseConnection.singleton.Database = server.GetDatabase(name);
                         Assert.False(DatabaseConnection.singleton.ExclusiveAccess);
-                        DatabaseConnection.singleton.Database = null;
+                        MiddleMan.LoadStaticFieldProperties(database);
+                        var amount = new MiddleMan.FldPrp();
+                        MiddleMan.Dbs_Get_Prp("lgtnln.dbtamt", ref amount);
+                        Assert.Equal("N", amount.FldTyp);
 
                         using (Transaction transaction = connection.BeginTransaction())
                         {
@@ -52,12 +60,10 @@ namespace Data.Tests
                 }
                 finally
                 {
+                    DatabaseConnection.singleton.Database = null;
                     MiddleMan.FlushCaches();
                     if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                        server.DropCompanyDatabase(name);
                 }
             }
         }
