@@ -79,6 +79,38 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             Close();
         }
 
+        /// <summary>
+        /// Charts income against expenses for each period of the current fiscal year, from the
+        /// ledger balances of the income (11-12) and expense (13-17) accounts, as the dashboard's
+        /// income and expense graph reads them.
+        /// </summary>
+        private void Frm13_1_Load(object sender, EventArgs e)
+        {
+            FormManager.Frm_Frm_Lod_Lite(this, false);
+            chart1.Series.Clear();
+            chart1.Legends.Clear();
+            chart1.Legends.Add(new System.Windows.Forms.DataVisualization.Charting.Legend("Legend1"));
+            var income = chart1.Series.Add("Income");
+            var expenses = chart1.Series.Add("Expenses");
+            using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+            using (NorveTor.SQL.Command command = connection.CreateCommand())
+            {
+                int year = ZalriRix.BusinessLogic.PeriodHelper.GetCurrentFiscalYear(connection);
+                this.Text = "13-1 Financial Review " + year.ToString();
+                command.SetParameter("@p0", year);
+                System.Data.DataTable balances = command.FillTable(
+                    "SELECT lgrbal.actprd, SUM(CASE WHEN lgract.acttyp <= 12 THEN -lgrbal.balnce ELSE 0 END), SUM(CASE WHEN lgract.acttyp >= 13 THEN lgrbal.balnce ELSE 0 END) "
+                    + "FROM lgrbal INNER JOIN lgract ON lgrbal.lgract = lgract.recnum "
+                    + "WHERE lgract.acttyp BETWEEN 11 AND 17 AND lgrbal.actprd > 0 AND lgrbal.postyr = @p0 GROUP BY lgrbal.actprd ORDER BY lgrbal.actprd");
+                foreach (System.Data.DataRow row in balances.Rows)
+                {
+                    string period = "Period " + Convert.ToString(row[0]);
+                    income.Points.AddXY(period, row[1] == DBNull.Value ? 0m : Convert.ToDecimal(row[1]));
+                    expenses.Points.AddXY(period, row[2] == DBNull.Value ? 0m : Convert.ToDecimal(row[2]));
+                }
+            }
+        }
+
         public void Mnu_Print_Click(Object eventSender, EventArgs eventArgs)
         {
             GlobalConstants.DlgOpt = 2;
@@ -164,6 +196,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.MinimumSize = new System.Drawing.Size(600, 350);
             this.Name = "Frm13_1";
             this.Text = "13-1 Financial Review";
+            this.Load += new System.EventHandler(Frm13_1_Load);
             MainMenu1.ResumeLayout(false);
             MainMenu1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)chart1).EndInit();
