@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.UIManagement;
+using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
 
 namespace ZalriRix.MasterBuilder.Forms.Common
@@ -119,6 +120,63 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			}
 			List<AuditRecord> history = RecordHistory.GetCompleteHistoryForRecord(TblNme, recordNumber);
 			RecordHistory.DisplayRecordHistory(new SortableBindingList<AuditRecord>(history), "History for Record " + recordNumber.ToString(), this);
+		}
+
+		/// <summary>
+		/// Shows the changes made to the field of the current cell in the record on the current
+		/// row.
+		/// </summary>
+		private void Mnu_ViewFieldHistory_Click(object sender, EventArgs e)
+		{
+			// The menu item only starts the view; it does not stay checked.
+			Mnu_ViewFieldHistory.Checked = false;
+			int recordColumn = MBString.Str_Ins_Col(Grid1.Tag.ToString().ToLower(), TblNme.ToLower() + ".recnum", ",");
+			if (recordColumn <= 0 || Grid1.Row < 1 || Grid1.Col < 1)
+			{
+				return;
+			}
+			decimal recordNumber = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, recordColumn));
+			string fields = Grid1.Tag.ToString();
+			string dataField = MBString.Str_Nxt_Str(Grid1.Col, ref fields, ",");
+			if (recordNumber == 0 || dataField.Length == 0)
+			{
+				return;
+			}
+			DateTime recordCreationTime;
+			List<FieldChange> changes = RecordHistory.GetFieldChangesForRecord(TblNme, recordNumber, out recordCreationTime);
+			RecordHistory.ShowFieldHistory(changes, dataField, ZalriRix.DataAccess.MiddleMan.GetTableDescription(TblNme), recordNumber.ToString(), this);
+		}
+
+		/// <summary>
+		/// Shows or hides the security of the window's fields and menus. Unsaved grid changes are
+		/// saved first, as the record windows ask.
+		/// </summary>
+		private void Mnu_ViewSecurity_Click(object sender, EventArgs e)
+		{
+			if (Mnu_ViewSecurity.Checked)
+			{
+				if (Changes != 0)
+				{
+					if (MBMessageBox.mbMsgBox("This grid contains unsaved changes. Do you want to save these changes before viewing security?", MBMessageBox.mbYesNo) != MBMessageBox.mbYes)
+					{
+						Mnu_ViewSecurity.Checked = false;
+						return;
+					}
+					Mnu_Save_Click(Mnu_ViewSecurity, e);
+					if (Changes != 0)
+					{
+						Mnu_ViewSecurity.Checked = false;
+						return;
+					}
+				}
+				IsShowingSecurity = true;
+				FormManager.SetSecurityIndicators(this, MainMenu1);
+			}
+			else
+			{
+				IsShowingSecurity = false;
+				FormManager.ClearSecurityIndicators(this, MainMenu1);
+			}
 		}
 	}
 }
