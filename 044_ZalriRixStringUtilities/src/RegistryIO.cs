@@ -29,7 +29,12 @@ namespace ZalriRix.StringUtilities
             /// <summary>
             /// Product Version, ie. '4.5.0.0'
             /// </summary>
-            ProductVersion
+            ProductVersion,
+
+            /// <summary>
+            /// Country edition, 'UnitedStates' or 'Canada'
+            /// </summary>
+            Edition
         };
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace ZalriRix.API
                 // exemptions. Lines then use these rates when their own tax amounts are blank.
                 SetCanadaTaxRatesFromJob(invAR, out gstRate, out pstRate, out hstRate, out isPstCompounded);
             }
-            else if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            else if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
                 if (MBString.Str_Num_Val(cDH.GetValue("acrinv.phsnum")) > 0)
                 {
@@ -124,7 +124,7 @@ namespace ZalriRix.API
                     baseDH.PutValue("arivln.extprc", "");
                 Tot += MBString.Str_Num_Val(baseDH.GetValue("arivln.extprc"));
                 
-                if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                 {
                     if (baseDH.GetValue("arivln.taxabl").StartsWith("Y"))
                         TaxablePad += MBString.Str_Num_Val(baseDH.GetValue("arivln.extprc"));
@@ -174,7 +174,7 @@ namespace ZalriRix.API
             else
                 DscAvl = MBString.Str_Num_Val(baseDH.GetValue("acrinv.dscavl"));
 
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
                 // Sales tax is computed only on the taxable line total. It is added to Tot
                 // afterwards, so later checks on the US path compare against the taxed total.
@@ -196,7 +196,7 @@ namespace ZalriRix.API
 
             Bal = Tot - RtnAvl;
 
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
 
                 // Status 4 keeps its amount in amtpad/ttlpad and leaves the balance, net, discount
@@ -277,7 +277,7 @@ namespace ZalriRix.API
             baseDH.PutValue("acrinv.actper", mbGlobals.CmpPer().ToString());
             baseDH.PutValue("acrinv.postyr", mbGlobals.CurrentFiscalYear().ToString());
 
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
 
                 // Discount and retention must carry the sign of the invoice, or be zero. Their
@@ -658,7 +658,7 @@ namespace ZalriRix.API
             }
             _Buffer += tmpStrDisTrn;
 
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
                 if (Math.Abs(MBString.Str_Num_Val(baseDH.GetValue("acrinv.slstax"))) > 0)
                 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalriRix.API;
-using ZalriRix.API.Object;
-using ZalriRix.BL.RuleLanguage;
-using ZalriRix.CodeBase;
 using ZalriRix.DateUtilities;
 using ZalriRix.DB;
 using ZalriRix.FileUtilities;

@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZalriRix.PathUtilities;
 using ZalriRix.DateUtilities;
-using ZalriRix.CodeBase;
 using ZalriRix.DB;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;

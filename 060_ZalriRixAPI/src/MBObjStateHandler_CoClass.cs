@@ -1,5 +1,6 @@
 using System;
 using ZalriRix.API;
+using ZalriRix.DB;
 
 namespace ZalriRix.API {
     /// <summary>

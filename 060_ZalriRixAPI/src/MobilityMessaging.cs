@@ -2,13 +2,9 @@ namespace ZalriRix.API
 {
 	using System.Xml.XPath;
 	
-	using ADODB;
 	
 	using ZalriRix.DB;
-	using ZalriRix.CodeBase;
 	
-	using ZalriRix.CodeBase.Exceptions;
-	using ZalriRix.CodeBase.Security;
 	using ZalriRix.DateUtilities;
 	using ZalriRix.FileUtilities;
 	using ZalriRix.NumberUtilities;
@@ -19,20 +15,12 @@ namespace ZalriRix.API
 	using System.IO;
 	
 	using ZalriRix.PathUtilities;
-	using id = mb_int_const;
 	
-	using util = ZalriRix.API.Utility;
 	
-	using lic = ZalriRix.API.LicenseFunctions;
 	
-	using utilRec = ZalriRix.API.RecordFunctions.Utility;
-	using recFunc = ZalriRix.API.RecordFunctions;
 	
-	using sqlU = ZalriRix.API.Utility.sqlUtility;
 	
-	using extP = ZalriRix.API.ExternalProcessing;
 	
-	using mbiCid = ZalriRix.API.ComID;
 	
 	#region mbAPICompany
 	internal class mbAPICompany

@@ -2,9 +2,7 @@ namespace ZalriRix.API
 {
     using System;
     using System.Collections.Generic;
-    using ADODB;
     using ZalriRix.API;
-    using ZalriRix.CodeBase;
     using ZalriRix.DateUtilities;
     using ZalriRix.DB;
     using ZalriRix.FileUtilities;
@@ -162,7 +160,7 @@ namespace ZalriRix.API
             // The subtotal sums the line extended totals just written, so it must come after the
             // line loop. Blank extended totals count as nothing.
             dh2.PutValue("pchord.subttl", MBString.Str_Fmt_Cur(dh2.GetColumnTotal("pcorln.extttl") - canR));
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
                 //No proration. Just calculate and use the Calculated Tax as the Total Tax
                 if (dh2.GetValue("pchord.taxdst") != "")
@@ -355,14 +353,14 @@ namespace ZalriRix.API
             if (currJobNum > 0 && poStatus < 5)
             {
                 JobWarnings.WarningMessageType warnType = new JobWarnings.WarningMessageType();
-                JobWarnings.WarningToleranceType warnTolType = JobWarnings.WarningToleranceType.None;
+                JobWarnings.WarningToleranceType warnTolType = JobWarnings.WarningToleranceType.NoSelection;
                 decimal warnTolerance = new decimal(0);
                 decimal warnTolerancePercent = new decimal(0);
                 decimal warnToleranceMax = new decimal(0);
                 JobWarnings.GetOverBudgetSetting(JobWarnings.TransactionType.PurchaseOrder, ref warnType, ref warnTolType, ref warnTolerance, ref warnTolerancePercent, ref warnToleranceMax);
                 
                 //A budget is required; check to see if any Cost Code / Cost Type combos exceed the budget.
-                if (warnType == JobWarnings.WarningMessageType.DoNotPostIfExceed)
+                if (warnType == JobWarnings.WarningMessageType.Error)
                 {
                     decimal phaseNum = MBString.Str_Num_Val(dh.GetValue("pchord.phsnum"));
                     decimal taxDistrict = MBString.Str_Num_Val(dh.GetValue("pchord.taxdst"));
@@ -430,7 +428,7 @@ namespace ZalriRix.API
                                         }
                                     }
                                     //Calculate Sales Tax total
-                                    if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                                    if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                                     {
                                         // US sales tax is charged on the whole group total here.
                                         // ValidateExistingPOOverBudget and ExistingPOAmount charge
@@ -456,7 +454,7 @@ namespace ZalriRix.API
                                     switch (warnTolType)
                                     {
                                         // With tolerance type None nothing ever fails.
-                                        case JobWarnings.WarningToleranceType.None:
+                                        case JobWarnings.WarningToleranceType.NoSelection:
                                             break;
                                         case JobWarnings.WarningToleranceType.NoTolerance:
                                             if (overBudget - currPOtotal < 0)
@@ -464,7 +462,7 @@ namespace ZalriRix.API
                                                 return true;
                                             }
                                             break;
-                                        case JobWarnings.WarningToleranceType.Max:
+                                        case JobWarnings.WarningToleranceType.FlatAmount:
                                             if (overBudget - currPOtotal < 0)
                                             {
                                                 decimal absOverBudget = Math.Abs(overBudget - currPOtotal);
@@ -490,7 +488,7 @@ namespace ZalriRix.API
                                                 }
                                             }
                                             break;
-                                        case JobWarnings.WarningToleranceType.PercentMax:
+                                        case JobWarnings.WarningToleranceType.PercentNotToExceed:
                                             if (overBudget - currPOtotal < 0)
                                             {
                                                 decimal absOverBudget = Math.Abs(overBudget - currPOtotal);
@@ -549,13 +547,13 @@ namespace ZalriRix.API
             if (currJobNum > new decimal(0) && poStatus < 5)
             {
                 JobWarnings.WarningMessageType warnType = new JobWarnings.WarningMessageType();
-                JobWarnings.WarningToleranceType warnTolType = JobWarnings.WarningToleranceType.None;
+                JobWarnings.WarningToleranceType warnTolType = JobWarnings.WarningToleranceType.NoSelection;
                 decimal warnTolerance = new decimal(0);
                 decimal warnTolerancePercent = new decimal(0);
                 decimal warnToleranceMax = new decimal(0);
                 JobWarnings.GetOverBudgetSetting(JobWarnings.TransactionType.PurchaseOrder, ref warnType, ref warnTolType, ref warnTolerance, ref warnTolerancePercent, ref warnToleranceMax);
                 
-                if (warnType == JobWarnings.WarningMessageType.DoNotPostIfExceed)
+                if (warnType == JobWarnings.WarningMessageType.Error)
                 {
                     bool validationRequired = dh.get_HeaderFieldModified(dh.findHdrFld("pchord.jobnum"))
                                   || dh.get_HeaderFieldModified(dh.findHdrFld("pchord.phsnum"))
@@ -600,7 +598,7 @@ namespace ZalriRix.API
                                                                          MBString.Str_Num_Val(
                                                                              dh.GetValue("pcorln.linprc"));
                                                 currLinesTotalAmount = currLinesTotalAmount + tempLineAmount;
-                                                if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                                                if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                                                 {
                                                     //calculate Sales Tax on line amount 
                                                     if (taxDistrict > 0)
@@ -671,7 +669,7 @@ namespace ZalriRix.API
                 {
                     decimal tempLineAmount = tempQty * MBString.Str_Num_Val(PCORLN_FldNames[4]);
                     totalPOs = totalPOs + tempLineAmount;
-                    if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                    if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                     {
                         //calculate Sales Tax on line amount
                         if (taxDistrict > 0)

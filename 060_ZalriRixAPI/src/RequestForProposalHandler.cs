@@ -1,7 +1,6 @@
 namespace ZalriRix.API
 {
     using System;
-    using ZalriRix.CodeBase;
     using ZalriRix.DateUtilities;
     using ZalriRix.FileUtilities;
     using ZalriRix.NumberUtilities;
@@ -76,7 +75,7 @@ namespace ZalriRix.API
 
             // Subtotal and tax are worked out only in the US edition. Elsewhere the request total
             // uses the stored subtotal, and the tax stays 0.
-            if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+            if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
             {
                 dh2.PutValue("reqprp.subttl", MBString.Str_Fmt_Cur(dh2.GetColumnTotal("rqprln.extttl")));
                 if (MBString.Str_Num_Val(dh2.GetValue("reqprp.taxdst")) != 0)

@@ -506,8 +506,8 @@ namespace ZalriRix.API
 			//check the subcontract status is not 'Deleted'
 			if (iSubStatus != 2)
 			{
-				JobWarnings.WarningMessageType msgType = JobWarnings.WarningMessageType.None;
-				JobWarnings.WarningToleranceType toleranceType = JobWarnings.WarningToleranceType.None;
+				JobWarnings.WarningMessageType msgType = JobWarnings.WarningMessageType.NoMessage;
+				JobWarnings.WarningToleranceType toleranceType = JobWarnings.WarningToleranceType.NoSelection;
 				decimal dblPercentageTolerance = 0, dblAmountTolerance = 0, dblBothTolerance = 0;
 				//get the setting for the 'Over Budget' subcontract value
 				JobWarnings.GetOverBudgetSetting(JobWarnings.TransactionType.Subcontract, ref msgType, ref toleranceType, ref dblAmountTolerance, ref dblPercentageTolerance, ref dblBothTolerance);
@@ -602,13 +602,13 @@ namespace ZalriRix.API
 
 									switch (toleranceType)
 									{
-										case JobWarnings.WarningToleranceType.Always:
+										case JobWarnings.WarningToleranceType.NoTolerance:
 											if ((dblRemainingAmount - dblCurrentSubcontractAmount) < 0)
 											{
 												return true;
 											}
 											break;
-										case JobWarnings.WarningToleranceType.Amount:
+										case JobWarnings.WarningToleranceType.FlatAmount:
 											if ((dblRemainingAmount - dblCurrentSubcontractAmount) < 0)
 											{
 												decimal dblOverAmount = Math.Abs((dblRemainingAmount - dblCurrentSubcontractAmount));
@@ -634,7 +634,7 @@ namespace ZalriRix.API
 												}
 											}
 											break;
-										case JobWarnings.WarningToleranceType.Both:
+										case JobWarnings.WarningToleranceType.PercentNotToExceed:
 											if ((dblRemainingAmount - dblCurrentSubcontractAmount) < 0)
 											{
 												decimal dblOverPercentAmount = Math.Abs((dblRemainingAmount - dblCurrentSubcontractAmount));
@@ -675,8 +675,8 @@ namespace ZalriRix.API
 			//check the subcontract status is not 'Deleted'
 			if (iSubStatus != 2)
 			{
-				JobWarnings.WarningMessageType msgType = JobWarnings.WarningMessageType.None;
-				JobWarnings.WarningToleranceType toleranceType = JobWarnings.WarningToleranceType.None;
+				JobWarnings.WarningMessageType msgType = JobWarnings.WarningMessageType.NoMessage;
+				JobWarnings.WarningToleranceType toleranceType = JobWarnings.WarningToleranceType.NoSelection;
 				decimal dblPercentageTolerance = 0, dblAmountTolerance = 0, dblBothTolerance = 0;
 				//get the setting for the 'Over Budget' subcontract value
 				JobWarnings.GetOverBudgetSetting(JobWarnings.TransactionType.Subcontract, ref msgType, ref toleranceType, ref dblPercentageTolerance, ref dblAmountTolerance, ref dblBothTolerance);

@@ -973,8 +973,8 @@ namespace ZalriRix.API
 					if (mStateHandler.publishData()) // publish refresh message to update open jobs
 					{					
 						ZalriRix.RefreshManager.RefreshMessage m = new ZalriRix.RefreshManager.RefreshMessage(mbAPIGlobal.DtaPth,
-							ZalriRix.RefreshManager.DispatchBoardRefreshArea.DBStateBased,
-							ZalriRix.RefreshManager.NotificationCause.ServiceDataUpdated);
+							ZalriRix.RefreshManager.DispatchBoardRefreshArea.ServiceWorkOrders,
+							ZalriRix.RefreshManager.NotificationCause.Saved);
                         // Key arrays are 1-based, so index 1 is the first key value and index 0 is
                         // unused.
                         if (mStrObjRefVals != null && mStrObjRefVals.Length >= 2)
@@ -1481,11 +1481,11 @@ namespace ZalriRix.API
             {
                 //Delete Attachment Detail
                 string attachmentDetailSelectStatement = "Select recnum from attdtl Where recnum = " + attachmentDetailRecord.ToString();
-                Module27.Dbs_Qry_Del(dataPath, "attdtl", attachmentDetailSelectStatement);
+                ZalriRix.DB.CBFunctions.Dbs_Qry_Del(dataPath, "attdtl", attachmentDetailSelectStatement);
 
                 //Delete Attachment
                 attachmentDetailSelectStatement = "Select recnum from atchmt Where recnum = " + attachmentDetailRecord.ToString();
-                Module27.Dbs_Qry_Del(dataPath, "atchmt", attachmentDetailSelectStatement);
+                ZalriRix.DB.CBFunctions.Dbs_Qry_Del(dataPath, "atchmt", attachmentDetailSelectStatement);
 
                 isSuccessful = mbAPIdbs.Dbs_CommitTran();
 
@@ -1536,7 +1536,7 @@ namespace ZalriRix.API
                         }
 					else {
 						xstrCurrentValue = mbAPIGlobal.fmtObjRefSql(objtables[i], ref keys);
-						Module27.Dbs_Qry_Del(dataPath, objtables[i], xstrCurrentValue);
+						ZalriRix.DB.CBFunctions.Dbs_Qry_Del(dataPath, objtables[i], xstrCurrentValue);
                     }
                 }
                                
@@ -1544,15 +1544,15 @@ namespace ZalriRix.API
 			
 			//' Then revert back to the header key
 			xstrCurrentValue = mbAPIGlobal.fmtObjRefSql(objtables[0], ref keys);
-			Module27.Dbs_Qry_Del(dataPath, objtables[0], xstrCurrentValue);
+			ZalriRix.DB.CBFunctions.Dbs_Qry_Del(dataPath, objtables[0], xstrCurrentValue);
 
 			bool tranCommitted = mbAPIdbs.Dbs_CommitTran();
 			//        If work order is deleted fire a signal to client side dispatch board controller object manager
 			if (tranCommitted && mStateHandler.publishData())
 			{
                 ZalriRix.RefreshManager.RefreshMessage m = new ZalriRix.RefreshManager.RefreshMessage(mbAPIGlobal.DtaPth, 
-                        ZalriRix.RefreshManager.DispatchBoardRefreshArea.DBStateBased, 
-                        ZalriRix.RefreshManager.NotificationCause.ServiceDataDeleted);
+                        ZalriRix.RefreshManager.DispatchBoardRefreshArea.ServiceWorkOrders, 
+                        ZalriRix.RefreshManager.NotificationCause.Deleted);
                 
 				if (keys != null && keys.Length >= 2)
                 {
@@ -1742,11 +1742,11 @@ namespace ZalriRix.API
             if (strTblName == "dlypyr") {
 				// The header field index is offset into mvarHeader from the field library's header
 				// index.
-				strPayDate = get_HeaderData((mvarHeaderInfo.index - 1) + mFldLib.getHIndex("dlypyr.paydte"));
+				strPayDate = get_HeaderData((mvarHeaderInfo.index - 1) + mFldLib.getIndex("dlypyr.paydte"));
 				// Daily payroll lines are numbered by counting existing rows with the same pay
 				// date and adding one.
 				strQry = "Select linnum From dlypyr " + " Where paydte = #" + strPayDate.Replace("#", "") + "#";
-				intCount = Module27.Dbs_Qry_Cnt(dataPath, strQry);
+				intCount = ZalriRix.DB.CBFunctions.Dbs_Qry_Cnt(dataPath, strQry);
 				intCount = intCount + 1;
 				functionReturnValue = PutValue("dlypyr.linnum", intCount.ToString() );
                 // lineid gets a new GUID as 32 upper-case hex characters with no dashes.

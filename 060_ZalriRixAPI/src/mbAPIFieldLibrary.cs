@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 
-using ADODB;
 
 using ZalriRix.API;
 using ZalriRix.PathUtilities;
 using ZalriRix.RefreshManager;
 using ZalriRix.DateUtilities;
-using ZalriRix.CodeBase;
 using ZalriRix.NumberUtilities;
 
 namespace ZalriRix.API
@@ -254,7 +252,7 @@ namespace ZalriRix.API
                 // The XML tag comes from XmlTag for the US edition and from CanXml for Canada. Any
                 // other edition leaves XmlTag null. TblTag then ends in "." and tag lookups for
                 // that row never match.
-                if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                 {
                     mvarFieldLibrary[i].XmlTag = rs.GetField(i, 13);
                 }

@@ -720,7 +720,7 @@ namespace ZalriRix.API
                 string digits = TxtStr.Replace("-", "");
                 if (digits.Length == 9 && MBString.IsNumeric(digits))
                 {
-                    if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                    if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                     {
                         TxtStr = digits.Substring(0, 3) + "-" + digits.Substring(3, 2) + "-" + digits.Substring(5);
                     }
@@ -746,7 +746,7 @@ namespace ZalriRix.API
             // still succeed.
             if ("AL,AK,AR,AZ,CA,CO,CT,DE,DC,FL,GA,HI,ID,IL,IN,IA,KS,KY,LA,ME,MD,MA,MI,MN,MS,MO,MT,NE,NH,NJ,NM,NV,NY,NC,ND,OH,OK,OR,PA,RI,SC,SD,TN,TX,UT,VT,VA,WA,WV,WI,WY,PR,GU,VI,AB,BC,MB,NB,NL,NS,NT,NU,ON,PE,QC,SK,YT,".IndexOf(TxtStr + ",") < 0 || TxtStr.Length == 1)
             {
-                if (Mod_Gate.GetProductEdition() == ProductEdition.US)
+                if (Mod_Gate.GetProductEdition() == ProductEdition.USA)
                     return -1;
 
                 if (Mod_Gate.GetProductEdition() == ProductEdition.Canada)

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
-using ZalriRix.CodeBase;
 using ZalriRix.DateUtilities;
 using ZalriRix.DB;
 using ZalriRix.FileUtilities;
@@ -46,7 +45,7 @@ namespace ZalriRix.API
         public static bool InitApp()
         {
             bool Dbs_Int_Dbs = false;
-            string strEditionSupportsUS = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.SETUP_EDITION);
+            string strEditionSupportsUS = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.Edition);
             if (strEditionSupportsUS == "UnitedStates")
             {
                 Mod_Gate.SetProductEdition(ProductEdition.USA);
