@@ -34,7 +34,7 @@ namespace ZalriRix.StringUtilities
             /// <summary>
             /// Country edition, 'UnitedStates' or 'Canada'
             /// </summary>
-            Edition
+            ProductRegion
         };
 
         /// <summary>

@@ -67,6 +67,24 @@ namespace NorveTor.ApiInterface {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Error encrypting the settings string..
+        /// </summary>
+        internal static string RENBERENSettingsIO_ErrorEncryptingString {
+            get {
+                return ResourceManager.GetString("RENBERENSettingsIO_ErrorEncryptingString", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error decrypting the settings string..
+        /// </summary>
+        internal static string RENBERENSettingsIO_ErrorDecryptingString {
+            get {
+                return ResourceManager.GetString("RENBERENSettingsIO_ErrorDecryptingString", resourceCulture);
+            }
+        }
+        
         internal static string ClientResponseString {
             get {
                 return ResourceManager.GetString("ClientResponseString", resourceCulture);

@@ -84,7 +84,7 @@ namespace ZalriRix.API
 					return resultXML;
 				}
 
-				if (mbAPIGlobal.strDataDrive == string.Empty)  // Check for they data drive set
+				if (mbAPIGlobal.strDataDrive == string.Empty && mbAPIGlobal.DataSource == string.Empty)  // Check for they data drive set
 				{
 
 					tmpXmlDoc = new XmlDocument();
@@ -388,7 +388,7 @@ namespace ZalriRix.API
 
 			string edition = string.Empty;
 
-            edition = ZalriRix.StringUtilities.RegistryIO.GetProductValueFromRegistry(ZalriRix.StringUtilities.RegistryIO.RegistryItems.Edition);
+            edition = ZalriRix.StringUtilities.RegistryIO.GetProductValueFromRegistry(ZalriRix.StringUtilities.RegistryIO.RegistryItems.ProductRegion);
 
             if (edition == "UnitedStates")
                 return 0;
@@ -398,6 +398,21 @@ namespace ZalriRix.API
 
 			return -1;
 
+		}
+
+		// The SQL Server whose company databases the requests use, as the data drive was for the
+		// file generation. It is set while requests are disabled, before EnableRequests.
+		public string GetDataSource()
+		{
+			return mbAPIGlobal.DataSource;
+		}
+
+		public int SetDataSource(string serverName)
+		{
+			if (mbAPIGlobal.IsAcceptingRq() == true)
+				return (int)enumAPIInitErrors.eCannotSetDrvyWhileProcessing;
+			mbAPIGlobal.DataSource = serverName ?? string.Empty;
+			return 0;
 		}
 
 		// Comment: This need to be called before EnableRequests.  Call after calling IntializeAPI.
@@ -447,7 +462,7 @@ namespace ZalriRix.API
 
 			if (mbAPIGlobal.IsAppInit)
 			{
-				if (DataDrive.Length > 0)
+				if (DataDrive.Length > 0 || mbAPIGlobal.DataSource.Length > 0)
 				{
 					mbAPIGlobal.SetRqDataDrive(DataDrive);
 					mbAPIGlobal.EnableAcceptRq(true);
@@ -480,7 +495,7 @@ namespace ZalriRix.API
 
 		public bool IsValidUser(String companyName, String userName, String password)
 		{
-			if (mbAPIGlobal.IsAppInit == false || mbAPIGlobal.strDataDrive == string.Empty || mbAPIGlobal.IsAcceptingRq() == false)
+			if (mbAPIGlobal.IsAppInit == false || (mbAPIGlobal.strDataDrive == string.Empty && mbAPIGlobal.DataSource == string.Empty) || mbAPIGlobal.IsAcceptingRq() == false)
 				return false;
 
 			mbAPIdbs.Dbs_Cls_All();

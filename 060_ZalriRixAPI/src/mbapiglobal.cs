@@ -22,6 +22,8 @@ namespace ZalriRix.API
         public const string API_INIT_ERROR_STRING = "Initialization error; program will terminate.";
         public const string API_ERR_NO_MB_PRESENT = "Sage 100 Contractor must be installed before you may use the Sage 100 Contractor API.";
         public static string strDataDrive = string.Empty;
+        /// <summary>The SQL Server whose company databases the requests use (IMBXML.SetDataSource).</summary>
+        public static string DataSource = string.Empty;
         public static string strPrgDrive = string.Empty;
         public const int QRY_FMT_NONE = 0;
         public const int QRY_FMT_SQL = 1;
@@ -45,7 +47,7 @@ namespace ZalriRix.API
         public static bool InitApp()
         {
             bool Dbs_Int_Dbs = false;
-            string strEditionSupportsUS = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.Edition);
+            string strEditionSupportsUS = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductRegion);
             if (strEditionSupportsUS == "UnitedStates")
             {
                 Mod_Gate.SetProductEdition(ProductEdition.USA);

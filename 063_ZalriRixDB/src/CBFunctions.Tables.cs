@@ -30,7 +30,7 @@ namespace ZalriRix.DB
         /// <summary>The engine's settings and error state; made by Dbs_Int_Dbs.</summary>
         public static Code4 CdeDbs;
 
-        public static int Dbs_Int_Dbs(bool exclusive, bool readOnlyOff)
+        public static int Dbs_Int_Dbs(bool fresh, bool msgs)
         {
             if (CdeDbs == null)
                 CdeDbs = new Code4();

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Sage.Diagnostics;
 using Sage.ExtensionMethods;
 using NorveTor.ApiInterface.Exceptions;
-using NorveTor.ApiInterface.SettingsManagement;
-using NorveTor.ApiInterface.Utilities;
 using NorveTor.ApiInterface.XmlSerialization;
 
 namespace NorveTor.ApiInterface.UI
