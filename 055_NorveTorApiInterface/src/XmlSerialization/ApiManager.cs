@@ -761,7 +761,7 @@ namespace NorveTor.ApiInterface.XmlSerialization
         /// </summary> 
         static int GetProductEdition()
         {
-            string edition = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.Edition);
+            string edition = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductRegion);
             if (edition == ProductEdition.Canada.ToString())
             {
                 return (int)ProductEdition.Canada;
