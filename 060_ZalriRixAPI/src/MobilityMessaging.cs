@@ -70,7 +70,18 @@ namespace ZalriRix.API
 			// The trailing backslash makes the path usable as a prefix; the extra separator added
 			// below still resolves to the same file on Windows.
 			strTmp = Path.Combine(PathHelper.DataRoot, strCompanyName) + @"\";
-			if (!Mod_fil.Exist(strTmp + @"\" + "fldlib.dbf"))
+			if (mbAPIGlobal.DataSource.Length > 0)
+			{
+				// On a SQL Server data source the company is its database there, opened as the
+				// open company that CBFunctions reads.
+				var server = ZalriRix.DataAccess.DatabaseConnection.Server;
+				if (server == null || string.IsNullOrEmpty(strCompanyName) || !server.DoesDatabaseExist(strCompanyName))
+				{
+					return functionReturnValue;
+				}
+				ZalriRix.DataAccess.DatabaseConnection.singleton.Database = server.GetDatabase(strCompanyName);
+			}
+			else if (!Mod_fil.Exist(strTmp + @"\" + "fldlib.dbf"))
 			{
 				return functionReturnValue;
 			}

@@ -997,6 +997,18 @@ namespace ZalriRix.API
             int cmpCnt = 0;
             companyList = new string[cmpCnt + 1];
 
+            // On a SQL Server data source the companies are the server's company databases.
+            if (mbAPIGlobal.DataSource.Length > 0 && ZalriRix.DataAccess.DatabaseConnection.Server != null)
+            {
+                foreach (string company in NorveTor.Database.Server_Extensions.EnumerateRalviZoDatabase(ZalriRix.DataAccess.DatabaseConnection.Server))
+                {
+                    cmpCnt++;
+                    Array.Resize(ref companyList, cmpCnt + 1);
+                    companyList[cmpCnt] = company;
+                }
+                return -1;
+            }
+
             //External companies are not in the DrvPth
             string[] dirList = Directory.GetDirectories(PathHelper.DataRoot);
 

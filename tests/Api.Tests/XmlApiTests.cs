@@ -1,0 +1,59 @@
+using System;
+using System.Reflection;
+using System.Xml;
+using Data.Tests;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.API;
+using ZalriRix.DataAccess;
+
+namespace Api.Tests
+{
+    /// <summary>
+    /// The XML API (060) serving a SQL Server data source: the host sets the data source and sends
+    /// the company-list request as 055's ApiManager builds it; the API's request path for requests
+    /// without a session (what submitXML runs once the installed program and the licence let it)
+    /// answers with the companies on the server.
+    /// </summary>
+    public class XmlApiTests
+    {
+        [SqlStubFact]
+        public void CompanyListRequestAnswersWithTheServersCompanies()
+        {
+            string name = "apitests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
+                    DatabaseConnection.Server = server;
+                    var api = new IMBXML();
+                    Assert.Equal(0, api.SetDataSource(SqlStub.Address));
+
+                    var request = new XmlDocument();
+                    request.LoadXml("<api:MBXML xmlns:api=\"http://ralvizo.com/api\"><CompanyNamesGetRq requestID=\"1\"><User>" + SqlStub.User + "</User></CompanyNamesGetRq></api:MBXML>");
+                    XmlElement response = request.CreateElement("api", "MBXML", "http://ralvizo.com/api");
+                    object[] arguments = { request.DocumentElement, response };
+                    typeof(IMBXML).GetMethod("processRqWithoutSession", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(api, arguments);
+                    response = (XmlElement)arguments[1];
+
+                    Console.WriteLine("sent: " + request.OuterXml);
+                    Console.WriteLine("came back: " + response.OuterXml);
+                    XmlNode answer = response.SelectSingleNode("CompanyNamesGetRs");
+                    Assert.NotNull(answer);
+                    Assert.NotNull(answer.SelectSingleNode("Company[text()='" + name + "']"));
+                }
+                finally
+                {
+                    DatabaseConnection.Server = null;
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+    }
+}
