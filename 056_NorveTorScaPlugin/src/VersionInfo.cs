@@ -6,8 +6,6 @@ using PelraRo.CloudConnector.Integration.Interfaces;
 using PelraRo.CloudConnector.Integration.Interfaces.DataContracts;
 using NorveTor.ScaPlugin.Internal;
 using NorveTor.ScaPlugin.Shared;
-using NorveTor.ScaPlugin.Shared.API.Xml.Common;
-using NorveTor.ScaPlugin.Shared.API.Xml.Validation;
 using NorveTor.ScaPlugin.Shared.API.XmlSerialization.SMBEntities;
 using ZalriRix.PathUtilities;
 using ZalriRix.StringUtilities;

@@ -233,6 +233,12 @@ namespace ZalriRix.DB
             return true;
         }
 
+        /// <summary>Releases the company lock.</summary>
+        public static void CloseLckCmp()
+        {
+            Dbs_Unlock_Cmp();
+        }
+
         public static bool Dbs_BeginTran(string fileList)
         {
             return true;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PelraRo.CloudConnector.Integration.Interfaces.DataContracts;
 using ZalriRix.DB;
-using ZalriRix.CodeBase;
 using ZalriRix.StringUtilities;
 
 namespace NorveTor.ScaPlugin.Entities
@@ -38,15 +37,15 @@ namespace NorveTor.ScaPlugin.Entities
             {
                 string id = arPassStr[1];               
                 string jobName = arPassStr[2];
-                string address1 = arPassStr[2];
-                string address2 = arPassStr[3];
-                string city = arPassStr[4];
-                string state = arPassStr[5];
-                string zipOrPostalCode = arPassStr[6];
-                string modifiedOn = arPassStr[7];
+                string address1 = arPassStr[3];
+                string address2 = arPassStr[4];
+                string city = arPassStr[5];
+                string state = arPassStr[6];
+                string zipOrPostalCode = arPassStr[7];
                 string status = GetStatusDescription(arPassStr[8]);
 
                 // These Job fields have no source column and are always sent empty.
+                string modifiedOn = string.Empty;
                 string jobCode = string.Empty;
                 string jobName2 = string.Empty;
                 string address3 = string.Empty;
