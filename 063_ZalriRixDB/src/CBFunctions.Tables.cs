@@ -219,12 +219,13 @@ namespace ZalriRix.DB
             return previous;
         }
 
+        /// <summary>Takes the company lock: nonzero (-1) when it is taken, 0 when another holds it.</summary>
         public static int Dbs_Lck_Cmp()
         {
             if (companyLocked)
-                return -1;
+                return 0;
             companyLocked = true;
-            return 0;
+            return -1;
         }
 
         public static bool Dbs_Unlock_Cmp()

@@ -16,6 +16,7 @@ namespace Api.Tests
     /// without a session (what submitXML runs once the installed program and the licence let it)
     /// answers with the companies on the server.
     /// </summary>
+    [Collection("company")]
     public class XmlApiTests
     {
         [SqlStubFact]
