@@ -32,9 +32,9 @@ namespace ZalriRix.StringUtilities
             ProductVersion,
 
             /// <summary>
-            /// Country of the installed edition, ie. 'Canada'
+            /// Country edition, 'UnitedStates' or 'Canada'
             /// </summary>
-            ProductCountry
+            ProductRegion
         };
 
         /// <summary>

@@ -2,13 +2,9 @@ namespace ZalriRix.API
 {
 	using System.Xml.XPath;
 	
-	using ADODB;
 	
 	using ZalriRix.DB;
-	using ZalriRix.CodeBase;
 	
-	using ZalriRix.CodeBase.Exceptions;
-	using ZalriRix.CodeBase.Security;
 	using ZalriRix.DateUtilities;
 	using ZalriRix.FileUtilities;
 	using ZalriRix.NumberUtilities;
@@ -19,20 +15,12 @@ namespace ZalriRix.API
 	using System.IO;
 	
 	using ZalriRix.PathUtilities;
-	using id = mb_int_const;
 	
-	using util = ZalriRix.API.Utility;
 	
-	using lic = ZalriRix.API.LicenseFunctions;
 	
-	using utilRec = ZalriRix.API.RecordFunctions.Utility;
-	using recFunc = ZalriRix.API.RecordFunctions;
 	
-	using sqlU = ZalriRix.API.Utility.sqlUtility;
 	
-	using extP = ZalriRix.API.ExternalProcessing;
 	
-	using mbiCid = ZalriRix.API.ComID;
 	
 	#region mbAPICompany
 	internal class mbAPICompany
@@ -82,7 +70,18 @@ namespace ZalriRix.API
 			// The trailing backslash makes the path usable as a prefix; the extra separator added
 			// below still resolves to the same file on Windows.
 			strTmp = Path.Combine(PathHelper.DataRoot, strCompanyName) + @"\";
-			if (!Mod_fil.Exist(strTmp + @"\" + "fldlib.dbf"))
+			if (mbAPIGlobal.DataSource.Length > 0)
+			{
+				// On a SQL Server data source the company is its database there, opened as the
+				// open company that CBFunctions reads.
+				var server = ZalriRix.DataAccess.DatabaseConnection.Server;
+				if (server == null || string.IsNullOrEmpty(strCompanyName) || !server.DoesDatabaseExist(strCompanyName))
+				{
+					return functionReturnValue;
+				}
+				ZalriRix.DataAccess.DatabaseConnection.singleton.Database = server.GetDatabase(strCompanyName);
+			}
+			else if (!Mod_fil.Exist(strTmp + @"\" + "fldlib.dbf"))
 			{
 				return functionReturnValue;
 			}

@@ -401,7 +401,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     Mod_Check[i].Enabled = false;
                 }
             }
-            string sProductRegistryValue = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductCountry);
+            string sProductRegistryValue = RegistryIO.GetProductValueFromRegistry(RegistryIO.RegistryItems.ProductRegion);
             // Any registry value other than exactly "Canada", including empty or missing, selects
             // the U.S. edition.
             rdoCanada.Checked = sProductRegistryValue == "Canada";
