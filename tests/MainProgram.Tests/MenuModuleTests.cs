@@ -1,0 +1,232 @@
+// The main program behind its licence gate, one menu module a test (issue 20, item 4).
+//
+// Where the tests begin, and what they do in the program's place (079_ZalriRixMasterBuilder/src):
+//  1. Initialization.Main (AppInit/Initialization.cs:44) runs to `Licensed() && GateKeeper.GK_Initialize()`
+//     (:183). Licensed() (:460-476) makes MBMainMenu.DefInstance's window (:466) and, with a licence
+//     server, LicenseManagement.SetModuleAvailability (LicenseManagement.cs:556) sets the modules
+//     through SetGateKeeperModules (:771-783). The tests set those seven GateKeeper.Modules as a
+//     licence entitling every module would, and make the main menu's window the same way. Nothing
+//     in the product changes: the gate stays in force for the program.
+//     GK_Initialize (GateKeeper.cs:116) reads the gatekeeper file (PathHelper.GatekeeperFile) into the
+//     lock lists; it is not run (there is no such file here and none is made), so the lists stay at
+//     their empty start (GateKeeper.cs:92-101): nothing locked, as with every module entitled.
+//  2. After the gate Main runs ReadSettings (:486-492, done), ReadBankingCloudEnvironmentVariables
+//     (:497, machine variables only, left), GetProductEdition (:204, done), RunPEP (:206, left: it may
+//     ask to opt in) and Application.Run(MBMainMenu.DefInstance) (:211). The menu is not shown:
+//     MainMenu_Shown (Forms/Main/MBMainMenu.cs:280-355) opens ConnectToServer and CompanyList modal.
+//  3. Connect: ConnectToServer.Connect (Forms/Main/ConnectToServer.cs:186-233) with the settings it
+//     keeps in MBMainMenu.ConnectToServer_* (MBMainMenu.7.cs:32-42) and the password typed into its
+//     box. It sets DatabaseConnection.Server and PathHelper.ProductShareName.
+//  4. Company: Server_Extensions.CreateNewRalviZoDatabase (018 Database/Server_Extensions.Company.cs:56),
+//     which runs 018's UpgradeScripts/Baseline.sql, with the login as company administrator.
+//  5. Open: CompanyList's double-click (CompanyList.cs:383-449) queues MBMainMenu.CompList_DblClick
+//     (MBMainMenu.4.cs:316). The tests do its steps in its order: flags reset (:329-331),
+//     DatabaseConnection.singleton.Database (:353), supervisor and exclusive access (:358-362),
+//     Security.Supervisors (:365-376), LoadStaticColumnProperties/LoadStaticFieldProperties (:428-429),
+//     dbprps flags (:433-436), GetUserSecurityGroups (:445), LedgerSetup.GetLedgerSetUp into
+//     LedgerProps (:446), IsArchiveCompany/UsePeriodSetFromDate (:447-448), Fill_MenuOutline (:464),
+//     Dbs_Scr_Lst (:465), SetEncryption (:466-470), job/GL-source/payroll security (:474-502),
+//     Dte_Wknd_Off (:508). Left out: LicenseManagement.RequestUses (:382, the licence use: without a
+//     licence server it shows its message and closes the company), the company share check
+//     (:397-412, a Windows share), MessageForDatabaseCorruption/MessageForUnableToCheckDataIntegrity
+//     (:415-421, message boxes), the per-user folders (:424-427), HiddenSystemReports and desktop
+//     colour (:452-463), the refresh-service subscriber (:505-507, a WCF service), reminders,
+//     dashboard, PEP and backup warnings (:509-682).
+//     GlobalConstants.CurUsr is set only by the Login window (Login.cs:431,439), which nothing opens;
+//     the tests set it to the connected login (DatabaseConnection.Server.UserName).
+//     GlobalConstants.DtaPth stays "": with the data in SQL Server it holds no folder (GlobalConstants.cs:688-693).
+//  6. Menus: Run_Mnu (MBMainMenu.3.cs:48) checks group rights (:92) and then
+//     LicenseManagement.IsUseAuthorized (:103), which is false while no licence use is held
+//     (LicenseManagement.cs:293-405): behind the gate Run_Mnu opens nothing, and the first test shows
+//     that. The module tests do what Run_Mnu does once that check passes: its globals (:78-84), its
+//     group-rights check (Dbs_Vfy_Grp), and the FormManager.Frm_Shw_Frm call of its switch for the
+//     menu number; the screen is then made the active window (the screens load a typed record only
+//     when they are Form.ActiveForm), the record number typed into the record box (Text1[0]) and the
+//     box left, which runs the screen's own Text1_Leave/Dsp_Rcd.
+//  Every step runs with a DialogWatch: a message box fails the test with its text instead of
+//  hanging it.
+
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalriRix.MasterBuilder;
+using ZalriRix.MasterBuilder.AppInit;
+using ZalriRix.MasterBuilder.Forms.Main;
+using AP = ZalriRix.MasterBuilder.Forms.AP;
+using AR = ZalriRix.MasterBuilder.Forms.AR;
+using Equipment = ZalriRix.MasterBuilder.Forms.Equipment;
+using Estimating = ZalriRix.MasterBuilder.Forms.Estimating;
+using GL = ZalriRix.MasterBuilder.Forms.GL;
+using Inventory = ZalriRix.MasterBuilder.Forms.Inventory;
+using Payroll = ZalriRix.MasterBuilder.Forms.Payroll;
+using ProjectManagement = ZalriRix.MasterBuilder.Forms.ProjectManagement;
+using Scheduling = ZalriRix.MasterBuilder.Forms.Scheduling;
+using Service = ZalriRix.MasterBuilder.Forms.Service;
+using Utilities = ZalriRix.MasterBuilder.Forms.Utilities;
+
+namespace MainProgram.Tests
+{
+    public class MenuModuleTests : IClassFixture<MainProgramFixture>
+    {
+        private readonly MainProgramFixture program;
+
+        public MenuModuleTests(MainProgramFixture program)
+        {
+            this.program = program;
+        }
+
+        /// <summary>
+        /// Opens a screen as the menu does, types a record number into its record box, and gives
+        /// back what the screen shows in the box read. No dialog may come up on the way.
+        /// </summary>
+        private static string ReadThrough<TForm>(int mn1, int mn2, int mn3, TForm screen, string record, System.Func<TForm, Control> recordBox, System.Func<TForm, Control> shown) where TForm : Form
+        {
+            using (var watch = new DialogWatch())
+            {
+                MainProgramFixture.OpenAsTheMenuDoes(mn1, mn2, mn3, screen);
+                MainProgramFixture.TypeAndLeave(recordBox(screen), record);
+                string text = shown(screen).Text.Trim();
+                Assert.Empty(watch.Seen);
+                MainProgramFixture.CloseQuietly(screen);
+                return text;
+            }
+        }
+
+        [SqlStandInFact]
+        public void Run_Mnu_Opens_Nothing_Without_A_Licence_Use()
+        {
+            Ui.Run(() =>
+            {
+                using (var watch = new DialogWatch())
+                {
+                    MBMainMenu.DefInstance.Run_Mnu(1, 8, 0);
+                    Assert.Empty(watch.Seen);
+                }
+                Assert.Equal(1, GlobalConstants.RptMn1);
+                Assert.False(LicenseManagement.IsUseAuthorized());
+                Assert.Empty(Application.OpenForms.OfType<GL.Frm1_8>());
+            });
+        }
+
+        [SqlStandInFact]
+        public void GL_1_7_Shows_An_Account_By_Its_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd", "1010\tPetty\tPetty cash\t1\t1");
+                Assert.Equal("Petty", ReadThrough(1, 7, 0, GL.Frm1_7.DefInstance, "1010", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void AR_3_2_Shows_A_Receivable_Invoice_By_Its_Record_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("acrinv", "recnum\tinvnum", "501\tAR-501");
+                Assert.Equal("AR-501", ReadThrough(3, 2, 0, AR.Frm3_2.DefInstance, "501", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void AP_4_2_Shows_A_Payable_Invoice_By_Its_Record_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("acpinv", "recnum\tinvnum", "601\tAP-601");
+                Assert.Equal("AP-601", ReadThrough(4, 2, 0, AP.Frm4_2.DefInstance, "601", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Payroll_5_2_1_Shows_An_Employee_By_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("employ", "recnum\tlstnme\tfstnme", "7\tSmith\tPat");
+                Assert.Equal("Smith", ReadThrough(5, 2, 1, Payroll.Frm5_2_1.DefInstance, "7", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void ProjectManagement_6_2_Opens_A_Jobs_Budget()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tshtnme\tstatus", "42\tMain Street\tMain\t4");
+                // A found job fills the phase list with "0 - None" first (Frm6_2.cs:426-436).
+                Assert.Equal("0 - None", ReadThrough(6, 2, 0, ProjectManagement.Frm6_2.DefInstance, "42", f => f.Text1[0], f => f.BdgtCombo));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
+        {
+            Ui.Run(() =>
+            {
+                Utilities.Frm7_1 screen = Utilities.Frm7_1.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(7, 1, 0, screen);
+                    Assert.Equal(program.CompanyName, screen.Text1[7].Text.Trim());
+                    screen.Text1[1].Text = "1 Test Road";
+                    screen.Mnu_Save_Click(screen.Mnu_Save, System.EventArgs.Empty);
+                    Assert.Empty(watch.Seen);
+                }
+                Assert.Equal("1 Test Road", MainProgramFixture.Field("cmpany", "cmpad1", "", ""));
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
+        public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("eqpcst", "recnum\ttrnnum", "801\tEC-801");
+                Assert.Equal("EC-801", ReadThrough(8, 2, 0, Equipment.Frm8_2.DefInstance, "801", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Estimating_9_2_Shows_A_Part_By_Its_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("tkfprt", "recnum\tprtnme", "901\tCopper pipe");
+                Assert.Equal("Copper pipe", ReadThrough(9, 2, 0, Estimating.Frm9_2.DefInstance, "901", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Scheduling_10_3_Shows_A_Jobs_Schedule()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "43\tElm Street\t4");
+                // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:480-492).
+                Assert.Equal("43 - Elm Street", ReadThrough(10, 3, 0, Scheduling.Frm10_3.DefInstance, "43", f => f.Text1[0], f => f.Text1[0]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("srvinv", "recnum\tinvnum", "1101\tWO-1101");
+                Assert.Equal("WO-1101", ReadThrough(11, 2, 0, Service.Frm11_2.DefInstance, "1101", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("invalc", "recnum\ttrnnum", "1201\tIA-1201");
+                Assert.Equal("IA-1201", ReadThrough(12, 2, 0, Inventory.Frm12_2.DefInstance, "1201", f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+    }
+}
