@@ -178,9 +178,9 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// LicenseManagement.SetGateKeeperModules (LicenseManagement.cs:771-783) with every module
+        /// LicenseManagement.SetGateKeeperModules (LicenseManagement.cs:779-790) with every module
         /// entitled, then what Main does after the gate (Initialization.cs:201-204), and the main
-        /// menu's window made as Licensed() makes it (Initialization.cs:466), not shown.
+        /// menu's window made as Licensed() makes it (Initialization.cs:490), not shown.
         /// </summary>
         private static void PassTheGateAsALicenceWould()
         {
@@ -192,7 +192,7 @@ namespace MainProgram.Tests
             GateKeeper.Modules[(int)ModuleID.PluginForAct] = true;
             GateKeeper.Modules[(int)ModuleID.Mobility] = true;
 
-            // ReadSettings (Initialization.cs:486-492)
+            // ReadSettings (Initialization.cs:525-531)
             ZalriRix.MasterBuilder.Properties.Settings settings = new ZalriRix.MasterBuilder.Properties.Settings();
             GlobalConstants.UsePrinterCaching = settings.UsePrinterCaching;
             GlobalConstants.EditingPostedTransactionsEnabled = !settings.DisableEditingPostedTransactions;
@@ -276,7 +276,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// What Run_Mnu does for a menu number once its licence-use check has passed
-        /// (MBMainMenu.3.cs:78-104 and its switch): group rights, then the screen shown modeless.
+        /// (MBMainMenu.3.cs:79-109 and its switch at :122): group rights, then the screen shown modeless.
         /// The screen is then made the active window, as the user's click makes it.
         /// </summary>
         public static void OpenAsTheMenuDoes(int mn1, int mn2, int mn3, Form screen)

@@ -2,18 +2,18 @@
 //
 // Where the tests begin, and what they do in the program's place (079_ZalriRixMasterBuilder/src):
 //  1. Initialization.Main (AppInit/Initialization.cs:44) runs to `Licensed() && GateKeeper.GK_Initialize()`
-//     (:183). Licensed() (:460-476) makes MBMainMenu.DefInstance's window (:466) and, with a licence
-//     server, LicenseManagement.SetModuleAvailability (LicenseManagement.cs:556) sets the modules
-//     through SetGateKeeperModules (:771-783). The tests set those seven GateKeeper.Modules as a
+//     (:183). Licensed() (:484-501) makes MBMainMenu.DefInstance's window (:490) and, with a licence
+//     server, LicenseManagement.SetModuleAvailability (LicenseManagement.cs:636) sets the modules
+//     through SetGateKeeperModules (:779-790). The tests set those seven GateKeeper.Modules as a
 //     licence entitling every module would, and make the main menu's window the same way. Nothing
 //     in the product changes: the gate stays in force for the program.
 //     GK_Initialize (GateKeeper.cs:116) reads the gatekeeper file (PathHelper.GatekeeperFile) into the
 //     lock lists; it is not run (there is no such file here and none is made), so the lists stay at
 //     their empty start (GateKeeper.cs:92-101): nothing locked, as with every module entitled.
-//  2. After the gate Main runs ReadSettings (:486-492, done), ReadBankingCloudEnvironmentVariables
-//     (:497, machine variables only, left), GetProductEdition (:204, done), RunPEP (:206, left: it may
+//  2. After the gate Main runs ReadSettings (:201 → :525-531, done), ReadBankingCloudEnvironmentVariables
+//     (:202 → :536, machine variables only, left), GetProductEdition (:204, done), RunPEP (:206, left: it may
 //     ask to opt in) and Application.Run(MBMainMenu.DefInstance) (:211). The menu is not shown:
-//     MainMenu_Shown (Forms/Main/MBMainMenu.cs:280-355) opens ConnectToServer and CompanyList modal.
+//     MainMenu_Shown (Forms/Main/MBMainMenu.cs:275-358) opens ConnectToServer (:322) and CompanyList (:353) modal.
 //  3. Connect: ConnectToServer.Connect (Forms/Main/ConnectToServer.cs:186-233) with the settings it
 //     keeps in MBMainMenu.ConnectToServer_* (MBMainMenu.7.cs:32-42) and the password typed into its
 //     box. It sets DatabaseConnection.Server and PathHelper.ProductShareName.
@@ -35,11 +35,11 @@
 //     GlobalConstants.CurUsr is set only by the Login window (Login.cs:431,439), which nothing opens;
 //     the tests set it to the connected login (DatabaseConnection.Server.UserName).
 //     GlobalConstants.DtaPth stays "": with the data in SQL Server it holds no folder (GlobalConstants.cs:688-693).
-//  6. Menus: Run_Mnu (MBMainMenu.3.cs:48) checks group rights (:92) and then
-//     LicenseManagement.IsUseAuthorized (:103), which is false while no licence use is held
+//  6. Menus: Run_Mnu (MBMainMenu.3.cs:48) checks group rights (:98) and then
+//     LicenseManagement.IsUseAuthorized (:109), which is false while no licence use is held
 //     (LicenseManagement.cs:293-405): behind the gate Run_Mnu opens nothing, and the first test shows
-//     that. The module tests do what Run_Mnu does once that check passes: its globals (:78-84), its
-//     group-rights check (Dbs_Vfy_Grp), and the FormManager.Frm_Shw_Frm call of its switch for the
+//     that. The module tests do what Run_Mnu does once that check passes: its globals (:79-89), its
+//     group-rights check (Dbs_Vfy_Grp), and the FormManager.Frm_Shw_Frm call of its switch (:122) for the
 //     menu number; the screen is then made the active window (the screens load a typed record only
 //     when they are Form.ActiveForm), the record number typed into the record box (Text1[0]) and the
 //     box left, which runs the screen's own Text1_Leave/Dsp_Rcd.
@@ -154,8 +154,17 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 MainProgramFixture.Insert("actrec", "recnum\tjobnme\tshtnme\tstatus", "42\tMain Street\tMain\t4");
-                // A found job fills the phase list with "0 - None" first (Frm6_2.cs:426-436).
-                Assert.Equal("0 - None", ReadThrough(6, 2, 0, ProjectManagement.Frm6_2.DefInstance, "42", f => f.Text1[0], f => f.BdgtCombo));
+                ProjectManagement.Frm6_2 screen = ProjectManagement.Frm6_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(6, 2, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "42");
+                    // A found job opens the budget grid and lists its phases after "0 - None" (Frm6_2.cs:430-437).
+                    Assert.True(screen.Grid1.CtlEnabled);
+                    Assert.Equal("0 - None", screen.BdgtCombo.Text);
+                    Assert.Empty(watch.Seen);
+                }
+                MainProgramFixture.CloseQuietly(screen);
             });
         }
 
@@ -204,7 +213,7 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "43\tElm Street\t4");
-                // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:480-492).
+                // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:498).
                 Assert.Equal("43 - Elm Street", ReadThrough(10, 3, 0, Scheduling.Frm10_3.DefInstance, "43", f => f.Text1[0], f => f.Text1[0]));
             });
         }
