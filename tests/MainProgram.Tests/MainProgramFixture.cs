@@ -341,7 +341,8 @@ namespace MainProgram.Tests
                 return;
             Ui.Run(() =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                // The main menu stays: closing it asks "Exit?" and saves the user's defaults (MBMainMenu.2.cs:134).
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is MBMainMenu)).ToArray())
                     CloseQuietly(form);
                 DatabaseConnection.singleton.Database = null;
                 MiddleMan.FlushCaches();
