@@ -32,7 +32,7 @@ namespace ZalriRix.ZenteRio
             int certifiedEmployeeCount = 0;
 
             List<ACAPayrollInfo> payrollData = new List<ACAPayrollInfo>();
-            PayrollReports.LoadACAPayrollData(connection, ref payrollData);
+            PayrollReports.LoadACAPayrollData(connection, ref payrollData, true, 0);
 
             //since ACA Payroll data might be in a different database, pull it the info from there
             if (combinedCompanyDatabaseName.Length > 0)
@@ -42,7 +42,7 @@ namespace ZalriRix.ZenteRio
                 {
                     using (RENBEREN.SQL.Connection aCAConnection = aCADatabase.CreateConnection())
                     {
-                        PayrollReports.LoadACAPayrollData(aCAConnection, ref payrollData, false);
+                        PayrollReports.LoadACAPayrollData(aCAConnection, ref payrollData, false, 0);
                     }
                 }
             }

@@ -635,5 +635,180 @@ namespace ZalriRix.Reporting
                 throw new CustomErrorException("Error in Rpt02030032. " + ex.Message);
             }
         }
+
+        public static void Rpt02030033(string[] RptLns)
+        {
+            Rpt02030033(RptLns, null);
+        }
+
+        /// <summary>
+        /// Comparative year-to-date income statement: the first amount column holds periods 1 to
+        /// the ending period of the selected year, the second the same periods of the prior year,
+        /// each with its percentage of that year's income (type 11), in the layout of the
+        /// comparative statement (Rpt02030032).
+        /// </summary>
+        public static void Rpt02030033(string[] RptLns, Controller drillDownController)
+        {
+            try
+            {
+                using (NorveTor.SQL.Connection oStdCon = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    int[] Act_Typ = new int[8];
+                    bool Disp_Cnt = false;
+                    int Beg_Prd = 0, End_Prd = 0, Year_Fld1 = 0, Year_Fld2 = 0;
+                    string Rpt_Hdr, Hdr_Txt, Dtl_Txt, mDrillReportSQL;
+                    int Hdr_Lns = 0;
+                    int Dtl_Nxt_Lin = 0;
+                    mDrillDownController = drillDownController;
+                    mDrillReportRPF = "02040021.RPF";
+                    string mPrdTotalAmountFormula = String.Empty;
+                    string mYtdTotalAmountFormula = String.Empty;
+
+                    string Rpt_All = GlobalValues.AllFld + ",lgract.acttyp,lgract.recnum,lgract.lngnme,lgract.endbal";
+                    Rpt_All += StandardReports.Rpt_Fld_Clc() + StandardReports.Rpt_Whr_Fld();
+                    if (StandardReports.Rpt_Chk_Scr(ref Rpt_All) == -1)
+                    {
+                        PrintingUtilities.PrintingStopLight.IsRed = true;
+                        return;
+                    }
+                    if (StandardReports.Rpt_Vfy_Prd(0) != 0)
+                    {
+                        return;
+                    }
+                    ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection1, out Beg_Prd, out Year_Fld1);
+                    ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection2, out End_Prd, out Year_Fld2);
+                    if (!StandardReports.IsReportSingleYearSelectionCriteria(Year_Fld1, Year_Fld2))
+                    {
+                        return;
+                    }
+                    // Year to date: from period 1 of the year, whatever the beginning period.
+                    string Rng1_Sub_Ttl = ReportUtilities.SetPeriodYearSelection(1, Year_Fld1);
+
+                    if (GlobalValues.RptCk2 == 0)
+                    {
+                        Disp_Cnt = true;
+                    }
+                    else
+                    {
+                        ReportUtilities.SetDollarRounding(true);
+                    }
+
+                    decimal[] Tot_Cur_Arr = new decimal[18];
+                    decimal[] Tot_Lst_Arr = new decimal[18];
+                    bool[] InActiveTotal = new bool[18];
+                    string[] Tmp_Dtl_Arr = new string[21];
+                    string[] Sub_Ttl = new string[2];
+                    string[] mDrillRowLine = new string[18];
+                    string[] mDollarValue = new string[18];
+                    for (int ki = 0; ki < mDrillRowLine.Length; ki++)
+                    {
+                        mDrillRowLine[ki] = string.Empty;
+                        mDollarValue[ki] = string.Empty;
+                    }
+
+                    GlobalValues.RepSel = string.Empty;
+                    Income_Statement_Reporting_Period(1, End_Prd, Year_Fld1, Year_Fld2, ref GlobalValues.RepSel);
+
+                    Rpt_Hdr = GlobalValues.RptHdr;
+                    Hdr_Txt = GlobalValues.RptHdr;
+                    while (Hdr_Txt.Length > 0)
+                    {
+                        Hdr_Lns = (int)(Hdr_Lns + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr_Txt, "\t")));
+                        StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr_Txt, GlobalValues.CrtLnf);
+                    }
+
+                    // Accounts of each type 11 to 17 with this year's and last year's amounts; the
+                    // totals are summed first, since every percentage divides by the income total.
+                    var accounts = new Dictionary<int, List<string[]>>();
+                    for (int Sec_Cnt = 11; Sec_Cnt <= 17; Sec_Cnt++)
+                    {
+                        accounts[Sec_Cnt] = new List<string[]>();
+                        foreach (string rec in oStdCon.ReadData("Select recnum,lngnme,inactv FROM LgrAct Where acttyp = " + Sec_Cnt + " Order By Recnum").GetFieldData())
+                        {
+                            string[] Rec_Set = StringUtilities.MBString.ConvertToStringArray(rec);
+                            decimal Cur_Amt = AccumulateAccountEndingBalance(oStdCon, StringUtilities.MBString.Str_Num_Val(Rec_Set[1]), 1, End_Prd, Year_Fld1, Year_Fld2);
+                            decimal Lst_Amt = AccumulateAccountEndingBalance(oStdCon, StringUtilities.MBString.Str_Num_Val(Rec_Set[1]), 1, End_Prd, Year_Fld1 - 1, Year_Fld2 - 1);
+                            if (GlobalValues.RptCk2 == 1)
+                            {
+                                Cur_Amt = NumberUtilities.MBNumber.Rnd_Num(Cur_Amt, 0);
+                                Lst_Amt = NumberUtilities.MBNumber.Rnd_Num(Lst_Amt, 0);
+                            }
+                            Tot_Cur_Arr[Sec_Cnt] += Cur_Amt;
+                            Tot_Lst_Arr[Sec_Cnt] += Lst_Amt;
+                            if (StringUtilities.MBString.Str_Num_Val(Rec_Set[3]) != 1)
+                            {
+                                InActiveTotal[Sec_Cnt] = true;
+                            }
+                            accounts[Sec_Cnt].Add(new string[] { Rec_Set[1], Rec_Set[2], Rec_Set[3], Cur_Amt.ToString(), Lst_Amt.ToString() });
+                        }
+                    }
+                    decimal Tot_Cur_Amt = Tot_Cur_Arr[11];
+                    decimal Tot_Lst_Amt = Tot_Lst_Arr[11];
+
+                    Populate_Account_Type_Array(Act_Typ);
+                    for (int Rpt_Cnt = 1; Rpt_Cnt <= 7; Rpt_Cnt++)
+                    {
+                        Sub_Ttl[1] = Get_Account_Type_Description(Act_Typ[Rpt_Cnt]);
+                        int Count1 = 0;
+                        foreach (string[] account in accounts[Act_Typ[Rpt_Cnt]])
+                        {
+                            decimal Cur_Amt = decimal.Parse(account[3]);
+                            decimal Lst_Amt = decimal.Parse(account[4]);
+                            bool Ck_Inact = StringUtilities.MBString.Str_Num_Val(account[2]) == 1;
+                            if (Math.Abs(Cur_Amt) >= .005M || Math.Abs(Lst_Amt) >= .005M || (GlobalValues.RptCk1 == 0 && !Ck_Inact))
+                            {
+                                if (Count1 == 0)
+                                {
+                                    ReportUtilities.Rpt_Wid_Orp(oStdCon, "1,7,2", RptLns, GlobalValues.RptHdr, ref Rpt_Hdr, ref Hdr_Lns);
+                                    ReportUtilities.Rpt_Usg_Str(oStdCon, "lgract*acttyp", RptLns[1], Sub_Ttl, ref Rpt_Hdr, ref Hdr_Lns, ref GlobalValues.RptHdr, PageObject.eRowType.AddAndLine);
+                                    ReportUtilities.Rpt_Usg_Str(oStdCon, "", RptLns[7], Sub_Ttl, ref Rpt_Hdr, ref Hdr_Lns, ref GlobalValues.RptHdr);
+                                    Count1 = -1;
+                                }
+                                Tmp_Dtl_Arr[1] = account[1];
+                                Tmp_Dtl_Arr[2] = Format_Dollar(Cur_Amt, Disp_Cnt, false);
+                                Tmp_Dtl_Arr[3] = Math.Abs(Tot_Cur_Amt) > 1 ? StringUtilities.MBString.Str_Fmt_Cur((100 * Cur_Amt) / Tot_Cur_Amt) : " 0.00";
+                                Tmp_Dtl_Arr[4] = Format_Dollar(Lst_Amt, Disp_Cnt, false);
+                                Tmp_Dtl_Arr[5] = Math.Abs(Tot_Lst_Amt) > 1 ? StringUtilities.MBString.Str_Fmt_Cur((100 * Lst_Amt) / Tot_Lst_Amt) : " 0.00";
+
+                                string mRowTotalFormulas = "";
+                                string mPrdAmtValue = GlobalValues.CHR167 + "lgract*prdamt" + GlobalValues.CHR167;
+                                string mYtdAmtValue = GlobalValues.CHR167 + "lgract*ytdamt" + GlobalValues.CHR167;
+                                if (mPrdTotalAmountFormula.Length > 0)
+                                {
+                                    mRowTotalFormulas = "lgract*prdprc" + GlobalValues.CHR164 + "IF(" + mPrdTotalAmountFormula + ">1,ROUND((100*" + mPrdAmtValue + ")/" + mPrdTotalAmountFormula + ",2),0)";
+                                }
+                                if (mYtdTotalAmountFormula.Length > 0)
+                                {
+                                    mRowTotalFormulas += GlobalValues.CHR177 + "lgract*ytdprc" + GlobalValues.CHR164 + "IF(" + mYtdTotalAmountFormula + ">1,ROUND((100*" + mYtdAmtValue + ")/" + mYtdTotalAmountFormula + ",2),0)";
+                                }
+                                ReportUtilities.Rpt_Usg_Str(oStdCon, "lgract*actnme,lgract*prdamt,lgract*prdprc,lgract*ytdamt,lgract*ytdprc", RptLns[2], Tmp_Dtl_Arr, ref Rpt_Hdr, ref Hdr_Lns, ref GlobalValues.RptHdr, "lgract*prdamt,lgract*prdprc,lgract*ytdamt,lgract*ytdprc", mRowTotalFormulas);
+
+                                // This year's column drills to its year-to-date ledger lines.
+                                mDrillReportSQL = "lgrtrn.actprd Between " + Rng1_Sub_Ttl + " And " + ReportObjects.PeriodYearSelection2 + " And lgract.recnum = " + account[0].Trim();
+                                Dtl_Txt = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, Rpt_Hdr, ref Dtl_Nxt_Lin);
+                                ReportUtilities.CodedReportMiracleWorker(RptLns[2], Dtl_Txt, mDrillDownController, ref Dtl_Nxt_Lin, "", "lgract*prdamt", mDrillReportRPF, mDrillReportSQL, false);
+                            }
+                        }
+                        Print_Comparitive_Income_Statement_Totals(oStdCon, Tot_Cur_Arr, Tot_Lst_Arr, InActiveTotal, Act_Typ[Rpt_Cnt], GlobalValues.RptCk1, Sub_Ttl, Disp_Cnt, Tot_Cur_Amt, Tot_Lst_Amt, RptLns, GlobalValues.RptHdr, ref Rpt_Hdr, ref Hdr_Lns, mDrillRowLine, mDollarValue, ref mPrdTotalAmountFormula, ref mYtdTotalAmountFormula);
+                    }
+                    ReportUtilities.Rpt_End_Rpt(oStdCon, ref Rpt_Hdr);
+                }
+            }
+            catch (CustomErrorException ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex, "", "");
+                throw ex;
+            }
+            catch (NoRecordsFoundException ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex, "", "");
+                throw ex;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex, "", "");
+                throw new CustomErrorException("Error in Rpt02030033. " + ex.Message);
+            }
+        }
     }
 }

@@ -653,5 +653,269 @@ namespace ZalriRix.Reporting
             ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(connection, "ttl*hours,ttl*base,ttl*vacton,ttl*penson,ttl*health,ttl*other", RptLns[10], St, ref DtlTxt, ref TxtHgt, ref RptHdr, PageObject.eRowType.rtt);
             ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(connection, NullStr, RptLns[11], St, ref DtlTxt, ref TxtHgt, ref RptHdr);
         }
+
+        public static void Rpt05050221(string[] RptLns) { Rpt05050221(RptLns, null); }
+
+        /// <summary>
+        /// Daily payroll by job: per job, one line per employee with regular, overtime and premium
+        /// hours, wages, pieces and other pay (by the line's pay type), the job's totals, then its
+        /// equipment lines (operated, standby and idle hours at each unit's rates) and their total,
+        /// each job on its own page. Rows must come sorted by job and employee.
+        /// </summary>
+        public static void Rpt05050221(string[] RptLns, Controller Controller)
+        {
+            string[] RunRis = new string[11];
+            decimal[] TotRun = new decimal[7];
+            decimal[] DetSel = new decimal[7];
+            decimal[] EqpRun = new decimal[4];
+            decimal[] RunEqp = new decimal[5];
+            string Filter = string.Empty;
+            int BotRow = 0;
+            bool StpRpt = false;
+            string JobStr = RptLns[10];
+
+            mController = Controller;
+            // The drill-down option is set before any database call.
+            DDManager.SetDrillDownReportOption("05050221");
+            try
+            {
+                using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    string FldNams = GlobalValues.AllFld;
+                    FldNams += ",actrec.jobnme.employ.fstnme,employ.midini,employ.lstnme,dlypyr.opreqp,dlypyr.eqpunt,dlypyr.oprhrs,dlypyr.stdhrs,dlypyr.idlhrs";
+                    FldNams += ",eqpmnt.oprcst,eqpmnt.stbcst,eqpmnt.idlcst.eqpmnt.eqpnme";
+                    FldNams = FldNams + StandardReports.Rpt_Fld_Clc() + StandardReports.Rpt_Whr_Fld();
+                    if (StandardReports.Rpt_Chk_Scr(ref FldNams) == -1)
+                    {
+                        PrintingStopLight.IsRed = true;
+                        return;
+                    }
+
+                    GlobalValues.RptHdr = GlobalValues.ResetReportHdr;
+                    string StrTmp = GlobalValues.RptHdr;
+                    string VrbStr = GlobalValues.RptHdr;
+                    string HdrLns = GlobalValues.RptHdr;
+                    int HndErr = 0;
+                    while (HdrLns.Length > 0)
+                    {
+                        HndErr = (int)(HndErr + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref HdrLns, "\t")));
+                        MBString.Str_Nxt_Str(2, ref HdrLns, GlobalValues.CrtLnf);
+                    }
+                    int IntMdl = HndErr;
+                    string ChkVrb = GlobalValues.RepSel;
+
+                    string QryFlds;
+                    List<string> rows = connection.ReadData(GlobalValues.RptSql, false, out QryFlds, false, false).GetFieldData();
+                    if (rows.Count == 0)
+                    {
+                        PrintingStopLight.IsRed = true;
+                        throw new NoRecordsFoundException();
+                    }
+                    int row = 0;
+                    string[] C_VarSet = MBString.ConvertToStringArray(rows[row]);
+                    while (row < rows.Count)
+                    {
+                        TotRun = new decimal[7];
+                        HndErr = IntMdl;
+                        GlobalValues.RptHdr = StrTmp;
+                        Application.DoEvents();
+                        if (PrintingStopLight.IsRed)
+                        {
+                            StpRpt = true;
+                            break;
+                        }
+                        decimal JobNum = MBString.Str_Num_Val(C_VarSet[1]);
+                        RunRis[1] = JobNum.ToString().Trim() + " - " + MiddleMan.GetField(connection, "actrec", "jobnme", JobNum.ToString(), "recnum");
+                        decimal PrcChk = JobNum;
+                        // The job heading (line 10) joins the page header of this job.
+                        RptLns[10] = JobStr.Replace("dlypyr*jobnme", RunRis[1]);
+                        GlobalValues.RptHdr = StrTmp + RptLns[10] + GlobalValues.CrtLnf;
+                        VrbStr = GlobalValues.RptHdr;
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[5], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[1], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                        GlobalValues.PagRpc = 1;
+                        while (PrcChk == JobNum)
+                        {
+                            decimal SlfKey = MBString.Str_Num_Val(C_VarSet[3]);
+                            decimal SlfChk = SlfKey;
+                            DetSel = new decimal[7];
+                            while (SlfKey == SlfChk && PrcChk == JobNum)
+                            {
+                                // Pay types 1 to 3 are hours with their wages; 4 to 6 wages only;
+                                // 7 pieces at the piece rate; 8 and 9 flat amounts.
+                                switch ((int)MBString.Str_Num_Val(C_VarSet[4]))
+                                {
+                                    case 1:
+                                    case 2:
+                                    case 3:
+                                        DetSel[(int)MBString.Str_Num_Val(C_VarSet[4])] += MBString.Str_Num_Val(C_VarSet[5]);
+                                        DetSel[6] += MBString.Str_Num_Val(C_VarSet[5]) * MBString.Str_Num_Val(C_VarSet[6]);
+                                        break;
+                                    case 4:
+                                    case 5:
+                                    case 6:
+                                        DetSel[5] += MBString.Str_Num_Val(C_VarSet[5]) * MBString.Str_Num_Val(C_VarSet[6]);
+                                        break;
+                                    case 7:
+                                        DetSel[4] += MBString.Str_Num_Val(C_VarSet[7]);
+                                        DetSel[5] += MBString.Str_Num_Val(C_VarSet[7]) * MBString.Str_Num_Val(C_VarSet[8]);
+                                        break;
+                                    case 8:
+                                    case 9:
+                                        DetSel[5] += MBString.Str_Num_Val(C_VarSet[6]);
+                                        break;
+                                }
+                                row++;
+                                if (row >= rows.Count)
+                                {
+                                    C_VarSet = new string[C_VarSet.GetUpperBound(0) + 1];
+                                    SlfKey = -1;
+                                    PrcChk = -1;
+                                }
+                                else
+                                {
+                                    C_VarSet = MBString.ConvertToStringArray(rows[row]);
+                                    SlfKey = MBString.Str_Num_Val(C_VarSet[3]);
+                                    PrcChk = MBString.Str_Num_Val(C_VarSet[1]);
+                                }
+                            }
+                            if (DetSel[1] != 0 || DetSel[2] != 0 || DetSel[3] != 0 || DetSel[4] != 0 || DetSel[5] != 0 || DetSel[6] != 0)
+                            {
+                                string strNm = MiddleMan.GetField(connection, "employ", "fstnme,midini,lstnme", SlfChk.ToString(), "recnum");
+                                string strFstNm = MBString.Str_Nxt_Str(1, ref strNm, "\t");
+                                string strNmMidIni = MBString.Str_Nxt_Str(1, ref strNm, "\t");
+                                string strLstNm = MBString.Str_Nxt_Str(1, ref strNm, "\t");
+                                RunRis[1] = SlfChk.ToString().Trim();
+                                RunRis[2] = strNmMidIni == "" ? strFstNm + " " + strLstNm : strFstNm + " " + strNmMidIni + " " + strLstNm;
+                                for (int i = 1; i <= 3; i++)
+                                {
+                                    RunRis[i + 2] = MBString.Str_Fmt_Num(DetSel[i]);
+                                    TotRun[i] += DetSel[i];
+                                }
+                                RunRis[6] = MBString.Str_Fmt_Num(DetSel[6]);
+                                TotRun[4] += DetSel[6];
+                                RunRis[7] = MBString.Str_Fmt_Num(DetSel[4]);
+                                TotRun[5] += DetSel[4];
+                                RunRis[8] = MBString.Str_Fmt_Num(DetSel[5]);
+                                TotRun[6] += DetSel[5];
+                                ReportUtilities.Rpt_Usg_Str(connection, "dlypyr*empnum,dlypyr*empnme,dlypyr*reghrs,dlypyr*ovrhrs,dlypyr*prmhrs,dlypyr*ttlwge,dlypyr*pieces,dlypyr*othwge", RptLns[2], RunRis, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                                string BotRlns = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, VrbStr, ref BotRow);
+                                string DrlFlt = "dlypyr.jobnum = " + JobNum.ToString() + " And dlypyr.empnum = " + SlfChk.ToString();
+                                ReportUtilities.CodedReportMiracleWorker(RptLns[2], BotRlns, mController, ref BotRow, "", "dlypyr*empnum", "70000018.RPF", DrlFlt, false);
+                            }
+                        }
+                        ReportUtilities.Rpt_Wid_Orp(connection, "3,4", RptLns, GlobalValues.RptHdr, ref VrbStr, ref HndErr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[3], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                        for (int i = 1; i <= 6; i++)
+                        {
+                            RunRis[i] = MBString.Str_Fmt_Cur(TotRun[i]);
+                        }
+                        ReportUtilities.Rpt_Usg_Str(connection, "dlypyr*reghrs,dlypyr*ovrhrs,dlypyr*prmhrs,dlypyr*ttlwge,dlypyr*pieces,dlypyr*othwge", RptLns[4], RunRis, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+
+                        // Equipment of the job, within the pay date selection.
+                        ReportUtilities.Rpt_Whr_Rpt(connection, "dlypyr.paydte", ref Filter);
+                        GlobalValues.RepSel = ChkVrb;
+                        List<string> eqpRows;
+                        using (Command command = connection.CreateCommand())
+                        {
+                            command.SetParameter("@jobnum", JobNum);
+                            DataTable table = command.FillTable("Select dlypyr.opreqp,dlypyr.eqpunt,dlypyr.oprhrs,dlypyr.stdhrs,dlypyr.idlhrs from dlypyr Where " +
+                                (Filter == "" ? "" : Filter + " And ") + "dlypyr.jobnum = @jobnum And dlypyr.opreqp > 0 Order By dlypyr.opreqp");
+                            eqpRows = table.Rows.Cast<DataRow>().Select(r => string.Join("\t", r.ItemArray.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)))).ToList();
+                        }
+                        TotRun[1] = 0;
+                        TotRun[2] = 0;
+                        TotRun[3] = 0;
+                        TotRun[4] = 0;
+                        if (eqpRows.Count > 0)
+                        {
+                            ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[5], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                            ReportUtilities.Rpt_Wid_Orp(connection, "6,7", RptLns, GlobalValues.RptHdr, ref VrbStr, ref HndErr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[6], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                            int e = 0;
+                            while (e < eqpRows.Count)
+                            {
+                                string[] EqpDivTxt = ("\t" + eqpRows[e]).Split('\t');
+                                decimal EqpKey = MBString.Str_Num_Val(EqpDivTxt[1]);
+                                decimal EqpChk = EqpKey;
+                                string EqpStr = MiddleMan.GetField(connection, "eqpmnt", "oprcst,stbcst,idlcst", EqpKey.ToString(), "recnum");
+                                EqpRun[1] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref EqpStr, "\t"));
+                                EqpRun[2] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref EqpStr, "\t"));
+                                EqpRun[3] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref EqpStr, "\t"));
+                                RunEqp = new decimal[5];
+                                int EqpDiv = 0;
+                                while (EqpChk == EqpKey)
+                                {
+                                    // Operated, standby and idle hours, each at its own rate.
+                                    EqpDiv = (int)MBString.Str_Num_Val(EqpDivTxt[2]);
+                                    for (int k = 1; k <= 3; k++)
+                                    {
+                                        RunEqp[k] += MBString.Str_Num_Val(EqpDivTxt[k + 2]);
+                                        RunEqp[4] += MBString.Str_Num_Val(EqpDivTxt[k + 2]) * EqpRun[k];
+                                    }
+                                    e++;
+                                    if (e >= eqpRows.Count)
+                                    {
+                                        EqpKey = -1;
+                                    }
+                                    else
+                                    {
+                                        EqpDivTxt = ("\t" + eqpRows[e]).Split('\t');
+                                        EqpKey = MBString.Str_Num_Val(EqpDivTxt[1]);
+                                    }
+                                }
+                                RunRis[1] = EqpChk.ToString().Trim();
+                                RunRis[2] = MiddleMan.GetField(connection, "eqpmnt", "eqpnme", EqpChk.ToString(), "recnum");
+                                string[] unitNames = { "0 - None", "1 - Hours", "2 - Days", "3 - Weeks", "4 - Months", "5 - Miles" };
+                                if (EqpDiv >= 0 && EqpDiv < unitNames.Length)
+                                {
+                                    RunRis[3] = unitNames[EqpDiv];
+                                }
+                                for (int i = 1; i <= 4; i++)
+                                {
+                                    RunRis[i + 3] = MBString.Str_Fmt_Num(RunEqp[i]);
+                                }
+                                ReportUtilities.Rpt_Usg_Str(connection, "dlypyr*opreqp,dlypyr*eqpdsc,dlypyr*linunt,dlypyr*opramt,dlypyr*stbamt,dlypyr*idlamt,dlypyr*cstamt", RptLns[7], RunRis, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                                string BotRlns = ReportUtilities.GetBottomDetailRows(RptLns[7] + GlobalValues.CrtLnf, VrbStr, ref BotRow);
+                                string DrlFlt = "dlypyr.jobnum = " + JobNum.ToString() + " And dlypyr.opreqp = " + EqpChk.ToString();
+                                ReportUtilities.CodedReportMiracleWorker(RptLns[7], BotRlns, mController, ref BotRow, "", "dlypyr*opreqp", "70000019.RPF", DrlFlt, false);
+                                for (int i = 1; i <= 4; i++)
+                                {
+                                    TotRun[i] += RunEqp[i];
+                                }
+                            }
+                            ReportUtilities.Rpt_Wid_Orp(connection, "8,9", RptLns, GlobalValues.RptHdr, ref VrbStr, ref HndErr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[8], C_VarSet, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr);
+                            for (int i = 1; i <= 4; i++)
+                            {
+                                RunRis[i] = MBString.Str_Fmt_Cur(TotRun[i]);
+                            }
+                            ReportUtilities.Rpt_Usg_Str(connection, "dlypyr*opramt,dlypyr*stbamt,dlypyr*idlamt,dlypyr*cstamt", RptLns[9], RunRis, ref VrbStr, ref HndErr, ref GlobalValues.RptHdr, PageObject.eRowType.kSingleRow);
+                        }
+                        ReportUtilities.Rpt_New_Pge(connection, ref VrbStr, true, GlobalValues.PagNbr, ref GlobalValues.DspPgn);
+                    }
+                    if (!StpRpt)
+                    {
+                        ReportUtilities.Rpt_End_Rpt(connection, ref VrbStr);
+                    }
+                    RptLns[10] = JobStr;
+                }
+            }
+            catch (CustomErrorException e)
+            {
+                Sage.Diagnostics.Log.Exception(e, "", "");
+                throw e;
+            }
+            catch (NoRecordsFoundException e)
+            {
+                Sage.Diagnostics.Log.Exception(e, "", "");
+                throw e;
+            }
+            catch (Exception e)
+            {
+                Sage.Diagnostics.Log.Exception(e, "", "");
+                throw new CustomErrorException("Error in Rpt05050221. " + e.Message);
+            }
+        }
     }
 }

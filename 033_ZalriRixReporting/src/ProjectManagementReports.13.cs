@@ -770,6 +770,163 @@ namespace ZalriRix.Reporting {
             }
         }//Return 
 
+        public static void Rpt06010451(string[] RptLns)
+        {
+            Rpt06010451(RptLns, null);
+        }//Return
+
+        /// <summary>
+        /// Prints the billing summary of each selected job (Billing_Summary_PrtSum), one job after
+        /// another, with the job's phase selection applied to its costs, budget, changes and
+        /// billing lines. Throws NoRecordsFoundException when no job matches the selection.
+        /// </summary>
+        public static void Rpt06010451(string[] RptLns, ZalriRix.DrillDown.Controller drillDownController)
+        {
+            decimal[] Tot_Cst = new decimal[11];
+            string[] Sum_Wrk_Arr = new string[12];
+            decimal[] Cst_Cde_Nbr = new decimal[1];
+            string[] Cst_Cde_Nme = new string[1];
+            string TmpWhrStr = string.Empty;
+            decimal[,] Job_Totals = null;
+            decimal[,] Job_Chgs = null;
+            decimal[,] Bud_Adj = null;
+            string Job_Cst_Type = string.Empty;
+            int RptOption = 0;
+            int Prnt_X_Pos = 0;
+
+            mDrillDownController = drillDownController;
+            // Links in the printed billing report point to this report.
+            ZalriRix.DrillDown.DDManager.SetDrillDownReportOption("06010451");
+
+            // The job loop overwrites the shared selection field names; they are written back at
+            // the end.
+            string TmpFld = ReportObjects.DataField1[1];
+            string TmpFld2 = ReportObjects.DataField2[1];
+            string TmpFld3 = ReportObjects.DataField1[2];
+            string TmpFld4 = ReportObjects.DataField2[2];
+            try
+            {
+                using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    foreach (string cstRow in connection.ReadData("Select cstcde.recnum,cstcde.cdenme From cstcde order by cstcde.recnum").GetFieldData())
+                    {
+                        string[] tx = MBString.ConvertToStringArray(cstRow);
+                        Array.Resize(ref Cst_Cde_Nbr, Cst_Cde_Nbr.Length + 1);
+                        Array.Resize(ref Cst_Cde_Nme, Cst_Cde_Nme.Length + 1);
+                        Cst_Cde_Nbr[Cst_Cde_Nbr.Length - 1] = MBString.Str_Num_Val(tx[1]);
+                        Cst_Cde_Nme[Cst_Cde_Nme.Length - 1] = tx[2].Trim();
+                    }
+                    int Cst_Cde_Rows = Cst_Cde_Nbr.GetUpperBound(0);
+
+                    string Str_RptHdr = GlobalValues.RptHdr;
+                    string Tmp_Hdr = GlobalValues.RptHdr;
+                    while (Tmp_Hdr.Length > 0)
+                    {
+                        Prnt_X_Pos = (int)(Prnt_X_Pos + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Tmp_Hdr, "\t")));
+                        MBString.Str_Nxt_Str(2, ref Tmp_Hdr, GlobalValues.CrtLnf);
+                    }
+                    int PrtHgt = Prnt_X_Pos;
+
+                    string Qry_Str = "Select actrec.recnum,actrec.jobnme From actrec";
+                    ReportObjects.DataField1[1] = "actrec.recnum";
+                    ReportObjects.DataField2[1] = "actrec.recnum";
+                    ReportUtilities.Rpt_Whr_Rpt(connection, "actrec.recnum,actrec.jobnme", ref TmpWhrStr);
+                    Qry_Str += (TmpWhrStr == "" ? "" : " Where " + TmpWhrStr) + " Order By actrec.recnum";
+
+                    string Qry_Flds = "actrec.recnum,actrec.jobnme";
+                    Qry_Flds += ",cstcde.recnum,cstcde.cdenme";
+                    Qry_Flds += ",aialin.cstcde,aialin.prvbll,aialin.curbll,aialin.strmat,aialin.retamt,aialin.newcon";
+                    Qry_Flds += ",jobcst.cstcde,jobcst.status,jobcst.csttyp,jobcst.cstamt,jobcst.recnum";
+                    Qry_Flds += ",bdglin.cstcde,bdglin.ttlbdg,bdglin.matbdg,bdglin.labbdg,bdglin.eqpbdg,bdglin.subbdg,bdglin.othbdg,bdglin.usrcs6,bdglin.usrcs7,bdglin.usrcs8,bdglin.usrcs9,bdglin.recnum";
+                    Qry_Flds += ",prmchg.status,sbcgln.cstcde,sbcgln.csttyp,sbcgln.bdgprc,sbcgln.recnum";
+                    Qry_Flds += StandardReports.Rpt_Fld_Clc() + StandardReports.Rpt_Whr_Fld();
+
+                    if (StandardReports.Rpt_Chk_Scr(ref Qry_Flds) == -1)
+                    {
+                        PrintingStopLight.IsRed = true;
+                    }
+                    else
+                    {
+                        List<string> jobs = connection.ReadData(Qry_Str).GetFieldData();
+                        if (jobs.Count == 0)
+                        {
+                            PrintingStopLight.IsRed = true;
+                            throw new NoRecordsFoundException();
+                        }
+                        foreach (string jobRow in jobs)
+                        {
+                            string[] job = MBString.ConvertToStringArray(jobRow);
+                            decimal Prt_JobNbr = MBString.Str_Num_Val(job[1]);
+
+                            string Cst_WhrStr = "jobcst.jobnum = " + Prt_JobNbr.ToString();
+                            ReportObjects.DataField1[2] = "jobcst.phsnum";
+                            ReportObjects.DataField2[2] = "jobcst.phsnum";
+                            ReportUtilities.Rpt_Whr_Rpt(connection, "jobcst.phsnum", ref TmpWhrStr);
+                            string Job_WhrStr = TmpWhrStr;
+                            if (TmpWhrStr != "")
+                            {
+                                Cst_WhrStr = Cst_WhrStr + " And " + TmpWhrStr;
+                            }
+
+                            string Bdg_WhrStr = "bdglin.recnum = " + Prt_JobNbr.ToString();
+                            ReportObjects.DataField1[2] = "bdglin.phsnum";
+                            ReportObjects.DataField2[2] = "bdglin.phsnum";
+                            ReportUtilities.Rpt_Whr_Rpt(connection, "bdglin.phsnum", ref TmpWhrStr);
+                            string Bdg_Phs_WhrStr = TmpWhrStr;
+                            if (TmpWhrStr != "")
+                            {
+                                Bdg_WhrStr = Bdg_WhrStr + " And " + TmpWhrStr;
+                            }
+
+                            string Chg_WhrStr = "prmchg.jobnum = " + Prt_JobNbr.ToString();
+                            ReportObjects.DataField1[2] = "prmchg.phsnum";
+                            ReportObjects.DataField2[2] = "prmchg.phsnum";
+                            ReportUtilities.Rpt_Whr_Rpt(connection, "prmchg.phsnum", ref TmpWhrStr);
+                            if (TmpWhrStr != "")
+                            {
+                                Chg_WhrStr = Chg_WhrStr + " And " + TmpWhrStr;
+                            }
+
+                            string Aia_WhrStr = "aiafrm.jobnum = " + Prt_JobNbr.ToString();
+                            ReportObjects.DataField1[2] = "aiafrm.phsnum";
+                            ReportObjects.DataField2[2] = "aiafrm.phsnum";
+                            ReportUtilities.Rpt_Whr_Rpt(connection, "aiafrm.phsnum", ref TmpWhrStr);
+                            if (TmpWhrStr != "")
+                            {
+                                Aia_WhrStr = Aia_WhrStr + " And " + TmpWhrStr;
+                            }
+
+                            GlobalValues.RepSel = "Job# " + Prt_JobNbr.ToString() + " - " + job[2] + GlobalValues.CrtLnf + GlobalValues.RepSel;
+                            Billing_Summary_PrtSum(connection, Tot_Cst, ref Job_Totals, ref Job_Chgs, ref Bud_Adj, Cst_WhrStr, Bdg_WhrStr, Chg_WhrStr, Cst_Cde_Rows, Cst_Cde_Nbr, Sum_Wrk_Arr, RptLns, ref Str_RptHdr, ref Prnt_X_Pos, ref GlobalValues.RptHdr, ref Job_Cst_Type, ref RptOption, Cst_Cde_Nme, Prt_JobNbr, Aia_WhrStr, Bdg_Phs_WhrStr, Job_WhrStr);
+
+                            // Position and header start afresh for the next job.
+                            Prnt_X_Pos = PrtHgt;
+                            Str_RptHdr = GlobalValues.RptHdr;
+                        }
+                    }
+                }
+                ReportObjects.DataField1[1] = TmpFld;
+                ReportObjects.DataField2[1] = TmpFld2;
+                ReportObjects.DataField1[2] = TmpFld3;
+                ReportObjects.DataField2[2] = TmpFld4;
+            }
+            catch (CustomErrorException e)
+            {
+                Sage.Diagnostics.Log.Exception(e, "", "");
+                throw e;
+            }
+            catch (NoRecordsFoundException e)
+            {
+                Sage.Diagnostics.Log.Exception(e, "", "");
+                throw e;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex, "", "");
+                throw new CustomErrorException("Error in Rpt06010451. " + ex.Message);
+            }
+        }//Return
+
         /// <summary>
         /// Wraps a date in # delimiters after removing any # already in it, so the value cannot
         /// close the literal early. For example, "1/5/2020" becomes "#1/5/2020#".

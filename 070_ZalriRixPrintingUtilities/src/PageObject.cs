@@ -226,6 +226,7 @@ namespace ZalriRix.ReportManager
             group2,
             group3,
             header,
+            kSingleRow,
             kSpecFtr5,
             kTotFtr5,
             lgccgt,

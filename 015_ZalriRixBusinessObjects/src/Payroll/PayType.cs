@@ -30,7 +30,19 @@ namespace ZalriRix.BusinessObjects.Payroll
             Holiday = 6,
             Piecework = 7,
             PerDiem = 8,
-            Miscellaneous = 9
+            Miscellaneous = 9,
+            // The export codes the Alaska certified payroll report (033 Rpt05010651) prints by:
+            // hourly types REG, OTE, DTE (regular, overtime, premium) and ONE, OTN, DDD (sick,
+            // vacation, holiday) go on its hours line; DDN and IDD (per diem, miscellaneous) are
+            // flat amounts on its amount line, as the older copy (072) printed the same types.
+            REG = Regular,
+            OTE = OverTime,
+            DTE = PremiumTime,
+            ONE = Sick,
+            OTN = Vacation,
+            DDD = Holiday,
+            DDN = PerDiem,
+            IDD = Miscellaneous
         }
     }
 }
