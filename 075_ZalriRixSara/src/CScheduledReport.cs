@@ -21,7 +21,7 @@ namespace ZalriRix.Sara
     /// CScheduledReport contains the code to parse the Scheduled Report XML file
     /// and then run the report based on the selections made in the that XML file
     /// </summary>
-    class CScheduledReport
+    partial class CScheduledReport
     {
         private static string BuildTempPDFFile()
         {
@@ -371,7 +371,7 @@ namespace ZalriRix.Sara
                 #region General Ledger Reports
 
                 case "01030021.RPF":
-                    GeneralLedgerReports.Rpt01030021(ReportLines);
+                    ReportBodyMissing("Rpt01030021");
                     break;
 
                 case "01080021.RPF":
@@ -390,15 +390,15 @@ namespace ZalriRix.Sara
                     break;
 
                 case "02020021.RPF":
-                    AccountingReports.Rpt02020021(ReportLines);
+                    ReportBodyMissing("Rpt02020021");
                     break;
 
                 case "02020031.RPF":
-                    AccountingReports.Rpt02020031(ReportLines);
+                    ReportBodyMissing("Rpt02020031");
                     break;
 
                 case "02030021.RPF":
-                    AccountingReports.Rpt02030021(ReportLines);
+                    AccountingReports.Rpt02030021(ReportLines, null);
                     break;
 
                 case "02030031.RPF":
@@ -490,15 +490,15 @@ namespace ZalriRix.Sara
                     break;
 
                 case "02110022.RPF":
-                    AccountingReports.Rpt02110022(ReportLines);
+                    AccountingReports.Rpt02110022(ReportLines, null);
                     break;
 
                 case "02110031.RPF":
-                    AccountingReports.Rpt02110031(ReportLines);
+                    AccountingReports.Rpt02110031(ReportLines, null);
                     break;
 
                 case "02110032.RPF":
-                    AccountingReports.Rpt02110032(ReportLines);
+                    AccountingReports.Rpt02110032(ReportLines, null);
                     break;
 
                 #endregion
@@ -526,7 +526,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "03010451.RPF":
-                    ReceivableReports.Rpt03010451(ReportLines);
+                    ReceivableReports.Rpt03010451(ReportLines, null);
                     break;
 
                 case "03100361.RPF":
@@ -542,7 +542,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "03100831.RPF":
-                    ReceivableReports.Rpt03100831(ReportLines);
+                    ReportBodyMissing("Rpt03100831");
                     break;
 
                 case "03100836.RPF":
@@ -602,7 +602,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010241.RPF":
-                    PayrollReports.Rpt05010241(ReportLines);
+                    ReportBodyMissing("Rpt05010241");
                     break;
                 case "05010321.RPF":
                     PayrollReports.Rpt05010321(ReportLines, false);
@@ -631,24 +631,24 @@ namespace ZalriRix.Sara
                     }
                     else
                     {
-                        PayrollReports.Rpt05010521(ReportLines);
+                        PayrollReports.Rpt05010521(ReportLines, null);
                     }
                     break;
 
                 case "05010541.RPF":
-                    PayrollReports.Rpt05010541(ReportLines);
+                    ReportBodyMissing("Rpt05010541");
                     break;
 
                 case "05010542.RPF":
-                    PayrollReports.Rpt05010542(ReportLines);
+                    ReportBodyMissing("Rpt05010542");
                     break;
 
                 case "05010544.RPF":
-                    PayrollReports.Rpt05010544(ReportLines);
+                    ReportBodyMissing("Rpt05010544");
                     break;
 
                 case "05010545.RPF":
-                    PayrollReports.Rpt05010545(ReportLines);
+                    ReportBodyMissing("Rpt05010545");
                     break;
 
                 case "05010596.RPF":
@@ -672,7 +672,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010593.RPF":
-                    PayrollReports.Rpt05010593(ReportLines);
+                    ReportBodyMissing("Rpt05010593");
                     break;
 
                 case "05010599.RPF":
@@ -680,7 +680,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010621.RPF":
-                    PayrollReports.Rpt05010621(ReportLines);
+                    ReportBodyMissing("Rpt05010621");
                     break;
 
                 case "05010651.RPF":
@@ -752,7 +752,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "06010431.RPF":
-                    ProjectManagementReports.Rpt06010431(ReportLines);
+                    ReportBodyMissing("Rpt06010431");
                     break;
 
                 case "06010441.RPF":
@@ -785,7 +785,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "06010721.RPF":
-                    ProjectManagementReports.Rpt06010721(ReportLines);
+                    ProjectManagementReports.Rpt06010721(ReportLines, null);
                     break;
 
                 case "06010731.RPF":
