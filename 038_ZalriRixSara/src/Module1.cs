@@ -35,7 +35,7 @@ namespace ZalriRix.Sara
         /// touched, before Main runs any logging. A failure here surfaces as a type initialization
         /// exception, not through the handlers in Main.
         /// </summary>
-        private static CDIntfEx.CDIntfEx _ExportPrinter = (CDIntfEx.CDIntfEx)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("68B3426C-7559-11D3-BBE5-D53DCBD65107")));
+        private static CDIntfEx.CDIntfEx _ExportPrinter = new CDIntfEx.CDIntfEx();
 
         public static CDIntfEx.CDIntfEx ExportPrinter => _ExportPrinter;
 
