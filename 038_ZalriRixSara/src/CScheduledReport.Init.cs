@@ -144,6 +144,8 @@ namespace ZalriRix.Sara
                     ReportUtilities.SetReportVersion(version);
                     reader.ReadLine();
                 }
+                // The layout line, then one line not used here.
+                reader.ReadLine();
                 reader.ReadLine();
                 frmPge = reader.ReadLine();
                 GlobalValues.RepFld = reader.ReadLine();
