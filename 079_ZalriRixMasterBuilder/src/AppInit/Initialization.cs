@@ -115,8 +115,11 @@ namespace ZalriRix.MasterBuilder.AppInit
             );
 
             // This must happen before any window is created, because DPI awareness affects how
-            // later windows are scaled.
-            SetProcessDPIAware();
+            // later windows are scaled. user32 stands only on Windows.
+            if ( System.Environment.OSVersion.Platform == PlatformID.Win32NT )
+            {
+                SetProcessDPIAware();
+            }
 
             AppContext.SetSwitch( "Switch.UseLegacyAccessibilityFeatures", true ); // This is a performance thing: stops accessibiliy queies
             AppContext.SetSwitch( "Switch.UseLegacyAccessibilityFeatures.2", true ); // This is a performance thing: stops accessibiliy queies

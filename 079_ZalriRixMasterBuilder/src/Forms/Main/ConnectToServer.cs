@@ -218,6 +218,10 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				}
 
 				DatabaseConnection.Server = server;
+				// The signed-in login is the program's user (usrlst.usrnme), which the company open,
+				// the security groups and the ledger's user name read.
+				GlobalConstants.CurUsr = server.CurrentLogin();
+				ZalriRix.BusinessLogic.LedgerProps.CurrentUser = GlobalConstants.CurUsr;
 				PathHelper.ProductShareName = MiddleMan.GetProductShareName(server);
 
 				this.KeepSettings(serverName, sqlServerAuthentication);
