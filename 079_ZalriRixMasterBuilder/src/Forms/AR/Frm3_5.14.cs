@@ -667,5 +667,80 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			MBMessageBox.mbMsgBox(released == 1 ? "Retention released on one invoice." : "Retention released on " + released.ToString() + " invoices.");
 		}
+	
+		/// <summary>
+		/// The job's taxable cost types: for each cost type (csttyp names 1 to 9) Yes, No, or blank
+		/// for the tax district's setting. They are the actrec fields that 6-11-1 reads when it
+		/// defaults a line's taxable flag (csttym, csttyl, csttye, csttys, csttyo, usrcs6 to usrcs9).
+		/// </summary>
+		private void Mnu_TaxableCstTyp_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (((ToolStripMenuItem)eventSender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)eventSender).Tag.ToString()))
+			{
+				return;
+			}
+			if (Frm_Rec_Vld(ref SavBtn, ref SavSuc, Text1[0].Text, "actrec", "taxable cost types", "job") == 0)
+			{
+				return;
+			}
+			string[] fields = { "csttym", "csttyl", "csttye", "csttys", "csttyo", "usrcs6", "usrcs7", "usrcs8", "usrcs9" };
+			string job = MBString.Str_Num_Val(Text1[0].Text).ToString();
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			using (Form editor = new Form())
+			{
+				string values = MiddleMan.GetField(connection, "actrec", string.Join(",", fields), job, "recnum");
+				DataGridView grid = new DataGridView();
+				grid.Dock = DockStyle.Top;
+				grid.Height = 260;
+				grid.AllowUserToAddRows = false;
+				grid.RowHeadersVisible = false;
+				grid.Columns.Add("name", "Cost Type");
+				grid.Columns[0].ReadOnly = true;
+				grid.Columns[0].Width = 200;
+				DataGridViewComboBoxColumn taxable = new DataGridViewComboBoxColumn();
+				taxable.HeaderText = "Taxable";
+				taxable.Items.AddRange("Yes", "No", "(district)");
+				grid.Columns.Add(taxable);
+				for (int type = 1; type <= fields.Length; type++)
+				{
+					string value = MBString.Str_Nxt_Stx(ref values, "\t").Trim().ToUpper();
+					string name = MiddleMan.GetField(connection, "csttyp", "typnme", type.ToString(), "recnum").Trim();
+					grid.Rows.Add(type.ToString() + " - " + name, value.StartsWith("Y") ? "Yes" : (value.StartsWith("N") ? "No" : "(district)"));
+				}
+				Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(150, 270) };
+				Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(231, 270) };
+				editor.Controls.AddRange(new Control[] { grid, ok, cancel });
+				editor.AcceptButton = ok;
+				editor.CancelButton = cancel;
+				editor.ClientSize = new Size(320, 305);
+				editor.FormBorderStyle = FormBorderStyle.FixedDialog;
+				editor.StartPosition = FormStartPosition.CenterParent;
+				editor.Text = "Taxable Cost Types for Job# " + job;
+				if (editor.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				grid.EndEdit();
+				string newValues = string.Empty;
+				foreach (DataGridViewRow row in grid.Rows)
+				{
+					string choice = Convert.ToString(row.Cells[1].Value);
+					newValues += (choice == "Yes" ? "Y" : (choice == "No" ? "N" : string.Empty)) + "\t";
+				}
+				try
+				{
+					using (Transaction transaction = connection.BeginTransaction())
+					{
+						MiddleMan.IsUpdatedField(transaction, "actrec", string.Join("\t", fields) + "\t", newValues, job, "recnum", false);
+						transaction.Commit();
+					}
+				}
+				catch (SQLException ex)
+				{
+					Log.Exception(ex, "", "");
+					MessageStrings.ShowSQLErrorMessage(ex.Message);
+				}
+			}
+		}
 	}
 }
