@@ -742,5 +742,26 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				}
 			}
 		}
+	
+		/// <summary>
+		/// Prints the lien waivers of the job: the 4-3-3 lien waiver reports that 4-3-2's Lien
+		/// Waivers menu opens, here limited to the job shown.
+		/// </summary>
+		private void Mnu_Waivers_Click(Object eventSender, EventArgs eventArgs)
+		{
+			if (((ToolStripMenuItem)eventSender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)eventSender).Tag.ToString()))
+			{
+				return;
+			}
+			if (Frm_Rec_Vld(ref SavBtn, ref SavSuc, Text1[0].Text, "actrec", "lien waivers", "job") == 0)
+			{
+				return;
+			}
+			GlobalConstants.PrtRecNum = "actrec.recnum," + MBString.Str_Num_Val(Text1[0].Text).ToString();
+			GlobalConstants.RptMn1 = 4;
+			GlobalConstants.RptMn2 = 3;
+			GlobalConstants.RptMn3 = 3;
+			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+		}
 	}
 }
