@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ZalriRix.MasterBuilder.CodePort.Controls;
+using ZalriRix.MasterBuilder.Posting;
 
 namespace ZalriRix.MasterBuilder.Forms.Payroll
 {
 	/// <summary>
-	/// 5-3-7 Payroll Audit: the menu opens this window; the work of the window stands nowhere in the sources, so it holds
-	/// only its caption and the members its callers use.
-	/// 5-2-1 sets employeeToAudit; _Command1_3 enabled means an audit is running (5-2-1 then refuses
-	/// to start another), so it stays disabled here
+	/// 5-3-7 Payroll Audit: audits the payroll records with PayrollProcessor.Payroll_Audit, which
+	/// reports its progress on this window's progress bar and two labels; 5-2-1 sets
+	/// employeeToAudit to audit one employee, otherwise every employee is audited.
+	/// _Command1_3 is enabled while an audit runs (5-2-1 then refuses to start another).
 	/// </summary>
 	public class Frm5_3_7 : VbxForm
 	{
@@ -37,6 +40,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		public Button _Command1_3;
 
 		private Button btnClose;
+		private Button btnAudit;
+		private ProgressBar ProgressBar1;
+		private Label Label1;
+		private Label Label2;
 
 		public Frm5_3_7()
 		{
@@ -48,11 +55,65 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			Close();
 		}
 
+		private void Frm5_3_7_Load(object sender, EventArgs e)
+		{
+			Label1.Text = employeeToAudit > 0
+				? "Audits the payroll records of employee " + employeeToAudit.ToString() + "."
+				: "Audits the payroll records of every employee.";
+			Label2.Text = string.Empty;
+			ProgressBar1.Value = 0;
+		}
+
+		private void btnAudit_Click(object sender, EventArgs e)
+		{
+			btnAudit.Enabled = false;
+			btnClose.Enabled = false;
+			_Command1_3.Enabled = true;
+			Cursor.Current = Cursors.WaitCursor;
+			try
+			{
+				Dictionary<PayrollProcessor.ErrorType, int> problems = PayrollProcessor.Payroll_Audit(ref ProgressBar1, ref Label1, ref Label2, employeeToAudit);
+				int count = problems == null ? 0 : problems.Values.Sum();
+				Label1.Text = "Payroll audit complete.";
+				Label2.Text = count == 0 ? "No problems were found." : count.ToString() + (count == 1 ? " problem was found." : " problems were found.");
+			}
+			finally
+			{
+				Cursor.Current = Cursors.Default;
+				_Command1_3.Enabled = false;
+				btnAudit.Enabled = true;
+				btnClose.Enabled = true;
+			}
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			// The next opening audits everyone unless 5-2-1 names an employee again.
+			employeeToAudit = 0;
+			base.OnFormClosed(e);
+		}
+
 		private void InitializeComponent()
 		{
 			this.btnClose = new Button();
 			this._Command1_3 = new Button();
+			this.btnAudit = new Button();
+			this.ProgressBar1 = new ProgressBar();
+			this.Label1 = new Label();
+			this.Label2 = new Label();
 			this.SuspendLayout();
+			this.Label1.Location = new Point(12, 15);
+			this.Label1.Size = new Size(360, 17);
+			this.Label2.Location = new Point(12, 40);
+			this.Label2.Size = new Size(360, 17);
+			this.ProgressBar1.Location = new Point(12, 68);
+			this.ProgressBar1.Size = new Size(360, 20);
+			this.btnAudit.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			this.btnAudit.Location = new Point(135, 126);
+			this.btnAudit.Size = new Size(75, 23);
+			this.btnAudit.TabIndex = 2;
+			this.btnAudit.Text = "Audit";
+			this.btnAudit.Click += new EventHandler(this.btnAudit_Click);
 			// 
 			// btnClose
 			// 
@@ -85,6 +146,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			this.ClientSize = new Size(384, 161);
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this._Command1_3);
+			this.Controls.Add(this.btnAudit);
+			this.Controls.Add(this.ProgressBar1);
+			this.Controls.Add(this.Label1);
+			this.Controls.Add(this.Label2);
+			this.AcceptButton = this.btnAudit;
+			this.Load += new EventHandler(this.Frm5_3_7_Load);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
