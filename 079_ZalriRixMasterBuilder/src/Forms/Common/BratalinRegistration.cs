@@ -492,14 +492,14 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            HelpViewer.ShowHelp(HelpContextID);
+            using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition())) help.ShowHelp(HelpContextID);
         }
 
         private void BratalinRegistration_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F1)
             {
-                HelpViewer.ShowHelp(HelpContextID);
+                using (var help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition())) help.ShowHelp(HelpContextID);
             }
         }
 
@@ -699,8 +699,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             regCode.State1 = '\0';
             regCode.State2 = '\0';
             regCode.State3 = '\0';
-            regCode.CompanyTier = CompanyTierEnum.chClassWide;
-            regCode.EmployeeTier = EmployeeTierEnum.chCompanyWide;
+            regCode.CompanyTier = CompanyTierEnum.Unlimited;
+            regCode.EmployeeTier = EmployeeTierEnum.Unlimited;
             regCode.FileOptCalvitro = (int)RegCode_FileOpt.chAllForms;
             regCode.FileOptPrint = (int)RegCode_FileOpt.chAllForms;
             regCode.PlainPaper = 1;
