@@ -11,7 +11,11 @@ namespace ZalriRix.BusinessLogic
         /// </summary>
         public enum TransactionSource
         {
-            Checks = 2
+            Checks = 2,
+            Produce_AR_Invoices = 5,
+            Produce_AR_Credits = 6,
+            Produce_AP_Invoices = 11,
+            Produce_Payroll_Detail = 16
         }
 
         public const string CrtLnf = "\r\n";

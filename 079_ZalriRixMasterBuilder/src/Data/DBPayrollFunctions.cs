@@ -1824,7 +1824,7 @@ namespace ZalriRix.MasterBuilder.Data
                 return hasSoftStop;
             }
 
-            string checkTermForMessage = BusinessLogic.Common.GetCheckTermForMessagesByProduct();
+            string checkTermForMessage = AppInit.GateKeeper.GetProductEdition() == BusinessLogic.ProductEdition.Canada ? "cheque" : "check";
 
             int valueOfCheckDateYear = DateUtilities.MBDate.GetYearValue(checkDate);
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using ZalriRix.MasterBuilder.AppInit;
 using ZalriRix.MasterBuilder.CodePort.Controls;
+using static ZalriRix.BusinessLogic.LedgerProps;
 
 namespace ZalriRix.MasterBuilder.Posting
 {

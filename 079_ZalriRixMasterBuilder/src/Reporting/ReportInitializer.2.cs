@@ -604,7 +604,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
                 //This split out Employee Deductions & Benefits Report Send to Printer and Preview/print in a class file.
                 case "05010321.RPF":
-                    PayrollReports.Rpt05010321(reportLines, ddDrillDownController);
+                    PayrollReports.Rpt05010321(reportLines, ddDrillDownController, false);
                     break;
 
                 // The W-2 entity variant reuses the base report with the extra argument set to
@@ -624,7 +624,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     break;
                 //This split out Employee Benefits Eligibility & Schedule Send to Printer and Preview/print in a class file.
                 case "05010341.RPF":
-                    PayrollReports.Rpt05010341(reportLines, ddDrillDownController);
+                    PayrollReports.Rpt05010341(reportLines, ddDrillDownController, false);
                     break;
 
                 case "05010342.RPF": //w-2 entity
@@ -633,7 +633,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
                 //This split out Employee Master List Send to Printer and Preview/print in a class file.
                 case "05010421.RPF":
-                    PayrollReports.Rpt05010421(reportLines, ddDrillDownController);
+                    PayrollReports.Rpt05010421(reportLines, ddDrillDownController, false);
                     break;
 
                 case "05010422.RPF": //w-2 entity

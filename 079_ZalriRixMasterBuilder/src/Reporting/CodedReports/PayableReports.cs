@@ -14,6 +14,7 @@ using ZalriRix.ReportManager;
 using NorveTor.SQL;
 using ZalriRix.StringUtilities;
 using NorveTor.ReportManager.CommonEnums;
+using SourceType = NorveTor.DB.Constants.GL.Enums.LedgerEntries;
 
 namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 {
