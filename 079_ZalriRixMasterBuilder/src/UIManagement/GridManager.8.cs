@@ -376,7 +376,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 					GridX.Col = mouseCol;
 					GridX.Row = mouseRow;
 					GridX.TopRow = topRow;
-					Grd_Chg(WndBtn, TextX, GridX, bMove: false, bDontResetGrid: true);
+					Grd_Chg(WndBtn, TextX, GridX, Enable: false, forceChange: true);
 					GridX.Redraw = true;
 					GridX.RaiseRowColChange();
 				}

@@ -496,7 +496,7 @@ public static MBMainMenu DefInstance {
 		{
 			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
-				helpManager.ShowHelp((int)HelpRef.HR_DashboardGraphWarning);
+				helpManager.ShowHelp((int)ZalriRix.HelpViewer.HelpTopic.HR_DashboardGraphWarning);
 			}
 		}
 
@@ -516,7 +516,7 @@ public static MBMainMenu DefInstance {
 		{
 			using (ZalriRix.HelpViewer.HelpManager helpManager = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
 			{
-				helpManager.ShowHelp((int)HelpRef.HR_NoRecentBackupsWarning);
+				helpManager.ShowHelp((int)ZalriRix.HelpViewer.HelpTopic.HR_NoRecentBackupsWarning);
 			}
 		}
 

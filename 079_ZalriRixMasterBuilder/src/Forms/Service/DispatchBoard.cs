@@ -20,6 +20,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 	using global::ZalriRix.MasterBuilder.UIManagement;
 	using global::ZalriRix.RefreshManager;
 	using global::ZalriRix.HelpViewer;
+	using Cloud = global::Sage.Cloud;
 	#endregion
 
 	#region Class Definition

@@ -488,7 +488,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // every click of the help icon.
             using (ZalriRix.HelpViewer.HelpManager helpMan = new HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
-                helpMan.ShowHelp(HelpContext.IncomeExpenseGraphDashboardPanel);
+                helpMan.ShowHelp((int)HelpTopic.IncomeExpenseGraphDashboardPanel);
             }
 
         }

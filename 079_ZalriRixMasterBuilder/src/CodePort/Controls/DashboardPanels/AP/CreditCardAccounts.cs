@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
         void CreditCardAccounts_PanelHelpClicked(object sender)
         {
             using (ZalriRix.HelpViewer.HelpManager cHlpMan = new HelpManager())
-                cHlpMan.ShowHelp((int)ZalriRix.HelpViewer.eHelpType.CreditCardAccountsHelp);
+                cHlpMan.ShowHelp((int)ZalriRix.HelpViewer.HelpTopic.CreditCardAccountsHelp);
         }
 
         //REM Clear account labels

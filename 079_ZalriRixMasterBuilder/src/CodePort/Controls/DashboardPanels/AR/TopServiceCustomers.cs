@@ -388,7 +388,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
 
       using (var helpManager = new HelpManager(HelpSystem.RalviZo, AppInit.GateKeeper.GetProductEdition()))
       {
-        helpManager.ShowHelp(kHelpTopics.dshTopCustomAR);
+        helpManager.ShowHelp((int)HelpTopic.dshTopCustomAR);
       }
     }
 

@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
         {
             using (VELNENIX.HelpViewer.HelpManager h = new VELNENIX.HelpViewer.HelpManager(VELNENIX.HelpViewer.HelpSystem.RalviZo, VELNENIX.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             {
-                h.ShowHelp(VELNENIX.WebServices.WebMaps.DesktopHelpInfo.hlpDshFinTopExpenses);
+                h.ShowHelp((int)VELNENIX.HelpViewer.HelpTopic.hlpDshFinTopExpenses);
             }
         }
 

@@ -554,7 +554,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
             // manager.
             using (ZalriRix.HelpViewer.HelpManager hm = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, GateKeeper.GetProductEdition()))
             {
-                hm.ShowHelp(ZalriRix.Help.HelpTopics.Transaction_Retention_from_Payables_By_Jobs);
+                hm.ShowHelp((int)ZalriRix.HelpViewer.HelpTopic.Transaction_Retention_from_Payables_By_Jobs);
             }
         }
 

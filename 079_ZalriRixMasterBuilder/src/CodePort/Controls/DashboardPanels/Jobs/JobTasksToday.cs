@@ -455,7 +455,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
         {
             using (HelpManager hm = new HelpManager(HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
             { 
-            hm.ShowHelp((int)ZalriRix.MasterBuilder.HelpAccessAPI.HelpIndices.OfficeManagerWindow.FirmwideDashboardArea);
+            hm.ShowHelp((int)ZalriRix.HelpViewer.HelpTopic.FirmwideDashboardArea);
             } 
         }
 
