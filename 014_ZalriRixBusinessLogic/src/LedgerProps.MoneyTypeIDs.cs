@@ -19,7 +19,13 @@ namespace ZalriRix.BusinessLogic
             AccountsPayableCheck = 14,
             // Payroll checks: Positive Pay's payroll checks and the payroll posting (srcnum 16,
             // detail posting; 17 is the summary posting).
-            PayrollCheck = 16
+            PayrollCheck = 16,
+            // 1-3 names four more sources whose numbers stand nowhere in the code, the reports or the
+            // schema; they are kept apart from every ledger source number, so no entry is taken for one.
+            Conceptual = -1,
+            PostDated = -2,
+            Statement = -3,
+            Contract = -4
         }
     }
 }
