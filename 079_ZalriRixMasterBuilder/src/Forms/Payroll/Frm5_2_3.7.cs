@@ -741,7 +741,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                                                 int PcN;
                                                 decimal PrmAmt;
-                                                NumSal = Clc_Tax_Ded(OwnTrn, pRecord, empRecord, payrollAccounts, wipJobs, workersComps, localPayrollTaxes, ref ClcFlg, DedAdd, DedOvr, Emp_Qtr_Gro, Eic, TaxStr, Eip, PpeNum, Lct, KniAct, ref Rtn, ref Gro, TaxSav, TaxSav2, HrsWrk, DedMax, DedTot, DedVal, TmeHld, TmeVal, MetShr, HrsOth, Tim_Dta, GrsWge, CurWge, TotErn, TtlFic, TtlMfc, EYTCK, BenCur, BenQtr, BenPrv, KrsCur, KrsQtr, KrsPrv, PerDiemAmnt, Non_Cus, CloneRecord, EmpNum, ref JbAudit, ref TrgAuditVal, ref Jbc, Dpt, DstTxt, CstAct, EqpAct, OthAc, PrtDat, CmpGrs, CmpWge, Cwo, ref InvAct, Cri, localitiesForSHS, localitiesForPFA, out PcN, out PrmAmt);
+                                                NumSal = Clc_Tax_Ded(OwnTrn, pRecord, empRecord, payrollAccounts, wipJobs, workersComps, localPayrollTaxes, ref ClcFlg, DedAdd, DedOvr, Emp_Qtr_Gro, Eic, TaxStr, Eip, PpeNum, Lct, KniAct, ref Rtn, ref Gro, TaxSav, TaxSav2, HrsWrk, DedMax, DedTot, DedVal, TmeHld, TmeVal, MetShr, HrsOth, Tim_Dta, GrsWge, CurWge, TotErn, TtlFic, TtlMfc, EYTCK, BenCur, BenQtr, BenPrv, KrsCur, KrsQtr, PerDiemAmnt, Non_Cus, CloneRecord, EmpNum, ref JbAudit, ref TrgAuditVal, ref Jbc, Dpt, DstTxt, CstAct, EqpAct, OthAc, PrtDat, CmpGrs, CmpWge, Cwo, ref InvAct, Cri, localitiesForSHS, localitiesForPFA, out PcN, out PrmAmt);
                                                 if (NumSal == -1)
                                                 {
                                                     OwnTrn.Commit();
