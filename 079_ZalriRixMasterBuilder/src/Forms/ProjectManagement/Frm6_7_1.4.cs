@@ -348,8 +348,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // get current transaction type
             int transType = (int)MBString.Str_Num_Val(SubComb[1].Text);
 
-            // subcontract change orders are not required to be within budget, so don't verify 
-            if (transType != (int)TransactionType.SubChangeOrder)
+            // a Refused subcontract (status 2, as the API skips it) is not verified against the budget
+            if (transType != (int)JobWarnings.TransactionType.Subcontract)
             {
                 using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                 {
@@ -689,8 +689,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             int transTypeIdx = (int)MBString.Str_Num_Val(SubComb[1].Text); // Transaction type index
             decimal job = MBString.Str_Num_Val(Text1[3].Text);
 
-            // subcontract change orders are not required to be within budget, so don't verify 
-            if (transTypeIdx != (int)TransactionType.SubChangeOrder)
+            // a Refused subcontract (status 2, as the API skips it) is not verified against the budget
+            if (transTypeIdx != (int)JobWarnings.TransactionType.Subcontract)
             {
                 // If JOB or PHS changed on the form since it was opened, verify
                 if ((_subcontractDisplayed.Job != MBString.Str_Num_Val(Text1[3].Text)) ||
