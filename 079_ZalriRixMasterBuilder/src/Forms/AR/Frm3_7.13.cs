@@ -334,12 +334,41 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 	
 		/// <summary>
+		/// Options - Setup: the application's hidden setup fields in a window of their own.
+		/// </summary>
+		public void Mnu_Setup_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			if (((ToolStripMenuItem)eventSender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)eventSender).Tag.ToString()))
+				return;
+			BillingSetup.Show(this, new[] { "Architect", "Architect's Job#", "Primary Retention Rate", "Material Stored Retention Rate", "Secondary Retention Rate", "Maximum Retention", "Tax District", "Income Account", "Subaccount", "User Defined #1", "User Defined #2" },
+				new Control[] { Text1[5], Text1[3], Text1[2], Text1[8], Text1[41], Text1[9], Text1[14], Text1[15], Text1[16], Text1[17], Text1[18] });
+		}
+
+		/// <summary>
 		/// Sets each line's total completed (previous + this period + stored) to the job cost
 		/// posted to its cost code (jobcst, status 1, as 6-8-1 reads cost to date), by changing
 		/// this period's amount, then works out the percents. Lines are matched by cost code, so
 		/// the application needs to be billed by cost code.
 		/// </summary>
 		public void Mnu_UpdTtlCost_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			Upd_Ttl("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+		}
+
+		/// <summary>
+		/// As Mnu_UpdTtlCost_Click, from the amounts billed on the job's receivable invoice lines
+		/// (arivln.extprc by cost code, voided invoices, status 5, left out).
+		/// </summary>
+		public void Mnu_UpdTtlBilling_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			Upd_Ttl("Select arivln.cstcde, Sum(arivln.extprc) As amount From arivln Inner Join acrinv On acrinv.recnum = arivln.recnum Where acrinv.jobnum = @jobnum And acrinv.phsnum = @phsnum And acrinv.status < 5 Group By arivln.cstcde");
+		}
+
+		/// <summary>
+		/// Sets each line's total completed to the amount the query gives its cost code (cstcde,
+		/// amount; parameters @jobnum and @phsnum).
+		/// </summary>
+		private void Upd_Ttl(string query)
 		{
 			decimal job = MBString.Str_Num_Val(Text1[7].Text);
 			if (job <= 0)
@@ -358,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			{
 				command.SetParameter("@jobnum", job);
 				command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[30].Text));
-				costs = command.FillTable("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+				costs = command.FillTable(query);
 			}
 			Dictionary<decimal, decimal> costByCode = new Dictionary<decimal, decimal>();
 			foreach (DataRow line in costs.Rows)

@@ -342,6 +342,24 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		/// </summary>
 		public void Mnu_CostAmts_Click(Object eventSender, EventArgs eventArgs)
 		{
+			Upd_Ttl("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+		}
+
+		/// <summary>
+		/// As Mnu_CostAmts_Click, from the amounts billed on the job's receivable invoice lines
+		/// (arivln.extprc by cost code, voided invoices, status 5, left out).
+		/// </summary>
+		public void Mnu_BillAmts_Click(Object eventSender, EventArgs eventArgs)
+		{
+			Upd_Ttl("Select arivln.cstcde, Sum(arivln.extprc) As amount From arivln Inner Join acrinv On acrinv.recnum = arivln.recnum Where acrinv.jobnum = @jobnum And acrinv.phsnum = @phsnum And acrinv.status < 5 Group By arivln.cstcde");
+		}
+
+		/// <summary>
+		/// Sets each line's total completed to the amount the query gives its cost code (cstcde,
+		/// amount; parameters @jobnum and @phsnum).
+		/// </summary>
+		private void Upd_Ttl(string query)
+		{
 			decimal job = MBString.Str_Num_Val(Text1[1].Text);
 			if (job <= 0)
 			{
@@ -354,7 +372,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			{
 				command.SetParameter("@jobnum", job);
 				command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[30].Text));
-				costs = command.FillTable("Select cstcde, Sum(cstamt) As amount From jobcst Where jobnum = @jobnum And phsnum = @phsnum And status = 1 Group By cstcde");
+				costs = command.FillTable(query);
 			}
 			int lastRow = GridManager.Fnd_Lst(Grid1);
 			for (int row = 1; row <= lastRow; row++)

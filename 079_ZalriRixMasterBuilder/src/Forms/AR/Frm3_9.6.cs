@@ -465,6 +465,60 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 	
 		/// <summary>
+		/// Options - Setup: the application's hidden setup fields in a window of their own.
+		/// </summary>
+		private void Mnu_Setup_Click(object sender, EventArgs e)
+		{
+			if (((ToolStripMenuItem)sender).Tag != null && FormManager.FormActionRestrictedSecurity(((ToolStripMenuItem)sender).Tag.ToString()))
+				return;
+			BillingSetup.Show(this, new[] { "Architect", "Architect's Job#", "Retention Rate", "Tax District", "Income Account", "Subaccount", "User Defined #1", "User Defined #2" },
+				new Control[] { Text1[5], Text1[3], Text1[2], Text1[14], Text1[15], Text1[16], Text1[17], Text1[18] });
+		}
+
+		/// <summary>
+		/// Sets each line's total quantity (previous + current) to the quantity completed on the
+		/// job's daily field reports (6-11-6, fdrpun.cmptdy by bid item) for the phase, by changing
+		/// the current quantity; the amounts are then worked out.
+		/// </summary>
+		private void Mnu_UpdTtl_Click(object sender, EventArgs e)
+		{
+			decimal job = MBString.Str_Num_Val(Text1[6].Text);
+			if (job <= 0)
+			{
+				MBMessageBox.mbMsgBox("Job# needs to be entered first.");
+				return;
+			}
+			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+			{
+				DataTable units;
+				using (Command command = connection.CreateCommand())
+				{
+					command.SetParameter("@jobnum", job);
+					command.SetParameter("@phsnum", MBString.Str_Num_Val(Text1[12].Text));
+					units = command.FillTable("Select fdrpun.itmnum, fdrpun.cmptdy From fdrpun Inner Join fldrpt On fldrpt.recnum = fdrpun.recnum Where fldrpt.jobnum = @jobnum And fldrpt.phsnum = @phsnum");
+				}
+				Dictionary<decimal, decimal> completed = new Dictionary<decimal, decimal>();
+				foreach (DataRow unit in units.Rows)
+				{
+					decimal item = MBString.Str_Num_Val(Convert.ToString(unit["itmnum"]));
+					decimal quantity;
+					completed.TryGetValue(item, out quantity);
+					completed[item] = quantity + MBString.Str_Num_Val(Convert.ToString(unit["cmptdy"]));
+				}
+				int lastRow = GridManager.Fnd_Lst(Grid1);
+				for (int row = 1; row <= lastRow; row++)
+				{
+					decimal total;
+					completed.TryGetValue(MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.BidItem)), out total);
+					decimal current = total - MBString.Str_Num_Val(Grid1.get_TextMatrix(row, (int)GridColumn.PrevQuantity));
+					Grid1.set_TextMatrix(row, (int)GridColumn.CurrentQuantity, current != 0 ? MBString.Str_Fmt_Num(current, 4) : string.Empty);
+				}
+				Clc_Lin(connection);
+			}
+			Changes = -1;
+		}
+
+		/// <summary>
 		/// Fills the lines from the job's unitary proposal (6-10, unprln) for the phase: one line
 		/// per bid item with its code, unit, proposed quantity and total, the unit price being
 		/// total / quantity; the amounts are then worked out.
