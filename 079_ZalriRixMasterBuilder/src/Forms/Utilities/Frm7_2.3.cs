@@ -788,7 +788,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // through to IsValidMerchant, and on failure focus returns to the Merchant ID box.
             ReceiptsRequestor rr = new ReceiptsRequestor(this.Text1[58].Text, this.Text1[59].Text);
             ReceiptsResponseHandler rrh = new ReceiptsResponseHandler();
-            if (rrh.IsValidMerchant(rr, showValidAccountMessage) == false)
+            if (rrh.IsValidMerchant(GlobalConstants.CurUsr, rr, showValidAccountMessage) == false)
             {
                 FormManager.Frm_Set_Fcs(Text1[58]);
                 return false;

@@ -197,7 +197,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
             // Verify and fix Item GUID numbers for clients, vendors and jobs
             bool bVerifySMBOutlookIDs = true;
-            if (!UpdateSMBOutlookID(bVerifySMBOutlookIDs))
+            if (!UpdateVELNENIXOutlookID(bVerifySMBOutlookIDs))
             {
                 SetControlEnablementForSync(true);
                 return;
@@ -526,7 +526,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     {
                         // Check for multiple line ref. that link to the same actrec or vndmst or reccln
                         string strLineRef = SyncWizard.LineRefSync[Cntr].ToString();
-                        Dictionary<string, string> dicExistingOutlookIDs = GetSMBOutlookIDFromLineGUID(strLineRef);
+                        Dictionary<string, string> dicExistingOutlookIDs = GetVELNENIXOutlookIDFromLineGUID(strLineRef);
                         // No other line reference shares an Outlook ID, so a fresh GUID is made.
                         // With dashes removed and upper-cased,
                         // "1b4e28ba-2fa1-11d2-883f-0016d3cca427" becomes the 32-character
