@@ -26,6 +26,9 @@ namespace ZalriRix.MasterBuilder.Data
     private string mTargetPath   = String.Empty;
     private Label mProcess;
     private ProgressBar mPBar;
+    // The new company's database, and the transaction its steps share.
+    private NorveTor.SQL.Database mTargetDatabase;
+    private NorveTor.SQL.Transaction mTransaction;
     #endregion
     
     #region Constructor
@@ -80,8 +83,9 @@ namespace ZalriRix.MasterBuilder.Data
       if (CompanyName != "")
       {
         //Check for any invalid characters...
-        if (!(FileIO.File_IsNameValid("Company name", CompanyName)))
+        if (!(FileIO.IsValidPathAndFileName(CompanyName)))
         {
+          MBMessageBox.mbMsgBox("The company name holds characters that a name may not have.");
           return;
         }
       }
@@ -91,8 +95,9 @@ namespace ZalriRix.MasterBuilder.Data
         return;
       }//End of else
 
-      if (!(FileIO.Fil_Vfy_Drv(compDrive, false, false)))
+      if (!(FileIO.DirExists(compDrive)))
       {
+        MBMessageBox.mbMsgBox("Unable to find " + compDrive + ".");
         return;
       }
 
@@ -107,10 +112,15 @@ namespace ZalriRix.MasterBuilder.Data
       //Create dbf directory for new company if it doesn't exist...
       string targetPath = compDrive.ToUpper() + "MB7\\" + CompanyName;
       
-      // A zero result means the data folder could not be created, and the start is abandoned
-      // before any progress form opens.
-      if (DBFunctions.Dbs_Crt_Dbs(targetPath) == 0)
+      // When the data folder can not be made, the start is abandoned before any progress form
+      // opens.
+      try
       {
+        MakeDirectory(targetPath);
+      }
+      catch (Exception ex)
+      {
+        MBMessageBox.mbMsgBox(ex.Message);
         return;
       }
 
@@ -137,7 +147,7 @@ namespace ZalriRix.MasterBuilder.Data
         lblTitle.Text          = "Copying files...";
         lblTitle.Refresh();
 
-        if (CopyFiles())
+        if (CopyFiles() && CreateTargetDatabase(false))
         {
           //Now add standard types into the csttyp table...
           for (int i = 1; i <= 9; i++)
@@ -176,10 +186,14 @@ namespace ZalriRix.MasterBuilder.Data
                   break;
               }//End of switch
             rcdNum += 1;
-            DBFunctions.Dbs_Upd_Str(mTargetPath, "csttyp", ref str, rcdNum, "");
+            using (NorveTor.SQL.Command command = mTransaction.CreateCommand())
+            {
+              command.SetParameter("recnum", rcdNum);
+              command.SetParameter("typnme", str);
+              command.ExecuteNonQuery("INSERT INTO [csttyp] ([recnum], [typnme]) VALUES (@recnum, @typnme)");
+            }
           }//End of for (int i = 1; i <= 9; i++)
-
-          DBFunctions.Dbs_Tsk_Typ(mTargetPath);
+          mTransaction.Commit();
 
           // Index 0 is left unused; index 1 holds the key padded to 30 characters and index 2 its
           // value.
@@ -198,9 +212,15 @@ namespace ZalriRix.MasterBuilder.Data
           return false;
         }
       }
-      catch
+      catch (Exception ex)
       {
+        mErrorMessage = ex.Message;
+        CloseTargetDatabase(true);
         return false;
+      }
+      finally
+      {
+        CloseTargetDatabase(false);
       }
     }//End of Function(DoNewBlank)...
 
@@ -213,7 +233,7 @@ namespace ZalriRix.MasterBuilder.Data
       lblTitle.Text = "Copying company, step 1 of 4...";
       lblTitle.Refresh();
 
-      if (CopyFiles())
+      if (CopyFiles() && CreateTargetDatabase(true))
       {
         lblTitle.Text = "Copying company, step 2 of 4...";
         lblTitle.Refresh();
@@ -254,9 +274,25 @@ namespace ZalriRix.MasterBuilder.Data
         rtnSts = true;
       }
       
-      // The in-progress flag is cleared on every path. After KillCopyProcess the target may be
-      // gone, and then the field check finds no cmpany table and nothing is written.
-      SetCopyInProgressFlag(false);
+      // The in-progress flag is cleared with the other changes; they are committed only when
+      // every step went through, else the transaction is dropped uncommitted.
+      try
+      {
+        if (mTransaction != null)
+        {
+          SetCopyInProgressFlag(false);
+          if (!rtnSts)
+          {
+            mTransaction.Commit();
+          }
+        }
+      }
+      catch (Exception ex)
+      {
+        mErrorMessage = ex.Message;
+        rtnSts = true;
+      }
+      CloseTargetDatabase(rtnSts);
 
       if (rtnSts)
       {
@@ -298,11 +334,11 @@ namespace ZalriRix.MasterBuilder.Data
         dirs           = string.Empty;
         ary            = null;
 
-        fldCnt = FileIO.Fil_Lst_Cnt(mSourcePath);
+        fldCnt = FileIO.GetFiles(mSourcePath, "*.*").Length;
         // All open tables are closed before files are listed and copied, so no open table handle
         // is held on the source files while they are copied.
         CBFunctions.Dbs_Cls_All();
-        ary = FileIO.GetFiles(mSourcePath);
+        ary = FileIO.GetFiles(mSourcePath, "*.*");
         foreach (string fqfn in ary)
         {
           count += 1;
@@ -352,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Data
           // Work Orders folders are created empty.
           if (FileIO.DirExists(mSourcePath + @"Images\" + dirName))
           {
-            ary = FileIO.GetFiles(mSourcePath + @"Images\" + dirName + @"\");
+            ary = FileIO.GetFiles(mSourcePath + @"Images\" + dirName + @"\", "*.*");
             foreach (string fqfn in ary)
             {
               fileName = fqfn.Substring(fqfn.LastIndexOf(@"\") + 1);
@@ -408,7 +444,7 @@ namespace ZalriRix.MasterBuilder.Data
           mPBar.Value = (int)((100 * currentTableCount) / totTables);
           mProcess.Text = tableName;
           Application.DoEvents();
-          if (FileIO.Exist(mTargetPath + tableName + ".dbf"))
+          if (TableExists(tableName))
           {
             //Now process...
             //Based on the table name, grab the correct list of fields to clear.
@@ -450,7 +486,7 @@ namespace ZalriRix.MasterBuilder.Data
           mProcess.Text         = tableName;
           Application.DoEvents();
           
-          if (FileIO.Exist(mTargetPath + tableName + ".dbf"))
+          if (TableExists(tableName))
           {
             ZapTable(mTargetPath, tableName);
           }
@@ -459,7 +495,7 @@ namespace ZalriRix.MasterBuilder.Data
         //Initialise Period Status records...
         Dictionary<int, PeriodHelper.PeriodPostingStatus> periodStatusRecords = new Dictionary<int, PeriodHelper.PeriodPostingStatus>();
         // Period status records are rebuilt for the current fiscal year after prdsts is zapped.
-        PeriodHelper.InitializePeriodStatusRecords(mTargetPath, PeriodHelper.GetCurrentFiscalYear(), GlobalConstants.CmpPer, periodStatusRecords);
+        PeriodHelper.InitializePeriodStatusRecords(mTransaction, PeriodHelper.GetCurrentFiscalYear(mTransaction), GlobalConstants.CmpPer, periodStatusRecords);
 
         return true;
       }
@@ -710,12 +746,10 @@ namespace ZalriRix.MasterBuilder.Data
     //================================================================================================
     private void ZapTable(string strDataPath, string strTable)
     {
-      mbCodeBase.Data4 dbfh = CBFunctions.Dbs_Opn_Tbl(0, strDataPath, strTable);
-      
-      // Zapping removes records 1 to recCount, and the memo compress then reclaims the emptied
-      // memo (.fpt) space.
-      dbfh.zap(1, dbfh.recCount());
-      dbfh.memoCompress();
+      using (NorveTor.SQL.Command command = mTransaction.CreateCommand())
+      {
+        command.ExecuteNonQuery("DELETE FROM [" + strTable.Replace("]", "]]") + "]");
+      }
     }//End of Sub(ZapTable)...
 
     //================================================================================================
@@ -734,7 +768,7 @@ namespace ZalriRix.MasterBuilder.Data
         {
           sQuery = "Select " + strFields + " from " + strTable;
           // eData is one comma per field, giving an empty value for each field named in the query.
-          DBFunctions.Dbs_Upd_Qry(strDataPath, sQuery, strFields, eData);
+          ZalriRix.DataAccess.MiddleMan.Dbs_Upd_Qry(mTransaction, sQuery, strFields, eData);
         }
       }
     }//End of Function(DoRemoval)...
@@ -756,7 +790,7 @@ namespace ZalriRix.MasterBuilder.Data
           nextName = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref strFields, ",");
           // A nonzero result from Dbs_Vld_Fld means the table.field pair exists; only those fields
           // are joined back with commas.
-          if (ZalriRix.DB.CBFunctions.Dbs_Vld_Fld(strTable + "." + nextName) != 0)
+          if (DBFunctions.Dbs_Field_Exists(mTargetPath, strTable, nextName))
           {
             sb.Append(delltr + nextName);
             delltr = ",";
@@ -904,7 +938,7 @@ namespace ZalriRix.MasterBuilder.Data
       CBFunctions.Dbs_Cls_All();
       if (FileIO.DirExists(mTargetPath))
       {
-        if (FileIO.Fil_Lst_Cnt(mTargetPath) > 0)
+        if (FileIO.GetFiles(mTargetPath, "*.*").Length > 0)
         {
           try
           {
@@ -928,22 +962,89 @@ namespace ZalriRix.MasterBuilder.Data
     }//End of Sub(KillCopyProcess)...
 
     //================================================================================================    
+    /// <summary>
+    /// Makes the new company's database, named as its folder: a copy of the open company through
+    /// CopyDatabase (as the administration program's copy does, attachments apart), or a new
+    /// empty company. Its steps then share one transaction.
+    /// </summary>
+    private bool CreateTargetDatabase(bool copyCompany)
+    {
+      try
+      {
+        NorveTor.SQL.Database source = ZalriRix.DataAccess.DatabaseConnection.singleton.Database;
+        string name = mTargetPath.TrimEnd('\\');
+        name = name.Substring(name.LastIndexOf('\\') + 1);
+        List<string> errors = new List<string>();
+        mTargetDatabase = copyCompany
+          ? NorveTor.Database.Database_Extensions.CopyDatabase(source, name, false, false, errors)
+          : NorveTor.Database.Server_Extensions.CreateNewRalviZoDatabase(source.Server, name, true, GateKeeper.GetProductEdition());
+        if (mTargetDatabase == null)
+        {
+          mErrorMessage = errors.Count > 0 ? errors[0] : "Unable to create the database " + name + ".";
+          return false;
+        }
+        // The copy gets its own database GUID, so it is not taken for the source.
+        mTargetDatabase.SetExtendedProperty("Sage.Common.DatabaseGuid", Guid.NewGuid().ToString());
+        mTransaction = mTargetDatabase.CreateConnection().BeginTransaction();
+        return true;
+      }
+      catch (Exception ex)
+      {
+        mErrorMessage = ex.Message;
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// Ends the steps' transaction (uncommitted changes are dropped) and, when the company
+    /// failed, drops its half-made database.
+    /// </summary>
+    private void CloseTargetDatabase(bool dropDatabase)
+    {
+      if (mTransaction != null)
+      {
+        NorveTor.SQL.Connection connection = mTransaction.Connection;
+        mTransaction.Dispose();
+        connection.Dispose();
+        mTransaction = null;
+      }
+      if (mTargetDatabase != null)
+      {
+        string name = mTargetDatabase.Name;
+        NorveTor.SQL.Server server = mTargetDatabase.Server;
+        mTargetDatabase.Dispose();
+        mTargetDatabase = null;
+        if (dropDatabase)
+        {
+          try
+          {
+            server.DropDatabase(name, true);
+          }
+          catch (Exception ex)
+          {
+            Sage.Diagnostics.Log.Exception(ex);
+          }
+        }
+      }
+    }
+
+    private bool TableExists(string tableName)
+    {
+      using (NorveTor.SQL.Command command = mTransaction.CreateCommand())
+      {
+        command.SetParameter("table", tableName);
+        object id = command.ExecuteScalar("SELECT OBJECT_ID(@table, 'U')");
+        return id != null && !(id is DBNull);
+      }
+    }
+
     private void SetCopyInProgressFlag(bool Setting)
     {
-      //First check if we have a field we can use...
-      
-      if (DBFunctions.Dbs_Field_Exists(mTargetPath, "cmpany", "docopy"))
+      // The flag is kept in dbprps, the company's one-row properties table.
+      using (NorveTor.SQL.Command command = mTransaction.CreateCommand())
       {
-        if (Setting)
-        {
-          // cmpnme is passed as the key field; blanking docopy afterwards marks the copy as
-          // finished.
-          DBFunctions.Dbs_Upd_Fld(mTargetPath, "cmpany", "docopy", "InProgress", "", "cmpnme");
-        }
-        else
-        {
-          DBFunctions.Dbs_Upd_Fld(mTargetPath, "cmpany", "docopy", "", "", "cmpnme");
-        }
+        command.SetParameter("docopy", Setting ? "InProgress" : "");
+        command.ExecuteNonQuery("UPDATE [dbprps] SET [docopy] = @docopy");
       }
     }//End of Sub(SetCopyInProgressFlag)...
     //================================================================================================
