@@ -1059,30 +1059,24 @@ namespace ZalriRix.MasterBuilder.Data
       string atchmtFields           = "recnum,tblnme,tblrec,prntbl,prnrec";
       string query                  = "Select " + atchmtFields + " from atchmt";
 
-      int lenFields                 = 0;
-      string[] headerData           = new string[6];
-      int[] fieldSizes              = new int[11];
-      string[] fieldValues          = new string[11];
-      int rc                        = 0;
-
       try
       {
-        rc = CBFunctions.Dbs_Opn_Qry(0, mSourcePath, query, headerData, ref atchmtFields, ref lenFields, ref fieldSizes, ref fieldValues, ref rc);
-        while (rc != 0)
+        // The attachment headers are read from the open company, the copy's source.
+        using (NorveTor.SQL.Connection source = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
         {
-          // Contains is a substring test on the comma list, so a table name that appears inside a
-          // zapped name also counts as zapped. Attachments that point at zapped tables are dropped
-          // because their parent records no longer exist in the copy.
-          if (!(TablesToZap.Contains(headerData[2])))
+          foreach (string row in ZalriRix.DataAccess.MiddleMan.ReadData(source, query).GetFieldData())
           {
-            //Get from attdtl
-            SaveAttachmentRecord(headerData);
+            string[] headerData = ZalriRix.StringUtilities.MBString.ConvertToStringArray(row);
+            // Contains is a substring test on the comma list, so a table name that appears inside a
+            // zapped name also counts as zapped. Attachments that point at zapped tables are dropped
+            // because their parent records no longer exist in the copy.
+            if (!(TablesToZap.Contains(headerData[2])))
+            {
+              //Get from attdtl
+              SaveAttachmentRecord(source, headerData);
+            }
           }
-          rc = CBFunctions.Dbs_Nxt_Qry(0, headerData, atchmtFields, lenFields, fieldSizes, fieldValues);
-        }//End of while (rc != 0)
-        // The query is closed only after the loop ends. If an exception is thrown, the catch shows
-        // the error and the company is still kept, since copying attachments is the last step.
-        CBFunctions.Dbs_Cls_Qry(ref lenFields, fieldValues);
+        }
       }
       catch (Exception ex)
       {
@@ -1092,17 +1086,28 @@ namespace ZalriRix.MasterBuilder.Data
     }
 
     //================================================================================================    
-    private void SaveAttachmentRecord(string[] headerData)
+    private void SaveAttachmentRecord(NorveTor.SQL.Connection source, string[] headerData)
     {
-      string attdt = CBFunctions.Dbs_Get_Fld(mSourcePath, "attdtl", "target,dscrpt,attusr,attdte", headerData[1], "recnum");
+      string attdt = ZalriRix.DataAccess.MiddleMan.GetField(source, "attdtl", "target,dscrpt,attusr,attdte", headerData[1], "recnum");
       ManageTheActualFile(attdt);
-      // A new attdtl record is added first, and its record number is then used as the record
-      // number of the matching atchmt row, so both tables stay paired in the target.
-      decimal recnum      = DBFunctions.Dbs_Upd_Str_New(mTargetPath, "attdtl", attdt);
       // headerData[1] is the source record number, used above to look up attdtl. Fields 2 to 5
-      // (tblnme, tblrec, prntbl, prnrec) are written tab-separated into atchmt.
-      string atts = headerData[2] + "\t" + headerData[3] + "\t" + headerData[4] + "\t" + headerData[5] + "\t";
-      DBFunctions.Dbs_Upd_Str(mTargetPath, "atchmt", ref atts, recnum, "");
+      // (tblnme, tblrec, prntbl, prnrec) make the new atchmt record; its attdtl record follows
+      // with the same record number, as the administration program's copy pairs them.
+      List<ZalriRix.DataAccess.RecordDataInfo> atchmt = new List<ZalriRix.DataAccess.RecordDataInfo>();
+      atchmt.Add(new ZalriRix.DataAccess.RecordDataInfo("tblnme", headerData[2]));
+      atchmt.Add(new ZalriRix.DataAccess.RecordDataInfo("tblrec", headerData[3]));
+      atchmt.Add(new ZalriRix.DataAccess.RecordDataInfo("prntbl", headerData[4]));
+      atchmt.Add(new ZalriRix.DataAccess.RecordDataInfo("prnrec", headerData[5]));
+      string idref;
+      decimal recnum = ZalriRix.DataAccess.MiddleMan.AddNewParentRecord(mTransaction, "atchmt", atchmt, out idref);
+      List<ZalriRix.DataAccess.RecordDataInfo> attdtl = new List<ZalriRix.DataAccess.RecordDataInfo>();
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("_idref", idref));
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("recnum", recnum.ToString()));
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("target", ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref attdt, "\t")));
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("dscrpt", ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref attdt, "\t")));
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("attusr", ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref attdt, "\t")));
+      attdtl.Add(new ZalriRix.DataAccess.RecordDataInfo("attdte", ZalriRix.StringUtilities.MBString.Str_Nxt_Stx(ref attdt, "\t")));
+      ZalriRix.DataAccess.MiddleMan.AddNewChildRecord(mTransaction, "attdtl", attdtl);
     }
 
     //================================================================================================
