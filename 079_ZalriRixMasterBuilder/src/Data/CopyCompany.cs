@@ -193,6 +193,7 @@ namespace ZalriRix.MasterBuilder.Data
               command.ExecuteNonQuery("INSERT INTO [csttyp] ([recnum], [typnme]) VALUES (@recnum, @typnme)");
             }
           }//End of for (int i = 1; i <= 9; i++)
+          SetUppsyrFlag();
           mTransaction.Commit();
 
           // Index 0 is left unused; index 1 holds the key padded to 30 characters and index 2 its
@@ -283,6 +284,7 @@ namespace ZalriRix.MasterBuilder.Data
           SetCopyInProgressFlag(false);
           if (!rtnSts)
           {
+            SetUppsyrFlag();
             mTransaction.Commit();
           }
         }
@@ -1025,6 +1027,18 @@ namespace ZalriRix.MasterBuilder.Data
             Sage.Diagnostics.Log.Exception(ex);
           }
         }
+      }
+    }
+
+    /// <summary>
+    /// Sets cmpany.uppsyr to 1 in the new company, on success only.
+    /// </summary>
+    private void SetUppsyrFlag()
+    {
+      using (NorveTor.SQL.Command command = mTransaction.CreateCommand())
+      {
+        command.SetParameter("uppsyr", 1);
+        command.ExecuteNonQuery("UPDATE [cmpany] SET [uppsyr] = @uppsyr");
       }
     }
 

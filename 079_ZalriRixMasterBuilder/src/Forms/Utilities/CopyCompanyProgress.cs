@@ -95,9 +95,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             {
                 lblTitle.Text = "   Process complete.";
                 lblProcess.Text = "";
-                // This runs only on success. It sets field uppsyr of table cmpany in the target
-                // folder to "1"; the path is given a trailing backslash.
-                DBFunctions.Dbs_Upd_Fld(mTargetPath + "\\", "cmpany", "uppsyr", "1", "", "");
+                // uppsyr of the new company's cmpany was set to 1 by CopyCompany, with its other
+                // changes.
             }
 
             copyCompany = null;
