@@ -13,19 +13,20 @@ namespace Programs.Tests
         [Fact]
         public void InstancesWithTheLogonTriggerAreTheOnesWhereManagementStudioIsDenied()
         {
-            const string setting = "INTERCEPTORTEST\\SAGE100CON-SageOnlyAppsEnabled";
+            // A default instance: a named one's backslash is a folder separator under MONO_IOMAP.
+            const string setting = "INTERCEPTORTEST-SageOnlyAppsEnabled";
             var denial = Assembly.Load("SSMSInterceptor").GetType("SSMSInterceptor.Program")
                 .GetMethod("ImpendingTriggerExecutionDenial", BindingFlags.Static | BindingFlags.NonPublic);
             Sage.Settings.Shared.SetSetting(setting, "");
             try
             {
-                Assert.Contains("INTERCEPTORTEST\\SAGE100CON", (List<string>)denial.Invoke(null, null));
+                Assert.Contains("INTERCEPTORTEST", (List<string>)denial.Invoke(null, null));
             }
             finally
             {
                 Sage.Settings.Shared.ClearSetting(setting);
             }
-            Assert.DoesNotContain("INTERCEPTORTEST\\SAGE100CON", (List<string>)denial.Invoke(null, null));
+            Assert.DoesNotContain("INTERCEPTORTEST", (List<string>)denial.Invoke(null, null));
         }
     }
 }
