@@ -236,9 +236,8 @@ namespace MainProgram.Tests
             GlobalConstants.IsArchiveCompany = false;
             GlobalConstants.IsCorruptedDatabase = false;
             DatabaseConnection.singleton.Database = server.GetDatabase(CompanyName);
-            // Only the Login window sets CurUsr (Login.cs:431,439), and nothing opens it: the
-            // connected login is the company's user (the company was made with it as administrator).
-            GlobalConstants.CurUsr = server.UserName;
+            // Connect set CurUsr to the connected login, the company's administrator.
+            Assert.Equal(server.CurrentLogin(), GlobalConstants.CurUsr);
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
                 Security.IsCurrentUserSupervisor = true; // CompanyList's "administrator rights" box, ticked

@@ -32,8 +32,7 @@
 //     (:415-421, message boxes), the per-user folders (:424-427), HiddenSystemReports and desktop
 //     colour (:452-463), the refresh-service subscriber (:505-507, a WCF service), reminders,
 //     dashboard, PEP and backup warnings (:509-682).
-//     GlobalConstants.CurUsr is set only by the Login window (Login.cs:431,439), which nothing opens;
-//     the tests set it to the connected login (DatabaseConnection.Server.UserName).
+//     GlobalConstants.CurUsr is the connected login, which Connect sets.
 //     GlobalConstants.DtaPth stays "": with the data in SQL Server it holds no folder (GlobalConstants.cs:688-693).
 //  6. Menus: Run_Mnu (MBMainMenu.3.cs:48) checks group rights (:98) and then
 //     LicenseManagement.IsUseAuthorized (:109), which is false while no licence use is held
