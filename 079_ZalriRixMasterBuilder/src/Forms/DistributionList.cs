@@ -1349,7 +1349,7 @@ namespace ZalriRix.MasterBuilder.Forms
 				// 
 				// imgTreePics
 				// 
-				this.imgTreePics.ImageStream = (ImageListStreamer)resources.GetObject("imgTreePics.ImageStream");
+				this.imgTreePics.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgTreePics.ImageStream"));
 				this.imgTreePics.TransparentColor = Color.FromArgb(192, 192, 192);
 				this.imgTreePics.Images.SetKeyName(0, "Closed");
 				this.imgTreePics.Images.SetKeyName(1, "Opened");

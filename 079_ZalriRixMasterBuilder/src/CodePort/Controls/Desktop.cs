@@ -2755,7 +2755,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList1.ImageStream"));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "1-1-0");
             this.imageList1.Images.SetKeyName(1, "1-2-0");

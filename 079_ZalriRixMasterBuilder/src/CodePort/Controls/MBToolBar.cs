@@ -2045,7 +2045,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList_CommandButtons
             // 
-            this.imageList_CommandButtons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_CommandButtons.ImageStream")));
+            this.imageList_CommandButtons.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_CommandButtons.ImageStream"));
             this.imageList_CommandButtons.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_CommandButtons.Images.SetKeyName(0, "Period_Empty.png");
             this.imageList_CommandButtons.Images.SetKeyName(1, "SaveAutoCost.png");
@@ -2103,7 +2103,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList_DataControl
             // 
-            this.imageList_DataControl.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_DataControl.ImageStream")));
+            this.imageList_DataControl.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_DataControl.ImageStream"));
             this.imageList_DataControl.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_DataControl.Images.SetKeyName(0, "dataFirst");
             this.imageList_DataControl.Images.SetKeyName(1, "dataPreviousPage");
@@ -2115,7 +2115,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList_Periods
             // 
-            this.imageList_Periods.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_Periods.ImageStream")));
+            this.imageList_Periods.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_Periods.ImageStream"));
             this.imageList_Periods.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_Periods.Images.SetKeyName(0, "Peroid0.png");
             this.imageList_Periods.Images.SetKeyName(1, "Period1.png");
@@ -2133,7 +2133,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList_Periods_Yellow
             // 
-            this.imageList_Periods_Yellow.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_Periods_Yellow.ImageStream")));
+            this.imageList_Periods_Yellow.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_Periods_Yellow.ImageStream"));
             this.imageList_Periods_Yellow.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_Periods_Yellow.Images.SetKeyName(0, "Period0_Yellow.png");
             this.imageList_Periods_Yellow.Images.SetKeyName(1, "Period1_Yellow.png");
@@ -2151,35 +2151,35 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // imageList_Attachments
             // 
-            this.imageList_Attachments.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_Attachments.ImageStream")));
+            this.imageList_Attachments.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_Attachments.ImageStream"));
             this.imageList_Attachments.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_Attachments.Images.SetKeyName(0, "Attachment_Empty.png");
             this.imageList_Attachments.Images.SetKeyName(1, "Attachment_Exists.png");
             // 
             // imageList_Notes
             // 
-            this.imageList_Notes.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_Notes.ImageStream")));
+            this.imageList_Notes.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_Notes.ImageStream"));
             this.imageList_Notes.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_Notes.Images.SetKeyName(0, "Note_Empty.png");
             this.imageList_Notes.Images.SetKeyName(1, "Note_Exists.png");
             // 
             // imageList_PageOrientation
             // 
-            this.imageList_PageOrientation.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_PageOrientation.ImageStream")));
+            this.imageList_PageOrientation.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_PageOrientation.ImageStream"));
             this.imageList_PageOrientation.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_PageOrientation.Images.SetKeyName(0, "Portrait.png");
             this.imageList_PageOrientation.Images.SetKeyName(1, "Landscape.png");
             // 
             // imageList_WorkOrderNotes
             // 
-            this.imageList_WorkOrderNotes.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_WorkOrderNotes.ImageStream")));
+            this.imageList_WorkOrderNotes.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_WorkOrderNotes.ImageStream"));
             this.imageList_WorkOrderNotes.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_WorkOrderNotes.Images.SetKeyName(0, "WorkOrderNote_Empty.png");
             this.imageList_WorkOrderNotes.Images.SetKeyName(1, "WorkOrderNote_Exists.png");
             // 
             // imageList_AlertNotes
             // 
-            this.imageList_AlertNotes.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_AlertNotes.ImageStream")));
+            this.imageList_AlertNotes.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList_AlertNotes.ImageStream"));
             this.imageList_AlertNotes.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList_AlertNotes.Images.SetKeyName(0, "AlertNote_Empty.png");
             this.imageList_AlertNotes.Images.SetKeyName(1, "AlertNote_Exist.png");

@@ -639,7 +639,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // imgTreePics
             // 
-            this.imgTreePics.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgTreePics.ImageStream")));
+            this.imgTreePics.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgTreePics.ImageStream"));
             this.imgTreePics.TransparentColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
             this.imgTreePics.Images.SetKeyName(0, "Closed");
             this.imgTreePics.Images.SetKeyName(1, "Opened");

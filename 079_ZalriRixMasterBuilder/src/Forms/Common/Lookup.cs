@@ -3661,7 +3661,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // imgArrows
             // 
-            this.imgArrows.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgArrows.ImageStream")));
+            this.imgArrows.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgArrows.ImageStream"));
             this.imgArrows.TransparentColor = System.Drawing.Color.Magenta;
             this.imgArrows.Images.SetKeyName(0, "UpArrowBlue");
             this.imgArrows.Images.SetKeyName(1, "UpArrowGray");
@@ -3691,7 +3691,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // imgLeaves
             // 
-            this.imgLeaves.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgLeaves.ImageStream")));
+            this.imgLeaves.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgLeaves.ImageStream"));
             this.imgLeaves.TransparentColor = System.Drawing.Color.Magenta;
             this.imgLeaves.Images.SetKeyName(0, "OutlinePlus");
             this.imgLeaves.Images.SetKeyName(1, "OutlineMinus");

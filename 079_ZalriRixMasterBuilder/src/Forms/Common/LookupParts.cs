@@ -449,7 +449,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// ImageList1
 			// 
-			this.ImageList1.ImageStream = ((ImageListStreamer)(resources.GetObject("ImageList1.ImageStream")));
+			this.ImageList1.Images.AddStrip((System.Drawing.Image)resources.GetObject("ImageList1.ImageStream"));
 			this.ImageList1.TransparentColor = Color.Magenta;
 			this.ImageList1.Images.SetKeyName(0, "green");
 			this.ImageList1.Images.SetKeyName(1, "red");
@@ -585,7 +585,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// imgArrows
 			// 
-			this.imgArrows.ImageStream = ((ImageListStreamer)(resources.GetObject("imgArrows.ImageStream")));
+			this.imgArrows.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgArrows.ImageStream"));
 			this.imgArrows.TransparentColor = Color.Magenta;
 			this.imgArrows.Images.SetKeyName(0, "UpArrowBlue");
 			this.imgArrows.Images.SetKeyName(1, "UpArrowGray");

@@ -667,7 +667,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//
 			//ImageList1
 			//
-			this.ImageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ImageList1.ImageStream")));
+			this.ImageList1.Images.AddStrip((System.Drawing.Image)resources.GetObject("ImageList1.ImageStream"));
 			this.ImageList1.TransparentColor = System.Drawing.Color.FromArgb((byte)192, (byte)192, (byte)192);
 			this.ImageList1.Images.SetKeyName(0, "plus");
 			this.ImageList1.Images.SetKeyName(1, "minus");

@@ -113,7 +113,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             // 
             // imgTreePics
             // 
-            this.imgTreePics.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgTreePics.ImageStream")));
+            this.imgTreePics.Images.AddStrip((System.Drawing.Image)resources.GetObject("imgTreePics.ImageStream"));
             this.imgTreePics.TransparentColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
             this.imgTreePics.Images.SetKeyName(0, "Closed");
             this.imgTreePics.Images.SetKeyName(1, "Open");

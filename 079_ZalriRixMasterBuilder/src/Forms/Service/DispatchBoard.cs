@@ -698,7 +698,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			// 
 			// dispatchBoardImageList
 			// 
-			this.dispatchBoardImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("dispatchBoardImageList.ImageStream")));
+			this.dispatchBoardImageList.Images.AddStrip((System.Drawing.Image)resources.GetObject("dispatchBoardImageList.ImageStream"));
 			this.dispatchBoardImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.dispatchBoardImageList.Images.SetKeyName(0, "ManualRefresh");
 			this.dispatchBoardImageList.Images.SetKeyName(1, "AutoRefreshActive");
