@@ -13,6 +13,7 @@ BYTES = ' mimetype="application/x-microsoft.net.object.bytearray.base64"'
 BMP = 'System.Drawing.Bitmap, System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a'
 ICO = 'System.Drawing.Icon, System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a'
 NULL = 'System.Resources.ResXNullRef, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
+STRIP = re.compile(r'^([ \t]*)(this\.)?(\w+)\.Images\.AddStrip\(\(System\.Drawing\.Image\)resources\.GetObject\("([^"]+)"\)\);', re.M)  # already edited
 READ = re.compile(r'(?:\(\s*(?:global::)?([\w.<>]+)\s*\)\s*\(?\s*)?resources\.(GetObject|GetString)\("([^"]+)"\)')
 STREAM = re.compile(r'^([ \t]*)(this\.)?(\w+)\.ImageStream = \(+(?:(?:global::)?System\.Windows\.Forms\.)?ImageListStreamer\)\s*\(?resources\.GetObject\("([^"]+)"\)\)*;', re.M)
 
@@ -26,10 +27,12 @@ def ico():
     return struct.pack('<HHH', 0, 1, 1) + struct.pack('<BBBBHHII', 16, 16, 0, 0, 1, 32, len(bmp), 22) + bmp
 
 def full_name(text, x):
-    ns = re.search(r'^\s*namespace\s+([\w.]+)', text, re.M)
-    if x.startswith('ZalriRix.') or not ns:
+    stack = []  # (indent, name) of the namespaces, nested ones by indent
+    for ns in re.finditer(r'^([ \t]*)namespace\s+([\w.]+)', text, re.M):
+        stack = [n for n in stack if len(n[0]) < len(ns.group(1))] + [(ns.group(1), ns.group(2))]
+    if x.startswith('ZalriRix.') or not stack:
         return x
-    parts = ns.group(1).split('.')
+    parts = '.'.join(n[1] for n in stack).split('.')
     if '.' in x and x.split('.')[0] in parts:
         parts = parts[:parts.index(x.split('.')[0])]
     return '.'.join(parts + [x])
@@ -47,7 +50,7 @@ for d, _, fs in os.walk(SRC):
         if not m:
             continue
         entries = types.setdefault(full_name(text, m.group(1)), {})
-        for s in list(STREAM.finditer(text)):
+        for s in list(STREAM.finditer(text)) + list(STRIP.finditer(text)):
             lst, key = s.group(3), s.group(4)
             w, h = 16, 16
             size = re.search(r'\b%s\.ImageSize = new (?:global::)?System\.Drawing\.Size\((\d+), (\d+)\)' % lst, text)
@@ -55,6 +58,8 @@ for d, _, fs in os.walk(SRC):
                 w, h = int(size.group(1)), int(size.group(2))
             n = len(re.findall(r'\b%s\.Images\.SetKeyName\(' % lst, text))
             entries[key] = ('bmp', max(w * n, w, 16 if not size else w), h)
+            if s.re is STRIP:
+                continue
             text = text.replace(s.group(0), '%s%s%s.Images.AddStrip((System.Drawing.Image)resources.GetObject("%s"));' % (s.group(1), s.group(2) or '', lst, key))
             open(p, 'wb').write((b'\xef\xbb\xbf' if bom else b'') + text.encode())  # one-line edit in place
         for cast, how, key in READ.findall(text):
