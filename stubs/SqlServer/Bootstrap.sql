@@ -217,6 +217,15 @@ CREATE OR REPLACE VIEW sys.server_principals AS
 CREATE OR REPLACE VIEW sys.server_role_members AS
     SELECT 3 AS role_principal_id, r.oid::integer AS member_principal_id FROM pg_roles r WHERE r.rolcanlogin AND r.rolsuper;
 CREATE OR REPLACE FUNCTION public.original_login() RETURNS text LANGUAGE sql STABLE AS 'SELECT session_user::text';
+-- HAS_DBACCESS: 1 when the login may connect to the database; HAS_PERMS_BY_NAME for a database:
+-- a superuser or the database's owner holds every permission on it.
+CREATE OR REPLACE FUNCTION public.has_dbaccess(text) RETURNS integer LANGUAGE sql STABLE AS $$
+    SELECT CASE WHEN NOT EXISTS (SELECT FROM pg_database WHERE datname = $1) THEN 0
+                WHEN has_database_privilege($1, 'CONNECT') THEN 1 ELSE 0 END$$;
+CREATE OR REPLACE FUNCTION public.has_perms_by_name(text, text, text) RETURNS integer LANGUAGE sql STABLE AS $$
+    SELECT CASE WHEN (SELECT rolsuper FROM pg_roles WHERE rolname = current_user)
+                  OR EXISTS (SELECT FROM pg_database d WHERE d.datname = $1 AND pg_get_userbyid(d.datdba) = current_user)
+                THEN 1 ELSE 0 END$$;
 -- The server's one language.
 CREATE OR REPLACE VIEW sys.syslanguages AS
     SELECT 0::smallint AS langid, 'us_english'::varchar(128) AS name, 'English'::varchar(128) AS alias;
