@@ -35,9 +35,10 @@ namespace MainProgram.Tests
             if (!SqlStandIn.IsListening())
                 Skip = "No SQL Server at " + SqlStandIn.Address + " (SQLSTUB_SERVER).";
             else
-                // The fixture opens the company without showing the main menu, so the menu's Load
-                // (MBMainMenu.cs:220, its menu manager) has not run and Fill_MenuOutline stops.
-                Skip = "Not finished: the fixture does not run the main menu's Load yet (issue 20).";
+                // The main menu's Load reads the tab menu's data file (TabMenuManager.GetMenuData:
+                // PathHelper.ProgramsFolder + "TabMenuData.dta"), which no file of the sources holds.
+                Skip = "Not finished: the main menu's Load needs TabMenuData.dta, which stands nowhere (issue 20).";
+
         }
     }
 
@@ -203,6 +204,10 @@ namespace MainProgram.Tests
             GateKeeper.GetProductEdition();
 
             Assert.NotEqual(IntPtr.Zero, MBMainMenu.DefInstance.Handle);
+            // Application.Run shows the menu, which raises its Load (the menu manager, the tabs) and
+            // then Shown (the connect and company dialogs, done below in their place): Load alone.
+            typeof(Form).GetMethod("OnLoad", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(MBMainMenu.DefInstance, new object[] { EventArgs.Empty });
         }
 
         /// <summary>
