@@ -34,11 +34,6 @@ namespace MainProgram.Tests
         {
             if (!SqlStandIn.IsListening())
                 Skip = "No SQL Server at " + SqlStandIn.Address + " (SQLSTUB_SERVER).";
-            else
-                // The main menu's Load reads the tab menu's data file (TabMenuManager.GetMenuData:
-                // PathHelper.ProgramsFolder + "TabMenuData.dta"), which no file of the sources holds.
-                Skip = "Not finished: the main menu's Load needs TabMenuData.dta, which stands nowhere (issue 20).";
-
         }
     }
 
