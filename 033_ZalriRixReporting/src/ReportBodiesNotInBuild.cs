@@ -4,10 +4,10 @@ namespace ZalriRix.Reporting
 {
     // Report bodies that the program's report dispatch names and that stand in no SQL-era part (072
     // holds a few for the file engine, some under other report numbers). Running one stops the
-    // report with its name, as the scheduled-report runner does.
-    internal static class ReportBodyNotInBuild
+    // report with its name; the scheduled-report runner and 079's coded reports stop the same way.
+    public static class ReportBodyNotInBuild
     {
-        internal static void Stop(string reportBody)
+        public static void Stop(string reportBody)
         {
             throw new CustomErrorException("The report body " + reportBody + " is not in this build.");
         }

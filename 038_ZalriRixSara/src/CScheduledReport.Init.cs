@@ -390,7 +390,7 @@ namespace ZalriRix.Sara
         /// </summary>
         private static void ReportBodyMissing(string reportBody)
         {
-            throw new CustomErrorException("The report body " + reportBody + " is not in this build.");
+            ZalriRix.Reporting.ReportBodyNotInBuild.Stop(reportBody);
         }
 
         private static void StopWithError(string message)
