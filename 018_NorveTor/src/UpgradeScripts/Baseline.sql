@@ -9734,3 +9734,47 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- sara22
+-- The login each connection's changes are recorded under: Connection opens every company
+-- connection with [Security].[Autocorrect_ORIGINAL_LOGIN], which sets it to the connection's own
+-- login (ORIGINAL_LOGIN()), one row per session.
+CREATE TABLE [Security].[LoginCorrection] (
+    [Session] int NOT NULL,
+    [OriginalLogin] nvarchar(128) NOT NULL,
+    [CorrectedLogin] nvarchar(128) NOT NULL
+)
+GO
+CREATE PROCEDURE [Security].[Autocorrect_ORIGINAL_LOGIN] AS
+DELETE FROM [Security].[LoginCorrection] WHERE [Session] = @@SPID
+INSERT INTO [Security].[LoginCorrection] ([Session], [OriginalLogin], [CorrectedLogin]) VALUES (@@SPID, ORIGINAL_LOGIN(), ORIGINAL_LOGIN())
+GO
+-- The scheduled reports (7-5; written by the report scheduling window, read by Sara): the title
+-- is text, and the printer setup, the criteria and the check boxes, options and criteria text are
+-- strings longer than 50.
+DROP TABLE [dbo].[rptscd]
+GO
+CREATE TABLE [dbo].[rptscd] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [dtafld] nvarchar(max) NULL,
+    [implvl] int NOT NULL DEFAULT (0),
+    [mchnam] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [output] nvarchar(max) NULL,
+    [rceipt] nvarchar(50) NULL,
+    [rptdft] nvarchar(max) NULL,
+    [rptfrm] nvarchar(50) NULL,
+    [rptkey] nvarchar(50) NULL,
+    [rptttl] nvarchar(50) NULL,
+    [scedul] nvarchar(50) NULL,
+    [sndcpy] nvarchar(50) NULL,
+    [subjct] nvarchar(50) NULL,
+    [tskgid] uniqueidentifier NULL,
+    [userid] nvarchar(50) NULL,
+    [v19flg] int NOT NULL DEFAULT (0)
+)
+GO
+UPDATE [dbo].[fldlib] SET [fldtyp] = N'M', [fldlen] = 0, [flddec] = 0 WHERE [tblnam] = N'rptscd' AND [fldnme] IN (N'dtafld', N'output', N'rptdft')
+GO
+UPDATE [dbo].[fldlib] SET [fldtyp] = N'C', [fldlen] = 50, [flddec] = 0 WHERE [tblnam] = N'rptscd' AND [fldnme] = N'rptttl'
+GO
