@@ -79,13 +79,12 @@ namespace ZalriRix.Sara
             try
             {
                 string reportPath = SCAParams["ReportPath"];
+                // A form file given by its path is read from there (ReadFormDesign takes a name
+                // that is not rooted for a standard form).
                 string formPath = SCAParams["FormDesign"];
-                if (!File.Exists(formPath))
-                {
-                    formPath = PathHelper.GetReportFormPath(GlobalValues.strUserID, formPath);
-                }
+                formPath = File.Exists(formPath) ? Path.GetFullPath(formPath) : PathHelper.GetReportFormPath(GlobalValues.strUserID, formPath);
+                // The output is the connector's file; it is not a temporary file that closing removes.
                 string outputFile = SCAParams["OutputPath"];
-                GlobalValues.gstrKillFile2 = outputFile;
 
                 if (!PrepareReport(connection, reportPath, formPath, Path.GetFileNameWithoutExtension(reportPath), null, SCAParams))
                 {
@@ -321,33 +320,29 @@ namespace ZalriRix.Sara
                     {
                         continue;
                     }
-                    // Font name, then its properties, then the text.
+                    // Font name, then its properties, then the text or the rows, up to the
+                    // closing marker.
                     pageRow.MoveNext();
                     pageRow.MoveNext();
-                    if (!pageRow.MoveNext())
+                    while (pageRow.MoveNext() && pageRow.Current.ToString() != "-*Text*-")
                     {
-                        break;
-                    }
-                    string textLine = pageRow.Current.ToString();
-                    if (textLine == "-*Text*-")
-                    {
-                        continue;
-                    }
-                    while (textLine.EndsWith(GlobalValues.CrtLnf))
-                    {
-                        textLine = textLine.Substring(0, textLine.Length - 2);
-                    }
-                    if (textLine.IndexOf("\t") >= 0 && textLine.IndexOf("\r\n\t") == -1)
-                    {
-                        while (textLine.Length > 0)
+                        string textLine = pageRow.Current.ToString();
+                        while (textLine.EndsWith(GlobalValues.CrtLnf))
                         {
-                            string rowData = MBString.Str_Nxt_Str(1, ref textLine, GlobalValues.CrtLnf);
-                            text.AppendLine(RowAsText(rowData).TrimEnd());
+                            textLine = textLine.Substring(0, textLine.Length - 2);
                         }
-                    }
-                    else
-                    {
-                        text.AppendLine(textLine.Replace("<-'", GlobalValues.CrtLnf));
+                        if (textLine.IndexOf("\t") >= 0 && textLine.IndexOf("\r\n\t") == -1)
+                        {
+                            while (textLine.Length > 0)
+                            {
+                                string rowData = MBString.Str_Nxt_Str(1, ref textLine, GlobalValues.CrtLnf);
+                                text.AppendLine(RowAsText(rowData).TrimEnd());
+                            }
+                        }
+                        else
+                        {
+                            text.AppendLine(textLine.Replace("<-'", GlobalValues.CrtLnf));
+                        }
                     }
                 }
             }

@@ -58,14 +58,9 @@ namespace ZalriRix.Sara
 
 		public static bool	FindProcess()
 		{  
-			foreach (System.Diagnostics.Process pr in System.Diagnostics.Process.GetProcesses()) 
-			{  
-				// Process names are compared exactly, without the file extension and
-				// case-sensitively.
-				if (pr.ProcessName == "splwow64")
-					return true;
-			}   
-			return false;
+			// Looked up by name: reading the name of every process fails for one that exits
+			// meanwhile.
+			return System.Diagnostics.Process.GetProcessesByName("splwow64").Length > 0;
 		}
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,125 +9,96 @@ using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
 using ZalriRix.DataAccess;
+using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
 using ZalriRix.StringUtilities;
 
 namespace Reporting.Tests
 {
     /// <summary>
-    /// Sara (038) started as a scheduled task starts it, with the named arguments of Arguments.cs,
-    /// on a company made with the project's scripts: it runs a report file over the company's
-    /// ledger accounts and leaves the text file its output path names.
+    /// One company made with the project's scripts, its user (sa, the company's administrator) and
+    /// a folder to start Sara in (beside the main program file of its version, as it runs).
     /// </summary>
-    public class SaraRunTests
+    public sealed class SaraCompany : IDisposable
     {
-        [SqlStubFact(Skip = "Sara does not finish yet on a company from the project's scripts (h_schema, 13 Dec): it logs the missing stored procedure autocorrect_original_login and does not exit within 10 minutes.")]
-        public void SaraLeavesTheReportFileItsSettingsAskFor()
+        public readonly string Name = "sara_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        public readonly string Folder;
+        private readonly Server server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password);
+
+        public SaraCompany()
         {
-            string name = "saratest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string folder = Path.Combine(Path.GetTempPath(), name);
-            Directory.CreateDirectory(folder);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            Folder = Path.Combine(Path.GetTempPath(), Name);
+            string programs = Path.Combine(Folder, "Sage", "Sage 100 Contractor");
+            Directory.CreateDirectory(Path.Combine(Folder, "out"));
+            Directory.CreateDirectory(programs);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZalriRix.Sara.exe"), Path.Combine(programs, "RalviZo.exe"), true);
+            if (SqlStub.IsListening())
             {
-                try
-                {
-                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
-                    using (var connection = database.CreateConnection())
-                    {
-                        MiddleMan.LoadStaticColumnProperties(connection);
-                        using (Transaction transaction = connection.BeginTransaction())
-                        {
-                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd\tendbal", "1000\tCash\tCash in bank\t1\t1\t1250.50", "", ""));
-                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd\tendbal", "1100\tReceivable\tAccounts receivable\t2\t1\t749.50", "", ""));
-                            transaction.Commit();
-                        }
-                    }
+                Server_Extensions.CreateNewRalviZoDatabase(server, Name, false, LocalizedVersion.UnitedStates).Dispose();
+                Execute("INSERT INTO usrlst (usrnme, cmpadm) VALUES (@p0, N'Y')", SqlStub.User);
+            }
+        }
 
-                    WriteReportFiles(folder);
-                    // Paths relative to Sara's folder: a value starting with "/" would read as a switch.
-                    string log = RunSara(folder, name, "ledger.rpf", "ledger.frm", "out/ledger.txt");
-
-                    string output = Path.Combine(folder, "out", "ledger.txt");
-                    Assert.True(File.Exists(output), log);
-                    string text = File.ReadAllText(output);
-                    Assert.Contains("Accounts receivable", text);
-                    Assert.Contains("2,000.00", text);
-                }
-                finally
-                {
-                    MiddleMan.FlushCaches();
-                    if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
-                }
+        /// <summary>Runs SQL with @p0, @p1 ... as the values given.</summary>
+        public void Execute(string sql, params object[] values)
+        {
+            using (var database = server.GetDatabase(Name))
+            using (var connection = database.CreateConnection())
+            using (var command = connection.CreateCommand())
+            {
+                for (int i = 0; i < values.Length; i++)
+                    command.SetParameter("@p" + i, values[i]);
+                command.ExecuteNonQuery(sql);
             }
         }
 
         /// <summary>
-        /// A report file (version 2) listing the ledger accounts with a total of their balances,
-        /// and its form (a title and a detail area).
+        /// A report file (version 2) over a table.field, selecting on another, whose rows (a name,
+        /// then a cell a text) are its lines, and a form with a title and a detail area.
         /// </summary>
-        private static void WriteReportFiles(string folder)
+        public static void WriteReport(string reportPath, string formPath, string field, string selection, params string[][] rows)
         {
             string mark = GlobalValues.CHR165;
-            Func<int, int, string, string> cell = (left, width, text) =>
-                "Text,0," + left + "," + width + ",16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + text + "\t30,,False,solid,1,\t";
-            File.WriteAllText(Path.Combine(folder, "ledger.rpf"), string.Join("\r\n", new[]
-            {
-                "Version: 2", "ledger.rpf", "", "", "", "lgract.recnum,lgract.lngnme,lgract.endbal", "lgract", "", "", "lgract.recnum", "", "", "",
-                mark + mark, "0", "0", "",
-                "Body\t5\t22\t" + cell(10, 80, "lgract.recnum") + cell(100, 300, "lgract.lngnme") + cell(420, 120, "lgract.endbal"),
-                "Total\t9\t22\t" + cell(100, 300, "Total") + cell(420, 120, "lgract.endbal"),
-            }) + "\r\n", Encoding.Default);
-
+            var lines = new List<string> { "Version: 2", Path.GetFileName(reportPath), "", "", "", field, field.Substring(0, 6), selection, "", "", "", "", "", mark + mark, "0", "0", "" };
+            foreach (string[] row in rows)
+                lines.Add(row[0] + "\t" + (row[0] == "Total" ? 9 : 5) + "\t22\t" + string.Concat(row.Skip(1).Select((text, i) =>
+                    "Text,0," + (10 + 130 * i) + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + text + "\t30,,False,solid,1,\t")));
+            File.WriteAllText(reportPath, string.Join("\r\n", lines) + "\r\n", Encoding.Default);
             Func<string, int, string, string> element = (type, top, text) => string.Join("\t", new[] { "1", type, top.ToString(), "10", "700", "20",
                 "DejaVu Sans", "10", "False", "False", "False", "left", "0", "16777215", "solid", "1", "10", "", "False", "False", "False", "0", "", "0", text });
-            File.WriteAllText(Path.Combine(folder, "ledger.frm"), string.Join("\r\n", new[]
-            {
-                "Version: 2", "", "816", "1056", "0", "0", "0", "0", element("text", 10, "Ledger accounts"), element("detail", 60, ""),
-            }) + "\r\n", Encoding.Default);
+            File.WriteAllText(formPath, string.Join("\r\n", new[] { "Version: 2", "", "816", "1056", "0", "0", "0", "0", element("text", 10, "Report"), element("detail", 60, "") }) + "\r\n", Encoding.Default);
         }
 
         /// <summary>
-        /// Starts ZalriRix.Sara.exe under Mono in the folder, as a task does, and returns what it
-        /// wrote to its console.
+        /// Runs the report through Sara as a connector's task starts it (the named arguments of
+        /// Arguments.cs; paths relative to its folder, as a value starting with "/" reads as a
+        /// switch), with one criterion, and returns the text file it leaves.
         /// </summary>
-        private static string RunSara(string folder, string company, string report, string form, string output)
+        public string RunReport(string reportFile, string field, string criterion, string comparison, string value1, string value2, params string[][] rows)
+        {
+            WriteReport(Path.Combine(Folder, reportFile), Path.Combine(Folder, "report.frm"), field, criterion, rows);
+            string output = "out/" + Path.GetFileNameWithoutExtension(reportFile) + ".txt";
+            var arguments = new List<string> { "FormDesign", "report.frm", "ReportPath", reportFile, "Server", SqlStub.Address, "Authentication", "1",
+                "Login", SqlStub.User, "Password", SqlStub.Password, "Database", Name, "OutputPath", output };
+            for (int i = 1; i <= 13; i++)
+                arguments.AddRange(new[] { "Criteria" + i + "Datafield", i == 1 ? criterion : "", "Criteria" + i + "ComparisonOperator", i == 1 ? comparison : "",
+                    "Criteria" + i + "ColumnOneValue", i == 1 ? value1 : "", "Criteria" + i + "ColumnTwoValue", i == 1 ? value2 : "" });
+            for (int i = 1; i <= 5; i++)
+                arguments.AddRange(new[] { "Check" + i, "False" });
+            arguments.AddRange(new[] { "OptionSelected", "0" });
+            string console = RunSara(string.Concat(arguments.Select((a, i) => i % 2 == 0 ? " /" + a : " \"" + a + "\"")));
+            string file = Path.Combine(Folder, output);
+            Assert.True(File.Exists(file), console);
+            return File.ReadAllText(file);
+        }
+
+        /// <summary>Starts ZalriRix.Sara.exe under Mono in the folder and returns its exit code and console.</summary>
+        public string RunSara(string arguments)
         {
             string sara = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZalriRix.Sara.exe");
-            // Sara runs only beside a main program of its own version (Programs folder).
-            string programs = Path.Combine(folder, "Sage", "Sage 100 Contractor");
-            Directory.CreateDirectory(programs);
-            File.Copy(sara, Path.Combine(programs, "RalviZo.exe"), true);
-
-            var arguments = new StringBuilder();
-            Action<string, string> add = (key, value) => arguments.Append(" /" + key + " \"" + value + "\"");
-            add("FormDesign", form);
-            add("ReportPath", report);
-            add("Server", SqlStub.Address);
-            add("Authentication", "1");
-            add("Login", SqlStub.User);
-            add("Password", SqlStub.Password);
-            add("Database", company);
-            add("OutputPath", output);
-            for (int i = 1; i <= 13; i++)
-            {
-                add("Criteria" + i + "Datafield", "");
-                add("Criteria" + i + "ComparisonOperator", "");
-                add("Criteria" + i + "ColumnOneValue", "");
-                add("Criteria" + i + "ColumnTwoValue", "");
-            }
-            for (int i = 1; i <= 5; i++)
-            {
-                add("Check" + i, "False");
-            }
-            add("OptionSelected", "0");
-
             var start = new ProcessStartInfo("mono", "\"" + sara + "\"" + arguments)
             {
-                WorkingDirectory = folder,
+                WorkingDirectory = Folder,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
@@ -138,6 +110,72 @@ namespace Reporting.Tests
                 Assert.True(process.WaitForExit(300000), "Sara did not finish");
                 return "exit " + process.ExitCode + ": " + console;
             }
+        }
+
+        public void Dispose()
+        {
+            MiddleMan.FlushCaches();
+            if (server.DoesDatabaseExist(Name))
+                using (var master = server.GetMasterDatabase())
+                using (var connection = master.CreateConnection())
+                using (var command = connection.CreateCommand())
+                    command.ExecuteNonQuery("DROP DATABASE [" + Name + "]");
+            server.Dispose();
+        }
+    }
+
+    [CollectionDefinition("Sara company")]
+    public class SaraCompanyCollection : ICollectionFixture<SaraCompany>
+    {
+    }
+
+    /// <summary>
+    /// Sara (038) on a company made with the project's scripts: the scheduled report (rptscd) as
+    /// the main program's task starts it, and the report a connector's task asks for, left in the
+    /// file its output path names.
+    /// </summary>
+    [Collection("Sara company")]
+    public class SaraRunTests
+    {
+        private readonly SaraCompany company;
+
+        public SaraRunTests(SaraCompany company)
+        {
+            this.company = company;
+        }
+
+        [SqlStubFact]
+        public void SaraRunsTheScheduledReportAndLeavesTheReportFile()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (1000, N'Cash', N'Cash in bank', 1, 1), (1100, N'Receivable', N'Accounts receivable', 2, 1)");
+            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (1000, @p0, 12, 1250.50), (1100, @p0, 12, 749.50)", year);
+            // The trial balance's rows: type, blank, debit and credit accounts, note, end of
+            // type, then the total lines.
+            string[][] rows =
+            {
+                new[] { "Type", "lgract*acttyp" }, new[] { "Blank", "" }, new[] { "Debit", "lgract*actnme", "lgract*enddbt" },
+                new[] { "Credit", "lgract*actnme", "lgract*endcrd" }, new[] { "Note", "lgract*ntetxt" }, new[] { "End", "" },
+                new[] { "Total", "Totals" }, new[] { "Total", "Debits", "lgract*enddbt" }, new[] { "Total", "Credits", "lgract*endcrd" },
+            };
+
+            // The main program's task: "N" and the record, then the connection (7-5 keeps the
+            // report in the user's custom reports on the company server's share).
+            string mark = GlobalValues.CHR165;
+            company.Execute("INSERT INTO rptscd (recnum, rptkey, rptttl, output, rptfrm, dtafld, rptdft) VALUES (1, N'02010021.rpf', N'Trial Balance', @p0, N'report.frm', N'', @p1)",
+                "Text" + mark + "P" + mark + "0" + mark + mark + mark + "Letter" + mark + "1" + mark + mark,
+                string.Concat(Enumerable.Repeat("False" + mark, 10)) + mark + mark + "Between" + mark + "1" + mark + "12" + mark + mark + "1" + mark);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+                PathHelper.ProductShareName = server.GetProductShare();
+            PathHelper.EnsureAppDataPathsExist(SqlStub.User);
+            SaraCompany.WriteReport(PathHelper.UserCustomReportsFolderSQL(SqlStub.User) + "02010021.rpf", PathHelper.UserCustomReportFormsFolderSQL(SqlStub.User) + "report.frm", "lgract.recnum", "lgrtrn.actprd", rows);
+            string console = company.RunSara(" N1 SERVER=" + SqlStub.Address + " AUTHENTICATION=1 LOGIN=" + SqlStub.User + " PASSWORD=" + MBString.omEncryptEx(SqlStub.Password, true) + " DATABASE=" + company.Name);
+            string[] events = File.ReadAllLines(PathHelper.UserAppDataRootSQL(SqlStub.User) + "SaraEventLog.txt").Where(line => line.Contains(company.Name)).ToArray();
+            Assert.True(events.Length > 0 && events.Last().EndsWith("=== Report processing completed") && events.All(line => line.Contains("Trial Balance") && !line.Contains("Error")), console + string.Join("\n", events));
+
+            string text = company.RunReport("02010021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "12", rows);
+            Assert.Contains("Accounts receivable", text);
+            Assert.Matches(@"Debits\s+2,000\.00", text);
         }
     }
 }
