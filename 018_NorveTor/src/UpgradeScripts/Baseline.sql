@@ -9778,3 +9778,11 @@ UPDATE [dbo].[fldlib] SET [fldtyp] = N'M', [fldlen] = 0, [flddec] = 0 WHERE [tbl
 GO
 UPDATE [dbo].[fldlib] SET [fldtyp] = N'C', [fldlen] = 50, [flddec] = 0 WHERE [tblnam] = N'rptscd' AND [fldnme] = N'rptttl'
 GO
+-- The daily payroll's operated equipment is the equipment's record number (the daily payroll
+-- report and the time card API compare it with numbers and join eqpmnt.recnum on it).
+ALTER TABLE [dbo].[dlypyr] DROP COLUMN [opreqp]
+GO
+ALTER TABLE [dbo].[dlypyr] ADD [opreqp] bigint NULL
+GO
+UPDATE [dbo].[fldlib] SET [fldtyp] = N'N', [fldlen] = 0, [flddec] = 0 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'opreqp'
+GO
