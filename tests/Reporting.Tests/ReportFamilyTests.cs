@@ -1,3 +1,4 @@
+using System;
 using Data.Tests;
 using Xunit;
 
@@ -22,6 +23,34 @@ namespace Reporting.Tests
         private static string[] Row(params string[] cells) => cells;
 
         [SqlStubFact]
+        public void GeneralLedger_ComparativeIncomeStatement_PrintsTheIncomeAndTheProfit()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (4000, N'Sales', N'Contract income', 11, 2), (5000, N'Materials', N'Direct materials', 13, 1)");
+            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (4000, @p0, 1, 1000), (4000, @p0, 2, 500), (5000, @p0, 1, 300)", year);
+
+            // Type heading, account, blank, type total, blank, profit, blank.
+            string text = company.RunReport("02030033.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "2",
+                Row("Type", "lgract*acttyp"), Row("Account", "lgract*actnme", "lgract*prdamt", "lgract*prdprc"), Row("Blank"),
+                Row("Total", "Type total", "lgract*prdamt", "lgract*prdprc"), Row("Blank"), Row("Total", "Profit", "lgract*prdamt", "lgract*prdprc"), Row("Blank"));
+            Assert.Matches(@"Contract income\s+1,500\.00\s+100\.00", text);
+            Assert.Matches(@"Profit\s+1,200\.00\s+80\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Payables_Vendor1099Amounts_TotalsThisYearsPayments()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO actpay (recnum, vndnme, shtnme, fedidn) VALUES (20, N'Acme Supply', N'Acme', N'12-3456789')");
+            company.Execute("INSERT INTO vndbal (vndnum, trndte, balnce) VALUES (20, @p0, 600), (20, @p1, 150.25)", new DateTime(year, 3, 1), new DateTime(year, 5, 1));
+
+            string text = company.RunReport("04010161.rpf", "actpay.recnum,actpay.vndnme,actpay.shtnme,actpay.fedidn", "", "", "", "",
+                Row("Vendor", "actpay.recnum", "actpay.vndnme", "yerone*amt199"), Row("Blank"), Row("Total", "Total 1099", "yerone*amt199"));
+            Assert.Matches(@"Acme Supply\s+750\.25", text);
+            Assert.Matches(@"Total 1099\s+750\.25", text);
+        }
+
+        [SqlStubFact]
         public void Payroll_DailyPayrollByJob_TotalsTheJobsWages()
         {
             company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (7, N'Main Street', 4)");
@@ -35,6 +64,30 @@ namespace Reporting.Tests
                 Row("Total"), Row("JobHeading", "dlypyr*jobnme"), Row("Blank"));
             Assert.Contains("7 - Main Street", text);
             Assert.Matches(@"Job total\s+8\.00\s+2\.00\s+275\.00", text);
+        }
+
+        [SqlStubFact]
+        public void JobCost_CostCodeSummary_TotalsTheJobsCosts()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (8, N'Oak Avenue', 4)");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme) VALUES (100, N'Concrete')");
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status) VALUES (8, 100, 1, @p0, 1), (8, 100, 2, @p1, 1)", 1500.25m, 499.75m);
+
+            string text = company.RunReport("06010421.rpf", "actrec.recnum", "", "", "", "",
+                Row("Phase", "acrinv*phsnum"), Row("Code", "acrinv*curbud", "acrinv*ttlcst", "acrinv*balnce"), Row("Blank"),
+                Row("Total", "Job total", "acrinv*curbud", "acrinv*ttlcst", "acrinv*balnce"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"));
+            Assert.Matches(@"Job total\s+2,000\.00\s+-2,000\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Service_RevenueBySource_TotalsTheInvoices()
+        {
+            company.Execute("INSERT INTO srvinv (invsrc, invnum, invttl, status, invtyp) VALUES (N'1', N'S-1', @p0, 1, 1), (N'1', N'S-2', @p1, 1, 1)", 120m, 80.5m);
+
+            string text = company.RunReport("11010721.rpf", "srvinv.invsrc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,srvinv.invdte,srvinv.status,srvinv.invtyp,srvinv.invttl", "", "", "", "",
+                Row("Source", "srvinv.invsrc"), Row("Invoice"), Row("Blank"), Row("Total", "Source total", "srvinv*numinv", "srvinv*value"),
+                Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
+            Assert.Matches(@"Grand total\s+2\s+200\.50", text);
         }
     }
 }

@@ -174,8 +174,7 @@ namespace Reporting.Tests
             Assert.True(events.Length > 0 && events.Last().EndsWith("=== Report processing completed") && events.All(line => line.Contains("Trial Balance") && !line.Contains("Error")), console + string.Join("\n", events));
 
             string text = company.RunReport("02010021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "12", rows);
-            Assert.Contains("Accounts receivable", text);
-            Assert.Matches(@"Debits\s+2,000\.00", text);
+            Assert.Matches(@"Accounts receivable\s+749\.50", text);
         }
     }
 }
