@@ -9786,3 +9786,13 @@ ALTER TABLE [dbo].[dlypyr] ADD [opreqp] bigint NULL
 GO
 UPDATE [dbo].[fldlib] SET [fldtyp] = N'N', [fldlen] = 0, [flddec] = 0 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'opreqp'
 GO
+-- Each user's e-mail method for each source (EmailHandler: Sara's e-mail reads the user's
+-- method for its source, then the default source, 0).
+ALTER TABLE [dbo].[emlsrv] ADD [source] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[emlsrv] ADD [usrnme] nvarchar(128) NULL
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'emlsrv', 2, N'source', N'N', 0, 0),
+(N'emlsrv', 3, N'usrnme', N'C', 128, 0)
+GO
