@@ -115,12 +115,13 @@ namespace Reporting.Tests
         public void Dispose()
         {
             MiddleMan.FlushCaches();
-            if (server.DoesDatabaseExist(Name))
+            if (SqlStub.IsListening() && server.DoesDatabaseExist(Name))
                 using (var master = server.GetMasterDatabase())
                 using (var connection = master.CreateConnection())
                 using (var command = connection.CreateCommand())
                     command.ExecuteNonQuery("DROP DATABASE [" + Name + "]");
             server.Dispose();
+            Directory.Delete(Folder, true);
         }
     }
 
