@@ -167,6 +167,14 @@ CREATE OR REPLACE VIEW sys.columns AS
            NOT a.attnotnull AS is_nullable, a.attidentity <> '' AS is_identity, a.attgenerated <> '' AS is_computed
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
     WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind IN ('r', 'v', 'm', 'p');
+CREATE OR REPLACE VIEW sys.indexes AS
+    SELECT i.indrelid::integer AS object_id, c.relname::varchar(128) AS name,
+           (row_number() OVER (PARTITION BY i.indrelid ORDER BY i.indexrelid))::integer AS index_id,
+           (CASE WHEN i.indisclustered THEN 1 ELSE 2 END)::smallint AS type,
+           (CASE WHEN i.indisclustered THEN 'CLUSTERED' ELSE 'NONCLUSTERED' END)::varchar(60) AS type_desc,
+           i.indisunique AS is_unique, i.indisprimary AS is_primary_key,
+           EXISTS (SELECT 1 FROM pg_constraint k WHERE k.conindid = i.indexrelid AND k.contype = 'u') AS is_unique_constraint
+    FROM pg_index i JOIN pg_class c ON c.oid = i.indexrelid;
 -- INFORMATION_SCHEMA.COLUMNS with SQL Server's type names (the translator reads the view under that name).
 CREATE OR REPLACE VIEW sys.information_schema_columns AS
     SELECT c.table_catalog::varchar(128) AS table_catalog, c.table_schema::varchar(128) AS table_schema, c.table_name::varchar(128) AS table_name,

@@ -70,8 +70,13 @@ namespace MainProgram.Tests
     {
         private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
 
+        // Main hooks Application.ThreadException (Initialization.cs:135) to log an exception that a
+        // window's event raises and end the program; here it ends the test that raised it.
+        private static Exception eventFailure;
+
         static Ui()
         {
+            Application.ThreadException += (s, e) => eventFailure = eventFailure ?? e.Exception;
             var thread = new Thread(() => { foreach (Action action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true, Name = "UI" };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -84,9 +89,10 @@ namespace MainProgram.Tests
             {
                 Work.Add(() =>
                 {
+                    eventFailure = null;
                     try { action(); }
                     catch (Exception ex) { failure = ex; }
-                    finally { done.Set(); }
+                    finally { failure = eventFailure ?? failure; done.Set(); }
                 });
                 done.Wait();
             }
@@ -111,7 +117,11 @@ namespace MainProgram.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                 {
-                    Seen.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                    // Mono draws a message box's text (its MessageBoxForm keeps it in msgbox_text); the program's methods that showed it follow.
+                    object message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
+                    Seen.Add(form.Text + ": " + message + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text))
+                        + " @ " + string.Join(" < ", new System.Diagnostics.StackTrace().GetFrames().Select(f => f.GetMethod())
+                            .Where(m => m.DeclaringType?.Namespace?.StartsWith("ZalriRix") == true).Select(m => m.DeclaringType.Name + "." + m.Name).Take(8)));
                     form.DialogResult = DialogResult.Cancel;
                 }
             };

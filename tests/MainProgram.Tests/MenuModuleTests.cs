@@ -69,11 +69,6 @@ namespace MainProgram.Tests
     {
         private readonly MainProgramFixture program;
 
-        // The fixture stops in the main menu's Load: Sage.HotKeys.KeyHandler makes its window as a
-        // message-only window (parent HWND_MESSAGE), which Mono's X11 driver cannot make. Past that,
-        // Fill_MenuOutline reads the process maps (System Maps\*.map), which no file of the sources holds.
-        private const string FixtureStops = "The main menu's Load stops at KeyHandler's message-only window under Mono; the process maps (System Maps\\*.map) stand nowhere.";
-
         public MenuModuleTests(MainProgramFixture program)
         {
             this.program = program;
@@ -96,7 +91,7 @@ namespace MainProgram.Tests
             }
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Run_Mnu_Opens_Nothing_Without_A_Licence_Use()
         {
             Ui.Run(() =>
@@ -112,7 +107,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "1-7 asks \"Unable to display period information\"")]
         public void GL_1_7_Shows_An_Account_By_Its_Number()
         {
             Ui.Run(() =>
@@ -122,7 +117,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "3-2 says the record is not found")]
         public void AR_3_2_Shows_A_Receivable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -132,7 +127,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "4-2 Load: MBGrid.ColWidth index out of range")]
         public void AP_4_2_Shows_A_Payable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -142,7 +137,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "5-2-1: a read names an empty column")]
         public void Payroll_5_2_1_Shows_An_Employee_By_Number()
         {
             Ui.Run(() =>
@@ -152,7 +147,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "6-2 Shown: DropManager.Populate NullReferenceException")]
         public void ProjectManagement_6_2_Opens_A_Jobs_Budget()
         {
             Ui.Run(() =>
@@ -172,7 +167,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "7-1 reads cmpany.orgnme, which the schema lacks")]
         public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
         {
             Ui.Run(() =>
@@ -191,7 +186,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "8-2 says the record is not found")]
         public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -201,7 +196,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Estimating_9_2_Shows_A_Part_By_Its_Number()
         {
             Ui.Run(() =>
@@ -211,7 +206,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "10-3 Grid1_RowColChange: Grd_Chg NullReferenceException")]
         public void Scheduling_10_3_Shows_A_Jobs_Schedule()
         {
             Ui.Run(() =>
@@ -222,7 +217,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "11-2 says the record is not found")]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -232,7 +227,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "12-2: a read names an empty column")]
         public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number()
         {
             Ui.Run(() =>

@@ -70,6 +70,8 @@ namespace Sage.HotKeys
         /// </summary>
         public static bool AddHotKey(string name, Keys modifiers, Keys key, Action<KeyPressInfo> handler, bool onlyWhenApplicationActive)
         {
+            if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return false; // hot keys and message-only windows are Windows'
             if (window == null)
                 window = new HotKeyWindow();
             int id = window.HotKeys.Count + 1;
