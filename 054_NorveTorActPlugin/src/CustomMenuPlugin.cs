@@ -221,7 +221,7 @@ namespace NorveTor.ActPlugin
         /// </summary>
         private bool AtLeastOneCompanyEnabled()
         {
-            List<S100CSQLApiAuthentication> RENBERENCompanies = S100CSQLSettingsIO.GetHeader().ApiAuthentications;
+            S100CSQLApiAuthentication[] RENBERENCompanies = S100CSQLSettingsIO.GetHeader().ApiAuthentications;
             bool atLeastOneCompanyEnabled = false;
             foreach (S100CSQLApiAuthentication auth in RENBERENCompanies)
             {
@@ -367,7 +367,7 @@ namespace NorveTor.ActPlugin
                     continue;
                 }
 
-                var oppSubEntityManager = _application.ActFramework.CustomEntities.GetSubEntityManager<CustomSubEntity>(RENBERENCompanyOpportunitySubEntityDefinition.EntityName);
+                var oppSubEntityManager = _application.ActFramework.CustomEntities.GetSubEntityManager<CustomSubEntity>(RENBERENOpportunitySubEntityDefinition.EntityName);
                 if (oppSubEntityManager == null)
                 {
                     continue;
@@ -377,19 +377,19 @@ namespace NorveTor.ActPlugin
 
                 foreach (CustomSubEntity oppSubEntity in oppSubEntityList)
                 {
-                    object deletedValue = oppSubEntity.CustomSubEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.DeletedFieldName];
-                    if (deletedValue != null && (int)deletedValue == RENBERENCompanyOpportunitySubEntityDefinition.DeletedField_DeletedValue)
+                    object deletedValue = oppSubEntity.CustomSubEntityFields[RENBERENOpportunitySubEntityDefinition.DeletedFieldName];
+                    if (deletedValue != null && (int)deletedValue == RENBERENOpportunitySubEntityDefinition.DeletedField_DeletedValue)
                         continue;
 
                     var association = new RENBERENAssociation();
                     association.OpportunityID = opp.ID;
-                    association.Drive = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.SelectedDriveFieldName];
-                    association.Company = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.CompanyNameFieldName];
-                    association.EntityID = (int)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.JobIDFieldName];
-                    association.EntityName = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.JobNameFieldName];
-                    association.AssociatedEntityID = (int)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.ClientIDFieldName];
-                    association.AssociatedEntityName = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.ClientNameFieldName];
-                    association.ServerName = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.SelectedServerNameFieldName];
+                    association.Drive = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.SelectedDriveFieldName];
+                    association.Company = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.CompanyNameFieldName];
+                    association.EntityID = (int)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.JobIDFieldName];
+                    association.EntityName = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.JobNameFieldName];
+                    association.AssociatedEntityID = (int)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.ClientIDFieldName];
+                    association.AssociatedEntityName = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.ClientNameFieldName];
+                    association.ServerName = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.SelectedServerNameFieldName];
 
                     associations.Add(association);
                 }
@@ -440,7 +440,7 @@ namespace NorveTor.ActPlugin
 
             if (opportunity != null)
             {
-                var oppSubEntityManager = _application.ActFramework.CustomEntities.GetSubEntityManager<CustomSubEntity>(RENBERENCompanyOpportunitySubEntityDefinition.EntityName);
+                var oppSubEntityManager = _application.ActFramework.CustomEntities.GetSubEntityManager<CustomSubEntity>(RENBERENOpportunitySubEntityDefinition.EntityName);
                 if (oppSubEntityManager != null)
                 {
 
@@ -448,15 +448,15 @@ namespace NorveTor.ActPlugin
 
                     foreach (CustomSubEntity oppSubEntity in oppSubEntityList)
                     {
-                        object deletedValue = oppSubEntity.CustomSubEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.DeletedFieldName];
-                        if (deletedValue != null && (int)deletedValue == RENBERENCompanyOpportunitySubEntityDefinition.DeletedField_DeletedValue)
+                        object deletedValue = oppSubEntity.CustomSubEntityFields[RENBERENOpportunitySubEntityDefinition.DeletedFieldName];
+                        if (deletedValue != null && (int)deletedValue == RENBERENOpportunitySubEntityDefinition.DeletedField_DeletedValue)
                             continue;
 
-                        string entityDrive = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.SelectedDriveFieldName];
-                        string company = (string)oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.CompanyNameFieldName];
+                        string entityDrive = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.SelectedDriveFieldName];
+                        string company = (string)oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.CompanyNameFieldName];
                         if (String.Compare(entityDrive, drive, StringComparison.OrdinalIgnoreCase) == 0 && String.Compare(company, renbeRenCompany, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            oppSubEntity.CustomEntityFields[RENBERENCompanyOpportunitySubEntityDefinition.SelectedServerNameFieldName] = serverName;
+                            oppSubEntity.CustomEntityFields[RENBERENOpportunitySubEntityDefinition.SelectedServerNameFieldName] = serverName;
                             oppSubEntity.Update();
                             bRetVal = true;
                             break;

@@ -145,7 +145,7 @@ namespace NorveTor.ActPlugin
                                 authenticationForm.SelectedCompany, username, string.Empty, 
                                 authenticationForm.SelectedServerName, out renberenEntityID);
 
-                            if (updateResult == RENBERENEntityUpdateResult.Valid)
+                            if (updateResult == RENBERENEntityUpdateResult.Success)
                             {
                                 // The stored company name is the one the vendor reports through
                                 // LastUpdatedCompany after Update, not the dialog's selection. The
@@ -248,7 +248,7 @@ namespace NorveTor.ActPlugin
                                 authenticationForm.SelectedCompany, username, string.Empty, 
                                 authenticationForm.SelectedServerName, out renberenEntityID);
 
-                            if (updateResult == RENBERENEntityUpdateResult.Valid)
+                            if (updateResult == RENBERENEntityUpdateResult.Success)
                             {
                                 CreateNewSage100CAssociation(
                                     _application.ApplicationState.CurrentCompany, _application,
@@ -323,7 +323,7 @@ namespace NorveTor.ActPlugin
                                 authenticationForm.SelectedCompany, username, string.Empty,
                                 authenticationForm.SelectedServerName, out renberenEntityID);
 
-                            if (updateResult == RENBERENEntityUpdateResult.Valid)
+                            if (updateResult == RENBERENEntityUpdateResult.Success)
                             {
                                 CreateNewSage100CAssociation(
                                     _application.ApplicationState.CurrentCompany, _application,

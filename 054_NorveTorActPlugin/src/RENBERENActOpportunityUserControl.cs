@@ -9,7 +9,6 @@ using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
-using Act.Framework.Groups;
 using Act.Framework.MutableEntities;
 using Act.Framework.Opportunities;
 using Act.Shared.Collections;

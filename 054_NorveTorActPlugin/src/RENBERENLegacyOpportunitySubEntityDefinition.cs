@@ -1,4 +1,3 @@
-using ACTADDL = Act.Framework.ADDL;
 using Act.Framework.CustomEntities;
 
 namespace NorveTor.ActPlugin

@@ -15,5 +15,16 @@ namespace NorveTor.ActPlugin
         public const string EntityDisplayName = "RENBEREN SQL Opportunity Assocs";
         public const string EntityDescription = "RENBEREN SQL Opportunity Assocs";
         public const ParentEntity SubEntityParentEntity = ParentEntity.Opportunity;
+
+        // Field names, as RENBERENOpportunityAssociationDescriptorFactory creates them
+        public const string CompanyNameFieldName = "RENBEREN_COMPANY_NAME";
+        public const string JobIDFieldName = "RENBEREN_JOB_ID";
+        public const string JobNameFieldName = "RENBEREN_JOB_NAME";
+        public const string ClientIDFieldName = "RENBEREN_CLIENT_ID";
+        public const string ClientNameFieldName = "RENBEREN_CLIENT_NAME";
+        public const string SelectedDriveFieldName = "RENBEREN_SELECTED_DRIVE";
+        public const string SelectedServerNameFieldName = "RENBEREN_SELECTED_SERVER_NAME";
+        public const string DeletedFieldName = "RENBEREN_DELETED";
+        public const int DeletedField_DeletedValue = 1;
     }
 }
