@@ -27,6 +27,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
         public bool isRemovingPurchaseOrders = false;
         public List<string> killFiles = new List<string>();
         public string backupFolder = string.Empty;
+        // The company backup (a zip in backupFolder) the Preparation page makes and the Archive
+        // page restores the archive company from.
+        public string backupFile = string.Empty;
         public string removeServiceInvoicesDate = String.Empty;
         public string removePurchaseOrdersDate = String.Empty;
         public string archiveFolderName = string.Empty;

@@ -21,6 +21,8 @@ using ZalriRix.PathUtilities;
 using ZalriRix.NumberUtilities;
 using ZalriRix.StringUtilities;
 using ZalriRix.MasterBuilder.Forms.Common;
+using ZalriRix.DataAccess;
+using NorveTor.Database;
 
 namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 {
@@ -210,11 +212,17 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
             // (The result wouldn't reliably tell us whether databases were currently being indexed.)
             CBFunctions.Dbs_Cls_All();
 
-            // Reset the global value and re-populate the globals table list 
-            UpdateDatabases.AbortReindex = 0;
-            UpdateDatabases.PopulateTableNames();
-
-            rebuildIndexOutcome = UpdateDatabases.SimpleRebuildIndexes(GlobalConstants.DtaPth, pbarRebuildIndexes, 1);
+            // The company's indexes are rebuilt by its SQL Server maintenance procedure, as 019's
+            // archive wizard runs it; the procedure skips a company that other users have open.
+            try
+            {
+                DatabaseConnection.singleton.Database.RunDatabaseMaintenance();
+                rebuildIndexOutcome = true;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex);
+            }
             
             if (rebuildIndexOutcome == true)
             {
@@ -615,9 +623,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
                 Directory.CreateDirectory(backupParentFolder);
             }
             
-            // Create a unique name based on the company folder name (which we will truncate to a reasonable length)
-            string companyFolderPath = Path.GetDirectoryName(GlobalConstants.DtaPth);
-            string companyFolderName = companyFolderPath.Substring(companyFolderPath.LastIndexOf("\\") + 1);
+            // Create a unique name based on the company name (which we will truncate to a reasonable length)
+            string companyFolderName = DatabaseConnection.singleton.Database.Name;
             // The company folder name is cut to at most 40 characters before it becomes part of
             // the backup folder name.
             companyFolderName = companyFolderName.Substring(0, Math.Min(companyFolderName.Length, 40));
@@ -641,118 +648,21 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 
         private bool CreateBackup(String backupDirName, ProgressBar taskProgress)
         {
-            FileInfo[] fileListInMainDataFolder = null;
-            FileInfo[] fileListInAttachmentsFolder = null;
-            // The counts and byte totals are gathered first so the disk space check runs before
-            // anything is copied.
-            int numberOfFilesToCopy = 0;
-            long totalBytesToCopy = 0;
-
             taskProgress.Value = 0;
             taskProgress.Refresh();
 
-            DirectoryInfo NewFolder;
+            // The company is backed up from SQL Server, with its attachments, into a zip in the
+            // backup folder, as 019's archive wizard makes its backup; the Archive page restores
+            // the archive company from it.
+            List<string> errorMessages = new List<string>();
+            wizard.backupFile = DatabaseConnection.singleton.Database.BackupDataAndAttachments(backupDirName, errorMessages, true, false);
+            taskProgress.Value = taskProgress.Maximum;
+            taskProgress.Refresh();
 
-            NewFolder = new DirectoryInfo(GlobalConstants.DtaPth);
-            // Only files directly in the data folder are listed here; of its subfolders, only
-            // Attachments is copied, and that one recursively.
-            fileListInMainDataFolder = NewFolder.GetFiles();
-            numberOfFilesToCopy = fileListInMainDataFolder.Length;
-
-            // Check for Attachments subfolder
-            if (Directory.Exists(GlobalConstants.DtaPth + "Attachments"))
+            // On any failure the message is kept for the View Results link.
+            if (errorMessages.Count > 0)
             {
-                NewFolder = new DirectoryInfo(GlobalConstants.DtaPth + "Attachments");
-                fileListInAttachmentsFolder = NewFolder.GetFiles("*.*", SearchOption.AllDirectories);
-                numberOfFilesToCopy = numberOfFilesToCopy + fileListInAttachmentsFolder.Length;
-            }
-
-            // Each file gets 10 progress units: 2 while its size is summed and 8 while it is
-            // copied. For 50 files the maximum is 500, the bar reaches 100 after sizing and fills
-            // to 500 after copying.
-            taskProgress.Maximum = numberOfFilesToCopy * 10;
-            taskProgress.Step = 2;
-
-            foreach (FileInfo fileListInMainDataFolderIndex in fileListInMainDataFolder)
-            {
-                // Sum up the number of bytes we must copy
-                totalBytesToCopy = totalBytesToCopy + fileListInMainDataFolderIndex.Length;
-                taskProgress.PerformStep();
-                taskProgress.Refresh();
-            }
-
-            if (fileListInAttachmentsFolder != null)
-            {
-                foreach (FileInfo fileListInAttachmentsFolderIndex in fileListInAttachmentsFolder)
-                {
-                    // Sum up the number of bytes in the Attachments subfolder
-                    totalBytesToCopy = totalBytesToCopy + fileListInAttachmentsFolderIndex.Length;
-                    taskProgress.PerformStep();
-                    taskProgress.Refresh();
-                }
-            }
-
-            // Test for free space from the root drive of where the executing .exe is installed
-            string backupDrive = PathHelper.ApplicationDrive;
-            DriveInfo myDrive = new DriveInfo(backupDrive);
-
-            // Check that backup drive has the space to make a backup (if not, exit without doing anything)
-            // This is chicken-and-egg since this alone doesn't catch whether the data drive has enough spcae
-            // but a more expensive detection seems like overkill...
-            long requiredSpace = (long)(totalBytesToCopy * 1.5);
-            if (myDrive.AvailableFreeSpace < requiredSpace)
-            {
-                int megabytesNeeded = (int)(requiredSpace / 1000000) + 1;
-                messageForCreateBackupFailure = "Unable to create the temporary backup. " +
-                    "There isn't enough available disk space on drive " + PathHelper.ApplicationDrive + " of this computer. " +
-                    "The temporary backup requires " + megabytesNeeded + " megabytes of disk space.";
-                // On any failure the message is kept for the View Results link.
-                return false;
-            }
-
-            // Make sure the backup folder exists
-            Directory.CreateDirectory(backupDirName);
-
-            // Copy all files to the newly created folder
-            taskProgress.Step = 8;
-
-            try
-            {
-                foreach(FileInfo fileListFromMainDataFolderIndex in fileListInMainDataFolder)
-                {
-                    taskProgress.PerformStep();
-                    taskProgress.Refresh();
-                    String filePath = fileListFromMainDataFolderIndex.FullName;
-                    // This relies on DtaPth ending in a path separator, as the "Attachments"
-                    // concatenation above also does; each file keeps its path relative to the data
-                    // folder under the backup folder.
-                    String newFilePath = filePath.Replace(GlobalConstants.DtaPth, backupDirName + "\\");
-                    fileListFromMainDataFolderIndex.CopyTo(newFilePath);
-                }
-
-                if (fileListInAttachmentsFolder != null)
-                {
-                    foreach (FileInfo fileListInAttachmentsFolderIndex in fileListInAttachmentsFolder)
-                    {
-                        taskProgress.PerformStep();
-                        taskProgress.Refresh();
-                        String filePath = fileListInAttachmentsFolderIndex.FullName;
-                        String newFilePath = filePath.Replace(GlobalConstants.DtaPth, backupDirName + "\\");
-                        String subfolder = Path.GetDirectoryName(newFilePath);
-                        // Attachment subfolders are created as needed because the copy does not
-                        // create them.
-                        if (!Directory.Exists(subfolder))
-                        {
-                            Directory.CreateDirectory(subfolder);
-                        }
-                        fileListInAttachmentsFolderIndex.CopyTo(newFilePath);
-                    }
-                }
-            }
-            catch (Exception exceptionNote)
-            {
-                // If the user really thought there was room, this could occur if the data drive filled up during the backup process
-                messageForCreateBackupFailure = "Unable to create the temporary backup. " + exceptionNote.Message;
+                messageForCreateBackupFailure = "Unable to create the temporary backup. " + errorMessages[0];
                 return false;
             }
 
