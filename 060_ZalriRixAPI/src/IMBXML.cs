@@ -662,7 +662,7 @@ namespace ZalriRix.API
 						return loginNodeResult;
 					}
 				}
-				else if (!ClientServerCompanyFileExists(tmpPath))
+				else if ((mbAPIGlobal.DataSource.Length > 0 && !mbAPICompany.OpenDatabase(reqCompanyName)) || !ClientServerCompanyFileExists(tmpPath))
 				{
 					errorXmlElem = createErrorNode(document, "MBXMLSessionRs", enumErrorNumber.eInvalidCompanyName, "Error");
 					return loginNodeResult;

@@ -72,14 +72,10 @@ namespace ZalriRix.API
 			strTmp = Path.Combine(PathHelper.DataRoot, strCompanyName) + @"\";
 			if (mbAPIGlobal.DataSource.Length > 0)
 			{
-				// On a SQL Server data source the company is its database there, opened as the
-				// open company that CBFunctions reads.
-				var server = ZalriRix.DataAccess.DatabaseConnection.Server;
-				if (server == null || string.IsNullOrEmpty(strCompanyName) || !server.DoesDatabaseExist(strCompanyName))
+				if (!OpenDatabase(strCompanyName))
 				{
 					return functionReturnValue;
 				}
-				ZalriRix.DataAccess.DatabaseConnection.singleton.Database = server.GetDatabase(strCompanyName);
 			}
 			else if (!Mod_fil.Exist(strTmp + @"\" + "fldlib.dbf"))
 			{
@@ -103,6 +99,21 @@ namespace ZalriRix.API
 			return functionReturnValue;
 		}
 		
+		/// <summary>
+		/// On a SQL Server data source the company is its database there, opened as the open
+		/// company that CBFunctions reads. False when the server holds no such database.
+		/// </summary>
+		public static bool OpenDatabase(string strCompanyName)
+		{
+			var server = ZalriRix.DataAccess.DatabaseConnection.Server;
+			if (server == null || string.IsNullOrEmpty(strCompanyName) || !server.DoesDatabaseExist(strCompanyName))
+			{
+				return false;
+			}
+			ZalriRix.DataAccess.DatabaseConnection.singleton.Database = server.GetDatabase(strCompanyName);
+			return true;
+		}
+
 		public bool Release()
 		{
 			return mbAPIdbs.Dbs_Unlock_Cmp();
@@ -194,8 +205,10 @@ namespace ZalriRix.API
 			aCompany = new mbAPICompany();
 			theFieldLib = new mbAPIFieldLibrary();
 			// The field library must be ready and handed to the database layer before the rules
-			// engine and data handlers are created.
-			if (!theFieldLib.InitCommon())
+			// engine and data handlers are created. It is read from a company database
+			// (CBFunctions); with none open yet it loads with the first company
+			// (LoadCompanySpecific).
+			if (ZalriRix.DataAccess.DatabaseConnection.singleton.Database != null && !theFieldLib.InitCommon())
 			{
 				mod_log.logMsg("Error in Init mbAPIcontroller theFieldLib.InitCommon()");
 				return false;

@@ -23,6 +23,15 @@ namespace ZalriRix.API
             string strPth = "";
             Vfy_Vrs = 0;
 
+            if (mbAPIGlobal.DataSource.Length > 0)
+            {
+                // A SQL Server company's version is its database's (018's upgrade scripts), not
+                // cmpany.vernum.
+                var version = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.GetVersion();
+                var required = NorveTor.Database.Database_Extensions.GetRequiredDatabaseVersion();
+                return version == required ? -1 : version < required ? 0 : 2;
+            }
+
             //See if Vernum field exists
             if (!Has_VerNum_Field(CmpPth))
             {

@@ -9,6 +9,7 @@ using ZalriRix.PathUtilities;
 using ZalriRix.RefreshManager;
 using ZalriRix.DateUtilities;
 using ZalriRix.NumberUtilities;
+using ZalriRix.StringUtilities;
 
 namespace ZalriRix.API
 {
@@ -212,7 +213,9 @@ namespace ZalriRix.API
             rs.path = PathHelper.ApiTempFileFolder;
             strSQL = "Select fldlib.TblNam,fldlib.FldNum,fldlib.FldNme,fldlib.FldTyp,fldlib.FldLen";
             strSQL = strSQL + ",fldlib.FldDec,fldlib.RelFld,fldlib.ScnRel,fldlib.FldReq,fldlib.LowVal";
-            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib";
+            // In record order, as the file engine read it: SQL Server gives rows in no set order
+            // otherwise, and the table index below needs each table's rows together.
+            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib order by fldlib.recnum";
 
             rs.openSQL(strSQL, ReadOnly);
 
@@ -231,23 +234,25 @@ namespace ZalriRix.API
             // setup the common table cache
             strCurTbl = "";
 
+            // Numbers are read with Str_Num_Val: the SQL Server cursor (CBFunctions) gives a zero
+            // as an empty field.
             for (i = 1; i <= (mvarFieldLibraryCount); ++i)
             {
                 // Table names are cut to 6 characters here. Every lookup compares against this cut
                 // name, so a longer table name passed by a caller will never match.
                 mvarFieldLibrary[i].TblNme = rs.GetField(i, 1).Substring(0, Math.Min(rs.GetField(i, 1).Length, 6));
-                mvarFieldLibrary[i].FldNum = int.Parse(rs.GetField(i, 2));
+                mvarFieldLibrary[i].FldNum = (int)MBString.Str_Num_Val(rs.GetField(i, 2));
                 mvarFieldLibrary[i].FldNme = rs.GetField(i, 3);
                 mvarFieldLibrary[i].TblFld = (mvarFieldLibrary[i].TblNme + "." + mvarFieldLibrary[i].FldNme).ToUpper();
                 mvarFieldLibrary[i].FldTyp = rs.GetField(i, 4).Substring(0, Math.Min(rs.GetField(i, 4).Length, 1));
-                mvarFieldLibrary[i].fldLen = int.Parse(rs.GetField(i, 5));
-                mvarFieldLibrary[i].fldDec = int.Parse(rs.GetField(i, 6));
+                mvarFieldLibrary[i].fldLen = (int)MBString.Str_Num_Val(rs.GetField(i, 5));
+                mvarFieldLibrary[i].fldDec = (int)MBString.Str_Num_Val(rs.GetField(i, 6));
                 mvarFieldLibrary[i].RelFld = rs.GetField(i, 7);
-                mvarFieldLibrary[i].ScnRel = int.Parse(rs.GetField(i, 8));
-                mvarFieldLibrary[i].FldReq = int.Parse(rs.GetField(i, 9));
-                mvarFieldLibrary[i].lowVal = decimal.Parse(rs.GetField(i, 10));
-                mvarFieldLibrary[i].hghval = decimal.Parse(rs.GetField(i, 11));
-                mvarFieldLibrary[i].UsrEdt = int.Parse(rs.GetField(i, 12));
+                mvarFieldLibrary[i].ScnRel = (int)MBString.Str_Num_Val(rs.GetField(i, 8));
+                mvarFieldLibrary[i].FldReq = (int)MBString.Str_Num_Val(rs.GetField(i, 9));
+                mvarFieldLibrary[i].lowVal = MBString.Str_Num_Val(rs.GetField(i, 10));
+                mvarFieldLibrary[i].hghval = MBString.Str_Num_Val(rs.GetField(i, 11));
+                mvarFieldLibrary[i].UsrEdt = (int)MBString.Str_Num_Val(rs.GetField(i, 12));
 
                 // The XML tag comes from XmlTag for the US edition and from CanXml for Canada. Any
                 // other edition leaves XmlTag null. TblTag then ends in "." and tag lookups for
@@ -429,9 +434,9 @@ namespace ZalriRix.API
                 mvarObjectList[i].ModRq = rs.GetField(i, 5).Substring(0, Math.Min(rs.GetField(i, 5).Length, 1));
                 mvarObjectList[i].DelRq = rs.GetField(i, 6).Substring(0, Math.Min(rs.GetField(i, 6).Length, 1));
                 mvarObjectList[i].QryRq = rs.GetField(i, 7).Substring(0, Math.Min(rs.GetField(i, 7).Length, 1));
-                mvarObjectList[i].menu1 = int.Parse(rs.GetField(i, 8));
-                mvarObjectList[i].menu2 = int.Parse(rs.GetField(i, 9));
-                mvarObjectList[i].menu3 = int.Parse(rs.GetField(i, 10));
+                mvarObjectList[i].menu1 = (int)MBString.Str_Num_Val(rs.GetField(i, 8));
+                mvarObjectList[i].menu2 = (int)MBString.Str_Num_Val(rs.GetField(i, 9));
+                mvarObjectList[i].menu3 = (int)MBString.Str_Num_Val(rs.GetField(i, 10));
                 mvarObjectList[i].optin = rs.GetField(i, 11).Substring(0, Math.Min(rs.GetField(i, 11).Length, 1));
 
                 // Load associated lines object if available
@@ -477,8 +482,8 @@ namespace ZalriRix.API
             {
                 mvarObjKeyList[i].MBObjTbl = rs.GetField(i, 1);
                 mvarObjKeyList[i].FldNam = rs.GetField(i, 2);
-                mvarObjKeyList[i].FldOrd = int.Parse(rs.GetField(i, 3));
-                mvarObjKeyList[i].UsrAdd = int.Parse(rs.GetField(i, 4));
+                mvarObjKeyList[i].FldOrd = (int)MBString.Str_Num_Val(rs.GetField(i, 3));
+                mvarObjKeyList[i].UsrAdd = (int)MBString.Str_Num_Val(rs.GetField(i, 4));
             }
             mbAPIdbs.Dbs_CloseTableByName(PathHelper.ApiTempFileFolder + "\\" + "objkey");
 
@@ -512,7 +517,8 @@ namespace ZalriRix.API
                 // Make sure common files are loaded first
                 if (!mBInit)
                 {
-                    InitCommon(strDefaultCompany);
+                    // On a SQL Server data source the common library is the company's own.
+                    InitCommon(mbAPIGlobal.DataSource.Length > 0 ? strCompanyName : strDefaultCompany);
                 }
 
                 // The name is stored before the load succeeds. A later call with the same name
@@ -521,7 +527,7 @@ namespace ZalriRix.API
                 mStrCompanyName = strCompanyName;
 
                 rs.path = Path.Combine(PathHelper.DataRoot, strCompanyName) + "\\";
-                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib";
+                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib order by fldlib.recnum";
 
                 rs.openSQL(strSQL, ReadOnly);
 
@@ -538,11 +544,11 @@ namespace ZalriRix.API
 
                 for (i = 1; i <= (mvarFieldLibraryCount); ++i)
                 {
-                    mvarFieldLibrary[i].QwkMtc = int.Parse(rs.GetField(i, 1));
-                    mvarFieldLibrary[i].LckEdt = int.Parse(rs.GetField(i, 2));
-                    mvarFieldLibrary[i].UsrReq = int.Parse(rs.GetField(i, 3));
+                    mvarFieldLibrary[i].QwkMtc = (int)MBString.Str_Num_Val(rs.GetField(i, 1));
+                    mvarFieldLibrary[i].LckEdt = (int)MBString.Str_Num_Val(rs.GetField(i, 2));
+                    mvarFieldLibrary[i].UsrReq = (int)MBString.Str_Num_Val(rs.GetField(i, 3));
                     mvarFieldLibrary[i].grpAcs = rs.GetField(i, 4);
-                    mvarFieldLibrary[i].FldCse = int.Parse(rs.GetField(i, 5));
+                    mvarFieldLibrary[i].FldCse = (int)MBString.Str_Num_Val(rs.GetField(i, 5));
                 }
 
                 mbAPIdbs.Dbs_CloseTableByName(PathHelper.DataRoot + strCompanyName + "\\" + "fldlib");

@@ -40,7 +40,7 @@ namespace ZalriRix.API
 
         public static bool IsClientServer()
         {
-            return bClientServer;
+            return bClientServer || mbAPIGlobal.DataSource.Length > 0;
         }
 
         public static int addFileLock(Data4 filenum, ref string strList)

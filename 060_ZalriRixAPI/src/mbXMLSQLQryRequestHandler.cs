@@ -525,9 +525,11 @@ namespace ZalriRix.API
 					for (;numTries <= queryResultset.FieldCount; numTries++)
 					{
 						str = queryResultset.getFieldName(numTries).Trim();
-						if (str.IndexOf(".") + 1 == 0)
+						// The SQL Server cursor names every column with its table; the columns of a
+						// query of one table come back without it, as the file engine gave them.
+						if (str.IndexOf(".") + 1 == 0 || mTableNames.GetUpperBound(0) == 0)
 						{
-							str = mTableNames[0] + "." + str;
+							str = mTableNames[0] + "." + str.Substring(str.IndexOf(".") + 1);
 							strTablePrefix = "";
 						}
 						else

@@ -9734,3 +9734,41 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- xml24: the XML API's object library, as 060's mbAPIFieldLibrary reads it (LoadObjlib: objlib with
+-- its opt-in flag, objkey; LoadCommon: the fields' XML tags), for the client object; and the menu
+-- index (mnudat.mnuidx) that its group check (ModuleVfy.Dbs_Vfy_Grp_Internal) and 056's report
+-- names look a menu up by.
+ALTER TABLE [dbo].[objlib] ADD [optin_] nvarchar(1) NULL
+GO
+CREATE TABLE [dbo].[objkey] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [objnam] nvarchar(50) NULL,
+    [fldnam] nvarchar(50) NULL,
+    [fldord] int NOT NULL DEFAULT (0),
+    [usradd] int NOT NULL DEFAULT (0)
+)
+GO
+ALTER TABLE [dbo].[mnudat] ADD [mnuidx] nvarchar(6) NULL
+GO
+-- The client object (menu 3-5, Clients) is its table reccln, keyed by recnum.
+INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [delrq_], [qryrq_], [menu1_], [menu2_], [menu3_], [optin_]) VALUES
+(N'Client', N'reccln', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N')
+GO
+INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES (N'reccln', N'recnum', 1, 1)
+GO
+-- The client fields' XML tags, the element names 055's client request writes them under.
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'reccln' AND [fldnme] = N'clnnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'reccln' AND [fldnme] = N'shtnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr1', [canxml] = N'Addr1' WHERE [tblnam] = N'reccln' AND [fldnme] = N'addrs1'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr2', [canxml] = N'Addr2' WHERE [tblnam] = N'reccln' AND [fldnme] = N'addrs2'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'City', [canxml] = N'City' WHERE [tblnam] = N'reccln' AND [fldnme] = N'ctynme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'State' WHERE [tblnam] = N'reccln' AND [fldnme] = N'state_'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'reccln' AND [fldnme] = N'zipcde'
+GO
