@@ -213,9 +213,10 @@ namespace ZalriRix.API
             rs.path = PathHelper.ApiTempFileFolder;
             strSQL = "Select fldlib.TblNam,fldlib.FldNum,fldlib.FldNme,fldlib.FldTyp,fldlib.FldLen";
             strSQL = strSQL + ",fldlib.FldDec,fldlib.RelFld,fldlib.ScnRel,fldlib.FldReq,fldlib.LowVal";
-            // In record order, as the file engine read it: SQL Server gives rows in no set order
-            // otherwise, and the table index below needs each table's rows together.
-            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib order by fldlib.recnum";
+            // Each table's rows together in field order, as the file engine's library held them:
+            // SQL Server gives rows in no set order otherwise, and the table index below needs them
+            // so. LoadCompanySpecific reads the rows in the same order.
+            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib order by fldlib.tblnam, fldlib.fldnum";
 
             rs.openSQL(strSQL, ReadOnly);
 
@@ -527,7 +528,7 @@ namespace ZalriRix.API
                 mStrCompanyName = strCompanyName;
 
                 rs.path = Path.Combine(PathHelper.DataRoot, strCompanyName) + "\\";
-                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib order by fldlib.recnum";
+                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib order by fldlib.tblnam, fldlib.fldnum";
 
                 rs.openSQL(strSQL, ReadOnly);
 
