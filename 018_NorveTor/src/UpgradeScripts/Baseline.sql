@@ -9734,3 +9734,48 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
+-- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
+-- writes (047): employee, cost code, equipment, hours, submission, review and status
+-- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed).
+ALTER TABLE [dbo].[emptme] ADD [empnum] bigint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [cstcde] bigint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [opreqp] bigint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [ovthrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [prmhrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [sckhrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [vachrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [holhrs] decimal(14,4) NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [subdte] date NULL
+ALTER TABLE [dbo].[emptme] ADD [submby] nvarchar(128) NULL
+ALTER TABLE [dbo].[emptme] ADD [status] int NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[emptme] ADD [rjtrsn] nvarchar(max) NULL
+ALTER TABLE [dbo].[emptme] ADD [appdte] date NULL
+ALTER TABLE [dbo].[emptme] ADD [apprby] nvarchar(128) NULL
+ALTER TABLE [dbo].[emptme] ADD [rvwdby] nvarchar(128) NULL
+ALTER TABLE [dbo].[emptme] ADD [ntetxt] nvarchar(max) NULL
+ALTER TABLE [dbo].[emptme] ADD [crtnum] nvarchar(50) NULL
+ALTER TABLE [dbo].[emptme] ADD [crtnte] nvarchar(max) NULL
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'emptme', 4, N'empnum', N'N', 0, 0),
+(N'emptme', 5, N'cstcde', N'N', 0, 0),
+(N'emptme', 6, N'opreqp', N'N', 0, 0),
+(N'emptme', 7, N'ttlhrs', N'N', 14, 4),
+(N'emptme', 8, N'ovthrs', N'N', 14, 4),
+(N'emptme', 9, N'prmhrs', N'N', 14, 4),
+(N'emptme', 10, N'sckhrs', N'N', 14, 4),
+(N'emptme', 11, N'vachrs', N'N', 14, 4),
+(N'emptme', 12, N'holhrs', N'N', 14, 4),
+(N'emptme', 13, N'subdte', N'D', 0, 0),
+(N'emptme', 14, N'submby', N'C', 128, 0),
+(N'emptme', 15, N'status', N'N', 0, 0),
+(N'emptme', 16, N'rjtrsn', N'M', 0, 0),
+(N'emptme', 17, N'appdte', N'D', 0, 0),
+(N'emptme', 18, N'apprby', N'C', 128, 0),
+(N'emptme', 19, N'rvwdby', N'C', 128, 0),
+(N'emptme', 20, N'ntetxt', N'M', 0, 0),
+(N'emptme', 21, N'crtnum', N'C', 50, 0),
+(N'emptme', 22, N'crtnte', N'M', 0, 0)
+GO
