@@ -9779,3 +9779,18 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emptme', 21, N'crtnum', N'C', 50, 0),
 (N'emptme', 22, N'crtnte', N'M', 0, 0)
 GO
+-- pay18: the time clock interface options 5-6-6 sets and the web API's SettingsRepository and
+-- TimeOffSettingsRepository read from cmpany (047): flags and numbers read as tinyint (1 = on),
+-- labels as text.
+ALTER TABLE [dbo].[cmpany] ADD [rtemin] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rtecrt] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rtegrc] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rteato] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rtesto] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rteslb] nvarchar(50) NOT NULL DEFAULT (N'')
+ALTER TABLE [dbo].[cmpany] ADD [rtevto] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rtevlb] nvarchar(50) NOT NULL DEFAULT (N'')
+ALTER TABLE [dbo].[cmpany] ADD [rtehto] tinyint NOT NULL DEFAULT (0)
+ALTER TABLE [dbo].[cmpany] ADD [rtehlb] nvarchar(50) NOT NULL DEFAULT (N'')
+ALTER TABLE [dbo].[cmpany] ADD [rtebal] tinyint NOT NULL DEFAULT (0)
+GO
