@@ -9739,23 +9739,41 @@ GO
 -- writes (047): employee, cost code, equipment, hours, submission, review and status
 -- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed).
 ALTER TABLE [dbo].[emptme] ADD [empnum] bigint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [cstcde] bigint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [opreqp] bigint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [ovthrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [prmhrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [sckhrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [vachrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [holhrs] decimal(14,4) NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [subdte] date NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [submby] nvarchar(128) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [status] int NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[emptme] ADD [rjtrsn] nvarchar(max) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [appdte] date NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [apprby] nvarchar(128) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [rvwdby] nvarchar(128) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [ntetxt] nvarchar(max) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [crtnum] nvarchar(50) NULL
+GO
 ALTER TABLE [dbo].[emptme] ADD [crtnte] nvarchar(max) NULL
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
@@ -9783,14 +9801,24 @@ GO
 -- TimeOffSettingsRepository read from cmpany (047): flags and numbers read as tinyint (1 = on),
 -- labels as text.
 ALTER TABLE [dbo].[cmpany] ADD [rtemin] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtecrt] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtegrc] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rteato] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtesto] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rteslb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtevto] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtevlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtehto] tinyint NOT NULL DEFAULT (0)
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtehlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
 ALTER TABLE [dbo].[cmpany] ADD [rtebal] tinyint NOT NULL DEFAULT (0)
 GO
