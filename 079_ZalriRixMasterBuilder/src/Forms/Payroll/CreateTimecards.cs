@@ -358,7 +358,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			{
 				command.SetParameter("@empnum", employee);
 				object last = command.ExecuteScalar("Select Max(payprd) From payrec Where empnum = @empnum And status < 4");
-				return last != null && last != DBNull.Value && MBDate.GetDateTime(Text1[0].Text) <= Convert.ToDateTime(last);
+				// Compared as Create Salaried Payroll compares it: an end that is no date refuses nothing.
+				string lastEnd = last is DateTime ? MBDate.FormatDate((DateTime)last) : Convert.ToString(last);
+				return MBDate.Date2Num(Text1[0].Text) <= MBDate.Date2Num(lastEnd);
 			}
 		}
 
