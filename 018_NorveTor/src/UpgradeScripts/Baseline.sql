@@ -9737,44 +9737,37 @@ GO
 -- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
 -- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
 -- writes (047): employee, cost code, equipment, hours, submission, review and status
--- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed).
-ALTER TABLE [dbo].[emptme] ADD [empnum] bigint NOT NULL DEFAULT (0)
+-- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed). The web API inserts cards
+-- without a record number and reads it back, so recnum is an identity; the table is made anew
+-- for it (an existing column can't become one).
+DROP TABLE [dbo].[emptme]
 GO
-ALTER TABLE [dbo].[emptme] ADD [cstcde] bigint NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [opreqp] bigint NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [ovthrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [prmhrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [sckhrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [vachrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [holhrs] decimal(14,4) NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [subdte] date NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [submby] nvarchar(128) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [status] int NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[emptme] ADD [rjtrsn] nvarchar(max) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [appdte] date NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [apprby] nvarchar(128) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [rvwdby] nvarchar(128) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [ntetxt] nvarchar(max) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [crtnum] nvarchar(50) NULL
-GO
-ALTER TABLE [dbo].[emptme] ADD [crtnte] nvarchar(max) NULL
+CREATE TABLE [dbo].[emptme] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [jobnum] bigint NOT NULL DEFAULT (0),
+    [paydte] date NULL,
+    [phsnum] bigint NOT NULL DEFAULT (0),
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [cstcde] bigint NOT NULL DEFAULT (0),
+    [opreqp] bigint NOT NULL DEFAULT (0),
+    [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [prmhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [sckhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [vachrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [holhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [subdte] date NULL,
+    [submby] nvarchar(128) NULL,
+    [status] int NOT NULL DEFAULT (0),
+    [rjtrsn] nvarchar(max) NULL,
+    [appdte] date NULL,
+    [apprby] nvarchar(128) NULL,
+    [rvwdby] nvarchar(128) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [crtnum] nvarchar(50) NULL,
+    [crtnte] nvarchar(max) NULL
+)
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'emptme', 4, N'empnum', N'N', 0, 0),

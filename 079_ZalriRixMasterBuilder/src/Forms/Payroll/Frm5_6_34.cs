@@ -308,7 +308,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		}
 
 		/// <summary>
-		/// Saves the card in the boxes: a new one takes the next card number and is marked as
+		/// Saves the card in the boxes: a new one takes the next card number (the identity) and is marked as
 		/// submitted now by this user; the employee must exist, and so must the job, phase, cost
 		/// code and equipment that are given.
 		/// </summary>
@@ -373,12 +373,16 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						decimal recnum = currentCard;
 						if (recnum == 0)
 						{
-							recnum = MBString.Str_Num_Val(MiddleMan.GetNextField(transaction, "emptme", "recnum"));
-							fields.Add(new RecordDataInfo("recnum", recnum.ToString()));
+							// The card number is the table's identity, as the web API's cards take it.
 							fields.Add(new RecordDataInfo("subdte", MBDate.CurDte()));
 							fields.Add(new RecordDataInfo("submby", GlobalConstants.CurUsr));
+							string guid;
+							recnum = MiddleMan.AddNewParentRecord(transaction, "emptme", fields, out guid);
 						}
-						MiddleMan.IsUpdatedRecord(transaction, "emptme", fields, recnum.ToString(), "recnum");
+						else
+						{
+							MiddleMan.IsUpdatedRecord(transaction, "emptme", fields, recnum.ToString(), "recnum");
+						}
 						transaction.Commit();
 						currentCard = recnum;
 					}
