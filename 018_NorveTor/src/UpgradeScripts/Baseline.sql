@@ -9771,4 +9771,84 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'State' WHERE [tblnam] = N'reccln' AND [fldnme] = N'state_'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'reccln' AND [fldnme] = N'zipcde'
+-- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
+-- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
+-- writes (047): employee, cost code, equipment, hours, submission, review and status
+-- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed). The web API inserts cards
+-- without a record number and reads it back, so recnum is an identity; the table is made anew
+-- for it (an existing column can't become one).
+DROP TABLE [dbo].[emptme]
+GO
+CREATE TABLE [dbo].[emptme] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [jobnum] bigint NOT NULL DEFAULT (0),
+    [paydte] date NULL,
+    [phsnum] bigint NOT NULL DEFAULT (0),
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [cstcde] bigint NOT NULL DEFAULT (0),
+    [opreqp] bigint NOT NULL DEFAULT (0),
+    [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [prmhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [sckhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [vachrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [holhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [subdte] date NULL,
+    [submby] nvarchar(128) NULL,
+    [status] int NOT NULL DEFAULT (0),
+    [rjtrsn] nvarchar(max) NULL,
+    [appdte] date NULL,
+    [apprby] nvarchar(128) NULL,
+    [rvwdby] nvarchar(128) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [crtnum] nvarchar(50) NULL,
+    [crtnte] nvarchar(max) NULL
+)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'emptme', 4, N'empnum', N'N', 0, 0),
+(N'emptme', 5, N'cstcde', N'N', 0, 0),
+(N'emptme', 6, N'opreqp', N'N', 0, 0),
+(N'emptme', 7, N'ttlhrs', N'N', 14, 4),
+(N'emptme', 8, N'ovthrs', N'N', 14, 4),
+(N'emptme', 9, N'prmhrs', N'N', 14, 4),
+(N'emptme', 10, N'sckhrs', N'N', 14, 4),
+(N'emptme', 11, N'vachrs', N'N', 14, 4),
+(N'emptme', 12, N'holhrs', N'N', 14, 4),
+(N'emptme', 13, N'subdte', N'D', 0, 0),
+(N'emptme', 14, N'submby', N'C', 128, 0),
+(N'emptme', 15, N'status', N'N', 0, 0),
+(N'emptme', 16, N'rjtrsn', N'M', 0, 0),
+(N'emptme', 17, N'appdte', N'D', 0, 0),
+(N'emptme', 18, N'apprby', N'C', 128, 0),
+(N'emptme', 19, N'rvwdby', N'C', 128, 0),
+(N'emptme', 20, N'ntetxt', N'M', 0, 0),
+(N'emptme', 21, N'crtnum', N'C', 50, 0),
+(N'emptme', 22, N'crtnte', N'M', 0, 0)
+GO
+-- pay18: the time clock interface options 5-6-6 sets and the web API's SettingsRepository and
+-- TimeOffSettingsRepository read from cmpany (047): flags and numbers read as tinyint (1 = on),
+-- labels as text.
+ALTER TABLE [dbo].[cmpany] ADD [rtemin] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtecrt] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtegrc] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rteato] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtesto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rteslb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtevto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtevlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtehto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtehlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtebal] tinyint NOT NULL DEFAULT (0)
 GO
