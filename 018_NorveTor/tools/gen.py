@@ -46,7 +46,9 @@ for t in tables:
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
     lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
     for i, c in enumerate(cols, 1):
-        sqlt, k = coltype(c)
+        # A pay record's period and its start are dates (the posting code compares them with #date#);
+        # elsewhere payprd is an employee's pay period number.
+        sqlt, k = ('date', 'd') if (t, c) in (('payrec', 'payprd'), ('payrec', 'strprd')) else coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
         elif k == 'g': sqlt += ' NULL'
         elif k != 'y': sqlt += ' NULL'
