@@ -107,7 +107,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "1-7 asks \"Unable to display period information\"")]
+        [SqlStandInFact]
         public void GL_1_7_Shows_An_Account_By_Its_Number()
         {
             Ui.Run(() =>

@@ -9734,3 +9734,13 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- menuA
+-- The period rows a new company opens with, as PeriodHelper.InitializePeriodStatusRecords (014)
+-- writes them: period 0 (starting balances) under the prior year, periods 1 to 12 open under this year.
+UPDATE [dbo].[prdsts] SET [postyr] = YEAR(GETDATE()) - 1 WHERE [actprd] = 0
+GO
+INSERT INTO [dbo].[prdsts] ([postyr], [actprd], [status]) VALUES
+(YEAR(GETDATE()), 1, 0), (YEAR(GETDATE()), 2, 0), (YEAR(GETDATE()), 3, 0), (YEAR(GETDATE()), 4, 0),
+(YEAR(GETDATE()), 5, 0), (YEAR(GETDATE()), 6, 0), (YEAR(GETDATE()), 7, 0), (YEAR(GETDATE()), 8, 0),
+(YEAR(GETDATE()), 9, 0), (YEAR(GETDATE()), 10, 0), (YEAR(GETDATE()), 11, 0), (YEAR(GETDATE()), 12, 0)
+GO
