@@ -117,27 +117,31 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "3-2 says the record is not found")]
+        [SqlStandInFact]
         public void AR_3_2_Shows_A_Receivable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("acrinv", "recnum\tinvnum", "501\tAR-501");
-                Assert.Equal("AR-501", ReadThrough(3, 2, 0, AR.Frm3_2.DefInstance, "501", f => f.Text1[0], f => f.Text1[1]));
+                // acrinv numbers its records itself (recnum is its identity); 3-2 reads the status (1 - Open) of what it shows.
+                MainProgramFixture.Insert("acrinv", "invnum\tstatus", "AR-501\t1");
+                string record = MainProgramFixture.Field("acrinv", "recnum", "AR-501", "invnum");
+                Assert.Equal("AR-501", ReadThrough(3, 2, 0, AR.Frm3_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 
-        [SqlStandInFact(Skip = "4-2 Load: MBGrid.ColWidth index out of range")]
+        [SqlStandInFact]
         public void AP_4_2_Shows_A_Payable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("acpinv", "recnum\tinvnum", "601\tAP-601");
-                Assert.Equal("AP-601", ReadThrough(4, 2, 0, AP.Frm4_2.DefInstance, "601", f => f.Text1[0], f => f.Text1[1]));
+                // acpinv numbers its records itself (recnum is its identity); an entered invoice is 1 - Open.
+                MainProgramFixture.Insert("acpinv", "invnum\tstatus", "AP-601\t1");
+                string record = MainProgramFixture.Field("acpinv", "recnum", "AP-601", "invnum");
+                Assert.Equal("AP-601", ReadThrough(4, 2, 0, AP.Frm4_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 
-        [SqlStandInFact(Skip = "5-2-1: a read names an empty column")]
+        [SqlStandInFact]
         public void Payroll_5_2_1_Shows_An_Employee_By_Number()
         {
             Ui.Run(() =>
@@ -227,12 +231,13 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "12-2: a read names an empty column")]
+        [SqlStandInFact]
         public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("invalc", "recnum\ttrnnum", "1201\tIA-1201");
+                // 12-2 reads the status (1 - Open) of what it shows.
+                MainProgramFixture.Insert("invalc", "recnum\ttrnnum\tstatus", "1201\tIA-1201\t1");
                 Assert.Equal("IA-1201", ReadThrough(12, 2, 0, Inventory.Frm12_2.DefInstance, "1201", f => f.Text1[0], f => f.Text1[1]));
             });
         }

@@ -178,6 +178,27 @@ namespace ZalriRix.MasterBuilder.UIManagement
 			{
 				GridX.Visible = false;
 			}
+
+			// A grid whose Tag names only its table (the line grids' designers) shows that table's
+			// fields in the field library's order, one column each, with the row id (_idnum) last:
+			// the forms read the Tag as the grid's column list and the last column as the row id.
+			string table = Convert.ToString(GridX.Tag);
+			if (table.Length > 0 && table.IndexOf('.') < 0 && MiddleMan.fieldProps_ByTableAndFieldNum.ContainsKey(table + "¦0"))
+			{
+				List<string> columns = new List<string>();
+				string field;
+				for (int fieldNumber = 1; (field = DataDefs.GetFieldNameFromOrdinalPosition(table, fieldNumber)).Length > 0; fieldNumber++)
+				{
+					// The key fields are not columns; the forms put the line number before the list.
+					if (!field.StartsWith("_") && field != "recnum" && field != "linnum")
+					{
+						columns.Add(table + "." + field);
+					}
+				}
+				columns.Add(table + "._idnum");
+				GridX.Tag = string.Join(",", columns);
+				GridX.Cols = GridX.FixedCols + columns.Count;
+			}
 		}
 
 		private static void Frm_Lod_Mnu(MenuStrip MenuX, Form FormX)
