@@ -198,6 +198,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
 				columns.Add(table + "._idnum");
 				GridX.Tag = string.Join(",", columns);
 				GridX.Cols = GridX.FixedCols + columns.Count;
+				// The row id and the columns the user may not see are hidden, as Grd_Shw hides them.
+				Frm_Grd_Scr(GridX, new MiddleMan.FldPrp(), (string)GridX.Tag);
 			}
 		}
 
