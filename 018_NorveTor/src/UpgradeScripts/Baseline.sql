@@ -9851,4 +9851,13 @@ GO
 ALTER TABLE [dbo].[cmpany] ADD [rtehlb] nvarchar(50) NOT NULL DEFAULT (N'')
 GO
 ALTER TABLE [dbo].[cmpany] ADD [rtebal] tinyint NOT NULL DEFAULT (0)
+-- menuA
+-- The period rows a new company opens with, as PeriodHelper.InitializePeriodStatusRecords (014)
+-- writes them: period 0 (starting balances) under the prior year, periods 1 to 12 open under this year.
+UPDATE [dbo].[prdsts] SET [postyr] = YEAR(GETDATE()) - 1 WHERE [actprd] = 0
+GO
+INSERT INTO [dbo].[prdsts] ([postyr], [actprd], [status]) VALUES
+(YEAR(GETDATE()), 1, 0), (YEAR(GETDATE()), 2, 0), (YEAR(GETDATE()), 3, 0), (YEAR(GETDATE()), 4, 0),
+(YEAR(GETDATE()), 5, 0), (YEAR(GETDATE()), 6, 0), (YEAR(GETDATE()), 7, 0), (YEAR(GETDATE()), 8, 0),
+(YEAR(GETDATE()), 9, 0), (YEAR(GETDATE()), 10, 0), (YEAR(GETDATE()), 11, 0), (YEAR(GETDATE()), 12, 0)
 GO
