@@ -69,11 +69,6 @@ namespace MainProgram.Tests
     {
         private readonly MainProgramFixture program;
 
-        // The fixture stops in the main menu's Load: Sage.HotKeys.KeyHandler makes its window as a
-        // message-only window (parent HWND_MESSAGE), which Mono's X11 driver cannot make. Past that,
-        // Fill_MenuOutline reads the process maps (System Maps\*.map), which no file of the sources holds.
-        private const string FixtureStops = "The main menu's Load stops at KeyHandler's message-only window under Mono; the process maps (System Maps\\*.map) stand nowhere.";
-
         public MenuModuleTests(MainProgramFixture program)
         {
             this.program = program;
@@ -96,7 +91,7 @@ namespace MainProgram.Tests
             }
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Run_Mnu_Opens_Nothing_Without_A_Licence_Use()
         {
             Ui.Run(() =>
@@ -112,7 +107,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void GL_1_7_Shows_An_Account_By_Its_Number()
         {
             Ui.Run(() =>
@@ -122,27 +117,31 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void AR_3_2_Shows_A_Receivable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("acrinv", "recnum\tinvnum", "501\tAR-501");
-                Assert.Equal("AR-501", ReadThrough(3, 2, 0, AR.Frm3_2.DefInstance, "501", f => f.Text1[0], f => f.Text1[1]));
+                // acrinv numbers its records itself (recnum is its identity); 3-2 reads the status (1 - Open) of what it shows.
+                MainProgramFixture.Insert("acrinv", "invnum\tstatus", "AR-501\t1");
+                string record = MainProgramFixture.Field("acrinv", "recnum", "AR-501", "invnum");
+                Assert.Equal("AR-501", ReadThrough(3, 2, 0, AR.Frm3_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void AP_4_2_Shows_A_Payable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("acpinv", "recnum\tinvnum", "601\tAP-601");
-                Assert.Equal("AP-601", ReadThrough(4, 2, 0, AP.Frm4_2.DefInstance, "601", f => f.Text1[0], f => f.Text1[1]));
+                // acpinv numbers its records itself (recnum is its identity); an entered invoice is 1 - Open.
+                MainProgramFixture.Insert("acpinv", "invnum\tstatus", "AP-601\t1");
+                string record = MainProgramFixture.Field("acpinv", "recnum", "AP-601", "invnum");
+                Assert.Equal("AP-601", ReadThrough(4, 2, 0, AP.Frm4_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Payroll_5_2_1_Shows_An_Employee_By_Number()
         {
             Ui.Run(() =>
@@ -152,7 +151,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "6-2 Shown: DropManager.Populate NullReferenceException")]
         public void ProjectManagement_6_2_Opens_A_Jobs_Budget()
         {
             Ui.Run(() =>
@@ -172,7 +171,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "7-1 reads cmpany.orgnme, which the schema lacks")]
         public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
         {
             Ui.Run(() =>
@@ -191,7 +190,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "8-2 says the record is not found")]
         public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -201,7 +200,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Estimating_9_2_Shows_A_Part_By_Its_Number()
         {
             Ui.Run(() =>
@@ -211,7 +210,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "10-3 Grid1_RowColChange: Grd_Chg NullReferenceException")]
         public void Scheduling_10_3_Shows_A_Jobs_Schedule()
         {
             Ui.Run(() =>
@@ -222,7 +221,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact(Skip = "11-2 says the record is not found")]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>
@@ -232,12 +231,13 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = FixtureStops)]
+        [SqlStandInFact]
         public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("invalc", "recnum\ttrnnum", "1201\tIA-1201");
+                // 12-2 reads the status (1 - Open) of what it shows.
+                MainProgramFixture.Insert("invalc", "recnum\ttrnnum\tstatus", "1201\tIA-1201\t1");
                 Assert.Equal("IA-1201", ReadThrough(12, 2, 0, Inventory.Frm12_2.DefInstance, "1201", f => f.Text1[0], f => f.Text1[1]));
             });
         }

@@ -2743,7 +2743,7 @@ CREATE TABLE [dbo].[payrec] (
     [ntetxt] nvarchar(max) NULL,
     [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [ovtpay] decimal(14,2) NOT NULL DEFAULT (0),
-    [payprd] bigint NOT NULL DEFAULT (0),
+    [payprd] date NULL,
     [payrt1] decimal(14,4) NOT NULL DEFAULT (0),
     [payrt2] decimal(14,4) NOT NULL DEFAULT (0),
     [payrt3] decimal(14,4) NOT NULL DEFAULT (0),
@@ -2763,7 +2763,7 @@ CREATE TABLE [dbo].[payrec] (
     [sckpay] decimal(14,2) NOT NULL DEFAULT (0),
     [status] bigint NOT NULL DEFAULT (0),
     [stdsck] nvarchar(50) NULL,
-    [strprd] int NOT NULL DEFAULT (0),
+    [strprd] date NULL,
     [taxste] nvarchar(50) NULL,
     [tmcdbn] bigint NOT NULL DEFAULT (0),
     [tmcddd] bigint NOT NULL DEFAULT (0),
@@ -7620,7 +7620,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payrec', 27, N'ntetxt', N'M', 0, 0),
 (N'payrec', 28, N'ovthrs', N'N', 14, 4),
 (N'payrec', 29, N'ovtpay', N'N', 14, 2),
-(N'payrec', 30, N'payprd', N'N', 0, 0),
+(N'payrec', 30, N'payprd', N'D', 0, 0),
 (N'payrec', 31, N'payrt1', N'N', 14, 4),
 (N'payrec', 32, N'payrt2', N'N', 14, 4),
 (N'payrec', 33, N'payrt3', N'N', 14, 4),
@@ -7640,7 +7640,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payrec', 47, N'sckpay', N'N', 14, 2),
 (N'payrec', 48, N'status', N'N', 0, 0),
 (N'payrec', 49, N'stdsck', N'C', 50, 0),
-(N'payrec', 50, N'strprd', N'N', 0, 0),
+(N'payrec', 50, N'strprd', N'D', 0, 0),
 (N'payrec', 51, N'taxste', N'C', 50, 0),
 (N'payrec', 52, N'tmcdbn', N'N', 0, 0),
 (N'payrec', 53, N'tmcddd', N'N', 0, 0),
@@ -9734,6 +9734,132 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- xml24: the XML API's object library, as 060's mbAPIFieldLibrary reads it (LoadObjlib: objlib with
+-- its opt-in flag, objkey; LoadCommon: the fields' XML tags), for the client object; and the menu
+-- index (mnudat.mnuidx) that its group check (ModuleVfy.Dbs_Vfy_Grp_Internal) and 056's report
+-- names look a menu up by.
+ALTER TABLE [dbo].[objlib] ADD [optin_] nvarchar(1) NULL
+GO
+CREATE TABLE [dbo].[objkey] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [objnam] nvarchar(50) NULL,
+    [fldnam] nvarchar(50) NULL,
+    [fldord] int NOT NULL DEFAULT (0),
+    [usradd] int NOT NULL DEFAULT (0)
+)
+GO
+ALTER TABLE [dbo].[mnudat] ADD [mnuidx] nvarchar(6) NULL
+GO
+-- The client object (menu 3-5, Clients) is its table reccln, keyed by recnum.
+INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [delrq_], [qryrq_], [menu1_], [menu2_], [menu3_], [optin_]) VALUES
+(N'Client', N'reccln', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N')
+GO
+INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES (N'reccln', N'recnum', 1, 1)
+GO
+-- The client fields' XML tags, the element names 055's client request writes them under.
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'reccln' AND [fldnme] = N'clnnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'reccln' AND [fldnme] = N'shtnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr1', [canxml] = N'Addr1' WHERE [tblnam] = N'reccln' AND [fldnme] = N'addrs1'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr2', [canxml] = N'Addr2' WHERE [tblnam] = N'reccln' AND [fldnme] = N'addrs2'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'City', [canxml] = N'City' WHERE [tblnam] = N'reccln' AND [fldnme] = N'ctynme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'State' WHERE [tblnam] = N'reccln' AND [fldnme] = N'state_'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'reccln' AND [fldnme] = N'zipcde'
+-- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
+-- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
+-- writes (047): employee, cost code, equipment, hours, submission, review and status
+-- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed). The web API inserts cards
+-- without a record number and reads it back, so recnum is an identity; the table is made anew
+-- for it (an existing column can't become one).
+DROP TABLE [dbo].[emptme]
+GO
+CREATE TABLE [dbo].[emptme] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [jobnum] bigint NOT NULL DEFAULT (0),
+    [paydte] date NULL,
+    [phsnum] bigint NOT NULL DEFAULT (0),
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [cstcde] bigint NOT NULL DEFAULT (0),
+    [opreqp] bigint NOT NULL DEFAULT (0),
+    [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [prmhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [sckhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [vachrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [holhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [subdte] date NULL,
+    [submby] nvarchar(128) NULL,
+    [status] int NOT NULL DEFAULT (0),
+    [rjtrsn] nvarchar(max) NULL,
+    [appdte] date NULL,
+    [apprby] nvarchar(128) NULL,
+    [rvwdby] nvarchar(128) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [crtnum] nvarchar(50) NULL,
+    [crtnte] nvarchar(max) NULL
+)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'emptme', 4, N'empnum', N'N', 0, 0),
+(N'emptme', 5, N'cstcde', N'N', 0, 0),
+(N'emptme', 6, N'opreqp', N'N', 0, 0),
+(N'emptme', 7, N'ttlhrs', N'N', 14, 4),
+(N'emptme', 8, N'ovthrs', N'N', 14, 4),
+(N'emptme', 9, N'prmhrs', N'N', 14, 4),
+(N'emptme', 10, N'sckhrs', N'N', 14, 4),
+(N'emptme', 11, N'vachrs', N'N', 14, 4),
+(N'emptme', 12, N'holhrs', N'N', 14, 4),
+(N'emptme', 13, N'subdte', N'D', 0, 0),
+(N'emptme', 14, N'submby', N'C', 128, 0),
+(N'emptme', 15, N'status', N'N', 0, 0),
+(N'emptme', 16, N'rjtrsn', N'M', 0, 0),
+(N'emptme', 17, N'appdte', N'D', 0, 0),
+(N'emptme', 18, N'apprby', N'C', 128, 0),
+(N'emptme', 19, N'rvwdby', N'C', 128, 0),
+(N'emptme', 20, N'ntetxt', N'M', 0, 0),
+(N'emptme', 21, N'crtnum', N'C', 50, 0),
+(N'emptme', 22, N'crtnte', N'M', 0, 0)
+GO
+-- pay18: the time clock interface options 5-6-6 sets and the web API's SettingsRepository and
+-- TimeOffSettingsRepository read from cmpany (047): flags and numbers read as tinyint (1 = on),
+-- labels as text.
+ALTER TABLE [dbo].[cmpany] ADD [rtemin] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtecrt] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtegrc] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rteato] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtesto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rteslb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtevto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtevlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtehto] tinyint NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtehlb] nvarchar(50) NOT NULL DEFAULT (N'')
+GO
+ALTER TABLE [dbo].[cmpany] ADD [rtebal] tinyint NOT NULL DEFAULT (0)
+-- menuA
+-- The period rows a new company opens with, as PeriodHelper.InitializePeriodStatusRecords (014)
+-- writes them: period 0 (starting balances) under the prior year, periods 1 to 12 open under this year.
+UPDATE [dbo].[prdsts] SET [postyr] = YEAR(GETDATE()) - 1 WHERE [actprd] = 0
+GO
+INSERT INTO [dbo].[prdsts] ([postyr], [actprd], [status]) VALUES
+(YEAR(GETDATE()), 1, 0), (YEAR(GETDATE()), 2, 0), (YEAR(GETDATE()), 3, 0), (YEAR(GETDATE()), 4, 0),
+(YEAR(GETDATE()), 5, 0), (YEAR(GETDATE()), 6, 0), (YEAR(GETDATE()), 7, 0), (YEAR(GETDATE()), 8, 0),
+(YEAR(GETDATE()), 9, 0), (YEAR(GETDATE()), 10, 0), (YEAR(GETDATE()), 11, 0), (YEAR(GETDATE()), 12, 0)
 -- sara22
 -- The login each connection's changes are recorded under: Connection opens every company
 -- connection with [Security].[Autocorrect_ORIGINAL_LOGIN], which sets it to the connection's own
