@@ -147,7 +147,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "6-2 Shown: DropManager.Populate NullReferenceException")]
+        [SqlStandInFact]
         public void ProjectManagement_6_2_Opens_A_Jobs_Budget()
         {
             Ui.Run(() =>
@@ -167,7 +167,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "7-1 reads cmpany.orgnme, which the schema lacks")]
+        [SqlStandInFact]
         public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
         {
             Ui.Run(() =>
@@ -186,13 +186,15 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "8-2 says the record is not found")]
+        [SqlStandInFact]
         public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("eqpcst", "recnum\ttrnnum", "801\tEC-801");
-                Assert.Equal("EC-801", ReadThrough(8, 2, 0, Equipment.Frm8_2.DefInstance, "801", f => f.Text1[0], f => f.Text1[1]));
+                // eqpcst numbers its records itself (recnum is an identity), as 8-2's save leaves it to.
+                MainProgramFixture.Insert("eqpcst", "trnnum", "EC-801");
+                string record = MainProgramFixture.Field("eqpcst", "recnum", "EC-801", "trnnum");
+                Assert.Equal("EC-801", ReadThrough(8, 2, 0, Equipment.Frm8_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 
@@ -206,7 +208,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "10-3 Grid1_RowColChange: Grd_Chg NullReferenceException")]
+        [SqlStandInFact]
         public void Scheduling_10_3_Shows_A_Jobs_Schedule()
         {
             Ui.Run(() =>
@@ -217,13 +219,16 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "11-2 says the record is not found")]
+        [SqlStandInFact(Skip = "11-2 reads its grids by the field lists in their Tags, which name only the tables (srvsch, srvlin)")]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>
             {
-                MainProgramFixture.Insert("srvinv", "recnum\tinvnum", "1101\tWO-1101");
-                Assert.Equal("WO-1101", ReadThrough(11, 2, 0, Service.Frm11_2.DefInstance, "1101", f => f.Text1[0], f => f.Text1[1]));
+                // srvinv numbers its records itself (recnum is an identity), as 11-2's save leaves it to;
+                // a saved work order has a status (1 - Open), which its display reads as a number.
+                MainProgramFixture.Insert("srvinv", "invnum\tstatus", "WO-1101\t1");
+                string record = MainProgramFixture.Field("srvinv", "recnum", "WO-1101", "invnum");
+                Assert.Equal("WO-1101", ReadThrough(11, 2, 0, Service.Frm11_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
             });
         }
 

@@ -9734,3 +9734,51 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
+-- menuB
+-- The company's payment file switches that Company Information (079 Frm7_1) reads and saves in
+-- field lists built in variables, which derive.sh does not follow: origin/destination name and
+-- routing for payroll and vendors (0-3 or 0/1) and the standard entry class code (0/1).
+ALTER TABLE [dbo].[cmpany] ADD [orgnme] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [dstnme] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [orgrtg] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [dstrtg] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [ornmvn] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [dsnmvn] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [orrtvn] int NOT NULL DEFAULT (0)
+GO
+ALTER TABLE [dbo].[cmpany] ADD [clscde] int NOT NULL DEFAULT (0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'cmpany', 106, N'orgnme', N'N', 0, 0),
+(N'cmpany', 107, N'dstnme', N'N', 0, 0),
+(N'cmpany', 108, N'orgrtg', N'N', 0, 0),
+(N'cmpany', 109, N'dstrtg', N'N', 0, 0),
+(N'cmpany', 110, N'ornmvn', N'N', 0, 0),
+(N'cmpany', 111, N'dsnmvn', N'N', 0, 0),
+(N'cmpany', 112, N'orrtvn', N'N', 0, 0),
+(N'cmpany', 113, N'clscde', N'N', 0, 0)
+GO
+-- The job's budget header (079 Frm6_2 Job Budgets, its imports, 9-5's budget export): one row a job,
+-- recnum the job's number, its budget lines (bdglin) joined by _idref.
+CREATE TABLE [dbo].[budget] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [edtdte] date NULL,
+    [lckedt] int NOT NULL DEFAULT (0),
+    [ntetxt] nvarchar(max) NULL,
+    [usrnme] nvarchar(50) NULL
+)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'budget', 0, N'', N'C', 0, 0),
+(N'budget', 1, N'edtdte', N'D', 0, 0),
+(N'budget', 2, N'lckedt', N'N', 0, 0),
+(N'budget', 3, N'ntetxt', N'M', 0, 0),
+(N'budget', 4, N'usrnme', N'C', 50, 0)
+GO

@@ -447,6 +447,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Text2_0.Size = new System.Drawing.Size(140, 21);
 			this._Text2_0.TabIndex = 40;
 			this.Grid1.Name = "Grid1";
+			// The task lines' fields by column, as Dsp_Rcd reads them and Load finds the task type in them.
+			this.Grid1.Tag = "schlin.tsknum,schlin.tsknme,schlin.tskdur,schlin.tsktyp,schlin.fxddte,schlin.notbfr,schlin.notaft,schlin.strdte,schlin.findte,schlin.ltestr,schlin.ltefin,schlin.tskflt,schlin.orgdur,schlin.orgstr,schlin.orgfin,schlin.orgflt,schlin.usrdf1,schlin.ntetxt,schlin._idnum";
+			this.Grid1.Cols = 20;
 			this.Controls.Add(this.Grid1);
 			this.Grid1.Location = new System.Drawing.Point(8, 330);
 			this.Grid1.Size = new System.Drawing.Size(860, 150);
@@ -471,10 +474,13 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.HScroll1.Size = new System.Drawing.Size(140, 21);
 			this.HScroll1.TabIndex = 44;
 			this._Grid2_1.Name = "_Grid2_1";
+			// The resource grids: resource, start, end, note; the predecessors (3): job, phase, task, relation, lag, note.
+			this._Grid2_1.Cols = 5;
 			this.Controls.Add(this._Grid2_1);
 			this._Grid2_1.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_1.Size = new System.Drawing.Size(860, 150);
 			this._Grid2_2.Name = "_Grid2_2";
+			this._Grid2_2.Cols = 5;
 			this.Controls.Add(this._Grid2_2);
 			this._Grid2_2.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_2.Size = new System.Drawing.Size(860, 150);
@@ -489,6 +495,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.lbl_props.Size = new System.Drawing.Size(140, 21);
 			this.lbl_props.TabIndex = 46;
 			this._Grid2_0.Name = "_Grid2_0";
+			this._Grid2_0.Cols = 5;
 			this.Controls.Add(this._Grid2_0);
 			this._Grid2_0.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_0.Size = new System.Drawing.Size(860, 150);
@@ -501,6 +508,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Btn_Dtl_0.Size = new System.Drawing.Size(75, 23);
 			this._Btn_Dtl_0.TabIndex = 47;
 			this._Grid2_3.Name = "_Grid2_3";
+			this._Grid2_3.Cols = 7;
 			this.Controls.Add(this._Grid2_3);
 			this._Grid2_3.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_3.Size = new System.Drawing.Size(860, 150);
@@ -579,6 +587,13 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.Grid1.MouseDown += this.Grid1_MouseDownEvent;
 			this.Grid1.RowColChange += this.Grid1_RowColChange;
 			this.Grid1.Scroll += this.Grid1_Scroll;
+			foreach (VbxTextBox box in new[] { _Text1_0, _Text1_1, _Text1_2, _Text1_3, _Text1_4, _Text1_5, _Text1_6, _Text1_7 })
+			{
+				box.Enter += this.Text1_Enter;
+				box.KeyDown += this.Text1_KeyDown;
+				box.KeyPress += this.Text1_KeyPress;
+				box.Leave += this.Text1_Leave;
+			}
 			this.HScroll1.Scroll += this.HScroll1_Scroll;
 			this.Shown += this.Frm10_3_Shown;
 			this.splitContainer1.SplitterMoved += this.splitContainer1_SplitterMoved;

@@ -104,6 +104,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				ConfigureToolBar();
 				FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
 				ImportantNotes.SetFonts();
+				// The statuses by number, as the status checks and Lst_Set_Itm's positions take them.
+				ServInvComb[1].Items.AddRange(new object[] { "1 - Open", "2 - Review", "3 - Dispute", "4 - Paid", "5 - Void", "6 - Quote", "7 - Work Order", "8 - Completed", "9 - Route", "10 - Contract" });
 
 				_udfMan.Populate(ThsFle, MBString.Str_Num_Val(Text1[0].Text));
 				FormManager.SetUDFDefaults(_udfMan);
