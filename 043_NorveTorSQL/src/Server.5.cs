@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.ServiceProcess;
+using ServiceProcess.StandIn;
 
 namespace NorveTor.SQL
 {
@@ -142,12 +143,16 @@ SELECT @BackupDirectory;"))
 
         private static ServiceControllerStatus GetServiceState(string serviceName, string machineName)
         {
+            if (LocalServices.NoServiceManager)
+                return LocalServices.GetStatus(serviceName);
             using (var service = new ServiceController(serviceName, machineName))
                 return service.Status;
         }
 
         public static void StartLocalService(string serviceName)
         {
+            if (LocalServices.NoServiceManager)
+                LocalServices.Control(serviceName, "start");
             using (var service = new ServiceController(serviceName))
             {
                 if (service.Status == ServiceControllerStatus.Paused)
@@ -160,6 +165,8 @@ SELECT @BackupDirectory;"))
 
         public static void StopLocalService(string serviceName)
         {
+            if (LocalServices.NoServiceManager)
+                LocalServices.Control(serviceName, "stop");
             using (var service = new ServiceController(serviceName))
             {
                 if (service.Status != ServiceControllerStatus.Stopped && service.Status != ServiceControllerStatus.StopPending)
@@ -170,6 +177,8 @@ SELECT @BackupDirectory;"))
 
         private static void PauseLocalService(string serviceName)
         {
+            if (LocalServices.NoServiceManager)
+                LocalServices.Control(serviceName, "pause");
             using (var service = new ServiceController(serviceName))
             {
                 if (service.Status == ServiceControllerStatus.Running)

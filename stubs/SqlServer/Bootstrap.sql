@@ -240,3 +240,35 @@ GRANT CREATE ON SCHEMA dbo TO PUBLIC;
 GRANT SELECT, INSERT, UPDATE, DELETE ON tsql.procs, tsql.extended_properties TO PUBLIC;
 GRANT USAGE ON SEQUENCE tsql.procs_id_seq TO PUBLIC;
 GRANT SELECT ON ALL TABLES IN SCHEMA sys TO PUBLIC;
+
+-- (db21) Server configuration as sp_configure keeps it: sys.configurations over tsql.configurations, which
+-- holds the options the programs read and set, at SQL Server's defaults; RECONFIGURE has nothing to apply.
+CREATE TABLE IF NOT EXISTS tsql.configurations (configuration_id integer PRIMARY KEY, name varchar(35) UNIQUE NOT NULL,
+    value integer NOT NULL, minimum integer NOT NULL, maximum integer NOT NULL, is_advanced boolean NOT NULL);
+INSERT INTO tsql.configurations VALUES
+    (1544, 'max server memory (MB)', 2147483647, 128, 2147483647, true),
+    (117, 'remote access', 1, 0, 1, false),
+    (518, 'show advanced options', 0, 0, 1, false)
+ON CONFLICT DO NOTHING;
+CREATE OR REPLACE VIEW sys.configurations AS
+    SELECT configuration_id, name::varchar(35) AS name, value, minimum, maximum, value AS value_in_use, is_advanced FROM tsql.configurations;
+INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
+    ('sys', 'sp_configure', '@configname varchar(35) = NULL, @configvalue int = NULL',
+     'IF NOT EXISTS (SELECT 1 FROM tsql.configurations WHERE name = @configname) RAISERROR(''The configuration option does not exist, or it may be an advanced option.'', 16, 1) ELSE UPDATE tsql.configurations SET value = @configvalue WHERE name = @configname AND @configvalue IS NOT NULL')
+ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
+GRANT SELECT, UPDATE ON tsql.configurations TO PUBLIC;
+-- The machine's memory, from the kernel's /proc/meminfo (read with the rights of the bootstrap's owner).
+CREATE OR REPLACE FUNCTION tsql.physical_memory_kb() RETURNS bigint LANGUAGE sql STABLE SECURITY DEFINER AS
+    $$SELECT substring(pg_read_file('/proc/meminfo') FROM 'MemTotal:\s+(\d+) kB')::bigint$$;
+CREATE OR REPLACE VIEW sys.dm_os_sys_info AS
+    SELECT tsql.physical_memory_kb() AS physical_memory_kb;
+-- The older login list: every login of sys.server_principals.
+CREATE OR REPLACE VIEW sys.syslogins AS
+    SELECT p.sid, p.name, p.default_database_name::varchar(128) AS dbname, p.type = 'U' AS isntname,
+           CASE WHEN EXISTS (SELECT 1 FROM sys.server_role_members m WHERE m.member_principal_id = p.principal_id) THEN 1 ELSE 0 END AS sysadmin
+    FROM sys.server_principals p WHERE p.type IN ('S', 'U', 'G');
+GRANT SELECT ON sys.configurations, sys.dm_os_sys_info, sys.syslogins TO PUBLIC;
+-- IS_SRVROLEMEMBER: the one server role here is sysadmin (the superusers); NULL for an unknown role or login.
+CREATE OR REPLACE FUNCTION public.is_srvrolemember(text, text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS $$
+    SELECT CASE WHEN lower($1) <> 'sysadmin' THEN NULL ELSE (SELECT CASE WHEN r.rolsuper THEN 1 ELSE 0 END FROM pg_roles r
+        WHERE r.rolcanlogin AND r.rolname = coalesce($2, session_user::text)) END$$;

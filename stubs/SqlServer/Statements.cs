@@ -46,6 +46,8 @@ namespace SqlServerStub
                 case "THROW": Throw(t, scope); return;
                 case "GRANT": case "REVOKE": case "DENY":
                     return; // permissions: every login of this stand-in is a PostgreSQL role that owns its objects
+                case "RECONFIGURE":
+                    return; // sp_configure's values are in force once set
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
                     if (second == "LOGIN") { Login(t, "CREATE"); return; }
@@ -442,7 +444,8 @@ namespace SqlServerStub
         {
             if (name == "sp_executesql") return ExecuteSql(args);
             string parameters = null, body = null;
-            Run("SELECT params, body FROM tsql.procs WHERE schema_name = $1 AND name = $2",
+            // As in SQL Server, a system procedure (sp_...) not found in the schema is taken from sys.
+            Run("SELECT params, body FROM tsql.procs WHERE name = $2 AND (schema_name = $1 OR (name LIKE 'sp\\_%' AND schema_name = 'sys')) ORDER BY schema_name = $1 DESC LIMIT 1",
                 new List<NpgsqlParameter> { Param(schema, null), Param(name, null) },
                 r => { if (r.Read()) { parameters = r.GetString(0); body = r.GetString(1); } return 0; });
             if (body == null) throw new TsqlException(2812, 16, "Could not find stored procedure '" + name + "'.");
