@@ -52,14 +52,16 @@ namespace NorveTor.SQL
 
         /// <summary>
         /// Settings every connection starts from: the data source goes out with its protocol
-        /// prefix (TCP unless the name gave another), connection pooling on, and the default
-        /// timeout of 15 seconds.
+        /// prefix (TCP unless the name gave another), connection pooling on, the default
+        /// timeout of 15 seconds, and multiple active result sets, since callers run further
+        /// commands on a connection while a Reader of it is still open.
         /// </summary>
         public void ApplyDefaultConnectionProperties()
         {
             this.csb.DataSource = this.protocol.SQLString() + ":" + this.DataSource;
             this.csb.Pooling = true;
             this.csb.ConnectTimeout = 15;
+            this.csb.MultipleActiveResultSets = true;
         }
 
         /// <summary>

@@ -30,9 +30,11 @@ namespace SqlServerStub
             try
             {
                 if (!_ch.ReadMessage(out byte type, out _, out byte[] data) || type != TdsChannel.PreLogin) return;
-                _ch.WriteMessage(TdsChannel.Reply, PreLoginReply());
+                bool mars = PreLoginOption(data, 4) == 1;
+                _ch.WriteMessage(TdsChannel.Reply, PreLoginReply(mars));
                 if (!_ch.ReadMessage(out type, out _, out data) || type != TdsChannel.Login7) return;
                 if (!Login(data)) return;
+                if (mars) _ch.StartMars(); // the client multiplexes from the login's answer on
                 // Each request runs on a worker while this thread keeps reading, so that an attention
                 // (command timeout or SqlCommand.Cancel) can stop the PostgreSQL statement.
                 byte status;
@@ -48,13 +50,14 @@ namespace SqlServerStub
                     var gate = new object();
                     bool finished = false, cancelled = false;
                     byte t0 = type, s0 = status; byte[] d0 = data;
+                    int sid = _ch.Sid;
                     var work = Task.Run(() =>
                     {
                         byte[] reply = Handle(t0, s0, d0);
                         lock (gate)
                         {
                             finished = true;
-                            if (!cancelled && reply != null) _ch.WriteMessage(TdsChannel.Reply, reply);
+                            if (!cancelled && reply != null) _ch.WriteMessage(TdsChannel.Reply, reply, sid);
                         }
                     });
                     have = _ch.ReadMessage(out type, out status, out data);
@@ -111,16 +114,25 @@ namespace SqlServerStub
             return _engine.Out.ToArray();
         }
 
-        private static byte[] PreLoginReply()
+        /// <summary>The first byte of a pre-login option of the client's message, or -1.</summary>
+        private static int PreLoginOption(byte[] d, byte token)
         {
-            // VERSION, ENCRYPTION = not supported, INSTOPT, THREADID, MARS = off, terminator.
+            for (int i = 0; i + 4 < d.Length && d[i] != 0xFF; i += 5)
+                if (d[i] == token && ((d[i + 3] << 8) | d[i + 4]) > 0)
+                    return d[(d[i + 1] << 8) | d[i + 2]];
+            return -1;
+        }
+
+        private static byte[] PreLoginReply(bool mars)
+        {
+            // VERSION, ENCRYPTION = not supported, INSTOPT, THREADID, MARS as the client asked, terminator.
             var options = new (byte Token, byte[] Data)[]
             {
                 (0, new byte[] { 13, 0, 0x0F, 0xA1, 0, 0 }),
                 (1, new byte[] { 2 }),
                 (2, new byte[] { 0 }),
                 (3, new byte[4]),
-                (4, new byte[] { 0 }),
+                (4, new byte[] { (byte)(mars ? 1 : 0) }),
             };
             var ms = new MemoryStream();
             int offset = options.Length * 5 + 1;

@@ -12,11 +12,18 @@ namespace SqlServerStub
     {
         public const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, TransactionManager = 14, Login7 = 16, PreLogin = 18;
 
-        private readonly Stream _stream;
+        private Stream _stream;
         public int PacketSize = 4096;
         private byte _packetId;
+        private SmpStream _smp;
 
         public TdsChannel(Stream stream) { _stream = stream; }
+
+        /// <summary>The MARS session of the message read last (0 without MARS).</summary>
+        public int Sid { get; private set; }
+
+        /// <summary>From here on the messages travel in MARS sessions.</summary>
+        public void StartMars() { _stream = _smp = new SmpStream(_stream); }
 
         /// <summary>Reads packets up to the end-of-message bit. Returns false when the client has gone.</summary>
         public bool ReadMessage(out byte type, out byte status, out byte[] data)
@@ -29,7 +36,7 @@ namespace SqlServerStub
                 var header = new byte[8];
                 if (!ReadExactly(header, 8)) return false;
                 int length = (header[2] << 8) | header[3];
-                if (first) { type = header[0]; status = header[1]; first = false; }
+                if (first) { type = header[0]; status = header[1]; first = false; Sid = _smp?.ReadSid ?? 0; }
                 var payload = new byte[length - 8];
                 if (!ReadExactly(payload, payload.Length)) return false;
                 body.Write(payload, 0, payload.Length);
@@ -51,7 +58,18 @@ namespace SqlServerStub
             return true;
         }
 
-        public void WriteMessage(byte type, byte[] payload)
+        public void WriteMessage(byte type, byte[] payload) => WriteMessage(type, payload, Sid);
+
+        public void WriteMessage(byte type, byte[] payload, int sid)
+        {
+            lock (this)
+            {
+                if (_smp != null) _smp.WriteSid = sid;
+                WritePackets(type, payload);
+            }
+        }
+
+        private void WritePackets(byte type, byte[] payload)
         {
             int chunk = PacketSize - 8;
             int offset = 0;
