@@ -121,7 +121,7 @@ namespace MainProgram.Tests
                     object message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
                     Seen.Add(form.Text + ": " + message + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text))
                         + " @ " + string.Join(" < ", new System.Diagnostics.StackTrace().GetFrames().Select(f => f.GetMethod())
-                            .Where(m => m.DeclaringType?.Namespace?.StartsWith("ZalriRix") == true).Select(m => m.DeclaringType.Name + "." + m.Name).Take(8)));
+                            .Where(m => m.DeclaringType?.Namespace?.StartsWith("ZalriRix") == true).Select(m => m.DeclaringType.Name + "." + m.Name).Take(12)));
                     form.DialogResult = DialogResult.Cancel;
                 }
             };

@@ -85,7 +85,7 @@ namespace MainProgram.Tests
                 MainProgramFixture.OpenAsTheMenuDoes(mn1, mn2, mn3, screen);
                 MainProgramFixture.TypeAndLeave(recordBox(screen), record);
                 string text = shown(screen).Text.Trim();
-                Assert.Empty(watch.Seen);
+                Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
                 MainProgramFixture.CloseQuietly(screen);
                 return text;
             }
@@ -223,7 +223,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "11-2 reads its grids by the field lists in their Tags, which name only the tables (srvsch, srvlin)")]
+        [SqlStandInFact(Skip = "11-2's line grid (srvlin) takes its columns from the field library, whose order is not the grid's: its first edit column is not one the work order lets the user edit")]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>
