@@ -200,6 +200,11 @@ namespace SqlServerStub
                 ph = "$" + list.Count;
                 seen[name] = ph;
                 return ph;
+            }, name =>
+            {
+                if (!scope.Vars.TryGetValue(name, out var v) || !(v.Value is string s)) return null;
+                list.Add(Param(s.TrimEnd(' '), v.PgType));
+                return "$" + list.Count;
             });
         }
 

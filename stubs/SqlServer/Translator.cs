@@ -10,8 +10,10 @@ namespace SqlServerStub
     {
         /// <summary>Turns a variable reference (@x, @@ROWCOUNT, ERROR_NUMBER()) into a parameter placeholder.</summary>
         private readonly Func<string, string> _parameter;
+        /// <summary>A placeholder for a string variable's value without its trailing spaces; null for other variables.</summary>
+        private readonly Func<string, string> _unpadded;
 
-        public Translator(Func<string, string> parameter) { _parameter = parameter; }
+        public Translator(Func<string, string> parameter, Func<string, string> unpadded = null) { _parameter = parameter; _unpadded = unpadded; }
 
         public static int Close(List<Tok> t, int open)
         {
@@ -170,6 +172,7 @@ namespace SqlServerStub
         /// <summary>Translates the tokens [a, b) as one scope (a statement or the inside of parentheses).</summary>
         public string Expr(List<Tok> t, int a, int b)
         {
+            while (Unpad(t, a, b) is List<Tok> unpadded) { t = unpadded; a = 0; b = t.Count; }
             var sb = new StringBuilder();
             string limit = null;
             void Emit(string s)
@@ -321,6 +324,65 @@ namespace SqlServerStub
             if (limit != null) Emit("LIMIT " + limit);
             // INFORMATION_SCHEMA.COLUMNS as SQL Server gives it (T-SQL type names), from Bootstrap.sql.
             return sb.Replace("\"information_schema\".\"columns\"", "sys.information_schema_columns").ToString();
+        }
+
+        private static readonly HashSet<string> Comparisons = new HashSet<string> { "=", "<>", "!=", "<", ">", "<=", ">=", "!<", "!>" };
+
+        /// <summary>
+        /// SQL Server compares strings without their trailing spaces. The first comparison in [a, b) (outside parentheses) with a
+        /// string literal or string variable for one side comes back with that side's trailing spaces cut and the other side
+        /// in tsql.unpad (Bootstrap.sql: rtrim for strings, other types as they are); null when none is left. SET's assignments stay.
+        /// </summary>
+        private List<Tok> Unpad(List<Tok> t, int a, int b)
+        {
+            bool set = false;
+            for (int i = a, depth = 0; i < b; i++)
+            {
+                var x = t[i];
+                if (x.IsOp("(")) depth++;
+                else if (x.IsOp(")")) depth--;
+                else if (depth == 0 && (x.Is("SET") || x.Is("WHERE") || x.Is("FROM"))) set = x.Is("SET");
+                if (depth != 0 || x.Kind != TokKind.Op || !Comparisons.Contains(x.Text)) continue;
+                int l = Side(t, i, -1, a, b) + 1, r = Side(t, i, 1, a, b);
+                if (l == i || r == i + 1 || l > a && (t[l - 1].Is("SET") || set && t[l - 1].IsOp(","))) continue;
+                string left = l == i - 1 ? Unpadded(t[l]) : null, right = r == i + 2 ? Unpadded(t[i + 1]) : null;
+                if (left == null && right == null) continue;
+                var u = t.GetRange(a, l - a);
+                u.AddRange(left != null ? new List<Tok> { Raw(left) } : Wrapped(t, l, i));
+                u.Add(x);
+                u.AddRange(right != null ? new List<Tok> { Raw(right) } : Wrapped(t, i + 1, r));
+                u.AddRange(t.GetRange(r, b - r));
+                return u;
+            }
+            return null;
+        }
+
+        private string Unpadded(Tok x) => x.Kind == TokKind.String ? Literal(x.Value.TrimEnd(' ')) : x.Kind == TokKind.Var ? _unpadded?.Invoke(x.Text) : null;
+
+        private static List<Tok> Wrapped(List<Tok> t, int a, int b)
+        {
+            var u = new List<Tok> { Raw("tsql.unpad"), Raw("(") };
+            u.AddRange(t.GetRange(a, b - a));
+            u.Add(Raw(")"));
+            return u;
+        }
+
+        /// <summary>The token where one side of the comparison at t[op] ends, going left (dir -1) or right (1): a comma,
+        /// another comparison or a keyword outside parentheses and CASE ... END, or the edge of [a, b).</summary>
+        private static int Side(List<Tok> t, int op, int dir, int a, int b)
+        {
+            int k = op + dir;
+            for (int depth = 0; k >= a && k < b; k += dir)
+            {
+                var x = t[k];
+                if (x.IsOp("(") || x.Is("CASE")) depth += dir;
+                else if (x.IsOp(")") || x.Is("END")) depth -= dir;
+                else if (depth == 0 && (x.IsOp(",") || x.Kind == TokKind.Semicolon || x.Kind == TokKind.Op && Comparisons.Contains(x.Text)
+                    || x.Kind == TokKind.Word && Keywords.Contains(x.Text) && !(k > 0 && t[k - 1].IsOp("."))
+                        && !((x.Is("LEFT") || x.Is("RIGHT")) && k + 1 < t.Count && t[k + 1].IsOp("(")))) break;
+                if (depth < 0) break;
+            }
+            return k;
         }
 
         /// <summary>A LIKE pattern with character classes as a SIMILAR TO pattern.</summary>

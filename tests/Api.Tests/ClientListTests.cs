@@ -22,7 +22,7 @@ namespace Api.Tests
     [Collection("company")]
     public class ClientListTests
     {
-        private const string User = "APICLIENTLISTREADER";
+        private const string User = "APICLIENTS";
         private const string ProductKey = @"Software\WOW6432Node\Sage\Sage 100 Contractor";
 
         [SqlStubFact]
@@ -43,9 +43,7 @@ namespace Api.Tests
                         using (Transaction transaction = connection.BeginTransaction())
                         {
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "reccln", "recnum\tclnnme\tshtnme\tstatus", "7\tHarbor Builders\tHARBOR\t1", "", ""));
-                            // A user of the company in the API's group, as 7-2-2 sets one up. The API looks a
-                            // user up by the name padded to 20 characters, which SQL Server compares without
-                            // the trailing spaces; the stand-in counts them, so the name has 19 characters.
+                            // A user of the company in the API's group, as 7-2-2 sets one up.
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", User + "\t1", "", ""));
                             transaction.Commit();

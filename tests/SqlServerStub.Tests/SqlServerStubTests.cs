@@ -130,6 +130,22 @@ END");
             }
         }
 
+        [Fact]
+        public void Comparisons_ignore_trailing_spaces_and_LIKE_keeps_them()
+        {
+            using (var c = _db.Open())
+            {
+                Scalar(c, "INSERT INTO [dbo].[Customer] ([Code]) VALUES ('PAD1')");
+                Assert.Equal(1, Scalar(c, "SELECT CASE WHEN 'a' = 'a   ' THEN 1 ELSE 0 END"));
+                using (var cmd = new SqlCommand("SELECT COUNT(*) FROM [dbo].[Customer] WHERE [Code] = @code", c))
+                {
+                    cmd.Parameters.AddWithValue("@code", "PAD1    ");
+                    Assert.Equal(1, cmd.ExecuteScalar());
+                }
+                Assert.Equal(0, Scalar(c, "SELECT CASE WHEN 'a' LIKE 'a ' THEN 1 ELSE 0 END"));
+            }
+        }
+
         [Theory]
         [InlineData("INSERT INTO [dbo].[Invoice] ([ID], [CustomerID]) VALUES (100, -1)", 547, 16, "The INSERT statement conflicted with the FOREIGN KEY constraint")]
         [InlineData("SET IDENTITY_INSERT [dbo].[Customer] ON; INSERT INTO [dbo].[Customer] ([ID], [Code]) VALUES (9001, 'A'); INSERT INTO [dbo].[Customer] ([ID], [Code]) VALUES (9001, 'B')", 2627, 14, "Violation of PRIMARY KEY constraint")]
