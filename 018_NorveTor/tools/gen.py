@@ -37,10 +37,17 @@ def coltype(c):
     if c.endswith('txt'): return 'nvarchar(max)', 't'
     return 'nvarchar(50)', 't'
 
+# The line grids whose designers give only the table as the Tag take the table's fields in field-number order
+# (079 FormManager.Frm_Lod_Grd), so these tables list first the fields at the column numbers the screens use
+# (srvlin 11-2 Grid2, apivln 4-2 GridColumn, arivln 3-2 GridColumn); col_NN holds a column whose field the code never names.
+GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc extqty extprc col_11 col_12 col_13 csttyp slstax gstsbj gstamt pstsbj pstamt hstsbj hstamt actnum subact invloc col_25 col_26 eqpnum col_28 ntetxt',
+              'apivln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt taxcde gstamt pstamt hstamt actnum subact invloc sernum usrdf1 gstsbj col_20 pstsbj col_22 hstsbj col_24 col_25 linref col_27',
+              'arivln': 'col_01 dscrpt prtnum alpnum linqty linprc extprc untdsc hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde phsnum col_22 col_23'}
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
     cols = [c for c in cols if c not in ('_idnum', 'recnum')]
+    order = GRID_ORDER.get(t, '').split(); cols = order + [c for c in cols if c not in order]
     ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]

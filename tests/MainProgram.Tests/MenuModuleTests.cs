@@ -223,7 +223,7 @@ namespace MainProgram.Tests
             });
         }
 
-        [SqlStandInFact(Skip = "11-2's line grid (srvlin) takes its columns from the field library, whose order is not the grid's: its first edit column is not one the work order lets the user edit")]
+        [SqlStandInFact]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>

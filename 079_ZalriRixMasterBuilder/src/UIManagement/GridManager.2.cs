@@ -298,10 +298,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 }
             }
         }
-        /// <summary>Grd_Edt with its message shown, as the callers that name no DspMsg expect.</summary>
+        /// <summary>Grd_Edt without its message: Grd_Chg asks it on every cell the user enters and shows a
+        /// locked cell as read-only (with its unlock hint in the status bar); the edits themselves ask with it.</summary>
         public static bool Grd_Edt(MBGrid GridX)
         {
-            return Grd_Edt(GridX, true);
+            return Grd_Edt(GridX, false);
         }
 
         public static bool Grd_Edt(MBGrid GridX, bool DspMsg)
