@@ -39,11 +39,14 @@ def coltype(c):
 
 # The line grids whose designers give only the table as the Tag take the table's fields in field-number order
 # (079 FormManager.Frm_Lod_Grd), so these tables list first the fields at the column numbers the screens use
-# (srvlin 11-2 Grid2, apivln 4-2 GridColumn, arivln 3-2 GridColumn, pcorln 6-6-1 GridColumn); col_NN holds a column whose field the code never names.
+# (srvlin 11-2 Grid2, apivln 4-2 GridColumn, arivln 3-2 GridColumn, pcorln 6-6-1 GridColumn,
+# rcarln 3-11 and rcapln 4-6 GridColumn and the arivln/apivln field lists they save their grids into); col_NN holds a column whose field the code never names.
 GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc extqty extprc tktnum blldte col_13 csttyp slstax gstsbj gstamt pstsbj pstamt hstsbj hstamt actnum subact invloc sernum sitloc eqpnum col_28',
               'apivln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt taxcde gstamt pstamt hstamt actnum subact invloc sernum usrdf1 gstsbj col_20 pstsbj col_22 hstsbj col_24 col_25 linref col_27',
               'arivln': 'col_01 dscrpt prtnum alpnum linqty linprc extprc untdsc hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde phsnum col_22 col_23',
-              'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt'}
+              'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt',
+              'rcarln': 'prtnum dscrpt alpnum untdsc linqty linprc extprc taxabl hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde usrdf1 ntetxt',
+              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1'}
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
