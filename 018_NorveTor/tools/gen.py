@@ -37,18 +37,32 @@ def coltype(c):
     if c.endswith('txt'): return 'nvarchar(max)', 't'
     return 'nvarchar(50)', 't'
 
+# The line grids whose designers give only the table as the Tag take the table's fields in field-number order
+# (079 FormManager.Frm_Lod_Grd), so these tables list first the fields at the column numbers the screens use
+# (srvlin 11-2 Grid2, apivln 4-2 GridColumn, arivln 3-2 GridColumn, pcorln 6-6-1 GridColumn,
+# rcarln 3-11 and rcapln 4-6 GridColumn and the arivln/apivln field lists they save their grids into); col_NN holds a column whose field the code never names.
+GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc extqty extprc tktnum blldte col_13 csttyp slstax gstsbj gstamt pstsbj pstamt hstsbj hstamt actnum subact invloc sernum sitloc eqpnum col_28',
+              'apivln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt taxcde gstamt pstamt hstamt actnum subact invloc sernum usrdf1 gstsbj col_20 pstsbj col_22 hstsbj col_24 col_25 linref col_27',
+              'arivln': 'col_01 dscrpt prtnum alpnum linqty linprc extprc untdsc hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde phsnum col_22 col_23',
+              'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt',
+              'rcarln': 'prtnum dscrpt alpnum untdsc linqty linprc extprc taxabl hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde usrdf1 ntetxt',
+              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1'}
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
     cols = [c for c in cols if c not in ('_idnum', 'recnum')]
+    order = GRID_ORDER.get(t, '').split(); cols = order + [c for c in cols if c not in order]
     ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
     lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
     for i, c in enumerate(cols, 1):
         # A pay record's period and its start are dates (the posting code compares them with #date#);
-        # elsewhere payprd is an employee's pay period number.
-        sqlt, k = ('date', 'd') if (t, c) in (('payrec', 'payprd'), ('payrec', 'strprd')) else coltype(c)
+        # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
+        # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
+        # received to date is the quantity taken off its ordered quantity.
+        sqlt, k = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'), ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'),
+                   ('srvlin', 'slstax'): ('nvarchar(50)', 't')}.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
         elif k == 'g': sqlt += ' NULL'
         elif k != 'y': sqlt += ' NULL'
