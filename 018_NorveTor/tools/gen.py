@@ -47,6 +47,12 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt',
               'rcarln': 'prtnum dscrpt alpnum untdsc linqty linprc extprc taxabl hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde usrdf1 ntetxt',
               'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1'}
+# A pay record's period and its start are dates (the posting code compares them with #date#);
+# elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
+# quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
+# received to date is the quantity taken off its ordered quantity.
+TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'),
+                      ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't')}
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
@@ -57,12 +63,7 @@ for t in tables:
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
     lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
     for i, c in enumerate(cols, 1):
-        # A pay record's period and its start are dates (the posting code compares them with #date#);
-        # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
-        # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
-        # received to date is the quantity taken off its ordered quantity.
-        sqlt, k = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'), ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'),
-                   ('srvlin', 'slstax'): ('nvarchar(50)', 't')}.get((t, c)) or coltype(c)
+        sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
         elif k == 'g': sqlt += ' NULL'
         elif k != 'y': sqlt += ' NULL'
