@@ -213,10 +213,11 @@ namespace ZalriRix.API
             rs.path = PathHelper.ApiTempFileFolder;
             strSQL = "Select fldlib.TblNam,fldlib.FldNum,fldlib.FldNme,fldlib.FldTyp,fldlib.FldLen";
             strSQL = strSQL + ",fldlib.FldDec,fldlib.RelFld,fldlib.ScnRel,fldlib.FldReq,fldlib.LowVal";
-            // Each table's rows together in field order, as the file engine's library held them:
+            // Each table's fields together in field order, as the file engine's library held them:
             // SQL Server gives rows in no set order otherwise, and the table index below needs them
-            // so. LoadCompanySpecific reads the rows in the same order.
-            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib order by fldlib.tblnam, fldlib.fldnum";
+            // so. The company library's row for the table itself (field 0, no name) is no field.
+            // LoadCompanySpecific reads the rows in the same order.
+            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib where fldlib.fldnum <> 0 order by fldlib.tblnam, fldlib.fldnum";
 
             rs.openSQL(strSQL, ReadOnly);
 
@@ -528,7 +529,7 @@ namespace ZalriRix.API
                 mStrCompanyName = strCompanyName;
 
                 rs.path = Path.Combine(PathHelper.DataRoot, strCompanyName) + "\\";
-                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib order by fldlib.tblnam, fldlib.fldnum";
+                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib where fldlib.fldnum <> 0 order by fldlib.tblnam, fldlib.fldnum";
 
                 rs.openSQL(strSQL, ReadOnly);
 
