@@ -7,8 +7,9 @@ lines object (ClientContact). The tables are those 060's handler for the object 
 (DataHandlerFactory: Client is ClientHandler): the contact fields its ContactFieldHasEntry lists
 are the lines table, in ContactAdd's element order (a column that is not text takes no tag); the other table is the object's. The header
 elements' columns are named below, each checked against the derived table (an element whose column
-is not there gets no tag). The Canadian tags are 055's ReplaceStateTag renames. The key is the
-record number, the ObjectRef's ObjectID; it comes first in the field library (fldnum -1), as the
+is not there gets no tag). The Canadian tags are 055's ReplaceStateTag renames. The lists 055's
+required-information window reads (vendor types, job types and statuses) are objects too. The key
+is the record number, the ObjectRef's ObjectID; it comes first in the field library (fldnum -1), as the
 data handler takes its header's first field as the key."""
 import re, sys, os
 root, tables_sql = sys.argv[1], open(sys.argv[2]).read()
@@ -29,6 +30,8 @@ COLUMNS = {
 }
 # The ObjectRef's elements beside ObjectID (056's SmbXmlObject.WorkDate).
 KEYS = {'DailyPayroll': dict(WorkDate='paydte')}
+# The lists the required-information window (055) reads ("Select * From VendorType"): their tables.
+LISTS = dict(VendorType='vndtyp', JobType='jobtyp', JobStatus='jobsts')
 # The screen each object's menu opens (Run_Mnu): its menu numbers are the form's name.
 FORMS = dict(Client='Frm3_6', Vendor='Frm4_4', Job='Frm3_5', DailyPayroll='Frm5_5_1')
 
@@ -71,6 +74,15 @@ for f, text in files.items():
             # The contact's elements are text: a column typed otherwise takes no tag.
             if columns[lines].get(field, '').startswith('nvarchar'):
                 tags.append((lines, field, element))
+# Each list answers its record number as ObjectID and its one name column under the name the window
+# reads (ParseIDValueResponse(response, "Name")), in the menu of the object the window adds.
+window = src('055_NorveTorApiInterface/src/UI/EntityRequiredInformationForm.cs')
+for lst, value in re.findall(r'PushQueryToApi\("Select \* From (\w+)".*?\n.*?ParseIDValueResponse\(response, "(\w+)"\)', window):
+    table = LISTS[lst]
+    owner = [o for o in objects if lst.startswith(o[0])][0]
+    objects.append((lst, table, '', owner[3]))
+    keys.append((table, 'ObjectID'))
+    tags.append((table, [c for c, t in columns[table].items() if t.startswith('nvarchar')][0], value))
 
 q = lambda s: "N'%s'" % s
 print('-- The object library: each add request object of 055 and 056, its table and its menu (objlib),')

@@ -8,8 +8,16 @@ using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
 using Act.Framework.Features;
 using Act.UI;
+using Data.Tests;
+using Microsoft.Win32;
 using NorveTor.ActPlugin;
+using NorveTor.ApiInterface;
+using NorveTor.ApiInterface.XmlSerialization;
+using NorveTor.Database;
+using NorveTor.SQL;
 using Xunit;
+using ZalriRix.API;
+using ZalriRix.DataAccess;
 
 namespace Api.Tests
 {
@@ -20,6 +28,7 @@ namespace Api.Tests
     /// first asks the licence service for the plug-in's entitlement (licence id ACT); with none it
     /// stops at its message, so nothing goes to the accounting company and no association is kept.
     /// </summary>
+    [Collection("company")]
     public class ActPluginTests
     {
         [Fact]
@@ -62,6 +71,138 @@ namespace Api.Tests
             Assert.Single(seen);
             Assert.Contains("You do not have the correct Act Entitlement codes activated.", seen[0]);
             Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLCOMPANYASSOCIATIONS").GetCustomSubEntities(company, null));
+        }
+
+        /// <summary>
+        /// Behind the entitlement check (the licence service's answer cached as a licence with id ACT
+        /// leaves it), with one company of this server enabled in the plug-in's settings: "Create
+        /// vendor..." on the company tab adds the vendor and its contact to a company the scripts made
+        /// (the required-information window answered with OK) and keeps the association; a second
+        /// click answers that the company is already linked to that vendor. The host's part of the
+        /// XML API (InitApp, the data source, the request document) is done as ClientListTests does it.
+        /// </summary>
+        [SqlStubFact]
+        public void CreateVendorAddsTheVendorWithItsContactAndKeepsTheAssociation()
+        {
+            string name = "h37actvendor_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string user = string.IsNullOrEmpty(Environment.UserDomainName) ? Environment.UserName : Environment.UserDomainName + "\\" + Environment.UserName;
+            const string productKey = @"Software\WOW6432Node\Sage\Sage 100 Contractor";
+            bool installed = Registry.LocalMachine.OpenSubKey(productKey) != null;
+            FieldInfo entitled = typeof(RENBERENLicensingHelper).GetField("_isEntitled", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo settings = typeof(S100CSQLSettingsIO).GetField("_currentSettings", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo apiField = typeof(ApiManager).GetField("_api", BindingFlags.NonPublic | BindingFlags.Static);
+            var api = new IMBXML();
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        using (Transaction transaction = connection.BeginTransaction())
+                        {
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "vndtyp", "recnum\ttypnme", "3\tSupplier", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", user + "\t1", "", ""));
+                            transaction.Commit();
+                        }
+                    }
+                    DatabaseConnection.Server = server;
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(productKey))
+                        key.SetValue("ProductRegion", "UnitedStates");
+                    Assert.True((bool)typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIGlobal").GetMethod("InitApp").Invoke(null, null));
+                    Assert.Equal(0, api.SetDataSource(SqlStub.Address));
+                    foreach (var field in new[] { Tuple.Create("document", (object)new System.Xml.XmlDocument()), Tuple.Create("theErrH", Activator.CreateInstance(typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIErrorHandler"), true)), Tuple.Create("bSetupDone", (object)true) })
+                        typeof(IMBXML).GetField(field.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(api, field.Item2);
+                    apiField.SetValue(null, api);
+                    entitled.SetValue(null, true);
+                    var header = new S100CSQLSettingsHeader();
+                    header.AddAuthentication(new S100CSQLApiAuthentication { ServerName = SqlStub.Address, Company = name, Enabled = true });
+                    settings.SetValue(null, header);
+
+                    var host = new ActApplication();
+                    var framework = new ActFramework("Chris");
+                    framework.Features.Grant(FeatureManager.Companies_CreateEdit, FeatureManager.Contact_CreateEdit);
+                    Company company = framework.Companies.CreateCompany();
+                    company.Name = "Acme Supply";
+                    company.Fields["Address_1"] = "9 Mill Lane";
+                    company.Fields["City"] = "Salem";
+                    company.Fields["State"] = "OR";
+                    company.Fields["Zip_Code"] = "97301";
+                    var contact = new Act.Framework.Contacts.Contact { FirstName = "Bob", LastName = "Ray", ValidEmailAddress = "bob@acme.example" };
+                    contact.Fields["Phone"] = "555-0142";
+                    company.AddContact(contact);
+                    company.Update();
+                    framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
+                    framework.CustomEntities.CreateCustomSubEntity("S100CSQLCOMPANYASSOCIATIONS", "RENBEREN SQL Company Associations", ParentEntity.CompanyAssociated, true, "RENBEREN SQL Company Associations");
+                    framework.Database.UnlockDatabase();
+                    host.LogOn(framework);
+                    host.ApplicationState.CurrentCompany = company;
+
+                    var seen = new List<string>();
+                    using (var tab = new RENBERENActCompanyUserControl(host))
+                    using (var watch = new Timer { Interval = 300 })
+                    {
+                        // The required-information window is answered with OK; the progress window
+                        // closes itself; each message is noted and closed.
+                        watch.Tick += (s, e) =>
+                        {
+                            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                            {
+                                if (form.GetType().Name == "EntityRequiredInformationForm")
+                                    ((Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+                                else if (form.GetType().Name != "EntityUpdateProgress")
+                                {
+                                    object text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
+                                    seen.Add(form.Text + ": " + (text ?? string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text))));
+                                    form.DialogResult = DialogResult.Cancel;
+                                }
+                            }
+                        };
+                        watch.Start();
+                        ((Button)tab.Controls["createVendorButton"]).PerformClick();
+                        Console.WriteLine("sent: Create vendor... for " + company.Name + "; came back: " + string.Join(" | ", seen));
+                        Assert.Empty(seen);
+                        ((Button)tab.Controls["createVendorButton"]).PerformClick();
+                        Console.WriteLine("sent: Create vendor... again; came back: " + string.Join(" | ", seen));
+                    }
+
+                    // The already-associated message (ActCompanyAlreadyAssociatedInAct_Message).
+                    Assert.Single(seen);
+                    Assert.Contains("Only Act Companies that have Sage S100 Construction Management associations", seen[0]);
+                    CustomSubEntity association = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLCOMPANYASSOCIATIONS").GetCustomSubEntities(company, null).Single();
+                    Assert.Equal("Vendor", association.CustomEntityFields["RENBEREN_ENTITY_TYPE"]);
+                    Assert.Equal(1, association.CustomEntityFields["RENBEREN_ENTITY_ID"]);
+                    Assert.Equal(name, association.CustomEntityFields["RENBEREN_COMPANY_NAME"]);
+                    using (var database = server.GetDatabase(name))
+                    using (var connection = database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        var vendor = command.FillTable("select recnum, vndnme, addrs1, ctynme, zipcde, vndtyp from actpay").Rows.Cast<System.Data.DataRow>().Single();
+                        Assert.Equal("1|Acme Supply|9 Mill Lane|Salem|97301|3", string.Join("|", vendor.ItemArray));
+                        var line = command.FillTable("select recnum, linnum, cntnme, phnnum, e_mail from vndcnt").Rows.Cast<System.Data.DataRow>().Single();
+                        Assert.Equal("1|1|Bob Ray|555-0142|bob@acme.example", string.Join("|", line.ItemArray));
+                    }
+                }
+                finally
+                {
+                    entitled.SetValue(null, false);
+                    settings.SetValue(null, null);
+                    apiField.SetValue(null, null);
+                    api.DisableRequests();
+                    if (!installed)
+                        Registry.LocalMachine.DeleteSubKeyTree(productKey, false);
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
         }
     }
 }

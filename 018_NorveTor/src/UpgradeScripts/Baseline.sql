@@ -9910,7 +9910,10 @@ INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [d
 (N'JobContact', N'jobcnt', N'Job', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
 (N'Vendor', N'actpay', N'', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N'),
 (N'VendorContact', N'vndcnt', N'Vendor', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N'),
-(N'DailyPayroll', N'dlypyr', N'', N'Y', N'Y', N'Y', N'Y', N'5', N'5', N'1', N'N')
+(N'DailyPayroll', N'dlypyr', N'', N'Y', N'Y', N'Y', N'Y', N'5', N'5', N'1', N'N'),
+(N'JobStatus', N'jobsts', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'JobType', N'jobtyp', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'VendorType', N'vndtyp', N'', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N')
 GO
 INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
 (N'reccln', N'recnum', 1, 1),
@@ -9923,6 +9926,9 @@ INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
 (N'vndcnt', N'recnum', 1, 1),
 (N'vndcnt', N'linnum', 2, 0),
 (N'dlypyr', N'recnum', 1, 1),
+(N'jobsts', N'recnum', 1, 1),
+(N'jobtyp', N'recnum', 1, 1),
+(N'vndtyp', N'recnum', 1, 1),
 (N'dlypyr', N'paydte', 2, 1)
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES
@@ -9932,7 +9938,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [f
 (N'jobcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
 (N'actpay', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
 (N'vndcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
-(N'dlypyr', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID')
+(N'dlypyr', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'jobsts', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'jobtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'vndtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID')
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'reccln' AND [fldnme] = N'shtnme'
 GO
@@ -10065,6 +10074,12 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Rate', [canxml] = N'Rate', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payrte'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Duration', [canxml] = N'Duration', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payhrs'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'jobsts' AND [fldnme] = N'stsnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'jobtyp' AND [fldnme] = N'typnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'vndtyp' AND [fldnme] = N'typnme'
 GO
 -- END derived
 -- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
