@@ -35,7 +35,7 @@ LISTS = dict(VendorType='vndtyp', JobType='jobtyp', JobStatus='jobsts')
 # The screen each object's menu opens (Run_Mnu): its menu numbers are the form's name.
 FORMS = dict(Client='Frm3_6', Vendor='Frm4_4', Job='Frm3_5', DailyPayroll='Frm5_5_1')
 
-columns = {m.group(1): dict(re.findall(r'\[(\w+)\] (\w+)', m.group(2)))
+columns = {m.group(1): dict(re.findall(r'\[(\w+)\] ([^,\n]+)', m.group(2)))
            for m in re.finditer(r'CREATE TABLE \[dbo\]\.\[(\w+)\] \((.*?)\n\)', tables_sql, re.S)}
 def elements(text):
     return re.findall(r'\[XmlElement(?:\(\))?\]\s*public\s+[\w?]+\s+(\w+)', text)
@@ -59,7 +59,8 @@ for f, text in files.items():
     table = max({t for t in named if t != lines}, key=named.count)
     menu = [int(n) for n in FORMS[obj][3:].split('_')] + [0, 0]
     objects.append((obj, table, '', menu[:3]))
-    keys.append((table, 'ObjectID'))
+    # A table that numbers its rows itself (an identity) is written without its record number.
+    keys.append((table, None if 'IDENTITY' in columns[table]['recnum'] else 'ObjectID'))
     for key, field in KEYS.get(obj, {}).items():
         tags.append((table, field, key))
     for element in elements(text):
@@ -93,19 +94,21 @@ print(',\n'.join("(%s, %s, %s, N'Y', N'Y', N'Y', N'Y', N'%d', N'%d', N'%d', N'N'
 print('GO')
 print('INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES')
 rows = []
+lined = [o[1] for o in objects if o[2]]
 for table, tag in keys:
-    rows.append("(%s, N'recnum', 1, 1)" % q(table))
-    if tag is None:
+    rows.append("(%s, N'recnum', 1, %d)" % (q(table), 0 if 'IDENTITY' in columns[table]['recnum'] else 1))
+    if table in lined:
         rows.append("(%s, N'linnum', 2, 0)" % q(table))
 rows += ["(%s, %s, 2, 1)" % (q(t), q(f)) for t, f, k in tags if k in sum([list(v) for v in KEYS.values()], [])]
 print(',\n'.join(rows))
 print('GO')
 print('INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES')
-print(',\n'.join("(%s, -1, N'recnum', N'N', 0, 0, 0, 99999999999999, %s, %s)" % ((q(t),) + ((q(k), q(k)) if k else ('NULL', 'NULL'))) for t, k in keys))
+print(',\n'.join("(%s, -1, N'recnum', N'N', 0, 0, 0, 99999999999999, %s, %s)" % ((q(t),) + ((q(k), q(k)) if k else ('NULL', 'NULL'))) for t, k in keys
+                 if 'IDENTITY' not in columns[t]['recnum']))
 print('GO')
 for table, field, tag in tags:
     # A number the request writes takes the range its column holds.
-    rng = ", [lowval] = -99999999999999, [hghval] = 99999999999999" if not columns[table][field].startswith('nvarchar') and columns[table][field] != 'date' else ''
+    rng = ", [lowval] = -99999999999999, [hghval] = 99999999999999" if not re.match(r'nvarchar|date', columns[table][field]) else ''
     print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s%s WHERE [tblnam] = %s AND [fldnme] = %s" % (q(tag), q(canadian(tag)), rng, q(table), q(field)))
     print('GO')
 sys.stderr.write('%d objects, %d tags\n' % (len(objects), len(tags)))

@@ -224,8 +224,11 @@ namespace mbCodeBase
             if (appending == null)
                 return -1;
             DataRow row = appending;
+            // A column the table numbers itself (an identity) is left to the server.
             foreach (DataColumn column in data.Columns)
-                if (row.IsNull(column) && !column.ColumnName.StartsWith("_"))
+                if (ZalriRix.DataAccess.MiddleMan.IsIdentityField(table, column.ColumnName))
+                    row[column] = DBNull.Value;
+                else if (row.IsNull(column) && !column.ColumnName.StartsWith("_"))
                     row[column] = Blank(column);
             if (data.Columns.Contains("_idnum"))
                 row["_idnum"] = Guid.NewGuid();

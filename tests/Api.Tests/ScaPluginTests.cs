@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Security;
 using Data.Tests;
+using Microsoft.Win32;
+using PelraRo.CloudConnector.Integration.Interfaces.DataContracts;
 using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
+using ZalriRix.API;
 using ZalriRix.DataAccess;
 
 namespace Api.Tests
@@ -47,6 +53,86 @@ namespace Api.Tests
                 }
                 finally
                 {
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Time entry (TimeEntryManagerV2, behind the entry class's company folder check) posts the
+        /// cloud connector's two time lines for an employee and a job the test wrote as daily payroll
+        /// add requests through the XML API (its host's part done as ClientListTests does it).
+        /// </summary>
+        [SqlStubFact]
+        public void TimeLinesArePostedAsTheCompanysDailyPayroll()
+        {
+            string name = "h37scatime_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            const string user = "TIMEENTRY";
+            const string productKey = @"Software\WOW6432Node\Sage\Sage 100 Contractor";
+            bool installed = Registry.LocalMachine.OpenSubKey(productKey) != null;
+            Type manager = typeof(NorveTor.ScaPlugin.EntityPostingV2).Assembly.GetType("NorveTor.ScaPlugin.ApiManager");
+            FieldInfo apiField = manager.GetField("api", BindingFlags.NonPublic | BindingFlags.Static);
+            var api = new IMBXML();
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        using (Transaction transaction = connection.BeginTransaction())
+                        {
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "employ", "recnum\tfstnme\tlstnme\tstatus", "7\tPat\tLee\t1", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "actrec", "recnum\tjobnme\tstatus", "42\tMain Street\t4", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", user + "\t1", "", ""));
+                            transaction.Commit();
+                        }
+                    }
+                    DatabaseConnection.Server = server;
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(productKey))
+                        key.SetValue("ProductRegion", "UnitedStates");
+                    Assert.True((bool)typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIGlobal").GetMethod("InitApp").Invoke(null, null));
+                    Assert.Equal(0, api.SetDataSource(SqlStub.Address));
+                    foreach (var field in new[] { Tuple.Create("document", (object)new System.Xml.XmlDocument()), Tuple.Create("theErrH", Activator.CreateInstance(typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIErrorHandler"), true)), Tuple.Create("bSetupDone", (object)true) })
+                        typeof(IMBXML).GetField(field.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(api, field.Item2);
+                    apiField.SetValue(null, api);
+                    DatabaseConnection.singleton.Database = server.GetDatabase(name);
+
+                    var lines = new List<TimeEntryV2>
+                    {
+                        new TimeEntryV2 { EmployeeUniqueIdentifier = "7", JobUniqueIdentifier = "42", PayTypeUniqueIdentifier = "1", WorkDate = new DateTime(2026, 12, 7), Hours = 8m },
+                        new TimeEntryV2 { EmployeeUniqueIdentifier = "7", JobUniqueIdentifier = "42", PayTypeUniqueIdentifier = "1", WorkDate = new DateTime(2026, 12, 8), Hours = 6.5m, Notes = { new Note { Content = "Framing" } } },
+                    };
+                    var response = (PostEntryResponse<TimeEntryV2>)typeof(NorveTor.ScaPlugin.EntityPostingV2).Assembly.GetType("NorveTor.ScaPlugin.Time_Entry.TimeEntryManagerV2")
+                        .GetMethod("PostTimeEntry").Invoke(null, new object[] { user, new SecureString(), "/" + name + "/", lines });
+                    Console.WriteLine("accepted: " + response.AcceptedPostings.Count() + "; rejected: " + string.Join(" | ", response.RejectedPostings.Select(r => r.Error.Message)));
+
+                    Assert.Equal(2, response.AcceptedPostings.Count());
+                    using (var database = server.GetDatabase(name))
+                    using (var connection = database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        var rows = command.FillTable("select empnum, jobnum, paydte, payhrs, paytyp from dlypyr order by paydte").Rows.Cast<System.Data.DataRow>()
+                            .Select(r => string.Join("|", r[0], r[1], ((DateTime)r[2]).ToString("yyyy-MM-dd"), ((decimal)r[3]).ToString("0.0"), r[4])).ToArray();
+                        Console.WriteLine("dlypyr: " + string.Join(" / ", rows));
+                        Assert.Equal(new[] { "7|42|2026-12-07|8.0|1", "7|42|2026-12-08|6.5|1" }, rows);
+                    }
+                }
+                finally
+                {
+                    apiField.SetValue(null, null);
+                    api.DisableRequests();
+                    if (!installed)
+                        Registry.LocalMachine.DeleteSubKeyTree(productKey, false);
                     DatabaseConnection.singleton.Database = null;
                     DatabaseConnection.Server = null;
                     MiddleMan.FlushCaches();

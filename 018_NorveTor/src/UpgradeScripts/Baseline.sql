@@ -9925,7 +9925,7 @@ INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
 (N'actpay', N'recnum', 1, 1),
 (N'vndcnt', N'recnum', 1, 1),
 (N'vndcnt', N'linnum', 2, 0),
-(N'dlypyr', N'recnum', 1, 1),
+(N'dlypyr', N'recnum', 1, 0),
 (N'jobsts', N'recnum', 1, 1),
 (N'jobtyp', N'recnum', 1, 1),
 (N'vndtyp', N'recnum', 1, 1),
@@ -9938,7 +9938,6 @@ INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [f
 (N'jobcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
 (N'actpay', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
 (N'vndcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
-(N'dlypyr', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
 (N'jobsts', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
 (N'jobtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
 (N'vndtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID')
