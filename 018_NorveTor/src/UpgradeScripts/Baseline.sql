@@ -1068,7 +1068,7 @@ CREATE TABLE [dbo].[cmpany] (
     [bnkact] nvarchar(50) NULL,
     [bnkcld] nvarchar(50) NULL,
     [bnkvnd] nvarchar(50) NULL,
-    [ccdact] int NOT NULL DEFAULT (0),
+    [ccdact] nvarchar(50) NULL,
     [ccdmid] nvarchar(50) NULL,
     [ccdmky] nvarchar(50) NULL,
     [cmp_id] nvarchar(50) NULL,
@@ -1221,37 +1221,6 @@ CREATE TABLE [dbo].[crcard] (
     [zipcde] nvarchar(50) NULL
 )
 GO
-CREATE TABLE [dbo].[crdlin] (
-    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [chgamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [ispryr] int NOT NULL DEFAULT (0),
-    [lgrrcd] nvarchar(50) NULL,
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [lintyp] int NOT NULL DEFAULT (0),
-    [payee_] nvarchar(50) NULL,
-    [status] bigint NOT NULL DEFAULT (0),
-    [subact] bigint NOT NULL DEFAULT (0),
-    [trndte] date NULL,
-    [trnhsh] nvarchar(50) NULL,
-    [trnnum] nvarchar(50) NULL
-)
-GO
-CREATE TABLE [dbo].[crdrec] (
-    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
-    [curbal] decimal(14,2) NOT NULL DEFAULT (0),
-    [cutdte] date NULL,
-    [dscrpt] nvarchar(50) NULL,
-    [lgract] bigint NOT NULL DEFAULT (0),
-    [stmbeg] nvarchar(50) NULL,
-    [stmdte] date NULL,
-    [stmend] nvarchar(50) NULL,
-    [svedte] date NULL
-)
-GO
 CREATE TABLE [dbo].[cscpln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
@@ -1395,7 +1364,6 @@ CREATE TABLE [dbo].[dsptch] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [colnum] bigint NOT NULL DEFAULT (0),
     [disply] int NOT NULL DEFAULT (0),
-    [dsptch] bigint NOT NULL DEFAULT (0),
     [e_mail] nvarchar(50) NULL,
     [empnum] bigint NOT NULL DEFAULT (0),
     [rectyp] int NOT NULL DEFAULT (0)
@@ -1690,28 +1658,10 @@ CREATE TABLE [dbo].[empque] (
 GO
 CREATE TABLE [dbo].[emptme] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
-    [appdte] date NULL,
-    [apprby] nvarchar(50) NULL,
-    [crtnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
-    [empnum] bigint NOT NULL DEFAULT (0),
-    [holhrs] decimal(14,4) NOT NULL DEFAULT (0),
+    [recnum] bigint NOT NULL DEFAULT (0),
     [jobnum] bigint NOT NULL DEFAULT (0),
-    [ntetxt] nvarchar(max) NULL,
-    [opreqp] nvarchar(50) NULL,
-    [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [paydte] date NULL,
-    [phsnum] bigint NOT NULL DEFAULT (0),
-    [prmhrs] decimal(14,4) NOT NULL DEFAULT (0),
-    [rjtrsn] nvarchar(50) NULL,
-    [rvwdby] nvarchar(50) NULL,
-    [sckhrs] decimal(14,4) NOT NULL DEFAULT (0),
-    [status] bigint NOT NULL DEFAULT (0),
-    [subdte] date NULL,
-    [submby] nvarchar(50) NULL,
-    [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
-    [vachrs] decimal(14,4) NOT NULL DEFAULT (0)
+    [phsnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[emptrn] (
@@ -1783,7 +1733,6 @@ CREATE TABLE [dbo].[eqpmnt] (
     [dyidbl] decimal(14,2) NOT NULL DEFAULT (0),
     [dyopbl] decimal(14,2) NOT NULL DEFAULT (0),
     [dystbl] decimal(14,2) NOT NULL DEFAULT (0),
-    [entdte] date NULL,
     [eqpnme] nvarchar(50) NULL,
     [eqptyp] bigint NOT NULL DEFAULT (0),
     [idlbll] decimal(14,2) NOT NULL DEFAULT (0),
@@ -1792,31 +1741,26 @@ CREATE TABLE [dbo].[eqpmnt] (
     [intact] int NOT NULL DEFAULT (0),
     [intrte] decimal(14,4) NOT NULL DEFAULT (0),
     [lender] int NOT NULL DEFAULT (0),
-    [licnum] nvarchar(50) NULL,
     [lonend] nvarchar(50) NULL,
     [lonnum] bigint NOT NULL DEFAULT (0),
     [lontyp] int NOT NULL DEFAULT (0),
     [lstloc] nvarchar(50) NULL,
     [lstprd] int NOT NULL DEFAULT (0),
-    [lstpst] nvarchar(50) NULL,
     [moblbl] decimal(14,2) NOT NULL DEFAULT (0),
     [mtidbl] decimal(14,2) NOT NULL DEFAULT (0),
     [mtopbl] decimal(14,2) NOT NULL DEFAULT (0),
     [mtstbl] decimal(14,2) NOT NULL DEFAULT (0),
-    [ntetxt] nvarchar(max) NULL,
     [nxtpay] decimal(14,2) NOT NULL DEFAULT (0),
     [oprbll] decimal(14,2) NOT NULL DEFAULT (0),
     [oprcst] decimal(14,2) NOT NULL DEFAULT (0),
     [paymnt] decimal(14,2) NOT NULL DEFAULT (0),
     [shtnme] nvarchar(50) NULL,
-    [srlnum] bigint NOT NULL DEFAULT (0),
     [status] bigint NOT NULL DEFAULT (0),
     [stbbll] decimal(14,2) NOT NULL DEFAULT (0),
     [stbcst] decimal(14,2) NOT NULL DEFAULT (0),
     [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
     [ttlmls] decimal(14,4) NOT NULL DEFAULT (0),
     [unttyp] int NOT NULL DEFAULT (0),
-    [usrnme] nvarchar(50) NULL,
     [wkidbl] decimal(14,2) NOT NULL DEFAULT (0),
     [wkopbl] decimal(14,2) NOT NULL DEFAULT (0),
     [wkstbl] decimal(14,2) NOT NULL DEFAULT (0)
@@ -2258,7 +2202,7 @@ CREATE TABLE [dbo].[jobeml] (
 GO
 CREATE TABLE [dbo].[jobmnu] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0),
     [menu_1] int NOT NULL DEFAULT (0),
     [menu_2] int NOT NULL DEFAULT (0),
     [menu_3] int NOT NULL DEFAULT (0),
@@ -2359,7 +2303,75 @@ CREATE TABLE [dbo].[lgrset] (
     [invofs] nvarchar(50) NULL,
     [lowlgr] bigint NOT NULL DEFAULT (0),
     [lstlgr] bigint NOT NULL DEFAULT (0),
-    [prddte] date NULL
+    [prddte] date NULL,
+    [hghlgr] bigint NOT NULL DEFAULT (0),
+    [lowcsh] bigint NOT NULL DEFAULT (0),
+    [hghcsh] bigint NOT NULL DEFAULT (0),
+    [lowast] bigint NOT NULL DEFAULT (0),
+    [hghast] bigint NOT NULL DEFAULT (0),
+    [lowwip] bigint NOT NULL DEFAULT (0),
+    [hghwip] bigint NOT NULL DEFAULT (0),
+    [lowoth] bigint NOT NULL DEFAULT (0),
+    [hghoth] bigint NOT NULL DEFAULT (0),
+    [lowfix] bigint NOT NULL DEFAULT (0),
+    [hghfix] bigint NOT NULL DEFAULT (0),
+    [lowdpr] bigint NOT NULL DEFAULT (0),
+    [hghdpr] bigint NOT NULL DEFAULT (0),
+    [lowcur] bigint NOT NULL DEFAULT (0),
+    [hghcur] bigint NOT NULL DEFAULT (0),
+    [lowlng] bigint NOT NULL DEFAULT (0),
+    [hghlng] bigint NOT NULL DEFAULT (0),
+    [loweqt] bigint NOT NULL DEFAULT (0),
+    [hgheqt] bigint NOT NULL DEFAULT (0),
+    [lowown] bigint NOT NULL DEFAULT (0),
+    [hghown] bigint NOT NULL DEFAULT (0),
+    [lowopr] bigint NOT NULL DEFAULT (0),
+    [hghopr] bigint NOT NULL DEFAULT (0),
+    [lowinc] bigint NOT NULL DEFAULT (0),
+    [hghinc] bigint NOT NULL DEFAULT (0),
+    [lowdir] bigint NOT NULL DEFAULT (0),
+    [hghdir] bigint NOT NULL DEFAULT (0),
+    [loweqp] bigint NOT NULL DEFAULT (0),
+    [hgheqp] bigint NOT NULL DEFAULT (0),
+    [lowovh] bigint NOT NULL DEFAULT (0),
+    [hghovh] bigint NOT NULL DEFAULT (0),
+    [lowadm] bigint NOT NULL DEFAULT (0),
+    [hghadm] bigint NOT NULL DEFAULT (0),
+    [lowtax] bigint NOT NULL DEFAULT (0),
+    [hghtax] bigint NOT NULL DEFAULT (0),
+    [ded_ar] bigint NOT NULL DEFAULT (0),
+    [ded_sr] bigint NOT NULL DEFAULT (0),
+    [ded_ap] bigint NOT NULL DEFAULT (0),
+    [dedinv] bigint NOT NULL DEFAULT (0),
+    [dedeqp] bigint NOT NULL DEFAULT (0),
+    [deddpr] bigint NOT NULL DEFAULT (0),
+    [dedlns] bigint NOT NULL DEFAULT (0),
+    [ar_tax] bigint NOT NULL DEFAULT (0),
+    [ar_fin] bigint NOT NULL DEFAULT (0),
+    [ar_dsc] bigint NOT NULL DEFAULT (0),
+    [ar_wip] bigint NOT NULL DEFAULT (0),
+    [ar_ern] bigint NOT NULL DEFAULT (0),
+    [eqpjcs] bigint NOT NULL DEFAULT (0),
+    [eqprpr] bigint NOT NULL DEFAULT (0),
+    [eqprvn] bigint NOT NULL DEFAULT (0),
+    [ap_cmp] bigint NOT NULL DEFAULT (0),
+    [ap_dsc] bigint NOT NULL DEFAULT (0),
+    [ap_tax] bigint NOT NULL DEFAULT (0),
+    [fv_wip] bigint NOT NULL DEFAULT (0),
+    [fv_dcs] bigint NOT NULL DEFAULT (0),
+    [fv_ohc] bigint NOT NULL DEFAULT (0),
+    [dftact] bigint NOT NULL DEFAULT (0),
+    [ap_sub] bigint NOT NULL DEFAULT (0),
+    [fv_dsb] bigint NOT NULL DEFAULT (0),
+    [fv_ohs] bigint NOT NULL DEFAULT (0),
+    [vfydte] bigint NOT NULL DEFAULT (0),
+    [blkexp] bigint NOT NULL DEFAULT (0),
+    [use_ap] bigint NOT NULL DEFAULT (0),
+    [usewip] bigint NOT NULL DEFAULT (0),
+    [usedcs] bigint NOT NULL DEFAULT (0),
+    [useohc] bigint NOT NULL DEFAULT (0),
+    [useeqc] bigint NOT NULL DEFAULT (0),
+    [requse] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[lgrsub] (
@@ -3578,7 +3590,6 @@ CREATE TABLE [dbo].[reccln] (
     [status] bigint NOT NULL DEFAULT (0),
     [stmeml] nvarchar(50) NULL,
     [usrdf5] nvarchar(50) NULL,
-    [valtid] nvarchar(50) NULL,
     [zipcde] nvarchar(50) NULL
 )
 GO
@@ -3699,7 +3710,7 @@ CREATE TABLE [dbo].[rptdft] (
 GO
 CREATE TABLE [dbo].[rptscd] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0),
     [dtafld] nvarchar(50) NULL,
     [implvl] int NOT NULL DEFAULT (0),
     [mchnam] nvarchar(50) NULL,
@@ -3757,7 +3768,7 @@ CREATE TABLE [dbo].[sbcnln] (
     [appdte] date NULL,
     [attion] nvarchar(50) NULL,
     [billed] int NOT NULL DEFAULT (0),
-    [change] int NOT NULL DEFAULT (0),
+    [change] nvarchar(50) NULL,
     [cntrct] int NOT NULL DEFAULT (0),
     [condte] date NULL,
     [contyp] int NOT NULL DEFAULT (0),
@@ -4200,7 +4211,6 @@ GO
 CREATE TABLE [dbo].[srvsch] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
     [acthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [bildte] date NULL,
     [emllst] bigint NOT NULL DEFAULT (0),
@@ -4520,7 +4530,7 @@ CREATE TABLE [dbo].[tkflin] (
     [pftamt] decimal(14,2) NOT NULL DEFAULT (0),
     [pftmrk] nvarchar(50) NULL,
     [phsnum] bigint NOT NULL DEFAULT (0),
-    [prmvnd] int NOT NULL DEFAULT (0),
+    [prmvnd] nvarchar(50) NULL,
     [prtdsc] nvarchar(50) NULL,
     [prtnum] bigint NOT NULL DEFAULT (0),
     [pstsbj] nvarchar(50) NULL,
@@ -4612,7 +4622,7 @@ CREATE TABLE [dbo].[tmcdln] (
     [dtewrk] date NULL,
     [empnum] bigint NOT NULL DEFAULT (0),
     [eqpnum] bigint NOT NULL DEFAULT (0),
-    [hrswrk] int NOT NULL DEFAULT (0),
+    [hrswrk] nvarchar(50) NULL,
     [jobcst] bigint NOT NULL DEFAULT (0),
     [jobnum] bigint NOT NULL DEFAULT (0),
     [linnum] bigint NOT NULL DEFAULT (0),
@@ -4975,8 +4985,7 @@ CREATE TABLE [dbo].[usrmnu] (
 GO
 CREATE TABLE [dbo].[vndbal] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
-    [_idref] uniqueidentifier NULL,
+    [recnum] bigint NOT NULL DEFAULT (0),
     [balnce] decimal(14,2) NOT NULL DEFAULT (0),
     [trndte] date NULL,
     [vndnum] bigint NOT NULL DEFAULT (0)
@@ -5002,8 +5011,7 @@ CREATE TABLE [dbo].[vndcnt] (
 GO
 CREATE TABLE [dbo].[vndcrt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint IDENTITY(1,1) NOT NULL,
-    [_idref] uniqueidentifier NULL,
+    [recnum] bigint NOT NULL DEFAULT (0),
     [cntwrn] nvarchar(50) NULL,
     [dscrpt] nvarchar(50) NULL,
     [dtercv] date NULL,
@@ -6140,9 +6148,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'artxdt', 8, N'extprc', N'N', 14, 4),
 (N'artxdt', 9, N'gstamt', N'N', 14, 2),
 (N'artxdt', 10, N'gstsbj', N'C', 50, 0),
-(N'artxdt', 11, N'hldamt', N'N', 14, 2)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'artxdt', 11, N'hldamt', N'N', 14, 2),
 (N'artxdt', 12, N'hldrem', N'N', 0, 0),
 (N'artxdt', 13, N'hldrte', N'N', 14, 4),
 (N'artxdt', 14, N'hstamt', N'N', 14, 2),
@@ -6150,7 +6156,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'artxdt', 16, N'invamt', N'N', 14, 2),
 (N'artxdt', 17, N'invbal', N'N', 0, 0),
 (N'artxdt', 18, N'invdte', N'D', 0, 0),
-(N'artxdt', 19, N'invnet', N'N', 0, 0),
+(N'artxdt', 19, N'invnet', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'artxdt', 20, N'invnum', N'C', 50, 0),
 (N'artxdt', 21, N'invttl', N'N', 14, 2),
 (N'artxdt', 22, N'invtyp', N'N', 0, 0),
@@ -6342,9 +6350,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'bnktrn', 0, N'', N'C', 0, 0),
 (N'bnktrn', 1, N'addrs1', N'C', 50, 0),
 (N'bnktrn', 2, N'addrs2', N'C', 50, 0),
-(N'bnktrn', 3, N'amount', N'N', 14, 2)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'bnktrn', 3, N'amount', N'N', 14, 2),
 (N'bnktrn', 4, N'bnk_id', N'C', 50, 0),
 (N'bnktrn', 5, N'chknum', N'C', 50, 0),
 (N'bnktrn', 6, N'ctynme', N'C', 50, 0),
@@ -6352,7 +6358,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'bnktrn', 8, N'pay_id', N'C', 50, 0),
 (N'bnktrn', 9, N'pstdte', N'D', 0, 0),
 (N'bnktrn', 10, N'refnum', N'N', 0, 0),
-(N'bnktrn', 11, N'state_', N'C', 50, 0),
+(N'bnktrn', 11, N'state_', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'bnktrn', 12, N'trn_id', N'C', 50, 0),
 (N'bnktrn', 13, N'trnhsh', N'C', 50, 0),
 (N'bnktrn', 14, N'trnnme', N'C', 50, 0),
@@ -6423,7 +6431,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'cmpany', 5, N'bnkact', N'C', 50, 0),
 (N'cmpany', 6, N'bnkcld', N'C', 50, 0),
 (N'cmpany', 7, N'bnkvnd', N'C', 50, 0),
-(N'cmpany', 8, N'ccdact', N'N', 0, 0),
+(N'cmpany', 8, N'ccdact', N'C', 50, 0),
 (N'cmpany', 9, N'ccdmid', N'C', 50, 0),
 (N'cmpany', 10, N'ccdmky', N'C', 50, 0),
 (N'cmpany', 11, N'cmp_id', N'C', 50, 0),
@@ -6544,9 +6552,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'coresp', 18, N'sntdte', N'D', 0, 0),
 (N'coresp', 19, N'sntvia', N'C', 50, 0),
 (N'coresp', 20, N'state_', N'C', 50, 0),
-(N'coresp', 21, N'status', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'coresp', 21, N'status', N'N', 0, 0),
 (N'coresp', 22, N'usrdf1', N'C', 50, 0),
 (N'coresp', 23, N'usrdf2', N'C', 50, 0),
 (N'coresp', 24, N'usrnme', N'C', 50, 0),
@@ -6554,35 +6560,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'coresp', 26, N'zipcde', N'C', 50, 0),
 (N'cratax', 0, N'', N'C', 0, 0),
 (N'crcard', 0, N'', N'C', 0, 0),
-(N'crcard', 1, N'addrs1', N'C', 50, 0),
+(N'crcard', 1, N'addrs1', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'crcard', 2, N'addrs2', N'C', 50, 0),
 (N'crcard', 3, N'ctynme', N'C', 50, 0),
 (N'crcard', 4, N'payee1', N'C', 50, 0),
 (N'crcard', 5, N'state_', N'C', 50, 0),
 (N'crcard', 6, N'zipcde', N'C', 50, 0),
-(N'crdlin', 0, N'', N'C', 0, 0),
-(N'crdlin', 1, N'_idref', N'C', 0, 0),
-(N'crdlin', 2, N'chgamt', N'N', 14, 2),
-(N'crdlin', 3, N'crdamt', N'N', 14, 2),
-(N'crdlin', 4, N'ispryr', N'N', 0, 0),
-(N'crdlin', 5, N'lgrrcd', N'C', 50, 0),
-(N'crdlin', 6, N'linnum', N'N', 0, 0),
-(N'crdlin', 7, N'lintyp', N'N', 0, 0),
-(N'crdlin', 8, N'payee_', N'C', 50, 0),
-(N'crdlin', 9, N'status', N'N', 0, 0),
-(N'crdlin', 10, N'subact', N'N', 0, 0),
-(N'crdlin', 11, N'trndte', N'D', 0, 0),
-(N'crdlin', 12, N'trnhsh', N'C', 50, 0),
-(N'crdlin', 13, N'trnnum', N'C', 50, 0),
-(N'crdrec', 0, N'', N'C', 0, 0),
-(N'crdrec', 1, N'curbal', N'N', 14, 2),
-(N'crdrec', 2, N'cutdte', N'D', 0, 0),
-(N'crdrec', 3, N'dscrpt', N'C', 50, 0),
-(N'crdrec', 4, N'lgract', N'N', 0, 0),
-(N'crdrec', 5, N'stmbeg', N'C', 50, 0),
-(N'crdrec', 6, N'stmdte', N'D', 0, 0),
-(N'crdrec', 7, N'stmend', N'C', 50, 0),
-(N'crdrec', 8, N'svedte', N'D', 0, 0),
 (N'cscpln', 0, N'', N'C', 0, 0),
 (N'cscpln', 1, N'actcmp', N'C', 50, 0),
 (N'cscpln', 2, N'cstcde', N'N', 0, 0),
@@ -6676,10 +6661,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'dsptch', 0, N'', N'C', 0, 0),
 (N'dsptch', 1, N'colnum', N'N', 0, 0),
 (N'dsptch', 2, N'disply', N'N', 0, 0),
-(N'dsptch', 3, N'dsptch', N'N', 0, 0),
-(N'dsptch', 4, N'e_mail', N'C', 50, 0),
-(N'dsptch', 5, N'empnum', N'N', 0, 0),
-(N'dsptch', 6, N'rectyp', N'N', 0, 0),
+(N'dsptch', 3, N'e_mail', N'C', 50, 0),
+(N'dsptch', 4, N'empnum', N'N', 0, 0),
+(N'dsptch', 5, N'rectyp', N'N', 0, 0),
 (N'eeocat', 0, N'', N'C', 0, 0),
 (N'elcrcp', 0, N'', N'C', 0, 0),
 (N'elcrcp', 1, N'_idref', N'C', 0, 0),
@@ -6746,9 +6730,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'employ', 12, N'addrs1', N'C', 50, 0),
 (N'employ', 13, N'addrs2', N'C', 50, 0),
 (N'employ', 14, N'addtax', N'N', 14, 2),
-(N'employ', 15, N'admacs', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'employ', 15, N'admacs', N'N', 0, 0),
 (N'employ', 16, N'advdue', N'C', 50, 0),
 (N'employ', 17, N'cllphn', N'C', 50, 0),
 (N'employ', 18, N'comisn', N'C', 50, 0),
@@ -6780,7 +6762,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'employ', 44, N'eftst2', N'N', 0, 0),
 (N'employ', 45, N'eftst3', N'N', 0, 0),
 (N'employ', 46, N'eftst4', N'N', 0, 0),
-(N'employ', 47, N'eftsts', N'N', 0, 0),
+(N'employ', 47, N'eftsts', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'employ', 48, N'empcmp', N'C', 50, 0),
 (N'employ', 49, N'emptyp', N'N', 0, 0),
 (N'employ', 50, N'eqpnum', N'N', 0, 0),
@@ -6918,27 +6902,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'empque', 5, N'ded_j1', N'C', 50, 0),
 (N'empque', 6, N'ded_j_', N'C', 50, 0),
 (N'emptme', 0, N'', N'C', 0, 0),
-(N'emptme', 1, N'appdte', N'D', 0, 0),
-(N'emptme', 2, N'apprby', N'C', 50, 0),
-(N'emptme', 3, N'crtnum', N'N', 0, 0),
-(N'emptme', 4, N'cstcde', N'N', 0, 0),
-(N'emptme', 5, N'empnum', N'N', 0, 0),
-(N'emptme', 6, N'holhrs', N'N', 14, 4),
-(N'emptme', 7, N'jobnum', N'N', 0, 0),
-(N'emptme', 8, N'ntetxt', N'M', 0, 0),
-(N'emptme', 9, N'opreqp', N'C', 50, 0),
-(N'emptme', 10, N'ovthrs', N'N', 14, 4),
-(N'emptme', 11, N'paydte', N'D', 0, 0),
-(N'emptme', 12, N'phsnum', N'N', 0, 0),
-(N'emptme', 13, N'prmhrs', N'N', 14, 4),
-(N'emptme', 14, N'rjtrsn', N'C', 50, 0),
-(N'emptme', 15, N'rvwdby', N'C', 50, 0),
-(N'emptme', 16, N'sckhrs', N'N', 14, 4),
-(N'emptme', 17, N'status', N'N', 0, 0),
-(N'emptme', 18, N'subdte', N'D', 0, 0),
-(N'emptme', 19, N'submby', N'C', 50, 0),
-(N'emptme', 20, N'ttlhrs', N'N', 14, 4),
-(N'emptme', 21, N'vachrs', N'N', 14, 4),
+(N'emptme', 1, N'jobnum', N'N', 0, 0),
+(N'emptme', 2, N'paydte', N'D', 0, 0),
+(N'emptme', 3, N'phsnum', N'N', 0, 0),
 (N'emptrn', 0, N'', N'C', 0, 0),
 (N'emptrn', 1, N'empnum', N'N', 0, 0),
 (N'emptrn', 2, N'lstdte', N'D', 0, 0),
@@ -6948,9 +6914,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emptrn', 6, N'typnum', N'N', 0, 0),
 (N'eqpcst', 0, N'', N'C', 0, 0),
 (N'eqpcst', 1, N'actprd', N'N', 0, 0),
-(N'eqpcst', 2, N'blgamt', N'N', 14, 2)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'eqpcst', 2, N'blgamt', N'N', 14, 2),
 (N'eqpcst', 3, N'bllsts', N'N', 0, 0),
 (N'eqpcst', 4, N'cstamt', N'N', 14, 2),
 (N'eqpcst', 5, N'cstcde', N'N', 0, 0),
@@ -6996,43 +6960,39 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'eqpmnt', 9, N'dyidbl', N'N', 14, 2),
 (N'eqpmnt', 10, N'dyopbl', N'N', 14, 2),
 (N'eqpmnt', 11, N'dystbl', N'N', 14, 2),
-(N'eqpmnt', 12, N'entdte', N'D', 0, 0),
-(N'eqpmnt', 13, N'eqpnme', N'C', 50, 0),
-(N'eqpmnt', 14, N'eqptyp', N'N', 0, 0),
-(N'eqpmnt', 15, N'idlbll', N'N', 14, 2),
-(N'eqpmnt', 16, N'idlcst', N'N', 14, 2),
-(N'eqpmnt', 17, N'inactv', N'N', 0, 0),
-(N'eqpmnt', 18, N'intact', N'N', 0, 0),
-(N'eqpmnt', 19, N'intrte', N'N', 14, 4),
-(N'eqpmnt', 20, N'lender', N'N', 0, 0),
-(N'eqpmnt', 21, N'licnum', N'C', 50, 0),
-(N'eqpmnt', 22, N'lonend', N'C', 50, 0),
-(N'eqpmnt', 23, N'lonnum', N'N', 0, 0),
-(N'eqpmnt', 24, N'lontyp', N'N', 0, 0),
-(N'eqpmnt', 25, N'lstloc', N'C', 50, 0),
-(N'eqpmnt', 26, N'lstprd', N'N', 0, 0),
-(N'eqpmnt', 27, N'lstpst', N'C', 50, 0),
-(N'eqpmnt', 28, N'moblbl', N'N', 14, 2),
-(N'eqpmnt', 29, N'mtidbl', N'N', 14, 2),
-(N'eqpmnt', 30, N'mtopbl', N'N', 14, 2),
-(N'eqpmnt', 31, N'mtstbl', N'N', 14, 2),
-(N'eqpmnt', 32, N'ntetxt', N'M', 0, 0),
-(N'eqpmnt', 33, N'nxtpay', N'N', 14, 2),
-(N'eqpmnt', 34, N'oprbll', N'N', 14, 2),
-(N'eqpmnt', 35, N'oprcst', N'N', 14, 2),
-(N'eqpmnt', 36, N'paymnt', N'N', 14, 2),
-(N'eqpmnt', 37, N'shtnme', N'C', 50, 0),
-(N'eqpmnt', 38, N'srlnum', N'N', 0, 0),
-(N'eqpmnt', 39, N'status', N'N', 0, 0),
-(N'eqpmnt', 40, N'stbbll', N'N', 14, 2),
-(N'eqpmnt', 41, N'stbcst', N'N', 14, 2),
-(N'eqpmnt', 42, N'ttlhrs', N'N', 14, 4),
-(N'eqpmnt', 43, N'ttlmls', N'N', 14, 4),
-(N'eqpmnt', 44, N'unttyp', N'N', 0, 0),
-(N'eqpmnt', 45, N'usrnme', N'C', 50, 0),
-(N'eqpmnt', 46, N'wkidbl', N'N', 14, 2),
-(N'eqpmnt', 47, N'wkopbl', N'N', 14, 2),
-(N'eqpmnt', 48, N'wkstbl', N'N', 14, 2),
+(N'eqpmnt', 12, N'eqpnme', N'C', 50, 0),
+(N'eqpmnt', 13, N'eqptyp', N'N', 0, 0),
+(N'eqpmnt', 14, N'idlbll', N'N', 14, 2),
+(N'eqpmnt', 15, N'idlcst', N'N', 14, 2),
+(N'eqpmnt', 16, N'inactv', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'eqpmnt', 17, N'intact', N'N', 0, 0),
+(N'eqpmnt', 18, N'intrte', N'N', 14, 4),
+(N'eqpmnt', 19, N'lender', N'N', 0, 0),
+(N'eqpmnt', 20, N'lonend', N'C', 50, 0),
+(N'eqpmnt', 21, N'lonnum', N'N', 0, 0),
+(N'eqpmnt', 22, N'lontyp', N'N', 0, 0),
+(N'eqpmnt', 23, N'lstloc', N'C', 50, 0),
+(N'eqpmnt', 24, N'lstprd', N'N', 0, 0),
+(N'eqpmnt', 25, N'moblbl', N'N', 14, 2),
+(N'eqpmnt', 26, N'mtidbl', N'N', 14, 2),
+(N'eqpmnt', 27, N'mtopbl', N'N', 14, 2),
+(N'eqpmnt', 28, N'mtstbl', N'N', 14, 2),
+(N'eqpmnt', 29, N'nxtpay', N'N', 14, 2),
+(N'eqpmnt', 30, N'oprbll', N'N', 14, 2),
+(N'eqpmnt', 31, N'oprcst', N'N', 14, 2),
+(N'eqpmnt', 32, N'paymnt', N'N', 14, 2),
+(N'eqpmnt', 33, N'shtnme', N'C', 50, 0),
+(N'eqpmnt', 34, N'status', N'N', 0, 0),
+(N'eqpmnt', 35, N'stbbll', N'N', 14, 2),
+(N'eqpmnt', 36, N'stbcst', N'N', 14, 2),
+(N'eqpmnt', 37, N'ttlhrs', N'N', 14, 4),
+(N'eqpmnt', 38, N'ttlmls', N'N', 14, 4),
+(N'eqpmnt', 39, N'unttyp', N'N', 0, 0),
+(N'eqpmnt', 40, N'wkidbl', N'N', 14, 2),
+(N'eqpmnt', 41, N'wkopbl', N'N', 14, 2),
+(N'eqpmnt', 42, N'wkstbl', N'N', 14, 2),
 (N'eqprvw', 0, N'', N'C', 0, 0),
 (N'eqprvw', 1, N'actprd', N'N', 0, 0),
 (N'eqprvw', 2, N'cstcde', N'N', 0, 0),
@@ -7150,9 +7110,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'glbvar', 2, N'dscrpt', N'C', 50, 0),
 (N'glbvar', 3, N'glbval', N'C', 50, 0),
 (N'glbvar', 4, N'linnum', N'N', 0, 0),
-(N'glbvar', 5, N'ntetxt', N'M', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'glbvar', 5, N'ntetxt', N'M', 0, 0),
 (N'glbvar', 6, N'untdsc', N'C', 50, 0),
 (N'grdvew', 0, N'', N'C', 0, 0),
 (N'grdvew', 1, N'vewdta', N'C', 50, 0),
@@ -7208,7 +7166,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invbal', 0, N'', N'C', 0, 0),
 (N'invbal', 1, N'lgrref', N'N', 0, 0),
 (N'invbal', 2, N'prtnum', N'N', 0, 0),
-(N'invbal', 3, N'prtprc', N'N', 14, 4),
+(N'invbal', 3, N'prtprc', N'N', 14, 4)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'invbal', 4, N'qtyrmn', N'N', 0, 0),
 (N'invbal', 5, N'srcnum', N'N', 0, 0),
 (N'invbal', 6, N'trndte', N'D', 0, 0),
@@ -7352,9 +7312,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobpgp', 2, N'pcerte', N'N', 14, 4),
 (N'jobpgp', 3, N'reggrp', N'N', 0, 0),
 (N'jobphs', 0, N'', N'C', 0, 0),
-(N'jobphs', 1, N'_idref', N'C', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'jobphs', 1, N'_idref', N'C', 0, 0),
 (N'jobphs', 2, N'bllamt', N'N', 14, 2),
 (N'jobphs', 3, N'mdldsc', N'C', 50, 0),
 (N'jobphs', 4, N'ntetxt', N'M', 0, 0),
@@ -7410,7 +7368,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrset', 0, N'', N'C', 0, 0),
 (N'lgrset', 1, N'ap_hld', N'N', 0, 0),
 (N'lgrset', 2, N'ar_hld', N'N', 0, 0),
-(N'lgrset', 3, N'curprd', N'N', 0, 0),
+(N'lgrset', 3, N'curprd', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'lgrset', 4, N'fscyrd', N'D', 0, 0),
 (N'lgrset', 5, N'invmth', N'N', 0, 0),
 (N'lgrset', 6, N'invofs', N'C', 50, 0),
@@ -7554,9 +7514,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'msctbl', 9, N'caldte', N'D', 0, 0),
 (N'msctbl', 10, N'caldys', N'C', 50, 0),
 (N'msctbl', 11, N'chkbox', N'C', 50, 0),
-(N'msctbl', 12, N'colnum', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'msctbl', 12, N'colnum', N'N', 0, 0),
 (N'msctbl', 13, N'cstamt', N'N', 14, 2),
 (N'msctbl', 14, N'cstcde', N'N', 0, 0),
 (N'msctbl', 15, N'csttyp', N'N', 0, 0),
@@ -7612,7 +7570,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payd_u', 1, N'alotex', N'C', 50, 0),
 (N'payded', 0, N'', N'C', 0, 0),
 (N'payded', 1, N'addexm', N'C', 50, 0),
-(N'payded', 2, N'auftyp', N'N', 0, 0),
+(N'payded', 2, N'auftyp', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'payded', 3, N'benovr', N'C', 50, 0),
 (N'payded', 4, N'bnftyp', N'N', 0, 0),
 (N'payded', 5, N'bsdded', N'C', 50, 0),
@@ -7756,9 +7716,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'paytyp', 2, N'shtnme', N'C', 50, 0),
 (N'paytyp', 3, N'systyp', N'N', 0, 0),
 (N'paytyp', 4, N'typnme', N'C', 50, 0),
-(N'payuni', 0, N'', N'C', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'payuni', 0, N'', N'C', 0, 0),
 (N'payuni', 1, N'rppact', N'N', 0, 0),
 (N'payuni', 2, N'uninme', N'C', 50, 0),
 (N'pchlst', 0, N'', N'C', 0, 0),
@@ -7814,7 +7772,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pchord', 45, N'zipcde', N'C', 50, 0),
 (N'pcorat', 0, N'', N'C', 0, 0),
 (N'pcorln', 0, N'', N'C', 0, 0),
-(N'pcorln', 1, N'prtnum', N'N', 0, 0),
+(N'pcorln', 1, N'prtnum', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'pcorln', 2, N'prtdsc', N'C', 50, 0),
 (N'pcorln', 3, N'alpnum', N'N', 0, 0),
 (N'pcorln', 4, N'untdsc', N'C', 50, 0),
@@ -7958,9 +7918,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'prichk', 2, N'bnkcat', N'C', 50, 0),
 (N'prichk', 3, N'crdamt', N'N', 14, 2),
 (N'prichk', 4, N'dbtamt', N'N', 14, 2),
-(N'prichk', 5, N'lgract', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'prichk', 5, N'lgract', N'N', 0, 0),
 (N'prichk', 6, N'paydsc', N'C', 50, 0),
 (N'prichk', 7, N'srcnum', N'N', 0, 0),
 (N'prichk', 8, N'status', N'N', 0, 0),
@@ -8016,7 +7974,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'prmchg', 23, N'pftamt', N'N', 14, 2),
 (N'prmchg', 24, N'phsnum', N'N', 0, 0),
 (N'prmchg', 25, N'postyr', N'N', 0, 0),
-(N'prmchg', 26, N'reason', N'C', 50, 0),
+(N'prmchg', 26, N'reason', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'prmchg', 27, N'reqamt', N'N', 14, 2),
 (N'prmchg', 28, N'reqpft', N'N', 14, 2),
 (N'prmchg', 29, N'status', N'N', 0, 0),
@@ -8160,9 +8120,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcapeq', 4, N'dscrpt', N'C', 50, 0),
 (N'rcapeq', 5, N'eqpnum', N'N', 0, 0),
 (N'rcapeq', 6, N'ntetxt', N'M', 0, 0),
-(N'rcapjb', 0, N'', N'C', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'rcapjb', 0, N'', N'C', 0, 0),
 (N'rcapjb', 1, N'cstamt', N'N', 14, 2),
 (N'rcapjb', 2, N'cstcde', N'N', 0, 0),
 (N'rcapjb', 3, N'csttyp', N'N', 0, 0),
@@ -8254,7 +8212,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcceqp', 2, N'cstcde', N'N', 0, 0),
 (N'rcceqp', 3, N'csttyp', N'N', 0, 0),
 (N'rcceqp', 4, N'dscrpt', N'C', 50, 0),
-(N'rcceqp', 5, N'eqpnum', N'N', 0, 0),
+(N'rcceqp', 5, N'eqpnum', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'rcceqp', 6, N'ntetxt', N'M', 0, 0),
 (N'rccjob', 0, N'', N'C', 0, 0),
 (N'rccjob', 1, N'comnts', N'C', 50, 0),
@@ -8362,9 +8322,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reccln', 11, N'clnnme', N'C', 50, 0),
 (N'reccln', 12, N'clntyp', N'N', 0, 0),
 (N'reccln', 13, N'cntds1', N'C', 50, 0),
-(N'reccln', 14, N'cntds2', N'C', 50, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'reccln', 14, N'cntds2', N'C', 50, 0),
 (N'reccln', 15, N'cntds3', N'C', 50, 0),
 (N'reccln', 16, N'contc2', N'C', 50, 0),
 (N'reccln', 17, N'contc3', N'C', 50, 0),
@@ -8401,8 +8359,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reccln', 48, N'status', N'N', 0, 0),
 (N'reccln', 49, N'stmeml', N'C', 50, 0),
 (N'reccln', 50, N'usrdf5', N'C', 50, 0),
-(N'reccln', 51, N'valtid', N'C', 50, 0),
-(N'reccln', 52, N'zipcde', N'C', 50, 0),
+(N'reccln', 51, N'zipcde', N'C', 50, 0),
 (N'referl', 0, N'', N'C', 0, 0),
 (N'referl', 1, N'clnnum', N'N', 0, 0),
 (N'referl', 2, N'refdte', N'D', 0, 0),
@@ -8457,7 +8414,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reqprp', 4, N'attion', N'C', 50, 0),
 (N'reqprp', 5, N'ctynme', N'C', 50, 0),
 (N'reqprp', 6, N'deldte', N'D', 0, 0),
-(N'reqprp', 7, N'delvia', N'C', 50, 0),
+(N'reqprp', 7, N'delvia', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'reqprp', 8, N'dscrpt', N'C', 50, 0),
 (N'reqprp', 9, N'empnum', N'N', 0, 0),
 (N'reqprp', 10, N'entdte', N'D', 0, 0),
@@ -8540,7 +8499,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbcnln', 6, N'appdte', N'D', 0, 0),
 (N'sbcnln', 7, N'attion', N'C', 50, 0),
 (N'sbcnln', 8, N'billed', N'N', 0, 0),
-(N'sbcnln', 9, N'change', N'N', 0, 0),
+(N'sbcnln', 9, N'change', N'C', 50, 0),
 (N'sbcnln', 10, N'cntrct', N'N', 0, 0),
 (N'sbcnln', 11, N'condte', N'D', 0, 0),
 (N'sbcnln', 12, N'contyp', N'N', 0, 0),
@@ -8564,9 +8523,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbcnln', 30, N'linref', N'C', 50, 0),
 (N'sbcnln', 31, N'ntetxt', N'M', 0, 0),
 (N'sbcnln', 32, N'orddte', N'D', 0, 0),
-(N'sbcnln', 33, N'ordnum', N'C', 50, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'sbcnln', 33, N'ordnum', N'C', 50, 0),
 (N'sbcnln', 34, N'pchttl', N'N', 14, 2),
 (N'sbcnln', 35, N'phsnum', N'N', 0, 0),
 (N'sbcnln', 36, N'prtdsc', N'C', 50, 0),
@@ -8659,7 +8616,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'schsub', 1, N'_idref', N'C', 0, 0),
 (N'schsub', 2, N'endtme', N'C', 50, 0),
 (N'schsub', 3, N'ntetxt', N'M', 0, 0),
-(N'schsub', 4, N'phsnum', N'N', 0, 0),
+(N'schsub', 4, N'phsnum', N'N', 0, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'schsub', 5, N'strtme', N'C', 50, 0),
 (N'schsub', 6, N'subnum', N'N', 0, 0),
 (N'schsub', 7, N'tsknum', N'N', 0, 0),
@@ -8766,9 +8725,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 44, N'hstsbj', N'C', 50, 0),
 (N'srvinv', 45, N'imgfle', N'C', 50, 0),
 (N'srvinv', 46, N'invamt', N'N', 14, 2),
-(N'srvinv', 47, N'invbal', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'srvinv', 47, N'invbal', N'N', 0, 0),
 (N'srvinv', 48, N'invdte', N'D', 0, 0),
 (N'srvinv', 49, N'invnet', N'N', 0, 0),
 (N'srvinv', 50, N'invnum', N'C', 50, 0),
@@ -8835,7 +8792,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 111, N'usrdf2', N'C', 50, 0),
 (N'srvinv', 112, N'usrnme', N'C', 50, 0),
 (N'srvinv', 113, N'vodrec', N'N', 0, 0),
-(N'srvinv', 114, N'zipcde', N'C', 50, 0),
+(N'srvinv', 114, N'zipcde', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'srvlin', 0, N'', N'C', 0, 0),
 (N'srvlin', 1, N'asmnum', N'N', 0, 0),
 (N'srvlin', 2, N'asmchk', N'C', 50, 0),
@@ -8899,23 +8858,22 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvpmt', 9, N'lgrrec', N'N', 0, 0),
 (N'srvpmt', 10, N'postyr', N'N', 0, 0),
 (N'srvsch', 0, N'', N'C', 0, 0),
-(N'srvsch', 1, N'_idref', N'C', 0, 0),
-(N'srvsch', 2, N'acthrs', N'N', 14, 4),
-(N'srvsch', 3, N'bildte', N'D', 0, 0),
-(N'srvsch', 4, N'emllst', N'N', 0, 0),
-(N'srvsch', 5, N'emlsnt', N'C', 50, 0),
-(N'srvsch', 6, N'emltyp', N'N', 0, 0),
-(N'srvsch', 7, N'emlvld', N'C', 50, 0),
-(N'srvsch', 8, N'empnum', N'N', 0, 0),
-(N'srvsch', 9, N'eqpnum', N'N', 0, 0),
-(N'srvsch', 10, N'findte', N'D', 0, 0),
-(N'srvsch', 11, N'linnum', N'N', 0, 0),
-(N'srvsch', 12, N'priort', N'N', 0, 0),
-(N'srvsch', 13, N'schdte', N'D', 0, 0),
-(N'srvsch', 14, N'schfin', N'C', 50, 0),
-(N'srvsch', 15, N'schstr', N'C', 50, 0),
-(N'srvsch', 16, N'tvltim', N'C', 50, 0),
-(N'srvsch', 17, N'vndnum', N'N', 0, 0),
+(N'srvsch', 1, N'acthrs', N'N', 14, 4),
+(N'srvsch', 2, N'bildte', N'D', 0, 0),
+(N'srvsch', 3, N'emllst', N'N', 0, 0),
+(N'srvsch', 4, N'emlsnt', N'C', 50, 0),
+(N'srvsch', 5, N'emltyp', N'N', 0, 0),
+(N'srvsch', 6, N'emlvld', N'C', 50, 0),
+(N'srvsch', 7, N'empnum', N'N', 0, 0),
+(N'srvsch', 8, N'eqpnum', N'N', 0, 0),
+(N'srvsch', 9, N'findte', N'D', 0, 0),
+(N'srvsch', 10, N'linnum', N'N', 0, 0),
+(N'srvsch', 11, N'priort', N'N', 0, 0),
+(N'srvsch', 12, N'schdte', N'D', 0, 0),
+(N'srvsch', 13, N'schfin', N'C', 50, 0),
+(N'srvsch', 14, N'schstr', N'C', 50, 0),
+(N'srvsch', 15, N'tvltim', N'C', 50, 0),
+(N'srvsch', 16, N'vndnum', N'N', 0, 0),
 (N'srvtyp', 0, N'', N'C', 0, 0),
 (N'srvtyp', 1, N'cshact', N'C', 50, 0),
 (N'srvtyp', 2, N'cstcde', N'N', 0, 0),
@@ -8968,9 +8926,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subcon', 27, N'hotlst', N'N', 0, 0),
 (N'subcon', 28, N'hstamt', N'N', 14, 2),
 (N'subcon', 29, N'invttl', N'N', 14, 2),
-(N'subcon', 30, N'jobnum', N'N', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'subcon', 30, N'jobnum', N'N', 0, 0),
 (N'subcon', 31, N'lckedt', N'C', 50, 0),
 (N'subcon', 32, N'linnum', N'N', 0, 0),
 (N'subcon', 33, N'linprc', N'N', 14, 4),
@@ -9070,7 +9026,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'timeqp', 1, N'edtdte', N'D', 0, 0),
 (N'timeqp', 2, N'lckedt', N'C', 50, 0),
 (N'timeqp', 3, N'ntetxt', N'M', 0, 0),
-(N'timeqp', 4, N'tbldsc', N'C', 50, 0),
+(N'timeqp', 4, N'tbldsc', N'C', 50, 0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'timeqp', 5, N'usrnme', N'C', 50, 0),
 (N'timmat', 0, N'', N'C', 0, 0),
 (N'timmat', 1, N'clcsts', N'N', 0, 0),
@@ -9169,10 +9127,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkflin', 18, N'pftamt', N'N', 14, 2),
 (N'tkflin', 19, N'pftmrk', N'C', 50, 0),
 (N'tkflin', 20, N'phsnum', N'N', 0, 0),
-(N'tkflin', 21, N'prmvnd', N'N', 0, 0),
-(N'tkflin', 22, N'prtdsc', N'C', 50, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'tkflin', 21, N'prmvnd', N'C', 50, 0),
+(N'tkflin', 22, N'prtdsc', N'C', 50, 0),
 (N'tkflin', 23, N'prtnum', N'N', 0, 0),
 (N'tkflin', 24, N'pstsbj', N'C', 50, 0),
 (N'tkflin', 25, N'rowtag', N'C', 50, 0),
@@ -9247,7 +9203,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdln', 11, N'dtewrk', N'D', 0, 0),
 (N'tmcdln', 12, N'empnum', N'N', 0, 0),
 (N'tmcdln', 13, N'eqpnum', N'N', 0, 0),
-(N'tmcdln', 14, N'hrswrk', N'N', 0, 0),
+(N'tmcdln', 14, N'hrswrk', N'C', 50, 0),
 (N'tmcdln', 15, N'jobcst', N'N', 0, 0),
 (N'tmcdln', 16, N'jobnum', N'N', 0, 0),
 (N'tmcdln', 17, N'linnum', N'N', 0, 0),
@@ -9272,7 +9228,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdpg', 8, N'payrt1', N'N', 14, 4),
 (N'tmcdpg', 9, N'payrt2', N'N', 14, 4),
 (N'tmcdpg', 10, N'payrt3', N'N', 14, 4),
-(N'tmcdpg', 11, N'pcerte', N'N', 14, 4),
+(N'tmcdpg', 11, N'pcerte', N'N', 14, 4)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'tmcdpg', 12, N'wrkcls', N'N', 0, 0),
 (N'tmcdtx', 0, N'', N'C', 0, 0),
 (N'tmcdtx', 1, N'_idref', N'C', 0, 0),
@@ -9372,9 +9330,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'udfdef', 21, N'rptmn2', N'N', 0, 0),
 (N'udfdef', 22, N'rptmn3', N'N', 0, 0),
 (N'udfdef', 23, N'rtetyp', N'N', 0, 0),
-(N'udfdef', 24, N'rtnmbr', N'C', 50, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'udfdef', 24, N'rtnmbr', N'C', 50, 0),
 (N'udfdef', 25, N'tbldsc', N'C', 50, 0),
 (N'udfdef', 26, N'tblnam', N'C', 50, 0),
 (N'udfdef', 27, N'usredt', N'N', 0, 0),
@@ -9474,7 +9430,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'untlin', 14, N'retrte', N'N', 14, 4),
 (N'untlin', 15, N'schamt', N'N', 14, 2),
 (N'untlin', 16, N'taxabl', N'C', 50, 0),
-(N'untlin', 17, N'untcst', N'N', 14, 2),
+(N'untlin', 17, N'untcst', N'N', 14, 2)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'untlin', 18, N'untdsc', N'C', 50, 0),
 (N'untlin', 19, N'usrdf1', N'C', 50, 0),
 (N'untprp', 0, N'', N'C', 0, 0),
@@ -9529,10 +9487,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'usrmnu', 2, N'menu_2', N'N', 0, 0),
 (N'usrmnu', 3, N'menu_3', N'N', 0, 0),
 (N'vndbal', 0, N'', N'C', 0, 0),
-(N'vndbal', 1, N'_idref', N'C', 0, 0),
-(N'vndbal', 2, N'balnce', N'N', 14, 2),
-(N'vndbal', 3, N'trndte', N'D', 0, 0),
-(N'vndbal', 4, N'vndnum', N'N', 0, 0),
+(N'vndbal', 1, N'balnce', N'N', 14, 2),
+(N'vndbal', 2, N'trndte', N'D', 0, 0),
+(N'vndbal', 3, N'vndnum', N'N', 0, 0),
 (N'vndcnt', 0, N'', N'C', 0, 0),
 (N'vndcnt', 1, N'cllphn', N'C', 50, 0),
 (N'vndcnt', 2, N'cntnme', N'C', 50, 0),
@@ -9548,15 +9505,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndcnt', 12, N'phnnum', N'C', 50, 0),
 (N'vndcnt', 13, N'unqcnt', N'C', 50, 0),
 (N'vndcrt', 0, N'', N'C', 0, 0),
-(N'vndcrt', 1, N'_idref', N'C', 0, 0),
-(N'vndcrt', 2, N'cntwrn', N'C', 50, 0),
-(N'vndcrt', 3, N'dscrpt', N'C', 50, 0),
-(N'vndcrt', 4, N'dtercv', N'D', 0, 0),
-(N'vndcrt', 5, N'expdte', N'D', 0, 0),
-(N'vndcrt', 6, N'jobnum', N'N', 0, 0),
-(N'vndcrt', 7, N'linnum', N'N', 0, 0),
-(N'vndcrt', 8, N'ntetxt', N'M', 0, 0),
-(N'vndcrt', 9, N'stppay', N'N', 14, 2),
+(N'vndcrt', 1, N'cntwrn', N'C', 50, 0),
+(N'vndcrt', 2, N'dscrpt', N'C', 50, 0),
+(N'vndcrt', 3, N'dtercv', N'D', 0, 0),
+(N'vndcrt', 4, N'expdte', N'D', 0, 0),
+(N'vndcrt', 5, N'jobnum', N'N', 0, 0),
+(N'vndcrt', 6, N'linnum', N'N', 0, 0),
+(N'vndcrt', 7, N'ntetxt', N'M', 0, 0),
+(N'vndcrt', 8, N'stppay', N'N', 14, 2),
 (N'vnddoc', 0, N'', N'C', 0, 0),
 (N'vnddoc', 1, N'_idref', N'C', 0, 0),
 (N'vnddoc', 2, N'doctyp', N'N', 0, 0),
@@ -9574,9 +9530,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndeml', 1, N'sentcc', N'C', 50, 0),
 (N'vndeml', 2, N'sentto', N'C', 50, 0),
 (N'vndeml', 3, N'sntbcc', N'C', 50, 0),
-(N'vndprc', 0, N'', N'C', 0, 0)
-GO
-INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'vndprc', 0, N'', N'C', 0, 0),
 (N'vndprc', 1, N'linnum', N'N', 0, 0),
 (N'vndprc', 2, N'lstupd', N'C', 50, 0),
 (N'vndprc', 3, N'vnddsc', N'C', 50, 0),
@@ -9857,7 +9811,6 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (7, 7, 0, N'User Activity Report'),
 (8, 0, 0, N'Equipment'),
 (8, 2, 0, N'Equipment Costs'),
-(8, 3, 0, N'Equipment'),
 (8, 4, 0, N'Equipment Allocation'),
 (8, 5, 0, N'Equipment Payments'),
 (8, 6, 0, N'Equipment Depreciation'),
@@ -9878,7 +9831,6 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (13, 2, 0, N'Project Review'),
 (13, 3, 0, N'Report Writer'),
 (13, 5, 0, N'Form/Report Page Design'),
-(13, 8, 0, N'Report Finder'),
 (13, 9, 0, N'Report File Manager')
 GO
 -- END derived
