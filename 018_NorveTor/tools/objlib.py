@@ -5,12 +5,13 @@ object is the request's name before "Add" (ClientAddNextRq: Client); its element
 request's [XmlElement] properties, and a contact list ([XmlElement("ClientContactAdd")]) is its
 lines object (ClientContact). The tables are those 060's handler for the object names
 (DataHandlerFactory: Client is ClientHandler): the contact fields its ContactFieldHasEntry lists
-are the lines table, in ContactAdd's element order (a column that is not text takes no tag); the other table is the object's. The header
-elements' columns are named below, each checked against the derived table (an element whose column
-is not there gets no tag). The Canadian tags are 055's ReplaceStateTag renames. The lists 055's
-required-information window reads (vendor types, job types and statuses) are objects too. The key
-is the record number, the ObjectRef's ObjectID; it comes first in the field library (fldnum -1), as the
-data handler takes its header's first field as the key."""
+are the lines table, in ContactAdd's element order (a column that is not text takes no tag); the
+other table is the object's. The header elements' columns are named below, each checked against
+the derived table (an element whose column is not there gets no tag). The Canadian tags are 055's
+ReplaceStateTag renames. The lists 055's required-information window reads (vendor types, job
+types and statuses) are objects too. The key is the record number, the ObjectRef's ObjectID; it
+comes first in the field library (fldnum -1), as the data handler takes its header's first field
+as the key, unless the table numbers its rows itself (an identity)."""
 import re, sys, os
 root, tables_sql = sys.argv[1], open(sys.argv[2]).read()
 src = lambda p: open(os.path.join(root, p), encoding='utf-8').read()
