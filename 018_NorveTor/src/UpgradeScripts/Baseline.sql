@@ -9835,7 +9835,7 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 GO
 -- END derived
 -- xml24: the XML API's object library, as 060's mbAPIFieldLibrary reads it (LoadObjlib: objlib with
--- its opt-in flag, objkey; LoadCommon: the fields' XML tags), for the client object; and the menu
+-- its opt-in flag, objkey; LoadCommon: the fields' XML tags), for the plug-ins' add requests; and the menu
 -- index (mnudat.mnuidx) that its group check (ModuleVfy.Dbs_Vfy_Grp_Internal) and 056's report
 -- names look a menu up by.
 ALTER TABLE [dbo].[objlib] ADD [optin_] nvarchar(1) NULL
@@ -9851,16 +9851,52 @@ CREATE TABLE [dbo].[objkey] (
 GO
 ALTER TABLE [dbo].[mnudat] ADD [mnuidx] nvarchar(6) NULL
 GO
--- The client object (menu 3-5, Clients) is its table reccln, keyed by recnum.
+-- BEGIN derived: the XML API's object library (018_NorveTor/tools/derive.sh)
+-- The object library: each add request object of 055 and 056, its table and its menu (objlib),
+-- its key (objkey; a lines table is keyed by its header's record number and its line number),
+-- the record number in the field library, and the XML tags of the fields the requests write.
 INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [delrq_], [qryrq_], [menu1_], [menu2_], [menu3_], [optin_]) VALUES
-(N'Client', N'reccln', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N')
+(N'Client', N'reccln', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'6', N'0', N'N'),
+(N'ClientContact', N'clncnt', N'Client', N'Y', N'Y', N'Y', N'Y', N'3', N'6', N'0', N'N'),
+(N'Job', N'actrec', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'JobContact', N'jobcnt', N'Job', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'Vendor', N'actpay', N'', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N'),
+(N'VendorContact', N'vndcnt', N'Vendor', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N'),
+(N'DailyPayroll', N'dlypyr', N'', N'Y', N'Y', N'Y', N'Y', N'5', N'5', N'1', N'N'),
+(N'JobStatus', N'jobsts', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'JobType', N'jobtyp', N'', N'Y', N'Y', N'Y', N'Y', N'3', N'5', N'0', N'N'),
+(N'VendorType', N'vndtyp', N'', N'Y', N'Y', N'Y', N'Y', N'4', N'4', N'0', N'N')
 GO
-INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES (N'reccln', N'recnum', 1, 1)
+INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
+(N'reccln', N'recnum', 1, 1),
+(N'clncnt', N'recnum', 1, 1),
+(N'clncnt', N'linnum', 2, 0),
+(N'actrec', N'recnum', 1, 1),
+(N'jobcnt', N'recnum', 1, 1),
+(N'jobcnt', N'linnum', 2, 0),
+(N'actpay', N'recnum', 1, 1),
+(N'vndcnt', N'recnum', 1, 1),
+(N'vndcnt', N'linnum', 2, 0),
+(N'dlypyr', N'recnum', 1, 0),
+(N'jobsts', N'recnum', 1, 1),
+(N'jobtyp', N'recnum', 1, 1),
+(N'vndtyp', N'recnum', 1, 1),
+(N'dlypyr', N'paydte', 2, 1)
 GO
--- The client fields' XML tags, the element names 055's client request writes them under.
-UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'reccln' AND [fldnme] = N'clnnme'
+INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES
+(N'reccln', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'clncnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
+(N'actrec', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'jobcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
+(N'actpay', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'vndcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
+(N'jobsts', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'jobtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'vndtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID')
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'reccln' AND [fldnme] = N'shtnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'reccln' AND [fldnme] = N'clnnme'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr1', [canxml] = N'Addr1' WHERE [tblnam] = N'reccln' AND [fldnme] = N'addrs1'
 GO
@@ -9868,9 +9904,135 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr2', [canxml] = N'Addr2' WHERE [tblnam
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'City', [canxml] = N'City' WHERE [tblnam] = N'reccln' AND [fldnme] = N'ctynme'
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'State' WHERE [tblnam] = N'reccln' AND [fldnme] = N'state_'
+UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'Province' WHERE [tblnam] = N'reccln' AND [fldnme] = N'state_'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'reccln' AND [fldnme] = N'zipcde'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ClientStatusRef', [canxml] = N'ClientStatusRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'reccln' AND [fldnme] = N'status'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'CrossStreet', [canxml] = N'CrossStreet' WHERE [tblnam] = N'reccln' AND [fldnme] = N'crsstr'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnext'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Email', [canxml] = N'Email' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'e_mail'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Mobile', [canxml] = N'Mobile' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'cllphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Fax', [canxml] = N'Fax' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'faxnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherPhone', [canxml] = N'OtherPhone' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'othphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherDesc', [canxml] = N'OtherDesc' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'othdsc'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'ntetxt'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'actrec' AND [fldnme] = N'jobnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'actrec' AND [fldnme] = N'shtnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ClientRef', [canxml] = N'ClientRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'actrec' AND [fldnme] = N'clnnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr1', [canxml] = N'Addr1' WHERE [tblnam] = N'actrec' AND [fldnme] = N'addrs1'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr2', [canxml] = N'Addr2' WHERE [tblnam] = N'actrec' AND [fldnme] = N'addrs2'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'City', [canxml] = N'City' WHERE [tblnam] = N'actrec' AND [fldnme] = N'ctynme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'Province' WHERE [tblnam] = N'actrec' AND [fldnme] = N'state_'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'actrec' AND [fldnme] = N'zipcde'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'BidOpenDate', [canxml] = N'BidOpenDate' WHERE [tblnam] = N'actrec' AND [fldnme] = N'biddte'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ContractDate', [canxml] = N'ContractDate' WHERE [tblnam] = N'actrec' AND [fldnme] = N'ctcdte'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTypeRef', [canxml] = N'JobTypeRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'actrec' AND [fldnme] = N'jobtyp'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobStatusRef', [canxml] = N'JobStatusRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'actrec' AND [fldnme] = N'status'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'actrec' AND [fldnme] = N'ntetxt'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnext'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Email', [canxml] = N'Email' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'e_mail'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Mobile', [canxml] = N'Mobile' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'cllphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Fax', [canxml] = N'Fax' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'faxnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherPhone', [canxml] = N'OtherPhone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherDesc', [canxml] = N'OtherDesc' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othdsc'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'actpay' AND [fldnme] = N'shtnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OwnerName', [canxml] = N'OwnerName' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ownnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr1', [canxml] = N'Addr1' WHERE [tblnam] = N'actpay' AND [fldnme] = N'addrs1'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Addr2', [canxml] = N'Addr2' WHERE [tblnam] = N'actpay' AND [fldnme] = N'addrs2'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'City', [canxml] = N'City' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ctynme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'State', [canxml] = N'Province' WHERE [tblnam] = N'actpay' AND [fldnme] = N'state_'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PostalCode', [canxml] = N'PostalCode' WHERE [tblnam] = N'actpay' AND [fldnme] = N'zipcde'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'VendorTypeRef', [canxml] = N'VendorTypeRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndtyp'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ntetxt'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'phnnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'phnext'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Email', [canxml] = N'Email' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'e_mail'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Mobile', [canxml] = N'Mobile' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'cllphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Fax', [canxml] = N'Fax' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'faxnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherPhone', [canxml] = N'OtherPhone' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'othphn'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherDesc', [canxml] = N'OtherDesc' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'othdsc'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'WorkDate', [canxml] = N'WorkDate' WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'paydte'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'EmployeeRef', [canxml] = N'EmployeeRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'empnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobRef', [canxml] = N'JobRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'jobnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'RepairedEquipmentRef', [canxml] = N'RepairedEquipmentRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'eqpnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PhaseRef', [canxml] = N'PhaseRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'phsnum'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'CostCodeRef', [canxml] = N'CostCodeRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'cstcde'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'PayType', [canxml] = N'PayType', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'paytyp'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Rate', [canxml] = N'Rate', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payrte'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Duration', [canxml] = N'Duration', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payhrs'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'jobsts' AND [fldnme] = N'stsnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'jobtyp' AND [fldnme] = N'typnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'vndtyp' AND [fldnme] = N'typnme'
+GO
+-- END derived
 -- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
 -- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
 -- writes (047): employee, cost code, equipment, hours, submission, review and status
