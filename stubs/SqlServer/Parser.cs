@@ -26,7 +26,7 @@ namespace SqlServerStub
         {
             "SELECT","INSERT","UPDATE","DELETE","MERGE","IF","ELSE","WHILE","BEGIN","END","DECLARE","SET","EXEC","EXECUTE",
             "CREATE","ALTER","DROP","USE","RETURN","RAISERROR","THROW","PRINT","TRUNCATE","COMMIT","ROLLBACK","SAVE",
-            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE",
+            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE","BACKUP","RESTORE","DBCC",
         };
 
         public List<Stmt> ParseBatch()

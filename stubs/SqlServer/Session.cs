@@ -162,18 +162,20 @@ namespace SqlServerStub
             return Encoding.Unicode.GetString(bytes);
         }
 
+        /// <summary>The PostgreSQL settings of this session's login for a database.</summary>
+        public NpgsqlConnectionStringBuilder PgSettings(string database) => new NpgsqlConnectionStringBuilder(_pgBase)
+        {
+            Username = _login,
+            Password = _password,
+            Database = database,
+            SearchPath = "dbo,public",
+            IncludeErrorDetail = true,
+            ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
+        };
+
         public NpgsqlConnection Connect(string database)
         {
-            var csb = new NpgsqlConnectionStringBuilder(_pgBase)
-            {
-                Username = _login,
-                Password = _password,
-                Database = database,
-                SearchPath = "dbo,public",
-                IncludeErrorDetail = true,
-                ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
-            };
-            var c = new NpgsqlConnection(csb.ConnectionString);
+            var c = new NpgsqlConnection(PgSettings(database).ConnectionString);
             c.Open();
             // A database gets (or updates) the stand-in's functions and views when its marker differs from this build's.
             using (var cmd = new NpgsqlCommand("SELECT coalesce(obj_description(to_regnamespace('tsql')::oid, 'pg_namespace'), ''), set_config('tsql.host_name', $1, false)", c))
@@ -202,7 +204,7 @@ namespace SqlServerStub
             _appName = LoginString(d, 48);
             _initialDatabase = LoginString(d, 68);
             if (string.IsNullOrEmpty(_initialDatabase)) _initialDatabase = "master";
-            _engine = new Engine(Connect) { Spid = _spid, Database = _initialDatabase };
+            _engine = new Engine(Connect) { Spid = _spid, Database = _initialDatabase, PgSettings = PgSettings };
             var w = _engine.Out;
             try
             {

@@ -48,6 +48,9 @@ namespace SqlServerStub
                     return; // permissions: every login of this stand-in is a PostgreSQL role that owns its objects
                 case "RECONFIGURE":
                     return; // sp_configure's values are in force once set
+                case "BACKUP": BackupDatabase(t, scope); return;
+                case "RESTORE": Restore(t, scope); return;
+                case "DBCC" when second == "CHECKDB": CheckDb(t); return;
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
                     if (second == "LOGIN") { Login(t, "CREATE"); return; }

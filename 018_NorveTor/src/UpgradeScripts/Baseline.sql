@@ -9659,7 +9659,7 @@ SELECT DB_NAME(),
     ISNULL((SELECT CAST([value] AS int) FROM [sys].[fn_listextendedproperty](N'Sage.Database.Edition', NULL, NULL, NULL, NULL, NULL, NULL)), 1),
     CAST(CASE WHEN EXISTS (SELECT * FROM [dbo].[dbprps] WHERE [isarch] <> 0) THEN 1 ELSE 0 END AS bit),
     CAST(CASE WHEN EXISTS (SELECT * FROM [dbo].[usrlst] WHERE [usrnme] = SUSER_SNAME() AND [cmpadm] = N'Y') THEN 1 ELSE 0 END AS bit),
-    [Common].[GetDatabaseVersion](), CAST(NULL AS datetime), CAST(NULL AS datetime)
+    [Common].[GetDatabaseVersion](), [Common].[GetLastBackup](), [Common].[GetLastMaintenance]()
 GO
 -- Where each login left the program's windows (079 WindowPosition): one row per login,
 -- desktop configuration and window.

@@ -26,6 +26,32 @@ IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Common.Type', NU
 ELSE
     EXEC [sys].[sp_addextendedproperty] N'Sage.Common.Type', @Type
 GO
+-- When the database was last backed up and last maintained (Connection.GetLastBackup/SetLastBackup and
+-- GetLastMaintenance/SetLastMaintenance), kept as extended properties like the version; NULL when never.
+CREATE FUNCTION [Common].[GetLastBackup]() RETURNS datetime AS
+BEGIN
+    RETURN (SELECT CONVERT(datetime, CAST([value] AS nvarchar(30)), 126) FROM [sys].[fn_listextendedproperty](N'Sage.Database.LastBackup', NULL, NULL, NULL, NULL, NULL, NULL))
+END
+GO
+CREATE PROCEDURE [Common].[SetLastBackup] @value datetime AS
+DECLARE @text nvarchar(30) = CONVERT(nvarchar(30), @value, 126)
+IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Database.LastBackup', NULL, NULL, NULL, NULL, NULL, NULL))
+    EXEC [sys].[sp_dropextendedproperty] N'Sage.Database.LastBackup'
+IF @value IS NOT NULL
+    EXEC [sys].[sp_addextendedproperty] N'Sage.Database.LastBackup', @text
+GO
+CREATE FUNCTION [Common].[GetLastMaintenance]() RETURNS datetime AS
+BEGIN
+    RETURN (SELECT CONVERT(datetime, CAST([value] AS nvarchar(30)), 126) FROM [sys].[fn_listextendedproperty](N'Sage.Database.LastMaintenance', NULL, NULL, NULL, NULL, NULL, NULL))
+END
+GO
+CREATE PROCEDURE [Common].[SetLastMaintenance] @value datetime AS
+DECLARE @text nvarchar(30) = CONVERT(nvarchar(30), @value, 126)
+IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Database.LastMaintenance', NULL, NULL, NULL, NULL, NULL, NULL))
+    EXEC [sys].[sp_dropextendedproperty] N'Sage.Database.LastMaintenance'
+IF @value IS NOT NULL
+    EXEC [sys].[sp_addextendedproperty] N'Sage.Database.LastMaintenance', @text
+GO
 -- Locks held for the life of an open transaction (NorveTor.SQL.Mutex): Mutex_Acquire adds the row
 -- inside the holder's transaction, so a second holder of the name waits until the first ends, and
 -- returns it in the column order Mutex.Read takes. A new Mutex comes with an empty id; it gets one here.
