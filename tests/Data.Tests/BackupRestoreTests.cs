@@ -36,14 +36,14 @@ namespace Data.Tests
                             command.ExecuteNonQuery("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (@recnum, 'Cash', @lngnme, 1, 1)");
                         }
                         var errors = new List<string>();
-                        string zip = database.BackupDataAndAttachments(folder, errors, false);
+                        string zip = database.BackupDataAndAttachments(folder, errors);
                         Assert.True(File.Exists(zip), string.Join("; ", errors));
                         using (var archive = ZipFile.OpenRead(zip))
                             Assert.Equal(new[] { name + ".bak" }, archive.Entries.Select(e => e.FullName));
                         Assert.False(File.Exists(Path.Combine(folder, name + ".bak")));
                         Assert.NotNull(database.GetLastBackup());
 
-                        server.RestoreDataAndAttachments(copy, zip, false, false, errors);
+                        server.RestoreDataAndAttachments(copy, zip, true, false, errors);
                         Assert.Empty(errors);
                     }
                     using (var restored = server.GetDatabase(copy))
@@ -51,6 +51,7 @@ namespace Data.Tests
                     using (var command = connection.CreateCommand())
                     {
                         Assert.Equal("Cash in bank", command.ExecuteScalar("SELECT lngnme FROM lgract WHERE recnum = 1000"));
+                        Assert.Equal(1, command.ExecuteScalar("SELECT prdedt FROM dbprps"));
                         Assert.Equal(Database_Extensions.GetRequiredDatabaseVersion(), restored.GetVersion());
                     }
                     // The nightly check finds the restored company clean, and one that is gone unchecked.

@@ -30,7 +30,7 @@ namespace NorveTor.Database
         /// Backs the company up into a zip in backupLocation (made when missing): "[company].bak"
         /// from SQL Server, and with includeAttachments the files of the company share's
         /// Attachments folder under "Attachments/" (where RestoreDataAndAttachments puts them
-        /// back). The zip is named "[company] [UTC time].zip"; a backup for Sage support carries
+        /// back; a company without that folder has none to keep). The zip is named "[company] [UTC time].zip"; a backup for Sage support carries
         /// "Support" in its name. Returns the zip's path, or an empty string with the reason
         /// added to errors.
         /// </summary>
@@ -60,10 +60,6 @@ namespace NorveTor.Database
                                 string relative = file.Substring(attachments.Length).TrimStart('\\', '/').Replace('\\', '/');
                                 archive.CreateEntryFromFile(file, AttachmentsFolderInBackup + "/" + relative, CompressionLevel.Optimal);
                             }
-                        }
-                        else
-                        {
-                            errors?.Add(string.Format("The company's attachment folder “{0}” could not be found; the backup holds the data only.", attachments));
                         }
                     }
                 }

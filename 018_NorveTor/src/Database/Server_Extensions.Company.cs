@@ -78,6 +78,13 @@ namespace NorveTor.Database
             database.Upgrade();
             // Read back as the company's edition by [Security].[GetLoginProperties].
             database.SetExtendedProperty("Sage.Database.Edition", Convert.ToInt32(edition).ToString());
+            // And as dbprps.prdedt (1 US, 2 Canada), where the programs read the company's edition.
+            using (Connection connection = database.CreateConnection())
+            using (Command command = connection.CreateCommand())
+            {
+                command.SetParameter("edition", Convert.ToInt32(edition));
+                command.ExecuteNonQuery("UPDATE [dbo].[dbprps] SET [prdedt] = @edition");
+            }
             if (addCurrentUserAsAdministrator)
                 server.AddCurrentUserAsCompanyAdministrator(databaseName);
             return database;
