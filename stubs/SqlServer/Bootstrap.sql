@@ -220,7 +220,9 @@ CREATE OR REPLACE VIEW sys.database_files AS
 
 -- Logins (PostgreSQL roles that can log in) and the fixed server role sysadmin, whose members are the superusers.
 CREATE OR REPLACE VIEW sys.server_principals AS
-    SELECT r.oid::integer AS principal_id, r.rolname::varchar(128) AS name, 'S'::char(1) AS type, 'SQL_LOGIN'::varchar(60) AS type_desc,
+    SELECT r.oid::integer AS principal_id, r.rolname::varchar(128) AS name,
+           CASE WHEN r.rolname LIKE '%\\%' THEN 'U' ELSE 'S' END::char(1) AS type,
+           CASE WHEN r.rolname LIKE '%\\%' THEN 'WINDOWS_LOGIN' ELSE 'SQL_LOGIN' END::varchar(60) AS type_desc,
            int4send(r.oid::integer) AS sid, NOT r.rolcanlogin AS is_disabled, 'master'::varchar(128) AS default_database_name
     FROM pg_roles r WHERE r.rolcanlogin
     UNION ALL
@@ -268,6 +270,12 @@ INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
      'IF NOT EXISTS (SELECT 1 FROM tsql.configurations WHERE name = @configname) RAISERROR(''The configuration option does not exist, or it may be an advanced option.'', 16, 1) ELSE UPDATE tsql.configurations SET value = @configvalue WHERE name = @configname AND @configvalue IS NOT NULL')
 ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
 GRANT SELECT, UPDATE ON tsql.configurations TO PUBLIC;
+-- (h32) The fixed server role sysadmin takes a member as SQL Server 2012 and later do it.
+INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
+    ('sys', 'sp_addsrvrolemember', '@loginame nvarchar(128), @rolename nvarchar(128) = NULL',
+     'DECLARE @sql nvarchar(max) = N''ALTER SERVER ROLE '' + QUOTENAME(@rolename) + N'' ADD MEMBER '' + QUOTENAME(@loginame)
+EXEC (@sql)')
+ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
 -- The machine's memory, from the kernel's /proc/meminfo (read with the rights of the bootstrap's owner).
 CREATE OR REPLACE FUNCTION tsql.physical_memory_kb() RETURNS bigint LANGUAGE sql STABLE SECURITY DEFINER AS
     $$SELECT substring(pg_read_file('/proc/meminfo') FROM 'MemTotal:\s+(\d+) kB')::bigint$$;

@@ -15,6 +15,8 @@ namespace SqlServerStub
         public const string ProductVersion = "13.0.4001.0";
         public static string Bootstrap;
         public static string BootstrapVersion;
+        /// <summary>The password of the login sa (SQLSTUB_SA_PASSWORD), with which Windows logins reach PostgreSQL.</summary>
+        public static readonly string SaPassword = Environment.GetEnvironmentVariable("SQLSTUB_SA_PASSWORD") ?? "StandIn-sa-1";
 
         public static int Main(string[] args)
         {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ namespace SqlServerStub
         private readonly int _spid;
         private Engine _engine;
         private string _login, _password, _initialDatabase, _appName, _hostName;
+        private bool _integrated; // a Windows login, signed in through Kerberos: PostgreSQL is reached as sa, then as the login's role
 
         public Session(Stream stream, string pgBase, int spid)
         {
@@ -165,11 +167,12 @@ namespace SqlServerStub
         /// <summary>The PostgreSQL settings of this session's login for a database.</summary>
         public NpgsqlConnectionStringBuilder PgSettings(string database) => new NpgsqlConnectionStringBuilder(_pgBase)
         {
-            Username = _login,
-            Password = _password,
+            Username = _integrated ? "sa" : _login,
+            Password = _integrated ? Program.SaPassword : _password,
             Database = database,
             SearchPath = "dbo,public",
             IncludeErrorDetail = true,
+            GssEncryptionMode = GssEncryptionMode.Disable, // the stand-in's own Kerberos ticket is not for PostgreSQL
             ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
         };
 
@@ -191,6 +194,8 @@ namespace SqlServerStub
                     catch (PostgresException e) { Console.Error.WriteLine("bootstrap of " + database + ": " + e.MessageText); }
                 }
             }
+            if (_integrated)
+                using (var cmd = new NpgsqlCommand("SET SESSION AUTHORIZATION " + Translator.Ident(_login, true), c)) cmd.ExecuteNonQuery();
             return c;
         }
 
@@ -208,7 +213,8 @@ namespace SqlServerStub
             var w = _engine.Out;
             try
             {
-                if ((d[25] & 0x80) != 0 || string.IsNullOrEmpty(_login))
+                if ((d[25] & 0x80) != 0) IntegratedLogin(d);
+                else if (string.IsNullOrEmpty(_login))
                     throw new TsqlException(18452, 14, "Login failed. The login is from an untrusted domain and cannot be used with Integrated authentication.");
                 try { _engine.Pg = Connect(_initialDatabase); }
                 catch (PostgresException e) when (e.SqlState == "28P01" || e.SqlState == "28000")
@@ -247,6 +253,50 @@ namespace SqlServerStub
             _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
             _ch.PacketSize = packetSize;
             return true;
+        }
+
+        /// <summary>
+        /// Windows authentication: the client's Kerberos token (SPNEGO) is checked with the stand-in's keytab
+        /// (KRB5_KTNAME), and the principal user@REALM signs in as the Windows login REALM\user (the realm's first
+        /// label), admitted only where that login exists.
+        /// </summary>
+        private void IntegratedLogin(byte[] d)
+        {
+            int at = BitConverter.ToUInt16(d, 78), length = BitConverter.ToUInt16(d, 80);
+            if (length == 0xFFFF) length = BitConverter.ToInt32(d, 90);
+            byte[] token = d.AsSpan(at, length).ToArray();
+            var untrusted = new TsqlException(18452, 14, "Login failed. The login is from an untrusted domain and cannot be used with Integrated authentication.");
+            using (var auth = new NegotiateAuthentication(new NegotiateAuthenticationServerOptions()))
+            {
+                while (true)
+                {
+                    byte[] reply = auth.GetOutgoingBlob(token, out NegotiateAuthenticationStatusCode status);
+                    if (status == NegotiateAuthenticationStatusCode.Completed) break;
+                    if (status != NegotiateAuthenticationStatusCode.ContinueNeeded)
+                    {
+                        Console.Error.WriteLine("spid " + _spid + ": integrated login refused: " + status);
+                        throw untrusted;
+                    }
+                    var w = new TdsWriter();
+                    w.Byte(0xED); w.UShort((ushort)reply.Length); w.Bytes(reply);
+                    _ch.WriteMessage(TdsChannel.Reply, w.ToArray());
+                    if (!_ch.ReadMessage(out byte type, out _, out token) || type != 17) throw untrusted;
+                }
+                string principal = auth.RemoteIdentity.Name;
+                int realm = principal.LastIndexOf('@');
+                _login = realm < 0 ? principal : principal.Substring(realm + 1).Split('.')[0] + "\\" + principal.Substring(0, realm);
+            }
+            var csb = new NpgsqlConnectionStringBuilder(_pgBase) { Username = "sa", Password = Program.SaPassword, Database = "postgres", GssEncryptionMode = GssEncryptionMode.Disable };
+            using (var c = new NpgsqlConnection(csb.ConnectionString))
+            using (var cmd = new NpgsqlCommand("SELECT rolname::text FROM pg_roles WHERE lower(rolname) = lower($1) AND rolcanlogin", c))
+            {
+                c.Open();
+                cmd.Parameters.Add(new NpgsqlParameter { Value = _login });
+                string role = cmd.ExecuteScalar() as string;
+                if (role == null) throw new TsqlException(18456, 14, "Login failed for user '" + _login + "'.");
+                _login = role;
+            }
+            _integrated = true;
         }
 
         private void ResetConnection()

@@ -70,6 +70,12 @@ namespace SqlServerStub
                 case "ALTER":
                     if (second == "DATABASE") return; // recovery model, user access and other file options have no PostgreSQL counterpart
                     if (second == "LOGIN") { Login(t, "ALTER"); return; }
+                    if (second == "SERVER" && t.Count > 6 && t[3].Value.Equals("sysadmin", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // ALTER SERVER ROLE sysadmin ADD|DROP MEMBER login: the sysadmins are the superusers.
+                        Plain("ALTER ROLE " + Translator.Ident(t[6].Value, true) + (t[4].Is("ADD") ? " SUPERUSER" : " NOSUPERUSER"));
+                        return;
+                    }
                     break;
                 case "TRUNCATE": case "INSERT": case "UPDATE": case "DELETE": case "WITH": break;
                 case "MERGE": case "WAITFOR":
@@ -305,8 +311,9 @@ namespace SqlServerStub
             string password = null;
             int at = t.FindIndex(x => x.Is("PASSWORD"));
             if (at > 0 && at + 2 < t.Count && t[at + 1].IsOp("=")) password = Convert.ToString(Eval(t, at + 2, at + 3, new Scope()));
-            if (t.Any(x => x.Is("WINDOWS")))
-                throw new TsqlException(15401, 16, "Windows NT user or group '" + t[2].Value + "' not found: this server has SQL logins only.");
+            // A Windows login (FROM WINDOWS) is a role without a password: it signs in through Kerberos only (Session.IntegratedLogin).
+            if (t.Any(x => x.Is("WINDOWS")) && !t[2].Value.Contains('\\'))
+                throw new TsqlException(15407, 16, "'" + t[2].Value + "' is not a valid Windows NT name. Give the complete name: <domain\\username>.");
             string sql;
             if (verb == "DROP") sql = "DROP ROLE " + role;
             else if (verb == "CREATE") sql = "CREATE ROLE " + role + " LOGIN" + (password != null ? " PASSWORD " + Translator.Literal(password) : "");

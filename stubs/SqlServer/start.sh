@@ -34,6 +34,9 @@ for db in template1 master; do
 done
 
 dotnet build "$HERE/SqlServerStub.csproj" -c Release -o "$HERE/bin/out" -nologo -v q >/dev/null
+# Windows (integrated) logins are checked with the keytab that kerberos.sh makes, when it is there.
+KEYTAB=${SQLSTUB_KEYTAB:-/etc/krb5kdc/sqlserverstub.keytab}
+[ -f "$KEYTAB" ] && export KRB5_KTNAME="$KEYTAB"
 if ! (exec 3<>/dev/tcp/127.0.0.1/$PORT) 2>/dev/null; then
     nohup dotnet "$HERE/bin/out/SqlServerStub.dll" --port "$PORT" >/tmp/sqlserverstub.log 2>&1 &
     echo $! >/tmp/sqlserverstub.pid

@@ -29,6 +29,32 @@ namespace Admin.Tests
         }
 
         [SqlStubFact]
+        public void WindowsLoginJob_SignsInThroughKerberosOnceTheLoginExists()
+        {
+            // The Windows login 019 makes for the running user; .ci/run sets up the Kerberos realm (stubs/SqlServer/kerberos.sh).
+            string login = Environment.UserDomainName + "\\" + Environment.UserName;
+            using (var server = Connect())
+            using (var windows = new Server(SqlStub.Address))
+            {
+                Assert.False(windows.ConnectionPossible(5));
+                System.Data.SqlClient.SqlConnection.ClearAllPools();
+                server.CreateLogin(login, Server.Authentication.Windows, null);
+                try
+                {
+                    Assert.Equal(Server.Authentication.Windows, windows.AuthenticationMode);
+                    Assert.Equal(login, windows.CurrentLogin(), StringComparer.OrdinalIgnoreCase);
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP LOGIN [" + login + "]");
+                }
+            }
+        }
+
+        [SqlStubFact]
         public void VersionJob_TitleTextComesFromTheServersVersionAndLevel()
         {
             using (var server = Connect())
