@@ -153,6 +153,9 @@ END");
         [InlineData("INSERT INTO [dbo].[Customer] ([Code]) VALUES ('NINE-CHARS')", 8152, 16, "String or binary data would be truncated")]
         [InlineData("RAISERROR('SAGE ERROR 50003: %s is reserved', 16, 1, N'Job 7')", 50000, 16, "SAGE ERROR 50003: Job 7 is reserved")]
         [InlineData("SELECT * FROM [dbo].[NoSuchTable]", 208, 16, "Invalid object name")]
+        [InlineData("RESTORE FILELISTONLY FROM DISK = N'C:\\NoSuchFolder\\None.bak'", 3201, 16, "Cannot open backup device")]
+        [InlineData("BACKUP DATABASE [NoSuchDatabase] TO DISK = N'C:\\None.bak'", 911, 16, "does not exist")]
+        [InlineData("DBCC CHECKDB([NoSuchDatabase]) WITH NO_INFOMSGS", 2520, 16, "Could not find database 'NoSuchDatabase'")]
         public void Errors_carry_SQL_Server_numbers(string sql, int number, int severity, string message)
         {
             using (var c = _db.Open())
@@ -161,6 +164,42 @@ END");
                 Assert.Equal(number, e.Number);
                 Assert.Equal(severity, e.Class);
                 Assert.Contains(message, e.Message);
+            }
+        }
+
+        [Fact]
+        public void Backup_file_is_found_where_MONO_IOMAP_finds_a_Windows_path_and_lists_the_databases_files()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "stubbackup" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                string windowsPath = "C:" + folder.ToUpperInvariant().Replace('/', '\\') + "\\Copy.BAK";
+                using (var c = StandInDatabase.Open("master"))
+                {
+                    using (var cmd = new SqlCommand("BACKUP DATABASE [" + _db.Name + "] TO DISK = @file WITH NOFORMAT, NOINIT, SKIP", c))
+                    {
+                        cmd.Parameters.AddWithValue("@file", windowsPath);
+                        cmd.ExecuteNonQuery();
+                    }
+                    Assert.True(System.IO.File.Exists(System.IO.Path.Combine(folder, "Copy.BAK")));
+                    using (var cmd = new SqlCommand("RESTORE FILELISTONLY FROM DISK = @file", c))
+                    {
+                        cmd.Parameters.AddWithValue("@file", windowsPath);
+                        using (var r = cmd.ExecuteReader())
+                        {
+                            Assert.True(r.Read());
+                            Assert.Equal(new object[] { _db.Name + "_Data", "D" }, new[] { r["LogicalName"], r["Type"] });
+                            Assert.True(r.Read());
+                            Assert.Equal(new object[] { _db.Name + "_Log", "L" }, new[] { r["LogicalName"], r["Type"] });
+                            Assert.False(r.Read());
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
             }
         }
 
