@@ -270,6 +270,15 @@ INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
      'IF NOT EXISTS (SELECT 1 FROM tsql.configurations WHERE name = @configname) RAISERROR(''The configuration option does not exist, or it may be an advanced option.'', 16, 1) ELSE UPDATE tsql.configurations SET value = @configvalue WHERE name = @configname AND @configvalue IS NOT NULL')
 ON CONFLICT (schema_name, name) DO UPDATE SET params = EXCLUDED.params, body = EXCLUDED.body;
 GRANT SELECT, UPDATE ON tsql.configurations TO PUBLIC;
+-- (h32) The client sessions of this database as sys.dm_exec_sessions shows them: the machine and process the client
+-- gave at login are kept in tsql.sessions by the stand-in, beside PostgreSQL's own view of its connections.
+CREATE TABLE IF NOT EXISTS tsql.sessions (pid integer PRIMARY KEY, host_name varchar(128), host_process_id integer);
+GRANT SELECT, INSERT, UPDATE ON tsql.sessions TO PUBLIC;
+CREATE OR REPLACE VIEW sys.dm_exec_sessions AS
+    SELECT a.pid AS session_id, a.usename::varchar(128) AS login_name, a.datid::integer AS database_id,
+           coalesce(a.application_name, '')::varchar(128) AS program_name, s.host_name, s.host_process_id, a.backend_start::timestamp AS login_time
+    FROM pg_stat_activity a LEFT JOIN tsql.sessions s ON s.pid = a.pid WHERE a.backend_type = 'client backend';
+GRANT SELECT ON sys.dm_exec_sessions TO PUBLIC;
 -- (h32) The fixed server role sysadmin takes a member as SQL Server 2012 and later do it.
 INSERT INTO tsql.procs (schema_name, name, params, body) VALUES
     ('sys', 'sp_addsrvrolemember', '@loginame nvarchar(128), @rolename nvarchar(128) = NULL',

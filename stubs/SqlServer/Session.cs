@@ -18,6 +18,7 @@ namespace SqlServerStub
         private readonly int _spid;
         private Engine _engine;
         private string _login, _password, _initialDatabase, _appName, _hostName;
+        private int _clientPid;
         private bool _integrated; // a Windows login, signed in through Kerberos: PostgreSQL is reached as sa, then as the login's role
 
         public Session(Stream stream, string pgBase, int spid)
@@ -194,6 +195,12 @@ namespace SqlServerStub
                     catch (PostgresException e) { Console.Error.WriteLine("bootstrap of " + database + ": " + e.MessageText); }
                 }
             }
+            using (var cmd = new NpgsqlCommand("INSERT INTO tsql.sessions VALUES (pg_backend_pid(), $1, $2) ON CONFLICT (pid) DO UPDATE SET host_name = $1, host_process_id = $2", c))
+            {
+                cmd.Parameters.Add(new NpgsqlParameter { Value = _hostName });
+                cmd.Parameters.Add(new NpgsqlParameter { Value = _clientPid });
+                try { cmd.ExecuteNonQuery(); } catch (PostgresException) { } // a database the bootstrap could not reach
+            }
             if (_integrated)
                 using (var cmd = new NpgsqlCommand("SET SESSION AUTHORIZATION " + Translator.Ident(_login, true), c)) cmd.ExecuteNonQuery();
             return c;
@@ -203,6 +210,7 @@ namespace SqlServerStub
         {
             uint tdsVersion = BitConverter.ToUInt32(d, 4);
             int packetSize = BitConverter.ToInt32(d, 8);
+            _clientPid = BitConverter.ToInt32(d, 16);
             _hostName = LoginString(d, 36);
             _login = LoginString(d, 40);
             _password = LoginString(d, 44, true);

@@ -77,6 +77,13 @@ namespace SqlServerStub
                         return;
                     }
                     break;
+                case "UPDATE" when second == "STATISTICS":
+                {
+                    int i = 2;
+                    var (schema, name) = SplitName(t, ref i);
+                    Plain("ANALYZE " + Translator.Ident(schema) + "." + Translator.Ident(name)); // the planner's statistics of the table
+                    return;
+                }
                 case "TRUNCATE": case "INSERT": case "UPDATE": case "DELETE": case "WITH": break;
                 case "MERGE": case "WAITFOR":
                     throw new TsqlException(102, 15, "Incorrect syntax near '" + t[0].Text + "': not supported by this server.");

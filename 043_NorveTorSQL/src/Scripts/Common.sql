@@ -52,6 +52,44 @@ IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Database.LastMai
 IF @value IS NOT NULL
     EXEC [sys].[sp_addextendedproperty] N'Sage.Database.LastMaintenance', @text
 GO
+-- The other programs connected to this database (Database.GetActiveUsers): login, machine, program, process and
+-- when it signed in. Connections of the calling process (@ProcessId) are not counted.
+CREATE PROCEDURE [Common].[GetActiveUsers] @ProcessId bigint AS
+SELECT [login_name], ISNULL([host_name], N''), ISNULL([program_name], N''), CAST(ISNULL([host_process_id], 0) AS bigint), [login_time]
+FROM [sys].[dm_exec_sessions]
+WHERE [database_id] = DB_ID() AND ISNULL([host_process_id], 0) <> @ProcessId
+ORDER BY [login_time]
+GO
+-- Nightly maintenance (Database.RunDatabaseMaintenance): the statistics of every table are brought up to date.
+CREATE PROCEDURE [Common].[MaintainDatabase] AS
+DECLARE @table nvarchar(300) = (SELECT MIN(QUOTENAME([s].[name]) + N'.' + QUOTENAME([t].[name])) FROM [sys].[tables] [t] JOIN [sys].[schemas] [s] ON [s].[schema_id] = [t].[schema_id])
+WHILE @table IS NOT NULL
+BEGIN
+    EXEC (N'UPDATE STATISTICS ' + @table)
+    SET @table = (SELECT MIN(QUOTENAME([s].[name]) + N'.' + QUOTENAME([t].[name])) FROM [sys].[tables] [t] JOIN [sys].[schemas] [s] ON [s].[schema_id] = [t].[schema_id]
+                  WHERE QUOTENAME([s].[name]) + N'.' + QUOTENAME([t].[name]) > @table)
+END
+GO
+-- How many days of record history the nightly run keeps (Database.GetAuditRetentionDays/SetAuditRetentionDays),
+-- kept as an extended property. The default of 365 days is guessed: no file holds it.
+CREATE FUNCTION [Common].[GetAuditRetentionDays]() RETURNS int AS
+BEGIN
+    RETURN ISNULL((SELECT CAST(CAST([value] AS nvarchar(30)) AS int) FROM [sys].[fn_listextendedproperty](N'Sage.Database.AuditRetentionDays', NULL, NULL, NULL, NULL, NULL, NULL)), 365)
+END
+GO
+CREATE PROCEDURE [Common].[SetAuditRetentionDays] @value int AS
+DECLARE @text nvarchar(30) = CAST(@value AS nvarchar(30))
+IF EXISTS (SELECT * FROM [sys].[fn_listextendedproperty](N'Sage.Database.AuditRetentionDays', NULL, NULL, NULL, NULL, NULL, NULL))
+    EXEC [sys].[sp_updateextendedproperty] N'Sage.Database.AuditRetentionDays', @text
+ELSE
+    EXEC [sys].[sp_addextendedproperty] N'Sage.Database.AuditRetentionDays', @text
+GO
+-- Removes record history older than the retention from the history tables of a schema ([dbo] keeps its history
+-- in [dbo_Audit]). No schema script holds history tables, and nothing names the column that dates their rows, so
+-- there is nothing to remove yet.
+CREATE PROCEDURE [Common].[FlushAuditTables] @schema nvarchar(128), @retentionDays int AS
+RETURN 0
+GO
 -- Locks held for the life of an open transaction (NorveTor.SQL.Mutex): Mutex_Acquire adds the row
 -- inside the holder's transaction, so a second holder of the name waits until the first ends, and
 -- returns it in the column order Mutex.Read takes. A new Mutex comes with an empty id; it gets one here.
