@@ -278,7 +278,10 @@ namespace SqlServerStub
             {
                 while (true)
                 {
-                    byte[] reply = auth.GetOutgoingBlob(token, out NegotiateAuthenticationStatusCode status);
+                    byte[] reply;
+                    NegotiateAuthenticationStatusCode status;
+                    try { reply = auth.GetOutgoingBlob(token, out status); }
+                    catch (Exception e) when (!(e is IOException)) { Console.Error.WriteLine("spid " + _spid + ": " + e.Message); throw untrusted; } // no GSSAPI library or keytab
                     if (status == NegotiateAuthenticationStatusCode.Completed) break;
                     if (status != NegotiateAuthenticationStatusCode.ContinueNeeded)
                     {
