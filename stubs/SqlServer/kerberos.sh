@@ -9,7 +9,7 @@
 #   SQLSTUB_KEYTAB  the stand-in's keytab (/etc/krb5kdc/sqlserverstub.keytab)
 set -e
 PORT=${SQLSTUB_PORT:-14330}
-REALM=${SQLSTUB_REALM:-$(hostname -s | tr '[:lower:]' '[:upper:]')}
+REALM=${SQLSTUB_REALM:-$(uname -n | cut -d. -f1 | tr '[:lower:]' '[:upper:]')}
 KEYTAB=${SQLSTUB_KEYTAB:-/etc/krb5kdc/sqlserverstub.keytab}
 RUNNER=$(id -un)
 
