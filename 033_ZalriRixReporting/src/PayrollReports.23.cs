@@ -33,6 +33,13 @@ namespace ZalriRix.Reporting
             Special_Comp_Reports(RptLns, "WY", Controller);
         }
 
+        // The Washington special comp report, run from a schedule: its number stands between
+        // Pennsylvania's and Wyoming's among the state reports of the shared special comp report.
+        public static void Rpt05010593(string[] RptLns)
+        {
+            Special_Comp_Reports(RptLns, "WA", null);
+        }
+
         private static void Special_Comp_Reports(string[] RptLns, string strState)
         {
             Special_Comp_Reports(RptLns, strState, null);

@@ -380,14 +380,6 @@ namespace ZalriRix.Sara
             return line.ToString();
         }
 
-        /// <summary>
-        /// A report body this build does not hold: the run stops with the report's name.
-        /// </summary>
-        private static void ReportBodyMissing(string reportBody)
-        {
-            ZalriRix.Reporting.ReportBodyNotInBuild.Stop(reportBody);
-        }
-
         private static void StopWithError(string message)
         {
             GlobalValues.gblnStopReport = true;

@@ -371,7 +371,7 @@ namespace ZalriRix.Sara
                 #region General Ledger Reports
 
                 case "01030021.RPF":
-                    ReportBodyMissing("Rpt01030021");
+                    GeneralLedgerReports.Rpt01030021(ReportLines, null);
                     break;
 
                 case "01080021.RPF":
@@ -390,11 +390,11 @@ namespace ZalriRix.Sara
                     break;
 
                 case "02020021.RPF":
-                    ReportBodyMissing("Rpt02020021");
+                    AccountingReports.Rpt02020021(ReportLines, null);
                     break;
 
                 case "02020031.RPF":
-                    ReportBodyMissing("Rpt02020031");
+                    AccountingReports.Rpt02020031(ReportLines, null);
                     break;
 
                 case "02030021.RPF":
@@ -542,7 +542,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "03100831.RPF":
-                    ReportBodyMissing("Rpt03100831");
+                    ReceivableReports.Rpt03100831(ReportLines);
                     break;
 
                 case "03100836.RPF":
@@ -602,7 +602,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010241.RPF":
-                    ReportBodyMissing("Rpt05010241");
+                    PayrollReports.Rpt05010241(ReportLines);
                     break;
                 case "05010321.RPF":
                     PayrollReports.Rpt05010321(ReportLines, false);
@@ -636,19 +636,19 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010541.RPF":
-                    ReportBodyMissing("Rpt05010541");
+                    PayrollReports.Rpt05010541(ReportLines, null);
                     break;
 
                 case "05010542.RPF":
-                    ReportBodyMissing("Rpt05010542");
+                    PayrollReports.Rpt05010542(ReportLines, null);
                     break;
 
                 case "05010544.RPF":
-                    ReportBodyMissing("Rpt05010544");
+                    PayrollReports.Rpt05010544(ReportLines, null);
                     break;
 
                 case "05010545.RPF":
-                    ReportBodyMissing("Rpt05010545");
+                    PayrollReports.Rpt05010545(ReportLines, null);
                     break;
 
                 case "05010596.RPF":
@@ -672,7 +672,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010593.RPF":
-                    ReportBodyMissing("Rpt05010593");
+                    PayrollReports.Rpt05010593(ReportLines);
                     break;
 
                 case "05010599.RPF":
@@ -680,7 +680,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "05010621.RPF":
-                    ReportBodyMissing("Rpt05010621");
+                    PayrollReports.Rpt05010621(ReportLines);
                     break;
 
                 case "05010651.RPF":
@@ -752,7 +752,7 @@ namespace ZalriRix.Sara
                     break;
 
                 case "06010431.RPF":
-                    ReportBodyMissing("Rpt06010431");
+                    ProjectManagementReports.Rpt06010431(ReportLines, null);
                     break;
 
                 case "06010441.RPF":

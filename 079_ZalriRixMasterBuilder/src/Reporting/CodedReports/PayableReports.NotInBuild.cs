@@ -5,7 +5,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 		// Stands in no SQL-era part; running it stops the report with its name.
 		public static void Rpt04030521(string[] RptLns)
 		{
-			ZalriRix.Reporting.ReportBodyNotInBuild.Stop("Rpt04030521");
+			throw new ZalriRix.ReportManager.CustomErrorException("The report body Rpt04030521 is not in this build.");
 		}
 	}
 }
