@@ -89,5 +89,36 @@ namespace Reporting.Tests
                 Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
             Assert.Matches(@"Grand total\s+2\s+200\.50", text);
         }
+        [SqlStubFact]
+        public void Accounting_PaymentsAndReceipts_TotalsTheCashAccountsLines()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (1010, N'Checking', N'Operating checking', 1, 1)");
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'R-1', N'Owner deposit', 1, @p0, @p1), (N'P-1', N'Supplies', 2, @p0, @p2)", year, new DateTime(year, 1, 5), new DateTime(year, 2, 9));
+            company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, @p0, 0 FROM lgrtrn WHERE trnnum = N'R-1'", 500m);
+            company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, 0, @p0 FROM lgrtrn WHERE trnnum = N'P-1'", 120.25m);
+
+            // Account heading, ledger line, account total, grand total: 500.00 in, 120.25 out.
+            string text = company.RunReport("02020021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "2",
+                Row("Account", "lgract*actnme"), Row("Line", "lgrtrn.trnnum", "lgtnln*rcpamt", "lgtnln*pmtamt"),
+                Row("Total", "Account total", "lgtnln*rcpamt", "lgtnln*pmtamt"), Row("Total", "Net change", "lgtnln*rcpamt", "lgtnln*pmtamt", "lgtnln*netamt"));
+            Assert.Matches(@"P-1\s+0\.00\s+120\.25", text);
+            Assert.Matches(@"Net change\s+500\.00\s+120\.25\s+379\.75", text);
+        }
+
+        [SqlStubFact]
+        public void Accounting_CostBreakdown_GivesEachExpensesShareOfTheCosts()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (5100, N'Lumber', N'Lumber costs', 13, 1), (6100, N'Rent', N'Office rent', 15, 1)");
+            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (5100, @p0, 1, 300), (5100, @p0, 2, 100), (6100, @p0, 1, 600)", year);
+
+            // 400 of 1,000 is 40 %, 600 is 60 %.
+            string text = company.RunReport("02020031.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "2",
+                Row("Type", "lgract*acttyp"), Row("Account", "lgract*actnme", "lgract*prdamt", "lgract*prdprc"),
+                Row("Total", "Type total", "lgract*prdamt", "lgract*prdprc"), Row("Total", "Total costs", "lgract*prdamt", "lgract*prdprc"));
+            Assert.Matches(@"Lumber costs\s+400\.00\s+40\.00", text);
+            Assert.Matches(@"Total costs\s+1,000\.00\s+100\.00", text);
+        }
     }
 }
