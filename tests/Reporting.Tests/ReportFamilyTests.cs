@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Data.Tests;
 using Xunit;
 
@@ -94,12 +95,12 @@ namespace Reporting.Tests
         {
             int year = DateTime.Today.Year;
             company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (1010, N'Checking', N'Operating checking', 1, 1)");
-            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'R-1', N'Owner deposit', 1, @p0, @p1), (N'P-1', N'Supplies', 2, @p0, @p2)", year, new DateTime(year, 1, 5), new DateTime(year, 2, 9));
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'R-1', N'Owner deposit', 7, @p0, @p1), (N'P-1', N'Supplies', 8, @p0, @p2)", year, new DateTime(year, 7, 5), new DateTime(year, 8, 9));
             company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, @p0, 0 FROM lgrtrn WHERE trnnum = N'R-1'", 500m);
             company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, 0, @p0 FROM lgrtrn WHERE trnnum = N'P-1'", 120.25m);
 
             // Account heading, ledger line, account total, grand total: 500.00 in, 120.25 out.
-            string text = company.RunReport("02020021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "2",
+            string text = company.RunReport("02020021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "7", "8",
                 Row("Account", "lgract*actnme"), Row("Line", "lgrtrn.trnnum", "lgtnln*rcpamt", "lgtnln*pmtamt"),
                 Row("Total", "Account total", "lgtnln*rcpamt", "lgtnln*pmtamt"), Row("Total", "Net change", "lgtnln*rcpamt", "lgtnln*pmtamt", "lgtnln*netamt"));
             Assert.Matches(@"P-1\s+0\.00\s+120\.25", text);
@@ -111,14 +112,29 @@ namespace Reporting.Tests
         {
             int year = DateTime.Today.Year;
             company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (5100, N'Lumber', N'Lumber costs', 13, 1), (6100, N'Rent', N'Office rent', 15, 1)");
-            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (5100, @p0, 1, 300), (5100, @p0, 2, 100), (6100, @p0, 1, 600)", year);
+            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (5100, @p0, 5, 300), (5100, @p0, 6, 100), (6100, @p0, 5, 600)", year);
 
-            // 400 of 1,000 is 40 %, 600 is 60 %.
-            string text = company.RunReport("02020031.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "1", "2",
+            // Periods 5 and 6, which no other test writes: 400 of 1,000 is 40 %, 600 is 60 %.
+            string text = company.RunReport("02020031.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "5", "6",
                 Row("Type", "lgract*acttyp"), Row("Account", "lgract*actnme", "lgract*prdamt", "lgract*prdprc"),
                 Row("Total", "Type total", "lgract*prdamt", "lgract*prdprc"), Row("Total", "Total costs", "lgract*prdamt", "lgract*prdprc"));
             Assert.Matches(@"Lumber costs\s+400\.00\s+40\.00", text);
             Assert.Matches(@"Total costs\s+1,000\.00\s+100\.00", text);
+        }
+        [SqlStubFact]
+        public void Payroll_PayrollSummary_TotalsTheGrossNetAndAdvances()
+        {
+            // Two paid records, an advance (pay type 5) and a void record (status 5, left out).
+            company.Execute("INSERT INTO payrec (empnum, grspay, netpay, status, paytyp) VALUES (5, 1000, 800, 1, 1), (5, 250, 200, 1, 1), (5, 75, 75, 1, 5), (5, 999, 900, 5, 1)");
+            string[][] rows = Enumerable.Range(1, 24).Select(i => Row("Blank")).ToArray();
+            rows[0] = Row("Gross", "Gross pay", "payrec*ttlgrs");
+            rows[12] = Row("Net", "Net pay", "payrec*netpay");
+            rows[13] = Row("Advance", "Advances", "payrec*advanc");
+
+            string text = company.RunReport("05010241.rpf", "payrec.recnum,payrec.empnum,payrec.chknum,payrec.grspay,payrec.dedttl,payrec.netpay,payrec.status,payrec.paytyp", "", "", "", "", rows);
+            Assert.Matches(@"Gross pay\s+1,250\.00", text);
+            Assert.Matches(@"Net pay\s+1,000\.00", text);
+            Assert.Matches(@"Advances\s+75\.00", text);
         }
     }
 }
