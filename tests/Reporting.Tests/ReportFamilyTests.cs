@@ -136,5 +136,21 @@ namespace Reporting.Tests
             Assert.Matches(@"Net pay\s+1,000\.00", text);
             Assert.Matches(@"Advances\s+75\.00", text);
         }
+        [SqlStubFact]
+        public void JobCost_JobCostDistribution_GivesTheBudgetCostAndRemainder()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (9, N'Elm Court', 4)");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme) VALUES (200, N'Framing')");
+            company.Execute("INSERT INTO bdglin (recnum, cstcde, matbdg, labbdg, ttlbdg) VALUES (9, 200, 800, 400, 1200)");
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status) VALUES (9, 200, 1, @p0, 1), (9, 200, 2, @p1, 1)", 700m, 300m);
+
+            // Budget 1,200.00 less costs of 700.00 and 300.00 leaves 200.00.
+            string text = company.RunReport("06010431.rpf", "actrec.recnum", "actrec.recnum", "Between", "9", "9",
+                Row("Code", "acrinv*cstcde"), Row("Budget", "Budget", "acrinv*budmat", "acrinv*budlab", "acrinv*budttl"),
+                Row("Cost", "Cost", "acrinv*cstmat", "acrinv*cstlab", "acrinv*cstttl"), Row("Remain", "Remaining", "acrinv*rmnmat", "acrinv*rmnlab", "acrinv*rmnttl"),
+                Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"));
+            Assert.Matches(@"Cost\s+700\.00\s+300\.00\s+1,000\.00", text);
+            Assert.Matches(@"Remaining\s+100\.00\s+100\.00\s+200\.00", text);
+        }
     }
 }
