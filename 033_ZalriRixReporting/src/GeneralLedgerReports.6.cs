@@ -229,8 +229,13 @@ namespace ZalriRix.Reporting
                             {
                                 var subact1 = Fld_Vls[24];
                                 var subactvlue = Fld_Vls[26];
-                                var JobPhs1 = StringUtilities.MBString.Str_Pad_Str(subact1, " ", 10) + StringUtilities.MBString.Str_Pad_Str(subactvlue, " ", 10);
-                                Fld_Vls[27] = CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "lgrsub", "shtnme", JobPhs1, "actidx");
+                                // A subaccount is its number under its control account.
+                                using (Command command = connection.CreateCommand())
+                                {
+                                    command.SetParameter("@subact", StringUtilities.MBString.Str_Num_Val(subactvlue));
+                                    command.SetParameter("@ctract", StringUtilities.MBString.Str_Num_Val(subact1));
+                                    Fld_Vls[27] = Convert.ToString(command.ExecuteScalar("SELECT shtnme FROM lgrsub WHERE recnum = @subact AND ctract = @ctract"));
+                                }
                                 SubFrm = "lgrsub.recnum";
                                 subFrmValue = Fld_Vls[24];
                             }

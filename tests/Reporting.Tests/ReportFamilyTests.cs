@@ -152,5 +152,30 @@ namespace Reporting.Tests
             Assert.Matches(@"Cost\s+700\.00\s+300\.00\s+1,000\.00", text);
             Assert.Matches(@"Remaining\s+100\.00\s+100\.00\s+200\.00", text);
         }
+        [SqlStubFact]
+        public void GeneralLedger_TransactionDetail_TotalsEachTransactionsLines()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (5200, N'Repairs', N'Equipment repairs', 14, 1), (2010, N'Payables', N'Accounts payable', 7, 2)");
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'GL-1', N'Pump repair', 3, @p0, @p1)", year, new DateTime(year, 3, 4));
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 1, 5200, @p0, 0 FROM lgrtrn WHERE trnnum = N'GL-1'", 250m);
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 2, 2010, 0, @p0 FROM lgrtrn WHERE trnnum = N'GL-1'", 250m);
+            // The field library's link from a ledger line to its transaction, which the report's join
+            // reads (the scripts' field library holds no links).
+            company.Execute("INSERT INTO fldlib (tblnam, fldnum, fldnme, fldtyp, relfld) VALUES (N'lgtnln', 9, N'recnum', N'N', N'lgrtrn.recnum')");
+            // The report's fields: the transaction first, its line's account, sub-account, debit and
+            // credit at 24, 26, 28 and 29, the memo at 30.
+            string fields = "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgrtrn.actprd,lgrtrn.postyr,lgrtrn.srcnum,lgrtrn.status,lgrtrn.entdte,lgrtrn.usrnme," +
+                "lgrtrn.payee1,lgrtrn.payee2,lgrtrn.addrs1,lgrtrn.addrs2,lgrtrn.ctynme,lgrtrn.state_,lgrtrn.zipcde,lgrtrn.chkamt,lgrtrn.vndnum,lgrtrn.empnum," +
+                "lgrtrn.pchord,lgrtrn.lgrrec,lgtnln.linnum,lgtnln.lgract,lgtnln.usrdf1,lgtnln.subact,lgtnln.dscrpt,lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.ntetxt";
+            string[][] rows = Enumerable.Range(1, 20).Select(i => Row("Blank")).ToArray();
+            rows[0] = Row("Transaction", "lgrtrn.trnnum", "lgrtrn.dscrpt");
+            rows[10] = Row("Line", "lgtnln.lgract", "lgtnln.dbtamt", "lgtnln.crdamt");
+            rows[12] = Row("Total", "Transaction total", "lgtnln.dbtamt", "lgtnln.crdamt");
+
+            string text = company.RunReport("01030021.rpf", fields, "", "", "", "", rows);
+            Assert.Matches(@"5200\s+250\.00\s+0", text);
+            Assert.Matches(@"Transaction total\s+250\.00\s+250\.00", text);
+        }
     }
 }

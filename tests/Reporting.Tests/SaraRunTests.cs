@@ -53,13 +53,13 @@ namespace Reporting.Tests
         }
 
         /// <summary>
-        /// A report file (version 2) over a table.field, selecting on another, whose rows (a name,
+        /// A report file (version 2) over table.field names (its tables are those they name), selecting on another, whose rows (a name,
         /// then a cell a text) are its lines, and a form with a title and a detail area.
         /// </summary>
         public static void WriteReport(string reportPath, string formPath, string field, string selection, params string[][] rows)
         {
             string mark = GlobalValues.CHR165;
-            var lines = new List<string> { "Version: 2", Path.GetFileName(reportPath), "", "", "", field, field.Substring(0, 6), selection, "", "", "", "", "", mark + mark, "0", "0", "" };
+            var lines = new List<string> { "Version: 2", Path.GetFileName(reportPath), "", "", "", field, string.Join(",", field.Split(',').Select(name => name.Substring(0, 6)).Distinct()), selection, "", "", "", "", "", mark + mark, "0", "0", "" };
             foreach (string[] row in rows)
                 lines.Add(row[0] + "\t" + (row[0] == "Total" ? 9 : 5) + "\t22\t" + string.Concat(row.Skip(1).Select((text, i) =>
                     "Text,0," + (10 + 130 * i) + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + text + "\t30,,False,solid,1,\t")));
