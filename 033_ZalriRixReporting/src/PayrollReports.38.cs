@@ -1416,7 +1416,7 @@ namespace ZalriRix.Reporting
             {
                 // Any other failure is reported as a CustomErrorException carrying the original
                 // message.
-                throw new ReportManager.CustomErrorException("Error in Rpt05010521" + ". " + exc.Message);
+                throw new ReportManager.CustomErrorException("Error in Rpt05010541" + ". " + exc.Message);
 			}
 		}
 

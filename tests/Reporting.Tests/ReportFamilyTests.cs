@@ -177,5 +177,20 @@ namespace Reporting.Tests
             Assert.Matches(@"5200\s+250\.00\s+0", text);
             Assert.Matches(@"Transaction total\s+250\.00\s+250\.00", text);
         }
+        [SqlStubFact]
+        public void Payroll_WorkersCompensation_ChargesTheRateOnTheSubjectWages()
+        {
+            company.Execute("INSERT INTO wkrcmp (recnum, cdenme, taxste, pctrte) VALUES (8810, N'Clerical', N'CA', @p0)", 2.5m);
+            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, netpay, status, paytyp, taxste) VALUES (5, N'WC-1', 1000, 800, 2, 1, N'CA')");
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, cmpcde, cmpgrs, cmpwge, hrswrk, paytyp) SELECT recnum, 1, 8810, 1000, 1000, N'40', 1 FROM payrec WHERE chknum = N'WC-1'");
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[1] = Row("Comp", "payrec*cmpnme", "payrec*ttlhrs", "payrec*cmpwge", "payrec*sbjwge");
+            rows[9] = Row("Code", "payrec*cmpnme");
+            rows[10] = Row("Total", "Code total", "payrec*ttlhrs", "payrec*sbjwge", "payrec*cmprte", "payrec*cmpamt");
+
+            // 2.5 % of the 1,000.00 subject wages.
+            string text = company.RunReport("05010541.rpf", "payrec.recnum", "", "", "", "", rows);
+            Assert.Matches(@"Code total\s+40\.00\s+1,000\.00\s+2\.5000\s+25\.00", text);
+        }
     }
 }
