@@ -125,13 +125,13 @@ namespace Reporting.Tests
         public void Payroll_PayrollSummary_TotalsTheGrossNetAndAdvances()
         {
             // Two paid records, an advance (pay type 5) and a void record (status 5, left out).
-            company.Execute("INSERT INTO payrec (empnum, grspay, netpay, status, paytyp) VALUES (5, 1000, 800, 1, 1), (5, 250, 200, 1, 1), (5, 75, 75, 1, 5), (5, 999, 900, 5, 1)");
+            company.Execute("INSERT INTO payrec (empnum, grspay, netpay, status, paytyp) VALUES (6, 1000, 800, 1, 1), (6, 250, 200, 1, 1), (6, 75, 75, 1, 5), (6, 999, 900, 5, 1)");
             string[][] rows = Enumerable.Range(1, 24).Select(i => Row("Blank")).ToArray();
             rows[0] = Row("Gross", "Gross pay", "payrec*ttlgrs");
             rows[12] = Row("Net", "Net pay", "payrec*netpay");
             rows[13] = Row("Advance", "Advances", "payrec*advanc");
 
-            string text = company.RunReport("05010241.rpf", "payrec.recnum,payrec.empnum,payrec.chknum,payrec.grspay,payrec.dedttl,payrec.netpay,payrec.status,payrec.paytyp", "", "", "", "", rows);
+            string text = company.RunReport("05010241.rpf", "payrec.recnum,payrec.empnum,payrec.chknum,payrec.grspay,payrec.dedttl,payrec.netpay,payrec.status,payrec.paytyp", "payrec.empnum", "Between", "6", "6", rows);
             Assert.Matches(@"Gross pay\s+1,250\.00", text);
             Assert.Matches(@"Net pay\s+1,000\.00", text);
             Assert.Matches(@"Advances\s+75\.00", text);
@@ -180,17 +180,64 @@ namespace Reporting.Tests
         [SqlStubFact]
         public void Payroll_WorkersCompensation_ChargesTheRateOnTheSubjectWages()
         {
-            company.Execute("INSERT INTO wkrcmp (recnum, cdenme, taxste, pctrte) VALUES (8810, N'Clerical', N'CA', @p0)", 2.5m);
-            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, netpay, status, paytyp, taxste) VALUES (5, N'WC-1', 1000, 800, 2, 1, N'CA')");
-            company.Execute("INSERT INTO tmcdln (recnum, linnum, cmpcde, cmpgrs, cmpwge, hrswrk, paytyp) SELECT recnum, 1, 8810, 1000, 1000, N'40', 1 FROM payrec WHERE chknum = N'WC-1'");
+            CompensatedCheck(11, 8810, "CA", 2.5m, "WC-1", 1000m, 40);
             string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
             rows[1] = Row("Comp", "payrec*cmpnme", "payrec*ttlhrs", "payrec*cmpwge", "payrec*sbjwge");
             rows[9] = Row("Code", "payrec*cmpnme");
             rows[10] = Row("Total", "Code total", "payrec*ttlhrs", "payrec*sbjwge", "payrec*cmprte", "payrec*cmpamt");
 
             // 2.5 % of the 1,000.00 subject wages.
-            string text = company.RunReport("05010541.rpf", "payrec.recnum", "", "", "", "", rows);
+            string text = company.RunReport("05010541.rpf", "payrec.recnum", "payrec.empnum", "Between", "11", "11", rows);
             Assert.Matches(@"Code total\s+40\.00\s+1,000\.00\s+2\.5000\s+25\.00", text);
+        }
+        /// <summary>
+        /// A workers' compensation code of a state at a rate, and an employee's paid check whose one time card
+        /// line is the code's wages (gross and subject alike) for hours of regular pay.
+        /// </summary>
+        private void CompensatedCheck(int employee, int code, string state, decimal rate, string check, decimal wages, int hours)
+        {
+            company.Execute("INSERT INTO wkrcmp (recnum, cdenme, taxste, pctrte) VALUES (@p0, N'Clerical', @p1, @p2)", code, state, rate);
+            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, netpay, status, paytyp, taxste) VALUES (@p0, @p1, @p2, @p2, 2, 1, @p3)", employee, check, wages, state);
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, cmpcde, cmpgrs, cmpwge, hrswrk, paytyp) SELECT recnum, 1, @p0, @p1, @p1, @p2, 1 FROM payrec WHERE chknum = @p3", code, wages, hours.ToString(), check);
+        }
+
+        [SqlStubFact]
+        public void Payroll_NevadaWorkersCompensation_ChargesTheNevadaCodes()
+        {
+            CompensatedCheck(12, 8820, "NV", 4m, "WC-NV", 500m, 20);
+            // Nevada's calculation, its maximum in wages.
+            company.Execute("INSERT INTO payded (recnum, clcnme, taxtyp, taxste, dftmax, maxtyp) VALUES (90, N'NV comp', 11, N'NV', 36000, 1)");
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnum", "payrec*sbjwge", "payrec*cmprte", "payrec*cmpamt", "payrec*cmpttl");
+            rows[9] = Row("Total", "Nevada total", "payrec*sbjwge", "payrec*cmpamt", "payrec*cmpttl");
+            // 4 % of 500.00.
+            string text = company.RunReport("05010542.rpf", "payrec.recnum", "payrec.empnum", "Between", "12", "12", rows);
+            Assert.Matches(@"Nevada total\s+500\.00\s+20\.00\s+20\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Payroll_WorkersCompensationByCode_TotalsTheHoursWagesAndPremium()
+        {
+            CompensatedCheck(13, 8830, "AZ", 3m, "WC-44", 200m, 10);
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnme", "payrec*cmphrs", "payrec*cmpwge", "payrec*cmprte", "payrec*cmpamt");
+            rows[10] = Row("Total", "Grand total", "payrec*cmphrs", "payrec*cmpwge", "payrec*ttlcmp");
+            // 3 % of 200.00.
+            string text = company.RunReport("05010544.rpf", "payrec.recnum", "payrec.empnum", "Between", "13", "13", rows);
+            Assert.Matches(@"Grand total\s+10\.00\s+200\.00\s+6\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Payroll_WorkersCompensationByHours_ChargesTheHourlyRates()
+        {
+            CompensatedCheck(14, 8840, "MT", 5m, "WC-45", 300m, 15);
+            company.Execute("UPDATE wkrcmp SET emehrs = 0.5, emrhrs = 1.5 WHERE recnum = 8840");
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnme", "payrec*cmpwge", "payrec*cmphrs", "payrec*empcmp", "payrec*emplyr", "payrec*cmpamt");
+            rows[10] = Row("Total", "Grand total", "payrec*cmpwge", "payrec*cmphrs", "payrec*ttlcmp");
+            // 15 hours at 0.50 from the employee and 1.50 from the employer.
+            string text = company.RunReport("05010545.rpf", "payrec.recnum", "payrec.empnum", "Between", "14", "14", rows);
+            Assert.Matches(@"Grand total\s+300\.00\s+15\.00\s+30\.00", text);
         }
     }
 }
