@@ -239,5 +239,16 @@ namespace Reporting.Tests
             string text = company.RunReport("05010545.rpf", "payrec.recnum", "payrec.empnum", "Between", "14", "14", rows);
             Assert.Matches(@"Grand total\s+300\.00\s+15\.00\s+30\.00", text);
         }
+        [SqlStubFact]
+        public void Payroll_WashingtonSpecialComp_ChargesOnlyWashingtonCodes()
+        {
+            CompensatedCheck(15, 8850, "WA", 6m, "WC-WA", 400m, 16);
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[4] = Row("Total", "Washington total", "payrec*grswge", "payrec*sbjwge", "payrec*cmpamt");
+
+            // 6 % of 400.00.
+            string text = company.RunReport("05010593.rpf", "payrec.recnum", "payrec.empnum", "Between", "15", "15", rows);
+            Assert.Matches(@"Washington total\s+400\.00\s+400\.00\s+24\.00", text);
+        }
     }
 }
