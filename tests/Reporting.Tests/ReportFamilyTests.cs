@@ -250,5 +250,21 @@ namespace Reporting.Tests
             string text = company.RunReport("05010593.rpf", "payrec.recnum", "payrec.empnum", "Between", "15", "15", rows);
             Assert.Matches(@"Washington total\s+400\.00\s+400\.00\s+24\.00", text);
         }
+        [SqlStubFact]
+        public void Receivables_TimeAndMaterialsBilling_GivesTheBilledShareOfTheContract()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (21, N'Birch Lane', 4)");
+            company.Execute("INSERT INTO timmat (recnum) VALUES (21)");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme) VALUES (300, N'Drywall')");
+            company.Execute("INSERT INTO prplin (recnum, cstcde, matprp) VALUES (21, 300, 1000)");
+            // Billed (status 3) costs of 250.00 and 150.00.
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status, bllsts, blgamt) VALUES (21, 300, 1, 250, 1, 3, 250), (21, 300, 1, 150, 1, 3, 150)");
+
+            // Budget 1,000.00 and no changes, 400.00 billed: 40 %, 600.00 left.
+            string text = company.RunReport("03100831.rpf", "timmat.recnum", "timmat.recnum", "Between", "21", "21",
+                Row("Code", "acrinv*cstcde", "acrinv*cdenme", "acrinv*contrc", "acrinv*billamt"), Row("Blank"),
+                Row("Total", "Job total", "acrinv*budget", "acrinv*contrc", "acrinv*billamt", "acrinv*percnt", "acrinv*balnce"), Row("Blank"), Row("Blank"));
+            Assert.Matches(@"Job total\s+1,000\.00\s+1,000\.00\s+400\.00\s+40\.00\s+600\.00", text);
+        }
     }
 }
