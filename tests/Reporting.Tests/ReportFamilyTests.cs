@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Data.Tests;
 using Xunit;
 
@@ -88,6 +89,182 @@ namespace Reporting.Tests
                 Row("Source", "srvinv.invsrc"), Row("Invoice"), Row("Blank"), Row("Total", "Source total", "srvinv*numinv", "srvinv*value"),
                 Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
             Assert.Matches(@"Grand total\s+2\s+200\.50", text);
+        }
+        [SqlStubFact]
+        public void Accounting_PaymentsAndReceipts_TotalsTheCashAccountsLines()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (1010, N'Checking', N'Operating checking', 1, 1)");
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'R-1', N'Owner deposit', 7, @p0, @p1), (N'P-1', N'Supplies', 8, @p0, @p2)", year, new DateTime(year, 7, 5), new DateTime(year, 8, 9));
+            company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, @p0, 0 FROM lgrtrn WHERE trnnum = N'R-1'", 500m);
+            company.Execute("INSERT INTO lgtnln (recnum, lgract, dbtamt, crdamt) SELECT recnum, 1010, 0, @p0 FROM lgrtrn WHERE trnnum = N'P-1'", 120.25m);
+
+            // Account heading, ledger line, account total, grand total: 500.00 in, 120.25 out.
+            string text = company.RunReport("02020021.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "7", "8",
+                Row("Account", "lgract*actnme"), Row("Line", "lgrtrn.trnnum", "lgtnln*rcpamt", "lgtnln*pmtamt"),
+                Row("Total", "Account total", "lgtnln*rcpamt", "lgtnln*pmtamt"), Row("Total", "Net change", "lgtnln*rcpamt", "lgtnln*pmtamt", "lgtnln*netamt"));
+            Assert.Matches(@"P-1\s+0\.00\s+120\.25", text);
+            Assert.Matches(@"Net change\s+500\.00\s+120\.25\s+379\.75", text);
+        }
+
+        [SqlStubFact]
+        public void Accounting_CostBreakdown_GivesEachExpensesShareOfTheCosts()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (5100, N'Lumber', N'Lumber costs', 13, 1), (6100, N'Rent', N'Office rent', 15, 1)");
+            company.Execute("INSERT INTO lgrbal (lgract, postyr, actprd, balnce) VALUES (5100, @p0, 5, 300), (5100, @p0, 6, 100), (6100, @p0, 5, 600)", year);
+
+            // Periods 5 and 6, which no other test writes: 400 of 1,000 is 40 %, 600 is 60 %.
+            string text = company.RunReport("02020031.rpf", "lgract.recnum", "lgrtrn.actprd", "Between", "5", "6",
+                Row("Type", "lgract*acttyp"), Row("Account", "lgract*actnme", "lgract*prdamt", "lgract*prdprc"),
+                Row("Total", "Type total", "lgract*prdamt", "lgract*prdprc"), Row("Total", "Total costs", "lgract*prdamt", "lgract*prdprc"));
+            Assert.Matches(@"Lumber costs\s+400\.00\s+40\.00", text);
+            Assert.Matches(@"Total costs\s+1,000\.00\s+100\.00", text);
+        }
+        [SqlStubFact]
+        public void Payroll_PayrollSummary_TotalsTheGrossNetAndAdvances()
+        {
+            // Two paid records, an advance (pay type 5) and a void record (status 5, left out).
+            company.Execute("INSERT INTO payrec (empnum, grspay, netpay, status, paytyp) VALUES (6, 1000, 800, 1, 1), (6, 250, 200, 1, 1), (6, 75, 75, 1, 5), (6, 999, 900, 5, 1)");
+            string[][] rows = Enumerable.Range(1, 24).Select(i => Row("Blank")).ToArray();
+            rows[0] = Row("Gross", "Gross pay", "payrec*ttlgrs");
+            rows[12] = Row("Net", "Net pay", "payrec*netpay");
+            rows[13] = Row("Advance", "Advances", "payrec*advanc");
+
+            string text = company.RunReport("05010241.rpf", "payrec.recnum,payrec.empnum,payrec.chknum,payrec.grspay,payrec.dedttl,payrec.netpay,payrec.status,payrec.paytyp", "payrec.empnum", "Between", "6", "6", rows);
+            Assert.Matches(@"Gross pay\s+1,250\.00", text);
+            Assert.Matches(@"Net pay\s+1,000\.00", text);
+            Assert.Matches(@"Advances\s+75\.00", text);
+        }
+        [SqlStubFact]
+        public void JobCost_JobCostDistribution_GivesTheBudgetCostAndRemainder()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (9, N'Elm Court', 4)");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme) VALUES (200, N'Framing')");
+            company.Execute("INSERT INTO bdglin (recnum, cstcde, matbdg, labbdg, ttlbdg) VALUES (9, 200, 800, 400, 1200)");
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status) VALUES (9, 200, 1, @p0, 1), (9, 200, 2, @p1, 1)", 700m, 300m);
+
+            // Budget 1,200.00 less costs of 700.00 and 300.00 leaves 200.00.
+            string text = company.RunReport("06010431.rpf", "actrec.recnum", "actrec.recnum", "Between", "9", "9",
+                Row("Code", "acrinv*cstcde"), Row("Budget", "Budget", "acrinv*budmat", "acrinv*budlab", "acrinv*budttl"),
+                Row("Cost", "Cost", "acrinv*cstmat", "acrinv*cstlab", "acrinv*cstttl"), Row("Remain", "Remaining", "acrinv*rmnmat", "acrinv*rmnlab", "acrinv*rmnttl"),
+                Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"), Row("Blank"));
+            Assert.Matches(@"Cost\s+700\.00\s+300\.00\s+1,000\.00", text);
+            Assert.Matches(@"Remaining\s+100\.00\s+100\.00\s+200\.00", text);
+        }
+        [SqlStubFact]
+        public void GeneralLedger_TransactionDetail_TotalsEachTransactionsLines()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (5200, N'Repairs', N'Equipment repairs', 14, 1), (2010, N'Payables', N'Accounts payable', 7, 2)");
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'GL-1', N'Pump repair', 3, @p0, @p1)", year, new DateTime(year, 3, 4));
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 1, 5200, @p0, 0 FROM lgrtrn WHERE trnnum = N'GL-1'", 250m);
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 2, 2010, 0, @p0 FROM lgrtrn WHERE trnnum = N'GL-1'", 250m);
+            // The field library's link from a ledger line to its transaction, which the report's join
+            // reads (the scripts' field library holds no links).
+            company.Execute("INSERT INTO fldlib (tblnam, fldnum, fldnme, fldtyp, relfld) VALUES (N'lgtnln', 9, N'recnum', N'N', N'lgrtrn.recnum')");
+            // The report's fields: the transaction first, its line's account, sub-account, debit and
+            // credit at 24, 26, 28 and 29, the memo at 30.
+            string fields = "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgrtrn.actprd,lgrtrn.postyr,lgrtrn.srcnum,lgrtrn.status,lgrtrn.entdte,lgrtrn.usrnme," +
+                "lgrtrn.payee1,lgrtrn.payee2,lgrtrn.addrs1,lgrtrn.addrs2,lgrtrn.ctynme,lgrtrn.state_,lgrtrn.zipcde,lgrtrn.chkamt,lgrtrn.vndnum,lgrtrn.empnum," +
+                "lgrtrn.pchord,lgrtrn.lgrrec,lgtnln.linnum,lgtnln.lgract,lgtnln.usrdf1,lgtnln.subact,lgtnln.dscrpt,lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.ntetxt";
+            string[][] rows = Enumerable.Range(1, 20).Select(i => Row("Blank")).ToArray();
+            rows[0] = Row("Transaction", "lgrtrn.trnnum", "lgrtrn.dscrpt");
+            rows[10] = Row("Line", "lgtnln.lgract", "lgtnln.dbtamt", "lgtnln.crdamt");
+            rows[12] = Row("Total", "Transaction total", "lgtnln.dbtamt", "lgtnln.crdamt");
+
+            string text = company.RunReport("01030021.rpf", fields, "", "", "", "", rows);
+            Assert.Matches(@"5200\s+250\.00\s+0", text);
+            Assert.Matches(@"Transaction total\s+250\.00\s+250\.00", text);
+        }
+        [SqlStubFact]
+        public void Payroll_WorkersCompensation_ChargesTheRateOnTheSubjectWages()
+        {
+            CompensatedCheck(11, 8810, "CA", 2.5m, "WC-1", 1000m, 40);
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[1] = Row("Comp", "payrec*cmpnme", "payrec*ttlhrs", "payrec*cmpwge", "payrec*sbjwge");
+            rows[9] = Row("Code", "payrec*cmpnme");
+            rows[10] = Row("Total", "Code total", "payrec*ttlhrs", "payrec*sbjwge", "payrec*cmprte", "payrec*cmpamt");
+
+            // 2.5 % of the 1,000.00 subject wages.
+            string text = company.RunReport("05010541.rpf", "payrec.recnum", "payrec.empnum", "Between", "11", "11", rows);
+            Assert.Matches(@"Code total\s+40\.00\s+1,000\.00\s+2\.5000\s+25\.00", text);
+        }
+        /// <summary>
+        /// A workers' compensation code of a state at a rate, and an employee's paid check whose one time card
+        /// line is the code's wages (gross and subject alike) for hours of regular pay.
+        /// </summary>
+        private void CompensatedCheck(int employee, int code, string state, decimal rate, string check, decimal wages, int hours)
+        {
+            company.Execute("INSERT INTO wkrcmp (recnum, cdenme, taxste, pctrte) VALUES (@p0, N'Clerical', @p1, @p2)", code, state, rate);
+            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, netpay, status, paytyp, taxste) VALUES (@p0, @p1, @p2, @p2, 2, 1, @p3)", employee, check, wages, state);
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, cmpcde, cmpgrs, cmpwge, hrswrk, paytyp) SELECT recnum, 1, @p0, @p1, @p1, @p2, 1 FROM payrec WHERE chknum = @p3", code, wages, hours.ToString(), check);
+        }
+
+        [SqlStubFact]
+        public void Payroll_NevadaWorkersCompensation_ChargesTheNevadaCodes()
+        {
+            CompensatedCheck(12, 8820, "NV", 4m, "WC-NV", 500m, 20);
+            // Nevada's calculation, its maximum in wages.
+            company.Execute("INSERT INTO payded (recnum, clcnme, taxtyp, taxste, dftmax, maxtyp) VALUES (90, N'NV comp', 11, N'NV', 36000, 1)");
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnum", "payrec*sbjwge", "payrec*cmprte", "payrec*cmpamt", "payrec*cmpttl");
+            rows[9] = Row("Total", "Nevada total", "payrec*sbjwge", "payrec*cmpamt", "payrec*cmpttl");
+            // 4 % of 500.00.
+            string text = company.RunReport("05010542.rpf", "payrec.recnum", "payrec.empnum", "Between", "12", "12", rows);
+            Assert.Matches(@"Nevada total\s+500\.00\s+20\.00\s+20\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Payroll_WorkersCompensationByCode_TotalsTheHoursWagesAndPremium()
+        {
+            CompensatedCheck(13, 8830, "AZ", 3m, "WC-44", 200m, 10);
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnme", "payrec*cmphrs", "payrec*cmpwge", "payrec*cmprte", "payrec*cmpamt");
+            rows[10] = Row("Total", "Grand total", "payrec*cmphrs", "payrec*cmpwge", "payrec*ttlcmp");
+            // 3 % of 200.00.
+            string text = company.RunReport("05010544.rpf", "payrec.recnum", "payrec.empnum", "Between", "13", "13", rows);
+            Assert.Matches(@"Grand total\s+10\.00\s+200\.00\s+6\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Payroll_WorkersCompensationByHours_ChargesTheHourlyRates()
+        {
+            CompensatedCheck(14, 8840, "MT", 5m, "WC-45", 300m, 15);
+            company.Execute("UPDATE wkrcmp SET emehrs = 0.5, emrhrs = 1.5 WHERE recnum = 8840");
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Code", "payrec*cmpnme", "payrec*cmpwge", "payrec*cmphrs", "payrec*empcmp", "payrec*emplyr", "payrec*cmpamt");
+            rows[10] = Row("Total", "Grand total", "payrec*cmpwge", "payrec*cmphrs", "payrec*ttlcmp");
+            // 15 hours at 0.50 from the employee and 1.50 from the employer.
+            string text = company.RunReport("05010545.rpf", "payrec.recnum", "payrec.empnum", "Between", "14", "14", rows);
+            Assert.Matches(@"Grand total\s+300\.00\s+15\.00\s+30\.00", text);
+        }
+        [SqlStubFact]
+        public void Payroll_WashingtonSpecialComp_ChargesOnlyWashingtonCodes()
+        {
+            CompensatedCheck(15, 8850, "WA", 6m, "WC-WA", 400m, 16);
+            string[][] rows = Enumerable.Range(1, 13).Select(i => Row("Blank")).ToArray();
+            rows[4] = Row("Total", "Washington total", "payrec*grswge", "payrec*sbjwge", "payrec*cmpamt");
+
+            // 6 % of 400.00.
+            string text = company.RunReport("05010593.rpf", "payrec.recnum", "payrec.empnum", "Between", "15", "15", rows);
+            Assert.Matches(@"Washington total\s+400\.00\s+400\.00\s+24\.00", text);
+        }
+        [SqlStubFact]
+        public void Receivables_TimeAndMaterialsBilling_GivesTheBilledShareOfTheContract()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (21, N'Birch Lane', 4)");
+            company.Execute("INSERT INTO timmat (recnum) VALUES (21)");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme) VALUES (300, N'Drywall')");
+            company.Execute("INSERT INTO prplin (recnum, cstcde, matprp) VALUES (21, 300, 1000)");
+            // Billed (status 3) costs of 250.00 and 150.00.
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status, bllsts, blgamt) VALUES (21, 300, 1, 250, 1, 3, 250), (21, 300, 1, 150, 1, 3, 150)");
+
+            // Budget 1,000.00 and no changes, 400.00 billed: 40 %, 600.00 left.
+            string text = company.RunReport("03100831.rpf", "timmat.recnum", "timmat.recnum", "Between", "21", "21",
+                Row("Code", "acrinv*cstcde", "acrinv*cdenme", "acrinv*contrc", "acrinv*billamt"), Row("Blank"),
+                Row("Total", "Job total", "acrinv*budget", "acrinv*contrc", "acrinv*billamt", "acrinv*percnt", "acrinv*balnce"), Row("Blank"), Row("Blank"));
+            Assert.Matches(@"Job total\s+1,000\.00\s+1,000\.00\s+400\.00\s+40\.00\s+600\.00", text);
         }
     }
 }
