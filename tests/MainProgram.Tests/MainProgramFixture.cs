@@ -172,17 +172,24 @@ namespace MainProgram.Tests
     /// </summary>
     public sealed class MainProgramFixture : IDisposable
     {
-        public string CompanyName { get; } = "menus_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        public string CompanyName { get; }
 
-        public MainProgramFixture()
+        public MainProgramFixture() : this(null)
         {
+        }
+
+        /// <summary>The program with a company of its own made, or with an existing company open.</summary>
+        internal MainProgramFixture(string existingCompany)
+        {
+            CompanyName = existingCompany ?? "menus_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             if (!SqlStandIn.IsListening())
                 return;
             Ui.Run(() =>
             {
                 PassTheGateAsALicenceWould();
                 ConnectAsTheConnectDialogDoes();
-                using (Server_Extensions.CreateNewRalviZoDatabase(DatabaseConnection.Server, CompanyName, true, LocalizedVersion.UnitedStates)) { }
+                if (existingCompany == null)
+                    using (Server_Extensions.CreateNewRalviZoDatabase(DatabaseConnection.Server, CompanyName, true, LocalizedVersion.UnitedStates)) { }
                 OpenTheCompanyAsCompList_DblClickDoes();
             });
         }
@@ -206,7 +213,7 @@ namespace MainProgram.Tests
             ZalriRix.MasterBuilder.Properties.Settings settings = new ZalriRix.MasterBuilder.Properties.Settings();
             GlobalConstants.UsePrinterCaching = settings.UsePrinterCaching;
             GlobalConstants.EditingPostedTransactionsEnabled = !settings.DisableEditingPostedTransactions;
-            GateKeeper.GetProductEdition();
+            ZalriRix.DateUtilities.MBDate.SetDateFormat(GateKeeper.GetProductEdition() == ProductEdition.Canada ? "CA" : "US");
 
             Assert.NotEqual(IntPtr.Zero, MBMainMenu.DefInstance.Handle);
             // Application.Run shows the menu, which raises its Load (the menu manager, the tabs) and

@@ -10069,3 +10069,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'budget', 3, N'ntetxt', N'M', 0, 0),
 (N'budget', 4, N'usrnme', N'C', 50, 0)
 GO
+-- Each service work order line carries its order's client: 11-2's save hands SaveGrid the
+-- order's _idref, recnum and clnnum as the parent fields of its srvlin lines.
+ALTER TABLE [dbo].[srvlin] ADD [clnnum] bigint NOT NULL DEFAULT (0)
+GO

@@ -204,7 +204,9 @@ namespace ZalriRix.MasterBuilder.AppInit
                                 ReadSettings();
                                 ReadBankingCloudEnvironmentVariables();
 
-                                GateKeeper.GetProductEdition();
+                                // The dates follow the edition, as Saam and Sara set them at their start;
+                                // a Canadian company's own setting is read when it opens.
+                                ZalriRix.DateUtilities.MBDate.SetDateFormat(GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.Canada ? "CA" : "US");
 
                                 RunPEP();
 
