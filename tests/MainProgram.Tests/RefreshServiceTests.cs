@@ -39,10 +39,12 @@ namespace MainProgram.Tests
     public class RefreshServiceTests : IClassFixture<MainProgramFixture>
     {
         private readonly MainProgramFixture program;
+        private readonly Xunit.Abstractions.ITestOutputHelper log;
 
-        public RefreshServiceTests(MainProgramFixture program)
+        public RefreshServiceTests(MainProgramFixture program, Xunit.Abstractions.ITestOutputHelper log)
         {
             this.program = program;
+            this.log = log;
         }
 
         [SqlStandInFact]
@@ -85,6 +87,7 @@ namespace MainProgram.Tests
                     string reloaded = board.WaitFor("reloaded", "not reloaded");
                     Assert.True(reloaded == "reloaded WO-3801: Furnace and duct check", board.Output + "\n" + sender.Output);
                     Assert.Contains("received from h38-other: " + program.CompanyName, board.Output);
+                    log.WriteLine(sender.Output + "\n" + board.Output);
                 }
             }
             finally
@@ -162,6 +165,8 @@ namespace MainProgram.Tests
                     ShowTheBoardUntilItReloads(args[2], args[3]);
                 else
                     SaveTheWorkOrder(args[2], args[3]);
+                // The company closed as the program closes it (MBMainMenu.2.cs:222).
+                ZalriRix.DataAccess.DatabaseConnection.singleton.Dispose();
             });
             return 0;
         }
