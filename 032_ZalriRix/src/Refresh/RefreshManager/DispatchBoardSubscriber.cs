@@ -91,8 +91,8 @@ namespace ZalriRix.Refresh.RefreshManager
         private void RefeshObjectInternal(object[] objs)
         {
             ZalriRix.RefreshManager.RefreshMessage refreshMessage;
-            // objs is { typeName, key, message }; only the message at index 2 is XML, so index 1
-            // (the key) fails to deserialize and this event is never raised.
+            // objs is { typeName, key, message }: the key at index 1 is the serialized message
+            // (PublishManager.SendObjectUpdated sends it as the id), the message the action word.
             if (MessageReceivedEvent != null && 
                 ZalriRix.RefreshManager.RefreshMessageManager.TryGetRefreshMessage(objs[1].ToString(), out refreshMessage))
             {
