@@ -132,8 +132,9 @@ namespace ZalriRix.TaskWriter
                 _schedulerVersion = SchedulerVersion.Version2;
             }
 
-            // The number of arguments picks the mode. One argument means delete. Eight or nine
-            // mean read the task list for re-edit. Any other count is treated as a save request.
+            // The number of arguments picks the mode. One argument means delete. Eight to eleven
+            // mean read the task list for re-edit (the SQL-era callers add /IsSageCloud). Any other
+            // count is treated as a save request.
             switch (Args.Length)
             {
                 case 1:
@@ -143,6 +144,8 @@ namespace ZalriRix.TaskWriter
                     break;
                 case 8:
                 case 9:
+                case 10:
+                case 11:
                     // Attempting to load an old task for re-edit ...
                     Arguments newCommandLine;
                     newCommandLine = new Arguments(Args);
@@ -458,6 +461,9 @@ namespace ZalriRix.TaskWriter
                 if (testApplication.ToLower().Contains("\\" + executableName.ToLower()))
                 {
                     tasks.Append(taskItemStr + "\t");
+                    string sadmbParameters;
+                    task.GetParameters(out sadmbParameters);
+                    AppendMaintenanceTaskFields(executableName, sadmbParameters, tasks);
 
                     if (_convertingFromLegacy)
                     {
@@ -532,6 +538,7 @@ namespace ZalriRix.TaskWriter
                             if (execAction.Path.ToLower().Contains("\\" + executableName.ToLower()))
                             {
                                 tasks.Append(item.Name + "\t");
+                                AppendMaintenanceTaskFields(executableName, execAction.Arguments, tasks);
 
                                 if (_convertingFromLegacy)
                                 {
@@ -573,6 +580,35 @@ namespace ZalriRix.TaskWriter
             taskScheduler = null;
 
             return tasks.ToString();
+        }
+
+
+        /// <summary>
+        /// Database Administration reads a nightly maintenance task (SADMB) as its server, database
+        /// and backup count after the name: the SERVER=, DATABASE= and MAX_BACKUPS= values of the
+        /// task's arguments, each followed by a tab. Other programs' records are left as they are.
+        /// </summary>
+        private static void AppendMaintenanceTaskFields(string executableName, string arguments, StringBuilder tasks)
+        {
+            if (GetBasicProgramName(executableName).ToUpper() != "SADMB")
+            {
+                return;
+            }
+
+            foreach (string key in new[] { "SERVER=", "DATABASE=", "MAX_BACKUPS=" })
+            {
+                string value = string.Empty;
+
+                foreach (string argument in (arguments ?? string.Empty).Split(' '))
+                {
+                    if (argument.StartsWith(key, StringComparison.OrdinalIgnoreCase))
+                    {
+                        value = argument.Substring(key.Length);
+                    }
+                }
+
+                tasks.Append(value + "\t");
+            }
         }
 
 
@@ -1701,7 +1737,8 @@ namespace ZalriRix.TaskWriter
 
         /// <summary>
         /// For example, "ZalriRix.SARA.exe" gives "SARA". The 9 characters removed are the
-        /// "zalririx." prefix, matched without regard to case.
+        /// "zalririx." prefix, matched without regard to case; the SQL-era names lose their
+        /// "Sage.100.Contractor." prefix the same way ("Sage.100.Contractor.SADMB.exe" gives "SADMB").
         /// </summary>
         private static string GetBasicProgramName(string executableName)
         {
@@ -1712,12 +1749,32 @@ namespace ZalriRix.TaskWriter
             {
                 retVal = fileName.Substring(9);
             }
+            else if (IsSqlEraProgram(executableName))
+            {
+                retVal = fileName.Substring(20);
+            }
             else
             {
                 retVal = fileName;
             }
 
             return retVal;
+        }
+
+
+        private static bool IsSqlEraProgram(string executableName)
+        {
+            return executableName.ToLower().StartsWith("sage.100.contractor.");
+        }
+
+
+        /// <summary>
+        /// The SQL-era programs read the lists from their own temporary folder (TempFileFolderSQL),
+        /// the older ones from TempFileFolder.
+        /// </summary>
+        private static string TempFileFolderFor(string executableName)
+        {
+            return IsSqlEraProgram(executableName) ? PathHelper.TempFileFolderSQL : PathHelper.TempFileFolder;
         }
 
 
@@ -1729,7 +1786,7 @@ namespace ZalriRix.TaskWriter
         private static void WriteNewTaskGuid(string executableName, string guid)
         {
             string baseBinaryName = GetBasicProgramName(executableName);
-            string newGuidFileName = PathHelper.TempFileFolder + "New" + baseBinaryName + "Task.txt";
+            string newGuidFileName = TempFileFolderFor(executableName) + "New" + baseBinaryName + "Task.txt";
             System.IO.StreamWriter newGuidFile = new System.IO.StreamWriter(newGuidFileName, false, System.Text.Encoding.Default);
 
             newGuidFile.WriteLine(guid);
@@ -1745,7 +1802,7 @@ namespace ZalriRix.TaskWriter
         private static void WriteTaskList(string executableName, string taskList)
         {
             string baseBinaryName = GetBasicProgramName(executableName);
-            string taskListFileName = PathHelper.TempFileFolder + baseBinaryName + "Tasks.txt";
+            string taskListFileName = TempFileFolderFor(executableName) + baseBinaryName + "Tasks.txt";
             string formattedTask = string.Empty;
             System.IO.StreamWriter taskListFile = new System.IO.StreamWriter(taskListFileName, false, System.Text.Encoding.Default);
 
