@@ -117,7 +117,9 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
             catch (Exception ex)
             {
                 Sage.Diagnostics.Log.Exception(ex);
-                lblOutput.Text = "Unable to migrate: " + ex.Message;
+                lblOutput.Text = "Unable to migrate the selected " + ((Operation)SelectedOperationIndex == Operation.MigrateCompanyData ? "company: " : "reports: ") + ex.Message;
+                if ((Operation)SelectedOperationIndex == Operation.MigrateCompanyData)
+                    ErrorHandler.Close();
             }
             finally
             {
