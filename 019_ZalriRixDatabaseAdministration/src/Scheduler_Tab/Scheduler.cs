@@ -48,8 +48,25 @@ namespace ZalriRix.DatabaseAdministration.Scheduler_Tab
             cmbDatabases.SelectedIndexChanged += cmbDatabases_SelectedIndexChanged;
             btnDoIt.Click += btnDoIt_Click;
             VisibleChanged += Scheduler_VisibleChanged;
+            Load += Scheduler_Load;
 
             Controls.AddRange(new Control[] { lblSelectDatabase, cmbDatabases, lblCurrentSchedule, scheduleSettings1, btnDoIt, lblOutput });
+        }
+
+        /// <summary>
+        /// Laid out as the sibling panels are: the company list starts right of the longest prompt,
+        /// and the schedule's lists line up with the button.
+        /// </summary>
+        private void Scheduler_Load(object sender, EventArgs e)
+        {
+            lblSelectDatabase.Text = "Select the company to unschedule:";
+            cmbDatabases.Left = lblSelectDatabase.Right + (int)(10 * UIManagement.DpiFactor);
+            cmbDatabases.Width = btnDoIt.Right - cmbDatabases.Left;
+            lblCurrentSchedule.Left = cmbDatabases.Left;
+            scheduleSettings1.cmbScheduledTime.Left = scheduleSettings1.cmbNumberBackupsToKeep.Left = btnDoIt.Left - 1;
+            scheduleSettings1.cmbScheduledTime.Width = scheduleSettings1.cmbNumberBackupsToKeep.Width = btnDoIt.Width + 1;
+            scheduleSettings1.label2.Left = scheduleSettings1.label3.Left = scheduleSettings1.cmbScheduledTime.Left - Math.Max(scheduleSettings1.label2.Width, scheduleSettings1.label3.Width) - (int)(8 * UIManagement.DpiFactor);
+            scheduleSettings1.label1.Left = lblSelectDatabase.Left;
         }
 
         private void Scheduler_VisibleChanged(object sender, EventArgs e)
