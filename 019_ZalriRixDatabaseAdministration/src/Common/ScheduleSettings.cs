@@ -47,6 +47,18 @@ namespace ZalriRix.DatabaseAdministration.Common
             cmbNumberBackupsToKeep.SelectedIndex = retentionIndex >= 0 ? retentionIndex : Array.IndexOf(Enum.GetValues(typeof(TaskManager.BackupRetention)), TaskManager.BackupRetention.TwoWeeks);
         }
 
+        /// <summary>
+        /// Lines the lists up with a panel's button, their labels to their left, and the caption with
+        /// the panel's prompts.
+        /// </summary>
+        internal void AlignWith(Control button, int captionLeft)
+        {
+            cmbScheduledTime.Left = cmbNumberBackupsToKeep.Left = button.Left - 1;
+            cmbScheduledTime.Width = cmbNumberBackupsToKeep.Width = button.Width + 1;
+            label2.Left = label3.Left = cmbScheduledTime.Left - Math.Max(label2.Width, label3.Width) - (int)(8 * UIManagement.DpiFactor);
+            label1.Left = captionLeft;
+        }
+
         internal void SetEnablement(bool enabled)
         {
             foreach (Control control in Controls)

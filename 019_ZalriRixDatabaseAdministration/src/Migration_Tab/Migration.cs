@@ -53,10 +53,24 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
             Controls.AddRange(new Control[] { lblOutput, lnkLogFile, lblDataFolder, txtDataFolderToMigrate, btnBrowseDataFolder, lblCompanyName, txtCompanyName, lblSqlLogins, cmbSqlLogins, scheduleSettings1, progressBar, lblErrorCount, btnCancel, btnDoIt });
 
             VisibleChanged += Migration_VisibleChanged;
+            Load += Migration_Load;
             btnBrowseDataFolder.Click += btnBrowseDataFolder_Click;
             btnCancel.Click += (sender, e) => Utilities.HasUserCancelled = true;
             btnDoIt.Click += btnDoIt_Click;
             lnkLogFile.LinkClicked += (sender, e) => Process.Start(ErrorHandler.TerseLogFile);
+        }
+
+        /// <summary>
+        /// Laid out as the sibling panels are: the fields start right of the longest prompt, and the
+        /// schedule's lists line up with the button.
+        /// </summary>
+        private void Migration_Load(object sender, EventArgs e)
+        {
+            int left = lblDataFolder.Left + TextRenderer.MeasureText("Select the login to receive the reports:", Font).Width + (int)(10 * UIManagement.DpiFactor);
+            txtDataFolderToMigrate.Left = txtCompanyName.Left = cmbSqlLogins.Left = left;
+            txtDataFolderToMigrate.Width = btnBrowseDataFolder.Left - (int)(6 * UIManagement.DpiFactor) - left;
+            txtCompanyName.Width = cmbSqlLogins.Width = btnDoIt.Right - left;
+            scheduleSettings1.AlignWith(btnDoIt, lblDataFolder.Left);
         }
 
         private void Migration_VisibleChanged(object sender, EventArgs e)
@@ -110,7 +124,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                 }
                 else
                 {
-                    FileMover.CopyCustomReportFiles(txtDataFolderToMigrate.Text, PathHelper.UserAppDataRootSQL(cmbSqlLogins.Text), lblOutput, lblErrorCount);
+                    // The share as a full path: under Mono, Path.GetDirectoryName turns "\\server\share" into "\\server/share", which no folder call takes.
+                    FileMover.CopyCustomReportFiles(txtDataFolderToMigrate.Text, System.IO.Path.GetFullPath(PathHelper.UserAppDataRootSQL(cmbSqlLogins.Text)), lblOutput, lblErrorCount);
                     lblOutput.Text = "The custom reports have been copied for '" + cmbSqlLogins.Text + "'";
                 }
             }

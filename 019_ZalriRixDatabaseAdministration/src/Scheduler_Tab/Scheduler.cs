@@ -63,10 +63,7 @@ namespace ZalriRix.DatabaseAdministration.Scheduler_Tab
             cmbDatabases.Left = lblSelectDatabase.Right + (int)(10 * UIManagement.DpiFactor);
             cmbDatabases.Width = btnDoIt.Right - cmbDatabases.Left;
             lblCurrentSchedule.Left = cmbDatabases.Left;
-            scheduleSettings1.cmbScheduledTime.Left = scheduleSettings1.cmbNumberBackupsToKeep.Left = btnDoIt.Left - 1;
-            scheduleSettings1.cmbScheduledTime.Width = scheduleSettings1.cmbNumberBackupsToKeep.Width = btnDoIt.Width + 1;
-            scheduleSettings1.label2.Left = scheduleSettings1.label3.Left = scheduleSettings1.cmbScheduledTime.Left - Math.Max(scheduleSettings1.label2.Width, scheduleSettings1.label3.Width) - (int)(8 * UIManagement.DpiFactor);
-            scheduleSettings1.label1.Left = lblSelectDatabase.Left;
+            scheduleSettings1.AlignWith(btnDoIt, lblSelectDatabase.Left);
         }
 
         private void Scheduler_VisibleChanged(object sender, EventArgs e)
