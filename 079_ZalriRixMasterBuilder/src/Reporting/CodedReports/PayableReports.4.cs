@@ -22,6 +22,15 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 	{
 		public static void Rpt04030522(string[] RptLns)
 		{
+			Prt_AP_Chk(RptLns, 1);
+		}
+
+		/// <summary>
+		/// The preprinted AP checks: one check a page with its stub (04030522), or ChkPge checks a
+		/// page with no stub (04030521, 3 up), each laid out by Rpt_Nxt_Chk.
+		/// </summary>
+		private static void Prt_AP_Chk(string[] RptLns, int ChkPge)
+		{
 			using (var conn = DatabaseConnection.singleton.Database.CreateConnection()) {
 				string NxtChk = string.Empty;
 				string PyrLin = string.Empty;
@@ -29,6 +38,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				string MICRLine = string.Empty;
 				string tLyr = string.Empty;
 				int ChkLyr = 0;
+				int ChkPos = 0;
 				string ChkBgn = string.Empty;
 				int CkcNbr = 0;
 				int ChkKnt = 0;
@@ -239,6 +249,13 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				// Number of stub lines that fit on one check. For example, Ln_Bot 600 and line
 				// height 19 give floor(600 / 20) - 1 = 29 lines.
 				ChkCnt = (int)Math.Floor((double)Ln_Bot / (double)(LinHgt + 1)) - 1;
+				// Checks with no stub print no invoice lines, so none overflow onto void checks.
+				int StbOvr = GlobalValues.RptCk1;
+				if (ChkPge > 1)
+				{
+					ChkCnt = 0;
+					StbOvr = 0;
+				}
 				// Column of retainage, cleared on split payee checks.
 				int RtnCol = MBString.Str_Ins_Col(FldLst.ToLower(), "acpinv.retain", ",");
 
@@ -368,7 +385,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 									// When the stub overflows, count an extra check for the
 									// confirmation total. Overflow lines later print on void
 									// checks.
-									if (LinCnt > ChkCnt && GlobalValues.RptCk1 == 1 && VndAmt != 0)
+									if (LinCnt > ChkCnt && StbOvr == 1 && VndAmt != 0)
 									{
 										TotChk++;
 										LinCnt = 0;
@@ -542,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 							tLin = "";
 							ChkKnt = 0;
 
-							if (GlobalValues.RptCk1 == 1)
+							if (StbOvr == 1)
 							{
 								CkcNbr = 0;
 								// ChkSck of -1 forces one pass for the line already unpacked, even
@@ -680,7 +697,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 									GlobalValues.VarDta[1] = GlobalConstants.ChkAsg.ToString();
 								}
 							}
-							else if (GlobalValues.RptCk1 == 0)
+							else if (StbOvr == 0)
 							{
 								while (PayLns.Length > 0 || ChkSck == -1)
 								{
@@ -756,8 +773,15 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 									GlobalValues.VarDta[7] = ChkTot.ToString();
 								} // End print of normal check.
 
-								ChkLyr = 0;
-								ReportUtilities.Rpt_New_Pge(conn, ref ChkBgn, true, GlobalValues.PagNbr, ref GlobalValues.DspPgn);
+								if (ChkPge > 1)
+								{
+									Rpt_Nxt_Chk(conn, FldLst, RptLns[1], ChkPge, Ln_Bot, ref ChkPos, ref ChkBgn, ref ChkLyr);
+								}
+								else
+								{
+									ChkLyr = 0;
+									ReportUtilities.Rpt_New_Pge(conn, ref ChkBgn, true, GlobalValues.PagNbr, ref GlobalValues.DspPgn);
+								}
 								Pyr[PyrCnt] = GlobalValues.VarDta[1] + "\t" + ChkTot.ToString().Trim() + "\t" + DscTot.ToString().Trim() + "\t" + CurVnd.ToString().Trim() + "\t" + RmtNme + "\t" + SplPye + "\t" + tLin;
 								GlobalConstants.ChkAsg = MBString.Str_Num_Val(GlobalValues.VarDta[1]) + 1;
 								GlobalValues.VarDta[1] = GlobalConstants.ChkAsg.ToString();
