@@ -46,7 +46,14 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'arivln': 'col_01 dscrpt prtnum alpnum linqty linprc extprc untdsc hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde phsnum col_22 col_23',
               'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt',
               'rcarln': 'prtnum dscrpt alpnum untdsc linqty linprc extprc taxabl hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde usrdf1 ntetxt',
-              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1'}
+              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1',
+              # 3-7 GridColumn; prvbll, curbll, strmat, retamt and newcon as 033's AIA report adds them (billed to date = prvbll + curbll + strmat)
+              'aialin': 'divnum cstcde dscrpt vndnum schamt chgamt newcon prvbll curbll retrte curret col_12 curstr strmat strret col_16 pctcmp col_18 retamt col_20 taxabl gstsbj col_23 pstsbj col_25 hstsbj col_27 usrdf1 ntetxt col_30 col_31',
+              # 9-5 Grid6 (Grid_Data's columns 3-30 after the bid item and phase): Red_Tkf's and ValidateFieldData's code columns,
+              # Grd_Imp_Estimating's part columns, Calc_Line's cost, tax, overhead and profit, the export's last column expnte
+              # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
+              'priort': 'title_ color_',
+              'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj'}
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
@@ -58,10 +65,11 @@ for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
     cols = [c for c in cols if c not in ('_idnum', 'recnum')]
     order = GRID_ORDER.get(t, '').split(); cols = order + [c for c in cols if c not in order]
-    ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
+    # every insert the code makes leaves recnum to the table (9-5's Sav_Tkf gives each takeoff line its job's number)
+    ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
+    lib.append((t, 0, 'recnum', 'N', 0, 0, ''))  # the table's own row: field 0, its record number (Dbs_Tbl_Cmb, CalcProcessing)
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -70,7 +78,8 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0))
+        rel = d['rels'].get('%s.%s' % (t, c), '')
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
@@ -81,7 +90,7 @@ print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')
 print('\n'.join(snapshot))
 sys.stderr.write('snapshot: %d of %s\n' % (len(snapshot), d['snapshot']))
-print('-- The field library: a row per table (fldnum 0, no field name) and per column, typed as above.')
+print('-- The field library: a row per table (fldnum 0, its record number) and per column, typed as above, with the relations the drop-downs read.')
 for i in range(0, len(lib), 200):
-    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES\n' +
-          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d)" % r for r in lib[i:i + 200]) + '\nGO')
+    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[relfld]) VALUES\n' +
+          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, N'%s')" % r for r in lib[i:i + 200]) + '\nGO')

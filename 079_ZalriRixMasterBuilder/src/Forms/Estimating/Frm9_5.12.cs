@@ -59,6 +59,17 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			FrmSave = GlobalConstants.PmSave;
 			mblnHasFormDeleteRights = GlobalConstants.gblnHasDeleteRights;
 
+			// Grid_Data keeps a line in 32 slots: its bid item and phase, then Grid6's columns up to the
+			// export note (expnte) and the row id; the table's other fields stay out of Grid6's list.
+			List<string> gridColumns = new List<string>(Convert.ToString(Grid6.Tag).Split(','));
+			int lastColumn = gridColumns.IndexOf("tkflin.expnte");
+			if (lastColumn >= 0 && lastColumn < gridColumns.Count - 2)
+			{
+				Grid6.Tag = string.Join(",", gridColumns.GetRange(0, lastColumn + 1)) + ",tkflin._idnum";
+				Grid6.Cols = Grid6.FixedCols + lastColumn + 2;
+				FormManager.Frm_Grd_Scr(Grid6, new MiddleMan.FldPrp(), (string)Grid6.Tag);
+			}
+
 			// The arrow column is the assembly check field; the line lock column is the takeoff
 			// field list's lock field. Without one, the lock marks go to the row header column,
 			// where Grd_Lck blanks nothing of the takeoff's own.

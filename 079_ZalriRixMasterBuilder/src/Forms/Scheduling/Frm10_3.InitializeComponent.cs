@@ -594,6 +594,46 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				box.KeyPress += this.Text1_KeyPress;
 				box.Leave += this.Text1_Leave;
 			}
+			foreach (VbxTextBox box in new[] { _Text2_0, _Text2_1 })
+			{
+				box.TextChanged += this.Text2_TextChanged;
+				box.Enter += this.Text2_Enter;
+				box.KeyDown += this.Text2_KeyDown;
+				box.KeyPress += this.Text2_KeyPress;
+				box.Leave += this.Text2_Leave;
+				box.MouseDown += this.Text2_MouseDown;
+			}
+			foreach (MBGrid grid in new[] { _Grid2_0, _Grid2_1, _Grid2_2, _Grid2_3 })
+			{
+				grid.ColResize += this.Grid2_ColResize;
+				grid.DblClick += this.Grid2_DblClick;
+				grid.Enter += this.Grid2_Enter;
+				grid.KeyDown += this.Grid2_KeyDownEvent;
+				grid.KeyPress += this.Grid2_KeyPressEvent;
+				grid.LeaveCell += this.Grid2_LeaveCell;
+				grid.Leave += this.Grid2_Leave;
+				grid.MouseDown += this.Grid2_MouseDownEvent;
+				grid.MultiCellSelectionChanged += this.Grid2_MultiCellSelectionChanged;
+				grid.RowColChange += this.Grid2_RowColChange;
+				grid.Scroll += this.Grid2_Scroll;
+			}
+			foreach (RadioButton option in new[] { _Option1_0, _Option1_1, _Option1_2, _Option1_3 })
+			{
+				option.CheckedChanged += this.Option1_CheckedChanged;
+			}
+			this._Btn_Dtl_0.Click += this.Btn_Dtl_Click;
+			this._Btn_Gtx_1.Click += this.Btn_Gtx_Click;
+			this._Btn_Gtx2_1.Click += this.Btn_Gtx2_Click;
+			this._Btn_Sht_0.Click += this.Btn_Sht_Click;
+			this._Btn_Sht_0.MouseEnter += this.Btn_Sht_MouseEnter;
+			this._Btn_Sht_0.MouseLeave += this.Btn_Sht_MouseLeave;
+			this._Btn_Wnd_0.Click += this.Btn_Wnd_Click;
+			this._Btn_Wnd_0.MouseEnter += this.Btn_Wnd_MouseEnter;
+			this._Btn_Wnd_0.MouseLeave += this.Btn_Wnd_MouseLeave;
+			foreach (Button view in new[] { _Btn_View_1, _Btn_View_2, _Btn_View_3, _Btn_View_4, _Btn_View_5, _Btn_View_6, _Btn_View_7 })
+			{
+				view.Click += this.Btn_View_Click;
+			}
 			this.HScroll1.Scroll += this.HScroll1_Scroll;
 			this.Shown += this.Frm10_3_Shown;
 			this.splitContainer1.SplitterMoved += this.splitContainer1_SplitterMoved;
