@@ -201,6 +201,11 @@ for f, src in srcs.items():
             cols[t][fld.lower()].add(os.path.relpath(f, ROOT) + ':rd')
         if m.group(1).startswith('AddNew'):
             ident_ins[t].add(re.search(r'RecordDataInfo\(\s*"recnum"', before, re.I) is not None)
+# A grid saved under its parent (DBFunctions.SaveGrid) carries the parent's fields the code adds to the dictionary it passes.
+for f, src in srcs.items():
+    for m in re.finditer(r'SaveGrid\(\s*\w+\s*,\s*"(\w+)"\s*,\s*[\w.]+\s*,\s*(\w+)', src):
+        for fld in re.findall(r'\b%s\.Add\(\s*"([A-Za-z_]\w{5})"' % m.group(2), src[max(0, m.start() - 2000):m.start()]):
+            cols[m.group(1).lower()][fld.lower()].add(os.path.relpath(f, ROOT) + ':sg')
 for f, src in srcs.items():
     consts.update(x.lower() for x in re.findall(r'const string Table = "(\w+)"', src))
 for t in consts: tables[t] += 1
@@ -209,23 +214,7 @@ for f, src in srcs.items():
     for l in literals(src):
         for t, c in re.findall(r'\b([A-Za-z][A-Za-z0-9_]{5})\.([A-Za-z_][A-Za-z0-9_]{5})\b', l):
             if t.lower() in tables and c.lower() not in KW: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
-# The relations the drop-downs read (079 FormManager.Frm_Lod_Cmb fills a combo from its field's related table):
-# a combo bound to table.field whose screen lists or edits it from a table (Dbs_Tbl_Cmb, Lst_Edt_Lst), or
-# whose field is itself a table's name, takes its values from that table's record numbers.
-bound = collections.defaultdict(dict); listed = collections.defaultdict(dict)
-for f, src in srcs.items():
-    if not f.startswith(os.path.join(ROOT, '079')): continue
-    form = os.path.basename(f).split('.')[0].split('_Designer')[0]
-    for name, t, c in re.findall(r'(?:this\.)?(\w+)\.DataField\s*=\s*"(\w+)\.(\w+)"', src):
-        bound[form][re.sub(r'^_(\w+)_(\d+)$', r'\1[\2]', name)] = (t.lower(), c.lower())
-    for name, t in re.findall(r'Lst_Edt_Lst\(ref\s+(?:this\.)?([\w\[\]]+)\s*,\s*"(\w+)"', src) + [(b, a) for a, b in re.findall(r'Dbs_Tbl_Cmb\("(\w+)",\s*ref\s+(?:this\.)?([\w\[\]]+)\)', src)]:
-        listed[form][name] = t.lower()
-rels = {}
-for form, names in bound.items():
-    for name, (t, c) in names.items():
-        r = listed[form].get(name) or (c if re.search(r'(?i)com?b|cmb', name) and c in tables and c != t else None)
-        if r: rels['%s.%s' % (t, c)] = r + '.recnum'
 snap = set()
 for src in srcs.values():
     snap.update(x.lower() for x in re.findall(r'dbo_SnapShot\]\.\[(?:RestoreSnapShot_)?([A-Za-z]\w{5})\]', src))
-json.dump({'rels': rels, 'snapshot': sorted(snap), 'mmtables': sorted(mmtables), 'typ': typ, 'ins': {k: sorted(v) for k, v in ident_ins.items()}, 'tables': tables, 'cols': {t: {c: sorted(w) for c, w in v.items()} for t, v in cols.items()}}, sys.stdout, indent=0)
+json.dump({'snapshot': sorted(snap), 'mmtables': sorted(mmtables), 'typ': typ, 'ins': {k: sorted(v) for k, v in ident_ins.items()}, 'tables': tables, 'cols': {t: {c: sorted(w) for c, w in v.items()} for t, v in cols.items()}}, sys.stdout, indent=0)

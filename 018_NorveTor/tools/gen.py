@@ -51,8 +51,6 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'aialin': 'divnum cstcde dscrpt vndnum schamt chgamt newcon prvbll curbll retrte curret col_12 curstr strmat strret col_16 pctcmp col_18 retamt col_20 taxabl gstsbj col_23 pstsbj col_25 hstsbj col_27 usrdf1 ntetxt col_30 col_31',
               # 9-5 Grid6 (Grid_Data's columns 3-30 after the bid item and phase): Red_Tkf's and ValidateFieldData's code columns,
               # Grd_Imp_Estimating's part columns, Calc_Line's cost, tax, overhead and profit, the export's last column expnte
-              # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
-              'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj'}
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
@@ -69,7 +67,7 @@ for t in tables:
     ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, 'recnum', 'N', 0, 0, ''))  # the table's own row: field 0, its record number (Dbs_Tbl_Cmb, CalcProcessing)
+    lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -78,8 +76,7 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        rel = d['rels'].get('%s.%s' % (t, c), '')
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
@@ -90,7 +87,12 @@ print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')
 print('\n'.join(snapshot))
 sys.stderr.write('snapshot: %d of %s\n' % (len(snapshot), d['snapshot']))
-print('-- The field library: a row per table (fldnum 0, its record number) and per column, typed as above, with the relations the drop-downs read.')
+def span(r):
+    # A number field takes what its column holds (the screens refuse a value outside lowval..hghval).
+    if r[3] != 'N': return '0, 0'
+    h = '9' * (r[4] - r[5]) + ('.' + '9' * r[5] if r[5] else '') if r[4] else '99999999999999'
+    return '-%s, %s' % (h, h)
+print('-- The field library: a row per table (fldnum 0, no field name) and per column, typed as above; a number field\'s range is its column\'s.')
 for i in range(0, len(lib), 200):
-    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[relfld]) VALUES\n' +
-          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, N'%s')" % r for r in lib[i:i + 200]) + '\nGO')
+    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval]) VALUES\n' +
+          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r + span(r) + ')' for r in lib[i:i + 200]) + '\nGO')

@@ -218,8 +218,26 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "43\tElm Street\t4");
-                // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:498).
-                Assert.Equal("43 - Elm Street", ReadThrough(10, 3, 0, Scheduling.Frm10_3.DefInstance, "43", f => f.Text1[0], f => f.Text1[0]));
+                Scheduling.Frm10_3 screen = Scheduling.Frm10_3.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(10, 3, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "43");
+                    // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:498).
+                    Assert.Equal("43 - Elm Street", screen.Text1[0].Text.Trim());
+                    // Typing into the grid's edit box puts the text into the grid's cell (Text2_TextChanged);
+                    // the Gantt view button opens the chart beside the grid (Btn_View_Click).
+                    screen.Grid1.Row = 1;
+                    screen.Grid1.Col = 2;
+                    screen.Text2[0].Text = "Excavate";
+                    Assert.Equal("Excavate", screen.Grid1.get_TextMatrix(1, 2));
+                    SplitContainer split = Member<SplitContainer>(screen, "splitContainer1");
+                    split.Panel2Collapsed = true;
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screen.Btn_View[2], new object[] { System.EventArgs.Empty });
+                    Assert.False(split.Panel2Collapsed);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
             });
         }
 
@@ -233,6 +251,116 @@ namespace MainProgram.Tests
                 MainProgramFixture.Insert("srvinv", "invnum\tstatus", "WO-1101\t1");
                 string record = MainProgramFixture.Field("srvinv", "recnum", "WO-1101", "invnum");
                 Assert.Equal("WO-1101", ReadThrough(11, 2, 0, Service.Frm11_2.DefInstance, record, f => f.Text1[0], f => f.Text1[1]));
+            });
+        }
+
+        private static System.Reflection.FieldInfo Field(Form screen, string name)
+        {
+            return screen.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        }
+
+        /// <summary>A control the screen keeps to itself.</summary>
+        private static T Member<T>(Form screen, string name)
+        {
+            return (T)Field(screen, name).GetValue(screen);
+        }
+
+        /// <summary>A screen's count of unsaved changes, as its key and grid handlers set it when the user types.</summary>
+        private static void MarkChanged(Form screen)
+        {
+            Field(screen, "Changes").SetValue(screen, -1);
+        }
+
+        [SqlStandInFact]
+        public void AR_3_7_Saves_A_Line_With_Each_Value_In_Its_Own_Column()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("aiafrm", "recnum\tstatus", "3701\t1");
+                MainProgramFixture.Insert("aialin", "recnum\tlinnum\tdscrpt\tschamt\tprvbll\tcurbll\tstrmat\tretamt\tusrdf1",
+                    "3701\t1\tFoundations\t1000\t200\t300\t50\t55\tLot 7");
+                AR.Frm3_7 screen = AR.Frm3_7.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(3, 7, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "3701");
+                    System.Func<AR.Frm3_7.GridColumn, decimal> cell = c => ZalriRix.StringUtilities.MBString.Str_Num_Val(screen.Grid1.get_TextMatrix(1, (int)c));
+                    Assert.Equal("Foundations", screen.Grid1.get_TextMatrix(1, (int)AR.Frm3_7.GridColumn.Description).Trim());
+                    Assert.Equal(1000m, cell(AR.Frm3_7.GridColumn.Scheduled));
+                    Assert.Equal(200m, cell(AR.Frm3_7.GridColumn.PrevComplete));
+                    Assert.Equal(300m, cell(AR.Frm3_7.GridColumn.CurrentComplete));
+                    Assert.Equal(50m, cell(AR.Frm3_7.GridColumn.TotalStored));
+                    Assert.Equal(55m, cell(AR.Frm3_7.GridColumn.TotalRetention));
+                    Assert.Equal("Lot 7", screen.Grid1.get_TextMatrix(1, (int)AR.Frm3_7.GridColumn.UserDef).Trim());
+                    screen.Grid1.set_TextMatrix(1, (int)AR.Frm3_7.GridColumn.CurrentStored, "25");
+                    screen.Grid1.set_TextMatrix(1, (int)AR.Frm3_7.GridColumn.Notes, "Poured");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                Assert.Equal("25", MainProgramFixture.Field("aialin", "curstr", "3701", "recnum").Trim());
+                Assert.Equal("Poured", MainProgramFixture.Field("aialin", "ntetxt", "3701", "recnum").Trim());
+                Assert.Equal("Foundations", MainProgramFixture.Field("aialin", "dscrpt", "3701", "recnum").Trim());
+                Assert.Equal(50m, ZalriRix.StringUtilities.MBString.Str_Num_Val(MainProgramFixture.Field("aialin", "strmat", "3701", "recnum")));
+            });
+        }
+
+        [SqlStandInFact]
+        public void Estimating_9_5_Saves_And_Reads_Back_A_Takeoff_With_Two_Lines()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "95\tOak Lane\t4");
+                MainProgramFixture.Insert("biditm", "recnum\titmnum\titmnme", "95\t1\tSite");
+                MainProgramFixture.Insert("tkflin", "recnum\titmnum\tphsnum\tlinnum\tprtdsc\tlinqty\tntetxt", "95\t1\t0\t1\tGravel\t12\tNorth side");
+                MainProgramFixture.Insert("tkflin", "recnum\titmnum\tphsnum\tlinnum\tprtdsc\tlinqty\tntetxt", "95\t1\t0\t2\tSand\t4\tSouth side");
+                Estimating.Frm9_5 screen = Estimating.Frm9_5.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(9, 5, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "95");
+                    // Grid6's columns follow Grid_Data's bid item and phase: the description, the quantity, the notes.
+                    int description = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid6, "tkflin.prtdsc");
+                    Assert.Equal("Gravel", screen.Grid_Data.get_TextMatrix(1, description + 2));
+                    Assert.Equal(12m, ZalriRix.StringUtilities.MBString.Str_Num_Val(screen.Grid_Data.get_TextMatrix(1, 9)));
+                    Assert.Equal("South side", screen.Grid_Data.get_TextMatrix(2, 28));
+                    screen.Grid_Data.set_TextMatrix(2, 6, "Washed sand");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                var lines = new System.Collections.Generic.Dictionary<string, string>();
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    foreach (string row in ZalriRix.DataAccess.MiddleMan.ReadData(connection, "Select linnum,prtdsc,ntetxt From tkflin Where recnum = 95 Order By linnum").GetFieldData())
+                    {
+                        string[] fields = ZalriRix.StringUtilities.MBString.ConvertToStringArray(row);
+                        lines[fields[1]] = fields[2].Trim() + "|" + fields[3].Trim();
+                    }
+                Assert.Equal(2, lines.Count);
+                Assert.Equal("Gravel|North side", lines["1"]);
+                Assert.Equal("Washed sand|South side", lines["2"]);
+            });
+        }
+
+        [SqlStandInFact]
+        public void Service_11_2_Priority_List_Shows_The_Rows_Its_Relation_Names()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("priort", "recnum\ttitle_\tcolor_", "1\tUrgent\tRed");
+                MainProgramFixture.Insert("priort", "recnum\ttitle_\tcolor_", "2\tRoutine\tGreen");
+                Service.Frm11_2 screen = Service.Frm11_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(11, 2, 0, screen);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                ComboBox priority = Member<ComboBox>(screen, "cmbPriority");
+                Assert.Contains("1 - Urgent", priority.Items.Cast<object>().Select(x => x.ToString()));
+                Assert.Contains("2 - Routine", priority.Items.Cast<object>().Select(x => x.ToString()));
+                MainProgramFixture.CloseQuietly(screen);
             });
         }
 

@@ -616,13 +616,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public int Row
         {
             get { return _row; }
-            set { MoveTo(value, _col); }
+            // The designers set -1 for no row chosen: the current cell stays.
+            set { if (value != -1) MoveTo(value, _col); }
         }
 
         public int Col
         {
             get { return _col; }
-            set { MoveTo(_row, value); }
+            // The designers set -1 for no column chosen: the current cell stays.
+            set { if (value != -1) MoveTo(_row, value); }
         }
 
         public int RowSel

@@ -476,11 +476,15 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Grid2_1.Name = "_Grid2_1";
 			// The resource grids: resource, start, end, note; the predecessors (3): job, phase, task, relation, lag, note.
 			this._Grid2_1.Cols = 5;
+			// The columns Dsp_Eqp fills and the save writes for the task.
+			this._Grid2_1.Tag = "scheqp.eqpnum,scheqp.strtme,scheqp.endtme,scheqp.ntetxt";
 			this.Controls.Add(this._Grid2_1);
 			this._Grid2_1.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_1.Size = new System.Drawing.Size(860, 150);
 			this._Grid2_2.Name = "_Grid2_2";
 			this._Grid2_2.Cols = 5;
+			// The columns Dsp_Sub fills and the save writes for the task.
+			this._Grid2_2.Tag = "schsub.subnum,schsub.strtme,schsub.endtme,schsub.ntetxt";
 			this.Controls.Add(this._Grid2_2);
 			this._Grid2_2.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_2.Size = new System.Drawing.Size(860, 150);
@@ -496,6 +500,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.lbl_props.TabIndex = 46;
 			this._Grid2_0.Name = "_Grid2_0";
 			this._Grid2_0.Cols = 5;
+			// The columns Dsp_Emp fills and the save writes for the task.
+			this._Grid2_0.Tag = "schemp.empnum,schemp.strtme,schemp.endtme,schemp.ntetxt";
 			this.Controls.Add(this._Grid2_0);
 			this._Grid2_0.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_0.Size = new System.Drawing.Size(860, 150);
@@ -509,6 +515,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Btn_Dtl_0.TabIndex = 47;
 			this._Grid2_3.Name = "_Grid2_3";
 			this._Grid2_3.Cols = 7;
+			// The columns Dsp_Prd fills and the save writes for the task.
+			this._Grid2_3.Tag = "schprd.jobnum,schprd.phsnum,schprd.prdnum,schprd.reltyp,schprd.ledlag,schprd.ntetxt";
 			this.Controls.Add(this._Grid2_3);
 			this._Grid2_3.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_3.Size = new System.Drawing.Size(860, 150);
