@@ -214,7 +214,22 @@ for f, src in srcs.items():
     for l in literals(src):
         for t, c in re.findall(r'\b([A-Za-z][A-Za-z0-9_]{5})\.([A-Za-z_][A-Za-z0-9_]{5})\b', l):
             if t.lower() in tables and c.lower() not in KW: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
+# The relations the drop-downs read (079 FormManager.Frm_Lod_Cmb fills a combo from its field's related table,
+# Dbs_Tbl_Cmb): a combo bound to table.field that its screen fills with Dbs_Tbl_Cmb, or whose field is a table's name.
+bound = collections.defaultdict(dict); listed = collections.defaultdict(dict)
+for f, src in srcs.items():
+    if not os.path.relpath(f, ROOT).startswith('079'): continue
+    form = os.path.basename(f).split('.')[0]
+    for name, t, c in re.findall(r'(?:this\.)?(\w+)\.DataField\s*=\s*"(\w+)\.(\w+)"', src):
+        bound[form][re.sub(r'^_(\w+)_(\d+)$', r'\1[\2]', name)] = (t.lower(), c.lower())
+    for t, name in re.findall(r'Dbs_Tbl_Cmb\("(\w+)",\s*ref\s+(?:this\.)?([\w\[\]]+)\)', src):
+        listed[form][name] = t.lower()
+rels = {}
+for form, names in bound.items():
+    for name, (t, c) in names.items():
+        r = listed[form].get(name) or (c if re.search(r'(?i)com?b|cmb', name) and c in tables and c != t else None)
+        if r: rels['%s.%s' % (t, c)] = r + '.recnum'
 snap = set()
 for src in srcs.values():
     snap.update(x.lower() for x in re.findall(r'dbo_SnapShot\]\.\[(?:RestoreSnapShot_)?([A-Za-z]\w{5})\]', src))
-json.dump({'snapshot': sorted(snap), 'mmtables': sorted(mmtables), 'typ': typ, 'ins': {k: sorted(v) for k, v in ident_ins.items()}, 'tables': tables, 'cols': {t: {c: sorted(w) for c, w in v.items()} for t, v in cols.items()}}, sys.stdout, indent=0)
+json.dump({'rels': rels, 'snapshot': sorted(snap), 'mmtables': sorted(mmtables), 'typ': typ, 'ins': {k: sorted(v) for k, v in ident_ins.items()}, 'tables': tables, 'cols': {t: {c: sorted(w) for c, w in v.items()} for t, v in cols.items()}}, sys.stdout, indent=0)

@@ -51,7 +51,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'aialin': 'divnum cstcde dscrpt vndnum schamt chgamt newcon prvbll curbll retrte curret col_12 curstr strmat strret col_16 pctcmp col_18 retamt col_20 taxabl gstsbj col_23 pstsbj col_25 hstsbj col_27 usrdf1 ntetxt col_30 col_31',
               # 9-5 Grid6 (Grid_Data's columns 3-30 after the bid item and phase): Red_Tkf's and ValidateFieldData's code columns,
               # Grd_Imp_Estimating's part columns, Calc_Line's cost, tax, overhead and profit, the export's last column expnte
-              'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj'}
+              # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
+              'priort': 'title_ color_',
+              'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
@@ -67,7 +69,7 @@ for t in tables:
     ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
+    lib.append((t, 0, 'recnum', 'I', 10, 0, ''))  # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt)
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -76,7 +78,8 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0))
+        rel = d['rels'].get('%s.%s' % (t, c), '')
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
@@ -92,7 +95,8 @@ def span(r):
     if r[3] != 'N': return '0, 0'
     h = '9' * (r[4] - r[5]) + ('.' + '9' * r[5] if r[5] else '') if r[4] else '99999999999999'
     return '-%s, %s' % (h, h)
-print('-- The field library: a row per table (fldnum 0, no field name) and per column, typed as above; a number field\'s range is its column\'s.')
+print('-- The field library: a row per table (fldnum 0, its record number) and per column, typed as above; a number field\'s range is its column\'s;')
+print('-- a drop-down\'s field names the table its values come from.')
 for i in range(0, len(lib), 200):
-    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval]) VALUES\n' +
-          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r + span(r) + ')' for r in lib[i:i + 200]) + '\nGO')
+    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES\n' +
+          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r[:6] + span(r) + ", N'%s')" % r[6] for r in lib[i:i + 200]) + '\nGO')

@@ -177,7 +177,7 @@ namespace MainProgram.Tests
                 Assert.Equal(2, ids.Count);
                 Assert.Equal("g1", ids[1]);
                 Assert.Equal("g3", ids[3]);
-                Assert.Equal(new List<string> { "g1", "g3" }, grid.GetGUIDs());
+                Assert.Equal(new List<string> { "", "g1", "", "g3" }, grid.GetGUIDs());
             }
         }
     }

@@ -277,8 +277,9 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 MainProgramFixture.Insert("aiafrm", "recnum\tstatus", "3701\t1");
-                MainProgramFixture.Insert("aialin", "recnum\tlinnum\tdscrpt\tschamt\tprvbll\tcurbll\tstrmat\tretamt\tusrdf1",
-                    "3701\t1\tFoundations\t1000\t200\t300\t50\t55\tLot 7");
+                // A line is kept under its application (_idref), as 3-7's save writes it.
+                MainProgramFixture.Insert("aialin", "_idref\trecnum\tlinnum\tdscrpt\tschamt\tprvbll\tcurbll\tstrmat\tretamt\tusrdf1",
+                    MainProgramFixture.Field("aiafrm", "_idnum", "3701", "recnum") + "\t3701\t1\tFoundations\t1000\t200\t300\t50\t55\tLot 7");
                 AR.Frm3_7 screen = AR.Frm3_7.DefInstance;
                 using (var watch = new DialogWatch())
                 {
@@ -299,6 +300,8 @@ namespace MainProgram.Tests
                     Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
                 }
                 MainProgramFixture.CloseQuietly(screen);
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    Assert.Single(ZalriRix.DataAccess.MiddleMan.ReadData(connection, "Select _idnum From aialin Where recnum = 3701").GetFieldData());
                 Assert.Equal("25", MainProgramFixture.Field("aialin", "curstr", "3701", "recnum").Trim());
                 Assert.Equal("Poured", MainProgramFixture.Field("aialin", "ntetxt", "3701", "recnum").Trim());
                 Assert.Equal("Foundations", MainProgramFixture.Field("aialin", "dscrpt", "3701", "recnum").Trim());
@@ -320,12 +323,12 @@ namespace MainProgram.Tests
                 {
                     MainProgramFixture.OpenAsTheMenuDoes(9, 5, 0, screen);
                     MainProgramFixture.TypeAndLeave(screen.Text1[0], "95");
-                    // Grid6's columns follow Grid_Data's bid item and phase: the description, the quantity, the notes.
-                    int description = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid6, "tkflin.prtdsc");
-                    Assert.Equal("Gravel", screen.Grid_Data.get_TextMatrix(1, description + 2));
-                    Assert.Equal(12m, ZalriRix.StringUtilities.MBString.Str_Num_Val(screen.Grid_Data.get_TextMatrix(1, 9)));
-                    Assert.Equal("South side", screen.Grid_Data.get_TextMatrix(2, 28));
-                    screen.Grid_Data.set_TextMatrix(2, 6, "Washed sand");
+                    // The bid item's lines are shown in Grid6, each value in its own column: the description, the quantity, the notes.
+                    System.Func<string, int> column = field => ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid6, "tkflin." + field);
+                    Assert.Equal("Gravel", screen.Grid6.get_TextMatrix(1, column("prtdsc")));
+                    Assert.Equal(12m, ZalriRix.StringUtilities.MBString.Str_Num_Val(screen.Grid6.get_TextMatrix(1, column("linqty"))));
+                    Assert.Equal("South side", screen.Grid6.get_TextMatrix(2, column("ntetxt")));
+                    screen.Grid6.set_TextMatrix(2, column("prtdsc"), "Washed sand");
                     MarkChanged(screen);
                     screen.Mnu_Save_Click(screen, System.EventArgs.Empty);
                     Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));

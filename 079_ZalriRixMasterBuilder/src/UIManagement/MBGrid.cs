@@ -1021,9 +1021,19 @@ namespace ZalriRix.MasterBuilder.UIManagement
         }
 
         /// <summary>Record ids held by the rows (non-blank cells of the "_idnum" column).</summary>
+        /// <summary>
+        /// The row ids by row number, from the header row (no id) to the last row that holds one, as
+        /// DBFunctions.SaveGrid reads them: rows 1 to Count - 1 are updated under their ids.
+        /// </summary>
         public List<string> GetGUIDs()
         {
-            return GetRowGUIDs().Values.ToList();
+            Dictionary<int, string> ids = GetRowGUIDs();
+            List<string> list = new List<string>();
+            for (int r = 0; ids.Count > 0 && r <= ids.Keys.Max(); r++)
+            {
+                list.Add(ids.ContainsKey(r) ? ids[r] : string.Empty);
+            }
+            return list;
         }
 
         public Dictionary<int, string> GetRowGUIDs()
