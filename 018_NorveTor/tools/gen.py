@@ -51,15 +51,21 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'aialin': 'divnum cstcde dscrpt vndnum schamt chgamt newcon prvbll curbll retrte curret col_12 curstr strmat strret col_16 pctcmp col_18 retamt col_20 taxabl gstsbj col_23 pstsbj col_25 hstsbj col_27 usrdf1 ntetxt col_30 col_31',
               # 9-5 Grid6 (Grid_Data's columns 3-30 after the bid item and phase): Red_Tkf's and ValidateFieldData's code columns,
               # Grd_Imp_Estimating's part columns, Calc_Line's cost, tax, overhead and profit, the export's last column expnte
+              # 6-7-1 GridColumn and the line field list it reads (Lne_Fld)
+              'sbcnln': 'dscrpt cstcde csttyp amount change cntrct gstsbj pstsbj hstsbj billed remain usrdf1 ntetxt linref',
+              # 6-8-1 GridColumn: cost to date, actual and cost to complete, over/under; budget, percent complete and the
+              # commitments are worked out, not named
+              'cscpln': 'cstcde col_02 cstdte col_04 actcmp cstcmp ovrund col_08 col_09 col_10 usrdf1 ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
-# received to date is the quantity taken off its ordered quantity.
+# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts.
 TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'),
-                      ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't')}
+                      ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
+                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n')}
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')

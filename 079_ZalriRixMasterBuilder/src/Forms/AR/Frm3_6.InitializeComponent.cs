@@ -1195,6 +1195,37 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			this.Shown += this.Frm3_6_Shown;
 			this.DragDrop += this.Frm3_6_DragDrop;
 			this.DragEnter += this.Frm3_6_DragEnter;
+			this.Deactivate += this.Frm3_6_Deactivate;
+			this.Closed += this.Frm3_6_Closed;
+			this.LocationChanged += this.Frm3_6_LocationChanged;
+			this.Load += this.Frm3_6_Load;
+			this.Activated += this.Frm3_6_Activated;
+			this.FormClosing += this.Frm3_6_FormClosing;
+			this.Resize += this.Frm3_6_Resize;
+			this.Mnu_ARInvoices.Click += this.Mnu_ARInvoices_Click;
+			this.Mnu_Appoint.Click += this.Mnu_Appoint_Click;
+			this.Mnu_Count.Click += this.Mnu_Count_Click;
+			this._Btn_Wnd_0.Click += this.Btn_Wnd_Click;
+			this._Btn_Wnd_0.MouseEnter += this.Btn_Wnd_MouseEnter;
+			this._Btn_Wnd_0.MouseLeave += this.Btn_Wnd_MouseLeave;
+			foreach (CheckBox box in new CheckBox[] { _Check1_0, _Check1_1, _Check1_2, _Check1_3, _Check1_4, _Check1_5, _Check1_6 })
+			{
+				box.CheckStateChanged += this.Check1_CheckStateChanged;
+				box.Enter += this.Check1_Enter;
+				box.KeyDown += this.Check1_KeyDown;
+				box.KeyPress += this.Check1_KeyPress;
+			}
+			foreach (ComboBox combo in new ComboBox[] { _Cln_Cmb_1, _Cln_Cmb_2, _Cln_Cmb_3, _Cln_Cmb_4, _Cln_Cmb_6, _Cln_Cmb_7, _Cln_Cmb_8 })
+			{
+				combo.Enter += this.Cln_Cmb_Enter;
+				combo.KeyDown += this.Cln_Cmb_KeyDown;
+				combo.KeyPress += this.Cln_Cmb_KeyPress;
+				combo.SelectedIndexChanged += this.Cln_Cmb_SelectedIndexChanged;
+			}
+			foreach (Control button in new Control[] { _Cmb_Lst_1, _Cmb_Lst_2, _Cmb_Lst_3, _Cmb_Lst_4, _Cmb_Lst_6, _Cmb_Lst_7, _Cmb_Lst_8 })
+			{
+				button.Click += this.Cmb_Lst_Click;
+			}
 			this.Mnu_Attachments.Click += this.Mnu_Attachments_Click;
 			this.Mnu_ClientAlerts.Click += this.Mnu_ClientAlerts_Click;
 			this.Mnu_ManageClients.Click += this.Mnu_ManageClients_Click;
