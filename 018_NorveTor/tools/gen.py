@@ -56,6 +56,13 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 6-8-1 GridColumn: cost to date, actual and cost to complete, over/under; budget, percent complete and the
               # commitments are worked out, not named
               'cscpln': 'cstcde col_02 cstdte col_04 actcmp cstcmp ovrund col_08 col_09 col_10 usrdf1 ntetxt',
+              # the lists these screens read their grids with before saving them by the grid's fields: 6-10 (Dsp_Ttl's
+              # columns 5-7), 6-9, 6-4-1 Grid1 and Grid2 (its Grid2Column), 9-5 Grid1
+              'unprln': 'biditm itmcde dscrpt untdsc numunt cstunt ttlcst usrdf1 ntetxt untorg cstorg ttlorg',
+              'prplin': 'itmnum cstcde dscrpt matprp labprp eqpprp subprp othprp usrcs6 usrcs7 usrcs8 usrcs9 ttlprp usrdf1 ntetxt matorg laborg eqporg suborg othorg cs6org cs7org cs8org cs9org ttlorg',
+              'pmcgln': 'dscrpt estamt ovhmrk pftmrk reqprc aprprc cstcde csttyp usrdf1 ntetxt',
+              'sbcgln': 'dscrpt chghrs chgunt bdgprc ovhmrk vndnum vndctc ctclin chgnum chgsts chgdte cstcde csttyp usrdf1 ntetxt linref',
+              'glbvar': 'dscrpt abvnme untdsc glbval ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
