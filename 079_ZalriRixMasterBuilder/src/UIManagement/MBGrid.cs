@@ -1020,7 +1020,6 @@ namespace ZalriRix.MasterBuilder.UIManagement
             return -1;
         }
 
-        /// <summary>Record ids held by the rows (non-blank cells of the "_idnum" column).</summary>
         /// <summary>
         /// The row ids by row number, from the header row (no id) to the last row that holds one, as
         /// DBFunctions.SaveGrid reads them: rows 1 to Count - 1 are updated under their ids.
