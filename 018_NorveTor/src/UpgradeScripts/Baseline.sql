@@ -3866,12 +3866,12 @@ GO
 CREATE TABLE [dbo].[scdpay] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
+    [paynme] nvarchar(50) NULL,
     [amount] decimal(14,2) NOT NULL DEFAULT (0),
     [amtpad] decimal(14,2) NOT NULL DEFAULT (0),
     [balnce] decimal(14,2) NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [paynme] nvarchar(50) NULL,
-    [setpay] decimal(14,2) NOT NULL DEFAULT (0)
+    [setpay] decimal(14,2) NOT NULL DEFAULT (0),
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[schdte] (
@@ -8653,12 +8653,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbmtln', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbmtln', 2, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'scdpay', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'scdpay', 1, N'amount', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'scdpay', 2, N'amtpad', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'scdpay', 3, N'balnce', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'scdpay', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'scdpay', 5, N'paynme', N'C', 50, 0, 0, 0, N''),
-(N'scdpay', 6, N'setpay', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'scdpay', 1, N'paynme', N'C', 50, 0, 0, 0, N''),
+(N'scdpay', 2, N'amount', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'scdpay', 3, N'amtpad', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'scdpay', 4, N'balnce', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'scdpay', 5, N'setpay', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'scdpay', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schdte', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'schdte', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'schdte', 2, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
