@@ -63,6 +63,8 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'pmcgln': 'dscrpt estamt ovhmrk pftmrk reqprc aprprc cstcde csttyp usrdf1 ntetxt',
               'sbcgln': 'dscrpt chghrs chgunt bdgprc ovhmrk vndnum vndctc ctclin chgnum chgsts chgdte cstcde csttyp usrdf1 ntetxt linref',
               'glbvar': 'dscrpt abvnme untdsc glbval ntetxt',
+              # 4-4's contacts: linref in column 11, which it reads and writes by number, as 7-4 lists a contact's fields
+              'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
               # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
               'scdpay': 'paynme amount amtpad balnce setpay',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
