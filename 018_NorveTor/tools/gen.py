@@ -46,24 +46,49 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'arivln': 'col_01 dscrpt prtnum alpnum linqty linprc extprc untdsc hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde phsnum col_22 col_23',
               'pcorln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl rcvdte currnt cancel gstsbj pstsbj hstsbj cstcde csttyp taxabl invloc lgract subact usrdf1 ntetxt',
               'rcarln': 'prtnum dscrpt alpnum untdsc linqty linprc extprc taxabl hldrte hldamt bllamt gstsbj gstamt pstsbj pstamt hstsbj hstamt lgract subact cstcde usrdf1 ntetxt',
-              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1'}
+              'rcapln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl hldamt invamt gstamt pstamt hstamt actnum subact usrdf1',
+              # 3-7 GridColumn; prvbll, curbll, strmat, retamt and newcon as 033's AIA report adds them (billed to date = prvbll + curbll + strmat)
+              'aialin': 'divnum cstcde dscrpt vndnum schamt chgamt newcon prvbll curbll retrte curret col_12 curstr strmat strret col_16 pctcmp col_18 retamt col_20 taxabl gstsbj col_23 pstsbj col_25 hstsbj col_27 usrdf1 ntetxt col_30 col_31',
+              # 9-5 Grid6 (Grid_Data's columns 3-30 after the bid item and phase): Red_Tkf's and ValidateFieldData's code columns,
+              # Grd_Imp_Estimating's part columns, Calc_Line's cost, tax, overhead and profit, the export's last column expnte
+              # 6-7-1 GridColumn and the line field list it reads (Lne_Fld)
+              'sbcnln': 'dscrpt cstcde csttyp amount change cntrct gstsbj pstsbj hstsbj billed remain usrdf1 ntetxt linref',
+              # 6-8-1 GridColumn: cost to date, actual and cost to complete, over/under; budget, percent complete and the
+              # commitments are worked out, not named
+              'cscpln': 'cstcde col_02 cstdte col_04 actcmp cstcmp ovrund col_08 col_09 col_10 usrdf1 ntetxt',
+              # the lists these screens read their grids with before saving them by the grid's fields: 6-10 (Dsp_Ttl's
+              # columns 5-7), 6-9, 6-4-1 Grid1 and Grid2 (its Grid2Column), 9-5 Grid1
+              'unprln': 'biditm itmcde dscrpt untdsc numunt cstunt ttlcst usrdf1 ntetxt untorg cstorg ttlorg',
+              'prplin': 'itmnum cstcde dscrpt matprp labprp eqpprp subprp othprp usrcs6 usrcs7 usrcs8 usrcs9 ttlprp usrdf1 ntetxt matorg laborg eqporg suborg othorg cs6org cs7org cs8org cs9org ttlorg',
+              'pmcgln': 'dscrpt estamt ovhmrk pftmrk reqprc aprprc cstcde csttyp usrdf1 ntetxt',
+              'sbcgln': 'dscrpt chghrs chgunt bdgprc ovhmrk vndnum vndctc ctclin chgnum chgsts chgdte cstcde csttyp usrdf1 ntetxt linref',
+              'glbvar': 'dscrpt abvnme untdsc glbval ntetxt',
+              # 4-4's contacts: linref in column 11, which it reads and writes by number, as 7-4 lists a contact's fields
+              'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
+              # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
+              'scdpay': 'paynme amount amtpad balnce setpay',
+              # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
+              'priort': 'title_ color_',
+              'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
-# received to date is the quantity taken off its ordered quantity. An alert's query (its from clause, field,
-# sort and selection lists, criteria), its mail body and its addresses are texts of any length (7-6's wizard, 035).
+# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts.
+# An alert's query (its from clause, field, sort and selection lists, criteria), its mail body and its addresses are texts of any length (7-6's wizard, 035).
 TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'),
-                      ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't')}
+                      ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
+                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n')}
 TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qrytbl', 'qrydsp', 'qrysrt', 'qrysel', 'qrycrt', 'altbdy', 'mailto', 'mailcc')})
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
     cols = [c for c in cols if c not in ('_idnum', 'recnum')]
     order = GRID_ORDER.get(t, '').split(); cols = order + [c for c in cols if c not in order]
-    ident = d['ins'].get(t) == [False]  # every insert the code makes leaves recnum to the table
+    # every insert the code makes leaves recnum to the table (9-5's Sav_Tkf gives each takeoff line its job's number)
+    ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
              '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, '', 'C', 0, 0))  # the table's own row
+    lib.append((t, 0, 'recnum', 'I', 10, 0, ''))  # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt)
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -72,7 +97,8 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0))
+        rel = d['rels'].get('%s.%s' % (t, c), '')
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
@@ -83,7 +109,13 @@ print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')
 print('\n'.join(snapshot))
 sys.stderr.write('snapshot: %d of %s\n' % (len(snapshot), d['snapshot']))
-print('-- The field library: a row per table (fldnum 0, no field name) and per column, typed as above.')
+def span(r):
+    # A number field takes what its column holds (the screens refuse a value outside lowval..hghval).
+    if r[3] != 'N': return '0, 0'
+    h = '9' * (r[4] - r[5]) + ('.' + '9' * r[5] if r[5] else '') if r[4] else '99999999999999'
+    return '-%s, %s' % (h, h)
+print('-- The field library: a row per table (fldnum 0, its record number) and per column, typed as above; a number field\'s range is its column\'s;')
+print('-- a drop-down\'s field names the table its values come from.')
 for i in range(0, len(lib), 200):
-    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES\n' +
-          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d)" % r for r in lib[i:i + 200]) + '\nGO')
+    print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES\n' +
+          ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r[:6] + span(r) + ", N'%s')" % r[6] for r in lib[i:i + 200]) + '\nGO')

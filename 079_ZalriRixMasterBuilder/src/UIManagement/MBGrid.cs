@@ -616,13 +616,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public int Row
         {
             get { return _row; }
-            set { MoveTo(value, _col); }
+            // The designers set -1 for no row chosen: the current cell stays.
+            set { if (value != -1) MoveTo(value, _col); }
         }
 
         public int Col
         {
             get { return _col; }
-            set { MoveTo(_row, value); }
+            // The designers set -1 for no column chosen: the current cell stays.
+            set { if (value != -1) MoveTo(_row, value); }
         }
 
         public int RowSel
@@ -1018,10 +1020,19 @@ namespace ZalriRix.MasterBuilder.UIManagement
             return -1;
         }
 
-        /// <summary>Record ids held by the rows (non-blank cells of the "_idnum" column).</summary>
+        /// <summary>
+        /// The row ids by row number, from the header row (no id) to the last row that holds one, as
+        /// DBFunctions.SaveGrid reads them: rows 1 to Count - 1 are updated under their ids.
+        /// </summary>
         public List<string> GetGUIDs()
         {
-            return GetRowGUIDs().Values.ToList();
+            Dictionary<int, string> ids = GetRowGUIDs();
+            List<string> list = new List<string>();
+            for (int r = 0; ids.Count > 0 && r <= ids.Keys.Max(); r++)
+            {
+                list.Add(ids.ContainsKey(r) ? ids[r] : string.Empty);
+            }
+            return list;
         }
 
         public Dictionary<int, string> GetRowGUIDs()

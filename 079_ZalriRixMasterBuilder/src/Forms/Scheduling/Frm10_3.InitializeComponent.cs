@@ -476,11 +476,15 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Grid2_1.Name = "_Grid2_1";
 			// The resource grids: resource, start, end, note; the predecessors (3): job, phase, task, relation, lag, note.
 			this._Grid2_1.Cols = 5;
+			// The columns Dsp_Eqp fills and the save writes for the task.
+			this._Grid2_1.Tag = "scheqp.eqpnum,scheqp.strtme,scheqp.endtme,scheqp.ntetxt";
 			this.Controls.Add(this._Grid2_1);
 			this._Grid2_1.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_1.Size = new System.Drawing.Size(860, 150);
 			this._Grid2_2.Name = "_Grid2_2";
 			this._Grid2_2.Cols = 5;
+			// The columns Dsp_Sub fills and the save writes for the task.
+			this._Grid2_2.Tag = "schsub.subnum,schsub.strtme,schsub.endtme,schsub.ntetxt";
 			this.Controls.Add(this._Grid2_2);
 			this._Grid2_2.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_2.Size = new System.Drawing.Size(860, 150);
@@ -496,6 +500,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this.lbl_props.TabIndex = 46;
 			this._Grid2_0.Name = "_Grid2_0";
 			this._Grid2_0.Cols = 5;
+			// The columns Dsp_Emp fills and the save writes for the task.
+			this._Grid2_0.Tag = "schemp.empnum,schemp.strtme,schemp.endtme,schemp.ntetxt";
 			this.Controls.Add(this._Grid2_0);
 			this._Grid2_0.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_0.Size = new System.Drawing.Size(860, 150);
@@ -509,6 +515,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			this._Btn_Dtl_0.TabIndex = 47;
 			this._Grid2_3.Name = "_Grid2_3";
 			this._Grid2_3.Cols = 7;
+			// The columns Dsp_Prd fills and the save writes for the task.
+			this._Grid2_3.Tag = "schprd.jobnum,schprd.phsnum,schprd.prdnum,schprd.reltyp,schprd.ledlag,schprd.ntetxt";
 			this.Controls.Add(this._Grid2_3);
 			this._Grid2_3.Location = new System.Drawing.Point(8, 330);
 			this._Grid2_3.Size = new System.Drawing.Size(860, 150);
@@ -593,6 +601,46 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				box.KeyDown += this.Text1_KeyDown;
 				box.KeyPress += this.Text1_KeyPress;
 				box.Leave += this.Text1_Leave;
+			}
+			foreach (VbxTextBox box in new[] { _Text2_0, _Text2_1 })
+			{
+				box.TextChanged += this.Text2_TextChanged;
+				box.Enter += this.Text2_Enter;
+				box.KeyDown += this.Text2_KeyDown;
+				box.KeyPress += this.Text2_KeyPress;
+				box.Leave += this.Text2_Leave;
+				box.MouseDown += this.Text2_MouseDown;
+			}
+			foreach (MBGrid grid in new[] { _Grid2_0, _Grid2_1, _Grid2_2, _Grid2_3 })
+			{
+				grid.ColResize += this.Grid2_ColResize;
+				grid.DblClick += this.Grid2_DblClick;
+				grid.Enter += this.Grid2_Enter;
+				grid.KeyDown += this.Grid2_KeyDownEvent;
+				grid.KeyPress += this.Grid2_KeyPressEvent;
+				grid.LeaveCell += this.Grid2_LeaveCell;
+				grid.Leave += this.Grid2_Leave;
+				grid.MouseDown += this.Grid2_MouseDownEvent;
+				grid.MultiCellSelectionChanged += this.Grid2_MultiCellSelectionChanged;
+				grid.RowColChange += this.Grid2_RowColChange;
+				grid.Scroll += this.Grid2_Scroll;
+			}
+			foreach (RadioButton option in new[] { _Option1_0, _Option1_1, _Option1_2, _Option1_3 })
+			{
+				option.CheckedChanged += this.Option1_CheckedChanged;
+			}
+			this._Btn_Dtl_0.Click += this.Btn_Dtl_Click;
+			this._Btn_Gtx_1.Click += this.Btn_Gtx_Click;
+			this._Btn_Gtx2_1.Click += this.Btn_Gtx2_Click;
+			this._Btn_Sht_0.Click += this.Btn_Sht_Click;
+			this._Btn_Sht_0.MouseEnter += this.Btn_Sht_MouseEnter;
+			this._Btn_Sht_0.MouseLeave += this.Btn_Sht_MouseLeave;
+			this._Btn_Wnd_0.Click += this.Btn_Wnd_Click;
+			this._Btn_Wnd_0.MouseEnter += this.Btn_Wnd_MouseEnter;
+			this._Btn_Wnd_0.MouseLeave += this.Btn_Wnd_MouseLeave;
+			foreach (Button view in new[] { _Btn_View_1, _Btn_View_2, _Btn_View_3, _Btn_View_4, _Btn_View_5, _Btn_View_6, _Btn_View_7 })
+			{
+				view.Click += this.Btn_View_Click;
 			}
 			this.HScroll1.Scroll += this.HScroll1_Scroll;
 			this.Shown += this.Frm10_3_Shown;
