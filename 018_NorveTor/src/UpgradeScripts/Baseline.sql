@@ -10358,9 +10358,3 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'budget', 3, N'ntetxt', N'M', 0, 0),
 (N'budget', 4, N'usrnme', N'C', 50, 0)
 GO
--- 11-2's save hands SaveGrid its order's parent fields: _idref, recnum and clnnum for each
--- line (srvlin), _idref and recnum for each dispatch (srvsch).
-ALTER TABLE [dbo].[srvlin] ADD [clnnum] bigint NOT NULL DEFAULT (0)
-GO
-ALTER TABLE [dbo].[srvsch] ADD [_idref] uniqueidentifier NULL
-GO
