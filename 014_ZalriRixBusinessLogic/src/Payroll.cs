@@ -712,6 +712,31 @@ namespace ZalriRix.BusinessLogic
                 }
             }
 
+            List<string> columns = SnapShotColumns(transaction, table);
+
+            if (columns.Count == 0 || !columns.Contains(key))
+            {
+                return;
+            }
+
+            string columnList = string.Join(",", columns);
+            using (Command command = transaction.CreateCommand())
+            {
+                command.SetParameter("year", year);
+                command.SetParameter("key", keyValue);
+                command.ExecuteNonQuery(
+                    "INSERT INTO [dbo_SnapShot]." + safeTable + " ([payrollyear]," + columnList + ") " +
+                    "SELECT @year," + columnList + " FROM [dbo]." + safeTable + " WHERE " + key + " = @key");
+            }
+        }
+
+        /// <summary>
+        /// The columns a payroll table shares with its snapshot table, bracketed, in the live
+        /// table's order (computed columns and payrollyear left out); none when the company has no
+        /// snapshot table for it.
+        /// </summary>
+        private static List<string> SnapShotColumns(Transaction transaction, string table)
+        {
             var columns = new List<string>();
             using (Command command = transaction.CreateCommand())
             {
@@ -729,19 +754,68 @@ namespace ZalriRix.BusinessLogic
                 }
             }
 
-            if (columns.Count == 0 || !columns.Contains(key))
-            {
-                return;
-            }
+            return columns;
+        }
 
-            string columnList = string.Join(",", columns);
-            using (Command command = transaction.CreateCommand())
+        /// <summary>
+        /// The payroll year to close: the open payroll year (dbprps.pryear), or while none is set
+        /// the year of the first computed or posted payroll record's check date; 0 when there is
+        /// no payroll.
+        /// </summary>
+        public static int DetermineClosingYear(Connection connection)
+        {
+            using (Command command = connection.CreateCommand())
             {
-                command.SetParameter("year", year);
-                command.SetParameter("key", keyValue);
-                command.ExecuteNonQuery(
-                    "INSERT INTO [dbo_SnapShot]." + safeTable + " ([payrollyear]," + columnList + ") " +
-                    "SELECT @year," + columnList + " FROM [dbo]." + safeTable + " WHERE " + key + " = @key");
+                object payrollYear = command.ExecuteScalar("SELECT TOP 1 CAST([pryear] as int) FROM [dbo].[dbprps]");
+                if (payrollYear != null && payrollYear != DBNull.Value && Convert.ToInt32(payrollYear) > 0)
+                {
+                    return Convert.ToInt32(payrollYear);
+                }
+
+                object firstCheckDate = command.ExecuteScalar("SELECT TOP 1 [chkdte] FROM [dbo].[payrec] WHERE [status] IN (2, 3) AND [chkdte] IS NOT NULL ORDER BY [chkdte]");
+                return firstCheckDate == null || firstCheckDate == DBNull.Value ? 0 : Convert.ToDateTime(firstCheckDate).Year;
+            }
+        }
+
+        /// <summary>
+        /// Closes the payroll year (5-3-8 Close Payroll Year, and the archives before their copy):
+        /// the year-end state of every payroll table is kept as that year's snapshot rows
+        /// ([dbo_SnapShot] tables, payrollyear = year; a year closed again is snapshotted anew),
+        /// which the reports, the prior-year payroll record edits and the archive's restore read,
+        /// and the open payroll year (dbprps.pryear) moves on to the next year, so the year's
+        /// payroll records count as closed. A later open year is left as it is.
+        /// </summary>
+        public static void ClosePayroll(Connection connection, int year)
+        {
+            using (Transaction transaction = connection.BeginTransaction())
+            {
+                foreach (string table in SnapShot.GetSnapShotTables())
+                {
+                    List<string> columns = SnapShotColumns(transaction, table);
+                    if (columns.Count == 0)
+                    {
+                        continue;
+                    }
+
+                    string safeTable = "[" + table.Replace("]", "]]") + "]";
+                    string columnList = string.Join(",", columns);
+                    using (Command command = transaction.CreateCommand())
+                    {
+                        command.SetParameter("year", year);
+                        command.ExecuteNonQuery("DELETE FROM [dbo_SnapShot]." + safeTable + " WHERE [payrollyear] = @year");
+                        command.ExecuteNonQuery(
+                            "INSERT INTO [dbo_SnapShot]." + safeTable + " ([payrollyear]," + columnList + ") " +
+                            "SELECT @year," + columnList + " FROM [dbo]." + safeTable);
+                    }
+                }
+
+                using (Command command = transaction.CreateCommand())
+                {
+                    command.SetParameter("nextYear", year + 1);
+                    command.ExecuteNonQuery("UPDATE [dbo].[dbprps] SET [pryear] = @nextYear WHERE [pryear] < @nextYear");
+                }
+
+                transaction.Commit();
             }
         }
 

@@ -175,4 +175,5 @@ namespace ZalriRix.Messaging
 	public static class MBMessageBoxReturnCodes { public const int Yes = 6, No = 7; }
 	public static class MBMessageBoxButtonReturnValues { public const int mbmrbCancel = 2, mbmrbYes = 6; }
 	public static class MBMessageBoxButton { public const int Cancel = 2, No = 7, Save = 6; }
+	public static class MsgBoxFlags { public const int YesNo = 4, Critical = 16, DefaultButton2 = 256; }
 }

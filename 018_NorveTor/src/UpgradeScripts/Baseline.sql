@@ -9764,7 +9764,7 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (5, 3, 5, N'Payroll Unions'),
 (5, 3, 6, N'Local Payroll Tax'),
 (5, 3, 7, N'Payroll Audit'),
-(5, 3, 8, N'Job Cost Earnings'),
+(5, 3, 8, N'Close Payroll Year'),
 (5, 3, 9, N'HR Forms by Bratalin®'),
 (5, 3, 10, N'Custom Pay Types'),
 (5, 4, 0, N'Periodic Payroll Processing'),

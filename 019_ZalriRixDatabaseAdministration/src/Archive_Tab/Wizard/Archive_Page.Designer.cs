@@ -155,7 +155,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
             // 
             // imageList1
             //
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddStrip((System.Drawing.Image)resources.GetObject("imageList1.ImageStream"));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "ok.png");
             this.imageList1.Images.SetKeyName(1, "warning.png");

@@ -1309,7 +1309,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
                 }
 
                 string reason;
-                if (RENBERENCommon.TabPageUtilities.IsValidCompanyName(this.txtArchiveName.Text.Trim(), out reason) != RENBERENCommon.TabPageUtilities.CompanyNameErrors.NoError)
+                if (RENBERENCommon.TabPageUtilities.IsValidCompanyName(this.txtArchiveName.Text.Trim(), out reason) != RENBERENCommon.IsValidDatabaseNameResult.OK)
                 {
                     MBMessageBox.mbMsgBox("The name for the archive is not valid. "+reason, MsgBoxFlags.Critical);
                     this.txtArchiveName.Focus();
@@ -1689,7 +1689,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
                     }
                 }
 
-                using (ScrollableMessage message = new ScrollableMessage(Main.ProgramTitle, DatabaseConnection.singleton.Database, Common.UIManagement.DpiFactor))
+                using (ScrollableMessage message = new ScrollableMessage(Main.ProgramTitle, DatabaseConnection.singleton.Database, (double)Common.UIManagement.DpiFactor))
                 {
                     message.UseColumnarFormat = true;
                     message.Show(sb.ToString(), true);

@@ -16,10 +16,11 @@ using ZalriRix.DB;
 using ZalriRix.FileUtilities;
 using ZalriRix.Messaging;
 using ZalriRix.StringUtilities;
-using SQL = NorveTor.SQL;
 
 namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
 {
+    using SQL = NorveTor.SQL;
+
     [DefaultEvent("SetActive")]
     public partial class Preparation_Page : WizardBasePage
     {
@@ -742,7 +743,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
                         message.AppendLine(line);
                     }
                 }
-                using (ScrollableMessage ldgMessage = new ScrollableMessage(Main.ProgramTitle, DatabaseConnection.singleton.Database, UIManagement.DpiFactor))
+                using (ScrollableMessage ldgMessage = new ScrollableMessage(Main.ProgramTitle, DatabaseConnection.singleton.Database, (double)UIManagement.DpiFactor))
                 {
                     ldgMessage.UseColumnarFormat = true;
                     ldgMessage.Show(message.ToString(), true);

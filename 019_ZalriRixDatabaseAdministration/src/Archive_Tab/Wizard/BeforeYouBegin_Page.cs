@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ZalriRix.MasterBuilder.UserMessages;
-using ZalriRix.MasterBuilder.WizardBase;
+using ZalriRix.Messaging;
+using ZalriRix.DatabaseAdministration.WizardBase;
 
-namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
+namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
 {
     /// <summary>
     /// The wizard's first page: what archiving the fiscal year does, in the order of the pages

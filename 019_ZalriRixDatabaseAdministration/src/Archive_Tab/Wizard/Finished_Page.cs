@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ZalriRix.MasterBuilder.WizardBase;
+using ZalriRix.DatabaseAdministration.WizardBase;
 
-namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
+namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
 {
     /// <summary>
     /// The wizard's last page: what was archived and where, and whether the temporary backup the
@@ -31,8 +31,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 
         private void Finished_SetActive(object sender, CancelEventArgs e)
         {
-            lblSummary.Text = "Fiscal year " + wizard.fiscalYearToArchive.ToString() + " has been archived in the company '" + wizard.archiveFolderName +
-                "' and removed from the current company." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
+            lblSummary.Text = "Fiscal year " + wizard.fiscalYearToArchive.ToString() + " has been archived in the company '" + wizard.archiveDatabaseName +
+                "' and removed from the current company." + Environment.NewLine + Environment.NewLine +
                 "REMINDER: You should make a backup of the current company and of the archive before resuming work.";
             chkKeepBackup.Text = "Keep the temporary backup " + wizard.backupFile;
             chkKeepBackup.Checked = wizard.saveTempBackupOnExit;

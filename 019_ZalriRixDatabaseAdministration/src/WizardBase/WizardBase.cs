@@ -1,10 +1,11 @@
+global using WizardButtons = ZalriRix.MasterBuilder.WizardBase.WizardButtons;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ZalriRix.MasterBuilder.WizardBase
+namespace ZalriRix.DatabaseAdministration.WizardBase
 {
 	/// <summary>
 	/// Passed to a page's WizardNext, WizardBack and WizardFinish handlers; setting Cancel keeps
@@ -207,7 +208,7 @@ namespace ZalriRix.MasterBuilder.WizardBase
 			finishButton.Enabled = (buttons & WizardButtons.Finish) != 0;
 			finishButton.Visible = finishButton.Enabled;
 			nextButton.Visible = !finishButton.Visible;
-			// Close (src/WizardBase/WizardButtons) stands in for Cancel once there is nothing left
+			// Close (079's src/WizardBase/WizardButtons) stands in for Cancel once there is nothing left
 			// to cancel.
 			closing = (buttons & WizardButtons.Close) != 0 && (buttons & WizardButtons.Cancel) == 0;
 			cancelButton.Text = closing ? "Close" : "Cancel";
@@ -339,7 +340,7 @@ namespace ZalriRix.MasterBuilder.WizardBase
 			{
 				return;
 			}
-			using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.RalviZo, ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition()))
+			using (ZalriRix.HelpViewer.HelpManager help = new ZalriRix.HelpViewer.HelpManager(ZalriRix.HelpViewer.HelpSystem.DatabaseAdministration))
 			{
 				help.ShowHelp(page.HelpTopicId);
 			}
