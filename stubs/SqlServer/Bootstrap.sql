@@ -279,6 +279,12 @@ CREATE OR REPLACE VIEW sys.syslogins AS
            CASE WHEN EXISTS (SELECT 1 FROM sys.server_role_members m WHERE m.member_principal_id = p.principal_id) THEN 1 ELSE 0 END AS sysadmin
     FROM sys.server_principals p WHERE p.type IN ('S', 'U', 'G');
 GRANT SELECT ON sys.configurations, sys.dm_os_sys_info, sys.syslogins TO PUBLIC;
+-- The sessions: one a client connection, with the database it is in, its login and its program's name (APP_NAME()).
+CREATE OR REPLACE VIEW sys.dm_exec_sessions AS
+    SELECT a.pid AS session_id, a.usename::varchar(128) AS login_name, a.datid::integer AS database_id,
+           coalesce(a.application_name, '')::varchar(128) AS program_name
+    FROM pg_stat_activity a WHERE a.backend_type = 'client backend';
+GRANT SELECT ON sys.dm_exec_sessions TO PUBLIC;
 -- IS_SRVROLEMEMBER: the one server role here is sysadmin (the superusers); NULL for an unknown role or login.
 CREATE OR REPLACE FUNCTION public.is_srvrolemember(text, text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS $$
     SELECT CASE WHEN lower($1) <> 'sysadmin' THEN NULL ELSE (SELECT CASE WHEN r.rolsuper THEN 1 ELSE 0 END FROM pg_roles r

@@ -10069,3 +10069,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'budget', 3, N'ntetxt', N'M', 0, 0),
 (N'budget', 4, N'usrnme', N'C', 50, 0)
 GO
+-- Who else works in the company (043 Database.GetActiveLogins; 019 asks before it archives or
+-- upgrades a company): the logins of the other sessions in this database that another program opened.
+CREATE PROCEDURE [Security].[GetActiveLogins] AS
+SELECT DISTINCT [login_name] FROM [sys].[dm_exec_sessions] WHERE [database_id] = DB_ID() AND [session_id] <> @@SPID AND [program_name] <> APP_NAME()
+GO

@@ -11,6 +11,9 @@ using ZalriRix.DatabaseAdministration.Archive_Tab.Wizard;
 using ZalriRix.DatabaseAdministration.Common;
 using ZalriRix.Messaging;
 
+// The payroll-year archive's test (tests/Admin.Tests) runs ArchivePayroll as this panel does.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Admin.Tests")]
+
 namespace ZalriRix.DatabaseAdministration.Archive_Tab
 {
     /// <summary>
