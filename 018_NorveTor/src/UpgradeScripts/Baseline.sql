@@ -9891,7 +9891,7 @@ INSERT INTO [dbo].[mnudat] ([menu_1], [menu_2], [menu_3], [mnudsc]) VALUES
 (5, 3, 5, N'Payroll Unions'),
 (5, 3, 6, N'Local Payroll Tax'),
 (5, 3, 7, N'Payroll Audit'),
-(5, 3, 8, N'Job Cost Earnings'),
+(5, 3, 8, N'Close Payroll Year'),
 (5, 3, 9, N'HR Forms by Bratalin®'),
 (5, 3, 10, N'Custom Pay Types'),
 (5, 4, 0, N'Periodic Payroll Processing'),
@@ -10357,4 +10357,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'budget', 2, N'lckedt', N'N', 0, 0),
 (N'budget', 3, N'ntetxt', N'M', 0, 0),
 (N'budget', 4, N'usrnme', N'C', 50, 0)
+GO
+-- Who else works in the company (043 Database.GetActiveLogins; 019 asks before it archives or
+-- upgrades a company): the logins of the other sessions in this database that another program opened.
+CREATE PROCEDURE [Security].[GetActiveLogins] AS
+SELECT DISTINCT [login_name] FROM [sys].[dm_exec_sessions] WHERE [database_id] = DB_ID() AND [session_id] <> @@SPID AND [program_name] <> APP_NAME()
 GO
