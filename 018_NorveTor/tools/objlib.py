@@ -10,7 +10,7 @@ other table is the object's. The header elements' columns are named below, each 
 the derived table (an element whose column is not there gets no tag). The Canadian tags are 055's
 ReplaceStateTag renames. The lists 055's required-information window reads (vendor types, job
 types and statuses) are objects too. The key is the record number, the ObjectRef's ObjectID; it
-comes first in the field library (fldnum -1), as the data handler takes its header's first field
+is field 0 of the field library (its first field), as the data handler takes its header's first field
 as the key, unless the table numbers its rows itself (an identity)."""
 import re, sys, os
 root, tables_sql = sys.argv[1], open(sys.argv[2]).read()
@@ -103,10 +103,11 @@ for table, tag in keys:
 rows += ["(%s, %s, 2, 1)" % (q(t), q(f)) for t, f, k in tags if k in sum([list(v) for v in KEYS.values()], [])]
 print(',\n'.join(rows))
 print('GO')
-print('INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES')
-print(',\n'.join("(%s, -1, N'recnum', N'N', 0, 0, 0, 99999999999999, %s, %s)" % ((q(t),) + ((q(k), q(k)) if k else ('NULL', 'NULL'))) for t, k in keys
-                 if 'IDENTITY' not in columns[t]['recnum']))
-print('GO')
+for t, k in keys:
+    if 'IDENTITY' not in columns[t]['recnum']:
+        print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = %s AND [fldnum] = 0"
+              % (((q(k), q(k)) if k else ('NULL', 'NULL')) + (q(t),)))
+        print('GO')
 for table, field, tag in tags:
     # A number the request writes takes the range its column holds.
     rng = ", [lowval] = -99999999999999, [hghval] = 99999999999999" if not re.match(r'nvarchar|date', columns[table][field]) else ''

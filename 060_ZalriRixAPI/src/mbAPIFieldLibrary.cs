@@ -217,7 +217,7 @@ namespace ZalriRix.API
             // SQL Server gives rows in no set order otherwise, and the table index below needs them
             // so. The company library's row for the table itself (field 0, no name) is no field.
             // LoadCompanySpecific reads the rows in the same order.
-            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib where fldlib.fldnum <> 0 order by fldlib.tblnam, fldlib.fldnum";
+            strSQL = strSQL + ",fldlib.HghVal,fldlib.UsrEdt,fldlib.XmlTag,fldlib.CanXml from fldlib where fldlib.fldnme <> '' order by fldlib.tblnam, fldlib.fldnum";
 
             rs.openSQL(strSQL, ReadOnly);
 
@@ -529,7 +529,7 @@ namespace ZalriRix.API
                 mStrCompanyName = strCompanyName;
 
                 rs.path = Path.Combine(PathHelper.DataRoot, strCompanyName) + "\\";
-                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib where fldlib.fldnum <> 0 order by fldlib.tblnam, fldlib.fldnum";
+                strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib where fldlib.fldnme <> '' order by fldlib.tblnam, fldlib.fldnum";
 
                 rs.openSQL(strSQL, ReadOnly);
 

@@ -10010,16 +10010,23 @@ INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
 (N'vndtyp', N'recnum', 1, 1),
 (N'dlypyr', N'paydte', 2, 1)
 GO
-INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES
-(N'reccln', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
-(N'clncnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
-(N'actrec', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
-(N'jobcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
-(N'actpay', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
-(N'vndcnt', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, NULL, NULL),
-(N'jobsts', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
-(N'jobtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
-(N'vndtyp', -1, N'recnum', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID')
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'reccln' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'clncnt' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'actrec' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'jobcnt' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'actpay' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'vndcnt' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'jobsts' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'jobtyp' AND [fldnum] = 0
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'vndtyp' AND [fldnum] = 0
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ShortName', [canxml] = N'ShortName' WHERE [tblnam] = N'reccln' AND [fldnme] = N'shtnme'
 GO
