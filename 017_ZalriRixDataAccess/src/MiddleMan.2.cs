@@ -368,7 +368,8 @@ namespace ZalriRix.DataAccess
                                 string term = tempSql.Substring(0, i).TrimEnd();
 
                                 // A term whose value is in double quotes is rewritten with single
-                                // quotes so the placeholder logic below handles both.
+                                // quotes so the placeholder logic below handles both; so is one
+                                // in plain single quotes ('1162'), whose closing quote has no space.
                                 if (term.TrimEnd().EndsWith("\""))
                                 {
                                     int firstQuote = term.IndexOf("\"");
@@ -378,6 +379,8 @@ namespace ZalriRix.DataAccess
                                     newTerm = newTerm + term.Substring(firstQuote + 1, lastQuote - firstQuote - 1) + " '";
                                     term = newTerm;
                                 }
+                                else if (term.EndsWith("'") && !term.EndsWith(" '") && term.IndexOf("'") < term.Length - 1)
+                                    term = term.Substring(0, term.Length - 1) + " '";
 
 								bool hasPlaceHolders = false;
 

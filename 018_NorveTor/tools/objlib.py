@@ -85,6 +85,15 @@ for lst, value in re.findall(r'PushQueryToApi\("Select \* From (\w+)".*?\n.*?Par
     objects.append((lst, table, '', owner[3]))
     keys.append((table, 'ObjectID'))
     tags.append((table, [c for c, t in columns[table].items() if t.startswith('nvarchar')][0], value))
+# The window's client statuses are asked for by category ("SELECT Code, Name, ID FROM CCSELECTIONS WHERE
+# CategoryTemplateID = '1162'", 055's StringsInternal): they are 3-6's client status list (clnsts), a view
+# named in the six characters the library keeps, with the query's columns; its ID is the record number,
+# answered as ObjectID. No list of the schema numbers the lead sources (1172), so none are selected.
+query = re.search(r'"SQL_ClientStatus_Query".*?<value>SELECT (.*?) FROM (\w+) WHERE (\w+) = \'(\d+)\'', src(
+    '055_NorveTorApiInterface/src/StringsInternal.resx')).groups()
+code, name, ident = [c.strip() for c in query[0].split(',')]
+selections = dict(name=query[1], table='ccslct', columns=[(code.lower(), 'N', code), (name.lower(), 'C', name),
+                  (ident.lower(), 'N', 'ObjectID'), (query[2].lower(), 'C', query[2])])
 
 q = lambda s: "N'%s'" % s
 print('-- The object library: each add request object of 055 and 056, its table and its menu (objlib),')
@@ -112,4 +121,15 @@ for table, field, tag in tags:
     rng = ", [lowval] = -99999999999999, [hghval] = 99999999999999" if not re.match(r'nvarchar|date', columns[table][field]) else ''
     print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s%s WHERE [tblnam] = %s AND [fldnme] = %s" % (q(tag), q(canadian(tag)), rng, q(table), q(field)))
     print('GO')
+t, c = selections['table'], selections['columns']
+print("CREATE VIEW [dbo].[%s] AS SELECT [recnum] AS [%s], [recnum] AS [%s], [stsnme] AS [%s], N'%s' AS [%s] FROM [dbo].[clnsts]"
+      % (t, c[2][0], c[0][0], c[1][0], query[3], c[3][0]))
+print('GO')
+print("INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [delrq_], [qryrq_], [menu1_], [menu2_], [menu3_], [optin_]) VALUES")
+print("(%s, %s, N'', N'N', N'N', N'N', N'Y', N'3', N'6', N'0', N'N')" % (q(selections['name']), q(t)))
+print('GO')
+print('INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES')
+print(',\n'.join("(%s, %d, %s, N'%s', %d, 0, 0, 99999999999999, %s, %s)" % (q(t), n + 1, q(f), typ, 50 if typ == 'C' else 0, q(tag), q(tag))
+                 for n, (f, typ, tag) in enumerate(c)))
+print('GO')
 sys.stderr.write('%d objects, %d tags\n' % (len(objects), len(tags)))

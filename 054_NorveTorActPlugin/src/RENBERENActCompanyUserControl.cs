@@ -170,7 +170,7 @@ namespace NorveTor.ActPlugin
                 this.Cursor = Cursors.Default;
                 // The error text is the formatted prefix, a blank line, then the exception's
                 // message.
-                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "vendor") + 
+                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "vendor", string.Empty) + 
                     "\r\n\r\n" + ex.Message;
 
                 MessageBox.Show(message, StringsCustomerFacing.MessageBoxCaption_Text,
@@ -268,7 +268,7 @@ namespace NorveTor.ActPlugin
                 Log.Exception(ex);
 
                 this.Cursor = Cursors.Default;
-                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "job") + 
+                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "job", string.Empty) + 
                     "\r\n\r\n" + ex.Message;
 
                 MessageBox.Show(message, StringsCustomerFacing.MessageBoxCaption_Text,
@@ -343,7 +343,7 @@ namespace NorveTor.ActPlugin
                 Log.Exception(ex);
 
                 this.Cursor = Cursors.Default;
-                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "client") + 
+                string message = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, "client", string.Empty) + 
                     "\r\n\r\n" + ex.Message;
 
                 MessageBox.Show(message, StringsCustomerFacing.MessageBoxCaption_Text,

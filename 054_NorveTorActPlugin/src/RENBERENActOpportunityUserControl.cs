@@ -304,7 +304,7 @@ namespace NorveTor.ActPlugin
 				
 				Cursor = Cursors.Default;
 
-				string msg = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, creatingClient ? "client" : "job") + "\r\n\r\n" + err.Message;
+				string msg = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, creatingClient ? "client" : "job", string.Empty) + "\r\n\r\n" + err.Message;
 				MessageBox.Show(msg, StringsCustomerFacing.MessageBoxCaption_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			

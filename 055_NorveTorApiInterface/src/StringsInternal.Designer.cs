@@ -101,7 +101,7 @@ namespace NorveTor.ApiInterface {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Job.
+        ///   Looks up a localized string similar to JobAddNextRs.
         /// </summary>
         internal static string JobResponseString {
             get {

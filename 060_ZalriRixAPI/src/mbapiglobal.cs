@@ -573,10 +573,11 @@ namespace ZalriRix.API
                 return rv;
             }
             strNodeName = strNodeName.Substring(0, strNodeName.Length - 2);
-            if (strNodeName.EndsWith("AddNext"))
+            // An AddNext may name what it carries after the verb (JobAddNextWithCustomJobStatus).
+            if (strNodeName.IndexOf("AddNext") > 0)
             {
                 strVerb = "AddNext";
-                strObj = strNodeName.Substring(0, strNodeName.Length - 7);
+                strObj = strNodeName.Substring(0, strNodeName.IndexOf("AddNext"));
             }
             else
             {

@@ -157,7 +157,7 @@ namespace SqlServerStub
                     {
                         case "SELECT":
                             continues = prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || prev.IsOp("(")
-                                || ((first == "INSERT" || first == "WITH") && !seenBody) || grant;
+                                || ((first == "INSERT" || first == "WITH") && !seenBody) || grant || (first == "CREATE" && prev.Is("AS"));
                             if (first == "INSERT" || first == "WITH") seenBody = true;
                             break;
                         case "INSERT": case "UPDATE": case "DELETE":

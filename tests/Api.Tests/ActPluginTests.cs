@@ -84,7 +84,55 @@ namespace Api.Tests
         [SqlStubFact]
         public void CreateVendorAddsTheVendorWithItsContactAndKeepsTheAssociation()
         {
-            string name = "h37actvendor_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CreateTwiceFromTheCompanyTab("Vendor", "vndtyp", "recnum\ttypnme", "3\tSupplier", command =>
+            {
+                var vendor = command.FillTable("select recnum, vndnme, addrs1, ctynme, zipcde, vndtyp from actpay").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|Acme Supply|9 Mill Lane|Salem|97301|3", string.Join("|", vendor.ItemArray));
+                var line = command.FillTable("select recnum, linnum, cntnme, phnnum, e_mail from vndcnt").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|1|Bob Ray|555-0142|bob@acme.example", string.Join("|", line.ItemArray));
+            });
+        }
+
+        /// <summary>
+        /// "Create client..." likewise: the window lists the company's client statuses (3-6's list,
+        /// clnsts), and the client is added with that status, its contact and the association.
+        /// </summary>
+        [SqlStubFact]
+        public void CreateClientAddsTheClientWithItsContactAndKeepsTheAssociation()
+        {
+            CreateTwiceFromTheCompanyTab("Client", "clnsts", "recnum\tstsnme", "2\tActive", command =>
+            {
+                var client = command.FillTable("select recnum, clnnme, addrs1, ctynme, zipcde, status from reccln").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|Acme Supply|9 Mill Lane|Salem|97301|2", string.Join("|", client.ItemArray));
+                var line = command.FillTable("select recnum, linnum, cntnme, phnnum, e_mail from clncnt").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|1|Bob Ray|555-0142|bob@acme.example", string.Join("|", line.ItemArray));
+            });
+        }
+
+        /// <summary>
+        /// "Create job..." likewise: the window lists the job statuses, and the job is added with
+        /// that status, its contact and the association.
+        /// </summary>
+        [SqlStubFact]
+        public void CreateJobAddsTheJobWithItsContactAndKeepsTheAssociation()
+        {
+            CreateTwiceFromTheCompanyTab("Job", "jobsts", "recnum\tstsnme", "4\tContract", command =>
+            {
+                var job = command.FillTable("select recnum, jobnme, addrs1, ctynme, zipcde, status from actrec").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|Acme Supply|9 Mill Lane|Salem|97301|4", string.Join("|", job.ItemArray));
+                var line = command.FillTable("select recnum, linnum, cntnme, phnnum, e_mail from jobcnt").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("1|1|Bob Ray|555-0142|bob@acme.example", string.Join("|", line.ItemArray));
+            });
+        }
+
+        /// <summary>
+        /// Makes a company with the scripts (the entity's one list row written, the user in a group),
+        /// does the host's part and clicks the company tab's Create button for the entity twice: the
+        /// first adds it without a message, the second answers that the company is already linked.
+        /// </summary>
+        private static void CreateTwiceFromTheCompanyTab(string entity, string listTable, string listFields, string listRow, Action<Command> check)
+        {
+            string name = "h37act" + entity.ToLower() + "_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string user = string.IsNullOrEmpty(Environment.UserDomainName) ? Environment.UserName : Environment.UserDomainName + "\\" + Environment.UserName;
             const string productKey = @"Software\WOW6432Node\Sage\Sage 100 Contractor";
             bool installed = Registry.LocalMachine.OpenSubKey(productKey) != null;
@@ -102,7 +150,7 @@ namespace Api.Tests
                         MiddleMan.LoadStaticColumnProperties(connection);
                         using (Transaction transaction = connection.BeginTransaction())
                         {
-                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "vndtyp", "recnum\ttypnme", "3\tSupplier", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, listTable, listFields, listRow, "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", user + "\t1", "", ""));
                             transaction.Commit();
@@ -161,29 +209,24 @@ namespace Api.Tests
                             }
                         };
                         watch.Start();
-                        ((Button)tab.Controls["createVendorButton"]).PerformClick();
-                        Console.WriteLine("sent: Create vendor... for " + company.Name + "; came back: " + string.Join(" | ", seen));
+                        ((Button)tab.Controls["create" + entity + "Button"]).PerformClick();
+                        Console.WriteLine("sent: Create " + entity.ToLower() + "... for " + company.Name + "; came back: " + string.Join(" | ", seen));
                         Assert.Empty(seen);
-                        ((Button)tab.Controls["createVendorButton"]).PerformClick();
-                        Console.WriteLine("sent: Create vendor... again; came back: " + string.Join(" | ", seen));
+                        ((Button)tab.Controls["create" + entity + "Button"]).PerformClick();
+                        Console.WriteLine("sent: Create " + entity.ToLower() + "... again; came back: " + string.Join(" | ", seen));
                     }
 
                     // The already-associated message (ActCompanyAlreadyAssociatedInAct_Message).
                     Assert.Single(seen);
                     Assert.Contains("Only Act Companies that have Sage S100 Construction Management associations", seen[0]);
                     CustomSubEntity association = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLCOMPANYASSOCIATIONS").GetCustomSubEntities(company, null).Single();
-                    Assert.Equal("Vendor", association.CustomEntityFields["RENBEREN_ENTITY_TYPE"]);
+                    Assert.Equal(entity, association.CustomEntityFields["RENBEREN_ENTITY_TYPE"]);
                     Assert.Equal(1, association.CustomEntityFields["RENBEREN_ENTITY_ID"]);
                     Assert.Equal(name, association.CustomEntityFields["RENBEREN_COMPANY_NAME"]);
                     using (var database = server.GetDatabase(name))
                     using (var connection = database.CreateConnection())
                     using (var command = connection.CreateCommand())
-                    {
-                        var vendor = command.FillTable("select recnum, vndnme, addrs1, ctynme, zipcde, vndtyp from actpay").Rows.Cast<System.Data.DataRow>().Single();
-                        Assert.Equal("1|Acme Supply|9 Mill Lane|Salem|97301|3", string.Join("|", vendor.ItemArray));
-                        var line = command.FillTable("select recnum, linnum, cntnme, phnnum, e_mail from vndcnt").Rows.Cast<System.Data.DataRow>().Single();
-                        Assert.Equal("1|1|Bob Ray|555-0142|bob@acme.example", string.Join("|", line.ItemArray));
-                    }
+                        check(command);
                 }
                 finally
                 {

@@ -10032,6 +10032,17 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] 
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'vndtyp' AND [fldnme] = N'typnme'
 GO
+CREATE VIEW [dbo].[ccslct] AS SELECT [recnum] AS [id], [recnum] AS [code], [stsnme] AS [name], N'1162' AS [categorytemplateid] FROM [dbo].[clnsts]
+GO
+INSERT INTO [dbo].[objlib] ([objnam], [tblnam], [hdrnam], [addrq_], [modrq_], [delrq_], [qryrq_], [menu1_], [menu2_], [menu3_], [optin_]) VALUES
+(N'CCSELECTIONS', N'ccslct', N'', N'N', N'N', N'N', N'Y', N'3', N'6', N'0', N'N')
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam], [fldnum], [fldnme], [fldtyp], [fldlen], [flddec], [lowval], [hghval], [xmltag], [canxml]) VALUES
+(N'ccslct', 1, N'code', N'N', 0, 0, 0, 99999999999999, N'Code', N'Code'),
+(N'ccslct', 2, N'name', N'C', 50, 0, 0, 99999999999999, N'Name', N'Name'),
+(N'ccslct', 3, N'id', N'N', 0, 0, 0, 99999999999999, N'ObjectID', N'ObjectID'),
+(N'ccslct', 4, N'categorytemplateid', N'C', 50, 0, 0, 99999999999999, N'CategoryTemplateID', N'CategoryTemplateID')
+GO
 -- END derived
 -- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
 -- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and

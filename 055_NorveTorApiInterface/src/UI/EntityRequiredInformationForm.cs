@@ -222,7 +222,7 @@ namespace NorveTor.ApiInterface.UI
             catch (Exception ex)
             {
                 Log.Exception(ex, "", "");
-                string msg = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, RENBERENSupportedEntityTypeHelper.GetEntityTypeString(EntityType).ToLower()) + "\r\n\r\n" + ex.Message;
+                string msg = string.Format(StringsCustomerFacing.CannotCreateEntityMessagePrefix_Message, RENBERENSupportedEntityTypeHelper.GetEntityTypeString(EntityType).ToLower(), SuggestedEntityName) + "\r\n\r\n" + ex.Message;
                 MessageBox.Show(msg, StringsCustomerFacing.MessageBoxCaption_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // This is Abort rather than OK so that OnClosing does not cancel this close.
                 DialogResult = DialogResult.Abort;
