@@ -14,6 +14,8 @@ CREATE TABLE IF NOT EXISTS tsql.procs (
     modify_date timestamp NOT NULL DEFAULT localtimestamp,
     PRIMARY KEY (schema_name, name));
 
+-- tinyint is a smallint from 0 to 255 under its own name, so that a result sends it as SQL Server's tinyint (a byte).
+DO $$ BEGIN CREATE DOMAIN tsql.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255); EXCEPTION WHEN duplicate_object THEN NULL; END $$;
 -- bit columns are boolean: T-SQL compares and assigns them with 0 and 1.
 UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 CREATE OR REPLACE FUNCTION tsql.bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';
@@ -185,10 +187,10 @@ CREATE OR REPLACE VIEW sys.information_schema_columns AS
            (CASE WHEN c.column_default IS NULL OR c.column_default LIKE 'nextval(%' THEN NULL
                  ELSE '(' || regexp_replace(c.column_default, '::[a-z ]+$', '') || ')' END)::varchar AS column_default,
            c.is_nullable::varchar(3) AS is_nullable,
-           (CASE c.data_type WHEN 'character varying' THEN 'nvarchar' WHEN 'character' THEN 'nchar' WHEN 'text' THEN 'nvarchar'
+           (CASE WHEN c.domain_name = 'tinyint' THEN 'tinyint' ELSE CASE c.data_type WHEN 'character varying' THEN 'nvarchar' WHEN 'character' THEN 'nchar' WHEN 'text' THEN 'nvarchar'
                  WHEN 'integer' THEN 'int' WHEN 'numeric' THEN 'decimal' WHEN 'boolean' THEN 'bit' WHEN 'uuid' THEN 'uniqueidentifier'
                  WHEN 'timestamp without time zone' THEN 'datetime' WHEN 'double precision' THEN 'float' WHEN 'bytea' THEN 'varbinary'
-                 ELSE c.data_type END)::varchar(128) AS data_type,
+                 ELSE c.data_type END END)::varchar(128) AS data_type,
            (CASE WHEN c.data_type IN ('character varying', 'text') AND c.character_maximum_length IS NULL THEN -1
                  ELSE c.character_maximum_length END)::integer AS character_maximum_length,
            c.numeric_precision::integer AS numeric_precision, c.numeric_scale::integer AS numeric_scale

@@ -352,6 +352,19 @@ namespace SqlServerStub
         }
 
         /// <summary>Runs a translated statement and sends its result sets and row counts to the client.</summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<(string, uint, short), bool> tinyints = new();
+
+        /// <summary>Whether a table's column is declared tinyint (tsql.tinyint), asked on a connection of its own while a result is open.</summary>
+        private bool IsTinyint(uint table, short column) => tinyints.GetOrAdd((Database, table, column), key =>
+        {
+            using var c = new NpgsqlConnection(PgSettings(key.Item1).ConnectionString);
+            c.Open();
+            using var cmd = new NpgsqlCommand("SELECT EXISTS (SELECT FROM pg_attribute WHERE attrelid = $1 AND attnum = $2 AND atttypid = to_regtype('tsql.tinyint'))", c);
+            cmd.Parameters.Add(new NpgsqlParameter { Value = key.Item2, NpgsqlDbType = NpgsqlDbType.Oid });
+            cmd.Parameters.Add(new NpgsqlParameter { Value = key.Item3 });
+            return (bool)cmd.ExecuteScalar();
+        });
+
         public void RunToClient(string sql, List<NpgsqlParameter> args, string verb)
         {
             ushort curCmd = verb == "SELECT" ? (ushort)0xC1 : verb == "INSERT" ? (ushort)0xC3 : verb == "DELETE" ? (ushort)0xC4 : verb == "UPDATE" ? (ushort)0xC5 : (ushort)0;
@@ -366,7 +379,7 @@ namespace SqlServerStub
                         r.GetValues(row);
                         rows.Add(row);
                     }
-                    ResultSet.Write(Out, r, rows);
+                    ResultSet.Write(Out, r, rows, IsTinyint);
                     RowCount = rows.Count;
                     Out.Done(InRpc ? (byte)0xFF : (byte)0xFD, (ushort)(TdsWriter.DoneMore | TdsWriter.DoneCount), 0xC1, rows.Count);
                 }

@@ -8,7 +8,8 @@ namespace SqlServerStub
 {
     public static class ResultSet
     {
-        public static void Write(TdsWriter w, NpgsqlDataReader r, List<object[]> rows)
+        /// <param name="isTinyint">Whether a table's column is a tinyint (the results name only its base type, smallint).</param>
+        public static void Write(TdsWriter w, NpgsqlDataReader r, List<object[]> rows, Func<uint, short, bool> isTinyint)
         {
             var schema = r.GetColumnSchema();
             var cols = new List<(string, TdsType)>();
@@ -20,7 +21,8 @@ namespace SqlServerStub
                 string pgName = r.GetDataTypeName(i);
                 TdsType type;
                 if (clr == typeof(bool)) type = TdsType.Bit();
-                else if (clr == typeof(short)) type = TdsType.Int(2);
+                else if (clr == typeof(short))
+                    type = TdsType.Int(schema[i].TableOID != 0 && isTinyint(schema[i].TableOID, (short)(schema[i].ColumnAttributeNumber ?? 0)) ? 1 : 2);
                 else if (clr == typeof(int)) type = TdsType.Int(4);
                 else if (clr == typeof(long)) type = TdsType.Int(8);
                 else if (clr == typeof(float)) type = TdsType.Float(4);

@@ -22,7 +22,9 @@ namespace SqlServerStub
                     break;
                 case "DECLARE": Declare(t, scope); return;
                 case "SET": Set(t, scope); return;
+                case "EXEC" when second == "AS": case "EXECUTE" when second == "AS": ExecuteAs(t, scope); return;
                 case "EXEC": case "EXECUTE": ExecStatement(t, scope); return;
+                case "REVERT": return; // EXECUTE AS changes no rights here (below), so there is nothing to go back to
                 case "USE": Use(t[1].Value); return;
                 case "BEGIN":
                     BeginTransaction();
@@ -54,6 +56,7 @@ namespace SqlServerStub
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
                     if (second == "LOGIN") { Login(t, "CREATE"); return; }
+                    if (second == "USER") { CreateUser(t); return; }
                     if (second == "SCHEMA")
                     {
                         int auth = t.FindIndex(x => x.Is("AUTHORIZATION"));
@@ -309,7 +312,31 @@ namespace SqlServerStub
             }
         }
 
-        // ---------------------------------------------------------------- logins
+        // ---------------------------------------------------------------- logins and users
+
+        /// <summary>
+        /// CREATE USER name [WITHOUT LOGIN | FOR/FROM LOGIN login]: a database user is a PostgreSQL role that cannot log in
+        /// (roles are server-wide, so a user is known in every database); one of a login is that login's role.
+        /// </summary>
+        private void CreateUser(List<Tok> t)
+        {
+            int login = t.FindIndex(x => x.Is("LOGIN"));
+            if (login > 0 && !t[login - 1].Is("WITHOUT")) return;
+            Plain("DO $$ BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname = " + Translator.Literal(t[2].Value) + ") THEN CREATE ROLE "
+                  + Translator.Ident(t[2].Value, true) + " NOLOGIN; END IF; END $$");
+        }
+
+        /// <summary>
+        /// EXECUTE AS USER = name: the user must exist (15517 otherwise, as for a NULL name). Rights are not kept by this
+        /// server (GRANT is taken and ignored), so the statements that follow run as before; REVERT ends it.
+        /// </summary>
+        private void ExecuteAs(List<Tok> t, Scope scope)
+        {
+            object name = t.Count > 4 && t[2].Is("USER") && t[3].IsOp("=") ? Eval(t, 4, t.Count, scope) : DBNull.Value;
+            var args = new List<NpgsqlParameter> { new NpgsqlParameter { Value = name is string ? name : "" } };
+            if (!(bool)Scalar("SELECT EXISTS (SELECT FROM pg_roles WHERE lower(rolname) = lower($1))", args))
+                throw new TsqlException(15517, 16, "Cannot execute as the database principal because the principal \"" + (name as string ?? "") + "\" does not exist, this type of principal cannot be impersonated, or you do not have permission.");
+        }
 
         /// <summary>CREATE/ALTER/DROP LOGIN: logins are PostgreSQL roles that may log in.</summary>
         private void Login(List<Tok> t, string verb)
@@ -345,7 +372,11 @@ namespace SqlServerStub
         private static (string Schema, string Name) SplitName(List<Tok> t, ref int i)
         {
             var parts = new List<string> { t[i].Value };
-            while (i + 2 < t.Count && t[i + 1].IsOp(".")) { parts.Add(t[i + 2].Value); i += 2; }
+            while (i + 2 < t.Count && t[i + 1].IsOp("."))
+            {
+                if (t[i + 2].IsOp(".")) { parts.Add(""); i++; continue; } // db..name: the default schema
+                parts.Add(t[i + 2].Value); i += 2;
+            }
             i++;
             string name = parts[parts.Count - 1].ToLowerInvariant();
             string schema = parts.Count > 1 && !string.IsNullOrEmpty(parts[parts.Count - 2]) ? parts[parts.Count - 2].ToLowerInvariant() : "dbo";

@@ -74,7 +74,7 @@ namespace SqlServerStub
                 case "ntext": case "text": return "text";
                 case "sysname": return "varchar(128)";
                 case "bit": return "boolean";
-                case "tinyint": return "smallint";
+                case "tinyint": return "tsql.tinyint";
                 case "int": return "integer";
                 case "decimal": case "numeric": return "numeric(" + (args ?? "18,0") + ")";
                 case "money": return "numeric(19,4)";
@@ -175,6 +175,7 @@ namespace SqlServerStub
             while (Unpad(t, a, b) is List<Tok> unpadded) { t = unpadded; a = 0; b = t.Count; }
             var sb = new StringBuilder();
             string limit = null;
+            int selectList = -1; // where this scope's select list starts, while in it
             void Emit(string s)
             {
                 if (sb.Length > 0 && !s.StartsWith(".") && sb[sb.Length - 1] != '.' && !s.StartsWith(")") && !s.StartsWith(",")) sb.Append(' ');
@@ -195,7 +196,7 @@ namespace SqlServerStub
                         Emit(_parameter(x.Text)); continue;
                     case TokKind.Semicolon: continue;
                     case TokKind.QuotedId:
-                        Emit(Ident(x.Value, i > a && t[i - 1].Is("AS")));
+                        Emit(Ident(x.Value, i > a && t[i - 1].Is("AS") || IsColumnAlias(t, i, b, selectList)));
                         continue;
                     case TokKind.Op:
                         if (x.IsOp("("))
@@ -225,8 +226,10 @@ namespace SqlServerStub
                         if (j < b && t[j].Is("PERCENT")) throw new TsqlException(102, 15, "TOP ... PERCENT is not supported by this server.");
                     }
                     i = j - 1;
+                    selectList = j;
                     continue;
                 }
+                if (up == "FROM" || up == "INTO" || up == "WHERE" || up == "GROUP" || up == "ORDER" || up == "UNION") selectList = -1;
                 if (up == "WITH" && next != null && next.IsOp("("))
                 {
                     i = Close(t, i + 1); // table hints such as WITH (NOLOCK)
@@ -398,6 +401,18 @@ namespace SqlServerStub
                 sb.Append(c);
             }
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// A select list's column alias written without AS ("expression [Alias]"): it keeps its case, as with AS, so that the
+        /// client reads the column under the name the statement gives it.
+        /// </summary>
+        private static bool IsColumnAlias(List<Tok> t, int i, int b, int selectList)
+        {
+            if (selectList < 0 || i - 1 < selectList || (i + 1 < b && t[i + 1].IsOp("."))) return false;
+            var p = t[i - 1];
+            return p.IsOp(")") || p.Kind == TokKind.QuotedId || p.Kind == TokKind.Number || p.Kind == TokKind.String
+                   || (p.Kind == TokKind.Word && (!Keywords.Contains(p.Text) || p.Is("END") || p.Is("NULL")));
         }
 
         /// <summary>Words that stay keywords; every other bare word is an identifier (folded to lower case).</summary>

@@ -10036,7 +10036,10 @@ GO
 -- pay18: the timecards (emptme) that 5-6-3 Review Timecards, 5-6-4 Edit Timecards and 5-6-5
 -- Time Clock Data Import work on, with the columns the web API's TimeCardRepository reads and
 -- writes (047): employee, cost code, equipment, hours, submission, review and status
--- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed). The web API inserts cards
+-- (0 pending, 1 submitted, 2 approved, 3 rejected, 4 processed), typed as TimeCardRepository reads them (status a
+-- byte, the cost code a decimal, the certification number a short; the rejection reason and approver never NULL; a card without a job, phase,
+-- cost code or equipment holds NULL there).
+-- The web API inserts cards
 -- without a record number and reads it back, so recnum is an identity; the table is made anew
 -- for it (an existing column can't become one).
 DROP TABLE [dbo].[emptme]
@@ -10044,12 +10047,12 @@ GO
 CREATE TABLE [dbo].[emptme] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint IDENTITY(1,1) NOT NULL,
-    [jobnum] bigint NOT NULL DEFAULT (0),
+    [jobnum] bigint NULL,
     [paydte] date NULL,
-    [phsnum] bigint NOT NULL DEFAULT (0),
+    [phsnum] bigint NULL,
     [empnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
-    [opreqp] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,4) NULL,
+    [opreqp] bigint NULL,
     [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
     [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [prmhrs] decimal(14,4) NOT NULL DEFAULT (0),
@@ -10058,19 +10061,19 @@ CREATE TABLE [dbo].[emptme] (
     [holhrs] decimal(14,4) NOT NULL DEFAULT (0),
     [subdte] date NULL,
     [submby] nvarchar(128) NULL,
-    [status] int NOT NULL DEFAULT (0),
-    [rjtrsn] nvarchar(max) NULL,
+    [status] tinyint NOT NULL DEFAULT (0),
+    [rjtrsn] nvarchar(max) NOT NULL DEFAULT (N''),
     [appdte] date NULL,
-    [apprby] nvarchar(128) NULL,
+    [apprby] nvarchar(128) NOT NULL DEFAULT (N''),
     [rvwdby] nvarchar(128) NULL,
     [ntetxt] nvarchar(max) NULL,
-    [crtnum] nvarchar(50) NULL,
+    [crtnum] smallint NULL,
     [crtnte] nvarchar(max) NULL
 )
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'emptme', 4, N'empnum', N'N', 0, 0),
-(N'emptme', 5, N'cstcde', N'N', 0, 0),
+(N'emptme', 5, N'cstcde', N'N', 14, 4),
 (N'emptme', 6, N'opreqp', N'N', 0, 0),
 (N'emptme', 7, N'ttlhrs', N'N', 14, 4),
 (N'emptme', 8, N'ovthrs', N'N', 14, 4),
@@ -10086,7 +10089,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emptme', 18, N'apprby', N'C', 128, 0),
 (N'emptme', 19, N'rvwdby', N'C', 128, 0),
 (N'emptme', 20, N'ntetxt', N'M', 0, 0),
-(N'emptme', 21, N'crtnum', N'C', 50, 0),
+(N'emptme', 21, N'crtnum', N'N', 0, 0),
 (N'emptme', 22, N'crtnte', N'M', 0, 0)
 GO
 -- pay18: the time clock interface options 5-6-6 sets and the web API's SettingsRepository and
@@ -10230,4 +10233,42 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'budget', 2, N'lckedt', N'N', 0, 0),
 (N'budget', 3, N'ntetxt', N'M', 0, 0),
 (N'budget', 4, N'usrnme', N'C', 50, 0)
+GO
+-- The web API's remote time entry (047: the repositories that run as [RTE].[RemoteUser], IdentityRepository, 041
+-- PayPeriodHelper): a mobile user's remids row holds the hashed id of the user's sign-in (authid, as 045's
+-- BearerToken.GetHashedAuthId gives it) and e-mail address; remtme = 1 marks an employee's time entry row and disabl
+-- a disabled one (5-2-1's check). A request runs as the database user RemoteUser names for its id (EXECUTE AS USER),
+-- NULL where the id has no enabled row, so that the request fails.
+ALTER TABLE [dbo].[remids] ADD [authid] nvarchar(128) NULL
+GO
+ALTER TABLE [dbo].[remids] ADD [e_mail] nvarchar(254) NULL
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'remids', 5, N'authid', N'C', 128, 0),
+(N'remids', 6, N'e_mail', N'C', 254, 0)
+GO
+CREATE SCHEMA [RTE]
+GO
+CREATE USER [RTE] WITHOUT LOGIN
+GO
+GRANT SELECT ON SCHEMA::[dbo] TO [RTE]
+GO
+GRANT INSERT, UPDATE, DELETE ON [dbo].[emptme] TO [RTE]
+GO
+GRANT EXECUTE ON SCHEMA::[RTE] TO [RTE]
+GO
+CREATE FUNCTION [RTE].[RemoteUser](@authid nvarchar(128)) RETURNS sysname AS
+BEGIN
+    RETURN (SELECT TOP 1 N'RTE' FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
+END
+GO
+CREATE FUNCTION [RTE].[GetEmployeeId](@authid nvarchar(128)) RETURNS bigint AS
+BEGIN
+    RETURN (SELECT TOP 1 [empnum] FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
+END
+GO
+CREATE FUNCTION [RTE].[GetEmailFromAuthId](@authid nvarchar(128)) RETURNS nvarchar(254) AS
+BEGIN
+    RETURN (SELECT TOP 1 [e_mail] FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
+END
 GO
