@@ -37,6 +37,7 @@ namespace WebApi.Tests
                 if (hadLogin) wasSysAdmin = server.IsLoginSysAdmin(login);
                 else server.CreateLogin(login, Server.Authentication.Windows, null);
                 server.AddLoginToSysAdminRole(login);
+                string dataSource = Sage.Settings.Shared.GetSetting("WebApiDataSource");
                 Sage.Settings.Shared.SetSetting("WebApiDataSource", SqlStub.Address);
                 Directory.CreateDirectory(Path.Combine(root.Folder, "Company", company));
                 try
@@ -47,8 +48,8 @@ namespace WebApi.Tests
                     using (var command = connection.CreateCommand())
                     {
                         command.ExecuteNonQuery("INSERT INTO [dbo].[employ] ([recnum], [fstnme], [lstnme], [fullst]) VALUES (7, N'Pat', N'Lee', N'Lee, Pat')");
-                        command.ExecuteNonQuery("INSERT INTO [dbo].[remids] ([recnum], [empnum], [remtme], [authid], [e_mail]) VALUES (1, 7, 1, N'"
-                                                + BearerToken.GetHashedAuthId(token) + "', N'pat@example.com')");
+                        command.SetParameter("@authid", BearerToken.GetHashedAuthId(token)); // the mobile user 7-2-3 registers
+                        command.ExecuteNonQuery("INSERT INTO [dbo].[remids] ([recnum], [empnum], [remtme], [authid], [e_mail]) VALUES (1, 7, 1, @authid, N'pat@example.com')");
                         command.ExecuteNonQuery("INSERT INTO [dbo].[emptme] ([paydte], [empnum], [ttlhrs], [subdte], [submby], [ntetxt]) VALUES ('2026-12-07', 7, 6.5, '2026-12-07', N'pat@example.com', N'Framing')");
                         card = Convert.ToInt64(command.ExecuteScalar("SELECT MAX([recnum]) FROM [dbo].[emptme]"));
                     }
@@ -72,7 +73,8 @@ namespace WebApi.Tests
                 }
                 finally
                 {
-                    Sage.Settings.Shared.ClearSetting("WebApiDataSource");
+                    if (string.IsNullOrEmpty(dataSource)) Sage.Settings.Shared.ClearSetting("WebApiDataSource");
+                    else Sage.Settings.Shared.SetSetting("WebApiDataSource", dataSource);
                     System.Data.SqlClient.SqlConnection.ClearAllPools();
                     using (var master = server.GetMasterDatabase())
                     using (var connection = master.CreateConnection())
