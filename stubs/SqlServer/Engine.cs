@@ -205,8 +205,11 @@ namespace SqlServerStub
                 if (!scope.Vars.TryGetValue(name, out var v) || !(v.Value is string s)) return null;
                 list.Add(Param(s.TrimEnd(' '), v.PgType));
                 return "$" + list.Count;
-            });
+            }) { Aliases = Aliases };
         }
+
+        /// <summary>The column aliases of the statements translated since the last result went to the client.</summary>
+        private Dictionary<string, string> Aliases = new Dictionary<string, string>();
 
         /// <summary>PostgreSQL dates and times as the .NET types SqlClient uses.</summary>
         public static object Normalize(object v) => v is DateOnly d ? d.ToDateTime(TimeOnly.MinValue) : v is TimeOnly t ? t.ToTimeSpan() : v;
@@ -379,7 +382,8 @@ namespace SqlServerStub
                         r.GetValues(row);
                         rows.Add(row);
                     }
-                    ResultSet.Write(Out, r, rows, IsTinyint);
+                    ResultSet.Write(Out, r, rows, IsTinyint, Aliases);
+                    Aliases.Clear();
                     RowCount = rows.Count;
                     Out.Done(InRpc ? (byte)0xFF : (byte)0xFD, (ushort)(TdsWriter.DoneMore | TdsWriter.DoneCount), 0xC1, rows.Count);
                 }

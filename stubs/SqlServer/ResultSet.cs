@@ -9,7 +9,8 @@ namespace SqlServerStub
     public static class ResultSet
     {
         /// <param name="isTinyint">Whether a table's column is a tinyint (the results name only its base type, smallint).</param>
-        public static void Write(TdsWriter w, NpgsqlDataReader r, List<object[]> rows, Func<uint, short, bool> isTinyint)
+        /// <param name="aliases">Column aliases as the statement writes them, by their folded name.</param>
+        public static void Write(TdsWriter w, NpgsqlDataReader r, List<object[]> rows, Func<uint, short, bool> isTinyint, Dictionary<string, string> aliases)
         {
             var schema = r.GetColumnSchema();
             var cols = new List<(string, TdsType)>();
@@ -17,6 +18,7 @@ namespace SqlServerStub
             {
                 string name = r.GetName(i);
                 if (name == "?column?") name = "";
+                else if (aliases.TryGetValue(name, out var written)) name = written;
                 Type clr = r.GetFieldType(i);
                 string pgName = r.GetDataTypeName(i);
                 TdsType type;

@@ -15,6 +15,9 @@ namespace SqlServerStub
 
         public Translator(Func<string, string> parameter, Func<string, string> unpadded = null) { _parameter = parameter; _unpadded = unpadded; }
 
+        /// <summary>The column aliases written without AS, by their folded name: a result names its column as written.</summary>
+        public Dictionary<string, string> Aliases = new Dictionary<string, string>();
+
         public static int Close(List<Tok> t, int open)
         {
             int depth = 0;
@@ -196,7 +199,8 @@ namespace SqlServerStub
                         Emit(_parameter(x.Text)); continue;
                     case TokKind.Semicolon: continue;
                     case TokKind.QuotedId:
-                        Emit(Ident(x.Value, i > a && t[i - 1].Is("AS") || IsColumnAlias(t, i, b, selectList)));
+                        if (IsColumnAlias(t, i, b, selectList)) Aliases[x.Value.ToLowerInvariant()] = x.Value;
+                        Emit(Ident(x.Value, i > a && t[i - 1].Is("AS")));
                         continue;
                     case TokKind.Op:
                         if (x.IsOp("("))
@@ -404,8 +408,8 @@ namespace SqlServerStub
         }
 
         /// <summary>
-        /// A select list's column alias written without AS ("expression [Alias]"): it keeps its case, as with AS, so that the
-        /// client reads the column under the name the statement gives it.
+        /// A select list's column alias written without AS ("expression [Alias]"): folded in PostgreSQL like any name, it is
+        /// given back to the client as written (as one with AS keeps its case).
         /// </summary>
         private static bool IsColumnAlias(List<Tok> t, int i, int b, int selectList)
         {
