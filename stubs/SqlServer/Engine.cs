@@ -205,8 +205,11 @@ namespace SqlServerStub
                 if (!scope.Vars.TryGetValue(name, out var v) || !(v.Value is string s)) return null;
                 list.Add(Param(s.TrimEnd(' '), v.PgType));
                 return "$" + list.Count;
-            });
+            }) { Aliases = Aliases };
         }
+
+        /// <summary>The column aliases of the statements translated since the last result went to the client.</summary>
+        private Dictionary<string, string> Aliases = new Dictionary<string, string>();
 
         /// <summary>PostgreSQL dates and times as the .NET types SqlClient uses.</summary>
         public static object Normalize(object v) => v is DateOnly d ? d.ToDateTime(TimeOnly.MinValue) : v is TimeOnly t ? t.ToTimeSpan() : v;
@@ -352,6 +355,19 @@ namespace SqlServerStub
         }
 
         /// <summary>Runs a translated statement and sends its result sets and row counts to the client.</summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<(string, uint, short), bool> tinyints = new();
+
+        /// <summary>Whether a table's column is declared tinyint (tsql.tinyint), asked on a connection of its own while a result is open.</summary>
+        private bool IsTinyint(uint table, short column) => tinyints.GetOrAdd((Database, table, column), key =>
+        {
+            using var c = new NpgsqlConnection(PgSettings(key.Item1).ConnectionString);
+            c.Open();
+            using var cmd = new NpgsqlCommand("SELECT EXISTS (SELECT FROM pg_attribute WHERE attrelid = $1 AND attnum = $2 AND atttypid = to_regtype('tsql.tinyint'))", c);
+            cmd.Parameters.Add(new NpgsqlParameter { Value = key.Item2, NpgsqlDbType = NpgsqlDbType.Oid });
+            cmd.Parameters.Add(new NpgsqlParameter { Value = key.Item3 });
+            return (bool)cmd.ExecuteScalar();
+        });
+
         public void RunToClient(string sql, List<NpgsqlParameter> args, string verb)
         {
             ushort curCmd = verb == "SELECT" ? (ushort)0xC1 : verb == "INSERT" ? (ushort)0xC3 : verb == "DELETE" ? (ushort)0xC4 : verb == "UPDATE" ? (ushort)0xC5 : (ushort)0;
@@ -366,7 +382,8 @@ namespace SqlServerStub
                         r.GetValues(row);
                         rows.Add(row);
                     }
-                    ResultSet.Write(Out, r, rows);
+                    ResultSet.Write(Out, r, rows, IsTinyint, Aliases);
+                    Aliases.Clear();
                     RowCount = rows.Count;
                     Out.Done(InRpc ? (byte)0xFF : (byte)0xFD, (ushort)(TdsWriter.DoneMore | TdsWriter.DoneCount), 0xC1, rows.Count);
                 }
