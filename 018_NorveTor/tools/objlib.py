@@ -114,8 +114,9 @@ print(',\n'.join(rows))
 print('GO')
 for t, k in keys:
     if 'IDENTITY' not in columns[t]['recnum']:
-        print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = %s AND [fldnum] = 0"
-              % (((q(k), q(k)) if k else ('NULL', 'NULL')) + (q(t),)))
+        # A lines table's record number is its header's, written as the number the header was given.
+        print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s, [lowval] = 0, [hghval] = 99999999999999%s WHERE [tblnam] = %s AND [fldnum] = 0"
+              % (((q(k), q(k)) if k else ('NULL', 'NULL')) + ('' if k else ", [fldtyp] = N'N', [fldlen] = 0", q(t))))
         print('GO')
 for table, field, tag in tags:
     # A number the request writes takes the range its column holds.

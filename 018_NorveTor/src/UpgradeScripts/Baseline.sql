@@ -10012,15 +10012,15 @@ INSERT INTO [dbo].[objkey] ([objnam], [fldnam], [fldord], [usradd]) VALUES
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'reccln' AND [fldnum] = 0
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'clncnt' AND [fldnum] = 0
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999, [fldtyp] = N'N', [fldlen] = 0 WHERE [tblnam] = N'clncnt' AND [fldnum] = 0
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'actrec' AND [fldnum] = 0
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'jobcnt' AND [fldnum] = 0
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999, [fldtyp] = N'N', [fldlen] = 0 WHERE [tblnam] = N'jobcnt' AND [fldnum] = 0
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'actpay' AND [fldnum] = 0
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'vndcnt' AND [fldnum] = 0
+UPDATE [dbo].[fldlib] SET [xmltag] = NULL, [canxml] = NULL, [lowval] = 0, [hghval] = 99999999999999, [fldtyp] = N'N', [fldlen] = 0 WHERE [tblnam] = N'vndcnt' AND [fldnum] = 0
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ObjectID', [canxml] = N'ObjectID', [lowval] = 0, [hghval] = 99999999999999 WHERE [tblnam] = N'jobsts' AND [fldnum] = 0
 GO
