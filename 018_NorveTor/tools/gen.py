@@ -67,6 +67,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
               # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
               'scdpay': 'paynme amount amtpad balnce setpay',
+              # 3-9's unit price billing lines: its GridColumn (quantities, totals, balances, the previous holdback and the
+              # tax amounts are worked out, not named)
+              'untlin': 'biditm itmcde itmnme untdsc untcst col_06 schamt col_08 chgamt col_10 col_11 col_12 col_13 col_14 curbll col_16 col_17 col_18 col_19 retrte retamt col_22 taxabl gstsbj col_25 pstsbj col_27 hstsbj col_29 usrdf1 ntetxt col_32',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
