@@ -70,6 +70,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 3-9's unit price billing lines: its GridColumn (quantities, totals, balances, the previous holdback and the
               # tax amounts are worked out, not named)
               'untlin': 'biditm itmcde itmnme untdsc untcst col_06 schamt col_08 chgamt col_10 col_11 col_12 col_13 col_14 curbll col_16 col_17 col_18 col_19 retrte retamt col_22 taxabl gstsbj col_25 pstsbj col_27 hstsbj col_29 usrdf1 ntetxt col_32',
+              # 3-10-5 and 3-10-6's time and materials rates: the employee or equipment type and number its pick lists fill,
+              # the straight rate that defaults overtime (x1.5) and premium (x2), the equipment's operating, standby and idle rates
+              'tmemln': 'empnum cstcde rate01 rate02 rate03 minhrs',
+              'tmeqln': 'eqptyp eqpnum oprrte stdrte idlrte minhrs',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
