@@ -74,6 +74,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # the straight rate that defaults overtime (x1.5) and premium (x2), the equipment's operating, standby and idle rates
               'tmemln': 'empnum cstcde rate01 rate02 rate03 minhrs',
               'tmeqln': 'eqptyp eqpnum oprrte stdrte idlrte minhrs',
+              # 6-11-1's requested parts: the columns it copies into a purchase order's lines (6-6-1, saved as pcorln, notes
+              # from column 12) and a subcontract's (6-7-1)
+              'rqprln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl cstcde csttyp taxabl col_11 ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
