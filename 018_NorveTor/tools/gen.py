@@ -77,6 +77,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 6-11-1's requested parts: the columns it copies into a purchase order's lines (6-6-1, saved as pcorln, notes
               # from column 12) and a subcontract's (6-7-1)
               'rqprln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl cstcde csttyp taxabl col_11 ntetxt',
+              # 6-8-2 and 6-8-3 (cost to complete by hours and by units): the cost code, the budget and to-date columns they
+              # rebuild, the percent or units complete they save, the worked-out columns, then notes and user defined
+              'hrcpln': 'cstcde col_02 col_03 col_04 actcmp col_06 col_07 ntetxt usrdf1',
+              'uncpln': 'cstcde col_02 col_03 col_04 untcmp col_06 col_07 col_08 col_09 col_10 col_11 ntetxt usrdf1',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
