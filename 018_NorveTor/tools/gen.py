@@ -81,6 +81,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # rebuild, the percent or units complete they save, the worked-out columns, then notes and user defined
               'hrcpln': 'cstcde col_02 col_03 col_04 actcmp col_06 col_07 ntetxt usrdf1',
               'uncpln': 'cstcde col_02 col_03 col_04 untcmp col_06 col_07 col_08 col_09 col_10 col_11 ntetxt usrdf1',
+              # the job and equipment cost split windows (Common JobCosts, EquipmentCosts): the columns their ReadGrid field lists
+              # fill, the record number in column 1
+              'jobcst': 'col_01 wrkord jobnum dscrpt phsnum cstcde csttyp cstamt ntetxt',
+              'eqpcst': 'col_01 eqpnum dscrpt cstcde csttyp cstamt ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
