@@ -85,6 +85,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # fill, the record number in column 1
               'jobcst': 'col_01 wrkord jobnum dscrpt phsnum cstcde csttyp cstamt ntetxt',
               'eqpcst': 'col_01 eqpnum dscrpt cstcde csttyp cstamt ntetxt',
+              # 9-3's assembly parts: the outline mark (prtchk, the first field the takeoff's assembly lists read), part, name,
+              # quantity in 6, the part's cost in 7 (what 9-3's cost update saves as prtbil), formula in 9, cost code in 10,
+              # task in 12 and notes in 14, as its recalculation and part import (Filter) use them
+              'asmprt': 'prtchk prtnum prtnme col_04 col_05 prtqty prtbil col_08 prtfrm prtcde col_11 prttsk col_13 ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
