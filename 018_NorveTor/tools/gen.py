@@ -89,6 +89,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # quantity in 6, the part's cost in 7 (what 9-3's cost update saves as prtbil), formula in 9, cost code in 10,
               # task in 12 and notes in 14, as its recalculation and part import (Filter) use them
               'asmprt': 'prtchk prtnum prtnme col_04 col_05 prtqty prtbil col_08 prtfrm prtcde col_11 prttsk col_13 ntetxt',
+              # 12-2's allocation lines: part 1, quantity 5, cost 6, amount 7, serial 8, from location 9, to location 12 (the
+              # columns its totals, job cost lines and change list read); name, alpha part and unit after the part, as 12-2 reads
+              # a part's defaults
+              'invtln': 'prtnum prtdsc col_03 untdsc invqty invcst col_07 serial invloc col_10 col_11 dstloc',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
