@@ -93,6 +93,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # columns its totals, job cost lines and change list read); name, alpha part and unit after the part, as 12-2 reads
               # a part's defaults
               'invtln': 'prtnum prtdsc col_03 untdsc invqty invcst col_07 serial invloc col_10 col_11 dstloc',
+              # 6-2's budget lines: the field list its grid printout pairs with columns 1-12, 14, 15 and 18-30, the unit
+              # description in 13, user defined and notes in 16-17 (as 6-9) before the original budget columns
+              'bdglin': 'cstcde hrsbdg matbdg labbdg eqpbdg subbdg othbdg usrcs6 usrcs7 usrcs8 usrcs9 ttlbdg untdsc estunt untcst usrdf1 ntetxt hrsorg matorg laborg eqporg suborg othorg cs6org cs7org cs8org cs9org ttlorg euntor ucstor',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
