@@ -1455,6 +1455,11 @@ GO
 CREATE TABLE [dbo].[empcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
+    [col_01] nvarchar(50) NULL,
+    [col_02] nvarchar(50) NULL,
+    [col_03] nvarchar(50) NULL,
+    [col_04] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
     [_idref] uniqueidentifier NULL,
     [linnum] bigint NOT NULL DEFAULT (0)
 )
@@ -5276,6 +5281,11 @@ CREATE TABLE [dbo_SnapShot].[empcnt] (
     [payrollyear] int NOT NULL,
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
+    [col_01] nvarchar(50) NULL,
+    [col_02] nvarchar(50) NULL,
+    [col_03] nvarchar(50) NULL,
+    [col_04] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
     [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
@@ -6845,8 +6855,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'empabs', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'empabs', 1, N'resabs', N'C', 50, 0, 0, 0, N''),
 (N'empcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'empcnt', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'empcnt', 2, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'empcnt', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
+(N'empcnt', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
+(N'empcnt', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
+(N'empcnt', 4, N'col_04', N'C', 50, 0, 0, 0, N''),
+(N'empcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'empcnt', 6, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'empcnt', 7, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'emphre', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'emphre', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'emphre', 2, N'chgdte', N'D', 0, 0, 0, 0, N''),
