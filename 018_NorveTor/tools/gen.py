@@ -98,6 +98,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'bdglin': 'cstcde hrsbdg matbdg labbdg eqpbdg subbdg othbdg usrcs6 usrcs7 usrcs8 usrcs9 ttlbdg untdsc estunt untcst usrdf1 ntetxt hrsorg matorg laborg eqporg suborg othorg cs6org cs7org cs8org cs9org ttlorg euntor ucstor',
               # 5-2-1's employee contacts: the e-mail address in column 5, where its cell button opens a mail message (as 4-4's)
               'empcnt': 'col_01 col_02 col_03 col_04 e_mail',
+              # the service contracts window's coverage (ServiceContracts): the location in column 1, the equipment in column 1 and its location in 2, as
+              # its lookups and pick lists (Imp_Lst) fill them
+              'srcnlc': 'locnum',
+              'srcneq': 'eqpnum locnum',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}

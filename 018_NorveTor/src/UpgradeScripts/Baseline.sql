@@ -4026,20 +4026,20 @@ GO
 CREATE TABLE [dbo].[srcneq] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [clnnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
     [eqpnum] bigint NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [locnum] bigint NOT NULL DEFAULT (0)
+    [locnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [clnnum] bigint NOT NULL DEFAULT (0),
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[srcnlc] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [clnnum] bigint NOT NULL DEFAULT (0),
+    [locnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [locnum] bigint NOT NULL DEFAULT (0)
+    [clnnum] bigint NOT NULL DEFAULT (0),
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[srtxdt] (
@@ -8843,15 +8843,15 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'source', 2, N'srcnme', N'C', 50, 0, 0, 0, N''),
 (N'srcneq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srcneq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcneq', 2, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcneq', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcneq', 4, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'srcneq', 5, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcneq', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcneq', 3, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'srcneq', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcneq', 5, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srcnlc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srcnlc', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcnlc', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcnlc', 3, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'srcnlc', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcnlc', 1, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcnlc', 2, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'srcnlc', 3, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcnlc', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srtxdt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srtxdt', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srtxdt', 2, N'sbjtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
