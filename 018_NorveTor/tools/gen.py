@@ -105,6 +105,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 3-8's lines: its column numbers (ColCostCode..ColBalance) and header totals of columns 4-8, 10 and 11, with the
               # editable fields in the order its Grd_Set_Edt lists them
               'lonlin': 'cstcde cdenme vndnum schamt chgord col_06 col_07 curbll pctcmp col_10 col_11 usrdf1 ntetxt',
+              # 1-4's recurring entry lines: the entry's description defaulted into column 1, the account in 2 (its type decides
+              # the vendor charge), debit and credit in 4 and 5 (the totals and the charge)
+              'rctnln': 'col_01 lgract lgrsub dbtamt col_05',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}

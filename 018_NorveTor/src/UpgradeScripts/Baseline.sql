@@ -3599,10 +3599,12 @@ GO
 CREATE TABLE [dbo].[rctnln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [col_01] nvarchar(50) NULL,
     [lgract] bigint NOT NULL DEFAULT (0),
     [lgrsub] bigint NOT NULL DEFAULT (0),
+    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [col_05] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
     [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
@@ -8507,11 +8509,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcctrn', 17, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rcctrn', 18, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'rctnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'rctnln', 1, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'rctnln', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
 (N'rctnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rctnln', 3, N'lgrsub', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rctnln', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rctnln', 5, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'rctnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'rctnln', 5, N'col_05', N'C', 50, 0, 0, 0, N''),
+(N'rctnln', 6, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'rctnln', 7, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'reccln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'reccln', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
