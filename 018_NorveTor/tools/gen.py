@@ -108,6 +108,12 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 1-4's recurring entry lines: the entry's description defaulted into column 1, the account in 2 (its type decides
               # the vendor charge), debit and credit in 4 and 5 (the totals and the charge)
               'rctnln': 'col_01 lgract lgrsub dbtamt col_05',
+              # 6-11-6's daily field report grids: employee in 1 and wage group in 4 (its default), vendor in 1, equipment in 1
+              # and its unit code in 4, and the bid item, code and unit its pick list (Imp_Lst) puts in 1-3
+              'fdrpln': 'empnum col_02 col_03 paygrp',
+              'fdrpsb': 'vndnum',
+              'fdrpeq': 'eqpnum col_02 col_03 eqpunt',
+              'fdrpun': 'itmnum itmcde untdsc',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
