@@ -114,6 +114,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'fdrpsb': 'vndnum',
               'fdrpeq': 'eqpnum col_02 col_03 eqpunt',
               'fdrpun': 'itmnum itmcde untdsc',
+              # the scheduling recap: job (the record number) in 1, then the phase, start and finish dates, the job's status in 5
+              # and notes, as its Fil_Grd writes them
+              'schedl': 'col_01 schphs strdte findte col_05 ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
