@@ -117,6 +117,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # the scheduling recap: job (the record number) in 1, then the phase, start and finish dates, the job's status in 5
               # and notes, as its Fil_Grd writes them
               'schedl': 'col_01 schphs strdte findte col_05 ntetxt',
+              # 5-5-1's daily payroll lines: its GridColumns (the description, locality, certified, pay group, comp code,
+              # department, rental, user defined, notes and absence columns are named nowhere for dlypyr), the line id in 30
+              'dlypyr': 'empnum col_02 wrkord jobnum eqpnum col_06 col_07 phsnum cstcde paytyp col_11 payrte payhrs pcerte pieces col_16 col_17 opreqp eqpunt oprhrs stdhrs idlhrs col_23 col_24 col_25 col_26 col_27 col_28 col_29 lineid',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
