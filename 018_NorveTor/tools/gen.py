@@ -120,6 +120,10 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 5-5-1's daily payroll lines: its GridColumns (the description, locality, certified, pay group, comp code,
               # department, rental, user defined, notes and absence columns are named nowhere for dlypyr), the line id in 30
               'dlypyr': 'empnum col_02 wrkord jobnum eqpnum col_06 col_07 phsnum cstcde paytyp col_11 payrte payhrs pcerte pieces col_16 col_17 opreqp eqpunt oprhrs stdhrs idlhrs col_23 col_24 col_25 col_26 col_27 col_28 col_29 lineid',
+              # 5-2-2's time card lines: date, day, description, the work order and job (4-5), local tax 7, certified 8, the
+              # job's phase 9, pay type, group, rate and hours 11-14, pieces and piece rate 15-16, absence, user defined and notes
+              # 19-21, as its code reads them; the equipment, cost code, comp code and department in 5-5-1's places
+              'tmcdln': 'dtewrk col_02 dscrpt wrkord jobnum eqpnum loctax crtfid phsnum cstcde paytyp paygrp payrte hrswrk pieces pcerte cmpcde dptmnt absnce usrdf1 ntetxt',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
