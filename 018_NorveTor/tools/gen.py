@@ -124,6 +124,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # job's phase 9, pay type, group, rate and hours 11-14, pieces and piece rate 15-16, absence, user defined and notes
               # 19-21, as its code reads them; the equipment, cost code, comp code and department in 5-5-1's places
               'tmcdln': 'dtewrk col_02 dscrpt wrkord jobnum eqpnum loctax crtfid phsnum cstcde paytyp paygrp payrte hrswrk pieces pcerte cmpcde dptmnt absnce usrdf1 ntetxt',
+              # 5-3-10's pay types: its GridColumn, over Dbs_Mak_Qry's select of every field in field order (the record number,
+              # field 0, in column 1)
+              'paytyp': 'typnme shtnme col_04 systyp col_06 col_07',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}

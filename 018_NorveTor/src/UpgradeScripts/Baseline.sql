@@ -2864,10 +2864,13 @@ GO
 CREATE TABLE [dbo].[paytyp] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [dlypyr] bigint NOT NULL DEFAULT (0),
+    [typnme] nvarchar(50) NULL,
     [shtnme] nvarchar(50) NULL,
+    [col_04] nvarchar(50) NULL,
     [systyp] bigint NOT NULL DEFAULT (0),
-    [typnme] nvarchar(50) NULL
+    [col_06] nvarchar(50) NULL,
+    [col_07] nvarchar(50) NULL,
+    [dlypyr] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[payuni] (
@@ -5661,10 +5664,13 @@ CREATE TABLE [dbo_SnapShot].[paytyp] (
     [payrollyear] int NOT NULL,
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [dlypyr] bigint NOT NULL DEFAULT (0),
+    [typnme] nvarchar(50) NULL,
     [shtnme] nvarchar(50) NULL,
+    [col_04] nvarchar(50) NULL,
     [systyp] bigint NOT NULL DEFAULT (0),
-    [typnme] nvarchar(50) NULL
+    [col_06] nvarchar(50) NULL,
+    [col_07] nvarchar(50) NULL,
+    [dlypyr] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo_SnapShot].[payuni] (
@@ -7944,10 +7950,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payrec', 61, N'vachrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'payrec', 62, N'vacpay', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'paytyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'paytyp', 1, N'dlypyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'paytyp', 1, N'typnme', N'C', 50, 0, 0, 0, N''),
 (N'paytyp', 2, N'shtnme', N'C', 50, 0, 0, 0, N''),
-(N'paytyp', 3, N'systyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'paytyp', 4, N'typnme', N'C', 50, 0, 0, 0, N''),
+(N'paytyp', 3, N'col_04', N'C', 50, 0, 0, 0, N''),
+(N'paytyp', 4, N'systyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'paytyp', 5, N'col_06', N'C', 50, 0, 0, 0, N''),
+(N'paytyp', 6, N'col_07', N'C', 50, 0, 0, 0, N''),
+(N'paytyp', 7, N'dlypyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'payuni', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'payuni', 1, N'rppact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'payuni', 2, N'uninme', N'C', 50, 0, 0, 0, N''),
