@@ -67,6 +67,66 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
               # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
               'scdpay': 'paynme amount amtpad balnce setpay',
+              # 3-9's unit price billing lines: its GridColumn (quantities, totals, balances, the previous holdback and the
+              # tax amounts are worked out, not named)
+              'untlin': 'biditm itmcde itmnme untdsc untcst col_06 schamt col_08 chgamt col_10 col_11 col_12 col_13 col_14 curbll col_16 col_17 col_18 col_19 retrte retamt col_22 taxabl gstsbj col_25 pstsbj col_27 hstsbj col_29 usrdf1 ntetxt col_32',
+              # 3-10-5 and 3-10-6's time and materials rates: the employee or equipment type and number its pick lists fill,
+              # the straight rate that defaults overtime (x1.5) and premium (x2), the equipment's operating, standby and idle rates
+              'tmemln': 'empnum cstcde rate01 rate02 rate03 minhrs',
+              'tmeqln': 'eqptyp eqpnum oprrte stdrte idlrte minhrs',
+              # 6-11-1's requested parts: the columns it copies into a purchase order's lines (6-6-1, saved as pcorln, notes
+              # from column 12) and a subcontract's (6-7-1)
+              'rqprln': 'prtnum prtdsc alpnum untdsc linqty linprc extttl cstcde csttyp taxabl col_11 ntetxt',
+              # 6-8-2 and 6-8-3 (cost to complete by hours and by units): the cost code, the budget and to-date columns they
+              # rebuild, the percent or units complete they save, the worked-out columns, then notes and user defined
+              'hrcpln': 'cstcde col_02 col_03 col_04 actcmp col_06 col_07 ntetxt usrdf1',
+              'uncpln': 'cstcde col_02 col_03 col_04 untcmp col_06 col_07 col_08 col_09 col_10 col_11 ntetxt usrdf1',
+              # the job and equipment cost split windows (Common JobCosts, EquipmentCosts): the columns their ReadGrid field lists
+              # fill, the record number in column 1
+              'jobcst': 'col_01 wrkord jobnum dscrpt phsnum cstcde csttyp cstamt ntetxt',
+              'eqpcst': 'col_01 eqpnum dscrpt cstcde csttyp cstamt ntetxt',
+              # 9-3's assembly parts: the outline mark (prtchk, the first field the takeoff's assembly lists read), part, name,
+              # quantity in 6, the part's cost in 7 (what 9-3's cost update saves as prtbil), formula in 9, cost code in 10,
+              # task in 12 and notes in 14, as its recalculation and part import (Filter) use them
+              'asmprt': 'prtchk prtnum prtnme col_04 col_05 prtqty prtbil col_08 prtfrm prtcde col_11 prttsk col_13 ntetxt',
+              # 12-2's allocation lines: part 1, quantity 5, cost 6, amount 7, serial 8, from location 9, to location 12 (the
+              # columns its totals, job cost lines and change list read); name, alpha part and unit after the part, as 12-2 reads
+              # a part's defaults
+              'invtln': 'prtnum prtdsc col_03 untdsc invqty invcst col_07 serial invloc col_10 col_11 dstloc',
+              # 6-2's budget lines: the field list its grid printout pairs with columns 1-12, 14, 15 and 18-30, the unit
+              # description in 13, user defined and notes in 16-17 (as 6-9) before the original budget columns
+              'bdglin': 'cstcde hrsbdg matbdg labbdg eqpbdg subbdg othbdg usrcs6 usrcs7 usrcs8 usrcs9 ttlbdg untdsc estunt untcst usrdf1 ntetxt hrsorg matorg laborg eqporg suborg othorg cs6org cs7org cs8org cs9org ttlorg euntor ucstor',
+              # 5-2-1's employee contacts: the e-mail address in column 5, where its cell button opens a mail message (as 4-4's)
+              'empcnt': 'col_01 col_02 col_03 col_04 e_mail',
+              # the service contracts window's coverage (ServiceContracts): the location in column 1, the equipment in column 1 and its location in 2, as
+              # its lookups and pick lists (Imp_Lst) fill them
+              'srcnlc': 'locnum',
+              'srcneq': 'eqpnum locnum',
+              # 3-8's lines: its column numbers (ColCostCode..ColBalance) and header totals of columns 4-8, 10 and 11, with the
+              # editable fields in the order its Grd_Set_Edt lists them
+              'lonlin': 'cstcde cdenme vndnum schamt chgord col_06 col_07 curbll pctcmp col_10 col_11 usrdf1 ntetxt',
+              # 1-4's recurring entry lines: the entry's description defaulted into column 1, the account in 2 (its type decides
+              # the vendor charge), debit and credit in 4 and 5 (the totals and the charge)
+              'rctnln': 'col_01 lgract lgrsub dbtamt col_05',
+              # 6-11-6's daily field report grids: employee in 1 and wage group in 4 (its default), vendor in 1, equipment in 1
+              # and its unit code in 4, and the bid item, code and unit its pick list (Imp_Lst) puts in 1-3
+              'fdrpln': 'empnum col_02 col_03 paygrp',
+              'fdrpsb': 'vndnum',
+              'fdrpeq': 'eqpnum col_02 col_03 eqpunt',
+              'fdrpun': 'itmnum itmcde untdsc',
+              # the scheduling recap: job (the record number) in 1, then the phase, start and finish dates, the job's status in 5
+              # and notes, as its Fil_Grd writes them
+              'schedl': 'col_01 schphs strdte findte col_05 ntetxt',
+              # 5-5-1's daily payroll lines: its GridColumns (the description, locality, certified, pay group, comp code,
+              # department, rental, user defined, notes and absence columns are named nowhere for dlypyr), the line id in 30
+              'dlypyr': 'empnum col_02 wrkord jobnum eqpnum col_06 col_07 phsnum cstcde paytyp col_11 payrte payhrs pcerte pieces col_16 col_17 opreqp eqpunt oprhrs stdhrs idlhrs col_23 col_24 col_25 col_26 col_27 col_28 col_29 lineid',
+              # 5-2-2's time card lines: date, day, description, the work order and job (4-5), local tax 7, certified 8, the
+              # job's phase 9, pay type, group, rate and hours 11-14, pieces and piece rate 15-16, absence, user defined and notes
+              # 19-21, as its code reads them; the equipment, cost code, comp code and department in 5-5-1's places
+              'tmcdln': 'dtewrk col_02 dscrpt wrkord jobnum eqpnum loctax crtfid phsnum cstcde paytyp paygrp payrte hrswrk pieces pcerte cmpcde dptmnt absnce usrdf1 ntetxt',
+              # 5-3-10's pay types: its GridColumn, over Dbs_Mak_Qry's select of every field in field order (the record number,
+              # field 0, in column 1)
+              'paytyp': 'typnme shtnme col_04 systyp col_06 col_07',
               # a drop-down's related table lists its record number (field 0) and name (field 1): 079 Dbs_Tbl_Cmb
               'priort': 'title_ color_',
               'tkflin': 'asmnum asmchk prtnum prtdsc alpnum untdsc linqty linprc col_09 qtyfrm extqty extttl taxdst slstax ovhmrk ovhamt pftmrk pftamt bidprc prmvnd cstcde csttyp tsknum invloc col_25 ntetxt usrdf1 expnte pstsbj _idref'}
