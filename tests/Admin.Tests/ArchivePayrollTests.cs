@@ -18,7 +18,7 @@ namespace Admin.Tests
     public class ArchivePayrollTests
     {
         [SqlStubFact]
-        public void ArchivingThePayrollYearClosesItBeforeTheBackup()
+        public void ArchivingThePayrollYearClosesItAndRestoresTheArchiveFromItsBackup()
         {
             string name = "archpay_i30_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string backups = Path.Combine(Path.GetTempPath(), name);
@@ -54,11 +54,10 @@ namespace Admin.Tests
                         result = ArchivePayroll.Archive(name, name + "_archive", year, hasSnapShots, removals, false, out removed, out inactivated,
                             new Label(), new ProgressBar(), form, out failureMessage);
 
-                    // The stand-in has no BACKUP yet, so the archive stops at the backup of the
-                    // company, after the year is closed and before anything is removed.
-                    Assert.Equal(ArchivePayroll.Result.FailedToBackupCompany, result);
-                    Assert.StartsWith("Unable to create the backup.", failureMessage);
-                    Assert.False(server.DoesDatabaseExist(name + "_archive"));
+                    // The year is closed, the company backed up and the archive restored from that backup;
+                    // the removal of the archived year then stops on the stand-in, before anything is removed.
+                    Assert.True(ArchivePayroll.Result.FailedToRemovePayroll == result, result + ": " + failureMessage);
+                    Assert.True(server.DoesDatabaseExist(name + "_archive"));
                     using (var database = server.GetDatabase(name))
                     using (var connection = database.CreateConnection())
                     using (var command = connection.CreateCommand())
@@ -81,7 +80,11 @@ namespace Admin.Tests
                     using (var master = server.GetMasterDatabase())
                     using (var connection = master.CreateConnection())
                     using (var command = connection.CreateCommand())
+                    {
                         command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                        if (server.DoesDatabaseExist(name + "_archive"))
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "_archive]");
+                    }
                     if (Directory.Exists(backups))
                         Directory.Delete(backups, true);
                 }

@@ -162,7 +162,7 @@ namespace Reporting.Tests
             company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 2, 2010, 0, @p0 FROM lgrtrn WHERE trnnum = N'GL-1'", 250m);
             // The field library's link from a ledger line to its transaction, which the report's join
             // reads (the scripts' field library holds no links).
-            company.Execute("INSERT INTO fldlib (tblnam, fldnum, fldnme, fldtyp, relfld) VALUES (N'lgtnln', 9, N'recnum', N'N', N'lgrtrn.recnum')");
+            company.Execute("UPDATE fldlib SET relfld = N'lgrtrn.recnum' WHERE tblnam = N'lgtnln' AND fldnme = N'recnum'");
             // The report's fields: the transaction first, its line's account, sub-account, debit and
             // credit at 24, 26, 28 and 29, the memo at 30.
             string fields = "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgrtrn.actprd,lgrtrn.postyr,lgrtrn.srcnum,lgrtrn.status,lgrtrn.entdte,lgrtrn.usrnme," +
