@@ -31,6 +31,14 @@ DO $$ BEGIN
         CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = tsql.concat_text);
     END IF;
 END $$;
+-- A string compared with a bigint is converted to a bigint, as SQL Server converts it ('' is 0).
+CREATE OR REPLACE FUNCTION tsql.text_eq_bigint(text, bigint) RETURNS boolean LANGUAGE sql IMMUTABLE AS
+    $$SELECT CASE WHEN trim($1) = '' THEN 0 ELSE trim($1)::bigint END = $2$$;
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'text'::regtype AND oprright = 'bigint'::regtype) THEN
+        CREATE OPERATOR public.= (LEFTARG = text, RIGHTARG = bigint, FUNCTION = tsql.text_eq_bigint);
+    END IF;
+END $$;
 
 -- Built-in functions.
 CREATE OR REPLACE FUNCTION public.isnull(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';

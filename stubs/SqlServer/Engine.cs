@@ -127,6 +127,7 @@ namespace SqlServerStub
                     }
                     return;
                 case ProcStmt p when p.Head.Any(x => x.Is("FUNCTION")): CreateFunction(p); return;
+                case ProcStmt p when p.Head.Any(x => x.Is("TRIGGER")): CreateTrigger(p); return;
                 case ProcStmt p: CreateProcedure(p, scope); return;
                 case SimpleStmt s: Simple(s.T, scope); return;
             }

@@ -11,7 +11,7 @@ namespace SqlServerStub
     public class IfStmt : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
     public class WhileStmt : Stmt { public List<Tok> Cond; public Stmt Body; }
     public class TryStmt : Stmt { public BlockStmt Try, Catch; }
-    /// <summary>CREATE/ALTER PROCEDURE: the header tokens and the body text after AS.</summary>
+    /// <summary>CREATE/ALTER PROCEDURE (FUNCTION, TRIGGER): the header tokens and the body text after AS.</summary>
     public class ProcStmt : Stmt { public List<Tok> Head; public string Body; }
 
     public class Parser
@@ -26,7 +26,7 @@ namespace SqlServerStub
         {
             "SELECT","INSERT","UPDATE","DELETE","MERGE","IF","ELSE","WHILE","BEGIN","END","DECLARE","SET","EXEC","EXECUTE",
             "CREATE","ALTER","DROP","USE","RETURN","RAISERROR","THROW","PRINT","TRUNCATE","COMMIT","ROLLBACK","SAVE",
-            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE","BACKUP","RESTORE","DBCC",
+            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE","BACKUP","RESTORE","DBCC","DISABLE","ENABLE",
         };
 
         public List<Stmt> ParseBatch()
@@ -118,7 +118,7 @@ namespace SqlServerStub
         {
             int i = _p + 1;
             if (i + 1 < _t.Count && _t[i].Is("OR") && _t[i + 1].Is("ALTER")) i += 2;
-            return i < _t.Count && (_t[i].Is("PROC") || _t[i].Is("PROCEDURE") || _t[i].Is("FUNCTION"));
+            return i < _t.Count && (_t[i].Is("PROC") || _t[i].Is("PROCEDURE") || _t[i].Is("FUNCTION") || _t[i].Is("TRIGGER"));
         }
 
         private BlockStmt ParseBlockUntilEnd()
@@ -161,7 +161,7 @@ namespace SqlServerStub
                             if (first == "INSERT" || first == "WITH") seenBody = true;
                             break;
                         case "INSERT": case "UPDATE": case "DELETE":
-                            continues = prev.Is("ON") || grant || (first == "WITH" && !seenBody) || prev.IsOp(",");
+                            continues = prev.Is("ON") && first != "SET" || grant || (first == "WITH" && !seenBody) || prev.IsOp(",");
                             if (first == "WITH") seenBody = true;
                             break;
                         case "SET": continues = first == "UPDATE" || first == "ALTER" || prev.Is("DELETE") || prev.Is("UPDATE") || (first == "WITH" && seenBody); break;

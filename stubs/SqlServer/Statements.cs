@@ -53,6 +53,16 @@ namespace SqlServerStub
                 case "BACKUP": BackupDatabase(t, scope); return;
                 case "RESTORE": Restore(t, scope); return;
                 case "DBCC" when second == "CHECKDB": CheckDb(t); return;
+                case "DISABLE" when second == "TRIGGER": case "ENABLE" when second == "TRIGGER":
+                {
+                    // DISABLE|ENABLE TRIGGER [schema.]name ON table
+                    int i = 2;
+                    string trigger = SplitName(t, ref i).Name;
+                    i++;
+                    var (schema, table) = SplitName(t, ref i);
+                    Plain("ALTER TABLE " + Translator.Ident(schema) + "." + Translator.Ident(table) + " " + first + " TRIGGER " + Translator.Ident(trigger));
+                    return;
+                }
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
                     if (second == "LOGIN") { Login(t, "CREATE"); return; }
@@ -103,8 +113,7 @@ namespace SqlServerStub
                 var (schema, name) = SplitName(t, ref i);
                 if (schema + "." + name == _identityInsert) { InsertWithIdentity(t, i, scope); return; }
             }
-            if (first == "CREATE" && second == "TRIGGER")
-                throw new TsqlException(102, 15, "CREATE " + second + " is not supported by this server.");
+            if (first == "UPDATE") t = UpdateFromJoin(t);
             var tr = NewTranslator(scope, out var args);
             if (_fmtOnly)
             {
@@ -443,6 +452,86 @@ namespace SqlServerStub
             string sql = "CREATE OR REPLACE FUNCTION " + Translator.Ident(schema) + "." + Translator.Ident(name) + "(" + string.Join(", ", parameters.Select(x => x.Var.PgType))
                 + ") RETURNS " + returns + " LANGUAGE sql STABLE AS $tsqlfn$ SELECT " + tr.Expr(body, a + 1, b) + " $tsqlfn$";
             Run(sql, new List<NpgsqlParameter>(), r => 0);
+        }
+
+        /// <summary>
+        /// CREATE TRIGGER name ON table AFTER|FOR INSERT, UPDATE, DELETE AS statements: a PostgreSQL row trigger
+        /// (same name) whose function runs the statements once for each row, "inserted" being the row after and
+        /// "deleted" the row before (empty where the statement has none). Its SET options are left out.
+        /// </summary>
+        private void CreateTrigger(ProcStmt p)
+        {
+            var h = p.Head;
+            int i = h.FindIndex(x => x.Is("TRIGGER")) + 1;
+            var (triggerSchema, trigger) = SplitName(h, ref i);
+            i++; // ON
+            var (schema, table) = SplitName(h, ref i);
+            if (h.Any(x => x.Is("INSTEAD")))
+                throw new TsqlException(102, 15, "CREATE TRIGGER: this server takes AFTER triggers only.");
+            var events = h.Skip(i).Where(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")).Select(x => x.Upper);
+            var tr = new Translator(v => throw new TsqlException(137, 15, "Must declare the scalar variable \"" + v + "\"."));
+            var body = new StringBuilder();
+            foreach (var stmt in new Parser(p.Body).ParseBatch())
+            {
+                if (!(stmt is SimpleStmt simple))
+                    throw new TsqlException(102, 15, "CREATE TRIGGER: this server takes a trigger whose body is plain statements.");
+                if (simple.T[0].Is("SET")) continue;
+                var u = new List<Tok>();
+                for (int k = 0; k < simple.T.Count; k++)
+                {
+                    var x = simple.T[k];
+                    string row = (x.Value ?? x.Text).ToLowerInvariant();
+                    if (!x.IsName || row != "inserted" && row != "deleted" || k == 0 || !(simple.T[k - 1].Is("FROM") || simple.T[k - 1].Is("JOIN"))
+                        || k + 1 < simple.T.Count && simple.T[k + 1].IsOp(".")) { u.Add(x); continue; }
+                    var next = k + 1 < simple.T.Count ? simple.T[k + 1] : null;
+                    bool aliased = next != null && (next.Is("AS") || next.IsName && !Translator.Keywords.Contains(next.Text));
+                    u.Add(new Tok { Kind = TokKind.Op, Text = (row == "inserted" ? "(SELECT (NEW).* WHERE TG_OP <> 'DELETE')" : "(SELECT (OLD).* WHERE TG_OP <> 'INSERT')")
+                        + (aliased ? "" : " AS " + row) });
+                }
+                body.Append(tr.Statement(u)).Append(";\n");
+            }
+            string function = Translator.Ident(triggerSchema) + "." + Translator.Ident(trigger);
+            Run("CREATE OR REPLACE FUNCTION " + function + "() RETURNS trigger LANGUAGE plpgsql AS $tsqltr$ BEGIN\n" + body + "RETURN NULL;\nEND $tsqltr$",
+                new List<NpgsqlParameter>(), r => 0);
+            Run("CREATE TRIGGER " + Translator.Ident(trigger) + " AFTER " + string.Join(" OR ", events) + " ON " + Translator.Ident(schema) + "." + Translator.Ident(table)
+                + " FOR EACH ROW EXECUTE FUNCTION " + function + "()", new List<NpgsqlParameter>(), r => 0);
+        }
+
+        /// <summary>
+        /// UPDATE table SET ... FROM table [INNER] JOIN other ON condition ... [WHERE ...]: PostgreSQL's UPDATE names its table
+        /// once, so the FROM starts at the other table and the join's condition joins the WHERE.
+        /// </summary>
+        private static List<Tok> UpdateFromJoin(List<Tok> t)
+        {
+            int depth = 0, from = -1, where = -1;
+            for (int k = 0; k < t.Count; k++)
+            {
+                if (t[k].IsOp("(")) depth++; else if (t[k].IsOp(")")) depth--;
+                else if (depth == 0 && t[k].Is("FROM") && from < 0) from = k;
+                else if (depth == 0 && t[k].Is("WHERE")) where = k;
+            }
+            int i = 1, j = from + 1;
+            if (from < 0 || j >= t.Count || !t[j].IsName || SplitName(t, ref i) != SplitName(t, ref j)) return t;
+            if (j < t.Count && t[j].Is("INNER")) j++;
+            if (j >= t.Count || !t[j].Is("JOIN")) return t;
+            int on = t.FindIndex(j, x => x.Is("ON")), end = on;
+            if (on < 0) return t;
+            for (depth = 0; end < t.Count && end != where; end++)
+            {
+                if (t[end].IsOp("(")) depth++; else if (t[end].IsOp(")")) depth--;
+                else if (depth == 0 && end > on && (t[end].Is("JOIN") || t[end].Is("INNER") || t[end].Is("LEFT") || t[end].Is("RIGHT") || t[end].Is("CROSS"))) break;
+            }
+            var open = new Tok { Kind = TokKind.Op, Text = "(" };
+            var close = new Tok { Kind = TokKind.Op, Text = ")" };
+            var u = t.Take(from + 1).Concat(t.Skip(j + 1).Take(on - j - 1)).Concat(t.Skip(end).Take((where < 0 ? t.Count : where) - end)).ToList();
+            u.Add(new Tok { Kind = TokKind.Word, Text = "WHERE" });
+            u.Add(open); u.AddRange(t.Skip(on + 1).Take(end - on - 1)); u.Add(close);
+            if (where >= 0)
+            {
+                u.Add(new Tok { Kind = TokKind.Word, Text = "AND" });
+                u.Add(open); u.AddRange(t.Skip(where + 1)); u.Add(close);
+            }
+            return u;
         }
 
         private void DropProcedure(List<Tok> t, Scope scope)

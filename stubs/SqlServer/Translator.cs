@@ -139,9 +139,12 @@ namespace SqlServerStub
                 }
             }
             var u = new List<Tok>();
-            for (int i = 0; i < t.Count; i++)
+            int addAt = t[0].Is("ALTER") ? t.FindIndex(x => x.Is("ADD")) : -1; // ALTER TABLE name ADD a ..., b ...: ADD before each
+            for (int i = 0, depth = 0; i < t.Count; i++)
             {
                 var x = t[i];
+                if (x.IsOp("(")) depth++; else if (x.IsOp(")")) depth--;
+                else if (addAt > 0 && i > addAt && depth == 0 && x.IsOp(",")) { u.Add(x); u.Add(Raw("ADD")); continue; }
                 if (x.Is("FOREIGN") && i + 2 < t.Count && t[i + 1].Is("KEY") && t[i + 2].Is("REFERENCES")) { i++; continue; }
                 if (x.Is("CLUSTERED") || x.Is("NONCLUSTERED") || x.Is("ASC") || x.Is("DESC")) continue;
                 if (x.Is("TEXTIMAGE_ON") || (x.Is("ON") && i + 1 < t.Count && t[i + 1].IsName && (t[i + 1].Value ?? "").Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)

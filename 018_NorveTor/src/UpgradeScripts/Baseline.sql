@@ -10612,3 +10612,86 @@ BEGIN
     RETURN (SELECT TOP 1 [e_mail] FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
 END
 GO
+-- issue 32: record history. The client columns 019's support backup blanks (its scrub script), then the
+-- history tables and their triggers, which the scrub empties, blanks, disables and enables by name.
+ALTER TABLE [dbo].[reccln] ADD
+    [bilad1] nvarchar(50) NULL, [bilad2] nvarchar(50) NULL, [bilcty] nvarchar(50) NULL, [bilste] nvarchar(50) NULL,
+    [bilzip] nvarchar(50) NULL, [crdnme] nvarchar(50) NULL, [crdnum] nvarchar(50) NULL, [crdtyp] nvarchar(50) NULL,
+    [exmnum] nvarchar(50) NULL, [expdte] date NULL, [grting] nvarchar(50) NULL, [maploc] nvarchar(50) NULL,
+    [shpad1] nvarchar(50) NULL, [shpad2] nvarchar(50) NULL, [shpcty] nvarchar(50) NULL, [shpste] nvarchar(50) NULL,
+    [shpzip] nvarchar(50) NULL, [usrdf1] nvarchar(50) NULL, [usrdf2] nvarchar(50) NULL, [usrdf3] nvarchar(50) NULL,
+    [usrdf4] nvarchar(50) NULL, [valtid] nvarchar(50) NULL, [vltad1] nvarchar(50) NULL, [vltad2] nvarchar(50) NULL,
+    [vltcnt] nvarchar(50) NULL, [vltcty] nvarchar(50) NULL, [vlteml] nvarchar(50) NULL, [vltlnm] nvarchar(50) NULL,
+    [vltmin] nvarchar(50) NULL, [vltnme] nvarchar(50) NULL, [vltste] nvarchar(50) NULL, [vltzip] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL, [usrdf6] decimal(14,2) NOT NULL DEFAULT (0), [usrdf7] decimal(14,2) NOT NULL DEFAULT (0),
+    [usrdf8] decimal(14,2) NOT NULL DEFAULT (0), [usrdf9] decimal(14,2) NOT NULL DEFAULT (0)
+GO
+INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
+(N'reccln', 52, N'bilad1', N'C', 50, 0),
+(N'reccln', 53, N'bilad2', N'C', 50, 0),
+(N'reccln', 54, N'bilcty', N'C', 50, 0),
+(N'reccln', 55, N'bilste', N'C', 50, 0),
+(N'reccln', 56, N'bilzip', N'C', 50, 0),
+(N'reccln', 57, N'crdnme', N'C', 50, 0),
+(N'reccln', 58, N'crdnum', N'C', 50, 0),
+(N'reccln', 59, N'crdtyp', N'C', 50, 0),
+(N'reccln', 60, N'exmnum', N'C', 50, 0),
+(N'reccln', 61, N'expdte', N'D', 0, 0),
+(N'reccln', 62, N'grting', N'C', 50, 0),
+(N'reccln', 63, N'maploc', N'C', 50, 0),
+(N'reccln', 64, N'shpad1', N'C', 50, 0),
+(N'reccln', 65, N'shpad2', N'C', 50, 0),
+(N'reccln', 66, N'shpcty', N'C', 50, 0),
+(N'reccln', 67, N'shpste', N'C', 50, 0),
+(N'reccln', 68, N'shpzip', N'C', 50, 0),
+(N'reccln', 69, N'usrdf1', N'C', 50, 0),
+(N'reccln', 70, N'usrdf2', N'C', 50, 0),
+(N'reccln', 71, N'usrdf3', N'C', 50, 0),
+(N'reccln', 72, N'usrdf4', N'C', 50, 0),
+(N'reccln', 73, N'valtid', N'C', 50, 0),
+(N'reccln', 74, N'vltad1', N'C', 50, 0),
+(N'reccln', 75, N'vltad2', N'C', 50, 0),
+(N'reccln', 76, N'vltcnt', N'C', 50, 0),
+(N'reccln', 77, N'vltcty', N'C', 50, 0),
+(N'reccln', 78, N'vlteml', N'C', 50, 0),
+(N'reccln', 79, N'vltlnm', N'C', 50, 0),
+(N'reccln', 80, N'vltmin', N'C', 50, 0),
+(N'reccln', 81, N'vltnme', N'C', 50, 0),
+(N'reccln', 82, N'vltste', N'C', 50, 0),
+(N'reccln', 83, N'vltzip', N'C', 50, 0),
+(N'reccln', 84, N'ntetxt', N'M', 0, 0),
+(N'reccln', 85, N'usrdf6', N'N', 14, 2),
+(N'reccln', 86, N'usrdf7', N'N', 14, 2),
+(N'reccln', 87, N'usrdf8', N'N', 14, 2),
+(N'reccln', 88, N'usrdf9', N'N', 14, 2)
+GO
+-- The company's federal tax id is text (kept encrypted: MiddleMan's secure fields; the scrub blanks it).
+ALTER TABLE [dbo].[cmpany] DROP COLUMN [fedtax]
+GO
+ALTER TABLE [dbo].[cmpany] ADD [fedtax] nvarchar(50) NULL
+GO
+UPDATE [dbo].[fldlib] SET [fldtyp] = N'C', [fldlen] = 50, [flddec] = 0, [lowval] = 0, [hghval] = 0 WHERE [tblnam] = N'cmpany' AND [fldnme] = N'fedtax'
+GO
+-- The record history (079 RecordHistory reads it, 043's FlushAuditTables removes what is past the retention, 018
+-- counts its rows): [dbo_Audit].[table] holds the rows of [dbo].[table] as they were, in its columns (the row's _idnum
+-- first), then the action (AI after an insert, BU and AU before and after an update, BD before a delete), the login,
+-- the time (UTC), the program, the machine and an increasing _Id. The trigger [dbo].[TRAU:dbo.table_Audit] writes them.
+-- The tables are those the code names under [dbo_Audit]. Each is made from its table's columns as they stand here, all
+-- of them nullable (the outer side of a join: no NOT NULL, no IDENTITY); a column added to one of these tables after
+-- this block needs to be added to its history table too.
+CREATE SCHEMA [dbo_Audit]
+GO
+DECLARE @table nvarchar(128), @tables nvarchar(max) = N'acaind acrhst actpay actrec alkdom altqry clncnt clndoc clneml cmpany cratax dsptch emllst emlset empcnt emplic employ jobcnt jobdoc jobeml lgrsub lgrtrn prelen reccln remids srvhst srvloc stetax vndcnt vnddoc vndeml vndrmt'
+WHILE LEN(@tables) > 0
+BEGIN
+    SET @table = LEFT(@tables, CHARINDEX(N' ', @tables + N' ') - 1)
+    SET @tables = LTRIM(SUBSTRING(@tables, LEN(@table) + 1, LEN(@tables)))
+    EXEC (N'SELECT [t].* INTO [dbo_Audit].' + QUOTENAME(@table) + N' FROM (SELECT 1 AS [one]) [one] LEFT JOIN [dbo].' + QUOTENAME(@table) + N' [t] ON 1 = 0 WHERE 1 = 0')
+    EXEC (N'ALTER TABLE [dbo_Audit].' + QUOTENAME(@table) + N' ADD [_Action] nchar(2) NOT NULL, [_User] nvarchar(128) NULL, [_Date] datetime NOT NULL,
+        [_App] nvarchar(128) NULL, [_Host] nvarchar(128) NULL, [_Id] bigint IDENTITY(1,1) NOT NULL')
+    EXEC (N'CREATE TRIGGER [dbo].' + QUOTENAME(N'TRAU:dbo.' + @table + N'_Audit') + N' ON [dbo].' + QUOTENAME(@table) + N' AFTER INSERT, UPDATE, DELETE AS
+SET NOCOUNT ON
+INSERT INTO [dbo_Audit].' + QUOTENAME(@table) + N' SELECT *, CASE WHEN EXISTS (SELECT * FROM inserted) THEN N''BU'' ELSE N''BD'' END, ORIGINAL_LOGIN(), GETUTCDATE(), APP_NAME(), HOST_NAME() FROM deleted
+INSERT INTO [dbo_Audit].' + QUOTENAME(@table) + N' SELECT *, CASE WHEN EXISTS (SELECT * FROM deleted) THEN N''AU'' ELSE N''AI'' END, ORIGINAL_LOGIN(), GETUTCDATE(), APP_NAME(), HOST_NAME() FROM inserted')
+END
+GO

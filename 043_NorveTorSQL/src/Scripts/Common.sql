@@ -85,10 +85,16 @@ ELSE
     EXEC [sys].[sp_addextendedproperty] N'Sage.Database.AuditRetentionDays', @text
 GO
 -- Removes record history older than the retention from the history tables of a schema ([dbo] keeps its history
--- in [dbo_Audit]). No schema script holds history tables, and nothing names the column that dates their rows, so
--- there is nothing to remove yet.
+-- in [dbo_Audit]): the rows whose [_Date] (UTC) lies more than @retentionDays days back.
 CREATE PROCEDURE [Common].[FlushAuditTables] @schema nvarchar(128), @retentionDays int AS
-RETURN 0
+DECLARE @before datetime = DATEADD(day, -@retentionDays, GETUTCDATE()), @sql nvarchar(max)
+DECLARE @table nvarchar(300) = (SELECT MIN(QUOTENAME([name])) FROM [sys].[tables] WHERE [schema_id] = SCHEMA_ID(@schema + N'_Audit'))
+WHILE @table IS NOT NULL
+BEGIN
+    SET @sql = N'DELETE FROM ' + QUOTENAME(@schema + N'_Audit') + N'.' + @table + N' WHERE [_Date] < @before'
+    EXEC [sys].[sp_executesql] @sql, N'@before datetime', @before
+    SET @table = (SELECT MIN(QUOTENAME([name])) FROM [sys].[tables] WHERE [schema_id] = SCHEMA_ID(@schema + N'_Audit') AND QUOTENAME([name]) > @table)
+END
 GO
 -- Locks held for the life of an open transaction (NorveTor.SQL.Mutex): Mutex_Acquire adds the row
 -- inside the holder's transaction, so a second holder of the name waits until the first ends, and
