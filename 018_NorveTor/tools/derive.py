@@ -212,8 +212,9 @@ for t in consts: tables[t] += 1
 for f, src in srcs.items():
     middleman(src, os.path.relpath(f, ROOT))
     for l in literals(src):
+        # after "table." a name is a column, even one that spells a keyword (empqtd.offset)
         for t, c in re.findall(r'\b([A-Za-z][A-Za-z0-9_]{5})\.([A-Za-z_][A-Za-z0-9_]{5})\b', l):
-            if t.lower() in tables and c.lower() not in KW: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
+            if t.lower() in tables: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
 # The relations the drop-downs read (079 FormManager.Frm_Lod_Cmb fills a combo from its field's related table,
 # Dbs_Tbl_Cmb): a combo bound to table.field that its screen fills with Dbs_Tbl_Cmb, or whose field is a table's name.
 bound = collections.defaultdict(dict); listed = collections.defaultdict(dict)

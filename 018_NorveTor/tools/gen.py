@@ -133,11 +133,11 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
-# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts.
+# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts; an employee deduction's offset is a rate, as its dedrte.
 # An alert's query (its from clause, field, sort and selection lists, criteria), its mail body and its addresses are texts of any length (7-6's wizard, 035).
 TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'),
                       ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
-                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n')}
+                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n'), ('empqtd', 'offset'): ('decimal(14,4)', 'n')}
 TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qrytbl', 'qrydsp', 'qrysrt', 'qrysel', 'qrycrt', 'altbdy', 'mailto', 'mailcc')})
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:

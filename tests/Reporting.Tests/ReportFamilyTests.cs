@@ -251,6 +251,33 @@ namespace Reporting.Tests
             Assert.Matches(@"Washington total\s+400\.00\s+400\.00\s+24\.00", text);
         }
         [SqlStubFact]
+        public void Payroll_CertifiedPayroll_TotalsTheJobsHoursAndWages()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (31, N'Pine Street', 4)");
+            company.Execute("INSERT INTO employ (recnum, fstnme, lstnme, gender) VALUES (16, N'Carl', N'Diaz', N'1')");
+            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, addttl, dedttl, netpay, status, paytyp) VALUES (16, N'CP-1', 600, 0, 100, 500, 2, 1)");
+            // Certified lines on the job: 8 regular hours at 30.00 and 2 overtime hours at 45.00.
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, jobnum, paytyp, hrswrk, payrte, crtfid) SELECT recnum, 1, 31, 1, N'8', 30, N'Y' FROM payrec WHERE chknum = N'CP-1'");
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, jobnum, paytyp, hrswrk, payrte, crtfid) SELECT recnum, 2, 31, 2, N'2', 45, N'Y' FROM payrec WHERE chknum = N'CP-1'");
+            // The field library's links from a pay record to its lines and employee and from a line to its job.
+            company.Execute("UPDATE fldlib SET relfld = N'payrec.recnum' WHERE tblnam = N'tmcdln' AND fldnme = N'recnum'");
+            company.Execute("UPDATE fldlib SET relfld = N'employ.recnum' WHERE tblnam = N'payrec' AND fldnme = N'empnum'");
+            company.Execute("UPDATE fldlib SET relfld = N'actrec.recnum' WHERE tblnam = N'tmcdln' AND fldnme = N'jobnum'");
+            // The fields where the report reads them: the check, the employee, the pay record and its totals (15 to 20), the line (21 to 26), the check date, gender and job name.
+            string fields = "payrec.chknum,payrec.strprd,payrec.payprd,employ.socsec,employ.addrs1,employ.phnnum,employ.fstnme,employ.midini,employ.lstnme,employ.ctynme,employ.state_,employ.zipcde,employ.hertge,tmcdln.loctax," +
+                "payrec.recnum,payrec.empnum,payrec.grspay,payrec.addttl,payrec.dedttl,payrec.netpay,tmcdln.jobnum,tmcdln.hrswrk,tmcdln.dtewrk,tmcdln.paytyp,tmcdln.paygrp,tmcdln.payrte,payrec.chkdte,employ.gender,actrec.jobnme";
+            string[][] rows = Enumerable.Range(1, 27).Select(i => Row("Blank")).ToArray();
+            rows[8] = Row("Line", "tmcdln*type", "tmc*hours", "tmc*rate", "tmc*base");
+            rows[13] = Row("Total", "Job total", "ttl*hours", "ttl*base");
+            rows[19] = Row("Total", "Gross wages", "payrec*ttlwge");
+            rows[26] = Row("Total", "Net pay", "payrec*netpay");
+
+            // 10 hours, 8 x 30.00 + 2 x 45.00 = 330.00.
+            string text = company.RunReport("05010621.rpf", fields, "payrec.empnum", "Between", "16", "16", rows);
+            Assert.Matches(@"Job total\s+10\.00\s+330\.00", text);
+            Assert.Matches(@"Gross wages\s+600\.00", text);
+        }
+        [SqlStubFact]
         public void Receivables_TimeAndMaterialsBilling_GivesTheBilledShareOfTheContract()
         {
             company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (21, N'Birch Lane', 4)");
