@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using NorveTor.SQL;
+using Xunit;
+using Xunit.Abstractions;
+using ZalriRix.DataAccess;
+using ZalriRix.MasterBuilder.Reporting;
+using ZalriRix.ReportManager;
+using GV = ZalriRix.ReportManager.GlobalValues;
+
+namespace MainProgram.Tests
+{
+    /// <summary>
+    /// GL 1-6 Job Selected Data Integrity Check (01060022.RPF) through 079's report dispatch: a job's
+    /// receivable invoice of 1,000.00 whose ledger entry on the receivables account carries 900.00 is listed.
+    /// </summary>
+    public class IntegrityReportTests : IClassFixture<MainProgramFixture>
+    {
+        private readonly ITestOutputHelper output;
+        public IntegrityReportTests(MainProgramFixture f, ITestOutputHelper o) { output = o; }
+
+        [SqlStandInFact]
+        public void AnInvoiceWhoseLedgerEntryDiffersIsListedWithBothAmounts()
+        {
+            int year = DateTime.Today.Year;
+            Ui.Run(() =>
+            {
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                using (Command command = connection.CreateCommand())
+                    command.ExecuteNonQuery("UPDATE lgrset SET ded_ar = 1120");
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "42\tCedar Way\t4");
+                MainProgramFixture.Insert("acrinv", "invnum\tjobnum\tinvttl\tinvbal\tamtpad\tstatus\tlgrrec", "AR-1\t42\t1000\t1000\t0\t1\t9001");
+                MainProgramFixture.Insert("lgrtrn", "trnnum\tlgrrec\tsrcnum\tstatus\tpostyr\tactprd", "AR-1\t9001\t5\t1\t" + year + "\t1");
+                MainProgramFixture.Insert("lgtnln", "recnum\tlinnum\tlgract\tsubact\tdbtamt\tcrdamt", MainProgramFixture.Field("lgrtrn", "recnum", "9001", "lgrrec") + "\t1\t1120\t42\t900\t0");
+
+                ReportUtilities.ResetReportFile();
+                GV.RptFnm = "01060022.RPF";
+                GV.IsPrinterOutput = false;
+                GV.RptHdr = "";
+                ReportObjects.Initialize();
+                ReportObjects.Selection1[1] = "42";
+                var font = new Font("DejaVu Sans", 10);
+                GV.ObjDta = new List<PageObject> {
+                    new PageObject(PageObject.eElementType.Detail, 1, 0, 10, 940, 700, font, PageObject.eAlignment.Left, Color.Black, Color.White, "", 0, "", false, false, false, "", System.Drawing.Drawing2D.DashStyle.Solid, 1, 0) };
+                GV.ClcLst = new string[1]; GV.ClcTtl = new decimal[4, 1]; GV.NonTtl = new string[4, 1];
+                GV.NumPge = 1; GV.DspPgn = 1; GV.PagNbr = 1; GV.RplOpt = 4;
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    ZalriRix.BusinessLogic.LedgerSetup.GetLedgerSetUp(connection, ref GV.LgrDed, ref GV.FscYrd, ref GV.CmpPer);
+                string cell(int x, string t) => "Text,0," + x + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + t + "\t30,,False,solid,1,\t";
+                // The mismatch line of the invoices' section (line 10): the invoice's record, its total, the ledger's amount.
+                string[] lines = Enumerable.Range(0, 33).Select(i => i == 0 ? "" : "Blank\t5\t22\t").ToArray();
+                lines[10] = "Invoice\t5\t22\t" + cell(10, "acrinv.recnum") + cell(140, "acrinv*invamt") + cell(270, "acrinv*glramt");
+
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    new ReportInitializer().RunTheReport(connection, null, lines);
+            });
+            string text = string.Join("\n", ReportUtilities.GetReportPages().Select(p => string.Join("\n", p.Cast<object>())));
+            ReportUtilities.ResetReportFile();
+            output.WriteLine(text);
+            Assert.Matches(@"Invoice\t.*\t1,000\.00\t.*\t900\.00\t", text);
+        }
+    }
+}
