@@ -33,8 +33,8 @@ namespace ZalriRix.Reporting
             Special_Comp_Reports(RptLns, "WY", Controller);
         }
 
-        // The Washington special comp report, run from a schedule: its number stands between
-        // Pennsylvania's and Wyoming's among the state reports of the shared special comp report.
+        // A state's special comp report, run from a schedule. Which state is not written anywhere:
+        // Washington ("WA") is taken from its number, between Pennsylvania's and Wyoming's.
         public static void Rpt05010593(string[] RptLns)
         {
             Special_Comp_Reports(RptLns, "WA", null);
