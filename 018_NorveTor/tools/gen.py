@@ -25,6 +25,9 @@ def coltype(c):
     if 'dte' in c or c in ('fscyrd', 'sentdt', 'needdt', 'issdat', 'usdate', 'schdte'): return 'date', 'd'
     e = typ.get(c, {}); text = e.get('text', 0); num = e.get('num', 0) + e.get('zero', 0)
     if c in FIELD_LIBRARY: return FIELD_LIBRARY[c]
+    # Amounts the rules below would miss (a table's name, no money ending): an invoice's balance and discount taken,
+    # an assembly's equipment cost (9-3, beside matcst), a time card line's job cost and comp subject wage (5-2-3's posting).
+    if c in ('invbal', 'dsctkn', 'eqpcst', 'jobcst', 'cmpsub'): return 'decimal(14,2)', 'n'
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
     if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'

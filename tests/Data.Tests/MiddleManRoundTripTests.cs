@@ -39,6 +39,14 @@ namespace Data.Tests
                         Assert.True(MiddleMan.RecordExists(connection, "actrec", "9", "recnum"));
                         Assert.False(MiddleMan.RecordExists(connection, "actrec", "10", "recnum"));
 
+                        // An invoice's balance and discount taken are amounts: they keep their cents.
+                        using (var transaction = connection.BeginTransaction())
+                        {
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "acrinv", "invnum\tinvbal\tdsctkn", "AR-1\t100.50\t1.25", "", ""));
+                            transaction.Commit();
+                        }
+                        Assert.Equal("100.50\t1.25", MiddleMan.GetField(connection, "acrinv", "invbal,dsctkn", "AR-1", "invnum"));
+
                         // A company copy marks cmpany.docopy until it is done.
                         Assert.False(NorveTor.Database.Database_Extensions.IsCopyInProgress(database));
                         using (var command = connection.CreateCommand())
