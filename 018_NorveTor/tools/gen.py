@@ -142,6 +142,8 @@ TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'):
                       ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
                       ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n'), ('empqtd', 'offset'): ('decimal(14,4)', 'n')}
 TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qrytbl', 'qrydsp', 'qrysrt', 'qrysel', 'qrycrt', 'altbdy', 'mailto', 'mailcc')})
+# a schedule's task GUID is the task writer's text (32 hex digits, upper case: 079 ReportScheduling, 019 Migration), not a uniqueidentifier
+TABLE_COLUMN_TYPES.update({(t, 'tskgid'): ('nvarchar(50)', 't') for t in ('altscd', 'rptscd')})
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')

@@ -190,6 +190,37 @@ namespace MainProgram.Tests
             });
         }
 
+        /// <summary>
+        /// The report printing screen's Schedule (ReportPrinting.2.cs:494-504): ReportScheduling saves
+        /// the schedule in rptscd and has the task writer, which the programs folder holds as
+        /// Sage.100.Contractor.TaskWriter.exe, write the Windows task that starts Sara on it.
+        /// </summary>
+        [SqlStandInFact]
+        public void Scheduling_A_Report_Saves_It_And_Writes_Its_Task()
+        {
+            string store = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MenuTasks_" + System.Guid.NewGuid().ToString("N"));
+            System.Environment.SetEnvironmentVariable("TASKSCHEDULER_STORE", store);
+            // Under Mono, File.Exists takes the relative programs folder's backslashes as part of a name (README).
+            if (System.IO.Path.DirectorySeparatorChar == '/')
+                using (var link = System.Diagnostics.Process.Start("ln", "-sfn \"Sage/Sage 100 Contractor/Sage.100.Contractor.TaskWriter.exe\" \"Sage\\Sage 100 Contractor\\Sage.100.Contractor.TaskWriter.exe\""))
+                    link.WaitForExit();
+            Ui.Run(() =>
+            {
+                GlobalConstants.RptFnm = "02010021.RPF";
+                var schedule = new ZalriRix.MasterBuilder.Forms.Common.ReportScheduling { mstrReportTitle = "Trial Balance" };
+                using (var watch = new DialogWatch())
+                {
+                    schedule.Show();
+                    ((Button)typeof(ZalriRix.MasterBuilder.Forms.Common.ReportScheduling).GetField("btnSave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(schedule)).PerformClick();
+                    Assert.Contains("The report Trial Balance is scheduled", string.Join(" | ", watch.Seen));
+                }
+                string record = MainProgramFixture.Field("rptscd", "recnum,tskgid", "02010021.RPF", "rptkey");
+                string task = System.IO.File.ReadAllText(System.IO.Path.Combine(store, record.Split('\t')[1] + ".xml"));
+                Assert.Contains("<Command>Sage\\Sage 100 Contractor\\Sage.100.Contractor.Sara.exe</Command>", task);
+                Assert.Contains("<Arguments>N" + record.Split('\t')[0] + " SERVER=", task);
+            });
+        }
+
         [SqlStandInFact]
         public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
         {

@@ -580,7 +580,7 @@ CREATE TABLE [dbo].[altscd] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [lstrun] nvarchar(50) NULL,
     [runtim] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [usrnme] nvarchar(50) NULL,
     [wrndys] nvarchar(50) NULL,
     [wrnshw] nvarchar(50) NULL
@@ -3816,7 +3816,7 @@ CREATE TABLE [dbo].[rptscd] (
     [scedul] nvarchar(50) NULL,
     [sndcpy] nvarchar(50) NULL,
     [subjct] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [userid] nvarchar(50) NULL,
     [v19flg] int NOT NULL DEFAULT (0)
 )
@@ -6196,7 +6196,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'altscd', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'altscd', 1, N'lstrun', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 2, N'runtim', N'C', 50, 0, 0, 0, N''),
-(N'altscd', 3, N'tskgid', N'C', 0, 0, 0, 0, N''),
+(N'altscd', 3, N'tskgid', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 4, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 5, N'wrndys', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 6, N'wrnshw', N'C', 50, 0, 0, 0, N''),
@@ -8724,7 +8724,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rptscd', 11, N'scedul', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 12, N'sndcpy', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 13, N'subjct', N'C', 50, 0, 0, 0, N''),
-(N'rptscd', 14, N'tskgid', N'C', 0, 0, 0, 0, N''),
+(N'rptscd', 14, N'tskgid', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 15, N'userid', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 16, N'v19flg', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rqprln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -10498,7 +10498,7 @@ CREATE TABLE [dbo].[rptscd] (
     [scedul] nvarchar(50) NULL,
     [sndcpy] nvarchar(50) NULL,
     [subjct] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [userid] nvarchar(50) NULL,
     [v19flg] int NOT NULL DEFAULT (0)
 )

@@ -173,7 +173,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					using (Transaction transaction = connection.BeginTransaction())
 					{
+						// Sara finds the schedule by its record number ("N" + recnum), which the table leaves to the writer.
 						List<RecordDataInfo> schedule = new List<RecordDataInfo>();
+						schedule.Add(new RecordDataInfo("recnum", MiddleMan.GetNextField(transaction, "rptscd", "recnum")));
 						schedule.Add(new RecordDataInfo("rptkey", _reportFile));
 						schedule.Add(new RecordDataInfo("rptttl", mstrReportTitle));
 						schedule.Add(new RecordDataInfo("output", mstrPrinterSetup));
