@@ -204,7 +204,9 @@ for f, src in srcs.items():
 # A grid saved under its parent (DBFunctions.SaveGrid) carries the parent's fields the code adds to the dictionary it passes.
 for f, src in srcs.items():
     for m in re.finditer(r'SaveGrid\(\s*\w+\s*,\s*"(\w+)"\s*,\s*[\w.]+\s*,\s*(\w+)', src):
-        for fld in re.findall(r'\b%s\.Add\(\s*"([A-Za-z_]\w{5})"' % m.group(2), src[max(0, m.start() - 2000):m.start()]):
+        before = src[max(0, m.start() - 2000):m.start()]
+        init = re.search(r'\b%s\s*=\s*new\b[^;{]*\{(.*?)\};' % m.group(2), before, re.S)  # or its collection initializer
+        for fld in re.findall(r'\b%s\.Add\(\s*"([A-Za-z_]\w{5})"' % m.group(2), before) + re.findall(r'\{\s*"([A-Za-z_]\w{5})"', init.group(1) if init else ''):
             cols[m.group(1).lower()][fld.lower()].add(os.path.relpath(f, ROOT) + ':sg')
 for f, src in srcs.items():
     consts.update(x.lower() for x in re.findall(r'const string Table = "(\w+)"', src))

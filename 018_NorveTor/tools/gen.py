@@ -63,8 +63,17 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'pmcgln': 'dscrpt estamt ovhmrk pftmrk reqprc aprprc cstcde csttyp usrdf1 ntetxt',
               'sbcgln': 'dscrpt chghrs chgunt bdgprc ovhmrk vndnum vndctc ctclin chgnum chgsts chgdte cstcde csttyp usrdf1 ntetxt linref',
               'glbvar': 'dscrpt abvnme untdsc glbval ntetxt',
-              # 4-4's contacts: linref in column 11, which it reads and writes by number, as 7-4 lists a contact's fields
-              'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
+              # the contact grids: 4-4's and 3-6's e-mail in column 5, fax in 7 and line reference in 11, which they read and
+              # write by number, the ten fields 3-5 copies from a client's contacts into its columns 1-10 (notes in 10)
+              'vndcnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc col_10 linref msolid',
+              'clncnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc ntetxt linref',
+              'jobcnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc ntetxt linref',
+              # 11-2's dispatch grid (Grid1): employee 1 and equipment 2 (the header's employee and his equipment), the vendor
+              # in 3 (a line with anything past column 3 needs one of 1-3; the dispatch board's line is an employee's or a
+              # vendor's), priority 4, the schedule's date, start and finish in 5-7 (the header's), hours 8, the actual date
+              # in 10 and its start, finish and hours in 11-13, the billed date in 14 (posting compares 5 or 10 and stamps 14,
+              # as it does schdte or findte and bildte); 5-2-2 reads acthrs as the hours worked on findte
+              'srvsch': 'empnum eqpnum vndnum priort schdte schstr schfin col_08 col_09 findte col_11 col_12 acthrs bildte',
               # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
               'scdpay': 'paynme amount amtpad balnce setpay',
               # 3-9's unit price billing lines: its GridColumn (quantities, totals, balances, the previous holdback and the
