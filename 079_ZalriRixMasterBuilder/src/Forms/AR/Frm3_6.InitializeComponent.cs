@@ -643,6 +643,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			this._SSTab1_TabPage0.Controls.Add(this.Grid1);
 			this.Grid1.Location = new System.Drawing.Point(8, 330);
 			this.Grid1.Size = new System.Drawing.Size(860, 150);
+			this.Grid1.Tag = "clncnt";
 			this._Text1_74.Name = "_Text1_74";
 			this._SSTab1_TabPage0.Controls.Add(this._Text1_74);
 			this._Text1_74.Location = new System.Drawing.Point(758, 260);
