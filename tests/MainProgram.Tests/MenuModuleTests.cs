@@ -310,6 +310,33 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AP_4_4_Shows_And_Saves_A_Contacts_Email_In_Its_Own_Column()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme\tshtnme", "4401\tSteel Supply\tSteel");
+                // A contact is kept under its vendor (_idref), as 4-4's save writes it; 4-4 reads its e-mail in column 5 and fax in 7.
+                MainProgramFixture.Insert("vndcnt", "_idref\trecnum\tlinnum\tcntnme\te_mail\tfaxnum",
+                    MainProgramFixture.Field("actpay", "_idnum", "4401", "recnum") + "\t4401\t1\tAnn Lee\tann@steel.example\t555-0101");
+                AP.Frm4_4 screen = AP.Frm4_4.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(4, 4, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "4401");
+                    Assert.Equal("ann@steel.example", screen.Grid1.get_TextMatrix(1, 5).Trim());
+                    Assert.Equal("555-0101", screen.Grid1.get_TextMatrix(1, 7).Trim());
+                    screen.Grid1.set_TextMatrix(1, 5, "ann.lee@steel.example");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                Assert.Equal("ann.lee@steel.example", MainProgramFixture.Field("vndcnt", "e_mail", "4401", "recnum").Trim());
+                Assert.Equal("Ann Lee", MainProgramFixture.Field("vndcnt", "cntnme", "4401", "recnum").Trim());
+            });
+        }
+
+        [SqlStandInFact]
         public void Estimating_9_5_Saves_And_Reads_Back_A_Takeoff_With_Two_Lines()
         {
             Ui.Run(() =>
