@@ -148,6 +148,8 @@ TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'):
                       ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
                       ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n')}
 TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qrytbl', 'qrydsp', 'qrysrt', 'qrysel', 'qrycrt', 'altbdy', 'mailto', 'mailcc')})
+# A contact's job title is text (7-4 writes the mail program's job title into it; 3-5 copies a client contact's).
+TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncnt', 'jobcnt', 'vndcnt')})
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')

@@ -1028,7 +1028,7 @@ CREATE TABLE [dbo].[clncnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [cntnme] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
     [phnext] nvarchar(50) NULL,
     [e_mail] nvarchar(50) NULL,
@@ -2183,7 +2183,7 @@ CREATE TABLE [dbo].[jobcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [cntnme] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
     [phnext] nvarchar(50) NULL,
     [e_mail] nvarchar(50) NULL,
@@ -5154,7 +5154,7 @@ CREATE TABLE [dbo].[vndcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [cntnme] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
     [phnext] nvarchar(50) NULL,
     [e_mail] nvarchar(50) NULL,
@@ -6581,7 +6581,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'calnte', 8, N'rectyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'clncnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'clncnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 2, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'clncnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
@@ -7468,7 +7468,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invtln', 14, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 2, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'jobcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
 (N'jobcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'jobcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
 (N'jobcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
@@ -9821,7 +9821,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndbal', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vndcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 2, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'vndcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
@@ -10252,6 +10252,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'CrossStreet', [canxml] = N'CrossStreet' W
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnext'
@@ -10296,6 +10298,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] 
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnext'
@@ -10333,6 +10337,8 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ntetxt'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'jobttl'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'phnnum'
 GO
