@@ -316,8 +316,8 @@ namespace MainProgram.Tests
             {
                 MainProgramFixture.Insert("actpay", "recnum\tvndnme\tshtnme", "4401\tSteel Supply\tSteel");
                 // A contact is kept under its vendor (_idref), as 4-4's save writes it; 4-4 reads its e-mail in column 5 and fax in 7.
-                MainProgramFixture.Insert("vndcnt", "_idref\trecnum\tlinnum\tcntnme\te_mail\tfaxnum",
-                    MainProgramFixture.Field("actpay", "_idnum", "4401", "recnum") + "\t4401\t1\tAnn Lee\tann@steel.example\t555-0101");
+                MainProgramFixture.Insert("vndcnt", "_idref\trecnum\tlinnum\tcntnme\tjobttl\te_mail\tfaxnum",
+                    MainProgramFixture.Field("actpay", "_idnum", "4401", "recnum") + "\t4401\t1\tAnn Lee\tBuyer\tann@steel.example\t555-0101");
                 AP.Frm4_4 screen = AP.Frm4_4.DefInstance;
                 using (var watch = new DialogWatch())
                 {
@@ -332,7 +332,7 @@ namespace MainProgram.Tests
                 }
                 MainProgramFixture.CloseQuietly(screen);
                 Assert.Equal("ann.lee@steel.example", MainProgramFixture.Field("vndcnt", "e_mail", "4401", "recnum").Trim());
-                Assert.Equal("Ann Lee", MainProgramFixture.Field("vndcnt", "cntnme", "4401", "recnum").Trim());
+                Assert.Equal("Buyer", MainProgramFixture.Field("vndcnt", "jobttl", "4401", "recnum").Trim());
             });
         }
 
