@@ -114,6 +114,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 3-8's lines: its column numbers (ColCostCode..ColBalance) and header totals of columns 4-8, 10 and 11, with the
               # editable fields in the order its Grd_Set_Edt lists them
               'lonlin': 'cstcde cdenme vndnum schamt chgord col_06 col_07 curbll pctcmp col_10 col_11 usrdf1 ntetxt',
+              # 1-3's (and 1-1's, 1-2's) ledger transaction lines, as 1-4's: the entry's description defaulted into column 1,
+              # the account in 2, debit and credit in 4 and 5 (its totals, bank total and the payroll correction's lines)
+              'lgtnln': 'dscrpt lgract subact dbtamt crdamt usrdf1',
               # 1-4's recurring entry lines: the entry's description defaulted into column 1, the account in 2 (its type decides
               # the vendor charge), debit and credit in 4 and 5 (the totals and the charge)
               'rctnln': 'col_01 lgract lgrsub dbtamt col_05',

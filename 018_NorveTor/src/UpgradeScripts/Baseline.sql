@@ -2507,14 +2507,14 @@ GO
 CREATE TABLE [dbo].[lgtnln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [lgract] bigint NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [usrdf1] nvarchar(50) NULL
+    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [usrdf1] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[lictyp] (
@@ -7670,14 +7670,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 39, N'wipvar', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 40, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'lgtnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'lgtnln', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'lgtnln', 2, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 3, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'lgtnln', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 7, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 8, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 3, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 5, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 6, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'lgtnln', 8, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lictyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lictyp', 1, N'typnme', N'C', 50, 0, 0, 0, N''),
 (N'loctax', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
