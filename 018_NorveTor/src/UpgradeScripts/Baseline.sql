@@ -1027,20 +1027,20 @@ GO
 CREATE TABLE [dbo].[clncnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [cllphn] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [e_mail] nvarchar(50) NULL,
-    [faxnum] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [linref] nvarchar(50) NULL,
-    [msolid] nvarchar(50) NULL,
-    [ntetxt] nvarchar(max) NULL,
-    [othdsc] nvarchar(50) NULL,
-    [othphn] nvarchar(50) NULL,
-    [phnext] nvarchar(50) NULL,
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
+    [phnext] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
+    [cllphn] nvarchar(50) NULL,
+    [faxnum] nvarchar(50) NULL,
+    [othphn] nvarchar(50) NULL,
+    [othdsc] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [linref] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [msolid] nvarchar(50) NULL,
     [unqcnt] nvarchar(50) NULL
 )
 GO
@@ -2183,19 +2183,20 @@ GO
 CREATE TABLE [dbo].[jobcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [cllphn] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [e_mail] nvarchar(50) NULL,
-    [faxnum] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [linref] nvarchar(50) NULL,
-    [msolid] nvarchar(50) NULL,
-    [othdsc] nvarchar(50) NULL,
-    [othphn] nvarchar(50) NULL,
-    [phnext] nvarchar(50) NULL,
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
+    [phnext] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
+    [cllphn] nvarchar(50) NULL,
+    [faxnum] nvarchar(50) NULL,
+    [othphn] nvarchar(50) NULL,
+    [othdsc] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [linref] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [msolid] nvarchar(50) NULL,
     [unqcnt] nvarchar(50) NULL
 )
 GO
@@ -2507,14 +2508,14 @@ GO
 CREATE TABLE [dbo].[lgtnln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [lgract] bigint NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [usrdf1] nvarchar(50) NULL
+    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [usrdf1] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[lictyp] (
@@ -4327,23 +4328,27 @@ GO
 CREATE TABLE [dbo].[srvsch] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [eqpnum] bigint NOT NULL DEFAULT (0),
+    [vndnum] bigint NOT NULL DEFAULT (0),
+    [priort] bigint NOT NULL DEFAULT (0),
+    [schdte] date NULL,
+    [schstr] nvarchar(50) NULL,
+    [schfin] nvarchar(50) NULL,
+    [col_08] nvarchar(50) NULL,
+    [col_09] nvarchar(50) NULL,
+    [findte] date NULL,
+    [col_11] nvarchar(50) NULL,
+    [col_12] nvarchar(50) NULL,
     [acthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [bildte] date NULL,
+    [_idref] uniqueidentifier NULL,
     [emllst] bigint NOT NULL DEFAULT (0),
     [emlsnt] nvarchar(50) NULL,
     [emltyp] int NOT NULL DEFAULT (0),
     [emlvld] nvarchar(50) NULL,
-    [empnum] bigint NOT NULL DEFAULT (0),
-    [eqpnum] bigint NOT NULL DEFAULT (0),
-    [findte] date NULL,
     [linnum] bigint NOT NULL DEFAULT (0),
-    [priort] bigint NOT NULL DEFAULT (0),
-    [schdte] date NULL,
-    [schfin] nvarchar(50) NULL,
-    [schstr] nvarchar(50) NULL,
-    [tvltim] nvarchar(50) NULL,
-    [vndnum] bigint NOT NULL DEFAULT (0)
+    [tvltim] nvarchar(50) NULL
 )
 GO
 CREATE TABLE [dbo].[srvtyp] (
@@ -5149,9 +5154,8 @@ GO
 CREATE TABLE [dbo].[vndcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [unqcnt] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
     [phnext] nvarchar(50) NULL,
     [e_mail] nvarchar(50) NULL,
@@ -5159,9 +5163,12 @@ CREATE TABLE [dbo].[vndcnt] (
     [faxnum] nvarchar(50) NULL,
     [othphn] nvarchar(50) NULL,
     [othdsc] nvarchar(50) NULL,
+    [col_10] nvarchar(50) NULL,
     [linref] nvarchar(50) NULL,
     [msolid] nvarchar(50) NULL,
-    [linnum] bigint NOT NULL DEFAULT (0)
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [unqcnt] nvarchar(50) NULL
 )
 GO
 CREATE TABLE [dbo].[vndcrt] (
@@ -6575,19 +6582,19 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'calnte', 7, N'endtim', N'C', 50, 0, 0, 0, N''),
 (N'calnte', 8, N'rectyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'clncnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'clncnt', 1, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 3, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 4, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 5, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'clncnt', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'clncnt', 7, N'linref', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 8, N'msolid', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 9, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'clncnt', 10, N'othdsc', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 11, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 12, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 13, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
+(N'clncnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 12, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'clncnt', 13, N'msolid', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'clndoc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -7463,20 +7470,21 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invtln', 13, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'invtln', 14, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'jobcnt', 1, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 3, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 4, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 5, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'jobcnt', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobcnt', 7, N'linref', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 8, N'msolid', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
 (N'jobcnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 10, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 11, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 12, N'phnnum', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 13, N'unqcnt', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 14, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'jobcnt', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
+(N'jobcnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 12, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcnt', 13, N'msolid', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'jobcst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobcst', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
 (N'jobcst', 2, N'wrkord', N'C', 50, 0, 0, 0, N''),
@@ -7665,14 +7673,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 39, N'wipvar', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 40, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'lgtnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'lgtnln', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'lgtnln', 2, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 3, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'lgtnln', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 7, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 8, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 3, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 5, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 6, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'lgtnln', 8, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lictyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lictyp', 1, N'typnme', N'C', 50, 0, 0, 0, N''),
 (N'loctax', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -9139,23 +9147,27 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvpmt', 9, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvpmt', 10, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvsch', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srvsch', 1, N'acthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'srvsch', 2, N'bildte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 3, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 4, N'emlsnt', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 5, N'emltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 6, N'emlvld', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 7, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 8, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 9, N'findte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 10, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 11, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 12, N'schdte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 13, N'schfin', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 14, N'schstr', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 15, N'tvltim', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 16, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 17, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'srvsch', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 4, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 5, N'schdte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 6, N'schstr', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 7, N'schfin', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 8, N'col_08', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 9, N'col_09', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 10, N'findte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 11, N'col_11', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 12, N'col_12', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 13, N'acthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
+(N'srvsch', 14, N'bildte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 15, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 16, N'emlsnt', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 17, N'emltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 18, N'emlvld', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 19, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 20, N'tvltim', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 21, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srvtyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srvtyp', 1, N'cshact', N'C', 50, 0, 0, 0, N''),
 (N'srvtyp', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -9811,19 +9823,21 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndbal', 2, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'vndbal', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vndcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'vndcnt', 1, N'unqcnt', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 3, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'vndcnt', 4, N'phnnum', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 5, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 6, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 7, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 8, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 9, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 10, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 10, N'col_10', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 12, N'msolid', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 13, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndcnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'vndcrt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndcrt', 1, N'cntwrn', N'C', 50, 0, 0, 0, N''),
 (N'vndcrt', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
@@ -10241,6 +10255,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'CrossStreet', [canxml] = N'CrossStreet' W
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnext'
@@ -10285,6 +10301,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] 
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnext'
@@ -10298,6 +10316,8 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherPhone', [canxml] = N'OtherPhone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othphn'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherDesc', [canxml] = N'OtherDesc' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othdsc'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'ntetxt'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndnme'
 GO
@@ -10320,6 +10340,8 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ntetxt'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'jobttl'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'phnnum'
 GO
