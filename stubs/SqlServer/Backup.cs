@@ -1,4 +1,4 @@
-// SQL Server stand-in: BACKUP DATABASE, RESTORE FILELISTONLY / DATABASE and DBCC CHECKDB, done by PostgreSQL's own
+// SQL Server stand-in: BACKUP DATABASE, RESTORE FILELISTONLY / DATABASE, DBCC CHECKDB and CHECKIDENT, done by PostgreSQL's own
 // tools: a backup file is a pg_dump archive (custom format) of the database, which pg_restore reads back.
 // Windows paths are mapped to this machine's files as MONO_IOMAP=all maps them for the programs.
 using System;
@@ -197,6 +197,20 @@ namespace SqlServerStub
             if (WithOptions(t).Any(o => o.Count == 1 && o[0].Is("NO_INFOMSGS"))) return;
             Out.Message(false, 8989, 1, 0, "CHECKDB found 0 allocation errors and 0 consistency errors in database '" + name + "'.", ServerName, null, 1);
             Out.Message(false, 2528, 1, 0, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.", ServerName, null, 1);
+        }
+
+        /// <summary>DBCC CHECKIDENT (table, RESEED, value): the table's next identity is value + 1, as for a table that has had rows.</summary>
+        private void CheckIdent(List<Tok> t)
+        {
+            var parts = Translator.SplitCommas(t, 3, Translator.Close(t, 2));
+            if (parts.Count < 3 || !t[parts[1].Item1].Is("RESEED")) return;
+            string table = string.Join(".", t.GetRange(parts[0].Item1, parts[0].Item2 - parts[0].Item1).Where(x => !x.IsOp(".")).Select(x => Translator.Ident(x.Value)));
+            long next = long.Parse(string.Concat(t.GetRange(parts[2].Item1, parts[2].Item2 - parts[2].Item1).Select(x => x.Text)), CultureInfo.InvariantCulture) + 1;
+            var columns = new List<string>();
+            Run("SELECT attname::text FROM pg_attribute WHERE attrelid = $1::regclass AND attidentity <> ''", new List<NpgsqlParameter> { Param(table, null) },
+                r => { while (r.Read()) columns.Add(r.GetString(0)); return 0; });
+            foreach (var column in columns)
+                Plain("ALTER TABLE " + table + " ALTER COLUMN " + Translator.Ident(column) + " RESTART WITH " + Math.Max(1, next));
         }
     }
 }

@@ -173,6 +173,7 @@ namespace SqlServerStub
             Database = database,
             SearchPath = "dbo,public",
             IncludeErrorDetail = true,
+            CommandTimeout = 0, // a statement waits as long as SQL Server's would: the client's timeout or cancel stops it (attention)
             GssEncryptionMode = GssEncryptionMode.Disable, // the stand-in's own Kerberos ticket is not for PostgreSQL
             ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
         };

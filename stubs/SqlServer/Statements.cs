@@ -53,6 +53,7 @@ namespace SqlServerStub
                 case "BACKUP": BackupDatabase(t, scope); return;
                 case "RESTORE": Restore(t, scope); return;
                 case "DBCC" when second == "CHECKDB": CheckDb(t); return;
+                case "DBCC" when second == "CHECKIDENT": CheckIdent(t); return;
                 case "CREATE":
                     if (second == "DATABASE") { CreateDatabase(t); return; }
                     if (second == "LOGIN") { Login(t, "CREATE"); return; }

@@ -18,10 +18,11 @@ namespace Admin.Tests
     public class ArchivePayrollTests
     {
         [SqlStubFact]
-        public void ArchivingThePayrollYearClosesItAndRestoresTheArchiveFromItsBackup()
+        public void ArchivingThePayrollYearMovesItIntoTheArchiveRestoredFromItsBackup()
         {
             string name = "archpay_i30_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string backups = Path.Combine(Path.GetTempPath(), name);
+            ApplicationInfo.SetProductionEditionFromRegistry(); // as Main's load does
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
                 Program.ConnectedServer = server;
@@ -55,21 +56,28 @@ namespace Admin.Tests
                             new Label(), new ProgressBar(), form, out failureMessage);
 
                     // The year is closed, the company backed up and the archive restored from that backup;
-                    // the removal of the archived year then stops on the stand-in, before anything is removed.
-                    Assert.True(ArchivePayroll.Result.FailedToRemovePayroll == result, result + ": " + failureMessage);
-                    Assert.True(server.DoesDatabaseExist(name + "_archive"));
+                    // the archive keeps the year, the live company moves on without it and removes the
+                    // employee who quit, whose payroll went with it.
+                    Assert.True(ArchivePayroll.Result.Success == result, result + ": " + failureMessage);
+                    Assert.Equal(1, removed);
+                    using (var database = server.GetDatabase(name + "_archive"))
+                    using (var connection = database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        Assert.Equal("2025 1", command.ExecuteScalar("SELECT CAST([pryear] AS nvarchar(10)) + N' ' + CAST([isarch] AS nvarchar(10)) FROM [dbo].[dbprps]"));
+                        Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[payrec] WHERE [empnum] = 7")));
+                        Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[employ] WHERE [recnum] = 7")));
+                        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo_SnapShot].[employ]")));
+                    }
                     using (var database = server.GetDatabase(name))
                     using (var connection = database.CreateConnection())
                     using (var command = connection.CreateCommand())
                     {
                         Assert.Equal(2026, Convert.ToInt32(command.ExecuteScalar("SELECT [pryear] FROM [dbo].[dbprps]")));
-                        Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo_SnapShot].[employ] WHERE [payrollyear] = 2025 AND [recnum] = 7")));
-                        Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[payrec]")));
-                        Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[employ]")));
-
-                        // Run again, the year comes from its snapshot, which the close left.
-                        Assert.Equal(2025, ArchivePayroll.DetermineArchiveYear(connection, out hasSnapShots));
-                        Assert.True(hasSnapShots);
+                        Assert.Equal(name + "_archive", command.ExecuteScalar("SELECT [payarc] FROM [dbo].[cmpany]"));
+                        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[payrec]")));
+                        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[employ]")));
+                        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo_SnapShot].[employ]")));
                     }
                 }
                 finally

@@ -10612,3 +10612,152 @@ BEGIN
     RETURN (SELECT TOP 1 [e_mail] FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
 END
 GO
+-- The year-end snapshots the close of a payroll year keeps (014 Payroll.ClosePayroll copies each
+-- table of SnapShot.GetSnapShotTables, payrollyear the year) for the payroll tables that had none;
+-- stskhr, soccde and empl_u have no live table and keep only the year and record number.
+CREATE TABLE [dbo_SnapShot].[benfit] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [dednum] bigint NOT NULL DEFAULT (0),
+    [dedrte] decimal(14,4) NOT NULL DEFAULT (0),
+    [paygrp] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[acaemp] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [calmnt] nvarchar(50) NULL,
+    [calyer] int NOT NULL DEFAULT (0),
+    [lineid] nvarchar(50) NULL,
+    [offcvg] nvarchar(50) NULL,
+    [safhrb] nvarchar(50) NULL,
+    [shrprm] nvarchar(50) NULL,
+    [wrksts] int NOT NULL DEFAULT (0),
+    [zipcde] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[empque] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [addtax] decimal(14,2) NOT NULL DEFAULT (0),
+    [crd_e1] nvarchar(50) NULL,
+    [crd_e2] nvarchar(50) NULL,
+    [crd_k1] nvarchar(50) NULL,
+    [ded_j1] nvarchar(50) NULL,
+    [ded_j_] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emptrn] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [lstdte] date NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [nxtdte] date NULL,
+    [trcycl] nvarchar(50) NULL,
+    [typnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emphre] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [chgdte] date NULL,
+    [dtehre] date NULL,
+    [dteina] date NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [ntetxt] nvarchar(max) NULL,
+    [prvsts] int NOT NULL DEFAULT (0),
+    [status] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emppay] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [chgamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [chgdte] date NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [newamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [ntetxt] nvarchar(max) NULL,
+    [orgamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [pctchg] nvarchar(50) NULL,
+    [rtetyp] int NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[payd_u] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [alotex] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[stskhr] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[soccde] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[empl_u] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+-- The archive's restore of its payroll year (019 ArchivePayroll.RestoreSnapshotsToArchiveData): a
+-- table takes the year's snapshot rows in the columns it shares with its snapshot table. A table of
+-- employee detail (RestoreSnapShot_Simple) is replaced by them; a setup table or employ, which the
+-- company's other records point to, keeps its rows that the snapshot lacks (@KeepOthers).
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear int, @TargetTable nvarchar(128), @KeepOthers bit = 0 AS
+BEGIN
+    DECLARE @table nvarchar(300) = QUOTENAME(@TargetTable)
+    DECLARE @columns nvarchar(max) = (SELECT STRING_AGG(QUOTENAME([live].[name]), N',') FROM [sys].[columns] [live]
+        JOIN [sys].[columns] [snap] ON [snap].[name] = [live].[name] AND [snap].[object_id] = OBJECT_ID(N'[dbo_SnapShot].' + @table)
+        WHERE [live].[object_id] = OBJECT_ID(N'[dbo].' + @table) AND [live].[is_computed] = 0)
+    IF @columns IS NULL RETURN
+    DECLARE @statement nvarchar(max) = N'DELETE FROM [dbo].' + @table
+    IF @KeepOthers = 1 SET @statement = @statement + N' WHERE [recnum] IN (SELECT [recnum] FROM [dbo_SnapShot].' + @table + N' WHERE [payrollyear] = @PayrollYear)'
+    SET @statement = @statement + N'; INSERT INTO [dbo].' + @table + N' (' + @columns + N') SELECT ' + @columns + N' FROM [dbo_SnapShot].' + @table + N' WHERE [payrollyear] = @PayrollYear'
+    IF EXISTS (SELECT 1 FROM [sys].[columns] WHERE [object_id] = OBJECT_ID(N'[dbo].' + @table) AND [is_identity] = 1)
+        SET @statement = N'SET IDENTITY_INSERT [dbo].' + @table + N' ON; ' + @statement + N'; SET IDENTITY_INSERT [dbo].' + @table + N' OFF'
+    EXEC sp_executesql @statement, N'@PayrollYear int', @PayrollYear = @PayrollYear
+END
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lgract] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lgract', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lgrsub] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lgrsub', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_dptmnt] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'dptmnt', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lictyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lictyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_trntyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'trntyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_payuni] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'payuni', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_soccde] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'soccde', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_payded] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'payded', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_wkrcmp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'wkrcmp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paypst] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paypst', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paygrp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paygrp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_loctax] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'loctax', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paytyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paytyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_employ] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'employ', 1
+GO

@@ -19,6 +19,8 @@ namespace ZalriRix.DatabaseAdministration.Common
     {
       string edition = Sage.ApplicationTelemetry.AppTel.ProductEdition ?? string.Empty;
       Product = edition.Trim().ToUpperInvariant() == "CANADA" ? BusinessLogic.ProductEdition.Canada : BusinessLogic.ProductEdition.UnitedStates;
+      // The edition decides the date format of every date the tool writes (as the migration sets it).
+      DateUtilities.MBDate.SetDateFormat(Product == BusinessLogic.ProductEdition.Canada ? "CA" : "US");
     }
   }
 }

@@ -160,12 +160,16 @@ namespace ZalriRix.DatabaseAdministration.Common
         }
 
         /// <summary>
-        /// Opens the company for the data-access layer (DatabaseConnection).
+        /// Opens the company for the data-access layer (DatabaseConnection), with its column and
+        /// field properties, which MiddleMan's reads and writes look up, as the main program loads
+        /// them when it opens a company.
         /// </summary>
         internal static void InitializeCommunicationWithDatabase(NorveTor.SQL.Database database)
         {
             DatabaseConnection.Server = database.Server;
             DatabaseConnection.singleton.Database = database;
+            MiddleMan.LoadStaticColumnProperties(database);
+            MiddleMan.LoadStaticFieldProperties(database);
         }
 
         /// <summary>
