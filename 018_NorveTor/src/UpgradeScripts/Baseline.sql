@@ -10761,3 +10761,18 @@ CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paytyp] @PayrollYear int AS EXE
 GO
 CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_employ] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'employ', 1
 GO
+-- The credit card reconciliations (4-7-5 saves one as a crdrec header, as 1-3 saves bnkrec; the
+-- fiscal-year archive removes them by statement date with bnkrec's query on this table).
+CREATE TABLE [dbo].[crdrec] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [curbal] decimal(14,2) NOT NULL DEFAULT (0),
+    [cutdte] date NULL,
+    [dscrpt] nvarchar(50) NULL,
+    [lgract] bigint NOT NULL DEFAULT (0),
+    [stmbeg] nvarchar(50) NULL,
+    [stmdte] date NULL,
+    [stmend] nvarchar(50) NULL,
+    [svedte] date NULL
+)
+GO
