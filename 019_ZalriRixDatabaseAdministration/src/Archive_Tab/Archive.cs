@@ -190,18 +190,21 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab
         {
             lblOutput.Text = string.Empty;
             DatabaseManager.InitializeCommunicationWithDatabase(Program.ConnectedServer.GetDatabase(companyName));
+            int archivedYear = yearToArchive;
             using (ArchiveFiscalYear wizard = new ArchiveFiscalYear(chkIncludePayroll.Checked))
             {
                 wizard.companyDatabaseName = companyName;
-                wizard.fiscalYearToArchive = yearToArchive;
-                if (wizard.ShowDialog(FindForm()) == DialogResult.OK)
+                wizard.fiscalYearToArchive = archivedYear;
+                bool archived = wizard.ShowDialog(FindForm()) == DialogResult.OK;
+                DatabaseManager.CloseCommunicationWithDatabase();
+                // The company's years are read again first, since that clears the output.
+                DatabaseManager.LoadAllDatabases();
+                cmbDatabases_SelectedIndexChanged(cmbDatabases, EventArgs.Empty);
+                if (archived)
                 {
-                    lblOutput.Text = "Fiscal year " + yearToArchive + " of '" + companyName + "' archived as '" + wizard.archiveDatabaseName + "'";
+                    lblOutput.Text = "Fiscal year " + archivedYear + " of '" + companyName + "' archived as '" + wizard.archiveDatabaseName + "'";
                 }
             }
-            DatabaseManager.CloseCommunicationWithDatabase();
-            DatabaseManager.LoadAllDatabases();
-            cmbDatabases_SelectedIndexChanged(cmbDatabases, EventArgs.Empty);
         }
 
         private void ArchiveOldestPayrollYear(string companyName)
@@ -249,11 +252,15 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab
             progressBar1.Visible = false;
             cmbDatabases.Enabled = true;
             pnlPayrollOptions.Enabled = true;
+            // The company's years are read again first, since that clears the output.
+            int archivedYear = yearToArchive;
+            DatabaseManager.LoadAllDatabases();
+            cmbDatabases_SelectedIndexChanged(cmbDatabases, EventArgs.Empty);
 
             switch (result)
             {
                 case ArchivePayroll.Result.Success:
-                    lblOutput.Text = "Payroll year " + yearToArchive + " archived as '" + archiveName + "': " + numberEmployeesRemoved + " employees removed, " +
+                    lblOutput.Text = "Payroll year " + archivedYear + " archived as '" + archiveName + "': " + numberEmployeesRemoved + " employees removed, " +
                         numberEmployeesInactivated + " made inactive";
                     break;
                 case ArchivePayroll.Result.NoPayrollRecordsFound:
@@ -274,9 +281,6 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab
             {
                 MBMessageBox.mbMsgBox(failureMessage);
             }
-
-            DatabaseManager.LoadAllDatabases();
-            cmbDatabases_SelectedIndexChanged(cmbDatabases, EventArgs.Empty);
         }
     }
 }

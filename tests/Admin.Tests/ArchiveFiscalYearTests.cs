@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.BusinessLogic;
+using ZalriRix.DataAccess;
+using ZalriRix.DatabaseAdministration;
+using ZalriRix.DatabaseAdministration.Archive_Tab;
+using ZalriRix.DatabaseAdministration.Archive_Tab.Wizard;
+using ZalriRix.DatabaseAdministration.Common;
+
+namespace Admin.Tests
+{
+    /// <summary>
+    /// Database Administration's Archive Oldest Fiscal Year: the Archive panel opens 019's wizard, whose
+    /// pages are clicked through as a user does, on a company made with the project's scripts.
+    /// </summary>
+    public class ArchiveFiscalYearTests
+    {
+        [SqlStubFact]
+        public void ArchivingTheOldestFiscalYearMovesItsLedgerIntoTheArchive()
+        {
+            string name = "archfy_i30_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string backups = Path.Combine(Path.GetTempPath(), name);
+            ApplicationInfo.SetProductionEditionFromRegistry(); // as Main's load does
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                Program.ConnectedServer = server;
+                DatabaseManager.DefaultBackupLocation = backups;
+                try
+                {
+                    // Fiscal years 2025 and 2026, a journal entry posted in each.
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("UPDATE [dbo].[lgrset] SET [fscyrd] = '2025-01-01'");
+                            command.ExecuteNonQuery("UPDATE [dbo].[prdsts] SET [postyr] = CASE WHEN [actprd] = 0 THEN 2024 ELSE 2025 END");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[prdsts] ([postyr],[actprd],[status]) SELECT 2026, [actprd], 0 FROM [dbo].[prdsts] WHERE [actprd] > 0");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[lgract] ([recnum],[shtnme],[acttyp],[dbtcrd]) VALUES (1000, N'Cash', 1, 1), (4000, N'Sales', 11, 2)");
+                        }
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        foreach (int year in new[] { 2025, 2026 })
+                            using (Transaction transaction = connection.BeginTransaction())
+                            {
+                                decimal ledgerReference = 0;
+                                string headerGuid;
+                                decimal record = GL.Dbs_Lgr_Rcd(transaction, "trnnum\tJ-" + year + "\tdscrpt\tDeposit\tsrcnum\t2\tactprd\t3\tpostyr\t" + year + "\t", ref ledgerReference, out headerGuid);
+                                Assert.Equal(0, GL.Dbs_Lgr_Grd(transaction, headerGuid, "Cash in\t1000\t0\t250.00\t0\t\rSale\t4000\t0\t0\t250.00\t", record, 3, year, new decimal[20]));
+                                transaction.Commit();
+                            }
+                    }
+
+                    var seen = new List<string>();
+                    using (var form = new Form())
+                    using (var timer = new Timer { Interval = 500 })
+                    {
+                        var panel = new Archive { Dock = DockStyle.Fill, SelectedOperationIndex = 0, Visible = false };
+                        form.Controls.Add(panel);
+                        form.Show();
+                        panel.Visible = true;
+                        ((ComboBox)panel.Controls.Find("cmbDatabases", true)[0]).SelectedItem = name;
+                        Button archive = (Button)panel.Controls.Find("btnArchive", true)[0];
+                        Assert.True(archive.Enabled);
+
+                        // Each tick answers a message box (Yes where it asks), or on the wizard's page names the
+                        // archive, starts the page's work once, then goes Next or Finish; a click waits for the
+                        // tick to end. After four minutes the wizard is closed, and the test fails.
+                        int ticks = 0;
+                        timer.Tick += (s, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null);
+                            ArchiveFiscalYear wizard = Application.OpenForms.OfType<ArchiveFiscalYear>().FirstOrDefault();
+                            if (++ticks > 480)
+                                (box ?? wizard)?.Close();
+                            Control page = box ?? (Control)wizard?.CurrentPage;
+                            if (page == null)
+                                return;
+                            foreach (TextBox text in Descendants(page).OfType<TextBox>().Where(t => t.Name == "txtArchiveName" && t.Text.Length == 0))
+                                text.Text = name + "_fy2025";
+                            Button click = box != null
+                                ? Descendants(box).OfType<Button>().OrderBy(b => b.Text.Replace("&", "") == "Yes" ? 0 : 1).FirstOrDefault()
+                                : Descendants(page).OfType<Button>().FirstOrDefault(b => b.Name == "btnStart" && b.Visible && b.Enabled && !seen.Contains(page.GetType().Name + b.Text))
+                                  ?? Descendants(wizard).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && (b.Text == "&Next >" || b.Text == "&Finish"));
+                            if (click != null)
+                            {
+                                seen.Add(box != null ? box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box) + "" : page.GetType().Name + click.Text);
+                                form.BeginInvoke((Action)click.PerformClick);
+                            }
+                        };
+                        timer.Start();
+                        archive.PerformClick();
+                        timer.Stop();
+                        Assert.True("Fiscal year 2025 of '" + name + "' archived as '" + name + "_fy2025'" == panel.Controls.Find("lblOutput", true)[0].Text, string.Join(" / ", seen));
+                    }
+
+                    // The archive keeps the year's ledger, the company the next year's.
+                    Assert.Equal("2025 1", Scalar(server, name + "_fy2025", "SELECT CAST(MIN([postyr]) AS nvarchar(10)) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[lgrtrn]"));
+                    Assert.Equal(1, Convert.ToInt32(Scalar(server, name + "_fy2025", "SELECT [isarch] FROM [dbo].[dbprps]")));
+                    Assert.Equal("2026 1", Scalar(server, name, "SELECT CAST(MIN([postyr]) AS nvarchar(10)) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[lgrtrn]"));
+                }
+                finally
+                {
+                    DatabaseManager.CloseCommunicationWithDatabase();
+                    Program.ConnectedServer = null;
+                    MiddleMan.FlushCaches();
+                    foreach (string database in new[] { name, name + "_fy2025" })
+                        if (server.DoesDatabaseExist(database))
+                            Scalar(server, "master", "DROP DATABASE [" + database + "]");
+                    if (Directory.Exists(backups))
+                        Directory.Delete(backups, true);
+                }
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static object Scalar(Server server, string databaseName, string statement)
+        {
+            using (var database = server.GetDatabase(databaseName))
+            using (var connection = database.CreateConnection())
+            using (var command = connection.CreateCommand())
+                return command.ExecuteScalar(statement);
+        }
+    }
+}
