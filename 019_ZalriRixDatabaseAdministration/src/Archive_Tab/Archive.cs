@@ -252,8 +252,8 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab
             progressBar1.Visible = false;
             cmbDatabases.Enabled = true;
             pnlPayrollOptions.Enabled = true;
-            // The company's years are read again first, since that clears the output.
             int archivedYear = yearToArchive;
+            // The company's years are read again first, since that clears the output.
             DatabaseManager.LoadAllDatabases();
             cmbDatabases_SelectedIndexChanged(cmbDatabases, EventArgs.Empty);
 
