@@ -1,6 +1,6 @@
 // SQL Server stand-in: a small server that answers the SQL Server wire protocol (TDS) on 127.0.0.1
 // and has PostgreSQL do the work. Logins are PostgreSQL roles, each SQL Server database is a PostgreSQL database.
-// Usage: SqlServerStub [--port 14330] [--pg "Host=127.0.0.1;Port=5432;Command Timeout=0"]
+// Usage: SqlServerStub [--port 14330] [--pg "Host=127.0.0.1;Port=5432"]
 using System;
 using System.IO;
 using System.Net;
@@ -21,9 +21,7 @@ namespace SqlServerStub
         public static int Main(string[] args)
         {
             int port = 14330;
-            // SQL Server sets no time limit on a statement of its own (a lock is waited for until the client's
-            // timeout sends an attention, Session.cs), so PostgreSQL's commands get none either.
-            string pg = "Host=127.0.0.1;Port=5432;Command Timeout=0";
+            string pg = "Host=127.0.0.1;Port=5432";
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
