@@ -204,7 +204,9 @@ for f, src in srcs.items():
 # A grid saved under its parent (DBFunctions.SaveGrid) carries the parent's fields the code adds to the dictionary it passes.
 for f, src in srcs.items():
     for m in re.finditer(r'SaveGrid\(\s*\w+\s*,\s*"(\w+)"\s*,\s*[\w.]+\s*,\s*(\w+)', src):
-        for fld in re.findall(r'\b%s\.Add\(\s*"([A-Za-z_]\w{5})"' % m.group(2), src[max(0, m.start() - 2000):m.start()]):
+        before = src[max(0, m.start() - 2000):m.start()]
+        init = re.search(r'\b%s\s*=\s*new\b[^;{]*\{(.*?)\};' % m.group(2), before, re.S)  # or its collection initializer
+        for fld in re.findall(r'\b%s\.Add\(\s*"([A-Za-z_]\w{5})"' % m.group(2), before) + re.findall(r'\{\s*"([A-Za-z_]\w{5})"', init.group(1) if init else ''):
             cols[m.group(1).lower()][fld.lower()].add(os.path.relpath(f, ROOT) + ':sg')
 for f, src in srcs.items():
     consts.update(x.lower() for x in re.findall(r'const string Table = "(\w+)"', src))
@@ -212,8 +214,9 @@ for t in consts: tables[t] += 1
 for f, src in srcs.items():
     middleman(src, os.path.relpath(f, ROOT))
     for l in literals(src):
+        # after "table." a name is a column, even one that spells a keyword (empqtd.offset)
         for t, c in re.findall(r'\b([A-Za-z][A-Za-z0-9_]{5})\.([A-Za-z_][A-Za-z0-9_]{5})\b', l):
-            if t.lower() in tables and c.lower() not in KW: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
+            if t.lower() in tables: cols[t.lower()][c.lower()].add(os.path.relpath(f, ROOT) + ':fl')
 # The relations the drop-downs read (079 FormManager.Frm_Lod_Cmb fills a combo from its field's related table,
 # Dbs_Tbl_Cmb): a combo bound to table.field that its screen fills with Dbs_Tbl_Cmb, or whose field is a table's name.
 bound = collections.defaultdict(dict); listed = collections.defaultdict(dict)

@@ -25,6 +25,9 @@ def coltype(c):
     if 'dte' in c or c in ('fscyrd', 'sentdt', 'needdt', 'issdat', 'usdate', 'schdte'): return 'date', 'd'
     e = typ.get(c, {}); text = e.get('text', 0); num = e.get('num', 0) + e.get('zero', 0)
     if c in FIELD_LIBRARY: return FIELD_LIBRARY[c]
+    # Amounts the rules below would miss (a table's name, no money ending): an invoice's balance and discount taken,
+    # an assembly's equipment cost (9-3, beside matcst), a time card line's job cost and comp subject wage (5-2-3's posting).
+    if c in ('invbal', 'dsctkn', 'eqpcst', 'jobcst', 'cmpsub'): return 'decimal(14,2)', 'n'
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
     if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
@@ -63,8 +66,17 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               'pmcgln': 'dscrpt estamt ovhmrk pftmrk reqprc aprprc cstcde csttyp usrdf1 ntetxt',
               'sbcgln': 'dscrpt chghrs chgunt bdgprc ovhmrk vndnum vndctc ctclin chgnum chgsts chgdte cstcde csttyp usrdf1 ntetxt linref',
               'glbvar': 'dscrpt abvnme untdsc glbval ntetxt',
-              # 4-4's contacts: linref in column 11, which it reads and writes by number, as 7-4 lists a contact's fields
-              'vndcnt': 'unqcnt cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc linref msolid',
+              # the contact grids: 4-4's and 3-6's e-mail in column 5, fax in 7 and line reference in 11, which they read and
+              # write by number, the ten fields 3-5 copies from a client's contacts into its columns 1-10 (notes in 10)
+              'vndcnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc col_10 linref msolid',
+              'clncnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc ntetxt linref',
+              'jobcnt': 'cntnme jobttl phnnum phnext e_mail cllphn faxnum othphn othdsc ntetxt linref',
+              # 11-2's dispatch grid (Grid1): employee 1 and equipment 2 (the header's employee and his equipment), the vendor
+              # in 3 (a line with anything past column 3 needs one of 1-3; the dispatch board's line is an employee's or a
+              # vendor's), priority 4, the schedule's date, start and finish in 5-7 (the header's), hours 8, the actual date
+              # in 10 and its start, finish and hours in 11-13, the billed date in 14 (posting compares 5 or 10 and stamps 14,
+              # as it does schdte or findte and bildte); 5-2-2 reads acthrs as the hours worked on findte
+              'srvsch': 'empnum eqpnum vndnum priort schdte schstr schfin col_08 col_09 findte col_11 col_12 acthrs bildte',
               # 4-2's secondary payees: the columns it reads by number (name, amount, paid, balance, to pay) and saves in that order
               'scdpay': 'paynme amount amtpad balnce setpay',
               # 3-9's unit price billing lines: its GridColumn (quantities, totals, balances, the previous holdback and the
@@ -105,6 +117,9 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
               # 3-8's lines: its column numbers (ColCostCode..ColBalance) and header totals of columns 4-8, 10 and 11, with the
               # editable fields in the order its Grd_Set_Edt lists them
               'lonlin': 'cstcde cdenme vndnum schamt chgord col_06 col_07 curbll pctcmp col_10 col_11 usrdf1 ntetxt',
+              # 1-3's (and 1-1's, 1-2's) ledger transaction lines, as 1-4's: the entry's description defaulted into column 1,
+              # the account in 2, debit and credit in 4 and 5 (its totals, bank total and the payroll correction's lines)
+              'lgtnln': 'dscrpt lgract subact dbtamt crdamt usrdf1',
               # 1-4's recurring entry lines: the entry's description defaulted into column 1, the account in 2 (its type decides
               # the vendor charge), debit and credit in 4 and 5 (the totals and the charge)
               'rctnln': 'col_01 lgract lgrsub dbtamt col_05',
@@ -133,12 +148,16 @@ GRID_ORDER = {'srvlin': 'asmnum asmchk prtnum dscrpt alpnum untdsc prtqty prtprc
 # A pay record's period and its start are dates (the posting code compares them with #date#);
 # elsewhere payprd is an employee's pay period number. A work order line's billed to date is the
 # quantity 11-2 adds the current one to, and its sales tax flag is Y/N (Yes/No in the grid); a PO line's
-# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts.
+# received to date is the quantity taken off its ordered quantity; a cost-to-complete line's cost to date and cost to complete are amounts; an employee deduction's offset is a rate, as its dedrte.
 # An alert's query (its from clause, field, sort and selection lists, criteria), its mail body and its addresses are texts of any length (7-6's wizard, 035).
 TABLE_COLUMN_TYPES = {('payrec', 'payprd'): ('date', 'd'), ('payrec', 'strprd'): ('date', 'd'), ('srvlin', 'blldte'): ('decimal(14,4)', 'n'),
                       ('pcorln', 'rcvdte'): ('decimal(14,4)', 'n'), ('srvlin', 'slstax'): ('nvarchar(50)', 't'),
-                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n')}
+                      ('cscpln', 'cstdte'): ('decimal(14,2)', 'n'), ('cscpln', 'cstcmp'): ('decimal(14,2)', 'n'), ('empqtd', 'offset'): ('decimal(14,4)', 'n')}
 TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qrytbl', 'qrydsp', 'qrysrt', 'qrysel', 'qrycrt', 'altbdy', 'mailto', 'mailcc')})
+# a schedule's task GUID is the task writer's text (32 hex digits, upper case: 079 ReportScheduling, 019 Migration), not a uniqueidentifier
+TABLE_COLUMN_TYPES.update({(t, 'tskgid'): ('nvarchar(50)', 't') for t in ('altscd', 'rptscd')})
+# A contact's job title is text (7-4 writes the mail program's job title into it; 3-5 copies a client contact's).
+TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncnt', 'jobcnt', 'vndcnt')})
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')

@@ -53,6 +53,7 @@ namespace SqlServerStub
                 case "BACKUP": BackupDatabase(t, scope); return;
                 case "RESTORE": Restore(t, scope); return;
                 case "DBCC" when second == "CHECKDB": CheckDb(t); return;
+                case "DBCC" when second == "CHECKIDENT": CheckIdent(t); return;
                 case "DISABLE" when second == "TRIGGER": case "ENABLE" when second == "TRIGGER":
                 {
                     // DISABLE|ENABLE TRIGGER [schema.]name ON table

@@ -190,6 +190,37 @@ namespace MainProgram.Tests
             });
         }
 
+        /// <summary>
+        /// The report printing screen's Schedule (ReportPrinting.2.cs:494-504): ReportScheduling saves
+        /// the schedule in rptscd and has the task writer, which the programs folder holds as
+        /// Sage.100.Contractor.TaskWriter.exe, write the Windows task that starts Sara on it.
+        /// </summary>
+        [SqlStandInFact]
+        public void Scheduling_A_Report_Saves_It_And_Writes_Its_Task()
+        {
+            string store = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MenuTasks_" + System.Guid.NewGuid().ToString("N"));
+            System.Environment.SetEnvironmentVariable("TASKSCHEDULER_STORE", store);
+            // Under Mono, File.Exists takes the relative programs folder's backslashes as part of a name (README).
+            if (System.IO.Path.DirectorySeparatorChar == '/')
+                using (var link = System.Diagnostics.Process.Start("ln", "-sfn \"Sage/Sage 100 Contractor/Sage.100.Contractor.TaskWriter.exe\" \"Sage\\Sage 100 Contractor\\Sage.100.Contractor.TaskWriter.exe\""))
+                    link.WaitForExit();
+            Ui.Run(() =>
+            {
+                GlobalConstants.RptFnm = "02010021.RPF";
+                var schedule = new ZalriRix.MasterBuilder.Forms.Common.ReportScheduling { mstrReportTitle = "Trial Balance" };
+                using (var watch = new DialogWatch())
+                {
+                    schedule.Show();
+                    ((Button)typeof(ZalriRix.MasterBuilder.Forms.Common.ReportScheduling).GetField("btnSave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(schedule)).PerformClick();
+                    Assert.Contains("The report Trial Balance is scheduled", string.Join(" | ", watch.Seen));
+                }
+                string record = MainProgramFixture.Field("rptscd", "recnum,tskgid", "02010021.RPF", "rptkey");
+                string task = System.IO.File.ReadAllText(System.IO.Path.Combine(store, record.Split('\t')[1] + ".xml"));
+                Assert.Contains("<Command>Sage\\Sage 100 Contractor\\Sage.100.Contractor.Sara.exe</Command>", task);
+                Assert.Contains("<Arguments>N" + record.Split('\t')[0] + " SERVER=", task);
+            });
+        }
+
         [SqlStandInFact]
         public void Equipment_8_2_Shows_An_Equipment_Cost_By_Its_Record_Number()
         {
@@ -306,6 +337,33 @@ namespace MainProgram.Tests
                 Assert.Equal("Poured", MainProgramFixture.Field("aialin", "ntetxt", "3701", "recnum").Trim());
                 Assert.Equal("Foundations", MainProgramFixture.Field("aialin", "dscrpt", "3701", "recnum").Trim());
                 Assert.Equal(50m, ZalriRix.StringUtilities.MBString.Str_Num_Val(MainProgramFixture.Field("aialin", "strmat", "3701", "recnum")));
+            });
+        }
+
+        [SqlStandInFact]
+        public void AP_4_4_Shows_And_Saves_A_Contacts_Email_In_Its_Own_Column()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme\tshtnme", "4401\tSteel Supply\tSteel");
+                // A contact is kept under its vendor (_idref), as 4-4's save writes it; 4-4 reads its e-mail in column 5 and fax in 7.
+                MainProgramFixture.Insert("vndcnt", "_idref\trecnum\tlinnum\tcntnme\tjobttl\te_mail\tfaxnum",
+                    MainProgramFixture.Field("actpay", "_idnum", "4401", "recnum") + "\t4401\t1\tAnn Lee\tBuyer\tann@steel.example\t555-0101");
+                AP.Frm4_4 screen = AP.Frm4_4.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(4, 4, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "4401");
+                    Assert.Equal("ann@steel.example", screen.Grid1.get_TextMatrix(1, 5).Trim());
+                    Assert.Equal("555-0101", screen.Grid1.get_TextMatrix(1, 7).Trim());
+                    screen.Grid1.set_TextMatrix(1, 5, "ann.lee@steel.example");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                Assert.Equal("ann.lee@steel.example", MainProgramFixture.Field("vndcnt", "e_mail", "4401", "recnum").Trim());
+                Assert.Equal("Buyer", MainProgramFixture.Field("vndcnt", "jobttl", "4401", "recnum").Trim());
             });
         }
 

@@ -88,7 +88,7 @@ CREATE TABLE [dbo].[acpinv] (
     [dscavl] int NOT NULL DEFAULT (0),
     [dscdte] date NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [duedte] date NULL,
     [entdte] date NULL,
     [freigh] nvarchar(50) NULL,
@@ -99,7 +99,7 @@ CREATE TABLE [dbo].[acpinv] (
     [hotlst] int NOT NULL DEFAULT (0),
     [hstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [invamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -144,7 +144,7 @@ CREATE TABLE [dbo].[acppmt] (
     [chknum] nvarchar(50) NULL,
     [depdte] date NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [lgrrec] bigint NOT NULL DEFAULT (0),
     [postyr] int NOT NULL DEFAULT (0)
 )
@@ -174,7 +174,7 @@ CREATE TABLE [dbo].[acrinv] (
     [dscavl] int NOT NULL DEFAULT (0),
     [dscdte] date NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [duedte] date NULL,
     [entdte] date NULL,
     [gstamt] decimal(14,2) NOT NULL DEFAULT (0),
@@ -187,7 +187,7 @@ CREATE TABLE [dbo].[acrinv] (
     [hstsbj] nvarchar(50) NULL,
     [imgfle] nvarchar(50) NULL,
     [invamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -226,7 +226,7 @@ CREATE TABLE [dbo].[acrpmt] (
     [chkdte] date NULL,
     [chknum] nvarchar(50) NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [lgrrec] bigint NOT NULL DEFAULT (0),
     [postyr] int NOT NULL DEFAULT (0)
 )
@@ -580,7 +580,7 @@ CREATE TABLE [dbo].[altscd] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [lstrun] nvarchar(50) NULL,
     [runtim] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [usrnme] nvarchar(50) NULL,
     [wrndys] nvarchar(50) NULL,
     [wrnshw] nvarchar(50) NULL
@@ -630,7 +630,7 @@ CREATE TABLE [dbo].[apivln] (
     [duedte] date NULL,
     [entdte] date NULL,
     [hotlst] int NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -687,7 +687,7 @@ CREATE TABLE [dbo].[arivln] (
     [entdte] date NULL,
     [hldrem] int NOT NULL DEFAULT (0),
     [invamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -729,7 +729,7 @@ CREATE TABLE [dbo].[artxdt] (
     [hstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [hstsbj] nvarchar(50) NULL,
     [invamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -811,7 +811,7 @@ CREATE TABLE [dbo].[assemb] (
     [cadsel] int NOT NULL DEFAULT (0),
     [condsc] nvarchar(50) NULL,
     [cpmsel] int NOT NULL DEFAULT (0),
-    [eqpcst] bigint NOT NULL DEFAULT (0),
+    [eqpcst] decimal(14,2) NOT NULL DEFAULT (0),
     [eqpmrk] nvarchar(50) NULL,
     [eqpsel] nvarchar(50) NULL,
     [imgfle] nvarchar(50) NULL,
@@ -1027,20 +1027,20 @@ GO
 CREATE TABLE [dbo].[clncnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [cllphn] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [e_mail] nvarchar(50) NULL,
-    [faxnum] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [linref] nvarchar(50) NULL,
-    [msolid] nvarchar(50) NULL,
-    [ntetxt] nvarchar(max) NULL,
-    [othdsc] nvarchar(50) NULL,
-    [othphn] nvarchar(50) NULL,
-    [phnext] nvarchar(50) NULL,
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
+    [phnext] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
+    [cllphn] nvarchar(50) NULL,
+    [faxnum] nvarchar(50) NULL,
+    [othphn] nvarchar(50) NULL,
+    [othdsc] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [linref] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [msolid] nvarchar(50) NULL,
     [unqcnt] nvarchar(50) NULL
 )
 GO
@@ -1682,6 +1682,7 @@ CREATE TABLE [dbo].[empqtd] (
     [fstqtr] int NOT NULL DEFAULT (0),
     [fthqtr] int NOT NULL DEFAULT (0),
     [mrtsts] int NOT NULL DEFAULT (0),
+    [offset] decimal(14,4) NOT NULL DEFAULT (0),
     [othcrd] nvarchar(50) NULL,
     [scdqtr] int NOT NULL DEFAULT (0),
     [tblnum] bigint NOT NULL DEFAULT (0),
@@ -2182,19 +2183,20 @@ GO
 CREATE TABLE [dbo].[jobcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [cllphn] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [e_mail] nvarchar(50) NULL,
-    [faxnum] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
-    [linref] nvarchar(50) NULL,
-    [msolid] nvarchar(50) NULL,
-    [othdsc] nvarchar(50) NULL,
-    [othphn] nvarchar(50) NULL,
-    [phnext] nvarchar(50) NULL,
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
+    [phnext] nvarchar(50) NULL,
+    [e_mail] nvarchar(50) NULL,
+    [cllphn] nvarchar(50) NULL,
+    [faxnum] nvarchar(50) NULL,
+    [othphn] nvarchar(50) NULL,
+    [othdsc] nvarchar(50) NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [linref] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [msolid] nvarchar(50) NULL,
     [unqcnt] nvarchar(50) NULL
 )
 GO
@@ -2506,14 +2508,14 @@ GO
 CREATE TABLE [dbo].[lgtnln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
-    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [lgract] bigint NOT NULL DEFAULT (0),
-    [linnum] bigint NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [usrdf1] nvarchar(50) NULL
+    [dbtamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [crdamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [usrdf1] nvarchar(50) NULL,
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
 CREATE TABLE [dbo].[lictyp] (
@@ -3815,7 +3817,7 @@ CREATE TABLE [dbo].[rptscd] (
     [scedul] nvarchar(50) NULL,
     [sndcpy] nvarchar(50) NULL,
     [subjct] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [userid] nvarchar(50) NULL,
     [v19flg] int NOT NULL DEFAULT (0)
 )
@@ -4160,7 +4162,7 @@ CREATE TABLE [dbo].[srvinv] (
     [dscavl] int NOT NULL DEFAULT (0),
     [dscdte] date NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [dspdte] date NULL,
     [dsptim] nvarchar(50) NULL,
     [duedte] date NULL,
@@ -4178,7 +4180,7 @@ CREATE TABLE [dbo].[srvinv] (
     [hstsbj] nvarchar(50) NULL,
     [imgfle] nvarchar(50) NULL,
     [invamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [invbal] bigint NOT NULL DEFAULT (0),
+    [invbal] decimal(14,2) NOT NULL DEFAULT (0),
     [invdte] date NULL,
     [invnet] int NOT NULL DEFAULT (0),
     [invnum] nvarchar(50) NULL,
@@ -4318,7 +4320,7 @@ CREATE TABLE [dbo].[srvpmt] (
     [chkdte] date NULL,
     [chknum] nvarchar(50) NULL,
     [dscrpt] nvarchar(50) NULL,
-    [dsctkn] nvarchar(50) NULL,
+    [dsctkn] decimal(14,2) NOT NULL DEFAULT (0),
     [lgrrec] bigint NOT NULL DEFAULT (0),
     [postyr] int NOT NULL DEFAULT (0)
 )
@@ -4326,23 +4328,27 @@ GO
 CREATE TABLE [dbo].[srvsch] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [_idref] uniqueidentifier NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [eqpnum] bigint NOT NULL DEFAULT (0),
+    [vndnum] bigint NOT NULL DEFAULT (0),
+    [priort] bigint NOT NULL DEFAULT (0),
+    [schdte] date NULL,
+    [schstr] nvarchar(50) NULL,
+    [schfin] nvarchar(50) NULL,
+    [col_08] nvarchar(50) NULL,
+    [col_09] nvarchar(50) NULL,
+    [findte] date NULL,
+    [col_11] nvarchar(50) NULL,
+    [col_12] nvarchar(50) NULL,
     [acthrs] decimal(14,4) NOT NULL DEFAULT (0),
     [bildte] date NULL,
+    [_idref] uniqueidentifier NULL,
     [emllst] bigint NOT NULL DEFAULT (0),
     [emlsnt] nvarchar(50) NULL,
     [emltyp] int NOT NULL DEFAULT (0),
     [emlvld] nvarchar(50) NULL,
-    [empnum] bigint NOT NULL DEFAULT (0),
-    [eqpnum] bigint NOT NULL DEFAULT (0),
-    [findte] date NULL,
     [linnum] bigint NOT NULL DEFAULT (0),
-    [priort] bigint NOT NULL DEFAULT (0),
-    [schdte] date NULL,
-    [schfin] nvarchar(50) NULL,
-    [schstr] nvarchar(50) NULL,
-    [tvltim] nvarchar(50) NULL,
-    [vndnum] bigint NOT NULL DEFAULT (0)
+    [tvltim] nvarchar(50) NULL
 )
 GO
 CREATE TABLE [dbo].[srvtyp] (
@@ -4753,10 +4759,10 @@ CREATE TABLE [dbo].[tmcdln] (
     [_idref] uniqueidentifier NULL,
     [bensub] nvarchar(50) NULL,
     [cmpgrs] decimal(14,2) NOT NULL DEFAULT (0),
-    [cmpsub] nvarchar(50) NULL,
+    [cmpsub] decimal(14,2) NOT NULL DEFAULT (0),
     [cmpwge] decimal(14,2) NOT NULL DEFAULT (0),
     [empnum] bigint NOT NULL DEFAULT (0),
-    [jobcst] bigint NOT NULL DEFAULT (0),
+    [jobcst] decimal(14,2) NOT NULL DEFAULT (0),
     [linnum] bigint NOT NULL DEFAULT (0)
 )
 GO
@@ -5148,9 +5154,8 @@ GO
 CREATE TABLE [dbo].[vndcnt] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [unqcnt] nvarchar(50) NULL,
     [cntnme] nvarchar(50) NULL,
-    [jobttl] decimal(14,2) NOT NULL DEFAULT (0),
+    [jobttl] nvarchar(50) NULL,
     [phnnum] nvarchar(50) NULL,
     [phnext] nvarchar(50) NULL,
     [e_mail] nvarchar(50) NULL,
@@ -5158,9 +5163,12 @@ CREATE TABLE [dbo].[vndcnt] (
     [faxnum] nvarchar(50) NULL,
     [othphn] nvarchar(50) NULL,
     [othdsc] nvarchar(50) NULL,
+    [col_10] nvarchar(50) NULL,
     [linref] nvarchar(50) NULL,
     [msolid] nvarchar(50) NULL,
-    [linnum] bigint NOT NULL DEFAULT (0)
+    [_idref] uniqueidentifier NULL,
+    [linnum] bigint NOT NULL DEFAULT (0),
+    [unqcnt] nvarchar(50) NULL
 )
 GO
 CREATE TABLE [dbo].[vndcrt] (
@@ -5499,6 +5507,7 @@ CREATE TABLE [dbo_SnapShot].[empqtd] (
     [fstqtr] int NOT NULL DEFAULT (0),
     [fthqtr] int NOT NULL DEFAULT (0),
     [mrtsts] int NOT NULL DEFAULT (0),
+    [offset] decimal(14,4) NOT NULL DEFAULT (0),
     [othcrd] nvarchar(50) NULL,
     [scdqtr] int NOT NULL DEFAULT (0),
     [tblnum] bigint NOT NULL DEFAULT (0),
@@ -5750,7 +5759,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acpinv', 7, N'dscavl', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acpinv', 8, N'dscdte', N'D', 0, 0, 0, 0, N''),
 (N'acpinv', 9, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'acpinv', 10, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'acpinv', 10, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acpinv', 11, N'duedte', N'D', 0, 0, 0, 0, N''),
 (N'acpinv', 12, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'acpinv', 13, N'freigh', N'C', 50, 0, 0, 0, N''),
@@ -5761,7 +5770,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acpinv', 18, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acpinv', 19, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acpinv', 20, N'invamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'acpinv', 21, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acpinv', 21, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acpinv', 22, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'acpinv', 23, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acpinv', 24, N'invnum', N'C', 50, 0, 0, 0, N''),
@@ -5802,7 +5811,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acppmt', 7, N'chknum', N'C', 50, 0, 0, 0, N''),
 (N'acppmt', 8, N'depdte', N'D', 0, 0, 0, 0, N''),
 (N'acppmt', 9, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'acppmt', 10, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'acppmt', 10, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acppmt', 11, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acppmt', 12, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrhst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -5820,7 +5829,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acrinv', 3, N'dscavl', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrinv', 4, N'dscdte', N'D', 0, 0, 0, 0, N''),
 (N'acrinv', 5, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'acrinv', 6, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'acrinv', 6, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 7, N'duedte', N'D', 0, 0, 0, 0, N''),
 (N'acrinv', 8, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'acrinv', 9, N'gstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -5833,7 +5842,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acrinv', 16, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'acrinv', 17, N'imgfle', N'C', 50, 0, 0, 0, N''),
 (N'acrinv', 18, N'invamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'acrinv', 19, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acrinv', 19, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 20, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'acrinv', 21, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrinv', 22, N'invnum', N'C', 50, 0, 0, 0, N''),
@@ -5868,7 +5877,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acrpmt', 5, N'chkdte', N'D', 0, 0, 0, 0, N''),
 (N'acrpmt', 6, N'chknum', N'C', 50, 0, 0, 0, N''),
 (N'acrpmt', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'acrpmt', 8, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'acrpmt', 8, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrpmt', 9, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrpmt', 10, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actpay', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -6194,7 +6203,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'altscd', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'altscd', 1, N'lstrun', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 2, N'runtim', N'C', 50, 0, 0, 0, N''),
-(N'altscd', 3, N'tskgid', N'C', 0, 0, 0, 0, N''),
+(N'altscd', 3, N'tskgid', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 4, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 5, N'wrndys', N'C', 50, 0, 0, 0, N''),
 (N'altscd', 6, N'wrnshw', N'C', 50, 0, 0, 0, N''),
@@ -6236,7 +6245,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'apivln', 33, N'duedte', N'D', 0, 0, 0, 0, N''),
 (N'apivln', 34, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'apivln', 35, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'apivln', 36, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 36, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 37, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'apivln', 38, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 39, N'invnum', N'C', 50, 0, 0, 0, N''),
@@ -6289,7 +6298,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'arivln', 28, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'arivln', 29, N'hldrem', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 30, N'invamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'arivln', 31, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'arivln', 31, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'arivln', 32, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'arivln', 33, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 34, N'invnum', N'C', 50, 0, 0, 0, N''),
@@ -6327,7 +6336,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'artxdt', 14, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 15, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'artxdt', 16, N'invamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'artxdt', 17, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'artxdt', 17, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 18, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'artxdt', 19, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N'')
 GO
@@ -6399,7 +6408,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'assemb', 12, N'cadsel', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'assemb', 13, N'condsc', N'C', 50, 0, 0, 0, N''),
 (N'assemb', 14, N'cpmsel', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'assemb', 15, N'eqpcst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'assemb', 15, N'eqpcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'assemb', 16, N'eqpmrk', N'C', 50, 0, 0, 0, N''),
 (N'assemb', 17, N'eqpsel', N'C', 50, 0, 0, 0, N''),
 (N'assemb', 18, N'imgfle', N'C', 50, 0, 0, 0, N''),
@@ -6573,19 +6582,19 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'calnte', 7, N'endtim', N'C', 50, 0, 0, 0, N''),
 (N'calnte', 8, N'rectyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'clncnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'clncnt', 1, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 3, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 4, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 5, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'clncnt', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'clncnt', 7, N'linref', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 8, N'msolid', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 9, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'clncnt', 10, N'othdsc', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 11, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 12, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'clncnt', 13, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
+(N'clncnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
+(N'clncnt', 12, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'clncnt', 13, N'msolid', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
 (N'clncnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'clndoc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -7096,11 +7105,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'empqtd', 11, N'fstqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'empqtd', 12, N'fthqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'empqtd', 13, N'mrtsts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'empqtd', 14, N'othcrd', N'C', 50, 0, 0, 0, N''),
-(N'empqtd', 15, N'scdqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'empqtd', 16, N'tblnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'empqtd', 17, N'td1cde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'empqtd', 18, N'thdqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'empqtd', 14, N'offset', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
+(N'empqtd', 15, N'othcrd', N'C', 50, 0, 0, 0, N''),
+(N'empqtd', 16, N'scdqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'empqtd', 17, N'tblnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'empqtd', 18, N'td1cde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'empqtd', 19, N'thdqtr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'empque', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'empque', 1, N'addtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'empque', 2, N'crd_e1', N'C', 50, 0, 0, 0, N''),
@@ -7460,20 +7470,21 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invtln', 13, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'invtln', 14, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'jobcnt', 1, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 3, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 4, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 5, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'jobcnt', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobcnt', 7, N'linref', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 8, N'msolid', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
 (N'jobcnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 10, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 11, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 12, N'phnnum', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 13, N'unqcnt', N'C', 50, 0, 0, 0, N''),
-(N'jobcnt', 14, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'jobcnt', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
+(N'jobcnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 12, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcnt', 13, N'msolid', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
+(N'jobcnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'jobcst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobcst', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
 (N'jobcst', 2, N'wrkord', N'C', 50, 0, 0, 0, N''),
@@ -7662,14 +7673,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 39, N'wipvar', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 40, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'lgtnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'lgtnln', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'lgtnln', 2, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 3, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgtnln', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'lgtnln', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 7, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 8, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 3, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 5, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
+(N'lgtnln', 6, N'usrdf1', N'C', 50, 0, 0, 0, N''),
+(N'lgtnln', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'lgtnln', 8, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lictyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lictyp', 1, N'typnme', N'C', 50, 0, 0, 0, N''),
 (N'loctax', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8721,7 +8732,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rptscd', 11, N'scedul', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 12, N'sndcpy', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 13, N'subjct', N'C', 50, 0, 0, 0, N''),
-(N'rptscd', 14, N'tskgid', N'C', 0, 0, 0, 0, N''),
+(N'rptscd', 14, N'tskgid', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 15, N'userid', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 16, N'v19flg', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rqprln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8984,7 +8995,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 26, N'dscavl', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvinv', 27, N'dscdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 28, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'srvinv', 29, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'srvinv', 29, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvinv', 30, N'dspdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 31, N'dsptim', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 32, N'duedte', N'D', 0, 0, 0, 0, N''),
@@ -9002,7 +9013,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 44, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 45, N'imgfle', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 46, N'invamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'srvinv', 47, N'invbal', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 47, N'invbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvinv', 48, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 49, N'invnet', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvinv', 50, N'invnum', N'C', 50, 0, 0, 0, N''),
@@ -9132,27 +9143,31 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvpmt', 5, N'chkdte', N'D', 0, 0, 0, 0, N''),
 (N'srvpmt', 6, N'chknum', N'C', 50, 0, 0, 0, N''),
 (N'srvpmt', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'srvpmt', 8, N'dsctkn', N'C', 50, 0, 0, 0, N''),
+(N'srvpmt', 8, N'dsctkn', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvpmt', 9, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvpmt', 10, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvsch', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srvsch', 1, N'acthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'srvsch', 2, N'bildte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 3, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 4, N'emlsnt', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 5, N'emltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 6, N'emlvld', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 7, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 8, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 9, N'findte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 10, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 11, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 12, N'schdte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 13, N'schfin', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 14, N'schstr', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 15, N'tvltim', N'C', 50, 0, 0, 0, N''),
-(N'srvsch', 16, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 17, N'_idref', N'C', 0, 0, 0, 0, N''),
+(N'srvsch', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 4, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 5, N'schdte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 6, N'schstr', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 7, N'schfin', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 8, N'col_08', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 9, N'col_09', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 10, N'findte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 11, N'col_11', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 12, N'col_12', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 13, N'acthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
+(N'srvsch', 14, N'bildte', N'D', 0, 0, 0, 0, N''),
+(N'srvsch', 15, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 16, N'emlsnt', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 17, N'emltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 18, N'emlvld', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 19, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 20, N'tvltim', N'C', 50, 0, 0, 0, N''),
+(N'srvsch', 21, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srvtyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srvtyp', 1, N'cshact', N'C', 50, 0, 0, 0, N''),
 (N'srvtyp', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -9497,10 +9512,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdln', 22, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'tmcdln', 23, N'bensub', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 24, N'cmpgrs', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'tmcdln', 25, N'cmpsub', N'C', 50, 0, 0, 0, N''),
+(N'tmcdln', 25, N'cmpsub', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 26, N'cmpwge', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 27, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 28, N'jobcst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdln', 28, N'jobcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 29, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tmcdpg', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'tmcdpg', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -9808,19 +9823,21 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndbal', 2, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'vndbal', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vndcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'vndcnt', 1, N'unqcnt', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 2, N'cntnme', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 3, N'jobttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'vndcnt', 4, N'phnnum', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 5, N'phnext', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 6, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 7, N'cllphn', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 8, N'faxnum', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 9, N'othphn', N'C', 50, 0, 0, 0, N''),
-(N'vndcnt', 10, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 3, N'phnnum', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 4, N'phnext', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 5, N'e_mail', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 6, N'cllphn', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 7, N'faxnum', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 8, N'othphn', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 9, N'othdsc', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 10, N'col_10', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 11, N'linref', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 12, N'msolid', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 13, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndcnt', 14, N'unqcnt', N'C', 50, 0, 0, 0, N''),
+(N'vndcnt', 15, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'vndcrt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndcrt', 1, N'cntwrn', N'C', 50, 0, 0, 0, N''),
 (N'vndcrt', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
@@ -10238,6 +10255,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'CrossStreet', [canxml] = N'CrossStreet' W
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'clncnt' AND [fldnme] = N'phnext'
@@ -10282,6 +10301,8 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] 
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'cntnme'
 GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'jobttl'
+GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnnum'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Extension', [canxml] = N'Extension' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'phnext'
@@ -10295,6 +10316,8 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherPhone', [canxml] = N'OtherPhone' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othphn'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'OtherDesc', [canxml] = N'OtherDesc' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'othdsc'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'jobcnt' AND [fldnme] = N'ntetxt'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndnme'
 GO
@@ -10317,6 +10340,8 @@ GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Memo', [canxml] = N'Memo' WHERE [tblnam] = N'actpay' AND [fldnme] = N'ntetxt'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'ContactName', [canxml] = N'ContactName' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'cntnme'
+GO
+UPDATE [dbo].[fldlib] SET [xmltag] = N'JobTitle', [canxml] = N'JobTitle' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'jobttl'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Phone', [canxml] = N'Phone' WHERE [tblnam] = N'vndcnt' AND [fldnme] = N'phnnum'
 GO
@@ -10495,7 +10520,7 @@ CREATE TABLE [dbo].[rptscd] (
     [scedul] nvarchar(50) NULL,
     [sndcpy] nvarchar(50) NULL,
     [subjct] nvarchar(50) NULL,
-    [tskgid] uniqueidentifier NULL,
+    [tskgid] nvarchar(50) NULL,
     [userid] nvarchar(50) NULL,
     [v19flg] int NOT NULL DEFAULT (0)
 )
@@ -10611,6 +10636,170 @@ CREATE FUNCTION [RTE].[GetEmailFromAuthId](@authid nvarchar(128)) RETURNS nvarch
 BEGIN
     RETURN (SELECT TOP 1 [e_mail] FROM [dbo].[remids] WHERE [authid] = @authid AND [disabl] = 0 AND [remtme] = 1)
 END
+GO
+-- The year-end snapshots the close of a payroll year keeps (014 Payroll.ClosePayroll copies each
+-- table of SnapShot.GetSnapShotTables, payrollyear the year) for the payroll tables that had none;
+-- stskhr, soccde and empl_u have no live table and keep only the year and record number.
+CREATE TABLE [dbo_SnapShot].[benfit] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [dednum] bigint NOT NULL DEFAULT (0),
+    [dedrte] decimal(14,4) NOT NULL DEFAULT (0),
+    [paygrp] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[acaemp] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [calmnt] nvarchar(50) NULL,
+    [calyer] int NOT NULL DEFAULT (0),
+    [lineid] nvarchar(50) NULL,
+    [offcvg] nvarchar(50) NULL,
+    [safhrb] nvarchar(50) NULL,
+    [shrprm] nvarchar(50) NULL,
+    [wrksts] int NOT NULL DEFAULT (0),
+    [zipcde] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[empque] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [addtax] decimal(14,2) NOT NULL DEFAULT (0),
+    [crd_e1] nvarchar(50) NULL,
+    [crd_e2] nvarchar(50) NULL,
+    [crd_k1] nvarchar(50) NULL,
+    [ded_j1] nvarchar(50) NULL,
+    [ded_j_] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emptrn] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [lstdte] date NULL,
+    [ntetxt] nvarchar(max) NULL,
+    [nxtdte] date NULL,
+    [trcycl] nvarchar(50) NULL,
+    [typnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emphre] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [chgdte] date NULL,
+    [dtehre] date NULL,
+    [dteina] date NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [ntetxt] nvarchar(max) NULL,
+    [prvsts] int NOT NULL DEFAULT (0),
+    [status] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[emppay] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [_idref] uniqueidentifier NULL,
+    [chgamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [chgdte] date NULL,
+    [empnum] bigint NOT NULL DEFAULT (0),
+    [newamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [ntetxt] nvarchar(max) NULL,
+    [orgamt] decimal(14,2) NOT NULL DEFAULT (0),
+    [pctchg] nvarchar(50) NULL,
+    [rtetyp] int NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[payd_u] (
+    [payrollyear] int NOT NULL,
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint NOT NULL DEFAULT (0),
+    [alotex] nvarchar(50) NULL
+)
+GO
+CREATE TABLE [dbo_SnapShot].[stskhr] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[soccde] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo_SnapShot].[empl_u] (
+    [payrollyear] int NOT NULL,
+    [recnum] bigint NOT NULL DEFAULT (0)
+)
+GO
+-- The archive's restore of its payroll year (019 ArchivePayroll.RestoreSnapshotsToArchiveData): a
+-- table takes the year's snapshot rows in the columns it shares with its snapshot table. A table of
+-- employee detail (RestoreSnapShot_Simple) is replaced by them; a setup table or employ, which the
+-- company's other records point to, keeps its rows that the snapshot lacks (@KeepOthers).
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear int, @TargetTable nvarchar(128), @KeepOthers bit = 0 AS
+BEGIN
+    DECLARE @table nvarchar(300) = QUOTENAME(@TargetTable)
+    DECLARE @columns nvarchar(max) = (SELECT STRING_AGG(QUOTENAME([live].[name]), N',') FROM [sys].[columns] [live]
+        JOIN [sys].[columns] [snap] ON [snap].[name] = [live].[name] AND [snap].[object_id] = OBJECT_ID(N'[dbo_SnapShot].' + @table)
+        WHERE [live].[object_id] = OBJECT_ID(N'[dbo].' + @table) AND [live].[is_computed] = 0)
+    IF @columns IS NULL RETURN
+    DECLARE @statement nvarchar(max) = N'DELETE FROM [dbo].' + @table
+    IF @KeepOthers = 1 SET @statement = @statement + N' WHERE [recnum] IN (SELECT [recnum] FROM [dbo_SnapShot].' + @table + N' WHERE [payrollyear] = @PayrollYear)'
+    SET @statement = @statement + N'; INSERT INTO [dbo].' + @table + N' (' + @columns + N') SELECT ' + @columns + N' FROM [dbo_SnapShot].' + @table + N' WHERE [payrollyear] = @PayrollYear'
+    IF EXISTS (SELECT 1 FROM [sys].[columns] WHERE [object_id] = OBJECT_ID(N'[dbo].' + @table) AND [is_identity] = 1)
+        SET @statement = N'SET IDENTITY_INSERT [dbo].' + @table + N' ON; ' + @statement + N'; SET IDENTITY_INSERT [dbo].' + @table + N' OFF'
+    EXEC sp_executesql @statement, N'@PayrollYear int', @PayrollYear = @PayrollYear
+END
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lgract] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lgract', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lgrsub] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lgrsub', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_dptmnt] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'dptmnt', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_lictyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'lictyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_trntyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'trntyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_payuni] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'payuni', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_soccde] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'soccde', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_payded] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'payded', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_wkrcmp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'wkrcmp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paypst] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paypst', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paygrp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paygrp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_loctax] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'loctax', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_paytyp] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'paytyp', 1
+GO
+CREATE PROCEDURE [dbo_SnapShot].[RestoreSnapShot_employ] @PayrollYear int AS EXEC [dbo_SnapShot].[RestoreSnapShot_Simple] @PayrollYear, N'employ', 1
+GO
+-- The credit card reconciliations (4-7-5 saves one as a crdrec header, as 1-3 saves bnkrec; the
+-- fiscal-year archive removes them by statement date with bnkrec's query on this table).
+CREATE TABLE [dbo].[crdrec] (
+    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
+    [recnum] bigint IDENTITY(1,1) NOT NULL,
+    [curbal] decimal(14,2) NOT NULL DEFAULT (0),
+    [cutdte] date NULL,
+    [dscrpt] nvarchar(50) NULL,
+    [lgract] bigint NOT NULL DEFAULT (0),
+    [stmbeg] nvarchar(50) NULL,
+    [stmdte] date NULL,
+    [stmend] nvarchar(50) NULL,
+    [svedte] date NULL
+)
 GO
 -- issue 32: record history. The client columns 019's support backup blanks (its scrub script), then the
 -- history tables and their triggers, which the scrub empties, blanks, disables and enables by name.
