@@ -67,7 +67,9 @@ namespace SqlServerStub
                     if (!have || type == TdsChannel.Attention)
                     {
                         lock (gate) { if (!finished) { cancelled = true; _engine.Cancel(); } }
-                        work.Wait();
+                        // A statement that the attention reached before it began (between two statements of a
+                        // procedure) is stopped too: the cancel is sent again until the request ends.
+                        while (!work.Wait(500)) _engine.Cancel();
                         if (!have) break;
                         SendAttentionAck();
                         have = _ch.ReadMessage(out type, out status, out data);
