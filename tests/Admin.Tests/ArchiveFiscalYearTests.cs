@@ -31,6 +31,7 @@ namespace Admin.Tests
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
                 Program.ConnectedServer = server;
+                DatabaseManager.Databases.Clear(); // the panel lists the companies as a new start reads them
                 DatabaseManager.DefaultBackupLocation = backups;
                 try
                 {
