@@ -175,7 +175,10 @@ namespace SqlServerStub
             Database = database,
             SearchPath = "dbo,public",
             IncludeErrorDetail = true,
-            CommandTimeout = 0, // a statement waits as long as SQL Server's would: the client's timeout or cancel stops it (attention)
+            // A statement waits as SQL Server's would, until the client's timeout or cancel stops it (attention), but
+            // no longer than 5 minutes: under Mono a cancel sometimes never reaches the stand-in, and 017's termination
+            // watcher then waits on its mutex for ever when the company is closed.
+            CommandTimeout = 300,
             GssEncryptionMode = GssEncryptionMode.Disable, // the stand-in's own Kerberos ticket is not for PostgreSQL
             ApplicationName = _appName.Length > 60 ? _appName.Substring(0, 60) : _appName,
         };
