@@ -188,6 +188,46 @@ CREATE OR REPLACE VIEW sys.indexes AS
            i.indisunique AS is_unique, i.indisprimary AS is_primary_key,
            EXISTS (SELECT 1 FROM pg_constraint k WHERE k.conindid = i.indexrelid AND k.contype = 'u') AS is_unique_constraint
     FROM pg_index i JOIN pg_class c ON c.oid = i.indexrelid;
+-- (h43) Foreign keys (a key is disabled while its triggers are off, not trusted while NOT VALID), one row a column each.
+CREATE OR REPLACE VIEW sys.foreign_keys AS
+    SELECT k.conname::varchar(128) AS name, k.oid::integer AS object_id, NULL::integer AS principal_id, k.connamespace::integer AS schema_id,
+           k.conrelid::integer AS parent_object_id, 'F'::char(2) AS type, 'FOREIGN_KEY_CONSTRAINT'::varchar(60) AS type_desc,
+           NULL::timestamp(3) AS create_date, NULL::timestamp(3) AS modify_date, false AS is_ms_shipped,
+           k.confrelid::integer AS referenced_object_id,
+           (SELECT count(*) FROM pg_index i WHERE i.indrelid = k.confrelid AND i.indexrelid <= k.conindid)::integer AS key_index_id,
+           EXISTS (SELECT 1 FROM pg_trigger g WHERE g.tgconstraint = k.oid AND g.tgenabled = 'D') AS is_disabled,
+           false AS is_not_for_replication, NOT k.convalidated AS is_not_trusted,
+           (CASE k.confdeltype WHEN 'c' THEN 1 WHEN 'n' THEN 2 WHEN 'd' THEN 3 ELSE 0 END)::smallint AS delete_referential_action,
+           (CASE k.confdeltype WHEN 'c' THEN 'CASCADE' WHEN 'n' THEN 'SET_NULL' WHEN 'd' THEN 'SET_DEFAULT' ELSE 'NO_ACTION' END)::varchar(60) AS delete_referential_action_desc,
+           (CASE k.confupdtype WHEN 'c' THEN 1 WHEN 'n' THEN 2 WHEN 'd' THEN 3 ELSE 0 END)::smallint AS update_referential_action,
+           (CASE k.confupdtype WHEN 'c' THEN 'CASCADE' WHEN 'n' THEN 'SET_NULL' WHEN 'd' THEN 'SET_DEFAULT' ELSE 'NO_ACTION' END)::varchar(60) AS update_referential_action_desc,
+           false AS is_system_named
+    FROM pg_constraint k WHERE k.contype = 'f';
+CREATE OR REPLACE VIEW sys.foreign_key_columns AS
+    SELECT k.oid::integer AS constraint_object_id, u.n::integer AS constraint_column_id, k.conrelid::integer AS parent_object_id,
+           u.p::integer AS parent_column_id, k.confrelid::integer AS referenced_object_id, u.r::integer AS referenced_column_id
+    FROM pg_constraint k CROSS JOIN LATERAL unnest(k.conkey, k.confkey) WITH ORDINALITY AS u(p, r, n) WHERE k.contype = 'f';
+-- ALTER TABLE t [WITH CHECK | WITH NOCHECK] CHECK | NOCHECK CONSTRAINT name | ALL on foreign keys: NOCHECK switches the key's
+-- triggers off (PostgreSQL lets only a superuser do that, as a sysadmin does it on SQL Server); CHECK switches them on again,
+-- and WITH CHECK makes the key anew, which checks the rows there. Gives the number of keys.
+CREATE OR REPLACE FUNCTION tsql.check_constraint(schema_name text, table_name text, key_name text, enable boolean, validate boolean)
+    RETURNS integer LANGUAGE plpgsql AS $$
+DECLARE k record; g record; n integer := 0;
+BEGIN
+    FOR k IN SELECT c.oid, c.conrelid::regclass AS tbl, c.conname, regexp_replace(pg_get_constraintdef(c.oid), ' NOT VALID$', '') AS def
+             FROM pg_constraint c WHERE c.contype = 'f' AND c.conrelid = to_regclass(quote_ident(schema_name) || '.' || quote_ident(table_name))
+               AND (key_name IS NULL OR lower(c.conname) = lower(key_name)) LOOP
+        n := n + 1;
+        IF enable AND validate THEN
+            EXECUTE format('ALTER TABLE %s DROP CONSTRAINT %I, ADD CONSTRAINT %I %s', k.tbl, k.conname, k.conname, k.def);
+        ELSE
+            FOR g IN SELECT tgrelid::regclass AS rel, tgname FROM pg_trigger WHERE tgconstraint = k.oid LOOP
+                EXECUTE format('ALTER TABLE %s %s TRIGGER %I', g.rel, CASE WHEN enable THEN 'ENABLE' ELSE 'DISABLE' END, g.tgname);
+            END LOOP;
+        END IF;
+    END LOOP;
+    RETURN n;
+END $$;
 -- INFORMATION_SCHEMA.COLUMNS with SQL Server's type names (the translator reads the view under that name).
 CREATE OR REPLACE VIEW sys.information_schema_columns AS
     SELECT c.table_catalog::varchar(128) AS table_catalog, c.table_schema::varchar(128) AS table_schema, c.table_name::varchar(128) AS table_name,

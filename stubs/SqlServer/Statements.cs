@@ -90,6 +90,18 @@ namespace SqlServerStub
                         Plain("ALTER ROLE " + Translator.Ident(t[6].Value, true) + (t[4].Is("ADD") ? " SUPERUSER" : " NOSUPERUSER"));
                         return;
                     }
+                    if (second == "TABLE" && t.FindIndex(x => x.Is("CONSTRAINT")) is int k && k > 3 && k + 1 < t.Count && (t[k - 1].Is("CHECK") || t[k - 1].Is("NOCHECK")))
+                    {
+                        // ALTER TABLE t [WITH CHECK | WITH NOCHECK] CHECK | NOCHECK CONSTRAINT name | ALL (Bootstrap.sql's tsql.check_constraint)
+                        int i = 2;
+                        var (schema, table) = SplitName(t, ref i);
+                        string key = t[k + 1].Is("ALL") ? null : t[k + 1].Value;
+                        var keyArgs = new List<NpgsqlParameter> { new() { Value = schema }, new() { Value = table }, new() { Value = (object)key ?? DBNull.Value, NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Text },
+                            new() { Value = t[k - 1].Is("CHECK") }, new() { Value = t[i].Is("WITH") && t[i + 1].Is("CHECK") } };
+                        if (Run("SELECT tsql.check_constraint($1, $2, $3, $4, $5)", keyArgs, r => { r.Read(); return r.GetInt32(0); }, "ALTER TABLE") == 0 && key != null)
+                            throw new TsqlException(4917, 16, "Constraint '" + key + "' does not exist.");
+                        return;
+                    }
                     break;
                 case "UPDATE" when second == "STATISTICS":
                 {

@@ -140,11 +140,15 @@ namespace SqlServerStub
             }
             var u = new List<Tok>();
             int addAt = t[0].Is("ALTER") ? t.FindIndex(x => x.Is("ADD")) : -1; // ALTER TABLE name ADD a ..., b ...: ADD before each
+            bool noCheck = false; // ALTER TABLE name WITH NOCHECK ADD ...: the rows there stay unchecked (NOT VALID)
             for (int i = 0, depth = 0; i < t.Count; i++)
             {
                 var x = t[i];
                 if (x.IsOp("(")) depth++; else if (x.IsOp(")")) depth--;
-                else if (addAt > 0 && i > addAt && depth == 0 && x.IsOp(",")) { u.Add(x); u.Add(Raw("ADD")); continue; }
+                else if (addAt > 0 && i > addAt && depth == 0 && x.IsOp(",")) { if (noCheck) u.Add(Raw("NOT VALID")); u.Add(x); u.Add(Raw("ADD")); continue; }
+                if (x.Is("WITH") && i + 1 < t.Count && (t[i + 1].Is("CHECK") || t[i + 1].Is("NOCHECK")) && i + 1 < addAt) { noCheck = t[i + 1].Is("NOCHECK"); i++; continue; }
+                // A foreign key keeps its name as written ([FK:lgtnln.recnum]): the code looks for "FK:" in the errors it gives.
+                if (i > 0 && t[i - 1].Is("CONSTRAINT") && i + 1 < t.Count && (t[i + 1].Is("FOREIGN") || t[i + 1].Is("REFERENCES"))) { u.Add(Raw(Ident(x.Value ?? x.Text, true))); continue; }
                 if (x.Is("FOREIGN") && i + 2 < t.Count && t[i + 1].Is("KEY") && t[i + 2].Is("REFERENCES")) { i++; continue; }
                 if (x.Is("CLUSTERED") || x.Is("NONCLUSTERED") || x.Is("ASC") || x.Is("DESC")) continue;
                 if (x.Is("TEXTIMAGE_ON") || (x.Is("ON") && i + 1 < t.Count && t[i + 1].IsName && (t[i + 1].Value ?? "").Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)
@@ -172,6 +176,7 @@ namespace SqlServerStub
                 }
                 u.Add(x);
             }
+            if (noCheck) u.Add(Raw("NOT VALID"));
             return Expr(u, 0, u.Count);
         }
 

@@ -168,6 +168,34 @@ END");
         }
 
         [Fact]
+        public void Named_foreign_key_cascades_shows_in_the_catalog_and_is_suspended_and_checked_again()
+        {
+            using (var c = _db.Open())
+            {
+                Scalar(c, @"CREATE TABLE [dbo].[hdr] ([recnum] bigint NOT NULL, [postyr] int NOT NULL, CONSTRAINT [PK:hdr] PRIMARY KEY ([recnum], [postyr]));
+CREATE TABLE [dbo].[lin] ([recnum] bigint NOT NULL, [postyr] int NOT NULL, [linnum] int NOT NULL);
+INSERT INTO [dbo].[hdr] VALUES (1, 2024), (2, 2025); INSERT INTO [dbo].[lin] VALUES (1, 2024, 1), (1, 2024, 2), (2, 2025, 1);
+ALTER TABLE [dbo].[lin] WITH NOCHECK ADD CONSTRAINT [FK:lin.recnum] FOREIGN KEY ([recnum], [postyr]) REFERENCES [dbo].[hdr] ([recnum], [postyr]) ON DELETE CASCADE");
+                // A header's delete takes its lines with it.
+                Scalar(c, "DELETE FROM [dbo].[hdr] WHERE [recnum] = 1");
+                Assert.Equal(1, Scalar(c, "SELECT COUNT(*) FROM [dbo].[lin]"));
+                // The join of 017's DataDefs.GetSourceColumnNameForRelation finds a composite key's second column.
+                Assert.Equal("postyr", Scalar(c, @"SELECT [SourceColumns].[name] FROM sys.foreign_keys
+JOIN sys.objects [SourceTable] ON [SourceTable].[object_id] = sys.foreign_keys.[parent_object_id]
+JOIN sys.foreign_key_columns ON sys.foreign_key_columns.constraint_object_id = sys.foreign_keys.object_id
+JOIN sys.objects [DestinationTable] ON [DestinationTable].[object_id] = sys.foreign_key_columns.referenced_object_id
+JOIN sys.columns [DestinationColumns] ON [DestinationColumns].column_id = sys.foreign_key_columns.referenced_column_id AND [DestinationColumns].object_id = sys.foreign_key_columns.referenced_object_id
+JOIN sys.columns [SourceColumns] ON [SourceColumns].column_id = sys.foreign_key_columns.parent_column_id AND [SourceColumns].object_id = sys.foreign_key_columns.parent_object_id
+WHERE [SourceTable].[name] = 'lin' AND [DestinationTable].[name] = 'hdr' AND [DestinationColumns].[name] = 'postyr'"));
+                // 019's migration suspends the key, writes a line without its header, and checks the key again.
+                Scalar(c, "ALTER TABLE [dbo].[lin] NOCHECK CONSTRAINT [FK:lin.recnum]; INSERT INTO [dbo].[lin] VALUES (9, 2024, 1)");
+                var e = Assert.Throws<SqlException>(() => Scalar(c, "ALTER TABLE [dbo].[lin] WITH CHECK CHECK CONSTRAINT [FK:lin.recnum]"));
+                Assert.Equal(547, e.Number);
+                Assert.Contains("FK:lin.recnum", e.Message);
+            }
+        }
+
+        [Fact]
         public void Backup_file_is_found_where_MONO_IOMAP_finds_a_Windows_path_and_lists_the_databases_files()
         {
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "stubbackup" + Guid.NewGuid().ToString("N").Substring(0, 8));
