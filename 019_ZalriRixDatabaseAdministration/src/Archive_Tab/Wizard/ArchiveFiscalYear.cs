@@ -151,7 +151,10 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
             DatabaseManager.CloseCommunicationWithDatabase();
 
             // Every temporary file listed in killFiles is deleted when the window closes, whatever
-            // way it closes. The database connection is closed first.
+            // way it closes. The database connection is closed first. The temporary backup goes with them, unless the
+            // Finished page's box keeps it or the archive failed (Archive_Page sets saveTempBackupOnExit).
+            if (!this.saveTempBackupOnExit && this.backupFile != string.Empty)
+                this.killFiles.Add(this.backupFile);
             foreach (string kill in this.killFiles)
             {
                 this.DeleteFile(kill);
