@@ -23,7 +23,7 @@ namespace Admin.Tests
     public class ArchiveFiscalYearTests
     {
         [SqlStubFact]
-        public void ArchivingTheOldestFiscalYearMovesItsLedgerIntoTheArchive()
+        public void ArchivingTheOldestFiscalYearMovesItsLedgerAndInvoicesWithTheirLinesIntoTheArchive()
         {
             string name = "archfy_i30_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string backups = Path.Combine(Path.GetTempPath(), name);
@@ -45,6 +45,9 @@ namespace Admin.Tests
                             command.ExecuteNonQuery("UPDATE [dbo].[prdsts] SET [postyr] = CASE WHEN [actprd] = 0 THEN 2024 ELSE 2025 END");
                             command.ExecuteNonQuery("INSERT INTO [dbo].[prdsts] ([postyr],[actprd],[status]) SELECT 2026, [actprd], 0 FROM [dbo].[prdsts] WHERE [actprd] > 0");
                             command.ExecuteNonQuery("INSERT INTO [dbo].[lgract] ([recnum],[shtnme],[acttyp],[dbtcrd]) VALUES (1000, N'Cash', 1, 1), (4000, N'Sales', 11, 2)");
+                            // A paid AP invoice with no job in each year, two lines each.
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[acpinv] ([invnum],[postyr],[actper],[status],[invttl]) VALUES (N'AP-2025', 2025, 3, 4, 100.00), (N'AP-2026', 2026, 3, 4, 100.00)");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[apivln] ([recnum],[prtdsc],[extttl]) SELECT [recnum], N'Part', 50.00 FROM [dbo].[acpinv] UNION ALL SELECT [recnum], N'Labor', 50.00 FROM [dbo].[acpinv]");
                         }
                         MiddleMan.LoadStaticColumnProperties(connection);
                         foreach (int year in new[] { 2025, 2026 })
@@ -85,6 +88,8 @@ namespace Admin.Tests
                                 return;
                             foreach (TextBox text in Descendants(page).OfType<TextBox>().Where(t => t.Name == "txtArchiveName" && t.Text.Length == 0))
                                 text.Text = name + "_fy2025";
+                            foreach (CheckBox remove in Descendants(page).OfType<CheckBox>().Where(c => c.Name == "chkRemovePayableInvoices"))
+                                remove.Checked = true; // the archived year's paid invoices leave the company
                             Button click = box != null
                                 ? Descendants(box).OfType<Button>().OrderBy(b => b.Text.Replace("&", "") == "Yes" ? 0 : 1).FirstOrDefault()
                                 : Descendants(page).OfType<Button>().FirstOrDefault(b => b.Name == "btnStart" && b.Visible && b.Enabled && !seen.Contains(page.GetType().Name + b.Text))
@@ -101,10 +106,17 @@ namespace Admin.Tests
                         Assert.True("Fiscal year 2025 of '" + name + "' archived as '" + name + "_fy2025'" == panel.Controls.Find("lblOutput", true)[0].Text, string.Join(" / ", seen));
                     }
 
-                    // The archive keeps the year's ledger, the company the next year's.
+                    // The archive keeps the year's ledger and invoice with their lines, the company the next year's.
                     Assert.Equal("2025 1", Scalar(server, name + "_fy2025", "SELECT CAST(MIN([postyr]) AS nvarchar(10)) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[lgrtrn]"));
                     Assert.Equal(1, Convert.ToInt32(Scalar(server, name + "_fy2025", "SELECT [isarch] FROM [dbo].[dbprps]")));
                     Assert.Equal("2026 1", Scalar(server, name, "SELECT CAST(MIN([postyr]) AS nvarchar(10)) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[lgrtrn]"));
+                    foreach (var company in new[] { new { Name = name + "_fy2025", Year = "2025" }, new { Name = name, Year = "2026" } })
+                    {
+                        Assert.Equal("J-" + company.Year + " 2", Scalar(server, company.Name, "SELECT MIN([t].[trnnum]) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[lgtnln] [l] LEFT JOIN [dbo].[lgrtrn] [t] ON [t].[recnum] = [l].[recnum]"));
+                        Assert.Equal("AP-" + company.Year + " 2", Scalar(server, company.Name, "SELECT MIN([i].[invnum]) + N' ' + CAST(COUNT(*) AS nvarchar(10)) FROM [dbo].[apivln] [l] LEFT JOIN [dbo].[acpinv] [i] ON [i].[recnum] = [l].[recnum]"));
+                    }
+                    // The Finished page's box was left unticked: the temporary backup is gone.
+                    Assert.Empty(Directory.GetFiles(backups, "*", SearchOption.AllDirectories));
                 }
                 finally
                 {
