@@ -314,9 +314,25 @@ namespace SqlServerStub
                 }
                 catch (PostgresException e)
                 {
-                    throw ErrorMap.FromPostgres(e, verb, Database, Spid, Target);
+                    throw ErrorMap.FromPostgres(e, verb, Database, Spid, Target, e.SqlState == "23503" ? KeyColumn(e, verb == "DELETE") : null);
                 }
             }
+        }
+
+        /// <summary>
+        /// The table and column ("table|column") SQL Server's 547 names: the key's first referencing column for a DELETE,
+        /// else the first referenced one. PostgreSQL's error names the referencing table; asked on a connection of its own.
+        /// </summary>
+        private string KeyColumn(PostgresException e, bool delete)
+        {
+            using var c = new NpgsqlConnection(PgSettings(Database).ConnectionString);
+            c.Open();
+            using var cmd = new NpgsqlCommand(@"SELECT t.relname || '|' || a.attname FROM pg_constraint k
+                JOIN pg_class t ON t.oid = CASE WHEN $3 THEN k.conrelid ELSE k.confrelid END
+                JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = (CASE WHEN $3 THEN k.conkey ELSE k.confkey END)[1]
+                WHERE k.conname = $1 AND k.conrelid = to_regclass(quote_ident($2) || '.' || quote_ident($4))", c);
+            foreach (var v in new object[] { e.ConstraintName ?? "", e.SchemaName ?? "dbo", delete, e.TableName ?? "" }) cmd.Parameters.Add(new NpgsqlParameter { Value = v });
+            return cmd.ExecuteScalar() as string;
         }
 
         private T RunOnce<T>(string sql, List<NpgsqlParameter> args, Func<NpgsqlDataReader, T> read)

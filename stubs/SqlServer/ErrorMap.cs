@@ -7,17 +7,19 @@ namespace SqlServerStub
 {
     public static class ErrorMap
     {
-        public static TsqlException FromPostgres(PostgresException e, string verb, string database, int spid, string target = null)
+        /// <param name="foreignKey">For a foreign key's error: the table and column SQL Server names (Engine.KeyColumn).</param>
+        public static TsqlException FromPostgres(PostgresException e, string verb, string database, int spid, string target = null, string foreignKey = null)
         {
-            string table = (e.SchemaName != null ? e.SchemaName + "." : "") + e.TableName;
+            string table = (e.SchemaName != null ? e.SchemaName + "." : "") + (foreignKey != null ? foreignKey.Split('|')[0] : e.TableName);
+            string column = foreignKey != null ? ", column '" + foreignKey.Split('|')[1] + "'" : "";
             string quoted = Regex.Match(e.MessageText, "\"([^\"]*)\"").Groups[1].Value;
             verb = verb ?? "INSERT";
             switch (e.SqlState)
             {
                 case "23503":
                     return new TsqlException(547, 16, verb == "DELETE"
-                        ? $"The DELETE statement conflicted with the REFERENCE constraint \"{e.ConstraintName}\". The conflict occurred in database \"{database}\", table \"{table}\".\r\nThe statement has been terminated."
-                        : $"The {verb} statement conflicted with the FOREIGN KEY constraint \"{e.ConstraintName}\". The conflict occurred in database \"{database}\", table \"{table}\".\r\nThe statement has been terminated.", false);
+                        ? $"The DELETE statement conflicted with the REFERENCE constraint \"{e.ConstraintName}\". The conflict occurred in database \"{database}\", table \"{table}\"{column}.\r\nThe statement has been terminated."
+                        : $"The {verb} statement conflicted with the FOREIGN KEY constraint \"{e.ConstraintName}\". The conflict occurred in database \"{database}\", table \"{table}\"{column}.\r\nThe statement has been terminated.", false);
                 case "23514":
                     return new TsqlException(547, 16, $"The {verb} statement conflicted with the CHECK constraint \"{e.ConstraintName}\". The conflict occurred in database \"{database}\", table \"{table}\".\r\nThe statement has been terminated.", false);
                 case "23505":

@@ -191,7 +191,7 @@ WHERE [SourceTable].[name] = 'lin' AND [DestinationTable].[name] = 'hdr' AND [De
                 Scalar(c, "ALTER TABLE [dbo].[lin] NOCHECK CONSTRAINT [FK:lin.recnum]; INSERT INTO [dbo].[lin] VALUES (9, 2024, 1)");
                 var e = Assert.Throws<SqlException>(() => Scalar(c, "ALTER TABLE [dbo].[lin] WITH CHECK CHECK CONSTRAINT [FK:lin.recnum]"));
                 Assert.Equal(547, e.Number);
-                Assert.Contains("FK:lin.recnum", e.Message);
+                Assert.Contains("constraint \"FK:lin.recnum\". The conflict occurred in database \"" + _db.Name + "\", table \"dbo.hdr\", column 'recnum'.", e.Message);
             }
         }
 
