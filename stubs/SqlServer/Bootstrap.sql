@@ -208,10 +208,10 @@ CREATE OR REPLACE VIEW sys.foreign_key_columns AS
            u.p::integer AS parent_column_id, k.confrelid::integer AS referenced_object_id, u.r::integer AS referenced_column_id
     FROM pg_constraint k CROSS JOIN LATERAL unnest(k.conkey, k.confkey) WITH ORDINALITY AS u(p, r, n) WHERE k.contype = 'f';
 -- ALTER TABLE t [WITH CHECK | WITH NOCHECK] CHECK | NOCHECK CONSTRAINT name | ALL on foreign keys: NOCHECK switches the key's
--- triggers off (PostgreSQL lets only a superuser do that, as a sysadmin does it on SQL Server); CHECK switches them on again,
--- and WITH CHECK makes the key anew, which checks the rows there. Gives the number of keys.
+-- triggers off, CHECK switches them on again, and WITH CHECK makes the key anew, which checks the rows there. Gives the number
+-- of keys. PostgreSQL lets only a superuser switch a key's triggers, so the function runs as its owner (start.sh's postgres).
 CREATE OR REPLACE FUNCTION tsql.check_constraint(schema_name text, table_name text, key_name text, enable boolean, validate boolean)
-    RETURNS integer LANGUAGE plpgsql AS $$
+    RETURNS integer LANGUAGE plpgsql SECURITY DEFINER SET search_path = pg_catalog AS $$
 DECLARE k record; g record; n integer := 0;
 BEGIN
     FOR k IN SELECT c.oid, c.conrelid::regclass AS tbl, c.conname, regexp_replace(pg_get_constraintdef(c.oid), ' NOT VALID$', '') AS def
