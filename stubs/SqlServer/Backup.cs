@@ -177,12 +177,24 @@ namespace SqlServerStub
             }
             var started = DateTime.UtcNow;
             Plain("CREATE DATABASE " + Translator.Ident(name, true) + " TEMPLATE template0");
+            using (var created = new NpgsqlConnection(PgSettings(name).ConnectionString)) // as Bootstrap.sql, bit columns take integers (DEFAULT ((1)))
+            using (var cmd = new NpgsqlCommand("UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype", created))
+            {
+                created.Open();
+                cmd.ExecuteNonQuery();
+            }
             try { RunTool("pg_restore", name, "-w", "--no-owner", "--exit-on-error", "-d", name, file); }
             catch (ToolFailed e)
             {
                 Plain("DROP DATABASE " + Translator.Ident(name, true) + " WITH (FORCE)");
                 throw new TsqlException(3013, 16, "RESTORE DATABASE is terminating abnormally. The backup of '" + source + "' could not be restored: " + e.Message);
             }
+            // pg_dump keeps no key's triggers: a key switched off (NOCHECK CONSTRAINT, marked by tsql.check_constraint) is switched off again.
+            using (var restored = _connect(name))
+            using (var cmd = new NpgsqlCommand(@"DO $$ DECLARE g record; BEGIN FOR g IN SELECT t.tgrelid::regclass AS rel, t.tgname FROM pg_trigger t
+                JOIN pg_constraint k ON k.oid = t.tgconstraint WHERE obj_description(k.oid, 'pg_constraint') = 'NOCHECK' LOOP
+                EXECUTE format('ALTER TABLE %s DISABLE TRIGGER %I', g.rel, g.tgname); END LOOP; END $$", restored))
+                cmd.ExecuteNonQuery();
             Processed("RESTORE DATABASE", file, started);
         }
 

@@ -210,6 +210,7 @@ CREATE OR REPLACE VIEW sys.foreign_key_columns AS
 -- ALTER TABLE t [WITH CHECK | WITH NOCHECK] CHECK | NOCHECK CONSTRAINT name | ALL on foreign keys: NOCHECK switches the key's
 -- triggers off, CHECK switches them on again, and WITH CHECK makes the key anew, which checks the rows there. Gives the number
 -- of keys. PostgreSQL lets only a superuser switch a key's triggers, so the function runs as its owner (start.sh's postgres).
+-- A key switched off is marked so (its comment NOCHECK), for RESTORE DATABASE to switch it off again (Backup.cs).
 CREATE OR REPLACE FUNCTION tsql.check_constraint(schema_name text, table_name text, key_name text, enable boolean, validate boolean)
     RETURNS integer LANGUAGE plpgsql SECURITY DEFINER SET search_path = pg_catalog AS $$
 DECLARE k record; g record; n integer := 0;
@@ -224,6 +225,7 @@ BEGIN
             FOR g IN SELECT tgrelid::regclass AS rel, tgname FROM pg_trigger WHERE tgconstraint = k.oid LOOP
                 EXECUTE format('ALTER TABLE %s %s TRIGGER %I', g.rel, CASE WHEN enable THEN 'ENABLE' ELSE 'DISABLE' END, g.tgname);
             END LOOP;
+            EXECUTE format('COMMENT ON CONSTRAINT %I ON %s IS %L', k.conname, k.tbl, CASE WHEN enable THEN NULL ELSE 'NOCHECK' END);
         END IF;
     END LOOP;
     RETURN n;

@@ -189,6 +189,20 @@ JOIN sys.columns [SourceColumns] ON [SourceColumns].column_id = sys.foreign_key_
 WHERE [SourceTable].[name] = 'lin' AND [DestinationTable].[name] = 'hdr' AND [DestinationColumns].[name] = 'postyr'"));
                 // 019's migration suspends the key, writes a line without its header, and checks the key again.
                 Scalar(c, "ALTER TABLE [dbo].[lin] NOCHECK CONSTRAINT [FK:lin.recnum]; INSERT INTO [dbo].[lin] VALUES (9, 2024, 1)");
+                // A restored copy keeps the key suspended.
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), _db.Name + ".bak"), copy = _db.Name + "_copy";
+                try
+                {
+                    Scalar(c, "BACKUP DATABASE [" + _db.Name + "] TO DISK = N'" + file + "'; RESTORE DATABASE [" + copy + "] FROM DISK = N'" + file + "'");
+                    using (var restored = StandInDatabase.Open(copy))
+                        Scalar(restored, "INSERT INTO [dbo].[lin] VALUES (8, 2024, 1)");
+                }
+                finally
+                {
+                    SqlConnection.ClearAllPools();
+                    Scalar(c, "IF DB_ID('" + copy + "') IS NOT NULL DROP DATABASE [" + copy + "]");
+                    System.IO.File.Delete(file);
+                }
                 var e = Assert.Throws<SqlException>(() => Scalar(c, "ALTER TABLE [dbo].[lin] WITH CHECK CHECK CONSTRAINT [FK:lin.recnum]"));
                 Assert.Equal(547, e.Number);
                 Assert.Contains("constraint \"FK:lin.recnum\". The conflict occurred in database \"" + _db.Name + "\", table \"dbo.hdr\", column 'recnum'.", e.Message);
