@@ -31,9 +31,12 @@ def coltype(c):
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
     if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
+    # A cost code is a number with three decimals (1.100 and 1.200 are two codes: 079 prints it ##0.000, 6-7-1 reads a decimal),
+    # and 12-2's allocated quantity, a vendor's price and units complete (6-8-3, four places) are quantities, though named like tables.
+    if c == 'cstcde': return 'decimal(14,3)', 'n'
+    if c in ('invqty', 'vndprc', 'untcmp'): return 'decimal(14,4)', 'n'
     if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or e.get('key', 0) > 0 or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
         return 'bigint', 'n'
-    if c == 'cstcde': return 'decimal(14,3)', 'n'
     if MONEY.search(c): return 'decimal(14,2)', 'n'
     if RATE.search(c): return 'decimal(14,4)', 'n'
     if INT.search(c) or num > 0: return 'int', 'n'
@@ -166,8 +169,9 @@ for t in tables:
     # every insert the code makes leaves recnum to the table (9-5's Sav_Tkf gives each takeoff line its job's number)
     ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
-             '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, 'recnum', 'I', 10, 0, ''))  # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt)
+             '    [recnum] ' + ('decimal(14,3)' if t == 'cstcde' else 'bigint') + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
+    # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt); a cost code's is a code of three decimals
+    lib.append((t, 0, 'recnum', 'N', 14, 3, '') if t == 'cstcde' else (t, 0, 'recnum', 'I', 10, 0, ''))
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'

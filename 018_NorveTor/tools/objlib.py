@@ -36,7 +36,7 @@ LISTS = dict(VendorType='vndtyp', JobType='jobtyp', JobStatus='jobsts')
 # The screen each object's menu opens (Run_Mnu): its menu numbers are the form's name.
 FORMS = dict(Client='Frm3_6', Vendor='Frm4_4', Job='Frm3_5', DailyPayroll='Frm5_5_1')
 
-columns = {m.group(1): dict(re.findall(r'\[(\w+)\] ([^,\n]+)', m.group(2)))
+columns = {m.group(1): dict(re.findall(r'\[(\w+)\] (\w+(?:\(\d+,\d+\))?[^,\n]*)', m.group(2)))
            for m in re.finditer(r'CREATE TABLE \[dbo\]\.\[(\w+)\] \((.*?)\n\)', tables_sql, re.S)}
 def elements(text):
     return re.findall(r'\[XmlElement(?:\(\))?\]\s*public\s+[\w?]+\s+(\w+)', text)
@@ -120,7 +120,9 @@ for t, k in keys:
         print('GO')
 for table, field, tag in tags:
     # A number the request writes takes the range its column holds.
-    rng = ", [lowval] = -99999999999999, [hghval] = 99999999999999" if not re.match(r'nvarchar|date', columns[table][field]) else ''
+    m = re.match(r'decimal\((\d+),(\d+)\)', columns[table][field])
+    h = '9' * (int(m.group(1)) - int(m.group(2))) + '.' + '9' * int(m.group(2)) if m else '99999999999999'
+    rng = ", [lowval] = -%s, [hghval] = %s" % (h, h) if not re.match(r'nvarchar|date', columns[table][field]) else ''
     print("UPDATE [dbo].[fldlib] SET [xmltag] = %s, [canxml] = %s%s WHERE [tblnam] = %s AND [fldnme] = %s" % (q(tag), q(canadian(tag)), rng, q(table), q(field)))
     print('GO')
 t, c = selections['table'], selections['columns']

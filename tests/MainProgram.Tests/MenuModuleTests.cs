@@ -152,11 +152,14 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
-        public void ProjectManagement_6_2_Opens_A_Jobs_Budget()
+        public void ProjectManagement_6_2_Opens_A_Jobs_Budget_And_Keeps_Its_Cost_Codes_Decimals()
         {
             Ui.Run(() =>
             {
                 MainProgramFixture.Insert("actrec", "recnum\tjobnme\tshtnme\tstatus", "42\tMain Street\tMain\t4");
+                // Two cost codes of one whole number (a cost code has three decimals).
+                MainProgramFixture.Insert("cstcde", "recnum\tcdenme", "1.100\tPermits");
+                MainProgramFixture.Insert("cstcde", "recnum\tcdenme", "1.200\tSurvey");
                 ProjectManagement.Frm6_2 screen = ProjectManagement.Frm6_2.DefInstance;
                 using (var watch = new DialogWatch())
                 {
@@ -165,7 +168,26 @@ namespace MainProgram.Tests
                     // A found job opens the budget grid and lists its phases after "0 - None" (Frm6_2.cs:430-437).
                     Assert.True(screen.Grid1.CtlEnabled);
                     Assert.Equal("0 - None", screen.BdgtCombo.Text);
-                    Assert.Empty(watch.Seen);
+                    int code = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "bdglin.cstcde");
+                    int material = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "bdglin.matbdg");
+                    screen.Grid1.set_TextMatrix(1, code, "1.100");
+                    screen.Grid1.set_TextMatrix(1, material, "100");
+                    screen.Grid1.set_TextMatrix(2, code, "1.200");
+                    screen.Grid1.set_TextMatrix(2, material, "250");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen.Mnu_Save, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                // Read back as the screen reads a budget.
+                screen = ProjectManagement.Frm6_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(6, 2, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "42");
+                    int code = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "bdglin.cstcde");
+                    Assert.Equal(new[] { "1.100", "1.200" }, new[] { screen.Grid1.get_TextMatrix(1, code).Trim(), screen.Grid1.get_TextMatrix(2, code).Trim() });
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
                 }
                 MainProgramFixture.CloseQuietly(screen);
             });
@@ -426,13 +448,37 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
-        public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number()
+        public void Inventory_12_2_Shows_An_Allocation_By_Its_Record_Number_And_Keeps_A_Lines_Decimal_Quantity()
         {
             Ui.Run(() =>
             {
                 // 12-2 reads the status (1 - Open) of what it shows.
                 MainProgramFixture.Insert("invalc", "recnum\ttrnnum\tstatus", "1201\tIA-1201\t1");
-                Assert.Equal("IA-1201", ReadThrough(12, 2, 0, Inventory.Frm12_2.DefInstance, "1201", f => f.Text1[0], f => f.Text1[1]));
+                MainProgramFixture.Insert("tkfprt", "recnum\tprtnme", "1202\tConduit");
+                Inventory.Frm12_2 screen = Inventory.Frm12_2.DefInstance;
+                System.Func<string, int> column = field => ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "invtln." + field);
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(12, 2, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "1201");
+                    Assert.Equal("IA-1201", screen.Text1[1].Text.Trim());
+                    // An allocation line of two and a half of the part, saved as the open allocation it is.
+                    screen.Grid1.set_TextMatrix(1, column("prtnum"), "1202");
+                    screen.Grid1.set_TextMatrix(1, column("invqty"), "2.5");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen.Mnu_Save, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                screen = Inventory.Frm12_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(12, 2, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "1201");
+                    Assert.Equal(2.5m, ZalriRix.StringUtilities.MBString.Str_Num_Val(screen.Grid1.get_TextMatrix(1, column("invqty"))));
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
             });
         }
     }
