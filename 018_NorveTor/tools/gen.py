@@ -161,6 +161,24 @@ TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qryt
 TABLE_COLUMN_TYPES.update({(t, 'tskgid'): ('nvarchar(50)', 't') for t in ('altscd', 'rptscd')})
 # A contact's job title is text (7-4 writes the mail program's job title into it; 3-5 copies a client contact's).
 TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncnt', 'jobcnt', 'vndcnt')})
+# The field library's relations (fldlib.relfld: the table.field a field refers to), as the code reads them: a grid's or header's
+# lookup opens only on a field with one and lists its table (079 GridManager.7, Lookup), 017 JobSecurity finds a table's job
+# column by "actrec.recnum", MiddleMan's related-field joins follow them, 019's migration checks a reference by them. A field
+# relates to a drop-down's table (derive.py), else to the key its name stands for in the code (REFERS: the relations the code
+# names, the tables 019 ForeignKeyManager keeps track of, the description look-ups such as GetField(.., "cstcde", "cdenme",
+# code, "recnum")), else, a number named like a table, to that table's record number (the rule that types it above). A
+# table's own key, the amounts and quantities named like a table, a status, and the columns derive.py misread (the payroll
+# record's line tables in 019's audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a
+# field with no such evidence.
+REFERS = {'jobnum': 'actrec.recnum', 'vndnum': 'actpay.recnum', 'clnnum': 'reccln.recnum', 'empnum': 'employ.recnum',
+          'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum',
+          'subact': 'lgrsub.recnum', 'phsnum': 'jobphs.phsnum', 'itmnum': 'biditm.itmnum', 'locnum': 'srvloc.locnum'}
+MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu')}
+def relation(t, c, sqlt):
+    key = sqlt.startswith('bigint') or c == 'cstcde'
+    r = key and (t, c) not in MISREAD and (REFERS.get(c) or c in tables and c != 'status' and c + '.recnum') or ''
+    r = d['rels'].get('%s.%s' % (t, c)) or (r if r[:6] != t else '')
+    return r if r[:6] in tables else ''
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
@@ -180,13 +198,36 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        rel = d['rels'].get('%s.%s' % (t, c), '')
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, relation(t, c, sqlt)))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
         # The payroll year's copy: the same columns and the year it was taken in.
         snapshot.append('CREATE TABLE [dbo_SnapShot].[%s] (\n    [payrollyear] int NOT NULL,\n%s\n)\nGO' % (t, ',\n'.join(lines).replace(' IDENTITY(1,1)', '')))
+# The foreign keys the code reads or names, under its names [FK:<table>.<field>]. It reads them for MiddleMan's joins on a
+# composite key (017 DataDefs.GetSourceColumnNameForRelation): a phase's or bid item's job is the line's header (MiddleMan.
+# GetParentTable) or the table's job, a subaccount's account is the table's ledger account, a service location's client the
+# table's client; it names [FK:lgract.sumact] (019 TriggersAndConstraintsManager) and [FK:attdtl._idref] (019 ErrorHandler).
+# The program's own saves leave such a reference 0 or empty (a cost without a job, an account without a summary account), so
+# each key stays unchecked (NOCHECK): the catalogue holds it, the rows are not held to it. What it references is unique.
+PARENT = dict({'bdglin': 'budget', 'cscpln': 'cstcmp', 'hrcpln': 'hrscmp', 'prplin': 'propsl', 'tkflin': 'ptotkf', 'uncpln': 'untcmp',
+               'unprln': 'untprp'}, **{t: 'schedl' for t in ('schlin', 'schdte', 'schemp', 'scheqp', 'schprd', 'schsub')})
+related = collections.defaultdict(dict)
+for r in lib:
+    if r[6]: related[r[0]].setdefault(r[6], r[2])
+fks = [('lgract', 'sumact', 'lgract', 'recnum'), ('attdtl', '_idref', 'atchmt', '_idnum')]
+for t in tables:
+    r = related[t]
+    if ('jobphs.phsnum' in r or 'biditm.itmnum' in r) and (t in PARENT or 'actrec.recnum' in r):
+        fks.append((t, 'recnum', PARENT[t], 'recnum') if t in PARENT else (t, r['actrec.recnum'], 'actrec', 'recnum'))
+    for part, whole in (('lgrsub.recnum', 'lgract'), ('srvloc.locnum', 'reccln')):
+        if part in r and whole + '.recnum' in r: fks.append((t, r[whole + '.recnum'], whole, 'recnum'))
+fks = [k for k in fks if k[0] in tables and k[2] in tables]
+for t, c in sorted(set((k[2], k[3]) for k in fks)):
+    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE ([%s])\nGO' % (t, t, c, c))
+for t, c, rt, rc in fks:
+    out.append('ALTER TABLE [dbo].[%s] WITH NOCHECK ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s])\nGO\n'
+               'ALTER TABLE [dbo].[%s] NOCHECK CONSTRAINT [FK:%s.%s]\nGO' % (t, t, c, c, rt, rc, t, t, c))
 sys.stderr.write('%d tables, %d columns\n' % (len(tables) + 1, ncols + 42))
 print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')
