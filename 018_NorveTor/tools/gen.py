@@ -228,6 +228,18 @@ for t, c in sorted(set((k[2], k[3]) for k in fks)):
 for t, c, rt, rc in fks:
     out.append('ALTER TABLE [dbo].[%s] WITH NOCHECK ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s])\nGO\n'
                'ALTER TABLE [dbo].[%s] NOCHECK CONSTRAINT [FK:%s.%s]\nGO' % (t, t, c, c, rt, rc, t, t, c))
+# A header's lines go with it: 014 ArchiveProcessor deletes these headers alone, and their child tables (017 DataDefs.
+# GetChildTables) reference the header with a cascading delete, by the header's _idnum that the saves write into the line's
+# _idref (SaveGrid, AddNewChildRecord), or, where a child has no _idref, by the header's record number.
+# The custom field tables (*_u) that GetChildTables also lists stay out.
+CHILDREN = {'lgrtrn': 'lgtnln elcrcp', 'acpinv': 'apivln acppmt scdpay', 'acrinv': 'arivln acrpmt artxdt acrhst',
+            'srvinv': 'srvlin srvsch srvpmt srtxdt srvhst', 'invalc': 'invtln', 'prmchg': 'pmcgln sbcgln', 'invbal': 'invout'}
+lines = [(c, '_idref' if '_idref' in d['cols'].get(c, {}) else 'recnum', h, '_idnum' if '_idref' in d['cols'].get(c, {}) else 'recnum')
+         for h, cs in CHILDREN.items() for c in cs.split() if c in tables]
+for h, k in sorted(set((l[2], l[3]) for l in lines) - set((k[2], k[3]) for k in fks)):
+    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE ([%s])\nGO' % (h, h, k, k))
+for t, c, h, k in lines:
+    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s]) ON DELETE CASCADE\nGO' % (t, t, c, c, h, k))
 sys.stderr.write('%d tables, %d columns\n' % (len(tables) + 1, ncols + 42))
 print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')

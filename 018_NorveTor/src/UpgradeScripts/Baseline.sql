@@ -5504,6 +5504,62 @@ ALTER TABLE [dbo].[untbll] WITH NOCHECK ADD CONSTRAINT [FK:untbll.jobnum] FOREIG
 GO
 ALTER TABLE [dbo].[untbll] NOCHECK CONSTRAINT [FK:untbll.jobnum]
 GO
+ALTER TABLE [dbo].[acpinv] ADD CONSTRAINT [UQ:acpinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[acpinv] ADD CONSTRAINT [UQ:acpinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[acrinv] ADD CONSTRAINT [UQ:acrinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[acrinv] ADD CONSTRAINT [UQ:acrinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[invalc] ADD CONSTRAINT [UQ:invalc._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[invbal] ADD CONSTRAINT [UQ:invbal._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[lgrtrn] ADD CONSTRAINT [UQ:lgrtrn._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[prmchg] ADD CONSTRAINT [UQ:prmchg._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[srvinv] ADD CONSTRAINT [UQ:srvinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[srvinv] ADD CONSTRAINT [UQ:srvinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[lgtnln] ADD CONSTRAINT [FK:lgtnln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[lgrtrn] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[elcrcp] ADD CONSTRAINT [FK:elcrcp._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[lgrtrn] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[apivln] ADD CONSTRAINT [FK:apivln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acpinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acppmt] ADD CONSTRAINT [FK:acppmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acpinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[scdpay] ADD CONSTRAINT [FK:scdpay.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[acpinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[arivln] ADD CONSTRAINT [FK:arivln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acrpmt] ADD CONSTRAINT [FK:acrpmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[artxdt] ADD CONSTRAINT [FK:artxdt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acrhst] ADD CONSTRAINT [FK:acrhst.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[acrinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvlin] ADD CONSTRAINT [FK:srvlin._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvsch] ADD CONSTRAINT [FK:srvsch._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvpmt] ADD CONSTRAINT [FK:srvpmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srtxdt] ADD CONSTRAINT [FK:srtxdt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvhst] ADD CONSTRAINT [FK:srvhst.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[srvinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[invtln] ADD CONSTRAINT [FK:invtln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[invalc] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[pmcgln] ADD CONSTRAINT [FK:pmcgln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[prmchg] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[sbcgln] ADD CONSTRAINT [FK:sbcgln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[prmchg] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[invout] ADD CONSTRAINT [FK:invout._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[invbal] ([_idnum]) ON DELETE CASCADE
+GO
 CREATE SCHEMA [dbo_SnapShot]
 GO
 CREATE TABLE [dbo_SnapShot].[acaind] (
