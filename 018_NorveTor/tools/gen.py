@@ -167,17 +167,21 @@ TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncn
 # relates to a drop-down's table (derive.py), else to the key its name stands for in the code (REFERS: the relations the code
 # names, the tables 019 ForeignKeyManager keeps track of, the description look-ups such as GetField(.., "cstcde", "cdenme",
 # code, "recnum")), else, a number named like a table, to that table's record number (the rule that types it above). A
-# table's own key, the amounts and quantities named like a table, a status, and the columns derive.py misread (the payroll
-# record's line tables in 019's audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a
-# field with no such evidence.
+# table relates to itself only where the code names it (a summary account, a part's labour part). Its own key, the amounts
+# and quantities named like a table, a status, and the columns derive.py misread (the payroll record's line tables in 019's
+# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence.
 REFERS = {'jobnum': 'actrec.recnum', 'vndnum': 'actpay.recnum', 'clnnum': 'reccln.recnum', 'empnum': 'employ.recnum',
-          'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum',
+          'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum', 'labnum': 'tkfprt.recnum',
           'subact': 'lgrsub.recnum', 'phsnum': 'jobphs.phsnum', 'itmnum': 'biditm.itmnum', 'locnum': 'srvloc.locnum'}
+# A service line's and a service contract's equipment is the client's (019 TriggersAndConstraintsManager tests it against
+# srveqp), and an inventory table's location is an inventory location.
+REFERS_IN = {('srvlin', 'eqpnum'): 'srveqp.eqpnum', ('srcneq', 'eqpnum'): 'srveqp.eqpnum', ('srveqp', 'eqpnum'): 'srveqp.eqpnum'}
 MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu')}
 def relation(t, c, sqlt):
     key = sqlt.startswith('bigint') or c == 'cstcde'
-    r = key and (t, c) not in MISREAD and (REFERS.get(c) or c in tables and c != 'status' and c + '.recnum') or ''
-    r = d['rels'].get('%s.%s' % (t, c)) or (r if r[:6] != t else '')
+    r = key and (t, c) not in MISREAD and (REFERS_IN.get((t, c)) or (t[:3] == 'inv' and c == 'locnum' and 'invloc.recnum') or REFERS.get(c)
+                                           or c in tables and c != 'status' and c + '.recnum') or ''
+    r = d['rels'].get('%s.%s' % (t, c)) or (r if r[:6] != t or (t, c) in (('lgract', 'sumact'), ('tkfprt', 'labnum')) else '')
     return r if r[:6] in tables else ''
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
@@ -207,27 +211,33 @@ for t in tables:
 # The foreign keys the code reads or names, under its names [FK:<table>.<field>]. It reads them for MiddleMan's joins on a
 # composite key (017 DataDefs.GetSourceColumnNameForRelation): a phase's or bid item's job is the line's header (MiddleMan.
 # GetParentTable) or the table's job, a subaccount's account is the table's ledger account, a service location's client the
-# table's client; it names [FK:lgract.sumact] (019 TriggersAndConstraintsManager) and [FK:attdtl._idref] (019 ErrorHandler).
-# The program's own saves leave such a reference 0 or empty (a cost without a job, an account without a summary account), so
-# each key stays unchecked (NOCHECK): the catalogue holds it, the rows are not held to it. What it references is unique.
+# table's client. It names [FK:attdtl._idref] (019 ErrorHandler) and those 019 TriggersAndConstraintsManager suspends and
+# tests with the fields its GetReferentialIntegrityViolations pairs (a bid item with its job, the client's equipment and
+# location with the client). The program's own saves leave such a reference 0 or empty (a cost without a job, an account
+# without a summary account), so each key stays unchecked (NOCHECK): the catalogue holds it, the rows are not held to it.
+# What a key references is unique.
 PARENT = dict({'bdglin': 'budget', 'cscpln': 'cstcmp', 'hrcpln': 'hrscmp', 'prplin': 'propsl', 'tkflin': 'ptotkf', 'uncpln': 'untcmp',
                'unprln': 'untprp'}, **{t: 'schedl' for t in ('schlin', 'schdte', 'schemp', 'scheqp', 'schprd', 'schsub')})
 related = collections.defaultdict(dict)
 for r in lib:
     if r[6]: related[r[0]].setdefault(r[6], r[2])
-fks = [('lgract', 'sumact', 'lgract', 'recnum'), ('attdtl', '_idref', 'atchmt', '_idnum')]
+fks = [('attdtl', '_idref', ['_idref'], 'atchmt', ['_idnum']), ('lgract', 'sumact', ['sumact'], 'lgract', ['recnum']),
+       ('tkfprt', 'labnum', ['labnum'], 'tkfprt', ['recnum']), ('fdrpun', 'itmnum', ['jobnum', 'itmnum'], 'biditm', ['recnum', 'itmnum'])]
+fks += [(t, c, ['clnnum', c], rt, ['recnum', c]) for t, c, rt in (('srvlin', 'eqpnum', 'srveqp'), ('srcneq', 'eqpnum', 'srveqp'),
+                                                                   ('srcneq', 'locnum', 'srvloc'), ('srcnlc', 'locnum', 'srvloc'))]
 for t in tables:
     r = related[t]
     if ('jobphs.phsnum' in r or 'biditm.itmnum' in r) and (t in PARENT or 'actrec.recnum' in r):
-        fks.append((t, 'recnum', PARENT[t], 'recnum') if t in PARENT else (t, r['actrec.recnum'], 'actrec', 'recnum'))
+        fks.append((t, 'recnum', ['recnum'], PARENT[t], ['recnum']) if t in PARENT else (t, r['actrec.recnum'], [r['actrec.recnum']], 'actrec', ['recnum']))
     for part, whole in (('lgrsub.recnum', 'lgract'), ('srvloc.locnum', 'reccln')):
-        if part in r and whole + '.recnum' in r: fks.append((t, r[whole + '.recnum'], whole, 'recnum'))
-fks = [k for k in fks if k[0] in tables and k[2] in tables]
-for t, c in sorted(set((k[2], k[3]) for k in fks)):
-    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE ([%s])\nGO' % (t, t, c, c))
-for t, c, rt, rc in fks:
-    out.append('ALTER TABLE [dbo].[%s] WITH NOCHECK ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s])\nGO\n'
-               'ALTER TABLE [dbo].[%s] NOCHECK CONSTRAINT [FK:%s.%s]\nGO' % (t, t, c, c, rt, rc, t, t, c))
+        if part in r and whole + '.recnum' in r: fks.append((t, r[whole + '.recnum'], [r[whole + '.recnum']], whole, ['recnum']))
+fks = [k for k in fks if k[0] in tables and k[3] in tables]
+cols = lambda cs: ', '.join('[%s]' % c for c in cs)
+unique = lambda keys: ['ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE (%s)\nGO' % (t, t, '.'.join(k), cols(k)) for t, k in keys]
+out += unique(sorted(set((k[3], tuple(k[4])) for k in fks)))
+for t, c, cs, rt, rcs in fks:
+    out.append('ALTER TABLE [dbo].[%s] WITH NOCHECK ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY (%s) REFERENCES [dbo].[%s] (%s)\nGO\n'
+               'ALTER TABLE [dbo].[%s] NOCHECK CONSTRAINT [FK:%s.%s]\nGO' % (t, t, c, cols(cs), rt, cols(rcs), t, t, c))
 # A header's lines go with it: 014 ArchiveProcessor deletes these headers alone, and their child tables (017 DataDefs.
 # GetChildTables) reference the header with a cascading delete, by the header's _idnum that the saves write into the line's
 # _idref (SaveGrid, AddNewChildRecord), or, where a child has no _idref, by the header's record number.
@@ -236,8 +246,7 @@ CHILDREN = {'lgrtrn': 'lgtnln elcrcp', 'acpinv': 'apivln acppmt scdpay', 'acrinv
             'srvinv': 'srvlin srvsch srvpmt srtxdt srvhst', 'invalc': 'invtln', 'prmchg': 'pmcgln sbcgln', 'invbal': 'invout'}
 lines = [(c, '_idref' if '_idref' in d['cols'].get(c, {}) else 'recnum', h, '_idnum' if '_idref' in d['cols'].get(c, {}) else 'recnum')
          for h, cs in CHILDREN.items() for c in cs.split() if c in tables]
-for h, k in sorted(set((l[2], l[3]) for l in lines) - set((k[2], k[3]) for k in fks)):
-    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE ([%s])\nGO' % (h, h, k, k))
+out += unique(sorted(set((l[2], (l[3],)) for l in lines) - set((k[3], tuple(k[4])) for k in fks)))
 for t, c, h, k in lines:
     out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s]) ON DELETE CASCADE\nGO' % (t, t, c, c, h, k))
 sys.stderr.write('%d tables, %d columns\n' % (len(tables) + 1, ncols + 42))

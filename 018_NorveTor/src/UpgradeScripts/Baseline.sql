@@ -5266,6 +5266,8 @@ ALTER TABLE [dbo].[actrec] ADD CONSTRAINT [UQ:actrec.recnum] UNIQUE ([recnum])
 GO
 ALTER TABLE [dbo].[atchmt] ADD CONSTRAINT [UQ:atchmt._idnum] UNIQUE ([_idnum])
 GO
+ALTER TABLE [dbo].[biditm] ADD CONSTRAINT [UQ:biditm.recnum.itmnum] UNIQUE ([recnum], [itmnum])
+GO
 ALTER TABLE [dbo].[cstcmp] ADD CONSTRAINT [UQ:cstcmp.recnum] UNIQUE ([recnum])
 GO
 ALTER TABLE [dbo].[hrscmp] ADD CONSTRAINT [UQ:hrscmp.recnum] UNIQUE ([recnum])
@@ -5280,17 +5282,47 @@ ALTER TABLE [dbo].[reccln] ADD CONSTRAINT [UQ:reccln.recnum] UNIQUE ([recnum])
 GO
 ALTER TABLE [dbo].[schedl] ADD CONSTRAINT [UQ:schedl.recnum] UNIQUE ([recnum])
 GO
+ALTER TABLE [dbo].[srveqp] ADD CONSTRAINT [UQ:srveqp.recnum.eqpnum] UNIQUE ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srvloc] ADD CONSTRAINT [UQ:srvloc.recnum.locnum] UNIQUE ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[tkfprt] ADD CONSTRAINT [UQ:tkfprt.recnum] UNIQUE ([recnum])
+GO
 ALTER TABLE [dbo].[untcmp] ADD CONSTRAINT [UQ:untcmp.recnum] UNIQUE ([recnum])
 GO
 ALTER TABLE [dbo].[untprp] ADD CONSTRAINT [UQ:untprp.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[attdtl] WITH NOCHECK ADD CONSTRAINT [FK:attdtl._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[atchmt] ([_idnum])
+GO
+ALTER TABLE [dbo].[attdtl] NOCHECK CONSTRAINT [FK:attdtl._idref]
 GO
 ALTER TABLE [dbo].[lgract] WITH NOCHECK ADD CONSTRAINT [FK:lgract.sumact] FOREIGN KEY ([sumact]) REFERENCES [dbo].[lgract] ([recnum])
 GO
 ALTER TABLE [dbo].[lgract] NOCHECK CONSTRAINT [FK:lgract.sumact]
 GO
-ALTER TABLE [dbo].[attdtl] WITH NOCHECK ADD CONSTRAINT [FK:attdtl._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[atchmt] ([_idnum])
+ALTER TABLE [dbo].[tkfprt] WITH NOCHECK ADD CONSTRAINT [FK:tkfprt.labnum] FOREIGN KEY ([labnum]) REFERENCES [dbo].[tkfprt] ([recnum])
 GO
-ALTER TABLE [dbo].[attdtl] NOCHECK CONSTRAINT [FK:attdtl._idref]
+ALTER TABLE [dbo].[tkfprt] NOCHECK CONSTRAINT [FK:tkfprt.labnum]
+GO
+ALTER TABLE [dbo].[fdrpun] WITH NOCHECK ADD CONSTRAINT [FK:fdrpun.itmnum] FOREIGN KEY ([jobnum], [itmnum]) REFERENCES [dbo].[biditm] ([recnum], [itmnum])
+GO
+ALTER TABLE [dbo].[fdrpun] NOCHECK CONSTRAINT [FK:fdrpun.itmnum]
+GO
+ALTER TABLE [dbo].[srvlin] WITH NOCHECK ADD CONSTRAINT [FK:srvlin.eqpnum] FOREIGN KEY ([clnnum], [eqpnum]) REFERENCES [dbo].[srveqp] ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srvlin] NOCHECK CONSTRAINT [FK:srvlin.eqpnum]
+GO
+ALTER TABLE [dbo].[srcneq] WITH NOCHECK ADD CONSTRAINT [FK:srcneq.eqpnum] FOREIGN KEY ([clnnum], [eqpnum]) REFERENCES [dbo].[srveqp] ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srcneq] NOCHECK CONSTRAINT [FK:srcneq.eqpnum]
+GO
+ALTER TABLE [dbo].[srcneq] WITH NOCHECK ADD CONSTRAINT [FK:srcneq.locnum] FOREIGN KEY ([clnnum], [locnum]) REFERENCES [dbo].[srvloc] ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[srcneq] NOCHECK CONSTRAINT [FK:srcneq.locnum]
+GO
+ALTER TABLE [dbo].[srcnlc] WITH NOCHECK ADD CONSTRAINT [FK:srcnlc.locnum] FOREIGN KEY ([clnnum], [locnum]) REFERENCES [dbo].[srvloc] ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[srcnlc] NOCHECK CONSTRAINT [FK:srcnlc.locnum]
 GO
 ALTER TABLE [dbo].[acpinv] WITH NOCHECK ADD CONSTRAINT [FK:acpinv.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
 GO
@@ -7713,7 +7745,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invhst', 2, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'invhst', 3, N'extprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'invhst', 4, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'invhst', 5, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
+(N'invhst', 5, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invhst', 6, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invhst', 7, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invhst', 8, N'prtprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -7737,7 +7769,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invqty', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invqty', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'invqty', 2, N'begqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'invqty', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
+(N'invqty', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invqty', 4, N'lstinv', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 5, N'lstpck', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 6, N'lststk', N'C', 50, 0, 0, 0, N''),
@@ -7749,7 +7781,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invqty', 12, N'qtyohn', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invser', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invser', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'invser', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
+(N'invser', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invser', 3, N'sernum', N'C', 50, 0, 0, 0, N''),
 (N'invser', 4, N'stkdte', N'D', 0, 0, 0, 0, N''),
 (N'invtln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -9211,7 +9243,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'source', 1, N'srcdsc', N'C', 50, 0, 0, 0, N''),
 (N'source', 2, N'srcnme', N'C', 50, 0, 0, 0, N''),
 (N'srcneq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srcneq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'srcneq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srveqp.eqpnum'),
 (N'srcneq', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'srcneq', 3, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srcneq', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
@@ -9243,7 +9275,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srveqp', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srveqp', 2, N'eqpmdl', N'C', 50, 0, 0, 0, N''),
 (N'srveqp', 3, N'eqpnme', N'C', 50, 0, 0, 0, N''),
-(N'srveqp', 4, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'srveqp', 4, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srveqp', 5, N'istdte', N'D', 0, 0, 0, 0, N''),
 (N'srveqp', 6, N'isvdte', N'D', 0, 0, 0, 0, N''),
 (N'srveqp', 7, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
@@ -9408,7 +9440,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvlin', 24, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'srvlin', 25, N'sernum', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 26, N'sitloc', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'srvlin', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srveqp.eqpnum'),
 (N'srvlin', 28, N'col_28', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 29, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srvlin', 30, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -9742,7 +9774,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkfprt', 6, N'dftloc', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 7, N'imgfle', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 8, N'inactv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkfprt', 9, N'labnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkfprt', 9, N'labnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'tkfprt', 10, N'labunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tkfprt', 11, N'lstupd', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 12, N'mannme', N'C', 50, 0, 0, 0, N''),
