@@ -31,9 +31,12 @@ def coltype(c):
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
     if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
+    # A cost code is a number with three decimals (1.100 and 1.200 are two codes: 079 prints it ##0.000, 6-7-1 reads a decimal),
+    # and 12-2's allocated quantity, a vendor's price and units complete (6-8-3, four places) are quantities, though named like tables.
+    if c == 'cstcde': return 'decimal(14,3)', 'n'
+    if c in ('invqty', 'vndprc', 'untcmp'): return 'decimal(14,4)', 'n'
     if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or e.get('key', 0) > 0 or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
         return 'bigint', 'n'
-    if c == 'cstcde': return 'decimal(14,3)', 'n'
     if MONEY.search(c): return 'decimal(14,2)', 'n'
     if RATE.search(c): return 'decimal(14,4)', 'n'
     if INT.search(c) or num > 0: return 'int', 'n'
@@ -158,6 +161,28 @@ TABLE_COLUMN_TYPES.update({('altqry', c): ('nvarchar(max)', 't') for c in ('qryt
 TABLE_COLUMN_TYPES.update({(t, 'tskgid'): ('nvarchar(50)', 't') for t in ('altscd', 'rptscd')})
 # A contact's job title is text (7-4 writes the mail program's job title into it; 3-5 copies a client contact's).
 TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncnt', 'jobcnt', 'vndcnt')})
+# The field library's relations (fldlib.relfld: the table.field a field refers to), as the code reads them: a grid's or header's
+# lookup opens only on a field with one and lists its table (079 GridManager.7, Lookup), 017 JobSecurity finds a table's job
+# column by "actrec.recnum", MiddleMan's related-field joins follow them, 019's migration checks a reference by them. A field
+# relates to a drop-down's table (derive.py), else to the key its name stands for in the code (REFERS: the relations the code
+# names, the tables 019 ForeignKeyManager keeps track of, the description look-ups such as GetField(.., "cstcde", "cdenme",
+# code, "recnum")), else, a number named like a table, to that table's record number (the rule that types it above). A
+# table relates to itself only where the code names it (a summary account, a part's labour part). Its own key, the amounts
+# and quantities named like a table, a status, and the columns derive.py misread (the payroll record's line tables in 019's
+# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence.
+REFERS = {'jobnum': 'actrec.recnum', 'vndnum': 'actpay.recnum', 'clnnum': 'reccln.recnum', 'empnum': 'employ.recnum',
+          'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum', 'labnum': 'tkfprt.recnum',
+          'subact': 'lgrsub.recnum', 'phsnum': 'jobphs.phsnum', 'itmnum': 'biditm.itmnum', 'locnum': 'srvloc.locnum'}
+# A service line's and a service contract's equipment is the client's (019 TriggersAndConstraintsManager tests it against
+# srveqp), and an inventory table's location is an inventory location.
+REFERS_IN = {('srvlin', 'eqpnum'): 'srveqp.eqpnum', ('srcneq', 'eqpnum'): 'srveqp.eqpnum', ('srveqp', 'eqpnum'): 'srveqp.eqpnum'}
+MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu')}
+def relation(t, c, sqlt):
+    key = sqlt.startswith('bigint') or c == 'cstcde'
+    r = key and (t, c) not in MISREAD and (REFERS_IN.get((t, c)) or (t[:3] == 'inv' and c == 'locnum' and 'invloc.recnum') or REFERS.get(c)
+                                           or c in tables and c != 'status' and c + '.recnum') or ''
+    r = d['rels'].get('%s.%s' % (t, c)) or (r if r[:6] != t or (t, c) in (('lgract', 'sumact'), ('tkfprt', 'labnum')) else '')
+    return r if r[:6] in tables else ''
 out = []; lib = []; ncols = 0; snapshot = []
 for t in tables:
     cols = sorted(c for c in d['cols'].get(t, {}) if re.fullmatch(r'[a-z_][a-z0-9_]{5}', c) or c == '_linref')
@@ -166,8 +191,9 @@ for t in tables:
     # every insert the code makes leaves recnum to the table (9-5's Sav_Tkf gives each takeoff line its job's number)
     ident = d['ins'].get(t) == [False] and t != 'tkflin'
     lines = ['    [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID())',
-             '    [recnum] bigint' + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
-    lib.append((t, 0, 'recnum', 'I', 10, 0, ''))  # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt)
+             '    [recnum] ' + ('decimal(14,3)' if t == 'cstcde' else 'bigint') + (' IDENTITY(1,1)' if ident else '') + ' NOT NULL' + ('' if ident else ' DEFAULT (0)')]
+    # the table's own row, field 0: its record number, digits (079 Dbs_Tbl_Cmb, 021 CalcProcessing, Frm_Vfy_Txt); a cost code's is a code of three decimals
+    lib.append((t, 0, 'recnum', 'N', 14, 3, '') if t == 'cstcde' else (t, 0, 'recnum', 'I', 10, 0, ''))
     for i, c in enumerate(cols, 1):
         sqlt, k = TABLE_COLUMN_TYPES.get((t, c)) or coltype(c)
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
@@ -176,13 +202,53 @@ for t in tables:
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))
-        rel = d['rels'].get('%s.%s' % (t, c), '')
-        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, rel if rel[:6] in tables else ''))
+        lib.append((t, i, c, {'n': 'N', 'd': 'D', 'y': 'Y', 'g': 'C'}.get(k, 'M' if 'max' in sqlt else 'C'), ln, int(m.group(2)) if m and m.group(2) else 0, relation(t, c, sqlt)))
     ncols += len(lines)
     out.append('CREATE TABLE [dbo].[%s] (\n%s\n)\nGO' % (t, ',\n'.join(lines)))
     if t in d['snapshot']:
         # The payroll year's copy: the same columns and the year it was taken in.
         snapshot.append('CREATE TABLE [dbo_SnapShot].[%s] (\n    [payrollyear] int NOT NULL,\n%s\n)\nGO' % (t, ',\n'.join(lines).replace(' IDENTITY(1,1)', '')))
+# The foreign keys the code reads or names, under its names [FK:<table>.<field>]. It reads them for MiddleMan's joins on a
+# composite key (017 DataDefs.GetSourceColumnNameForRelation): a phase's or bid item's job is the line's header (MiddleMan.
+# GetParentTable) or the table's job, a subaccount's account is the table's ledger account, a service location's client the
+# table's client. It names [FK:attdtl._idref] (019 ErrorHandler) and those 019 TriggersAndConstraintsManager suspends and
+# tests with the fields its GetReferentialIntegrityViolations pairs (a bid item with its job, the client's equipment and
+# location with the client). The program's own saves leave such a reference 0 or empty (a cost without a job, an account
+# without a summary account), so each key stays unchecked (NOCHECK): the catalogue holds it, the rows are not held to it.
+# What a key references is unique.
+PARENT = dict({'bdglin': 'budget', 'cscpln': 'cstcmp', 'hrcpln': 'hrscmp', 'prplin': 'propsl', 'tkflin': 'ptotkf', 'uncpln': 'untcmp',
+               'unprln': 'untprp'}, **{t: 'schedl' for t in ('schlin', 'schdte', 'schemp', 'scheqp', 'schprd', 'schsub')})
+related = collections.defaultdict(dict)
+for r in lib:
+    if r[6]: related[r[0]].setdefault(r[6], r[2])
+fks = [('attdtl', '_idref', ['_idref'], 'atchmt', ['_idnum']), ('lgract', 'sumact', ['sumact'], 'lgract', ['recnum']),
+       ('tkfprt', 'labnum', ['labnum'], 'tkfprt', ['recnum']), ('fdrpun', 'itmnum', ['jobnum', 'itmnum'], 'biditm', ['recnum', 'itmnum'])]
+fks += [(t, c, ['clnnum', c], rt, ['recnum', c]) for t, c, rt in (('srvlin', 'eqpnum', 'srveqp'), ('srcneq', 'eqpnum', 'srveqp'),
+                                                                   ('srcneq', 'locnum', 'srvloc'), ('srcnlc', 'locnum', 'srvloc'))]
+for t in tables:
+    r = related[t]
+    if ('jobphs.phsnum' in r or 'biditm.itmnum' in r) and (t in PARENT or 'actrec.recnum' in r):
+        fks.append((t, 'recnum', ['recnum'], PARENT[t], ['recnum']) if t in PARENT else (t, r['actrec.recnum'], [r['actrec.recnum']], 'actrec', ['recnum']))
+    for part, whole in (('lgrsub.recnum', 'lgract'), ('srvloc.locnum', 'reccln')):
+        if part in r and whole + '.recnum' in r: fks.append((t, r[whole + '.recnum'], [r[whole + '.recnum']], whole, ['recnum']))
+fks = [k for k in fks if k[0] in tables and k[3] in tables]
+cols = lambda cs: ', '.join('[%s]' % c for c in cs)
+unique = lambda keys: ['ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE (%s)\nGO' % (t, t, '.'.join(k), cols(k)) for t, k in keys]
+out += unique(sorted(set((k[3], tuple(k[4])) for k in fks)))
+for t, c, cs, rt, rcs in fks:
+    out.append('ALTER TABLE [dbo].[%s] WITH NOCHECK ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY (%s) REFERENCES [dbo].[%s] (%s)\nGO\n'
+               'ALTER TABLE [dbo].[%s] NOCHECK CONSTRAINT [FK:%s.%s]\nGO' % (t, t, c, cols(cs), rt, cols(rcs), t, t, c))
+# A header's lines go with it: 014 ArchiveProcessor deletes these headers alone, and their child tables (017 DataDefs.
+# GetChildTables) reference the header with a cascading delete, by the header's _idnum that the saves write into the line's
+# _idref (SaveGrid, AddNewChildRecord), or, where a child has no _idref, by the header's record number.
+# The custom field tables (*_u) that GetChildTables also lists stay out.
+CHILDREN = {'lgrtrn': 'lgtnln elcrcp', 'acpinv': 'apivln acppmt scdpay', 'acrinv': 'arivln acrpmt artxdt acrhst',
+            'srvinv': 'srvlin srvsch srvpmt srtxdt srvhst', 'invalc': 'invtln', 'prmchg': 'pmcgln sbcgln', 'invbal': 'invout'}
+lines = [(c, '_idref' if '_idref' in d['cols'].get(c, {}) else 'recnum', h, '_idnum' if '_idref' in d['cols'].get(c, {}) else 'recnum')
+         for h, cs in CHILDREN.items() for c in cs.split() if c in tables]
+out += unique(sorted(set((l[2], (l[3],)) for l in lines) - set((k[3], tuple(k[4])) for k in fks)))
+for t, c, h, k in lines:
+    out.append('ALTER TABLE [dbo].[%s] ADD CONSTRAINT [FK:%s.%s] FOREIGN KEY ([%s]) REFERENCES [dbo].[%s] ([%s]) ON DELETE CASCADE\nGO' % (t, t, c, c, h, k))
 sys.stderr.write('%d tables, %d columns\n' % (len(tables) + 1, ncols + 42))
 print('\n'.join(out))
 print('CREATE SCHEMA [dbo_SnapShot]\nGO')

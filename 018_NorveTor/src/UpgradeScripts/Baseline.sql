@@ -484,7 +484,7 @@ CREATE TABLE [dbo].[aialin] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [divnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [vndnum] bigint NOT NULL DEFAULT (0),
     [schamt] decimal(14,2) NOT NULL DEFAULT (0),
@@ -676,7 +676,7 @@ CREATE TABLE [dbo].[arivln] (
     [hstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [lgract] bigint NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [phsnum] bigint NOT NULL DEFAULT (0),
     [col_22] nvarchar(50) NULL,
     [col_23] nvarchar(50) NULL,
@@ -892,7 +892,7 @@ GO
 CREATE TABLE [dbo].[bdglin] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [hrsbdg] decimal(14,2) NOT NULL DEFAULT (0),
     [matbdg] decimal(14,2) NOT NULL DEFAULT (0),
     [labbdg] decimal(14,2) NOT NULL DEFAULT (0),
@@ -1241,7 +1241,7 @@ GO
 CREATE TABLE [dbo].[cscpln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [col_02] nvarchar(50) NULL,
     [cstdte] decimal(14,2) NOT NULL DEFAULT (0),
     [col_04] nvarchar(50) NULL,
@@ -1260,7 +1260,7 @@ CREATE TABLE [dbo].[cscpln] (
 GO
 CREATE TABLE [dbo].[cstcde] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
-    [recnum] bigint NOT NULL DEFAULT (0),
+    [recnum] decimal(14,3) NOT NULL DEFAULT (0),
     [cdenme] nvarchar(50) NULL,
     [cmpcd2] nvarchar(50) NULL,
     [cmpcde] int NOT NULL DEFAULT (0),
@@ -1339,7 +1339,7 @@ CREATE TABLE [dbo].[dlypyr] (
     [col_06] nvarchar(50) NULL,
     [col_07] nvarchar(50) NULL,
     [phsnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [paytyp] bigint NOT NULL DEFAULT (0),
     [col_11] nvarchar(50) NULL,
     [payrte] decimal(14,4) NOT NULL DEFAULT (0),
@@ -1726,7 +1726,7 @@ CREATE TABLE [dbo].[eqpcst] (
     [col_01] nvarchar(50) NULL,
     [eqpnum] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [ntetxt] nvarchar(max) NULL,
@@ -1759,7 +1759,7 @@ GO
 CREATE TABLE [dbo].[eqpmln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [cycday] int NOT NULL DEFAULT (0),
     [cychrs] decimal(14,4) NOT NULL DEFAULT (0),
     [linnum] bigint NOT NULL DEFAULT (0)
@@ -1816,7 +1816,7 @@ CREATE TABLE [dbo].[eqprvw] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint IDENTITY(1,1) NOT NULL,
     [actprd] int NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [entdte] date NULL,
     [eqpmnt] bigint NOT NULL DEFAULT (0),
@@ -1870,7 +1870,7 @@ CREATE TABLE [dbo].[fdrpeq] (
     [col_03] nvarchar(50) NULL,
     [eqpunt] decimal(14,4) NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [idltim] nvarchar(50) NULL,
     [linnum] bigint NOT NULL DEFAULT (0),
@@ -1898,7 +1898,7 @@ CREATE TABLE [dbo].[fdrpln] (
     [paygrp] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [absnce] nvarchar(50) NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [hrspce] nvarchar(50) NULL,
     [linnum] bigint NOT NULL DEFAULT (0),
     [ntetxt] nvarchar(max) NULL,
@@ -2033,7 +2033,7 @@ GO
 CREATE TABLE [dbo].[hrcpln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [col_02] nvarchar(50) NULL,
     [col_03] nvarchar(50) NULL,
     [col_04] nvarchar(50) NULL,
@@ -2168,7 +2168,7 @@ CREATE TABLE [dbo].[invtln] (
     [prtdsc] nvarchar(50) NULL,
     [col_03] nvarchar(50) NULL,
     [untdsc] nvarchar(50) NULL,
-    [invqty] bigint NOT NULL DEFAULT (0),
+    [invqty] decimal(14,4) NOT NULL DEFAULT (0),
     [invcst] decimal(14,2) NOT NULL DEFAULT (0),
     [col_07] nvarchar(50) NULL,
     [serial] nvarchar(50) NULL,
@@ -2208,7 +2208,7 @@ CREATE TABLE [dbo].[jobcst] (
     [jobnum] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [phsnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [ntetxt] nvarchar(max) NULL,
@@ -2565,7 +2565,7 @@ GO
 CREATE TABLE [dbo].[lonlin] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [cdenme] nvarchar(50) NULL,
     [vndnum] bigint NOT NULL DEFAULT (0),
     [schamt] decimal(14,2) NOT NULL DEFAULT (0),
@@ -2632,7 +2632,7 @@ CREATE TABLE [dbo].[msctbl] (
     [chkbox] nvarchar(50) NULL,
     [colnum] bigint NOT NULL DEFAULT (0),
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dbtcrd] int NOT NULL DEFAULT (0),
     [dftcrt] nvarchar(50) NULL,
@@ -2962,7 +2962,7 @@ CREATE TABLE [dbo].[pcorln] (
     [gstsbj] nvarchar(50) NULL,
     [pstsbj] nvarchar(50) NULL,
     [hstsbj] nvarchar(50) NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [taxabl] nvarchar(50) NULL,
     [invloc] bigint NOT NULL DEFAULT (0),
@@ -3047,7 +3047,7 @@ CREATE TABLE [dbo].[pmcgln] (
     [pftmrk] nvarchar(50) NULL,
     [reqprc] decimal(14,4) NOT NULL DEFAULT (0),
     [aprprc] decimal(14,4) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [usrdf1] nvarchar(50) NULL,
     [ntetxt] nvarchar(max) NULL,
@@ -3239,7 +3239,7 @@ CREATE TABLE [dbo].[prplin] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [itmnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [matprp] nvarchar(50) NULL,
     [labprp] nvarchar(50) NULL,
@@ -3379,7 +3379,7 @@ CREATE TABLE [dbo].[rcapeq] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [eqpnum] bigint NOT NULL DEFAULT (0),
@@ -3391,7 +3391,7 @@ CREATE TABLE [dbo].[rcapjb] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [jobnum] bigint NOT NULL DEFAULT (0),
@@ -3427,7 +3427,7 @@ CREATE TABLE [dbo].[rcareq] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [eqpnum] bigint NOT NULL DEFAULT (0),
@@ -3439,7 +3439,7 @@ CREATE TABLE [dbo].[rcarjb] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [jobnum] bigint NOT NULL DEFAULT (0),
@@ -3471,7 +3471,7 @@ CREATE TABLE [dbo].[rcarln] (
     [hstamt] decimal(14,2) NOT NULL DEFAULT (0),
     [lgract] bigint NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [usrdf1] nvarchar(50) NULL,
     [ntetxt] nvarchar(max) NULL,
     [linnum] bigint NOT NULL DEFAULT (0)
@@ -3507,7 +3507,7 @@ CREATE TABLE [dbo].[rcceqp] (
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [eqpnum] bigint NOT NULL DEFAULT (0),
@@ -3520,7 +3520,7 @@ CREATE TABLE [dbo].[rccjob] (
     [_idref] uniqueidentifier NULL,
     [comnts] nvarchar(50) NULL,
     [cstamt] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
     [jobnum] bigint NOT NULL DEFAULT (0),
@@ -3832,7 +3832,7 @@ CREATE TABLE [dbo].[rqprln] (
     [linqty] decimal(14,4) NOT NULL DEFAULT (0),
     [linprc] decimal(14,4) NOT NULL DEFAULT (0),
     [extttl] decimal(14,2) NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [taxabl] nvarchar(50) NULL,
     [col_11] nvarchar(50) NULL,
@@ -3855,7 +3855,7 @@ CREATE TABLE [dbo].[sbcgln] (
     [chgnum] bigint NOT NULL DEFAULT (0),
     [chgsts] int NOT NULL DEFAULT (0),
     [chgdte] date NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [usrdf1] nvarchar(50) NULL,
     [ntetxt] nvarchar(max) NULL,
@@ -3868,7 +3868,7 @@ CREATE TABLE [dbo].[sbcnln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [amount] decimal(14,2) NOT NULL DEFAULT (0),
     [change] int NOT NULL DEFAULT (0),
@@ -4355,7 +4355,7 @@ CREATE TABLE [dbo].[srvtyp] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [cshact] nvarchar(50) NULL,
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dptmnt] bigint NOT NULL DEFAULT (0),
     [dscgvn] nvarchar(50) NULL,
@@ -4399,7 +4399,7 @@ CREATE TABLE [dbo].[subcon] (
     [cntttl] decimal(14,2) NOT NULL DEFAULT (0),
     [condte] date NULL,
     [contyp] int NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [ctcnum] bigint NOT NULL DEFAULT (0),
     [ctcttl] decimal(14,2) NOT NULL DEFAULT (0),
@@ -4652,7 +4652,7 @@ CREATE TABLE [dbo].[tkflin] (
     [pftamt] decimal(14,2) NOT NULL DEFAULT (0),
     [bidprc] decimal(14,4) NOT NULL DEFAULT (0),
     [prmvnd] int NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [tsknum] bigint NOT NULL DEFAULT (0),
     [invloc] bigint NOT NULL DEFAULT (0),
@@ -4674,7 +4674,7 @@ CREATE TABLE [dbo].[tkfprt] (
     [alpnum] bigint NOT NULL DEFAULT (0),
     [avgcst] decimal(14,2) NOT NULL DEFAULT (0),
     [binnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [csttyp] bigint NOT NULL DEFAULT (0),
     [dftloc] nvarchar(50) NULL,
     [imgfle] nvarchar(50) NULL,
@@ -4744,7 +4744,7 @@ CREATE TABLE [dbo].[tmcdln] (
     [loctax] bigint NOT NULL DEFAULT (0),
     [crtfid] nvarchar(50) NULL,
     [phsnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [paytyp] bigint NOT NULL DEFAULT (0),
     [paygrp] bigint NOT NULL DEFAULT (0),
     [payrte] decimal(14,4) NOT NULL DEFAULT (0),
@@ -4817,7 +4817,7 @@ CREATE TABLE [dbo].[tmemln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [empnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [rate01] nvarchar(50) NULL,
     [rate02] nvarchar(50) NULL,
     [rate03] nvarchar(50) NULL,
@@ -4932,11 +4932,11 @@ GO
 CREATE TABLE [dbo].[uncpln] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] bigint NOT NULL DEFAULT (0),
+    [cstcde] decimal(14,3) NOT NULL DEFAULT (0),
     [col_02] nvarchar(50) NULL,
     [col_03] nvarchar(50) NULL,
     [col_04] nvarchar(50) NULL,
-    [untcmp] bigint NOT NULL DEFAULT (0),
+    [untcmp] decimal(14,4) NOT NULL DEFAULT (0),
     [col_06] nvarchar(50) NULL,
     [col_07] nvarchar(50) NULL,
     [col_08] nvarchar(50) NULL,
@@ -5217,7 +5217,7 @@ CREATE TABLE [dbo].[vndprc] (
     [vnddsc] nvarchar(50) NULL,
     [vndnum] bigint NOT NULL DEFAULT (0),
     [vndord] nvarchar(50) NULL,
-    [vndprc] bigint NOT NULL DEFAULT (0),
+    [vndprc] decimal(14,4) NOT NULL DEFAULT (0),
     [vndprf] nvarchar(50) NULL
 )
 GO
@@ -5261,6 +5261,336 @@ CREATE TABLE [dbo].[wkrcmp] (
     [pctrte] decimal(14,4) NOT NULL DEFAULT (0),
     [taxste] nvarchar(50) NULL
 )
+GO
+ALTER TABLE [dbo].[actrec] ADD CONSTRAINT [UQ:actrec.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[atchmt] ADD CONSTRAINT [UQ:atchmt._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[biditm] ADD CONSTRAINT [UQ:biditm.recnum.itmnum] UNIQUE ([recnum], [itmnum])
+GO
+ALTER TABLE [dbo].[cstcmp] ADD CONSTRAINT [UQ:cstcmp.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[hrscmp] ADD CONSTRAINT [UQ:hrscmp.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[lgract] ADD CONSTRAINT [UQ:lgract.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[propsl] ADD CONSTRAINT [UQ:propsl.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[ptotkf] ADD CONSTRAINT [UQ:ptotkf.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[reccln] ADD CONSTRAINT [UQ:reccln.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[schedl] ADD CONSTRAINT [UQ:schedl.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[srveqp] ADD CONSTRAINT [UQ:srveqp.recnum.eqpnum] UNIQUE ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srvloc] ADD CONSTRAINT [UQ:srvloc.recnum.locnum] UNIQUE ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[tkfprt] ADD CONSTRAINT [UQ:tkfprt.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[untcmp] ADD CONSTRAINT [UQ:untcmp.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[untprp] ADD CONSTRAINT [UQ:untprp.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[attdtl] WITH NOCHECK ADD CONSTRAINT [FK:attdtl._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[atchmt] ([_idnum])
+GO
+ALTER TABLE [dbo].[attdtl] NOCHECK CONSTRAINT [FK:attdtl._idref]
+GO
+ALTER TABLE [dbo].[lgract] WITH NOCHECK ADD CONSTRAINT [FK:lgract.sumact] FOREIGN KEY ([sumact]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[lgract] NOCHECK CONSTRAINT [FK:lgract.sumact]
+GO
+ALTER TABLE [dbo].[tkfprt] WITH NOCHECK ADD CONSTRAINT [FK:tkfprt.labnum] FOREIGN KEY ([labnum]) REFERENCES [dbo].[tkfprt] ([recnum])
+GO
+ALTER TABLE [dbo].[tkfprt] NOCHECK CONSTRAINT [FK:tkfprt.labnum]
+GO
+ALTER TABLE [dbo].[fdrpun] WITH NOCHECK ADD CONSTRAINT [FK:fdrpun.itmnum] FOREIGN KEY ([jobnum], [itmnum]) REFERENCES [dbo].[biditm] ([recnum], [itmnum])
+GO
+ALTER TABLE [dbo].[fdrpun] NOCHECK CONSTRAINT [FK:fdrpun.itmnum]
+GO
+ALTER TABLE [dbo].[srvlin] WITH NOCHECK ADD CONSTRAINT [FK:srvlin.eqpnum] FOREIGN KEY ([clnnum], [eqpnum]) REFERENCES [dbo].[srveqp] ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srvlin] NOCHECK CONSTRAINT [FK:srvlin.eqpnum]
+GO
+ALTER TABLE [dbo].[srcneq] WITH NOCHECK ADD CONSTRAINT [FK:srcneq.eqpnum] FOREIGN KEY ([clnnum], [eqpnum]) REFERENCES [dbo].[srveqp] ([recnum], [eqpnum])
+GO
+ALTER TABLE [dbo].[srcneq] NOCHECK CONSTRAINT [FK:srcneq.eqpnum]
+GO
+ALTER TABLE [dbo].[srcneq] WITH NOCHECK ADD CONSTRAINT [FK:srcneq.locnum] FOREIGN KEY ([clnnum], [locnum]) REFERENCES [dbo].[srvloc] ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[srcneq] NOCHECK CONSTRAINT [FK:srcneq.locnum]
+GO
+ALTER TABLE [dbo].[srcnlc] WITH NOCHECK ADD CONSTRAINT [FK:srcnlc.locnum] FOREIGN KEY ([clnnum], [locnum]) REFERENCES [dbo].[srvloc] ([recnum], [locnum])
+GO
+ALTER TABLE [dbo].[srcnlc] NOCHECK CONSTRAINT [FK:srcnlc.locnum]
+GO
+ALTER TABLE [dbo].[acpinv] WITH NOCHECK ADD CONSTRAINT [FK:acpinv.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[acpinv] NOCHECK CONSTRAINT [FK:acpinv.jobnum]
+GO
+ALTER TABLE [dbo].[acrinv] WITH NOCHECK ADD CONSTRAINT [FK:acrinv.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[acrinv] NOCHECK CONSTRAINT [FK:acrinv.jobnum]
+GO
+ALTER TABLE [dbo].[aiafrm] WITH NOCHECK ADD CONSTRAINT [FK:aiafrm.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[aiafrm] NOCHECK CONSTRAINT [FK:aiafrm.jobnum]
+GO
+ALTER TABLE [dbo].[apivln] WITH NOCHECK ADD CONSTRAINT [FK:apivln.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[apivln] NOCHECK CONSTRAINT [FK:apivln.jobnum]
+GO
+ALTER TABLE [dbo].[arivln] WITH NOCHECK ADD CONSTRAINT [FK:arivln.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[arivln] NOCHECK CONSTRAINT [FK:arivln.jobnum]
+GO
+ALTER TABLE [dbo].[arivln] WITH NOCHECK ADD CONSTRAINT [FK:arivln.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[arivln] NOCHECK CONSTRAINT [FK:arivln.lgract]
+GO
+ALTER TABLE [dbo].[artxdt] WITH NOCHECK ADD CONSTRAINT [FK:artxdt.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[artxdt] NOCHECK CONSTRAINT [FK:artxdt.jobnum]
+GO
+ALTER TABLE [dbo].[artxdt] WITH NOCHECK ADD CONSTRAINT [FK:artxdt.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[artxdt] NOCHECK CONSTRAINT [FK:artxdt.lgract]
+GO
+ALTER TABLE [dbo].[coresp] WITH NOCHECK ADD CONSTRAINT [FK:coresp.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[coresp] NOCHECK CONSTRAINT [FK:coresp.jobnum]
+GO
+ALTER TABLE [dbo].[cscpln] WITH NOCHECK ADD CONSTRAINT [FK:cscpln.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[cstcmp] ([recnum])
+GO
+ALTER TABLE [dbo].[cscpln] NOCHECK CONSTRAINT [FK:cscpln.recnum]
+GO
+ALTER TABLE [dbo].[dlypyr] WITH NOCHECK ADD CONSTRAINT [FK:dlypyr.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[dlypyr] NOCHECK CONSTRAINT [FK:dlypyr.jobnum]
+GO
+ALTER TABLE [dbo].[emptme] WITH NOCHECK ADD CONSTRAINT [FK:emptme.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[emptme] NOCHECK CONSTRAINT [FK:emptme.jobnum]
+GO
+ALTER TABLE [dbo].[eqpcst] WITH NOCHECK ADD CONSTRAINT [FK:eqpcst.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[eqpcst] NOCHECK CONSTRAINT [FK:eqpcst.jobnum]
+GO
+ALTER TABLE [dbo].[fdrpun] WITH NOCHECK ADD CONSTRAINT [FK:fdrpun.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[fdrpun] NOCHECK CONSTRAINT [FK:fdrpun.jobnum]
+GO
+ALTER TABLE [dbo].[fldrpt] WITH NOCHECK ADD CONSTRAINT [FK:fldrpt.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[fldrpt] NOCHECK CONSTRAINT [FK:fldrpt.jobnum]
+GO
+ALTER TABLE [dbo].[hrcpln] WITH NOCHECK ADD CONSTRAINT [FK:hrcpln.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[hrscmp] ([recnum])
+GO
+ALTER TABLE [dbo].[hrcpln] NOCHECK CONSTRAINT [FK:hrcpln.recnum]
+GO
+ALTER TABLE [dbo].[invalc] WITH NOCHECK ADD CONSTRAINT [FK:invalc.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[invalc] NOCHECK CONSTRAINT [FK:invalc.jobnum]
+GO
+ALTER TABLE [dbo].[jobcst] WITH NOCHECK ADD CONSTRAINT [FK:jobcst.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[jobcst] NOCHECK CONSTRAINT [FK:jobcst.jobnum]
+GO
+ALTER TABLE [dbo].[lgtnln] WITH NOCHECK ADD CONSTRAINT [FK:lgtnln.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[lgtnln] NOCHECK CONSTRAINT [FK:lgtnln.lgract]
+GO
+ALTER TABLE [dbo].[lonfrm] WITH NOCHECK ADD CONSTRAINT [FK:lonfrm.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[lonfrm] NOCHECK CONSTRAINT [FK:lonfrm.jobnum]
+GO
+ALTER TABLE [dbo].[pchord] WITH NOCHECK ADD CONSTRAINT [FK:pchord.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[pchord] NOCHECK CONSTRAINT [FK:pchord.jobnum]
+GO
+ALTER TABLE [dbo].[pcorln] WITH NOCHECK ADD CONSTRAINT [FK:pcorln.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[pcorln] NOCHECK CONSTRAINT [FK:pcorln.jobnum]
+GO
+ALTER TABLE [dbo].[pcorln] WITH NOCHECK ADD CONSTRAINT [FK:pcorln.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[pcorln] NOCHECK CONSTRAINT [FK:pcorln.lgract]
+GO
+ALTER TABLE [dbo].[plnrcd] WITH NOCHECK ADD CONSTRAINT [FK:plnrcd.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[plnrcd] NOCHECK CONSTRAINT [FK:plnrcd.jobnum]
+GO
+ALTER TABLE [dbo].[prmchg] WITH NOCHECK ADD CONSTRAINT [FK:prmchg.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[prmchg] NOCHECK CONSTRAINT [FK:prmchg.jobnum]
+GO
+ALTER TABLE [dbo].[prplin] WITH NOCHECK ADD CONSTRAINT [FK:prplin.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[propsl] ([recnum])
+GO
+ALTER TABLE [dbo].[prplin] NOCHECK CONSTRAINT [FK:prplin.recnum]
+GO
+ALTER TABLE [dbo].[rcapjb] WITH NOCHECK ADD CONSTRAINT [FK:rcapjb.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[rcapjb] NOCHECK CONSTRAINT [FK:rcapjb.jobnum]
+GO
+ALTER TABLE [dbo].[rcarjb] WITH NOCHECK ADD CONSTRAINT [FK:rcarjb.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[rcarjb] NOCHECK CONSTRAINT [FK:rcarjb.jobnum]
+GO
+ALTER TABLE [dbo].[rcarln] WITH NOCHECK ADD CONSTRAINT [FK:rcarln.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[rcarln] NOCHECK CONSTRAINT [FK:rcarln.lgract]
+GO
+ALTER TABLE [dbo].[rccjob] WITH NOCHECK ADD CONSTRAINT [FK:rccjob.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[rccjob] NOCHECK CONSTRAINT [FK:rccjob.jobnum]
+GO
+ALTER TABLE [dbo].[rccpay] WITH NOCHECK ADD CONSTRAINT [FK:rccpay.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[rccpay] NOCHECK CONSTRAINT [FK:rccpay.jobnum]
+GO
+ALTER TABLE [dbo].[rccrec] WITH NOCHECK ADD CONSTRAINT [FK:rccrec.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[rccrec] NOCHECK CONSTRAINT [FK:rccrec.jobnum]
+GO
+ALTER TABLE [dbo].[rctnln] WITH NOCHECK ADD CONSTRAINT [FK:rctnln.lgract] FOREIGN KEY ([lgract]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[rctnln] NOCHECK CONSTRAINT [FK:rctnln.lgract]
+GO
+ALTER TABLE [dbo].[reqinf] WITH NOCHECK ADD CONSTRAINT [FK:reqinf.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[reqinf] NOCHECK CONSTRAINT [FK:reqinf.jobnum]
+GO
+ALTER TABLE [dbo].[reqprp] WITH NOCHECK ADD CONSTRAINT [FK:reqprp.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[reqprp] NOCHECK CONSTRAINT [FK:reqprp.jobnum]
+GO
+ALTER TABLE [dbo].[sbcnln] WITH NOCHECK ADD CONSTRAINT [FK:sbcnln.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[sbcnln] NOCHECK CONSTRAINT [FK:sbcnln.jobnum]
+GO
+ALTER TABLE [dbo].[schdte] WITH NOCHECK ADD CONSTRAINT [FK:schdte.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[schdte] NOCHECK CONSTRAINT [FK:schdte.recnum]
+GO
+ALTER TABLE [dbo].[schemp] WITH NOCHECK ADD CONSTRAINT [FK:schemp.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[schemp] NOCHECK CONSTRAINT [FK:schemp.recnum]
+GO
+ALTER TABLE [dbo].[scheqp] WITH NOCHECK ADD CONSTRAINT [FK:scheqp.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[scheqp] NOCHECK CONSTRAINT [FK:scheqp.recnum]
+GO
+ALTER TABLE [dbo].[schlin] WITH NOCHECK ADD CONSTRAINT [FK:schlin.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[schlin] NOCHECK CONSTRAINT [FK:schlin.recnum]
+GO
+ALTER TABLE [dbo].[schprd] WITH NOCHECK ADD CONSTRAINT [FK:schprd.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[schprd] NOCHECK CONSTRAINT [FK:schprd.recnum]
+GO
+ALTER TABLE [dbo].[schsub] WITH NOCHECK ADD CONSTRAINT [FK:schsub.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[schedl] ([recnum])
+GO
+ALTER TABLE [dbo].[schsub] NOCHECK CONSTRAINT [FK:schsub.recnum]
+GO
+ALTER TABLE [dbo].[srcneq] WITH NOCHECK ADD CONSTRAINT [FK:srcneq.clnnum] FOREIGN KEY ([clnnum]) REFERENCES [dbo].[reccln] ([recnum])
+GO
+ALTER TABLE [dbo].[srcneq] NOCHECK CONSTRAINT [FK:srcneq.clnnum]
+GO
+ALTER TABLE [dbo].[srcnlc] WITH NOCHECK ADD CONSTRAINT [FK:srcnlc.clnnum] FOREIGN KEY ([clnnum]) REFERENCES [dbo].[reccln] ([recnum])
+GO
+ALTER TABLE [dbo].[srcnlc] NOCHECK CONSTRAINT [FK:srcnlc.clnnum]
+GO
+ALTER TABLE [dbo].[srvinv] WITH NOCHECK ADD CONSTRAINT [FK:srvinv.clnnum] FOREIGN KEY ([clnnum]) REFERENCES [dbo].[reccln] ([recnum])
+GO
+ALTER TABLE [dbo].[srvinv] NOCHECK CONSTRAINT [FK:srvinv.clnnum]
+GO
+ALTER TABLE [dbo].[subcon] WITH NOCHECK ADD CONSTRAINT [FK:subcon.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[subcon] NOCHECK CONSTRAINT [FK:subcon.jobnum]
+GO
+ALTER TABLE [dbo].[submtl] WITH NOCHECK ADD CONSTRAINT [FK:submtl.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[submtl] NOCHECK CONSTRAINT [FK:submtl.jobnum]
+GO
+ALTER TABLE [dbo].[tkflin] WITH NOCHECK ADD CONSTRAINT [FK:tkflin.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[ptotkf] ([recnum])
+GO
+ALTER TABLE [dbo].[tkflin] NOCHECK CONSTRAINT [FK:tkflin.recnum]
+GO
+ALTER TABLE [dbo].[tmcdln] WITH NOCHECK ADD CONSTRAINT [FK:tmcdln.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[tmcdln] NOCHECK CONSTRAINT [FK:tmcdln.jobnum]
+GO
+ALTER TABLE [dbo].[trnmtl] WITH NOCHECK ADD CONSTRAINT [FK:trnmtl.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[trnmtl] NOCHECK CONSTRAINT [FK:trnmtl.jobnum]
+GO
+ALTER TABLE [dbo].[uncpln] WITH NOCHECK ADD CONSTRAINT [FK:uncpln.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[untcmp] ([recnum])
+GO
+ALTER TABLE [dbo].[uncpln] NOCHECK CONSTRAINT [FK:uncpln.recnum]
+GO
+ALTER TABLE [dbo].[unprln] WITH NOCHECK ADD CONSTRAINT [FK:unprln.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[untprp] ([recnum])
+GO
+ALTER TABLE [dbo].[unprln] NOCHECK CONSTRAINT [FK:unprln.recnum]
+GO
+ALTER TABLE [dbo].[untbll] WITH NOCHECK ADD CONSTRAINT [FK:untbll.jobnum] FOREIGN KEY ([jobnum]) REFERENCES [dbo].[actrec] ([recnum])
+GO
+ALTER TABLE [dbo].[untbll] NOCHECK CONSTRAINT [FK:untbll.jobnum]
+GO
+ALTER TABLE [dbo].[acpinv] ADD CONSTRAINT [UQ:acpinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[acpinv] ADD CONSTRAINT [UQ:acpinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[acrinv] ADD CONSTRAINT [UQ:acrinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[acrinv] ADD CONSTRAINT [UQ:acrinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[invalc] ADD CONSTRAINT [UQ:invalc._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[invbal] ADD CONSTRAINT [UQ:invbal._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[lgrtrn] ADD CONSTRAINT [UQ:lgrtrn._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[prmchg] ADD CONSTRAINT [UQ:prmchg._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[srvinv] ADD CONSTRAINT [UQ:srvinv._idnum] UNIQUE ([_idnum])
+GO
+ALTER TABLE [dbo].[srvinv] ADD CONSTRAINT [UQ:srvinv.recnum] UNIQUE ([recnum])
+GO
+ALTER TABLE [dbo].[lgtnln] ADD CONSTRAINT [FK:lgtnln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[lgrtrn] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[elcrcp] ADD CONSTRAINT [FK:elcrcp._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[lgrtrn] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[apivln] ADD CONSTRAINT [FK:apivln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acpinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acppmt] ADD CONSTRAINT [FK:acppmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acpinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[scdpay] ADD CONSTRAINT [FK:scdpay.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[acpinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[arivln] ADD CONSTRAINT [FK:arivln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acrpmt] ADD CONSTRAINT [FK:acrpmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[artxdt] ADD CONSTRAINT [FK:artxdt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[acrinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[acrhst] ADD CONSTRAINT [FK:acrhst.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[acrinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvlin] ADD CONSTRAINT [FK:srvlin._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvsch] ADD CONSTRAINT [FK:srvsch._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvpmt] ADD CONSTRAINT [FK:srvpmt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srtxdt] ADD CONSTRAINT [FK:srtxdt._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[srvinv] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[srvhst] ADD CONSTRAINT [FK:srvhst.recnum] FOREIGN KEY ([recnum]) REFERENCES [dbo].[srvinv] ([recnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[invtln] ADD CONSTRAINT [FK:invtln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[invalc] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[pmcgln] ADD CONSTRAINT [FK:pmcgln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[prmchg] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[sbcgln] ADD CONSTRAINT [FK:sbcgln._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[prmchg] ([_idnum]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[invout] ADD CONSTRAINT [FK:invout._idref] FOREIGN KEY ([_idref]) REFERENCES [dbo].[invbal] ([_idnum]) ON DELETE CASCADE
 GO
 CREATE SCHEMA [dbo_SnapShot]
 GO
@@ -5776,11 +6106,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acpinv', 24, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'acpinv', 25, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acpinv', 26, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'acpinv', 27, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acpinv', 27, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'acpinv', 28, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acpinv', 29, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'acpinv', 30, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'acpinv', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acpinv', 30, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
+(N'acpinv', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'acpinv', 32, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acpinv', 33, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acpinv', 34, N'qstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -5799,7 +6129,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acpinv', 47, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'acpinv', 48, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'acpinv', 49, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'acpinv', 50, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acpinv', 50, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'acpinv', 51, N'vodrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acppmt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'acppmt', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -5848,12 +6178,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acrinv', 22, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'acrinv', 23, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 24, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'acrinv', 25, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acrinv', 25, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'acrinv', 26, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrinv', 27, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 28, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'acrinv', 29, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'acrinv', 30, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acrinv', 29, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
+(N'acrinv', 30, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'acrinv', 31, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrinv', 32, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 33, N'pstsbj', N'C', 50, 0, 0, 0, N''),
@@ -5863,7 +6193,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'acrinv', 37, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'acrinv', 38, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 39, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'acrinv', 40, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'acrinv', 40, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'acrinv', 41, N'ttlpad', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'acrinv', 42, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'acrinv', 43, N'usrdf2', N'C', 50, 0, 0, 0, N''),
@@ -5944,7 +6274,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'actpay', 59, N'steidn', N'C', 50, 0, 0, 0, N''),
 (N'actpay', 60, N'stsdft', N'C', 50, 0, 0, 0, N''),
 (N'actpay', 61, N'taxcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'actpay', 62, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actpay', 62, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'actpay', 63, N'tolamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'actpay', 64, N'tolexc', N'C', 50, 0, 0, 0, N''),
 (N'actpay', 65, N'tolprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -5980,7 +6310,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'actrec', 18, N'begbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'actrec', 19, N'biddte', N'D', 0, 0, 0, 0, N''),
 (N'actrec', 20, N'catxex', N'C', 50, 0, 0, 0, N''),
-(N'actrec', 21, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actrec', 21, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'actrec', 22, N'cmpdte', N'D', 0, 0, 0, 0, N''),
 (N'actrec', 23, N'cntrct', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actrec', 24, N'connum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -5994,7 +6324,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'actrec', 32, N'csttys', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 33, N'ctcdte', N'D', 0, 0, 0, 0, N''),
 (N'actrec', 34, N'ctynme', N'C', 50, 0, 0, 0, N''),
-(N'actrec', 35, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actrec', 35, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'dptmnt.recnum'),
 (N'actrec', 36, N'dsccnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actrec', 37, N'dscdte', N'D', 0, 0, 0, 0, N''),
 (N'actrec', 38, N'dtecmp', N'D', 0, 0, 0, 0, N''),
@@ -6015,19 +6345,19 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'actrec', 53, N'lender', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actrec', 54, N'lenfld', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 55, N'lenrls', N'C', 50, 0, 0, 0, N''),
-(N'actrec', 56, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actrec', 56, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'actrec', 57, N'lotclr', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 58, N'lotnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actrec', 59, N'lotprm', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 60, N'modnme', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 61, N'ncrtck', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'actrec', 62, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'actrec', 63, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actrec', 63, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
 (N'actrec', 64, N'pctcmp', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 65, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 66, N'plnprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'actrec', 67, N'plnrcv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'actrec', 68, N'prelen', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'actrec', 67, N'plnrcv', N'N', 0, 0, -99999999999999, 99999999999999, N'plnrcv.recnum'),
+(N'actrec', 68, N'prelen', N'N', 0, 0, -99999999999999, 99999999999999, N'prelen.recnum'),
 (N'actrec', 69, N'prmadd', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 70, N'prmcty', N'C', 50, 0, 0, 0, N''),
 (N'actrec', 71, N'prmeml', N'C', 50, 0, 0, 0, N''),
@@ -6088,7 +6418,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'aiafrm', 25, N'incact', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 26, N'incsub', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 27, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'aiafrm', 28, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'aiafrm', 28, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'aiafrm', 29, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'aiafrm', 30, N'matret', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 31, N'maxret', N'C', 50, 0, 0, 0, N''),
@@ -6096,7 +6426,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'aiafrm', 33, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'aiafrm', 34, N'pctcmp', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 35, N'period', N'C', 50, 0, 0, 0, N''),
-(N'aiafrm', 36, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'aiafrm', 36, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'aiafrm', 37, N'prmret', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 38, N'prvbil', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 39, N'prvret', N'C', 50, 0, 0, 0, N''),
@@ -6115,7 +6445,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'aiafrm', 52, N'strttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'aiafrm', 53, N'subdte', N'D', 0, 0, 0, 0, N''),
 (N'aiafrm', 54, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'aiafrm', 55, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'aiafrm', 55, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'aiafrm', 56, N'ttlret', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 57, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'aiafrm', 58, N'usrdf2', N'C', 50, 0, 0, 0, N'')
@@ -6123,9 +6453,9 @@ GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'aialin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'aialin', 1, N'divnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'aialin', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'aialin', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'aialin', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'aialin', 4, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'aialin', 4, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'aialin', 5, N'schamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'aialin', 6, N'chgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'aialin', 7, N'newcon', N'C', 50, 0, 0, 0, N''),
@@ -6210,7 +6540,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'apipay', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'apipay', 1, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'apivln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'apivln', 2, N'prtdsc', N'C', 50, 0, 0, 0, N''),
 (N'apivln', 3, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -6224,8 +6554,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'apivln', 12, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 13, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 14, N'actnum', N'C', 50, 0, 0, 0, N''),
-(N'apivln', 15, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'apivln', 16, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 15, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
+(N'apivln', 16, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'apivln', 17, N'sernum', N'C', 50, 0, 0, 0, N''),
 (N'apivln', 18, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'apivln', 19, N'gstsbj', N'C', 50, 0, 0, 0, N''),
@@ -6251,12 +6581,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'apivln', 39, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'apivln', 40, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 41, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'apivln', 42, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 42, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'apivln', 43, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 44, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 45, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'apivln', 46, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'apivln', 47, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 46, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
+(N'apivln', 47, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'apivln', 48, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'apivln', 49, N'qstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 50, N'rcpamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -6266,11 +6596,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'apivln', 54, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'apivln', 55, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'apivln', 56, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'apivln', 57, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'apivln', 57, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'arivln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'arivln', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'arivln', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'arivln', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'arivln', 4, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 5, N'linqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'arivln', 6, N'linprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -6285,10 +6615,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'arivln', 15, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'arivln', 16, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 17, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'arivln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'arivln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'arivln', 20, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'arivln', 21, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'arivln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
+(N'arivln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
+(N'arivln', 20, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'arivln', 21, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'arivln', 22, N'col_22', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 23, N'col_23', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 24, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -6304,7 +6634,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'arivln', 34, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 35, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'arivln', 36, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'arivln', 37, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'arivln', 37, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'arivln', 38, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 39, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 40, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -6315,7 +6645,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'arivln', 45, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'arivln', 46, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'arivln', 47, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'arivln', 48, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'arivln', 48, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'arivln', 49, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 50, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'arivln', 51, N'usrnme', N'C', 50, 0, 0, 0, N''),
@@ -6344,15 +6674,15 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'artxdt', 20, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'artxdt', 21, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 22, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'artxdt', 23, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'artxdt', 24, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'artxdt', 23, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
+(N'artxdt', 24, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'artxdt', 25, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'artxdt', 26, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'artxdt', 27, N'linprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'artxdt', 28, N'linqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'artxdt', 29, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 30, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'artxdt', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'artxdt', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'artxdt', 32, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'artxdt', 33, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 34, N'pstsbj', N'C', 50, 0, 0, 0, N''),
@@ -6360,12 +6690,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'artxdt', 36, N'sbjtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 37, N'slstax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 38, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'artxdt', 39, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'artxdt', 39, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'artxdt', 40, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'artxdt', 41, N'taxabl', N'C', 50, 0, 0, 0, N''),
 (N'artxdt', 42, N'taxamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'artxdt', 43, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'artxdt', 44, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'artxdt', 43, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
+(N'artxdt', 44, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N'taxent.recnum'),
 (N'artxdt', 45, N'taxrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'artxdt', 46, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'artxdt', 47, N'usrdf2', N'C', 50, 0, 0, 0, N''),
@@ -6377,7 +6707,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'asmcls', 4, N'parcls', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'asmprt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'asmprt', 1, N'prtchk', N'C', 50, 0, 0, 0, N''),
-(N'asmprt', 2, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'asmprt', 2, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'asmprt', 3, N'prtnme', N'C', 50, 0, 0, 0, N''),
 (N'asmprt', 4, N'col_04', N'C', 50, 0, 0, 0, N''),
 (N'asmprt', 5, N'col_05', N'C', 50, 0, 0, 0, N''),
@@ -6397,7 +6727,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'assemb', 1, N'addcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'assemb', 2, N'addsel', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'assemb', 3, N'addtim', N'C', 50, 0, 0, 0, N''),
-(N'assemb', 4, N'asmcls', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'assemb', 4, N'asmcls', N'N', 0, 0, -99999999999999, 99999999999999, N'asmcls.recnum'),
 (N'assemb', 5, N'asmfrm', N'C', 50, 0, 0, 0, N''),
 (N'assemb', 6, N'asmnme', N'C', 50, 0, 0, 0, N''),
 (N'assemb', 7, N'asmunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -6477,7 +6807,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'attdtl', 8, N'tblnme', N'C', 50, 0, 0, 0, N''),
 (N'attdtl', 9, N'tblrec', N'C', 50, 0, 0, 0, N''),
 (N'bdglin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'bdglin', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'bdglin', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'bdglin', 2, N'hrsbdg', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'bdglin', 3, N'matbdg', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'bdglin', 4, N'labbdg', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -6508,13 +6838,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'bdglin', 29, N'euntor', N'C', 50, 0, 0, 0, N''),
 (N'bdglin', 30, N'ucstor', N'C', 50, 0, 0, 0, N''),
 (N'bdglin', 31, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'bdglin', 32, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'bdglin', 32, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'bdglin', 33, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'bdglin', 34, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'bdglin', 34, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'benfit', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'benfit', 1, N'dednum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'benfit', 2, N'dedrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'benfit', 3, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'benfit', 3, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N'paygrp.recnum'),
 (N'biditm', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'biditm', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'biditm', 2, N'bidqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -6530,7 +6860,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'bnkrec', 1, N'curbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'bnkrec', 2, N'cutdte', N'D', 0, 0, 0, 0, N''),
 (N'bnkrec', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'bnkrec', 4, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'bnkrec', 4, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'bnkrec', 5, N'stmbeg', N'C', 50, 0, 0, 0, N''),
 (N'bnkrec', 6, N'stmdte', N'D', 0, 0, 0, 0, N''),
 (N'bnkrec', 7, N'stmend', N'C', 50, 0, 0, 0, N''),
@@ -6552,7 +6882,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'bnktrn', 12, N'trn_id', N'C', 50, 0, 0, 0, N''),
 (N'bnktrn', 13, N'trnhsh', N'C', 50, 0, 0, 0, N''),
 (N'bnktrn', 14, N'trnnme', N'C', 50, 0, 0, 0, N''),
-(N'bnktrn', 15, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'bnktrn', 15, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N'trntyp.recnum'),
 (N'bnktrn', 16, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'ca_tax', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'ca_tax', 1, N'compnd', N'C', 50, 0, 0, 0, N''),
@@ -6577,8 +6907,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'calnte', 2, N'caldte', N'D', 0, 0, 0, 0, N''),
 (N'calnte', 3, N'caltim', N'C', 50, 0, 0, 0, N''),
 (N'calnte', 4, N'caltxt', N'M', 0, 0, 0, 0, N''),
-(N'calnte', 5, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'calnte', 6, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'calnte', 5, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
+(N'calnte', 6, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'calnte', 7, N'endtim', N'C', 50, 0, 0, 0, N''),
 (N'calnte', 8, N'rectyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'clncnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -6724,19 +7054,19 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'coresp', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 3, N'attion', N'C', 50, 0, 0, 0, N''),
-(N'coresp', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'coresp', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'coresp', 5, N'cortxt', N'M', 0, 0, 0, 0, N''),
 (N'coresp', 6, N'cortyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'coresp', 7, N'ctynme', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 8, N'divnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'coresp', 9, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'coresp', 10, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'coresp', 10, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'coresp', 11, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'coresp', 12, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'coresp', 13, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'coresp', 13, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'coresp', 14, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 15, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'coresp', 16, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'coresp', 16, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'coresp', 17, N'recdte', N'D', 0, 0, 0, 0, N''),
 (N'coresp', 18, N'sntdte', N'D', 0, 0, 0, 0, N''),
 (N'coresp', 19, N'sntvia', N'C', 50, 0, 0, 0, N''),
@@ -6745,7 +7075,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'coresp', 22, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 23, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'coresp', 24, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'coresp', 25, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'coresp', 25, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'coresp', 26, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'cratax', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'crcard', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -6758,7 +7088,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'crcard', 5, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'crcard', 6, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'cscpln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'cscpln', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'cscpln', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'cscpln', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'cscpln', 3, N'cstdte', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'cscpln', 4, N'col_04', N'C', 50, 0, 0, 0, N''),
@@ -6772,8 +7102,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'cscpln', 12, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'cscpln', 13, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'cscpln', 14, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'cscpln', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'cstcde', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
+(N'cscpln', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
+(N'cstcde', 0, N'recnum', N'N', 14, 3, -99999999999.999, 99999999999.999, N''),
 (N'cstcde', 1, N'cdenme', N'C', 50, 0, 0, 0, N''),
 (N'cstcde', 2, N'cmpcd2', N'C', 50, 0, 0, 0, N''),
 (N'cstcde', 3, N'cmpcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -6820,16 +7150,16 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'ddpnet', 9, N'rtetyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'ddpnet', 10, N'rtnmbr', N'C', 50, 0, 0, 0, N''),
 (N'dlypyr', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'dlypyr', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'dlypyr', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'dlypyr', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'dlypyr', 3, N'wrkord', N'C', 50, 0, 0, 0, N''),
-(N'dlypyr', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'dlypyr', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'dlypyr', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
+(N'dlypyr', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'dlypyr', 6, N'col_06', N'C', 50, 0, 0, 0, N''),
 (N'dlypyr', 7, N'col_07', N'C', 50, 0, 0, 0, N''),
-(N'dlypyr', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'dlypyr', 9, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'dlypyr', 10, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'dlypyr', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
+(N'dlypyr', 9, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'dlypyr', 10, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'dlypyr', 11, N'col_11', N'C', 50, 0, 0, 0, N''),
 (N'dlypyr', 12, N'payrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'dlypyr', 13, N'payhrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -6862,7 +7192,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'dshprf', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'dshprf', 1, N'colnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'dshprf', 2, N'dftref', N'C', 50, 0, 0, 0, N''),
-(N'dshprf', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'dshprf', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'dshprf', 4, N'pnltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'dshprf', 5, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'dshscr', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -6872,7 +7202,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'dsptch', 1, N'colnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'dsptch', 2, N'disply', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'dsptch', 3, N'e_mail', N'C', 50, 0, 0, 0, N''),
-(N'dsptch', 4, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'dsptch', 4, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'dsptch', 5, N'rectyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eeocat', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'elcrcp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -6882,9 +7212,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'elcrcp', 4, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'elcrcp', 5, N'paymnt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'elcrcp', 6, N'payor_', N'C', 50, 0, 0, 0, N''),
-(N'elcrcp', 7, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'elcrcp', 7, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'elcrcp', 8, N'trngid', N'C', 0, 0, 0, 0, N''),
-(N'elcrcp', 9, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'elcrcp', 9, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N'trntyp.recnum'),
 (N'elcrcp', 10, N'vanref', N'C', 50, 0, 0, 0, N''),
 (N'emllst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'emllst', 1, N'e_mail', N'C', 50, 0, 0, 0, N''),
@@ -6921,12 +7251,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emphre', 2, N'chgdte', N'D', 0, 0, 0, 0, N''),
 (N'emphre', 3, N'dtehre', N'D', 0, 0, 0, 0, N''),
 (N'emphre', 4, N'dteina', N'D', 0, 0, 0, 0, N''),
-(N'emphre', 5, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emphre', 5, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'emphre', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'emphre', 7, N'prvsts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'emphre', 8, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'emplic', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'emplic', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emplic', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'emplic', 2, N'expdte', N'D', 0, 0, 0, 0, N''),
 (N'emplic', 3, N'licnum', N'C', 50, 0, 0, 0, N''),
 (N'emplic', 4, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -6983,7 +7313,7 @@ GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'employ', 48, N'empcmp', N'C', 50, 0, 0, 0, N''),
 (N'employ', 49, N'emptyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'employ', 50, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'employ', 50, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'employ', 51, N'exmovr', N'C', 50, 0, 0, 0, N''),
 (N'employ', 52, N'faxnum', N'C', 50, 0, 0, 0, N''),
 (N'employ', 53, N'fdsklm', N'C', 50, 0, 0, 0, N''),
@@ -7001,7 +7331,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'employ', 65, N'imgfle', N'C', 50, 0, 0, 0, N''),
 (N'employ', 66, N'inactv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'employ', 67, N'lbspfn', N'C', 50, 0, 0, 0, N''),
-(N'employ', 68, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'employ', 68, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N'loctax.recnum'),
 (N'employ', 69, N'locwrk', N'C', 50, 0, 0, 0, N''),
 (N'employ', 70, N'lstnme', N'C', 50, 0, 0, 0, N''),
 (N'employ', 71, N'lstroe', N'C', 50, 0, 0, 0, N''),
@@ -7014,9 +7344,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'employ', 78, N'othded', N'C', 50, 0, 0, 0, N''),
 (N'employ', 79, N'pagnum', N'C', 50, 0, 0, 0, N''),
 (N'employ', 80, N'paycls', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'employ', 81, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'employ', 81, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N'paygrp.recnum'),
 (N'employ', 82, N'payprd', N'N', 0, 0, -99999999999999, 99999999999999, N'payprd.recnum'),
-(N'employ', 83, N'paypst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'employ', 83, N'paypst', N'N', 0, 0, -99999999999999, 99999999999999, N'paypst.recnum'),
 (N'employ', 84, N'payrt1', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'employ', 85, N'payrt2', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'employ', 86, N'payrt3', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -7085,7 +7415,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emppay', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'emppay', 2, N'chgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'emppay', 3, N'chgdte', N'D', 0, 0, 0, 0, N''),
-(N'emppay', 4, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emppay', 4, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'emppay', 5, N'newamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'emppay', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'emppay', 7, N'orgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -7119,11 +7449,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'empque', 5, N'ded_j1', N'C', 50, 0, 0, 0, N''),
 (N'empque', 6, N'ded_j_', N'C', 50, 0, 0, 0, N''),
 (N'emptme', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'emptme', 1, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emptme', 1, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'emptme', 2, N'paydte', N'D', 0, 0, 0, 0, N''),
-(N'emptme', 3, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emptme', 3, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'emptrn', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'emptrn', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'emptrn', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'emptrn', 2, N'lstdte', N'D', 0, 0, 0, 0, N''),
 (N'emptrn', 3, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'emptrn', 4, N'nxtdte', N'D', 0, 0, 0, 0, N''),
@@ -7131,9 +7461,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'emptrn', 6, N'typnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'eqpcst', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
-(N'eqpcst', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'eqpcst', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'eqpcst', 4, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 4, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'eqpcst', 5, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'eqpcst', 6, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpcst', 7, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -7141,28 +7471,28 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'eqpcst', 9, N'blgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpcst', 10, N'bllsts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 11, N'csthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'eqpcst', 12, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 12, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'eqpcst', 13, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'eqpcst', 14, N'eqpqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'eqpcst', 15, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N'eqptyp.recnum'),
 (N'eqpcst', 16, N'eqpunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'eqpcst', 17, N'grswge', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'eqpcst', 18, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 18, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'eqpcst', 19, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 20, N'opreqp', N'C', 50, 0, 0, 0, N''),
-(N'eqpcst', 21, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 21, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N'payrec.recnum'),
 (N'eqpcst', 22, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
-(N'eqpcst', 23, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 23, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'eqpcst', 24, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 25, N'srcnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 26, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 27, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'eqpcst', 28, N'trnnum', N'C', 50, 0, 0, 0, N''),
 (N'eqpcst', 29, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'eqpcst', 30, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpcst', 30, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'eqpcst', 31, N'wrkord', N'C', 50, 0, 0, 0, N''),
 (N'eqpmln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'eqpmln', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpmln', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'eqpmln', 2, N'cycday', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpmln', 3, N'cychrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'eqpmln', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7179,7 +7509,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'eqpmnt', 10, N'dyopbl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpmnt', 11, N'dystbl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpmnt', 12, N'eqpnme', N'C', 50, 0, 0, 0, N''),
-(N'eqpmnt', 13, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqpmnt', 13, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N'eqptyp.recnum'),
 (N'eqpmnt', 14, N'idlbll', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpmnt', 15, N'idlcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqpmnt', 16, N'inactv', N'N', 0, 0, -99999999999999, 99999999999999, N'')
@@ -7213,15 +7543,15 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'eqpmnt', 42, N'wkstbl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'eqprvw', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'eqprvw', 1, N'actprd', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'eqprvw', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqprvw', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'eqprvw', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'eqprvw', 4, N'entdte', N'D', 0, 0, 0, 0, N''),
-(N'eqprvw', 5, N'eqpmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'eqprvw', 6, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqprvw', 5, N'eqpmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'eqprvw', 6, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'eqprvw', 7, N'eqpqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'eqprvw', 8, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N'eqptyp.recnum'),
 (N'eqprvw', 9, N'eqpunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'eqprvw', 10, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'eqprvw', 10, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'eqprvw', 11, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqprvw', 12, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'eqprvw', 13, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7238,7 +7568,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'export', 2, N'expdte', N'D', 0, 0, 0, 0, N''),
 (N'export', 3, N'exptyp', N'C', 50, 0, 0, 0, N''),
 (N'export', 4, N'filter', N'C', 50, 0, 0, 0, N''),
-(N'export', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'export', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'export', 6, N'vndlst', N'C', 50, 0, 0, 0, N''),
 (N'faxlst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'faxlst', 1, N'ent_id', N'C', 50, 0, 0, 0, N''),
@@ -7246,12 +7576,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'faxlst', 3, N'faxnum', N'C', 50, 0, 0, 0, N''),
 (N'faxlst', 4, N'rpt_id', N'C', 50, 0, 0, 0, N''),
 (N'fdrpeq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'fdrpeq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpeq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'fdrpeq', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'fdrpeq', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
 (N'fdrpeq', 4, N'eqpunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'fdrpeq', 5, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'fdrpeq', 6, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpeq', 6, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'fdrpeq', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'fdrpeq', 8, N'idltim', N'C', 50, 0, 0, 0, N''),
 (N'fdrpeq', 9, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7265,17 +7595,17 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'fdrpin', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fdrpin', 5, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'fdrpln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'fdrpln', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpln', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'fdrpln', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'fdrpln', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
-(N'fdrpln', 4, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpln', 4, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N'paygrp.recnum'),
 (N'fdrpln', 5, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'fdrpln', 6, N'absnce', N'C', 50, 0, 0, 0, N''),
-(N'fdrpln', 7, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpln', 7, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'fdrpln', 8, N'hrspce', N'C', 50, 0, 0, 0, N''),
 (N'fdrpln', 9, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fdrpln', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'fdrpln', 11, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpln', 11, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'fdrpln', 12, N'reqtrn', N'C', 50, 0, 0, 0, N''),
 (N'fdrpln', 13, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'fdrpmt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -7293,7 +7623,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'fdrpor', 5, N'ordtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fdrpor', 6, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'fdrpsb', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'fdrpsb', 1, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpsb', 1, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'fdrpsb', 2, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'fdrpsb', 3, N'arvtim', N'C', 50, 0, 0, 0, N''),
 (N'fdrpsb', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
@@ -7303,25 +7633,25 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'fdrpsb', 8, N'numemp', N'C', 50, 0, 0, 0, N''),
 (N'fdrpsb', 9, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'fdrpun', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'fdrpun', 1, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpun', 1, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N'biditm.itmnum'),
 (N'fdrpun', 2, N'itmcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fdrpun', 3, N'untdsc', N'C', 50, 0, 0, 0, N''),
 (N'fdrpun', 4, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'fdrpun', 5, N'cmptdy', N'C', 50, 0, 0, 0, N''),
-(N'fdrpun', 6, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fdrpun', 6, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'fdrpun', 7, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fldacs', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'fldacs', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'fldacs', 2, N'grpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'fldrpt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'fldrpt', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'fldrpt', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fldrpt', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'fldrpt', 3, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'fldrpt', 4, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'fldrpt', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fldrpt', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'fldrpt', 6, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'fldrpt', 7, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'fldrpt', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'fldrpt', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'fldrpt', 9, N'rptdte', N'D', 0, 0, 0, 0, N''),
 (N'fldrpt', 10, N'tmptur', N'C', 50, 0, 0, 0, N''),
 (N'fldrpt', 11, N'usrdf1', N'C', 50, 0, 0, 0, N''),
@@ -7358,7 +7688,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'hiscst', 3, N'fsclyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'hiscst', 4, N'valdte', N'D', 0, 0, 0, 0, N''),
 (N'hrcpln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'hrcpln', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'hrcpln', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'hrcpln', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'hrcpln', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
 (N'hrcpln', 4, N'col_04', N'C', 50, 0, 0, 0, N''),
@@ -7369,7 +7699,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'hrcpln', 9, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'hrcpln', 10, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'hrcpln', 11, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'hrcpln', 12, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'hrcpln', 12, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'hrscmp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'hrscmp', 1, N'edtdte', N'D', 0, 0, 0, 0, N''),
 (N'hrscmp', 2, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -7386,10 +7716,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invalc', 9, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'invalc', 10, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'invalc', 11, N'invdte', N'D', 0, 0, 0, 0, N''),
-(N'invalc', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invalc', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'invalc', 13, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invalc', 14, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'invalc', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invalc', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'invalc', 16, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invalc', 17, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'invalc', 18, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7401,7 +7731,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invalc', 24, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'invbal', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invbal', 1, N'lgrref', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'invbal', 2, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invbal', 2, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invbal', 3, N'prtprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N'')
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
@@ -7415,9 +7745,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invhst', 2, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'invhst', 3, N'extprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'invhst', 4, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'invhst', 5, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invhst', 5, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invhst', 6, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'invhst', 7, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invhst', 7, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invhst', 8, N'prtprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'invhst', 9, N'prtqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'invhst', 10, N'sernum', N'C', 50, 0, 0, 0, N''),
@@ -7426,44 +7756,44 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'invhst', 13, N'trnnum', N'C', 50, 0, 0, 0, N''),
 (N'invhst', 14, N'trnrec', N'C', 50, 0, 0, 0, N''),
 (N'invloc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'invloc', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invloc', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'invloc', 2, N'locnme', N'C', 50, 0, 0, 0, N''),
 (N'invout', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invout', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'invout', 2, N'lgrref', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'invout', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invout', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invout', 4, N'srcnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invout', 5, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'invout', 6, N'trnqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'invout', 7, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invout', 7, N'trntyp', N'N', 0, 0, -99999999999999, 99999999999999, N'trntyp.recnum'),
 (N'invqty', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invqty', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'invqty', 2, N'begqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'invqty', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invqty', 3, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invqty', 4, N'lstinv', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 5, N'lstpck', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 6, N'lststk', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 7, N'maxstk', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 8, N'minstk', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 9, N'mstcnt', N'C', 50, 0, 0, 0, N''),
-(N'invqty', 10, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invqty', 10, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invqty', 11, N'qtyavl', N'C', 50, 0, 0, 0, N''),
 (N'invqty', 12, N'qtyohn', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'invser', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'invser', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'invser', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invser', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invser', 3, N'sernum', N'C', 50, 0, 0, 0, N''),
 (N'invser', 4, N'stkdte', N'D', 0, 0, 0, 0, N''),
 (N'invtln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'invtln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invtln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'invtln', 2, N'prtdsc', N'C', 50, 0, 0, 0, N''),
 (N'invtln', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
 (N'invtln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
-(N'invtln', 5, N'invqty', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invtln', 5, N'invqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'invtln', 6, N'invcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'invtln', 7, N'col_07', N'C', 50, 0, 0, 0, N''),
 (N'invtln', 8, N'serial', N'C', 50, 0, 0, 0, N''),
-(N'invtln', 9, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'invtln', 9, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'invtln', 10, N'col_10', N'C', 50, 0, 0, 0, N''),
 (N'invtln', 11, N'col_11', N'C', 50, 0, 0, 0, N''),
 (N'invtln', 12, N'dstloc', N'C', 50, 0, 0, 0, N''),
@@ -7488,14 +7818,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobcst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobcst', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
 (N'jobcst', 2, N'wrkord', N'C', 50, 0, 0, 0, N''),
-(N'jobcst', 3, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 3, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'jobcst', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'jobcst', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobcst', 6, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
+(N'jobcst', 6, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'jobcst', 7, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'jobcst', 8, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'jobcst', 9, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'jobcst', 10, N'acrinv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 10, N'acrinv', N'N', 0, 0, -99999999999999, 99999999999999, N'acrinv.recnum'),
 (N'jobcst', 11, N'active', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 12, N'actprd', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 13, N'blgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -7504,9 +7834,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobcst', 16, N'blgunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'jobcst', 17, N'bllsts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 18, N'csthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'jobcst', 19, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 19, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'jobcst', 20, N'entdte', N'D', 0, 0, 0, 0, N''),
-(N'jobcst', 21, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 21, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'jobcst', 22, N'eqpqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'jobcst', 23, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N'eqptyp.recnum'),
 (N'jobcst', 24, N'eqpunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -7514,7 +7844,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobcst', 26, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 27, N'ovhamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'jobcst', 28, N'ovrrde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobcst', 29, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 29, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N'payrec.recnum'),
 (N'jobcst', 30, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'jobcst', 31, N'pftamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'jobcst', 32, N'pieces', N'C', 50, 0, 0, 0, N''),
@@ -7527,20 +7857,20 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobcst', 39, N'trnnum', N'C', 50, 0, 0, 0, N''),
 (N'jobcst', 40, N'ttlhrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'jobcst', 41, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'jobcst', 42, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobcst', 42, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'jobdoc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobdoc', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'jobdoc', 2, N'doctyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobdoc', 3, N'invapp', N'C', 50, 0, 0, 0, N''),
 (N'jobdoc', 4, N'lstdte', N'D', 0, 0, 0, 0, N''),
 (N'jobdoc', 5, N'method', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobdoc', 6, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobdoc', 6, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'jobdoc', 7, N'sentcc', N'C', 50, 0, 0, 0, N''),
 (N'jobdoc', 8, N'sentto', N'C', 50, 0, 0, 0, N''),
 (N'jobdoc', 9, N'sntbcc', N'C', 50, 0, 0, 0, N''),
 (N'jobdoc', 10, N'sntfrm', N'C', 50, 0, 0, 0, N''),
 (N'jobdoc', 11, N'stmdte', N'D', 0, 0, 0, 0, N''),
-(N'jobdoc', 12, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobdoc', 12, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'jobeml', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'jobeml', 1, N'sentcc', N'C', 50, 0, 0, 0, N''),
 (N'jobeml', 2, N'sentto', N'C', 50, 0, 0, 0, N''),
@@ -7552,7 +7882,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobmnu', 4, N'mnudsc', N'C', 50, 0, 0, 0, N''),
 (N'jobmnu', 5, N'userid', N'C', 50, 0, 0, 0, N''),
 (N'jobpgp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'jobpgp', 1, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'jobpgp', 1, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N'paygrp.recnum'),
 (N'jobpgp', 2, N'pcerte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'jobpgp', 3, N'reggrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobphs', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -7599,7 +7929,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgract', 26, N'nxtdep', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lgract', 27, N'shtnme', N'C', 50, 0, 0, 0, N''),
 (N'lgract', 28, N'strbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgract', 29, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgract', 29, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'lgract', 30, N'sumact', N'C', 50, 0, 0, 0, N''),
 (N'lgract', 31, N'trn_id', N'C', 50, 0, 0, 0, N''),
 (N'lgrbal', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -7607,7 +7937,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrbal', 2, N'actprd', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrbal', 3, N'balnce', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lgrbal', 4, N'budget', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'lgrbal', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgrbal', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'lgrbal', 6, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrset', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lgrset', 1, N'ap_hld', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7645,7 +7975,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 11, N'crdhsh', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 12, N'ctynme', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 13, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'lgrtrn', 14, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgrtrn', 14, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'lgrtrn', 15, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'lgrtrn', 16, N'eqpvar', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 17, N'jobvar', N'C', 50, 0, 0, 0, N''),
@@ -7654,7 +7984,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 20, N'paybch', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrtrn', 21, N'payee1', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 22, N'payee2', N'C', 50, 0, 0, 0, N''),
-(N'lgrtrn', 23, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgrtrn', 23, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
 (N'lgrtrn', 24, N'pospyi', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrtrn', 25, N'pospyv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrtrn', 26, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7668,14 +7998,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgrtrn', 34, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 35, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 36, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'lgrtrn', 37, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgrtrn', 37, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'lgrtrn', 38, N'vodrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lgrtrn', 39, N'wipvar', N'C', 50, 0, 0, 0, N''),
 (N'lgrtrn', 40, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'lgtnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lgtnln', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'lgtnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lgtnln', 3, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lgtnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
+(N'lgtnln', 3, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'lgtnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lgtnln', 5, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lgtnln', 6, N'usrdf1', N'C', 50, 0, 0, 0, N''),
@@ -7698,13 +8028,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lonfrm', 6, N'curamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lonfrm', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'lonfrm', 8, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'lonfrm', 9, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lonfrm', 9, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'lonfrm', 10, N'lndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lonfrm', 11, N'lonnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'lonfrm', 12, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'lonfrm', 13, N'pctcmp', N'C', 50, 0, 0, 0, N''),
 (N'lonfrm', 14, N'period', N'C', 50, 0, 0, 0, N''),
-(N'lonfrm', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lonfrm', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'lonfrm', 16, N'prvamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lonfrm', 17, N'schamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lonfrm', 18, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7714,9 +8044,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lonfrm', 22, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'lonfrm', 23, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'lonlin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'lonlin', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lonlin', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'lonlin', 2, N'cdenme', N'C', 50, 0, 0, 0, N''),
-(N'lonlin', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'lonlin', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'lonlin', 4, N'schamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lonlin', 5, N'chgord', N'C', 50, 0, 0, 0, N''),
 (N'lonlin', 6, N'col_06', N'C', 50, 0, 0, 0, N''),
@@ -7749,7 +8079,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'mscdta', 3, N'dtanme', N'C', 30, 0, 0, 0, N''),
 (N'mscdta', 4, N'sbjtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'mscdta', 5, N'taxamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'mscdta', 6, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'mscdta', 6, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N'taxent.recnum'),
 (N'mscdta', 7, N'taxrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'msctbl', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'msctbl', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -7765,8 +8095,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'msctbl', 11, N'chkbox', N'C', 50, 0, 0, 0, N''),
 (N'msctbl', 12, N'colnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'msctbl', 13, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'msctbl', 14, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'msctbl', 15, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'msctbl', 14, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'msctbl', 15, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'msctbl', 16, N'dbtcrd', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'msctbl', 17, N'dftcrt', N'C', 50, 0, 0, 0, N''),
 (N'msctbl', 18, N'dftnme', N'C', 50, 0, 0, 0, N''),
@@ -7778,12 +8108,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'msctbl', 24, N'edtdte', N'D', 0, 0, 0, 0, N''),
 (N'msctbl', 25, N'endbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'msctbl', 26, N'entdte', N'D', 0, 0, 0, 0, N''),
-(N'msctbl', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'msctbl', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'msctbl', 28, N'findte', N'D', 0, 0, 0, 0, N''),
-(N'msctbl', 29, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'msctbl', 29, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'msctbl', 30, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'msctbl', 31, N'lngnme', N'C', 50, 0, 0, 0, N''),
-(N'msctbl', 32, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'msctbl', 32, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'msctbl', 33, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'msctbl', 34, N'pnltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'msctbl', 35, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7846,7 +8176,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payded', 24, N'fedtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'payded', 25, N'ftatax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'payded', 26, N'libins', N'C', 50, 0, 0, 0, N''),
-(N'payded', 27, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'payded', 27, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N'loctax.recnum'),
 (N'payded', 28, N'maxtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'payded', 29, N'medcre', N'C', 50, 0, 0, 0, N''),
 (N'payded', 30, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -7867,7 +8197,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payded', 45, N'uninum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'payded', 46, N'w2_box', N'C', 50, 0, 0, 0, N''),
 (N'payded', 47, N'w2_cde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'payded', 48, N'wkrcmp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'payded', 48, N'wkrcmp', N'N', 0, 0, -99999999999999, 99999999999999, N'wkrcmp.recnum'),
 (N'paygrp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'paygrp', 1, N'clscde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'paygrp', 2, N'clslvl', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7888,8 +8218,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payprd', 4, N'semi_2', N'C', 50, 0, 0, 0, N''),
 (N'payprd', 5, N'wklend', N'C', 50, 0, 0, 0, N''),
 (N'paypst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'paypst', 1, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'paypst', 2, N'eeocat', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'paypst', 1, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'dptmnt.recnum'),
+(N'paypst', 2, N'eeocat', N'N', 0, 0, -99999999999999, 99999999999999, N'eeocat.recnum'),
 (N'paypst', 3, N'eqpact', N'C', 50, 0, 0, 0, N''),
 (N'paypst', 4, N'jobact', N'C', 50, 0, 0, 0, N''),
 (N'paypst', 5, N'othact', N'C', 50, 0, 0, 0, N''),
@@ -7912,7 +8242,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'payrec', 12, N'ddpbch', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'payrec', 13, N'dedttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'payrec', 14, N'dirdep', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'payrec', 15, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'payrec', 15, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'payrec', 16, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'payrec', 17, N'fedsck', N'C', 50, 0, 0, 0, N''),
 (N'payrec', 18, N'fotovr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7964,7 +8294,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'paytyp', 1, N'typnme', N'C', 50, 0, 0, 0, N''),
 (N'paytyp', 2, N'shtnme', N'C', 50, 0, 0, 0, N''),
 (N'paytyp', 3, N'col_04', N'C', 50, 0, 0, 0, N''),
-(N'paytyp', 4, N'systyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'paytyp', 4, N'systyp', N'N', 0, 0, -99999999999999, 99999999999999, N'systyp.recnum'),
 (N'paytyp', 5, N'col_06', N'C', 50, 0, 0, 0, N''),
 (N'paytyp', 6, N'col_07', N'C', 50, 0, 0, 0, N''),
 (N'paytyp', 7, N'dlypyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7975,7 +8305,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pchlst', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'pchlst', 2, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'pchlst', 3, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pchlst', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchlst', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'pchord', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'pchord', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
@@ -7990,14 +8320,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pchord', 11, N'docsrc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pchord', 12, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 13, N'entdte', N'D', 0, 0, 0, 0, N''),
-(N'pchord', 14, N'eqpmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchord', 14, N'eqpmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'pchord', 15, N'expcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pchord', 16, N'gstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pchord', 17, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pchord', 18, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pchord', 19, N'issbch', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 20, N'issdat', N'D', 0, 0, 0, 0, N''),
-(N'pchord', 21, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchord', 21, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'pchord', 22, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 23, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'pchord', 24, N'odrdby', N'C', 50, 0, 0, 0, N''),
@@ -8007,7 +8337,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pchord', 28, N'ordtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pchord', 29, N'pchbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pchord', 30, N'pchttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'pchord', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchord', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'pchord', 32, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pchord', 33, N'rcvdte', N'D', 0, 0, 0, 0, N''),
 (N'pchord', 34, N'schdte', N'D', 0, 0, 0, 0, N''),
@@ -8015,16 +8345,16 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pchord', 36, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 37, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pchord', 38, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'pchord', 39, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchord', 39, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'pchord', 40, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pchord', 41, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 42, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'pchord', 43, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'pchord', 44, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pchord', 44, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'pchord', 45, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'pcorat', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'pcorln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'pcorln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'')
+(N'pcorln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum')
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'pcorln', 2, N'prtdsc', N'C', 50, 0, 0, 0, N''),
@@ -8039,12 +8369,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pcorln', 11, N'gstsbj', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 12, N'pstsbj', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 13, N'hstsbj', N'C', 50, 0, 0, 0, N''),
-(N'pcorln', 14, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pcorln', 15, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 14, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'pcorln', 15, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'pcorln', 16, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'pcorln', 17, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pcorln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pcorln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 17, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
+(N'pcorln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
+(N'pcorln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'pcorln', 20, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 21, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'pcorln', 22, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -8059,19 +8389,19 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pcorln', 31, N'docsrc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pcorln', 32, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 33, N'entdte', N'D', 0, 0, 0, 0, N''),
-(N'pcorln', 34, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 34, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'pcorln', 35, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pcorln', 36, N'orddte', N'D', 0, 0, 0, 0, N''),
 (N'pcorln', 37, N'ordnum', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 38, N'pchttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'pcorln', 39, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 39, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'pcorln', 40, N'slstax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pcorln', 41, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'pcorln', 42, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pcorln', 43, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'pcorln', 44, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 44, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'pcorln', 45, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'pcorln', 46, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pcorln', 46, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'pcorln', 47, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'pimcde', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'pimcde', 1, N'auftyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8081,16 +8411,16 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'plnrcd', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'plnrcd', 3, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'plnrcd', 4, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'plnrcd', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'plnrcd', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'plnrcd', 6, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'plnrcd', 7, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'plnrcd', 8, N'orgdte', N'D', 0, 0, 0, 0, N''),
-(N'plnrcd', 9, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'plnrcd', 9, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'plnrcd', 10, N'plnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'plnrcd', 11, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'plnrcd', 12, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'plnrcd', 13, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'plnrcd', 14, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'plnrcd', 14, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'plnrcv', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'plnrcv', 1, N'contct', N'C', 50, 0, 0, 0, N''),
 (N'plnrcv', 2, N'depamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -8108,8 +8438,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pmcgln', 4, N'pftmrk', N'C', 50, 0, 0, 0, N''),
 (N'pmcgln', 5, N'reqprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'pmcgln', 6, N'aprprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'pmcgln', 7, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pmcgln', 8, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pmcgln', 7, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'pmcgln', 8, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'pmcgln', 9, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'pmcgln', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'pmcgln', 11, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -8172,7 +8502,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'prichk', 2, N'bnkcat', N'C', 50, 0, 0, 0, N''),
 (N'prichk', 3, N'crdamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'prichk', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'prichk', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prichk', 5, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'prichk', 6, N'paydsc', N'C', 50, 0, 0, 0, N''),
 (N'prichk', 7, N'srcnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'prichk', 8, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8188,7 +8518,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pricrd', 6, N'paydsc', N'C', 50, 0, 0, 0, N''),
 (N'pricrd', 7, N'srcnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'pricrd', 8, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'pricrd', 9, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pricrd', 9, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'pricrd', 10, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'pricrd', 11, N'trnhsh', N'C', 50, 0, 0, 0, N''),
 (N'pricrd', 12, N'trnnum', N'C', 50, 0, 0, 0, N''),
@@ -8201,7 +8531,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'privnd', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'privnd', 4, N'trndte', N'D', 0, 0, 0, 0, N''),
 (N'privnd', 5, N'trnnum', N'C', 50, 0, 0, 0, N''),
-(N'privnd', 6, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'privnd', 6, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'prmchg', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'prmchg', 1, N'actper', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'prmchg', 2, N'appamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -8219,14 +8549,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'prmchg', 14, N'estovh', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'prmchg', 15, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'prmchg', 16, N'invdte', N'D', 0, 0, 0, 0, N''),
-(N'prmchg', 17, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prmchg', 17, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'prmchg', 18, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'prmchg', 19, N'mrgamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'prmchg', 20, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'prmchg', 21, N'ovhamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'prmchg', 22, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prmchg', 22, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
 (N'prmchg', 23, N'pftamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'prmchg', 24, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prmchg', 24, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'prmchg', 25, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'prmchg', 26, N'reason', N'C', 50, 0, 0, 0, N'')
 GO
@@ -8249,8 +8579,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'propsl', 5, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'propsl', 6, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'prplin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'prplin', 1, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'prplin', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prplin', 1, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N'biditm.itmnum'),
+(N'prplin', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'prplin', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'prplin', 4, N'matprp', N'C', 50, 0, 0, 0, N''),
 (N'prplin', 5, N'labprp', N'C', 50, 0, 0, 0, N''),
@@ -8277,9 +8607,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'prplin', 26, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'prplin', 27, N'itmnme', N'C', 50, 0, 0, 0, N''),
 (N'prplin', 28, N'itmtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'prplin', 29, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prplin', 29, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'prplin', 30, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'prplin', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'prplin', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'prtcls', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'prtcls', 1, N'clsnme', N'C', 50, 0, 0, 0, N''),
 (N'prtcls', 2, N'haskid', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8289,7 +8619,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'pstpyr', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'pstpyr', 2, N'amount', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'pstpyr', 3, N'dbtact', N'C', 50, 0, 0, 0, N''),
-(N'pstpyr', 4, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'pstpyr', 4, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'dptmnt.recnum'),
 (N'pstpyr', 5, N'pstnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'ptotkf', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'ptotkf', 1, N'bidamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -8369,24 +8699,24 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'qrylst', 9, N'tblnme', N'C', 50, 0, 0, 0, N''),
 (N'rcapeq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rcapeq', 1, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcapeq', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcapeq', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapeq', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rcapeq', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rcapeq', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rcapeq', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapeq', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'rcapeq', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rcapeq', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rcapjb', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rcapjb', 1, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcapjb', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcapjb', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapjb', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rcapjb', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rcapjb', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rcapjb', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapjb', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'rcapjb', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'rcapjb', 7, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapjb', 7, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'rcapjb', 8, N'wrkord', N'C', 50, 0, 0, 0, N''),
 (N'rcapjb', 9, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rcapln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'rcapln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'rcapln', 2, N'prtdsc', N'C', 50, 0, 0, 0, N''),
 (N'rcapln', 3, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rcapln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -8399,30 +8729,30 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcapln', 11, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rcapln', 12, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rcapln', 13, N'actnum', N'C', 50, 0, 0, 0, N''),
-(N'rcapln', 14, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcapln', 14, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'rcapln', 15, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'rcapln', 16, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rcapln', 17, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rcareq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rcareq', 1, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcareq', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcareq', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcareq', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rcareq', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rcareq', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rcareq', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcareq', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'rcareq', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rcareq', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rcarjb', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rcarjb', 1, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcarjb', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcarjb', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcarjb', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rcarjb', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rcarjb', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rcarjb', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcarjb', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'rcarjb', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'rcarjb', 7, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcarjb', 7, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'rcarjb', 8, N'wrkord', N'C', 50, 0, 0, 0, N''),
 (N'rcarjb', 9, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rcarln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'rcarln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcarln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'rcarln', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'rcarln', 3, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rcarln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -8439,9 +8769,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcarln', 15, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rcarln', 16, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'rcarln', 17, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcarln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcarln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcarln', 20, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcarln', 18, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
+(N'rcarln', 19, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
+(N'rcarln', 20, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'rcarln', 21, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'rcarln', 22, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rcarln', 23, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8461,7 +8791,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcccrd', 12, N'payee1', N'C', 50, 0, 0, 0, N''),
 (N'rcccrd', 13, N'prddys', N'C', 50, 0, 0, 0, N''),
 (N'rcccrd', 14, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcccrd', 15, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcccrd', 15, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'rcccrd', 16, N'taxcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rcccrd', 17, N'ttlamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rcccrd', 18, N'usrdf1', N'C', 50, 0, 0, 0, N''),
@@ -8469,10 +8799,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcccrd', 20, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'rcceqp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rcceqp', 1, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rcceqp', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rcceqp', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcceqp', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rcceqp', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rcceqp', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rcceqp', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'')
+(N'rcceqp', 5, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum')
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'rcceqp', 6, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -8480,12 +8810,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rccjob', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rccjob', 1, N'comnts', N'C', 50, 0, 0, 0, N''),
 (N'rccjob', 2, N'cstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rccjob', 3, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rccjob', 4, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccjob', 3, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rccjob', 4, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rccjob', 5, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'rccjob', 6, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccjob', 6, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'rccjob', 7, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'rccjob', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccjob', 8, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'rccjob', 9, N'wrkord', N'C', 50, 0, 0, 0, N''),
 (N'rccjob', 10, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'rccpay', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8502,10 +8832,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rccpay', 11, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'rccpay', 12, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rccpay', 13, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rccpay', 14, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccpay', 14, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'rccpay', 15, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rccpay', 16, N'nxtdte', N'D', 0, 0, 0, 0, N''),
-(N'rccpay', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccpay', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'rccpay', 18, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rccpay', 19, N'rectim', N'C', 50, 0, 0, 0, N''),
 (N'rccpay', 20, N'retain', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8517,7 +8847,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rccpay', 26, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'rccpay', 27, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'rccpay', 28, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'rccpay', 29, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccpay', 29, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'rccrec', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rccrec', 1, N'dscavl', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rccrec', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
@@ -8531,18 +8861,18 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rccrec', 10, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'rccrec', 11, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rccrec', 12, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rccrec', 13, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccrec', 13, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'rccrec', 14, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rccrec', 15, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rccrec', 16, N'nxtdte', N'D', 0, 0, 0, 0, N''),
-(N'rccrec', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccrec', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'rccrec', 18, N'pstsbj', N'C', 50, 0, 0, 0, N''),
 (N'rccrec', 19, N'rectim', N'C', 50, 0, 0, 0, N''),
 (N'rccrec', 20, N'retain', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rccrec', 21, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rccrec', 22, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rccrec', 23, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'rccrec', 24, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rccrec', 24, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'rccrec', 25, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'rccrec', 26, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'rccrec', 27, N'usrnme', N'C', 50, 0, 0, 0, N''),
@@ -8563,12 +8893,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rcctrn', 14, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'rcctrn', 15, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'rcctrn', 16, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'rcctrn', 17, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rcctrn', 17, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'rcctrn', 18, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'rctnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'rctnln', 1, N'col_01', N'C', 50, 0, 0, 0, N''),
-(N'rctnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rctnln', 3, N'lgrsub', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rctnln', 2, N'lgract', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
+(N'rctnln', 3, N'lgrsub', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'rctnln', 4, N'dbtamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'rctnln', 5, N'col_05', N'C', 50, 0, 0, 0, N''),
 (N'rctnln', 6, N'_idref', N'C', 0, 0, 0, 0, N''),
@@ -8585,7 +8915,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reccln', 9, N'cllphn', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 10, N'clndsc', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 11, N'clnnme', N'C', 50, 0, 0, 0, N''),
-(N'reccln', 12, N'clntyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reccln', 12, N'clntyp', N'N', 0, 0, -99999999999999, 99999999999999, N'clntyp.recnum'),
 (N'reccln', 13, N'cntds1', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 14, N'cntds2', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 15, N'cntds3', N'C', 50, 0, 0, 0, N''),
@@ -8626,14 +8956,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reccln', 50, N'usrdf5', N'C', 50, 0, 0, 0, N''),
 (N'reccln', 51, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'referl', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'referl', 1, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'referl', 1, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'referl', 2, N'refdte', N'D', 0, 0, 0, 0, N''),
 (N'referl', 3, N'referd', N'C', 50, 0, 0, 0, N''),
 (N'referl', 4, N'refnte', N'C', 50, 0, 0, 0, N''),
 (N'referl', 5, N'refsle', N'C', 50, 0, 0, 0, N''),
 (N'remids', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'remids', 1, N'disabl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'remids', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'remids', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'remids', 3, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'remids', 4, N'remtme', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'reqinf', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8642,16 +8972,16 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reqinf', 3, N'ansrby', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 4, N'appdte', N'D', 0, 0, 0, 0, N''),
 (N'reqinf', 5, N'attion', N'C', 50, 0, 0, 0, N''),
-(N'reqinf', 6, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqinf', 6, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'reqinf', 7, N'ctynme', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 8, N'divnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'reqinf', 9, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 10, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'reqinf', 11, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'reqinf', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqinf', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'reqinf', 13, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 14, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'reqinf', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqinf', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'reqinf', 16, N'plnchg', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 17, N'poschg', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 18, N'possch', N'C', 50, 0, 0, 0, N''),
@@ -8670,7 +9000,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reqinf', 31, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 32, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'reqinf', 33, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'reqinf', 34, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqinf', 34, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'reqinf', 35, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'reqprp', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
@@ -8683,13 +9013,13 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'reqprp', 8, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'reqprp', 9, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqprp', 9, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'reqprp', 10, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'reqprp', 11, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'reqprp', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqprp', 12, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'reqprp', 13, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 14, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'reqprp', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqprp', 15, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'reqprp', 16, N'prcexp', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 17, N'prcrcv', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 18, N'reqdte', N'D', 0, 0, 0, 0, N''),
@@ -8700,11 +9030,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'reqprp', 23, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 24, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'reqprp', 25, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'reqprp', 26, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqprp', 26, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'reqprp', 27, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 28, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'reqprp', 29, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'reqprp', 30, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'reqprp', 30, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'reqprp', 31, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'routin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'routin', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
@@ -8725,7 +9055,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rptscd', 4, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'rptscd', 5, N'output', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 6, N'rceipt', N'C', 50, 0, 0, 0, N''),
-(N'rptscd', 7, N'rptdft', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rptscd', 7, N'rptdft', N'N', 0, 0, -99999999999999, 99999999999999, N'rptdft.recnum'),
 (N'rptscd', 8, N'rptfrm', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 9, N'rptkey', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 10, N'rptttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -8736,15 +9066,15 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'rptscd', 15, N'userid', N'C', 50, 0, 0, 0, N''),
 (N'rptscd', 16, N'v19flg', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rqprln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'rqprln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rqprln', 1, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'rqprln', 2, N'prtdsc', N'C', 50, 0, 0, 0, N''),
 (N'rqprln', 3, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'rqprln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
 (N'rqprln', 5, N'linqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'rqprln', 6, N'linprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'rqprln', 7, N'extttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'rqprln', 8, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'rqprln', 9, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'rqprln', 8, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'rqprln', 9, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'rqprln', 10, N'taxabl', N'C', 50, 0, 0, 0, N''),
 (N'rqprln', 11, N'col_11', N'C', 50, 0, 0, 0, N''),
 (N'rqprln', 12, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -8756,14 +9086,14 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbcgln', 3, N'chgunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'sbcgln', 4, N'bdgprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'sbcgln', 5, N'ovhmrk', N'C', 50, 0, 0, 0, N''),
-(N'sbcgln', 6, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcgln', 6, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'sbcgln', 7, N'vndctc', N'C', 50, 0, 0, 0, N''),
 (N'sbcgln', 8, N'ctclin', N'C', 50, 0, 0, 0, N''),
 (N'sbcgln', 9, N'chgnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcgln', 10, N'chgsts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcgln', 11, N'chgdte', N'D', 0, 0, 0, 0, N''),
-(N'sbcgln', 12, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'sbcgln', 13, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcgln', 12, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'sbcgln', 13, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'sbcgln', 14, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'sbcgln', 15, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'sbcgln', 16, N'linref', N'C', 50, 0, 0, 0, N''),
@@ -8771,8 +9101,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbcgln', 18, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcnln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'sbcnln', 1, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'sbcnln', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'sbcnln', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'sbcnln', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'sbcnln', 4, N'amount', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'sbcnln', 5, N'change', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcnln', 6, N'cntrct', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8800,25 +9130,25 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'sbcnln', 28, N'docsrc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcnln', 29, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'sbcnln', 30, N'extttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'sbcnln', 31, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 31, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'sbcnln', 32, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcnln', 33, N'linprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'sbcnln', 34, N'linqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'sbcnln', 35, N'orddte', N'D', 0, 0, 0, 0, N''),
 (N'sbcnln', 36, N'ordnum', N'C', 50, 0, 0, 0, N''),
 (N'sbcnln', 37, N'pchttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'sbcnln', 38, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 38, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'sbcnln', 39, N'prtdsc', N'C', 50, 0, 0, 0, N''),
-(N'sbcnln', 40, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 40, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'sbcnln', 41, N'slstax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'sbcnln', 42, N'state_', N'C', 50, 0, 0, 0, N''),
 (N'sbcnln', 43, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'sbcnln', 44, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'sbcnln', 45, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'sbcnln', 46, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 46, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'sbcnln', 47, N'untdsc', N'C', 50, 0, 0, 0, N''),
 (N'sbcnln', 48, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'sbcnln', 49, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'sbcnln', 49, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'sbcnln', 50, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'sbmtln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'sbmtln', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8832,7 +9162,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'scdpay', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schdte', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'schdte', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'schdte', 2, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schdte', 2, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'schdte', 3, N'schdte', N'D', 0, 0, 0, 0, N''),
 (N'schdte', 4, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schedl', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8849,18 +9179,18 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'schedl', 11, N'wrkdys', N'C', 50, 0, 0, 0, N''),
 (N'schemp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'schemp', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'schemp', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schemp', 2, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'schemp', 3, N'endtme', N'C', 50, 0, 0, 0, N''),
 (N'schemp', 4, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'schemp', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schemp', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'schemp', 6, N'strtme', N'C', 50, 0, 0, 0, N''),
 (N'schemp', 7, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'scheqp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'scheqp', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'scheqp', 2, N'endtme', N'C', 50, 0, 0, 0, N''),
-(N'scheqp', 3, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'scheqp', 3, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'scheqp', 4, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'scheqp', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'scheqp', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'scheqp', 6, N'strtme', N'C', 50, 0, 0, 0, N''),
 (N'scheqp', 7, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schlin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -8876,22 +9206,22 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'schlin', 10, N'orgfin', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 11, N'orgflt', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 12, N'orgstr', N'C', 50, 0, 0, 0, N''),
-(N'schlin', 13, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schlin', 13, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'schlin', 14, N'strdte', N'D', 0, 0, 0, 0, N''),
 (N'schlin', 15, N'tskdur', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schlin', 16, N'tskflt', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 17, N'tsknme', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 18, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'schlin', 19, N'tsktyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schlin', 19, N'tsktyp', N'N', 0, 0, -99999999999999, 99999999999999, N'tsktyp.recnum'),
 (N'schlin', 20, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 21, N'schphs', N'C', 50, 0, 0, 0, N''),
 (N'schlin', 22, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'schprd', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'schprd', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'schprd', 2, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schprd', 2, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'schprd', 3, N'ledlag', N'C', 50, 0, 0, 0, N''),
 (N'schprd', 4, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'schprd', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schprd', 5, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'schprd', 6, N'prdnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schprd', 7, N'recphs', N'C', 50, 0, 0, 0, N''),
 (N'schprd', 8, N'reltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8900,7 +9230,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'schsub', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'schsub', 2, N'endtme', N'C', 50, 0, 0, 0, N''),
 (N'schsub', 3, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'schsub', 4, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'')
+(N'schsub', 4, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum')
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES
 (N'schsub', 5, N'strtme', N'C', 50, 0, 0, 0, N''),
@@ -8908,29 +9238,29 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'schsub', 7, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'schtsk', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'schtsk', 1, N'tsknme', N'C', 50, 0, 0, 0, N''),
-(N'schtsk', 2, N'tsktyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'schtsk', 2, N'tsktyp', N'N', 0, 0, -99999999999999, 99999999999999, N'tsktyp.recnum'),
 (N'source', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'source', 1, N'srcdsc', N'C', 50, 0, 0, 0, N''),
 (N'source', 2, N'srcnme', N'C', 50, 0, 0, 0, N''),
 (N'srcneq', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srcneq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srcneq', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcneq', 1, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srveqp.eqpnum'),
+(N'srcneq', 2, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'srcneq', 3, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'srcneq', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcneq', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'srcneq', 5, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srcnlc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srcnlc', 1, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcnlc', 1, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'srcnlc', 2, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'srcnlc', 3, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srcnlc', 3, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'srcnlc', 4, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srtxdt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srtxdt', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srtxdt', 2, N'sbjtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srtxdt', 3, N'taxamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'srtxdt', 4, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srtxdt', 4, N'taxent', N'N', 0, 0, -99999999999999, 99999999999999, N'taxent.recnum'),
 (N'srtxdt', 5, N'taxrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'srvcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srvcnt', 1, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvcnt', 1, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'srvcnt', 2, N'conamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvcnt', 3, N'connum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvcnt', 4, N'contyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -8948,7 +9278,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srveqp', 4, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srveqp', 5, N'istdte', N'D', 0, 0, 0, 0, N''),
 (N'srveqp', 6, N'isvdte', N'D', 0, 0, 0, 0, N''),
-(N'srveqp', 7, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srveqp', 7, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'srveqp', 8, N'lstsrv', N'C', 50, 0, 0, 0, N''),
 (N'srveqp', 9, N'manfct', N'C', 50, 0, 0, 0, N''),
 (N'srveqp', 10, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -8981,7 +9311,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 12, N'bildte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 13, N'clldte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 14, N'clltim', N'C', 50, 0, 0, 0, N''),
-(N'srvinv', 15, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 15, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'srvinv', 16, N'cmpnme', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 17, N'conend', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 18, N'constd', N'C', 50, 0, 0, 0, N''),
@@ -8999,7 +9329,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 30, N'dspdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 31, N'dsptim', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 32, N'duedte', N'D', 0, 0, 0, 0, N''),
-(N'srvinv', 33, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 33, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'srvinv', 34, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 35, N'exmnum', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 36, N'expdte', N'D', 0, 0, 0, 0, N''),
@@ -9020,10 +9350,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 51, N'invsrc', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 52, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvinv', 53, N'invtyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvinv', 54, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 54, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'srvinv', 55, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 56, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvinv', 57, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 57, N'locnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srvloc.locnum'),
 (N'srvinv', 58, N'maploc', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 59, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvinv', 60, N'ntadmk', N'C', 50, 0, 0, 0, N''),
@@ -9037,7 +9367,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 68, N'orddte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 69, N'ordnum', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 70, N'ovrtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'srvinv', 71, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 71, N'pchord', N'N', 0, 0, -99999999999999, 99999999999999, N'pchord.recnum'),
 (N'srvinv', 72, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 73, N'plcad1', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 74, N'plcad2', N'C', 50, 0, 0, 0, N''),
@@ -9067,7 +9397,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvinv', 98, N'strdte', N'D', 0, 0, 0, 0, N''),
 (N'srvinv', 99, N'strtim', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 100, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'srvinv', 101, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvinv', 101, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'srvinv', 102, N'taxext', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 103, N'taxlck', N'C', 50, 0, 0, 0, N''),
 (N'srvinv', 104, N'taxlin', N'C', 50, 0, 0, 0, N''),
@@ -9086,7 +9416,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvlin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srvlin', 1, N'asmnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvlin', 2, N'asmchk', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvlin', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'srvlin', 4, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 5, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvlin', 6, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -9097,7 +9427,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvlin', 11, N'tktnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvlin', 12, N'blldte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'srvlin', 13, N'col_13', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 14, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvlin', 14, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'srvlin', 15, N'slstax', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 16, N'gstsbj', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 17, N'gstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9106,18 +9436,18 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvlin', 20, N'hstsbj', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 21, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'srvlin', 22, N'actnum', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 23, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvlin', 24, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvlin', 23, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
+(N'srvlin', 24, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'srvlin', 25, N'sernum', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 26, N'sitloc', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvlin', 27, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'srveqp.eqpnum'),
 (N'srvlin', 28, N'col_28', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 29, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srvlin', 30, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvlin', 31, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'srvlin', 32, N'shpnte', N'C', 50, 0, 0, 0, N''),
 (N'srvlin', 33, N'usrdf1', N'C', 50, 0, 0, 0, N''),
-(N'srvlin', 34, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvlin', 34, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'srvloc', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srvloc', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'srvloc', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
@@ -9132,7 +9462,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvloc', 11, N'phnnum', N'C', 50, 0, 0, 0, N''),
 (N'srvloc', 12, N'srvgeo', N'C', 50, 0, 0, 0, N''),
 (N'srvloc', 13, N'state_', N'C', 50, 0, 0, 0, N''),
-(N'srvloc', 14, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvloc', 14, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'srvloc', 15, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'srvloc', 16, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'srvpmt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -9147,10 +9477,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvpmt', 9, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvpmt', 10, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvsch', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'srvsch', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvsch', 4, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
+(N'srvsch', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'srvsch', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
+(N'srvsch', 4, N'priort', N'N', 0, 0, -99999999999999, 99999999999999, N'priort.recnum'),
 (N'srvsch', 5, N'schdte', N'D', 0, 0, 0, 0, N''),
 (N'srvsch', 6, N'schstr', N'C', 50, 0, 0, 0, N''),
 (N'srvsch', 7, N'schfin', N'C', 50, 0, 0, 0, N''),
@@ -9161,7 +9491,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvsch', 12, N'col_12', N'C', 50, 0, 0, 0, N''),
 (N'srvsch', 13, N'acthrs', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'srvsch', 14, N'bildte', N'D', 0, 0, 0, 0, N''),
-(N'srvsch', 15, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvsch', 15, N'emllst', N'N', 0, 0, -99999999999999, 99999999999999, N'emllst.recnum'),
 (N'srvsch', 16, N'emlsnt', N'C', 50, 0, 0, 0, N''),
 (N'srvsch', 17, N'emltyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'srvsch', 18, N'emlvld', N'C', 50, 0, 0, 0, N''),
@@ -9170,9 +9500,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'srvsch', 21, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'srvtyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'srvtyp', 1, N'cshact', N'C', 50, 0, 0, 0, N''),
-(N'srvtyp', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvtyp', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'srvtyp', 4, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'srvtyp', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'srvtyp', 3, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
+(N'srvtyp', 4, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'dptmnt.recnum'),
 (N'srvtyp', 5, N'dscgvn', N'C', 50, 0, 0, 0, N''),
 (N'srvtyp', 6, N'invexp', N'C', 50, 0, 0, 0, N''),
 (N'srvtyp', 7, N'ntxinc', N'C', 50, 0, 0, 0, N''),
@@ -9189,7 +9519,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subbal', 4, N'budget', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subbal', 5, N'ctract', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'subbal', 6, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'subbal', 7, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subbal', 7, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
 (N'subcon', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'subcon', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'subcon', 2, N'addrs1', N'C', 50, 0, 0, 0, N''),
@@ -9202,8 +9532,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subcon', 9, N'cntttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subcon', 10, N'condte', N'D', 0, 0, 0, 0, N''),
 (N'subcon', 11, N'contyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'subcon', 12, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'subcon', 13, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 12, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'subcon', 13, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'subcon', 14, N'ctcnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'subcon', 15, N'ctcttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subcon', 16, N'ctynme', N'C', 50, 0, 0, 0, N''),
@@ -9220,7 +9550,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subcon', 27, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'subcon', 28, N'hstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subcon', 29, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'subcon', 30, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 30, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'subcon', 31, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 32, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'subcon', 33, N'linprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -9232,11 +9562,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subcon', 39, N'orgstr', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 40, N'paysts', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'subcon', 41, N'pchttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'subcon', 42, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 42, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'subcon', 43, N'pmtbnd', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 44, N'prfbnd', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 45, N'prtdsc', N'C', 50, 0, 0, 0, N''),
-(N'subcon', 46, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 46, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'subcon', 47, N'pstamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subcon', 48, N'rtnrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'subcon', 49, N'slstax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9246,28 +9576,28 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'subcon', 53, N'subcmp', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 54, N'subttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'subcon', 55, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'subcon', 56, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 56, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'subcon', 57, N'untdsc', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 58, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 59, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'subcon', 60, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'subcon', 61, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'subcon', 61, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'subcon', 62, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'submtl', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 3, N'attion', N'C', 50, 0, 0, 0, N''),
-(N'submtl', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'submtl', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'submtl', 5, N'ctynme', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 6, N'divnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'submtl', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'submtl', 8, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'submtl', 8, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'submtl', 9, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'submtl', 10, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'submtl', 11, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'submtl', 11, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'submtl', 12, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 13, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'submtl', 14, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'submtl', 14, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'submtl', 15, N'recdte', N'D', 0, 0, 0, 0, N''),
 (N'submtl', 16, N'reqdte', N'D', 0, 0, 0, 0, N''),
 (N'submtl', 17, N'sntvia', N'C', 50, 0, 0, 0, N''),
@@ -9278,7 +9608,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'submtl', 22, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 23, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'submtl', 24, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'submtl', 25, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'submtl', 25, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'submtl', 26, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'sysalt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'sysalt', 1, N'qrycrt', N'C', 50, 0, 0, 0, N''),
@@ -9357,7 +9687,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'timmat', 30, N'invdte', N'D', 0, 0, 0, 0, N''),
 (N'timmat', 31, N'invnum', N'C', 50, 0, 0, 0, N''),
 (N'timmat', 32, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'timmat', 33, N'jobphs', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'timmat', 33, N'jobphs', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.recnum'),
 (N'timmat', 34, N'labhdn', N'C', 50, 0, 0, 0, N''),
 (N'timmat', 35, N'labovh', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'timmat', 36, N'labpft', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9403,7 +9733,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkflin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'tkflin', 1, N'asmnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tkflin', 2, N'asmchk', N'C', 50, 0, 0, 0, N''),
-(N'tkflin', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 3, N'prtnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'tkflin', 4, N'prtdsc', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 5, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tkflin', 6, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -9413,7 +9743,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkflin', 10, N'qtyfrm', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 11, N'extqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tkflin', 12, N'extttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'tkflin', 13, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 13, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'tkflin', 14, N'slstax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tkflin', 15, N'ovhmrk', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 16, N'ovhamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9421,30 +9751,30 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkflin', 18, N'pftamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tkflin', 19, N'bidprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tkflin', 20, N'prmvnd', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkflin', 21, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkflin', 22, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 21, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'tkflin', 22, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'tkflin', 23, N'tsknum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkflin', 24, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 24, N'invloc', N'N', 0, 0, -99999999999999, 99999999999999, N'invloc.recnum'),
 (N'tkflin', 25, N'col_25', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 26, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'tkflin', 27, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 28, N'expnte', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 29, N'pstsbj', N'C', 50, 0, 0, 0, N''),
 (N'tkflin', 30, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'tkflin', 31, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 31, N'itmnum', N'N', 0, 0, -99999999999999, 99999999999999, N'biditm.itmnum'),
 (N'tkflin', 32, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkflin', 33, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkflin', 33, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'tkflin', 34, N'rowtag', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'tkfprt', 1, N'alpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tkfprt', 2, N'avgcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tkfprt', 3, N'binnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkfprt', 4, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkfprt', 5, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkfprt', 4, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'tkfprt', 5, N'csttyp', N'N', 0, 0, -99999999999999, 99999999999999, N'csttyp.recnum'),
 (N'tkfprt', 6, N'dftloc', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 7, N'imgfle', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 8, N'inactv', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tkfprt', 9, N'labnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkfprt', 9, N'labnum', N'N', 0, 0, -99999999999999, 99999999999999, N'tkfprt.recnum'),
 (N'tkfprt', 10, N'labunt', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tkfprt', 11, N'lstupd', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 12, N'mannme', N'C', 50, 0, 0, 0, N''),
@@ -9456,7 +9786,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tkfprt', 18, N'oemdur', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tkfprt', 19, N'pkgqty', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tkfprt', 20, N'prtbil', N'C', 50, 0, 0, 0, N''),
-(N'tkfprt', 21, N'prtcls', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tkfprt', 21, N'prtcls', N'N', 0, 0, -99999999999999, 99999999999999, N'prtcls.recnum'),
 (N'tkfprt', 22, N'prtcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tkfprt', 23, N'prtnme', N'C', 50, 0, 0, 0, N''),
 (N'tkfprt', 24, N'prtspc', N'C', 50, 0, 0, 0, N''),
@@ -9492,20 +9822,20 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdln', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 4, N'wrkord', N'C', 50, 0, 0, 0, N''),
-(N'tmcdln', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 6, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 7, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdln', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
+(N'tmcdln', 6, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
+(N'tmcdln', 7, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N'loctax.recnum'),
 (N'tmcdln', 8, N'crtfid', N'C', 50, 0, 0, 0, N''),
-(N'tmcdln', 9, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 10, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 11, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 12, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdln', 9, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
+(N'tmcdln', 10, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
+(N'tmcdln', 11, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
+(N'tmcdln', 12, N'paygrp', N'N', 0, 0, -99999999999999, 99999999999999, N'paygrp.recnum'),
 (N'tmcdln', 13, N'payrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmcdln', 14, N'hrswrk', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 15, N'pieces', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 16, N'pcerte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmcdln', 17, N'cmpcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmcdln', 18, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdln', 18, N'dptmnt', N'N', 0, 0, -99999999999999, 99999999999999, N'dptmnt.recnum'),
 (N'tmcdln', 19, N'absnce', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 20, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'tmcdln', 21, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -9514,7 +9844,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdln', 24, N'cmpgrs', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 25, N'cmpsub', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 26, N'cmpwge', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'tmcdln', 27, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdln', 27, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'tmcdln', 28, N'jobcst', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'tmcdln', 29, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tmcdpg', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -9537,7 +9867,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdtx', 2, N'effrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmcdtx', 3, N'locale', N'C', 50, 0, 0, 0, N''),
 (N'tmcdtx', 4, N'locrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
-(N'tmcdtx', 5, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmcdtx', 5, N'loctax', N'N', 0, 0, -99999999999999, 99999999999999, N'loctax.recnum'),
 (N'tmcdtx', 6, N'resloc', N'C', 50, 0, 0, 0, N''),
 (N'tmcdtx', 7, N'resrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmcdtx', 8, N'restax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9555,8 +9885,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmcdwc', 10, N'pctrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmcdwc', 11, N'taxste', N'C', 50, 0, 0, 0, N''),
 (N'tmemln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'tmemln', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmemln', 2, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmemln', 1, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
+(N'tmemln', 2, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'tmemln', 3, N'rate01', N'C', 50, 0, 0, 0, N''),
 (N'tmemln', 4, N'rate02', N'C', 50, 0, 0, 0, N''),
 (N'tmemln', 5, N'rate03', N'C', 50, 0, 0, 0, N''),
@@ -9564,8 +9894,8 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmemln', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'tmemln', 8, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tmeqln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'tmeqln', 1, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'tmeqln', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmeqln', 1, N'eqptyp', N'N', 0, 0, -99999999999999, 99999999999999, N'eqptyp.recnum'),
+(N'tmeqln', 2, N'eqpnum', N'N', 0, 0, -99999999999999, 99999999999999, N'eqpmnt.recnum'),
 (N'tmeqln', 3, N'oprrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmeqln', 4, N'stdrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'tmeqln', 5, N'idlrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
@@ -9582,16 +9912,16 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'trnmtl', 1, N'addrs1', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 2, N'addrs2', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 3, N'attion', N'C', 50, 0, 0, 0, N''),
-(N'trnmtl', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'trnmtl', 4, N'clnnum', N'N', 0, 0, -99999999999999, 99999999999999, N'reccln.recnum'),
 (N'trnmtl', 5, N'ctynme', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 6, N'divnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'trnmtl', 7, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 8, N'entdte', N'D', 0, 0, 0, 0, N''),
 (N'trnmtl', 9, N'hotlst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'trnmtl', 10, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'trnmtl', 10, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'trnmtl', 11, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 12, N'ntetxt', N'M', 0, 0, 0, 0, N''),
-(N'trnmtl', 13, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'trnmtl', 13, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'trnmtl', 14, N'rcvdte', N'D', 0, 0, 0, 0, N''),
 (N'trnmtl', 15, N'sentby', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 16, N'sntdte', N'D', 0, 0, 0, 0, N''),
@@ -9601,7 +9931,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'trnmtl', 20, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 21, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'trnmtl', 22, N'usrnme', N'C', 50, 0, 0, 0, N''),
-(N'trnmtl', 23, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'trnmtl', 23, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'trnmtl', 24, N'zipcde', N'C', 50, 0, 0, 0, N''),
 (N'trntyp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'trntyp', 1, N'trcycl', N'C', 50, 0, 0, 0, N''),
@@ -9639,11 +9969,11 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'udfdef', 27, N'usredt', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'udfdef', 28, N'xmltag', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'uncpln', 1, N'cstcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'uncpln', 1, N'cstcde', N'N', 14, 3, -99999999999.999, 99999999999.999, N'cstcde.recnum'),
 (N'uncpln', 2, N'col_02', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 3, N'col_03', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 4, N'col_04', N'C', 50, 0, 0, 0, N''),
-(N'uncpln', 5, N'untcmp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'uncpln', 5, N'untcmp', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'uncpln', 6, N'col_06', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 7, N'col_07', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 8, N'col_08', N'C', 50, 0, 0, 0, N''),
@@ -9654,9 +9984,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'uncpln', 13, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'uncpln', 14, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'uncpln', 15, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'uncpln', 16, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'uncpln', 16, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'unprln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'unprln', 1, N'biditm', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'unprln', 1, N'biditm', N'N', 0, 0, -99999999999999, 99999999999999, N'biditm.recnum'),
 (N'unprln', 2, N'itmcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'unprln', 3, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'unprln', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -9672,7 +10002,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'unprln', 14, N'edtdte', N'D', 0, 0, 0, 0, N''),
 (N'unprln', 15, N'lckedt', N'C', 50, 0, 0, 0, N''),
 (N'unprln', 16, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'unprln', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'unprln', 17, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'unprln', 18, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'untbll', 1, N'achjob', N'C', 50, 0, 0, 0, N''),
@@ -9700,12 +10030,12 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'untbll', 23, N'incact', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 24, N'incsub', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 25, N'invttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'untbll', 26, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'untbll', 26, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'untbll', 27, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'untbll', 28, N'nontax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'untbll', 29, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'untbll', 30, N'period', N'C', 50, 0, 0, 0, N''),
-(N'untbll', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'untbll', 31, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'untbll', 32, N'prvbil', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 33, N'prvret', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 34, N'prvttl', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9721,7 +10051,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'untbll', 44, N'status', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'untbll', 45, N'subdte', N'D', 0, 0, 0, 0, N''),
 (N'untbll', 46, N'taxabl', N'C', 50, 0, 0, 0, N''),
-(N'untbll', 47, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'untbll', 47, N'taxdst', N'N', 0, 0, -99999999999999, 99999999999999, N'taxdst.recnum'),
 (N'untbll', 48, N'usrdf1', N'C', 50, 0, 0, 0, N''),
 (N'untbll', 49, N'usrdf2', N'C', 50, 0, 0, 0, N''),
 (N'untcmp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
@@ -9729,7 +10059,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'untcmp', 2, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'untcmp', 3, N'usrnme', N'C', 50, 0, 0, 0, N''),
 (N'untlin', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'untlin', 1, N'biditm', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'untlin', 1, N'biditm', N'N', 0, 0, -99999999999999, 99999999999999, N'biditm.recnum'),
 (N'untlin', 2, N'itmcde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'untlin', 3, N'itmnme', N'C', 50, 0, 0, 0, N''),
 (N'untlin', 4, N'untdsc', N'C', 50, 0, 0, 0, N''),
@@ -9765,7 +10095,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'untlin', 32, N'col_32', N'C', 50, 0, 0, 0, N''),
 (N'untlin', 33, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'untlin', 34, N'bllamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
-(N'untlin', 35, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'untlin', 35, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'untlin', 36, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'untprp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'untprp', 1, N'edtdte', N'D', 0, 0, 0, 0, N''),
@@ -9803,7 +10133,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'usrlst', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'usrlst', 1, N'broken', N'C', 50, 0, 0, 0, N''),
 (N'usrlst', 2, N'cmpadm', N'Y', 1, 0, 0, 0, N''),
-(N'usrlst', 3, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'usrlst', 3, N'empnum', N'N', 0, 0, -99999999999999, 99999999999999, N'employ.recnum'),
 (N'usrlst', 4, N'group1', N'C', 50, 0, 0, 0, N''),
 (N'usrlst', 5, N'group2', N'C', 50, 0, 0, 0, N''),
 (N'usrlst', 6, N'group3', N'C', 50, 0, 0, 0, N''),
@@ -9821,7 +10151,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndbal', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndbal', 1, N'balnce', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'vndbal', 2, N'trndte', N'D', 0, 0, 0, 0, N''),
-(N'vndbal', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndbal', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'vndcnt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndcnt', 1, N'cntnme', N'C', 50, 0, 0, 0, N''),
 (N'vndcnt', 2, N'jobttl', N'C', 50, 0, 0, 0, N''),
@@ -9843,7 +10173,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndcrt', 2, N'dscrpt', N'C', 50, 0, 0, 0, N''),
 (N'vndcrt', 3, N'dtercv', N'D', 0, 0, 0, 0, N''),
 (N'vndcrt', 4, N'expdte', N'D', 0, 0, 0, 0, N''),
-(N'vndcrt', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndcrt', 5, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'vndcrt', 6, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vndcrt', 7, N'ntetxt', N'M', 0, 0, 0, 0, N''),
 (N'vndcrt', 8, N'stppay', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9851,7 +10181,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vnddoc', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'vnddoc', 2, N'doctyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vnddoc', 3, N'invapp', N'C', 50, 0, 0, 0, N''),
-(N'vnddoc', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vnddoc', 4, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'vnddoc', 5, N'lstdte', N'D', 0, 0, 0, 0, N''),
 (N'vnddoc', 6, N'method', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vnddoc', 7, N'rec_id', N'C', 50, 0, 0, 0, N''),
@@ -9859,7 +10189,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vnddoc', 9, N'sentto', N'C', 50, 0, 0, 0, N''),
 (N'vnddoc', 10, N'sntbcc', N'C', 50, 0, 0, 0, N''),
 (N'vnddoc', 11, N'sntfrm', N'C', 50, 0, 0, 0, N''),
-(N'vnddoc', 12, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vnddoc', 12, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'vndeml', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndeml', 1, N'sentcc', N'C', 50, 0, 0, 0, N''),
 (N'vndeml', 2, N'sentto', N'C', 50, 0, 0, 0, N''),
@@ -9868,9 +10198,9 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndprc', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'vndprc', 2, N'lstupd', N'C', 50, 0, 0, 0, N''),
 (N'vndprc', 3, N'vnddsc', N'C', 50, 0, 0, 0, N''),
-(N'vndprc', 4, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndprc', 4, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'vndprc', 5, N'vndord', N'C', 50, 0, 0, 0, N''),
-(N'vndprc', 6, N'vndprc', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndprc', 6, N'vndprc', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'vndprc', 7, N'vndprf', N'C', 50, 0, 0, 0, N''),
 (N'vndrmt', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndrmt', 1, N'ntetxt', N'M', 0, 0, 0, 0, N''),
@@ -9884,7 +10214,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'vndytd', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'vndytd', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'vndytd', 2, N'fscyer', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'vndytd', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'vndytd', 3, N'vndnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actpay.recnum'),
 (N'vndytd', 4, N'ytdact', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'wkrcmp', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'wkrcmp', 1, N'addmod', N'C', 50, 0, 0, 0, N''),
@@ -9985,6 +10315,15 @@ GO
 -- The catalogue above is read from the tables themselves, so there is no cache to refresh.
 CREATE PROCEDURE [Common].[Refresh_LoadStaticColumnPropertiesCache_dbo] AS
 RETURN 0
+GO
+-- The rows of a schema's tables (043 Database.GetTotalRowCount; SADMB's nightly run records those of dbo and dbo_Audit).
+CREATE PROCEDURE [Common].[GetTotalRowCount] @schema sysname AS
+BEGIN
+    DECLARE @statement nvarchar(max) = (SELECT STRING_AGG(N'SELECT COUNT_BIG(*) AS [rows] FROM ' + QUOTENAME(@schema) + N'.' + QUOTENAME([name]), N' UNION ALL ')
+        FROM [sys].[tables] WHERE [schema_id] = SCHEMA_ID(@schema))
+    SET @statement = N'SELECT CAST(ISNULL(SUM([rows]), 0) AS bigint) FROM (' + ISNULL(@statement, N'SELECT CAST(0 AS bigint) AS [rows]') + N') [counts]'
+    EXEC sp_executesql @statement
+END
 GO
 -- What the company list shows of a company: name, edition, archive, whether the login is its
 -- administrator, version, last backup and last maintenance.
@@ -10367,13 +10706,13 @@ UPDATE [dbo].[fldlib] SET [xmltag] = N'RepairedEquipmentRef', [canxml] = N'Repai
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'PhaseRef', [canxml] = N'PhaseRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'phsnum'
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = N'CostCodeRef', [canxml] = N'CostCodeRef', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'cstcde'
+UPDATE [dbo].[fldlib] SET [xmltag] = N'CostCodeRef', [canxml] = N'CostCodeRef', [lowval] = -99999999999.999, [hghval] = 99999999999.999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'cstcde'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'PayType', [canxml] = N'PayType', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'paytyp'
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = N'Rate', [canxml] = N'Rate', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payrte'
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Rate', [canxml] = N'Rate', [lowval] = -9999999999.9999, [hghval] = 9999999999.9999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payrte'
 GO
-UPDATE [dbo].[fldlib] SET [xmltag] = N'Duration', [canxml] = N'Duration', [lowval] = -99999999999999, [hghval] = 99999999999999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payhrs'
+UPDATE [dbo].[fldlib] SET [xmltag] = N'Duration', [canxml] = N'Duration', [lowval] = -9999999999.9999, [hghval] = 9999999999.9999 WHERE [tblnam] = N'dlypyr' AND [fldnme] = N'payhrs'
 GO
 UPDATE [dbo].[fldlib] SET [xmltag] = N'Name', [canxml] = N'Name' WHERE [tblnam] = N'jobsts' AND [fldnme] = N'stsnme'
 GO
@@ -10411,7 +10750,7 @@ CREATE TABLE [dbo].[emptme] (
     [paydte] date NULL,
     [phsnum] bigint NULL,
     [empnum] bigint NOT NULL DEFAULT (0),
-    [cstcde] decimal(14,4) NULL,
+    [cstcde] decimal(14,3) NULL,
     [opreqp] bigint NULL,
     [ttlhrs] decimal(14,4) NOT NULL DEFAULT (0),
     [ovthrs] decimal(14,4) NOT NULL DEFAULT (0),
@@ -10433,7 +10772,7 @@ CREATE TABLE [dbo].[emptme] (
 GO
 INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec]) VALUES
 (N'emptme', 4, N'empnum', N'N', 0, 0),
-(N'emptme', 5, N'cstcde', N'N', 14, 4),
+(N'emptme', 5, N'cstcde', N'N', 14, 3),
 (N'emptme', 6, N'opreqp', N'N', 0, 0),
 (N'emptme', 7, N'ttlhrs', N'N', 14, 4),
 (N'emptme', 8, N'ovthrs', N'N', 14, 4),
