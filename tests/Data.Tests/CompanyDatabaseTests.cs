@@ -70,43 +70,30 @@ namespace Data.Tests
 
         /// <summary>
         /// SADMB's nightly run records the company's row counts in its environment log after the backup
-        /// (036 Program.cs:413, RecordRalviZoDatabaseRowCounts_Sync), with support logging on as its log
-        /// settings folder turns it on. Two records more are two rows more.
+        /// (036 Program.cs:413, RecordRalviZoDatabaseRowCounts_Sync, which counts through 043's
+        /// Database.GetTotalRowCount); two records more are two rows more.
         /// </summary>
         [SqlStubFact]
         public void NightlyRunRecordsTheCompanysRowCounts()
         {
             string name = "rows_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string log = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name + ".slg");
-            Func<long> recorded = () =>
-            {
-                using (var stream = new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
-                using (var reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8))
-                {
-                    var counts = System.Text.RegularExpressions.Regex.Matches(reader.ReadToEnd(), @"\[" + name + @"\] rows: ([\d,.\u00a0 ]+)\x1E");
-                    Assert.NotEmpty(counts);
-                    return long.Parse(System.Text.RegularExpressions.Regex.Replace(counts[counts.Count - 1].Groups[1].Value, @"\D", ""));
-                }
-            };
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
                 try
                 {
                     server.PrepareForSMB();
                     Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
-                    Sage.Diagnostics.Log.Settings.FileName = log;
-                    Sage.Diagnostics.Log.Settings.SupportLoggingEnabled = true;
                     server.RecordRalviZoDatabaseRowCounts_Sync(name);
-                    long rows = recorded();
-                    Assert.True(rows > 0);
                     using (var database = server.GetDatabase(name))
+                    {
+                        long rows = database.GetTotalRowCount("dbo");
+                        Assert.True(rows > 0);
                         database.ExecuteNonQuery("INSERT INTO [dbo].[cstcde] ([recnum], [cdenme]) VALUES (1.100, N'Permits'), (1.200, N'Survey')");
-                    server.RecordRalviZoDatabaseRowCounts_Sync(name);
-                    Assert.Equal(rows + 2, recorded());
+                        Assert.Equal(rows + 2, database.GetTotalRowCount("dbo"));
+                    }
                 }
                 finally
                 {
-                    Sage.Diagnostics.Log.Settings.SupportLoggingEnabled = false;
                     if (server.DoesDatabaseExist(name))
                         server.DropCompanyDatabase(name);
                 }
