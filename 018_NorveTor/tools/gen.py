@@ -35,7 +35,7 @@ def coltype(c):
     # and 12-2's allocated quantity, a vendor's price and units complete (6-8-3, four places) are quantities, though named like tables.
     if c == 'cstcde': return 'decimal(14,3)', 'n'
     if c in ('invqty', 'vndprc', 'untcmp'): return 'decimal(14,4)', 'n'
-    if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref') or c.endswith('lgr') or e.get('key', 0) > 0 or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
+    if c in ('recnum', 'lgrrec', 'lgract', 'subact', 'lgrref', 'sumact') or c.endswith('lgr') or e.get('key', 0) > 0 or (c.endswith('num') and c not in TEXT_NUM) or c in d['tables'] and c not in ('status',):
         return 'bigint', 'n'
     if MONEY.search(c): return 'decimal(14,2)', 'n'
     if RATE.search(c): return 'decimal(14,4)', 'n'
@@ -231,7 +231,7 @@ for t in tables:
         fks.append((t, 'recnum', ['recnum'], PARENT[t], ['recnum']) if t in PARENT else (t, r['actrec.recnum'], [r['actrec.recnum']], 'actrec', ['recnum']))
     for part, whole in (('lgrsub.recnum', 'lgract'), ('srvloc.locnum', 'reccln')):
         if part in r and whole + '.recnum' in r: fks.append((t, r[whole + '.recnum'], [r[whole + '.recnum']], whole, ['recnum']))
-fks = [k for k in fks if k[0] in tables and k[3] in tables]
+fks = list({k[:2]: k for k in fks if k[0] in tables and k[3] in tables}.values())
 cols = lambda cs: ', '.join('[%s]' % c for c in cs)
 unique = lambda keys: ['ALTER TABLE [dbo].[%s] ADD CONSTRAINT [UQ:%s.%s] UNIQUE (%s)\nGO' % (t, t, '.'.join(k), cols(k)) for t, k in keys]
 out += unique(sorted(set((k[3], tuple(k[4])) for k in fks)))

@@ -2349,7 +2349,7 @@ CREATE TABLE [dbo].[lgract] (
     [shtnme] nvarchar(50) NULL,
     [strbal] decimal(14,2) NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [sumact] nvarchar(50) NULL,
+    [sumact] bigint NOT NULL DEFAULT (0),
     [trn_id] nvarchar(50) NULL
 )
 GO
@@ -5878,7 +5878,7 @@ CREATE TABLE [dbo_SnapShot].[lgract] (
     [shtnme] nvarchar(50) NULL,
     [strbal] decimal(14,2) NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [sumact] nvarchar(50) NULL,
+    [sumact] bigint NOT NULL DEFAULT (0),
     [trn_id] nvarchar(50) NULL
 )
 GO
@@ -7930,7 +7930,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'lgract', 27, N'shtnme', N'C', 50, 0, 0, 0, N''),
 (N'lgract', 28, N'strbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'lgract', 29, N'subact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgrsub.recnum'),
-(N'lgract', 30, N'sumact', N'C', 50, 0, 0, 0, N''),
+(N'lgract', 30, N'sumact', N'N', 0, 0, -99999999999999, 99999999999999, N'lgract.recnum'),
 (N'lgract', 31, N'trn_id', N'C', 50, 0, 0, 0, N''),
 (N'lgrbal', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'lgrbal', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
