@@ -186,7 +186,9 @@ namespace MainProgram.Tests
                     MainProgramFixture.OpenAsTheMenuDoes(6, 2, 0, screen);
                     MainProgramFixture.TypeAndLeave(screen.Text1[0], "42");
                     int code = ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "bdglin.cstcde");
-                    Assert.Equal(new[] { "1.100", "1.200" }, new[] { screen.Grid1.get_TextMatrix(1, code).Trim(), screen.Grid1.get_TextMatrix(2, code).Trim() });
+                    // A related field's cell shows the code, then its description after " - ".
+                    Assert.StartsWith("1.100", screen.Grid1.get_TextMatrix(1, code));
+                    Assert.StartsWith("1.200", screen.Grid1.get_TextMatrix(2, code));
                     Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
                 }
                 MainProgramFixture.CloseQuietly(screen);
