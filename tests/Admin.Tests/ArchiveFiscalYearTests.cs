@@ -45,9 +45,9 @@ namespace Admin.Tests
                             command.ExecuteNonQuery("UPDATE [dbo].[prdsts] SET [postyr] = CASE WHEN [actprd] = 0 THEN 2024 ELSE 2025 END");
                             command.ExecuteNonQuery("INSERT INTO [dbo].[prdsts] ([postyr],[actprd],[status]) SELECT 2026, [actprd], 0 FROM [dbo].[prdsts] WHERE [actprd] > 0");
                             command.ExecuteNonQuery("INSERT INTO [dbo].[lgract] ([recnum],[shtnme],[acttyp],[dbtcrd]) VALUES (1000, N'Cash', 1, 1), (4000, N'Sales', 11, 2)");
-                            // A paid AP invoice with no job in each year, two lines each.
+                            // A paid AP invoice with no job in each year, two lines each (a line's _idref is its invoice's _idnum).
                             command.ExecuteNonQuery("INSERT INTO [dbo].[acpinv] ([invnum],[postyr],[actper],[status],[invttl]) VALUES (N'AP-2025', 2025, 3, 4, 100.00), (N'AP-2026', 2026, 3, 4, 100.00)");
-                            command.ExecuteNonQuery("INSERT INTO [dbo].[apivln] ([recnum],[prtdsc],[extttl]) SELECT [recnum], N'Part', 50.00 FROM [dbo].[acpinv] UNION ALL SELECT [recnum], N'Labor', 50.00 FROM [dbo].[acpinv]");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[apivln] ([recnum],[_idref],[prtdsc],[extttl]) SELECT [recnum], [_idnum], N'Part', 50.00 FROM [dbo].[acpinv] UNION ALL SELECT [recnum], [_idnum], N'Labor', 50.00 FROM [dbo].[acpinv]");
                         }
                         MiddleMan.LoadStaticColumnProperties(connection);
                         foreach (int year in new[] { 2025, 2026 })
