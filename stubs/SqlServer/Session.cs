@@ -80,6 +80,9 @@ namespace SqlServerStub
             }
             catch (IOException) { }
             catch (SocketException) { }
+            // Any other failure ends this session only (a connection that another's DROP DATABASE ... WITH (FORCE) ended
+            // while it signed in took the whole stand-in down).
+            catch (Exception e) { Console.Error.WriteLine("spid " + _spid + ": " + e); }
             finally
             {
                 _engine?.Pg?.Dispose();
