@@ -169,14 +169,17 @@ TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncn
 # code, "recnum")), else, a number named like a table, to that table's record number (the rule that types it above). A
 # table relates to itself only where the code names it (a summary account, a part's labour part). Its own key, the amounts
 # and quantities named like a table, a status, and the columns derive.py misread (the payroll record's line tables in 019's
-# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence.
+# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence. A
+# cost's pay record (jobcst, eqpcst payrec) stays unrelated too: MiddleMan would left-join the costs into every pay record
+# read of several tables, and the certified payroll (033 Rpt05010621) then fails.
 REFERS = {'jobnum': 'actrec.recnum', 'vndnum': 'actpay.recnum', 'clnnum': 'reccln.recnum', 'empnum': 'employ.recnum',
           'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum', 'labnum': 'tkfprt.recnum',
           'subact': 'lgrsub.recnum', 'phsnum': 'jobphs.phsnum', 'itmnum': 'biditm.itmnum', 'locnum': 'srvloc.locnum'}
 # A service line's and a service contract's equipment is the client's (019 TriggersAndConstraintsManager tests it against
 # srveqp), and an inventory table's location is an inventory location.
 REFERS_IN = {('srvlin', 'eqpnum'): 'srveqp.eqpnum', ('srcneq', 'eqpnum'): 'srveqp.eqpnum', ('srveqp', 'eqpnum'): 'srveqp.eqpnum'}
-MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu')}
+MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu'),
+                                                                                                    ('jobcst', 'payrec'), ('eqpcst', 'payrec')}
 def relation(t, c, sqlt):
     key = sqlt.startswith('bigint') or c == 'cstcde'
     r = key and (t, c) not in MISREAD and (REFERS_IN.get((t, c)) or (t[:3] == 'inv' and c == 'locnum' and 'invloc.recnum') or REFERS.get(c)
