@@ -267,3 +267,17 @@ print('-- a drop-down\'s field names the table its values come from.')
 for i in range(0, len(lib), 200):
     print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES\n' +
           ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r[:6] + span(r) + ", N'%s')" % r[6] for r in lib[i:i + 200]) + '\nGO')
+# A related table's look-ups find a record by its key (017 DataDefs.GetKeyFieldName: natkey 1) and show its description
+# (GetDescriptionFieldName: recdsc 1; 079 Dbs_Red_Dsc, which the lookups, grids and record checks read): the record number
+# a relation names, and the name the code's description look-ups read, GetField(.., "<table>", "<name>", key, "recnum"); an
+# account's is its long name, which its "number - name" lists show (079 FormManager.11).
+DESCRIPTION = {'actpay': 'vndnme', 'actrec': 'jobnme', 'cstcde': 'cdenme', 'cstdiv': 'divnme', 'csttyp': 'typnme', 'dptmnt': 'dptnme',
+               'eqpmnt': 'eqpnme', 'grplst': 'grpnme', 'invloc': 'locnme', 'jobsts': 'stsnme', 'jobtyp': 'typnme', 'lgract': 'lngnme',
+               'payded': 'clcnme', 'paygrp': 'grpnme', 'paypst': 'pstnme', 'paytyp': 'typnme', 'payuni': 'uninme', 'reccln': 'clnnme',
+               'schtsk': 'tsknme', 'srvtyp': 'typnme', 'taxdst': 'dstnme', 'taxent': 'entnme', 'trntyp': 'typnme', 'tsktyp': 'tsknme',
+               'wkrcmp': 'cdenme', 'employ': 'fstnme'}
+# (A table without such a name keeps neither: its look-ups read nothing rather than a description field of none.)
+keyed = sorted(t for t in set(r[6][:6] for r in lib if r[6].endswith('.recnum')) if DESCRIPTION.get(t) in d['cols'].get(t, {}))
+print("UPDATE [dbo].[fldlib] SET [natkey] = 1 WHERE [fldnum] = 0 AND [tblnam] IN (%s)\nGO" % ', '.join("N'%s'" % t for t in keyed))
+print("UPDATE [dbo].[fldlib] SET [recdsc] = 1 WHERE %s\nGO" % ' OR '.join("[tblnam] = N'%s' AND [fldnme] = N'%s'" % (t, DESCRIPTION[t])
+                                                             for t in keyed))

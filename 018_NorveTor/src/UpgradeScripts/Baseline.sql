@@ -10228,6 +10228,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'wkrcmp', 9, N'pctrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'wkrcmp', 10, N'taxste', N'C', 50, 0, 0, 0, N'')
 GO
+UPDATE [dbo].[fldlib] SET [natkey] = 1 WHERE [fldnum] = 0 AND [tblnam] IN (N'actpay', N'actrec', N'cstcde', N'csttyp', N'dptmnt', N'employ', N'eqpmnt', N'invloc', N'jobtyp', N'lgract', N'payded', N'paygrp', N'paypst', N'paytyp', N'reccln', N'taxdst', N'taxent', N'trntyp', N'tsktyp', N'wkrcmp')
+GO
+UPDATE [dbo].[fldlib] SET [recdsc] = 1 WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndnme' OR [tblnam] = N'actrec' AND [fldnme] = N'jobnme' OR [tblnam] = N'cstcde' AND [fldnme] = N'cdenme' OR [tblnam] = N'csttyp' AND [fldnme] = N'typnme' OR [tblnam] = N'dptmnt' AND [fldnme] = N'dptnme' OR [tblnam] = N'employ' AND [fldnme] = N'fstnme' OR [tblnam] = N'eqpmnt' AND [fldnme] = N'eqpnme' OR [tblnam] = N'invloc' AND [fldnme] = N'locnme' OR [tblnam] = N'jobtyp' AND [fldnme] = N'typnme' OR [tblnam] = N'lgract' AND [fldnme] = N'lngnme' OR [tblnam] = N'payded' AND [fldnme] = N'clcnme' OR [tblnam] = N'paygrp' AND [fldnme] = N'grpnme' OR [tblnam] = N'paypst' AND [fldnme] = N'pstnme' OR [tblnam] = N'paytyp' AND [fldnme] = N'typnme' OR [tblnam] = N'reccln' AND [fldnme] = N'clnnme' OR [tblnam] = N'taxdst' AND [fldnme] = N'dstnme' OR [tblnam] = N'taxent' AND [fldnme] = N'entnme' OR [tblnam] = N'trntyp' AND [fldnme] = N'typnme' OR [tblnam] = N'tsktyp' AND [fldnme] = N'tsknme' OR [tblnam] = N'wkrcmp' AND [fldnme] = N'cdenme'
+GO
 -- END derived
 -- Field library rows of the ledger setup's account ranges, posting accounts and switches, which
 -- LedgerSetup.GetLedgerSetUp reads as one field list built in a variable (014 LedgerSetup.cs) that
