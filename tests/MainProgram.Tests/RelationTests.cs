@@ -118,7 +118,7 @@ namespace MainProgram.Tests
         /// <summary>
         /// F5 on the account column of 1-1's line grid (lgtnln.lgract): GridManager.Grd_Dwn opens the lookup on
         /// the ledger accounts (lgract.recnum), and the account chosen is entered into the cell, shown by number
-        /// and name.
+        /// and name (its short name, as the screens show an account beside its number).
         /// </summary>
         [SqlStandInFact]
         public void GL_1_1_Account_Column_Lookup_Lists_The_Ledger_Accounts()
@@ -139,7 +139,7 @@ namespace MainProgram.Tests
                     Assert.Contains(lookup.Listed, row => row.StartsWith("1110|"));
                     Assert.Contains(lookup.Listed, row => row.StartsWith("1120|"));
                 }
-                Assert.Equal("1120 - Payroll account", screen.Grid1.get_TextMatrix(1, account).Trim());
+                Assert.Equal("1120 - Payroll", screen.Grid1.get_TextMatrix(1, account).Trim());
                 MainProgramFixture.CloseQuietly(screen);
             });
         }
