@@ -269,10 +269,9 @@ for i in range(0, len(lib), 200):
           ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r[:6] + span(r) + ", N'%s')" % r[6] for r in lib[i:i + 200]) + '\nGO')
 # A related table's look-ups find a record by its key (017 DataDefs.GetKeyFieldName: natkey 1) and show its description
 # (GetDescriptionFieldName: recdsc 1; 079 Dbs_Red_Dsc, which the lookups, grids and record checks read): the record number
-# a relation names, and the name the code's description look-ups read, GetField(.., "<table>", "<name>", key, "recnum"); an
-# account's is its long name, which its "number - name" lists show (079 FormManager.11).
+# a relation names, and the name the code's description look-ups read, GetField(.., "<table>", "<name>", key, "recnum").
 DESCRIPTION = {'actpay': 'vndnme', 'actrec': 'jobnme', 'cstcde': 'cdenme', 'cstdiv': 'divnme', 'csttyp': 'typnme', 'dptmnt': 'dptnme',
-               'eqpmnt': 'eqpnme', 'grplst': 'grpnme', 'invloc': 'locnme', 'jobsts': 'stsnme', 'jobtyp': 'typnme', 'lgract': 'lngnme',
+               'eqpmnt': 'eqpnme', 'grplst': 'grpnme', 'invloc': 'locnme', 'jobsts': 'stsnme', 'jobtyp': 'typnme', 'lgract': 'shtnme',
                'payded': 'clcnme', 'paygrp': 'grpnme', 'paypst': 'pstnme', 'paytyp': 'typnme', 'payuni': 'uninme', 'reccln': 'clnnme',
                'schtsk': 'tsknme', 'srvtyp': 'typnme', 'taxdst': 'dstnme', 'taxent': 'entnme', 'trntyp': 'typnme', 'tsktyp': 'tsknme',
                'wkrcmp': 'cdenme', 'employ': 'fstnme'}
