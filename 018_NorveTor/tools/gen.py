@@ -169,14 +169,17 @@ TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncn
 # code, "recnum")), else, a number named like a table, to that table's record number (the rule that types it above). A
 # table relates to itself only where the code names it (a summary account, a part's labour part). Its own key, the amounts
 # and quantities named like a table, a status, and the columns derive.py misread (the payroll record's line tables in 019's
-# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence.
+# audit list, "From DlyPyr,paytyp.dlypyr", the job menu flag) relate to nothing; nor does a field with no such evidence. A
+# cost's pay record (jobcst, eqpcst payrec) stays unrelated too: MiddleMan would left-join the costs into every pay record
+# read of several tables, and the certified payroll (033 Rpt05010621) then fails.
 REFERS = {'jobnum': 'actrec.recnum', 'vndnum': 'actpay.recnum', 'clnnum': 'reccln.recnum', 'empnum': 'employ.recnum',
           'eqpnum': 'eqpmnt.recnum', 'prtnum': 'tkfprt.recnum', 'actnum': 'lgract.recnum', 'sumact': 'lgract.recnum', 'labnum': 'tkfprt.recnum',
           'subact': 'lgrsub.recnum', 'phsnum': 'jobphs.phsnum', 'itmnum': 'biditm.itmnum', 'locnum': 'srvloc.locnum'}
 # A service line's and a service contract's equipment is the client's (019 TriggersAndConstraintsManager tests it against
 # srveqp), and an inventory table's location is an inventory location.
 REFERS_IN = {('srvlin', 'eqpnum'): 'srveqp.eqpnum', ('srcneq', 'eqpnum'): 'srveqp.eqpnum', ('srveqp', 'eqpnum'): 'srveqp.eqpnum'}
-MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu')}
+MISREAD = {('payrec', c) for c in ('pstpyr', 'tmcddd', 'tmcdln', 'tmcdtx', 'tmcdbn', 'tmcdpg', 'tmcdwc')} | {('paytyp', 'dlypyr'), ('mnudat', 'jobmnu'),
+                                                                                                    ('jobcst', 'payrec'), ('eqpcst', 'payrec')}
 def relation(t, c, sqlt):
     key = sqlt.startswith('bigint') or c == 'cstcde'
     r = key and (t, c) not in MISREAD and (REFERS_IN.get((t, c)) or (t[:3] == 'inv' and c == 'locnum' and 'invloc.recnum') or REFERS.get(c)
@@ -264,3 +267,16 @@ print('-- a drop-down\'s field names the table its values come from.')
 for i in range(0, len(lib), 200):
     print('INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec],[lowval],[hghval],[relfld]) VALUES\n' +
           ',\n'.join("(N'%s', %d, N'%s', N'%s', %d, %d, " % r[:6] + span(r) + ", N'%s')" % r[6] for r in lib[i:i + 200]) + '\nGO')
+# A related table's look-ups find a record by its key (017 DataDefs.GetKeyFieldName: natkey 1) and show its description
+# (GetDescriptionFieldName: recdsc 1; 079 Dbs_Red_Dsc, which the lookups, grids and record checks read): the record number
+# a relation names, and the name the code's description look-ups read, GetField(.., "<table>", "<name>", key, "recnum").
+DESCRIPTION = {'actpay': 'vndnme', 'actrec': 'jobnme', 'cstcde': 'cdenme', 'cstdiv': 'divnme', 'csttyp': 'typnme', 'dptmnt': 'dptnme',
+               'eqpmnt': 'eqpnme', 'grplst': 'grpnme', 'invloc': 'locnme', 'jobsts': 'stsnme', 'jobtyp': 'typnme', 'lgract': 'shtnme',
+               'payded': 'clcnme', 'paygrp': 'grpnme', 'paypst': 'pstnme', 'paytyp': 'typnme', 'payuni': 'uninme', 'reccln': 'clnnme',
+               'schtsk': 'tsknme', 'srvtyp': 'typnme', 'taxdst': 'dstnme', 'taxent': 'entnme', 'trntyp': 'typnme', 'tsktyp': 'tsknme',
+               'wkrcmp': 'cdenme', 'employ': 'fstnme'}
+# (A table without such a name keeps neither: its look-ups read nothing rather than a description field of none.)
+keyed = sorted(t for t in set(r[6][:6] for r in lib if r[6].endswith('.recnum')) if DESCRIPTION.get(t) in d['cols'].get(t, {}))
+print("UPDATE [dbo].[fldlib] SET [natkey] = 1 WHERE [fldnum] = 0 AND [tblnam] IN (%s)\nGO" % ', '.join("N'%s'" % t for t in keyed))
+print("UPDATE [dbo].[fldlib] SET [recdsc] = 1 WHERE %s\nGO" % ' OR '.join("[tblnam] = N'%s' AND [fldnme] = N'%s'" % (t, DESCRIPTION[t])
+                                                             for t in keyed))

@@ -7480,7 +7480,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'eqpcst', 18, N'jobnum', N'N', 0, 0, -99999999999999, 99999999999999, N'actrec.recnum'),
 (N'eqpcst', 19, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 20, N'opreqp', N'C', 50, 0, 0, 0, N''),
-(N'eqpcst', 21, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N'payrec.recnum'),
+(N'eqpcst', 21, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'eqpcst', 22, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'eqpcst', 23, N'phsnum', N'N', 0, 0, -99999999999999, 99999999999999, N'jobphs.phsnum'),
 (N'eqpcst', 24, N'postyr', N'N', 0, 0, -99999999999999, 99999999999999, N''),
@@ -7844,7 +7844,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'jobcst', 26, N'lgrrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 27, N'ovhamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'jobcst', 28, N'ovrrde', N'N', 0, 0, -99999999999999, 99999999999999, N''),
-(N'jobcst', 29, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N'payrec.recnum'),
+(N'jobcst', 29, N'payrec', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'jobcst', 30, N'paytyp', N'N', 0, 0, -99999999999999, 99999999999999, N'paytyp.recnum'),
 (N'jobcst', 31, N'pftamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'jobcst', 32, N'pieces', N'C', 50, 0, 0, 0, N''),
@@ -10227,6 +10227,10 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'wkrcmp', 8, N'maxwge', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'wkrcmp', 9, N'pctrte', N'N', 14, 4, -9999999999.9999, 9999999999.9999, N''),
 (N'wkrcmp', 10, N'taxste', N'C', 50, 0, 0, 0, N'')
+GO
+UPDATE [dbo].[fldlib] SET [natkey] = 1 WHERE [fldnum] = 0 AND [tblnam] IN (N'actpay', N'actrec', N'cstcde', N'csttyp', N'dptmnt', N'employ', N'eqpmnt', N'invloc', N'jobtyp', N'lgract', N'payded', N'paygrp', N'paypst', N'paytyp', N'reccln', N'taxdst', N'taxent', N'trntyp', N'tsktyp', N'wkrcmp')
+GO
+UPDATE [dbo].[fldlib] SET [recdsc] = 1 WHERE [tblnam] = N'actpay' AND [fldnme] = N'vndnme' OR [tblnam] = N'actrec' AND [fldnme] = N'jobnme' OR [tblnam] = N'cstcde' AND [fldnme] = N'cdenme' OR [tblnam] = N'csttyp' AND [fldnme] = N'typnme' OR [tblnam] = N'dptmnt' AND [fldnme] = N'dptnme' OR [tblnam] = N'employ' AND [fldnme] = N'fstnme' OR [tblnam] = N'eqpmnt' AND [fldnme] = N'eqpnme' OR [tblnam] = N'invloc' AND [fldnme] = N'locnme' OR [tblnam] = N'jobtyp' AND [fldnme] = N'typnme' OR [tblnam] = N'lgract' AND [fldnme] = N'shtnme' OR [tblnam] = N'payded' AND [fldnme] = N'clcnme' OR [tblnam] = N'paygrp' AND [fldnme] = N'grpnme' OR [tblnam] = N'paypst' AND [fldnme] = N'pstnme' OR [tblnam] = N'paytyp' AND [fldnme] = N'typnme' OR [tblnam] = N'reccln' AND [fldnme] = N'clnnme' OR [tblnam] = N'taxdst' AND [fldnme] = N'dstnme' OR [tblnam] = N'taxent' AND [fldnme] = N'entnme' OR [tblnam] = N'trntyp' AND [fldnme] = N'typnme' OR [tblnam] = N'tsktyp' AND [fldnme] = N'tsknme' OR [tblnam] = N'wkrcmp' AND [fldnme] = N'cdenme'
 GO
 -- END derived
 -- Field library rows of the ledger setup's account ranges, posting accounts and switches, which
