@@ -12,15 +12,15 @@ CREATE TABLE [dbo].[fldlib] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint IDENTITY(1,1) NOT NULL,
     [tblnam] nvarchar(30) NULL, [fldnum] int NOT NULL DEFAULT (0), [fldnme] nvarchar(30) NULL,
-    [flddsc] nvarchar(50) NULL, [candsc] nvarchar(50) NULL, [fldtyp] nvarchar(1) NULL,
-    [fldlen] int NOT NULL DEFAULT (0), [flddec] int NOT NULL DEFAULT (0),
-    [lowval] decimal(18,4) NOT NULL DEFAULT (0), [hghval] decimal(18,4) NOT NULL DEFAULT (0), [relfld] nvarchar(50) NULL,
-    [fldreq] int NOT NULL DEFAULT (0), [wndbtn] int NOT NULL DEFAULT (0), [shtbtn] int NOT NULL DEFAULT (0),
+    [flddsc] nvarchar(50) NOT NULL DEFAULT (N''), [candsc] nvarchar(50) NOT NULL DEFAULT (N''), [fldtyp] nvarchar(1) NULL,
+    [fldlen] smallint NOT NULL DEFAULT (0), [flddec] smallint NOT NULL DEFAULT (0),
+    [lowval] decimal(18,4) NOT NULL DEFAULT (0), [hghval] decimal(18,4) NOT NULL DEFAULT (0), [relfld] nvarchar(50) NOT NULL DEFAULT (N''),
+    [fldreq] tinyint NOT NULL DEFAULT (0), [wndbtn] int NOT NULL DEFAULT (0), [shtbtn] int NOT NULL DEFAULT (0),
     [fndbtn] int NOT NULL DEFAULT (0), [qwklst] int NOT NULL DEFAULT (0), [pcklst] int NOT NULL DEFAULT (0),
     [outbtn] int NOT NULL DEFAULT (0), [usredt] int NOT NULL DEFAULT (0), [grddsp] int NOT NULL DEFAULT (0),
     [sepdsc] int NOT NULL DEFAULT (0), [grdttl] int NOT NULL DEFAULT (0), [scnrel] int NOT NULL DEFAULT (0),
     [dsply0] int NOT NULL DEFAULT (0), [dspdsc] int NOT NULL DEFAULT (0), [requnq] int NOT NULL DEFAULT (0),
-    [iscryp] int NOT NULL DEFAULT (0), [defalt] nvarchar(50) NULL, [tbldsc] nvarchar(50) NULL,
+    [iscryp] int NOT NULL DEFAULT (0), [defalt] nvarchar(50) NULL, [tbldsc] nvarchar(50) NOT NULL DEFAULT (N''),
     [xmltag] nvarchar(50) NULL, [canxml] nvarchar(50) NULL, [candrl] int NOT NULL DEFAULT (0),
     [drlinc] nvarchar(50) NULL, [rptmn1] int NOT NULL DEFAULT (0), [rptmn2] int NOT NULL DEFAULT (0),
     [rptmn3] int NOT NULL DEFAULT (0), [intrnl] int NOT NULL DEFAULT (0), [prompt] nvarchar(50) NULL,
@@ -10027,6 +10027,28 @@ GO
 CREATE FUNCTION [Common].[GetHostName](@Host nvarchar(128)) RETURNS nvarchar(128) AS
 BEGIN
     RETURN ISNULL(@Host, HOST_NAME())
+END
+GO
+-- What 019's Migrate Company Data (TriggersAndConstraintsManager) switches off while it copies a 19.8
+-- company's ledger accounts and jobs, and on again after: a ledger account's summary account is one of
+-- the ledger accounts (none: NULL), and a new job opens with its phase 0 and bid item 0, "None", as
+-- the migration adds them to the jobs it copied (Migrator.CreateNonexistantPhaseAndBidItemZero).
+ALTER TABLE [dbo].[lgract] ALTER COLUMN [sumact] bigint NULL
+GO
+ALTER TABLE [dbo_SnapShot].[lgract] ALTER COLUMN [sumact] bigint NULL
+GO
+UPDATE [dbo].[fldlib] SET [fldtyp] = N'N', [fldlen] = 10, [lowval] = -9999999999, [hghval] = 9999999999, [relfld] = N'lgract.recnum' WHERE [tblnam] = N'lgract' AND [fldnme] = N'sumact'
+GO
+CREATE UNIQUE INDEX [UX:lgract.recnum] ON [dbo].[lgract] ([recnum])
+GO
+ALTER TABLE [dbo].[lgract] ADD CONSTRAINT [FK:lgract.sumact] FOREIGN KEY ([sumact]) REFERENCES [dbo].[lgract] ([recnum])
+GO
+CREATE TRIGGER [dbo].[TR:actrec_InitializePhasesAndBidItems] ON [dbo].[actrec] AFTER INSERT AS
+BEGIN
+    INSERT INTO [dbo].[jobphs] ([_idref], [recnum], [phsnum], [phsnme])
+        SELECT i.[_idnum], i.[recnum], 0, N'None' FROM inserted i WHERE NOT EXISTS (SELECT 1 FROM [dbo].[jobphs] p WHERE p.[recnum] = i.[recnum] AND p.[phsnum] = 0)
+    INSERT INTO [dbo].[biditm] ([_idref], [recnum], [itmnum], [itmnme], [itmtyp])
+        SELECT i.[_idnum], i.[recnum], 0, N'None', 1 FROM inserted i WHERE NOT EXISTS (SELECT 1 FROM [dbo].[biditm] b WHERE b.[recnum] = i.[recnum] AND b.[itmnum] = 0)
 END
 GO
 -- The rows a new company opens with: its company and database properties, the ledger setup and
