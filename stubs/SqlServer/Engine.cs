@@ -184,7 +184,7 @@ namespace SqlServerStub
                     case "@@SERVERNAME": value = ServerName; break;
                     case "@@NESTLEVEL": value = scope.Procedure == null ? 0 : 1; break;
                     case "@@LANGUAGE": value = "us_english"; break;
-                    case "@@FETCH_STATUS": value = -1; break;
+                    case "@@FETCH_STATUS": value = FetchStatus; break;
                     case "ERROR_NUMBER": value = _caught == null ? DBNull.Value : (object)_caught.Number; pgType = "integer"; break;
                     case "ERROR_SEVERITY": value = _caught == null ? DBNull.Value : (object)(int)_caught.Severity; pgType = "integer"; break;
                     case "ERROR_STATE": value = _caught == null ? DBNull.Value : (object)(int)_caught.State; pgType = "integer"; break;

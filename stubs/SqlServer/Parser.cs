@@ -26,7 +26,7 @@ namespace SqlServerStub
         {
             "SELECT","INSERT","UPDATE","DELETE","MERGE","IF","ELSE","WHILE","BEGIN","END","DECLARE","SET","EXEC","EXECUTE",
             "CREATE","ALTER","DROP","USE","RETURN","RAISERROR","THROW","PRINT","TRUNCATE","COMMIT","ROLLBACK","SAVE",
-            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE","BACKUP","RESTORE","DBCC","DISABLE","ENABLE",
+            "GRANT","REVOKE","DENY","BREAK","CONTINUE","WAITFOR","WITH","RECONFIGURE","BACKUP","RESTORE","DBCC","DISABLE","ENABLE","OPEN","FETCH","CLOSE","DEALLOCATE",
         };
 
         public List<Stmt> ParseBatch()
@@ -157,7 +157,7 @@ namespace SqlServerStub
                     {
                         case "SELECT":
                             continues = prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || prev.IsOp("(")
-                                || ((first == "INSERT" || first == "WITH") && !seenBody) || grant || (first == "CREATE" && prev.Is("AS"));
+                                || ((first == "INSERT" || first == "WITH") && !seenBody) || grant || (first == "CREATE" && prev.Is("AS")) || (first == "DECLARE" && prev.Is("FOR"));
                             if (first == "INSERT" || first == "WITH") seenBody = true;
                             break;
                         case "INSERT": case "UPDATE": case "DELETE":
@@ -166,7 +166,8 @@ namespace SqlServerStub
                             break;
                         case "SET": continues = first == "UPDATE" || first == "ALTER" || prev.Is("DELETE") || prev.Is("UPDATE") || (first == "WITH" && seenBody); break;
                         case "ROLLBACK": continues = prev.Is("WITH"); break;
-                        case "DROP": case "ALTER": continues = first == "ALTER"; break;
+                        case "FETCH": continues = prev.Is("ROWS") || prev.Is("ROW"); break; // OFFSET n ROWS FETCH NEXT m ROWS ONLY
+                        case "DROP": case "ALTER": case "DISABLE": case "ENABLE": continues = first == "ALTER"; break;
                         case "EXEC": case "EXECUTE": case "CREATE": continues = grant; break;
                         case "WITH":
                             continues = !(_p + 2 < _t.Count && _t[_p + 1].IsName && (_t[_p + 2].Is("AS") || _t[_p + 2].IsOp("(")))

@@ -21,6 +21,7 @@ namespace SqlServerStub
                     if (IsAssignmentSelect(t)) { AssignmentSelect(t, scope); return; }
                     break;
                 case "DECLARE": Declare(t, scope); return;
+                case "OPEN": case "FETCH": case "CLOSE": case "DEALLOCATE": CursorStatement(t, scope); return;
                 case "SET": Set(t, scope); return;
                 case "EXEC" when second == "AS": case "EXECUTE" when second == "AS": ExecuteAs(t, scope); return;
                 case "EXEC": case "EXECUTE": ExecStatement(t, scope); return;
@@ -84,6 +85,16 @@ namespace SqlServerStub
                 case "ALTER":
                     if (second == "DATABASE") return; // recovery model, user access and other file options have no PostgreSQL counterpart
                     if (second == "LOGIN") { Login(t, "ALTER"); return; }
+                    if (second == "TABLE" && CheckConstraint(t)) return;
+                    if (second == "TABLE" && t.Count > 6 && (t[t.Count - 3].Is("DISABLE") || t[t.Count - 3].Is("ENABLE")) && t[t.Count - 2].Is("TRIGGER"))
+                    {
+                        // ALTER TABLE table DISABLE|ENABLE TRIGGER name|ALL (ALL: the table's own triggers, not PostgreSQL's key checks)
+                        int i = 2;
+                        var (schema, table) = SplitName(t, ref i);
+                        Plain("ALTER TABLE " + Translator.Ident(schema) + "." + Translator.Ident(table) + " " + t[t.Count - 3].Upper + " TRIGGER "
+                            + (t[t.Count - 1].Is("ALL") ? "USER" : Translator.Ident(t[t.Count - 1].Value)));
+                        return;
+                    }
                     if (second == "SERVER" && t.Count > 6 && t[3].Value.Equals("sysadmin", StringComparison.OrdinalIgnoreCase))
                     {
                         // ALTER SERVER ROLE sysadmin ADD|DROP MEMBER login: the sysadmins are the superusers.
@@ -206,17 +217,80 @@ namespace SqlServerStub
 
         private void Declare(List<Tok> t, Scope scope)
         {
+            if (t.Count > 2 && t[1].Kind != TokKind.Var && t.FindIndex(x => x.Is("CURSOR")) > 1)
+            {
+                // DECLARE name CURSOR [LOCAL | GLOBAL | FORWARD_ONLY | …] FOR select: kept until OPEN runs it
+                int query = t.FindIndex(x => x.Is("FOR")) + 1;
+                _cursors[t[1].Value] = new Cursor { Query = t.GetRange(query, t.Count - query) };
+                return;
+            }
             foreach (var (a, b) in Translator.SplitCommas(t, 1, t.Count))
             {
                 string name = t[a].Text;
                 int i = a + 1;
                 if (i < b && t[i].Is("AS")) i++;
-                if (i < b && (t[i].Is("TABLE") || t[i].Is("CURSOR")))
+                if (i < b && t[i].Is("TABLE"))
                     throw new TsqlException(102, 15, "DECLARE ... " + t[i].Text.ToUpperInvariant() + " is not supported by this server.");
                 string type = Translator.Type(t, ref i);
                 var v = new Var { PgType = type, Value = DBNull.Value };
                 scope.Vars[name] = v;
                 if (i < b && t[i].IsOp("=")) v.Value = Coerce(Eval(t, i + 1, b, scope), type);
+            }
+        }
+
+        /// <summary>A cursor: its select, and once open its rows (read whole when it opens) and the next one's place.</summary>
+        private sealed class Cursor
+        {
+            public List<Tok> Query;
+            public List<object[]> Rows;
+            public int Next;
+        }
+
+        private readonly Dictionary<string, Cursor> _cursors = new Dictionary<string, Cursor>(StringComparer.OrdinalIgnoreCase);
+        public int FetchStatus = -1;
+
+        /// <summary>OPEN name, FETCH [NEXT] [FROM] name [INTO @a, …] (@@FETCH_STATUS 0 or -1), CLOSE name, DEALLOCATE name.</summary>
+        private void CursorStatement(List<Tok> t, Scope scope)
+        {
+            int into = t.FindIndex(x => x.Is("INTO"));
+            string name = t[(into < 0 ? t.Count : into) - 1].Value;
+            if (!_cursors.TryGetValue(name, out Cursor cursor))
+                throw new TsqlException(16916, 16, "A cursor with the name '" + name + "' does not exist.");
+            switch (t[0].Upper)
+            {
+                case "OPEN":
+                    var tr = NewTranslator(scope, out var args);
+                    cursor.Rows = new List<object[]>();
+                    cursor.Next = 0;
+                    Run(tr.Statement(cursor.Query), args, r =>
+                    {
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            for (int k = 0; k < row.Length; k++) row[k] = Normalize(r.GetValue(k));
+                            cursor.Rows.Add(row);
+                        }
+                        return cursor.Rows.Count;
+                    }, "SELECT");
+                    return;
+                case "FETCH":
+                    if (cursor.Rows == null)
+                        throw new TsqlException(16917, 16, "Cursor is not open.");
+                    FetchStatus = cursor.Next < cursor.Rows.Count ? 0 : -1;
+                    if (FetchStatus == 0 && into >= 0)
+                    {
+                        object[] row = cursor.Rows[cursor.Next];
+                        int k = 0;
+                        foreach (var (a, _) in Translator.SplitCommas(t, into + 1, t.Count))
+                        {
+                            var v = Lookup(scope, t[a].Text);
+                            v.Value = Coerce(row[k++], v.PgType);
+                        }
+                    }
+                    if (FetchStatus == 0) cursor.Next++;
+                    return;
+                case "CLOSE": cursor.Rows = null; return;
+                default: _cursors.Remove(name); return;
             }
         }
 
@@ -377,6 +451,42 @@ namespace SqlServerStub
             catch (PostgresException e) { throw ErrorMap.FromPostgres(e, verb, Database, Spid); }
         }
 
+        /// <summary>
+        /// ALTER TABLE t NOCHECK CONSTRAINT c and ALTER TABLE t [WITH CHECK | WITH NOCHECK] CHECK CONSTRAINT c: PostgreSQL
+        /// can't switch a key off, so NOCHECK keeps the key's definition (tsql.unchecked) and drops it, and CHECK adds it
+        /// back, WITH CHECK checking every row (a row that breaks it fails as SQL Server's 547), else NOT VALID.
+        /// False for any other ALTER TABLE.
+        /// </summary>
+        private bool CheckConstraint(List<Tok> t)
+        {
+            int i = 2;
+            var (schema, table) = SplitName(t, ref i);
+            bool withCheck = i + 1 < t.Count && t[i].Is("WITH") && t[i + 1].Is("CHECK");
+            if (i + 1 < t.Count && t[i].Is("WITH")) i += 2;
+            if (i + 2 >= t.Count || !(t[i].Is("NOCHECK") || t[i].Is("CHECK")) || !t[i + 1].Is("CONSTRAINT") || t[i + 2].Is("ALL"))
+                return false;
+            string relation = Translator.Literal(Translator.Ident(schema) + "." + Translator.Ident(table)), constraint = t[i + 2].Value.ToLowerInvariant(), name = Translator.Literal(constraint);
+            Plain("CREATE TABLE IF NOT EXISTS tsql.unchecked (tbl regclass, name text, def text, PRIMARY KEY (tbl, name))");
+            using (var cmd = new NpgsqlCommand("SELECT (SELECT pg_get_constraintdef(oid) FROM pg_constraint WHERE conrelid = " + relation + "::regclass AND conname = " + name
+                + "), (SELECT def FROM tsql.unchecked WHERE tbl = " + relation + "::regclass AND name = " + name + ")", Pg))
+            using (var r = cmd.ExecuteReader())
+            {
+                r.Read();
+                if (r.IsDBNull(0) && r.IsDBNull(1))
+                    throw new TsqlException(4917, 16, "Constraint '" + t[i + 2].Value + "' does not exist.");
+                if (r.IsDBNull(0) == t[i].Is("NOCHECK"))
+                    return true; // already as asked
+            }
+            string alter = "ALTER TABLE " + Translator.Ident(schema) + "." + Translator.Ident(table) + " ";
+            if (t[i].Is("NOCHECK"))
+                Plain("INSERT INTO tsql.unchecked SELECT conrelid, conname, pg_get_constraintdef(oid) FROM pg_constraint WHERE conrelid = " + relation + "::regclass AND conname = " + name
+                    + "; " + alter + "DROP CONSTRAINT " + Translator.Ident(constraint));
+            else
+                Plain("DO $$DECLARE d text; BEGIN DELETE FROM tsql.unchecked WHERE tbl = " + relation + "::regclass AND name = " + name + " RETURNING def INTO d; EXECUTE "
+                    + Translator.Literal(alter + "ADD CONSTRAINT " + Translator.Ident(constraint) + " ") + " || d" + (withCheck ? "" : " || ' NOT VALID'") + "; END $$");
+            return true;
+        }
+
         // ---------------------------------------------------------------- procedures
 
         private static (string Schema, string Name) SplitName(List<Tok> t, ref int i)
@@ -456,7 +566,7 @@ namespace SqlServerStub
         }
 
         /// <summary>
-        /// CREATE TRIGGER name ON table AFTER|FOR INSERT, UPDATE, DELETE AS statements: a PostgreSQL row trigger
+        /// CREATE TRIGGER name ON table AFTER|FOR INSERT, UPDATE, DELETE AS statements (or BEGIN statements END): a PostgreSQL row trigger
         /// (same name) whose function runs the statements once for each row, "inserted" being the row after and
         /// "deleted" the row before (empty where the statement has none). Its SET options are left out.
         /// </summary>
@@ -472,7 +582,10 @@ namespace SqlServerStub
             var events = h.Skip(i).Where(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")).Select(x => x.Upper);
             var tr = new Translator(v => throw new TsqlException(137, 15, "Must declare the scalar variable \"" + v + "\"."));
             var body = new StringBuilder();
-            foreach (var stmt in new Parser(p.Body).ParseBatch())
+            var statements = new Parser(p.Body).ParseBatch();
+            if (statements.Count == 1 && statements[0] is BlockStmt block)
+                statements = block.Body; // AS BEGIN statements END
+            foreach (var stmt in statements)
             {
                 if (!(stmt is SimpleStmt simple))
                     throw new TsqlException(102, 15, "CREATE TRIGGER: this server takes a trigger whose body is plain statements.");

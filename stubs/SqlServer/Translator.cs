@@ -132,7 +132,7 @@ namespace SqlServerStub
                     int i = alter + 3;
                     string type = Type(t, ref i);
                     var v = t.Take(alter + 3).ToList();
-                    v.Add(Raw("TYPE " + type));
+                    v.Add(Raw("TYPE " + type + " USING " + Ident(t[alter + 2].Value) + "::" + type)); // converted as SQL Server converts implicitly
                     if (i < t.Count && t[i].Is("NULL")) { v.Add(Raw(",")); v.AddRange(t.Skip(alter).Take(3)); v.Add(Raw("DROP NOT NULL")); }
                     else if (i + 1 < t.Count && t[i].Is("NOT") && t[i + 1].Is("NULL")) { v.Add(Raw(",")); v.AddRange(t.Skip(alter).Take(3)); v.Add(Raw("SET NOT NULL")); }
                     return Expr(v, 0, v.Count);
