@@ -1,6 +1,8 @@
 namespace ZalriRix.DB
 {
     using System;
+    using System.Collections.Generic;
+    using ZalriRix.DB.FileEngine;
     using NorveTor.SQL;
     using ZalriRix.DataAccess;
     using Sage.Diagnostics;
@@ -16,9 +18,9 @@ namespace ZalriRix.DB
         {
             try
             {
-                RowData rows = Company.ReadData(query, true, out fieldList);
+                List<string> rows = InFiles(dataPath, DbfQuery.TableOf(query)) ? FileRows(dataPath, query, out fieldList) : Company.ReadData(query, true, out fieldList).GetFieldData();
                 fieldCount = string.IsNullOrEmpty(fieldList) ? 0 : fieldList.Split(',').Length;
-                return rows.GetFieldData().Count;
+                return rows.Count;
             }
             catch (Exception ex)
             {

@@ -6,6 +6,7 @@ using NorveTor.SQL;
 using Sage.Diagnostics;
 using Sage.ExtensionMethods;
 using ZalriRix.DataAccess;
+using ZalriRix.DB.FileEngine;
 
 namespace ZalriRix.DB
 {
@@ -13,9 +14,14 @@ namespace ZalriRix.DB
     /// The record and query-cursor calls of the older file-engine generation, kept for the code
     /// that still uses them, over the open company's SQL Server database
     /// (DatabaseConnection.singleton) through the MiddleMan. The data path argument named the
-    /// company folder in that generation; here the open company is always the one used.
+    /// company folder in that generation; here the open company is the one used, but for the folders below.
     /// Record values travel in 1-based string arrays in the table's field order, and a row's
     /// fields in the query's field order; -1 stands for true, 0 for false.
+    /// Where the data path names a folder of the file engine's tables (one that holds the table's
+    /// .dbf, or a version 19.8 company's folder, which holds cmpany.dbf), the reads go to the file
+    /// engine's stand-in (stubs/FileEngine) instead: 019's Migrate Company Data reads a 19.8 company
+    /// so. A table whose file such a folder lacks can't be opened: it lists no fields and gives no
+    /// rows (as RepairHistoricalAverageCostTable counts a hiscst.dbf the backup lost as empty).
     /// </summary>
     public static partial class CBFunctions
     {
@@ -52,10 +58,10 @@ namespace ZalriRix.DB
         public static int Dbs_Opn_Qry(int fileNumber, string dataPath, string query, string[] values, ref string fieldList, ref int handle, ref int[] fieldLengths, ref string[] fieldTypes, ref int error, bool skipJobLevelSecurity)
         {
             error = 0;
-            RowData rows;
+            List<string> rows;
             try
             {
-                rows = Company.ReadData(query, skipJobLevelSecurity, out fieldList);
+                rows = InFiles(dataPath, DbfQuery.TableOf(query)) ? FileRows(dataPath, query, out fieldList) : Company.ReadData(query, skipJobLevelSecurity, out fieldList).GetFieldData();
             }
             catch (Exception ex)
             {
@@ -74,7 +80,7 @@ namespace ZalriRix.DB
             lock (cursors)
             {
                 handle = ++lastHandle;
-                cursors.Add(handle, new Cursor { Rows = rows.GetFieldData() });
+                cursors.Add(handle, new Cursor { Rows = rows });
             }
             return Dbs_Nxt_Qry(fileNumber, values, fieldList, handle, fieldLengths, fieldTypes);
         }
@@ -161,6 +167,8 @@ namespace ZalriRix.DB
         /// </summary>
         public static string Dbs_Get_Fld(string dataPath, string table, string fields, string searchValue, string searchField)
         {
+            if (InFiles(dataPath, table))
+                return FileField(dataPath, table, fields, searchValue, searchField);
             using (Connection connection = Company.CreateConnection())
                 return MiddleMan.GetField(connection, table, fields, searchValue ?? string.Empty, searchField ?? string.Empty);
         }
@@ -184,6 +192,8 @@ namespace ZalriRix.DB
         /// </summary>
         public static int Dbs_Rcd_Cnt(string dataPath, string table)
         {
+            if (InFiles(dataPath, table))
+                return DbfTable.FindFile(dataPath, table) == null ? 0 : DbfTable.Open(dataPath, table).Records.Count;
             using (Connection connection = Company.CreateConnection())
             using (Command command = connection.CreateCommand())
                 return Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [" + table.EscapeBrackets() + "]"));
@@ -283,6 +293,8 @@ namespace ZalriRix.DB
         /// </summary>
         public static string Dbs_Fld_Lst(string dataPath, string table, ref string fieldLabels, ref string fieldDescriptions)
         {
+            if (InFiles(dataPath, table))
+                return DbfTable.FindFile(dataPath, table) == null ? string.Empty : string.Join(",", DbfTable.Open(dataPath, table).Fields.Select(f => table.ToLower() + "." + f.Name));
             return string.Join(",", TableFields(table));
         }
 
