@@ -34,8 +34,9 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
 		}
 
 		/// <summary>
-		/// Expects "table.field"; a name without a dot throws on p[1]. When no fldlib row matches,
-		/// a message box is shown and the defaults below are returned.
+		/// Expects "table.field"; the empty list of a table whose file the 19.8 folder lacks (no
+		/// fields, no records) gets the defaults below. When no fldlib row matches, a message box is
+		/// shown and the defaults are returned.
 		/// </summary>
 		internal static Props GetFieldProps(string tableDotField, NorveTor.SQL.Connection connection)
 		{
@@ -49,6 +50,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
       fieldProps.TableDescription = string.Empty;
 
 		  string[] p = tableDotField.Split('.');
+		  if (p.Length < 2)
+		    return fieldProps;
 		  string tableName = p[0];
 		  string fieldName = p[1];
 		  // _idref is not looked up in fldlib; it always gets a required 32-character type "C"

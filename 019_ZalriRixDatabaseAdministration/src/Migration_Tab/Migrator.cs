@@ -234,7 +234,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     // First, prepare some tables to accept data
                     List<string> tablesToEmpty = new List<string>
                     {
-                        "csttyp", "priort", "tsktyp"
+                        "csttyp", "priort", "tsktyp", "cmpany", "lgrset", "prdsts"
                     };
 
                     foreach (string tableToEmpty in tablesToEmpty)
@@ -295,7 +295,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     // from the UNCSharedData\username folder to the the UNCDatabaseAccessShare\*.db folder.
                     if (!Utilities.HasUserCancelled && !hasFatalError)
                     {
-                        FileMover.CopyFileSubSystem(companyDataFolder, database.GetCompanyUNCShare(), lblOutput, lblErrorCount);
+                        // The share as a full path: under Mono, Path.GetDirectoryName turns "\\server\share" into "\\server/share", which no folder call takes.
+                        FileMover.CopyFileSubSystem(companyDataFolder, Path.GetFullPath(database.GetCompanyUNCShare()), lblOutput, lblErrorCount);
 
                         if (form != null)
                         {

@@ -19,6 +19,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         /// Many attempted steps might generate exceptions (if they were already handled, or triggers/constraints don't exist) so we have to assume all will throw exceptions and therefore catch them all as the return of to OK result</remarks>
         internal static void PreProcessor(string tableName, NorveTor.SQL.Connection connection, Label lblErrorCount)
         {
+            if (IsWithoutFile(tableName))
+                return;
             // Each case undoes only what its own migration step would trip over; the matching
             // PostProcessor case must restore exactly the same triggers and constraints, so add or
             // remove them in pairs.
@@ -144,6 +146,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         internal static bool PostProcessor(string tableName, NorveTor.SQL.Connection connection, Label lblErrorCount)
         {
             bool rc = true; // Assume no exceptions thrown (successful) until we know different
+            if (IsWithoutFile(tableName))
+                return rc;
             // Unlike PreProcessor, a failure here sets rc to false so the caller can tell that the
             // table was left without verified integrity; the other cases still run because each is
             // independent.
@@ -349,6 +353,16 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
         #endregion
 
         #region Utilities
+
+        /// <summary>
+        /// A table whose file the 19.8 folder lacks lists no fields and brings no rows: PreProcessor
+        /// has nothing to relax for it, PostProcessor nothing to reinstate.
+        /// </summary>
+        private static bool IsWithoutFile(string tableName)
+        {
+            string labels = string.Empty;
+            return ZalriRix.DB.CBFunctions.Dbs_Fld_Lst(DatabaseProps.DataPath, tableName, ref labels, ref labels).Length == 0;
+        }
 
 
         /// <summary>
