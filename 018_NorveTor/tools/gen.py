@@ -202,6 +202,7 @@ for t in tables:
         if k == 'n': sqlt += ' NOT NULL DEFAULT (0)'
         elif k == 'g': sqlt += ' NULL'
         elif k != 'y': sqlt += ' NULL'
+        if (t, c) == ('lgract', 'sumact'): sqlt = 'bigint NULL'  # no summary account: NULL, as 019's migration checks [FK:lgract.sumact] again WITH CHECK
         lines.append('    [%s] %s' % (c, sqlt))
         m = re.match(r'\w+\((\d+|max)(?:,(\d+))?\)', sqlt)
         ln = 0 if not m or m.group(1) == 'max' else int(m.group(1))

@@ -2349,7 +2349,7 @@ CREATE TABLE [dbo].[lgract] (
     [shtnme] nvarchar(50) NULL,
     [strbal] decimal(14,2) NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [sumact] bigint NOT NULL DEFAULT (0),
+    [sumact] bigint NULL,
     [trn_id] nvarchar(50) NULL
 )
 GO
@@ -5878,7 +5878,7 @@ CREATE TABLE [dbo_SnapShot].[lgract] (
     [shtnme] nvarchar(50) NULL,
     [strbal] decimal(14,2) NOT NULL DEFAULT (0),
     [subact] bigint NOT NULL DEFAULT (0),
-    [sumact] bigint NOT NULL DEFAULT (0),
+    [sumact] bigint NULL,
     [trn_id] nvarchar(50) NULL
 )
 GO
