@@ -294,7 +294,7 @@ namespace ZalriRix.DB
         public static string Dbs_Fld_Lst(string dataPath, string table, ref string fieldLabels, ref string fieldDescriptions)
         {
             if (InFiles(dataPath, table))
-                return DbfTable.FindFile(dataPath, table) == null ? string.Empty : string.Join(",", DbfTable.Open(dataPath, table).Fields.Select(f => table.ToLower() + "." + f.Name));
+                return DbfTable.FindFile(dataPath, table) == null ? string.Empty : string.Join(",", DbfTable.Open(dataPath, table, false).Fields.Select(f => table.ToLower() + "." + f.Name));
             return string.Join(",", TableFields(table));
         }
 

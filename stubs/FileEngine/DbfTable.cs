@@ -48,14 +48,17 @@ namespace ZalriRix.DB.FileEngine
             return Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(Path.GetFileName(f), wanted, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>Reads the table; FileNotFoundException when the folder holds no file for it, as the engine fails to open it.</summary>
-        public static DbfTable Open(string folder, string table)
+        /// <summary>
+        /// Reads the table (its fields alone when records is false); FileNotFoundException when the folder holds no file for
+        /// it, as the engine fails to open it.
+        /// </summary>
+        public static DbfTable Open(string folder, string table, bool records = true)
         {
             string file = FindFile(folder, table);
             if (file == null)
                 throw new FileNotFoundException("The table '" + table + "' has no file in " + folder, table + ".dbf");
             var result = new DbfTable { Name = table.Trim().ToLowerInvariant() };
-            result.Read(File.ReadAllBytes(file), folder, table);
+            result.Read(File.ReadAllBytes(file), folder, table, records);
             return result;
         }
 
@@ -68,7 +71,7 @@ namespace ZalriRix.DB.FileEngine
             return Fields.FindIndex(f => f.Name == name);
         }
 
-        private void Read(byte[] data, string folder, string table)
+        private void Read(byte[] data, string folder, string table, bool records)
         {
             int count = BitConverter.ToInt32(data, 4);
             int headerLength = BitConverter.ToUInt16(data, 8);
@@ -89,6 +92,8 @@ namespace ZalriRix.DB.FileEngine
                 Fields.Add(field);
             }
 
+            if (!records)
+                return;
             Memo memo = Fields.Any(f => f.Type == 'M') ? Memo.Open(folder, table) : null;
             for (int i = 0; i < count; i++)
             {
