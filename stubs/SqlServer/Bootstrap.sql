@@ -188,7 +188,7 @@ CREATE OR REPLACE VIEW sys.indexes AS
            i.indisunique AS is_unique, i.indisprimary AS is_primary_key,
            EXISTS (SELECT 1 FROM pg_constraint k WHERE k.conindid = i.indexrelid AND k.contype = 'u') AS is_unique_constraint
     FROM pg_index i JOIN pg_class c ON c.oid = i.indexrelid;
--- (h43) Foreign keys (a key is disabled while its triggers are off, not trusted while NOT VALID), one row a column each.
+-- Foreign keys (a key is disabled while its triggers are off, not trusted while NOT VALID), one row a column each.
 CREATE OR REPLACE VIEW sys.foreign_keys AS
     SELECT k.conname::varchar(128) AS name, k.oid::integer AS object_id, NULL::integer AS principal_id, k.connamespace::integer AS schema_id,
            k.conrelid::integer AS parent_object_id, 'F'::char(2) AS type, 'FOREIGN_KEY_CONSTRAINT'::varchar(60) AS type_desc,
