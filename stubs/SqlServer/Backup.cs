@@ -173,7 +173,7 @@ namespace SqlServerStub
                     throw Terminated("RESTORE DATABASE", 3154, "The backup set holds a backup of a database other than the existing '" + name + "' database.");
                 if (name == Database)
                     throw Terminated("RESTORE DATABASE", 3101, "Exclusive access could not be obtained because the database is in use.");
-                Plain("DROP DATABASE " + Translator.Ident(name, true) + " WITH (FORCE)");
+                DropForced(name);
             }
             var started = DateTime.UtcNow;
             Plain("CREATE DATABASE " + Translator.Ident(name, true) + " TEMPLATE template0");
@@ -186,7 +186,7 @@ namespace SqlServerStub
             try { RunTool("pg_restore", name, "-w", "--no-owner", "--exit-on-error", "-d", name, file); }
             catch (ToolFailed e)
             {
-                Plain("DROP DATABASE " + Translator.Ident(name, true) + " WITH (FORCE)");
+                DropForced(name);
                 throw new TsqlException(3013, 16, "RESTORE DATABASE is terminating abnormally. The backup of '" + source + "' could not be restored: " + e.Message);
             }
             // pg_dump keeps no key's triggers: a key switched off (NOCHECK CONSTRAINT, marked by tsql.check_constraint) is switched off again.

@@ -366,6 +366,19 @@ namespace SqlServerStub
             }
         }
 
+        /// <summary>The engines of the signed-in sessions, by spid.</summary>
+        public static readonly System.Collections.Concurrent.ConcurrentDictionary<int, Engine> Sessions = new();
+
+        /// <summary>Set when another session's DropForced ended this session's PostgreSQL connection (Session.Recover).</summary>
+        public volatile bool PgEnded;
+
+        /// <summary>DROP DATABASE ... WITH (FORCE): the other sessions in the database lose their PostgreSQL connection.</summary>
+        public void DropForced(string name, bool ifExists = false)
+        {
+            Plain("DROP DATABASE " + (ifExists ? "IF EXISTS " : "") + Translator.Ident(name, true) + " WITH (FORCE)");
+            foreach (var e in Sessions.Values) if (e != this && e.Database == name) e.PgEnded = true;
+        }
+
         public void Plain(string sql)
         {
             using (var cmd = new NpgsqlCommand(sql, Pg)) cmd.ExecuteNonQuery();

@@ -14,6 +14,8 @@ namespace SqlServerStub
     public class Session
     {
         private readonly TdsChannel _ch;
+        private readonly Stream _stream;
+        private bool _killed;
         private readonly string _pgBase;
         private readonly int _spid;
         private Engine _engine;
@@ -24,6 +26,7 @@ namespace SqlServerStub
         public Session(Stream stream, string pgBase, int spid)
         {
             _ch = new TdsChannel(stream);
+            _stream = stream;
             _pgBase = pgBase;
             _spid = spid;
         }
@@ -37,6 +40,7 @@ namespace SqlServerStub
                 _ch.WriteMessage(TdsChannel.Reply, PreLoginReply(mars));
                 if (!_ch.ReadMessage(out type, out _, out data) || type != TdsChannel.Login7) return;
                 if (!Login(data)) return;
+                Engine.Sessions[_spid] = _engine;
                 if (mars) _ch.StartMars(); // the client multiplexes from the login's answer on
                 // Each request runs on a worker while this thread keeps reading, so that an attention
                 // (command timeout or SqlCommand.Cancel) can stop the PostgreSQL statement.
@@ -62,6 +66,7 @@ namespace SqlServerStub
                             finished = true;
                             if (!cancelled && reply != null) _ch.WriteMessage(TdsChannel.Reply, reply, sid);
                         }
+                        if (_killed) _stream.Close();
                     });
                     have = _ch.ReadMessage(out type, out status, out data);
                     if (!have || type == TdsChannel.Attention)
@@ -80,11 +85,13 @@ namespace SqlServerStub
             }
             catch (IOException) { }
             catch (SocketException) { }
+            catch (ObjectDisposedException) when (_killed) { }
             // Any other failure ends this session only (a connection that another's DROP DATABASE ... WITH (FORCE) ended
             // while it signed in took the whole stand-in down).
             catch (Exception e) { Console.Error.WriteLine("spid " + _spid + ": " + e); }
             finally
             {
+                Engine.Sessions.TryRemove(_spid, out _);
                 _engine?.Pg?.Dispose();
             }
         }
@@ -101,6 +108,7 @@ namespace SqlServerStub
         {
             _engine.Out = new TdsWriter();
             _engine.Cancelled = false;
+            if (_engine.PgEnded && !Recover((status & 0x18) != 0)) return _engine.Out.ToArray();
             if ((status & 0x18) != 0) ResetConnection();
             try
             {
@@ -120,6 +128,35 @@ namespace SqlServerStub
                 _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0);
             }
             return _engine.Out.ToArray();
+        }
+
+        /// <summary>
+        /// A session whose PostgreSQL connection another's DROP DATABASE ... WITH (FORCE) ended: its database was restored
+        /// or dropped, which SQL Server's SINGLE_USER WITH ROLLBACK IMMEDIATE lets happen by killing the sessions in it.
+        /// SqlClient recovers an idle killed session at its next request; so here one with no open transaction (or taken
+        /// again from the pool) goes on with a new connection to its database. One inside a transaction, or whose database
+        /// is gone, is told it was killed (severity 21, on which the client drops the connection) and ends.
+        /// </summary>
+        private bool Recover(bool reset)
+        {
+            _engine.PgEnded = false;
+            string database = reset ? _initialDatabase : _engine.Database;
+            if (reset || _engine.TranCount == 0)
+            {
+                try
+                {
+                    var next = Connect(database);
+                    _engine.Pg.Dispose();
+                    _engine.Pg = next;
+                    _engine.Database = database;
+                    return true;
+                }
+                catch (PostgresException e) when (e.SqlState == "3D000") { }
+            }
+            _engine.Out.Message(true, 596, 1, 21, "Cannot continue the execution because the session is in the kill state.", _engine.ServerName, null, 1);
+            _engine.Out.Done(0xFD, TdsWriter.DoneError, 0, 0);
+            _killed = true;
+            return false;
         }
 
         /// <summary>The first byte of a pre-login option of the client's message, or -1.</summary>

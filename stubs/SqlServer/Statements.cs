@@ -402,7 +402,7 @@ namespace SqlServerStub
             {
                 string name = t[a].Value;
                 if (name == Database) throw new TsqlException(3702, 16, "Cannot drop database \"" + name + "\" because it is currently in use.");
-                try { Plain("DROP DATABASE " + (ifExists ? "IF EXISTS " : "") + Translator.Ident(name, true) + " WITH (FORCE)"); }
+                try { DropForced(name, ifExists); }
                 catch (PostgresException e) { throw ErrorMap.FromPostgres(e, "DROP", Database, Spid); }
             }
         }

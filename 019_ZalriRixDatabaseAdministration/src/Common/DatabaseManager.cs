@@ -161,15 +161,18 @@ namespace ZalriRix.DatabaseAdministration.Common
 
         /// <summary>
         /// Opens the company for the data-access layer (DatabaseConnection), with its column and
-        /// field properties, which MiddleMan's reads and writes look up, as the main program loads
-        /// them when it opens a company.
+        /// field properties, which MiddleMan's reads and writes look up, its folder on the share and
+        /// its ledger setup (LedgerProps), as the main program loads them when it opens a company.
         /// </summary>
         internal static void InitializeCommunicationWithDatabase(NorveTor.SQL.Database database)
         {
             DatabaseConnection.Server = database.Server;
             DatabaseConnection.singleton.Database = database;
+            PathHelper.CompanyShareName = MiddleMan.GetCompanyShareName(database.Server, database.Name);
             MiddleMan.LoadStaticColumnProperties(database);
             MiddleMan.LoadStaticFieldProperties(database);
+            using (Connection connection = database.CreateConnection())
+                ZalriRix.BusinessLogic.LedgerSetup.GetLedgerSetUp(connection, ref ZalriRix.BusinessLogic.LedgerProps.LgrDed, ref ZalriRix.BusinessLogic.LedgerProps.FiscalYearEnd, ref ZalriRix.BusinessLogic.LedgerProps.DefaultPeriod, ref ZalriRix.BusinessLogic.LedgerProps.VerifyPeriod, ref ZalriRix.BusinessLogic.LedgerProps.RequireCostTypeOnExpenseAccount, ref ZalriRix.BusinessLogic.LedgerProps.RequireUseTaxExpensePostingAccounts);
         }
 
         /// <summary>

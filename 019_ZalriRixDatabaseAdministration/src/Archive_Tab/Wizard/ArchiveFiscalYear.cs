@@ -152,7 +152,8 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
 
             // Every temporary file listed in killFiles is deleted when the window closes, whatever
             // way it closes. The database connection is closed first. The temporary backup goes with them, unless the
-            // Finished page's box keeps it or the archive failed (Archive_Page sets saveTempBackupOnExit).
+            // Finished page's box keeps it or the failed archive's rollback could not restore the company from it
+            // (Archive_Page's RollBack sets saveTempBackupOnExit).
             if (!this.saveTempBackupOnExit && this.backupFile != string.Empty)
                 this.killFiles.Add(this.backupFile);
             foreach (string kill in this.killFiles)
