@@ -372,10 +372,14 @@ namespace SqlServerStub
         /// <summary>Set when another session's DropForced ended this session's PostgreSQL connection (Session.Recover).</summary>
         public volatile bool PgEnded;
 
-        /// <summary>DROP DATABASE ... WITH (FORCE): the other sessions in the database lose their PostgreSQL connection.</summary>
+        /// <summary>
+        /// DROP DATABASE ... WITH (FORCE): the other sessions in the database lose their PostgreSQL connection, and so do
+        /// the idle pooled ones, which a database made anew under the name would otherwise be handed.
+        /// </summary>
         public void DropForced(string name, bool ifExists = false)
         {
             Plain("DROP DATABASE " + (ifExists ? "IF EXISTS " : "") + Translator.Ident(name, true) + " WITH (FORCE)");
+            NpgsqlConnection.ClearAllPools();
             foreach (var e in Sessions.Values) if (e != this && e.Database == name) e.PgEnded = true;
         }
 

@@ -94,6 +94,8 @@ namespace Admin.Tests
             ApplicationInfo.SetProductionEditionFromRegistry(); // as Main's load does
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
+                // The company's folder on the server's share, where the ledger audit writes its report.
+                string share = Directory.CreateDirectory(Path.GetFullPath(Database_Extensions.GetCompanyUNCShare(server, name))).FullName;
                 Program.ConnectedServer = server;
                 DatabaseManager.Databases.Clear(); // the panel lists the companies as a new start reads them
                 DatabaseManager.DefaultBackupLocation = backups;
@@ -133,8 +135,9 @@ namespace Admin.Tests
                     foreach (string database in new[] { name, name + "_fy2025" })
                         if (server.DoesDatabaseExist(database))
                             Scalar(server, "master", "DROP DATABASE [" + database + "]");
-                    if (Directory.Exists(backups))
-                        Directory.Delete(backups, true);
+                    foreach (string folder in new[] { backups, share })
+                        if (Directory.Exists(folder))
+                            Directory.Delete(folder, true);
                 }
             }
         }
