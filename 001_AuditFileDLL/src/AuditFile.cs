@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -63,7 +64,7 @@ namespace AuditFileDLL
         {
             get
             {
-                return String.Format("{0:MM/dd/yyyy}", PeriodStart);
+                return String.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", PeriodStart);
             }
             set
             {
@@ -82,7 +83,7 @@ namespace AuditFileDLL
         {
             get
             {
-                return string.Format("{0:MM/dd/yyyy}", PeriodEnd);
+                return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", PeriodEnd);
             }
             set
             {
@@ -127,7 +128,7 @@ namespace AuditFileDLL
         {
             get
             {
-                return string.Format("{0:MM/dd/yyyy HH:mm:ss}", ModifiedDate);
+                return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", ModifiedDate);
             }
             set
             {
@@ -149,9 +150,8 @@ namespace AuditFileDLL
         [XmlIgnore]
         public Transaction CurrentTransaction
         {
-            // Transactions always holds at least one entry from the constructor; deserialization
-            // adds the file's entries after that one, so Last() is the most recently written
-            // transaction.
+            // Transactions always holds at least one entry; Open drops the constructor's entry
+            // when the file brings its own, so Last() is the most recently written transaction.
             get { return Transactions.Last(); }
             // The setter only rejects null; it never stores the value.
             set { if (value == null) { throw new ArgumentNullException("value"); } }
@@ -197,6 +197,7 @@ namespace AuditFileDLL
                     {
                         var deSerializer = new XmlSerializer(typeof(AuditFile));
                         var loaded = (AuditFile)deSerializer.Deserialize(reader);
+                        if (loaded.Transactions.Count > 1) { loaded.Transactions.RemoveAt(0); }
                         // The path is upper-cased, so later comparisons against this name need to
                         // be case-insensitive.
                         loaded.FileNameOpenedAs = auditFileName.ToUpper();
@@ -217,8 +218,8 @@ namespace AuditFileDLL
                 IndentChars = "\t",
                 OmitXmlDeclaration = true
             };
-            // StreamWriter truncates the file before serializing, so a failed Serialize, whose
-            // exception is swallowed, leaves the file partial or empty.
+            // StreamWriter truncates the file before serializing, so a failed Serialize leaves
+            // the file partial or empty; the exception reaches the caller.
             using (var outStream = new StreamWriter(fileName))
             using (var xmlWriter = XmlWriter.Create(outStream, settings))
             {
@@ -226,7 +227,7 @@ namespace AuditFileDLL
                 {
                     serializer.Serialize(xmlWriter, this, ns);
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
             }
         }
 
@@ -499,12 +500,11 @@ namespace AuditFileDLL
 
                 var badCopies = (from copy in CurrentStatus.Copies where badAFIDs.Contains(copy.Afid) select copy).ToList();
                 // A copy with no Identifier whose Type is Federal or Employee is matched under the
-                // key "FE". A listed copy whose own Identifier is null keeps null as its key, so
-                // it is joined only to copies that already carry "FE" and is not removed.
+                // key "FE" on both sides of the join.
                 var combinedCopies =
                     from dcopy in badCopies
                     join copy in CurrentStatus.Copies
-                        on new { dcopy.Type, Id = dcopy.Identifier }
+                        on new { dcopy.Type, Id = dcopy.Identifier == null && (dcopy.Type == FilingType.Federal || dcopy.Type == FilingType.Employee) ? "FE" : dcopy.Identifier }
                             equals new
                             {
                                 copy.Type,

@@ -29,6 +29,7 @@ namespace Parts.Tests
             audit.Save(file);
             var loaded = AuditFile.Open(file);
             Assert.Equal(2025, loaded.FilingYear);
+            Assert.Equal(2, loaded.Transactions.Count);
             var copy = loaded.CurrentStatus.Copies.First(c => c.Type == FilingType.Federal);
             Assert.True(copy.Efiled);
             Assert.Equal(Path.Combine(dir, "1094C.xml"), copy.Histories.First().ReportInputFile);
