@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -71,7 +72,7 @@ namespace AuditFileDLL
         public string DateSerialize
         {
             // Written as month/day/year with a 24-hour clock, for example "03/05/2021 14:07:09".
-            get { return string.Format("{0:MM/dd/yyyy HH:mm:ss}", Date); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", Date); }
             // Dashes are turned into slashes first, so "03-05-2021 14:07:09" also reads back.
             set { Date = XmlConvert.ToDateTime(value.Replace('-', '/'), "MM/dd/yyyy HH:mm:ss"); }
         }
