@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -46,7 +47,7 @@ namespace AuditFileDLL
         {
             // Uses the same month/day/year text as Copy and Package, for example "03/05/2021
             // 14:07:09".
-            get { return string.Format("{0:MM/dd/yyyy HH:mm:ss}", Date); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", Date); }
             // Dashes are accepted in place of slashes when reading.
             set { Date = XmlConvert.ToDateTime(value.Replace('-', '/'), "MM/dd/yyyy HH:mm:ss"); }
         }
