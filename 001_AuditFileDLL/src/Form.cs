@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -102,7 +103,7 @@ namespace AuditFileDLL
         public string AufVersionSerialize
         {
             // Written with two decimals, for example 2 becomes "2.00".
-            get { return AufVersion.ToString("F2"); }
+            get { return AufVersion.ToString("F2", CultureInfo.InvariantCulture); }
             set { AufVersion = XmlConvert.ToDecimal(value); }
         }
 
