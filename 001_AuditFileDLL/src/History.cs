@@ -134,7 +134,7 @@ namespace AuditFileDLL
         public string AufVersionSerialize
         {
             // Written with two decimals, so 1.5 is saved as "1.50".
-            get { return AufVersion.ToString("F2"); }
+            get { return AufVersion.ToString("F2", System.Globalization.CultureInfo.InvariantCulture); }
             set { AufVersion = System.Xml.XmlConvert.ToDecimal(value); }
         }
     }
