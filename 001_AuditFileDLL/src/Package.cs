@@ -233,7 +233,7 @@ namespace AuditFileDLL
         [XmlAttribute("PackageDate")]
         public string PackageDateSerialize
         {
-            get { return string.Format("{0:MM/dd/yyyy HH:mm:ss}", PackageDate); }
+            get { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", PackageDate); }
             set { PackageDate = XmlConvert.ToDateTime(value.Replace('-', '/'), "MM/dd/yyyy HH:mm:ss"); }
         }
 

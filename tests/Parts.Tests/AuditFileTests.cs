@@ -35,5 +35,14 @@ namespace Parts.Tests
             Assert.Equal(Path.Combine(dir, "1094C.xml"), copy.Histories.First().ReportInputFile);
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void AuditFileSavedUnderGermanCultureOpensAgain()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { AcaPackageIsCompletedIntoStatusCopiesAndSurvivesSaveAndOpen(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }
