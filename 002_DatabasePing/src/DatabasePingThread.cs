@@ -96,10 +96,14 @@ namespace DatabasePing
 				// Waits up to twice the period for the worker to give up _inUse; with a period of
 				// 5 this is 10000 ms. If the interrupted worker has ended while holding the mutex,
 				// the wait throws AbandonedMutexException, which is caught.
-				_inUse.WaitOne(2 * _Period * 1000);
+				if (_inUse.WaitOne(2 * _Period * 1000))
+				{
+					_inUse.ReleaseMutex();
+				}
 			}
 			catch (AbandonedMutexException)
 			{
+				_inUse.ReleaseMutex();
 			}
 			// Ends the worker if it still runs after the timed wait.
 			_workerThread.Abort();
