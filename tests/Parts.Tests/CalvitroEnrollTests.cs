@@ -46,5 +46,15 @@ namespace Parts.Tests
                 Assert.Equal("IL", values["PreparerState"]);
             }
         }
+
+        [Fact]
+        public void InputFileValueKeepsItsEqualsSigns()
+        {
+            var file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "PreparerPassword=Secret=2026" });
+            InputFileReader.ReadInputFile(file, out _, out _, out var values, out _);
+            System.IO.File.Delete(file);
+            Assert.Equal("Secret=2026", values["PreparerPassword"]);
+        }
     }
 }

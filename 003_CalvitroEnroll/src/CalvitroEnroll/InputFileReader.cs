@@ -33,9 +33,9 @@ namespace CalvitroEnroll
                 var configEntry = line.Trim();
                 // /# and / are comments
                 if (configEntry.StartsWith("[") || line.StartsWith("/")) continue;
-                // Splitting on every '=' keeps only the text before the second one, so a value
-                // such as "a=b" is stored as "a".
-                string[] parts = configEntry.Split("=".ToCharArray());
+                // Splitting on the first '=' only keeps any later '=' in the value, so a value
+                // such as "a=b" is stored whole.
+                string[] parts = configEntry.Split("=".ToCharArray(), 2);
                 // Lines with no '=' (blank lines included) are skipped rather than treated as
                 // errors.
                 if (parts.Length < 2) continue;
