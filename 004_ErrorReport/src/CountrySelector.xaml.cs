@@ -56,11 +56,13 @@ namespace ErrorReport
             }
             else
             {
-                // Settings.FormName must match exactly one FormName in Forms.txt.
+                // Settings.FormName must match at most one FormName in Forms.txt; a saved name
+                // that is no longer listed opens on the federal list.
                 FileData fd = FormsTxt.Where(f => f.FormName == form).SingleOrDefault();
-                FormsToDisplay(fd.State);
+                FormsToDisplay(fd?.State ?? "FE");
                 // This replaces the index-0 selection made by FormsToDisplay with the saved form.
-                FormSelection.SelectedItem = fd.DisplayName;
+                if (fd != null)
+                    FormSelection.SelectedItem = fd.DisplayName;
             }
             AufPath.Text = Settings.OriginalAufFilePath;
             return;
