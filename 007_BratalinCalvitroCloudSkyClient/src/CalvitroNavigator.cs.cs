@@ -427,7 +427,9 @@ namespace Bratalin.Calvitro.Cloud.SkyClient {
         private void _showInvalidEIN(object sender, DoWorkEventArgs e) {
             Logger.LogMessageLine("Warning: Ein not enrolled");
           // show page
-          webBrowser.Navigate(new Uri(String.Format("{0}{1}?{2}",m_pageServerUrl,"/public/error/einnotenrolled.aspx", String.Format("ein={0}&vendor={1}", m_ein, m_vendor ))));         
+          BeginInvoke((MethodInvoker)delegate {
+              webBrowser.Navigate(new Uri(String.Format("{0}{1}?{2}",m_pageServerUrl,"/public/error/einnotenrolled.aspx", String.Format("ein={0}&vendor={1}", m_ein, m_vendor ))));
+          });
         }
 
         /// <summary>
