@@ -58,7 +58,7 @@ namespace Hardcodet.ToolTips
         /// </summary>
         internal static readonly DependencyPropertyKey HasFooterPropertyKey
             = DependencyProperty.RegisterReadOnly(nameof(HasFooter), typeof(bool), typeof(FullBodyContentControl),
-                new FrameworkPropertyMetadata(true));
+                new FrameworkPropertyMetadata(false));
 
         /// <summary>
         /// HasFooter Dependency Property
@@ -117,7 +117,7 @@ namespace Hardcodet.ToolTips
             FullBodyContentControl source = (FullBodyContentControl)d;
             // HasFooter is true exactly when Footer is non-null. It is set before the virtual hook
             // runs, so overrides already see the new value. Until Footer first changes, HasFooter
-            // keeps its registered default of true.
+            // keeps its registered default of false.
             source.SetValue(HasFooterPropertyKey, e.NewValue != null);
             source.OnFooterChanged(e.OldValue, e.NewValue);
         }
