@@ -25,15 +25,15 @@ namespace Hardcodet.ToolTips
             }
             try
             {
-                // Non-string values count when they convert to a non-zero integer. Null converts
+                // Non-string values count when they convert to a non-zero number. Null converts
                 // to 0 and true converts to 1. Values that cannot be converted throw, and that
-                // exception is caught so they give false.
-                return System.Convert.ToInt32(value) != 0;
+                // exception is caught so they give true, as they are assigned objects.
+                return System.Convert.ToDouble(value) != 0;
             }
             catch
             {
             }
-            return false;
+            return true;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
