@@ -499,9 +499,8 @@ namespace Hardcodet.ToolTips
 						getIfNotNull && ToolTipService.GetToolTip(element) != null)
 					{
 						// ToolTip content is often a string, not a DependencyObject. In that case
-						// the cast yields null, and the helper is then called with null, which its
-						// catch treats as not found.
-						toolTip = _getVisualToolTipParent(ToolTipService.GetToolTip(element) as DependencyObject);
+						// the helper returns null and toolTip stays null while the result is true.
+						toolTip = _getVisualToolTipParent(element);
 						return true;
 					}
 				}
