@@ -8,7 +8,7 @@ namespace ZalriRix.IxteDex
 
         protected void SetData( string fieldName, string value )
         {
-            map.Add( fieldName, value );
+            map[fieldName] = value;
         }
         
         public string GetData( string key )
