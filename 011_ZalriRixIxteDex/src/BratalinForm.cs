@@ -39,7 +39,7 @@ namespace ZalriRix.IxteDex
             this.ModifyDate         = d[4];
             this.IsPaymentForm      = AssignPaymentFormFlag( d[5] );
             this.ReportingPeriod    = AssignReportingPeriod( d[6] );
-            this.DataBreakoutPeriod = AssignDataBreakoutPeriod( d[6] );
+            this.DataBreakoutPeriod = d[7] == "" ? DataBreakout.Annual : AssignDataBreakoutPeriod( d[7] );
             this.Description        = d[8].Substring( d[8].IndexOf( "]" ) + 1 ).Trim();
         }
 

@@ -129,6 +129,15 @@ namespace Parts.Tests
         }
 
         [Fact]
+        public void ADailyFormIsReadWithTheBreakoutOfItsOwnColumn()
+        {
+            BratalinForm form = Assert.Single(Read("DAILY_FORM\tDaily\tFE\tFederal\t2024-01-01\t0\t5\t4\t[D] Daily deposits")
+                .GetFederalPayrollForms(BratalinFormsReader.Country.UnitedStates));
+            Assert.Equal(ReportPeriod.Daily, form.ReportingPeriod);
+            Assert.Equal(DataBreakout.Daily, form.DataBreakoutPeriod);
+        }
+
+        [Fact]
         public void AnUnknownReportingPeriodStopsTheRead()
         {
             Exception ex = Assert.Throws<Exception>(() => Read(Line("941_FORM", "941", "FE", "Federal", "9", "x")));
