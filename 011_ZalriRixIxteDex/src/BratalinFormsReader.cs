@@ -79,7 +79,8 @@ namespace ZalriRix.IxteDex
                         {
                             form.FormType = FormType.BlankForm;
                             form.ReportingPeriod = ReportPeriod.None;
-                            form.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
+                            if ( form.Description == null || !form.Description.EndsWith( "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN." ) )
+                                form.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
                         }
                         else if ( IsStateW4( form.FormName ) )
                         {
