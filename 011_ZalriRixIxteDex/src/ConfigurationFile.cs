@@ -54,6 +54,10 @@ namespace ZalriRix.IxteDex
                     {
                         writer.WriteLine("Company=" + _companyID.Substring(0, 9));
                     }
+                    else
+                    {
+                        writer.WriteLine("Company=" + _companyID);
+                    }
                 }
                 else
                 {

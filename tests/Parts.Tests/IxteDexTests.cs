@@ -66,6 +66,14 @@ namespace Parts.Tests
             Assert.Equal("9", columns.Last());
             Assert.All(columns.Skip(1).Take(columns.Length - 2), c => Assert.Equal(string.Empty, c));
         }
+
+        [Fact]
+        public void ACanadianConfigurationNamesItsNineDigitCompany()
+        {
+            string path = Path.Combine(folder, "config.ini");
+            new ConfigurationFile(path, "123456789", eOperationMode.History) { HistoryFilter = eHistoryFilter.All }.WriteConfigurationFile(true);
+            Assert.Contains("Company=123456789", File.ReadAllLines(path));
+        }
     }
 
     public class FormCatalogueTests : IDisposable
