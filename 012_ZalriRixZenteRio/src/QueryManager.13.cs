@@ -271,7 +271,7 @@ namespace ZalriRix.ZenteRio
                 string classCode = MBString.Str_Nxt_Stx(ref clsPay, "\t");
                 // Zero-rate hours are priced with the Ben_Rte rates. When the higher-rate setting
                 // is on, each rate is raised to the pay record's rate wherever that is larger.
-                if ((zeroRateRegHours > 0) || (zeroRateOTHours > 0))
+                if ((zeroRateRegHours > 0) || (zeroRateOTHours > 0) || (zeroRateDTHours > 0))
                 {
                     if (higherMast)
                     {
