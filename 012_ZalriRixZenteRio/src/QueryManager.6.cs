@@ -201,7 +201,7 @@ namespace ZalriRix.ZenteRio
                         else
                             periodStartForFirstHalfOfMonth = dStartDate.Day + 1;
 
-                        periodStartForSecondHalfOfMonth = dtPayPeriodStart.Day;
+                        periodStartForSecondHalfOfMonth = fieldData.Count > 0 ? dtPayPeriodStart.Day : 0;
                     }
 
                     // This is only reached when the day before the final period ending is 0 is
