@@ -370,9 +370,12 @@ namespace ZalriRix.ZenteRio
 					}
 					else
 					{
-						// The first paycheck seen for a state is not clipped, so its remaining
-						// amount can go negative. A later check then gets clipped to that negative
-						// value.
+						// The first paycheck seen for a state is clipped to the yearly cap, and the
+						// rest of the cap becomes the remaining amount.
+						if (kvp.Value > _suiWageMax[state])
+						{
+							taxableSuiWages[state] = _suiWageMax[state];
+						}
 						suiWageMaxRemaining.Add(state, _suiWageMax[state] - taxableSuiWages[state]);
 					}
 				}
@@ -399,6 +402,10 @@ namespace ZalriRix.ZenteRio
 					}
 					else
 					{
+						if (kvp.Value > _sdiWageMax[state])
+						{
+							taxableSdiWages[state] = _sdiWageMax[state];
+						}
 						sdiWageMaxRemaining.Add(state, _sdiWageMax[state] - taxableSdiWages[state]);
 					}
 				}
@@ -425,6 +432,10 @@ namespace ZalriRix.ZenteRio
 					}
 					else
 					{
+						if (kvp.Value > _pfmlWageMax[state])
+						{
+							taxablePfmlWages[state] = _pfmlWageMax[state];
+						}
 						pfmlWageMaxRemaining.Add(state, _pfmlWageMax[state] - taxablePfmlWages[state]);
 					}
 				}
