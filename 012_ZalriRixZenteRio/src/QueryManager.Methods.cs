@@ -206,8 +206,8 @@ namespace ZalriRix.ZenteRio
 							Dictionary<string, decimal> taxableSdiWages = new Dictionary<string, decimal>();
 							Dictionary<string, decimal> pfmlWages = new Dictionary<string, decimal>();
 							Dictionary<string, decimal> taxablePfmlWages = new Dictionary<string, decimal>();
-							decimal federalTaxableCPPWages = grossPay;
-							decimal federalTaxableEIWages = grossPay;
+							decimal federalTaxableCPPWages = (payType != 7 ? grossPay : decimal.Zero);
+							decimal federalTaxableEIWages = (payType != 7 ? grossPay : decimal.Zero);
 							decimal totalCPPEarnings = grossPay;
 							decimal totalPPIPInsurableEarnings = grossPay;
 							decimal excludedEarnings = decimal.Zero;
