@@ -2053,7 +2053,6 @@ namespace ZalriRix.BusinessLogic
                         // New quantity = opening quantity + the archived year's history quantity.
                         // Example: begqty 40 with history of -15 gives 25.
                         newQuantityByLocation[locationNumber] = currentYearBeginningBalanceQuantitiesByLocation[locationNumber] + currentYearUsageByLocation[locationNumber];
-                        totalNewQuantity += (currentYearBeginningBalanceQuantitiesByLocation[locationNumber] + currentYearUsageByLocation[locationNumber]);
 
                         // if this is the first archive/archived, then we need to prevent the quantities from going negative because they
                         // are currently using expired balance forward quantities as reductions to the current year quantities
@@ -2061,6 +2060,7 @@ namespace ZalriRix.BusinessLogic
                         {
                             newQuantityByLocation[locationNumber] = 0;
                         }
+                        totalNewQuantity += newQuantityByLocation[locationNumber];
 
                         string whereClause = "Select prtnum from invqty where prtnum = " + partNumber.ToString() + " and locnum = " + locationNumber.ToString();
                         // The archive sets on-hand and available to the year-end amount. The
