@@ -1397,9 +1397,9 @@ namespace ZalriRix.BusinessLogic
 
             }
 
-            // The hour, minute and second are joined without padding. Example: 9:05:07 gives
-            // "957". Inv_Pull orders layers by trndte and then trntme.
-            string TrnTme = DateTime.Now.TimeOfDay.Hours.ToString() + DateTime.Now.TimeOfDay.Minutes.ToString() + DateTime.Now.TimeOfDay.Seconds.ToString();
+            // The hour, minute and second are joined, each padded to two digits. Example: 9:05:07
+            // gives "090507". Inv_Pull orders layers by trndte and then trntme.
+            string TrnTme = DateTime.Now.ToString("HHmmss");
 
             List<RecordDataInfo> listInvBal = new List<RecordDataInfo>();
 
@@ -1520,6 +1520,8 @@ namespace ZalriRix.BusinessLogic
                 if (curLocNum > 0)
 
                 {
+
+                    blnRnd = 0;
 
                     strLocNum = "qtyavl";
 

@@ -16,6 +16,21 @@ namespace BusinessLogic.Tests
     public class InventoryTests
     {
         [SqlStubFact]
+        public void HoldingTwoRowsKeepsTheHoldOfALocationWithNoQuantityRecord()
+        {
+            WithPart(connection =>
+            {
+                using (Transaction transaction = connection.BeginTransaction())
+                {
+                    // 2 held at location 1, then 3 at location 2, which has no invqty row yet.
+                    InventoryProcessor.Hld_Stk(transaction, 1, "10\t1\t\t\t2\r10\t2\t\t\t3\r");
+                    transaction.Commit();
+                }
+                Assert.Equal(new[] { "1\t3", "2\t-3" }, connection.ReadData("Select locnum,qtyavl from invqty where prtnum = 10 order by locnum").GetFieldData());
+            });
+        }
+
+        [SqlStubFact]
         public void ArchivedPartQuantityIsTheSumOfItsLocationsAfterANegativeOneIsCleared()
         {
             WithPart(connection =>
