@@ -156,7 +156,7 @@ namespace ZalriRix.BusinessLogic
                         // A transaction in the year just before the first defined fiscal year with
                         // period 0 is not reported. Any other out-of-range year, or a period other
                         // than 0 in that prior year, is counted as an error.
-                        if (recPostYear != (FiscalYears[0] - 1) && recPeriod != 0)
+                        if (recPostYear != (FiscalYears[0] - 1) || recPeriod != 0)
                         {
 
                             // The heading is written only once, ahead of the first offending
@@ -241,9 +241,8 @@ namespace ZalriRix.BusinessLogic
                 decimal[,] glr1 = new decimal[TSTA.Length, 14];
                 decimal[,] glr2 = new decimal[TSTA.Length, 14];
                 // Keyed by ledger record number, with the oversized adjustment amount as the
-                // value. Dictionary.Add throws on a duplicate key, so a second qualifying line on
-                // the same record would raise an exception and end the audit through the catch
-                // block.
+                // value. A second qualifying line on the same record replaces the stored amount,
+                // so each record is listed only once.
                 Dictionary<decimal, decimal> tlpr2xx = new Dictionary<decimal, decimal>();
 
 
@@ -331,7 +330,7 @@ namespace ZalriRix.BusinessLogic
                                         //.if the posted amount is more than the original transaction's records, list the record.
                                         if (lineDebit + lineCredit > originalDbtAmount + originalCrdAmount)
                                         {
-                                            tlpr2xx.Add(MBString.Str_Num_Val(LGTNLN_RECORD[8]), lineDebit + lineCredit);
+                                            tlpr2xx[MBString.Str_Num_Val(LGTNLN_RECORD[8])] = lineDebit + lineCredit;
                                         }
                                     }
                                 }
@@ -976,8 +975,7 @@ namespace ZalriRix.BusinessLogic
                                         // into LGDR, and row 0 is cleared so that net is not
                                         // counted twice. Its period balances then run forward from
                                         // the stored beginning balance.
-                                        LGDR = 0;
-                                        LGDR = tlr1[0, 0] - tlr2[0, 0];
+                                        LGDR = LGDR + tlr1[0, 0] - tlr2[0, 0];
 
                                         tlr1[0, 0] = 0;
                                         tlr2[0, 0] = 0;
