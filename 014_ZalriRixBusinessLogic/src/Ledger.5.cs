@@ -814,6 +814,14 @@ namespace ZalriRix.BusinessLogic
                         useTaxPostItems.Add(useTaxPostItem);
                     }
 
+                    // With no invoice line to carry it, the use tax cannot be spread, and the
+                    // invoice is refused rather than posting the payable credit alone.
+                    if (useTaxPostItems.Count == 0)
+                    {
+                        errorMessage = "The invoice has no expense line to carry the use tax.";
+                        return false;
+                    }
+
                     // Round up any shortage amount to the first item.
                     if (allocatedUseTaxAmount != useTaxAmount)
                     {

@@ -1,5 +1,10 @@
+using System;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Data.Tests;
 using Xunit;
 using ZalriRix.BusinessLogic;
+using ZalriRix.DataAccess;
 
 namespace BusinessLogic.Tests
 {
@@ -66,6 +71,45 @@ namespace BusinessLogic.Tests
 
             Ledger.SpreadUseTaxExpensePosting(0m, 100m, 0m, 0m, 0m, out wip, out direct, out overhead, out equipment);
             Assert.Equal(0m, wip);
+        }
+
+        [SqlStubFact]
+        public void UseTaxOnAnInvoiceWhoseOnlyLineIsSalesTaxIsRefused()
+        {
+            string name = "usetax_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            // Use tax payable 2150; the invoice's one line is its sales tax, which takes no use tax.
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[lgract] ([recnum],[shtnme],[acttyp],[dbtcrd]) VALUES (2150, N'Use Tax', 5, 2), (5000, N'Materials', 13, 1)");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[lgtnln] ([recnum],[linnum],[lgract],[dbtamt],[dscrpt]) VALUES (7, 1, 5000, 8.00, N'Sales tax')");
+                        }
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        LedgerProps.UseTaxPayable = 2150;
+                        using (Transaction transaction = connection.BeginTransaction())
+                        {
+                            string error;
+                            Assert.False(Ledger.PostedUseTax(transaction, 7, 121, Guid.NewGuid().ToString(), 3, 2026, 100m, 5m, 1, out error));
+                            Assert.NotEmpty(error);
+                        }
+                    }
+                }
+                finally
+                {
+                    LedgerProps.UseTaxPayable = 0;
+                    MiddleMan.FlushCaches();
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
         }
     }
 }
