@@ -21,6 +21,15 @@ namespace ZalriRix.BusinessLogic
 		#region “Post Use Tax Expense” feature
 
 		/// <summary>
+		/// Record an account problem for a category, joining category names when the account is already listed.
+		/// </summary>
+		private static void AddAccountError(Dictionary<decimal, string> errorList, decimal account, string category)
+		{
+			string existing;
+			errorList[account] = errorList.TryGetValue(account, out existing) ? existing + " and " + category : category;
+		}
+
+		/// <summary>
 		/// Ensure that the set Ledger Setup U5 account to which Use tax is posted is a proper account and that expense
 		/// posting accounts are also resolved if specified.
 		/// </summary>
@@ -69,14 +78,14 @@ namespace ZalriRix.BusinessLogic
 						errorRequiredAccountNotSet.Add("Use Tax WIP");
 					}
 					else if (!MiddleMan.RecordExists(transaction, "LgrAct", LedgerProps.UseTaxWIP.ToString(), "recnum"))
-					{ errorListMissingAccounts.Add(LedgerProps.UseTaxWIP, "Use Tax WIP"); }
+					{ AddAccountError(errorListMissingAccounts, LedgerProps.UseTaxWIP, "Use Tax WIP"); }
 					else
 					{
 						// A non-zero subact value marks an account that tracks subaccounts. Such
 						// accounts are rejected for Use Tax expense posting.
 						if (MBString.Str_Num_Val(MiddleMan.GetField(transaction, "lgract", "subact",
 							LedgerProps.UseTaxWIP.ToString(), "recnum")) != 0)
-						{ errorListInvalidSubsOrDepts.Add(LedgerProps.UseTaxWIP, "Use Tax WIP"); }
+						{ AddAccountError(errorListInvalidSubsOrDepts, LedgerProps.UseTaxWIP, "Use Tax WIP"); }
 					}
 				}
 				if (Math.Abs(directExpense) > 0)
@@ -86,12 +95,12 @@ namespace ZalriRix.BusinessLogic
 						errorRequiredAccountNotSet.Add("Use Tax Direct Cost");
 					}
 					else if (!MiddleMan.RecordExists(transaction, "LgrAct", LedgerProps.UseTaxDirectCost.ToString(), "recnum"))
-					{ errorListMissingAccounts.Add(LedgerProps.UseTaxDirectCost, "Use Tax Direct Cost"); }
+					{ AddAccountError(errorListMissingAccounts, LedgerProps.UseTaxDirectCost, "Use Tax Direct Cost"); }
 					else
 					{
 						if (MBString.Str_Num_Val(MiddleMan.GetField(transaction, "lgract", "subact",
 							LedgerProps.UseTaxDirectCost.ToString(), "recnum")) != 0)
-						{ errorListInvalidSubsOrDepts.Add(LedgerProps.UseTaxDirectCost, "Use Tax Direct Cost"); }
+						{ AddAccountError(errorListInvalidSubsOrDepts, LedgerProps.UseTaxDirectCost, "Use Tax Direct Cost"); }
 					}
 				}
 				if (Math.Abs(overheadExpense) > 0)
@@ -100,12 +109,12 @@ namespace ZalriRix.BusinessLogic
 					{ errorRequiredAccountNotSet.Add("Use Tax Overhead Cost"); }
 					else if (!MiddleMan.RecordExists(transaction, "LgrAct", LedgerProps.UseTaxOverheadCost.ToString(),
 						"recnum"))
-					{ errorListMissingAccounts.Add(LedgerProps.UseTaxOverheadCost, "Use Tax Overhead Cost"); }
+					{ AddAccountError(errorListMissingAccounts, LedgerProps.UseTaxOverheadCost, "Use Tax Overhead Cost"); }
 					else
 					{
 						if (MBString.Str_Num_Val(MiddleMan.GetField(transaction, "lgract", "subact",
 							LedgerProps.UseTaxOverheadCost.ToString(), "recnum")) != 0)
-						{ errorListInvalidSubsOrDepts.Add(LedgerProps.UseTaxOverheadCost, "Use Tax Overhead Cost"); }
+						{ AddAccountError(errorListInvalidSubsOrDepts, LedgerProps.UseTaxOverheadCost, "Use Tax Overhead Cost"); }
 					}
 				}
 
@@ -116,12 +125,12 @@ namespace ZalriRix.BusinessLogic
 						errorRequiredAccountNotSet.Add("Use Tax Eqipment Cost");
 					}
 					else if (!MiddleMan.RecordExists(transaction, "LgrAct", LedgerProps.UseTaxEquipmentCost.ToString(), "recnum"))
-					{ errorListMissingAccounts.Add(LedgerProps.UseTaxEquipmentCost, "Use Tax Eqipment Cost"); }
+					{ AddAccountError(errorListMissingAccounts, LedgerProps.UseTaxEquipmentCost, "Use Tax Eqipment Cost"); }
 					else
 					{
 						if (MBString.Str_Num_Val(MiddleMan.GetField(transaction, "lgract", "subact",
 							LedgerProps.UseTaxEquipmentCost.ToString(), "recnum")) != 0)
-						{ errorListInvalidSubsOrDepts.Add(LedgerProps.UseTaxEquipmentCost, "Use Tax Eqipment Cost"); }
+						{ AddAccountError(errorListInvalidSubsOrDepts, LedgerProps.UseTaxEquipmentCost, "Use Tax Eqipment Cost"); }
 					}
 				}
 			}
