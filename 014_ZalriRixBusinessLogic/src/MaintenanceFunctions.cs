@@ -503,7 +503,7 @@ namespace ZalriRix.BusinessLogic
                     // Additional check on SRVPMT table to see if we should bother investing.
                     string fieldNames2 = "recnum";
                     string stSQL2 = "Select " + fieldNames2 + " from srvpmt where postyr > " + maxFiscalYear.ToString() + " and recnum = " + MBString.Str_Num_Val(rowValues[1]).ToString();
-                    int payablesPostedAfterCutoffCount = MiddleMan.Dbs_Qry_Cnt(transaction, stSQL2, false);
+                    int payablesPostedAfterCutoffCount = maxFiscalYear > 0 ? MiddleMan.Dbs_Qry_Cnt(transaction, stSQL2, false) : 0;
                     if (payablesPostedAfterCutoffCount == 0) // Do nothing if there is a match.
                     {
                         Application.DoEvents();
@@ -793,7 +793,8 @@ namespace ZalriRix.BusinessLogic
                         // The NoFailure delete returns false instead of failing when the row
                         // cannot go. Only an employee who is still active is then marked inactive
                         // and counted, so an already inactive one counts toward neither total.
-                        if (MiddleMan.DeleteRecordNoFailure(transaction, "employ", recordNumber.ToString(), "recnum"))
+                        bool isEmployeeRemoved = MiddleMan.DeleteRecordNoFailure(transaction, "employ", recordNumber.ToString(), "recnum");
+                        if (isEmployeeRemoved)
                         {
                             numberEmployeesRemoved++;
                             Application.DoEvents();
@@ -809,17 +810,20 @@ namespace ZalriRix.BusinessLogic
                             }
                         }
 
-                        // Delete email list.
-                        stSQL1 = "Select ent_id from emllst where ent_id = " + recordNumber.ToString() + " and enttyp = 'E '";
-                        MiddleMan.DeleteRecords(transaction, stSQL1);
+                        if (isEmployeeRemoved)
+                        {
+                            // Delete email list.
+                            stSQL1 = "Select ent_id from emllst where ent_id = " + recordNumber.ToString() + " and enttyp = 'E '";
+                            MiddleMan.DeleteRecords(transaction, stSQL1);
 
-                        // Delete fax list.
-                        stSQL1 = "Select ent_id from faxlst where ent_id = " + recordNumber.ToString() + " and enttyp = 'E '";
-                        MiddleMan.DeleteRecords(transaction, stSQL1);
-                        Application.DoEvents();
+                            // Delete fax list.
+                            stSQL1 = "Select ent_id from faxlst where ent_id = " + recordNumber.ToString() + " and enttyp = 'E '";
+                            MiddleMan.DeleteRecords(transaction, stSQL1);
+                            Application.DoEvents();
 
-                        AttachmentsManager.DeleteAttachments(transaction, "employ", recordNumber);
-                        Application.DoEvents();
+                            AttachmentsManager.DeleteAttachments(transaction, "employ", recordNumber);
+                            Application.DoEvents();
+                        }
                     }
                 }
             }
