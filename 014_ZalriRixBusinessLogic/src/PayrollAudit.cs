@@ -889,6 +889,7 @@ namespace ZalriRix.BusinessLogic
                                 // These are reset for each paycheck so a previous paycheck's wages
                                 // never leak into this one's exclusion or exemption.
                                 cppWagesBefore = 0; paycheckTaxableWages = 0;
+                                wagesExcludedFromCpp = false; wagesExcludedFromEi = false;
                                 paycheckData = MiddleMan.GetField(connection, "payrec", "status,qtrnum,chkdte,grspay,paytyp,taxste", paycheckNumber.ToString(), "recnum");
                                 status = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref paycheckData, "\t"));
                                 quarter = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref paycheckData, "\t"));
