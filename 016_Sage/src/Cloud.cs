@@ -491,6 +491,10 @@ namespace Sage
 						Log.Diagnostic("GetAPIBaseUri returns “" + apiBaseUri + "”.");
 						return apiBaseUri;
 					}
+					catch (Azure.RequestFailedException) when (HasOverrideFile())
+					{
+						return GetAzureKeyVaultOverrides().APIBaseURI;
+					}
 					catch (AggregateException aggregateExceptions)
 					{
 						// The override is used only when every inner failure is a request failure
@@ -529,6 +533,10 @@ namespace Sage
 						Log.Diagnostic("GetAPIScope returns “" + apiScope + "”.");
 						return apiScope;
 					}
+					catch (Azure.RequestFailedException) when (HasOverrideFile())
+					{
+						return GetAzureKeyVaultOverrides().APIScope;
+					}
 					catch (AggregateException aggregateExceptions)
 					{
 						foreach (Exception exception in aggregateExceptions.InnerExceptions)
@@ -564,6 +572,10 @@ namespace Sage
 						string apiSiteId = GetKeyVaultSecretClient(useCache).GetSecret(GetSiteInternalName() + "-siteid").Value.Value;
 						Log.Diagnostic("GetAPISiteId returns “" + apiSiteId + "”.");
 						return apiSiteId;
+					}
+					catch (Azure.RequestFailedException) when (HasOverrideFile())
+					{
+						return GetAzureKeyVaultOverrides().APISiteId;
 					}
 					catch (AggregateException aggregateExceptions)
 					{
@@ -831,18 +843,17 @@ namespace Sage
 			{
 				DBAOnly();
 				bool inserted = false;
-				// Existence is checked before creating. The create call's result is not checked,
-				// so true means only that the request was sent.
+				// Existence is checked before creating. True means the login service accepted
+				// the create request.
 				if (GetLoginByEmail(callerEmail, email, out msg) == null)
 				{
-					LoginServiceClient.CreateNewLogin(new Sage.CloudLoginService.CreateLoginRequest()
+					inserted = LoginServiceClient.CreateNewLogin(new Sage.CloudLoginService.CreateLoginRequest()
 					{
 						Email = email,
 						FirstName = firstName,
 						LastName = lastName,
 						IsAdministrator = admin,
-					}, callerEmail, out msg);
-					inserted = true;
+					}, callerEmail, out msg) != null;
 				}
 				else
 				{
@@ -870,7 +881,7 @@ namespace Sage
 					// The login is fetched again by the new email after the update, so the
 					// returned login shows the service's current data.
 					login = LoginServiceClient.UpdateLogin(alterLoginRequest, callerEmail, out msg);
-					updated = true;
+					updated = login != null;
 				}
 				else
 				{
@@ -1010,10 +1021,10 @@ namespace Sage
 
 			public static bool operator ==(User? l, User? r)
 			{
-				// Checking l for null here calls this same operator again.
-				if (l == null)
+				// The null checks use pattern matching, so this operator is not called again.
+				if (l is null)
 				{
-					return (r == null);
+					return (r is null);
 				}
 				else
 				{
