@@ -238,6 +238,8 @@ WHERE
             {
                 List<string> key;
 
+                lock (nkCache)
+                {
                 if (!nkCache.TryGetValue(table, out key))
                 {
                     key = new List<string>();
@@ -255,6 +257,7 @@ WHERE
                     {
                         nkCache.Add(table, key);
                     }
+                }
                 }
 
                 if (key.Count > 0)
@@ -676,7 +679,7 @@ WHERE
                     break;
                 case "trnmtl":
                     childTables.Add("tnmtln");
-                    childTables.Add("trnmt_u");
+                    childTables.Add("trnm_u");
 
                     break;
                 case "untbll":
