@@ -164,7 +164,7 @@ namespace ZalriRix.DataAccess
                 // Cancel before Wait, otherwise the watcher loop would never end and Wait would
                 // block forever.
                 terminator.Cancel();
-                terminatorTask.Wait();
+                try { terminatorTask.Wait(); } catch (AggregateException e) { Sage.Diagnostics.Log.Exception(e, "", ""); }
                 terminator.Dispose();
                 terminator = null;
                 terminatorTask.Dispose();
