@@ -168,7 +168,7 @@ namespace ZalriRix.DataAccess
                         // Bare field names are qualified before actrec is added, because usrlst
                         // and other fields could otherwise be ambiguous.
                         whereClause = FixWhereClause(whereClause.Trim(), table);
-                        whereClause = whereClause + " And ";
+                        whereClause = "(" + whereClause + ") And ";
                     }
 
                     // usrlst holds names between bars, so "%|NAME|% " matches the user anywhere in
@@ -193,8 +193,8 @@ namespace ZalriRix.DataAccess
                     return false;
                 }
 
-                // The join part starts at the earliest "inner join" or "left join". The plain
-                // tables before it are split off on commas.
+                // The join part starts at the earliest "inner join" or "left join", else at the
+                // first join of another kind. The plain tables before it are split off on commas.
                 int innerJoinInd = sqlTbl.ToLower().IndexOf("inner join");
                 int leftJoinInd = sqlTbl.ToLower().IndexOf("left join");
                 if (leftJoinInd > -1 && innerJoinInd > -1)
@@ -209,6 +209,10 @@ namespace ZalriRix.DataAccess
                 }
                 else
                 {
+                    if (innerJoinInd == -1)
+                    {
+                        innerJoinInd = FirstJoinStart(sqlTbl);
+                    }
                     joinList = sqlTbl.Substring(innerJoinInd);
                     // In this branch the tables text is not trimmed, unlike the others.
                     tables = sqlTbl.Substring(0, innerJoinInd);
@@ -259,7 +263,7 @@ namespace ZalriRix.DataAccess
                             {
                                 if (whereClause.Length > 0)
                                 {
-                                    whereClause = whereClause + " And ";
+                                    whereClause = "(" + whereClause + ") And ";
                                 }
 
                                 whereClause = whereClause + "actrec.usrlst like '%|" + CurrentUser.ToUpper().Replace("'", "''") + "|% '";
@@ -384,6 +388,10 @@ namespace ZalriRix.DataAccess
                         }
                         else
                         {
+                            if (innerJoinInd == -1)
+                            {
+                                innerJoinInd = FirstJoinStart(sqlTbl);
+                            }
                             joinList = sqlTbl.Substring(innerJoinInd);
                             tables = sqlTbl.Substring(0, innerJoinInd);
                         }
@@ -429,7 +437,11 @@ namespace ZalriRix.DataAccess
                             {
                                 unTables += addedTable + ",";
                                 string relatedField = string.Empty;
-                                if (table.ToLower() == "lgrtrn")
+                                if (MiddleMan.IsUDFTableName(table))
+                                {
+                                    relatedField = "_idnum";
+                                }
+                                else if (table.ToLower() == "lgrtrn")
                                 {
                                     relatedField = "lgrrec";
                                 }
@@ -479,7 +491,7 @@ namespace ZalriRix.DataAccess
                 modifiedSQL = "Select " + queryFields + " From " + queryTables;
                 if (whereClause.Length > 0)
                 {
-                    whereClause = whereClause + " And actrec.usrlst like '%|" + CurrentUser.ToUpper().Replace("'", "''") + "|% '";
+                    whereClause = "(" + whereClause + ") And actrec.usrlst like '%|" + CurrentUser.ToUpper().Replace("'", "''") + "|% '";
                 }
                 else
                 {
@@ -1092,6 +1104,18 @@ namespace ZalriRix.DataAccess
 
             joinStatement = @" inner join actrec on " + tableDotField.ToLower() + joinField;
             return joinStatement;
+        }
+
+        /// <summary>
+        /// Where the first join of another kind ("right join", "left outer join", "join") begins:
+        /// just after the table name that stands before it.
+        /// </summary>
+        internal static int FirstJoinStart(string sqlTbl)
+        {
+            int joinPos = sqlTbl.ToLower().IndexOf("join");
+            int tableStart = sqlTbl.LastIndexOf(',', joinPos) + 1;
+            string rest = sqlTbl.Substring(tableStart).TrimStart();
+            return sqlTbl.Length - rest.Length + rest.IndexOf(' ') + 1;
         }
 
         public static string CreateJoinForHeader(string tableDotField, string addedTable, string relatedField, bool needLeftJoin)

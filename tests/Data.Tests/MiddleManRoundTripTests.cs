@@ -63,5 +63,50 @@ namespace Data.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A user under job-level security, kept from job 2, reads job costs with an Or of both jobs: the
+        /// security filter holds for the whole clause.
+        /// </summary>
+        [SqlStubFact]
+        public void SecurityFiltersHoldForAWhereClauseWithAnOr()
+        {
+            string name = "datatests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = NorveTor.Database.Server_Extensions.CreateNewRalviZoDatabase(server, name, false, NorveTor.Database.LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[actrec] ([recnum],[jobnme],[usrlst]) VALUES (1, N'Park Lane', N'|PAT|'), (2, N'Hill Road', N'|LEE|');"
+                                + " INSERT INTO [dbo].[jobcst] ([jobnum],[dscrpt]) VALUES (1, N'Concrete'), (2, N'Lumber')");
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        MiddleMan.LoadStaticFieldProperties(database);
+
+                        JobSecurity.CurrentUser = "PAT";
+                        JobSecurity.PopulateTablesRelatedToJobList();
+                        JobSecurity.UserSubjectToJobSecurity = true;
+                        try
+                        {
+                            Assert.Equal(new[] { "1\tConcrete" },
+                                connection.ReadData("Select jobnum,dscrpt from jobcst where jobnum = 2 or jobnum = 1 order by jobnum").GetFieldData());
+                        }
+                        finally
+                        {
+                            JobSecurity.UserSubjectToJobSecurity = false;
+                        }
+                    }
+                }
+                finally
+                {
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
     }
 }
