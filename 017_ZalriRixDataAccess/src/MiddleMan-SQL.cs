@@ -144,12 +144,12 @@ namespace ZalriRix.DataAccess
                 // Each matched pair of parentheses becomes the CHR164 and CHR165 markers, so the
                 // text inside is kept but no longer reads as SQL grouping. The search then moves
                 // on to the text after the closing parenthesis.
-                str1 = string.Concat(paramValue.Substring(0, num), ZalriRix.StringUtilities.MBString.CHR164, paramValue.Substring(num + 1, num1 - num - 1), ZalriRix.StringUtilities.MBString.CHR165, paramValue.Substring(num1 + 1));
+                str1 = string.Concat(str1, paramValue.Substring(0, num), ZalriRix.StringUtilities.MBString.CHR164, paramValue.Substring(num + 1, num1 - num - 1), ZalriRix.StringUtilities.MBString.CHR165);
                 paramValue = paramValue.Substring(num1 + 1);
                 num = paramValue.IndexOf("(");
                 num1 = paramValue.IndexOf(")", num + 1);
             }
-            return str1;
+            return string.Concat(str1, paramValue);
         }
 
         public static string AddIsNullCriterium(string newWhere, string param)
