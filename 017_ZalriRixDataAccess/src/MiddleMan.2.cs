@@ -179,6 +179,19 @@ namespace ZalriRix.DataAccess
 							{
 								joinIX = ix2;
 							}
+							if (joinIX == -1)
+							{
+								joinIX = tblPart.IndexOf(" join");
+								string[] joinKinds = { " right outer", " right", " full outer", " full", " cross" };
+								foreach (string kind in joinKinds)
+								{
+									if (tblPart.Substring(0, joinIX).EndsWith(kind))
+									{
+										joinIX -= kind.Length;
+										break;
+									}
+								}
+							}
 							string tableList = tblPart.Substring(0, joinIX);
 
 							
@@ -308,9 +321,14 @@ namespace ZalriRix.DataAccess
 										continue;
 									}
 								}
-								// No AND or OR follows, so this is the last value and its final
-								// quote closes it.
-								tempSql = tempSql.Substring(0, tempSql.LastIndexOf("'")) + @"% '";
+								// No AND or OR follows the quote directly; a quote before a closing
+								// paren closes the value, or else the final quote does.
+								int close = tempSql.IndexOf("')", ix2 + 8);
+								if (close < 0)
+								{
+									close = tempSql.LastIndexOf("'");
+								}
+								tempSql = tempSql.Substring(0, close) + @"% " + tempSql.Substring(close);
 							}
 
 							#endregion

@@ -104,5 +104,22 @@ namespace Data.Tests
             Assert.Equal(" Where ((recnum in (@Param1, @Param2, @Param3))) AND (status = @Param4)", parts.Where);
             Assert.Equal(new[] { "3", "4", "12", "2" }, parts.Values);
         }
+
+        [Fact]
+        public void APlainJoinIsKept()
+        {
+            var parts = Parse("Select jobcst.recnum from jobcst join actrec on jobcst.jobnum = actrec.recnum where jobcst.recnum = 5");
+
+            Assert.Equal(" join actrec on jobcst.jobnum = actrec.recnum", parts.Join);
+            Assert.Equal(new[] { "5" }, parts.Values);
+        }
+
+        [Fact]
+        public void CriteriaAfterAParenthesisedWildcardStay()
+        {
+            var parts = Parse("Select recnum from actrec where (jobnme $ 'Smi') and status = 2");
+
+            Assert.Equal(" Where ((jobnme like @Param1)) AND (status = @Param2)", parts.Where);
+        }
     }
 }
