@@ -535,9 +535,9 @@ namespace ZalriRix.DataAccess
                     {
                         string query = "Select " + fields + " From [dbo_SnapShot].[" + table + "]";
                         query += BuildWhereClauseForSelect(command, table, searchCriteria);
-                        // This appends " AND", so it assumes BuildWhereClauseForSelect produced a
-                        // WHERE clause. That holds only when searchCriteria is non-empty.
-                        query = query + " AND [payrollyear] = " + year.ToString();
+                        // BuildWhereClauseForSelect produces a WHERE clause only when searchCriteria
+                        // is non-empty, so the year filter starts one otherwise.
+                        query = query + (searchCriteria.Count > 0 ? " AND" : " WHERE") + " [payrollyear] = " + year.ToString();
                         string comaSeriesfields = string.Empty;
                         if (!fields.Contains('.'))
                         {
