@@ -265,6 +265,7 @@ namespace ZalriRix.DataAccess
         /// </summary>
         private static void FixTakeoffLinesOrderBy(ref string clause)
         {
+            clause = clause.Replace(", ", ",");
             // The comparisons are lower-case but Replace is case-sensitive, so only a lower-case
             // "tkflin.linnum" in the clause gets expanded.
             if (clause.ToLower().Contains("tkflin.linnum") && !clause.ToLower().Contains("tkflin.itmnum") && !clause.ToLower().Contains("tkflin.phsnum"))
