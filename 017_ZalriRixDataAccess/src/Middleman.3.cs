@@ -238,7 +238,7 @@ namespace ZalriRix.DataAccess
                             // Only the first occurrence of each table's field in a part is looked
                             // at. The field is taken as 13 characters, the assumed fixed width of
                             // "table.field".
-                            int fieldPosition = tempWhere.IndexOf(tableName + ".");
+                            int fieldPosition = tempWhere.ToLower().IndexOf(tableName + ".");
                             //add 13 for the size of a dbo table field - no fields can be less than 13 (if they are, they are invalid)
                             if (tempWhere.Length > fieldPosition + 13)
                             {
