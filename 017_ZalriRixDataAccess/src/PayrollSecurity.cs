@@ -57,7 +57,7 @@ namespace ZalriRix.DataAccess
                 {
                     if (whereClause.Length > 0)
                     {
-                        whereClause = whereClause + " And employ.admacs = 0";
+                        whereClause = "(" + whereClause + ") And employ.admacs = 0";
                     }
                     else
                     {
@@ -167,7 +167,7 @@ namespace ZalriRix.DataAccess
                         whereClause = JobSecurity.FixWhereClause(whereClause.Trim(), originalTbl);
                         // The existing conditions are joined with And so that the employ.admacs =
                         // 0 filter is added to them rather than replacing them.
-                        whereClause = whereClause + " And ";
+                        whereClause = "(" + whereClause + ") And ";
                     }
 
                     // "*" is expanded to an explicit field list, because once employ is joined,
@@ -213,6 +213,10 @@ namespace ZalriRix.DataAccess
                 }
                 else
                 {
+                    if (inner == 0)
+                    {
+                        inner = JobSecurity.FirstJoinStart(sqlTbl) + 1;
+                    }
                     // IndexOf results were shifted by one so that 0 means "not found"; subtracting
                     // one gives the zero-based position again.
                     firstJoins = sqlTbl.Substring(inner - 1); //convert to .Net char pos
@@ -270,7 +274,7 @@ namespace ZalriRix.DataAccess
                             {
                                 if (whereClause.Length > 0)
                                 {
-                                    whereClause = whereClause + " And ";
+                                    whereClause = "(" + whereClause + ") And ";
                                 }
 
                                 whereClause = whereClause + "employ.admacs = 0";
@@ -352,6 +356,10 @@ namespace ZalriRix.DataAccess
                 }
                 else
                 {
+                    if (inner == 0)
+                    {
+                        inner = JobSecurity.FirstJoinStart(sqlTbl) + 1;
+                    }
                     firstJoins = sqlTbl.Substring(inner - 1); //convert to .Net char pos
                     firstTable = sqlTbl.Substring(0, inner - 1);
                 }

@@ -65,8 +65,8 @@ namespace Data.Tests
         }
 
         /// <summary>
-        /// A user under job-level security, kept from job 2, reads job costs with an Or of both jobs: the
-        /// security filter holds for the whole clause.
+        /// A user under job-level security, kept from job 2, reads job costs with an Or of both jobs, and a
+        /// user without payroll rights reads employees so: the security filter holds for the whole clause.
         /// </summary>
         [SqlStubFact]
         public void SecurityFiltersHoldForAWhereClauseWithAnOr()
@@ -81,7 +81,8 @@ namespace Data.Tests
                     {
                         using (var command = connection.CreateCommand())
                             command.ExecuteNonQuery("INSERT INTO [dbo].[actrec] ([recnum],[jobnme],[usrlst]) VALUES (1, N'Park Lane', N'|PAT|'), (2, N'Hill Road', N'|LEE|');"
-                                + " INSERT INTO [dbo].[jobcst] ([jobnum],[dscrpt]) VALUES (1, N'Concrete'), (2, N'Lumber')");
+                                + " INSERT INTO [dbo].[jobcst] ([jobnum],[dscrpt]) VALUES (1, N'Concrete'), (2, N'Lumber');"
+                                + " INSERT INTO [dbo].[employ] ([recnum],[lstnme],[admacs]) VALUES (1, N'Lane', 0), (2, N'Boss', 1)");
                         MiddleMan.LoadStaticColumnProperties(connection);
                         MiddleMan.LoadStaticFieldProperties(database);
 
@@ -96,6 +97,18 @@ namespace Data.Tests
                         finally
                         {
                             JobSecurity.UserSubjectToJobSecurity = false;
+                        }
+
+                        // A user without payroll administration reads no employee of restricted access.
+                        PayrollSecurity.PayrollAdminExists = true;
+                        try
+                        {
+                            Assert.Equal(new[] { "1\tLane" },
+                                connection.ReadData("Select recnum,lstnme from employ where recnum = 2 or recnum = 1 order by recnum").GetFieldData());
+                        }
+                        finally
+                        {
+                            PayrollSecurity.PayrollAdminExists = false;
                         }
                     }
                 }
