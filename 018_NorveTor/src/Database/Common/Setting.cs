@@ -711,7 +711,7 @@ namespace NorveTor.Database.Common
 
                 using (var reader = command.ExecuteStoredProcedure("[Common].[Setting_UPSERT_TABLE]"))
                 {
-                    if (reader.HasRows && reader.Read())
+                    while (reader.Read())
                     {
                         int columnIndex = 0;
 
