@@ -26,6 +26,7 @@ namespace NorveTor.SQL
 				break;
 
 				case "BOOL":
+				case "BOOLEAN":
 				case "BOOL?":
 				{
 					bool? _Bool = reader.GetBoolean_Nullable(index);
@@ -109,9 +110,13 @@ namespace NorveTor.SQL
 				break;
 
 				case "ROWVERSION":
+				case "BYTE[]":
 				// BitConverter separates bytes with hyphens; removing them gives one unbroken hex
 				// string, so bytes 0x01, 0xA2 become "01A2".
-				value = BitConverter.ToString(reader.GetRowVersion(index)).Replace("-","");
+				{
+					byte[] bytes = reader.GetRowVersion(index);
+					if (bytes != null) value = BitConverter.ToString(bytes).Replace("-","");
+				}
 				break;
 
 				case "SINGLE?":
