@@ -757,7 +757,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 								{
 									Cloud.Login login = Cloud.Login.GetLoginByEmail(ApiLogin, cloudLogin);
 
-									if (login.Locked == false) 
+									if (login != null && login.Locked == false) 
 									{
 										if (login != null && login.IsSystemAdministrator != isSysAdmin)
 										{
@@ -1060,7 +1060,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 
 			// The connected login cannot be taken out of the administrators role here. Unchecking
 			// it is undone at once, which raises ItemChecked again with the item checked.
-			if (operation == Operation.ModifySystemLogin && !e.Item.Checked && e.Item.Text == Program.ConnectedServer.UserName)
+			if (operation == Operation.ModifySystemLogin && !e.Item.Checked && e.Item.Text.Equals(Program.ConnectedServer.UserName, StringComparison.OrdinalIgnoreCase))
 			{
 				e.Item.Checked						= true;
 			}
