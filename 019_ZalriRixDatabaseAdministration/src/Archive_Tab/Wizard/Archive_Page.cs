@@ -1482,7 +1482,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
                     }
                     #endregion
                     #region update the latest year
-                    if (wizard.isClosingPayroll)
+                    if (wizard.isClosingPayroll && !this.stopProcess)
                     {
                         using (NorveTor.SQL.Command cmd = cn.CreateCommand())
                         {
