@@ -198,8 +198,15 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
             ZalriRix.DatabaseAdministration.Common.DatabaseManager.CloseCommunicationWithDatabase();
 
             // After maintenance, re-establish connection to database.
-            await RunMaintance_Async();
-            maintenanceResult = true;
+            try
+            {
+                await RunMaintance_Async();
+                maintenanceResult = true;
+            }
+            catch (Exception ex)
+            {
+                Sage.Diagnostics.Log.Exception(ex, "", "");
+            }
             // Maintenance ran with this page's connection closed, so the shared connection is
             // rebuilt from the company database name before any later task uses
             // DatabaseConnection.singleton.
@@ -385,6 +392,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
             System.Windows.Forms.Label unusedLabel2 = new Label();
             System.Windows.Forms.ProgressBar unusedProgBar = new ProgressBar();
             bool skipOptionalBalancingEntry = false;
+            string auditMessages = null;
 
             await Task.Run(() =>
             {
@@ -400,17 +408,21 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
                         // after the commit.
                         if (trnsct.HasMessages())
                         {
-                            using (ScrollableMessage mbLdg = new ScrollableMessage(Application.ProductName, DatabaseConnection.singleton.Database, wizard.dpiFactor))
-                            {
-                                mbLdg.Show(trnsct.CreateConcatenatedMessage(), ScrollableMessage.MsgBoxIcon.Information, ScrollableMessage.MsgBoxButtons.OK, ScrollableMessage.MsgBoxDefaultButton.Button1);
-                                // This return only leaves the lambda. The error count has already
-                                // been assigned, so the caller still receives it.
-                                return;
-                            }
+                            auditMessages = trnsct.CreateConcatenatedMessage();
+                            // This return only leaves the lambda. The error count has already
+                            // been assigned, so the caller still receives it.
+                            return;
                         }
                     }
                 }
             });
+            if (auditMessages != null)
+            {
+                using (ScrollableMessage mbLdg = new ScrollableMessage(Application.ProductName, DatabaseConnection.singleton.Database, wizard.dpiFactor))
+                {
+                    mbLdg.Show(auditMessages, ScrollableMessage.MsgBoxIcon.Information, ScrollableMessage.MsgBoxButtons.OK, ScrollableMessage.MsgBoxDefaultButton.Button1);
+                }
+            }
             return numberInventoryAuditErrors;
         }
 
@@ -787,9 +799,9 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
             btnStart.Enabled = false;
             EnableLinkLabels(false);
             SetWizardButtons(WizardButtons.None);
-            // The error flag is cleared before the retry, so a successful backup leaves Next
-            // available. A new failure sets the flag again.
-            this.hasError = false;
+            // The error flag is reset from the earlier tasks before the retry, so a successful
+            // backup leaves Next available only if no earlier task failed. A new failure sets the flag again.
+            this.hasError = lblRunMaintenance.Text == RUNMAINTENANCE_FAILED || lblAuditLedger.Text == AUDITLEDGER_FAILED;
             await RunCreateBackupTask();
 
             EnableLinkLabels(true);
