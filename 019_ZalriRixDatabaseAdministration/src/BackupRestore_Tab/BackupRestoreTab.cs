@@ -260,6 +260,8 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 								using (MaintenanceMode maintenanceMode = new MaintenanceMode(databaseItem.Text, 5, "Tuneup"))
 								{
 									database.SetExclusiveAccess();
+									try
+									{
 
 									//RENBEREN2-23883-Tuneups may exceed the 30 seconds before the database shows in maintenance mode.
 									await Task.Run(() => database.RunDatabaseMaintenance());
@@ -279,7 +281,11 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 									MBFile.Delete(Path.Combine(PathUtilities.PathHelper.DataDirectoryRootOnServer, "Company", database.Name, "Files", "__DataCorruptionFound"));
 									MBFile.Delete(Path.Combine(PathUtilities.PathHelper.DataDirectoryRootOnServer, "Company", database.Name, "Files", "__UnableToCheckDataIntegrity"));
 
-									database.ClearExlusiveAccess();
+									}
+									finally
+									{
+										database.ClearExlusiveAccess();
+									}
 								}
 
 								tasksPerformed++;
