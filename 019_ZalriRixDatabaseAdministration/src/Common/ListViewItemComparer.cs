@@ -33,9 +33,22 @@ namespace ZalriRix.DatabaseAdministration.Common
             switch (colDataType)
             {
                 case ColumnDataType.Number:
+                    {
+                        // Numbers are compared by value; cells that are not numbers sort first, as text.
+                        string firstText = ((ListViewItem)x).SubItems[col].Text;
+                        string secondText = ((ListViewItem)y).SubItems[col].Text;
+                        decimal firstNumber, secondNumber;
+                        bool firstIsNumber = decimal.TryParse(firstText, out firstNumber);
+                        bool secondIsNumber = decimal.TryParse(secondText, out secondNumber);
+                        if (firstIsNumber && secondIsNumber)
+                            return decimal.Compare(firstNumber, secondNumber);
+                        if (firstIsNumber != secondIsNumber)
+                            return firstIsNumber ? 1 : -1;
+                        return string.CompareOrdinal(firstText, secondText);
+                    }
                 case ColumnDataType.Version:
-                    // Numbers and versions are compared as text, so "10" sorts before "9".
-                    return string.CompareOrdinal(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
+                    // Versions are compared part by part, numeric parts by value.
+                    return CompareVersions(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
                 case ColumnDataType.DateTime:
                     System.DateTime firstDate;
                     if (((ListViewItem)x).SubItems[col].Text == string.Empty)
@@ -63,6 +76,28 @@ namespace ZalriRix.DatabaseAdministration.Common
                     // Other column types use culture-sensitive string comparison.
                     return string.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
             }
+        }
+
+        private static int CompareVersions(string first, string second)
+        {
+            string[] firstParts = first.Split('.');
+            string[] secondParts = second.Split('.');
+            for (int i = 0; i < firstParts.Length && i < secondParts.Length; i++)
+            {
+                int firstPart, secondPart;
+                bool firstIsNumber = int.TryParse(firstParts[i], out firstPart);
+                bool secondIsNumber = int.TryParse(secondParts[i], out secondPart);
+                int result;
+                if (firstIsNumber && secondIsNumber)
+                    result = firstPart.CompareTo(secondPart);
+                else if (firstIsNumber != secondIsNumber)
+                    result = firstIsNumber ? -1 : 1;
+                else
+                    result = string.CompareOrdinal(firstParts[i], secondParts[i]);
+                if (result != 0)
+                    return result;
+            }
+            return firstParts.Length.CompareTo(secondParts.Length);
         }
     }
 }
