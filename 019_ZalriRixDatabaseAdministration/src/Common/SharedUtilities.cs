@@ -225,14 +225,14 @@ namespace ZalriRix.DatabaseAdministration.Common
             // attempt uses them.
             string connectionSettingsFilename = SharedUtilities.ApplyServerConnectionStringOverrides(dataSource);
 
-            using (Server server = Server_Extensions.CreateServer(
+            Server server = Server_Extensions.CreateServer(
                 dataSource,
                 Program.ConnectedServer.AuthenticationMode,
                 Program.ConnectedServer.UserName,
                 Program.ConnectedServer.Password,
                 false,
                 ""
-            ))
+            );
             {
                 try
                 {
@@ -248,6 +248,8 @@ namespace ZalriRix.DatabaseAdministration.Common
                     Log.Exception(ex);
                 }
             }
+
+            server.Dispose();
 
             // Null means the server could not be reached or the check threw.
             return null;
@@ -272,7 +274,7 @@ namespace ZalriRix.DatabaseAdministration.Common
                 return didWork;
             }
 
-            didWork = true;
+            didWork = false;
             try
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo();
