@@ -384,7 +384,7 @@ namespace ZalriRix.DatabaseAdministration.Common
 					// -1 means nothing was launched: the user declined, or no repair was
 					// requested. The check below treats that as success.
 					int rc = -1;
-					Task.Run(() =>
+					Task ssmsTask = Task.Run(() =>
 						{
 							string ssmsPath = System.Environment.ExpandEnvironmentVariables(@"%ProgramFiles(x86)%\Microsoft SQL Server Management Studio 18\Common7\IDE\SSMS.exe");
 
@@ -399,7 +399,7 @@ namespace ZalriRix.DatabaseAdministration.Common
 
 									if (dlgResult == DialogResult.Yes)
 									{
-										outputControl.Text = string.Format("Upgrading {0}…", download.ShortName);
+										outputControl.BeginInvoke((Action)(() => outputControl.Text = string.Format("Upgrading {0}…", download.ShortName)));
 										ssmsaction = "upgrade";
 										var installSSMSStartInfo = new ProcessStartInfo(download.LocalFileName, "/install /norestart /passive");
 										var installSSMSProcess = Process.Start(installSSMSStartInfo);
@@ -419,7 +419,7 @@ namespace ZalriRix.DatabaseAdministration.Common
 
 										if (dlgResult == DialogResult.Yes)
 										{
-											outputControl.Text = string.Format("Repairing {0}…", download.ShortName);
+											outputControl.BeginInvoke((Action)(() => outputControl.Text = string.Format("Repairing {0}…", download.ShortName)));
 											ssmsaction = "repair";
 											var repairSSMSStartInfo = new ProcessStartInfo(download.LocalFileName, "/repair /norestart /passive");
 											var repairSSMSProcess = Process.Start(repairSSMSStartInfo);
@@ -433,7 +433,7 @@ namespace ZalriRix.DatabaseAdministration.Common
 							}
 							else
 							{
-								outputControl.Text = string.Format("Installing {0}…", download.ShortName);
+								outputControl.BeginInvoke((Action)(() => outputControl.Text = string.Format("Installing {0}…", download.ShortName)));
 								ssmsaction = "install";
 								var installSSMSStartInfo = new ProcessStartInfo(download.LocalFileName, "/install /norestart /passive");
 								var installSSMSProcess = Process.Start(installSSMSStartInfo);
@@ -443,7 +443,9 @@ namespace ZalriRix.DatabaseAdministration.Common
 								rc = installSSMSProcess.ExitCode;
 							}
 						}
-					).Wait();
+					);
+					while (!ssmsTask.Wait(100)) Application.DoEvents();
+					ssmsTask.Wait();
 					// Codes 0, the two listed codes and -1 raise no message. Any other code only
 					// informs the user.
 					if ((rc != 0) && (rc != 1626) && (rc != 1856439871) && (rc != -1))
@@ -2936,7 +2938,8 @@ For further details, review the SQL Server installer log files located at {2}.
 						{
 							using (var client = new WebClient())
 							{
-								client.DownloadFileAsync(new Uri(download.Uri), download.LocalFileName, cancelSource.Token);
+								cancelSource.Token.Register(client.CancelAsync);
+								client.DownloadFileTaskAsync(new Uri(download.Uri), download.LocalFileName).Wait();
 							}
 						}
 						catch (Exception ex)
