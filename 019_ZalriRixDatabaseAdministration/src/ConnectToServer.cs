@@ -1187,6 +1187,7 @@ namespace ZalriRix.DatabaseAdministration
                                                         MBMessageBox.mbMsgBox( errorMessage.Trim() );
                                                         DialogResult = DialogResult.Cancel;
                                                         Application.Exit();
+                                                        return;
                                                     }
 
                                                     DialogResult = DialogResult.OK;
@@ -1829,7 +1830,7 @@ namespace ZalriRix.DatabaseAdministration
                   if ( processResult.Contains( 3010 ) ||
                        upgradeAction ) // Needs restart (true for upgrades since the client tools get uninstalled and installed again.)
                   {
-                    Program.ConnectedServer.StopLocalSQLService();
+                    Program.ConnectedServer?.StopLocalSQLService();
 
                     if ( MBMessageBox.mbMsgBox(
                       "A system restart is required to complete the " + SqlInstallation.SQL_CU_SSMS[0].Name +
