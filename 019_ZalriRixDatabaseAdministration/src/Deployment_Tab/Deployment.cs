@@ -570,6 +570,11 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 												lblOutput.Refresh();
 												await System.Threading.Tasks.Task.Run(() => Server.RestoreDataAndAttachments(Program.ConnectedServer, newDatabaseName, backupFile, includeAttachments, false, errors));
 
+												if (errors.Count > 0)
+												{
+													throw new Exception(errors[0]);
+												}
+
 												lblOutput.Text = "Deleting '" + existingDatabaseName + "'...";
 												lblOutput.Refresh();
 												await System.Threading.Tasks.Task.Run(() => Server.DropCompanyDatabase(Program.ConnectedServer, existingDatabaseName));
@@ -649,10 +654,20 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 								backupFirst = false;
 							}
 
-							if (await DeleteCompany(existingDatabaseName, backupFirst) == true)
+							try
 							{
-								finalLabelOutput = "'" + existingDatabaseName + "' has been removed";
-								hasRunTask = true;
+								if (await DeleteCompany(existingDatabaseName, backupFirst) == true)
+								{
+									finalLabelOutput = "'" + existingDatabaseName + "' has been removed";
+									hasRunTask = true;
+								}
+							}
+							catch (System.Exception ex)
+							{
+								Sage.Diagnostics.Log.Exception(ex);
+								MBMessageBox.mbMsgBox("Unable to delete company: " + ex.Message);
+								lblOutput.Text = string.Empty;
+								lblOutput.Refresh();
 							}
 						}
 					}
@@ -702,6 +717,8 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 											{
 												using (new MaintenanceMode(sampleDatabaseName, 15, "Redeploy"))
 												{
+													try
+													{
 													lblOutput.Text = "Removing existing Sample Company...";
 													lblOutput.Refresh();
 
@@ -731,6 +748,11 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 													// that read has to finish before the database is
 													// dropped.
 													await System.Threading.Tasks.Task.Run(() => Server.RestoreDataAndAttachments(Program.ConnectedServer, sampleDatabaseName, sampleDataSourceFile, includeAttachments, upgradeToLatestVersion, errors));
+
+													if (errors.Count > 0)
+													{
+														throw new Exception(errors[0]);
+													}
 
 													// Row versions from the dropped database are cleared
 													// so the insert does not carry them into the
@@ -769,6 +791,14 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 
 													finalLabelOutput = "The Sample Company is ready for use";
 													hasRunTask = true;
+													}
+													catch (System.Exception ex)
+													{
+														Sage.Diagnostics.Log.Exception(ex);
+														MBMessageBox.mbMsgBox("Unable to redeploy Sample Company: " + ex.Message);
+														lblOutput.Text = string.Empty;
+														lblOutput.Refresh();
+													}
 												}
 											}
 										}
@@ -788,6 +818,11 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 												bool includeAttachments = true;
 												bool upgradeToLatestVersion = true;
 												await System.Threading.Tasks.Task.Run(() => Server.RestoreDataAndAttachments(Program.ConnectedServer, sampleDatabaseName, sampleDataSourceFile, includeAttachments, upgradeToLatestVersion, errors));
+
+												if (errors.Count > 0)
+												{
+													throw new Exception(errors[0]);
+												}
 
 												try
 												{
