@@ -141,6 +141,46 @@ namespace Admin.Tests
             }
         }
 
+        [SqlStubFact]
+        public void NewFiscalYearLinksACarriedSubaccountBalanceToItsSubaccount()
+        {
+            // Copy Company's period set-up (019's LedgerProcessorLite) carries period 12's sub-account balance
+            // into each period of the next year; the new subbal rows belong to the lgrsub row, as 1-1's are.
+            string name = "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = Connect())
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[lgract] ([recnum],[shtnme],[acttyp],[dbtcrd],[subact]) VALUES (1010, N'Cash', 1, 1, 1)");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[lgrsub] ([recnum],[_idref],[ctract],[shtnme]) SELECT 1, [_idnum], 1010, N'Checking' FROM [dbo].[lgract] WHERE [recnum] = 1010");
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[subbal] ([_idref],[ctract],[subact],[postyr],[actprd],[balnce]) SELECT [_idnum], 1010, 1, 2025, 12, 150 FROM [dbo].[lgrsub]");
+                        }
+                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+                        using (Transaction transaction = connection.BeginTransaction())
+                        {
+                            ZalriRix.DatabaseAdministration.Deployment_Tab.LedgerProcessorLite.SetupPeriodsAndBalanceRecordsForNewFiscalYear(transaction, 2026);
+                            transaction.Commit();
+                        }
+                        using (var command = connection.CreateCommand())
+                            Assert.Equal("12 12", command.ExecuteScalar("SELECT CAST(COUNT(*) AS nvarchar(5)) + N' ' + CAST(COUNT([s].[recnum]) AS nvarchar(5)) FROM [dbo].[subbal] [b] LEFT JOIN [dbo].[lgrsub] [s] ON [s].[_idnum] = [b].[_idref] WHERE [b].[postyr] = 2026 AND [b].[balnce] = 150"));
+                    }
+                }
+                finally
+                {
+                    ZalriRix.DataAccess.MiddleMan.FlushCaches();
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+
         [Theory]
         [InlineData("MACHINE", true)]
         [InlineData(@"MACHINE\SAGE100CON", true)]

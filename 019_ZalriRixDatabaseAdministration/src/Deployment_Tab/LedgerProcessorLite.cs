@@ -170,7 +170,7 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
         Dictionary<string, string> searchData = new Dictionary<string, string>();
         searchData.Add("ctract", ledgerAccount.ToString());
         searchData.Add("recnum", subAccount.ToString());
-        string idref = MiddleMan.GetField(transaction, "lgrsub", "_idref", searchData);
+        string idref = MiddleMan.GetField(transaction, "lgrsub", "_idnum", searchData);
         var balanceData = new List<RecordDataInfo>();
         balanceData.Add(new RecordDataInfo("_idref", idref));
         balanceData.Add(new RecordDataInfo("ctract", ledgerAccount.ToString()));
