@@ -214,13 +214,13 @@ namespace ZalriRix.DatabaseAdministration
                         // The shared setting is keyed by "<DataSource>-SSMSEnabled". When the item
                         // is unchecked it is flipped only if it is already set.
                         app.Allowed = e.NewValue == CheckState.Checked;
-                        if (app.Allowed)
+                        if (app.FormalName == "Microsoft® SQL Server® Management Studio" && app.Allowed)
                         {
                             Sage.Settings.Shared.SetSetting(Program.ConnectedServer.DataSource + "-SSMSEnabled", "");
                         }
                         else
                         {
-                            if (Sage.Settings.Shared.IsSet(Program.ConnectedServer.DataSource + "-SSMSEnabled"))
+                            if (app.FormalName == "Microsoft® SQL Server® Management Studio" && Sage.Settings.Shared.IsSet(Program.ConnectedServer.DataSource + "-SSMSEnabled"))
                                 Sage.Settings.Shared.FlipSetting(Program.ConnectedServer.DataSource + "-SSMSEnabled");
                         }
                     }
@@ -415,9 +415,9 @@ namespace ZalriRix.DatabaseAdministration
                                     {
                                         // Added to apps as well as the list, so OK writes it to
                                         // the file as a denied entry.
-                                        apps.Add(app);//Add it to our list regardless so that we save it when closed 
                                         Applications_CheckedListBox.Invoke((System.Delegate)(new Action(() =>
                                         {
+                                            apps.Add(app);//Add it to our list regardless so that we save it when closed 
                                             Applications_CheckedListBox.Items.Add(app, app.Allowed);
                                         })));
 
