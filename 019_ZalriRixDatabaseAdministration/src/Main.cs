@@ -1336,7 +1336,8 @@ namespace ZalriRix.DatabaseAdministration
             using (new ScopeLogger("Trace"))
             {
 
-                Graphics g = treeView1.CreateGraphics();
+                using (Graphics g = treeView1.CreateGraphics())
+                {
                     TreeNode node = GetCheckedNode();
                     if (node != null)
                     {
@@ -1360,6 +1361,7 @@ namespace ZalriRix.DatabaseAdministration
                         }
                     }
                 }
+            }
         }
 
         private void treeView1_MouseMove(object sender, MouseEventArgs e)
