@@ -224,6 +224,12 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                         MessageBox.mbMsgBox("Unable to migrate the selected company. The ledger structure of the existing company could not be determined.");
                         ErrorHandler.LogMessage("Unable to migrate the selected company: the ledger structure of the existing company could not be determined", false, false);
                         ErrorHandler.Close();
+                        Program.ConnectedServer.DropDatabase(databaseName);
+                        if (form != null)
+                        {
+                            form.SetControlsEnablement(true);
+                        }
+
                         return;
                     }
 
@@ -1124,9 +1130,12 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     sb.Append("(N'" + localGuid.ToString() + "'");
                     // Subaccount parents are keyed by the fourth field and the record number,
                     // joined by "-". MigrateSubAccountsChildTable builds the same key from its
-                    // second and third fields. The key is added before the insert, so a repeated
-                    // key throws here.
-                    headerIds.Add(fieldVariables[4] + "-" + fieldVariables[1], localGuid);
+                    // second and third fields. The key is added before the insert, and a repeated
+                    // key keeps its first entry.
+                    if (!headerIds.ContainsKey(fieldVariables[4] + "-" + fieldVariables[1]))
+                    {
+                        headerIds.Add(fieldVariables[4] + "-" + fieldVariables[1], localGuid);
+                    }
                     for (int i = 0; i < fields.Count(); i++)
                     {
                         Utilities.SetFieldValue(i, fields, fieldVariables, fieldProps, null, null, null, ref sb, connection);
@@ -2693,8 +2702,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                 case "wkrcmp.recnum":
                     Initializers.CompCodeInitializer(fieldValue, out tableName, out fieldList, out fields, out fieldVariables);
                     break;
-                // These parents cannot be created on demand. Their cases fall through, leaving the
-                // target table name empty.
+                // These parents cannot be created on demand. Their cases return without inserting
+                // anything.
                 case "payded.recnum":
                 case "payrec.recnum":
                 case "pchord.recnum":
@@ -2702,7 +2711,7 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                 case "reqinf.recnum":
                 case "reqprp.recnum":
                 case "subcon.recnum":
-                    break;
+                    return;
                 default:
                     throw new Exception("Unexpected table '" + tableDotField + "' passed to CreateMissingReference.");
             }
