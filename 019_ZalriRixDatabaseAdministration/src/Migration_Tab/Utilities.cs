@@ -306,13 +306,13 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                     else if (fieldValue.Contains("."))
                     {
                         // Fractional-hour form: "8.25" gives 8 and 25, and 25 / 100 * 60 = 15
-                        // minutes, so 8:15. "8.5" gives minute 5, which is 3 minutes, not 30.
+                        // minutes, so 8:15. "8.5" gives minute 5, and 5 / 10 * 60 = 30 minutes.
                         string[] timeArray = fieldValue.Split('.');
                         if (!Double.TryParse(timeArray[0], out hourvalue) || !Double.TryParse(timeArray[1], out minutevalue))
                             fieldValue = String.Empty;
                         // .25 is equivalent to 15 minutes because the decimal part of an hour is one hundred minutes in some systems.
                         else if (minutevalue > 0)
-                            minutevalue = System.Math.Round(minutevalue / 100 * 60, 0);
+                            minutevalue = System.Math.Round(minutevalue / System.Math.Pow(10, timeArray[1].Length) * 60, 0);
                     }
                     else
                     {
