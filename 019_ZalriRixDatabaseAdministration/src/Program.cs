@@ -440,8 +440,8 @@ namespace ZalriRix.DatabaseAdministration
             if (!succeeded)
             {
                 // After a restart-required result, the partial setup is left in place. Any other
-                // failure removes the website and app pool. In both cases the method returns
-                // normally, so the command-line run still exits with 0.
+                // failure removes the website and app pool. In both cases the method throws, so
+                // the command-line run exits with 1.
                 if (restartRequired)
                 {
                     Log.Information("Unable to enable the Web Api: Computer restart is required after turning on Windows features. Restart the computer and try again.", "", "");
@@ -452,7 +452,7 @@ namespace ZalriRix.DatabaseAdministration
                     SetupWebApi.RemoveIISAppPool("Sage 100 Contractor AppPool");
                     Log.Information($"Unable to enable the Web Api.", "", "");
                 }
-                return;
+                throw new InvalidOperationException("Unable to enable the Web Api.");
             }
 
             Log.Information("Web Api successfully enabled.", "", "");
