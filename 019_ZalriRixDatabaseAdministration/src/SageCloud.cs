@@ -392,6 +392,7 @@ EXEC master..sp_addsrvrolemember @loginame = @uid, @rolename = N'sysadmin';"
                     // The schtasks process is started and not waited on, and its exit code is not
                     // read.
                     var schtasks_process = Process.Start(schtasks_process_start_info);
+                    success = schtasks_process != null;
                 }
             }
             catch(System.Exception ex) 
