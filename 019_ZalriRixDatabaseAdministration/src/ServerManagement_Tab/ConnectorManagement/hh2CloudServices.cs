@@ -45,15 +45,15 @@ internal static class hh2CloudServices
     }
 
     /// <summary>
-    /// This runs the same test as AreAllServicesRunning. StopServices negates the result, so it
-    /// reports success when any service is not running or pending.
+    /// Returns true only when no service is running or start pending. StopServices reports this
+    /// result, so it reports success only when every service has stopped.
     /// </summary>
     internal static bool AreAllServicesStopped()
     {
         // now that things have been changed to not allow partial extra services, we should stop/start everything regardless
         foreach (string serviceName in services)
         {
-            if (!ServiceManager.IsServiceRunning(serviceName))
+            if (ServiceManager.IsServiceRunning(serviceName))
             {
                 return false;
             }
@@ -107,7 +107,7 @@ internal static class hh2CloudServices
             }
         }
 
-        return !AreAllServicesStopped();
+        return AreAllServicesStopped();
     }
 
     /// <summary>
