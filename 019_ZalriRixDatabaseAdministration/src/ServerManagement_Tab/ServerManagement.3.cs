@@ -215,7 +215,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 													if (filesInUseOrOtherError.Count > 0)
 													{
 														// Show error.
-														MBMessageBox.mbMsgBox("Unable to remove '" + item.Text + "' from the current instance.\n\n" + backupMessages[0]);
+														MBMessageBox.mbMsgBox("Unable to remove '" + item.Text + "' from the current instance.\n\n" + string.Join(System.Environment.NewLine, filesInUseOrOtherError.ToArray()));
 													}
 													else
 													{
@@ -267,6 +267,8 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 										catch (Exception ex)
 										{
 											Log.Exception(ex);
+											headerRemoveCompany.Add(leftMargin + item.Text + "   Error: " + ex.Message);
+											continue;
 										}
 										// Drop the database. --- (but first try fixing up references to file attachments) - End
 
@@ -287,6 +289,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 											catch (Exception ex)
 											{
 												Log.Exception(ex);
+												backupMessages.Add(ex.Message);
 											}
 
 											// Any message left after the restore, including one
