@@ -108,10 +108,24 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
           PathUtilities.PathHelper.DeleteRecursiveFolder(tempBackupPath);
         }
 
-        // Stale company backups are removed without asking. Otherwise they would be mixed in with
+        // Stale company backups are removed only after the user agrees. Otherwise they would be mixed in with
         // the new backups, and their presence decides whether companies must be restored by hand.
         if (Directory.Exists(companyBackupsLocation))
         {
+          StringBuilder previousCompanyBackupsMessage = new StringBuilder();
+          previousCompanyBackupsMessage.AppendLine(string.Format("WARNING: The '{0}' folder contains company backups from a previous process of moving the data system to a new drive. Some of these backups may be needed to manually restore companies.", companyBackupsLocation));
+          previousCompanyBackupsMessage.AppendLine("");
+          previousCompanyBackupsMessage.AppendLine("If you continue, these backups will be lost.");
+          previousCompanyBackupsMessage.AppendLine("");
+          previousCompanyBackupsMessage.AppendLine("Do you want to continue?");
+          using (ZalriRix.Messaging.ScrollableMessage smf = new ZalriRix.Messaging.ScrollableMessage(DatabaseAdministration.Common.ApplicationInfo.ApplicationName, null, (double)DatabaseAdministration.Common.UIManagement.DpiFactor))
+          {
+            if (smf.Show(previousCompanyBackupsMessage.ToString(), Messaging.ScrollableMessage.MsgBoxIcon.Warning, Messaging.ScrollableMessage.MsgBoxButtons.YesNo, Messaging.ScrollableMessage.MsgBoxDefaultButton.Button2) == DialogResult.No)
+            {
+              SetControlsEnablement(true);
+              return;
+            }
+          }
           PathUtilities.PathHelper.DeleteRecursiveFolder(companyBackupsLocation);
         }
 
@@ -306,6 +320,10 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 
                 this.Cursor = Cursors.Default;
                 ZalriRix.Messaging.MBMessageBox.mbMsgBox(string.Format("Unable to copy the program files to the new drive. {0}.\n\nSee the log file '{1}' for details.", error, logFileCreated));
+                this.Cursor = Cursors.WaitCursor;
+
+                List<string> restoredCompanies = await RestoreDeletedCompaniesAfterFailure(deletedCompanies);
+                companiesToManuallyRestore = GetCompaniesToManuallyRestore(restoredCompanies, deletedCompanies);
               }
 
               progress = null;
@@ -417,6 +435,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
               lblOutput.Text = "Moving 'tempdb' files to preferred location...";
             }
             lblOutput.Refresh();
+            await StartServices_Async(affectedServices);
             await MoveTempdbFiles_Async(serversWithTempdbInCompanyFolder, true);
           }
 
