@@ -654,12 +654,15 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
             if (clearTextConnectorPassword.Length > 0)
             {
                 // Stop services in OneClik if they are running.
-                if (SageFieldOps.AreAllServicesRunning())
+                bool fieldOpsServicesWereRunning = SageFieldOps.AreAllServicesRunning();
+                if (fieldOpsServicesWereRunning)
                 {
                     ProvideFeedback("Stopping services...");
-                    // PerformClick runs the start/stop handler, which acts on whichever connector
-                    // cmbConnectors shows, even though the check above asks about SageFieldOps.
-                    btnStartStopConnectorServices.PerformClick();
+                    // The services are stopped directly, whichever connector cmbConnectors shows.
+                    if (!SageFieldOps.StopServices(out string stopMessage) && stopMessage.Length > 0)
+                    {
+                        MBMessageBox.mbMsgBox(stopMessage);
+                    }
                 }
                 // Copy password to windows clipboard
                 Clipboard.SetText(clearTextConnectorPassword);
@@ -686,12 +689,16 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
                         errorOccured = true;
                     }
                 }
-                // Start the services if they are not running.
-                if (!SageFieldOps.AreAllServicesRunning())
+                // Start the services again if they were running before.
+                if (fieldOpsServicesWereRunning && !SageFieldOps.AreAllServicesRunning())
                 {
                     ProvideFeedback("Restarting services...");
-                    btnStartStopConnectorServices.PerformClick();
+                    if (!SageFieldOps.StartServices(out string startMessage) && startMessage.Length > 0)
+                    {
+                        MBMessageBox.mbMsgBox(startMessage);
+                    }
                 }
+                GetConnectorServiceInformation();
                 // loginUpdated is read only when no error occurred, so setting it after a failed
                 // change has no visible effect.
                 loginUpdated = true;
