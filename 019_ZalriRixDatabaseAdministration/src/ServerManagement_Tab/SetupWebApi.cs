@@ -65,12 +65,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
                     info.RedirectStandardOutput = true;
                     info.RedirectStandardError = true;
                     Process p = Process.Start(info);
+                    Task<string> stdErr = p.StandardError.ReadToEndAsync();
+                    string stdOut = p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
                     exitCode = p.ExitCode;
-                    Sage.Diagnostics.Log.Detail(p.StandardOutput.ReadToEnd());
+                    Sage.Diagnostics.Log.Detail(stdOut);
                     if (exitCode != 0)
                     {
-                        Sage.Diagnostics.Log.Error(p.StandardError.ReadToEnd());
+                        Sage.Diagnostics.Log.Error(stdErr.Result);
                     }
                 });
 
@@ -95,12 +97,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
                     info.RedirectStandardOutput = true;
                     info.RedirectStandardError = true;
                     Process p = Process.Start(info);
+                    Task<string> stdErr = p.StandardError.ReadToEndAsync();
+                    string stdOut = p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
                     exitCode = p.ExitCode;
-                    Sage.Diagnostics.Log.Detail(p.StandardOutput.ReadToEnd());
+                    Sage.Diagnostics.Log.Detail(stdOut);
                     if (exitCode != 0)
                     {
-                        Sage.Diagnostics.Log.Error(p.StandardError.ReadToEnd());
+                        Sage.Diagnostics.Log.Error(stdErr.Result);
                     }
                 });
 
@@ -125,12 +129,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
                     info.RedirectStandardOutput = true;
                     info.RedirectStandardError = true;
                     Process p = Process.Start(info);
+                    Task<string> stdErr = p.StandardError.ReadToEndAsync();
+                    string stdOut = p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
                     exitCode = p.ExitCode;
-                    Sage.Diagnostics.Log.Detail(p.StandardOutput.ReadToEnd());
+                    Sage.Diagnostics.Log.Detail(stdOut);
                     if (exitCode != 0)
                     {
-                        Sage.Diagnostics.Log.Error(p.StandardError.ReadToEnd());
+                        Sage.Diagnostics.Log.Error(stdErr.Result);
                     }
                 });
 
