@@ -229,12 +229,12 @@ namespace ZalriRix.DatabaseAdministration.ToolBox_Tab
                         // With more than 100 samples, the latest ten are averaged. Otherwise the
                         // latest 10 percent are averaged, so 50 samples average the newest 5. SQL
                         // Server's TOP PERCENT rounds up, so a small table still averages at least
-                        // one row. The AVG of an empty table returns DBNull, which Convert.ToInt64
+                        // one row. The AVG of an empty table returns DBNull, which ToInt64OrZero
                         // turns into 0.
                         if (databasePLE.PLERecordCount > 100)
-                            databasePLE.RecentPLE = Convert.ToInt64(command.ExecuteScalar($"SELECT AVG([Measured]) FROM (SELECT TOP 10 [Measured] FROM [Common].[PerformanceMetric] WHERE [Test] = N'Page life expectancy' ORDER BY [Recorded]DESC) a"));
+                            databasePLE.RecentPLE = ToInt64OrZero(command.ExecuteScalar($"SELECT AVG([Measured]) FROM (SELECT TOP 10 [Measured] FROM [Common].[PerformanceMetric] WHERE [Test] = N'Page life expectancy' ORDER BY [Recorded]DESC) a"));
                         else
-                            databasePLE.RecentPLE = Convert.ToInt64(command.ExecuteScalar($"SELECT AVG([Measured]) FROM (SELECT TOP 10 PERCENT [Measured] FROM [Common].[PerformanceMetric] WHERE [Test] = N'Page life expectancy' ORDER BY [Recorded]DESC) a"));
+                            databasePLE.RecentPLE = ToInt64OrZero(command.ExecuteScalar($"SELECT AVG([Measured]) FROM (SELECT TOP 10 PERCENT [Measured] FROM [Common].[PerformanceMetric] WHERE [Test] = N'Page life expectancy' ORDER BY [Recorded]DESC) a"));
                     }
                 }
 
@@ -1558,6 +1558,11 @@ namespace ZalriRix.DatabaseAdministration.ToolBox_Tab
             processStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 
             System.Diagnostics.Process process = System.Diagnostics.Process.Start(processStartInfo);
+        }
+
+        private static long ToInt64OrZero(object value)
+        {
+            return value is DBNull ? 0 : Convert.ToInt64(value);
         }
 
         #endregion
