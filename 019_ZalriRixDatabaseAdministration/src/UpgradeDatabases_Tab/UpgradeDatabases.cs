@@ -147,8 +147,12 @@ namespace ZalriRix.DatabaseAdministration.UpgradeDatabases_Tab
                                     // Restore errors go into backupErrorList as well. They also
                                     // skip the remaining databases and suppress the completion
                                     // message.
+                                    int errorsBeforeRestore = backupErrorList.Count;
                                     Program.ConnectedServer.RestoreDataAndAttachments(BeforeUpgradeZipFilePath, true, false, backupErrorList);
-                                    string upgradeExMsg = string.Format("An error occured while attempting to upgrade the '{0}' database.\r\n\r\nThe original database has been restored.\r\n", databaseItem.Text);
+                                    string restoreResult = backupErrorList.Count > errorsBeforeRestore
+                                        ? "The original database could not be restored.\r\n\r\n" + string.Join("\r\n", backupErrorList.Skip(errorsBeforeRestore)) + "\r\n"
+                                        : "The original database has been restored.\r\n";
+                                    string upgradeExMsg = string.Format("An error occured while attempting to upgrade the '{0}' database.\r\n\r\n{1}", databaseItem.Text, restoreResult);
                                     MoreExceptionMessage(ex, ref upgradeExMsg);
                                     MBMessageBox.mbMsgBox(upgradeExMsg); // show them the error they might send to support
                                 }
