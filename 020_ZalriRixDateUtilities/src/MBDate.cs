@@ -696,8 +696,8 @@ namespace ZalriRix.DateUtilities
                     // Takes the first five characters as hh:mm, so the AM/PM text must be
                     // formatted with two-digit hours; "9:30 AM" splits as "9" and "30 " and fails
                     // the minute parse.
-                    string[] timeArray = value.Substring(0, 5).Split(':');
-                    if (!Int32.TryParse(timeArray[0], out hours) || !Int32.TryParse(timeArray[1], out mins))
+                    string[] timeArray = value.Substring(0, Math.Min(5, value.Length)).Split(':');
+                    if (timeArray.Length < 2 || !Int32.TryParse(timeArray[0], out hours) || !Int32.TryParse(timeArray[1], out mins))
                     {
                         value = string.Empty;
                     }
@@ -710,8 +710,8 @@ namespace ZalriRix.DateUtilities
                 }
                 else if (value.ToUpper().EndsWith("PM"))
                 {
-                    string[] timeArray = value.Substring(0, 5).Split(':');
-                    if (!Int32.TryParse(timeArray[0], out hours) || !Int32.TryParse(timeArray[1], out mins))
+                    string[] timeArray = value.Substring(0, Math.Min(5, value.Length)).Split(':');
+                    if (timeArray.Length < 2 || !Int32.TryParse(timeArray[0], out hours) || !Int32.TryParse(timeArray[1], out mins))
                     {
                         value = string.Empty;
                     }

@@ -26,5 +26,12 @@ namespace Base.Tests
             Assert.Equal(4, MBDate.GetMonthValue("03/04/2021"));
             Assert.Equal("03/04/2021", MBDate.Num2Date(MBDate.Date2Num("03/04/2021")));
         }
+
+        [Fact]
+        public void TimesWithMeridiemParseOrGiveNone()
+        {
+            Assert.Equal(new System.TimeSpan(21, 30, 0), MBDate.GetTimeFromString("09:30 PM"));
+            Assert.Null(MBDate.GetTimeFromString("9PM"));
+        }
     }
 }
