@@ -907,7 +907,7 @@ Array.Clear(mQueryColumns,0,mQueryColumns.Length);
 			{
 
 				//This replaces the neted if statement with the 3 sub statements in it's place
-				tempString = tempString.Substring(0, Math.Min(tempString.Length,intIf)) + Convert.ToString((char) (167)) + intOrder + tempString.Substring(intClosePos + 1);
+				tempString = tempString.Substring(0, Math.Min(tempString.Length,intIf)) + Convert.ToString((char) (167)) + intArrayLocation + tempString.Substring(intClosePos + 1);
 				intArrayLocation = intArrayLocation + 1;
 			}
 			else
