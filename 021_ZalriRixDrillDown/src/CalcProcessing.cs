@@ -448,11 +448,11 @@ namespace ZalriRix.DrillDown
 
 			if (intWhere > 0)
 			{
-				strTables = strSQL.Substring((intFrom - 1), (intWhere - intFrom));
+				strTables = strSQL.Substring((intFrom - 1), (intWhere - intFrom + 1));
 			}
 			else if ((intPos = strSQL.ToUpper().IndexOf(" ORDER BY", intFrom)) > 0)
 			{
-				strTables = strSQL.Substring((intFrom - 1), (intPos - intFrom));
+				strTables = strSQL.Substring((intFrom - 1), (intPos - intFrom + 1));
 			}
 			else
 			{
@@ -1050,7 +1050,7 @@ namespace ZalriRix.DrillDown
 							str4 = selectFields.Substring(iEnd);
 							selectFields = str2 + str3 + str4;
 						}
-						idx = selectFields.IndexOf("(", idx + 1);
+						idx = selectFields.IndexOf("(", idx) + 1;
 					}
 					strTemp = selectFields;
 				}
@@ -1070,7 +1070,7 @@ namespace ZalriRix.DrillDown
 				// matches the first ")" after it. Spaces are stripped first, so "SUM ( x )"
 				// becomes "x".
 				strFields = strFields.Substring(0, Math.Min(strFields.Length, (intPos - 1))) + strFields.Substring(intPos + 3);
-				intPos = strFields.IndexOf(")", intPos);
+				intPos = strFields.IndexOf(")", intPos - 1) + 1;
 				strFields = strFields.Substring(0, Math.Min(strFields.Length, (intPos - 1))) + strFields.Substring(intPos);
 				intPos = strFields.ToUpper().IndexOf("SUM(") + 1;
 			}
