@@ -206,7 +206,7 @@ namespace ZalriRix.DrillDown
             {
                 i = strFormat.IndexOf(Convert.ToString('¤'));
                 int j = strFormat.IndexOf(Convert.ToString('¤'), i + 1);
-                strHdrs = strFormat.Substring(i, j - i - 1);
+                strHdrs = strFormat.Substring(i + 1, j - i - 1);
                 strFormat = strFormat.Substring(0, Math.Min(strFormat.Length, r)) + ">" + strHdrs + strFormat.Substring(r);
             }
             return strFormat;
