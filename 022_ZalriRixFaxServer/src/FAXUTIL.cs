@@ -41,7 +41,7 @@ namespace ZalriRix.FaxServer
             if ( strTmpExt == "pdf")
             {
                 strClass = "Acrobat Viewer";
-                iHndlWnd = FindWindow(strClass, "");
+                iHndlWnd = FindWindow(strClass, null);
                 if (iHndlWnd > 0)
                 {
                     bRetVal = true;
