@@ -44,7 +44,7 @@ namespace ZalriRix.FaxServer
         //utility methods
         public static void KillTargetWnd(string strCls, string strTargetName)
         {
-            int hwnd = NativeWIN32.FindWindow(strCls, "");
+            int hwnd = NativeWIN32.FindWindow(strCls, strTargetName);
             int threadId=0;
             int processId=0;
             if (hwnd > 0)
