@@ -52,11 +52,13 @@ namespace Sage.ExtensionMethods
                 {
                     Log.Exception(ex);
                     // If the swap failed partway, the original is moved back so the path is never
-                    // left empty. The error is not rethrown.
+                    // left empty. The error is then rethrown.
                     if (!File.Exists(originalFile))
                     {
                         File.Move(movedFile, originalFile);
                     }
+
+                    throw;
                 }
                 finally
                 {
@@ -112,12 +114,14 @@ namespace Sage.ExtensionMethods
                 catch (Exception ex)
                 {
                     Log.Exception(ex);
-                    // The original is restored if the swap failed partway, and the error is only
-                    // logged.
+                    // The original is restored if the swap failed partway, and the error is logged
+                    // and rethrown.
                     if (!File.Exists(originalFile))
                     {
                         File.Move(movedFile, originalFile);
                     }
+
+                    throw;
                 }
                 finally
                 {
