@@ -165,8 +165,8 @@ namespace Sage.ExtensionMethods
         }
 
         /// <summary>
-        /// Appends only when the same pair is absent. If Filter starts out empty, the result begins
-        /// with "|".
+        /// Appends only when the same pair is absent. If Filter starts out empty, no leading "|" is
+        /// added.
         /// </summary>
         public static void AddFileExtensionFilter(this System.Windows.Forms.FileDialog dialog, string description, string extension)
         {
@@ -174,7 +174,7 @@ namespace Sage.ExtensionMethods
             {
                 if (!dialog.HasFileExtensionFilter(description, extension))
                 {
-                    dialog.Filter += "|" + description + "|" + extension;
+                    dialog.Filter += (string.IsNullOrEmpty(dialog.Filter) ? "" : "|") + description + "|" + extension;
                 }
             }
             catch (Exception ex)
@@ -209,14 +209,14 @@ namespace Sage.ExtensionMethods
 
         public static void PDF(this System.Windows.Forms.FileDialog dialog)
         {
-            dialog.DefaultExt = "*.PDF";
+            dialog.DefaultExt = "PDF";
 
             dialog.AddFileExtensionFilter("Sage 100 Contractor Portable Document Format Export (*.PDF)", "*.PDF");
         }
 
         public static void RTF(this System.Windows.Forms.FileDialog dialog)
         {
-            dialog.DefaultExt = "*.RTF";
+            dialog.DefaultExt = "RTF";
 
             dialog.AddFileExtensionFilter("Sage 100 Contractor Rich Text Format Export (*.RTF)", "*.RTF");
         }
