@@ -23,6 +23,11 @@ namespace Sage.Templates {
 		private static Semaphore readySem = null;
 
 		/// <summary>
+		/// The console control handler, kept referenced so that native code can call it for the life of the process.
+		/// </summary>
+		private static HandlerRoutine signalHandler = null;
+
+		/// <summary>
 		/// The name of this executable (not including the “.exe”).
 		/// </summary>
 		public static readonly string ExecutableName = Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName);
@@ -137,7 +142,8 @@ namespace Sage.Templates {
 
 				// This is registered before main runs, so signals that arrive while main runs
 				// reach SignalInterceptor.
-				SetConsoleCtrlHandler(new HandlerRoutine(SignalInterceptor), true);
+				signalHandler = new HandlerRoutine(SignalInterceptor);
+				SetConsoleCtrlHandler(signalHandler, true);
 				try {
 					using(new ScopeLogger("Trace")) {
 
