@@ -222,10 +222,16 @@ namespace Sage.Templates
                     Task.Run(() =>
                     {
                         Log.SetCurrentThreadName("Main Service Thread");
-                        // Exceptions thrown by the action stay inside the task and are not
-                        // observed here. The unhandled-exception handlers registered in
-                        // ServiceMain do not see them.
-                        this.action(this);
+                        // Exceptions thrown by the action are logged here. The unhandled-exception
+                        // handlers registered in ServiceMain do not see them.
+                        try
+                        {
+                            this.action(this);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.Exception(ex);
+                        }
                         return;
                     }, this.cancellationTokenSource.Token);
                 }
@@ -931,8 +937,24 @@ namespace Sage.Templates
 
                     // A non-zero code here also covers a service that does not exist or is already
                     // stopped. Callers that only prepare for an install ignore it.
+                    WaitForServiceStopped(ServiceName);
                     return sc.ExitCode;
                 }
+            }
+        }
+
+        private static void WaitForServiceStopped(string ServiceName)
+        {
+            try
+            {
+                using (var controller = new ServiceController(ServiceName))
+                {
+                    controller.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                }
+            }
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
+            {
+                // The service does not exist, or did not stop in time; the install goes on as before.
             }
         }
 
