@@ -319,10 +319,10 @@ namespace Sage.Threading.Tasks
             set
             {
                 this.total = value;
-                // Totals of 1,000 or less report on every item. Larger totals keep the current
+                // Totals from 1 to 1,000 report on every item. Larger totals keep the current
                 // increment, so a report comes every Total/ReportPercentageIncrement items.
                 // Example: a Total of 50,000 with an increment of 1,000 reports every 50 items.
-                if (this.total <= 1000)
+                if (this.total > 0 && this.total <= 1000)
                 {
                     this.ReportPercentageIncrement = this.total;
                 }
