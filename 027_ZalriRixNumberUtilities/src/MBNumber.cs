@@ -417,34 +417,34 @@ namespace ZalriRix.NumberUtilities
                     nStr = RemoveLeadingZero(Num.ToString());
                     if (nStr.IndexOf('.') >= 0)
                     {
-                        // int.Parse throws if the point is the last character or is followed by
-                        // only one digit.
-                        dem_rem = int.Parse(nStr.Substring(nStr.IndexOf('.') + 2, 1));
+                        // Zeros are padded on so that the second decimal digit exists even when
+                        // the point is followed by one digit or none.
+                        dem_rem = int.Parse((nStr + "00").Substring(nStr.IndexOf('.') + 2, 1));
                         switch (dem_rem)
                         {
                             case 0:
                             case 1:
                             case 2:
-                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + "0";
+                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + ".0";
                                 break;
 
                             case 3:
                             case 4:
-                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + "15";
+                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + ".15";
                                 break;
 
                             case 5:
                             case 6:
-                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + "30";
+                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + ".30";
                                 break;
 
                             case 7:
                             case 8:
-                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + "45";
+                                three_str = nStr.Substring(0, nStr.IndexOf('.')) + ".45";
                                 break;
 
                             case 9:
-                                three_str = nStr.Substring(0, (nStr.IndexOf('.')) - 1) + ".0";
+                                three_str = nStr.Substring(0, (nStr.IndexOf('.'))) + ".0";
                                 break;
                         }
                         _Rnd_Num = ZalriRix.StringUtilities.MBString.Str_Num_Val(three_str);
