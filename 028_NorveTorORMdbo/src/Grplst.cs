@@ -421,7 +421,7 @@ namespace NorveTor.ORM.dbo
 
                 using(NorveTor.SQL.Reader reader = command.ExecuteStoredProcedure("[dbo].[Grplst_UPSERT_TABLE]"))
                 {
-                    if(reader.HasRows && reader.Read())
+                    while(reader.HasRows && reader.Read())
                     {
                         Int32 columnIndex = 0;
                         Read(reader, items, ref columnIndex);
@@ -440,7 +440,7 @@ namespace NorveTor.ORM.dbo
 
                 using(NorveTor.SQL.Reader reader = command.ExecuteStoredProcedure("[dbo].[Grplst_INSERT_TABLE]"))
                 {
-                    if(reader.HasRows && reader.Read())
+                    while(reader.HasRows && reader.Read())
                     {
                         Int32 columnIndex = 0;
                         Read(reader, items, ref columnIndex);
