@@ -664,9 +664,9 @@ namespace ZalriRix.PayrollTax
 			if ((Result < (grossPay * .015M)) && tableNumber == 0)
 			{
 				if (maritalStatus == 1 || maritalStatus == 3)
-					Result = Nebraska(grossPay, annualNumberPayPeriods, maritalStatus, 1, 1) * .5M;
+					Result = Nebraska_PreviousTable(grossPay, annualNumberPayPeriods, maritalStatus, 1, 1) * .5M;
 				else
-					Result = Nebraska(grossPay, annualNumberPayPeriods, maritalStatus, 2, 1) * .5M;
+					Result = Nebraska_PreviousTable(grossPay, annualNumberPayPeriods, maritalStatus, 2, 1) * .5M;
 			}
 
 			return Result;

@@ -35,6 +35,16 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void NebraskaPreviousYearLowPayRetakesThePreviousTable()
+        {
+            // 2025, single, two allowances: 500 x 26 = 13,000 less 4,720 gives 4.98 a pay, under 1.5% of pay, so the
+            // previous table runs again with one allowance: 71.64 + (10,640 - 6,480) x 3.22% = 205.59 a year, half a pay 3.95.
+            decimal tax = UsTaxes().ComputeStateTax("01/16/2025", 1, "NE", 500m, 0m, 0m, 0m, 0m, 26, 1, 2, 0, 0m, 0, 1m, 0, 0m);
+
+            Assert.Equal(3.95m, tax);
+        }
+
+        [Fact]
         public void CanadianIncomeTaxForOneBiweeklyPay()
         {
             var taxes = new PayrollTaxes_Canada();
