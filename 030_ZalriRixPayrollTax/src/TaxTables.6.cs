@@ -1127,26 +1127,26 @@ namespace ZalriRix.PayrollTax
 
             decimal annualGrossPay = grossPay * annualNumberPayPeriods;
 
-            // Many allowances can make the amount negative. Nothing clamps it, so the first band
-            // then yields a negative value.
+            // Many allowances can make the amount negative. The first band then yields a negative
+            // value, which becomes 0 below.
             annualGrossPay -= (numberStateAllowances * 650);
 
             if (annualGrossPay <= 26050)
             {
-                taxRate = (annualGrossPay * 0.001775m);
+                taxRate = (annualGrossPay * 0.01775m);
             }
             else if (annualGrossPay <= 100000)
             {
-                taxRate = ((annualGrossPay - 26050) * 0.002990m) + 462.39m;
+                taxRate = ((annualGrossPay - 26050) * 0.02990m) + 462.39m;
             }
             else
             {
-                taxRate = ((annualGrossPay - 100000) * 0.003640m) + 2673.50m;
+                taxRate = ((annualGrossPay - 100000) * 0.03640m) + 2673.50m;
             }
 
             // The division always runs and the result is not rounded. Zero pay periods throw
             // DivideByZeroException.
-            taxRate = (taxRate / annualNumberPayPeriods);
+            taxRate = (System.Math.Max(0, taxRate) / annualNumberPayPeriods);
 
             return taxRate;
         }
@@ -1169,18 +1169,18 @@ namespace ZalriRix.PayrollTax
 
             if (annualGrossPay <= 26050)
             {
-                taxRate = (annualGrossPay * 0.001775m);
+                taxRate = (annualGrossPay * 0.01775m);
             }
             else if (annualGrossPay <= 100000)
             {
-                taxRate = ((annualGrossPay - 26050) * 0.002990m) + 462.39m;
+                taxRate = ((annualGrossPay - 26050) * 0.02990m) + 462.39m;
             }
             else
             {
-                taxRate = ((annualGrossPay - 100000) * 0.003640m) + 2673.50m;
+                taxRate = ((annualGrossPay - 100000) * 0.03640m) + 2673.50m;
             }
 
-            taxRate = (taxRate / annualNumberPayPeriods);
+            taxRate = (System.Math.Max(0, taxRate) / annualNumberPayPeriods);
 
             return taxRate;
         }

@@ -45,6 +45,15 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void OhioWithholdingInTheMiddleBand()
+        {
+            // 2,000 x 26 = 52,000: 462.39 + (52,000 - 26,050) x 2.99% = 1,238.30 a year, 47.63 a pay.
+            decimal tax = UsTaxes().ComputeStateTax("01/16/2026", 1, "OH", 2000m, 0m, 0m, 0m, 0m, 26, 1, 0, 0, 0m, 0, 1m, 0, 0m);
+
+            Assert.Equal(47.63m, tax);
+        }
+
+        [Fact]
         public void CanadianIncomeTaxForOneBiweeklyPay()
         {
             var taxes = new PayrollTaxes_Canada();
