@@ -646,7 +646,7 @@ namespace ZalriRix.PayrollTax
 
         /// <summary>
         /// Rhode Island. The allowance deduction of 1000 each is applied only when annual pay is
-        /// 290800 or less. maritalStatus is not used. The result is not floored at zero or rounded.
+        /// 290800 or less. maritalStatus is not used. The result is not rounded, and a negative result becomes 0.
         /// </summary>
         internal static decimal RhodeIsland(decimal grossPay, int annualNumberPayPeriods, int maritalStatus, int numberStateAllowances)
         {
@@ -669,7 +669,7 @@ namespace ZalriRix.PayrollTax
             {
                 tempAmt = 8035.88M + ((taxableIncome - 186450) * 0.0599M);
             }
-            tempAmt = tempAmt / annualNumberPayPeriods;
+            tempAmt = System.Math.Max(0, tempAmt) / annualNumberPayPeriods;
             return tempAmt;
         }
 
@@ -697,7 +697,7 @@ namespace ZalriRix.PayrollTax
             {
                 tempAmt = 7829.38M + ((taxableIncome - 181650) * 0.0599M);
             }
-            tempAmt = tempAmt / annualNumberPayPeriods;
+            tempAmt = System.Math.Max(0, tempAmt) / annualNumberPayPeriods;
             return tempAmt;
         }
 

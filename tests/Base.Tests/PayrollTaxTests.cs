@@ -54,6 +54,15 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void RhodeIslandAllowancesAboveLowPayWithholdNothing()
+        {
+            // 100 x 52 = 5,200 less ten allowances of 1,000 is below zero.
+            decimal tax = UsTaxes().ComputeStateTax("01/16/2026", 1, "RI", 100m, 0m, 0m, 0m, 0m, 52, 1, 10, 0, 0m, 0, 1m, 0, 0m);
+
+            Assert.Equal(0m, tax);
+        }
+
+        [Fact]
         public void CanadianIncomeTaxForOneBiweeklyPay()
         {
             var taxes = new PayrollTaxes_Canada();
