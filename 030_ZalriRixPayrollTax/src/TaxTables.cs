@@ -421,7 +421,7 @@ namespace ZalriRix.PayrollTax
             else if (annualGrossPay <= 99500)
             {
                 // Calc as will be checked against these values.
-                decimal A = 100.0M;
+                decimal A = 500.0M;
                 decimal B = 94501;
                 decimal C = 187.40M;
                 decimal E = 10;

@@ -63,6 +63,16 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void ArkansasPreviousYearAllowanceJustBelowTheTopBand()
+        {
+            // 2025: 8,300 x 12 = 99,600 less 2,410 = 97,190; allowance 187.40 - 5 x 10 = 137.40;
+            // 97,190 x 3.9% - 137.40 = 3,653 a year, 304.42 a pay.
+            decimal tax = UsTaxes().ComputeStateTax("01/16/2025", 1, "AR", 8300m, 0m, 0m, 0m, 0m, 12, 1, 0, 0, 0m, 0, 1m, 0, 0m);
+
+            Assert.Equal(304.42m, tax);
+        }
+
+        [Fact]
         public void CanadianIncomeTaxForOneBiweeklyPay()
         {
             var taxes = new PayrollTaxes_Canada();
