@@ -444,8 +444,8 @@ namespace ZalriRix.Refresh.RefreshManager
                 // the queue, and sends run outside the lock, so pool threads can deliver messages
                 // in a different order.
                 var work = new WaitCallback(SendQueuedMessage);
-                // Counts messages whose send has not finished. RawSay decrements it after each
-                // send attempt, and WaitForThreadsToFinish waits for it to reach zero.
+                // Counts messages whose send has not finished. SendQueuedMessage decrements it after
+                // each send attempt, and WaitForThreadsToFinish waits for it to reach zero.
                 Interlocked.Increment(ref _messagesQuedToSendCount);
                 ThreadPool.QueueUserWorkItem(work); //send, but don't worry about server seeing the message
             }
@@ -465,7 +465,15 @@ namespace ZalriRix.Refresh.RefreshManager
 
             if (_messageToSend != null)
             {
-                RawSay(_messageToSend.SenderName, _messageToSend.DataType, string.Empty, _messageToSend.DataId, _messageToSend.MsgType);
+                try
+                {
+                    RawSay(_messageToSend.SenderName, _messageToSend.DataType, string.Empty, _messageToSend.DataId, _messageToSend.MsgType);
+                }
+                finally
+                {
+                    // Decremented in finally, so a skipped or failed send still counts as finished.
+                    Interlocked.Decrement(ref _messagesQuedToSendCount);
+                }
             }
         }
 
@@ -489,11 +497,6 @@ namespace ZalriRix.Refresh.RefreshManager
                                                                 string.Empty,
                                                                 string.Empty);
                         LogException(ex);
-                    }
-                    finally
-                    {
-                        // Decremented in finally, so a failed send still counts as finished.
-                        Interlocked.Decrement(ref _messagesQuedToSendCount);
                     }
                     // This checks the whole log, so any earlier exception also triggers the
                     // report. The first logged exception is always the one passed on.
