@@ -484,7 +484,7 @@ namespace ZalriRix.Refresh.RefreshManager
                 // head of the queue. Work items can run in parallel, so sends may reach the proxy
                 // in a different order than they were queued.
                 WaitCallback work = new WaitCallback(SendQueuedMessage);
-                // This count is decremented only in RawSay after a send attempt.
+                // This count is decremented in RawSay once the message is sent or dropped.
                 // WaitForThreadsToFinish polls it.
                 Interlocked.Increment(ref _messagesQuedToSendCount);
                 System.Threading.ThreadPool.QueueUserWorkItem(work);
@@ -533,7 +533,11 @@ namespace ZalriRix.Refresh.RefreshManager
                     if (HasException)
                         RestrictedEmployeeSubscriptionManager.Singleton.PushOnError(_exceptionLog[0]);
                 }
+                else
+                    Interlocked.Decrement(ref _messagesQuedToSendCount);
             }
+            else
+                Interlocked.Decrement(ref _messagesQuedToSendCount);
         }
         
         #endregion
