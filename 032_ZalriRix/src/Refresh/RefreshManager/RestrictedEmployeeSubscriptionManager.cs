@@ -105,8 +105,8 @@ namespace ZalriRix.Refresh.RefreshManager
                 if (IsChange == true)
                 {
                     // Raised only on a real change, with isConnected as the opposite of the fault
-                    // flag. Subscribers get it at most once, because this method and PushOnError
-                    // both set _connectFaultedRaised and nothing here clears it.
+                    // flag. Once this method or PushOnError has set _connectFaultedRaised, only the
+                    // connection coming back is reported, and that clears it.
                     RaiseConnectionStatusChangedForAllSubscribers(!value);
                 }
             }
@@ -170,7 +170,9 @@ namespace ZalriRix.Refresh.RefreshManager
                 AbortSubscribeProxy();
             }
 
+            DisableIdleFailTimer();
             IsConnected = false;
+            _isConnectRequested = false;
         }
 
         /// <summary>
@@ -178,7 +180,8 @@ namespace ZalriRix.Refresh.RefreshManager
         /// </summary>
         public void ConnectSubscribe()
         {
-            // The flag is set before BeginInvoke, so a failed start is logged and never retried.
+            // The flag is set before BeginInvoke and cleared only by ExitSubscribeSession, so a
+            // failed start is logged and not retried before then.
             if (!_isConnectRequested)
             {
                 _isConnectRequested = true;
@@ -280,6 +283,7 @@ namespace ZalriRix.Refresh.RefreshManager
                                                string.Empty,
                                                string.Empty);
                 _exceptionLog.Add(ex);
+                AbortSubscribeProxy();
             }
 
             if (_subscriptionServiceProxy != null)
@@ -366,14 +370,14 @@ namespace ZalriRix.Refresh.RefreshManager
         {
 
             //if there was an error, we don't need to report it more than once. Once is enough to shutdown the subscribers
-            if (_connectFaultedRaised == false)
+            if (_connectFaultedRaised == false || isConnected)
             {
                 foreach (RestrictedEmployeeSubscriber obj in this._restrictedEmployeeClients)
                 {
                     obj.RaiseConnectionStatusChanged(isConnected);
                 }
 
-                _connectFaultedRaised = true;
+                _connectFaultedRaised = !isConnected;
             }
         }
 
