@@ -151,7 +151,9 @@ namespace ZalriRix.Refresh.RefreshManager
             }
 
             // Reported as disconnected whether or not teardown succeeded.
+            DisableIdleFailTimer();
             IsConnected = false;
+            _isConnectRequested = false;
         }
 
         /// <summary>
@@ -159,7 +161,7 @@ namespace ZalriRix.Refresh.RefreshManager
         /// </summary>
         public void ConnectSubscribe()
         {
-            // This flag is never reset here, so only the first call starts a connect.
+            // This flag is reset by ExitSubscribeSession, so only the first call per session starts a connect.
             if (!_isConnectRequested)
             {
                 _isConnectRequested = true;
@@ -329,7 +331,7 @@ namespace ZalriRix.Refresh.RefreshManager
                             client.DispatchError(ex);
                         });
                         // This flag is shared with RaiseConnectionStatusChangedForAllSubscribers.
-                        // Once either method has set it, neither notifies again.
+                        // Once either method has set it, neither notifies again until the connection is reported back.
                         _connectFaultedRaised = true;
                     }
                 }
@@ -339,13 +341,13 @@ namespace ZalriRix.Refresh.RefreshManager
         internal void RaiseConnectionStatusChangedForAllSubscribers(bool isConnected)
         {
             // Checked without the lock that PushOnError takes.
-            if (!_connectFaultedRaised)
+            if (!_connectFaultedRaised || isConnected)
             {
                 _clients.ForEach(client =>
                 {
                     client.RaiseConnectionStatusChanged(isConnected);
                 });
-                _connectFaultedRaised = true;
+                _connectFaultedRaised = !isConnected;
             }
         }
 
