@@ -60,6 +60,8 @@ namespace ZalriRix.Reporting
 
             // Get the session print report option before any possible changes to it.
             string originalSelectionInfoText = GlobalValues.RepSel;
+            string datafield1AccountRetriever = ReportObjects.DataField1[2];
+            string datafield2AccountRetriever = ReportObjects.DataField2[2];
 
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
@@ -109,8 +111,8 @@ namespace ZalriRix.Reporting
                     // Needs to be selected in order by ledger account and sub account, so account select statement here cannot be datafield updated
                     string ledgerSubactRetrievalStatement = "recnum,lngnme,ctract,begbal,endbal";
 
-                    string datafield1AccountRetriever = ReportObjects.DataField1[2];
-                    string datafield2AccountRetriever = ReportObjects.DataField2[2];
+                    datafield1AccountRetriever = ReportObjects.DataField1[2];
+                    datafield2AccountRetriever = ReportObjects.DataField2[2];
 
                     // Both data fields are pointed at the sub-account's ledger account while the
                     // where clause is built. They must be put back on every exit, whether
@@ -317,12 +319,21 @@ namespace ZalriRix.Reporting
                                 // GET BALANCE FIGURES
                                 subAccountRunningBalance = subAccountBeginningBalance;
 
-                                bool transactionOutsideJobSecurity;
+                                bool transactionOutsideJobSecurity = false;
 
                                 // PROCESS QUERY OF TRANSACTIONS
                                 foreach (string ledgerTransactionString in ledgerTransactionDataList)
                                 {
                                     ledgerTransactionDataRow = MBString.ConvertToStringArray(ledgerTransactionString);
+
+                                    if (!transactionOutsideJobSecurity && GlobalValues.UserSubjectToJobLevelSecurity)
+                                    {
+                                        decimal jobRecnum = MBString.Str_Num_Val(ledgerTransactionDataRow[6]);
+                                        if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(connection, jobRecnum, true))
+                                            transactionOutsideJobSecurity = true;
+                                        else
+                                            transactionOutsideJobSecurity = LedgerRecordViolatesJobSecurity(connection, linkAccountRecnum, subAccount, jobRecnum);
+                                    }
 
                                     subAccountCreditTransactionStatus = (int)MBString.Str_Num_Val(ledgerTransactionDataRow[3]);
 
@@ -345,16 +356,6 @@ namespace ZalriRix.Reporting
                                         subAccountDebitTotal += MBString.Str_Num_Val(ledgerTransactionDataRow[1]);
                                         subAccountCreditTotal += MBString.Str_Num_Val(ledgerTransactionDataRow[2]);
                                     }
-                                }
-
-                                transactionOutsideJobSecurity = false;
-                                if (GlobalValues.UserSubjectToJobLevelSecurity)
-                                {
-                                    decimal jobRecnum = MBString.Str_Num_Val(ledgerTransactionDataRow[6]);
-                                    if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(connection, jobRecnum, true))
-                                        transactionOutsideJobSecurity = true;
-                                    else
-                                        transactionOutsideJobSecurity = LedgerRecordViolatesJobSecurity(connection, linkAccountRecnum, subAccount, jobRecnum);
                                 }
 
                                 // A blocked sub-account is counted, not printed. Its totals are
@@ -519,6 +520,12 @@ namespace ZalriRix.Reporting
                 {
                     Sage.Diagnostics.Log.Exception(ex);
                     throw new CustomErrorException("Error in Rpt02040061. " + ex.Message);
+                }
+                finally
+                {
+                    ReportObjects.DataField1[2] = datafield1AccountRetriever;
+                    ReportObjects.DataField2[2] = datafield2AccountRetriever;
+                    GlobalValues.RepSel = originalSelectionInfoText;
                 }
             }
         }
