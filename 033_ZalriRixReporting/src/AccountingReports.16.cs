@@ -235,8 +235,8 @@ namespace ZalriRix.Reporting
                         Pctrt = ctrt;
 
                         bool isLedgerJobLevelSecurityForced = false;
-                        // The transaction record number is looked up once per ledger account group
-                        // and reused for every security check inside the inner loops below.
+                        // The transaction record number of the group's first row is looked up here
+                        // for the first-row check. Each row is looked up again in the loops below.
                         decimal i64RecNumTransaction = MBString.Str_Num_Val(MiddleMan.GetField(sqlc, "lgrtrn", "lgrrec", MBString.Str_Num_Val(Tmp[7]).ToString(), "recnum"));
                         if (GlobalValues.UserSubjectToJobLevelSecurity &&
                             JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(sqlc, i64RecNumTransaction, true))
@@ -275,6 +275,7 @@ namespace ZalriRix.Reporting
                                 isLedgerJobLevelSecurityForced = false;
                                 if (GlobalValues.UserSubjectToJobLevelSecurity)
                                 {
+                                    i64RecNumTransaction = MBString.Str_Num_Val(MiddleMan.GetField(sqlc, "lgrtrn", "lgrrec", MBString.Str_Num_Val(Tmp[7]).ToString(), "recnum"));
                                     isLedgerJobLevelSecurityForced = LedgerRecordViolatesJobSecurity(sqlc, ctrt, AccAct, i64RecNumTransaction);
                                 }
                                 if (isLedgerJobLevelSecurityForced)
