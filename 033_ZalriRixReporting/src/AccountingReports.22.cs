@@ -285,8 +285,8 @@ namespace ZalriRix.Reporting
 								ReportUtilities.CodedReportMiracleWorker(RptLns[2], btmStr, mDrillDownController, ref prtLin, "", "lgract*prdamt", "02040021.RPF", prtWhr, true);
 
 								// The YTD drill-down starts at period 1 of the financial year and
-								// runs to endingPeriod.
-								prtWhr = "lgrtrn.actprd Between " + firstPeriodForLastYear + " And " + endingPeriod + " And lgract.recnum  = " + rtrStr[1].Trim();
+								// runs to the ending period-year selection.
+								prtWhr = "lgrtrn.actprd Between " + firstPeriodForLastYear + " And " + ReportObjects.PeriodYearSelection2 + " And lgract.recnum  = " + rtrStr[1].Trim();
 								ReportUtilities.CodedReportMiracleWorker(RptLns[2], btmStr, mDrillDownController, ref prtLin, "", "lgract*ytdamt", "02040021.RPF", prtWhr, true);
 								skpTest = false;
 								bool prtHdr = true;
