@@ -76,6 +76,7 @@ namespace ZalriRix.Reporting
             int bottomDetailStartGuid = 0;
             string sRecord2 = String.Empty;
             string originalRepSel = GlobalValues.RepSel;
+            bool criteriaFieldsSaved = false;
 
             string[] paramValues = new string[9];
             mDrillDownController = drillDownController;
@@ -123,6 +124,7 @@ namespace ZalriRix.Reporting
 
                     sFil1 = ReportObjects.DataField1[2];
                     sFil2 = ReportObjects.DataField2[2];
+                    criteriaFieldsSaved = true;
 
                     // Both criteria fields are pointed at lgrsub.ctract so the where clause is
                     // built on the ledger account. The original values saved just above are
@@ -796,8 +798,8 @@ namespace ZalriRix.Reporting
                             }
                         }
                     }
-                    // This restore runs on normal completion and when printing was stopped. It is
-                    // skipped when an exception leaves the block.
+                    // This restore runs on normal completion and when printing was stopped. When
+                    // an exception leaves the block, the finally below restores the same values.
                     ReportObjects.DataField1[2] = sFil1;
                     ReportObjects.DataField2[2] = sFil2;
                     ZalriRix.ReportManager.GlobalValues.RepSel = originalRepSel;
@@ -819,6 +821,15 @@ namespace ZalriRix.Reporting
                 // Any other exception is logged and rethrown as CustomErrorException with the
                 // report name prefixed to the message.
                 throw new CustomErrorException("Error in Rpt02040053. " + ex.Message);
+            }
+            finally
+            {
+                if (criteriaFieldsSaved)
+                {
+                    ReportObjects.DataField1[2] = sFil1;
+                    ReportObjects.DataField2[2] = sFil2;
+                }
+                ZalriRix.ReportManager.GlobalValues.RepSel = originalRepSel;
             }
         }
     }//End of partial class
