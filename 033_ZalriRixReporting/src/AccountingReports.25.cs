@@ -613,7 +613,7 @@ namespace ZalriRix.Reporting
                         // This is the same posted-invoice rule applied to service invoices, with
                         // the province taken from the invoice's own state column. Rows are ordered
                         // by client and date so that the lines of each invoice stay together.
-                        CntFld = "Select " + GstPbr + " from " + "srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + ActPrd.ToString() + " And srvinv.postyr = " + StrYr.ToString();
+                        CntFld = "Select " + GstPbr + " from " + "srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + ActPrd.ToString() + " And srvinv.postyr = " + StrYr.ToString();
                         if (qc_jim.Length > 0)
                         {
                             CntFld = CntFld + " And " + qc_jim;
