@@ -329,7 +329,7 @@ namespace ZalriRix.Reporting
                             //*******************
                             mHldFld = "srvlin.extprc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,reccln.clnnme,srvlin.gstamt,srvlin.pstamt,srvlin.hstamt,srvlin.actnum";
                             // Performance 15607
-                            mRvsCde = "Select " + mHldFld + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + mI + " And srvinv.postyr = " + mFscYrd1;     // 11938 s
+                            mRvsCde = "Select " + mHldFld + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + mI + " And srvinv.postyr = " + mFscYrd1;     // 11938 s
                             // Same rules as the receivable lines, applied to service invoice
                             // lines, and they add into the same Collected figures.
                             mRvsCde = mRvsCde + " And Upper(srvinv.state_) = '" + mPrvAbr + " '";
