@@ -229,8 +229,8 @@ namespace ZalriRix.Reporting
                     List<decimal> LgrID2 = new List<decimal>();
                     List<decimal> LgrID3 = new List<decimal>();
 
-                    // When no Quebec tax row exists, all three clauses still hold only "(". That
-                    // value is not empty, so the sections that test their length still run.
+                    // When no Quebec tax row exists, all three clauses are reset to empty, so the
+                    // sections that test their length skip their queries.
                     if (qtpricInfo.Count() > 0)
                     {
                         foreach (string _recordLine in qtpricInfo)
@@ -283,6 +283,12 @@ namespace ZalriRix.Reporting
                             PotInv = string.Empty;
                         else
                             PotInv = PotInv + ")";
+                    }
+                    else
+                    {
+                        RptWhrNot = string.Empty;
+                        RptWhrPsc = string.Empty;
+                        PotInv = string.Empty;
                     }
 
                     #endregion Balance
@@ -457,7 +463,7 @@ namespace ZalriRix.Reporting
                         #region Service Billing
 
                         RptFrmClc = "srvlin.extprc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,reccln.clnnme,srvlin.gstamt,srvlin.pstamt,srvlin.hstamt,srvlin.actnum";
-                        RptWhr = "Select " + RptFrmClc + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + PdcPrn.ToString() + " And srvinv.postyr = " + FrsYr.ToString();
+                        RptWhr = "Select " + RptFrmClc + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + PdcPrn.ToString() + " And srvinv.postyr = " + FrsYr.ToString();
 
                         // The service section uses the invoice's own province instead.
                         RptWhr = RptWhr + " And Upper(srvinv.state_) = 'QC '";
