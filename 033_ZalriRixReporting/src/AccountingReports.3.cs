@@ -150,9 +150,12 @@ namespace ZalriRix.Reporting
 
                         strParam = strParam + IncomeStatementAllPeriodAddToFormula(prd);
 
-                        // Both GUIDs are added here without an emptiness check. An empty entry
-                        // still produces a pair of delimiters with nothing between them.
-                        strParam = strParam + GlobalValues.CHR167 + aAccountTypeBalanceGUID[13, prd] + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14, prd] + GlobalValues.CHR167;
+                        // Each GUID is added only when its entry is non-empty, so a missing entry
+                        // drops that term.
+                        if (aAccountTypeBalanceGUID[13, prd].Length > 0)
+                        { strParam = strParam + GlobalValues.CHR167 + aAccountTypeBalanceGUID[13, prd] + GlobalValues.CHR167; }
+                        if (aAccountTypeBalanceGUID[14, prd].Length > 0)
+                        { strParam = strParam + "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14, prd] + GlobalValues.CHR167; }
                     }
 
                     // The line numbers listed are, in order, the lines printed next in this case.
