@@ -444,6 +444,10 @@ namespace ZalriRix.Reporting
                         string reportFieldToUpdate = string.Empty;
 
                         index2++;
+                        if (index2 <= 12)
+                        {
+                            lastPeriodInRange = periodYearSelection;
+                        }
                         switch (index2)
                         {
                             // The first period's selection becomes the start of the total column's
@@ -482,8 +486,7 @@ namespace ZalriRix.Reporting
                             case 11:
                                 reportFieldToUpdate = "lgract*amtp11";
                                 break;
-                            // The end of the total range is captured only at the twelfth period.
-                            // With fewer periods, lastPeriodInRange stays empty.
+                            // The end of the total range is the last period, up to the twelfth.
                             case 12:
                                 reportFieldToUpdate = "lgract*amtp12";
                                 lastPeriodInRange = periodYearSelection;
@@ -508,7 +511,7 @@ namespace ZalriRix.Reporting
 
 
                     // The total column drills down across the whole range, from the first to the
-                    // twelfth period.
+                    // last period.
                     filter = "lgrtrn.actprd Between "
                              + firstPeriodInRange
                              + " And "
