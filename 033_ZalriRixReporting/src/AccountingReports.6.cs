@@ -96,7 +96,7 @@ namespace ZalriRix.Reporting
                         lScrFld = lExcQry.Substring(lXFlCHdl + 13);
                         if (lExcQry.ToUpper().IndexOf("BETWEEN") > -1)
                         {
-                            lStrPrdTxt = lScrFld.Substring(lXFlCHdl + 7);
+                            lStrPrdTxt = lScrFld.Substring(lScrFld.ToUpper().IndexOf("BETWEEN") + 7).TrimStart();
                             // This keeps only the text before the first AND, which is the lower
                             // bound of the BETWEEN clause. If no AND follows, IndexOf returns -1
                             // and Substring throws.
