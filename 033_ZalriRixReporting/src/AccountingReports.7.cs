@@ -18,6 +18,7 @@ namespace ZalriRix.Reporting
     {
         public static void Rpt02090021(string[] RptLns, Controller drillDownController)
         {
+            string saveRepSel = null;
             try
             {
                 using (Connection cConn = DatabaseConnection.singleton.Database.CreateConnection())
@@ -55,7 +56,7 @@ namespace ZalriRix.Reporting
                     mDrillDownController = drillDownController;
                     // Marks drill-downs as belonging to this report.
                     DDManager.SetDrillDownReportOption("02090021");
-                    string saveRepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
+                    saveRepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
                     fld = ZalriRix.ReportManager.GlobalValues.AllFld;
                     {
                         // Account type and beginning balance are appended to the field list this
@@ -228,7 +229,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str =  @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 6";
+                        tmp_itm_str =  @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 6";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     // Slots in secTtlAmt and secGUID pair up by index. Index 0 holds the net
@@ -381,7 +382,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 3";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 3";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     secTtlAmt[6] = temp_amt;
@@ -674,7 +675,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 4";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 4";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     secTtlAmt[10] = temp_amt;
@@ -843,7 +844,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 8";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 8";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     secTtlAmt[13] = temp_amt;
@@ -878,7 +879,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 9";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 9";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     secTtlAmt[14] = temp_amt;
@@ -913,7 +914,7 @@ namespace ZalriRix.Reporting
                     if (temp_amt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[7] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 10";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 10";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[7], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*adjamt", "70000017.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
                     // Drawings and dividends reduce cash when they increase, so the change is
@@ -1027,7 +1028,7 @@ namespace ZalriRix.Reporting
                     if (beg_cashamt != 0)
                     {
                         rptA = ZalriRix.ReportManager.ReportUtilities.GetBottomDetailRows(RptLns[17] + ZalriRix.ReportManager.GlobalValues.CrtLnf, bldsql, ref ln_pgorp);
-                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " lgract.acttyp = 1";
+                        tmp_itm_str = @"lgrtrn.actprd Between " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection1 + " And " + ZalriRix.ReportManager.ReportObjects.PeriodYearSelection2 + " And lgract.acttyp = 1";
                         ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[17], rptA, mDrillDownController, ref ln_pgorp, "", "lgract*begbal", "70000011.Rpf", Convert.ToString(tmp_itm_str), false);
                     }
 
@@ -1077,11 +1078,13 @@ namespace ZalriRix.Reporting
             {
                 // Known error types are logged and passed on unchanged.
                 Sage.Diagnostics.Log.Exception(exc1, "", "");
+                if (saveRepSel != null) ZalriRix.ReportManager.GlobalValues.RepSel = saveRepSel;
                 throw exc1;
             }
             catch (NoRecordsFoundException exc2)
             {
                 Sage.Diagnostics.Log.Exception(exc2, "", "");
+                if (saveRepSel != null) ZalriRix.ReportManager.GlobalValues.RepSel = saveRepSel;
                 throw exc2;
             }
             catch (Exception exc)
@@ -1089,6 +1092,7 @@ namespace ZalriRix.Reporting
                 // Any other exception is logged and re-raised as CustomErrorException, with the
                 // report name in the message.
                 Sage.Diagnostics.Log.Exception(exc, "", "");
+                if (saveRepSel != null) ZalriRix.ReportManager.GlobalValues.RepSel = saveRepSel;
                 throw new CustomErrorException("Error in Rpt02090021. " + exc.Message);
             }
 
