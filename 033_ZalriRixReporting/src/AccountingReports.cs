@@ -310,17 +310,32 @@ namespace ZalriRix.Reporting
                         ReportUtilities.Rpt_Wid_Orp(connection, "7,6,3,6", astrRptLns, strRptHdr, ref strDtlTxt, ref lngTxtHgt);
                         ReportUtilities.Rpt_Usg_Str(connection, "", astrRptLns[7], astrLgrTyp, ref strDtlTxt, ref lngTxtHgt, ref strRptHdr);
 
-                        // Unlike the other lines, this one puts in the GUIDs for types 13 and 14
-                        // without checking for empty, so it relies on both type totals having been
-                        // printed.
-                        string strFormula = "lgract*prdamt" + GlobalValues.CHR164 + GlobalValues.CHR167 + aAccountTypeBalanceGUID[13] + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14] + GlobalValues.CHR167;
+                        // Like the other lines, this one puts in the GUIDs for types 13 and 14
+                        // only when they are not empty.
+                        string strFormula = "lgract*prdamt" + GlobalValues.CHR164;
+                        if (aAccountTypeBalanceGUID[13].Length > 0)
+                        {
+                            strFormula = strFormula + GlobalValues.CHR167 + aAccountTypeBalanceGUID[13] + GlobalValues.CHR167;
+                        }
+                        if (aAccountTypeBalanceGUID[14].Length > 0)
+                        {
+                            strFormula = strFormula + "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14] + GlobalValues.CHR167;
+                        }
                         if (operatingIncomeGUID.Length > 0)
                         {
                             strFormula = strFormula + GlobalValues.CHR177 + "lgract*prdprc" + GlobalValues.CHR164
                             + "IF(" + operatingIncomeGUID + ">1,ROUND((100*" + formulaAmt +
                             @")/" + operatingIncomeGUID + ",2),0)";
                         }
-                        strFormula = strFormula + GlobalValues.CHR177 + "lgract*ytdamt" + GlobalValues.CHR164 + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[13] + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[14] + GlobalValues.CHR167;
+                        strFormula = strFormula + GlobalValues.CHR177 + "lgract*ytdamt" + GlobalValues.CHR164;
+                        if (aAccountTypeBalanceComparisonGUID[13].Length > 0)
+                        {
+                            strFormula = strFormula + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[13] + GlobalValues.CHR167;
+                        }
+                        if (aAccountTypeBalanceComparisonGUID[14].Length > 0)
+                        {
+                            strFormula = strFormula + "+" + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[14] + GlobalValues.CHR167;
+                        }
                         if (operatingIncomeComaparisonGUID.Length > 0)
                         {
                             strFormula += GlobalValues.CHR177 + "lgract*ytdprc" + GlobalValues.CHR164
