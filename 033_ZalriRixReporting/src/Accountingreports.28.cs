@@ -245,6 +245,12 @@ namespace ZalriRix.Reporting
                         else
                             sAccrualPaidCOND = sAccrualPaidCOND + ")";
                     }
+                    else
+                    {
+                        sAccrualPaidPCT = string.Empty;
+                        sAccrualPaidQST = string.Empty;
+                        sAccrualPaidCOND = string.Empty;
+                    }
                     for (Int32 iFiscalCount = iStartPeriod; iFiscalCount <= iEndPeriod; iFiscalCount++)
                     {
                         Decimal dCollected = 0;
@@ -337,7 +343,7 @@ namespace ZalriRix.Reporting
                             }
                         }
                         sFldAll = "srvlin.extprc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,reccln.clnnme,srvlin.gstamt,srvlin.pstamt,srvlin.hstamt,srvlin.actnum";
-                        sSQLFromStatement = "Select " + sFldAll + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + iFiscalCount.ToString() + " And srvinv.postyr = " + startFiscalYear.ToString();
+                        sSQLFromStatement = "Select " + sFldAll + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + iFiscalCount.ToString() + " And srvinv.postyr = " + startFiscalYear.ToString();
                         sSQLFromStatement = sSQLFromStatement + " And Upper(srvinv.state_) = '" + sPrvAbr + " '";
                         sSQLFromStatement = sSQLFromStatement + " Order By srvinv.clnnum,srvinv.invdte";
                         sSQLArray = new string[10];

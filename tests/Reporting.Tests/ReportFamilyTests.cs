@@ -39,6 +39,16 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void SalesTax_QuebecReports_RunWithoutAQuebecTaxRow()
+        {
+            // The company has no ca_tax row for Quebec: the tax account filters stay empty and
+            // their ledger queries are skipped.
+            string[][] rows = Enumerable.Repeat(Row("Line"), 9).ToArray();
+            foreach (string report in new[] { "02110031.rpf", "02110032.rpf" })
+                Assert.DoesNotContain("Error in Rpt", company.RunReport(report, "lgract.recnum", "lgrtrn.actprd", "Between", "1", "1", rows));
+        }
+
+        [SqlStubFact]
         public void Payables_Vendor1099Amounts_TotalsThisYearsPayments()
         {
             int year = DateTime.Today.Year;
