@@ -105,10 +105,9 @@ namespace ZalriRix.Reporting
                 // empty.
                 while (Entities.Length > 0)
                 {       
-                    // The job and customer totals start fresh for each entity. TtlLoc is not
-                    // reset, so service call totals from one entity carry into the limit checks of
-                    // the next.
+                    // The job, location and customer totals start fresh for each entity.
                     TtlJob = default(decimal);
+                    TtlLoc = default(decimal);
                     TtlCln = default(decimal);
                     NtCde = MBString.Str_Nxt_Str(1, ref Entities, "\t");
 
