@@ -291,6 +291,7 @@ namespace ZalriRix.Reporting
 				{
 					DrLRowStr = MBString.ConvertToStringArray(element);
 					Clccd = (int)MBString.Str_Num_Val(DrLRowStr[1]);
+					ClcArrayRow = 0;
 					//get the right clccd index number for the clcprp array
 					for (int i = 1; i <= ClcPrp.GetUpperBound(0); i++) 
 					{
