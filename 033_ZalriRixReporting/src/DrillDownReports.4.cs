@@ -267,7 +267,7 @@ namespace ZalriRix.Reporting
                             BtmTxt = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, RptTxt, ref PrnLns);
                             ReportUtilities.CodedReportMiracleWorker(RptLns[2], BtmTxt, mDrillDownController, ref PrnLns, "employ.recnum", "dlypay*empnum", "", "", false, sDataRow[6]);
                             ////Printed an Employee Section
-                            while (counter < dataRowList.Count && rowValue == MBString.Str_Num_Val(sDataRow[6]))
+                            while (counter < dataRowList.Count && DatCnt == MBDate.Date2Num(sDataRow[1]) && rowValue == MBString.Str_Num_Val(sDataRow[6]))
                             {
                                 ////Print Variable Pay Rates
                                 Txt = new string[6];
