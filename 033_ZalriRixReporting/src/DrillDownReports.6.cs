@@ -587,8 +587,9 @@ namespace ZalriRix.Reporting
                 mDrillDownController = drillDownController;
                 strTrnMonth = MBDate.GetMonth(MBDate.CurDte());
                 strTrnYear = MBDate.GetYear(MBDate.CurDte());
-                // The from-date is the same day in the previous month. In January it rolls back to
-                // December of the previous year. Example: 03/15 becomes 02/15.
+                // The from-date is the same day in the previous month, or that month's last day when
+                // it is shorter. In January it rolls back to December of the previous year.
+                // Example: 03/15 becomes 02/15.
                 if (MBString.Str_Num_Val(strTrnMonth) > 1)
                 {
                     strFrmMonth = (MBString.Str_Num_Val(strTrnMonth) - 1).ToString();
@@ -605,7 +606,9 @@ namespace ZalriRix.Reporting
                     strFrmMonth = "12";
                     strFrmYear = (MBString.Str_Num_Val(strTrnYear) - 1).ToString();
                 }
-                strTrnFrmDate = MBDate.FormatDate(strFrmMonth + "/" + MBDate.GetDay(MBDate.CurDte()) + "/" + strFrmYear);
+                int intFrmDay = Math.Min((int)MBString.Str_Num_Val(MBDate.GetDay(MBDate.CurDte())),
+                    DateTime.DaysInMonth((int)MBString.Str_Num_Val(strFrmYear), (int)MBString.Str_Num_Val(strFrmMonth)));
+                strTrnFrmDate = MBDate.FormatDate(strFrmMonth + "/" + intFrmDay.ToString("00") + "/" + strFrmYear);
                 // Clears the selection text before printing starts.
                 GlobalValues.RepSel = "";
                 HldHdr = GlobalValues.RptHdr;
