@@ -162,11 +162,16 @@ namespace ZalriRix.Reporting
           iNumFld = UTIL_MBStrings.Str_Ins_Cnt(FldSav, ",") + 1;
           string[] DatRow = new string[iNumFld + 1];
 
-          // An empty result sets the stop light and throws, so the criteria restore below does not
-          // run.
+          // An empty result sets the stop light, restores the criteria slots and throws.
           if (iNumSel == 0)
           {
             UTIL_Printing.PrintingStopLight.IsRed = true;
+            UTIL_ReportObjects.DataField1[1] = EqpSav;
+            UTIL_ReportObjects.DataField2[1] = EqpTypSav;
+            UTIL_ReportObjects.DataField1[2] = WhrSav;
+            UTIL_ReportObjects.DataField2[2] = WhrSav2;
+            UTIL_ReportObjects.DataField1[3] = WhrSav3;
+            UTIL_ReportObjects.DataField2[3] = PrdSav1;
             throw new UTIL_ErrorHandling.NoRecordsFoundException();
           }
 
@@ -400,18 +405,17 @@ namespace ZalriRix.Reporting
           //set defaults in case no selection made
           if (iPrexNo == 0)
           {
-            iPrexNo = 1;
-            iPrexNo2 = 12;
-            iYearNo = UTIL_ReportUtilities.GetCurrentFiscalYear();
-            iYearNo2 = iYearNo;
-
-            // This condition is always false because iPrexNo was set to 1 just above. The
-            // selection criteria are therefore left unchanged.
+            // The default periods are written to the selection criteria before iPrexNo is set,
+            // so the detail query uses the same periods as the brought-forward split.
             if (iPrexNo == 0) //if user did not select explicitly; we want to transfer this information to our criteria strings
             {
               UTIL_ReportObjects.PeriodYearSelection1 = UTIL_ReportUtilities.SetPeriodYearSelection(1); // beginning of this year
               UTIL_ReportObjects.PeriodYearSelection2 = UTIL_ReportUtilities.SetPeriodYearSelection(12); //end of this year
             }
+            iPrexNo = 1;
+            iPrexNo2 = 12;
+            iYearNo = UTIL_ReportUtilities.GetCurrentFiscalYear();
+            iYearNo2 = iYearNo;
           }
 
           // RepSel is saved before Rpt_Whr_Rpt and then rebuilt with the option caption appended.
@@ -461,11 +465,13 @@ namespace ZalriRix.Reporting
 
           string[] DatRow = new string[NumFld + 1];
 
-          // An empty equipment list raises NoRecordsFoundException. This bypasses the restore of
-          // DataField1/DataField2.
+          // An empty equipment list restores DataField1/DataField2 and raises
+          // NoRecordsFoundException.
           if (NumSel == 0)
           {
             UTIL_Printing.PrintingStopLight.IsRed = true;
+            UTIL_ReportObjects.DataField1[1] = FldSav;
+            UTIL_ReportObjects.DataField2[1] = PrdSav;
             throw new UTIL_ErrorHandling.NoRecordsFoundException();
           }
           int idx = -1;
