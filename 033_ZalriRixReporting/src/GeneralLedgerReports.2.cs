@@ -161,10 +161,10 @@ namespace ZalriRix.Reporting
                     // sub-account, with invoice sources 11–13. Source 26 rows are included only
                     // when they carry a vendor. Rows are grouped by lgrrec in the loop below,
                     // which relies on the rows for one lgrrec arriving next to each other. This
-                    // query has no ORDER BY.
+                    // query is ordered by lgrrec.
                     SelectStatementGL = "Select " + FieldsGL + " from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum" +
                         " where lgtnln.lgract = " + GlobalValues.LgrDed[6].ToString() + " And lgtnln.subact = " + TmpStrt.ToString() +
-                        " And (lgrtrn.srcnum = 11 Or lgrtrn.srcnum = 12 Or lgrtrn.srcnum = 13 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.lgrrec >= " + LastLedgerId.ToString();
+                        " And (lgrtrn.srcnum = 11 Or lgrtrn.srcnum = 12 Or lgrtrn.srcnum = 13 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.lgrrec >= " + LastLedgerId.ToString() + " Order By lgrtrn.lgrrec";
 
                     string[] RetFldsGL = new string[7];
                     
@@ -391,7 +391,7 @@ namespace ZalriRix.Reporting
                     // as in the invoice section.
                     SelectStatementGL = "Select " + FieldsGL + " from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum" +
                         " where lgtnln.lgract = " + GlobalValues.LgrDed[6].ToString() + " And lgtnln.subact = " + TmpStrt.ToString() +
-                        " And (lgrtrn.srcnum = 1 Or lgrtrn.srcnum = 14 Or lgrtrn.srcnum = 15 Or lgrtrn.srcnum = 25 Or lgrtrn.srcnum = 29 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.status < 3 And lgrtrn.lgrrec >= " + LastLedgerId.ToString();
+                        " And (lgrtrn.srcnum = 1 Or lgrtrn.srcnum = 14 Or lgrtrn.srcnum = 15 Or lgrtrn.srcnum = 25 Or lgrtrn.srcnum = 29 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.status < 3 And lgrtrn.lgrrec >= " + LastLedgerId.ToString() + " Order By lgrtrn.lgrrec";
 
                     RetFldsGL = new string[6];
                     var resultGL1 = dbCommand.ReadData(SelectStatementGL);
@@ -997,7 +997,7 @@ namespace ZalriRix.Reporting
                                 }
 
                                 // Invoices fully paid with a zero balance whose status is not closed
-                                if (Math.Abs((double)TotalPayments) > 0 && Math.Abs((double)InvoicePaid) > 0 && InvoiceBalance == 0 && Math.Abs((double)InvoiceTotal) - Math.Abs((double)TotalPayments) - Math.Abs((double)TotalDiscounts) == 0 && InvoiceStatusCode != 4)
+                                if (Math.Abs((double)TotalPayments) > 0 && Math.Abs((double)InvoicePaid) > 0 && InvoiceBalance == 0 && Math.Abs(InvoiceTotal) - Math.Abs(TotalPayments) - Math.Abs(TotalDiscounts) == 0 && InvoiceStatusCode != 4)
                                 {
                                     if (!HdrPrinted5)
                                     {
