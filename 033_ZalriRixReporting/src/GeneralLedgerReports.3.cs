@@ -173,10 +173,10 @@ namespace ZalriRix.Reporting
                     Temp_Sql = "lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.lgrrec,lgrtrn.recnum,lgrtrn.srcnum,lgrtrn.status";
                     // Invoice postings: lines with source 22 on the client's subaccount. Fields
                     // come back as 1 dbtamt, 2 crdamt, 3 lgrrec, 4 recnum, 5 srcnum, 6 status. The
-                    // query has no ORDER BY, so the grouping below merges only rows whose lgrrec
-                    // values arrive next to each other.
+                    // query is ordered by lgrrec, so the rows of one ledger record arrive next to
+                    // each other for the grouping below.
                     SelStr = "Select " + Temp_Sql + " from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum where lgtnln.lgract = " + GlobalValues.LgrDed[2].ToString() +
-                              " And lgtnln.subact = " + Cln_Num.ToString() + " And lgrtrn.srcnum = 22 And lgrtrn.lgrrec >= " + n_Lgr_Rec.ToString();
+                              " And lgtnln.subact = " + Cln_Num.ToString() + " And lgrtrn.srcnum = 22 And lgrtrn.lgrrec >= " + n_Lgr_Rec.ToString() + " Order By lgrtrn.lgrrec";
                     arguments = new string[7];
                     rwdta = MiddleMan_Extensions.ReadData(Qconn, SelStr);
                     data = rwdta.GetFieldData();
@@ -237,9 +237,9 @@ namespace ZalriRix.Reporting
                                     Tot_Crd = MBString.Str_Num_Val(LdgArg[4]);
                                     Srvinv_Num = LdgArg[7];
                                     // The balance the invoice should carry is invttl minus amtpad
-                                    // plus dsctkn. For example, invttl 100, amtpad 60 and dsctkn 5
-                                    // give 45, which is compared with invbal.
-                                    Bal = Tot_Chg - Tot_Fin + Tot_Crd;
+                                    // minus dsctkn. For example, invttl 100, amtpad 60 and dsctkn 5
+                                    // give 35, which is compared with invbal.
+                                    Bal = Tot_Chg - Tot_Fin - Tot_Crd;
 
                                     // The 0.004 tolerance treats differences under half a cent as
                                     // equal. The same limit is used in every amount comparison
@@ -907,7 +907,7 @@ namespace ZalriRix.Reporting
                                 // and an invttl fully covered by the sizes of payments plus
                                 // discounts, where the status is not 4. For example, invttl 100,
                                 // payments 90, discounts 10 and invbal 0 at status 1 is listed.
-                                if (Math.Abs((double)Tot_Pmt) > 0 && Math.Abs((double)Tot_Fin) > 0 && Tot_Pad == 0 && Math.Abs((double)Tot_Chg) - Math.Abs((double)Tot_Pmt) - Math.Abs((double)Tot_Dsc) == 0 && iSrvInvStat != 4)
+                                if (Math.Abs((double)Tot_Pmt) > 0 && Math.Abs((double)Tot_Fin) > 0 && Tot_Pad == 0 && Math.Abs(Tot_Chg) - Math.Abs(Tot_Pmt) - Math.Abs(Tot_Dsc) == 0 && iSrvInvStat != 4)
                                 {
                                     if (!ReportHdr3)
                                     {
@@ -1043,7 +1043,7 @@ namespace ZalriRix.Reporting
                                 Stg[5] = MBString.Str_Fmt_Num(Tot_Fin, 0);
                                 Stg[6] = arguments[2];
                                 Stg[7] = MBString.Str_Num_Val(LdgArg[1]).ToString();
-                                Stg[8] = GetLedgerStatus(LdgArg[4]);
+                                Stg[8] = GetLedgerStatus(arguments[4]);
                                 // Shows the ledger line's source as "<srcnum>-<source name>".
                                 Stg[9] = MBString.Str_Num_Val(arguments[3]).ToString() + "-" + DataAccess.MiddleMan.GetField(Qconn, "source", "srcnme", MBString.Str_Num_Val(arguments[3]).ToString(), "recnum");
                                 ReportUtilities.Rpt_Usg_Str(Qconn, "srvinv.recnum,srvinv.invnum,srvinv*status,srvinv*invttl,srvinv.amtpad,srvinv*glrrcd,srvinv*lgrrec,srvinv*glstat,srvinv*source", RptLns[26], Stg, ref Srvinv, ref Tmp_Num, ref GlobalValues.RptHdr);

@@ -61,5 +61,54 @@ namespace MainProgram.Tests
             output.WriteLine(text);
             Assert.Matches(@"Invoice\t.*\t1,000\.00\t.*\t900\.00\t", text);
         }
+
+        /// <summary>
+        /// GL 1-6 Client Data Integrity Check (01060023.RPF): a service invoice settled by a payment and a discount (100.00, 60.00
+        /// paid, 5.00 taken, 35.00 left) agrees with its ledger entry and is not listed; one whose balance is wrong is.
+        /// </summary>
+        [SqlStandInFact]
+        public void AServiceInvoiceSettledWithADiscountIsNotListed()
+        {
+            int year = DateTime.Today.Year;
+            Ui.Run(() =>
+            {
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                using (Command command = connection.CreateCommand())
+                    command.ExecuteNonQuery("UPDATE lgrset SET ded_sr = 1130");
+                MainProgramFixture.Insert("srvinv", "invnum\tclnnum\tinvttl\tamtpad\tdsctkn\tinvbal\tstatus\tlgrrec", "SV-1\t43\t100\t60\t5\t35\t1\t9201");
+                MainProgramFixture.Insert("srvinv", "invnum\tclnnum\tinvttl\tamtpad\tdsctkn\tinvbal\tstatus\tlgrrec", "SV-2\t43\t100\t0\t0\t50\t1\t9202");
+                foreach (string lgrrec in new[] { "9201", "9202" })
+                {
+                    MainProgramFixture.Insert("lgrtrn", "trnnum\tlgrrec\tsrcnum\tstatus\tpostyr\tactprd", "SV\t" + lgrrec + "\t22\t1\t" + year + "\t1");
+                    MainProgramFixture.Insert("lgtnln", "recnum\tlinnum\tlgract\tsubact\tdbtamt\tcrdamt", MainProgramFixture.Field("lgrtrn", "recnum", lgrrec, "lgrrec") + "\t1\t1130\t43\t100\t0");
+                }
+
+                ReportUtilities.ResetReportFile();
+                GV.RptFnm = "01060023.RPF";
+                GV.IsPrinterOutput = false;
+                GV.RptHdr = "";
+                ReportObjects.Initialize();
+                ReportObjects.Selection1[1] = "43";
+                var font = new Font("DejaVu Sans", 10);
+                GV.ObjDta = new List<PageObject> {
+                    new PageObject(PageObject.eElementType.Detail, 1, 0, 10, 940, 700, font, PageObject.eAlignment.Left, Color.Black, Color.White, "", 0, "", false, false, false, "", System.Drawing.Drawing2D.DashStyle.Solid, 1, 0) };
+                GV.ClcLst = new string[1]; GV.ClcTtl = new decimal[4, 1]; GV.NonTtl = new string[4, 1];
+                GV.NumPge = 1; GV.DspPgn = 1; GV.PagNbr = 1; GV.RplOpt = 4;
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    ZalriRix.BusinessLogic.LedgerSetup.GetLedgerSetUp(connection, ref GV.LgrDed, ref GV.FscYrd, ref GV.CmpPer);
+                // The mismatch line of the invoices' section (line 10): the invoice's record and its balance.
+                string[] lines = Enumerable.Range(0, 33).Select(i => i == 0 ? "" : "Blank\t5\t22\t").ToArray();
+                lines[10] = "Invoice\t5\t22\tText,0,10,120,16,left\tDejaVu Sans,10,False,False,False,Black,White\tsrvinv.recnum\t30,,False,solid,1,\t" +
+                    "Text,0,140,120,16,left\tDejaVu Sans,10,False,False,False,Black,White\tsrvinv*balnce\t30,,False,solid,1,\t";
+
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    new ReportInitializer().RunTheReport(connection, null, lines);
+            });
+            string text = string.Join("\n", ReportUtilities.GetReportPages().Select(p => string.Join("\n", p.Cast<object>())));
+            ReportUtilities.ResetReportFile();
+            output.WriteLine(text);
+            Assert.Matches(@"Invoice\t.*\t50\.00\t", text);
+            Assert.DoesNotMatch(@"Invoice\t.*\t35\.00\t", text);
+        }
     }
 }
