@@ -108,7 +108,7 @@ namespace ZalriRix.Reporting
                     // Check for GL records whose debits and credits do not balance
                     strTbl = "lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.trnnum,lgrtrn.recnum,lgrtrn.lgrrec";
                     strSQL = @"Select " + strTbl + @" from lgtnln,lgrtrn,lgtnln inner join lgrtrn " +
-                    @"on lgtnln.recnum = lgrtrn.recnum";
+                    @"on lgtnln.recnum = lgrtrn.recnum Order By lgrtrn.recnum";
 
                     string[] strTblRH = new string[6];
 
