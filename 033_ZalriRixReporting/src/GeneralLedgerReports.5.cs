@@ -19,7 +19,7 @@ namespace ZalriRix.Reporting
                 // Rows must arrive grouped by lgrrec, because the loop treats a change in lgrrec
                 // as the end of an entry. Only status 3 entries from the given ledger link onward
                 // are read. Source 26 counts only when it carries a vendor number.
-                string GLVouch2 = "Select " + flds + " from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum where lgtnln.lgract = " + ZalriRix.ReportManager.GlobalValues.LgrDed[6].ToString() + " And lgtnln.subact = " + curVendor.ToString() + " And (lgrtrn.srcnum = 1 Or lgrtrn.srcnum = 14 Or lgrtrn.srcnum = 15 Or lgrtrn.srcnum = 25 Or lgrtrn.srcnum = 29 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.status = 3 And lgrtrn.lgrrec >= " + curFirstGLLink.ToString();
+                string GLVouch2 = "Select " + flds + " from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum where lgtnln.lgract = " + ZalriRix.ReportManager.GlobalValues.LgrDed[6].ToString() + " And lgtnln.subact = " + curVendor.ToString() + " And (lgrtrn.srcnum = 1 Or lgrtrn.srcnum = 14 Or lgrtrn.srcnum = 15 Or lgrtrn.srcnum = 25 Or lgrtrn.srcnum = 29 Or (lgrtrn.srcnum = 26 And lgrtrn.vndnum > 0)) And lgrtrn.status = 3 And lgrtrn.lgrrec >= " + curFirstGLLink.ToString() + " Order By lgrtrn.lgrrec";
                 string[] dsH = new string[6];
 
                 ZalriRix.DataAccess.RowData rsGLVouch2Item = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(connection, GLVouch2);
