@@ -248,6 +248,13 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -666,6 +673,13 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -925,6 +939,13 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -1311,6 +1332,8 @@ namespace ZalriRix.Reporting
                         {
                             // An empty start period defaults the stored selection to periods 1 to
                             // 12. The period criteria built later read these stored selections.
+                            MonthN = 1;
+                            monthNYear = ReportUtilities.GetCurrentFiscalYear();
                             ReportObjects.PeriodYearSelection1 = ReportUtilities.SetPeriodYearSelection(1);
                             ReportObjects.PeriodYearSelection2 = ReportUtilities.SetPeriodYearSelection(12);
                         }
@@ -1325,6 +1348,13 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -1703,6 +1733,12 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
                             throw new NoRecordsFoundException();
                         }
 
@@ -1990,6 +2026,15 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = Rpt1;
+                            ReportObjects.DataField2[1] = Rpt2;
+                            ReportObjects.DataField1[2] = Rpt3;
+                            ReportObjects.DataField2[2] = Str;
+                            ReportObjects.DataField1[3] = Fld40;
+                            ReportObjects.DataField2[3] = Fld41;
+                            ReportObjects.DataField1[4] = Fld42;
+                            ReportObjects.DataField2[4] = Fld43;
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -2177,7 +2222,8 @@ namespace ZalriRix.Reporting
                     
                     // In drill-down mode the period check, the default periods and the filter
                     // builder are skipped, and the filter comes from GlobalValues.RepWhr.
-                    if (!DDManager.IsDrillDownInEffect())
+                    bool FldSav = !DDManager.IsDrillDownInEffect();
+                    if (FldSav)
                     {
                         if (StandardReports.Rpt_Vfy_Prd(GlobalValues.RptCk1) != 0)
                             return;
@@ -2251,6 +2297,18 @@ namespace ZalriRix.Reporting
                         if (mFldMAX == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            if (FldSav)
+                            {
+                                ReportObjects.DataField1[1] = Rpt1;
+                                ReportObjects.DataField2[1] = Rpt2;
+                                ReportObjects.DataField1[2] = Rpt3;
+                                ReportObjects.DataField2[2] = Pcsp1;
+                                ReportObjects.DataField1[3] = Fld40;
+                                ReportObjects.DataField2[3] = Fld41;
+                                ReportObjects.DataField1[4] = Fld42;
+                                ReportObjects.DataField2[4] = Fld43;
+                            }
+                            GlobalValues.RepSel = OrgRepSel;
                             throw new NoRecordsFoundException();
                         }
 
@@ -2340,14 +2398,17 @@ namespace ZalriRix.Reporting
                     }
 
                     L2fort1:
-                    ReportObjects.DataField1[1] = Rpt1;
-                    ReportObjects.DataField2[1] = Rpt2;
-                    ReportObjects.DataField1[2] = Rpt3;
-                    ReportObjects.DataField2[2] = Pcsp1;
-                    ReportObjects.DataField1[3] = Fld40;
-                    ReportObjects.DataField2[3] = Fld41;
-                    ReportObjects.DataField1[4] = Fld42;
-                    ReportObjects.DataField2[4] = Fld43;
+                    if (FldSav)
+                    {
+                        ReportObjects.DataField1[1] = Rpt1;
+                        ReportObjects.DataField2[1] = Rpt2;
+                        ReportObjects.DataField1[2] = Rpt3;
+                        ReportObjects.DataField2[2] = Pcsp1;
+                        ReportObjects.DataField1[3] = Fld40;
+                        ReportObjects.DataField2[3] = Fld41;
+                        ReportObjects.DataField1[4] = Fld42;
+                        ReportObjects.DataField2[4] = Fld43;
+                    }
 
                     GlobalValues.RepSel = OrgRepSel;
                 }
