@@ -110,7 +110,7 @@ namespace ZalriRix.Reporting
                     // with any earlier selection appended after a comma. The value saved in RepSel
                     // at the start is written back at TheExit.
                     SAVERepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
-                    ZalriRix.ReportManager.GlobalValues.RepSel += myPayRollYear.ToString();
+                    ZalriRix.ReportManager.GlobalValues.RepSel = myPayRollYear.ToString();
 
                     if (!string.IsNullOrEmpty(SAVERepSel))
                     {
@@ -489,7 +489,7 @@ namespace ZalriRix.Reporting
                     RepFld += "employ.qt1med,employ.qt2med,employ.qt3med,employ.qt4med";
                     SAVERepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
 
-                    ZalriRix.ReportManager.GlobalValues.RepSel += myPayRollYear.ToString();
+                    ZalriRix.ReportManager.GlobalValues.RepSel = myPayRollYear.ToString();
 
                     if (!string.IsNullOrEmpty(SAVERepSel))
                     {
