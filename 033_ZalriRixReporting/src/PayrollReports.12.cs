@@ -130,16 +130,17 @@ namespace ZalriRix.Reporting
 						// With RptCk1 set, the carry forward comes from the employee's oldest
 						// snapshot year and the heading is relabelled. If that employee has no
 						// snapshot, the current sckbeg and the default label are kept.
+						String sHdrLne = RptLns[1];
 						if (GlobalValues.RptCk1 == 1)
 						{
 							int iSnapShotYear = SnapShot.GetOldestSnapShotYearForEmployee(Cn1, dEmpNum);
 							if (iSnapShotYear > 0)
 							{
 								dCurSck = MBString.Str_Num_Val(MiddleMan.GetField_FromSnapShot(Cn1, "employ", "sckbeg", dEmpNum.ToString(), "recnum", iSnapShotYear));
-								// RptLns[1] is changed in place and never reset, so later
-								// employees find the text already replaced. For a snapshot year of
+								// The relabel is made on a copy of RptLns[1] for this employee
+								// only. For a snapshot year of
 								// 2010 the label reads "Sick Carry Forward From 2009".
-								RptLns[1] = RptLns[1].Replace("Last Year Carry Forward Sick", "Sick Carry Forward From " + (iSnapShotYear - 1).ToString());
+								sHdrLne = RptLns[1].Replace("Last Year Carry Forward Sick", "Sick Carry Forward From " + (iSnapShotYear - 1).ToString());
 							}
 						}
 						else
@@ -159,12 +160,12 @@ namespace ZalriRix.Reporting
 						dTotal = dCurSck;
 
 						EmpLne[2] = MBString.Str_Fmt_Cur(dCurSck);
-						ReportUtilities.Rpt_Usg_Str(Cn1, "payrec*empnme,payrec*sckbeg", RptLns[1], EmpLne, ref FileOut, ref RptWdth,
+						ReportUtilities.Rpt_Usg_Str(Cn1, "payrec*empnme,payrec*sckbeg", sHdrLne, EmpLne, ref FileOut, ref RptWdth,
 													 ref GlobalValues.RptHdr, PageObject.eRowType.Heading);
-						RowReport = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, FileOut, ref RowCount);
+						RowReport = ReportUtilities.GetBottomDetailRows(sHdrLne + GlobalValues.CrtLnf, FileOut, ref RowCount);
 
 						// Drill-down for the employee heading
-						ReportUtilities.CodedReportMiracleWorker(RptLns[1], RowReport, drillDownController, ref RowCount,
+						ReportUtilities.CodedReportMiracleWorker(sHdrLne, RowReport, drillDownController, ref RowCount,
 						                                         "employ.recnum", "payrec*empnme", "", "");
 
 						// Record indexes follow this order: [1] recnum, [2] chkdte, [3] sckhrs,
@@ -379,15 +380,16 @@ namespace ZalriRix.Reporting
 						// With RptCk1 set, the carry forward comes from the oldest snapshot year
 						// for the employee. Otherwise only checks from the payroll year onward are
 						// listed.
+						String sHdrLne = RptLns[1];
 						if (GlobalValues.RptCk1 == 1)
 						{
 							int iSnapShotYear = SnapShot.GetOldestSnapShotYearForEmployee(Cn1, dEmpNum);
 							if (iSnapShotYear > 0)
 							{
 								dCurVac = MBString.Str_Num_Val(MiddleMan.GetField_FromSnapShot(Cn1, "employ", "vacbeg", dEmpNum.ToString(), "recnum", iSnapShotYear));
-								// RptLns[1] is changed in place, so the relabel made for one
-								// employee carries over to the next.
-								RptLns[1] = RptLns[1].Replace("Last Year Carry Forward Vacation", "Vacation Carry Forward From " + (iSnapShotYear - 1).ToString());
+								// The relabel is made on a copy of RptLns[1], so it applies to
+								// this employee only.
+								sHdrLne = RptLns[1].Replace("Last Year Carry Forward Vacation", "Vacation Carry Forward From " + (iSnapShotYear - 1).ToString());
 							}
 						}
 						else
@@ -402,12 +404,12 @@ namespace ZalriRix.Reporting
 						dTotal = dCurVac;
 
 						EmpLne[2] = MBString.Str_Fmt_Cur(dCurVac);
-						ReportUtilities.Rpt_Usg_Str(Cn1, "payrec*empnme,payrec*vacbeg", RptLns[1], EmpLne, ref FileOut, ref RptWdth,
+						ReportUtilities.Rpt_Usg_Str(Cn1, "payrec*empnme,payrec*vacbeg", sHdrLne, EmpLne, ref FileOut, ref RptWdth,
 							ref GlobalValues.RptHdr, PageObject.eRowType.Heading);
-						RowReport = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, FileOut, ref RowCount);
+						RowReport = ReportUtilities.GetBottomDetailRows(sHdrLne + GlobalValues.CrtLnf, FileOut, ref RowCount);
 
 						// Drill-down for the employee heading
-						ReportUtilities.CodedReportMiracleWorker(RptLns[1], RowReport, drillDownController, ref RowCount,
+						ReportUtilities.CodedReportMiracleWorker(sHdrLne, RowReport, drillDownController, ref RowCount,
 						                                         "employ.recnum", "payrec*empnme", "", "");
 
 						// Record indexes match the sick report: [3] sckhrs, [5] vachrs, [7]
