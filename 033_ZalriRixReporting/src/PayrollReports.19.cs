@@ -188,6 +188,7 @@ namespace ZalriRix.Reporting
                                     // re-read of Fields[Dta_Ndx] picks up the same row.
                                     Rec = MBString.ConvertToStringArray(Fields[Dta_Ndx]);
                                     P_Pst = MBString.Str_Num_Val(Rec[6]);
+                                    P_Grp = MBString.Str_Num_Val(Rec[2]);
                                     P_Jb1 = MBString.Str_Num_Val(Rec[1]);
                                 }
                             }
