@@ -82,6 +82,7 @@ namespace ZalriRix.Reporting
             int PayrollYear = 0;
             bool isAPriorYear = false;
             bool isStopped = false;
+            bool isFieldsSaved = false;
             string sRepSel = GlobalValues.RepSel;
 
             try
@@ -102,6 +103,7 @@ namespace ZalriRix.Reporting
                         // after printing when not in drill-down.
                         tmrFLn = ReportObjects.DataField1[1];
                         tmrFLr = ReportObjects.DataField2[1];
+                        isFieldsSaved = true;
 
                         ReportObjects.DataField1[1] = "employ.recnum";
                         ReportObjects.DataField2[1] = "employ.recnum";
@@ -522,16 +524,6 @@ namespace ZalriRix.Reporting
                         }
                     }
 
-                    // Restores the DataField slots saved above; drill-down never changed them.
-                    if (!DDManager.IsDrillDownInEffect())
-                    {
-                        ReportObjects.DataField1[1] = tmrFLn;
-                        ReportObjects.DataField2[1] = tmrFLr;
-                    }
-
-                    // RepSel is put back to its value on entry, whatever the selection routines
-                    // did to it.
-                    GlobalValues.RepSel = sRepSel;
                 }
             }
             catch (CustomErrorException err)
@@ -551,6 +543,19 @@ namespace ZalriRix.Reporting
                 // report name so callers handle a single error type.
                 var ex = new CustomErrorException("Error in Rpt05010431. " + e.Message);
                 throw ex;
+            }
+            finally
+            {
+                // Restores the DataField slots saved above; drill-down never changed them.
+                if (isFieldsSaved)
+                {
+                    ReportObjects.DataField1[1] = tmrFLn;
+                    ReportObjects.DataField2[1] = tmrFLr;
+                }
+
+                // RepSel is put back to its value on entry, whatever the selection routines
+                // did to it.
+                GlobalValues.RepSel = sRepSel;
             }
         }
 
