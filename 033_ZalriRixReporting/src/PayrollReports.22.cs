@@ -272,7 +272,7 @@ namespace ZalriRix.Reporting
                         Tot_Idx = 0;
                         Cmp_Tot = 0;
                         bool bUseTimeCardAmt = false;
-                        Sql_Rpt1 = "Select recnum from tmcdln.where recnum = " + Rel_Num.ToString();
+                        Sql_Rpt1 = "Select recnum from tmcdln where recnum = " + Rel_Num.ToString();
                         // This branch is taken for records with pay where the tmcdln count query
                         // returns zero. All their pay goes to the employee's default comp code.
                         if (Net_Wge > 0 && MiddleMan.Dbs_Qry_Cnt(con, Sql_Rpt1) == 0)
@@ -721,10 +721,10 @@ namespace ZalriRix.Reporting
                                     // collects the grand total across all codes.
                                     TotGrsByComp[I] += TotCmpGrs[I];
                                     TotWgeByComp[I] += TotCmpWge[I];
-                                    TotAmtByComp[I] += TotCmpAmt[I];
+                                    TotCmpByComp[I] += TotCmpAmt[I];
                                     TotGrsByComp[0] += TotCmpGrs[I];
                                     TotWgeByComp[0] += TotCmpWge[I];
-                                    TotAmtByComp[0] += TotCmpAmt[I];
+                                    TotCmpByComp[0] += TotCmpAmt[I];
                                     TotHrsByComp[I] += TotCmpHrs[I];
                                     TotHrsByComp[0] += TotCmpHrs[I];
                                     TotOvrByComp[I] += TotCmpHrsOvr[I];
