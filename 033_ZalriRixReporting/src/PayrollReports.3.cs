@@ -450,7 +450,7 @@ namespace ZalriRix.Reporting
             // EmpNum is a tab ended list of the employees already counted. An employee is added to
             // the headcount only the first time it appears, while its hours are added on every
             // row.
-            if ((EmpNum.IndexOf(FldDta[7] + "\t") + 1) == 0)
+            if ((("\t" + EmpNum).IndexOf("\t" + FldDta[7] + "\t") + 1) == 0)
             {
                 EmpNum += FldDta[7] + "\t";
                 Flg = true;
