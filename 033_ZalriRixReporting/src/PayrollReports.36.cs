@@ -499,6 +499,10 @@ namespace ZalriRix.Reporting
                 Sage.Diagnostics.Log.Exception(ex);
                 throw new CustomErrorException("Error in Rpt05010981. " + ex.Message);
             }
+            finally
+            {
+                ReportManager.GlobalValues.RepSel = strReportSelection;
+            }
         }
 
 
