@@ -520,8 +520,8 @@ namespace ZalriRix.Reporting
                                     CpFnd = -1;
                                     // The same difference is added to both pay and subject wages
                                     // for that code.
-                                    CdePay[compCode] = CdePay[compCode] + SubGrs - SubRcd;
-                                    CdeSub[compCode] = CdeSub[compCode] + SubGrs - SubRcd;
+                                    CdePay[compCode] = CdePay[compCode] + SubGrs - (SubRcd + nonSubRcd);
+                                    CdeSub[compCode] = CdeSub[compCode] + SubGrs - (SubRcd + nonSubRcd);
                                     empCompCode = wkrCst;
                                     empCompCodeArrayPosition = compCode;
                                 }
