@@ -70,6 +70,8 @@ namespace ZalriRix.Reporting
             // The selection is saved here, before the try block, so it can be written back once
             // the report has printed.
             string repSel = ReportManager.GlobalValues.RepSel;
+            string oldLeg1Field1 = ReportManager.ReportObjects.DataField1[1];
+            string oldLeg1Field2 = ReportManager.ReportObjects.DataField2[1];
 
             try
             {
@@ -79,11 +81,8 @@ namespace ZalriRix.Reporting
                     string SelQry = "Select " + Fld + " From employ";
 
                     // The first data-field pair is replaced with employ.recnum so the where clause
-                    // is built on the employee number. The old values are restored only when the
-                    // report reaches the end of the using block; if an exception is thrown they
-                    // stay changed.
-                    string oldLeg1Field1 = ReportManager.ReportObjects.DataField1[1];
-                    string oldLeg1Field2 = ReportManager.ReportObjects.DataField2[1];
+                    // is built on the employee number. The old values are restored in the finally
+                    // block, whether or not an exception is thrown.
                     ReportManager.ReportObjects.DataField1[1] = "employ.recnum";
                     ReportManager.ReportObjects.DataField2[1] = "employ.recnum";
 
@@ -355,12 +354,6 @@ namespace ZalriRix.Reporting
                         }
                     }
 
-                    // Restores the shared field mapping and the selection for later reports. This
-                    // is reached on the success path and when the screen check fails, but not
-                    // after an exception.
-                    ReportManager.ReportObjects.DataField1[1] = oldLeg1Field1;
-                    ReportManager.ReportObjects.DataField2[1] = oldLeg1Field2;
-                    ReportManager.GlobalValues.RepSel = repSel;
                 }
             }
             catch (ReportManager.CustomErrorException cee)
@@ -377,6 +370,13 @@ namespace ZalriRix.Reporting
             {
                 Sage.Diagnostics.Log.Exception(ex, "", "");
                 throw new ReportManager.CustomErrorException("Error in Rpt05010421. " + ex.Message);
+            }
+            finally
+            {
+                // Restores the shared field mapping and the selection for later reports.
+                ReportManager.ReportObjects.DataField1[1] = oldLeg1Field1;
+                ReportManager.ReportObjects.DataField2[1] = oldLeg1Field2;
+                ReportManager.GlobalValues.RepSel = repSel;
             }
         }
 
