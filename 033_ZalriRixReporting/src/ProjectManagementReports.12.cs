@@ -63,7 +63,7 @@ namespace ZalriRix.Reporting
                     FldLst = GlobalValues.AllFld;
                     // These invoice fields are added to the list that the screen layout check
                     // validates. Options 2 and 3 also add the job or vendor name.
-                    FldLst = FldLst + ",acpinv.invttl,acpinv.pchord.acpinv.status";
+                    FldLst = FldLst + ",acpinv.invttl,acpinv.pchord,acpinv.status";
                     if (GlobalValues.RptOpt == 2)
                     {
                         FldLst = FldLst + ",actrec.jobnme";
@@ -400,7 +400,7 @@ namespace ZalriRix.Reporting
 
                     /* *** Prep the fields to be used in the Report query */
                     FldLst = GlobalValues.AllFld;
-                    FldLst = FldLst + ",acpinv.recnum,acpinv.invnum,acpinv.invdte,acpinv.dscrpt,acpinv.invttl,acpinv.pchord.acpinv.status";
+                    FldLst = FldLst + ",acpinv.recnum,acpinv.invnum,acpinv.invdte,acpinv.dscrpt,acpinv.invttl,acpinv.pchord,acpinv.status";
 
                     if (GlobalValues.RptOpt == 2)
                     {
