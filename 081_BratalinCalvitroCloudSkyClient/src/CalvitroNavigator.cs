@@ -456,7 +456,10 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
         {
             Logger.LogMessageLine("Warning: Ein not enrolled");
 
-            webBrowser.Navigate(String.Format("{0}{1}?{2}", m_pageServerUrl, "/public/error/einnotenrolled.aspx", String.Format("ein={0}&vendor={1}&countryCode={2}", m_ein, m_vendor, m_countryCode)));
+            BeginInvoke((MethodInvoker)delegate
+            {
+                webBrowser.Navigate(String.Format("{0}{1}?{2}", m_pageServerUrl, "/public/error/einnotenrolled.aspx", String.Format("ein={0}&vendor={1}&countryCode={2}", m_ein, m_vendor, m_countryCode)));
+            });
         }
 
         private void _doCreateSession(object sender, DoWorkEventArgs e)
