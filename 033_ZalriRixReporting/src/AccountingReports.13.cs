@@ -138,10 +138,8 @@ namespace ZalriRix.Reporting
                             // just past the column name (plus one, because of the one-based index
                             // above).
                             string sReportGuid = sGlobalRepWhr.Substring(nJjLocalIndex + 13);
-                            // The second Substring is taken from sReportGuid using the same index
-                            // again, so the offset is relative to the original where clause
-                            // position rather than to the start of sReportGuid.
-                            sOrigBegPeriodYear = sReportGuid.Substring(nJjLocalIndex + 7);
+                            // The beginning period/year follows the BETWEEN of the remaining text.
+                            sOrigBegPeriodYear = sReportGuid.Substring(sReportGuid.ToUpper().IndexOf("BETWEEN") + 7).TrimStart();
                             // Everything up to the first "AND" is taken as the beginning
                             // period/year; if no "AND" follows, IndexOf returns -1 and Substring
                             // throws, which the general catch turns into a CustomErrorException.
