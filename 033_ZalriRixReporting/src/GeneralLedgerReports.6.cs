@@ -1364,9 +1364,9 @@ namespace ZalriRix.Reporting
 				  };
 
 				  // An invoice that is fully settled by payments plus discounts, with a zero
-				  // balance and a status other than 4, is listed. The comparison uses exact
-				  // equality on doubles.
-				  if (Math.Abs((double)DbtAmt) > 0 && Math.Abs((double)AmtPad) > 0 && InvBal == 0 && Math.Abs((double)InvTtl) - Math.Abs((double)DbtAmt) - Math.Abs((double)DsctAmt) == 0 && InvStat != 4)
+				  // balance and a status other than 4, is listed. The comparison is exact on
+				  // the decimal amounts.
+				  if (Math.Abs((double)DbtAmt) > 0 && Math.Abs((double)AmtPad) > 0 && InvBal == 0 && Math.Abs(InvTtl) - Math.Abs(DbtAmt) - Math.Abs(DsctAmt) == 0 && InvStat != 4)
 				  {
 					if (!bPassFive)
 					{
