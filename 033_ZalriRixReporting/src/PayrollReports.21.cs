@@ -682,8 +682,8 @@ namespace ZalriRix.Reporting
                 using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                 {
                     string FldNams = GlobalValues.AllFld;
-                    FldNams += ",actrec.jobnme.employ.fstnme,employ.midini,employ.lstnme,dlypyr.opreqp,dlypyr.eqpunt,dlypyr.oprhrs,dlypyr.stdhrs,dlypyr.idlhrs";
-                    FldNams += ",eqpmnt.oprcst,eqpmnt.stbcst,eqpmnt.idlcst.eqpmnt.eqpnme";
+                    FldNams += ",actrec.jobnme,employ.fstnme,employ.midini,employ.lstnme,dlypyr.opreqp,dlypyr.eqpunt,dlypyr.oprhrs,dlypyr.stdhrs,dlypyr.idlhrs";
+                    FldNams += ",eqpmnt.oprcst,eqpmnt.stbcst,eqpmnt.idlcst,eqpmnt.eqpnme";
                     FldNams = FldNams + StandardReports.Rpt_Fld_Clc() + StandardReports.Rpt_Whr_Fld();
                     if (StandardReports.Rpt_Chk_Scr(ref FldNams) == -1)
                     {
