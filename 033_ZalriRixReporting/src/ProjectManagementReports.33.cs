@@ -71,7 +71,7 @@ namespace ZalriRix.Reporting
                         string strsql;
 
                         strsql = "jobphs.phsnum,jobphs.phsnme";
-                        strsql = strsql + ",bdglin.cstcde,bdglin.ttlbdg,sbcgln.cstcde,sbcgln.bdgprc.prmchg.phsnum";
+                        strsql = strsql + ",bdglin.cstcde,bdglin.ttlbdg,sbcgln.cstcde,sbcgln.bdgprc,prmchg.phsnum";
                         strsql = strsql + ",jobcst." + "cstcde,jobcst." + "actprd,jobcst." + "cstamt,jobcst." + "status,jobcst." + "phsnum";
                         strsql = strsql + ",pcorln." + "cstcde,pcorln." + "linprc,pcorln." + "cancel,pcorln." + "extttl,pchord." + "status,pchord." + "phsnum";
 
