@@ -130,7 +130,7 @@ namespace ZalriRix.Reporting
 
 					ReportUtilities.Rpt_Whr_Rpt(conn, "jobphs.recnum", ref WhrFld);
 					PhsDatStr1 = "jobphs.phsnum,jobphs.phsnme";
-					PhsDatStr1 = PhsDatStr1 + ",bdglin.cstcde,bdglin.ttlbdg,sbcgln.cstcde,sbcgln.bdgprc.prmchg.phsnum";
+					PhsDatStr1 = PhsDatStr1 + ",bdglin.cstcde,bdglin.ttlbdg,sbcgln.cstcde,sbcgln.bdgprc,prmchg.phsnum";
 					PhsDatStr1 = PhsDatStr1 + ",jobcst.cstcde,jobcst.actprd,jobcst.cstamt,jobcst.status,jobcst.phsnum";
 					PhsDatStr1 = PhsDatStr1 + ",pcorln.cstcde,pcorln.linprc,pcorln.cancel,pcorln.extttl,pchord.status,pchord.phsnum";
 
