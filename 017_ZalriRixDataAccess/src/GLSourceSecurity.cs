@@ -128,6 +128,11 @@ namespace ZalriRix.DataAccess
                     }
                 }
 
+                if (whereClause.Length > 0)
+                {
+                    whereClause = "(" + whereClause + ")";
+                }
+
                 GetGLWhereClause(ref whereClause);
 
                 glSourceSecuritySQL += " Where " + whereClause;
@@ -152,6 +157,11 @@ namespace ZalriRix.DataAccess
                 queryTables = headerTableName + lineTableName + headerTableAlias;
 
                 glSourceSecuritySQL = "Select " + queryFields + " From " + queryTables;
+
+                if (whereClause.Length > 0)
+                {
+                    whereClause = "(" + whereClause + ")";
+                }
 
                 GetGLWhereClause(ref whereClause);
 
