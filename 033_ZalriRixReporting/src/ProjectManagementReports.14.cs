@@ -62,6 +62,7 @@ namespace ZalriRix.Reporting
             // The selection text is saved here, because drilldown mode rewrites it to append the
             // period criterion.
             string SaveSel = GlobalValues.RepSel;
+			bool Swapped = false;
 			try
 			{
 				using (Connection CurPrm = DatabaseConnection.singleton.Database.CreateConnection())
@@ -87,6 +88,7 @@ namespace ZalriRix.Reporting
                         AbrSel = ReportObjects.DataField2[3];
                         ReportObjects.DataField1[3] = "actrec.recnum";
                         ReportObjects.DataField2[3] = "actrec.recnum";
+						Swapped = true;
 						ReportUtilities.Rpt_Whr_Rpt(CurPrm, "actrec.jobtyp,actrec.status,actrec.recnum,actrec.sprvsr,actrec.slsemp,actrec.estemp", ref WhrRc, true);
 
 					}
@@ -342,16 +344,6 @@ namespace ZalriRix.Reporting
 						}
 					}
 
-					// The data fields swapped in before the filter was built are restored. This
-					// happens only outside drilldown, matching where they were saved.
-					if (!DDManager.IsDrillDownInEffect())
-					{
-						ReportObjects.DataField1[3] = SpecChar;
-						ReportObjects.DataField2[3] = AbrSel;
-					}
-					// The caller's selection text is restored on the normal path. An exception
-					// skips this line.
-					GlobalValues.RepSel = SaveSel;
 				}
 			}
 			catch (CustomErrorException Eek)
@@ -370,6 +362,17 @@ namespace ZalriRix.Reporting
 				// Unexpected errors are wrapped with the report number. Custom and no-records
 				// exceptions pass through after logging.
 				throw new CustomErrorException("Error in Rpt06010721. " + Ex.Message);
+			}
+			finally
+			{
+				// The data fields swapped in before the filter was built are restored, only
+				// when they were swapped. The caller's selection text is restored on every path.
+				if (Swapped)
+				{
+					ReportObjects.DataField1[3] = SpecChar;
+					ReportObjects.DataField2[3] = AbrSel;
+				}
+				GlobalValues.RepSel = SaveSel;
 			}
 		}
         /// <summary>
