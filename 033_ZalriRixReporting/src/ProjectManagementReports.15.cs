@@ -102,8 +102,8 @@ namespace ZalriRix.Reporting
 
 					// The report select fields are saved here and restored at PROCESS_END, so that
 					// later reports see the globals unchanged.
-					SavRptSelFlds = ReportObjects.DataField1[1];
-					SavRptWhrFlds = ReportObjects.DataField2[1];
+					SavRptSelFlds = ReportObjects.DataField1[3];
+					SavRptWhrFlds = ReportObjects.DataField2[3];
 					// Job number is placed in slot 3 so that the where builder filters on
 					// actrec.recnum.
 					ReportObjects.DataField1[3] = "actrec.recnum";
@@ -504,8 +504,8 @@ namespace ZalriRix.Reporting
 				// *************************************************************
 				// ** Restore the report select global values.
 				// *************************************************************
-				ReportObjects.DataField1[1] = SavRptSelFlds;
-				ReportObjects.DataField2[1] = SavRptWhrFlds;
+				ReportObjects.DataField1[3] = SavRptSelFlds;
+				ReportObjects.DataField2[3] = SavRptWhrFlds;
 				GlobalValues.RepSel = SavRepSel;
 			}
 			catch (CustomErrorException ex)
