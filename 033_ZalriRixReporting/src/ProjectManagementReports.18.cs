@@ -819,6 +819,8 @@ namespace ZalriRix.Reporting
 
                             lvDec13 = 0M;
                             lvDec14 = 0M;
+                            larbCst[1] = MBString.Str_Fmt_Cur(lvDec13);
+                            larbCst[2] = MBString.Str_Fmt_Cur(lvDec14);
 
                             //Need to handle div by 0
                             if (Math.Abs(lvDec5 + lvDec11) > 0)
@@ -925,11 +927,6 @@ namespace ZalriRix.Reporting
                             lvInt0 = 0;
                         }
                     }
-
-                    // Puts back the data field values saved before the selection was built.
-                    ReportObjects.DataField1[1] = lvWhr0;
-
-                    ReportObjects.DataField2[1] = lvWhr1;
                 }
             }
             catch (ZalriRix.ReportManager.CustomErrorException ex)
@@ -947,6 +944,17 @@ namespace ZalriRix.Reporting
                 Sage.Diagnostics.Log.Exception(ex, string.Empty, string.Empty);
                 //Log the error
                 throw new ZalriRix.ReportManager.CustomErrorException("Error in Rpt06010121. " + ex.Message);
+            }
+            finally
+            {
+                // Puts back the data field values saved before the selection was built, only
+                // outside drill down, where they were saved.
+                if (!ZalriRix.DrillDown.DDManager.IsDrillDownInEffect())
+                {
+                    ReportObjects.DataField1[1] = lvWhr0;
+
+                    ReportObjects.DataField2[1] = lvWhr1;
+                }
             }
         }
     }
