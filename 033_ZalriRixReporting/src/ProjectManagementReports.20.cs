@@ -148,6 +148,8 @@ namespace ZalriRix.Reporting
                     crtJobNum = ReportObjects.DataField2[1];
                     ReportObjects.DataField1[1] = "actrec.recnum";
                     ReportObjects.DataField2[1] = "actrec.recnum";
+                    try
+                    {
 
                     /* Report Specific Where Clause */
 
@@ -322,7 +324,7 @@ namespace ZalriRix.Reporting
                            }
 
                            // Cost codes with no amount in any array are skipped entirely.
-                           if (System.Math.Abs(Mtl[w1]) > 0 || Math.Abs(Budget[w1]) > 0 || Math.Abs(Pos[w1]) > 0 || Math.Abs(PrM[w1]) > 0 || Math.Abs(Bui[w1]) > 0 || Math.Abs(Oth[w1]) > 0) 
+                           if (System.Math.Abs(Mtl[w1]) > 0 || Math.Abs(Budget[w1]) > 0 || Math.Abs(Pos[w1]) > 0 || Math.Abs(PrM[w1]) > 0 || Math.Abs(Bui[w1]) > 0 || Math.Abs(Oth[w1]) > 0 || Math.Abs(Proposals[w1]) > 0) 
                            {
                                // IndIdn is cleared after the header prints, so each division
                                // header appears once, above its first printed cost code.
@@ -426,10 +428,14 @@ namespace ZalriRix.Reporting
                        // A fresh row array of the same size is created for the next job.
                        RptRws = new string[RptRws.GetUpperBound(0) + 1];
                 }      // All Report Lines
+                    }
+                    finally
+                    {
                 // This restores the data fields that were switched to actrec.recnum before the job
                 // query.
                 ReportObjects.DataField1[1] = RepNum;
                 ReportObjects.DataField2[1] = crtJobNum;
+                    }
             }
 
         }
