@@ -234,12 +234,13 @@ namespace ZalriRix.Reporting
                     Fld3dw = StandardReports.Rpt_Whr_Fld(); //add in where field into field list
                     Fldlst = Fldlst + Clc3dw + Fld3dw; //create the field list
 
-                    // When field validation fails, only the stop light is set. The report body is
-                    // skipped, but the saved header is still restored below.
+                    // When field validation fails, the stop light is set and the current header is
+                    // saved. The report body is skipped, but the saved header is still restored below.
                     if (StandardReports.Rpt_Chk_Scr(ref Fldlst) == -1) //validate fields
                     {
                         // Added to override printing statuslight Red on failure to print
                         PrintingStopLight.IsRed = true;
+                        Rpthdr = GlobalValues.RptHdr;
                     }
                     else
                     {
