@@ -38,6 +38,7 @@ namespace ZalriRix.Reporting
             string tmpSql = string.Empty;
             string tmpFld1 = string.Empty;
             string tmpFld2 = string.Empty;
+            bool fldSaved = false;
             string stsLin = string.Empty;
             string hdrLin = string.Empty;
             string rptLin = string.Empty;
@@ -113,6 +114,7 @@ namespace ZalriRix.Reporting
                     // DataField1 and DataField2 slot 1 are pointed at actrec.recnum, so the range
                     // filter applies to jobs. The saved values are put back after printing.
                     tmpFld2 = ReportObjects.DataField2[1];
+                    fldSaved = true;
                     ReportObjects.DataField1[1] = "actrec.recnum";
                     ReportObjects.DataField2[1] = "actrec.recnum";
 
@@ -405,10 +407,6 @@ namespace ZalriRix.Reporting
                             rptFields = new string[rptFields.GetUpperBound(0) + 1];
                         }
                     }
-                    // Puts back the saved data fields after all jobs are printed.
-                    ReportObjects.DataField1[1] = tmpFld1;
-                    ReportObjects.DataField2[1] = tmpFld2;
-
                 }//using sql connection
             }
             catch (ZalriRix.ReportManager.CustomErrorException ex)
@@ -427,6 +425,15 @@ namespace ZalriRix.Reporting
                 // Any other error is logged, then thrown again as a CustomErrorException that
                 // names this report.
                 throw new ZalriRix.ReportManager.CustomErrorException("Error in Rpt06011241. " + ex.Message);
+            }
+            finally
+            {
+                // Puts back the saved data fields once the report ends, whether or not it printed.
+                if (fldSaved)
+                {
+                    ReportObjects.DataField1[1] = tmpFld1;
+                    ReportObjects.DataField2[1] = tmpFld2;
+                }
             }
         }
 
