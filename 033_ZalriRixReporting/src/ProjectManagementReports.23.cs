@@ -124,10 +124,12 @@ namespace ZalriRix.Reporting
 					SejFld = ReportObjects.DataField2[1];
 
 					// The job selection is built against actrec.recnum, so the data fields are
-					// swapped out here. They are restored after the job loop, but not when an
+					// swapped out here. They are restored after the job loop, also when an
 					// exception leaves early.
 					ReportObjects.DataField1[1] = "actrec.recnum";
 					ReportObjects.DataField2[1] = "actrec.recnum";
+					try
+					{
 					ReportUtilities.Rpt_Whr_Rpt( cChSql, "actrec.recnum", ref JobWhr);
 
 					// With no selection given, every job with recnum above 0 is reported.
@@ -538,8 +540,12 @@ namespace ZalriRix.Reporting
 						}
 					}
 
-					ReportObjects.DataField1[1] = SleFld;
-					ReportObjects.DataField2[1] = SejFld;
+					}
+					finally
+					{
+						ReportObjects.DataField1[1] = SleFld;
+						ReportObjects.DataField2[1] = SejFld;
+					}
 				}
 			}
 			catch(CustomErrorException cee)
