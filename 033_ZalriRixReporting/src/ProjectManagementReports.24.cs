@@ -333,11 +333,11 @@ namespace ZalriRix.Reporting
                     {
                         Fst = -1;
                     }
-                    else if (Blk == Job3)
+                    if (Blk == Job3)
                     {
                         Scd = -1;
                     }
-                    else if (Blk == Job4)
+                    if (Blk == Job4)
                     {
                         Thd = -1;
                     }
