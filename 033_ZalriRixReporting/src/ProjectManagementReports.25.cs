@@ -63,7 +63,7 @@ namespace ZalriRix.Reporting
                                     var PstSbj = MBString.Str_Nxt_Stx(ref TaxSts, "\t").ToUpper() == "Y";
                                     if (PstSbj)
                                     {
-                                        var PstAmt = GetPST(connection, MBString.Str_Num_Val(RecFetchVI[5]), MBString.Str_Num_Val(RecFetchVI[2]), GstSbj, PstSbj);
+                                        var PstAmt = GetPST(connection, MBString.Str_Num_Val(RecFetchVI[5]), MBString.Str_Num_Val(RecFetchVI[1]), GstSbj, PstSbj);
                                         CmtCon[Idx] = CmtCon[Idx] + PstAmt;
                                         CmtCon[0] = CmtCon[0] + PstAmt;
                                     }
@@ -576,6 +576,11 @@ namespace ZalriRix.Reporting
                                         Red_Pbl_PchSlsTax(connection, ref SalesTx, Ext, RecFetchPB, Job, Ven, Vnd, PO, GlobalValues.CmpPer);
                                         CmtPos[Idx] = CmtPos[Idx] + (Ext * MBString.Str_Num_Val(RecFetchPB[5])) + SalesTx;
                                         CmtPos[0] = CmtPos[0] + (Ext * MBString.Str_Num_Val(RecFetchPB[5])) + SalesTx;
+                                    }
+                                    else
+                                    {
+                                        CmtPos[Idx] = CmtPos[Idx] + amount;
+                                        CmtPos[0] = CmtPos[0] + amount;
                                     }
                                 }
                                 else
