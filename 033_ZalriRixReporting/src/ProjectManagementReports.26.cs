@@ -343,6 +343,8 @@ namespace ZalriRix.Reporting
 					string savedData2 = ReportObjects.DataField2[3];
 					ReportObjects.DataField1[3] = "actrec.recnum";
 					ReportObjects.DataField2[3] = "actrec.recnum";
+					try
+					{
 					string Cmd = "Select actrec.recnum,actrec.jobnme,actrec.cntrct from actrec";
 					ReportUtilities.Rpt_Whr_Rpt(connection, "actrec.jobtyp,actrec.status,actrec.recnum", ref Pst_Whr);
 					if (Pst_Whr != "")
@@ -594,11 +596,15 @@ namespace ZalriRix.Reporting
 							ReportUtilities.Rpt_End_Rpt(connection, ref RptHdr);// End Of Report
 						}
 					}
+					}
+					finally
+					{
 					// Puts back the data-field columns and the report selection that were changed
 					// for the job query.
 					ReportObjects.DataField1[3] = savedData1; //Fix to do the sort of Job number properly in the query
 					ReportObjects.DataField2[3] = savedData2; //Fix to do the sort of Job number properly in the query
 					GlobalValues.RepSel = savedRepSel;
+					}
 				}
 			}
 			catch (CustomErrorException cee)
