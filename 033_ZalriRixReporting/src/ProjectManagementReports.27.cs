@@ -51,6 +51,7 @@ namespace ZalriRix.Reporting
             string Exc = string.Empty;
             int gCnt = 0;
             bool cancelled = false;
+            bool idxSaved = false;
 
 
             mDrillDownController = drillDownController;
@@ -62,6 +63,7 @@ namespace ZalriRix.Reporting
                     Des = GlobalValues.RptHdr;
                     idxfld1 = ReportObjects.DataField1[1];
                     idxfld2 = ReportObjects.DataField2[1];
+                    idxSaved = true;
                     // The two index fields are pointed at actrec.recnum for the length of this
                     // report. The saved values are put back after the job loop ends.
                     ReportObjects.DataField1[1] = "actrec.recnum";
@@ -376,10 +378,6 @@ namespace ZalriRix.Reporting
                             }
                         }
 
-                    // Restores the index fields saved before the report started, so later reports
-                    // see their own settings.
-                    ReportObjects.DataField1[1] = idxfld1;
-                    ReportObjects.DataField2[1] =idxfld2;
                     }
 
             }
@@ -400,6 +398,16 @@ namespace ZalriRix.Reporting
                 {
                 Sage.Diagnostics.Log.Exception(exError, "", "");
                 throw new CustomErrorException("Error in Rpt06040621. " + exError.Message);
+                }
+            finally
+                {
+                // Restores the index fields saved before the report started, so later reports
+                // see their own settings.
+                if (idxSaved)
+                    {
+                    ReportObjects.DataField1[1] = idxfld1;
+                    ReportObjects.DataField2[1] =idxfld2;
+                    }
                 }
             }
 
