@@ -418,7 +418,10 @@ namespace ZalriRix.Reporting
                         // years.
                         ZalriRix.ReportManager.ReportUtilities.Rpt_Whr_Rpt(pConn, "jobcst.trndte,jobcst.actprd", ref WhrSql);
                         costSelection = WhrSql;
-                        LsSql = (string)LsSql + " And " + WhrSql;
+                        if (WhrSql.Length > 0)
+                        {
+                            LsSql = (string)LsSql + " And " + WhrSql;
+                        }
                         string[] pSplitString = new string[] { };
                         ZalriRix.DataAccess.RowData LoRowData = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
                         List<string> LoRecords = LoRowData.GetFieldData();
@@ -486,7 +489,10 @@ namespace ZalriRix.Reporting
 
                         ZalriRix.ReportManager.ReportUtilities.Rpt_Whr_Rpt(pConn, "acrinv.invdte,acrinv.actper", ref WhrSql);
                         arSelection = WhrSql;
-                        LsSql = (string)LsSql + " And " + WhrSql;
+                        if (WhrSql.Length > 0)
+                        {
+                            LsSql = (string)LsSql + " And " + WhrSql;
+                        }
 
                         pSplitString = new string[] { };
                         ZalriRix.DataAccess.RowData LoRowData2 = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
@@ -565,7 +571,10 @@ namespace ZalriRix.Reporting
 
                         ZalriRix.ReportManager.ReportUtilities.Rpt_Whr_Rpt(pConn, "srvinv.invdte,srvinv.actper", ref WhrSql);
                         serviceSelection = WhrSql;
-                        LsSql = (string)LsSql + " And " + WhrSql;
+                        if (WhrSql.Length > 0)
+                        {
+                            LsSql = (string)LsSql + " And " + WhrSql;
+                        }
 
                         pSplitString = new string[] { };
                         ZalriRix.DataAccess.RowData LoRowData4 = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
