@@ -121,9 +121,14 @@ namespace ZalriRix.Reporting
                             }
 
                             // When intInclSales is 1 on the Canada version, this branch adds
-                            // nothing, so only the PST above reaches CmtPos for the line.
+                            // only the line amount, since the PST is added above.
                             if (intInclSales == 1)
                             {
+                                if (GlobalValues.IsCanadaVersion)
+                                {
+                                    CmtPos[ItmNum] = CmtPos[ItmNum] + (Quantity * MBString.Str_Num_Val(FldDtl[5]));
+                                    CmtPos[0] = CmtPos[0] + (Quantity * MBString.Str_Num_Val(FldDtl[5]));
+                                }
                                 if (!GlobalValues.IsCanadaVersion)
                                 {
                                     // CurTex is overwritten by PchSlsTax for each line, so it
