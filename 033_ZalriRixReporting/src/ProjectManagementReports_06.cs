@@ -113,6 +113,8 @@ namespace ZalriRix.Reporting
                     sWhrRptJBL = "Select " + sFldClcJBL + " from bdglin Where cstcde > 0";
                     fldclc_org = ReportObjects.DataField1[2];
                     whrrpt_org = ReportObjects.DataField2[2];
+                    try
+                    {
                     ReportObjects.DataField1[2] = "bdglin.recnum";
                     ReportObjects.DataField2[2] = "bdglin.recnum";
                     // Rpt_Whr_Rpt builds its filter from the field held in DataField1[2] and
@@ -525,12 +527,15 @@ namespace ZalriRix.Reporting
                         }
                         #endregion
                     }   //IsRed = false
-
+                    }
+                    finally
+                    {
                     // Restores the caller's field settings and selection that were overwritten to
                     // build the filters.
                     ReportObjects.DataField1[2] = fldclc_org;
                     ReportObjects.DataField2[2] = whrrpt_org;
                     GlobalValues.RepSel = repsel_org;
+                    }
                 } // using (Connection)  
             }
             catch (VELNENIX.ReportManager.CustomErrorException ex)
