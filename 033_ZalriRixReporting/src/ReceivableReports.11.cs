@@ -118,8 +118,8 @@ namespace ZalriRix.Reporting
 
                     // DataField1/DataField2 entries 1 to 3 are shared and are pointed at this
                     // report's columns so Rpt_Whr_Rpt builds the filter against them. They are put
-                    // back after the report runs, but an exception skips that step and leaves them
-                    // changed.
+                    // back after the report runs and before an empty result is reported; any other
+                    // exception leaves them changed.
                     PrvFld1 = ReportObjects.DataField1[1];
                     PrvFld2 = ReportObjects.DataField2[1];
                     PrvFld3 = ReportObjects.DataField1[2];
@@ -178,6 +178,12 @@ namespace ZalriRix.Reporting
                         if (LclRetRecCnt == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = PrvFld1;
+                            ReportObjects.DataField2[1] = PrvFld2;
+                            ReportObjects.DataField1[2] = PrvFld3;
+                            ReportObjects.DataField2[2] = PrvFld4;
+                            ReportObjects.DataField1[3] = PrvFld5;
+                            ReportObjects.DataField2[3] = PrvFld6;
                             throw new NoRecordsFoundException();
                         }
 
