@@ -83,6 +83,7 @@ namespace ZalriRix.Reporting
                         // Only the client and job layouts need the client and job name columns.
                         case 2:
                         case 3:
+                        case 4:
                             fieldList += ",acrinv.jobnum,actrec.clnnum,actrec.jobnme,reccln.clnnme";
                             break;
                     }
@@ -677,7 +678,7 @@ namespace ZalriRix.Reporting
                                 // together.
                                 if (j + 1 < combinedAgingResults.Length)
                                 {
-                                    if (combinedAgingResults[j + 1].JobNumber != thisJobNumber)
+                                    if (combinedAgingResults[j + 1].JobNumber != thisJobNumber || combinedAgingResults[j + 1].ClientNumber != thisClientNumber)
                                     {
                                         subTotalLevel = 1;
                                         arrDataInput[1] = "Job Totals:";
