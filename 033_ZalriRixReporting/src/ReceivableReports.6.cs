@@ -161,6 +161,8 @@ namespace ZalriRix.Reporting
                     if (FNumRec == 0)
                     {
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[1] = FOldFld1;
+                        ReportObjects.DataField2[1] = FOldFld2;
                         throw new NoRecordsFoundException();
                     }
                     foreach (var fieldData in fieldsData)
