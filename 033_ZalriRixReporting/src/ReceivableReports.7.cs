@@ -47,6 +47,7 @@ namespace ZalriRix.Reporting
             string OldWhere = string.Empty;
             string SavFld1 = string.Empty;
             string SavFld2 = string.Empty;
+            bool FldsSaved = false;
             decimal CstDiv = 0;
             decimal CurDiv = 0;
             string SQJrn = string.Empty;
@@ -108,6 +109,7 @@ namespace ZalriRix.Reporting
                     //Save the datafield values to restore at the end of the report.
                     SavFld1 = ReportObjects.DataField1[1];
                     SavFld2 = ReportObjects.DataField2[1];
+                    FldsSaved = true;
                     // Both data fields are pointed at timmat.recnum so the user's selection
                     // filters jobs. Every exit path has to put the saved values back, including
                     // the early return and the end of the method.
@@ -451,6 +453,14 @@ namespace ZalriRix.Reporting
             {
                 Log.Exception(ex);
                 throw new CustomErrorException("Error in Rpt03100826. " + ex.Message);
+            }
+            finally
+            {
+                if (FldsSaved)
+                {
+                    ReportObjects.DataField1[1] = SavFld1;
+                    ReportObjects.DataField2[1] = SavFld2;
+                }
             }
         }
     }
