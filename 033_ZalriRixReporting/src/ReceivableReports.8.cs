@@ -61,6 +61,7 @@ namespace ZalriRix.Reporting
 			string PRFlds = string.Empty;
 			string GrnTxt = string.Empty;
 			bool Stopped = false;
+			bool FieldsSaved = false;
 			try
 			{
 				using (Connection cn = DatabaseConnection.singleton.Database.CreateConnection())
@@ -112,6 +113,7 @@ namespace ZalriRix.Reporting
 					// the values they had before.
 					Field6 = ReportObjects.DataField1[1];
 					Field7 = ReportObjects.DataField2[1];
+					FieldsSaved = true;
 					ReportObjects.DataField1[1] = "timmat.recnum";
 					ReportObjects.DataField2[1] = "timmat.recnum";
 					ReportUtilities.Rpt_Whr_Rpt(cn, "timmat.recnum", ref WhereFlds);
@@ -410,6 +412,14 @@ namespace ZalriRix.Reporting
 				// Any other error is logged and replaced by a CustomErrorException that carries
 				// the report name and the original message.
 				throw new CustomErrorException("Error in Rpt03100836. " + w3.Message);
+			}
+			finally
+			{
+				if (FieldsSaved)
+				{
+					ReportObjects.DataField1[1] = Field6;
+					ReportObjects.DataField2[1] = Field7;
+				}
 			}
 		}
 	}
