@@ -83,10 +83,11 @@ namespace ZalriRix.Reporting
 					string gblDF10 = ReportObjects.DataField1[1];
 					string gblDF20 = ReportObjects.DataField2[1];
 					// The account selection is forced to actrec.recnum for this report. The user's
-					// values are saved above and restored after the report, but only on the normal
-					// path, not when an exception is thrown.
+					// values are saved above and restored after the report, on every path.
 					ReportObjects.DataField1[1] = "actrec.recnum";
 					ReportObjects.DataField2[1] = "actrec.recnum";
+					try
+					{
 
 					ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection1, out Prd1, out Year1);
 					ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection2, out Prd2, out Year2);
@@ -392,9 +393,13 @@ namespace ZalriRix.Reporting
 						}
 					} // PStopLight.IsRed = False
 
+					}
+					finally
+					{
 					// Restore User Selecteions
 					ReportObjects.DataField1[1] = gblDF10;
 					ReportObjects.DataField2[1] = gblDF20;
+					}
 				}
 			}
 			catch (CustomErrorException ErrCex)
