@@ -136,13 +136,13 @@ namespace ZalriRix.Reporting
                 s = "Criteria: " + MBString.Str_Nxt_Str(1, ref _header, CrLf);
                 g.DrawString(s, f, br, pt);
                 // Criteria and Note get a blank line after them; the note's "|" separators become
-                // CRLFs, so DrawString spreads it over several lines while pt.Y advances only two.
+                // CRLFs, so DrawString spreads it over several lines and pt.Y advances past each.
                 pt.Y += (lineHt * 2);
 
                 s = "Note: " + MBString.Str_Nxt_Str(1, ref _header, CrLf);
                 s = s.Replace("|", CrLf);
                 g.DrawString(s, f, br, pt);
-                pt.Y += (lineHt * 2);
+                pt.Y += (lineHt * (s.Split(new string[] { CrLf }, StringSplitOptions.None).Length + 1));
 
                 s = "New Form: " + MBString.Str_Nxt_Str(1, ref _header, CrLf);
                 g.DrawString(s, f, br, pt);
