@@ -298,7 +298,7 @@ namespace ZalriRix.Reporting
                                 {
                                     lngLeftMargin = 1;
                                 }
-                                if (lngLeftMargin == intTskTyp)
+                                if (lngLeftMargin == intTskTyp && MBString.Str_Num_Val(strRowDat[4]) != 0)
                                 {
                                     // Spreads the line's extended total evenly over the task
                                     // duration, giving a per-day amount. For example, 500 over a
