@@ -287,9 +287,9 @@ namespace ZalriRix.Reporting
                       int prdEndYr = MBDate.GetYearValue(info.PayPeriodEnd);
                         
                       // A period is kept when either its start or its end falls in the chosen
-                      // month and year. Because year and month are tested separately, a period can
-                      // pass on a year match from one end and a month match from the other.
-                      if (prdStartYr == myCalYear || prdEndYr ==  myCalYear)
+                      // month and year. Year and month are tested together for each end, so both
+                      // must match on the same end.
+                      if ((prdStartYr == myCalYear && prdStartMth == sCalMonth) || (prdEndYr == myCalYear && prdEndMth == sCalMonth))
                       {
 
 
@@ -604,9 +604,9 @@ namespace ZalriRix.Reporting
                      CmLn[3] = (rec[3]);
                      CmLn[4] = MBString.Str_Fmt_Num(L2invamt);
 
-                     // The row is printed from rec, the raw fields, not CmLn. CmLn[1] to CmLn[4]
-                     // are filled but not used for the detail line.
-                     ReportUtilities.Rpt_Usg_Str(conn, "acrinv.recnum,acrinv.invnum,acrinv.invdte,acrinv.invamt", RptLns[1], rec, ref CmSt, ref Wdt, ref GlobalValues.RptHdr);
+                     // The row is printed from CmLn, which holds the first three raw fields and
+                     // the invoice amount including tax.
+                     ReportUtilities.Rpt_Usg_Str(conn, "acrinv.recnum,acrinv.invnum,acrinv.invdte,acrinv.invamt", RptLns[1], CmLn, ref CmSt, ref Wdt, ref GlobalValues.RptHdr);
 
                      //set the row to be the last row
                      dwn = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, CmSt, ref height);
