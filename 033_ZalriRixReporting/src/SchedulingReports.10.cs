@@ -110,7 +110,7 @@ namespace ZalriRix.Reporting
                         SQLPos = GlobalValues.RptSql.ToLower().IndexOf(" order ") + 1;
                         if (SQLPos > 0)
                         {
-                            SQLPart = GlobalValues.RptSql.Substring(SQLPos - 1);
+                            SQLPart = GlobalValues.RptSql.Substring(SQLPos - 1).ToLower().Replace("schedl.", "schlin.");
                         }
                     }
                     String SQLStr = "schlin.recnum,schlin.phsnum,schlin.tsknum,schlin.tsknme,schlin.tskdur,schlin.tsktyp,schlin.fxddte,schlin.strdte,schlin.findte,schlin.tskflt,schlin.ntetxt,schlin.linnum";
