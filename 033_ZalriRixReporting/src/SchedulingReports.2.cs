@@ -90,8 +90,9 @@ namespace ZalriRix.Reporting
                         "actpay.addrs1,actpay.addrs2,actpay.ctynme,actpay.state_,actpay.zipcde From schsub," +
                         "actpay,schsub inner join actpay on schsub.subnum = actpay.recnum";
                     // Column 2 of the user's selection fields is pointed at schsub.recnum while
-                    // the report runs and put back at the end; an exception leaves the override in
-                    // place because the restore is not in a finally block.
+                    // the report runs and put back at the end or before an empty result is reported;
+                    // any other exception leaves the override in place because the restore is not
+                    // in a finally block.
                     wLhsFld = ReportObjects.DataField1[2];
                     wFlds = ReportObjects.DataField2[2];
                     ReportObjects.DataField1[2] = "schsub.recnum";
@@ -127,6 +128,8 @@ namespace ZalriRix.Reporting
                     if (HdrFldCnt == 0)
                     {
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[2] = wLhsFld;
+                        ReportObjects.DataField2[2] = wFlds;
                         throw new NoRecordsFoundException();
                     }
                     while (row < fields.Count)
@@ -271,6 +274,8 @@ namespace ZalriRix.Reporting
                     if (RecsFound == false && row >= fields.Count)
                     {
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[2] = wLhsFld;
+                        ReportObjects.DataField2[2] = wFlds;
                         throw new NoRecordsFoundException();
                     }
 
@@ -372,6 +377,8 @@ namespace ZalriRix.Reporting
                     if (HdrFldCnt == 0)
                     {
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[2] = wLhsFld;
+                        ReportObjects.DataField2[2] = wFlds;
                         throw new NoRecordsFoundException();
                     }
                    
@@ -393,6 +400,7 @@ namespace ZalriRix.Reporting
                         GlobalValues.VarDta[2] = GlobalValues.VarDta[2] + " " +
                                                 MiddleMan.GetField(database, "employ", "lstnme", keyArray[1], "recnum");
                         GlobalValues.VarDta[3] = keyArray[2] + "   " + MiddleMan.GetField(database, "actrec", "jobnme", keyArray[2], "recnum");
+                        vWrk3 = keyArray[2];
                         GlobalValues.VarDta[5] = keyArray[3] + "   " + MiddleMan.GetField(database, "schtsk", "tsknme", keyArray[3], "recnum");
                         keyArray[3] = (MBString.Str_Num_Val(keyArray[3])).ToString();
                         v2Jnd = "schlin.strdte,schlin.findte,schlin.phsnum";
@@ -444,7 +452,7 @@ namespace ZalriRix.Reporting
                             {
                                 Dictionary<string, string> filter = new Dictionary<string, string>();
                                 filter.Add("phsnum", MBString.Str_Num_Val(aRow[3]).ToString());
-                                filter.Add("recnum", MBString.Str_Num_Val(keyArray[2]).ToString());
+                                filter.Add("recnum", MBString.Str_Num_Val(vWrk3).ToString());
                                 GlobalValues.VarDta[4] = aRow[3] + "   " + MiddleMan.GetField(database, "jobphs", "phsnme", filter);
                             }
                             // With a start of 100 and a finish of 102 this prints three lines.
@@ -595,6 +603,7 @@ namespace ZalriRix.Reporting
                         if (PrintingStopLight.IsRed) break;
                         GlobalValues.VarDta[2] = MiddleMan.GetField(database, "eqpmnt", "eqpnme", keyArray[1], "recnum");
                         GlobalValues.VarDta[3] = keyArray[2] + "   " + MiddleMan.GetField(database, "actrec", "jobnme", keyArray[2], "recnum");
+                        vWrk3 = keyArray[2];
                         GlobalValues.VarDta[5] = keyArray[3] + "   " + MiddleMan.GetField(database, "schtsk", "tsknme", keyArray[3], "recnum");
                         keyArray[3] = (MBString.Str_Num_Val(keyArray[3])).ToString();
                         v2Jnd = "schlin.strdte,schlin.findte,schlin.phsnum";
@@ -646,7 +655,7 @@ namespace ZalriRix.Reporting
                             {
                                 Dictionary<string, string> filter = new Dictionary<string, string>();
                                 filter.Add("phsnum", MBString.Str_Num_Val(aRow[3]).ToString());
-                                filter.Add("recnum", MBString.Str_Num_Val(keyArray[2]).ToString());
+                                filter.Add("recnum", MBString.Str_Num_Val(vWrk3).ToString());
                                 GlobalValues.VarDta[4] = aRow[3] + "   " + MiddleMan.GetField(database, "jobphs", "phsnme", filter);
                             }
                             // Prints one line per day from start to finish. After the first day,
