@@ -28,6 +28,7 @@ namespace ZalriRix.Reporting
             // These vars need to be restored after the report is complete
             string oldDataField1 = string.Empty;
             string oldDataField2 = string.Empty;
+            bool dataFieldsOverridden = false;
 
             string sPhase = string.Empty;       //Phase number
             string sTaskNme = string.Empty;     //Task Name
@@ -93,8 +94,9 @@ namespace ZalriRix.Reporting
                         oldDataField1 = ReportObjects.DataField1[1];
                         oldDataField2 = ReportObjects.DataField2[1];
                         // Both data fields are overridden with schlin.recnum; they must be
-                        // restored through ResetDataFieldValues, which only the catch blocks call
+                        // restored through ResetDataFieldValues, which the finally block calls
                         // here.
+                        dataFieldsOverridden = true;
                         ReportObjects.DataField1[1] = "schlin.recnum";
                         ReportObjects.DataField2[1] = "schlin.recnum";
 
@@ -457,6 +459,11 @@ namespace ZalriRix.Reporting
                 ResetDataFieldValues(oldDataField1, oldDataField2);
                 throw new CustomErrorException("Error in Rpt10010521. " + e.Message);
             }
+            finally
+            {
+                if (dataFieldsOverridden)
+                    ResetDataFieldValues(oldDataField1, oldDataField2);
+            }
         }
 
         /// <summary>
@@ -741,7 +748,7 @@ namespace ZalriRix.Reporting
                     sRcd[2] = "0";
 
                 // If not contains, add it
-                if (phaseList[iJobIx].IndexOf(sRcd[2] + ",") == -1)
+                if (phaseList[iJobIx].IndexOf("," + sRcd[2] + ",") == -1)
                     phaseList[iJobIx] = phaseList[iJobIx] + sRcd[2] + ",";
             }
         }
