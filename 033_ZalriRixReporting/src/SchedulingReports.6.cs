@@ -156,10 +156,10 @@ namespace ZalriRix.Reporting
                             if (ReportObjects.IsVisible2[3] && ReportObjects.Selection2[3] != "")
                                 strDte = MBDate.Date2Num(ReportObjects.Selection2[3]);
                         }
-                        // With no typed date, the range comes from the tasks. endDte ends up as
+                        // Any bound not typed comes from the tasks. endDte ends up as
                         // the earliest start and strDte as the latest finish, and the day loop
                         // runs from endDte up to strDte.
-                        if (endDte.Equals(0))
+                        if (endDte.Equals(0) || strDte.Equals(0))
                         {
                             // A task with a blank start or finish keeps StrPer/EndPer from the
                             // previous row, so it does not reset the range to zero.
@@ -170,7 +170,7 @@ namespace ZalriRix.Reporting
                                     StrPer = MBDate.Date2Num(TskDta[5]);
                                 if (TskDta[6] != "")
                                     EndPer = MBDate.Date2Num(TskDta[6]);
-                                if (endDte.Equals(0) || StrPer < endDte)
+                                if (ReportObjects.Selection1[3] == "" && (endDte.Equals(0) || StrPer < endDte))
                                     endDte = StrPer;
                                 if (strDte.Equals(0) || EndPer > strDte)
                                     strDte = EndPer;
@@ -270,7 +270,7 @@ namespace ZalriRix.Reporting
                                             if (MBString.Str_Num_Val(TskDta[4]) != (0))
                                                 TtlDay[CstTypNdx] = TtlDay[CstTypNdx] + (TmpVal / MBString.Str_Num_Val(TskDta[4]));
                                             else
-                                                TtlDay[CstTypNdx] = 0;
+                                                TtlDay[CstTypNdx] = TtlDay[CstTypNdx] + 0;
                                         }
                                     }
                                 }
