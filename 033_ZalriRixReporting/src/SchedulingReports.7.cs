@@ -140,9 +140,9 @@ namespace ZalriRix.Reporting
               else
                 JobNoh = -1;
             }
-            // Only jobs whose end date from Red_Sch falls after today count as in progress. Jobs
-            // ending today or earlier are not shown here.
-            if (EndDte > MBDate.Date2Num(MBDate.CurDte()))
+            // Only jobs whose end date from Red_Sch falls on or after today count as in progress.
+            // Jobs ending earlier are not shown here.
+            if (EndDte >= MBDate.Date2Num(MBDate.CurDte()))
             {
               RptJob = RptJob + 1;
               Sch_Lin_Dtl(localconnection, JobNo, RptFld, ref Cmpcot, LstCmp, ref EndDte, DtaDte, ref orgdystotal, ref wrkdystotal, ref prccmptotal, ref vardystotal, ref nonwrkdystotal, ref varprctotal, ref curdystotlal, 0);
@@ -299,8 +299,8 @@ namespace ZalriRix.Reporting
               else
                 JobNoh = -1;
             }
-            // Jobs ending today are neither before nor after today, so they print in neither the
-            // in-progress nor the completed section.
+            // Jobs ending today are not before today, so they print in the in-progress section
+            // rather than here.
             if (EndDte < MBDate.Date2Num(MBDate.CurDte()))
             {
               CmpJob = CmpJob + 1;
