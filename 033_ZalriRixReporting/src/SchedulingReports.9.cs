@@ -26,8 +26,8 @@ namespace ZalriRix.Reporting
             #region
             string[] FamLst = new string[2];
             string[] JD = new string[13];
-            string DAT = string.Empty, DTS = string.Empty, SQL = string.Empty, CHK = string.Empty, WHR = string.Empty
-            , TPC = string.Empty, DTF = string.Empty, FLD = string.Empty, WFLD = string.Empty, NewSQL = string.Empty
+            string DAT = string.Empty, DTS = ReportObjects.DataField2[1], SQL = string.Empty, CHK = string.Empty, WHR = string.Empty
+            , TPC = string.Empty, DTF = ReportObjects.DataField1[1], FLD = string.Empty, WFLD = string.Empty, NewSQL = string.Empty
             , Temp = string.Empty, strr = string.Empty, curSql = string.Empty, SelTxt = string.Empty;
 
             int LNR = 0, cnt = 0, cdesh = 0, tsearly = 0, efday = 0, efcnt = 0, LAENET = 0, tempLv2 = 0;
@@ -564,6 +564,11 @@ namespace ZalriRix.Reporting
             {
                 Log.Exception(ex, "");
                 throw new CustomErrorException("Error in Rpt10010646. " + ex.Message);
+            }
+            finally
+            {
+                ReportObjects.DataField1[1] = DTF;
+                ReportObjects.DataField2[1] = DTS;
             }
         }
 
