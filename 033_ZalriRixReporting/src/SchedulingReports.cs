@@ -273,6 +273,7 @@ namespace ZalriRix.Reporting
             string phaseName = string.Empty;
             string lastPhase = string.Empty;
             bool stopped = false;
+            bool fieldsOverridden = false;
 
             try
             {
@@ -304,10 +305,11 @@ namespace ZalriRix.Reporting
                     dataField = ReportObjects.DataField1[2];
                     dataField2 = ReportObjects.DataField2[2];
                     // The second global data field is pointed at schsub.recnum only while this
-                    // report runs. It is put back at the end of the report, but it is not put back
-                    // if an exception is thrown.
+                    // report runs. It is put back at the end of the report, including when an
+                    // exception is thrown.
                     ReportObjects.DataField1[2] = "schsub.recnum";
                     ReportObjects.DataField2[2] = "schsub.recnum";
+                    fieldsOverridden = true;
                     repSel = GlobalValues.RepSel;
                     ReportUtilities.Rpt_Whr_Rpt(cn, "schsub.subnum,schsub.recnum,schsub.phsnum", ref Whr);
                     // Rpt_Whr_Rpt may change RepSel, so the saved value is put back after each
@@ -534,6 +536,14 @@ namespace ZalriRix.Reporting
                 Sage.Diagnostics.Log.Exception(ex, "", "");
                 throw new CustomErrorException("Error in Rpt10010421. " + ex.Message);
             }
+            finally
+            {
+                if (fieldsOverridden)
+                {
+                    ReportObjects.DataField1[2] = dataField;
+                    ReportObjects.DataField2[2] = dataField2;
+                }
+            }
         }
         #endregion
         #region Gantt scope Report
@@ -653,6 +663,7 @@ namespace ZalriRix.Reporting
                         List<string> lines = lineRows.GetFieldData();
                         num5 = 0;
                         num6 = 0;
+                        string jobNumber = MBString.Str_Num_Val(array2[2]).ToString();
                         foreach (string line in lines)
                         {
                             array = MBString.ConvertToStringArray(line);
@@ -688,7 +699,7 @@ namespace ZalriRix.Reporting
                             {
                                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                                 dictionary.Add("phsnum", MBString.Str_Num_Val(array[3]).ToString());
-                                dictionary.Add("recnum", MBString.Str_Num_Val(array2[2]).ToString());
+                                dictionary.Add("recnum", jobNumber);
                                 GlobalValues.VarDta[4] = array[3] + "   " + MiddleMan.GetField(cn, "jobphs", "phsnme", dictionary);
                             }
 
