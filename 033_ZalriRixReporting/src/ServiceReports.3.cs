@@ -683,6 +683,12 @@ namespace ZalriRix.Reporting
                         if (rowCount == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = savField1Sub;
+                            ReportObjects.DataField2[1] = savField2Sub;
+                            ReportObjects.DataField1[2] = savField1Prd;
+                            ReportObjects.DataField2[2] = savField2Prd;
+                            ReportObjects.DataField1[3] = savField1Dte;
+                            ReportObjects.DataField2[3] = savField2Dte;
                             throw new NoRecordsFoundException();
                         }
 
