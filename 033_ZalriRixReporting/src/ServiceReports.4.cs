@@ -230,6 +230,12 @@ namespace ZalriRix.Reporting
                         if (intTmpRcrSql == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = strTmpDataField1_1;
+                            ReportObjects.DataField2[1] = strTmpDataField2_1;
+                            ReportObjects.DataField1[2] = strTmpDataField1_2;
+                            ReportObjects.DataField2[2] = strTmpDataField2_2;
+                            ReportObjects.DataField1[3] = strTmpDataField1_3;
+                            ReportObjects.DataField2[3] = strTmpDataField2_3;
                             // This exception is logged and rethrown by its own catch below, so the
                             // caller sees it unchanged rather than wrapped as a general error.
                             throw new NoRecordsFoundException();
