@@ -52,6 +52,7 @@ namespace ZalriRix.Reporting
 
 			bool NewRow1 = false;
 			bool RptStopped = false;
+			bool FldSwapped = false;
 			string Guid1 = string.Empty;
 			string Guid2 = string.Empty;
 			string Guid3 = string.Empty;
@@ -75,10 +76,11 @@ namespace ZalriRix.Reporting
 					Fld1 = ReportObjects.DataField1[1];
 					Fld2 = ReportObjects.DataField2[1];
 					// The drill-down key fields are swapped to the customer record number for this
-					// report. They are put back at the end of the using block, but that only
-					// happens if no exception is thrown.
+					// report. They are put back when the report finishes, whether or not an
+					// exception is thrown.
 					ReportObjects.DataField1[1] = "reccln.recnum";
 					ReportObjects.DataField2[1] = "reccln.recnum";
+					FldSwapped = true;
 
 					int FrmYr1 = 0;
 					int ToYr1 = 0;
@@ -353,6 +355,14 @@ namespace ZalriRix.Reporting
 				// Any unexpected error is logged, then wrapped in CustomErrorException with the
 				// report name added.
 				throw new CustomErrorException("Error in Rpt11010451. " + ex.Message);
+			}
+			finally
+			{
+				if (FldSwapped)
+				{
+					ReportObjects.DataField1[1] = Fld1;
+					ReportObjects.DataField2[1] = Fld2;
+				}
 			}
 		}
 		// ==== End of Rpt11010451 ==============================================
