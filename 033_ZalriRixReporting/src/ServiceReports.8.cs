@@ -322,8 +322,8 @@ namespace ZalriRix.Reporting
                                 int dist = (int)(c.TaxDistrict);
                                 if (dist > 0) {
                                     // Collects tax details from every invoice of this district,
-                                    // across both sources, ordered by entity.
-                                    var taxEntities = groupedCollection.Where(a => a.TaxDistrict == dist).SelectMany(a => a.TaxDetails).OrderBy(a => a.TaxEntity);
+                                    // across both sources, ordered by entity and rate.
+                                    var taxEntities = groupedCollection.Where(a => a.TaxDistrict == dist).SelectMany(a => a.TaxDetails).OrderBy(a => a.TaxEntity).ThenBy(a => a.TaxRate);
 
                                     if (taxEntities != null) {
                                         var onlyTaxes = taxEntities.ToList();
