@@ -176,6 +176,12 @@ namespace ZalriRix.Reporting
                         {
                             // Set The Printing StopLight When No Records Found
                             PrintingStopLight.IsRed = true;
+                            ReportObjects.DataField1[1] = OrigOrdField1;
+                            ReportObjects.DataField2[1] = OrigOrdField2;
+                            ReportObjects.DataField1[2] = OrigOrdField3;
+                            ReportObjects.DataField2[2] = OrigOrdField4;
+                            ReportObjects.DataField1[3] = OrigOrdField5;
+                            ReportObjects.DataField2[3] = OrigOrdField6;
                             throw new ZalriRix.ReportManager.NoRecordsFoundException();
                         }
 
@@ -428,6 +434,10 @@ namespace ZalriRix.Reporting
                         {
                             SqlMec = GlobalValues.RptSql + " And srvinv.status <> 5";
                         }
+                    }
+                    else
+                    {
+                        SqlMec = GlobalValues.RptSql;
                     }
 
                     // Rows are ordered by invoice source, so each source forms one contiguous
