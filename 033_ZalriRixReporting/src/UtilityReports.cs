@@ -1454,6 +1454,7 @@ namespace ZalriRix.Reporting
 								// example, "3-10-5". Secondary menus always include their second
 								// level, as in "1-3".
 								xMnuPfx = S100ST.MBString.Str_Nxt_Str(1, ref xMnuPfx, " ");
+								xWrkFld = "";
 								switch (xMnuPfx)
 								{
 									case "1-3":  xSecTbl= "lgrtrn";  /* 'Special                 */break;
