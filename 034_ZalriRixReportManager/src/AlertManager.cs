@@ -543,7 +543,7 @@ namespace ZalriRix.ReportManager
                                                             
                                                             while (value1.Length > 0)
                                                             {
-                                                                queryCriteria.Append(orAppend + (leftParen + field1 + " = " + MBString.Str_Nxt_Str(1, ref value1, ",")));
+                                                                queryCriteria.Append(orAppend + (field1 + " = " + MBString.Str_Nxt_Str(1, ref value1, ",")));
                                                                 orAppend = " Or ";
                                                             }
                                                             
@@ -563,7 +563,7 @@ namespace ZalriRix.ReportManager
                                                         queryCriteria.Append(leftParen + field1 + " " + comparison + " " + value1 + rightParen);
                                                 }
                                                 else if (MiddleMan.IsPeriodTableDotField(field1))
-                                                    queryCriteria.Append(leftParen + ReportUtilities.GetPeriodYearBetweenCriteria(field1,  value1,  value2));
+                                                    queryCriteria.Append(leftParen + ReportUtilities.GetPeriodYearBetweenCriteria(field1,  value1,  value2) + rightParen);
                                                 else
                                                     queryCriteria.Append(leftParen + field1 + " " + comparison + " " + value1 + " AND " + value2 + rightParen);
                                                 break;
@@ -663,6 +663,7 @@ namespace ZalriRix.ReportManager
                     int recordCount = 0;
 
                     int fieldCount = MBString.Str_Ins_Cnt(alertQuery.Fields, ",") + 1;
+                    int sortOffset = MBString.Str_Ins_Cnt(alertFields, ",") - MBString.Str_Ins_Cnt(alertQuery.Fields, ",");
                     int tableCount = MBString.Str_Ins_Cnt(alertQuery.Tables, ",") + 1;
 
                     String[] queryData = new String[fieldCount + 1];
@@ -680,8 +681,8 @@ namespace ZalriRix.ReportManager
 
                             for (int i = 1; i <= fieldCount; i++)
                             {
-                                body.Append(fieldLengths[i - 1] + ":  " + queryData[i] + GlobalValues.CRLF);
-                                grid.Append(queryData[i] + GlobalValues.CHR165);
+                                body.Append(fieldLengths[i - 1] + ":  " + queryData[i + sortOffset] + GlobalValues.CRLF);
+                                grid.Append(queryData[i + sortOffset] + GlobalValues.CHR165);
                             }
 
                             body.Append(GlobalValues.CRLF);
