@@ -21,7 +21,7 @@ namespace ZalriRix.ReportManager
                 string msg = base.Message;
                 if (errMessage != null)
                 {
-                    msg += errMessage;
+                    msg = errMessage;
                 }
                 return msg;
             }
