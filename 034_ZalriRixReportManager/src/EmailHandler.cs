@@ -640,9 +640,11 @@ namespace ZalriRix.ReportManager
                     server = overrideConnection.Server;
                     port = overrideConnection.Port;
                     requiresAuthentication = overrideConnection.RequiresAuthentication;
-                    // The copied info has empty AccountName and Password, and these are written to
-                    // alteml and altpas. The address lookup that follows can then fall back to
-                    // legacy defaults again.
+                    // The saved alternate address, password and SSL flag are kept when the
+                    // override server details are written back to emlset.
+                    overrideConnection.UseSSL = useSsl;
+                    overrideConnection.AccountName = MiddleMan.GetField(connection, "emlset", "alteml", MBString.Str_Pad_Wrd(userName, 128), "usrnme");
+                    overrideConnection.Password = GetUsersSmtpPassword(connection, userName, EmailMethod.AlternateSmtp);
                     SetAlternateSmtpConnectionInfo(connection, userName, overrideConnection);
                 }
             }
