@@ -235,7 +235,7 @@ namespace ZalriRix.ReportManager
                 }
 
                 // the normal known case
-                retCol = (System.Drawing.Color)myColorConverter.ConvertFromString(partialWord);
+                retCol = (System.Drawing.Color)myColorConverter.ConvertFromString(partialWord.Length > 0 ? partialWord : color);
             }
             catch (Exception ex)
             {
