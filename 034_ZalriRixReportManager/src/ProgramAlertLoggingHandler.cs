@@ -298,6 +298,22 @@ namespace ZalriRix.ReportManager
                 }
                 //rename the old event log
                 File.Move(GetEventLogFilePath(loginName), GetRenamedEventLogFilePath(loginName));
+                //write each entry back to the event log with its date in the new format
+                using (StreamReader reader = new StreamReader(GetRenamedEventLogFilePath(loginName)))
+                using (StreamWriter writer = new StreamWriter(GetEventLogFilePath(loginName), false))
+                {
+                    string log;
+                    while ((log = reader.ReadLine()) != null)
+                    {
+                        int spaceIndex = log.IndexOf(' ');
+                        DateTime oldEventDate;
+                        if (spaceIndex > 0 && DateTime.TryParse(log.Substring(0, spaceIndex), CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out oldEventDate))
+                        {
+                            log = oldEventDate.ToString("yyyy-MM-dd", CultureInfo.GetCultureInfo("en-US")) + log.Substring(spaceIndex);
+                        }
+                        writer.WriteLine(log);
+                    }
+                }
             }
             #endregion 
             List<int> subscriptionsList = new List<int>();
