@@ -396,7 +396,13 @@ namespace ZalriRix.ReportManager
                     }
                 }
                 else
+                {
+                    if (jobCostOverBudgetList != null)
+                        thisProgramAlert.JobCostOverBudgetList = jobCostOverBudgetList;
+                    if (jobCostNoBudgetList != null)
+                        thisProgramAlert.JobCostNoBudgetList = jobCostNoBudgetList;
                     sendProgramAlert = true;
+                }
 
 
                 if (sendProgramAlert)
