@@ -640,16 +640,18 @@ namespace ZalriRix.ReportManager
         private static int FindNextVariablePosition(string calcs, int varPos)
         {
             varPos = varPos + 1;
-            // Each marker type is searched separately, so a later [S] match is returned before an
-            // earlier [N] or [D] match. The search stops once none of the three is found.
+            // Each marker type is searched separately and the earliest match is returned. The
+            // search stops once none of the three is found.
             int result = calcs.IndexOf("[S]}", varPos);
-            if (result == -1)
+            int nextPos = calcs.IndexOf("[N]}", varPos);
+            if (nextPos > -1 && (result == -1 || nextPos < result))
             {
-                result = calcs.IndexOf("[N]}", varPos);
+                result = nextPos;
             }
-            if (result == -1)
+            nextPos = calcs.IndexOf("[D]}", varPos);
+            if (nextPos > -1 && (result == -1 || nextPos < result))
             {
-                result = calcs.IndexOf("[D]}", varPos);
+                result = nextPos;
             }
             return result;
         }
@@ -665,7 +667,7 @@ namespace ZalriRix.ReportManager
                 calcNames = calcNames.Substring(0, calcNames.LastIndexOf("\t"));
                 calcNames = calcNames.Substring(0, calcNames.LastIndexOf("\t"));
                 int startPos = calcNames.LastIndexOf("^");
-                if (startPos == -1)
+                if (calcNames.LastIndexOf("`") > startPos)
                 {
                     startPos = calcNames.LastIndexOf("`");
                 }
