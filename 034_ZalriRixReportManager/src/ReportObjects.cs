@@ -263,10 +263,10 @@ namespace ZalriRix.ReportManager
         /// <returns>The number of selection loops used</returns>
         public static int SetSCAReportSelectionDefaults(Connection connection, Dictionary<string, string> SCAParams)
         {
-            // rd ends as the number of criteria filled in. Each empty datafield sets it to the
-            // index before, so the last empty entry in 1 to 13 decides the count, and only a
-            // filled entry 13 makes it 13. Gaps are not skipped.
+            // rd ends as the number of criteria filled in, taken as the highest filled index in
+            // 1 to 13. Gaps are not skipped.
             int rd = 0;
+            int lastFilled = 0;
             // Fixed slots 1 to 13 inside the 16-slot arrays. Each key below must be in the
             // dictionary, or the indexer throws KeyNotFoundException.
             for (int i = 1; i < (13 + 1); i++)
@@ -449,7 +449,11 @@ namespace ZalriRix.ReportManager
                 //Period fields get their own period and year selection
                 if (dataField.Length > 0 && MiddleMan.IsPeriodTableDotField(dataField))
                     SetPeriodYearSelection(connection, i);
+
+                if (dataField.Length > 0)
+                    lastFilled = i;
             }
+            rd = lastFilled;
             return rd;
         }
 
