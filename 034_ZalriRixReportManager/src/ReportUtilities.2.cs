@@ -166,12 +166,12 @@ namespace ZalriRix.ReportManager
                         NxtPst = ExpDta.IndexOf("}", PosCnt);
 
 
-                        SvrVar = ExpDta.Substring(PosCnt - 1, NxtPst - PosCnt + 1);
+                        SvrVar = ExpDta.Substring(PosCnt, NxtPst - PosCnt + 1);
 
                         // calculates date value from number
                         Rpt_Exp_Str(ref SvrVar);
                         int returnValue = (int)StringUtilities.MBString.Str_Num_Val(SvrVar);
-                        ExpDta = ExpDta.Substring(0, Math.Min(ExpDta.Length, PosCnt - 2)) +
+                        ExpDta = ExpDta.Substring(0, Math.Min(ExpDta.Length, PosCnt)) +
                                     "#" +
                                     DateUtilities.MBDate.Num2Date(returnValue) +
                                     "#" +
