@@ -581,12 +581,12 @@ namespace ZalriRix.ReportManager
                     // The 13-character token, from i-7 to i+6, is replaced in place by the result.
                     LinFmt = LinFmt.Substring(0, System.Math.Min(LinFmt.Length, i - 7)) + res + LinFmt.Substring(i + 6);
                 }
-                // If the next calculation is found at the same position, the token could not be
-                // replaced. Stopping here prevents an endless loop and leaves the token in the
-                // line.
+                // A token with no matching calculation is left in the line and the search resumes
+                // after it. If the next calculation is found at the same position, stopping here
+                // prevents an endless loop.
                 int num6 = 0;
                 num6 = i;
-                i = Rpt_Fnd_Clc(LinFmt);
+                i = Rpt_Fnd_Clc_From(LinFmt, num2 > 0 ? i - 7 : i);
                 if (num6 == i)
                 {
                     break;
@@ -736,6 +736,17 @@ namespace ZalriRix.ReportManager
                     return p2;
                 }
             }
+        }
+
+        private static int Rpt_Fnd_Clc_From(string LinFmt, int linePos)
+        {
+            int p1 = FindNextCalcPosition(LinFmt, "^", linePos);
+            int p2 = FindNextCalcPosition(LinFmt, "`", linePos);
+            if (p1 > 0 && p2 > 0)
+            {
+                return System.Math.Min(p1, p2);
+            }
+            return p1 > 0 ? p1 : p2;
         }
 
         private static int FindNextCalcPosition(string LinFmt, string mark, int linePos)
