@@ -518,6 +518,12 @@ namespace ZalriRix.ReportManager
                         }
                     }
                 }
+                else
+                {
+                    // A variable that is not in VarLst has no value, so its tag is removed.
+                    string VarTag = "{" + Fld + "[" + Pt + "]}";
+                    ClcExp = ClcExp.Replace(VarTag, string.Empty);
+                }
             }
         }
 
@@ -975,10 +981,15 @@ namespace ZalriRix.ReportManager
             RtnVal = true;
             while (sqlCalcs.Length > 0)
             {
-                FldNme = MBString.Str_Nxt_Stx(ref sqlCalcs, GlobalValues.CHR165); FldDsc = MBString.Str_Nxt_Stx(ref sqlCalcs, "\t"); FldAtr = MBString.Str_Nxt_Stx(ref sqlCalcs, "\t"); CalcExp = MBString.Str_Nxt_Stx(ref sqlCalcs, "\t");
-                if (!IsValidSqlCalc(CalcExp))
+                string RecStr = MBString.Str_Nxt_Stx(ref sqlCalcs, GlobalValues.CHR165);
+                FldNme = MBString.Str_Nxt_Stx(ref RecStr, "\t"); FldDsc = MBString.Str_Nxt_Stx(ref RecStr, "\t"); FldAtr = MBString.Str_Nxt_Stx(ref RecStr, "\t");
+                while (RecStr.Length > 0)
                 {
-                    RtnVal = false;
+                    CalcExp = MBString.Str_Nxt_Stx(ref RecStr, "\t");
+                    if (!IsValidSqlCalc(CalcExp))
+                    {
+                        RtnVal = false;
+                    }
                 }
             }
             return RtnVal;
