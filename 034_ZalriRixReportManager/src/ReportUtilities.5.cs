@@ -321,6 +321,12 @@ namespace ZalriRix.ReportManager
 						sqlCalc = lastExpr;
 						lastExpr = "";
 					}
+					else
+					{
+						//an opening bracket without a closing bracket cannot be a valid statement.
+						ret = false;
+						break;
+					}
 				}
 			}
 			catch (QueryParseError pee)
