@@ -227,10 +227,11 @@ namespace ZalriRix.ReportManager
                     if (tmpPos >= 0)
                     {
                         string[] tmpStringParts = tmpString.Split('\t');
+                        fieldNumberPosition = 0;
                         for (int i = 0; i < tmpStringParts.Length; i++)
                         {
-                            // fieldNumberPosition is not reset between fields, so it carries over
-                            // from an earlier field when this one has no exact column match.
+                            // fieldNumberPosition is reset for each field, so it stays 0 when this
+                            // one has no exact column match.
                             if (tmpStringParts[i] == lFldStr)	// because this is an array of values split
                                 // by tabs, a true match here indicates the field contents,
                                 // because even if the field digits match within the 'format' part
@@ -354,6 +355,7 @@ namespace ZalriRix.ReportManager
                     tmpPos = tmpString.IndexOf(tmpField);
                     if (tmpPos >= 0)
                     {
+                        fieldNumberPosition = 0;
                         string[] tmpStringParts = tmpString.Split('\t');
                         for (int i = 0; i < tmpStringParts.Length; i++)
                         {
@@ -486,7 +488,10 @@ namespace ZalriRix.ReportManager
                     string guid = InsertExcelFieldGUID(ref tmpString, tmpField);
                     // A field with no formula still gets a GUID, so later formulas can point at
                     // it. Dictionary.Add throws if the same field appears twice in the list.
-                    guidMapToSortAsField.Add(tmpField, guid);
+                    if (guid.Length > 0)
+                    {
+                        guidMapToSortAsField.Add(tmpField, guid);
+                    }
                 }
             }
         }
@@ -725,9 +730,11 @@ namespace ZalriRix.ReportManager
             bool isWordCompare = false;
             if (!ClcExp.StartsWith(MBString.CHR164) && IsEqualityTest(ClcExp, OprPst))
             {
-                int ifStart = Regex.Match(ClcExp, @"IF\s*\(").Index;
-                int thenStart = Regex.Match(ClcExp, @"\)\s*THEN").Index;
-                if(ifStart > -1 && thenStart > -1)
+                Match ifMatch = Regex.Match(ClcExp, @"IF\s*\(");
+                Match thenMatch = Regex.Match(ClcExp, @"\)\s*THEN");
+                int ifStart = ifMatch.Success ? ifMatch.Index : -1;
+                int thenStart = thenMatch.Success ? thenMatch.Index : -1;
+                if(ifStart > -1 && thenStart > ifStart)
                 {
                     isInIF = true;
                     // The range runs from the IF's opening parenthesis to the position where the
@@ -788,7 +795,7 @@ namespace ZalriRix.ReportManager
                 // A < followed by > is read as the single operator <>, so the right side starts
                 // two characters later.
                 if (EvlWrd[RlnPos + 1] == '>') { RlnOpr = "<>"; }
-                else if (EvlWrd[RlnPos - 2] == '>') { RlnOpr = "<>"; }
+                else if (RlnPos >= 2 && EvlWrd[RlnPos - 2] == '>') { RlnOpr = "<>"; }
             }
 
             LExpVal = (0 < Math.Min(EvlWrd.Length, RlnPos)) ? EvlWrd.Substring(0, Math.Min(EvlWrd.Length, RlnPos)).Trim() : string.Empty;
