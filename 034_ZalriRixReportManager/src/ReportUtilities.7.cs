@@ -74,8 +74,8 @@ namespace ZalriRix.ReportManager
                         // Shifts the drawing left and up by whole sheet sizes, converted from
                         // inches at 96 per inch, so that only this sheet's slice of the oversized
                         // page falls on the paper.
-                        _offsetX = ConvertPixels((int)((_columnPos - 1) * GlobalValues.PgeWdt * 96.0f));
-                        _offsetY = ConvertPixels((int)((_rowPos - 1) * GlobalValues.PgeHgt * 96.0f));
+                        _offsetX = -ConvertPixels((int)((_columnPos - 1) * GlobalValues.PgeWdt * 96.0f));
+                        _offsetY = -ConvertPixels((int)((_rowPos - 1) * GlobalValues.PgeHgt * 96.0f));
                     }
                     // Prt_Rvw increments GlobalValues.RptPgn, so everything after this call sees
                     // the page number that has just been drawn.
@@ -507,7 +507,7 @@ namespace ZalriRix.ReportManager
                                                         {
                                                             strFormat.Alignment = StringAlignment.Near;
                                                             outText = txt;
-                                                            textX = elemLeft + left + _offsetX;
+                                                            textX = elemLeft + left;
                                                             // For left alignment, a positive maxChars cuts the
                                                             // text to that many characters from the start.
                                                             // Otherwise, characters are removed from the end
@@ -553,7 +553,7 @@ namespace ZalriRix.ReportManager
                                                             {
                                                                 outText = txt.TrimEnd();
                                                             }
-                                                            textX = elemLeft + elemWidth + left + _offsetX;
+                                                            textX = elemLeft + elemWidth + left;
                                                         }
                                                         // textWidth is non-zero only for left text measured
                                                         // against the width. Only that text can lose a
@@ -576,11 +576,11 @@ namespace ZalriRix.ReportManager
                                                         if (bCol != Color.White)
                                                         {
                                                             sBG.Color = bCol;
-                                                            // This fill uses the unconverted left and the rowTop
-                                                            // that has already been converted and offset, so it
-                                                            // is not in the same units as the text position.
-                                                            int fillLeft = elemLeft + left;
-                                                            gr.FillRectangle(sBG, fillLeft, rowTop, elemWidth, elemHeight);
+                                                            // This fill converts left and size the same way as
+                                                            // the text position, and uses the converted and
+                                                            // offset rowTop.
+                                                            int fillLeft = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m) + _offsetX;
+                                                            gr.FillRectangle(sBG, fillLeft, rowTop, (int)Math.Floor((decimal)elemWidth / 96m * 100m), (int)Math.Floor((decimal)elemHeight / 96m * 100m));
                                                         }
                                                         sBG.Color = sPen.Color;
                                                         gr.DrawString(outText, textFont, sBG, (float)textX, (float)rowTop, strFormat);
