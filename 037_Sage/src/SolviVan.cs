@@ -47,9 +47,10 @@ namespace Sage
       var mutexName = "Global\\SolviVanShim-" + System.Environment.UserDomainName + "-" + System.Environment.UserName;
       using (var mutex = new System.Threading.Mutex(false, mutexName))
       {
+        var acquired = false;
         try
         {
-          if (Sage.Threading.Mutex.Acquire(mutex))
+          if ((acquired = Sage.Threading.Mutex.Acquire(mutex)))
           {
             try
             {
@@ -91,7 +92,10 @@ namespace Sage
         }
         finally
         {
-          mutex.ReleaseMutex();
+          if (acquired)
+          {
+            mutex.ReleaseMutex();
+          }
         }
       }
 
