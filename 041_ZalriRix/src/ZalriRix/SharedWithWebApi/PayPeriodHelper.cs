@@ -109,8 +109,8 @@ namespace ZalriRix.SharedWithWebApi
 
         /// <summary>
         /// The authid argument holds the email passed in by GetEmployeePayDates. ExecuteScalar
-        /// returns null when no remids row matches, and the cast then throws instead of returning a
-        /// default period.
+        /// returns null when no remids row matches, and 0 is then returned, which matches no
+        /// period type.
         /// </summary>
         private static byte GetEmployeePayPeriod(string connectionString, string authid)
         {
@@ -130,7 +130,8 @@ FROM
 JOIN
 	[dbo].[remids] ON [dbo].[remids].[empnum] = [dbo].[employ].[recnum]
 WHERE [dbo].[remids].[authid] = @authid;";
-                    return (byte)cmd.ExecuteScalar();
+                    var payPeriod = cmd.ExecuteScalar();
+                    return payPeriod == null ? (byte)0 : Convert.ToByte(payPeriod);
                 }
             }
         }
@@ -409,9 +410,9 @@ WHERE [dbo].[remids].[authid] = @authid;";
             else
                 periodEnd = DateTime.Now.AddDays(settings.endingDayOfMonthForMonthlyPeriods - DateTime.Now.Day);
 
-            // This compares full timestamps; the month-end date from the branch above is at
-            // midnight, so on the last day of the month it rolls forward one month.
-            if (periodEnd < DateTime.Now)
+            // This compares dates only, so a period ending today stays the current period and
+            // only a period that already ended rolls forward one month.
+            if (periodEnd.Date < DateTime.Now.Date)
                 periodEnd = periodEnd.AddMonths(1);
 
             payPeriods.Add(new PayPeriod(PeriodType.Monthly, (periodEnd.AddDays(1)).AddMonths(-1), periodEnd));
