@@ -58,9 +58,10 @@ namespace ZalriRix.SharedWithWebApi
                 Semaphore semaphore;
                 if (!namedSemaphores.TryGetValue(companyName, out semaphore))
                 {
-                    // This is opened under the bare name, while SetMaintenanceMode may have
-                    // created a Global\ name, so the two can refer to different kernel objects.
-                    semaphore = new Semaphore(1, 1, companyName);
+                    // This is opened under the same name that SetMaintenanceMode uses, so both
+                    // refer to the same kernel object.
+                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
+                    semaphore = new Semaphore(1, 1, mutexName);
                     namedSemaphores.Add(companyName, semaphore);
                 }
                 // A zero-timeout wait tests whether the semaphore is held and takes nothing: if it
@@ -137,18 +138,22 @@ namespace ZalriRix.SharedWithWebApi
 
         public static void ClearMaintenanceMode(string companyName)
         {
-            companyName = companyName.FileSystemClean();
-            string fileName = Path.Combine(DirectoryName, companyName);
-            File.Delete(fileName);
-            Semaphore semaphore;
-            if (!namedSemaphores.TryGetValue(companyName, out semaphore))
+            lock (locker)
             {
-                semaphore = new Semaphore(1, 1, companyName);
-                namedSemaphores.Add(companyName, semaphore);
+                companyName = companyName.FileSystemClean();
+                string fileName = Path.Combine(DirectoryName, companyName);
+                File.Delete(fileName);
+                Semaphore semaphore;
+                if (!namedSemaphores.TryGetValue(companyName, out semaphore))
+                {
+                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
+                    semaphore = new Semaphore(1, 1, mutexName);
+                    namedSemaphores.Add(companyName, semaphore);
+                }
+                // Releasing when nothing is held throws SemaphoreFullException; ignoring it makes a
+                // clear call harmless when the company is not in maintenance.
+                try { semaphore.Release(); } catch (SemaphoreFullException) { }
             }
-            // Releasing when nothing is held throws SemaphoreFullException; ignoring it makes a
-            // clear call harmless when the company is not in maintenance.
-            try { semaphore.Release(); } catch (SemaphoreFullException) { }
         }
 
 
