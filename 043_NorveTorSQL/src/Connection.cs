@@ -151,9 +151,9 @@ namespace NorveTor.SQL
         {
             using (var command = this.CreateCommand())
             {
-                // A NULL from the function comes back as DBNull, and casting that to DateTime?
-                // throws; only a null reference casts cleanly.
-                return (DateTime?)command.ExecuteScalar("SELECT [Common].[GetLastBackup]()");
+                // A NULL from the function comes back as DBNull, which the 'as' conversion turns
+                // into null.
+                return command.ExecuteScalar("SELECT [Common].[GetLastBackup]()") as DateTime?;
             }
         }
 
@@ -216,14 +216,14 @@ namespace NorveTor.SQL
         {
             using (var command = this.CreateCommand())
             {
-                // Databases without the function give a typed NULL instead of an error. The cast
-                // to string then receives DBNull, not null.
-                return (string)command.ExecuteScalar(@"
+                // Databases without the function give a typed NULL instead of an error. The 'as'
+                // conversion turns the resulting DBNull into null.
+                return command.ExecuteScalar(@"
 IF (OBJECT_ID(N'[Common].[GetDatabaseType]') IS NOT NULL)
 	SELECT [Common].[GetDatabaseType]() [Sage.Common.Type]
 ELSE
 	SELECT CAST(NULL as sysname) [Sage.Common.Type]
-");
+") as string;
             }
         }
 
