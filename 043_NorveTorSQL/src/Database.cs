@@ -751,7 +751,7 @@ DEALLOCATE [CR:Security.KillNonSA]
                 // same file.
                 if (uniqueColumnNames.Count > 0)
                 {
-                    string order = string.Format(" ORDER BY [{0}]", string.Join(",", uniqueColumnNames.ToArray()));
+                    string order = string.Format(" ORDER BY [{0}]", string.Join("],[", uniqueColumnNames.ToArray()));
                     selectCommand += order;
                 }
 
@@ -808,7 +808,7 @@ DEALLOCATE [CR:Security.KillNonSA]
                                             insertValueStrings.Add((b) ? "1" : "0");
                                             continue;
                                         case "DateTime":
-                                            insertValueStrings.Add(string.Format("'{0}'", reader.GetDateTime(column.Ordinal)));
+                                            insertValueStrings.Add(string.Format("'{0}'", reader.GetDateTime(column.Ordinal).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)));
                                             continue;
                                         case "TimeSpan":
                                             insertValueStrings.Add(string.Format("'{0}'", reader.GetTimespan(column.Ordinal)));
@@ -825,7 +825,11 @@ DEALLOCATE [CR:Security.KillNonSA]
                                             insertValueStrings.Add(string.Format("N'{0}'", str));
                                             continue;
                                         default:
-                                            insertValueStrings.Add(reader.GetValue(column.Ordinal).ToString());
+                                            var value = reader.GetValue(column.Ordinal);
+                                            if (value is byte[] bytes)
+                                                insertValueStrings.Add("0x" + BitConverter.ToString(bytes).Replace("-", string.Empty));
+                                            else
+                                                insertValueStrings.Add(Convert.ToString(value, CultureInfo.InvariantCulture));
                                             continue;
                                     }
                                 }
