@@ -43,10 +43,13 @@ namespace NorveTor.SQL.Exceptions
             // Catalog values replace the parsed table and column names; the parsed ones are kept
             // only in the fields the lookup does not supply.
             var fker = GetCheckConstraintInfo(command.Connection.Database, this.ConstraintName);
-            SchemaName = fker.SchemaName;
-            TableName = fker.TableName;
-            ColumnName = fker.ColumnName;
-            Definition = fker.Definition;
+            if (fker != null)
+            {
+                SchemaName = fker.SchemaName;
+                TableName = fker.TableName;
+                ColumnName = fker.ColumnName;
+                Definition = fker.Definition;
+            }
         }
 
         #region Overrides
@@ -96,10 +99,11 @@ namespace NorveTor.SQL.Exceptions
             // the catalog only once.
             lock (checkConstraintInfo)
             {
-                // The cache is filled only when empty; a constraint created after the first load
-                // is never added, and the indexer at the end then throws KeyNotFoundException.
-                if (checkConstraintInfo.Count == 0)
+                // The cache is filled when empty or when the name is missing, so a constraint
+                // created after the last load is picked up by a reload.
+                if (checkConstraintInfo.Count == 0 || !checkConstraintInfo.ContainsKey(constaintName))
                 {
+                    checkConstraintInfo.Clear();
                     using (var conn = database.CreateConnection())
                     {
                         using (var cmd = conn.CreateCommand())
@@ -109,12 +113,12 @@ namespace NorveTor.SQL.Exceptions
 	sys.check_constraints.name [ConstraintName],
 	SCHEMA_NAME(T.schema_id) [SchemaName],
 	T.name [TableName],
-	C.name [ColumnName],
+	ISNULL(C.name, N'') [ColumnName],
 	sys.check_constraints.definition [Definition]
 FROM
 	sys.check_constraints with (nolock)
 JOIN sys.objects T with (nolock) ON T.object_id = sys.check_constraints.parent_object_id
-JOIN sys.columns C with (nolock) ON C.object_id = T.object_id AND C.column_id = sys.check_constraints.parent_column_id"
+LEFT JOIN sys.columns C with (nolock) ON C.object_id = T.object_id AND C.column_id = sys.check_constraints.parent_column_id"
                                 ))
                             {
                                 if (rdr.HasRows)
@@ -126,18 +130,19 @@ JOIN sys.columns C with (nolock) ON C.object_id = T.object_id AND C.column_id = 
                                         check.TableName = rdr.GetString(2);
                                         check.ColumnName = rdr.GetString(3);
                                         check.Definition = rdr.GetString(4);
-                                        // Add throws on a duplicate name, so two check constraints
-                                        // with the same name in different schemas break the load.
-                                        checkConstraintInfo.Add(check.Name, check);
+                                        // A duplicate name in another schema replaces the earlier entry.
+                                        checkConstraintInfo[check.Name] = check;
                                     }
                             }
                         }
                     }
                 }
             }
-            // Throws KeyNotFoundException when the name is unknown or the parse left it null, from
-            // inside the exception constructor.
-            return checkConstraintInfo[constaintName];
+            // Returns null when the name is still unknown after a reload.
+            CheckConstraint found;
+            lock (checkConstraintInfo)
+                checkConstraintInfo.TryGetValue(constaintName, out found);
+            return found;
         }
 
         class CheckConstraint
