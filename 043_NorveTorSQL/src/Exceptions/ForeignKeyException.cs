@@ -267,17 +267,16 @@ namespace NorveTor.SQL.Exceptions
         static Dictionary<string, FKInfo> FKCache = new Dictionary<string, FKInfo>();
 
         /// <summary>
-        /// Loads every foreign key column once per process and returns the entry for keyName; the
-        /// referencedColumn argument is not used in the lookup.
+        /// Loads every foreign key column of the connection whenever keyName is not yet cached and
+        /// returns the entry for keyName; the referencedColumn argument is not used in the lookup.
         /// </summary>
         static FKInfo GetColumnName(Command command, string keyName, string referencedColumn)
         {
             lock (FKCache)
             {
-                // Filled only while empty, so only the connection string of the first failure is
-                // ever loaded; lookups for another connection or a newer key throw
-                // KeyNotFoundException.
-                if (FKCache.Count == 0)
+                // Loaded for the current connection whenever the requested key is not cached yet,
+                // so other connections and newer keys are picked up.
+                if (!FKCache.ContainsKey(string.Format("{0}¦{1}", command.Connection.ConnectionString, keyName)))
                 {
                     // Inside a transaction the query runs on that transaction, so it shares the
                     // connection the open transaction holds.
