@@ -38,8 +38,8 @@ namespace NorveTor.SQL
 
             public PrimaryKey(PrimaryKey other)
             {
-                // Comparing with the == operator below also returns false when the argument is
-                // null, so null other falls through to the dereference rather than this throw.
+                // The == operator below returns true when both sides are null, so a null other
+                // reaches this throw.
                 if (other == (PrimaryKey)null)
                     throw new ArgumentNullException("other");
                 Id = other.Id;
@@ -89,8 +89,8 @@ namespace NorveTor.SQL
                 if (obj == null)
                     return -1;
 
-                // The == operator returns false for a null left side, so this test never throws; a
-                // wrong type reaches the cast below and throws InvalidCastException instead.
+                // A wrong type gives null here, which the == operator matches against null, so
+                // this test throws.
                 if (obj as PrimaryKey == (PrimaryKey)null)
                     throw new ArgumentException("obj needs to be of type SQL.Record.PrimaryKey", "obj");
 
@@ -115,10 +115,9 @@ namespace NorveTor.SQL
 
             public static bool operator ==(PrimaryKey left, PrimaryKey right)
             {
-                // A null left side always gives false, even when both are null, and != below also
-                // gives false then. So a == b and a != b can both be false.
+                // Two null sides are equal; a null side against a non-null side is unequal.
                 if ((object)left == null)
-                    return false;
+                    return (object)right == null;
 
                 return left.CompareTo(right) == 0;
             }
@@ -126,7 +125,7 @@ namespace NorveTor.SQL
             public static bool operator !=(PrimaryKey left, PrimaryKey right)
             {
                 if ((object)left == null)
-                    return false;
+                    return (object)right != null;
 
                 return left.CompareTo(right) != 0;
             }
@@ -210,8 +209,8 @@ namespace NorveTor.SQL
 
             public PrimaryKey(PrimaryKey other)
             {
-                // As in GuidRecord.PrimaryKey, this null test never fires because == returns false
-                // for a null left side.
+                // As in GuidRecord.PrimaryKey, this null test fires because == returns true when
+                // both sides are null.
                 if (other == (PrimaryKey)null)
                     throw new ArgumentNullException("other");
 
@@ -286,10 +285,10 @@ namespace NorveTor.SQL
 
             public static bool operator ==(PrimaryKey left, PrimaryKey right)
             {
-                // Same asymmetry as GuidRecord.PrimaryKey: a null left side gives false from both
-                // == and !=.
+                // Same as GuidRecord.PrimaryKey: two null sides are equal, and a null side against
+                // a non-null side is unequal.
                 if ((object)left == null)
-                    return false;
+                    return (object)right == null;
 
                 return left.CompareTo(right) == 0;
             }
@@ -297,7 +296,7 @@ namespace NorveTor.SQL
             public static bool operator !=(PrimaryKey left, PrimaryKey right)
             {
                 if ((object)left == null)
-                    return false;
+                    return (object)right != null;
 
                 return left.CompareTo(right) != 0;
             }
@@ -700,10 +699,18 @@ WHERE [Common].[Mutex].[Name] = @mutexName
             _transaction = _connection.BeginTransaction();
 
             // When acquire is true and acquisition fails, the exception leaves the constructor, so
-            // no object is returned and the open connection is not disposed by the caller.
-            if (acquire && !Acquire(_transaction, this, timeoutSeconds))
+            // no object is returned; the transaction and connection are released here first.
+            try
             {
-                throw new AcquisitionFailureException(this);
+                if (acquire && !Acquire(_transaction, this, timeoutSeconds))
+                {
+                    throw new AcquisitionFailureException(this);
+                }
+            }
+            catch
+            {
+                Dispose();
+                throw;
             }
         }
 
@@ -814,9 +821,13 @@ WHERE [Common].[Mutex].[Name] = @mutexName
         /// </summary>
         public void Dispose()
         {
-            _transaction.Rollback();
-            _connection._connection.Close();
-            _connection.Dispose();
+            if (_transaction != null)
+                _transaction.Rollback();
+            if (_connection != null)
+            {
+                _connection._connection.Close();
+                _connection.Dispose();
+            }
         }
 
         /// <summary>
