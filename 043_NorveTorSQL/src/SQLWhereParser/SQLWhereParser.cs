@@ -87,16 +87,24 @@ namespace NorveTor.SQL.SQLWhereParser
                         {
                             results.ParametersWithValues.Add(new Tuple<string, object>("@" + column.Name.MakeUnique(), innerParsedValue));
                             hasParsedTerm = true;
-                            // Every single-value operator, including NotEquals, IN and Contains,
-                            // collapses to Equals against the first parsed value. Any extra
-                            // parameters are bound but never referenced by the expression.
-                            results.Operator = ComparisonOperator.Equals;
+                            // The term's operator is kept. Contains and DoesNotContain become
+                            // Equals and NotEquals, since a bit value has no substring.
+                            results.Operator = term.Operator == ComparisonOperator.Contains ? ComparisonOperator.Equals
+                                : term.Operator == ComparisonOperator.DoesNotContain ? ComparisonOperator.NotEquals
+                                : term.Operator;
                         }
                     }
 
                     if (results.ParametersWithValues.Any())
                     {
-                        results.Expression = String.Format("{0} {1} {2}", results.ColumnName, results.Operator, results.ParametersWithValues[0].Item1);
+                        if (results.Operator == ComparisonOperator.In || results.Operator == ComparisonOperator.NotIn)
+                        {
+                            results.Expression = String.Format("{0} {1} ({2})", results.ColumnName, results.Operator, string.Join(", ", results.ParametersWithValues.Select(p => p.Item1)));
+                        }
+                        else
+                        {
+                            results.Expression = String.Format("{0} {1} {2}", results.ColumnName, results.Operator, results.ParametersWithValues[0].Item1);
+                        }
                     }
                 }
                 else if (term.Operator == ComparisonOperator.Between
@@ -329,10 +337,9 @@ namespace NorveTor.SQL.SQLWhereParser
                 DateTime lowRange, highRange;
                 if (values.Length > 1 && values[0].ToString().TryParse(out lowRange) && values[1].ToString().TryParse(out highRange))
                 {
-                    // Range bounds are sent as text in the current culture's DateTime format, not
-                    // as DateTime values.
-                    results.ParametersWithValues.Add(new Tuple<string, object>("@" + column.Name.MakeUnique(), lowRange.ToString()));
-                    results.ParametersWithValues.Add(new Tuple<string, object>("@" + column.Name.MakeUnique(), highRange.ToString()));
+                    // Range bounds are sent as DateTime values.
+                    results.ParametersWithValues.Add(new Tuple<string, object>("@" + column.Name.MakeUnique(), lowRange));
+                    results.ParametersWithValues.Add(new Tuple<string, object>("@" + column.Name.MakeUnique(), highRange));
                 }
             }
             else
