@@ -526,7 +526,7 @@ namespace NorveTor.SQL
                 result = String.Format(" WHERE ({0} = @Group)", this.Group);
             }
             else
-            { result += String.Format(" AND ({0} = @Group)", this.Group); }
+            { result = String.Format(" WHERE ({0}) AND ({1} = @Group)", result.Trim().Substring(5), this.Group); }
             return result;
         }
 
@@ -555,9 +555,8 @@ namespace NorveTor.SQL
                 aggregateList.Add(string.Format(@"{0} [{1}¦{2}]", aggregate.Function, aggregate.SourceColumn, aggregate.Name));
             }
             string aggregateStatement = string.Join(", ", aggregateList.ToArray());
-            // Uses FilterClause rather than WhereClause, so a null Filter throws here and an empty
-            // Filter produces a bare "WHERE ".
-            return String.Format("SELECT {0} FROM {1} {2}", aggregateStatement, this.View, this.FilterClause());
+            // Uses WhereClause, so a null or empty Filter adds no condition.
+            return String.Format("SELECT {0} FROM {1} {2}", aggregateStatement, this.View, this.WhereClause());
         }
 
         public string OrderByClause()
@@ -592,17 +591,17 @@ namespace NorveTor.SQL
         }
 
         /// <summary>
-        /// result is always empty at the test below, so this always returns " WHERE (Group =
-        /// name)"; the existing Filter is not applied to group rows. groupName is inserted as raw
+        /// Without a Filter this returns " WHERE (Group = name)"; with a Filter its condition is
+        /// combined with the group test. groupName is inserted as raw
         /// SQL text, so a literal must arrive already quoted.
         /// </summary>
         public string GroupWhereClause(string groupName)
         {
-            string result = "";
+            string result = this.WhereClause();
             if (String.IsNullOrEmpty(result))
             { result = String.Format(" WHERE ({0} = {1})", this.Group, groupName); }
             else
-            { result += String.Format(" AND ({0} = {1})", this.Group, groupName); }
+            { result = String.Format(" WHERE ({0}) AND ({1} = {2})", result.Trim().Substring(5), this.Group, groupName); }
             return result;
         }
 
@@ -621,8 +620,9 @@ namespace NorveTor.SQL
         public string GroupFilterClause()
         {
             string result = "";
-            // A null GroupFilter falls to the else branch and yields a bare "HAVING ", so grouped
-            // statements need a non-null group filter.
+            // A null or empty GroupFilter yields no HAVING clause.
+            if (String.IsNullOrEmpty(this.GroupFilter))
+            { return result; }
             if (this.GroupFilter != null && this.GroupFilter.TrimStart().StartsWith("HAVING", StringComparison.OrdinalIgnoreCase))
             { result = this.GroupFilter; }
             else
@@ -631,8 +631,8 @@ namespace NorveTor.SQL
         }
 
         /// <summary>
-        /// Lists each distinct group value with its row count. Because GroupFilterClause and
-        /// GroupOrderByClause never return empty, GroupFilter and GroupOrder must both be set.
+        /// Lists each distinct group value with its row count. Because GroupOrderByClause never
+        /// returns empty, GroupOrder must be set.
         /// </summary>
         public string GenerateSelectGroupStatement()
         {
@@ -670,7 +670,7 @@ FROM
 " + this.WhereClause() + @"
 " + this.OrderByClause() + @"
 
-" + this.GlobalAggregateClause();
+" + (this.GlobalAggregates.Count > 0 ? this.GlobalAggregateClause() : "");
             }
             else
             {
@@ -695,7 +695,7 @@ SELECT @@CURSOR_ROWS [GroupCount]
 FETCH NEXT FROM {0} INTO @Group
 WHILE (@@FETCH_STATUS = 0)
 BEGIN
-", cursorName, this.Group, this.View, this.FilterClause(), this.GroupFilterClause(), this.GroupOrderByClause());
+", cursorName, this.Group, this.View, this.WhereClause(), this.GroupFilterClause(), this.GroupOrderByClause());
                 // The page within each group uses GroupPageSize, not PageSize. With GroupPageSize
                 // 10 and PageNumber 3 this skips 20 rows and fetches the next 10.
                 result += @"
