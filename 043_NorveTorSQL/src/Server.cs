@@ -425,8 +425,8 @@ WHERE
             // if the file cannot be read or applied, the last working list is still known.
             try
             {
-                List<Application> apps = Server.ReadRestrictedApplicationsFromXMLFile(filename);
                 existingApps = this.GetRestrictedApplicationsFromTriggerDefinition();
+                List<Application> apps = Server.ReadRestrictedApplicationsFromXMLFile(filename);
                 this.LimitSQLConnections(apps, true, limitSysadminLocal, limitApplications);
             }
             catch (Exception ex)
@@ -731,7 +731,7 @@ END";
             SortedDictionary<DateTime, string> rv = new SortedDictionary<DateTime, string>();
             foreach (var kvp in sortedByName)
             {
-                rv.Add(kvp.Value, kvp.Key);
+                rv[kvp.Value] = kvp.Key;
             }
             return rv;
         }
