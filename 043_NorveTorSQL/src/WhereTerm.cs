@@ -246,7 +246,7 @@ namespace NorveTor.SQL
             if (parseResults != null)
             {
                 //Parser results override anything else set for the term.
-                this.ColumnName = (String.IsNullOrEmpty(parseResults.ColumnName)) ? column.Name.EscapeBrackets() : parseResults.ColumnName; ;
+                this.ColumnName = (String.IsNullOrEmpty(parseResults.ColumnName)) ? String.Format("[{0}]", column.Name.EscapeBrackets()) : parseResults.ColumnName; ;
 
                 //If the parser wants to replace the expression generated in ToString(), allow it.
                 if (!String.IsNullOrEmpty(parseResults.Expression))
