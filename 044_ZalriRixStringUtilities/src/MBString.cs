@@ -781,6 +781,7 @@ namespace ZalriRix.StringUtilities
                                 case "CASE":
                                     //CASE(target, value, result, value, result, ..., default)
                                     case_Quoted = false;
+                                    case_Found = false;
                                     case_ArgCount = 0;
                                     case_Text = new System.Text.StringBuilder(string.Empty);
                                     case_Index = 0;
@@ -1510,7 +1511,7 @@ namespace ZalriRix.StringUtilities
 
             string originalEquation = equation;
 
-            equation = equation.ToLower().Replace("sqr", "sqrt");
+            equation = equation.ToLower().Replace("sqrt", "sqr").Replace("sqr", "sqrt");
 
             try
             {
@@ -2551,7 +2552,7 @@ namespace ZalriRix.StringUtilities
                     split = Str_Ins_TbB(targetLength, currentText, " ");
                     if (split == 0)
                     {
-                        text = text + currentText.Substring(targetLength);
+                        text = currentText.Substring(targetLength) + CrtLnf + text;
                         currentText = currentText.Substring(0, Math.Min(currentText.Length, targetLength));
                     }
                     else
@@ -3945,7 +3946,7 @@ namespace ZalriRix.StringUtilities
             {
                 rtnVal += values[i].ToString() + delim;
             }
-            return rtnVal.Substring(0, rtnVal.Length - 1);
+            return rtnVal.Length > 0 ? rtnVal.Substring(0, rtnVal.Length - 1) : rtnVal;
         }
 
         public static string FixCanadianPromptDateFormat(string canadaPrompt)
