@@ -221,7 +221,7 @@ namespace NorveTor.WebApi.Attributes
 
         private string GetHeaderValue(HttpActionContext actionContext, string key)
         {
-            return actionContext.Request.Headers.GetValues(key).FirstOrDefault();
+            return actionContext.Request.Headers.TryGetValues(key, out var values) ? values.FirstOrDefault() ?? string.Empty : string.Empty;
         }
 
         private bool CheckIsAuthorized(HttpActionContext actionContext, string role)
