@@ -151,15 +151,15 @@ namespace NorveTor.WebApi.Controllers
         #endregion
 
         /// <summary>
-        /// Creates a time entry. The attribute declares a collection response, but the lambda
-        /// returns a single TimeCardModel.
+        /// Creates a time entry. The attribute declares a single TimeCardModel response, which
+        /// the lambda returns.
         /// </summary>
         [HttpPost]
         [Route("api/timecard/timeentry")]
         [ApiKey]
         [ProtocolVersion]
         [Authorization("/timecard", "/timeentry")]
-        [ResponseType(typeof(ResultModel<IEnumerable<TimeCardModel>>))]
+        [ResponseType(typeof(ResultModel<TimeCardModel>))]
         public Task<IHttpActionResult> Post([FromBody] TimeCardModel timeCard)
         {
             _log.SetThreadName("WebAPI endpoint controller");
@@ -187,7 +187,7 @@ namespace NorveTor.WebApi.Controllers
         [ApiKey]
         [ProtocolVersion]
         [Authorization("/timecard", "/timeentry")]
-        [ResponseType(typeof(ResultModel<IEnumerable<TimeCardModel>>))]
+        [ResponseType(typeof(ResultModel<TimeCardModel>))]
         public Task<IHttpActionResult> Put([FromBody] TimeCardModel timeCard)
         {
             _log.SetThreadName("WebAPI endpoint controller");
@@ -289,15 +289,15 @@ namespace NorveTor.WebApi.Controllers
         }
 
         /// <summary>
-        /// Edits an entry under review. The declared response type is a collection, but a single
-        /// model is returned.
+        /// Edits an entry under review. The declared response type is a single model, which is
+        /// what is returned.
         /// </summary>
         [HttpPut]
         [Route("api/timecard/timereview")]
         [ApiKey]
         [ProtocolVersion]
         [Authorization("/timecard", "/timereview")]
-        [ResponseType(typeof(ResultModel<IEnumerable<TimeCardModel>>))]
+        [ResponseType(typeof(ResultModel<TimeCardModel>))]
         public Task<IHttpActionResult> PutReview([FromBody] TimeCardModel timeCard)
         {
             _log.SetThreadName("WebAPI endpoint controller");
