@@ -137,7 +137,10 @@ namespace NorveTor.WebApi.Core.Services {
         return false;
       }
 
-      if (jobId.HasValue && IsValidId(jobId, nameof(jobId))) {
+      if (jobId.HasValue) {
+        if (!IsValidId(jobId, nameof(jobId))) {
+          return false;
+        }
         if (!await _repository.Exists("dbo", "actrec", jobId.Value, companyName, identity, correlationId, default(CancellationToken), "recnum").ConfigureAwait(false)) {
           // Job not found
           OnValidationEvent(FeedbackCode.InvalidJob[jobId]);
@@ -145,7 +148,10 @@ namespace NorveTor.WebApi.Core.Services {
         }
       }
 
-      if (jobId.HasValue && phaseId.HasValue && IsValidPhaseId(phaseId, nameof(phaseId))) {
+      if (jobId.HasValue && phaseId.HasValue) {
+        if (!IsValidPhaseId(phaseId, nameof(phaseId))) {
+          return false;
+        }
         if (!await _repository.IsJobPhaseCombinationValid(companyName, identity, correlationId, jobId.Value, phaseId.Value, default(CancellationToken)).ConfigureAwait(false)) {
           // Job/phase pair not found
           OnValidationEvent(FeedbackCode.InvalidJobPhaseCombination[phaseId, jobId]);
@@ -209,7 +215,7 @@ namespace NorveTor.WebApi.Core.Services {
         return false;
       }
 
-      if (!Directory.Exists(Path.Combine(PathHelper_Methods.DataDirectoryRootOnServer, "Company", companyName))) {
+      if (companyName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || companyName == "." || companyName == ".." || !Directory.Exists(Path.Combine(PathHelper_Methods.DataDirectoryRootOnServer, "Company", companyName))) {
         OnValidationEvent(FeedbackCode.InvalidCompanyName[companyName]);
         return false;
       }
