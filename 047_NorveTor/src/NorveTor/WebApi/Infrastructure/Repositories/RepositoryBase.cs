@@ -590,7 +590,7 @@ REVERT;
                 // identifier. For example, a]b becomes [a]]b].
                 command.CommandText += " ORDER BY [" + sortField.Replace("]", "]]") + "] " + (ascending ? "ASC" : "DESC");
             }
-            else if (skip != 0ul || take != 2147483647ul)
+            else if (skip != 0ul || take != 9223372036854775807ul)
             {
                 // OFFSET/FETCH needs an ORDER BY. With no sort field this orders by a constant, so
                 // row order is not guaranteed across pages. It is added only when paging was
@@ -602,8 +602,7 @@ REVERT;
         protected void AppendOffsetClause(SqlCommand command, ulong skip, ulong take)
         {
             // Paging is appended only when skip is non-zero or take differs from long.MaxValue.
-            // AppendOrderByClause tests take against int.MaxValue instead, so a take of
-            // int.MaxValue with skip 0 gets OFFSET but no ORDER BY.
+            // AppendOrderByClause uses the same test, so OFFSET always follows an ORDER BY.
             if (skip != 0ul || take != 9223372036854775807ul)
             {
                 command.CommandText += @" OFFSET @_skip ROWS FETCH NEXT @_take ROWS ONLY";
