@@ -73,8 +73,9 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
 
             // Set up command parameters
             CommandParameters parameters = new CommandParameters();
-            // Only Id is bound here. Unlike the list queries and the employee lookup, this query
-            // has no EXECUTE AS, so identity is checked but not passed to the database.
+            // Like the list queries, this query uses EXECUTE AS, so identity is bound alongside Id
+            // and the row-level permissions of the caller apply to the read.
+            parameters.SetParameter("identity", identity);
             parameters.SetParameter("Id", id); 
 
             // String.Format is given no arguments, so the text passes through unchanged. Any
@@ -82,6 +83,8 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
             // inactv 0) are returned, so an inactive id looks the same as a missing one.
             string filter = String.Format(
             @"
+EXECUTE AS USER = [WebAPI].[RemoteUser](@identity);
+
 SELECT
 	[dbo].[eqpmnt].[recnum] [Id],
 	[dbo].[eqpmnt].[eqpnme] [Name]
