@@ -131,8 +131,7 @@ COMMIT TRANSACTION;
             cp.SetParameter("InviteToken", rsvp.InviteToken);
 
             // The unconditioned join to payprd assumes it holds one row. When no row matches the
-            // token, ExecuteScalarAsync returns null and the bool cast throws instead of returning
-            // false.
+            // token, ExecuteScalarAsync returns null and the result is false.
             await UsingTextCommand(GetConnectionString(companyName),
             @"
 SELECT
@@ -153,7 +152,7 @@ WHERE
 	[dbo].[remids].[invtkn] = @InviteToken
 ;",
                 correlationId, cancellationToken,
-                async (command) => { BindParameters(command, cp); result = (bool)(await (command.ExecuteScalarAsync())); }
+                async (command) => { BindParameters(command, cp); result = (await (command.ExecuteScalarAsync())) as bool? ?? false; }
             ).ConfigureAwait(false);
 
             return result;
