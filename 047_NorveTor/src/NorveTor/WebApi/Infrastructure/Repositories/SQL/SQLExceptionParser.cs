@@ -23,7 +23,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
         /// Schema and Table hold the values from the last row read, and Columns holds one entry per
         /// row.
         /// </summary>
-        protected class ConstraintInformation
+        private class ConstraintInformation
         {
             public string           Schema  { get; set; }
             public string           Table   { get; set; }
@@ -177,10 +177,10 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
                     case "CHECK":
 
                         // parameters[5] is ColumnName, which exists only when the message has a
-                        // column clause, so a CHECK message without one throws
-                        // ArgumentOutOfRangeException here. The value is a column name even though
+                        // column clause; a CHECK message without one uses parameters[4], the
+                        // TableName, instead. Otherwise the value is a column name even though
                         // it is stored in tableName.
-                        string tableName = parameters[5].Value;
+                        string tableName = parameters.Count > 5 ? parameters[5].Value : parameters[4].Value;
 
                         if (columnNameMap != null && columnNameMap.TryGetValue(tableName, out string mappedName))
                         {
