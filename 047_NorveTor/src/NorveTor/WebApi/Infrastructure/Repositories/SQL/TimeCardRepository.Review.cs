@@ -195,7 +195,8 @@ WHERE
 		/// <summary>
 		/// Accepting only sets rvwdby and leaves status at 1. The card then leaves the review
 		/// lists, which require an empty rvwdby, and it can no longer be edited, accepted or
-		/// rejected through them. The final SELECT filters on id only.
+		/// rejected through them. The final SELECT returns the card only when it is on the
+		/// reviewer's job, still at status 1, and reviewed by the caller.
 		/// </summary>
 		public Task<TimeCard> AcceptOneTimeReviewAsync( string companyName, string identity, Guid correlationId, ulong id, CancellationToken cancellationToken = default )
 		{
@@ -275,7 +276,10 @@ LEFT JOIN
 LEFT JOIN
 	[dbo].[eqpmnt] [Equipment] ON [Equipment].[recnum] = [TimeCard].[opreqp]
 WHERE
-	[TimeCard].[recnum] = @id;
+	[TimeCard].[recnum] = @id
+    AND [Job].[rtervw] = [RTR].[GetRemoteId](@identity)
+    AND [TimeCard].[status] = 1
+	AND [TimeCard].[rvwdby] = [RTR].[GetEmailFromAuthId](@identity);
 COMMIT TRANSACTION;
 ";
 
