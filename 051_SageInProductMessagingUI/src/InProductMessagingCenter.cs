@@ -425,12 +425,15 @@ namespace Sage.InProductMessaging.UI
                     // At 144 DPI the factor is 1.5, so the 300 px Subject column becomes 450 px.
                     column.Width = (int) (column.Width * dpiFactor);
                 }
-                // Widen the form 4 px at a time until the grid's horizontal scroll bar disappears.
+                // Widen the form 4 px at a time until the grid's horizontal scroll bar disappears
+                // or the form cannot grow any wider.
                 // The grid is anchored left and right, so it grows with the form until every
                 // scaled column fits.
                 while (MessageCenterDataGridView.Controls.OfType<HScrollBar>().First().Visible)
                 {
+                    int previousWidth = Width;
                     Width +=4;
+                    if (Width == previousWidth) break;
                 }
                 hasAdjustedForDpi = true;
                 // The user cannot shrink the window below the width that shows every column
