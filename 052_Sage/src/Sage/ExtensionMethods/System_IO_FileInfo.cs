@@ -52,12 +52,13 @@ namespace Sage.ExtensionMethods
                     {
                         File.Move(pathBackup, path);
                     }
+                    throw;
                 }
                 finally
                 {
-                    // On success the backup is deleted. If restoring the original failed, this
-                    // deletes the only remaining copy of the original content.
-                    if (File.Exists(pathBackup))
+                    // On success the backup is deleted. If restoring the original failed, the
+                    // backup is kept as the only remaining copy of the original content.
+                    if (File.Exists(pathBackup) && File.Exists(path))
                     {
                         File.Delete(pathBackup);
                     }
@@ -116,10 +117,11 @@ namespace Sage.ExtensionMethods
                     {
                         File.Move(pathBackup, path);
                     }
+                    throw;
                 }
                 finally
                 {
-                    if (File.Exists(pathBackup))
+                    if (File.Exists(pathBackup) && File.Exists(path))
                     {
                         File.Delete(pathBackup);
                     }
