@@ -240,7 +240,7 @@ namespace Sage.ExtensionMethods
                 stream.Write(decodedCopressed, 4, decodedCopressed.Length - 4);
                 var bytes = new byte[length];
                 stream.Position = 0;
-                using (var zip = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress)) { zip.Read(bytes, 0, bytes.Length); }
+                using (var zip = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress)) { int read = 0, n; while (read < bytes.Length && (n = zip.Read(bytes, read, bytes.Length - read)) > 0) read += n; }
                 return Encoding.UTF8.GetString(bytes);
             }
         }
