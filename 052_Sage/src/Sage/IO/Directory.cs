@@ -57,6 +57,9 @@ namespace Sage.IO
 			{
 				Log.Exception(win32Exception);
 
+				if (!System.IO.Directory.Exists(directory))
+					return Guid.Empty;
+
 				// Fall-back, create a hidden marker file in the directory.  It will not be deleted.
 				string halon =  System.IO.Path.Combine(directory, "S≡DMF");
 				using (FileStream stream = new FileStream(halon, System.IO.FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
@@ -101,22 +104,22 @@ namespace Sage.IO
 
 		public static bool operator ==(Directory left, Directory right)
 		{
-			return left.Equals(right);
+			return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
 		}
 
 		public static bool operator !=(Directory left, Directory right)
 		{
-			return !left.Equals(right);
+			return !(ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right));
 		}
 
 		public static bool operator ==(Directory left, string right)
 		{
-			return left.Equals(right);
+			return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
 		}
 
 		public static bool operator !=(Directory left, string right)
 		{
-			return !left.Equals(right);
+			return !(ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right));
 		}
 
 		public static bool operator ==(string left, Directory right)
@@ -248,7 +251,7 @@ namespace Sage.IO
             string quoted = QuoteForPowershell(directory);
             ProcessStartInfo i = new ProcessStartInfo();
             i.FileName = Environment.Powershell.Get64bitExecutable();
-            i.Arguments = "while (Test-Path -Path '" + quoted + "') { Remove-Item -Recurse -Force '" + quoted + "'; Start-Sleep -Seconds 10 }";
+            i.Arguments = "while (Test-Path -LiteralPath '" + quoted + "') { Remove-Item -Recurse -Force -LiteralPath '" + quoted + "'; Start-Sleep -Seconds 10 }";
             i.CreateNoWindow = true;
             i.WindowStyle = ProcessWindowStyle.Hidden;
             Process.Start(i);
