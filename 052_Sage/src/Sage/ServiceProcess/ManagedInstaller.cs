@@ -19,8 +19,8 @@ namespace Sage.ServiceProcess
         private string Description { get; set; }
         private SerivceControl.StartupMode StartupMode { get; set; }
         /// <summary>
-        /// Stored verbatim as ObjectName. The password is written only when this is not
-        /// "LocalSystem", compared case-insensitively.
+        /// Stored verbatim as ObjectName, or "LocalSystem" when null. The password is not
+        /// stored in the registry.
         /// </summary>
         private string Account { get; set; } // user@MACHINE
         private string Password { get; set; }
@@ -190,13 +190,13 @@ namespace Sage.ServiceProcess
                     string source = process.MainModule.FileName;
                     // Set service key properties
                     myServiceKey.SetValue("DisplayName", ServiceName);
-                    // SetValue throws on a null Description or Account, since the registry cannot
-                    // store null. The one-argument constructor leaves both null, so only the full
-                    // constructor can install.
+                    // SetValue throws on a null Description, since the registry cannot store null.
+                    // The one-argument constructor leaves it null, so only the full constructor can
+                    // install.
                     myServiceKey.SetValue("Description", Description);
                     myServiceKey.SetValue("ErrorControl", (int)ManagedInstaller.ErrorModes.UserNotified);
                     myServiceKey.SetValue("ImagePath", binaryPathName.ToString());
-                    myServiceKey.SetValue("ObjectName", Account);
+                    myServiceKey.SetValue("ObjectName", Account ?? "LocalSystem");
                     // The service is always created as ManualStart. The requested mode is applied
                     // afterwards by SetStartupMode.
                     myServiceKey.SetValue("Start", (int)ManagedInstaller.StartModes.ManualStart);
@@ -209,10 +209,10 @@ namespace Sage.ServiceProcess
                         string services = ArrayUtility.CharacterArraySeperate(PrerequisiteServices, PrerequisiteServices.Length);
                         myServiceKey.SetValue("DependOnService", services);
                     }
-                    // Check if we need to set the password
+                    // The password is never kept in the service key
                     if (string.Compare(Account, "LocalSystem", true) != 0)
                     {
-                        myServiceKey.SetValue("Password", Password);
+                        myServiceKey.DeleteValue("Password", false);
                     }
                     // Close the key
                     myServiceKey.Close();
@@ -338,9 +338,9 @@ namespace Sage.ServiceProcess
                         myServiceKey.DeleteValue("DelayedAutostart", false);
                         // Close the key so we can kill the parent
                         myServiceKey.Close();
-                        // DeleteSubKey throws if subkeys such as Enum or Security remain under the
-                        // service key.
-                        systemKey.DeleteSubKey(ServiceName);
+                        // DeleteSubKeyTree also removes subkeys such as Enum or Security that remain
+                        // under the service key.
+                        systemKey.DeleteSubKeyTree(ServiceName);
                     }
 				}
 				// The EventLog key is opened read-only. Only the Application child is reopened
