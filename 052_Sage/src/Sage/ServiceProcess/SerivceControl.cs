@@ -232,9 +232,13 @@ namespace Sage.ServiceProcess
         /// <param name="serviceName">The service name.</param>
         public static void Restart(string serviceName)
         {
-            // Stop returns without waiting for the Stopped state. Start can therefore fail while
-            // the service is still StopPending.
+            // Stop returns without waiting for the Stopped state, so the wait for Stopped is done
+            // here before Start is called.
             Stop(serviceName);
+            using (ServiceController controller = new ServiceController(serviceName))
+            {
+                controller.WaitForStatus(ServiceControllerStatus.Stopped);
+            }
             Start(serviceName);
         }
 
