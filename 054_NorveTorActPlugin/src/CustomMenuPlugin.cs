@@ -200,7 +200,8 @@ namespace NorveTor.ActPlugin
                                         // sub-entity.
                                         foreach (var legCompany in legacyCompanies)
                                         {
-                                            if (UpdateLegacyOpportunityAssociation((Opportunity)AP_Opp, opportunityAssociation.Company, legCompany.LegacyDrive, legCompany.ServerName))
+                                            if (String.Compare(legCompany.Company, opportunityAssociation.Company, StringComparison.OrdinalIgnoreCase) == 0 &&
+                                                UpdateLegacyOpportunityAssociation((Opportunity)AP_Opp, opportunityAssociation.Company, legCompany.LegacyDrive, legCompany.ServerName))
                                                 break;
                                         }
                                     }
