@@ -16,6 +16,6 @@ namespace NorveTor.ActPlugin
 		/// <summary>
 		/// Records of this type hang under opportunities.
 		/// </summary>
-		public const ParentEntity SubEntityParentEntity = ParentEntity.OPP;
+		public const ParentEntity SubEntityParentEntity = ParentEntity.Opportunity;
 	}
 }
