@@ -128,11 +128,15 @@ namespace NorveTor.ApiInterface.UI
 
       // Setting SelectedIndex raises SelectedIndexChanged, which reloads the company list for this
       // server.
-      serversComboBox.SelectedIndex = indexToSelect;
+      if (serversComboBox.Items.Count > 0)
+        serversComboBox.SelectedIndex = indexToSelect;
     }
 
     private void LoadCompanyList()
     {
+      if (serversComboBox.SelectedItem == null)
+        return;
+
       string serverName = serversComboBox.SelectedItem.ToString();
       List<string> companyNames =
         ApiManager.GetCompanyNamesForServer(serverName, _windowsUserName);
