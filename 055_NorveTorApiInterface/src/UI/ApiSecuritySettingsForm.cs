@@ -215,6 +215,10 @@ namespace NorveTor.ApiInterface.UI
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
+            if (this.DialogResult != DialogResult.OK)
+            {
+                S100CSQLSettingsIO.GetHeader().ApiAuthentications = _savedAuthentications.ToArray();
+            }
             S100CSQLSettingsHelper.SaveFormPosition(this);
         }
 
