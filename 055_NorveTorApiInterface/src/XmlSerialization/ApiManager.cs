@@ -364,7 +364,7 @@ namespace NorveTor.ApiInterface.XmlSerialization
                     string statusMessage = reader.Value;
                     if (string.Compare(statusMessage, "ok", StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        reader.ReadToFollowing("z:row");
+                        if (reader.ReadToFollowing("z:row"))
                         do
                         {
                             reader.MoveToAttribute("Name");
@@ -528,8 +528,7 @@ namespace NorveTor.ApiInterface.XmlSerialization
 
                         if (int.TryParse(reader.Value, out objectID))
                         {
-                            reader.MoveToAttribute(valueName);
-                            returnVal[objectID] = reader.Value.Trim();
+                            returnVal[objectID] = reader.MoveToAttribute(valueName) ? reader.Value.Trim() : string.Empty;
                         }
                     } while (reader.ReadToNextSibling("z:row"));
                 }
@@ -593,10 +592,8 @@ namespace NorveTor.ApiInterface.XmlSerialization
                                 if (int.TryParse(reader.Value, out status) && status == 1)
                                 {
 
-                                    reader.MoveToAttribute("FirstName");
-                                    string firstName = reader.Value;
-                                    reader.MoveToAttribute("LastName");
-                                    string lastName = reader.Value;
+                                    string firstName = reader.MoveToAttribute("FirstName") ? reader.Value : string.Empty;
+                                    string lastName = reader.MoveToAttribute("LastName") ? reader.Value : string.Empty;
 
                                     // Joins the trimmed names with a space only when a first name
                                     // is present. For example, " Ann " and "Lee" give "Ann Lee",
