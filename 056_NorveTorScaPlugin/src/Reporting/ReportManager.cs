@@ -1246,7 +1246,7 @@ namespace NorveTor.ScaPlugin.Reporting
 
         private static void ModifyCriteriaFromSCAParam(ref List<SelectionCriteria> selectionCriteria, string tableDotFieldParamName, string displayText, string value, string newOperator)
         {
-            if (ZalriRix.StringUtilities.MBString.Str_Num_Val(value) == 0)
+            if (ZalriRix.StringUtilities.MBString.Str_Num_Val(value) == 0 && !(value ?? string.Empty).Any(char.IsLetter))
             {
                 value = string.Empty; // 00/00/0000 needs to be an empty string
             }
