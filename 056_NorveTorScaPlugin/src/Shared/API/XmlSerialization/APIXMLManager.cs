@@ -93,8 +93,7 @@ namespace NorveTor.ScaPlugin.Shared.API.XmlSerialization
 		{
 			//Get the index of the first occurrence of the string "<action xsi:type=\"...\""
 			int xmlActionRootStartIndex = xmlString.IndexOf( "<action xsi:type=\"", StringComparison.Ordinal );
-			// Only the first typed action is rewritten. Any later action with a different xsi:type
-			// keeps its generic <action> tag.
+			// Typed actions are rewritten one at a time, in document order, until none is left.
 			if( xmlActionRootStartIndex < 0 ) return xmlString;	//Not found, nothing to do
 
 			//Get the end of this xml tag
@@ -121,18 +120,19 @@ namespace NorveTor.ScaPlugin.Shared.API.XmlSerialization
 
 			//Modify the <action> to start with the action rather then generic <action>
 			string actionElementTag = $"<action xsi:type=\"{actionDesc}\">";
-			// requestID is always "1", because exactly one action is rewritten per document.
+			// requestID is always "1".
 			string newActionTag = $"<{actionName} requestID=\"1\">";
-			// The replacement rebuilds the exact tag text, so extra attributes or different
-			// spacing would stop it from matching.
-			string newString = xmlString.Replace( actionElementTag, newActionTag );
+			// The replacement rebuilds the exact tag text and swaps it in at the tag's position.
+			string newString = xmlString.Remove( xmlActionRootStartIndex, actionElementTag.Length ).Insert( xmlActionRootStartIndex, newActionTag );
 
 			//Replace closing tag
-			newString = newString.Replace( "/action", $"/{actionName}" );
+			int closingTagIndex = newString.IndexOf( "</action>", xmlActionRootStartIndex + newActionTag.Length, StringComparison.Ordinal ) + 1;
+			if( closingTagIndex > 0 )
+				newString = newString.Remove( closingTagIndex, "/action".Length ).Insert( closingTagIndex, $"/{actionName}" );
 
-			// Every "/action" in the text is replaced, including any inside element content or
-			// attribute values, not only the closing tag.
-			return newString;
+			// The first closing </action> tag after the rewritten tag is renamed; text in element
+			// content can't hold one, since '<' is escaped there. Then the next typed action is handled.
+			return FormatActionElement( newString );
 		}
 
         /// <summary>
