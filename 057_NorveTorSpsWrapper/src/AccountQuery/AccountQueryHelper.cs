@@ -64,7 +64,8 @@ namespace NorveTor.SpsWrapper.AccountQuery
         {
             if (string.IsNullOrEmpty(xml) || string.IsNullOrEmpty(merchantKey))
                 return xml;
-            return xml.Replace(merchantKey, "********");
+            string escapedKey = merchantKey.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+            return xml.Replace(escapedKey, "********").Replace(merchantKey, "********");
         }
     }
 }
