@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 using SpsModuleSdkCL;
 
 namespace NorveTor.SpsWrapper
@@ -132,10 +133,10 @@ namespace NorveTor.SpsWrapper
                                 retVal.VANReference = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.VANReference;
                                 retVal.TransactionID = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.TransactionID;
                                 retVal.Last4 = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Last4;
-                                // Convert.ToDecimal gives 0 for a null string and uses the current
-                                // culture, so "12.50" parses differently under a comma-decimal
+                                // Convert.ToDecimal gives 0 for a null string and uses the invariant
+                                // culture, so "12.50" parses the same under a comma-decimal
                                 // culture.
-                                retVal.Amount = Convert.ToDecimal(_ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Amount);
+                                retVal.Amount = Convert.ToDecimal(_ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Amount, CultureInfo.InvariantCulture);
                                 retVal.PaymentTypeID = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.PaymentTypeID;
                                 retVal.Reference1 = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Reference1;
                                 retVal.AVSResult = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.AVSResult;
@@ -241,7 +242,7 @@ namespace NorveTor.SpsWrapper
                                 retVal.VANReference = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.VANReference;
                                 retVal.TransactionID = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.TransactionID;
                                 retVal.Last4 = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Last4;
-                                retVal.Amount = Convert.ToDecimal(_ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Amount);
+                                retVal.Amount = Convert.ToDecimal(_ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Amount, CultureInfo.InvariantCulture);
                                 retVal.PaymentTypeID = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.PaymentTypeID;
                                 retVal.Reference1 = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.Reference1;
                                 retVal.AVSResult = _ResponseXML.PaymentResponse[0].PaymentResponseType.TransactionResponse.AVSResult;
