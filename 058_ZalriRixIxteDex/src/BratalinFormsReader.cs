@@ -41,8 +41,9 @@ namespace ZalriRix.IxteDex
 
         /// <summary>
         /// Needs at least 9 tab-separated columns, otherwise indexing throws
-        /// IndexOutOfRangeException. Column 7 is never read. Both period properties are decoded
-        /// from column 6, using two different code tables.
+        /// IndexOutOfRangeException. The reporting period is decoded from column 6 and the data
+        /// breakout period from column 7, using two different code tables; an empty column 7 is
+        /// annual.
         /// </summary>
         public BratalinForm(string data)
         {
@@ -56,9 +57,8 @@ namespace ZalriRix.IxteDex
             ModifyDate          = formData[4];
             IsPaymentForm       = this.AssignPaymentFormFlag(formData[5]);
             ReportingPeriod     = this.AssignReportingPeriod(formData[6]);
-            // Column 6 is read again here but decoded with the DataBreakout table. For example,
-            // "2" gives ReportPeriod.Annual above but DataBreakout.Quarterly here.
-            DataBreakoutPeriod  = this.AssignDataBreakoutPeriod(formData[6]);
+            // Column 7 holds the data breakout period and is decoded with the DataBreakout table.
+            DataBreakoutPeriod  = formData[7] == "" ? DataBreakout.Annual : this.AssignDataBreakoutPeriod(formData[7]);
             // Drops everything up to and including the first "]". If there is no "]", IndexOf
             // returns -1, so Substring(0) keeps the whole text. For example, "[X] Wage report "
             // becomes "Wage report".
@@ -181,8 +181,7 @@ namespace ZalriRix.IxteDex
         }
 
         /// <summary>
-        /// Only "1" to "4" are accepted. With the same column as the reporting period, a "5" passes
-        /// the check above but throws here.
+        /// Only "1" to "4" are accepted. Any other value throws.
         /// </summary>
         private DataBreakout AssignDataBreakoutPeriod(string breakout)
         {
@@ -299,18 +298,19 @@ namespace ZalriRix.IxteDex
                     )
                 {
 
-                    // This changes the stored entry itself, not a copy, so each call appends the
-                    // blank-form note to the description again. For example, two calls give the
-                    // note twice.
-                    if (form.FormName == "I-9_FORM" || form.FormName == "W-4_FORM" || form.FormName == "W-5_FORM")
+                    BratalinForm copy = new BratalinForm(form);
+
+                    // This changes only the copy, so the stored entry keeps its original values
+                    // and the blank-form note is added once per returned entry.
+                    if (copy.FormName == "I-9_FORM" || copy.FormName == "W-4_FORM" || copy.FormName == "W-5_FORM")
                     {
-                        form.FormType = FormType.BlankForm;
-                        form.ReportingPeriod = ReportPeriod.None;
-                        form.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
+                        copy.FormType = FormType.BlankForm;
+                        copy.ReportingPeriod = ReportPeriod.None;
+                        copy.Description += "\n\nPRINTS A BLANK FORM WITH ONLY YOUR COMPANY INFORMATION FILLED IN.";
                     }
 
                     // Returns copies, so callers can edit the results without touching allForms.
-                    forms.Add(new BratalinForm(form));
+                    forms.Add(copy);
                 }
             }
             return forms;
