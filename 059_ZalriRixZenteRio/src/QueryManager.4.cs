@@ -69,6 +69,8 @@ namespace ZalriRix.ZenteRio
             // Skipped payroll calcs log
             string skippedLog = Path.Combine(PathHelper.CommonApplicationDataFolder, "SkippedPayrollCalcsForW2s.log");
             StreamWriter sw = new StreamWriter(skippedLog, false);
+            try
+            {
 
             // Check if skip configs exist
             bool checkForSkipped = File.Exists(@Path.Combine(PathHelper.CommonApplicationDataFolder, "SkipPayrollCalcsInAUF.config"));
@@ -97,6 +99,8 @@ namespace ZalriRix.ZenteRio
             int[] fldLen = new int[4];
             string[] fldType = new string[4];
             result = CBFunctions.Dbs_Opn_Qry(0, _dataPath, qryString, fldArray, ref usedPayrollCalcs, ref impliedDec, ref fldLen, ref fldType, ref fldCount);
+            try
+            {
 
             PayCalc payrollCalc = new PayCalc();
 
@@ -363,16 +367,22 @@ namespace ZalriRix.ZenteRio
 
                 result = CBFunctions.Dbs_Nxt_Qry(0, fldArray, usedPayrollCalcs, impliedDec, fldLen, fldType);
             }
+            }
+            finally
+            {
+                result = CBFunctions.Dbs_Cls_Qry(ref impliedDec, fldType);
+            }
+            }
+            finally
+            {
+                // Close pimcde cursor and delete from Temp Location
+                CBFunctions.Dbs_CloseTableByName(PathHelper.TempFileFolder + "pimcde");
+                UACManager.DeleteFoxProTableFromTempLocation("pimcde");
 
-            result = CBFunctions.Dbs_Cls_Qry(ref impliedDec, fldType);
-
-            // Close pimcde cursor and delete from Temp Location
-            CBFunctions.Dbs_CloseTableByName(PathHelper.TempFileFolder + "pimcde");
-            UACManager.DeleteFoxProTableFromTempLocation("pimcde");
-
-            // Close log file
-            sw.Close();
-            sw.Dispose();
+                // Close log file
+                sw.Close();
+                sw.Dispose();
+            }
         }
     
         /// <summary>
