@@ -575,8 +575,11 @@ namespace ZalriRix.ZenteRio
 
                 rcpMap.SetData(eRCP.RecipientName, sNme);
                 rcpMap.SetData(eRCP.SecondNameOfRecipient, sAct);
-                rcpMap.SetData(eRCP.FirstNameOfRecipient, "First Name");
-                rcpMap.SetData(eRCP.LastNameOfRecipient, "Last Name");
+                string FirstName, MiddleName, LastName;
+                SplitVendorOwnersNameField(sAct, out FirstName, out MiddleName, out LastName);
+                rcpMap.SetData(eRCP.FirstNameOfRecipient, FirstName);
+                rcpMap.SetData(eRCP.MiddleNameOfRecipient, MiddleName);
+                rcpMap.SetData(eRCP.LastNameOfRecipient, LastName);
             }
             else if (ReportingCountry == Country.Canada)
             {
