@@ -112,7 +112,7 @@ namespace ZalriRix.API
             {
                 baseDH.CurrentLine = I;
                 if ((baseDH.GetValue("arivln.linqty").Length == 0) && (baseDH.GetValue("arivln.linprc").Length > 0))
-                    baseDH.PutValue("acrinv.ttlpad", "1.0000");
+                    baseDH.PutValue("arivln.linqty", "1.0000");
 
                 Amt = MBString.Str_Num_Val(baseDH.GetValue("arivln.linqty")) * MBString.Str_Num_Val(baseDH.GetValue("arivln.linprc"));
                 // A product under half a cent in magnitude blanks the extended price. Tot then
