@@ -171,7 +171,11 @@ if ((tErr>-1)){
 }public void Rpl_Frm(ref string Frm,int Otl,int MaxAbv,string[] Abv,int[] AbvOtl,decimal[] AbvAmt)
 {
 int tErr=0;
-for(int n=1; n<=MaxAbv;n++){
+// Longer names are replaced first, so a name that is part of another name does not split it.
+int[] ord=new int[MaxAbv];
+for(int i=0; i<MaxAbv;i++){ord[i]=i+1;}
+Array.Sort(ord,(a,b)=>Abv[b].Length.CompareTo(Abv[a].Length));
+for(int k=0; k<MaxAbv;k++){int n=ord[k];
     if((Abv[n].Length>0)){
         if((Otl!=AbvOtl[n])){
             if(AbvOtl[n]!=-1){continue;}
