@@ -42,8 +42,8 @@ baseDH.PutValue(("bdglin"+"."+"ttlbdg"),Amt.ToString(strFormat).Trim());
 // The zero checks guard the division. When either value is zero, untcst is left unchanged rather
 // than cleared.
 if((MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"estunt"))))!=0 && (MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"ttlbdg"))))!=0){
-    // This divides estunt by ttlbdg. Example: estunt 50 with ttlbdg 200 gives 0.2500.
-    tempDEC=(MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"estunt"))))/(MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"ttlbdg"))));
+    // This divides ttlbdg by estunt. Example: ttlbdg 200 with estunt 50 gives 4.0000.
+    tempDEC=(MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"ttlbdg"))))/(MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"estunt"))));
     baseDH.PutValue(("bdglin"+"."+"untcst"),tempDEC.ToString("##,###,##0.0000").TrimStart(new char[] {}));}
 // A cost code that is blank or zero leaves untdsc unchanged.
 if(MBString.Str_Num_Val(baseDH.GetValue(("bdglin"+"."+"cstcde")))!=0){
