@@ -239,7 +239,7 @@ namespace ZalriRix.API
                 {
                     // Row flags from get_LinesRowModified are 0-based, while isRowDeleted and
                     // CurrentLine are 1-based. That is why nI + 1 is used for the latter.
-                    for (nI = 0; nI <= (dh.get_LinesRowCount(nLineNumber)); nI++)
+                    for (nI = 0; nI < (dh.get_LinesRowCount(nLineNumber)); nI++)
                     {
                         if (dh.get_LinesRowModified(nLineNumber, nI) && !dh.isRowDeleted(nLineNumber, nI + 1))
                         {
@@ -252,7 +252,7 @@ namespace ZalriRix.API
                                 // no such row was found.
                                 if (MBString.Str_Num_Val(strCntrctNum) > 0 && nVndCtc > 0)
                                 {
-                                    strQry = "Select recnum from subcon Where jobnum = " + nJobNum.ToString() + " And phsnum = " + nPhsNum.ToString() + " And vndnum = " + nVndCtc.ToString() + " And status >= 3 And status <=5";
+                                    strQry = "Select recnum from subcon Where recnum = " + MBString.Str_Num_Val(strCntrctNum).ToString() + " And jobnum = " + nJobNum.ToString() + " And phsnum = " + nPhsNum.ToString() + " And vndnum = " + nVndCtc.ToString() + " And status >= 3 And status <=5";
                                     string[] arQryBuf = new string[2];
                                     string[] arQryTkn = new string[2];
                                     int[] arQryId = new int[2];
@@ -535,7 +535,7 @@ namespace ZalriRix.API
                                         {
                                             // UPDATE FLOW
                                             curAmountWork = -nOldPrc;
-                                            UpdateExistingContractLine(curAmountWork, curContractRecNum, strOldRef,ref subcontractRecordsUpdated);
+                                            UpdateExistingContractLine(curAmountWork, curOldContractNum, strOldRef,ref subcontractRecordsUpdated);
                                             curAmountWork = curLineAmount;
                                             UpdateExistingContractLine(curAmountWork, curContractRecNum, strCntrctLinRef,ref subcontractRecordsUpdated);
                                         }
@@ -543,7 +543,7 @@ namespace ZalriRix.API
                                         {
                                             // ADD FLOW
                                             curAmountWork = -nOldPrc;
-                                            UpdateExistingContractLine(curAmountWork, curContractRecNum, strOldRef,ref subcontractRecordsUpdated);
+                                            UpdateExistingContractLine(curAmountWork, curOldContractNum, strOldRef,ref subcontractRecordsUpdated);
                                             AddLine(curContractRecNum, dh,ref subcontractRecordsUpdated);
                                         }
                                     }
@@ -566,7 +566,7 @@ namespace ZalriRix.API
                                     {
                                         // DELETE FLOW
                                         curAmountWork = -nOldPrc;
-                                        UpdateExistingContractLine(curAmountWork, curContractRecNum, strOldRef,ref subcontractRecordsUpdated);
+                                        UpdateExistingContractLine(curAmountWork, curOldContractNum, strOldRef,ref subcontractRecordsUpdated);
                                     }
 
                                 }
@@ -598,7 +598,7 @@ namespace ZalriRix.API
                 decimal curChgOrdRec = MBString.Str_Num_Val(dh.GetValue("prmchg.recnum"));
                 if (curChgOrdRec > 0)
                 {
-                    int nCstSvSts = (int)MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(mbAPIGlobal.DtaPth, "subcon", "status", curChgOrdRec.ToString(), "recnum"));
+                    int nCstSvSts = (int)MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(mbAPIGlobal.DtaPth, "prmchg", "status", curChgOrdRec.ToString(), "recnum"));
                     if (nCstSvSts < 5)
                     {
                         UpdateDeletedLinesToRelatedSubContract(ref subcontractRecordsUpdated);
