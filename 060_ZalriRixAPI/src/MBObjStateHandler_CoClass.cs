@@ -578,7 +578,7 @@ namespace ZalriRix.API {
                 string relTblDotFld = mFldLib.RelatedField(strTblDotFld);
                 if (relTblDotFld.Length > 0) {
                     // Empty or non-positive values skip the relation check.
-                    if (strData.Length > 0 && ZalriRix.StringUtilities.MBString.Str_Num_Val(strData) > 0 && String.Compare(relTblDotFld.ToLower(), "jobphs.phsnum") != 0 && String.Compare(relTblDotFld.ToLower(), "biditm.itmnum") != 0 && String.Compare(relTblDotFld.ToLower(), "clnloc.locnum") != 0) {
+                    if (strData.Length > 0 && ZalriRix.StringUtilities.MBString.Str_Num_Val(strData) > 0 && String.Compare(relTblDotFld.ToLower(), "jobphs.phsnum") != 0 && String.Compare(relTblDotFld.ToLower(), "biditm.itmnum") != 0 && String.Compare(relTblDotFld.ToLower(), "srvloc.locnum") != 0) {
                         string strErrorTable = mbAPIString.GetTable(relTblDotFld);
                         if (strErrorTable == baseDH.HeaderTableName) {
                             if (String.Compare(strData.ToLower(), baseDH.GetValue(relTblDotFld).ToLower()) != 0) {
