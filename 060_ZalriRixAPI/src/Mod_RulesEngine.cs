@@ -191,7 +191,7 @@ namespace ZalriRix.API
             {
                 strPri = bool2str(evaluateCondition((int)MBString.Str_Num_Val(strTargField), strTable, dh));
             }
-            bool rval = testCondition(strPrimaryVal, strOpr, strPri);
+            bool rval = (strOpr == vOprSET) ? testCondition(strPri, strOpr, strPrimaryVal) : testCondition(strPrimaryVal, strOpr, strPri);
             return rval;
         }
 
@@ -249,8 +249,8 @@ namespace ZalriRix.API
                 strClause = " WHERE enumid = " + strQval;
                 rs = new mbAPIResultset();
                 bool skipJobSecurity = true;
-                rs.openSQL(strSQL + strClause, skipJobSecurity);
                 rs.path = mFldLib.ObjLibPath;
+                rs.openSQL(strSQL + strClause, skipJobSecurity);
                 for (int r = 1; r <= (rs.RowCount); r++)
                 {
                     targList += rs.GetField(r, 1) + "\t";
