@@ -221,9 +221,10 @@ namespace ZalriRix.API
             {
                 if(dh2.get_HeaderFieldModified(dh2.findHdrFld("pchord.issdat")) || dh2.get_HeaderFieldModified(dh2.findHdrFld("pchord.issbch")))
                 {
-                    // The status tested here is read from prmchg, not pchord. Issue date and batch
-                    // may change only when that value is not 1.
-                    if (MBString.Str_Num_Val(dh2.GetValue("prmchg.status")) == 1)
+                    // The status tested here is read from pchord. Issue date and batch
+                    // may be set only when that value is 1 (Open); clearing both (a retract) is
+                    // allowed at any status.
+                    if (MBString.Str_Num_Val(dh2.GetValue("pchord.status")) != 1 && MBString.Str_Num_Val(dh2.GetValue("pchord.issbch")) > 0)
                     {
                         int_ret = 14201;
                         eh.SetError(int_ret, "Cannot set Issue Date and Batch unless PO Status is Open");
