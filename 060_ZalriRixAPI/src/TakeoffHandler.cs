@@ -131,7 +131,7 @@ namespace ZalriRix.API
 								
 				// Formula variables and the TLU accumulator are reset whenever the item or phase
 				// changes, so variables never carry across item/phase groups.
-				if(_Line == 1 || (decimal.Parse(baseDH.GetValue("tkflin.itmnum")) != ItmIte || decimal.Parse(baseDH.GetValue("tkflin.phsnum")) != PhsChk))
+				if(_Line == 1 || (MBString.Str_Num_Val(baseDH.GetValue("tkflin.itmnum")) != ItmIte || MBString.Str_Num_Val(baseDH.GetValue("tkflin.phsnum")) != PhsChk))
 				{
 					TmpNme = new String[2];
 					TmpAmt = new decimal[2];
@@ -196,9 +196,12 @@ namespace ZalriRix.API
                         // and ExtAmt 30; the parent's price gains 2 * 5 = 10.
                         ExtQty = QntOne * LinQty;
 						ExtAmt = QntOne * LinQty * LinPrc;
+						TmpLst = baseDH.CurrentLine;
+						baseDH.CurrentLine = TmpItm;
 						
 						baseDH.PutValue("tkflin.linprc", MBString.Str_Fmt_Num(MBString.Str_Num_Val(baseDH.GetValue("tkflin.linprc")) + unchecked(LinQty * LinPrc), 4));
 
+						baseDH.CurrentLine = TmpLst;
 						ItmCnt = ExtQty;
 						if(ContinueCheckForFormula)
 							Calc_TLU(LIn, ExtQty, ref TmpAmt);
