@@ -118,11 +118,10 @@ namespace ZalriRix.API
 				}
 				while (entities.Length > 0)
 				{
-					// The job and client totals restart for each entity, but locationTotal does
-					// not, so location totals from an earlier entity still count against later
-					// limits.
+					// The job, client and location totals restart for each entity.
 					jobTotal = 0m;
 					clientTotal = 0m;
+					locationTotal = 0m;
 					// Entities come back tab-separated, and blank slots give an empty entity that
 					// is skipped.
 					entity = MBString.Str_Nxt_Str(1, ref entities, "\t");
