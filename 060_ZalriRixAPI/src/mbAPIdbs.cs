@@ -121,7 +121,7 @@ namespace ZalriRix.API
                             case "acrinv":
                                 {
                                     Data4 InvTbl = Dbs_Opn_Tbl(QryNum, PthNme, "timmat");
-                                    SchTbl.select(new Field4(InvTbl, "invnum").name());
+                                    InvTbl.select(new Field4(InvTbl, "invnum").name());
 
                                     SchTbl.select(new Field4(SchTbl, TxtFld).name());
                                     // Increases the number until it appears neither in the invoice
