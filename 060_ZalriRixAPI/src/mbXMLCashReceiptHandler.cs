@@ -479,7 +479,6 @@ namespace ZalriRix.API
           for (int i = 1; i <= mvarLines.GetUpperBound(0); i++) {
               if (mvarLines[i].dataHandlerObj.ObjName == ARINVOICE) {
                   CntInv = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("acrinv.recnum"));
-                  CntCnt += 1;
                   CntClm = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("acrinv.jobnum"));
                   InvTtl = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("acrinv.invttl"));
                   InvAmt = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("acrinv.amtpad"));
@@ -566,6 +565,7 @@ namespace ZalriRix.API
                      // at the start of this method, and entries begin at 1. The tab-separated
                      // format is recnum, check number, paid plus overpayment, discount, credit,
                      // and post parses it in that order.
+                     CntCnt += 1;
                      string[] CntLgrRecTmp = new string[CntCnt + 1];
                       if (CntLgrRec != null) {
                           Array.Copy(CntLgrRec, CntLgrRecTmp, Math.Min(CntLgrRec.Length, CntLgrRecTmp.Length));
@@ -576,7 +576,6 @@ namespace ZalriRix.API
                   }
               } else { //Service XML Snippet
                   CntInv = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("srvinv.recnum"));
-                  SrvCnt += 1;
                   CntClm = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("srvinv.clnnum"));
 
                   InvTtl = MBString.Str_Num_Val(mvarLines[i].dataHandlerObj.GetValue("srvinv.invttl"));
@@ -621,6 +620,7 @@ namespace ZalriRix.API
                       // Service invoices carry no retainage, so net equals the remaining balance.
                       mvarLines[i].dataHandlerObj.PutValue("srvinv.invnet", ((double)AmtPad - (double)(InvAmt + InvPad)).ToString());
 
+                      SrvCnt += 1;
                       string[] SrvLgrRecTmp = new string[SrvCnt + 1];
                       if (SrvLgrRec != null) {
                           Array.Copy(SrvLgrRec, SrvLgrRecTmp, Math.Min(SrvLgrRec.Length, SrvLgrRecTmp.Length));
