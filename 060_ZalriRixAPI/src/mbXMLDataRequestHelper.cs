@@ -397,6 +397,11 @@ namespace ZalriRix.API
 				//Only the Wipmat_ref is a needed in a key value.
 				if (String.Compare(strLineTbl.ToLower(), "routin") ==0) 
 				{
+					// Without an ObjectRef no routing line can be identified, reported as 12805.
+					if (strKeys == null)
+					{
+						return 12805;
+					}
 					strKeys[1] = dh.get_HeaderData(0);
 					String[] sKy = new String[strKeys.GetUpperBound(0)];
 					if (strKeys!= null)
