@@ -373,6 +373,11 @@ namespace ZalriRix.API
 								{
 									//select all columns from a table
 									ret = getAllTableColumns(ref str, ref colName);
+									if (ret!=0)
+									{
+										errHandler.SetError(ret, str);
+										return ret;
+									}
 								}
 								else
 								{
@@ -476,7 +481,7 @@ namespace ZalriRix.API
 				quotePos = 1;
 			}
 
-			if (String.Equals((str[quotePos + 3]).ToString(), "-") && String.Equals((str[quotePos + 6]).ToString(), "-"))
+			if (str.Length >= quotePos + 9 && String.Equals((str[quotePos + 3]).ToString(), "-") && String.Equals((str[quotePos + 6]).ToString(), "-"))
 			{
 				retStr = str.Substring(0, Math.Min(str.Length, quotePos - 1)) + mbAPIGlobal.fmtXMLDate2MBDate((str.Substring(quotePos - 1, 10))) + str.Substring(str.Length - Math.Min(str.Length, str.Length - 10 - (quotePos - 1)));
 			}
