@@ -690,6 +690,12 @@ namespace ZalriRix.API
             int iMenu3 = flFldLib.menu3(ObjName);
             flFldLib = null;
             rv = ModuleVfy.Dbs_Vfy_Grp_Internal((iMenu1), (iMenu2), (iMenu3), objSession.userName, objSession.userGroups, ref Add, ref Mod, ref Del, ref Read);
+            // The flags come back in the group's order: save, void, change period, print checks.
+            // Add and Mod need the save right, as in the main program; the supervisor always may.
+            if (rv && (strVerb == "Add" || strVerb == "AddNext" || strVerb == "Mod") && objSession.userName.Trim().ToUpper() != "SUPERVISOR")
+            {
+                rv = Add;
+            }
             if ((rv) && strVerb == "Del")
             {
                 rv = hasAllFldsAccess(objSession, ObjName, strVerb);

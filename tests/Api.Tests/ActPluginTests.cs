@@ -151,7 +151,7 @@ namespace Api.Tests
                         using (Transaction transaction = connection.BeginTransaction())
                         {
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, listTable, listFields, listRow, "", ""));
-                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme\tpmsave", "1\tapi\tY", "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", user + "\t1", "", ""));
                             transaction.Commit();
                         }

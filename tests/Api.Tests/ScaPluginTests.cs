@@ -94,7 +94,7 @@ namespace Api.Tests
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "actrec", "recnum\tjobnme\tstatus", "42\tMain Street\t4", "", ""));
                             // The lines' pay type is a record of 5-3-10's pay types (dlypyr.paytyp relates to paytyp.recnum, which the request is checked against).
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "paytyp", "recnum\ttypnme", "1\tRegular", "", ""));
-                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme\tpmsave", "1\tapi\tY", "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", user + "\t1", "", ""));
                             transaction.Commit();
                         }
