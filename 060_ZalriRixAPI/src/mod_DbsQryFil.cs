@@ -97,6 +97,7 @@ namespace ZalriRix.API
 			{
 				Str = Clp.Substring(0, Math.Min(Clp.Length, Ind - 1));
 				Clp = Clp.Substring(Ind);
+				if (Clp.StartsWith("\n")) Clp = Clp.Substring(1);
 			}
 			else
 			{
