@@ -140,6 +140,7 @@ namespace ZalriRix.CommonControls
             // The callback runs on a thread-pool thread and fires at once, then every
             // mTimerInterval milliseconds; a later TimerInterval change only takes effect on the
             // next Play.
+            Stop();
             mTimer = new System.Threading.Timer(VbxProgressAnimation.Tick, this, 0, mTimerInterval);
         }
 
@@ -165,7 +166,7 @@ namespace ZalriRix.CommonControls
         private void Increment()
         {
             UpdatePositionCounter();
-            DrawSquaresAtCurrentLocation(this.CreateGraphics());
+            using (Graphics graphics = this.CreateGraphics()) { DrawSquaresAtCurrentLocation(graphics); }
 
         }
 
@@ -191,7 +192,17 @@ namespace ZalriRix.CommonControls
             if (data != null && data is VbxProgressAnimation)
             {
                 VbxProgressAnimation animation = (VbxProgressAnimation)data;
-                animation.Increment();
+                if (animation.IsDisposed || !animation.IsHandleCreated)
+                {
+                    return;
+                }
+                try
+                {
+                    animation.BeginInvoke(new MethodInvoker(animation.Increment));
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
