@@ -479,7 +479,7 @@ namespace ZalriRix.DateUtilities
 			}
 			else
 			{
-				lTim = GetIntValue( Tim ) ;
+				lTim = GetIntValue( Tim.Replace("PM","").Replace("AM","") ) ;
 				rTim = 0 ;
 			}
 			// PM adds 12 to every hour except 12, so "1:30 PM" gives 13.5 and "12:15 PM" gives
