@@ -180,7 +180,7 @@ namespace ZalriRix.DB
                     CBFunctions.Dbs_Lod_Prp(FldNme.Substring(0, Math.Min(FldNme.Length, 13)).ToLower());
                     if (FldLbl.IndexOf(FldNme.Substring(0, Math.Min(FldNme.Length, 13)).ToLower()) >= 0)
                     {
-                        Fldpos = FldLbl.Substring(0, Math.Min(FldLbl.Length, FldLbl.IndexOf(FldNme.ToLower()))).Length / 13 + 1;
+                        Fldpos = FldLbl.Substring(0, Math.Min(FldLbl.Length, FldLbl.IndexOf(FldNme.Substring(0, Math.Min(FldNme.Length, 13)).ToLower()))).Length / 13 + 1;
                         FldInf = FldLib[Fldpos];
                     }
 
@@ -2034,7 +2034,7 @@ namespace ZalriRix.DB
                         break;
                     case "lgrtrn":
                         if (!existingQueryTables.Contains("jobcst"))
-                            retVal.Add("lgrtrn", "jobcst");
+                            retVal["lgrtrn"] = "jobcst";
                         break;
                     case "glbvar":
                         if (!existingQueryTables.Contains("ptotkf"))
@@ -2044,7 +2044,7 @@ namespace ZalriRix.DB
                         if (!existingQueryTables.Contains("lgrtrn"))
                             retVal.Add("lgtnln", "lgrtrn");
                         if (!existingQueryTables.Contains("jobcst"))
-                            retVal.Add("lgrtrn", "jobcst");
+                            retVal["lgrtrn"] = "jobcst";
                         break;
                     case "prplin":
                         if (!existingQueryTables.Contains("propsl"))
@@ -2756,7 +2756,8 @@ namespace ZalriRix.DB
         {
             if (FieldExists(GetDataPath(), "cmpany", "usdate"))
             {
-                // Returns 1 if dates are US and 2 if dates are CA.
+                // Holds the CheckState of the Use Alternate Date Format menu; any checked state
+                // means US dates.
 
                 if (MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(GetDataPath(), "cmpany", "usdate", "", "")) > new decimal(0))
                 {
