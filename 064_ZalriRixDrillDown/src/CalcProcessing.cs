@@ -963,7 +963,7 @@ namespace ZalriRix.DrillDown
 
         /// <summary>
         /// With no '*' or '/' every parenthesis is dropped. Otherwise only groups without '*' or
-        /// '/' are unwrapped. Each group runs to the first ')' in the string, so this is meant for
+        /// '/' are unwrapped. Each group runs to the first ')' after its '(', so this is meant for
         /// groups that are not nested.
         /// </summary>
         private static string RemoveUnwantedParens(string selectFields) {
@@ -980,7 +980,7 @@ namespace ZalriRix.DrillDown
                 } else {
                     parenStPos = selectFields.IndexOf('(') + 1;
                     while (parenStPos > 0) {
-                        parenEndPos = selectFields.IndexOf(')') + 1;
+                        parenEndPos = selectFields.IndexOf(')', parenStPos) + 1;
                         part2 = selectFields.Substring((parenStPos - 1), (parenEndPos - parenStPos + 1));
 
                         if (part2.IndexOf('*') + 1 == 0 && part2.IndexOf('/') + 1 == 0) {
@@ -988,8 +988,9 @@ namespace ZalriRix.DrillDown
                             part2 = selectFields.Substring(parenStPos, (parenEndPos - parenStPos - 1));
                             part3 = selectFields.Substring(parenEndPos);
                             selectFields = part1 + part2 + part3;
+                            parenEndPos = parenStPos - 1;
                         }
-                        parenStPos = selectFields.IndexOf('(', parenStPos + 1);
+                        parenStPos = selectFields.IndexOf('(', parenEndPos) + 1;
                     } // while
                     strFieldToUse = selectFields;
                 }
