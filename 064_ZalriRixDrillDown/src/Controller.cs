@@ -356,6 +356,7 @@ public class Controller
 		mZones = 0;
 
 		ddProperties = new DrillDownProperty[1];
+		mCount = 0;
 
 		mCalcFieldData = new CalcFieldData[1];
 	}
