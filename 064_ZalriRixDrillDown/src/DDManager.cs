@@ -183,7 +183,7 @@ public class DDManager
 		{
 			intMarker = strFormat.IndexOf(System.Convert.ToString('¤'));
 			intPosition = strFormat.IndexOf(System.Convert.ToString('¤'), intMarker + 1);
-			strSub = strFormat.Substring(intMarker, intPosition - intMarker - 1);
+			strSub = strFormat.Substring(intMarker + 1, intPosition - intMarker - 1);
 			strFormat = strFormat.Substring(0, Math.Min(strFormat.Length, I)) + ">" + strSub + 
 				strFormat.Substring(I);
 		}
