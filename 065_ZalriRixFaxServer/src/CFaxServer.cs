@@ -56,9 +56,10 @@ namespace ZalriRix.FaxServer
                 // straight to eSuccess.
                 if (oFaxSrv == null)
                 {
-                    oFaxSrv = new FaxServerClass();
+                    FaxServer oNewSrv = new FaxServerClass();
                     FaxSrv = wndUtil.GetHostName();
-                    oFaxSrv.Connect(FaxSrv);
+                    oNewSrv.Connect(FaxSrv);
+                    oFaxSrv = oNewSrv;
                 }
                 return enumMBFaxSrv.eSuccess;
             }
