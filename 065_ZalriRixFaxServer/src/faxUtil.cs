@@ -56,7 +56,7 @@ namespace ZalriRix.FaxServer
             {
                 case "pdf":
                     strServer = @"Acrobat Viewer";
-                    iWnd = FindWindow(strServer,"");
+                    iWnd = FindWindow(strServer,null);
                                        
                     // FindWindow returns 0 when no window matches.
                     if (iWnd > 0)
