@@ -19,7 +19,7 @@ namespace ZalriRix.FaxServer
             
         public static void KillTargetWnd(string strCls, string strTargetName)
         {
-            int iWnd = NativeWIN32.FindWindow(strCls, "");
+            int iWnd = NativeWIN32.FindWindow(strCls, strTargetName);
             int iPID = 0;
             if (iWnd > 0)
             {
