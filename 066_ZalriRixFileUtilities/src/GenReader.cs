@@ -48,8 +48,8 @@ namespace ZalriRix.FileUtilities
         }
 
         /// <summary>
-        /// Returns null at end of file; on a read error it disposes the reader and returns an empty
-        /// string, so callers cannot tell a failure from a blank line.
+        /// Returns null at end of file; on a read error it disposes the reader and throws
+        /// CustomFileException, so callers can tell a failure from a blank line.
         /// </summary>
         public string ReadLine()
         {
@@ -57,14 +57,14 @@ namespace ZalriRix.FileUtilities
             {
                 return this.rdr.ReadLine();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 if (this.rdr != null)
                 {
                     this.rdr.Dispose();
                 }
 
-                return string.Empty;
+                throw new CustomFileException(ex.Message);
             }
         }
 
