@@ -31,7 +31,7 @@ namespace ZalriRix.PathUtilities
             FolderStructureManager.CopyUserMapsFiles(false);
 
             // Copy the legacy BratalinRegInfo.dta file to the common application data folder.
-            FolderStructureManager.CopyBratalinRegInfoFile(true);
+            FolderStructureManager.CopyBratalinRegInfoFile(false);
         }
 
         /// <summary>
