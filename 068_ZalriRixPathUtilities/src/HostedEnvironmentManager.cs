@@ -93,8 +93,8 @@ namespace ZalriRix.PathUtilities
                         string sampleCompanyFolder = Path.Combine(legacyProgramsFolderPath, PathHelper.SampleCompanyFolderName);
                         Directory.CreateDirectory(sampleCompanyFolder);
                         // CopyFolderTree adds the source folder's own name under its destination
-                        // argument. Here that places the files in Sample Company\Sample Company
-                        // under the new MB7 folder.
+                        // argument, but SampleCompanyFolder ends with a separator, so no name is
+                        // added and the files land in the sample company folder.
                         FolderStructureManager.CopyFolderTree(PathHelper.SampleCompanyFolder, sampleCompanyFolder, false);
                     }
                 }
