@@ -747,8 +747,8 @@ namespace ZalriRix.ReportManager
 
             this.CharLength = newPO.CharLength;
             // The word "auto" in any case is stored as an empty format. Setting _format directly
-            // skips the comma-to-pipe step, and a null Format throws here.
-            if (newPO.Format.ToLower() != "auto")
+            // skips the comma-to-pipe step, and a null Format is copied as null.
+            if (newPO.Format == null || newPO.Format.ToLower() != "auto")
             {
                 this._format = newPO.Format;
             }
