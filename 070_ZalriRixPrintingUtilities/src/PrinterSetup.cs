@@ -156,8 +156,10 @@ namespace ZalriRix.PrintingUtilities
          // For a custom resolution, this sets X and Y from text of the form "NxM".
          if (resolution.Kind == PrinterResolutionKind.Custom && res.IndexOf("x") > -1)
          {
-            resolution.X = int.Parse(res.Substring(0, res.IndexOf("x")));
-            resolution.Y = int.Parse(res.Substring(res.IndexOf("x") + 1));
+            int start = res.IndexOf('(') + 1;
+            int xPos = res.IndexOf("x", start);
+            resolution.X = int.Parse(res.Substring(start, xPos - start).Trim());
+            resolution.Y = int.Parse(res.Substring(xPos + 1).TrimEnd(')').Trim());
          }
 
          return resolution;
