@@ -64,7 +64,7 @@ namespace ZalriRix.Refresh.RefreshManager
 
                 if (!string.IsNullOrEmpty(root))
                 {
-                    dataPath = dataPath.Remove(0, root.Length);
+                    dataPath = dataPath.Remove(0, root.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                 }
 
                 newString = dataPath;
