@@ -47,8 +47,11 @@ namespace ZalriRix.Refresh.RefreshManager
         public static DispatchBoardSubscriber CreateSubscriber()
         {
             DispatchBoardSubscriber subscriber = new DispatchBoardSubscriber(Singleton, System.Windows.Threading.Dispatcher.CurrentDispatcher);
-            // Adds to _clients without a lock while callbacks iterate it on other threads.
-            Singleton._clients.Add(subscriber);
+            // Adds to _clients under a lock, since callbacks iterate it on other threads.
+            lock (Singleton._clients)
+            {
+                Singleton._clients.Add(subscriber);
+            }
             return subscriber;
         }
 
@@ -235,7 +238,18 @@ namespace ZalriRix.Refresh.RefreshManager
         
         internal void RemoveClient(DispatchBoardSubscriber client)
         {
-            _clients.Remove(client);
+            lock (_clients)
+            {
+                _clients.Remove(client);
+            }
+        }
+
+        private List<DispatchBoardSubscriber> GetClientsSnapshot()
+        {
+            lock (_clients)
+            {
+                return new List<DispatchBoardSubscriber>(_clients);
+            }
         }
 
         #region IRefreshCallback Members
@@ -253,15 +267,15 @@ namespace ZalriRix.Refresh.RefreshManager
 
         internal void PushObjectChangedCore(string typeName, string updateText, string message)
         {
-            _clients.ForEach(delegate(DispatchBoardSubscriber client)
+            GetClientsSnapshot().ForEach(delegate(DispatchBoardSubscriber client)
             {
                 client.DispatchObjectChanged(typeName, updateText, message);
             });
         }
 
         /// <summary>
-        /// Double-checked lock, so clients see at most one error. The same flag also blocks later
-        /// status-change events.
+        /// Double-checked lock, so clients see at most one error. The same flag also blocks a later
+        /// faulted status event.
         /// </summary>
         internal void PushOnError(Exception ex)
         {
@@ -273,7 +287,7 @@ namespace ZalriRix.Refresh.RefreshManager
                     {
                         this.DisableIdleFailTimer();
 
-                        _clients.ForEach(delegate(DispatchBoardSubscriber client)
+                        GetClientsSnapshot().ForEach(delegate(DispatchBoardSubscriber client)
                         {
                             client.DispatchError(ex);
                         });
@@ -284,18 +298,18 @@ namespace ZalriRix.Refresh.RefreshManager
         }
 
         /// <summary>
-        /// Shares _connectFaultedRaised with PushOnError, so only the first fault or status change
-        /// is ever delivered. A recovery after that is not reported.
+        /// Shares _connectFaultedRaised with PushOnError, so only the first fault is delivered.
+        /// A recovery is always reported and clears the flag.
         /// </summary>
         internal void RaiseConnectionStatusChangedForAllSubscribers(bool isConnected)
         {
-            if (!this._connectFaultedRaised)
+            if (isConnected || !this._connectFaultedRaised)
             {
-                _clients.ForEach(delegate(DispatchBoardSubscriber client)
+                GetClientsSnapshot().ForEach(delegate(DispatchBoardSubscriber client)
                 {
                     client.RaiseConnectionStatusChanged(isConnected);
                 });
-                _connectFaultedRaised = true;
+                _connectFaultedRaised = !isConnected;
             }
         }
 
