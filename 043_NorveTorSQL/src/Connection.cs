@@ -172,7 +172,7 @@ namespace NorveTor.SQL
         {
             using (var command = this.CreateCommand())
             {
-                return (DateTime?)command.ExecuteScalar("SELECT [Common].[GetLastMaintenance]()");
+                return command.ExecuteScalar("SELECT [Common].[GetLastMaintenance]()") as DateTime?;
             }
         }
 
