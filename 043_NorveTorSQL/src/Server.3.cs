@@ -645,7 +645,7 @@ FROM
 {2}
 GROUP BY {0}
 {3}
-{4}", this.Group, this.View, this.FilterClause(), this.GroupFilterClause(), this.GroupOrderByClause());
+{4}", this.Group, this.View, this.WhereClause(), this.GroupFilterClause(), this.GroupOrderByClause());
         }
 
 
