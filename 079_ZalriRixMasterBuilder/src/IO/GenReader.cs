@@ -75,7 +75,7 @@ namespace ZalriRix.MasterBuilder.IO
                 MBMessageBox.mbMsgBox("Unable to continue due to the following " +
                                       "system error: " + ex.Message);
 
-                return string.Empty;
+                return null;
             }
         }
 
@@ -100,7 +100,7 @@ namespace ZalriRix.MasterBuilder.IO
                 MBMessageBox.mbMsgBox("Unable to continue due to the following " +
                                       "system error: " + ex.Message);
 
-                return string.Empty;
+                return null;
             }
         }
 
