@@ -41,5 +41,30 @@ namespace Data.Tests
                 transaction.Commit();
             }
         }
+
+        [SqlStubFact]
+        public void StatementWithoutFilterReadsCountRowsAndAggregates()
+        {
+            var statement = new Statement { View = "[sys].[databases]" };
+            statement.AddColumns("[name]");
+            statement.AddGlobalAggregate("database_id", "COUNT([database_id])", "Count");
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            using (var master = server.GetMasterDatabase())
+            using (var connection = master.CreateConnection())
+            using (var command = connection.CreateCommand())
+            using (var reader = command.ExecuteQuery(statement.GenerateSelectStatement()))
+            {
+                Assert.True(reader.Read());
+                int count = reader.GetInt32(0);
+                Assert.True(count > 0);
+                Assert.True(reader.NextResult());
+                int rows = 0;
+                while (reader.Read()) rows++;
+                Assert.Equal(count, rows);
+                Assert.True(reader.NextResult());
+                Assert.True(reader.Read());
+                Assert.Equal(count, reader.GetInt32(0));
+            }
+        }
     }
 }

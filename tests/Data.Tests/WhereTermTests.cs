@@ -57,12 +57,17 @@ namespace Data.Tests
         }
 
         [Fact]
-        public void BitColumnParsesTextIntoABooleanEquality()
+        public void BitColumnParsesTextIntoBooleansUnderTheTermsOperator()
         {
             var term = new Term(new Column("active", Datatype.Bit), ComparisonOperator.NotEquals, "true");
 
-            Assert.Equal("[active] = " + term.Names[0], term.ToString());
+            Assert.Equal("[active] != " + term.Names[0], term.ToString());
             Assert.Equal(true, term.Values.Single());
+
+            var list = new Term(new Column("active", Datatype.Bit), ComparisonOperator.In, "true", "false");
+
+            Assert.Equal(string.Format("[active] IN ({0})", string.Join(", ", list.Names)), list.ToString());
+            Assert.Equal(new object[] { true, false }, list.Values);
         }
 
         [Fact]
@@ -72,6 +77,15 @@ namespace Data.Tests
 
             Assert.Equal("DATEPART(MM, [duedte]) = " + term.Names[0], term.ToString());
             Assert.Equal(3, term.Values.Single());
+        }
+
+        [Fact]
+        public void DateRangeBindsDates()
+        {
+            var term = new Term(new Column("duedte", Datatype.Date), ComparisonOperator.Between, "2026-01-31T00:00:00", "2026-12-31T00:00:00");
+
+            Assert.Equal(string.Format("[duedte] BETWEEN {0} AND {1}", term.Names[0], term.Names[1]), term.ToString());
+            Assert.Equal(new object[] { new DateTime(2026, 1, 31), new DateTime(2026, 12, 31) }, term.Values);
         }
 
         [Fact]
