@@ -35,6 +35,29 @@ namespace Base.Tests
             Assert.Equal(-1m, MBString.Evaluate(ref formula));
             formula = "10/0";
             Assert.Equal(0m, MBString.Evaluate(ref formula));
+            formula = "sqrt(16)+1";
+            Assert.Equal(5m, MBString.Evaluate(ref formula));
+        }
+
+        [Fact]
+        public void EachCaseInAFormulaFallsBackToItsOwnDefault()
+        {
+            Assert.Equal("10+30", MBString.Str_Evl_Frm("CASE(1,1,10,0)+CASE(5,1,20,30)"));
+        }
+
+        [Fact]
+        public void WrappingKeepsTheLinesInOrder()
+        {
+            string text = "abcdefghij\r\nxy";
+            MBString.Str_Format_Wrap(ref text, 4);
+            Assert.StartsWith("abcd\r\nefgh\r\nij\r\nxy", text);
+        }
+
+        [Fact]
+        public void NumberListsSortNumerically()
+        {
+            Assert.Equal("1,2,10", MBString.SortNumberString("10,2,1", ","));
+            Assert.Equal("", MBString.SortNumberString("", ","));
         }
     }
 }
