@@ -375,8 +375,7 @@ namespace NorveTor.ApiInterface.XmlSerialization
                                 return true;
                             }
 
-                            reader.MoveToAttribute("ShortName");
-                            string existingShortName = string.IsNullOrEmpty(reader.Value) ? string.Empty : reader.Value;
+                            string existingShortName = reader.MoveToAttribute("ShortName") ? reader.Value : string.Empty;
 
                             if (string.Compare(existingShortName.Trim(), shortName.Trim(), StringComparison.OrdinalIgnoreCase) == 0)
                             {
@@ -584,12 +583,11 @@ namespace NorveTor.ApiInterface.XmlSerialization
                             if (reader.MoveToAttribute("ObjectID") && int.TryParse(reader.Value, out objectID))
                             {
                                 // only parse the employee with a status of Active
-                                reader.MoveToAttribute("EmployeeStatus");
                                 int status;
                                 // EmployeeStatus 1 is the only value accepted as active. Rows with
                                 // any other value, or with a value that is not a number, are left
                                 // out.
-                                if (int.TryParse(reader.Value, out status) && status == 1)
+                                if (reader.MoveToAttribute("EmployeeStatus") && int.TryParse(reader.Value, out status) && status == 1)
                                 {
 
                                     string firstName = reader.MoveToAttribute("FirstName") ? reader.Value : string.Empty;
