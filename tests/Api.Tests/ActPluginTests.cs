@@ -81,6 +81,22 @@ namespace Api.Tests
         /// click answers that the company is already linked to that vendor. The host's part of the
         /// XML API (InitApp, the data source, the request document) is done as ClientListTests does it.
         /// </summary>
+        /// <summary>
+        /// The XML API leaves a null column out of its row. The duplicate check before a create finds
+        /// nothing in an empty answer or in a row without a short name, and the salesperson list
+        /// names an employee by the names the row has.
+        /// </summary>
+        [Fact]
+        public void AnswersWithoutRowsOrColumnsAreReadAsEmpty()
+        {
+            const string head = "<MBXML><MBXMLMsgsRs><SQLRunRs statusCode=\"0\" statusSeverity=\"Info\" statusMessage=\"OK\"><xml xmlns:z=\"#RowsetSchema\">";
+            const string tail = "</xml></SQLRunRs></MBXMLMsgsRs></MBXML>";
+
+            Assert.False(ApiManager.FindEntityNameInResponseString(head + tail, "Acme Supply", ""));
+            Assert.False(ApiManager.FindEntityNameInResponseString(head + "<z:row Name=\"ACME\"/>" + tail, "Acme Supply", "ACME"));
+            Assert.Equal("Lee", ApiManager.ParseEmployeeListResponse(head + "<z:row ObjectID=\"7\" EmployeeStatus=\"1\" LastName=\"Lee\"/>" + tail)[7]);
+        }
+
         [SqlStubFact]
         public void CreateVendorAddsTheVendorWithItsContactAndKeepsTheAssociation()
         {

@@ -25,7 +25,7 @@ namespace WebApi.Tests
         public TimeCardTests(DataRoot root) { this.root = root; }
 
         [SqlStubFact]
-        public void TimeEntryRequests_ReadTheEmployeesCardAndSaveANewOne()
+        public void TimeEntryRequests_ReadTheEmployeesCardSaveANewOneAndRefuseOneWithABadJob()
         {
             string company = "WebApi33_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string login = Environment.UserDomainName + "\\" + Environment.UserName; // the pool's identity, as 019's SetupWebApi makes its login
@@ -64,12 +64,21 @@ namespace WebApi.Tests
                         var saved = Send(api, HttpMethod.Post, "api/timecard/timeentry", company, token,
                                          "{\"CombGUID\":\"" + Guid.NewGuid() + "\",\"Date\":\"2026-12-08T00:00:00\",\"TotalHours\":8,\"Notes\":\"Roofing\"}");
                         Assert.True(saved.StatusCode == HttpStatusCode.OK, Api.Text(saved));
+
+                        // A job id outside the record range is refused, and the card is not saved.
+                        var refused = Send(api, HttpMethod.Post, "api/timecard/timeentry", company, token,
+                                           "{\"CombGUID\":\"" + Guid.NewGuid() + "\",\"Date\":\"2026-12-09T00:00:00\",\"TotalHours\":4,\"Notes\":\"Siding\",\"JobId\":0}");
+                        Assert.Contains("\"Success\":false", Api.Text(refused));
+                        Assert.Contains("1203", Api.Text(refused));
                     }
 
                     using (var database = server.GetDatabase(company))
                     using (var connection = database.CreateConnection())
                     using (var command = connection.CreateCommand())
+                    {
                         Assert.Equal(8m, Convert.ToDecimal(command.ExecuteScalar("SELECT [ttlhrs] FROM [dbo].[emptme] WHERE [empnum] = 7 AND [ntetxt] = N'Roofing' AND [submby] = N'pat@example.com'")));
+                        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar("SELECT COUNT(*) FROM [dbo].[emptme] WHERE [ntetxt] = N'Siding'")));
+                    }
                 }
                 finally
                 {
