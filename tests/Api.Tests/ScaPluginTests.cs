@@ -21,6 +21,25 @@ namespace Api.Tests
     [Collection("company")]
     public class ScaPluginTests
     {
+        /// <summary>
+        /// A message set as the serializer writes it becomes the API's form: each typed action is
+        /// named by its type, closed by the same name, and its text stays as it was.
+        /// </summary>
+        [Fact]
+        public void EachTypedActionIsNamedByItsType()
+        {
+            string xml = "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<MBXML xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><MBXMLMsgsRq messageSetID=\"1\">" +
+                         "<action xsi:type=\"JobAddRq\"><Name>Main Street</Name></action>" +
+                         "<action xsi:type=\"DailyPayrollAddRq\"><Notes>Framing/action items</Notes></action></MBXMLMsgsRq></MBXML>";
+
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml(NorveTor.ScaPlugin.Shared.API.XmlSerialization.APIXMLManager.FormatXmlRootForApi(xml, false));
+
+            var actions = document.DocumentElement.FirstChild.ChildNodes.Cast<System.Xml.XmlNode>().ToArray();
+            Assert.Equal(new[] { "JobAddRq", "DailyPayrollAddRq" }, actions.Select(a => a.Name));
+            Assert.Equal("Framing/action items", actions[1].InnerText);
+        }
+
         [SqlStubFact]
         public void JobListComesFromTheCompanysJobs()
         {
