@@ -63,8 +63,8 @@ namespace Sage.ExtensionMethods
                 finally
                 {
                     // The set-aside original is deleted after the swap, so the old data is not
-                    // kept.
-                    if (File.Exists(movedFile))
+                    // kept. If moving it back failed, it is kept as the only copy.
+                    if (File.Exists(movedFile) && File.Exists(originalFile))
                     {
                         File.Delete(movedFile);
                     }
@@ -125,7 +125,7 @@ namespace Sage.ExtensionMethods
                 }
                 finally
                 {
-                    if (File.Exists(movedFile))
+                    if (File.Exists(movedFile) && File.Exists(originalFile))
                     {
                         File.Delete(movedFile);
                     }
