@@ -410,8 +410,12 @@ namespace Sage.ExtensionMethods
 
                 using (GZipStream zip = new GZipStream(stream, CompressionMode.Decompress))
                 {
-                    // A single Read is expected to fill the whole buffer sized from the header.
-                    zip.Read(buffer, 0, buffer.Length);
+                    // Read until the buffer sized from the header is full; one Read may return less.
+                    int read = 0, n;
+                    while (read < buffer.Length && (n = zip.Read(buffer, read, buffer.Length - read)) > 0)
+                    {
+                        read += n;
+                    }
                 }
 
                 return Encoding.UTF8.GetString(buffer);
