@@ -42,7 +42,8 @@ namespace Sage.IO
 
         /// <summary>
         /// Uses the NTFS object id. Where that fails, it creates a hidden empty marker file in the
-        /// folder and uses the file's id, so the folder must be writable.
+        /// folder and uses the file's id, so the folder must be writable; a missing folder gets
+        /// Guid.Empty.
         /// </summary>
         public static Guid GetId(string directory)
         {
@@ -55,6 +56,11 @@ namespace Sage.IO
             catch (Win32Exception ex)
             {
                 Sage.Diagnostics.Log.Exception(ex);
+
+                if (!System.IO.Directory.Exists(directory))
+                {
+                    return Guid.Empty;
+                }
 
                 // for non NTFS aka USB drive folder identifiers
                 //  via maintained zero byte marker file
@@ -229,23 +235,23 @@ namespace Sage.IO
         }
 
         /// <summary>
-        /// Calls Equals on left, so a null left operand throws.
+        /// A null left operand equals only a null right operand.
         /// </summary>
         public static bool operator ==(Directory left, Directory right)
         {
-            return left.Equals(right);
+            return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
         }
         public static bool operator !=(Directory left, Directory right)
         {
-            return !left.Equals(right);
+            return !(left == right);
         }
         public static bool operator ==(Directory left, string right)
         {
-            return left.Equals(right);
+            return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
         }
         public static bool operator !=(Directory left, string right)
         {
-            return !left.Equals(right);
+            return !(left == right);
         }
         public static bool operator ==(string left, Directory right)
         {
@@ -357,7 +363,7 @@ namespace Sage.IO
 
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo();
             psi.FileName = Sage.Environment.Powershell.Get64bitExecutable();
-            psi.Arguments = "while (Test-Path -Path '" + quotedDirectory + "') { Remove-Item -Recurse -Force '" + quotedDirectory + "'; Start-Sleep -Seconds 10 }";
+            psi.Arguments = "while (Test-Path -LiteralPath '" + quotedDirectory + "') { Remove-Item -Recurse -Force -LiteralPath '" + quotedDirectory + "'; Start-Sleep -Seconds 10 }";
             psi.CreateNoWindow = true;
             psi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 
