@@ -415,8 +415,7 @@ namespace ZalriRix.ZenteRio
 		}
 
 		/// <summary>
-		/// This builds the same recipient data as the loop in Vendor1099DataManager, but the US
-		/// name fields are set to fixed text and are not split from the owner name.
+		/// This builds the same recipient data as the loop in Vendor1099DataManager.
 		/// </summary>
 		private RCPMap CreateRCPRecord(RENBEREN.SQL.Connection connection, decimal vendor)
 		{
@@ -476,8 +475,11 @@ namespace ZalriRix.ZenteRio
                     rcpMap.SetData(eRCP.TINType, "2");
                 }
                 rcpMap.SetData(eRCP.CompanyName, companyName);
-                rcpMap.SetData(eRCP.FirstName, "First Name");
-                rcpMap.SetData(eRCP.LastName, "Last Name");
+                String firstName, middleName, lastName;
+                SplitVendorOwnersNameField(vendorName, out firstName, out middleName, out lastName);
+                rcpMap.SetData(eRCP.FirstName, firstName);
+                rcpMap.SetData(eRCP.MiddleName, middleName);
+                rcpMap.SetData(eRCP.LastName, lastName);
                 rcpMap.SetData(eRCP.Name, vendorName);
             }
             else if (this.ReportingCountry == Country.Canada)
