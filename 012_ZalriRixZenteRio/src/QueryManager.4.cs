@@ -277,6 +277,8 @@ namespace ZalriRix.ZenteRio
                 sw.WriteLine("CALC#" + "\t" + "DESCRIPTION" + "\t\t\t\t\t\t" + "TAX TYPE" + "\t" + "CALC TYPE");
                 sw.WriteLine("-----" + "\t" + "-----------" + "\t\t\t\t\t\t" + "--------" + "\t" + "---------");
             }
+            try
+            {
 
             string payrollCalcName;
             payrollCalcName = string.Empty;
@@ -634,10 +636,14 @@ namespace ZalriRix.ZenteRio
                     BuildNonReportableAdds(payrollCalcRec);
                 }
             }
-            if (sw != null)
+            }
+            finally
             {
-                sw.Close();
-                sw.Dispose();
+                if (sw != null)
+                {
+                    sw.Close();
+                    sw.Dispose();
+                }
             }
         }
 
