@@ -671,7 +671,7 @@ namespace ZalriRix.DateUtilities
             }
             else
             {
-                Hours = GetIntValue(Tim);
+                Hours = GetIntValue(Tim.Replace("PM", "").Replace("AM", ""));
                 Mins = 0;
             }
             // Noon stays 12; "1:15PM" gives 13 + 15/60 = 13.25.
