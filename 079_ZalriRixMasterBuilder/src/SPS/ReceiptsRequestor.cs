@@ -226,9 +226,8 @@ namespace ZalriRix.MasterBuilder.SPS
             // Transaction type codes are fixed per request kind: "11" for payment, "06" for credit
             // and "04" for void. They are sent as strings.
             payment.TransactionType = "11";
-            // The amount is formatted with the current culture. In a locale that uses a comma as
-            // the decimal separator, 12.50m is sent as "12,50".
-            payment.Amount = amount.ToString();
+            // The amount is sent with a dot decimal, whatever the machine's culture.
+            payment.Amount = amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
             payment.AddressLine1 = addressLine1;
             payment.AddressLine2 = addressLine2;
             payment.City = city;
@@ -267,7 +266,7 @@ namespace ZalriRix.MasterBuilder.SPS
             credit.TransactionID = transactionID;
 
             credit.TransactionType =  "06";
-            credit.Amount = amount.ToString();
+            credit.Amount = amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             return credit;
         }
