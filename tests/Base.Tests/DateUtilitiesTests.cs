@@ -33,5 +33,12 @@ namespace Base.Tests
             Assert.Equal(new System.TimeSpan(21, 30, 0), MBDate.GetTimeFromString("09:30 PM"));
             Assert.Null(MBDate.GetTimeFromString("9PM"));
         }
+
+        [Fact]
+        public void ABareHourWithMeridiemKeepsItsHour()
+        {
+            Assert.Equal(15m, MBDate.Dte_Tim_Val("3PM"));
+            Assert.Equal(9m, MBDate.Dte_Tim_Val("9AM"));
+        }
     }
 }

@@ -1,5 +1,11 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
 using System.Xml;
+using NorveTor.SpsWrapper;
 using NorveTor.SpsWrapper.Payment;
+using ZalriRix.PathUtilities;
 using Xunit;
 
 namespace Parts.Tests
@@ -63,6 +69,31 @@ namespace Parts.Tests
             Assert.Null(created.SelectSingleNode("GUID"));
             Assert.Equal("UPDATE", updated.SelectSingleNode("Service").InnerText);
             Assert.Equal("G-1", updated.SelectSingleNode("GUID").InnerText);
+        }
+
+        [Fact]
+        public void TheGatewaysDotDecimalAmountIsReadTheSameUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            string share = PathHelper.ProductShareName;
+            string folder = Path.Combine(Path.GetTempPath(), "sps-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                PathHelper.ProductShareName = folder;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+
+                // The gateway stand-in answers with the request's amount, "125.50".
+                PaymentResponseObject reply = new Communicator("tester").GetPaymentResponse(Payment());
+
+                Assert.Equal(125.50m, reply.Amount);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                PathHelper.ProductShareName = share;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
         }
     }
 }
