@@ -240,7 +240,7 @@ namespace ZalriRix.ReportManager
 						{
 							start2 = wFld.IndexOf("{#", start2);
 							endPos = wFld.IndexOf("}", start2);
-							wFld = wFld.Substring(0, Math.Min(wFld.Length, start2 - 2)) +
+							wFld = wFld.Substring(0, Math.Min(wFld.Length, start2)) +
 								"#" +
 								"01/01/2008" +
 								"#" +
