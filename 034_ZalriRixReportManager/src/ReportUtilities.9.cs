@@ -864,9 +864,9 @@ namespace ZalriRix.ReportManager
                     {
                         TempPos = MidPrt.IndexOf("{#", TempPos);
                         PstEnd = MidPrt.IndexOf("}", TempPos);
-                        TableField = MidPrt.Substring((TempPos - 1), (PstEnd - TempPos + 1));
+                        TableField = MidPrt.Substring(TempPos, (PstEnd - TempPos + 1));
                         Rpt_Exp_Str(ref TableField);
-                        MidPrt = MidPrt.Substring(0, Math.Min(MidPrt.Length, TempPos - 2)) + "#" +
+                        MidPrt = MidPrt.Substring(0, Math.Min(MidPrt.Length, TempPos)) + "#" +
                             MBDate.Num2Date((Int32)MBString.Str_Num_Val(TableField)) + "#" + MidPrt.Substring(PstEnd + 1);
                     }
 
