@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using Xunit;
+using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
 
 namespace Reporting.Tests
@@ -49,6 +53,33 @@ namespace Reporting.Tests
             Assert.Equal("Email", AlertManager.GetAlertOutputName(AlertManager.AlertOutput.Email));
             Assert.Equal("Dashboard", AlertManager.GetAlertOutputName(AlertManager.AlertOutput.OtherDashboardAndMyDashboard));
             Assert.Equal("Dashboard & Email", AlertManager.GetAlertOutputName(AlertManager.AlertOutput.OtherDashboardAndEmail));
+        }
+
+        [Fact]
+        public void ClearOldEventsFromLog_CanadianLogInTheOlderDateFormatKeepsItsEntries()
+        {
+            string share = PathHelper.ProductShareName;
+            string folder = Path.Combine(Path.GetTempPath(), "AlertLog_" + Guid.NewGuid().ToString("N"));
+            PathHelper.ProductShareName = folder;
+            GlobalValues.IsCanadaVersion = true;
+            try
+            {
+                Directory.CreateDirectory(PathHelper.UserAppDataRootSQL("ann"));
+                // Earlier Canadian versions wrote the date as MM/dd/yyyy.
+                File.WriteAllText(ProgramAlertLoggingHandler.GetEventLogFilePath("ann"),
+                    DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.GetCultureInfo("en-US")) + " 10:15:00;  ann;  5;  Job over budget;  Notification emailed\r\n");
+
+                ProgramAlertLoggingHandler.ClearOldEventsFromLog("ann");
+
+                List<string> events = ProgramAlertLoggingHandler.GetRecentEventsFromLog("ann", new List<int>(), 90, false);
+                Assert.Equal(new[] { DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.GetCultureInfo("en-US")) + " 10:15:00;  ann;  5;  Job over budget;  Notification emailed" }, events);
+            }
+            finally
+            {
+                GlobalValues.IsCanadaVersion = false;
+                PathHelper.ProductShareName = share;
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

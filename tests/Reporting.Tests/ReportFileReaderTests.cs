@@ -145,5 +145,31 @@ namespace Reporting.Tests
             Assert.StartsWith("Body\t5\t16", lines[1]);
             Assert.StartsWith("Total\t9\t16", lines[2]);
         }
+
+        /// <summary>
+        /// A custom report file (version 2): the first line, 15 skipped lines, the calculations,
+        /// then the report lines.
+        /// </summary>
+        private string CustomReport(string calcs, params string[] rows)
+        {
+            var lines = new List<string> { "Version: 2" };
+            lines.AddRange(new string[15]);
+            lines.Add(calcs);
+            lines.AddRange(rows);
+            return WriteFile("custom.rpf", lines.ToArray());
+        }
+
+        [Fact]
+        public void CanScheduleReport_RefusesACustomReportWhoseLinesUseACalcWithAVariable()
+        {
+            // The number variable's calc comes before a string variable's calc.
+            Assert.False(ReportUtilities.CanScheduleReport(CustomReport(
+                "jobcst^ratclc\tRate\t{rate[N]}*2\tjobcst^nteclc\tNote\t{note[S]}",
+                "Detail\t5\t22\tjobcst^ratclc")));
+            // The variable's calc is marked with ` after a calc marked with ^.
+            Assert.False(ReportUtilities.CanScheduleReport(CustomReport(
+                "jobcst^sumclc\tSum\t1+1\tjobcst`nteclc\tNote\t{note[S]}",
+                "Detail\t5\t22\tjobcst`nteclc")));
+        }
     }
 }
