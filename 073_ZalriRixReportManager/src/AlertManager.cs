@@ -528,7 +528,7 @@ namespace ZalriRix.ReportManager
 
                                                     while (currentSelectValue.Length > 0)
                                                     {
-                                                        strSQLString.Append(beforeString + currentSelectParentheses + currentSelectField + " = " + MBString.Str_Nxt_Str(1, ref currentSelectValue, ","));
+                                                        strSQLString.Append(beforeString + currentSelectField + " = " + MBString.Str_Nxt_Str(1, ref currentSelectValue, ","));
                                                         beforeString = " Or ";
                                                     }
 
@@ -559,7 +559,7 @@ namespace ZalriRix.ReportManager
                                         {
                                             if (DataFunctions.IsPeriodTableDotField(currentSelectField) == true)
                                             {
-                                                strSQLString.Append(currentSelectParentheses + ReportUtilities.GetPeriodYearBetweenCriteria(currentSelectField, currentSelectValue, currentSelectSecondValue));
+                                                strSQLString.Append(currentSelectParentheses + ReportUtilities.GetPeriodYearBetweenCriteria(currentSelectField, currentSelectValue, currentSelectSecondValue) + currentSelectCloseParentheses);
                                             }
                                             else
                                             {
