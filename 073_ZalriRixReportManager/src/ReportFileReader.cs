@@ -744,14 +744,16 @@ namespace ZalriRix.ReportManager
             varPos++;
 
             int foundPos = calcs.IndexOf("[S]}", varPos);
-            if (foundPos == -1)
+            int nextPos = calcs.IndexOf("[N]}", varPos);
+            if (nextPos > -1 && (foundPos == -1 || nextPos < foundPos))
             {
-                foundPos = calcs.IndexOf("[N]}", varPos);
+                foundPos = nextPos;
             }
 
-            if (foundPos == -1)
+            nextPos = calcs.IndexOf("[D]}", varPos);
+            if (nextPos > -1 && (foundPos == -1 || nextPos < foundPos))
             {
-                foundPos = calcs.IndexOf("[D]}", varPos);
+                foundPos = nextPos;
             }
 
             return foundPos;
@@ -772,10 +774,10 @@ namespace ZalriRix.ReportManager
                 string workCalcs = calcs.Substring(0, varPos);
                 // Two tab fields are stepped back from the variable marker. The 13-character
                 // calculation name is taken as the text starting 6 characters before the nearest
-                // '^', matching the name layout checked in Read_Rpf.
+                // '^' or '`', matching the name layout checked in Read_Rpf.
                 workCalcs = workCalcs.Substring(0, workCalcs.LastIndexOf("\t"));
                 workCalcs = workCalcs.Substring(0, workCalcs.LastIndexOf("\t"));
-                int posCalcName = workCalcs.LastIndexOf("^");
+                int posCalcName = Math.Max(workCalcs.LastIndexOf("^"), workCalcs.LastIndexOf("`"));
                 calcName = workCalcs.Substring(posCalcName - 6, 13);
             }
 
