@@ -11,17 +11,13 @@ namespace ZalriRix.ReportManager
             this.errMessage = errMessage;            
         }
         
-        /// <summary>
-        /// The base Message is the default "Exception of type ... was thrown." text. AddEvent cuts
-        /// through "was thrown.", so only errMessage reaches the log.
-        /// </summary>
         public override string Message
         {
             get
             {
                 string msg = base.Message;
                 if(this.errMessage != null)
-                    msg +=errMessage;
+                    msg = errMessage;
                 return msg;
             }
         }
