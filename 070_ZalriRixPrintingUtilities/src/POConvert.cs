@@ -256,7 +256,7 @@ namespace ZalriRix.PrintingUtilities
                   return Color.FromArgb( alpha, red, green, blue );
                }
                else
-                  return (Color)m.ConvertFromString(colorString);
+                  return (Color)m.ConvertFromString(colorString.Length > 0 ? colorString : color);
             }
          }
          catch
