@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using Data.Tests;
+using NorveTor.SQL;
 using Xunit;
+using ZalriRix.DataAccess;
 using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
 
@@ -79,6 +82,62 @@ namespace Reporting.Tests
                 GlobalValues.IsCanadaVersion = false;
                 PathHelper.ProductShareName = share;
                 Directory.Delete(folder, true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// An alert's query run on a company made with the project's scripts, as the alert wizard
+    /// tries it.
+    /// </summary>
+    [Collection("Sara company")]
+    public class AlertQueryTests
+    {
+        private readonly SaraCompany company;
+
+        public AlertQueryTests(SaraCompany company)
+        {
+            this.company = company;
+        }
+
+        [SqlStubFact]
+        public void ProcessAlerts_ShowsTheDisplayFieldsWhenSortedOnAnotherField()
+        {
+            company.Execute("INSERT INTO lgract (recnum, lngnme) VALUES (10, N'Petty cash'), (20, N'Undeposited funds')");
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            using (Database database = server.GetDatabase(company.Name))
+            {
+                // The company opened as Saam opens it before it runs the alerts.
+                Server openServer = DatabaseConnection.Server;
+                Database openDatabase = DatabaseConnection.singleton.Database;
+                DatabaseConnection.Server = server;
+                DatabaseConnection.singleton.Database = database;
+                MiddleMan.LoadStaticColumnProperties(database);
+                MiddleMan.LoadStaticFieldProperties(database);
+                AlertManager.AlertQuery query = AlertManager.InitializeAlert();
+                query.Database = database;
+                query.User = SqlStub.User;
+                query.QueryName = "Accounts";
+                query.PrimaryTable = "lgract";
+                query.Tables = "lgract";
+                query.Fields = "lgract.lngnme";
+                query.SortFields = "lgract.recnum";
+                query.Output = AlertManager.AlertOutput.MyDashboard;
+                var alerts = new AlertManager();
+                string failure;
+
+                try
+                {
+                    Assert.True(alerts.ProcessAlerts(new List<AlertManager.AlertQuery> { query }, true, out failure), failure);
+                    Assert.StartsWith("Petty cash" + GlobalValues.CHR165 + GlobalValues.CHR167 + "Undeposited funds" + GlobalValues.CHR165 + GlobalValues.CHR167,
+                        alerts.testNotification.DisplayGridData);
+                }
+                finally
+                {
+                    MiddleMan.FlushCaches();
+                    DatabaseConnection.singleton.Database = openDatabase;
+                    DatabaseConnection.Server = openServer;
+                }
             }
         }
     }
