@@ -588,6 +588,8 @@ namespace ZalriRix.Reporting
                     if (HdrFldCnt == 0)
                     {
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[2] = wLhsFld;
+                        ReportObjects.DataField2[2] = wFlds;
                         throw new NoRecordsFoundException();
                     }
 
