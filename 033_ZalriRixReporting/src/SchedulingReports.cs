@@ -624,6 +624,8 @@ namespace ZalriRix.Reporting
                     {
                         // No records found
                         PrintingUtilities.PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[2] = dataField;
+                        ReportObjects.DataField2[2] = dataField2;
                         throw new NoRecordsFoundException();
                     }
 
