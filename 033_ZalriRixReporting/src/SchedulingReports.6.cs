@@ -83,8 +83,8 @@ namespace ZalriRix.Reporting
             try
             {
                 // The report writer's first data fields are pointed at schlin.recnum for this
-                // report. The previous values are kept so they can be put back on the path that
-                // ends without printing.
+                // report. The previous values are kept so they can be put back on the paths that
+                // end without printing.
                 Saved_DataField1 = ReportObjects.DataField1[1];
                 Saved_DataField2 = ReportObjects.DataField2[1];
                 ReportObjects.DataField1[1] = "schlin.recnum";
@@ -139,6 +139,8 @@ namespace ZalriRix.Reporting
                     if (NumTasks.Equals(0))
                     {
                         PrintingStopLight.IsRed = (true);                       
+                        ReportObjects.DataField1[1] = Saved_DataField1;
+                        ReportObjects.DataField2[1] = Saved_DataField2;
                         throw new NoRecordsFoundException(); 
                     }
                     else
@@ -529,8 +531,8 @@ namespace ZalriRix.Reporting
                         return;
                     }
                 }
-                // The data fields are restored only on the path where the screen check fails. The
-                // printing path returns earlier.
+                // The data fields are restored on the path where the screen check fails and on an
+                // empty result; the printing path returns earlier.
                 ReportObjects.DataField1[1] = Saved_DataField1;
                 ReportObjects.DataField2[1] = Saved_DataField2;
                 return;
