@@ -111,6 +111,8 @@ namespace ZalriRix.Reporting
 						if (nField == 0)
 						{
 							PrintingStopLight.IsRed = true;
+							ReportObjects.DataField1[1] = SaveDtaFld1;
+							ReportObjects.DataField2[1] = SaveDtaFld2;
 							throw new NoRecordsFoundException();
 						}
 						int idx = 0;
