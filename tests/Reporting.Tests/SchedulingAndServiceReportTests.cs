@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Data.Tests;
+using Xunit;
+
+namespace Reporting.Tests
+{
+    /// <summary>
+    /// Scheduling and service report bodies run through Sara on the shared company, with the
+    /// criteria a user fills in beside the first.
+    /// </summary>
+    [Collection("Sara company")]
+    public class SchedulingAndServiceReportTests
+    {
+        private readonly SaraCompany company;
+
+        public SchedulingAndServiceReportTests(SaraCompany company)
+        {
+            this.company = company;
+        }
+
+        private static string[] Row(params string[] cells) => cells;
+
+        /// <summary>
+        /// As SaraCompany.RunReport, with one criterion per selection field: each a comparison and
+        /// its two values.
+        /// </summary>
+        private string RunReport(string reportFile, string field, string[] selection, string[][] criteria, params string[][] rows)
+        {
+            SaraCompany.WriteReport(Path.Combine(company.Folder, reportFile), Path.Combine(company.Folder, "report.frm"), field, string.Join(",", selection), rows);
+            string output = "out/" + Path.GetFileNameWithoutExtension(reportFile) + ".txt";
+            var arguments = new List<string> { "FormDesign", "report.frm", "ReportPath", reportFile, "Server", SqlStub.Address, "Authentication", "1",
+                "Login", SqlStub.User, "Password", SqlStub.Password, "Database", company.Name, "OutputPath", output };
+            for (int i = 1; i <= 13; i++)
+            {
+                string[] criterion = i <= criteria.Length ? criteria[i - 1] : new[] { "", "", "" };
+                arguments.AddRange(new[] { "Criteria" + i + "Datafield", i <= selection.Length ? selection[i - 1] : "", "Criteria" + i + "ComparisonOperator", criterion[0],
+                    "Criteria" + i + "ColumnOneValue", criterion[1], "Criteria" + i + "ColumnTwoValue", criterion[2] });
+            }
+            for (int i = 1; i <= 5; i++)
+                arguments.AddRange(new[] { "Check" + i, "False" });
+            arguments.AddRange(new[] { "OptionSelected", "0" });
+            string console = company.RunSara(string.Concat(arguments.Select((a, i) => i % 2 == 0 ? " /" + a : " \"" + a + "\"")));
+            string file = Path.Combine(company.Folder, output);
+            Assert.True(File.Exists(file), console);
+            return File.ReadAllText(file);
+        }
+
+        [SqlStubFact]
+        public void Service_RevenueBySource_RunsTheSelectionWhenTheStatusSelectionIsSet()
+        {
+            company.Execute("INSERT INTO srvinv (invsrc, invnum, invttl, status, invtyp) VALUES (N'7', N'S-71', @p0, 1, 1), (N'7', N'S-72', @p1, 5, 1)", 60m, 15m);
+
+            // With the third criterion filled in, the report runs the stored selection as it is,
+            // the void invoice (status 5) included.
+            string text = RunReport("11010721.rpf", "srvinv.invsrc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,srvinv.invdte,srvinv.status,srvinv.invtyp,srvinv.invttl",
+                new[] { "srvinv.invsrc", "srvinv.invtyp", "srvinv.status" }, new[] { new[] { "Between", "7", "7" }, new[] { "", "", "" }, new[] { "Between", "1", "5" } },
+                Row("Source", "srvinv.invsrc"), Row("Invoice"), Row("Blank"), Row("Total", "Source total", "srvinv*numinv", "srvinv*value"),
+                Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
+            Assert.DoesNotContain("Error in Rpt", text);
+            Assert.Matches(@"Grand total\s+2\s+75\.00", text);
+        }
+    }
+}
