@@ -23,10 +23,10 @@ namespace Reporting.Tests
         private static string[] Row(params string[] cells) => cells;
 
         /// <summary>
-        /// As SaraCompany.RunReport, with one criterion per selection field: each a comparison and
-        /// its two values.
+        /// As SaraCompany.RunReport, with one criterion per selection field (each a comparison and
+        /// its two values) and the report option chosen.
         /// </summary>
-        private string RunReport(string reportFile, string field, string[] selection, string[][] criteria, params string[][] rows)
+        private string RunReport(string reportFile, string field, string[] selection, string[][] criteria, int option, params string[][] rows)
         {
             SaraCompany.WriteReport(Path.Combine(company.Folder, reportFile), Path.Combine(company.Folder, "report.frm"), field, string.Join(",", selection), rows);
             string output = "out/" + Path.GetFileNameWithoutExtension(reportFile) + ".txt";
@@ -40,7 +40,7 @@ namespace Reporting.Tests
             }
             for (int i = 1; i <= 5; i++)
                 arguments.AddRange(new[] { "Check" + i, "False" });
-            arguments.AddRange(new[] { "OptionSelected", "0" });
+            arguments.AddRange(new[] { "OptionSelected", option.ToString() });
             string console = company.RunSara(string.Concat(arguments.Select((a, i) => i % 2 == 0 ? " /" + a : " \"" + a + "\"")));
             string file = Path.Combine(company.Folder, output);
             Assert.True(File.Exists(file), console);
@@ -55,11 +55,26 @@ namespace Reporting.Tests
             // With the third criterion filled in, the report runs the stored selection as it is,
             // the void invoice (status 5) included.
             string text = RunReport("11010721.rpf", "srvinv.invsrc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,srvinv.invdte,srvinv.status,srvinv.invtyp,srvinv.invttl",
-                new[] { "srvinv.invsrc", "srvinv.invtyp", "srvinv.status" }, new[] { new[] { "Between", "7", "7" }, new[] { "", "", "" }, new[] { "Between", "1", "5" } },
+                new[] { "srvinv.invsrc", "srvinv.invtyp", "srvinv.status" }, new[] { new[] { "Between", "7", "7" }, new[] { "", "", "" }, new[] { "Between", "1", "5" } }, 0,
                 Row("Source", "srvinv.invsrc"), Row("Invoice"), Row("Blank"), Row("Total", "Source total", "srvinv*numinv", "srvinv*value"),
                 Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
             Assert.DoesNotContain("Error in Rpt", text);
             Assert.Matches(@"Grand total\s+2\s+75\.00", text);
+        }
+
+        [SqlStubFact]
+        public void Scheduling_DailyCashFlow_PrintsEachDayFromTheTypedLowerDate()
+        {
+            // A task of job 41 from Tuesday 10 to Thursday 12 March with 300.00 of material.
+            company.Execute("INSERT INTO schlin (recnum, phsnum, tsknum, tskdur, strdte, findte) VALUES (41, 0, 1, 3, @p0, @p1)", new System.DateTime(2026, 3, 10), new System.DateTime(2026, 3, 12));
+            company.Execute("INSERT INTO tkflin (recnum, phsnum, tsknum, csttyp, extttl) VALUES (41, 0, 1, 1, 300)");
+
+            // Only the lower date is typed: the days run from it to the task's finish, Monday to Thursday.
+            string text = RunReport("10010721.rpf", "schlin.recnum,schlin.phsnum,schlin.tsknum,schlin.tskdur,schlin.strdte,schlin.findte",
+                new[] { "schlin.recnum", "schlin.phsnum", "schlin.strdte" }, new[] { new[] { "Between", "41", "41" }, new[] { "", "", "" }, new[] { "Greater or =", "03/09/2026", "" } }, 1,
+                Row("Day", "Day row"), Row("Blank"), Row("Blank"), Row("Total", "Report total"));
+            Assert.DoesNotContain("Error in Rpt", text);
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(text, "Day row").Count);
         }
     }
 }
