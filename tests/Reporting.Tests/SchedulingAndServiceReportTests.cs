@@ -76,5 +76,18 @@ namespace Reporting.Tests
             Assert.DoesNotContain("Error in Rpt", text);
             Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(text, "Day row").Count);
         }
+
+        [SqlStubFact]
+        public void Scheduling_JobStatus_ShowsAJobEndingTodayInProgress()
+        {
+            // Job 42 started five days ago and is now due to finish today.
+            System.DateTime today = System.DateTime.Today;
+            company.Execute("INSERT INTO schlin (recnum, linnum, tsknum, fxddte, ltefin) VALUES (42, 1, 1, @p0, @p1)", today.AddDays(-5), today.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+
+            string text = RunReport("10010641.rpf", "schlin.recnum,schlin.linnum,schlin.fxddte", new[] { "schlin.recnum" }, new[] { new[] { "Between", "42", "42" } }, 0,
+                Row("Section", "schlin*secttl"), Row("Job", "Job line", "schlin.recnum"), Row("Blank"), Row("Blank"), Row("Blank"));
+            Assert.DoesNotContain("Error in Rpt", text);
+            Assert.Matches(@"Jobs In Progress\s+Job line\s+42", text);
+        }
     }
 }
