@@ -162,12 +162,11 @@ public class ReportFormat {
 
         //mguide
         _string = "Note: " + MBString.Str_Nxt_Str (1, ref _header, lineSep);
-        // A "|" in the stored note stands for a line break. Because DrawString is called once, a
-        // note with several lines takes more room than the two line heights reserved below and can
-        // overlap the next entry.
+        // A "|" in the stored note stands for a line break; the position moves past each of the
+        // note's lines and one blank line.
         _string = _string.Replace ("|", lineSep);
         objGraphics.DrawString (_string, drawFont, drawBrush, drawPoint);
-        drawPoint.Y += 2 * lineHeight;
+        drawPoint.Y += (_string.Split (new string[] { lineSep }, StringSplitOptions.None).Length + 1) * lineHeight;
 
         //mguide newForm
         _string = "New Form: " + MBString.Str_Nxt_Str (1, ref _header, lineSep);
