@@ -168,11 +168,9 @@ namespace ZalriRix.Reporting
                             EndDate = MBDate.Date2Num(ReportObjects.Selection2[3]);
                         }
                     }
-                    // Without a start date selection, the range runs from the earliest task start
-                    // (field 5) to the latest finish (field 6) in the result file. A selected
-                    // start date without an end date leaves EndDate at 0, so the day loop prints
-                    // nothing.
-                    if (StartDate == 0)
+                    // A bound not selected comes from the tasks: the earliest task start (field 5)
+                    // and the latest finish (field 6) in the result file.
+                    if (StartDate == 0 || EndDate == 0)
                     {
                         ptx_ret_sts = DataFunctions.Dbs_Fst_Fil(Rpf_Flo_File, out Fil_end, get_arr);
                         while (ptx_ret_sts != 0)
@@ -185,7 +183,7 @@ namespace ZalriRix.Reporting
                             {
                                 i_Good_Task_Line = MBDate.Date2Num(get_arr[6]);
                             }
-                            if (StartDate == 0 || i_Today_Is_Working < StartDate)
+                            if (ReportObjects.Selection1[3] == "" && (StartDate == 0 || i_Today_Is_Working < StartDate))
                             {
                                 StartDate = i_Today_Is_Working;
                             }
@@ -317,14 +315,6 @@ namespace ZalriRix.Reporting
                                             // adds 200 to its cost type on each working day. Lines
                                             // for the same type on the same day accumulate here.
                                             fldWke[fld_str_cnt] = fldWke[fld_str_cnt] + dbl_tmp_hld / MBString.Str_Num_Val(get_arr[4]);
-                                        }
-                                        else
-                                        {
-                                            // A zero duration would divide by zero, so the day's
-                                            // bucket for this type is set to 0 instead. This also
-                                            // clears anything other tasks already added to that
-                                            // type for the same day.
-                                            fldWke[fld_str_cnt] = 0;
                                         }
 
 
