@@ -177,10 +177,8 @@ namespace ZalriRix.Reporting
                         }
 
                         // The in-progress query already limits rows to dates before today, but the
-                        // job appears here only when JobTst from Red_Sch is after today. A job
-                        // with JobTst equal to today is listed in neither this section nor the
-                        // completed section.
-                        if (JobTst > MBDate.Date2Num(MBDate.CurDte()))
+                        // job appears here only when JobTst from Red_Sch is today or later.
+                        if (JobTst >= MBDate.Date2Num(MBDate.CurDte()))
                         {
                             RcCnt++;
 
