@@ -136,7 +136,7 @@ namespace ZalriRix.Reporting
                     OrdPtr = (GlobalValues.RptSql.ToLower().IndexOf(" order ") + 1);
                     if (OrdPtr > 0)
                     {
-                        WhrCls = GlobalValues.RptSql.Substring(OrdPtr - 1);
+                        WhrCls = GlobalValues.RptSql.Substring(OrdPtr - 1).ToLower().Replace("schedl.", "schlin.");
                     }
                     else
                     {
