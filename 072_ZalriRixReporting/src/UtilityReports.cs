@@ -698,8 +698,9 @@ namespace ZalriRix.Reporting
 						sMnuNum = Rpt_Arc.ToString();
 						sMnuNum = MBString.Str_Nxt_Str(1, ref sMnuNum, " ");
 						// This maps a menu code (text before the first space) to the table whose
-						// queries it secures. strSecTbl is not cleared by matching cases, so a
-						// secondary table carries over until an unmatched menu resets it.
+						// queries it secures. strSecTbl is cleared first, so only menus that set
+						// a secondary table list one.
+						strSecTbl = "";
 						switch (sMnuNum)
 						{
 							case "1-3":
