@@ -420,6 +420,7 @@ namespace ZalriRix.Reporting
 					RtnWht = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), RptVal, RecVar_Dta, ref TskFlt, ref QryIdx, ref RecVar_Dia_Idx_Jdw, ref RecVar_Dia_Vrs, ref QryCnt);
 					StrVal = 0;
 					EndVal = 0;
+					ProName = MBString.Str_Num_Val(RecVar_Alt_Arr[2]).ToString();
 
 					while (RtnWht != 0)
 					{
@@ -454,7 +455,6 @@ namespace ZalriRix.Reporting
 						{
 							// Grab Phase
 							PhsNum = MBString.Str_Num_Val(RecVar_Dta[3]).ToString();
-							ProName = MBString.Str_Num_Val(RecVar_Alt_Arr[2]).ToString();
 							RptJmp = MBString.Str_Pad_Str(PhsNum, " ", 10) + MBString.Str_Pad_Str(ProName, " ", 10);
 							GlobalValues.VarDta[4] = RecVar_Dta[3] + "   " + CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "jobphs", "phsnme", RptJmp, "phsidx");
 						}
