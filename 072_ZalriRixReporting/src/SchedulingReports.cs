@@ -603,6 +603,7 @@ namespace ZalriRix.Reporting
                     // with a valid finish would walk up from day 0.
                     RecDate = 0;
                     xfindte = 0;
+                    string jobNumber = MBString.Str_Num_Val(HGD[2]).ToString();
                     while (NbrSch != 0)
                     {
                         if (MBDate.MbIsDate(DteStr[1]))
@@ -627,7 +628,7 @@ namespace ZalriRix.Reporting
                         }
                         if (DteStr[3].Length > 0)
                         {
-                            keyvalue = MBString.Str_Pad_Str(MBString.Str_Num_Val(DteStr[3]).ToString(), " ", 10) + MBString.Str_Pad_Str(MBString.Str_Num_Val(HGD[2]).ToString(), " ", 10);
+                            keyvalue = MBString.Str_Pad_Str(MBString.Str_Num_Val(DteStr[3]).ToString(), " ", 10) + MBString.Str_Pad_Str(jobNumber, " ", 10);
                             GlobalValues.VarDta[4] = DteStr[3] + "   " + CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "jobphs", "phsnme", keyvalue, "phsidx");
                         }
                         else
@@ -638,7 +639,8 @@ namespace ZalriRix.Reporting
                         // day 100 and a finish of 102 give 3 lines. After the first line the job
                         // and phase show "Continued" and the task is cleared. Those cleared values
                         // stay in place for the rest of the row's schedule lines, until the next
-                        // row refills slots 3 and 5.
+                        // row refills slots 3 and 5; the phase lookup keeps the job number read
+                        // before the lines.
                         while (RecDate <= xfindte)
                         {
                             GlobalValues.VarDta[1] = MBDate.Num2Date(RecDate);
