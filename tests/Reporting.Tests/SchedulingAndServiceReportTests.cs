@@ -50,12 +50,12 @@ namespace Reporting.Tests
         [SqlStubFact]
         public void Service_RevenueBySource_RunsTheSelectionWhenTheStatusSelectionIsSet()
         {
-            company.Execute("INSERT INTO srvinv (invsrc, invnum, invttl, status, invtyp) VALUES (N'7', N'S-71', @p0, 1, 1), (N'7', N'S-72', @p1, 5, 1)", 60m, 15m);
+            // Two void invoices (status 5), which the report leaves out unless a third criterion is set.
+            company.Execute("INSERT INTO srvinv (invsrc, invnum, invttl, status, invtyp) VALUES (N'7', N'S-71', @p0, 5, 1), (N'7', N'S-72', @p1, 5, 1)", 60m, 15m);
 
-            // With the third criterion filled in, the report runs the stored selection as it is,
-            // the void invoice (status 5) included.
+            // With the third criterion filled in, the report runs the stored selection as it is.
             string text = RunReport("11010721.rpf", "srvinv.invsrc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,srvinv.invdte,srvinv.status,srvinv.invtyp,srvinv.invttl",
-                new[] { "srvinv.invsrc", "srvinv.invtyp", "srvinv.status" }, new[] { new[] { "Between", "7", "7" }, new[] { "", "", "" }, new[] { "Between", "1", "5" } }, 0,
+                new[] { "srvinv.invsrc", "srvinv.invtyp", "srvinv.status" }, new[] { new[] { "Between", "7", "7" }, new[] { "", "", "" }, new[] { "Between", "5", "5" } }, 0,
                 Row("Source", "srvinv.invsrc"), Row("Invoice"), Row("Blank"), Row("Total", "Source total", "srvinv*numinv", "srvinv*value"),
                 Row("Blank"), Row("Blank"), Row("Total", "Grand total", "srvinv*numinv", "srvinv*value"));
             Assert.DoesNotContain("Error in Rpt", text);
