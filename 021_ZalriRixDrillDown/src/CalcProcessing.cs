@@ -1038,10 +1038,10 @@ namespace ZalriRix.DrillDown
 					idx = selectFields.IndexOf('(') + 1;
 					while (idx > 0)
 					{
-						iEnd = selectFields.IndexOf(')') + 1;
+						iEnd = selectFields.IndexOf(')', idx) + 1;
 						str1 = selectFields.Substring((idx - 1), (iEnd - idx + 1));
 						// Only parenthesised groups without * or / lose their parens; groups with
-						// * or / are kept. Each pass uses the first ")" in the whole string, so
+						// * or / are kept. Each pass uses the first ")" after its "(", so
 						// nested groups are not matched pair by pair.
 						if (str1.IndexOf('*') + 1 == 0 && str1.IndexOf('/') + 1 == 0)
 						{
