@@ -365,6 +365,7 @@ namespace ZalriRix.DrillDown
             mMouseZones = new MouseZone[1];
             mZones = 0;
             ddProperties = new List<DrillDownProperty>();
+            mCount = 0;
             mCalcFieldData = new List<CalcFieldData>();
         }
 
