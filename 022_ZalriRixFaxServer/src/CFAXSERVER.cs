@@ -30,9 +30,10 @@ namespace ZalriRix.FaxServer
                 // server object and skip the host lookup.
                 if (oFaxSrv == null)
                 {
-                    oFaxSrv = new FAXCOMLib.FaxServerClass();
+                    FAXCOMLib.FaxServer oNewSrv = new FAXCOMLib.FaxServerClass();
                     strHostName = wndUtil.GetHostName();
-                    oFaxSrv.Connect(strHostName);
+                    oNewSrv.Connect(strHostName);
+                    oFaxSrv = oNewSrv;
                 }
                 return enumMBFaxSrv.eSuccess;
             }
