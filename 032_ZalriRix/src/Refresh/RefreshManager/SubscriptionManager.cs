@@ -57,7 +57,10 @@ namespace ZalriRix.Refresh.RefreshManager
             // Captures the calling thread's dispatcher, so call this from the thread that should
             // receive notifications.
             var subscriber = new DispatchBoardSubscriber(_singletonSubscriptionManager, Dispatcher.CurrentDispatcher);
-            _singletonSubscriptionManager._clients.Add(subscriber);
+            lock (_singletonSubscriptionManager._clients)
+            {
+                _singletonSubscriptionManager._clients.Add(subscriber);
+            }
             return subscriber;
         }
 
@@ -285,7 +288,19 @@ namespace ZalriRix.Refresh.RefreshManager
         
         internal void RemoveClient(DispatchBoardSubscriber client)
         {
-            _clients.Remove(client);
+            lock (_clients)
+            {
+                _clients.Remove(client);
+            }
+        }
+
+        // Server callbacks run on worker threads, so they walk a copy taken under the lock.
+        private List<DispatchBoardSubscriber> GetClientsSnapshot()
+        {
+            lock (_clients)
+            {
+                return new List<DispatchBoardSubscriber>(_clients);
+            }
         }
 
         #endregion SubscriptionClient-Manager communication
@@ -311,7 +326,7 @@ namespace ZalriRix.Refresh.RefreshManager
         internal void PushObjectChangedCore(string typeName, string updateText, string message)
         {
             // The database argument is dropped, and id reaches subscribers as updateText.
-            _clients.ForEach(client =>
+            GetClientsSnapshot().ForEach(client =>
             {
                 client.DispatchObjectChanged(typeName, updateText, message);
             });
@@ -326,7 +341,7 @@ namespace ZalriRix.Refresh.RefreshManager
                     if (!_connectFaultedRaised)
                     {
                         DisableIdleFailTimer();
-                        _clients.ForEach(client =>
+                        GetClientsSnapshot().ForEach(client =>
                         {
                             client.DispatchError(ex);
                         });
@@ -343,7 +358,7 @@ namespace ZalriRix.Refresh.RefreshManager
             // Checked without the lock that PushOnError takes.
             if (!_connectFaultedRaised || isConnected)
             {
-                _clients.ForEach(client =>
+                GetClientsSnapshot().ForEach(client =>
                 {
                     client.RaiseConnectionStatusChanged(isConnected);
                 });
