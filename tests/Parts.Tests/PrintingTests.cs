@@ -47,5 +47,20 @@ namespace Parts.Tests
             Assert.False(wide.Trounces(line));
             Assert.False(line.Trounces(narrow));
         }
+
+        [Fact]
+        public void UpdatingFromATextElementWithoutAFormatCopiesTheWholeElement()
+        {
+            PageObject element = Element(PageObject.eElementType.Text, 100, 50, 20, 200, "Old");
+            PageObject edited = new PageObject(PageObject.eElementType.Text, 1, 120, 60, 20, 150, font, PageObject.eAlignment.Left,
+                Color.Black, Color.White, "New", 0, null, true, false, false, string.Empty, DashStyle.Solid, 1, 0);
+
+            element.Update(edited);
+
+            Assert.Equal(new Rectangle(60, 120, 150, 20), element.Rectangle);
+            Assert.Null(element.Format);
+            Assert.True(element.PrintZero);
+            Assert.Equal("New", element.Text);
+        }
     }
 }
