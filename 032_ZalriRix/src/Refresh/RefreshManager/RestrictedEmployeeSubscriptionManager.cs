@@ -67,7 +67,10 @@ namespace ZalriRix.Refresh.RefreshManager
             // the thread that calls this decides which dispatcher the subscriber gets.
             RestrictedEmployeeSubscriber _subscriberClient = new RestrictedEmployeeSubscriber(_singletonSubscriptionManager, System.Windows.Threading.Dispatcher.CurrentDispatcher);
             // Each subscriber stays in the list until RemoveRestrictedEmployeeClient is called.
-            _singletonSubscriptionManager._restrictedEmployeeClients.Add(_subscriberClient);
+            lock (_singletonSubscriptionManager._restrictedEmployeeClients)
+            {
+                _singletonSubscriptionManager._restrictedEmployeeClients.Add(_subscriberClient);
+            }
             return _subscriberClient;
         }
 
@@ -319,7 +322,19 @@ namespace ZalriRix.Refresh.RefreshManager
         /// <param name="client"></param>
         internal void RemoveRestrictedEmployeeClient(RestrictedEmployeeSubscriber client)
         {
-            this._restrictedEmployeeClients.Remove(client);
+            lock (this._restrictedEmployeeClients)
+            {
+                this._restrictedEmployeeClients.Remove(client);
+            }
+        }
+
+        // Server callbacks run on worker threads, so they walk a copy taken under the lock.
+        private List<RestrictedEmployeeSubscriber> GetClientsSnapshot()
+        {
+            lock (this._restrictedEmployeeClients)
+            {
+                return new List<RestrictedEmployeeSubscriber>(this._restrictedEmployeeClients);
+            }
         }
 
         #endregion
@@ -338,7 +353,7 @@ namespace ZalriRix.Refresh.RefreshManager
         internal void PushObjectChangedCore(string typeName, string updateText, string message)
         {
             // The id arrives as updateText; the sender and database are not forwarded.
-            this._restrictedEmployeeClients.ForEach(client => client.RestrictedEmployeeObjectChanged(typeName, updateText, message));
+            GetClientsSnapshot().ForEach(client => client.RestrictedEmployeeObjectChanged(typeName, updateText, message));
         }
 
         object _connectFaultSyncRoot = new object();
@@ -355,7 +370,7 @@ namespace ZalriRix.Refresh.RefreshManager
                         // The timer is stopped first so no further ping or fault fires. The double
                         // check under the lock lets only the first error be dispatched.
                         DisableIdleFailTimer();
-                        foreach (RestrictedEmployeeSubscriber obj in this._restrictedEmployeeClients)
+                        foreach (RestrictedEmployeeSubscriber obj in GetClientsSnapshot())
                         {
                             obj.DispatchError(ex);
                         }
@@ -372,7 +387,7 @@ namespace ZalriRix.Refresh.RefreshManager
             //if there was an error, we don't need to report it more than once. Once is enough to shutdown the subscribers
             if (_connectFaultedRaised == false || isConnected)
             {
-                foreach (RestrictedEmployeeSubscriber obj in this._restrictedEmployeeClients)
+                foreach (RestrictedEmployeeSubscriber obj in GetClientsSnapshot())
                 {
                     obj.RaiseConnectionStatusChanged(isConnected);
                 }
