@@ -1,4 +1,5 @@
 using Xunit;
+using ZalriRix.DrillDown;
 using ZalriRix.MasterBuilder.UIManagement;
 
 namespace MainProgram.Tests
@@ -31,6 +32,20 @@ namespace MainProgram.Tests
             manager.RemoveDrillZones("p1");
             Assert.Null(manager.GetZoneByTabIndex("p1", 1));
             Assert.NotNull(manager.GetMouseZone("p2", 1, 1));
+        }
+    }
+
+    public class DrillDownCalcTests
+    {
+        [Fact]
+        public void A_Query_Calc_With_A_Product_Then_Another_Group_Gets_Its_Drill_Format()
+        {
+            Controller controller = new Controller(null);
+            controller.Init(false);
+
+            CalcProcessing.BuildGridFormattingForSQL("[Select (apmvi.amt * apmvi.qty) + (apmvi.disc) from apmvi]", "Calc1", controller, "");
+
+            Assert.NotNull(controller.FindCalcFieldData("Calc1"));
         }
     }
 }
