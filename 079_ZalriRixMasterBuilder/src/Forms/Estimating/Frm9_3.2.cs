@@ -33,7 +33,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		public void Rpl_Frm(ref string Frm, int Otl, int MaxAbv, string[] Abv, int[] AbvOtl, double[] AbvAmt)
 		{
 			int loc = 0;
-			for (int idx = 1; idx <= MaxAbv; idx++)
+			// Longer names are replaced first, so a name that is part of another name does not split it.
+			int[] ord = new int[MaxAbv];
+			for (int i = 0; i < MaxAbv; i++) { ord[i] = i + 1; }
+			Array.Sort(ord, (a, b) => (Abv[b] ?? "").Length.CompareTo((Abv[a] ?? "").Length));
+			foreach (int idx in ord)
 			{
 				if (Abv[idx] != null)
 				{
