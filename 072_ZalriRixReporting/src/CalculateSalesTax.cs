@@ -116,10 +116,10 @@ namespace ZalriRix.Reporting
                 // Each pass takes one entity off the front of DstBuf, until the string is empty.
                 while (DstBuf.Length > 0)
                 {
-                    // The job and client totals are reset for each entity. TotalLoc is not reset
-                    // here.
+                    // The job, client and location totals are reset for each entity.
                     TotalClient = 0;
                     TotalJob = 0;
+                    TotalLoc = 0;
 
                     // The value taken here is used as the entity key. Empty fields give an empty
                     // EntLine and are skipped below.
