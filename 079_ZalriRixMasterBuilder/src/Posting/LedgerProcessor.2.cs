@@ -435,10 +435,11 @@ namespace ZalriRix.MasterBuilder.Posting {
 				}
 
 				// Each pass takes the next tab-separated entity number from the district's up to
-				// five entities. Job and client totals are reset for each entity because the limit
-				// applies to one entity at a time.
+				// five entities. Job, location and client totals are reset for each entity because
+				// the limit applies to one entity at a time.
 				while (scanCachedDistricts.Length > 0) {
 					TtlJobAmt = 0M;
+					TtlLocAmt = 0M;
 					TtlClnAmt = 0M;
 					SubJct = Str_Nxt_Str(1, ref scanCachedDistricts, "\t");
 
