@@ -4,6 +4,7 @@ using System.Xml;
 using Data.Tests;
 using Microsoft.Win32;
 using NorveTor.ApiInterface.XmlSerialization;
+using NorveTor.ApiInterface.XmlSerialization.SMBEntities;
 using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
@@ -28,6 +29,52 @@ namespace Api.Tests
         [SqlStubFact]
         public void ClientListQueryAnswersWithTheCompanysClient()
         {
+            XmlNode rows = Answer(Submit(name => ApiManager.GetXmlForQuery("select Name, ShortName from Client", name, User))[0], "SQLRunRs");
+            Assert.Equal("0", rows.Attributes["statusCode"].Value);
+            Assert.Contains("Name=\"Harbor Builders\" ShortName=\"HARBOR\"", rows.InnerXml);
+        }
+
+        /// <summary>
+        /// A date column compared with a value shorter than a date ("" for jobs without a contract
+        /// date) is answered, not failed as a whole.
+        /// </summary>
+        [SqlStubFact]
+        public void JobQueryOnADateColumnWithAShortValueIsAnswered()
+        {
+            XmlNode rows = Answer(Submit(name => ApiManager.GetXmlForQuery("select Name from Job where ContractDate = \"\"", name, User))[0], "SQLRunRs");
+            Assert.Equal("0", rows.Attributes["statusCode"].Value);
+            Assert.DoesNotContain("Main Street", rows.InnerXml);
+        }
+
+        /// <summary>
+        /// The API's group has no save right (grplst.pmsave empty), so the user may read clients but
+        /// not add one, as in the main program.
+        /// </summary>
+        [SqlStubFact]
+        public void UserWithoutSaveRightCannotAddAClient()
+        {
+            string[] responses = Submit(
+                name => ApiManager.GetXmlForEntity(new ClientAddNextRq { ShortName = "ACME", Name = "Acme Supply" }, name, User),
+                name => ApiManager.GetXmlForQuery("select Name from Client", name, User));
+            Assert.NotEqual("0", Answer(responses[0], "ClientAddNextRs").Attributes["statusCode"].Value);
+            Assert.DoesNotContain("Acme Supply", Answer(responses[1], "SQLRunRs").InnerXml);
+        }
+
+        private static XmlNode Answer(string response, string element)
+        {
+            var answer = new XmlDocument();
+            answer.LoadXml(response);
+            XmlNode node = answer.SelectSingleNode("//MBXMLMsgsRs/" + element);
+            Assert.NotNull(node);
+            return node;
+        }
+
+        /// <summary>
+        /// Makes the company with one client and one job, signs in the API's user and sends the
+        /// requests in turn; returns the responses.
+        /// </summary>
+        private static string[] Submit(params Func<string, string>[] requests)
+        {
             string name = "apiclients_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var api = new IMBXML();
             bool enabled = false;
@@ -43,6 +90,7 @@ namespace Api.Tests
                         using (Transaction transaction = connection.BeginTransaction())
                         {
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "reccln", "recnum\tclnnme\tshtnme\tstatus", "7\tHarbor Builders\tHARBOR\t1", "", ""));
+                            Assert.True(MiddleMan.IsUpdatedRecord(transaction, "actrec", "recnum\tjobnme\tstatus\tctcdte", "42\tMain Street\t4\t01/05/2024", "", ""));
                             // A user of the company in the API's group, as 7-2-2 sets one up.
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "grplst", "recnum\tgrpnme", "1\tapi", "", ""));
                             Assert.True(MiddleMan.IsUpdatedRecord(transaction, "usrlst", "usrnme\tgroup1", User + "\t1", "", ""));
@@ -61,17 +109,15 @@ namespace Api.Tests
                     SetField(api, "theErrH", Activator.CreateInstance(typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIErrorHandler"), true));
                     SetField(api, "bSetupDone", true);
 
-                    string request = ApiManager.GetXmlForQuery("select Name, ShortName from Client", name, User);
-                    string response = api.submitXML(request, string.Empty);
-                    Console.WriteLine("sent: " + request);
-                    Console.WriteLine("came back: " + response);
-
-                    var answer = new XmlDocument();
-                    answer.LoadXml(response);
-                    XmlNode rows = answer.SelectSingleNode("//MBXMLMsgsRs/SQLRunRs");
-                    Assert.NotNull(rows);
-                    Assert.Equal("0", rows.Attributes["statusCode"].Value);
-                    Assert.Contains("Name=\"Harbor Builders\" ShortName=\"HARBOR\"", rows.InnerXml);
+                    var responses = new string[requests.Length];
+                    for (int i = 0; i < requests.Length; i++)
+                    {
+                        string request = requests[i](name);
+                        responses[i] = api.submitXML(request, string.Empty);
+                        Console.WriteLine("sent: " + request);
+                        Console.WriteLine("came back: " + responses[i]);
+                    }
+                    return responses;
                 }
                 finally
                 {
