@@ -1,0 +1,45 @@
+using System.Threading.Tasks;
+using Data.Tests;
+using NorveTor.Database;
+using NorveTor.SQL;
+using Xunit;
+using ZalriRix.DataAccess;
+using ZalriRix.Reporting;
+
+namespace Reporting.Tests
+{
+    /// <summary>
+    /// Project management report parts run on the company made with the project's scripts.
+    /// </summary>
+    [Collection("Sara company")]
+    public class ProjectManagementReportTests
+    {
+        private readonly SaraCompany company;
+
+        public ProjectManagementReportTests(SaraCompany company)
+        {
+            this.company = company;
+        }
+
+        [SqlStubFact]
+        public void JobSquareFootCompare_AJobListedTwice_ReadsEachJobOnce()
+        {
+            // The job list "61,62,62" of the square-foot comparison (06011331): jobs two and three
+            // are the same job.
+            company.Execute("INSERT INTO jobcst (jobnum, cstcde, csttyp, cstamt, status) VALUES (61, 100, 1, @p0, 1), (62, 100, 1, @p1, 1)", 400m, 250m);
+            decimal[] codes = { 0, 100 };
+            decimal[] job1 = new decimal[2], job2 = new decimal[2], job3 = new decimal[2], job4 = new decimal[2];
+
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            using (var database = server.GetDatabase(company.Name))
+            using (Connection connection = database.CreateConnection())
+            {
+                MiddleMan.LoadStaticColumnProperties(connection);
+                Task read = Task.Run(() => ProjectManagementReports.Red_Jst_Jbs(connection, codes, 61, job1, 62, job2, 62, job3, 0, job4));
+                Assert.True(read.Wait(60000), "Red_Jst_Jbs did not finish");
+            }
+            Assert.Equal(400m, job1[1]);
+            Assert.Equal(250m, job2[1]);
+        }
+    }
+}
