@@ -4,6 +4,7 @@ using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
 using ZalriRix.DataAccess;
+using ZalriRix.ReportManager;
 using ZalriRix.Reporting;
 
 namespace Reporting.Tests
@@ -40,6 +41,35 @@ namespace Reporting.Tests
             }
             Assert.Equal(400m, job1[1]);
             Assert.Equal(250m, job2[1]);
+        }
+
+        [SqlStubFact]
+        public void CommittedCosts_CanadaWithSalesTaxIncluded_CountTheLineAmount()
+        {
+            // An open purchase order line of job 63, not subject to PST: 10 at 25.00.
+            company.Execute("INSERT INTO pchord (jobnum, status) VALUES (63, 1)");
+            company.Execute("INSERT INTO pcorln (recnum, linnum, cstcde, linqty, linprc, pstsbj) SELECT recnum, 1, 100, @p0, @p1, N'N' FROM pchord WHERE jobnum = 63", 10m, 25m);
+            decimal[] codes = { 0, 100 };
+            decimal[] byCode = new decimal[2], byPhase = new decimal[2];
+
+            GlobalValues.IsCanadaVersion = true;
+            try
+            {
+                using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+                using (var database = server.GetDatabase(company.Name))
+                using (Connection connection = database.CreateConnection())
+                {
+                    MiddleMan.LoadStaticColumnProperties(connection);
+                    ProjectManagementReports.Read_PO_Amounts_By_CostCode(connection, 63, codes, byCode, 1);
+                    ProjectManagementReports.Red_Pbl(connection, 63, codes, byPhase, 0, 1, 0, 0);
+                }
+            }
+            finally
+            {
+                GlobalValues.IsCanadaVersion = false;
+            }
+            Assert.Equal(new[] { 250m, 250m }, byCode);
+            Assert.Equal(new[] { 250m, 250m }, byPhase);
         }
     }
 }
