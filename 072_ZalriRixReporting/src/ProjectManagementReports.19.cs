@@ -337,11 +337,11 @@ namespace ZalriRix.Reporting
                     {
                         Job2_Done = -1;
                     }
-                    else if (Wrk_Job == Job3)
+                    if (Wrk_Job == Job3)
                     {
                         Job3_Done = -1;
                     }
-                    else if (Wrk_Job == Job4)
+                    if (Wrk_Job == Job4)
                     {
                         Job4_Done = -1;
                     }
