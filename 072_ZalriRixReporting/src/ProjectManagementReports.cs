@@ -102,9 +102,10 @@ namespace ZalriRix.Reporting
                                 }
                             }
 
-                            // With intInclSales = 1, only the non-Canadian version adds the line
-                            // extension plus sales tax here. Any other value adds the bare
-                            // extension in both versions.
+                            // With intInclSales = 1, the non-Canadian version adds the line
+                            // extension plus sales tax here, the Canadian one the extension (its
+                            // PST is added above). Any other value adds the bare extension in both
+                            // versions.
                             if (intInclSales == 1)
                             {
                                 if (!ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
@@ -117,7 +118,11 @@ namespace ZalriRix.Reporting
                                     CmtPos[x] = CmtPos[x] + Qty * ZalriRix.StringUtilities.MBString.Str_Num_Val(Qf[5]) + Pos;
                                     CmtPos[0] = CmtPos[0] + Qty * ZalriRix.StringUtilities.MBString.Str_Num_Val(Qf[5]) + Pos;
                                 }
-
+                                else
+                                {
+                                    CmtPos[x] += Qty * ZalriRix.StringUtilities.MBString.Str_Num_Val(Qf[5]);
+                                    CmtPos[0] += Qty * ZalriRix.StringUtilities.MBString.Str_Num_Val(Qf[5]);
+                                }
                             }
                             else
                             {
