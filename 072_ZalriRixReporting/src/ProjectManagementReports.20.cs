@@ -566,6 +566,11 @@ namespace ZalriRix.Reporting
                                         CmtPos[CstSub] = CmtPos[CstSub] + LinQty * StringUtilities.MBString.Str_Num_Val(FldVal[5]) + TaxAmt;
                                         CmtPos[0] = CmtPos[0] + LinQty * StringUtilities.MBString.Str_Num_Val(FldVal[5]) + TaxAmt;
                                     }
+                                    else
+                                    {
+                                        CmtPos[CstSub] += linPrice;
+                                        CmtPos[0] += linPrice;
+                                    }
                                 }
                                 else
                                 {
