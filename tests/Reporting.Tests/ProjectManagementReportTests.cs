@@ -1,9 +1,12 @@
+using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Data.Tests;
 using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
 using ZalriRix.DataAccess;
+using ZalriRix.DrillDown;
 using ZalriRix.ReportManager;
 using ZalriRix.Reporting;
 
@@ -70,6 +73,45 @@ namespace Reporting.Tests
             }
             Assert.Equal(new[] { 250m, 250m }, byCode);
             Assert.Equal(new[] { 250m, 250m }, byPhase);
+        }
+
+        [SqlStubFact]
+        public void JobReports_NoJobSelected_PutBackTheCallersDataField()
+        {
+            // Each body points the first criterion at actrec.recnum while it runs. The report's
+            // own first criterion is on the job name and matches no job, so each body ends with
+            // NoRecordsFoundException.
+            var reports = new (string Name, Action<string[], Controller> Run)[]
+            {
+                ("06010121", ProjectManagementReports.Rpt06010121),
+                ("06011251", ProjectManagementReports.Rpt06011251),
+                ("06040621", ProjectManagementReports.Rpt06040621),
+            };
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
+                    foreach (var report in reports)
+                    {
+                        ReportObjects.Initialize();
+                        ReportObjects.DataField1[1] = "actrec.jobnme";
+                        ReportObjects.DataField2[1] = "actrec.jobnme";
+                        ReportObjects.Selection1[1] = "99999";
+                        ReportObjects.WhereType[1] = "Equal";
+                        Assert.Throws<NoRecordsFoundException>(() => report.Run(Enumerable.Repeat("", 40).ToArray(), null));
+                        Assert.True(ReportObjects.DataField1[1] == "actrec.jobnme" && ReportObjects.DataField2[1] == "actrec.jobnme",
+                            report.Name + " left " + ReportObjects.DataField1[1] + ", " + ReportObjects.DataField2[1]);
+                    }
+                }
+                finally
+                {
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    ReportObjects.Initialize();
+                }
+            }
         }
     }
 }
