@@ -76,30 +76,28 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
-        public void JobReports_NoJobSelected_PutBackTheCallersDataField()
+        public void JobReports_NoJobFound_PutBackTheCallersDataField()
         {
-            // Each body points the first criterion at actrec.recnum while it runs. The report's
-            // own first criterion is on the job name and matches no job, so each body ends with
-            // NoRecordsFoundException.
+            // Each body points the first criterion at actrec.recnum while it runs. A company with
+            // no job makes each end with NoRecordsFoundException.
             var reports = new (string Name, Action<string[], Controller> Run)[]
             {
                 ("06010121", ProjectManagementReports.Rpt06010121),
                 ("06011251", ProjectManagementReports.Rpt06011251),
                 ("06040621", ProjectManagementReports.Rpt06040621),
             };
+            string name = "pmreports_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
             {
                 try
                 {
                     DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
+                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
                     foreach (var report in reports)
                     {
                         ReportObjects.Initialize();
                         ReportObjects.DataField1[1] = "actrec.jobnme";
                         ReportObjects.DataField2[1] = "actrec.jobnme";
-                        ReportObjects.Selection1[1] = "99999";
-                        ReportObjects.WhereType[1] = "Equal";
                         Assert.Throws<NoRecordsFoundException>(() => report.Run(Enumerable.Repeat("", 40).ToArray(), null));
                         Assert.True(ReportObjects.DataField1[1] == "actrec.jobnme" && ReportObjects.DataField2[1] == "actrec.jobnme",
                             report.Name + " left " + ReportObjects.DataField1[1] + ", " + ReportObjects.DataField2[1]);
@@ -110,6 +108,12 @@ namespace Reporting.Tests
                     DatabaseConnection.singleton.Database = null;
                     DatabaseConnection.Server = null;
                     ReportObjects.Initialize();
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
                 }
             }
         }
