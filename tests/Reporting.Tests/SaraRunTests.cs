@@ -36,6 +36,10 @@ namespace Reporting.Tests
             {
                 Server_Extensions.CreateNewRalviZoDatabase(server, Name, false, LocalizedVersion.UnitedStates).Dispose();
                 Execute("INSERT INTO usrlst (usrnme, cmpadm) VALUES (@p0, N'Y')", SqlStub.User);
+                // Sara opens its log in the user's folder on the product share, which the main
+                // program makes at sign-in.
+                PathHelper.ProductShareName = server.GetProductShare();
+                PathHelper.EnsureAppDataPathsExist(SqlStub.User);
             }
         }
 
