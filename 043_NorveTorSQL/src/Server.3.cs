@@ -520,14 +520,7 @@ namespace NorveTor.SQL
 
         public string GroupAggregateWhereClause()
         {
-            string result = this.WhereClause();
-            if (String.IsNullOrEmpty(result))
-            {
-                result = String.Format(" WHERE ({0} = @Group)", this.Group);
-            }
-            else
-            { result = String.Format(" WHERE ({0}) AND ({1} = @Group)", result.Trim().Substring(5), this.Group); }
-            return result;
+            return this.GroupWhereClause();
         }
 
         public string GroupAggregateClause()
