@@ -72,6 +72,7 @@ namespace ZalriRix.Reporting
             decimal Dr_Tot_End_Bal = new decimal(0);
             bool Dr_IfEndOfloop;
             bool Dr_Rpt_Stopped = false;
+            bool Dr_Itm_Saved = false;
 
             mDrillDownController = drillDownController;
             mDrillReportRPF = "02040051.RPF";
@@ -130,6 +131,7 @@ namespace ZalriRix.Reporting
 
                 DrItmFld = ReportObjects.DataField1[2];
                 DrItmFil = ReportObjects.DataField2[2];
+                Dr_Itm_Saved = true;
 
                 ReportObjects.DataField1[2] = "lgrsub.ctract";
                 ReportObjects.DataField2[2] = "lgrsub.ctract";
@@ -394,6 +396,10 @@ namespace ZalriRix.Reporting
                                     CreditsTotal = new decimal(0);
                                 } // If Not (sec
                             } // if Rec_Sel
+                            else
+                            {
+                                Dr_Rec_Num = CBFunctions.Dbs_Cls_Qry(ref Dr_Qry_Hnd, Dbs_Col_Typ);
+                            }
 
                             Dr_Job_Syn = DataFunctions.Dbs_Nxt_Fil(Dr_Qry_Fle, Dr_Fil_Hnd, ref dataRow);
                         } // while not at eof
@@ -461,8 +467,6 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                ReportObjects.DataField1[2] = DrItmFld;
-                ReportObjects.DataField2[2] = DrItmFil;
             }
             catch (CustomErrorException eCust)
             {
@@ -479,6 +483,14 @@ namespace ZalriRix.Reporting
                 // Other exceptions are wrapped so callers only see CustomErrorException or
                 // NoRecordsFoundException.
                 throw new CustomErrorException("Error in Rpt02040061. " + ex.Message);
+            }
+            finally
+            {
+                if (Dr_Itm_Saved)
+                {
+                    ReportObjects.DataField1[2] = DrItmFld;
+                    ReportObjects.DataField2[2] = DrItmFil;
+                }
             }
         }
 
