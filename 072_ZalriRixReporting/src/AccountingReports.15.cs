@@ -112,7 +112,7 @@ namespace ZalriRix.Reporting
 					if (periodPosition > 0)
 					{
 						periodCriteria = drillDownWhere.Substring(periodPosition + 13);
-						periodFrom = periodCriteria.Substring(periodPosition + 7);
+						periodFrom = periodCriteria.Substring(7);
 						periodFrom = periodFrom.Substring(0, periodFrom.ToUpper().IndexOf("AND"));
 						ReportUtilities.GetPeriodAndYearFromCriteria(periodFrom, out startPeriod, out startYear);
 						ReportObjects.PeriodYearSelection1 = periodFrom;
@@ -471,6 +471,10 @@ namespace ZalriRix.Reporting
 								grandDebitFormula = grandDebitFormula + "+" + GlobalValues.CHR167 + debitGuid + GlobalValues.CHR167;
 								grandCreditFormula = grandCreditFormula + "+" + GlobalValues.CHR167 + creditGuid + GlobalValues.CHR167;
 								grandBalanceFormula = grandBalanceFormula + "+" + GlobalValues.CHR167 + balanceTotalGuid + GlobalValues.CHR167;
+							}
+							else
+							{
+								queryStatus = CBFunctions.Dbs_Cls_Qry(ref queryHandle, queryBuffer);
 							}
 							fileStatus = DataFunctions.Dbs_Nxt_Fil(tempFile, fileHandle, ref fileRow);
 						}
