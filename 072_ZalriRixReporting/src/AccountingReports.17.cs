@@ -201,14 +201,14 @@ namespace ZalriRix.Reporting
 
                         // Everything from ORDER onward is replaced, so any earlier ordering is
                         // dropped.
-                        GlobalValues.RptSql = GlobalValues.RptSql.Substring(0, ivPos - 1) + sAlt;
+                        GlobalValues.RptSql = (ivPos > 0 ? GlobalValues.RptSql.Substring(0, ivPos - 1) : GlobalValues.RptSql + " ") + sAlt;
                     }
                     else if (GlobalValues.RptOpt == 2)
                     {
                         ivPos = GlobalValues.RptSql.ToUpper().IndexOf("ORDER") + 1;
 
                         sAlt = "Order By lgrtrn.trndte";
-                        GlobalValues.RptSql = GlobalValues.RptSql.Substring(0, ivPos - 1) + sAlt;
+                        GlobalValues.RptSql = (ivPos > 0 ? GlobalValues.RptSql.Substring(0, ivPos - 1) : GlobalValues.RptSql + " ") + sAlt;
                     }
                 }
                 else
