@@ -292,12 +292,15 @@ namespace ZalriRix.Reporting
                             blocked = false;
                             if (GlobalValues.UserSubjectToJobLevelSecurity)
                             {
-                                blocked = LedgerRecordViolatesJobSecurity(lgract, subact, ledgerRecord);
+                                ledgerRecord = MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "lgrtrn", "lgrrec", MBString.Str_Num_Val(echo[7]).ToString(), "recnum"));
+                                blocked = DataFunctions.NoJobSecurityAccessToCostRecordsForTransaction(ledgerRecord, true) || LedgerRecordViolatesJobSecurity(lgract, subact, ledgerRecord);
                             }
 
                             if (blocked)
                             {
                                 NonSecureCount++;
+                                debitTotalTemp -= dbtTotal;
+                                crdTotalTemp -= crdTotal;
                                 echo = new string[echo.GetUpperBound(0) + 1];
                                 iRet = DataFunctions.Dbs_Nxt_Fil(filename, counter1, ref echo);
                                 // Setting both compare values to -1 ends the inner and outer
