@@ -255,10 +255,14 @@ namespace ZalriRix.Reporting
                     ReportUtilities.Rpt_Usg_Str("", astrRptLns[7], astrLgrTyp, ref strDtlTxt, ref lngTxtHgt, ref strRptHdr);
 
                     //***** Put together the formula
-                    strTtlPrd = "lgract*prdamt" + GlobalValues.CHR164 + GlobalValues.CHR167 + aAccountTypeBalanceGUID[13] + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14] + GlobalValues.CHR167;
+                    strTtlPrd = "lgract*prdamt" + GlobalValues.CHR164;
+                    if (aAccountTypeBalanceGUID[13].Length > 0) strTtlPrd += GlobalValues.CHR167 + aAccountTypeBalanceGUID[13] + GlobalValues.CHR167;
+                    if (aAccountTypeBalanceGUID[14].Length > 0) strTtlPrd += "+" + GlobalValues.CHR167 + aAccountTypeBalanceGUID[14] + GlobalValues.CHR167;
                     if (operatingIncomeGUID.Length > 0) strTtlPrd += GlobalValues.CHR177 + "lgract*prdprc" + GlobalValues.CHR164 + "IF(" +
                             operatingIncomeGUID + ">1,ROUND((100*" + strTtlPrdAmtGUID + ")/" + operatingIncomeGUID + ",2),0)";
-                    strTtlPrd += GlobalValues.CHR177 + "lgract*ytdamt" + GlobalValues.CHR164 + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[13] + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[14] + GlobalValues.CHR167;
+                    strTtlPrd += GlobalValues.CHR177 + "lgract*ytdamt" + GlobalValues.CHR164;
+                    if (aAccountTypeBalanceComparisonGUID[13].Length > 0) strTtlPrd += GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[13] + GlobalValues.CHR167;
+                    if (aAccountTypeBalanceComparisonGUID[14].Length > 0) strTtlPrd += "+" + GlobalValues.CHR167 + aAccountTypeBalanceComparisonGUID[14] + GlobalValues.CHR167;
                     if (operatingIncomeComaparisonGUID.Length > 0) strTtlPrd += GlobalValues.CHR177 + "lgract*ytdprc" + GlobalValues.CHR164 + "IF(" +
                             operatingIncomeComaparisonGUID + ">1,ROUND((100*" + strTtlYtdAmtGUID + ")/" + operatingIncomeComaparisonGUID + ",2),0)";
 
