@@ -118,10 +118,10 @@ namespace ZalriRix.Reporting
                 GlobalValues.RptSql = GlobalValues.RptSql + " And " + "lgrtrn.actprd <> 0";
                 switch (GlobalValues.RptOpt)
                 {
-                    // Sorting by anything other than recnum can leave rows of one deposit apart,
-                    // and the grouping loop below then emits them as separate deposits.
-                    case 2: GlobalValues.RptSql = GlobalValues.RptSql + " order by " + "lgrtrn.trnnum"; break;
-                    case 3: GlobalValues.RptSql = GlobalValues.RptSql + " order by " + "lgrtrn.trndte"; break;
+                    // Every sort ends on recnum so that rows of one deposit stay adjacent for the
+                    // grouping loop below.
+                    case 2: GlobalValues.RptSql = GlobalValues.RptSql + " order by " + "lgrtrn.trnnum, lgrtrn.recnum"; break;
+                    case 3: GlobalValues.RptSql = GlobalValues.RptSql + " order by " + "lgrtrn.trndte, lgrtrn.recnum"; break;
                     default: GlobalValues.RptSql = GlobalValues.RptSql + " order by " + "lgrtrn.recnum"; break;
                 }
                 mWhr = GlobalValues.AllFld;
