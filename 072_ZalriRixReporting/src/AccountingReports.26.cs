@@ -264,9 +264,12 @@ namespace ZalriRix.Reporting
                     }
 
                     DbsRslInd = CBFunctions.Dbs_Cls_Qry(ref QryPtrPos, QryFldStr);
-                    // gstitc is always closed. If no row has a positive account it ends up as
-                    // "()", and the ITC queries still run with it.
-                    gstitc += ")";
+                    // A GST list with no accounts is set back to empty, so the ITC queries are
+                    // skipped.
+                    if (gstitc == "(")
+                        gstitc = "";
+                    else
+                        gstitc += ")";
 
                     // A PST list with no accounts is set back to empty, so the RITC queries are
                     // skipped.
