@@ -350,7 +350,7 @@ namespace ZalriRix.Reporting
                         // Service invoices are summed the same way as receivable invoices and go
                         // into the same Collected totals. The rows are grouped by srvinv.recnum
                         // and sorted by client.
-                        sectid = "Select " + Fld_Nme + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + iLop.ToString() + " And srvinv.postyr = " + fiscalYr.ToString() ;
+                        sectid = "Select " + Fld_Nme + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + iLop.ToString() + " And srvinv.postyr = " + fiscalYr.ToString() ;
                         sectid = sectid + " And Upper(srvinv.state_) = '" + provSql + " '";
                         sectid += " Order By srvinv.clnnum,srvinv.invdte";
                         pFldDef = new string[10];
