@@ -389,7 +389,7 @@ namespace ZalriRix.Reporting
                     // The service invoice query mirrors the AR invoice query. Lines are grouped by
                     // client, Rdp[9] is the line's account for the acttyp check, and the QC filter
                     // is on the invoice's own state.
-                    Query = "Select " + ConfFlds + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + i + " And srvinv.postyr = " + sYear;
+                    Query = "Select " + ConfFlds + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + i + " And srvinv.postyr = " + sYear;
                     Query += " And Upper(srvinv.state_) = 'QC '";
                     
                     Query += " Order By srvinv.clnnum,srvinv.invdte";
