@@ -263,7 +263,7 @@ namespace ZalriRix.Reporting
                     Sql_Sta = CBFunctions.Dbs_Cls_Qry(ref Rcd_Num, Tst_Nme);
                     // srvinv short term
                     Wrk_Frm = "srvlin.extprc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,reccln.clnnme,srvlin.gstamt,srvlin.pstamt,srvlin.hstamt,srvlin.actnum";
-                    Wrk_Whr = "from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + cnt + " And srvinv.postyr = " + FscYrSrt;
+                    Wrk_Whr = "from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + cnt + " And srvinv.postyr = " + FscYrSrt;
                     Qry_Wrk_Rct = "Select " + Wrk_Frm + " " + Wrk_Whr + " And Upper(srvinv.state_) = '" + ProCde + " '";
                     Qry_Wrk_Rct += Wrk_Ord = " Order By srvinv.clnnum,srvinv.invdte";
                     Tst_Lst = new string[10];
