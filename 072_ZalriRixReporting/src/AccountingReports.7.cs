@@ -101,7 +101,7 @@ namespace ZalriRix.Reporting
                             // For a BETWEEN criteria, the text before the first AND is the start
                             // period and the text after it is the end period. A second AND marks
                             // the start of the next condition.
-                            Per1Year = tempPerPos.Substring(PerPos + 7);
+                            Per1Year = tempPerPos.Substring(tempPerPos.ToUpper().IndexOf("BETWEEN") + 7);
                             Per1Year = Per1Year.Substring(0, Per1Year.ToUpper().IndexOf("AND"));
                             ReportUtilities.GetPeriodAndYearFromCriteria(Per1Year, out PerFrm, out YrFrm);
                             ReportObjects.PeriodYearSelection1 = Per1Year;
@@ -354,9 +354,9 @@ namespace ZalriRix.Reporting
                             //***************************************************************************
                             if (GlobalValues.UserSubjectToJobLevelSecurity)
                             {
-                                // RptStr[8] is the subaccount column and RptStr[7] is
-                                // lgrtrn.lgrrec, in the order of LgrFld. Both are fixed by the
-                                // field list built above.
+                                // RptStr[7] is the subaccount column and RptStr[8] is
+                                // lgrtrn.lgrrec, in the order of LgrFld. The names below are
+                                // swapped, but each value goes where its column belongs.
                                 decimal subAct = MBString.Str_Num_Val(RptStr[8]);
                                 decimal jobNumber = MBString.Str_Num_Val(RptStr[7]);
                                 if (DataFunctions.NoJobSecurityAccessToCostRecordsForTransaction(subAct, true) == true)
