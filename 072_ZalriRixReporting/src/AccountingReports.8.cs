@@ -843,7 +843,8 @@ namespace ZalriRix.Reporting
                 FinCsh = lgl_amt[13] + lgl_amt[14] + lgl_amt[15];
                 Lgn_Nam = string.Empty;
                 // The financing formula is built only when at least one financing line has a GUID.
-                // Drawings are wrapped in "*-1" to match the negation in slot 15.
+                // Drawings are added as printed, since the printed amount already carries the
+                // negation in slot 15.
                 if ((rc[13].Length > 0) || (rc[14].Length > 0) || (rc[15].Length > 0))
                 {
                     Lgn_Nam = "lgract*fincsh" + ZalriRix.ReportManager.GlobalValues.CHR164;
@@ -857,7 +858,7 @@ namespace ZalriRix.Reporting
                     }
                     if (rc[15].Length > 0)
                     {
-                        Lgn_Nam = Lgn_Nam + "+(" + ZalriRix.ReportManager.GlobalValues.CHR167 + rc[15] + ZalriRix.ReportManager.GlobalValues.CHR167 + "*-1)";
+                        Lgn_Nam = Lgn_Nam + "+" + ZalriRix.ReportManager.GlobalValues.CHR167 + rc[15] + ZalriRix.ReportManager.GlobalValues.CHR167;
                     }
                 }
                 if (FinCsh < 0)
