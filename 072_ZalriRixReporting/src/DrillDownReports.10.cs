@@ -196,7 +196,7 @@ namespace ZalriRix.Reporting
             }
             else
             {
-                Rpt_SQL = "Select " + Rpt_Fields + " From srvinv,reccln,srvinv inner join reccln on srvinv.clnnum = reccln.recnum Where srvinv.status <> 5 And " + ZalriRix.ReportManager.GlobalValues.RepWhr + " Order By srvinv.clnnum";
+                Rpt_SQL = "Select " + Rpt_Fields + " From srvinv,reccln,srvinv inner join reccln on srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And " + ZalriRix.ReportManager.GlobalValues.RepWhr + " Order By srvinv.clnnum";
             }
 
             apAry = new String[8];
