@@ -524,7 +524,7 @@ namespace ZalriRix.Reporting
             string fldLst="payrec.recnum,tmcddd.clcnum,tmcddd.amount";
             // Rows are read in payrec order. The inner loop consumes every row that shares the
             // current payrec.recnum before the outer loop checks resQry again.
-            string prcDes1="Select " + fldLst + " From tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where " + GlobalValues.RepWhr;
+            string prcDes1="Select " + fldLst + " From payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where " + GlobalValues.RepWhr;
             string[] crtAry=new string[4];
             int[] crtSrt=new int[3];
             string [] CrtRcn=new string [3];
