@@ -111,7 +111,7 @@ namespace ZalriRix.Reporting
                     int ScndYear = MBDate.GetYearValue(temp.PayPeriodEnd);
                     // A pay period is kept when either its start or its end date falls in the
                     // chosen month and year.
-                    if (PrimYear == CalYear || ScndYear == CalYear)
+                    if ((PrimYear == CalYear && PrimStr == CalMonth) || (ScndYear == CalYear && ScndMth == CalMonth))
                     {
                         if (PrimStr == CalMonth || ScndMth == CalMonth)
                         {
