@@ -139,7 +139,8 @@ namespace ZalriRix.Reporting
                     RtnStr = ReportUtilities.GetBottomDetailRows(RptLns[2] + GlobalValues.CrtLnf, LnNames, ref DetPos);
                     ReportUtilities.CodedReportMiracleWorker(RptLns[2], RtnStr, mDrillDownController, ref DetPos, "employ.recnum", "dlypay*empnum", "", "", false, FldVal[6]);
 
-                    while ((SqlRet != 0) && (ThsEmp == MBString.Str_Num_Val(FldVal[6])))
+                    while ((SqlRet != 0) && (ThsEmp == MBString.Str_Num_Val(FldVal[6])) &&
+                        (ThsDat == (int)DateUtilities.MBDate.Date2Num(FldVal[1])))
                     {
                         // A fresh Lns keeps columns from the previous row, or the name header,
                         // from showing on this detail line.
