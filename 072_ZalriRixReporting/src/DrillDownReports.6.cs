@@ -488,7 +488,11 @@ namespace ZalriRix.Reporting
 			}
 			// The date is built as month, day and year run together, keeping today's day number
 			// within the previous month.
-			lastDate = lastMonth + MBDate.GetDay(MBDate.CurDte()) + lastYear;
+			string lastDay = MBDate.GetDay(MBDate.CurDte());
+			int daysInLastMonth = DateTime.DaysInMonth((int)MBString.Str_Num_Val(lastYear), (int)MBString.Str_Num_Val(lastMonth));
+			if (MBString.Str_Num_Val(lastDay) > daysInLastMonth)
+				lastDay = daysInLastMonth.ToString();
+			lastDate = lastMonth + lastDay + lastYear;
 
 
 			//Setup the new query using the passed in where
