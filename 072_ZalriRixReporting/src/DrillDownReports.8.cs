@@ -267,11 +267,11 @@ namespace ZalriRix.Reporting
                                 typDigit = 1;
                             }
 
-                            if (typDigit == intCsttyp)
+                            if (typDigit == intCsttyp && MBString.Str_Num_Val(arrSchLn[4]) != 0)
                             {
                                 // Spreads the task's extended total evenly over its duration: 500
-                                // over a 5-day task adds 100 for each qualifying day. A zero
-                                // duration makes this decimal division throw.
+                                // over a 5-day task adds 100 for each qualifying day. A task with
+                                // zero duration adds nothing.
                                 dblLineTotal =
                                     dblLineTotal +
                                     (MBString.Str_Num_Val(strArr0[2]) / MBString.Str_Num_Val(arrSchLn[4]));
