@@ -119,7 +119,7 @@ namespace ZalriRix.Reporting
                 GlobalValues.RepSel = DedNam + GlobalValues.RepSel;
                 // Only transactions with status below 3 on the chosen ledger account are included.
                 // The ordering by subact is required by the grouping loop below.
-                SQLWhere = "Where lgrtrn.status < 3 and lgtnln.lgract = " + DedAmt.ToString() + " And " + Criteria;
+                SQLWhere = "Where lgrtrn.status < 3 and lgtnln.lgract = " + DedAmt.ToString() + (Criteria == "" ? "" : " And " + Criteria);
                 SQLWhere += " Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
                 GlobalValues.RptSql += SQLWhere;
                 Criteria = GlobalValues.AllFld;
@@ -146,6 +146,12 @@ namespace ZalriRix.Reporting
                     {
                         MBFile.Fil_Kil_Fle(TmpFil);
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[1] = EqpRecFld1;
+                        ReportObjects.DataField2[1] = EqpRecFld2;
+                        ReportObjects.DataField1[2] = EqpPrdFld1;
+                        ReportObjects.DataField2[2] = EqpPrdFld2;
+                        ReportObjects.DataField1[3] = EqpYerFld1;
+                        ReportObjects.DataField2[3] = EqpYerFld2;
                         throw new NoRecordsFoundException();
                     }
                     //G Get the first record
@@ -375,7 +381,7 @@ namespace ZalriRix.Reporting
                 switch (GlobalValues.RptOpt)
                 {
                     case (1):
-                        Criteria += ",eqpmnt,begcap";
+                        Criteria += ",eqpmnt.begcap";
                         break;
                     case (2):
                         Criteria += ",eqpmnt.begdep";
@@ -402,6 +408,8 @@ namespace ZalriRix.Reporting
                     {
                         MBFile.Fil_Kil_Fle(Pattern);
                         PrintingStopLight.IsRed = true;
+                        ReportObjects.DataField1[1] = prt1Fld;
+                        ReportObjects.DataField2[1] = prtLinLng;
                         throw new NoRecordsFoundException();
                     }
                     RetStat = DataFunctions.Dbs_Fst_Fil(Pattern, out RecNo, detailRow1);
