@@ -756,7 +756,7 @@ namespace ZalriRix.Reporting
                                     {
                                         if (NoPmtFnd == false)
                                         {
-                                            if (Val01Fnd == true || FndRedFis == true)
+                                            if (Val01Fnd == true || FndRedFis == true || PmtDifFnd == true)
                                             {
                                                 ReportUtilities.Rpt_Usg_Str("", RptLns[11], UsedStr, ref RecNam, ref LptLen, ref ReportManager.GlobalValues.RptHdr);
                                             }
@@ -951,7 +951,7 @@ namespace ZalriRix.Reporting
                             UsedStr[5] = MBString.Str_Fmt_Num(InvPad, 0);
                             UsedStr[6] = LgrFldAry[2];
                             UsedStr[7] = MBString.Str_Num_Val(AprFldAry[1]).ToString();
-                            UsedStr[8] = GetLedgerStatus(AprFldAry[4]);
+                            UsedStr[8] = GetLedgerStatus(LgrFldAry[4]);
                             UsedStr[9] = MBString.Str_Num_Val(LgrFldAry[3]) + "-" + DB.CBFunctions.Dbs_Get_Fld(DB.DataFunctions.GetDataPath(), "source", "srcnme", MBString.Str_Num_Val(LgrFldAry[3]).ToString(), "recnum");
                             ReportUtilities.Rpt_Usg_Str("acpinv.recnum,acpinv.invnum,acpinv*status,acpinv*invttl,acpinv.amtpad,acpinv*glrrcd,acpinv*lgrrec,acpinv*glstat,acpinv*source", RptLns[26], UsedStr, ref RecNam, ref LptLen, ref ReportManager.GlobalValues.RptHdr);
                             FilInf = ReportUtilities.GetBottomDetailRows(RptLns[26] + ReportManager.GlobalValues.CrtLnf, RecNam, ref RecVal);
