@@ -843,9 +843,9 @@ namespace ZalriRix.Reporting
 				  };
 
 				  // An invoice that is fully settled by payments plus discounts, with a zero
-				  // balance and a status other than 4, is listed. The comparison uses exact
-				  // equality on doubles.
-				  if (Math.Abs((double)DbtAmt) > 0 && Math.Abs((double)AmtPad) > 0 && InvBal == 0 && Math.Abs((double)InvTtl) - Math.Abs((double)DbtAmt) - Math.Abs((double)DsctAmt) == 0 && InvStat != 4)
+				  // balance and a status other than 4, is listed. The comparison treats amounts
+				  // within 0.004 as equal.
+				  if (Math.Abs((double)DbtAmt) > 0 && Math.Abs((double)AmtPad) > 0 && InvBal == 0 && Math.Abs(Math.Abs((double)InvTtl) - Math.Abs((double)DbtAmt) - Math.Abs((double)DsctAmt)) <= 0.004 && InvStat != 4)
 				  {
 					if (!bPassFive)
 					{
@@ -973,7 +973,7 @@ namespace ZalriRix.Reporting
 					RecSet[CustomRpt.FIVE]=MBString.Str_Fmt_Num(AmtPad,0);
 					RecSet[CustomRpt.SIX]=metadata1[2];
 					RecSet[CustomRpt.SEVEN]=MBString.Str_Num_Val(metadata2[1]).ToString();
-					RecSet[CustomRpt.EIGHT]=GetLedgerStatus(metadata2[4]);
+					RecSet[CustomRpt.EIGHT]=GetLedgerStatus(metadata1[4]);
 					RecSet[CustomRpt.NINE]=MBString.Str_Num_Val(metadata1[3]).ToString()+"-"+CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(),"source","srcnme",MBString.Str_Num_Val(metadata1[3]).ToString(),"recnum");
 					QryFlds="acrinv.recnum,acrinv.invnum,acrinv*status,acrinv*invttl,acrinv.amtpad,acrinv*glrrcd,acrinv*lgrrec,acrinv*glstat,acrinv*source";
 					ReportUtilities.Rpt_Usg_Str(QryFlds,RptLns[26],RecSet,ref RptDta,ref Topline,ref GlobalValues.RptHdr);
