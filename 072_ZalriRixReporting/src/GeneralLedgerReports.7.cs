@@ -232,10 +232,10 @@ namespace ZalriRix.Reporting
                             TotAmtPad = MBString.Str_Num_Val(PmtBufs[3]);
                             TotCrdAmt = MBString.Str_Num_Val(PmtBufs[4]);
 
-                            // dsctkn is read into TotCrdAmt and added back. Example: total 100,
+                            // dsctkn is read into TotCrdAmt and subtracted. Example: total 100,
                             // paid 60, discount 5 gives an expected balance of 45. A stored
                             // balance that differs by more than 0.004 marks the invoice.
-                            TotCalBalAmt = TotInvAmt - TotAmtPad + TotCrdAmt;
+                            TotCalBalAmt = TotInvAmt - TotAmtPad - TotCrdAmt;
                             if (System.Math.Abs(TotBalAmt - TotCalBalAmt) > 0.004m)
                             {
                                 LedErr = true;
@@ -1034,7 +1034,7 @@ namespace ZalriRix.Reporting
                             Fields[5] = MBString.Str_Fmt_Num((TotAmtPad), 0);
                             Fields[6] = LedBufs[2];
                             Fields[7] = MBString.Str_Num_Val(PmtBufs[1]).ToString();
-                            Fields[8] = GetLedgerStatus(PmtBufs[4]);
+                            Fields[8] = GetLedgerStatus(LedBufs[4]);
                             Fields[9] = MBString.Str_Num_Val(LedBufs[3]).ToString() + "-" + CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "source", "srcnme",
                                         MBString.Str_Num_Val(LedBufs[3]).ToString(), "recnum");
                             ReportUtilities.Rpt_Usg_Str("srvinv.recnum,srvinv.invnum,srvinv*status,srvinv*invttl," +
