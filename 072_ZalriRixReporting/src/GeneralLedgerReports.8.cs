@@ -69,7 +69,7 @@ namespace ZalriRix.Reporting
 				strFilds = "lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.trnnum,";
 				strFilds = strFilds + "lgrtrn.recnum,lgrtrn.lgrrec"; 
 
-				strSList = "Select " + strFilds + " from lgtnln,lgrtrn,lgtnln " + "inner join lgrtrn" + " on lgtnln.recnum = lgrtrn.recnum";
+				strSList = "Select " + strFilds + " from lgtnln,lgrtrn,lgtnln " + "inner join lgrtrn" + " on lgtnln.recnum = lgrtrn.recnum" + " Order By lgrtrn.recnum";
 
 				string[] qryItems = new string[6];
 				string[] qryWhere = new string[3];
