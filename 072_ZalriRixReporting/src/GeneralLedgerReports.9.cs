@@ -152,6 +152,7 @@ namespace ZalriRix.Reporting
 					}
 				}
 			}
+			CBFunctions.Dbs_Cls_Qry(ref QryHandle, ShortcutForChars_2Columns);
 		}
 	}
 }
