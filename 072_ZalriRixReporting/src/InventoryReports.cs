@@ -1203,10 +1203,15 @@ namespace ZalriRix.Reporting
                     ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection1, out selection1Period, out selection1Year);
                     ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection2, out selection2Period, out selection2Year);
 
-                    // With no starting period in the criteria, the saved period range is set to 1
-                    // through 12. The local selection values stay at what was parsed.
+                    // With no starting period in the criteria, the report covers periods 1 to 12 of
+                    // the current fiscal year, both for the local comparison and for the saved
+                    // selection.
                     if (selection1Period == 0)
                     {
+                        selection1Period = 1;
+                        selection2Period = 12;
+                        selection1Year = ReportUtilities.GetCurrentFiscalYear();
+                        selection2Year = selection1Year;
                         ReportObjects.PeriodYearSelection1 = ReportUtilities.SetPeriodYearSelection(1);
                         ReportObjects.PeriodYearSelection2 = ReportUtilities.SetPeriodYearSelection(12);
                     }
@@ -1339,9 +1344,9 @@ namespace ZalriRix.Reporting
                                     invhstPeriod = (int)MBString.Str_Num_Val(FieldData[1]);
                                     invhstPostYear = (int)MBString.Str_Num_Val(FieldData[8]);
 
-                                    // Prints rows from the first selected period of the end year,
-                                    // or any later post year.
-                                    if (((invhstPostYear == selection2Year) && (invhstPeriod >= selection1Period)) || (invhstPostYear > selection2Year))
+                                    // Prints the same rows that the first pass counted as
+                                    // activity.
+                                    if ((invhstPeriod > 0) && !ReportUtilities.TransactionIsBeforeFirstPeriodYearCriteria(invhstPeriod, invhstPostYear, selection1Period, selection1Year))
                                     {
                                         tempCounter = -1;
                                         // Running balance after this row. Worked example: opening
@@ -1612,8 +1617,8 @@ namespace ZalriRix.Reporting
                         string strCriteria = ReportUtilities.GetPeriodYearCriteria("invhst.actprd", " <= ", ReportObjects.PeriodYearSelection2);
                         HstQry = "Select " + ReportFields + " From invhst Where invhst.prtnum = " + PartNum.ToString() + " And " + strCriteria;
                         ReportObjects.DataField1[1] = "invhst.locnum";
-                        ReportObjects.DataField2[1] = "invhst.recnum";
-                        ReportUtilities.Rpt_Whr_Rpt("invqty.locnum", ref ReportWhere);
+                        ReportObjects.DataField2[1] = "invhst.locnum";
+                        ReportUtilities.Rpt_Whr_Rpt("invhst.locnum", ref ReportWhere);
                         GlobalValues.RepSel = OldSel;
 
                         if (ReportWhere != "")
