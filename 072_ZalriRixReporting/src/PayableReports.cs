@@ -472,6 +472,7 @@ namespace ZalriRix.Reporting
         /// </summary>
         public static void Rpt04010441(string[] RptLns, Controller drillDownController)
         {
+            bool FldSwp = false;
             string AllFld = string.Empty, XtrFld = string.Empty, ClcFld = string.Empty, RowFld = string.Empty;
             string FilNam = string.Empty, FilNxt = string.Empty, FilLin = string.Empty;
             int DtlCnt = 0, TmpNum = 0, QryDrs = 0, FilOut = 0, TmpDta = 0, FilWrk = 0;
@@ -534,6 +535,7 @@ namespace ZalriRix.Reporting
                 // return and at the end.
                 RptTtl = ReportObjects.DataField1[1];
                 RptTtl2 = ReportObjects.DataField2[1];
+                FldSwp = true;
                 ReportObjects.DataField1[1] = "lgtnln.subact";
                 ReportObjects.DataField2[1] = "lgtnln.subact";
                 ReportUtilities.Rpt_Cst_Sql("lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref TmpSql, true);
@@ -678,6 +680,14 @@ namespace ZalriRix.Reporting
             catch (Exception e)
             {
                 throw new CustomErrorException("Error in Rpt04010441. " + e.Message);
+            }
+            finally
+            {
+                if (FldSwp)
+                {
+                    ReportObjects.DataField1[1] = RptTtl;
+                    ReportObjects.DataField2[1] = RptTtl2;
+                }
             }
         }
         #endregion
@@ -1118,6 +1128,7 @@ namespace ZalriRix.Reporting
         /// </summary>
         public static void Rpt04010431(string[] RptLns, Controller drillDownController)
         {
+            bool FldSwp = false;
             string AllFld = string.Empty, XtrFld = string.Empty, ClcFld = string.Empty, RowFld = string.Empty;
             string FilNam = string.Empty, FilNxt = string.Empty, FilLin = string.Empty;
             int DtlCnt = 0, TmpNum = 0, QryDrs = 0, FilOut = 0, TmpDta = 0, FilWrk = 0;
@@ -1172,6 +1183,7 @@ namespace ZalriRix.Reporting
                 string TmpSql = string.Empty;
                 RptTtl = ReportObjects.DataField1[1];
                 RptTtl2 = ReportObjects.DataField2[1];
+                FldSwp = true;
                 ReportObjects.DataField1[1] = "lgtnln.subact";
                 ReportObjects.DataField2[1] = "lgtnln.subact";
                 ReportUtilities.Rpt_Cst_Sql("lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref TmpSql, true);
@@ -1302,6 +1314,14 @@ namespace ZalriRix.Reporting
             {
                 throw new CustomErrorException("Error in Rpt04010431. " + e.Message);
             }
+            finally
+            {
+                if (FldSwp)
+                {
+                    ReportObjects.DataField1[1] = RptTtl;
+                    ReportObjects.DataField2[1] = RptTtl2;
+                }
+            }
         }
         #endregion
 
@@ -1318,6 +1338,7 @@ namespace ZalriRix.Reporting
         /// </summary>
         public static void Rpt04010421(string[] RptLns, Controller drillDownController)
         {
+            bool FldSwp = false;
             string AllFld = string.Empty, XtrFld = string.Empty, ClcFld = string.Empty, RowFld = string.Empty;
             string FilNam = string.Empty, FilNxt = string.Empty, FilLin = string.Empty;
             int DtlCnt = 0, TmpNum = 0, QryDrs = 0, FilOut = 0, TmpDta = 0, FilWrk = 0;
@@ -1370,6 +1391,7 @@ namespace ZalriRix.Reporting
                 string TmpSql = string.Empty;
                 RptTtl = ReportObjects.DataField1[1];
                 RptTtl2 = ReportObjects.DataField2[1];
+                FldSwp = true;
                 ReportObjects.DataField1[1] = "lgtnln.subact";
                 ReportObjects.DataField2[1] = "lgtnln.subact";
                 ReportUtilities.Rpt_Cst_Sql("lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref TmpSql, true);
@@ -1498,6 +1520,14 @@ namespace ZalriRix.Reporting
             catch (Exception e)
             {
                 throw new CustomErrorException("Error in Rpt04010421. " + e.Message);
+            }
+            finally
+            {
+                if (FldSwp)
+                {
+                    ReportObjects.DataField1[1] = RptTtl;
+                    ReportObjects.DataField2[1] = RptTtl2;
+                }
             }
         }
         #endregion
@@ -2558,6 +2588,7 @@ namespace ZalriRix.Reporting
                 GlobalValues.RptHdr = GlobalValues.RptHdr.Replace("yerone*amt199", LblOne);
                 GlobalValues.RptHdr = GlobalValues.RptHdr.Replace("yertwo*amt199", LblTwo);
                 GlobalValues.RptHdr = GlobalValues.RptHdr.Replace("yerthr*amt199", LblThr);
+                AllFld = GlobalValues.AllFld;
 
                 RowFld = GlobalValues.RptHdr;
                 FilLin = GlobalValues.RptHdr;
