@@ -151,7 +151,7 @@ namespace ZalriRix.Reporting
                             // key. This ends the inner loop and both outer loops of this job
                             // together.
                             if (DtaNxt == 0) { Clsvalue = -1; Grpvalue = -1; }
-                            else { Clsvalue = StringUtilities.MBString.Str_Num_Val(Dta[6]); Grpvalue = StringUtilities.MBString.Str_Num_Val(Dta[1]); }
+                            else { Clsvalue = StringUtilities.MBString.Str_Num_Val(Dta[6]); Grpvalue = StringUtilities.MBString.Str_Num_Val(Dta[1]); Sct = StringUtilities.MBString.Str_Num_Val(Dta[2]); }
                         }
 
                         FmtLne[1] = tempGrp;
