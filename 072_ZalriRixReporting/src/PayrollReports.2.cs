@@ -234,14 +234,18 @@ namespace ZalriRix.Reporting
                         Application.DoEvents();
                         if (PrintingStopLight.IsRed)
                         {
+                            if (TmpFil != "")
+                                MBFile.Fil_Kil_Fle(TmpFil);
                             Stopped = true;
                             break;
                         }
 
                         XPnc = MBString.Str_Num_Val(SelFldDta[1]);
                         // Each employee gets a new temp file, and Ste_Wge writes that employee's
-                        // check lines into it. Only the last one is deleted after the loop, and it
-                        // is not deleted at all when the run is stopped.
+                        // check lines into it. The previous employee's file is deleted here, the
+                        // last one after the loop, or when the run is stopped.
+                        if (TmpFil != "")
+                            MBFile.Fil_Kil_Fle(TmpFil);
                         TmpFil = MBFile.CreateUniqueFileNameInTempfile();
                         Ste_Wge(XPnc, XRt1, XDlr, XCnt, ref XRp1, ref XRp2, ref XRp3, QtrNum, XPrd, ref XDte, XPrp, ref XPlp, Fse,
                                 ref Gro, ref Inc, ref EmpSui, ref EmrSui, ref EmpSdi, ref Ste, ref Stg, XBas, XRte, ref XFct, TmpFil, ref XRec,
