@@ -259,6 +259,7 @@ namespace ZalriRix.Reporting
                     Nh_Amt = new decimal[Cde_Cnt + 1];
                     PmaWge = new decimal[Cde_Cnt + 1];
                     Nh_Amt1 = new decimal[Cde_Cnt + 1];
+                    Chk_Grs = 0;
 
                     while (Fil_Cnt != 0)
                     {
