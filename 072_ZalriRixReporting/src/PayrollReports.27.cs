@@ -243,6 +243,7 @@ namespace ZalriRix.Reporting
 					arrFieldNoType = new int[11];
 					arrValues = new string[11];
 					j = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), strWhr, arrServerAndDatabaseNo, ref strFld, ref k, ref arrFieldNoType, ref arrValues, ref lP2);
+					j = CBFunctions.Dbs_Cls_Qry(ref k, arrValues);
 
 					bFound = 0;
 
