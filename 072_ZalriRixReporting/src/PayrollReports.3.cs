@@ -198,7 +198,7 @@ namespace ZalriRix.Reporting
 		{
 			bool Fnd = false;
 			//controls if employee is counted only once within the group
-			if ((EmpNum.IndexOf(FldDta[7] + "\t") + 1) == 0)
+			if ((("\t" + EmpNum).IndexOf("\t" + FldDta[7] + "\t") + 1) == 0)
 			{
 				EmpNum = EmpNum + FldDta[7] + "\t";
 				Fnd = true;
