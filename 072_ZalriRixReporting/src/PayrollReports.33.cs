@@ -64,7 +64,7 @@ fieldList = "payrec.recnum,payrec.grspay,payrec.taxste,payrec.payprd,payrec.chkd
     + ",payrec.qtrnum,payrec.strprd,tmcddd.clcnum,tmcddd.amount,tmcddd.stewge,tmcddd.stegrs,payrec.paytyp";
 // Voided records and pay type 5 are excluded. Each check can come back once for every deduction it
 // has.
-sql = "Select " + fieldList + " From tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where "
+sql = "Select " + fieldList + " From payrec,tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where "
 + "payrec.paytyp <> 5 And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + Emp.ToString();
 string[] row = new string[14]; /* 1->recnum, 2->grspay, 3->taxste, 4->payprd, 5->chkdte, 6->chknum, 7->qtrnum, 8->strprd, 9->clcnum, 10->amount, 11->stewge, 12->stegrs, 13->paytyp */
 int[] fieldTypes = new int[11];
