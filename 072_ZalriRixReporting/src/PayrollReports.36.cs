@@ -100,7 +100,7 @@ namespace ZalriRix.Reporting
 				foreach(var job in myJobRecFromDb)
 				{
 					counter = counter + 1;
-					GlobalValues.RepSel = GlobalValues.RepSel + ", Job " + job.Key.ToString() + " - " + CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "actrec", "jobnme", job.Key.ToString(), "recnum");
+					GlobalValues.RepSel = BegPF6 + " to " + ReportObjects.Selection1[1] + ", Job " + job.Key.ToString() + " - " + CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "actrec", "jobnme", job.Key.ToString(), "recnum");
 					Fe1 = job.Value.ToString(); 
 					// Msg1 counts the tabs in the job's employee list. Comparing it with Lfp below
 					// means no page break is emitted after the last employee of a job.
