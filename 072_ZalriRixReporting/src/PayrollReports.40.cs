@@ -252,10 +252,6 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                // The saved data-field entries are restored so later reports see the caller's
-                // settings.
-                ReportObjects.DataField1[1] = strQWH[1];
-                ReportObjects.DataField2[1] = strQWH[2];
             }
             catch (CustomErrorException ex)
             {
@@ -268,6 +264,13 @@ namespace ZalriRix.Reporting
             catch (Exception e)
             {
                 throw new CustomErrorException("Error in Rpt05010471. " + e.Message);
+            }
+            finally
+            {
+                // The saved data-field entries are restored so later reports see the caller's
+                // settings.
+                ReportObjects.DataField1[1] = strQWH[1];
+                ReportObjects.DataField2[1] = strQWH[2];
             }
         }
         #endregion 47-10 Quebec
