@@ -209,9 +209,8 @@ namespace ZalriRix.Reporting
 									{
 										while (num18 != 0)
 										{
-											// num can overrun array3, which was sized from the
-											// empqtd count only, when tmcddd returns more rows
-											// than that.
+											// array3 was sized from the empqtd count only, so it
+											// grows when tmcddd returns more rows than that.
 											num++;
 											text4 = MBString.Str_Fmt_Cur(d);
 											text = CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "payded", "clcnme", rowAry2[1], "recnum");
@@ -233,6 +232,10 @@ namespace ZalriRix.Reporting
 											case 5:
 												text2 = "Hrs";
 												break;
+											}
+											if (num > array3.GetUpperBound(0))
+											{
+												Array.Resize(ref array3, num + 1);
 											}
 											array3[num] = string.Concat(new string[]
 											{
@@ -274,9 +277,21 @@ namespace ZalriRix.Reporting
 										text2 = "Hrs";
 										break;
 									}
+									if (num > array3.GetUpperBound(0))
+									{
+										Array.Resize(ref array3, num + 1);
+									}
 									array3[num] = text + "\t" + text2 + "\t0.00\t" + text4;
 								}
 								num15 = DataFunctions.Dbs_Nxt_Fil(dbFilter, Num3, ref rowAry);
+							}
+							if (num > num14)
+							{
+								Array.Resize(ref array3, num + 1 + num % 2);
+								if (num % 2 != 0)
+								{
+									array3[num + 1] = "\t\t\t\t";
+								}
 							}
 							text3 = "tmcddd*clcnme,tmcddd*clctyp,tmcddd*chkamt,tmcddd*ytdamt,tmcddd*clcnm2,tmcddd*clcty2,tmcddd*chkam2,tmcddd*ytdam2";
 							// Pairs the first half with the second half, so row j holds j on the
