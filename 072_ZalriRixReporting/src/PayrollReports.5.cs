@@ -208,11 +208,11 @@ namespace ZalriRix.Reporting
 
                 // **** Build available fields ****
                 Flds = GlobalValues.AllFld;
-                Flds = ",payded.recnum,tmcddd.clcnum,tmcddd.amount,payded.recnum,payded.clcnme,payded.clctyp";
+                Flds = Flds + ",payded.recnum,tmcddd.clcnum,tmcddd.amount,payded.recnum,payded.clcnme,payded.clctyp";
 
                 if (GlobalValues.RptOpt == 4)
                 {
-                    Flds = ",paypst.pstnme";
+                    Flds = Flds + ",paypst.pstnme";
                 }
                 Clsn = StandardReports.Rpt_Fld_Clc();
                 WhrFld = StandardReports.Rpt_Whr_Fld();
