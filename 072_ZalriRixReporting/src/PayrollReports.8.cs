@@ -448,8 +448,9 @@ namespace ZalriRix.Reporting
 											break;
 										case 3:
 											ExpFlds2[2] = "%";
-											// cTmp is never assigned in this method, so this
-											// amount is always computed from zero.
+											// Percentage of the group's total wages, all in the
+											// regular column.
+											cTmp = curRegAmt + curOvtAmt + curPrmAmt;
 											cTmp2 = NumberUtilities.MBNumber.Rnd_Num((cDedRte * cTmp) / 100, 2);
 											cTmp3 = 0m;
 											cTmp4 = 0m;
