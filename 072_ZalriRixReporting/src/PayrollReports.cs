@@ -54,7 +54,7 @@ namespace ZalriRix.Reporting
             string mX = String.Empty;
             int num_cols;
             string mEmprec_Select = String.Empty;
-            string mSaveBal;
+            string mSaveBal = ReportObjects.DataField1[1];
 
             int mQueTyp = 0;
             int mQueCnt = 0;
@@ -65,7 +65,7 @@ namespace ZalriRix.Reporting
             int mNxtPtr = 0;
 
             string mEmppl = "";
-            string mEmrpl = "";
+            string mEmrpl = ReportObjects.DataField2[1];
             string mPayee = "";
             string mEmpNme = "";
             decimal mXTaxtyp = new decimal(0);
@@ -274,8 +274,8 @@ namespace ZalriRix.Reporting
                                 }
                                 else
                                 {
-                                    mRptUsg[5] = MBString.Str_Fmt_Num(mXEmpcpp, 0);
-                                    mRptUsg[6] = MBString.Str_Fmt_Num(mXEmrcpp, 0);
+                                    mRptUsg[5] = MBString.Str_Fmt_Num(mXEmpeit, 0);
+                                    mRptUsg[6] = MBString.Str_Fmt_Num(mXEmreit, 0);
                                     ReportUtilities.Rpt_Usg_Str("employ.recnum,payrec*empnme,payrec*taxgrs,payrec*inctax,payrec*empeit,payrec*emreit", RptLns[1], mRptUsg, ref mX, ref num_cols, ref GlobalValues.RptHdr);
                                 }
                             }
@@ -345,8 +345,8 @@ namespace ZalriRix.Reporting
                             }
                             else
                             {
-                                mRptUsg[3] = MBString.Str_Fmt_Num(mTotEmpcpp, 0);
-                                mRptUsg[4] = MBString.Str_Fmt_Num(mTotEmrcpp, 0);
+                                mRptUsg[3] = MBString.Str_Fmt_Num(mTotEmpeit, 0);
+                                mRptUsg[4] = MBString.Str_Fmt_Num(mTotEmreit, 0);
 
                                 ReportUtilities.Rpt_Wid_Orp("2,3", RptLns, GlobalValues.RptHdr, ref mX, ref num_cols);
                                 ReportUtilities.Rpt_Usg_Str("", RptLns[2], mRptUsg, ref mX, ref num_cols, ref GlobalValues.RptHdr);
@@ -367,10 +367,6 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                // The fields are restored only on the normal path. If an exception is thrown
-                // above, DataField1[1] and DataField2[1] stay set to employ.recnum.
-                ReportObjects.DataField1[1] = mSaveBal;
-                ReportObjects.DataField2[1] = mEmrpl;
             }
             catch (CustomErrorException caughtEx)
             {
@@ -388,6 +384,12 @@ namespace ZalriRix.Reporting
                 // Any other failure is wrapped with the method name so the caller can report it as
                 // a custom error.
                 throw new CustomErrorException("Error in Rpt05010421. " + ex.Message);
+            }
+            finally
+            {
+                // The fields are restored on every path, including when an exception is thrown.
+                ReportObjects.DataField1[1] = mSaveBal;
+                ReportObjects.DataField2[1] = mEmrpl;
             }
         }
         /// <summary>
