@@ -41,6 +41,7 @@ namespace ZalriRix.Reporting
 			int Nxt = 0;
 			string oldDataField1 = string.Empty;
 			string oldDataField2 = string.Empty;
+			bool dataFieldsSaved = false;
 			string whr = string.Empty;
 			string whrTmp = string.Empty;
 			decimal jobnum = 0;
@@ -67,10 +68,10 @@ namespace ZalriRix.Reporting
                     
                     ReportUtilities.GetPeriodAndYearFromCriteria(ReportObjects.PeriodYearSelection1, out month, out year);
                     // DataField1/2[3] are overridden so the selection screen filters on
-                    // actrec.recnum, and are restored only after a run that is not a drill-down; a
-                    // thrown exception skips the restore.
+                    // actrec.recnum, and are restored when the run ends, even when it throws.
                     oldDataField1 = ReportObjects.DataField1[3];
                     oldDataField2 = ReportObjects.DataField2[3];
+                    dataFieldsSaved = true;
                     ReportObjects.DataField1[3] = "actrec.recnum";
                     ReportObjects.DataField2[3] = "actrec.recnum";
                     ReportUtilities.Rpt_Whr_Rpt("actrec.jobtyp,actrec.status,actrec.recnum", ref whr, true);
@@ -309,6 +310,14 @@ namespace ZalriRix.Reporting
 			catch(Exception Exp)
 			{
 				throw new CustomErrorException("Error in Rpt06010721. " + Exp.Message);
+			}
+			finally
+			{
+				if (dataFieldsSaved)
+				{
+					ReportObjects.DataField1[3] = oldDataField1;
+					ReportObjects.DataField2[3] = oldDataField2;
+				}
 			}
 		}
 
