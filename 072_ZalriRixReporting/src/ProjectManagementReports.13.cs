@@ -65,6 +65,7 @@ namespace ZalriRix.Reporting
             mDrillDownController = drillDownController;
             DDManager.SetDrillDownReportOption("06010731");
             string rptType = string.Empty;
+            bool Dta_Swp = false;
 
             try
             {
@@ -74,10 +75,11 @@ namespace ZalriRix.Reporting
                 Hld_Dta_1 = ReportObjects.DataField1[1];
                 Hld_Dta_2 = ReportObjects.DataField2[1];
                 // The report reads job records by actrec.recnum, so the first data-field slots are
-                // swapped here. The caller's values were saved just above and are put back on
-                // cancel and at normal end.
+                // swapped here. The caller's values were saved just above and are put back
+                // whenever the report leaves.
                 ReportObjects.DataField1[1] = "actrec.recnum";
                 ReportObjects.DataField2[1] = "actrec.recnum";
+                Dta_Swp = true;
                 ReportUtilities.Rpt_Whr_Rpt("actrec.recnum,actrec.sprvsr,actrec.status", ref Fle_Nme, true);
                 RptHdr = GlobalValues.RptHdr;
                 Hdr_Wrk = GlobalValues.RptHdr;
@@ -569,6 +571,14 @@ namespace ZalriRix.Reporting
                 // Any other error is wrapped with the report name so the caller gets a
                 // CustomErrorException.
                 throw new CustomErrorException("Error in Rpt06010731. " + eR.Message);
+            }
+            finally
+            {
+                if (Dta_Swp)
+                {
+                    ReportObjects.DataField1[1] = Hld_Dta_1;
+                    ReportObjects.DataField2[1] = Hld_Dta_2;
+                }
             }
         }
 
