@@ -36,6 +36,7 @@ namespace ZalriRix.Reporting
 
             string OldDataField1 = string.Empty;
             string OldDataField2 = string.Empty;
+            bool FldRep = false;
             string AryWhr = string.Empty;
             string AryOrd = string.Empty;
 
@@ -134,10 +135,10 @@ namespace ZalriRix.Reporting
                 if (!DDManager.IsDrillDownInEffect())
                 {
                     // DataField1 and DataField2 are replaced with actrec.recnum for the selection
-                    // step. They are set back just before the try block ends. An exception skips
-                    // that restore.
+                    // step. They are set back when the try block ends, also after an exception.
                     OldDataField1 = ReportObjects.DataField1[1];
                     OldDataField2 = ReportObjects.DataField2[1];
+                    FldRep = true;
                     ReportObjects.DataField1[1] = "actrec.recnum";
                     ReportObjects.DataField2[1] = "actrec.recnum";
                     ReportUtilities.Rpt_Whr_Rpt("actrec.recnum,actrec.jobtyp,actrec.status,actrec.sprvsr", ref AryWhr);
@@ -771,6 +772,8 @@ namespace ZalriRix.Reporting
                         NewAPr = "";
                         DocApr = 0;
                         DocOpn = 0;
+                        RowData[1] = MBString.Str_Fmt_Cur(DocApr);
+                        RowData[2] = MBString.Str_Fmt_Cur(DocOpn);
                         // Percent complete = job cost / revised budget * 100, rounded to 2 places
                         // and capped at 100. For example, 60,000 cost on a 50,000 + 10,000 budget
                         // gives 100.00. A zero revised budget leaves the value at 0 and produces
@@ -876,8 +879,11 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                ReportObjects.DataField1[1] = OldDataField1;
-                ReportObjects.DataField2[1] = OldDataField2;
+                if (FldRep)
+                {
+                    ReportObjects.DataField1[1] = OldDataField1;
+                    ReportObjects.DataField2[1] = OldDataField2;
+                }
             }
             catch (CustomErrorException custErrEx)
             {
@@ -890,6 +896,14 @@ namespace ZalriRix.Reporting
             catch (Exception exp)
             {
                 throw new CustomErrorException("Error in Rpt06010121. " + exp.Message);
+            }
+            finally
+            {
+                if (FldRep)
+                {
+                    ReportObjects.DataField1[1] = OldDataField1;
+                    ReportObjects.DataField2[1] = OldDataField2;
+                }
             }
         }
         #endregion
