@@ -64,6 +64,7 @@ namespace ZalriRix.Reporting
 			string RecLink = string.Empty;
 			int LinSnd = 0;
 			string tempstr = string.Empty;
+			bool fieldsSaved = false;
 
 			DDManager.SetReportCheckBox1(GlobalValues.RptCk1);
 			DDManager.SetReportCheckBox2(GlobalValues.RptCk2);
@@ -111,6 +112,7 @@ namespace ZalriRix.Reporting
 
 				DBField1 = ReportObjects.DataField1[1];
 				DBField2 = ReportObjects.DataField2[1];
+				fieldsSaved = true;
 				// DataField1/2[1] are pointed at the job key while the report runs and restored
 				// afterward. Every early return has to restore them as well.
 				ReportObjects.DataField1[1] = "actrec.recnum";
@@ -335,8 +337,8 @@ namespace ZalriRix.Reporting
 					Rec_Ary = new string[Rec_Ary.GetUpperBound(0) + 1];
 					EOF = DataFunctions.Dbs_Nxt_Fil(RecLink, LinSnd, ref Rec_Ary);
 				}
-				// The data fields are restored only on normal completion; an exception skips this
-				// step.
+				// The data fields are restored here on normal completion and in the finally block
+				// on any other exit.
 				ReportObjects.DataField1[1] = DBField1;
 				ReportObjects.DataField2[1] = DBField2;
 			}
@@ -353,6 +355,14 @@ namespace ZalriRix.Reporting
 				// Unexpected errors are wrapped with the report name. Custom and no-records
 				// exceptions pass through unchanged.
 				throw new CustomErrorException("Error in Rpt06011261. " + exc.Message);
+			}
+			finally
+			{
+				if (fieldsSaved)
+				{
+					ReportObjects.DataField1[1] = DBField1;
+					ReportObjects.DataField2[1] = DBField2;
+				}
 			}
 		}
 
