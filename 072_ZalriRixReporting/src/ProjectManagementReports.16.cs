@@ -384,6 +384,8 @@ namespace ZalriRix.Reporting
                         DblJobRts = new decimal(0);
                         DblJobCmt = new decimal(0);
                         DblJobCst = new decimal(0);
+                        IntLin = 0;
+                        DblDivLst = new decimal(0);
                         ReportUtilities.Rpt_End_Rpt(ref StrFrmHdr);
                         IntIdrPag = 0;
                         // A fresh array is used for each record read, so fields from the previous
