@@ -182,6 +182,7 @@ namespace ZalriRix.Reporting
                 if (StandardReports.Rpt_Chk_Scr(ref sFlds) == -1)
                 {
                     PrintingStopLight.IsRed = true;
+                    sSavHdr = GlobalValues.RptHdr;
                 }
                 else
                 {
