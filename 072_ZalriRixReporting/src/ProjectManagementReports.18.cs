@@ -105,7 +105,7 @@ namespace ZalriRix.Reporting
 				lQryCnt = CBFunctions.Dbs_Cls_Qry(ref lFilDsc, mCstLbl);
 
 				// Saves slot 1 of DataField1/DataField2 before it is pointed at actrec.recnum.
-				// Both exits below put these values back.
+				// The stop, no-records and normal exits below put these values back.
 				lHolFd1 = ReportObjects.DataField1[1];
 				lHolFd2 = ReportObjects.DataField2[1];
 				ReportObjects.DataField1[1] = "actrec.recnum";
@@ -174,6 +174,8 @@ namespace ZalriRix.Reporting
 				{
 					FileUtilities.MBFile.Fil_Kil_Fle(lFilNme);
 					PrintingStopLight.IsRed = true;
+					ReportObjects.DataField1[1] = lHolFd1;
+					ReportObjects.DataField2[1] = lHolFd2;
 					throw new ZalriRix.ReportManager.NoRecordsFoundException();
 				}
 
