@@ -313,6 +313,8 @@ namespace ZalriRix.Reporting
 					// outer catch rethrows that error unchanged.
 					FileUtilities.MBFile.Fil_Kil_Fle(Whr);
 					PrintingUtilities.PrintingStopLight.IsRed = true;
+					ReportObjects.DataField1[3] = HldDat;
+					ReportObjects.DataField2[3] = HldRpt2;
 					throw new NoRecordsFoundException();
 				}
 				NumRec = DataFunctions.Dbs_Fst_Fil(Whr, out Rec, QryFld);
