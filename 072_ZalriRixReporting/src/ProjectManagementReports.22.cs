@@ -60,6 +60,7 @@ namespace ZalriRix.Reporting
             int wBtmWdt = 0;
             int wInvStt = 0;
             bool wStopped = false;
+            bool wFldSwp = false;
 
             // Stored in a field so the drill-down calls made further down, through
             // CodedReportMiracleWorker, can link printed rows back to their records.
@@ -79,10 +80,10 @@ namespace ZalriRix.Reporting
                     ZalriRix.StringUtilities.MBString.Str_Nxt_Str(2,ref wTtlWds,GlobalValues.CrtLnf);
                 }
                 // DataField1[1] and DataField2[1] are swapped to actrec.recnum for this run. They
-                // are put back only on the normal path at the end, so a thrown exception leaves
-                // the swapped values in place.
+                // are put back in the finally block, whether the run ends normally or throws.
                 wEstTbl = ReportObjects.DataField1[1];
                 wInvFld = ReportObjects.DataField2[1];
+                wFldSwp = true;
                 ReportObjects.DataField1[1] = "actrec.recnum";
                 ReportObjects.DataField2[1] = "actrec.recnum";
                 GlobalValues.RptSql = "Select actrec.recnum from actrec";
@@ -365,8 +366,6 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                ReportObjects.DataField1[1] = wEstTbl;
-                ReportObjects.DataField2[1] = wInvFld;
             }
             catch (CustomErrorException)
             {
@@ -379,6 +378,14 @@ namespace ZalriRix.Reporting
             catch (Exception ex)
             {
                 throw new CustomErrorException("Error in Rpt06040621. " + ex.Message);
+            }
+            finally
+            {
+                if (wFldSwp)
+                {
+                    ReportObjects.DataField1[1] = wEstTbl;
+                    ReportObjects.DataField2[1] = wInvFld;
+                }
             }
         }
 
