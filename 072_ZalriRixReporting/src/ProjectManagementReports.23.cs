@@ -171,7 +171,7 @@ namespace ZalriRix.Reporting
 					TotVls[1] = MBString.Str_Fmt_Cur(VndDol); TotVls[2] = MBString.Str_Fmt_Cur(AppChg); TotVls[3] = MBString.Str_Fmt_Cur(VndDol + AppChg); TotVls[4] = MBString.Str_Fmt_Cur(ToDate); TotVls[5] = MBString.Str_Fmt_Cur(VndDol + AppChg - ToDate); TotVls[6] = MBString.Str_Fmt_Cur(OutBal);
 					// Grand totals are summed from the formatted strings, so they add up the
 					// printed (rounded) amounts and not the raw decimals.
-					for (I = 1; I <= 6; I++) { GrdTot[I] += MBString.Str_Num_Val(TotVls[I]); };
+					for (int G = 1; G <= 6; G++) { GrdTot[G] += MBString.Str_Num_Val(TotVls[G]); };
 					SvpCmp = GlobalValues.CHR167 + "subcon*orgcon" + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + "subcon*appchg" + GlobalValues.CHR167;
 					VndTmp = GlobalValues.CHR167 + "subcon*newcon" + GlobalValues.CHR167 + "-" + GlobalValues.CHR167 + "subcon*todate" + GlobalValues.CHR167;
 					// These formulas tell the layout that newcon is orgcon plus appchg and rmncnt
