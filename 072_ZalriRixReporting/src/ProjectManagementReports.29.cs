@@ -368,6 +368,8 @@ namespace ZalriRix.Reporting
           if (num3 <= 0)
           {
             PrintingStopLight.IsRed = true;
+            ReportObjects.DataField1[2] = str12;
+            ReportObjects.DataField2[2] = str13;
             throw new NoRecordsFoundException();
           }
           num15 = 2;
