@@ -100,10 +100,9 @@ namespace ZalriRix.Reporting
                     string OriWrkSts = GlobalValues.RepWhr;
                     if (OriWrkSts.ToUpper().IndexOf("JOBCST.JOBNUM =") >= 0)
                     {
-                        // This skips the first 15 characters, the length of "JOBCST.JOBNUM =". The
-                        // job number must therefore directly follow that text at the start of the
-                        // drill-down where clause.
-                        string StrTmp = OriWrkSts.Substring(15);
+                        // This starts reading just past "JOBCST.JOBNUM =", wherever it appears in
+                        // the clause.
+                        string StrTmp = OriWrkSts.Substring(OriWrkSts.ToUpper().IndexOf("JOBCST.JOBNUM =") + 15);
                         OnlyJobNum = MBString.Str_Num_Val(StrTmp).ToString();
                         WrkSts = WrkSts + " Where actrec.recnum = " + OnlyJobNum;
                     }
