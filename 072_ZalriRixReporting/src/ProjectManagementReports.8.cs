@@ -67,6 +67,8 @@ namespace ZalriRix.Reporting
 
             // Phase budget totals restart for each block, while the job budget totals GbgHrs and
             // GbgTtl keep growing.
+            decimal PrvPbgTtl = PbgTtl;
+            decimal PrvPbgHrs = PbgHrs;
             PbgTtl = 0;
             PbgHrs = 0;
 
@@ -308,7 +310,7 @@ namespace ZalriRix.Reporting
                         // phase, after the previous phase's totals.
                         if (Phs != LstPhs)
                         {
-                            Job_Cost_Journal_PrnPhsTtl(LstPhs, ref PhsTtl, ref PhsHrs, ref PhsZero, ref St, ref RptLns, ref DtlTxt, ref TxtHgt, ref GlobalValues.RptHdr, PbgTtl, PbgHrs, ref PhsHrsFormula, ref PbgHrsFormula, ref PbgTtlFormula);
+                            Job_Cost_Journal_PrnPhsTtl(LstPhs, ref PhsTtl, ref PhsHrs, ref PhsZero, ref St, ref RptLns, ref DtlTxt, ref TxtHgt, ref GlobalValues.RptHdr, PrvPbgTtl, PrvPbgHrs, ref PhsHrsFormula, ref PbgHrsFormula, ref PbgTtlFormula);
 
                             if (PhsZero == -1)
                             {
