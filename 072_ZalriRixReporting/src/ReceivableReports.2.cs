@@ -65,6 +65,7 @@ namespace ZalriRix.Reporting
             string tmpBudFld = string.Empty;
             string tmpPerCent = string.Empty;
             string tmpBilStr = string.Empty;
+            bool dataFieldsSaved = false;
             
             try
             {
@@ -85,6 +86,7 @@ namespace ZalriRix.Reporting
                 GlobalValues.RptSql = "Select timmat.recnum From timmat";
                 Pc3101 = ReportObjects.DataField1[1];
                 Pc3102 = ReportObjects.DataField2[1];
+                dataFieldsSaved = true;
                 // The selection filter is built against timmat.recnum, so both data fields are
                 // pointed at it before Rpt_Whr_Rpt runs.
                 ReportObjects.DataField1[1] = "timmat.recnum";
@@ -355,6 +357,14 @@ namespace ZalriRix.Reporting
             catch (Exception ex)
             {
                 throw new CustomErrorException("Error in Rpt03100821. " + ex.Message);
+            }
+            finally
+            {
+                if (dataFieldsSaved)
+                {
+                    ReportObjects.DataField1[1] = Pc3101;
+                    ReportObjects.DataField2[1] = Pc3102;
+                }
             }
         }
     }
