@@ -59,6 +59,7 @@ namespace ZalriRix.Reporting
             decimal nTrfQty = 0;
             int iDvs = 0;
             string cTmp = string.Empty;
+            bool bFldSwp = false;
 
             try
             {
@@ -107,6 +108,7 @@ namespace ZalriRix.Reporting
                 cDate = ReportObjects.DataField2[1];
                 ReportObjects.DataField1[1] = "timmat.recnum";
                 ReportObjects.DataField2[1] = "timmat.recnum";
+                bFldSwp = true;
                 // The user's record selection becomes the WHERE clause. Without one, every timmat
                 // record is reported.
                 ReportUtilities.Rpt_Whr_Rpt("timmat.recnum", ref sRecWhr);
@@ -454,9 +456,6 @@ namespace ZalriRix.Reporting
                         nOldArr = DataFunctions.Dbs_Nxt_Fil(sRecSel, nFilChn, ref sRecLst);
                     }
                 }
-                //'reset the reportobjects
-                ReportObjects.DataField1[1] = CrtLivOld;
-                ReportObjects.DataField2[1] = cDate;
             }
             catch (CustomErrorException b1)
             {
@@ -473,6 +472,15 @@ namespace ZalriRix.Reporting
             {
                 // Any other error is wrapped, with the report name added to the message.
                 throw new CustomErrorException("Error in Rpt03100826. " + bug.Message);
+            }
+            finally
+            {
+                //'reset the reportobjects
+                if (bFldSwp)
+                {
+                    ReportObjects.DataField1[1] = CrtLivOld;
+                    ReportObjects.DataField2[1] = cDate;
+                }
             }
         }
 
