@@ -157,6 +157,8 @@ namespace ZalriRix.Reporting
                 {
                     MBFile.Fil_Kil_Fle(FilNam);
                     PrintingStopLight.IsRed = true;
+                    ReportObjects.DataField1[1] = ReporBase;
+                    ReportObjects.DataField2[1] = WhereBase;
                     throw new NoRecordsFoundException();
                 }
                 // **************************************************************
