@@ -122,7 +122,7 @@ namespace ZalriRix.Reporting
 				// included. The ordering by subact, then recnum, then linnum is what makes the
 				// grouping loops below work, because they detect a new job or transaction only by
 				// comparing against the previous row.
-				SclTmp = "Where lgrtrn.status < 3 and lgtnln.lgract = " + GlobalValues.LgrDed[1].ToString() + " And " + PrmTmp + " Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
+				SclTmp = "Where lgrtrn.status < 3 and lgtnln.lgract = " + GlobalValues.LgrDed[1].ToString() + (PrmTmp != "" ? " And " + PrmTmp : "") + " Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
 
 				GlobalValues.RptSql = GlobalValues.RptSql + SclTmp;
 
@@ -152,6 +152,12 @@ namespace ZalriRix.Reporting
 				{
 					MBFile.Fil_Kil_Fle(RtnFil);
 					PrintingStopLight.IsRed = true;
+					ReportObjects.DataField1[1] = aField1;
+					ReportObjects.DataField2[1] = aField2;
+					ReportObjects.DataField1[2] = aField3;
+					ReportObjects.DataField2[2] = aField4;
+					ReportObjects.DataField1[3] = aField5;
+					ReportObjects.DataField2[3] = aField6;
 					throw new NoRecordsFoundException();
 				}
 
@@ -452,6 +458,12 @@ namespace ZalriRix.Reporting
 				{
 					MBFile.Fil_Kil_Fle(RtnFil);
 					PrintingStopLight.IsRed = true;
+					ReportObjects.DataField1[1] = aField1;
+					ReportObjects.DataField2[1] = aField2;
+					ReportObjects.DataField1[2] = aField3;
+					ReportObjects.DataField2[2] = aField4;
+					ReportObjects.DataField1[3] = aField5;
+					ReportObjects.DataField2[3] = aField6;
 					throw new NoRecordsFoundException();
 				}
 
