@@ -70,6 +70,7 @@ namespace ZalriRix.Reporting
             string BottomDetailRows=string.Empty;
             Int32 iRow = 0;
             bool tStopRpt = false;
+            bool tFieldsSaved = false;
             mDrillDownController=drillDownController;
        		
             try {
@@ -126,6 +127,7 @@ namespace ZalriRix.Reporting
 								LGRFields4=ReportObjects.DataField2[2];
 								LGRFields5=ReportObjects.DataField1[3];
 								LGRFields6=ReportObjects.DataField2[3];
+								tFieldsSaved = true;
                
 								ReportObjects.DataField1[1]="lgtnln.subact";
 								ReportObjects.DataField2[1]="lgtnln.subact";
@@ -349,15 +351,6 @@ namespace ZalriRix.Reporting
                     }
                 }
 
-                // The saved criteria fields are restored only when the body runs to this point; an
-                // exception or the early return above leaves the replaced values in place.
-                ReportObjects.DataField1[1]=LGRFields1;
-								ReportObjects.DataField2[1]=LGRFields2;
-								ReportObjects.DataField1[2]=LGRFields3;
-								ReportObjects.DataField2[2]=LGRFields4;
-								ReportObjects.DataField1[3]=LGRFields5;
-								ReportObjects.DataField2[3]=LGRFields6;
-
             }
             catch (CustomErrorException ex) {
                 // Report-specific exceptions pass through as they are; any other exception is
@@ -369,6 +362,17 @@ namespace ZalriRix.Reporting
             }
             catch (Exception ex) {
                 throw new CustomErrorException("Error in Rpt03010441. " + ex.Message);
+            }
+            finally {
+                // The saved criteria fields are restored however the body ends, once they were saved.
+                if (tFieldsSaved) {
+                    ReportObjects.DataField1[1]=LGRFields1;
+                    ReportObjects.DataField2[1]=LGRFields2;
+                    ReportObjects.DataField1[2]=LGRFields3;
+                    ReportObjects.DataField2[2]=LGRFields4;
+                    ReportObjects.DataField1[3]=LGRFields5;
+                    ReportObjects.DataField2[3]=LGRFields6;
+                }
             }
         }
         #region "3100361"
