@@ -36,6 +36,7 @@ namespace ZalriRix.Reporting
             var fld = string.Empty;
             var crt = string.Empty;
             var crt2 = string.Empty;
+            var crtSaved = false;
             var sbf = string.Empty;
             var lng = 0;
             var nqsb = string.Empty;
@@ -121,10 +122,11 @@ namespace ZalriRix.Reporting
                 ReportManager.GlobalValues.RptSql = "Select " + fld + " From lgrsub";
 
                 // The third criteria field on both sides is replaced for the lgrsub where-clause
-                // and has to be restored afterwards. The values are put back on the normal path
-                // and on the stop-light exit, but not when an exception is thrown.
+                // and has to be restored afterwards. The values are put back on the normal path,
+                // on the stop-light exit and when an exception is thrown.
                 crt2 = ReportObjects.DataField1[2];
                 crt = ReportObjects.DataField2[2];
+                crtSaved = true;
 
                 ReportObjects.DataField1[2] = "lgrsub.ctract";
                 ReportObjects.DataField2[2] = "lgrsub.ctract";
@@ -424,6 +426,7 @@ namespace ZalriRix.Reporting
                                 if (jobSecurityBlocked)
                                 {
                                     cnt_skip++;
+                                    clr = CBFunctions.Dbs_Cls_Qry(ref lng, xd);
                                 }
                                 else
                                 {
@@ -774,6 +777,10 @@ namespace ZalriRix.Reporting
                                     act_flg = -1;
                                 }
                             }
+                            else
+                            {
+                                clr = CBFunctions.Dbs_Cls_Qry(ref lng, xd);
+                            }
                             act1 = DataFunctions.Dbs_Nxt_Fil(qry, fpos, ref xa);
                         }
 
@@ -881,6 +888,14 @@ namespace ZalriRix.Reporting
             catch (Exception ex)
             {
                 throw new CustomErrorException("Error in Rpt02040053. " + ex.Message);
+            }
+            finally
+            {
+                if (crtSaved)
+                {
+                    ReportObjects.DataField1[2] = crt2;
+                    ReportObjects.DataField2[2] = crt;
+                }
             }
         }
 
