@@ -425,6 +425,7 @@ namespace ZalriRix.Reporting {
                             // marker stays set once printed.
                             if (jobValues[2] != ReportManager.GlobalValues.CHR165) {
                                 ReportManager.ReportUtilities.Rpt_Usg_Str("schlin.recnum,schcal^jobnme", RptLns[2], jobValues, ref outputLines, ref lineCount, ref ReportManager.GlobalValues.RptHdr);
+                                jobValues[2] = ReportManager.GlobalValues.CHR165;
                             }
                             string[] taskValues = new string[5];
                             taskValues[1] = lineValues[2];
