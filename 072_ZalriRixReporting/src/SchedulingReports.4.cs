@@ -238,13 +238,14 @@ namespace ZalriRix.Reporting
 
                                 // These flags come from the schedule entry for the phase: field 6
                                 // sets xUft and field 1 sets URefN, each to -1 when it is "1". If
-                                // no row is found, both keep the values from the previous task,
-                                // not 0.
+                                // no row is found, both are 0.
                                 swCk = "select schedl.chkbox from schedl where schedl.recnum = " + xRecNum.ToString() + " And schedl.schphs = " + nTskPhs.ToString();
                                 rcBgn_2 = new int[2];
                                 rcLst_2 = new string[2];
                                 rcDta_2 = new string[2];
                                 string swLne3 = "schdte";
+                                xUft = 0;
+                                URefN = 0;
                                 ypTrs = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), swCk, rcLst_2, ref swLne3, ref UJobPhsN, ref rcBgn_2, ref rcDta_2, ref UJobTskN);
                                 if ((ypTrs != 0))
                                 {
