@@ -139,6 +139,10 @@ namespace ZalriRix.Reporting {
 				String[] mbvForms1 = new string[hbits + 1];
 				if (gloopi == 0) {
 					MBFile.Fil_Kil_Fle(aQryFil);
+					if (!(DrillDown.DDManager.IsDrillDownInEffect())) {
+						ReportManager.ReportObjects.DataField1[1] = sdtefx;
+						ReportManager.ReportObjects.DataField2[1] = fwh;
+					}
 					PrintingStopLight.IsRed = true;
 					throw(new NoRecordsFoundException());
 				}
@@ -475,8 +479,10 @@ namespace ZalriRix.Reporting {
 					}
 				}
         		// Restores the data fields that were swapped before the where clause was built.
-        		ReportManager.ReportObjects.DataField1[1] = sdtefx;
-        		ReportManager.ReportObjects.DataField2[1] = fwh;
+        		if (!(DrillDown.DDManager.IsDrillDownInEffect())) {
+        			ReportManager.ReportObjects.DataField1[1] = sdtefx;
+        			ReportManager.ReportObjects.DataField2[1] = fwh;
+        		}
 				} catch ( CustomErrorException cee ) {
 					throw cee;
 				} catch ( NoRecordsFoundException nrfe) {
