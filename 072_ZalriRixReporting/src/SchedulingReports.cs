@@ -235,13 +235,13 @@ namespace ZalriRix.Reporting
 			string HldVnm, HldRpt, RptOrd, HldFld = String.Empty;
 			int CstMod, CalMod;
 			string ChkVle, HldPse, HldPdsc, HldDat = String.Empty, HldNme;
-			string jnk = String.Empty, hcd, ed;
+			string jnk = String.Empty, hcd = null, ed = null;
 			int SetDre;
 			string[] HldDta = new string[11];
             int pagnbr, PgeFnd;
             decimal num;
             string jobnme, tsknme;
-            bool Stopped = false;
+            bool Stopped = false, FldSet = false;
             try
             {
                 qryStr = GlobalValues.AllFld;
@@ -273,8 +273,9 @@ namespace ZalriRix.Reporting
 
                 // The shared selection fields are pointed at schsub.recnum just for this report.
                 // The original values are saved in hcd and ed and put back at the end of the try
-                // block. An exception or a stop does not skip the restore, because the restore
-                // sits after the if block.
+                // block. An exception or a stop does not skip the restore, because the finally
+                // block also puts them back.
+                FldSet = true;
                 ReportObjects.DataField1[2] = "schsub.recnum";
                 ReportObjects.DataField2[2] = "schsub.recnum";
 
@@ -386,7 +387,7 @@ namespace ZalriRix.Reporting
                                     string[] tmphldpstr = new string[2];
                                     int tmphldCnt = 0;
                                     CalMod = 0;
-                                    CstMod = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), fldStr, tmphld, ref qryStr, ref HldCnt, ref tmphldmax, ref tmphldpstr, ref CalMod);
+                                    CstMod = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), fldStr, tmphld, ref qryStr, ref tmphldCnt, ref tmphldmax, ref tmphldpstr, ref CalMod);
                                     if (CstMod != 0)
                                     {
                                         HldDta[3] = tmphld[1];
@@ -501,6 +502,14 @@ namespace ZalriRix.Reporting
             {
                 throw new CustomErrorException("Error in Rpt10010421. " + e.Message);
             }
+            finally
+            {
+                if (FldSet)
+                {
+                    ReportObjects.DataField1[2] = hcd;
+                    ReportObjects.DataField2[2] = ed;
+                }
+            }
         }
 
         /// <summary>
@@ -516,11 +525,11 @@ namespace ZalriRix.Reporting
             int RptHte;
             string ChkVle;
             int RecDate, xfindte;
-            string RptOut = String.Empty, QryRet = String.Empty, ResDta = String.Empty, RptOrd, HldVnm, hdate = String.Empty, keyvalue, hcd, ed;
+            string RptOut = String.Empty, QryRet = String.Empty, ResDta = String.Empty, RptOrd, HldVnm, hdate = String.Empty, keyvalue, hcd = null, ed = null;
             int Rc, PgeFnd;
             int NbrSch, LstTsk = 0, Op2 = 0;
             string userSel;
-            bool Stopped = false;
+            bool Stopped = false, FldSet = false;
             try
             {
                 qryStr = GlobalValues.AllFld;
@@ -547,6 +556,7 @@ namespace ZalriRix.Reporting
                 hcd = ReportObjects.DataField1[2];
                 ed = ReportObjects.DataField2[2];
 
+                FldSet = true;
                 ReportObjects.DataField1[2] = "schsub.recnum";
                 ReportObjects.DataField2[2] = "schsub.recnum";
                 userSel = GlobalValues.RepSel;
@@ -600,7 +610,7 @@ namespace ZalriRix.Reporting
                     NbrSch = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), qryStr, DteStr, ref HldVnm, ref LstTsk, ref MaxDte, ref pstr, ref Op2);
                     // Both day numbers fall back to 0 when a date cannot be parsed. A missing
                     // finish date leaves xfindte at 0, so no day lines print. A missing start date
-                    // with a valid finish would walk up from day 0.
+                    // prints no day lines.
                     RecDate = 0;
                     xfindte = 0;
                     string jobNumber = MBString.Str_Num_Val(HGD[2]).ToString();
@@ -641,7 +651,7 @@ namespace ZalriRix.Reporting
                         // stay in place for the rest of the row's schedule lines, until the next
                         // row refills slots 3 and 5; the phase lookup keeps the job number read
                         // before the lines.
-                        while (RecDate <= xfindte)
+                        while (MBDate.MbIsDate(DteStr[1]) && RecDate <= xfindte)
                         {
                             GlobalValues.VarDta[1] = MBDate.Num2Date(RecDate);
                             ReportUtilities.Rpt_Usg_Str(RptFld, RptLns[2], HGD, ref RptStr, ref RptHte, ref GlobalValues.RptHdr);
@@ -684,6 +694,14 @@ namespace ZalriRix.Reporting
             catch (Exception e)
             {
                 throw new CustomErrorException("Error in Rpt10010321. " + e.Message);
+            }
+            finally
+            {
+                if (FldSet)
+                {
+                    ReportObjects.DataField1[2] = hcd;
+                    ReportObjects.DataField2[2] = ed;
+                }
             }
         }
 	}
