@@ -431,6 +431,7 @@ namespace ZalriRix.Reporting {
             string miracleDrillDowns = "";
             int miracleRowCounter = 0;
             string NumFmt = "###,###,##0.00";
+            bool fldSaved = false;
             // Stored in the static field, so the most recent report run replaces the controller
             // for every report in this class.
             mDrillDownController = drillDownController;
@@ -479,6 +480,7 @@ namespace ZalriRix.Reporting {
                 SavFld22 = ZalriRix.ReportManager.ReportObjects.DataField2[2];
                 SavFld13 = ZalriRix.ReportManager.ReportObjects.DataField1[3];
                 SavFld23 = ZalriRix.ReportManager.ReportObjects.DataField2[3];
+                fldSaved = true;
                 // Points the user's three criteria at the ledger columns, so Rpt_Whr_Rpt builds
                 // the filter for sub-account, period and entry date.
                 ZalriRix.ReportManager.ReportObjects.DataField1[1] = "lgtnln.subact";
@@ -620,8 +622,8 @@ namespace ZalriRix.Reporting {
                         ZalriRix.ReportManager.ReportUtilities.Rpt_End_Rpt(ref DtlTxt);
                     }
                 }
-                // These restores run only when no exception is thrown. An exception leaves
-                // DataField slots 1 to 3 pointing at the ledger fields.
+                // These restores run when no exception is thrown. The finally block below
+                // restores DataField slots 1 to 3 when an exception is thrown.
                 ZalriRix.ReportManager.ReportObjects.DataField1[1] = SavFld11;
                 ZalriRix.ReportManager.ReportObjects.DataField2[1] = SavFld21;
                 ZalriRix.ReportManager.ReportObjects.DataField1[2] = SavFld12;
@@ -639,6 +641,16 @@ namespace ZalriRix.Reporting {
                 // Any other exception is wrapped so that callers receive only the two report
                 // exception types.
                 throw new ZalriRix.ReportManager.CustomErrorException(("Error in Rpt11010421. " + ex.Message));
+            }
+            finally {
+                if (fldSaved) {
+                    ZalriRix.ReportManager.ReportObjects.DataField1[1] = SavFld11;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[1] = SavFld21;
+                    ZalriRix.ReportManager.ReportObjects.DataField1[2] = SavFld12;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[2] = SavFld22;
+                    ZalriRix.ReportManager.ReportObjects.DataField1[3] = SavFld13;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[3] = SavFld23;
+                }
             }
         }
         
@@ -1826,6 +1838,7 @@ namespace ZalriRix.Reporting {
             int LinPrt = 0;
             decimal LinAmt = 0;
             int ActTyp = 0;
+            bool fldSaved = false;
             decimal ClnTtl = 0;
             int AnyPrt = 0;
             decimal GrdTtl = 0;
@@ -1865,6 +1878,7 @@ namespace ZalriRix.Reporting {
                 SavFld22 = ZalriRix.ReportManager.ReportObjects.DataField2[2];
                 SavFld13 = ZalriRix.ReportManager.ReportObjects.DataField1[3];
                 SavFld23 = ZalriRix.ReportManager.ReportObjects.DataField2[3];
+                fldSaved = true;
                 ZalriRix.ReportManager.ReportObjects.DataField1[1] = "lgtnln.subact";
                 ZalriRix.ReportManager.ReportObjects.DataField2[1] = "lgtnln.subact";
                 ZalriRix.ReportManager.ReportObjects.DataField1[2] = "lgrtrn.actprd";
@@ -2028,6 +2042,16 @@ namespace ZalriRix.Reporting {
             }
                     catch (System.Exception ex) {
                 throw new ZalriRix.ReportManager.CustomErrorException(("Error in Rpt11010431. " + ex.Message));
+            }
+            finally {
+                if (fldSaved) {
+                    ZalriRix.ReportManager.ReportObjects.DataField1[1] = SavFld11;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[1] = SavFld21;
+                    ZalriRix.ReportManager.ReportObjects.DataField1[2] = SavFld12;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[2] = SavFld22;
+                    ZalriRix.ReportManager.ReportObjects.DataField1[3] = SavFld13;
+                    ZalriRix.ReportManager.ReportObjects.DataField2[3] = SavFld23;
+                }
             }
         }
         
