@@ -216,7 +216,7 @@ namespace ZalriRix.Reporting
 							{
 								return;
 							}
-                     LstJobN = MBString.Str_Num_Val(DbsFlds[6]);
+                     LstJobN = MBString.Str_Num_Val(DbsFlds[5]);
                      LstJob = LstJobN;
 
                      // JobPtr stays 0 until the first invoice in the job with a nonzero balance
