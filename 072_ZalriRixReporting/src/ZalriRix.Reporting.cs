@@ -271,7 +271,7 @@ namespace ZalriRix.Reporting
                     // The text appends invoice total, the purchase order link and invoice status.
                     // Indexes 6 and 7 below assume this column layout, so any column added before
                     // them moves the job and vendor positions.
-                    Sql_All_Fld += ",acpinv.invttl,acpinv.pchord.acpinv.status";
+                    Sql_All_Fld += ",acpinv.invttl,acpinv.pchord,acpinv.status";
                     if (GlobalValues.RptOpt == 2)
                         Sql_All_Fld += ",actrec.jobnme";
                     if (GlobalValues.RptOpt == 3)
