@@ -104,6 +104,9 @@ namespace ZalriRix.ReportManager
                 if (_logReader != null)
                     _logReader.Close();
                 _logFile.Close();
+                _logContents.Length = 0;
+                _logReader = null;
+                _logFile = null;
             }
 
         }
@@ -141,6 +144,8 @@ namespace ZalriRix.ReportManager
                 _logReader.Close();
             if (_logFile != null)
                 _logFile.Close();
+            _logReader = null;
+            _logFile = null;
         }
         #endregion Write Log File
 
