@@ -278,6 +278,7 @@ namespace ZalriRix.ReportManager
         public static int SetSCAReportSelectionDefaults(Dictionary<string, string> SCAParams)
         {
             int intCtr = 0;
+            int lastFilled = 0;
 
             // Criteria 1 to 13 are read. Each set of keys must exist in the dictionary, or the
             // indexer throws.
@@ -297,8 +298,8 @@ namespace ZalriRix.ReportManager
                         else
                         {
                             // The count is reset by every later empty criterion and set to 13 only
-                            // when the last one is filled. As a result, the last empty slot below
-                            // 13 sets the count.
+                            // when the last one is filled. The returned count is taken from the
+                            // highest filled criterion instead.
                             intCtr = i - 1;
                         }
                         break;
@@ -479,9 +480,14 @@ namespace ZalriRix.ReportManager
                 {
                     SetPeriodYearSelection(i);
                 }
+
+                if (dtaFld.Length > 0)
+                {
+                    lastFilled = i;
+                }
             }
 
-            return intCtr;
+            return lastFilled;
         }
 
         #endregion
