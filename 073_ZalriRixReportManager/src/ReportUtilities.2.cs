@@ -132,10 +132,10 @@ namespace ZalriRix.ReportManager
                     {
                         RgtStr = BelExp.IndexOf("{#", RgtStr);
                         InrEnd = BelExp.IndexOf("}", RgtStr);
-                        InrDat = BelExp.Substring(RgtStr - 1, InrEnd - RgtStr + 1);
+                        InrDat = BelExp.Substring(RgtStr, InrEnd - RgtStr + 1);
                         Rpt_Exp_Str(ref InrDat);
                         RgtNum = (int)StringUtilities.MBString.Str_Num_Val(InrDat);
-                        BelExp = BelExp.Substring(0, Math.Min(BelExp.Length, RgtStr - 2)) + "#" + DateUtilities.MBDate.Num2Date(RgtNum) + "#" + BelExp.Substring(InrEnd + 1);
+                        BelExp = BelExp.Substring(0, Math.Min(BelExp.Length, RgtStr)) + "#" + DateUtilities.MBDate.Num2Date(RgtNum) + "#" + BelExp.Substring(InrEnd + 1);
                     }
                     SqlExp = BelExp.Substring(BelExp.ToUpper().IndexOf("SELECT") + 7);
                     SqlExp = SqlExp.Substring(0, Math.Min(SqlExp.Length, SqlExp.ToUpper().IndexOf("FROM") + 1 - 2));
