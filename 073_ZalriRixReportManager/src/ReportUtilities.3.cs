@@ -307,9 +307,8 @@ namespace ZalriRix.ReportManager
             StxLoc = (LinFmt.IndexOf('^')) + 1;     // Locate difference field
             while (MBString.Str_Ins_Cnt(LinFmt.Substring(0, Math.Min(LinFmt.Length, StxLoc)), GlobalValues.CHR164.ToString()) % 2 != 0)
             {
-                // From here on StxLoc holds a 0-based index (IndexOf with no +1), while the first
-                // value was 1-based.
-                StxLoc = (LinFmt.IndexOf("^", StxLoc + 1));
+                // The search resumes after the current separator, and StxLoc stays 1-based.
+                StxLoc = (LinFmt.IndexOf("^", StxLoc) + 1);
                 // When no unquoted separator is left, 0 ends the loop, because the empty prefix
                 // has an even count.
                 if (StxLoc == -1) { StxLoc = 0; }
@@ -319,7 +318,7 @@ namespace ZalriRix.ReportManager
 
             while (MBString.Str_Ins_Cnt(LinFmt.Substring(0, Math.Min(LinFmt.Length, DalLoc)), GlobalValues.CHR164.ToString()) % 2 != 0)
             {
-                DalLoc = (LinFmt.IndexOf("`", DalLoc + 1));
+                DalLoc = (LinFmt.IndexOf("`", DalLoc) + 1);
                 if (DalLoc == -1) { DalLoc = 0; }
             }
 
@@ -521,9 +520,8 @@ namespace ZalriRix.ReportManager
                     DttStr = NxtCrt.Substring(SlcLen + 1, endQuote - SlcLen - 1);
                     if (MBDate.MbIsDate(DttStr))
                     {
-                        // The fixed 12 assumes a quoted date of 10 characters plus the two marks,
-                        // for example CHR163 "01/31/2024" CHR163.
-                        NxtCrt = NxtCrt.Substring(0, Math.Min(NxtCrt.Length, SlcLen)) + MBDate.Date2Num(DttStr).ToString() + NxtCrt.Substring((SlcLen + 12));
+                        // The quoted date and both of its marks are replaced by the day number.
+                        NxtCrt = NxtCrt.Substring(0, Math.Min(NxtCrt.Length, SlcLen)) + MBDate.Date2Num(DttStr).ToString() + NxtCrt.Substring((endQuote + 1));
                     }
                     else
                     {
@@ -724,9 +722,9 @@ namespace ZalriRix.ReportManager
                     // position.
                     ClcExp = ClcExp.Substring(0, Math.Min(ClcExp.Length, ((BrkPnt - 1)))) + CalcFld + ClcExp.Substring((BrkPnt + GotFld.Length - 1));
                     // The next match is searched from the old position, which skips the inserted
-                    // data when it is at least as long as the name. The search is case-sensitive,
-                    // unlike the first one.
-                    BrkPnt = (ClcExp.IndexOf(GotFld, BrkPnt) + 1);
+                    // data when it is at least as long as the name. The search is case-insensitive,
+                    // like the first one.
+                    BrkPnt = (ClcExp.ToLower().IndexOf(GotFld, BrkPnt) + 1);
                 }
             }
         }
@@ -780,7 +778,7 @@ namespace ZalriRix.ReportManager
                 {
                     // The index is the count of commas before the match plus one. For example, in
                     // "a,b,prddte" prddte is 3.
-                    CrsPos = MBString.Str_Ins_Cnt(GlobalValues.VarLst.Substring(0, Math.Min(GlobalValues.VarLst.Length, ((GlobalValues.VarLst.IndexOf(CrsVal) + 1)))), ",") + 1;
+                    CrsPos = MBString.Str_Ins_Cnt(GlobalValues.VarLst.Substring(0, Math.Min(GlobalValues.VarLst.Length, ((GlobalValues.VarLst.IndexOf("prddte") + 1)))), ",") + 1;
                     // Record replacement variable's data for report variable. One loop only.
                     if (GlobalValues.VarLst == "{prddte[D]}")
                     {
@@ -940,10 +938,17 @@ namespace ZalriRix.ReportManager
                                 break;
                             }
                         }
-                        // With no space found, PrnLoc is still 1. The Substring length is then 0,
-                        // and the leading segment is dropped rather than kept.
-                        NfdStr += Nxt.Substring(0, Math.Min(Nxt.Length, ((PrnLoc - 1)))) + GlobalValues.CrtLnf;
-                        Orp = Nxt.Substring(((PrnLoc))) + Ech + Orp;
+                        // With no space found, PrnLoc is still 1, and the line is broken at Sze.
+                        if (PrnLoc > 1 || Sze < 1)
+                        {
+                            NfdStr += Nxt.Substring(0, Math.Min(Nxt.Length, ((PrnLoc - 1)))) + GlobalValues.CrtLnf;
+                            Orp = Nxt.Substring(((PrnLoc))) + Ech + Orp;
+                        }
+                        else
+                        {
+                            NfdStr += Nxt.Substring(0, Sze) + GlobalValues.CrtLnf;
+                            Orp = Nxt.Substring(Sze) + Ech + Orp;
+                        }
                     }
                 }
                 else
