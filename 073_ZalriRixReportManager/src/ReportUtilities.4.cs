@@ -224,10 +224,11 @@ namespace ZalriRix.ReportManager
                 Pos = calcExpr.IndexOf(']') + 1;
                 // A ']' that closes a short bracket such as "[P]" does not end the statement, so
                 // the search goes on to the next ']'.
-                while (calcExpr[Pos - 3].ToString() == "[")
+                while (Pos > 2 && calcExpr[Pos - 3].ToString() == "[")
                 {
                     Pos = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, Pos + 1)) + 1;
                 }
+                if (Pos == 0) Pos = calcExpr.Length;
                 sqlStmts = sqlStmts + calcExpr.Substring(0, Math.Min(calcExpr.Length, Pos)) + "\t";
                 // The character right after the closing ']' is skipped as well.
                 calcExpr = calcExpr.Substring(Math.Min(calcExpr.Length, Pos + 1));
@@ -256,10 +257,11 @@ namespace ZalriRix.ReportManager
             {
                 // The first three pieces of each record are thrown away, and only the fourth is
                 // validated.
-                MBString.Str_Nxt_Stx(ref sqlCalcs, GlobalValues.CHR165);
-                MBString.Str_Nxt_Stx(ref sqlCalcs, "\t");
-                MBString.Str_Nxt_Stx(ref sqlCalcs, "\t");
-                sqlStmt = MBString.Str_Nxt_Stx(ref sqlCalcs, "\t");
+                string sqlRec = MBString.Str_Nxt_Stx(ref sqlCalcs, GlobalValues.CHR165);
+                MBString.Str_Nxt_Stx(ref sqlRec, "\t");
+                MBString.Str_Nxt_Stx(ref sqlRec, "\t");
+                MBString.Str_Nxt_Stx(ref sqlRec, "\t");
+                sqlStmt = MBString.Str_Nxt_Stx(ref sqlRec, "\t");
                 if (!IsValidSqlCalc(sqlStmt))
                 {
                     sqlCalcIsValid = false;
@@ -398,6 +400,7 @@ namespace ZalriRix.ReportManager
                     sqlCalc = sqlCalc.Replace(GlobalValues.CHR163, "#");
                     iStrt = sqlCalc.IndexOf('[');
                     iStop = sqlCalc.IndexOf("]", iStrt);
+                    if (iStop < 0) return false;
                     // Whatever follows this statement is saved, and it becomes the input for the
                     // next pass at the end of the loop.
                     if (iStop + 1 < sqlCalc.Length)
