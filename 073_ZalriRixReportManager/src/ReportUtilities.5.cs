@@ -603,8 +603,8 @@ namespace ZalriRix.ReportManager
 				RltOpr = EvlWrd[TstPst].ToString();
 				if (RltOpr == "<")
 				{
-					if (EvlWrd[TstPst+1].ToString() == ">") { RltOpr = "<>"; }
-					else if (EvlWrd[TstPst-2].ToString() == ">") { RltOpr = "<>"; }
+					if (TstPst + 1 < EvlWrd.Length && EvlWrd[TstPst+1].ToString() == ">") { RltOpr = "<>"; }
+					else if (TstPst >= 2 && EvlWrd[TstPst-2].ToString() == ">") { RltOpr = "<>"; }
 				}    // RltOpr = <
 
 				FrtWrd = EvlWrd.Substring(0, Math.Min(EvlWrd.Length, TstPst)).Trim();
