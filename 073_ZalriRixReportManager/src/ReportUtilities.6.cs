@@ -533,7 +533,7 @@ namespace ZalriRix.ReportManager
                                                     {
                                                         drawFormat.Alignment = StringAlignment.Near;
                                                         fieldObject = tmpDat;
-                                                        nTextX = nObjLeft + nTxtLeft + _offsetX;
+                                                        nTextX = nObjLeft + nTxtLeft;
                                                         // A positive curCharPos caps the text at that many
                                                         // characters; otherwise it is trimmed one character
                                                         // at a time until it fits nObjWidth.
@@ -557,7 +557,7 @@ namespace ZalriRix.ReportManager
                                                             while ((textWidth > nObjWidth) && (fieldObject.Length > 0))
                                                             {
                                                                 fieldObject = fieldObject.Substring(0, fieldObject.Length - 1);
-                                                                textWidth = ST.MBString.GetTextWidth(fieldObject, printFont);
+                                                                textWidth = adjustDpiForScreen ? ST.MBString.GetTextWidth(fieldObject, printFont) : GetTextWidth(fieldObject, printFont, printFont.Size / ddMulti);
                                                             }
                                                         }
                                                     }
@@ -575,7 +575,7 @@ namespace ZalriRix.ReportManager
                                                         {
                                                             fieldObject = tmpDat.TrimEnd();
                                                         }
-                                                        nTextX = nObjLeft + nObjWidth + nTxtLeft + _offsetX;
+                                                        nTextX = nObjLeft + nObjWidth + nTxtLeft;
                                                     }
                                                     // textWidth is nonzero only for left text measured
                                                     // here, so the line adjustment applies only to
@@ -590,14 +590,14 @@ namespace ZalriRix.ReportManager
                                                     nTextY = nTextY + (int)Math.Floor((double)(printFont.Size * 7F / 15F)) + nLinLth;
                                                     // Converts from 96 per inch to hundredths of an
                                                     // inch. Example: 192 gives 200. Offsets are added
-                                                    // again here.
+                                                    // here.
                                                     nTextX = (int)Math.Floor((decimal)nTextX / 96M * 100M) + _offsetX;
                                                     nTextY = (int)Math.Floor((decimal)nTextY / 96M * 100M) + _offsetY;
                                                     if (_txtBackColor != Color.White)
                                                     {
                                                         brush.Color = _txtBackColor;
-                                                        int backFillX = nObjLeft + nTxtLeft;
-                                                        GraphicObject.FillRectangle(brush, backFillX, nTextY, nObjWidth, nObjHeight);
+                                                        int backFillX = (int)Math.Floor((decimal)(nObjLeft + nTxtLeft) / 96M * 100M) + _offsetX;
+                                                        GraphicObject.FillRectangle(brush, backFillX, nTextY, (int)Math.Floor((decimal)nObjWidth / 96M * 100M), (int)Math.Floor((decimal)nObjHeight / 96M * 100M));
                                                     }
                                                     brush.Color = drawPen.Color;
                                                     GraphicObject.DrawString(fieldObject, printFont, brush, nTextX, nTextY, drawFormat);
@@ -717,23 +717,24 @@ namespace ZalriRix.ReportManager
                                     brush.Color = SetColorFromPen(drawPen.Color);
                                     // Plain text lines are placed from the Text header position,
                                     // in converted pixels plus sheet offset.
-                                    nTxtTop = ConvertPixels(nTxtTop) + _offsetY;
+                                    int plainTop = ConvertPixels(nTxtTop) + _offsetY;
+                                    int plainLeft = nTxtLeft;
                                     if (nAlign == PageObject.eAlignment.Right)
                                     {
                                         drawFormat.Alignment = StringAlignment.Far;
-                                        nTxtLeft = nObjLeft + nObjWidth;
+                                        plainLeft = nObjLeft + nObjWidth;
                                     }
                                     else
                                     {
                                         drawFormat.Alignment = StringAlignment.Near;
                                     }
-                                    nTxtLeft = ConvertPixels(nTxtLeft) + _offsetX;
+                                    plainLeft = ConvertPixels(plainLeft) + _offsetX;
                                     // A trailing space is added before drawing; the range covers
                                     // the whole string.
                                     textBlock += " ";
                                     CharacterRange textRange = new CharacterRange(0, textBlock.Length);
                                     drawFormat.SetMeasurableCharacterRanges(new CharacterRange[] { textRange });
-                                    GraphicObject.DrawString(textBlock, printFont, brush, nTxtLeft, nTxtTop, drawFormat);
+                                    GraphicObject.DrawString(textBlock, printFont, brush, plainLeft, plainTop, drawFormat);
                                     textBlock = string.Empty;
                                 }
                             }
