@@ -603,7 +603,7 @@ namespace ZalriRix.ReportManager
                 int indexSand = GlobalValues.RepSel.ToLower().Substring(rsIndex).IndexOf(" and ");
                 int indexComma = GlobalValues.RepSel.ToLower().Substring(rsIndex).IndexOf(",");
 
-                if (indexSand > -1)
+                if (indexSand > -1 && (indexComma == -1 || indexSand < indexComma))
                 {
                     string remainder = GlobalValues.RepSel.Substring(rsIndex + indexSand);
                     GlobalValues.RepSel = GlobalValues.RepSel.Substring(0, rsIndex) + "Period Zero " + remainder;
