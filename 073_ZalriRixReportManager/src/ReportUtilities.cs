@@ -396,7 +396,7 @@ public partial class ReportUtilities
 
                                         case "Y":
                                             {
-                                                RptWhr = RptWhr + RexOpr + ReportObjects.OpenParen[i] + DtaTxt + RelOpr + SrhLmt1.Substring(0, Math.Min(SrhLmt1.Length, 1)).ToUpper() + " '" + ReportObjects.CloseParen[i];
+                                                RptWhr = RptWhr + RexOpr + ReportObjects.OpenParen[i] + DtaTxt + RelOpr + "'" + SrhLmt1.Substring(0, Math.Min(SrhLmt1.Length, 1)).ToUpper() + " '" + ReportObjects.CloseParen[i];
                                                 if (bFixedRepSel == false)
                                                 {
                                                     GlobalValues.RepSel = GlobalValues.RepSel + RexOpr.ToLower() + ReportObjects.OpenParen[i] + FldDsc + RelOpr + SrhLmt1.Substring(0 , Math.Min(SrhLmt1.Length , 1)).ToUpper() + "'" + ReportObjects.CloseParen[i];
