@@ -878,7 +878,7 @@ namespace ZalriRix.ReportManager
                     // search moves on to the next ']'.
                     while (Sel_Tmp[SelPos2 - 3].ToString() == "[")
                     {
-                        SelPos2 = Sel_Tmp.IndexOf("]", SelPos2 + 1);
+                        SelPos2 = Sel_Tmp.IndexOf("]", SelPos2) + 1;
                     }
 
                     TmpSub = Sel_Tmp.Substring(0, Math.Min(Sel_Tmp.Length, SelPos2));
