@@ -86,7 +86,8 @@ namespace ZalriRix.Sara
                         entryName = entryText.Substring(0, Math.Min(entryText.Length, entryText.IndexOf("\0")));
                         InternetDial(FormX.Handle.ToInt32(), entryName, 0x2f, this.mlConnectionNumber, 0);
                         startSeconds = (float)DateTime.Now.TimeOfDay.TotalSeconds;
-                        while (!isOnline || withinTimeout)
+                        withinTimeout = true;
+                        while (!isOnline && withinTimeout)
                         {
                             isOnline = InternetGetConnectedState(stateFlags, 0) != 0;
                             // Each dialed entry gets a window of 10 seconds, measured from
