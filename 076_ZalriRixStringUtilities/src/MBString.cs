@@ -404,7 +404,7 @@ namespace ZalriRix.StringUtilities
 														break;
 
 													case "q":
-														workingString = MBDate.AddMonths(workingString, 3);
+														workingString = MBDate.AddMonths(workingString, chrLocation * 3);
 														break;
 
 													case "m":
@@ -412,7 +412,7 @@ namespace ZalriRix.StringUtilities
 														break;
 
 													case "w":
-														workingString = MBDate.AddDays(workingString, 7);
+														workingString = MBDate.AddDays(workingString, chrLocation * 7);
 														break;
 
 													case "d":
@@ -460,6 +460,7 @@ namespace ZalriRix.StringUtilities
 										case "CASE":
 											bool inParen = false;
                       cnt = 0;
+                      cntFlag = false;
                       tempThen = new System.Text.StringBuilder("");
                       y = 0;
                       elseString = "";
@@ -648,7 +649,7 @@ namespace ZalriRix.StringUtilities
             break;
         }
       }
-      return vWithSubstr + replacement + delim + vSubstr;
+      return vWithSubstr + replacement + (data.IndexOf(delim) >= 0 ? delim : "") + vSubstr;
 		}
 
 		public static string Str_Rtn_Str(int num, ref string data, string delim)
@@ -750,7 +751,7 @@ namespace ZalriRix.StringUtilities
             double Fact = 1;
             double Fctl = 1;
 
-            for (; Fact != Number; Fact++)
+            for (; Fact < Number; Fact++)
                 Fctl += Fctl * (Fact);
  
             return Fctl;
@@ -1443,7 +1444,7 @@ namespace ZalriRix.StringUtilities
               spot = Str_Ins_TbB(targetLength, worker, " ");
               if (spot == 0)
               {
-                  text = text + worker.Substring(targetLength);
+                  text = worker.Substring(targetLength) + LineBreak + text;
                   worker = worker.Substring(0, Math.Min(worker.Length, targetLength));
               }
               else
