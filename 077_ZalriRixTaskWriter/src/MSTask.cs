@@ -194,7 +194,7 @@ namespace ZalriRix.TaskWriter
 			[PreserveSig]  
 			new int SetWorkItemData ( UInt16 cbData, byte [] rgbData );
 			[PreserveSig]  
-			new int GetWorkItemData ( out UInt16 cbData, out byte [] rgbData );
+			new int GetWorkItemData ( out UInt16 cbData, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] out byte [] rgbData );
 			[PreserveSig]  
 			new int SetErrorRetryCount ( UInt16 wRetryCount );
 			[PreserveSig]  
@@ -398,7 +398,7 @@ namespace ZalriRix.TaskWriter
 			[PreserveSig]  
 			int SetWorkItemData ( UInt16 cbData, byte [] rgbData );
 			[PreserveSig]  
-			int GetWorkItemData ( out UInt16 cbData, out byte [] rgbData );
+			int GetWorkItemData ( out UInt16 cbData, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] out byte [] rgbData );
 			[PreserveSig]  
 			int SetErrorRetryCount ( UInt16 wRetryCount );
 			[PreserveSig]  
