@@ -120,7 +120,7 @@ namespace ZalriRix.TaskWriter
             Version osVersion = Environment.OSVersion.Version;
 
             // For example, major 10 and minor 0 give 10.0. Only 6.0 is compared exactly later on.
-            _osVerNumber = Convert.ToDouble(osVersion.Major.ToString() + "." + osVersion.Minor.ToString());
+            _osVerNumber = Convert.ToDouble(osVersion.Major.ToString() + "." + osVersion.Minor.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
             // Versions below 6.0 use the Version1 interfaces. 6.0 and later use Version2.
             if (_osVerNumber < 6.0)
@@ -749,16 +749,17 @@ namespace ZalriRix.TaskWriter
 
             persistTask = (IPersistFile)task;
 
-            // Any exception from Save is discarded, and the method returns the 0 set above whether
-            // or not the save succeeded.
+            // An exception from Save is turned into its HRESULT, which the method returns in place
+            // of the 0 set above.
             try
             {
                 // A null file name saves the work item to its own file. true makes that file the
                 // current one.
                 persistTask.Save(null, true);
             }
-            catch
+            catch (Exception exception)
             {
+                error = Marshal.GetHRForException(exception);
             }
 
             persistTask = null;
