@@ -621,6 +621,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                 var taskUpdaterProcess = new Process();
                 taskUpdaterProcess.StartInfo = startInfo;
                 taskUpdaterProcess.StartInfo.UseShellExecute = true;
+                taskUpdaterProcess.Start();
             }
         }
 
