@@ -320,9 +320,9 @@ namespace ZalriRix.MasterBuilder.CodePort
 		public static void CopyControlEventHandler<T>(Control copyTo, Control copyFrom, string eventName)
 			where T : class
 		{
-			// Runs before the null check below, so a null copyFrom throws a NullReferenceException
+			// Runs before the null check below, so a null copyFrom throws an ArgumentNullException
 			// here rather than returning.
-			string controlName = ControlArrays.GetControlArrayName(copyFrom.Name);
+			string controlName = ControlArrays.GetControlArrayName(copyFrom);
 			string fullEventName = controlName + "_" + eventName;
 			Delegate sourceDelegate = null;
 
