@@ -20,6 +20,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private CanvasManager canMan = new CanvasManager();
         private AutoSizeTextbox astb = new AutoSizeTextbox();
+        private Image imageAreaPicture;
 
         #endregion Class level variable
 
@@ -142,9 +143,16 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void DrawImageArea(PageObject po, Graphics g)
         {
-            // The placeholder bitmap is read from disk again on every paint and replaces whatever
-            // the object's Picture held before.
-            po.Picture = Image.FromFile(FileIO.Combine(PathUtilities.PathHelper.ProgramsFolder, "ImageArea.bmp"));
+            // The placeholder bitmap is read from disk once, copied so the file is not held open,
+            // and shared as the object's Picture by every image area.
+            if (imageAreaPicture == null)
+            {
+                using (Image img = Image.FromFile(FileIO.Combine(PathUtilities.PathHelper.ProgramsFolder, "ImageArea.bmp")))
+                {
+                    imageAreaPicture = new Bitmap(img);
+                }
+            }
+            po.Picture = imageAreaPicture;
             g.DrawImage(po.Picture, new Rectangle(po.Left, po.Top, po.Width, po.Height));
         }
 
