@@ -334,6 +334,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 adjustment = direction;
             }
 
+            ClearHighlight();
             tabs[hiLite].IsHighlight = true;
 
             // The hidden tab's Left is only recomputed by the next paint, so the menu is placed at
