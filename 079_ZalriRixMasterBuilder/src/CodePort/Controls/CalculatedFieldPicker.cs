@@ -51,6 +51,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             {
                 var item = new ListViewItem(calcField.Name);
                 item.SubItems.Add(calcField.Description);
+                item.Tag = calcField.Code;
                 this.lstCalculatedFields.Items.Add(item);
 
                 // Only the first field with a given code is kept, and entries stay across Populate
@@ -70,7 +71,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // move.
             if (CalculatedFieldSelected != null && lstCalculatedFields.SelectedItems != null && lstCalculatedFields.SelectedItems.Count > 0)
             {
-                string calculatedFieldCode = GetCodeFromName(lstCalculatedFields.SelectedItems[0].SubItems[0].Text, _calcCodeDictionary);
+                string calculatedFieldCode = (string)lstCalculatedFields.SelectedItems[0].Tag;
                 CalculatedFieldSelected(sender, new CalculatedFieldSelectedEventArgs(lstCalculatedFields.SelectedItems[0].SubItems[0].Text, calculatedFieldCode));
 
                 // After reporting, selection advances one row so repeated picks walk the list; on
