@@ -263,12 +263,13 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             // Nothing happens until CopyPage has filled the buffer.
             if (_storage == null) { return; }
-            // The buffered objects are added themselves, not copies, so a second paste of the same
-            // buffer moves those objects to the new page instead of duplicating them.
+            // Copies of the buffered objects are added, so the same buffer can be pasted onto
+            // several pages.
             foreach (PageObject po in _storage)
             {
-                po.PageNumber = page;
-                this.PageObjects.Add(po);
+                PageObject copy = new PageObject(po);
+                copy.PageNumber = page;
+                this.PageObjects.Add(copy);
             }
             Changes = true;
             this.Invalidate();
