@@ -1049,6 +1049,10 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             if (Rows[newRow].PageObjects.Count > 0)
             {
                 InsertRow(newRow, groupNumber, true);
+                if (origRow > newRow)
+                {
+                    origRow++;
+                }
             }
 
             CopyObjectsToNewRow(origRow, newRow);
@@ -1139,7 +1143,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         /// <param name="origRow"></param>
         private void DeleteRow(int origRow)
 		{
-            undoStack.Push(new UndoObject(Canvas.eAction.DeleteRow, new ReportRow(Rows[mouseRow], mouseRow)));
+            undoStack.Push(new UndoObject(Canvas.eAction.DeleteRow, new ReportRow(Rows[origRow], origRow)));
 
             // Works from the top down. Each row takes the contents of the row below, and the next
             // row's Top is re-chained as it goes. The final row is emptied after the loop.
@@ -1684,11 +1688,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 autoSizeTextbox1.BackColor = this.PageBackColor;
 				autoSizeTextbox1.ForeColor = this.PageForeColor;
 
-                // Short rows are raised to ROW_HEIGHT to fit the box. Rows below are not shifted
-                // here.
+                // Short rows are raised to ROW_HEIGHT to fit the box, and the rows below are
+                // shifted to match.
                 if (Rows[mouseRow].Height < ROW_HEIGHT)
                 {
-                    Rows[mouseRow].Height = ROW_HEIGHT;
+                    AddToRowHeight(mouseRow, ROW_HEIGHT - Rows[mouseRow].Height);
                 }
 
                 // In a standard row the box snaps to the row top; in taller rows it opens at the
@@ -1753,7 +1757,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             {
                 // Excludes a text with full row height from setting the height
                 // of the row.
-                if ((po.Type != PageObject.eElementType.Text) || (po.Height != 22) ||
+                if ((po.Type != PageObject.eElementType.Text) || (po.Height != ROW_HEIGHT) ||
                     (Rows[row].Height != ROW_HEIGHT))
                 {
                     if ((po.Top + po.Height) > newBottom)
@@ -2299,7 +2303,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 	break;
                 case Canvas.eDrawMode.Resize:
                 	UpdateResizeObject();
-                	break;
+                	Changes = true;
+                	return;
 			}
 
 			if (drawMode != Canvas.eDrawMode.Select)
@@ -2432,6 +2437,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             Point p2 = new Point();
 
 			NormalizeStartAndEndPoints(ref p1, ref p2);
+            p1.Y += vTop;
+            p2.Y += vTop;
             Rectangle captureArea = new Rectangle(p1.X, p1.Y, p2.X - p1.X, p2.Y - p1.Y);
 
 			selectedObjects = new List<PageObject>();
@@ -2936,7 +2943,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 				return;
 			}
 
+			List<PageObject> cutObjects = new List<PageObject>(selectedObjects);
 			CopyObjects();
+			selectedObjects = cutObjects;
 			DeleteSelectedObjects();
 
             this.ResetAllRowHeights();
@@ -2963,6 +2972,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
 		private void PasteObjects()
 		{
+			if (copiedObjects == null)
+			{
+				return;
+			}
+
 			AdjustObjectsToMouseLocation();
 			PasteCopiedObjects();
 
@@ -3026,7 +3040,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 				// A new ID keeps pasted copies apart from the originals in ID-based deletion.
 				po.ID = Guid.NewGuid().ToString();
 				po.Row = FindMouseRow(po.Top);
-				Rows[mouseRow].PageObjects.Add(po);
+				Rows[po.Row].PageObjects.Add(po);
 
 				undoStack.Push(new UndoObject(Canvas.eAction.Add, new PageObject(po), groupNumber));
 			}
@@ -3084,6 +3098,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     case Canvas.eAction.InsertRow:
                         {
                             DeleteRow(obj.InsertedRowNumber);
+                            undoStack.Pop();
                             break;
                         }
                     
@@ -3408,6 +3423,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 						4 + 32, "") == 6)
 				{
                     OpenFile(ref fileName, ref header, true);
+                    return;
 				}
                 else
                 {
