@@ -42,7 +42,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void DashboardPanelTitleBar_TitleMouseDown(object sender, MouseEventArgs e)
         {
-            TitleMouseDown(sender, e);
+            if (TitleMouseDown != null)
+                TitleMouseDown(sender, e);
         }
 
         #endregion
@@ -168,7 +169,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void DashboardPanelTitleBar_PanelHelpClicked(object sender)
         {
-            PanelHelpClicked(sender);
+            if (PanelHelpClicked != null)
+                PanelHelpClicked(sender);
         }
 
         private void DashboardPanelTitleBar_PanelOtherLinkClicked(object sender)
@@ -178,7 +180,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void DashboardPanelTitleBar_PanelCopyClicked(object sender)
         {
-            PanelCopyClicked(sender);
+            if (PanelCopyClicked != null)
+                PanelCopyClicked(sender);
         }
         #endregion
 
