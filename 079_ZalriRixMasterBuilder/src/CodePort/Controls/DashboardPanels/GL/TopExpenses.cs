@@ -168,9 +168,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
                 }
                 else
                 {
-                    // GetZoneByTabIndex returns null past the last row, which is what ends forward
-                    // tabbing.
-                    _currentZone = UIManagement.DashboardDrillZoneManager.DefInstance.GetZoneByTabIndex(this.PanelGUID, _currentZone.TabIndex + 1);
+                    // Forward tabbing ends after the last filled row, so zone 7 is never reached
+                    // by tab.
+                    _currentZone = _currentZone.TabIndex < _lastZoneTabIndex ? UIManagement.DashboardDrillZoneManager.DefInstance.GetZoneByTabIndex(this.PanelGUID, _currentZone.TabIndex + 1) : null;
                     if (_currentZone != null)
                     {
                         this.TopExpensesPanel.Invalidate();
