@@ -101,6 +101,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
         /// </summary>
         public void Populate(NorveTor.SQL.Connection connection)
         {
+            this.blnStopJobQuery = false;
             this.Load_UnderBilled_Jobs(connection);
             if (this.blnStopJobQuery)
                 return;
