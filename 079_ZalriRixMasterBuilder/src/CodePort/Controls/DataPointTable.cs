@@ -553,7 +553,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		/// Fields are filled on output; the two strings have fixed widths of 260 and 80 characters.
 		/// </summary>
 		public IntPtr hIcon;                      // out: icon
-		public IntPtr iIcon;                      // out: icon index
+		public int iIcon;                         // out: icon index
 		public uint dwAttributes;               // out: SFGAO_ flags
 		/// <summary>
 		/// 260 matches the usual Windows path length limit.
