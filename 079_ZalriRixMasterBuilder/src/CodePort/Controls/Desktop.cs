@@ -1731,10 +1731,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             Arrow arrow = new Arrow(end, start, true, idx);
             arrow.DirStart = mode1;
             arrow.DirEnd = mode2;
-            // These are list positions, while arrows are matched to shortcuts elsewhere by ID. The
-            // link lands on the right boxes only while each ID equals its list position.
-            arrow.OriginTask = idx - 1;
-            arrow.DestinationTask = idx;
+            // The shortcut IDs are used, since arrows are matched to shortcuts elsewhere by ID.
+            arrow.OriginTask = shortcuts[idx - 1].ID;
+            arrow.DestinationTask = shortcuts[idx].ID;
             arrows.Add(arrow);
         }
 
@@ -2130,6 +2129,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             int id = selectedSC.ID;
             shortcuts.Remove(selectedSC);
+            foreach (ShortCut sc in shortcuts)
+            {
+                if (sc.ID > id)
+                    sc.ID--;
+            }
             foreach (Arrow arrow in arrows)
             {
                 if (arrow.OriginTask >= id)
