@@ -136,10 +136,12 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         /// </summary>        
         private void AddCalcFieldsToListView()
         {
+            lstFields.Items.Clear();
             foreach (CalcField field in _calcFields)
             {
                 ListViewItem item = new ListViewItem(field.Name);
                 item.SubItems.Add(field.Description);
+                item.SubItems.Add(field.Code);
 
                 lstFields.Items.Add(item);
             }
