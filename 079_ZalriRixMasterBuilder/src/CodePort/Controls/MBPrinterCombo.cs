@@ -66,12 +66,12 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     }
                 }
                 // When no installed printer matches, the first installed printer is selected.
-                if (!found)
+                if (!found && Items.Count > 0)
                 {
                     SelectedIndex = 0;
                 }
             }
-            else
+            else if (Items.Count > 0)
             {
                 SelectedIndex = 0;
             }
