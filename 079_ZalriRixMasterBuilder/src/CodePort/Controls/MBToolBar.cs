@@ -837,7 +837,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // Remove all buttons in the toolstrip that do NOT
             // match a button name the caller says to keep...
 
-            while (this.toolStrip_CommandButtons.Items.Count > buttonNamesToKeep.Length)
+            while (this.toolStrip_CommandButtons.Items.Cast<ToolStripItem>().Any(i => !buttonNamesToKeep.Contains<String>(i.Name)))
             {
                 // Only the first item whose name is not in the keep list is removed on each pass.
                 // The break then hands control back to the while test.
