@@ -100,7 +100,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
         private void pnlThumb_Paint(object sender, PaintEventArgs e)
         {
-            Graphics graphic = pnlThumb.CreateGraphics();
+            Graphics graphic = e.Graphics;
             graphic.Clear(pnlThumb.BackColor);
 
             // This draws a raised bevel, light on the top and left edges and dark on the bottom
@@ -410,13 +410,14 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 {
                     // One segment is a tenth of the view height. For example, pageHeight 1000 and
                     // viewHeight 200 give 1000 / 20 + 1 = 51 segments per page.
-                    _segmentsPerPage = (_pageHeight / (_viewHeight / 10)) + 1;
+                    _segmentsPerPage = (_pageHeight / Math.Max(1, _viewHeight / 10)) + 1;
                 }
                 
                 _totalSegments = _segmentsPerPage * _pages;
                 // Continuing the example, 3 pages give 153 segments. A 190 pixel track gives 190 /
                 // 153 = 1, so the thumb is raised to minSize of 8.
                 pnlThumb.Height = pnlTrack.Height / _totalSegments;
+                int reserve = minSize;
 
                 if (pnlThumb.Height < minSize)
                 {
@@ -424,15 +425,14 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 }
                 else
                 {
-                    // Once a thumb of at least minSize is computed, minSize stays 0 for every
-                    // later ReCalc. From then on the floor no longer applies and zones span the
-                    // whole track.
-                    minSize = 0;
+                    // When a thumb of at least minSize is computed, no space is reserved for this
+                    // ReCalc and zones span the whole track.
+                    reserve = 0;
                 }
 
                 // With the example numbers, (190 - 8) / 153 ≈ 1.19 pixels per zone. The thumb's
                 // own height is left out so the last zone's top still fits it.
-                _zoneSize = (decimal)(pnlTrack.Height - minSize) / _totalSegments;
+                _zoneSize = (decimal)(pnlTrack.Height - reserve) / _totalSegments;
             }
 
             // This is a negative pixel offset per segment, truncated by integer division. In the
@@ -467,6 +467,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 bottom = top + _zoneSize;
                 _mouseZones.Add(new MouseZone(top, bottom, page, segment));
                 segment++;
+            }
+
+            if (_currentZone > _mouseZones.Count - 1)
+            {
+                _currentZone = Math.Max(0, _mouseZones.Count - 1);
             }
         }
 
