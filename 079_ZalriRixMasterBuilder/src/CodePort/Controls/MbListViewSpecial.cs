@@ -29,7 +29,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		public struct NMHDR
 		{
 			public IntPtr hwndFrom;
-			public int idFrom;
+			public IntPtr idFrom;
 			public int code;
 		}
 		[StructLayout(LayoutKind.Sequential)]
@@ -122,16 +122,10 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 					// triggers both for losing focus and gaining focus:
 					
 					if (
-						Convert.ToBoolean( nmListView.uChanged)
-						&&
-
-						Convert.ToBoolean( LVIF_STATE)
+						Convert.ToBoolean( nmListView.uChanged & LVIF_STATE)
 						&&
 						
-						Convert.ToBoolean( nmListView.uNewState)
-						&&
-
-						Convert.ToBoolean(LVIS_SELECTED)
+						Convert.ToBoolean( nmListView.uNewState & LVIS_SELECTED)
 						)
 					{
 
