@@ -56,7 +56,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         public System.Drawing.Color BackgroundFillColorMouseOver { get => _backgroundFillColorMouseOver; set => _backgroundFillColorMouseOver = value; }
         public System.Drawing.Color BackgroundFillColorMouseClick { get => _backgroundFillColorMouseClick; set => _backgroundFillColorMouseClick = value; }
         public System.Drawing.Color BackgroundLineColor { get => _backgroundLineColor; set => _backgroundLineColor = value; }
-        public System.Drawing.Color ArrowFillColor { get => Color.LightGreen; set => _arrowFillColor = value; }
+        public System.Drawing.Color ArrowFillColor { get => _arrowFillColor; set => _arrowFillColor = value; }
         public System.Drawing.Color ArrowLineColor { get => _arrowLineColor; set => _arrowLineColor = value; }
         public float ArrowLineWidth { get => _arrowLineWidth; set => _arrowLineWidth = value; }
         public Color ArrowFillColorEnabled { get => _arrowFillColorEnabled; set => _arrowFillColorEnabled = value; }
