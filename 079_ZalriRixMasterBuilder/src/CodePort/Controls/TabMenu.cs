@@ -541,6 +541,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             this.mouseRow = -1;
             this.keyedRow = -1;
+            this.sepLines = 0;
             this.Invalidate();
         }
 
