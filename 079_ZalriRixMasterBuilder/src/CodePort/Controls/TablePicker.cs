@@ -152,6 +152,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 // In menu view table nodes are named by table name, so the node can be looked up
                 // by that name directly.
                 TreeNode node = ZalriRix.MasterBuilder.Data.DBFunctions.FindNodeByKey(tableName, treeTables.Nodes);
+                if (node == null)
+                    { return; }
                 treeTables.SelectedNode = node;
                 treeTables.Focus();
 
@@ -308,16 +310,16 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
             //Since we can't sort the Dictionary, we'll use a sorted list and reverse the key and the value
             SortedList<string, string> sortedTblList = new SortedList<string, string>();
-            // Swapping key and value sorts the tables by description. Two different tables with
-            // the same description under one menu would make SortedList.Add throw.
+            // Swapping key and value sorts the tables by description. The table name is appended
+            // to the key so that tables sharing a description under one menu stay distinct.
             foreach (KeyValuePair<string, string> item in tblList)
             {
-                sortedTblList.Add(item.Value, item.Key);
+                sortedTblList.Add(item.Value + "\t" + item.Key, item.Key);
             }
 
             foreach (KeyValuePair<string, string> item in sortedTblList)
             {
-                treeTables.Nodes.Find(parentKey, true)[0].Nodes.Add(item.Value, item.Key);
+                treeTables.Nodes.Find(parentKey, true)[0].Nodes.Add(item.Value, tblList[item.Value]);
             }
         }
         private void chkListAll_CheckedChanged(Object sender, EventArgs e)
