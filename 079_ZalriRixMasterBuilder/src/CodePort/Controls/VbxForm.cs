@@ -133,7 +133,10 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             {
                 // A close started through Close below is reported to FormClosing handlers as
                 // CloseReason.None, with the current Cancel value carried over.
-                e = new FormClosingEventArgs(CloseReason.None, e.Cancel);
+                FormClosingEventArgs args = new FormClosingEventArgs(CloseReason.None, e.Cancel);
+                base.OnFormClosing(args);
+                e.Cancel = args.Cancel;
+                return;
             }
 
             base.OnFormClosing(e);
