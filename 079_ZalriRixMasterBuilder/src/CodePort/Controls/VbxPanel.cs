@@ -57,9 +57,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		#region MasterBuilder
 		public void ShiftImage(int X, int Y)
 		{
-			// Uses the field directly, so this throws if nothing has been drawn since construction
-			// or since Cls.
-			mVbxGraphics.ShiftImage(X, Y);
+			// Creates the buffer if nothing has been drawn since construction or since Cls.
+			GetVbxGraphics().ShiftImage(X, Y);
 			InvalidateIfRedrawOn();
 		}
 		#endregion
