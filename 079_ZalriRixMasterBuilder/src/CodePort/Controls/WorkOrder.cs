@@ -537,6 +537,15 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 				Note = copy.Note;
 				Date = copy.Date;
 				ZipCode = copy.ZipCode;
+				ID = copy.ID;
+				Reason = copy.Reason;
+				IsSent = copy.IsSent;
+				IsInvalid = copy.IsInvalid;
+				EmailTech = copy.EmailTech;
+				OverbookingIndex = copy.OverbookingIndex;
+				TotalNumberOverbooked = copy.TotalNumberOverbooked;
+				OverbookedTechnician = copy.OverbookedTechnician;
+				OverbookedDate = copy.OverbookedDate;
 			} // End of WorkOrder	Copy Constructor
 	}	// End of class WorkOrder
 
