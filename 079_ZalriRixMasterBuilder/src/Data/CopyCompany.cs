@@ -125,9 +125,9 @@ namespace ZalriRix.MasterBuilder.Data
       }
 
       //Check to see if we need to exit this...
-      if (FileIO.DirExists(targetPath))
+      if (!(FileIO.DirExists(targetPath)))
       {
-        KillCopyProcess();
+        return;
       }
 
       CopyCompanyProgress form = new CopyCompanyProgress();
