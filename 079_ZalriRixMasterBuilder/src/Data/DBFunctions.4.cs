@@ -193,7 +193,7 @@ namespace ZalriRix.MasterBuilder.Data
                     if (alertCreatedBy.Length > 0)
                     {
                         // An import reads the creator's alert, not the current user's. The name is
-                        // padded without uppercasing.
+                        // padded and uppercased.
                         userName = MBString.Str_Pad_Wrd(alertCreatedBy, 128, false);
                     }
 
