@@ -130,7 +130,7 @@ namespace ZalriRix.Reporting
     
     string p_flds = "payrec.recnum,payrec.grspay,payrec.taxste,payrec.payprd,payrec.chkdte,payrec.chknum,payrec.qtrnum,payrec.strprd,tmcddd.clcnum,tmcddd.amount,tmcddd.stewge,tmcddd.stegrs,payrec.paytyp";
     
-    string sqlQ = "SELECT " + p_flds + " FROM tmcddd,payrec LEFT JOIN tmcddd ON payrec.recnum = tmcddd.recnum WHERE payrec.paytyp <> 5 AND (payrec.status = 2 OR payrec.status = 3) AND payrec.empnum = " + employee.ToString() + " ORDER BY payrec.recnum";
+    string sqlQ = "SELECT " + p_flds + " FROM payrec,tmcddd,payrec LEFT JOIN tmcddd ON payrec.recnum = tmcddd.recnum WHERE payrec.paytyp <> 5 AND (payrec.status = 2 OR payrec.status = 3) AND payrec.empnum = " + employee.ToString() + " ORDER BY payrec.recnum";
     
     string[] dr = new string[14];
     int[] payLens = new int[11];
