@@ -65,7 +65,7 @@ fieldList = "payrec.recnum,payrec.grspay,payrec.taxste,payrec.payprd,payrec.chkd
 // Voided records and pay type 5 are excluded. Each check can come back once for every deduction it
 // has.
 sql = "Select " + fieldList + " From payrec,tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where "
-+ "payrec.paytyp <> 5 And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + Emp.ToString();
++ "payrec.paytyp <> 5 And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + Emp.ToString() + " Order By payrec.recnum";
 string[] row = new string[14]; /* 1->recnum, 2->grspay, 3->taxste, 4->payprd, 5->chkdte, 6->chknum, 7->qtrnum, 8->strprd, 9->clcnum, 10->amount, 11->stewge, 12->stegrs, 13->paytyp */
 int[] fieldTypes = new int[11];
 string[] fieldNames = new string[11];
