@@ -119,7 +119,7 @@ namespace ZalriRix.Reporting
 			}
 			RowData row2 = new RowData();
 			string selectFieldsPayrec = "payrec.recnum,payrec.grspay,payrec.taxste,payrec.payprd,payrec.chkdte,payrec.chknum,payrec.qtrnum,payrec.strprd,tmcddd.clcnum,tmcddd.amount,tmcddd.stewge,tmcddd.stegrs,payrec.paytyp";
-			string q = "Select " + selectFieldsPayrec + " From payrec,tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where payrec.paytyp <> 5 " + "And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + employee.ToString() + dateFilter;
+			string q = "Select " + selectFieldsPayrec + " From payrec,tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where payrec.paytyp <> 5 " + "And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + employee.ToString() + dateFilter + " Order By payrec.recnum";
 			row2 = connection.ReadData(q);
 			List<string> listTmc = row2.GetFieldData();
 			string[] rowTmc = new string[14];
