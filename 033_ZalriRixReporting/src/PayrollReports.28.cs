@@ -150,7 +150,7 @@ namespace ZalriRix.Reporting
             var sql = "Select " + qry_flds +
                       " From payrec,tmcddd,payrec Left Join tmcddd On payrec.recnum = tmcddd.recnum Where payrec.paytyp <> 5 " +
                       "And (payrec.status = 2 or payrec.status = 3) And payrec.empnum = " + Emp.ToString() + 
-                      snapshot_condition;
+                      snapshot_condition + " Order By payrec.recnum";
 
             var qry_cap = new string[14];
             rcdFls = MiddleMan_Extensions.ReadData(connection, sql);
