@@ -134,9 +134,9 @@ namespace ZalriRix.Reporting
                 int jobsWithEmployeeCount = 0;
                 foreach (KeyValuePair<decimal, string> job in jobsWithEmployees) {
                     jobsWithEmployeeCount++;
-                    // RepSel keeps growing across jobs, so later jobs show every earlier job in
-                    // the selection text. It is restored to BaseSelection at the end.
-                    GlobalValues.RepSel = GlobalValues.RepSel + ", Job " + job.Key.ToString() + " - " + MiddleMan.GetField(connection, "actrec", "jobnme", job.Key.ToString());
+                    // Each job shows only itself after the date range. RepSel is restored to
+                    // BaseSelection at the end.
+                    GlobalValues.RepSel = StartDate + " to " + ReportObjects.Selection1[1] + ", Job " + job.Key.ToString() + " - " + MiddleMan.GetField(connection, "actrec", "jobnme", job.Key.ToString());
 
                     string employees = job.Value.ToString();
                     // The employee list is tab-separated. This count is compared with
