@@ -76,16 +76,16 @@ namespace ZalriRix.Reporting
                 throw new CustomErrorException("Missing required entry for EHT Calculation.");
             }
             string SelString = GlobalValues.RepSel;
+            RecFld1 = ReportObjects.DataField1[1];
+            RecFld2 = ReportObjects.DataField2[1];
             try
             {
                 using (Connection conn_dbs = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                 {
                     SelFld1 = "employ.recnum,employ.lstnme,employ.fstnme,employ.midini";
-                    RecFld1 = ReportObjects.DataField1[1];
-                    RecFld2 = ReportObjects.DataField2[1];
                     // DataField1[1] and DataField2[1] are pointed at employ.recnum only while the
-                    // where clause is built; the caller's values saved just above are put back
-                    // near the end of the try block.
+                    // where clause is built; the caller's values saved before the try block are
+                    // put back in its finally.
                     ReportObjects.DataField1[1] = "employ.recnum";
                     ReportObjects.DataField2[1] = "employ.recnum";
                     RegSel = GlobalValues.RepSel;
@@ -259,10 +259,8 @@ namespace ZalriRix.Reporting
                     }
 
 
-                    // Restores the data fields and the selection saved at the start; this runs on
-                    // a stop or a failed Rpt_Chk_Scr, but not when an exception is thrown.
-                    ReportObjects.DataField1[1] = RecFld1;
-                    ReportObjects.DataField2[1] = RecFld2;
+                    // Restores the selection saved at the start; this runs on a stop or a failed
+                    // Rpt_Chk_Scr, but not when an exception is thrown.
                     GlobalValues.RepSel = SelString;
                 }
             }
@@ -282,6 +280,11 @@ namespace ZalriRix.Reporting
                 // Any other failure is logged and rethrown as CustomErrorException with the report
                 // name, so callers handle one exception type.
                 throw new CustomErrorException("Error in Rpt05010471. " + ex.Message);
+            }
+            finally
+            {
+                ReportObjects.DataField1[1] = RecFld1;
+                ReportObjects.DataField2[1] = RecFld2;
             }
         }
     }
