@@ -214,8 +214,8 @@ namespace ZalriRix.Reporting
                     dedLine = 0;
                     if (qtdCount > 0)
                     {
-                        // temp_fields is 1-based and holds at most one line per year-to-date row.
-                        // Odd-count padding may grow it by one slot.
+                        // temp_fields is 1-based and sized for one line per year-to-date row; it
+                        // grows when a row has several check-level lines, and for odd-count padding.
                         string[] temp_fields = new string[qtdCount + 1];
                         
                         foreach (string text2 in fieldData_DedAdd)
@@ -276,6 +276,7 @@ namespace ZalriRix.Reporting
                                                 
                                                 break;
                                         }
+                                        if (temp_fields.Length <= dedLine) { Array.Resize<string>(ref temp_fields, dedLine + 1); }
                                         temp_fields[dedLine] = ded_Name + "\t" + g_DedAdd + "\t" + returnValues[3] + "\t" + returnValues[4];
                                     }
                             
@@ -317,6 +318,7 @@ namespace ZalriRix.Reporting
                                         
                                         break;
                                 }
+                                if (temp_fields.Length <= dedLine) { Array.Resize<string>(ref temp_fields, dedLine + 1); }
                                 temp_fields[dedLine] = ded_Name + "\t" + g_DedAdd + "\t0.00\t" + ded_Amount;
                             }
                         }
