@@ -176,13 +176,13 @@ namespace ZalriRix.Reporting
                     }
 
                     AllFld = GlobalValues.AllFld;
-                    AllFld = ",payded.recnum,tmcddd.clcnum,tmcddd.amount,payded.recnum,payded.clcnme,payded.clctyp";
+                    AllFld = AllFld + ",payded.recnum,tmcddd.clcnum,tmcddd.amount,payded.recnum,payded.clcnme,payded.clctyp";
 
                     // Layout 4 prints pay status names, so pay status needs to be among the fields
                     // that Rpt_Chk_Scr checks.
                     if (GlobalValues.RptOpt == 4)
                     {
-                        AllFld = ",paypst.pstnme";
+                        AllFld = AllFld + ",paypst.pstnme";
                     }
 
                     FldSel = StandardReports.Rpt_Fld_Clc();
