@@ -1,7 +1,12 @@
 using System;
 using System.Linq;
 using Data.Tests;
+using NorveTor.Database;
+using NorveTor.SQL;
 using Xunit;
+using ZalriRix.DataAccess;
+using ZalriRix.ReportManager;
+using ZalriRix.Reporting;
 
 namespace Reporting.Tests
 {
@@ -286,6 +291,40 @@ namespace Reporting.Tests
             string text = company.RunReport("05010621.rpf", fields, "payrec.empnum", "Between", "16", "16", rows);
             Assert.Matches(@"Job total\s+10\.00\s+330\.00", text);
             Assert.Matches(@"Gross wages\s+600\.00", text);
+        }
+        [SqlStubFact]
+        public void Payroll_EmployerHealthTax_NoEmployeeFound_PutsBackTheCallersDataField()
+        {
+            // The body points the first criterion at employ.recnum while it runs; a company with
+            // no employee makes it end with NoRecordsFoundException.
+            string name = "ehtreport_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
+                    ReportObjects.Initialize();
+                    ReportObjects.DataField1[1] = "employ.lstnme";
+                    ReportObjects.DataField2[1] = "employ.lstnme";
+                    ReportObjects.Selection1[5] = "1";
+                    Assert.Throws<NoRecordsFoundException>(() => PayrollReports.Rpt05010471(Enumerable.Repeat("", 10).ToArray(), false));
+                    Assert.Equal("employ.lstnme", ReportObjects.DataField1[1]);
+                    Assert.Equal("employ.lstnme", ReportObjects.DataField2[1]);
+                }
+                finally
+                {
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    ReportObjects.Initialize();
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
         }
         [SqlStubFact]
         public void Receivables_TimeAndMaterialsBilling_GivesTheBilledShareOfTheContract()
