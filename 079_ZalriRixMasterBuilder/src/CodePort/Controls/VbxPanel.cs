@@ -143,13 +143,35 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 
 		#endregion
 
+        private Graphics mHdcGraphics;
+        private IntPtr mHdc;
+
 		/// <summary>
 		/// Returns a Windows GDI device context handle for the control.
 		/// </summary>
         public int hdc
         {
-            // Each read creates a new Graphics and takes a new device context from it.
-            get { return CreateGraphics().GetHdc().ToInt32(); }
+            // The device context is taken once and kept until the window handle is destroyed.
+            get
+            {
+                if (mHdcGraphics == null)
+                {
+                    mHdcGraphics = CreateGraphics();
+                    mHdc = mHdcGraphics.GetHdc();
+                }
+                return mHdc.ToInt32();
+            }
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            if (mHdcGraphics != null)
+            {
+                mHdcGraphics.ReleaseHdc(mHdc);
+                mHdcGraphics.Dispose();
+                mHdcGraphics = null;
+            }
+            base.OnHandleDestroyed(e);
         }
 
 		public int DrawMode
