@@ -98,5 +98,22 @@ namespace MainProgram.Tests
             filled.ConfigureUIAfterLoadingGrid();
             Assert.Equal(fullHeight, filled.Height);
         }
+
+        [Fact]
+        public void VbxForm_Close_Refused_By_A_Closing_Handler_Leaves_The_Form_Open()
+        {
+            VbxForm form = new VbxForm();
+            FormClosingEventHandler refuse = (sender, e) => e.Cancel = true;
+            form.FormClosing += refuse;
+            form.Show();
+
+            form.Close();
+            Assert.False(form.IsDisposed);
+            Assert.True(form.Visible);
+
+            form.FormClosing -= refuse;
+            form.Close();
+            Assert.True(form.IsDisposed);
+        }
     }
 }
