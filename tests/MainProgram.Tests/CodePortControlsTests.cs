@@ -115,5 +115,14 @@ namespace MainProgram.Tests
             form.Close();
             Assert.True(form.IsDisposed);
         }
+
+        [Fact]
+        public void VbxPanel_Shifts_Its_Image_Before_Anything_Is_Drawn()
+        {
+            using (VbxPanel panel = new VbxPanel())
+            {
+                panel.ShiftImage(5, 5);
+            }
+        }
     }
 }
