@@ -996,7 +996,7 @@ namespace ZalriRix.StringUtilities
                         break;
                     }
                 }
-                return Str_Fnd_Hld + replacement + delim + tmpData;
+                return Str_Fnd_Hld + replacement + (data.IndexOf(delim) >= 0 ? delim : string.Empty) + tmpData;
             }
             else
             {
