@@ -54,6 +54,12 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void ReplacingTheLastFieldAddsNoDelimiter()
+        {
+            Assert.Equal("a,X", MBString.Str_Mid_Rpc(2, "a,b", "X", ","));
+        }
+
+        [Fact]
         public void NumberListsSortNumerically()
         {
             Assert.Equal("1,2,10", MBString.SortNumberString("10,2,1", ","));
