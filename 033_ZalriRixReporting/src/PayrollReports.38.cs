@@ -599,7 +599,7 @@ namespace ZalriRix.Reporting
                     newJob = MBString.Str_Num_Val(slcArr[21]);
                     curJob = newJob;
                     TtlRpt = new decimal[11];                    
-                    linTyp = 1;
+                    if (linTyp == 0) linTyp = 1;
                     TtlJob = slcArr[29];
                     // The job name placeholder in the page objects is swapped for this job's name,
                     // and put back after the job's subtotal so the next job can find it.
@@ -757,6 +757,8 @@ namespace ZalriRix.Reporting
                         if (linTyp == 1)
                         {
                             System.Array.Resize(ref SubArr, linTyp + 1);
+                            SubArr[linTyp] = i;
+                            linTyp++;
                             TmpRpt[1] = (TmpRpt[1] + MBString.Str_Num_Val(slcArr[17])) + MBString.Str_Num_Val(slcArr[18]);
                             TmpRpt[2] += fcaHld;
                             TmpRpt[3] += fedHld;
@@ -767,6 +769,7 @@ namespace ZalriRix.Reporting
                         }
                         else
                         {
+                            System.Array.Resize(ref SubArr, linTyp + 1);
                             num1 = MBNumber.Sch_Num_Lng(1, SubArr, i, linTyp);
                             if (num1 == 0)
                             {
