@@ -482,6 +482,7 @@ namespace ZalriRix.Reporting
                             // Clears the parsed row so no values carry over into the next
                             // employee.
                             TmrArr = new string[TmrArr.GetUpperBound(0) + 1];
+                            FileUtilities.MBFile.Fil_Kil_Fle(FilNam);
                         }
 
                         // Totals are suppressed after a stop because they would cover only part of
