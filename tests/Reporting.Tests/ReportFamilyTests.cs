@@ -327,6 +327,29 @@ namespace Reporting.Tests
             }
         }
         [SqlStubFact]
+        public void Payroll_CertifiedPayroll_CountsACheckOnTwoJobsOnceInTheGrandTotals()
+        {
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (32, N'Elm Court', 4), (33, N'Oak Row', 4)");
+            company.Execute("INSERT INTO employ (recnum, fstnme, lstnme, gender) VALUES (17, N'Dana', N'Ruiz', N'2')");
+            company.Execute("INSERT INTO payrec (empnum, chknum, grspay, addttl, dedttl, netpay, status, paytyp) VALUES (17, N'CP-2', 600, 0, 100, 500, 2, 1)");
+            // One check with a line on each of two jobs.
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, jobnum, paytyp, hrswrk, payrte, crtfid) SELECT recnum, 1, 32, 1, N'8', 30, N'Y' FROM payrec WHERE chknum = N'CP-2'");
+            company.Execute("INSERT INTO tmcdln (recnum, linnum, jobnum, paytyp, hrswrk, payrte, crtfid) SELECT recnum, 2, 33, 1, N'2', 30, N'Y' FROM payrec WHERE chknum = N'CP-2'");
+            company.Execute("UPDATE fldlib SET relfld = N'payrec.recnum' WHERE tblnam = N'tmcdln' AND fldnme = N'recnum'");
+            company.Execute("UPDATE fldlib SET relfld = N'employ.recnum' WHERE tblnam = N'payrec' AND fldnme = N'empnum'");
+            company.Execute("UPDATE fldlib SET relfld = N'actrec.recnum' WHERE tblnam = N'tmcdln' AND fldnme = N'jobnum'");
+            string fields = "payrec.chknum,payrec.strprd,payrec.payprd,employ.socsec,employ.addrs1,employ.phnnum,employ.fstnme,employ.midini,employ.lstnme,employ.ctynme,employ.state_,employ.zipcde,employ.hertge,tmcdln.loctax," +
+                "payrec.recnum,payrec.empnum,payrec.grspay,payrec.addttl,payrec.dedttl,payrec.netpay,tmcdln.jobnum,tmcdln.hrswrk,tmcdln.dtewrk,tmcdln.paytyp,tmcdln.paygrp,tmcdln.payrte,payrec.chkdte,employ.gender,actrec.jobnme";
+            string[][] rows = Enumerable.Range(1, 27).Select(i => Row("Blank")).ToArray();
+            rows[19] = Row("Total", "Gross wages", "payrec*ttlwge");
+            rows[26] = Row("Total", "Net pay", "payrec*netpay");
+
+            // The check prints under both jobs, but its 600.00 gross and 500.00 net count once.
+            string text = company.RunReport("05010621.rpf", fields, "payrec.empnum", "Between", "17", "17", rows);
+            Assert.Matches(@"Gross wages\s+600\.00", text);
+            Assert.Matches(@"Net pay\s+500\.00", text);
+        }
+        [SqlStubFact]
         public void Receivables_TimeAndMaterialsBilling_GivesTheBilledShareOfTheContract()
         {
             company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (21, N'Birch Lane', 4)");
