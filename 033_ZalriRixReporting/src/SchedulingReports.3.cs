@@ -223,12 +223,12 @@ namespace ZalriRix.Reporting
                                 {
                                     // If the job header was skipped because the job-level check
                                     // failed but this task's day passes, the header is printed
-                                    // before the task. Varlist[2] is not reset to the marker here,
-                                    // so a later passing task on the same job prints the header
-                                    // again.
+                                    // before the task. Varlist[2] is then set to the marker, so
+                                    // the header prints once.
                                     if (Varlist[2] != ReportManager.GlobalValues.CHR165)
                                     {
                                         ReportManager.ReportUtilities.Rpt_Usg_Str(cnn, "schlin.recnum,schcal^jobnme", RptLns[2], Varlist, ref RdrRpt, ref RmnHgt, ref ReportManager.GlobalValues.RptHdr);
+                                        Varlist[2] = ReportManager.GlobalValues.CHR165;
                                     }
                                     string[] varList1 = new string[5];
                                     varList1[1] = RsRw[2];
