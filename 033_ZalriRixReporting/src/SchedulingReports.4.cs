@@ -249,10 +249,11 @@ namespace ZalriRix.Reporting
                                         // The schedl chkbox field is a CHR165-separated list of
                                         // flags; field 6 set to "1" gives Wkd = -1 and field 1 set
                                         // to "1" gives Hld = -1. With no schedl row, Wkd and Hld
-                                        // keep their values from the last job or phase that had
-                                        // one.
+                                        // are 0.
                                         SqlStg = "select schedl.chkbox from schedl where schedl.recnum = " + JobNum + " And schedl.schphs = " + PhsNwd;
                                         Cnt = new string[2];
+                                        Wkd = 0;
+                                        Hld = 0;
 
                                         RowData rd2Cnt = cs.ReadData(SqlStg);
                                         List<string> lst2Cnt = rd2Cnt.GetFieldData();
