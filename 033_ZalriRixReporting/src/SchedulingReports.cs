@@ -669,9 +669,8 @@ namespace ZalriRix.Reporting
                         foreach (string line in lines)
                         {
                             array = MBString.ConvertToStringArray(line);
-                            // A start or finish value that is not a valid date stays 0. This can
-                            // produce a range starting at day 0, or a range where the start is
-                            // later than the finish, which prints nothing.
+                            // A start or finish value that is not a valid date stays 0. A bad
+                            // start prints nothing, as does a start later than the finish.
                             if (MBDate.MbIsDate(array[1]))
                             {
                                 num5 = MBDate.Date2Num(array[1]);
@@ -709,7 +708,7 @@ namespace ZalriRix.Reporting
                             // example, day numbers 100 to 102 give three rows. After the first
                             // row, the job and phase show "Continued", and the task and job number
                             // columns are left blank.
-                            while (num5 <= num6)
+                            while (MBDate.MbIsDate(array[1]) && num5 <= num6)
                             {
                                 GlobalValues.VarDta[1] = MBDate.Num2Date(num5);
                                 ReportUtilities.Rpt_Usg_Str(cn, text, RptLns[2], array2, ref Dta, ref Wdt, ref GlobalValues.RptHdr);
