@@ -582,6 +582,7 @@ namespace ZalriRix.Reporting
             string dataField = string.Empty;
             string dataField2 = string.Empty;
             bool stopped = false;
+            bool fieldsOverridden = false;
             try
             {
                 using (Connection cn = DatabaseConnection.singleton.Database.CreateConnection())
@@ -610,6 +611,7 @@ namespace ZalriRix.Reporting
                     dataField2 = ReportObjects.DataField2[2];
                     ReportObjects.DataField1[2] = "schsub.recnum";
                     ReportObjects.DataField2[2] = "schsub.recnum";
+                    fieldsOverridden = true;
                     repSel = GlobalValues.RepSel;
                     ReportUtilities.Rpt_Whr_Rpt(cn, "schsub.subnum,schsub.recnum,schsub.phsnum", ref Whr);
                     GlobalValues.RepSel = repSel;
@@ -748,6 +750,14 @@ namespace ZalriRix.Reporting
             {
                 Sage.Diagnostics.Log.Exception(ex, "", "");
                 throw new CustomErrorException("Error in Rpt10010321. " + ex.Message);
+            }
+            finally
+            {
+                if (fieldsOverridden)
+                {
+                    ReportObjects.DataField1[2] = dataField;
+                    ReportObjects.DataField2[2] = dataField2;
+                }
             }
         }
         #endregion
