@@ -426,7 +426,7 @@ namespace ZalriRix.Reporting
 					{
 						// An empty or invalid date leaves StrVal or EndVal at 0. If only the
 						// finish date is invalid, EndVal stays 0, StrVal is greater, and the loop
-						// below prints nothing for that line.
+						// below prints nothing for that line; nor does it for an invalid start.
 						if (MBDate.MbIsDate(RecVar_Dta[1]) == true)
 							StrVal = MBDate.Date2Num(RecVar_Dta[1]);
 						if (MBDate.MbIsDate(RecVar_Dta[2]) == true)
@@ -463,7 +463,7 @@ namespace ZalriRix.Reporting
 						// example, a task running from day 100 to day 102 prints 3 lines. After
 						// the first day the job and phase show "Continued", and the task and job
 						// columns are blanked.
-						while (StrVal <= EndVal)
+						while (StrVal != 0 && StrVal <= EndVal)
 						{
 							GlobalValues.VarDta[1] = MBDate.Num2Date(StrVal);
 							ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(StrKey, RptLns[2], RecVar_Alt_Arr, ref LclStr, ref RecNum, ref ZalriRix.ReportManager.GlobalValues.RptHdr);
