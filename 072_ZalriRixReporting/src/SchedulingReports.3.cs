@@ -138,8 +138,8 @@ namespace ZalriRix.Reporting {
                     qryInfo = new string[2];
                     // Run the S Q L   Command.
                     lineResult = ZalriRix.DB.CBFunctions.Dbs_Opn_Qry(0, ZalriRix.DB.DataFunctions.GetDataPath(), lineSql, rowValues, ref tableName, ref qryHandle, ref fieldTypes, ref qryInfo, ref qryCount);
-                    // Dates that are not valid stay 0. With both at 0, the day loop below still
-                    // runs once and prints a line for day 0.
+                    // Dates that are not valid stay 0. With the start at 0, the day loop below
+                    // prints nothing.
                     startDay = 0;
                     endDay = 0;
                     while (lineResult != 0) {
@@ -174,7 +174,7 @@ namespace ZalriRix.Reporting {
                         // Only the first day of a span shows the job, phase and task. Later days
                         // show "Continued" and blank the keys. A finish date earlier than the
                         // start date prints nothing.
-                        while (startDay <= endDay) {
+                        while (startDay != 0 && startDay <= endDay) {
                             ReportManager.GlobalValues.VarDta[1] = ZalriRix.DateUtilities.MBDate.Num2Date(startDay);
                             ReportManager.ReportUtilities.Rpt_Usg_Str(printFields, RptLns[2], record, ref outputLines, ref lineCount, ref ReportManager.GlobalValues.RptHdr);
                             ReportManager.GlobalValues.VarDta[4] = "Continued";
