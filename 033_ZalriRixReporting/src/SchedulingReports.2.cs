@@ -420,8 +420,8 @@ namespace ZalriRix.Reporting
                         foreach (string navigationField in navigationFields)
                         {
                             aRow = MBString.ConvertToStringArray(navigationField);
-                            // A start or finish that is not a valid date stays 0; a missing finish
-                            // then leaves finish below start and prints no day lines.
+                            // A start or finish that is not a valid date stays 0; a missing start,
+                            // or a missing finish below the start, prints no day lines.
                             if (DateUtilities.MBDate.MbIsDate(aRow[1]))
                             {
                                 vwkB1 = DateUtilities.MBDate.Date2Num(aRow[1]);
@@ -458,7 +458,7 @@ namespace ZalriRix.Reporting
                             // With a start of 100 and a finish of 102 this prints three lines.
                             // After the first day, job and phase print as "Continued" and the task
                             // is blanked, so only the first day shows full details.
-                            while (vwkB1 <= vwkE1)
+                            while (vwkB1 != 0 && vwkB1 <= vwkE1)
                             {
                                 GlobalValues.VarDta[1] = DateUtilities.MBDate.Num2Date(vwkB1);
                                 ReportUtilities.Rpt_Usg_Str(database,vWrk4, RptLns[2], keyArray, ref RepOut, ref LneWdt, ref GlobalValues.RptHdr);
@@ -662,7 +662,7 @@ namespace ZalriRix.Reporting
                             }
                             // Prints one line per day from start to finish. After the first day,
                             // job and phase print as "Continued" and the task is blanked.
-                            while (vwkB1 <= vwkE1)
+                            while (vwkB1 != 0 && vwkB1 <= vwkE1)
                             {
                                 GlobalValues.VarDta[1] = DateUtilities.MBDate.Num2Date(vwkB1);
                                 ReportUtilities.Rpt_Usg_Str(database,vWrk4, RptLns[2], keyArray, ref RepOut, ref LneWdt, ref GlobalValues.RptHdr);
