@@ -103,6 +103,9 @@ namespace ZalriRix.ReportManager
 				_logReader?.Close();
 
 				_logFile.Close();
+				_logContents.Length = 0;
+				_logReader = null;
+				_logFile = null;
 			}
 		}
 
@@ -144,6 +147,8 @@ namespace ZalriRix.ReportManager
 			{
 				_logFile.Close();
 			}
+			_logReader = null;
+			_logFile = null;
 		}
 
 		public static void AddEvent(EventTypes eventType)
