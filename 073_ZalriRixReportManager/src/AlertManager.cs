@@ -622,7 +622,7 @@ namespace ZalriRix.ReportManager
                     }
                     
 
-                    string securityString = fields + "," + selectFields;
+                    string securityString = fields + "," + alertQueryToProcess.SelectFields;
                     try
                     {
                         StandardReports.Rpt_Chk_Scr(ref securityString, true);
