@@ -629,7 +629,7 @@ namespace ZalriRix.ReportManager
                     if (alertSortFields.Length > 0)
                         returnedData = returnedData + " Order By " + alertSortFields;
 
-                    string fieldString = alertFields + "," + alertSelectFields;
+                    string fieldString = alertFields + "," + alertQuery.SelectFields;
 
                     // Check for extra table joins for the display fields
                     try
