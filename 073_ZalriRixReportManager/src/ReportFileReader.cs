@@ -116,7 +116,7 @@ namespace ZalriRix.ReportManager
                     rptPageObjects[counter] = rptPageObjects[counter - 1];
                     rptPageObjects[counter - 1] = po;
 
-                    if (counter > 2)
+                    if (counter > 1)
                     {
                         counter--;
                     }
@@ -714,9 +714,8 @@ namespace ZalriRix.ReportManager
                 return used;
             }
             
-            // Each search starts one character past the last match. The "[S]}" marker is tried
-            // first, then "[N]}", then "[D]}". Because a later kind is searched only when no
-            // earlier kind is found after that point, a mix of kinds can skip some matches.
+            // Each search starts one character past the last match. The nearest "[S]}", "[N]}"
+            // or "[D]}" marker after that point is taken, so every match is visited in order.
             for (int pos = FindNextVariablePosition(calcs, -1); pos > -1; pos = FindNextVariablePosition(calcs, pos))
             {
                 string calcName = GetVariableCalcName(calcs, pos);
