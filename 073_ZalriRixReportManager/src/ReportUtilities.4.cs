@@ -432,13 +432,12 @@ namespace ZalriRix.ReportManager
 
                         sqlNum = 0;
                         sqlNum = tmpcalc.ToUpper().IndexOf("WHERE") + 6;
-                        // Date parameters "{#...}" become a fixed date literal. The two characters
-                        // before the brace are removed as well.
+                        // Date parameters "{#...}" become a fixed date literal.
                         while (tmpcalc.IndexOf("{#", sqlNum) > 0 && tmpcalc.IndexOf("}", sqlNum) > tmpcalc.IndexOf("{#", sqlNum))
                         {
                             sqlNum = tmpcalc.IndexOf("{#", sqlNum);
                             e = tmpcalc.IndexOf("}", sqlNum);
-                            tmpcalc = tmpcalc.Substring(0, Math.Min(tmpcalc.Length, sqlNum - 2)) + "#01/01/2008#" + tmpcalc.Substring(e + 1);
+                            tmpcalc = tmpcalc.Substring(0, Math.Min(tmpcalc.Length, sqlNum)) + "#01/01/2008#" + tmpcalc.Substring(e + 1);
                         }
 
                         string tmpfield = string.Empty;
