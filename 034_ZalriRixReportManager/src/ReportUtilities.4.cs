@@ -380,7 +380,7 @@ namespace ZalriRix.ReportManager
                     // is the start of the name, and LclPsn + Fld.Length - 1 is the first character
                     // after it.
                     ClcExp = ClcExp.Substring(0, Math.Min(ClcExp.Length, LclPsn - 1)) + RtnStr + ClcExp.Substring(LclPsn + Fld.Length - 1);
-                    LclPsn = ClcExp.IndexOf(Fld, LclPsn) + 1;
+                    LclPsn = ClcExp.ToLower().IndexOf(Fld, LclPsn) + 1;
                 }
             }
         }
