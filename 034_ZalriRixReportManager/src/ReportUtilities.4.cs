@@ -590,8 +590,17 @@ namespace ZalriRix.ReportManager
                                 break;
                             }
                         }
-                        Tmpr = Tmpr + TmpStr.Substring(0, Math.Min(TmpStr.Length, ECt - 1)) + GlobalValues.CrtLnf;
-                        AdjStr = TmpStr.Substring(ECt) + Ech + AdjStr;
+                        // With no space found, ECt is still 1, and the line is broken at Sze.
+                        if (ECt > 1 || Sze < 1)
+                        {
+                            Tmpr = Tmpr + TmpStr.Substring(0, Math.Min(TmpStr.Length, ECt - 1)) + GlobalValues.CrtLnf;
+                            AdjStr = TmpStr.Substring(ECt) + Ech + AdjStr;
+                        }
+                        else
+                        {
+                            Tmpr = Tmpr + TmpStr.Substring(0, Sze) + GlobalValues.CrtLnf;
+                            AdjStr = TmpStr.Substring(Sze) + Ech + AdjStr;
+                        }
                     }
                 }
                 else
