@@ -958,7 +958,8 @@ namespace ZalriRix.ReportManager
                 }
                 calcExpr = calcExpr.Substring(calcExpr.ToUpper().IndexOf("[SELECT"));
                 ECt = calcExpr.IndexOf(']') + 1;
-                while (calcExpr[ECt - 3].ToString() == "[") ECt = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, ECt + 1)) + 1;
+                while (ECt > 2 && calcExpr[ECt - 3].ToString() == "[") ECt = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, ECt + 1)) + 1;
+                if (ECt == 0) ECt = calcExpr.Length;
                 TmpStr = TmpStr + calcExpr.Substring(0, Math.Min(calcExpr.Length, ECt)) + "\t";
                 calcExpr = calcExpr.Substring(Math.Min(calcExpr.Length, ECt + 1));
             }
