@@ -794,7 +794,7 @@ namespace ZalriRix.ReportManager
             {
                 // A < followed by > is read as the single operator <>, so the right side starts
                 // two characters later.
-                if (EvlWrd[RlnPos + 1] == '>') { RlnOpr = "<>"; }
+                if (RlnPos + 1 < EvlWrd.Length && EvlWrd[RlnPos + 1] == '>') { RlnOpr = "<>"; }
                 else if (RlnPos >= 2 && EvlWrd[RlnPos - 2] == '>') { RlnOpr = "<>"; }
             }
 
