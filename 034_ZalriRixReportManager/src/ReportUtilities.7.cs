@@ -703,28 +703,28 @@ namespace ZalriRix.ReportManager
                                     {
                                         //.. Plain text block.
                                         sBG.Color = SetColorFromPen(sPen.Color);
-                                        // Plain text uses top and left from the header and
-                                        // converts them in place. Each further plain line converts
-                                        // the already converted values again.
-                                        top = ConvertPixels(top) + _offsetY;
+                                        // Plain text uses top and left from the header,
+                                        // converted for this line only.
+                                        int plainTop = ConvertPixels(top) + _offsetY;
+                                        int plainLeft = left;
                                         if (iAlign == PageObject.eAlignment.Right)
                                         {
                                             strFormat.Alignment = StringAlignment.Far;
                                             // Right-aligned plain text is anchored at the right
                                             // edge of the element.
-                                            left = elemLeft + elemWidth;
+                                            plainLeft = elemLeft + elemWidth;
                                         }
                                         else
                                         {
                                             strFormat.Alignment = StringAlignment.Near;
                                         }
-                                        left = ConvertPixels(left) + _offsetX;
+                                        plainLeft = ConvertPixels(plainLeft) + _offsetX;
                                         // A trailing space is added before the string is drawn and
                                         // measured.
                                         lineDat += " ";
                                         CharacterRange range = new CharacterRange(0, lineDat.Length);
                                         strFormat.SetMeasurableCharacterRanges(new CharacterRange[] { range });
-                                        gr.DrawString(lineDat, textFont, sBG, (float)left, (float)top, strFormat);
+                                        gr.DrawString(lineDat, textFont, sBG, (float)plainLeft, (float)plainTop, strFormat);
                                         lineDat = string.Empty;
                                     }
                                 }
