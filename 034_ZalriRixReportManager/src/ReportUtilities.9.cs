@@ -568,7 +568,7 @@ namespace ZalriRix.ReportManager
                 Int32 periodSubTitlePos = GlobalValues.RepSel.ToLower().IndexOf("period");
                 Int32 andPos = GlobalValues.RepSel.ToLower().Substring(periodSubTitlePos).IndexOf(" and ");
                 Int32 commaPos = GlobalValues.RepSel.ToLower().Substring(periodSubTitlePos).IndexOf(",");
-                if (andPos > -1)
+                if (andPos > -1 && (commaPos == -1 || andPos < commaPos))
                 {
                     String rightTitle = GlobalValues.RepSel.Substring(periodSubTitlePos + andPos);
                     // A space is added because rightTitle begins with " and ". In the comma case
