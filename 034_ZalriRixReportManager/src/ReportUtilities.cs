@@ -425,7 +425,7 @@ namespace ZalriRix.ReportManager
 
                                         #region -- Logical --
                                         case "Y":
-                                            RptWhr = RptWhr + Temps + ReportObjects.OpenParen[i] + AryFld + RelOp +
+                                            RptWhr = RptWhr + Temps + ReportObjects.OpenParen[i] + AryFld + RelOp + "'" +
                                                      DatVal.Substring(0, Math.Min(DatVal.Length, 1)).ToUpper() + " '" +
                                                      ReportObjects.CloseParen[i];
                                             if (bFixedRepSel == false)
