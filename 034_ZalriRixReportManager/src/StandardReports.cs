@@ -754,7 +754,7 @@ namespace ZalriRix.ReportManager
                     {
                         // A ']' with a '[' two characters before it is a short bracket inside the
                         // subquery, not the closing one, so the search goes on to the next ']'.
-                        RBrkPos = CalcFld.IndexOf("]", RBrkPos + 1);
+                        RBrkPos = CalcFld.IndexOf("]", RBrkPos) + 1;
                     }
                     CalcStr = CalcFld.Substring(0, System.Math.Min(CalcFld.Length, RBrkPos));
                     // retrieve only the field names
