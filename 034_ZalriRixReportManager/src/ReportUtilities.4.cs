@@ -722,7 +722,7 @@ namespace ZalriRix.ReportManager
                                     }
                                     ClcStr = ClcStr.Substring(ClcStr.ToUpper().IndexOf("[SELECT"));
                                     ECt = ClcStr.IndexOf(']') + 1;
-                                    while (ClcStr[ECt - 3].ToString() == "[") ECt = ClcStr.IndexOf("]", Math.Min(ClcStr.Length, ECt + 1)) + 1;
+                                    while (ClcStr[ECt - 3].ToString() == "[") ECt = ClcStr.IndexOf("]", Math.Min(ClcStr.Length, ECt)) + 1;
                                     TmpStr = ClcStr.Substring(0, Math.Min(ClcStr.Length, ECt));
                                     Rpt_Sql_Fld(TmpStr, ref HldFld, ref FldStr, ref TblStr, FdTbNm);
                                     ClcStr = ClcStr.Substring(Math.Min(ClcStr.Length, ECt + 1));
@@ -958,7 +958,7 @@ namespace ZalriRix.ReportManager
                 }
                 calcExpr = calcExpr.Substring(calcExpr.ToUpper().IndexOf("[SELECT"));
                 ECt = calcExpr.IndexOf(']') + 1;
-                while (ECt > 2 && calcExpr[ECt - 3].ToString() == "[") ECt = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, ECt + 1)) + 1;
+                while (ECt > 2 && calcExpr[ECt - 3].ToString() == "[") ECt = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, ECt)) + 1;
                 if (ECt == 0) ECt = calcExpr.Length;
                 TmpStr = TmpStr + calcExpr.Substring(0, Math.Min(calcExpr.Length, ECt)) + "\t";
                 calcExpr = calcExpr.Substring(Math.Min(calcExpr.Length, ECt + 1));
