@@ -226,7 +226,7 @@ namespace ZalriRix.ReportManager
                 // the search goes on to the next ']'.
                 while (Pos > 2 && calcExpr[Pos - 3].ToString() == "[")
                 {
-                    Pos = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, Pos + 1)) + 1;
+                    Pos = calcExpr.IndexOf("]", Math.Min(calcExpr.Length, Pos)) + 1;
                 }
                 if (Pos == 0) Pos = calcExpr.Length;
                 sqlStmts = sqlStmts + calcExpr.Substring(0, Math.Min(calcExpr.Length, Pos)) + "\t";
