@@ -1099,7 +1099,7 @@ namespace ZalriRix.ReportManager
                                     // the next ']'.
                                     while (ClcBrk[StrPos - 3].ToString() == "[")
                                     {
-                                        StrPos = ClcBrk.IndexOf("]", Math.Min(ClcBrk.Length, StrPos + 1)) + 1;
+                                        StrPos = ClcBrk.IndexOf("]", Math.Min(ClcBrk.Length, StrPos)) + 1;
                                     }
                                     SqlFld = ClcBrk.Substring(0, Math.Min(ClcBrk.Length, StrPos));
                                     Rpt_Sql_Fld(SqlFld, ref RefFld, ref FldStr, ref TblStr, FdTbNm);
