@@ -52,5 +52,15 @@ namespace Reporting.Tests
         {
             Assert.False(Within(() => ReportUtilities.IsValidSqlCalc("[SELECT actrec.jobnme FROM actrec WHERE actrec.recnum = 1")));
         }
+
+        [Fact]
+        public void Rpt_Sze_Txt_BreaksALineWithoutCommaOrSpaceAtTheWidth()
+        {
+            // A 70-character selection subtitle with nowhere to break it.
+            string text = new string('A', 50) + new string('B', 20);
+            ReportUtilities.Rpt_Sze_Txt(60, ref text, ",");
+
+            Assert.StartsWith(new string('A', 50) + new string('B', 10) + GlobalValues.CrtLnf + new string('B', 10), text);
+        }
     }
 }
