@@ -140,5 +140,54 @@ namespace Reporting.Tests
                 }
             }
         }
+
+        [SqlStubFact]
+        public void ProcessAlerts_ScheduledAlertIsRefusedWhenItsCriteriaFieldIsSecured()
+        {
+            company.Execute("INSERT INTO lgract (recnum, lngnme) VALUES (30, N'Payroll clearing')");
+            company.Execute("INSERT INTO altqry (usrnme, qrynme, nxtrun) VALUES (N'sa', N'Clearing', N'01/01/2020')");
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            using (Database database = server.GetDatabase(company.Name))
+            {
+                Server openServer = DatabaseConnection.Server;
+                Database openDatabase = DatabaseConnection.singleton.Database;
+                string openUser = GlobalValues.strUserID;
+                DatabaseConnection.Server = server;
+                DatabaseConnection.singleton.Database = database;
+                MiddleMan.LoadStaticColumnProperties(database);
+                MiddleMan.LoadStaticFieldProperties(database);
+                // A due alert of a user who may not see the account name, selecting on it.
+                GlobalValues.strUserID = "ann";
+                ReportUtilities.ScrLst = "lgract.lngnme";
+                AlertManager.AlertQuery query = AlertManager.InitializeAlert();
+                query.Database = database;
+                query.RecordNumber = decimal.Parse(ZalriRix.StringUtilities.MBString.ConvertToStringArray(database.ReadData("Select altqry.recnum From altqry Where altqry.qrynme = 'Clearing '").GetFieldData()[0])[1]);
+                query.User = SqlStub.User;
+                query.QueryName = "Clearing";
+                query.Status = AlertManager.QueryStatus.Active;
+                query.NextRun = "01/01/2020";
+                query.PrimaryTable = "lgract";
+                query.Tables = "lgract";
+                query.Fields = "lgract.recnum";
+                query.SelectFields = "lgract.lngnme";
+                query.SelectValues = "\t\tEqual\tPayroll clearing\t\t";
+                query.Output = AlertManager.AlertOutput.MyDashboard;
+                string failure;
+
+                try
+                {
+                    new AlertManager().ProcessAlerts(new List<AlertManager.AlertQuery> { query }, false, out failure);
+                    Assert.Empty(database.ReadData("Select alerts.recnum From alerts Where alerts.dscrpt = 'Clearing '").GetFieldData());
+                }
+                finally
+                {
+                    ReportUtilities.ScrLst = string.Empty;
+                    GlobalValues.strUserID = openUser;
+                    MiddleMan.FlushCaches();
+                    DatabaseConnection.singleton.Database = openDatabase;
+                    DatabaseConnection.Server = openServer;
+                }
+            }
+        }
     }
 }
