@@ -431,7 +431,7 @@ namespace ZalriRix.Reporting
                     // The same grouping as receivables, applied to service invoices by client.
                     // These totals go into the same Collected subtotal.
                     QryFld = "srvlin.extprc,srvinv.recnum,srvinv.invnum,srvinv.clnnum,reccln.clnnme,srvlin.gstamt,srvlin.pstamt,srvlin.hstamt,srvlin.actnum";
-                    QryStr = "Select " + QryFld + " from srvinv,srvlin,,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum" +
+                    QryStr = "Select " + QryFld + " from srvinv,srvlin,reccln,srvinv left join srvlin on srvinv.recnum = srvlin.recnum,srvinv inner join reccln On srvinv.clnnum = reccln.recnum" +
                                 " Where srvinv.status < 5 And srvinv.lgrrec > 0 And srvinv.actper = " + actper + " And srvinv.postyr = " + FscYrd01;
                     if (CnfStr01.Length > 0)
                         QryStr = QryStr + " And " + CnfStr01;
