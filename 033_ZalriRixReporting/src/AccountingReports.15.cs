@@ -184,13 +184,13 @@ namespace ZalriRix.Reporting
 						    {
 							    SclFld = SclFld + "lgrtrn.trndte";
 						    }
-						    rptSql = rptSql.Substring(0, TmpNxt-1) + SclFld;
+						    rptSql = (TmpNxt > 0 ? rptSql.Substring(0, TmpNxt-1) : rptSql + " ") + SclFld;
 						}
 						else if(GlobalValues.RptOpt == 2)
 						{
 							TmpNxt = rptSql.ToUpper().IndexOf("ORDER") + 1;
 							SclFld = "Order By lgrtrn.trndte";
-							rptSql = rptSql.Substring(0, TmpNxt-1) + SclFld;
+							rptSql = (TmpNxt > 0 ? rptSql.Substring(0, TmpNxt-1) : rptSql + " ") + SclFld;
 						}
 
 					}
