@@ -276,11 +276,13 @@ namespace ZalriRix.Reporting
                                 if (GlobalValues.UserSubjectToJobLevelSecurity)
                                 {
                                     i64RecNumTransaction = MBString.Str_Num_Val(MiddleMan.GetField(sqlc, "lgrtrn", "lgrrec", MBString.Str_Num_Val(Tmp[7]).ToString(), "recnum"));
-                                    isLedgerJobLevelSecurityForced = LedgerRecordViolatesJobSecurity(sqlc, ctrt, AccAct, i64RecNumTransaction);
+                                    isLedgerJobLevelSecurityForced = JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(sqlc, i64RecNumTransaction, true) || LedgerRecordViolatesJobSecurity(sqlc, ctrt, AccAct, i64RecNumTransaction);
                                 }
                                 if (isLedgerJobLevelSecurityForced)
                                 {
                                     blockedCount++;
+                                    TTDbt -= Dbt;
+                                    TTCdt -= Cdt;
                                     Tmp = new string[Tmp.GetUpperBound(0) + 1];
                                     i++;
                                     if (i < rowData.Count)
