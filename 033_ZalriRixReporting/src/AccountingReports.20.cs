@@ -122,11 +122,12 @@ namespace ZalriRix.Reporting
                     TmpDoc = GlobalValues.RptSql + " And lgrtrn.status < 3";
 
                     // RptOpt picks the sort order: 2 by transaction number, 3 by date, anything
-                    // else by record number.
+                    // else by record number. Every sort ends on recnum so that rows of one
+                    // deposit stay adjacent for the grouping loop below.
                     switch (GlobalValues.RptOpt)
                     {
-                        case 2: TmpDoc += " order by lgrtrn.trnnum"; break;
-                        case 3: TmpDoc += " order by lgrtrn.trndte"; break;
+                        case 2: TmpDoc += " order by lgrtrn.trnnum, lgrtrn.recnum"; break;
+                        case 3: TmpDoc += " order by lgrtrn.trndte, lgrtrn.recnum"; break;
                         default: TmpDoc += " order by lgrtrn.recnum"; break;
                     }
 
