@@ -911,7 +911,7 @@ namespace ZalriRix.Reporting
                                         {
                                             if (!HdrPrinted3)
                                             {
-                                                if (HdrPrinted1 || HdrPrinted2)
+                                                if (HdrPrinted1 || HdrPrinted2 || HdrPrinted4)
                                                 {
                                                     ReportUtilities.Rpt_Usg_Str(dbCommand, "", RptLns[11], RptUse, ref RptKey, ref LnCnt, ref GlobalValues.RptHdr);
                                                 }
