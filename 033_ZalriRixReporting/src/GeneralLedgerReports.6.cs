@@ -1494,7 +1494,7 @@ namespace ZalriRix.Reporting
 					RecSet[CustomRpt.FIVE]=MBString.Str_Fmt_Num(AmtPad,0);
 					RecSet[CustomRpt.SIX]=metadata1[2];
 					RecSet[CustomRpt.SEVEN]=MBString.Str_Num_Val(metadata2[1]).ToString();
-					RecSet[CustomRpt.EIGHT]=GetLedgerStatus(metadata2[4]);
+					RecSet[CustomRpt.EIGHT]=GetLedgerStatus(metadata1[4]);
 					RecSet[CustomRpt.NINE]=MBString.Str_Num_Val(metadata1[3]).ToString()+"-"+CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(),"source","srcnme",MBString.Str_Num_Val(metadata1[3]).ToString(),"recnum");
 					QryFlds="acrinv.recnum,acrinv.invnum,acrinv*status,acrinv*invttl,acrinv.amtpad,acrinv*glrrcd,acrinv*lgrrec,acrinv*glstat,acrinv*source";
 					ReportUtilities.Rpt_Usg_Str(connection, QryFlds,RptLns[26],RecSet,ref RptDta,ref Topline,ref GlobalValues.RptHdr);
