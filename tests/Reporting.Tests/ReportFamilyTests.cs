@@ -5,6 +5,7 @@ using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
 using ZalriRix.DataAccess;
+using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
 using ZalriRix.Reporting;
 
@@ -191,6 +192,29 @@ namespace Reporting.Tests
             string text = company.RunReport("01030021.rpf", fields, "", "", "", "", rows);
             Assert.Matches(@"5200\s+250\.00\s+0", text);
             Assert.Matches(@"Transaction total\s+250\.00\s+250\.00", text);
+        }
+        [SqlStubFact]
+        public void GeneralLedger_GeneralJournalByDate_RunsWithoutAGroupOrSortInTheReportFile()
+        {
+            int year = DateTime.Today.Year;
+            company.Execute("INSERT INTO lgract (recnum, shtnme, lngnme, acttyp, dbtcrd) VALUES (1020, N'Petty cash', N'Petty cash', 1, 1), (6200, N'Postage', N'Postage', 15, 1)");
+            company.Execute("INSERT INTO lgrtrn (trnnum, dscrpt, actprd, postyr, trndte) VALUES (N'J-10', N'Stamps', 10, @p0, @p1)", year, new DateTime(year, 10, 2));
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 1, 6200, @p0, 0 FROM lgrtrn WHERE trnnum = N'J-10'", 42m);
+            company.Execute("INSERT INTO lgtnln (recnum, linnum, lgract, dbtamt, crdamt) SELECT recnum, 2, 1020, 0, @p0 FROM lgrtrn WHERE trnnum = N'J-10'", 42m);
+            company.Execute("UPDATE fldlib SET relfld = N'lgrtrn.recnum' WHERE tblnam = N'lgtnln' AND fldnme = N'recnum'");
+            // The journal's fields: the line's account, sub-account, debit and credit at 8, 10, 12
+            // and 13, the note, status and source at 14 to 16.
+            string fields = "lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.entdte,lgrtrn.dscrpt,lgrtrn.actprd,lgrtrn.postyr,lgtnln.lgract,lgtnln.linnum," +
+                "lgtnln.subact,lgtnln.dscrpt,lgtnln.dbtamt,lgtnln.crdamt,lgrtrn.ntetxt,lgrtrn.status,lgrtrn.srcnum";
+            string[][] rows = Enumerable.Range(1, 15).Select(i => Row("Blank")).ToArray();
+            rows[1] = Row("Transaction", "lgrtrn.trnnum", "lgrtrn.dscrpt");
+
+            // The body reads the report's group and sort from its copy in the user's reports
+            // (Rpt_Cst_Sql), which has none. Option 2 sorts by date.
+            SaraCompany.WriteReport(PathHelper.UserCustomReportsFolderSQL(SqlStub.User) + "02050021.rpf", PathHelper.UserCustomReportFormsFolderSQL(SqlStub.User) + "report.frm", fields, "", rows);
+            string text = company.RunReport(2, "02050021.rpf", fields, "lgrtrn.actprd", "Between", "10", "10", rows);
+            Assert.DoesNotContain("Error in Rpt", text);
+            Assert.Matches(@"J-10\s+Stamps", text);
         }
         [SqlStubFact]
         public void Payroll_WorkersCompensation_ChargesTheRateOnTheSubjectWages()

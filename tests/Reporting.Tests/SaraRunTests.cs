@@ -79,6 +79,10 @@ namespace Reporting.Tests
         /// switch), with one criterion, and returns the text file it leaves.
         /// </summary>
         public string RunReport(string reportFile, string field, string criterion, string comparison, string value1, string value2, params string[][] rows)
+            => RunReport(0, reportFile, field, criterion, comparison, value1, value2, rows);
+
+        /// <summary>As RunReport, with the report option chosen.</summary>
+        public string RunReport(int option, string reportFile, string field, string criterion, string comparison, string value1, string value2, params string[][] rows)
         {
             WriteReport(Path.Combine(Folder, reportFile), Path.Combine(Folder, "report.frm"), field, criterion, rows);
             string output = "out/" + Path.GetFileNameWithoutExtension(reportFile) + ".txt";
@@ -89,7 +93,7 @@ namespace Reporting.Tests
                     "Criteria" + i + "ColumnOneValue", i == 1 ? value1 : "", "Criteria" + i + "ColumnTwoValue", i == 1 ? value2 : "" });
             for (int i = 1; i <= 5; i++)
                 arguments.AddRange(new[] { "Check" + i, "False" });
-            arguments.AddRange(new[] { "OptionSelected", "0" });
+            arguments.AddRange(new[] { "OptionSelected", option.ToString() });
             string console = RunSara(string.Concat(arguments.Select((a, i) => i % 2 == 0 ? " /" + a : " \"" + a + "\"")));
             string file = Path.Combine(Folder, output);
             Assert.True(File.Exists(file), console);
