@@ -63,6 +63,7 @@ namespace ZalriRix.Reporting
             int DtlCnt = 0;
 
             int PurChk = 0;
+            bool fldSaved = false;
 
             DDManager.SetReportCheckBox1(RptCk1);
             DDManager.SetReportCheckBox2(RptCk2);
@@ -108,9 +109,10 @@ namespace ZalriRix.Reporting
                     // Add job between select to rpfTmp clause
                     Itm_Str = ReportObjects.DataField1[1];
                     StrVal2 = ReportObjects.DataField2[1];
+                    fldSaved = true;
                     // The selection range is applied to the job number by pointing the first data
-                    // field at actrec.recnum. The caller's values saved above are put back after
-                    // the job loop.
+                    // field at actrec.recnum. The caller's values saved above are put back when
+                    // the report ends.
                     ReportObjects.DataField1[1] = "actrec.recnum";
                     ReportObjects.DataField2[1] = "actrec.recnum";
 
@@ -442,9 +444,6 @@ namespace ZalriRix.Reporting
 
                         } //end foreach
                     }
-
-                    ReportObjects.DataField1[1] = Itm_Str;
-                    ReportObjects.DataField2[1] = StrVal2;
                 }
             }
             catch (CustomErrorException error)
@@ -463,6 +462,14 @@ namespace ZalriRix.Reporting
             {
                 Sage.Diagnostics.Log.Exception(Fos_Err, "", "");
                 throw new CustomErrorException("Error in Rpt06011261. " + Fos_Err.Message);
+            }
+            finally
+            {
+                if (fldSaved)
+                {
+                    ReportObjects.DataField1[1] = Itm_Str;
+                    ReportObjects.DataField2[1] = StrVal2;
+                }
             }
 
         }  //RptExit06011261
