@@ -84,6 +84,7 @@ namespace Reporting.Tests
             {
                 ("06010121", ProjectManagementReports.Rpt06010121),
                 ("06011251", ProjectManagementReports.Rpt06011251),
+                ("06011261", ProjectManagementReports.Rpt06011261),
                 ("06040621", ProjectManagementReports.Rpt06040621),
             };
             string name = "pmreports_" + Guid.NewGuid().ToString("N").Substring(0, 8);
