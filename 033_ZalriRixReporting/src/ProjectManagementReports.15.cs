@@ -78,6 +78,7 @@ namespace ZalriRix.Reporting
 			string SavRptSelFlds = string.Empty;
 			string SavRptWhrFlds = string.Empty;
 			string SavRepSel = GlobalValues.RepSel;
+			bool fldSaved = false;
 
 
 			try
@@ -100,10 +101,11 @@ namespace ZalriRix.Reporting
 							break;
 					}
 
-					// The report select fields are saved here and restored at PROCESS_END, so that
+					// The report select fields are saved here and restored in the finally, so that
 					// later reports see the globals unchanged.
 					SavRptSelFlds = ReportObjects.DataField1[3];
 					SavRptWhrFlds = ReportObjects.DataField2[3];
+					fldSaved = true;
 					// Job number is placed in slot 3 so that the where builder filters on
 					// actrec.recnum.
 					ReportObjects.DataField1[3] = "actrec.recnum";
@@ -504,8 +506,6 @@ namespace ZalriRix.Reporting
 				// *************************************************************
 				// ** Restore the report select global values.
 				// *************************************************************
-				ReportObjects.DataField1[3] = SavRptSelFlds;
-				ReportObjects.DataField2[3] = SavRptWhrFlds;
 				GlobalValues.RepSel = SavRepSel;
 			}
 			catch (CustomErrorException ex)
@@ -524,6 +524,14 @@ namespace ZalriRix.Reporting
 			{
 				Log.Exception(ex, "", "");
 				throw new CustomErrorException("Error in Rpt06010731. " + ex.Message);
+			}
+			finally
+			{
+				if (fldSaved)
+				{
+					ReportObjects.DataField1[3] = SavRptSelFlds;
+					ReportObjects.DataField2[3] = SavRptWhrFlds;
+				}
 			}
 		}
 
