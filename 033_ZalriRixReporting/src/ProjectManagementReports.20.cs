@@ -425,6 +425,8 @@ namespace ZalriRix.Reporting
                        /*End Of Report Printing                                                     */
                        ReportUtilities.Rpt_End_Rpt(Cnn, ref RdrHdr);
                        LinCnt = 0;
+                       Rec_cnt = 0;
+                       LstDiv = 0;
                        // A fresh row array of the same size is created for the next job.
                        RptRws = new string[RptRws.GetUpperBound(0) + 1];
                 }      // All Report Lines
