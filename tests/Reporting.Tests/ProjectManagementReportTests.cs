@@ -76,6 +76,22 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void CommittedCostDeveloper_TwoJobsInOneDivision_EachJobPrintsTheDivision()
+        {
+            // Jobs 91 and 92 each budget code 970 of division 97; the second job starts in the
+            // division the first one ended in. Each job's Grading line prints under the heading.
+            company.Execute("INSERT INTO cstdiv (recnum, divnme) VALUES (97, N'Sitework')");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme, divnum) VALUES (970, N'Grading', 97)");
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (91, N'North Lot', 4), (92, N'South Lot', 4)");
+            company.Execute("INSERT INTO bdglin (recnum, cstcde, ttlbdg) VALUES (91, 970, 100), (92, 970, 200)");
+
+            string text = company.RunReport("06011251.rpf", "actrec.recnum", "actrec.recnum", "Between", "91", "92",
+                new[] { "Division", "sbcgln*divnum", "sbcgln*divnme" }, new[] { "Code", "sbcgln*cstcde", "sbcgln*cdedsc", "sbcgln*budchg" },
+                new[] { "Blank" }, new[] { "Blank" }, new[] { "Blank" }, new[] { "Total", "Job total", "sbcgln*budchg" });
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(text, @"Sitework\s*\n\s*970\.000\s+Grading").Count);
+        }
+
+        [SqlStubFact]
         public void JobReports_NoJobFound_PutBackTheCallersDataField()
         {
             // Each body points the first criterion at actrec.recnum while it runs. A company with
