@@ -2488,8 +2488,9 @@ namespace ZalriRix.Reporting
           }
           Clc = StandardReports.Rpt_Fld_Clc();
           Cnd = StandardReports.Rpt_Whr_Fld();
+          TotTtl = GlobalValues.AllFld;
           TotTtl = TotTtl + Clc + Cnd;
-          // TotTtl starts empty, so only the calculated and condition fields are checked.
+          // The report's fields, its calculated fields and its condition fields are checked.
           if (StandardReports.Rpt_Chk_Scr(ref TotTtl) == -1)
           {
             PrintingStopLight.IsRed = true;
