@@ -451,7 +451,8 @@ namespace ZalriRix.Reporting
       string RptHdr, TotHdr;
       string DtlTxt;
       string VndNme;
-      string SavFld1, SavFld2;
+      string SavFld1 = string.Empty, SavFld2 = string.Empty;
+      bool fldSaved = false;
       string periodFilter;
       string detailRows;
       Int32 PthCnt;
@@ -507,6 +508,7 @@ namespace ZalriRix.Reporting
           // here. The saved values are restored after the report prints.
           SavFld1 = ReportObjects.DataField1[1];
           SavFld2 = ReportObjects.DataField2[1];
+          fldSaved = true;
           ReportObjects.DataField1[1] = "lgtnln.subact";
           ReportObjects.DataField2[1] = "lgtnln.subact";
           ReportUtilities.Rpt_Cst_Sql( connection, "lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref Cnd, true );
@@ -635,9 +637,6 @@ namespace ZalriRix.Reporting
               ReportUtilities.Rpt_End_Rpt(connection, ref RptHdr);
             }
           }
-          // Restoring the user's data field is skipped if an exception leaves the block.
-          ReportObjects.DataField1[1] = SavFld1;
-          ReportObjects.DataField2[1] = SavFld2;
         } //end using connection
       } catch (CustomErrorException e)
       {
@@ -655,6 +654,15 @@ namespace ZalriRix.Reporting
       {
         Log.Exception(e,"","");
         throw new CustomErrorException("Error in Rpt04010441. " + e.Message);
+      }
+      finally
+      {
+        // The user's data field is put back however the report ends, once it was saved.
+        if (fldSaved)
+        {
+          ReportObjects.DataField1[1] = SavFld1;
+          ReportObjects.DataField2[1] = SavFld2;
+        }
       }
     }
 
@@ -1059,7 +1067,8 @@ namespace ZalriRix.Reporting
       string RptHdr, TotHdr;
       string DtlTxt;
       string VndNme;
-      string SavFld1, SavFld2;
+      string SavFld1 = string.Empty, SavFld2 = string.Empty;
+      bool fldSaved = false;
       string periodFilter;
       string detailRows;
       Int32 PthCnt;
@@ -1108,6 +1117,7 @@ namespace ZalriRix.Reporting
           Qry = "Select lgtnln.subact,lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgtnln.lgract,lgtnln.dbtamt,lgtnln.crdamt from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum ";
           SavFld1 = ReportObjects.DataField1[1];
           SavFld2 = ReportObjects.DataField2[1];
+          fldSaved = true;
           ReportObjects.DataField1[1] = "lgtnln.subact";
           ReportObjects.DataField2[1] = "lgtnln.subact";
           ReportUtilities.Rpt_Cst_Sql( connection, "lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref Cnd, true );
@@ -1219,8 +1229,6 @@ namespace ZalriRix.Reporting
               ReportUtilities.Rpt_End_Rpt(connection, ref RptHdr);
             }
           }
-          ReportObjects.DataField1[1] = SavFld1;
-          ReportObjects.DataField2[1] = SavFld2;
         } //end using connection
       } catch (CustomErrorException e)
       {
@@ -1236,6 +1244,15 @@ namespace ZalriRix.Reporting
       {
         Log.Exception(e,"","");
         throw new CustomErrorException("Error in Rpt04010431. " + e.Message);
+      }
+      finally
+      {
+        // The user's data field is put back however the report ends, once it was saved.
+        if (fldSaved)
+        {
+          ReportObjects.DataField1[1] = SavFld1;
+          ReportObjects.DataField2[1] = SavFld2;
+        }
       }
     }
         /// <summary>
@@ -1265,7 +1282,8 @@ namespace ZalriRix.Reporting
       string RptHdr, TotHdr;
       string DtlTxt;
       string VndNme;
-      string SavFld1, SavFld2;
+      string SavFld1 = string.Empty, SavFld2 = string.Empty;
+      bool fldSaved = false;
       string periodFilter;
       string detailRows;
       Int32 PthCnt;
@@ -1313,6 +1331,7 @@ namespace ZalriRix.Reporting
           Qry = "Select lgtnln.subact,lgrtrn.recnum,lgrtrn.trnnum,lgrtrn.trndte,lgrtrn.dscrpt,lgtnln.lgract,lgtnln.dbtamt,lgtnln.crdamt from lgtnln,lgrtrn,lgtnln inner join lgrtrn on lgtnln.recnum = lgrtrn.recnum ";
           SavFld1 = ReportObjects.DataField1[1];
           SavFld2 = ReportObjects.DataField2[1];
+          fldSaved = true;
           ReportObjects.DataField1[1] = "lgtnln.subact";
           ReportObjects.DataField2[1] = "lgtnln.subact";
           ReportUtilities.Rpt_Cst_Sql( connection, "lgtnln.subact,lgrtrn.actprd,lgrtrn.trndte", ref Cnd, true );
@@ -1424,8 +1443,6 @@ namespace ZalriRix.Reporting
               ReportUtilities.Rpt_End_Rpt(connection, ref RptHdr); 
             }
           }
-          ReportObjects.DataField1[1] = SavFld1;
-          ReportObjects.DataField2[1] = SavFld2;
         } //end using connection
       } catch (CustomErrorException e)
       {
@@ -1441,6 +1458,15 @@ namespace ZalriRix.Reporting
       {
         Log.Exception(e,"","");
         throw new CustomErrorException("Error in Rpt04010421. " + e.Message);
+      }
+      finally
+      {
+        // The user's data field is put back however the report ends, once it was saved.
+        if (fldSaved)
+        {
+          ReportObjects.DataField1[1] = SavFld1;
+          ReportObjects.DataField2[1] = SavFld2;
+        }
       }
     }
         /// <summary>
