@@ -171,7 +171,7 @@ namespace ZalriRix.Reporting
                     string SQL_Ps2 = "Where lgrtrn.status < 3 " +
                                       "and lgtnln.lgract = " +
                                       ZalriRix.ReportManager.GlobalValues.LgrDed[1].ToString() + " " +
-                                      "And " + W_Fld + " " +
+                                      (W_Fld != "" ? "And " + W_Fld + " " : "") +
                                       "Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
 
                     string SQL_Ps1 = Qs + SQL_Ps2;
@@ -207,6 +207,12 @@ namespace ZalriRix.Reporting
                         if (UB00 == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[1] = tmpField1;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[1] = tmpField2;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[2] = tmpField3;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[2] = tmpField4;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[3] = tmpField5;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[3] = tmpField6;
                             throw new NoRecordsFoundException();
                         }
 
@@ -695,6 +701,12 @@ namespace ZalriRix.Reporting
                         if (UB00 == 0)
                         {
                             PrintingStopLight.IsRed = true;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[1] = tmpField1;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[1] = tmpField2;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[2] = tmpField3;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[2] = tmpField4;
+                            ZalriRix.ReportManager.ReportObjects.DataField1[3] = tmpField5;
+                            ZalriRix.ReportManager.ReportObjects.DataField2[3] = tmpField6;
                             throw new NoRecordsFoundException();
                         }
 
