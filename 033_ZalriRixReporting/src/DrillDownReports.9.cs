@@ -169,7 +169,7 @@ namespace ZalriRix.Reporting
                 }
                 else
                 {
-                    InvSql = "Select " + AcrInv + " From srvinv,reccln,srvinv inner join reccln on srvinv.clnnum = reccln.recnum Where srvinv.status <> 5 And " + GlobalValues.RepWhr + " Order By srvinv.clnnum";
+                    InvSql = "Select " + AcrInv + " From srvinv,reccln,srvinv inner join reccln on srvinv.clnnum = reccln.recnum Where srvinv.status < 5 And " + GlobalValues.RepWhr + " Order By srvinv.clnnum";
                 }
 
                 Tag = new string[8];
