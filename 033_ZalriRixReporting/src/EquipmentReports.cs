@@ -142,7 +142,7 @@ namespace ZalriRix.Reporting
 
           // Only postings with status below 3 on the chosen ledger account are read. Sorting by
           // subaccount first is what lets the loop below group rows by equipment unit.
-          nonFormattedString = nonFormattedString + "Where lgrtrn.status < 3 and lgtnln.lgract = " + AccNum.ToString() + " And " + StrCri + " Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
+          nonFormattedString = nonFormattedString + "Where lgrtrn.status < 3 and lgtnln.lgract = " + AccNum.ToString() + (StrCri == "" ? "" : " And " + StrCri) + " Order By lgtnln.subact,lgtnln.recnum,lgtnln.linnum";
 
           sTemp = UTIL_Globals.AllFld;
           sTemp = sTemp + ",eqpmnt.eqpnme";
@@ -434,7 +434,7 @@ namespace ZalriRix.Reporting
           switch (UTIL_Globals.RptOpt)
           {
             case 1:
-              sqlselstringFormatted = sqlselstringFormatted + ",eqpmnt,begcap";
+              sqlselstringFormatted = sqlselstringFormatted + ",eqpmnt.begcap";
               break;
             case 2:
               sqlselstringFormatted = sqlselstringFormatted + ",eqpmnt.begdep";
