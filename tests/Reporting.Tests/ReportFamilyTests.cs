@@ -68,6 +68,41 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void Payables_Vendor1099Amounts_RefusesAUserWhoMayNotSeeTheTaxId()
+        {
+            // A user who is no supervisor, with the vendor's tax id among the fields hidden from him.
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    GlobalValues.strUserID = "clerk";
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.RepClc = "";
+                    GlobalValues.AllFld = "actpay.recnum,actpay.vndnme,actpay.fedidn";
+                    GlobalValues.RptSql = "Select actpay.recnum,actpay.vndnme,actpay.fedidn from actpay";
+                    ReportUtilities.ScrLst = "actpay.fedidn\t";
+                    var refused = Assert.Throws<CustomErrorException>(() => PayableReports.Rpt04010161(Enumerable.Repeat("", 10).ToArray(), null));
+                    Assert.Contains("security access", refused.Message);
+                }
+                finally
+                {
+                    ReportUtilities.ScrLst = string.Empty;
+                    GlobalValues.strUserID = "";
+                    GlobalValues.AllFld = "";
+                    GlobalValues.RptSql = "";
+                    GlobalValues.RepClc = "";
+                    ReportObjects.Initialize();
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                }
+            }
+        }
+
+        [SqlStubFact]
         public void Payroll_DailyPayrollByJob_TotalsTheJobsWages()
         {
             company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (7, N'Main Street', 4)");
