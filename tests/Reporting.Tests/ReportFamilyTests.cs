@@ -424,5 +424,38 @@ namespace Reporting.Tests
                 Row("Total", "Job total", "acrinv*budget", "acrinv*contrc", "acrinv*billamt", "acrinv*percnt", "acrinv*balnce"), Row("Blank"), Row("Blank"));
             Assert.Matches(@"Job total\s+1,000\.00\s+1,000\.00\s+400\.00\s+40\.00\s+600\.00", text);
         }
+
+        [SqlStubFact]
+        public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
+        {
+            // The period-zero run with no criterion entered; the receivables account (0 here) has no
+            // ledger lines.
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.RptCk1 = 1;
+                    // Sara turns the stop light back before each report (038 CScheduledReport.Init.cs).
+                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                    for (int i = 1; i <= 3; i++)
+                        ReportObjects.DataField1[i] = ReportObjects.DataField2[i] = "actrec.recnum";
+                    Assert.Throws<NoRecordsFoundException>(() => ReceivableReports.Rpt03010421(Enumerable.Repeat("", 12).ToArray(), null));
+                    for (int i = 1; i <= 3; i++)
+                        Assert.Equal("actrec.recnum actrec.recnum", ReportObjects.DataField1[i] + " " + ReportObjects.DataField2[i]);
+                }
+                finally
+                {
+                    GlobalValues.RptCk1 = 0;
+                    ReportObjects.Initialize();
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                }
+            }
+        }
     }
 }
