@@ -71,12 +71,10 @@ namespace Reporting.Tests
         public void Payables_Vendor1099Amounts_RefusesAUserWhoMayNotSeeTheTaxId()
         {
             // A user who is no supervisor, with the vendor's tax id among the fields hidden from him.
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            OnOwnCompany("vendor1099_", () =>
             {
                 try
                 {
-                    DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
                     ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
                     ReportObjects.Initialize();
                     GlobalValues.strUserID = "clerk";
@@ -96,10 +94,8 @@ namespace Reporting.Tests
                     GlobalValues.RptSql = "";
                     GlobalValues.RepClc = "";
                     ReportObjects.Initialize();
-                    DatabaseConnection.singleton.Database = null;
-                    DatabaseConnection.Server = null;
                 }
-            }
+            });
         }
 
         [SqlStubFact]
@@ -356,13 +352,10 @@ namespace Reporting.Tests
         {
             // The body points the first criterion at employ.recnum while it runs; a company with
             // no employee makes it end with NoRecordsFoundException.
-            string name = "ehtreport_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            OnOwnCompany("ehtreport_", () =>
             {
                 try
                 {
-                    DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
                     ReportObjects.Initialize();
                     ReportObjects.DataField1[1] = "employ.lstnme";
                     ReportObjects.DataField2[1] = "employ.lstnme";
@@ -373,17 +366,9 @@ namespace Reporting.Tests
                 }
                 finally
                 {
-                    DatabaseConnection.singleton.Database = null;
-                    DatabaseConnection.Server = null;
                     ReportObjects.Initialize();
-                    MiddleMan.FlushCaches();
-                    if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
                 }
-            }
+            });
         }
         [SqlStubFact]
         public void Payroll_CertifiedPayroll_CountsACheckOnTwoJobsOnceInTheGrandTotals()
@@ -428,14 +413,11 @@ namespace Reporting.Tests
         [SqlStubFact]
         public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
         {
-            // The period-zero run with no criterion entered; the receivables account (0 here) has no
-            // ledger lines.
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            // The period-zero run with no criterion entered, on a company without ledger lines.
+            OnOwnCompany("receivables_", () =>
             {
                 try
                 {
-                    DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = server.GetDatabase(company.Name);
                     ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
                     ReportObjects.Initialize();
                     GlobalValues.RptHdr = "";
@@ -452,8 +434,35 @@ namespace Reporting.Tests
                 {
                     GlobalValues.RptCk1 = 0;
                     ReportObjects.Initialize();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs the body with a new company of its own open as the main program opens one, then
+        /// drops it; the shared company stays free of this process's connection mutexes.
+        /// </summary>
+        private static void OnOwnCompany(string prefix, Action body)
+        {
+            string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
+                    body();
+                }
+                finally
+                {
                     DatabaseConnection.singleton.Database = null;
                     DatabaseConnection.Server = null;
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
                 }
             }
         }
