@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Data.Tests;
-using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
 using ZalriRix.DataAccess;
@@ -103,13 +102,10 @@ namespace Reporting.Tests
                 ("06011261", ProjectManagementReports.Rpt06011261),
                 ("06040621", ProjectManagementReports.Rpt06040621),
             };
-            string name = "pmreports_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            SaraCompany.OnOwnCompany("pmreports_", () =>
             {
                 try
                 {
-                    DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
                     foreach (var report in reports)
                     {
                         ReportObjects.Initialize();
@@ -122,17 +118,9 @@ namespace Reporting.Tests
                 }
                 finally
                 {
-                    DatabaseConnection.singleton.Database = null;
-                    DatabaseConnection.Server = null;
                     ReportObjects.Initialize();
-                    MiddleMan.FlushCaches();
-                    if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
                 }
-            }
+            });
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using Data.Tests;
-using NorveTor.Database;
-using NorveTor.SQL;
 using Xunit;
-using ZalriRix.DataAccess;
 using ZalriRix.PathUtilities;
 using ZalriRix.ReportManager;
 using ZalriRix.Reporting;
@@ -71,7 +68,7 @@ namespace Reporting.Tests
         public void Payables_Vendor1099Amounts_RefusesAUserWhoMayNotSeeTheTaxId()
         {
             // A user who is no supervisor, with the vendor's tax id among the fields hidden from him.
-            OnOwnCompany("vendor1099_", () =>
+            SaraCompany.OnOwnCompany("vendor1099_", () =>
             {
                 try
                 {
@@ -352,7 +349,7 @@ namespace Reporting.Tests
         {
             // The body points the first criterion at employ.recnum while it runs; a company with
             // no employee makes it end with NoRecordsFoundException.
-            OnOwnCompany("ehtreport_", () =>
+            SaraCompany.OnOwnCompany("ehtreport_", () =>
             {
                 try
                 {
@@ -414,7 +411,7 @@ namespace Reporting.Tests
         public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
         {
             // The period-zero run with no criterion entered, on a company without ledger lines.
-            OnOwnCompany("receivables_", () =>
+            SaraCompany.OnOwnCompany("receivables_", () =>
             {
                 try
                 {
@@ -436,35 +433,6 @@ namespace Reporting.Tests
                     ReportObjects.Initialize();
                 }
             });
-        }
-
-        /// <summary>
-        /// Runs the body with a new company of its own open as the main program opens one, then
-        /// drops it; the shared company stays free of this process's connection mutexes.
-        /// </summary>
-        private static void OnOwnCompany(string prefix, Action body)
-        {
-            string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
-            {
-                try
-                {
-                    DatabaseConnection.Server = server;
-                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
-                    body();
-                }
-                finally
-                {
-                    DatabaseConnection.singleton.Database = null;
-                    DatabaseConnection.Server = null;
-                    MiddleMan.FlushCaches();
-                    if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
-                }
-            }
         }
     }
 }

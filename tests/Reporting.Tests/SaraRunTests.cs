@@ -120,6 +120,35 @@ namespace Reporting.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the body with a new company of its own open as the main program opens one, then
+        /// drops it; the shared company stays free of this process's connection mutexes.
+        /// </summary>
+        public static void OnOwnCompany(string prefix, Action body)
+        {
+            string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates);
+                    body();
+                }
+                finally
+                {
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    MiddleMan.FlushCaches();
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
+
         public void Dispose()
         {
             MiddleMan.FlushCaches();
