@@ -104,16 +104,8 @@ namespace Reporting.Tests
         public void ProcessAlerts_ShowsTheDisplayFieldsWhenSortedOnAnotherField()
         {
             company.Execute("INSERT INTO lgract (recnum, lngnme) VALUES (10, N'Petty cash'), (20, N'Undeposited funds')");
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
-            using (Database database = server.GetDatabase(company.Name))
+            OnCompanyAsSaamOpensIt(database =>
             {
-                // The company opened as Saam opens it before it runs the alerts.
-                Server openServer = DatabaseConnection.Server;
-                Database openDatabase = DatabaseConnection.singleton.Database;
-                DatabaseConnection.Server = server;
-                DatabaseConnection.singleton.Database = database;
-                MiddleMan.LoadStaticColumnProperties(database);
-                MiddleMan.LoadStaticFieldProperties(database);
                 AlertManager.AlertQuery query = AlertManager.InitializeAlert();
                 query.Database = database;
                 query.User = SqlStub.User;
@@ -126,19 +118,10 @@ namespace Reporting.Tests
                 var alerts = new AlertManager();
                 string failure;
 
-                try
-                {
-                    Assert.True(alerts.ProcessAlerts(new List<AlertManager.AlertQuery> { query }, true, out failure), failure);
-                    Assert.StartsWith("Petty cash" + GlobalValues.CHR165 + GlobalValues.CHR167 + "Undeposited funds" + GlobalValues.CHR165 + GlobalValues.CHR167,
-                        alerts.testNotification.DisplayGridData);
-                }
-                finally
-                {
-                    MiddleMan.FlushCaches();
-                    DatabaseConnection.singleton.Database = openDatabase;
-                    DatabaseConnection.Server = openServer;
-                }
-            }
+                Assert.True(alerts.ProcessAlerts(new List<AlertManager.AlertQuery> { query }, true, out failure), failure);
+                Assert.StartsWith("Petty cash" + GlobalValues.CHR165 + GlobalValues.CHR167 + "Undeposited funds" + GlobalValues.CHR165 + GlobalValues.CHR167,
+                    alerts.testNotification.DisplayGridData);
+            });
         }
 
         [SqlStubFact]
@@ -146,16 +129,9 @@ namespace Reporting.Tests
         {
             company.Execute("INSERT INTO lgract (recnum, lngnme) VALUES (30, N'Payroll clearing')");
             company.Execute("INSERT INTO altqry (usrnme, qrynme, nxtrun) VALUES (N'sa', N'Clearing', N'01/01/2020')");
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
-            using (Database database = server.GetDatabase(company.Name))
+            OnCompanyAsSaamOpensIt(database =>
             {
-                Server openServer = DatabaseConnection.Server;
-                Database openDatabase = DatabaseConnection.singleton.Database;
                 string openUser = GlobalValues.strUserID;
-                DatabaseConnection.Server = server;
-                DatabaseConnection.singleton.Database = database;
-                MiddleMan.LoadStaticColumnProperties(database);
-                MiddleMan.LoadStaticFieldProperties(database);
                 // A due alert of a user who may not see the account name, selecting on it.
                 GlobalValues.strUserID = "ann";
                 ReportUtilities.ScrLst = "lgract.lngnme";
@@ -183,6 +159,32 @@ namespace Reporting.Tests
                 {
                     ReportUtilities.ScrLst = string.Empty;
                     GlobalValues.strUserID = openUser;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs the body with the company opened as Saam opens it before it runs the alerts, then
+        /// puts back the company that was open.
+        /// </summary>
+        private void OnCompanyAsSaamOpensIt(Action<Database> body)
+        {
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            using (Database database = server.GetDatabase(company.Name))
+            {
+                Server openServer = DatabaseConnection.Server;
+                Database openDatabase = DatabaseConnection.singleton.Database;
+                DatabaseConnection.Server = server;
+                DatabaseConnection.singleton.Database = database;
+                MiddleMan.LoadStaticColumnProperties(database);
+                MiddleMan.LoadStaticFieldProperties(database);
+
+                try
+                {
+                    body(database);
+                }
+                finally
+                {
                     MiddleMan.FlushCaches();
                     DatabaseConnection.singleton.Database = openDatabase;
                     DatabaseConnection.Server = openServer;
