@@ -50,20 +50,29 @@ namespace ZalriRix.SharedWithWebApi
             }
         }
 
+        /// <summary>
+        /// The company's maintenance semaphore, opened once per process under the one name that
+        /// setting, testing and clearing maintenance share. Outside the cloud environment, the
+        /// Global\ prefix shares the flag across sessions and app pools.
+        /// </summary>
+        private static Semaphore NamedSemaphore(string companyName)
+        {
+            Semaphore semaphore;
+            if (!namedSemaphores.TryGetValue(companyName, out semaphore))
+            {
+                var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
+                semaphore = new Semaphore(1, 1, mutexName);
+                namedSemaphores.Add(companyName, semaphore);
+            }
+            return semaphore;
+        }
+
         public static bool InMaintenanceMode(string companyName)
         {
             lock (locker)
             {
                 companyName = companyName.FileSystemClean();
-                Semaphore semaphore;
-                if (!namedSemaphores.TryGetValue(companyName, out semaphore))
-                {
-                    // This is opened under the same name that SetMaintenanceMode uses, so both
-                    // refer to the same kernel object.
-                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
-                    semaphore = new Semaphore(1, 1, mutexName);
-                    namedSemaphores.Add(companyName, semaphore);
-                }
+                Semaphore semaphore = NamedSemaphore(companyName);
                 // A zero-timeout wait tests whether the semaphore is held and takes nothing: if it
                 // gets the count, it releases it straight away.
                 if (semaphore.WaitOne(0))
@@ -96,15 +105,7 @@ namespace ZalriRix.SharedWithWebApi
             lock (locker)
             {
                 companyName = companyName.FileSystemClean();
-                Semaphore semaphore;
-                if (!namedSemaphores.TryGetValue(companyName, out semaphore))
-                {
-                    // Outside the cloud environment, the Global\ prefix shares the flag across
-                    // sessions and app pools.
-                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
-                    semaphore = new Semaphore(1, 1, mutexName);
-                    namedSemaphores.Add(companyName, semaphore);
-                }
+                Semaphore semaphore = NamedSemaphore(companyName);
                 // Takes the single count and does not release it, so maintenance stays on until
                 // ClearMaintenanceMode releases the count.
                 semaphore.WaitOne(0);
@@ -143,13 +144,7 @@ namespace ZalriRix.SharedWithWebApi
                 companyName = companyName.FileSystemClean();
                 string fileName = Path.Combine(DirectoryName, companyName);
                 File.Delete(fileName);
-                Semaphore semaphore;
-                if (!namedSemaphores.TryGetValue(companyName, out semaphore))
-                {
-                    var mutexName = !Sage.Environment.Machine.IsSageCloud() ? $@"Global\{companyName}" : companyName; // IIS app pool prevention
-                    semaphore = new Semaphore(1, 1, mutexName);
-                    namedSemaphores.Add(companyName, semaphore);
-                }
+                Semaphore semaphore = NamedSemaphore(companyName);
                 // Releasing when nothing is held throws SemaphoreFullException; ignoring it makes a
                 // clear call harmless when the company is not in maintenance.
                 try { semaphore.Release(); } catch (SemaphoreFullException) { }
