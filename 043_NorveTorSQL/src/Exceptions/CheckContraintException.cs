@@ -95,8 +95,8 @@ namespace NorveTor.SQL.Exceptions
 
         static CheckConstraint GetCheckConstraintInfo(Database database, string constaintName)
         {
-            // The lock covers both the one-time fill and the lookup, so concurrent failures load
-            // the catalog only once.
+            // The lock covers both the fill and the lookup, so concurrent failures load the
+            // catalog only once.
             lock (checkConstraintInfo)
             {
                 // The cache is filled when empty or when the name is missing, so a constraint
@@ -137,12 +137,11 @@ LEFT JOIN sys.columns C with (nolock) ON C.object_id = T.object_id AND C.column_
                         }
                     }
                 }
-            }
-            // Returns null when the name is still unknown after a reload.
-            CheckConstraint found;
-            lock (checkConstraintInfo)
+                // Returns null when the name is still unknown after a reload.
+                CheckConstraint found;
                 checkConstraintInfo.TryGetValue(constaintName, out found);
-            return found;
+                return found;
+            }
         }
 
         class CheckConstraint
