@@ -628,12 +628,13 @@ namespace ZalriRix.MasterBuilder.Data
                 }
                 RowData rows = MiddleMan.ReadData(connection, sqlstatement);
                 List<string> fields = rows.GetFieldData();
-                // Duplicates are checked against the text as it stood before this loop.
-                string existing = limits.ToString();
+                // Duplicates are checked against the codes already in the list.
+                List<string> existing = limits.ToString().Split(',').ToList();
                 foreach (var field in fields)
                 {
                     if (!existing.Contains(field))
                     {
+                        existing.Add(field);
                         limits.Append(field).Append(",");
                     }
                 }
