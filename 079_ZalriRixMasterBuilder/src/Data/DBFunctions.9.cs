@@ -960,7 +960,7 @@ namespace ZalriRix.MasterBuilder.Data
                     //is the line table in the list of tables related to the job table (one in which we can use job-level security checks?)
                     if (JobSecurity.TablesRelatedToJob.Contains(lineTableName.ToLower()))
                     {
-                        fieldToLookup = JobSecurity.GetFieldRelatedToJob(headerTableName.ToLower());
+                        fieldToLookup = JobSecurity.GetFieldRelatedToJob(lineTableName.ToLower());
                     }
 
                     //find the job rec nums...
