@@ -3239,10 +3239,10 @@ namespace ZalriRix.MasterBuilder.Data
                                             {
                                                 if (statusGeneralJournalTransactionHeader < 3)
                                                 {
-                                                    GL.Dbs_Lgr_Upd(transaction, LedgerProps.LgrDed, payrollAdjustmentLine.Item3, payrollAdjustmentLine.Item5 - adjustmentAmount, periodGeneralJournalTransactionHeader, yearGeneralJournalTransactionHeader);
+                                                    GL.Dbs_Lgr_Upd(transaction, LedgerProps.LgrDed, payrollAdjustmentLine.Item3, adjustmentAmount - payrollAdjustmentLine.Item5, periodGeneralJournalTransactionHeader, yearGeneralJournalTransactionHeader);
                                                     if (payrollAdjustmentLine.Item4 > 0)
                                                     {
-                                                        GL.Dbs_Upd_Sub(transaction, LedgerProps.LgrDed, payrollAdjustmentLine.Item3, payrollAdjustmentLine.Item4, payrollAdjustmentLine.Item5 - adjustmentAmount, periodGeneralJournalTransactionHeader, yearGeneralJournalTransactionHeader);
+                                                        GL.Dbs_Upd_Sub(transaction, LedgerProps.LgrDed, payrollAdjustmentLine.Item3, payrollAdjustmentLine.Item4, adjustmentAmount - payrollAdjustmentLine.Item5, periodGeneralJournalTransactionHeader, yearGeneralJournalTransactionHeader);
                                                     }
                                                 }
                                             }
