@@ -619,7 +619,7 @@ namespace ZalriRix.MasterBuilder.Data
 					//make sure we don't already have payments after the appropriate year...
 					sql = "Select recnum from srvpmt " +
 					"where postyr > " + maxFiscalYear.ToString() + " and recnum = " + MBString.Str_Num_Val(cur[1]).ToString();
-					if (DBQueryFunctions.Dbs_Qry_Cnt(GlobalConstants.DtaPth, sql) == 0)
+					if (maxFiscalYear <= 0 || DBQueryFunctions.Dbs_Qry_Cnt(GlobalConstants.DtaPth, sql) == 0)
 					{
 						numberInvoicesRemoved = numberInvoicesRemoved + 1;
 						Application.DoEvents(); // needed to get screen refreshed
