@@ -107,6 +107,8 @@ namespace ZalriRix.MasterBuilder.Data
 
     public void Dispose()
     {
+      connection?.Dispose();
+      connection = null;
     }
 
     #endregion
