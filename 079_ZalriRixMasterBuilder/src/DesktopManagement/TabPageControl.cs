@@ -259,7 +259,7 @@ namespace ZalriRix.MasterBuilder.DesktopManagement
                 // This part is now dealing with the user maps in order to create the central user maps for VELNENIX 19
                 string current_user = GlobalConstants.CurUsr.Replace("\\", "¦");
                 string path = PathHelper.UserMapsFolderSQL(GlobalConstants.CurUsr);
-                string userPath = Path.Combine(path, GlobalConstants.CurUsr);
+                string userPath = Path.Combine(path, current_user);
 
                 if (isInitLoad && Directory.Exists(userPath))
                 {
