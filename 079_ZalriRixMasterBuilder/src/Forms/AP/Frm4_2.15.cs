@@ -522,6 +522,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                         {
                                             SetGridColumnOverridden(j, Ctr, false);
                                             gridCellModified = true;
+                                            userRespondedYesToOverriddenGridValue = true;
                                         }
                                     }
                                     else
@@ -529,7 +530,6 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                         SetGridColumnOverridden(j, Ctr, false);
                                         gridCellModified = true;
                                     }
-                                    userRespondedYesToOverriddenGridValue = true;
                                 }
                                 else
                                 {
