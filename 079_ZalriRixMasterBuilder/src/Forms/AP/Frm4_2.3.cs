@@ -667,7 +667,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                 invoiceLinesOverSubcontract = new Dictionary<int, string>();
                 invoiceTotalLinesOverSubcontract = Str_Num_Val(Text1[25].Text);
-                if (Text1[4].Text.Length > 0 && Text1[0].Text.Length == 0)
+                if (Text1[4].Text.Length > 0 && (Text1[0].Text.Length == 0 || cblnIsRecVoid))
                 {
                     // The over-subcontract check runs once per invoice total. After the user
                     // accepts it at a total, saving again with that same total skips it. For
