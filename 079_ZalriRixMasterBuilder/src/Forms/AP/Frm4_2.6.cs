@@ -342,12 +342,12 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // the end is shown.
             if (rowsData.Count > 0)
             {
-                // Hcd ends as the linnum of the last row read. Each new line takes the next
-                // number. Example: last line 3 gives freight 4 and 5, then variance 6 and 7.
+                // Hcd ends as the highest linnum read. Each new line takes the next
+                // number. Example: highest line 3 gives freight 4 and 5, then variance 6 and 7.
                 foreach(string row in rowsData)
                 {
                    pctRcd = MBString.ConvertToStringArray(row);
-                  Hcd = (int)(MBString.Str_Num_Val(pctRcd[1]));
+                  Hcd = System.Math.Max(Hcd, (int)(MBString.Str_Num_Val(pctRcd[1])));
                 }
                 // Freight is posted as a pair of lines with equal amounts: a debit to the chosen
                 // account, then a credit to LgrDed[6] under the vendor subaccount from Text1[5].
