@@ -1178,8 +1178,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		/// <summary>
 		/// Saves grid edits back to the invoice records. Each primary row is checked against stored
-		/// data before anything is written, and an invoice whose secondary payee detail no longer
-		/// matches is skipped with a message rather than saved.
+		/// data before anything is written, and saving stops with a message at an invoice whose
+		/// secondary payee detail no longer matches.
 		/// </summary>
 		public void Mnu_Save_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -1381,6 +1381,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							}
 							Grid1.TopRow = locnt;
 							MBMessageBox.mbMsgBox("Unable to update Invoice# " + Grid1.get_TextMatrix(i, (int)GridColumn.InvoiceNumber) + ". The secondary payee detail for this invoice no longer matches the information in this grid.");
+							System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+							return;
 						}
 						else
 						{
@@ -1417,10 +1419,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 										{
 											//5) ...save primary...
 											ITxt = "status\tdscavl\tsetpay";
-											// The discount is parsed straight from the grid cell
-											// here, not from the "Past"-stripped NewDsc used for
-											// the comparison.
-											ILst = NewSts.ToString() + "\t" + MBString.Str_Num_Val(Grid1.get_TextMatrix(i, (int)GridColumn.DiscountAvailable)).ToString() + "\t" + NewSetPay.ToString();
+											// The discount written is the "Past"-stripped NewDsc
+											// used for the comparison.
+											ILst = NewSts.ToString() + "\t" + NewDsc.ToString() + "\t" + NewSetPay.ToString();
 											MiddleMan.IsUpdatedField(tran, "acpinv", ITxt, ILst, CurRec.ToString(), "recnum", false);
 
 											//6) ...then save secondaries...
