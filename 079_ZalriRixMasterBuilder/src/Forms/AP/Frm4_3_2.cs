@@ -453,8 +453,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 vendNum = MBString.Str_Num_Val(item.Text);
                 vendorNumber = vendNum.ToString();
 
-                // The trailing comma keeps a number like 12 from matching inside 123.
-                if (tempVendNumString.IndexOf(vendorNumber + ",") == -1)
+                // The surrounding commas keep a number like 12 from matching inside 123 or 112.
+                if (("," + tempVendNumString).IndexOf("," + vendorNumber + ",") == -1)
                 {
                     tempVendNumString = tempVendNumString + vendorNumber + ",";
                 }
