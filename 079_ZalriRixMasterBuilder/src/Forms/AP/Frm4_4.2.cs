@@ -636,13 +636,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     break;
                 case 1 : 
                     break;
-                // Any combo index not listed opens tab 0. The focus call looks up the sender in
-                // Text1, not in Combo1.
+                // Any combo index not listed opens tab 0. The focus call then puts focus back
+                // on the same combo.
                 default: 
                     if (SSTab1.SelectedIndex != 0)
                     {
                         SSTab1.SelectedIndex = 0;
-                        UIManagement.FormManager.Frm_Set_Fcs(Text1[Array.IndexOf(Text1, eventSender)]);
+                        UIManagement.FormManager.Frm_Set_Fcs(Combo1[Array.IndexOf(Combo1, eventSender)]);
                     }
                     break;
             }
