@@ -198,6 +198,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         // again after Mnu_Save has run.
                         decimal rcApBch = Text1[0].Text.Str_Num_Val();
                         Mnu_Save.PerformClick();
+                        if (Changes != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false; // just clear the indicator
+                            return;
+                        }
                         // Saving clears the menu check mark, so it is set again here to keep
                         // field-history mode on once the save is done.
                         Mnu_ViewFieldHistory.Checked = true; // MenuItem indicator was cleared by save
