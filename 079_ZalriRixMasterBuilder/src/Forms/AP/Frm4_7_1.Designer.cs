@@ -218,6 +218,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
