@@ -1040,7 +1040,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					object[] lvwData2 = new string[6];
 
 					// Each pass takes one ledger record and carries its first four values forward;
-					// the shown Amount is the last line's amount, while grandTotal adds up every
+					// the shown Amount adds up the record's lines, as grandTotal adds up every
 					// line read.
 					while (ctrFirstLGRWrittenCheck == nextRecnum)
 					{
@@ -1052,8 +1052,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						decimal crdAmt = StringUtilities.MBString.Str_Num_Val(lvwData[6]); // NUVALUE
 						// A charge shows as credit minus debit, so a line with dbtamt 0 and crdamt
 						// 125.50 shows 125.50 and adds 125.50 to the grand total.
-						Amount = -dbtAmt + crdAmt;
-						grandTotal = grandTotal + Amount;
+						Amount += -dbtAmt + crdAmt;
+						grandTotal = grandTotal - dbtAmt + crdAmt;
 
 						// The buffer is cleared before the next row is read, so once the rows run
 						// out no values from the last row are left over for the next group.
@@ -1063,7 +1063,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						if (i < fieldDataResult.Count)
 						{
 							lvwData = StringUtilities.MBString.ConvertToStringArray(fieldDataResult[i]);
-							nextRecnum = StringUtilities.MBString.Str_Num_Val(lvwData[3]);
+							nextRecnum = StringUtilities.MBString.Str_Num_Val(lvwData[1]);
 						}
 						else
 						{
@@ -1135,8 +1135,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						decimal crdAmt = StringUtilities.MBString.Str_Num_Val(lvwData[5]); // NUVALUE
 						// A payment shows as debit minus credit, the reverse of charges: dbtamt
 						// 200 and crdamt 0 show as 200.
-						Amount = dbtAmt - crdAmt;
-						grandTotal = grandTotal + Amount;
+						Amount += dbtAmt - crdAmt;
+						grandTotal = grandTotal + dbtAmt - crdAmt;
 
 						lvwData = new string[lvwData.GetUpperBound(0) + 1];
 
@@ -1144,7 +1144,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						if (i < fieldDataResult.Count)
 						{
 							lvwData = StringUtilities.MBString.ConvertToStringArray(fieldDataResult[i]);
-							nextRecnum = StringUtilities.MBString.Str_Num_Val(lvwData[3]);
+							nextRecnum = StringUtilities.MBString.Str_Num_Val(lvwData[1]);
 						}
 						else
 						{
@@ -1161,7 +1161,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				// This total row works like the charges total: it is left out when the sum is
 				// zero.
 				if (grandTotal != 0)
-                    strSwap.Append( "\t\t\t\t" + StringUtilities.MBString.Str_Fmt_Cur(grandTotal) + "\r");
+                    strSwap.Append( "\t\t\t" + StringUtilities.MBString.Str_Fmt_Cur(grandTotal) + "\r");
 			}
 
 			return strSwap.ToString();
