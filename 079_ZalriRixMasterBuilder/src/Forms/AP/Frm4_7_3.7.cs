@@ -480,6 +480,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		private void SetOverriddenGridCells(bool isDeleting)
 		{
 			bool asked = false;
+			bool approved = false;
 
 			if (( Text1[9].Text.Length > 0 ) || ( Text1[4].Text.Length > 0 ))
 			{
@@ -520,7 +521,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 								if (!IsGridColumnOverridden(col, row))
 								{
 									// The prompt is shown at most once per call. After the first
-									// prompt, the remaining cells are marked without asking again.
+									// prompt, the remaining cells follow that answer without asking again.
 									if (!asked)
 									{
 										string msg = string.Empty;
@@ -538,9 +539,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 										{
 											SetGridColumnOverridden(col, row, false);
 											anyChanges = true;
+											approved = true;
 										}
 									}
-									else
+									else if (approved)
 									{
 										SetGridColumnOverridden(col, row, false);
 										anyChanges = true;
