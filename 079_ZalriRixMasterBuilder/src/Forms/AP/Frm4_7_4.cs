@@ -1561,6 +1561,25 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             {
                                 Vals = ZalriRix.StringUtilities.MBString.ConvertToStringArray(Rcc_Recurring[Count]);
 
+                                // Each record takes the period chosen at the prompt: the company
+                                // default period, or the one from its transaction date.
+                                if (ZalriRix.MasterBuilder.GlobalConstants.UsePeriodSetFromDate)
+                                {
+                                    int recordMonth;
+                                    int recordYear;
+                                    mbToolBar1.GetPeriodAndYearFromButton(out Pst, out postingYear);
+                                    if (postMultipleToCurrentPeriod)
+                                    {
+                                        Pst = ZalriRix.BusinessLogic.LedgerProps.DefaultPeriod;
+                                        postingYear = ZalriRix.BusinessLogic.PeriodHelper.GetCurrentFiscalYear(connection);
+                                    }
+                                    else if (ZalriRix.MasterBuilder.UIManagement.FormManager.CanSetPostingPeriodFromDate(connection, mbToolBar1, Vals[4], out recordMonth, out recordYear, false))
+                                    {
+                                        Pst = recordMonth;
+                                        postingYear = recordYear;
+                                    }
+                                }
+
                                 IsAccOK = false;
                                 GSTQSTAcctFlag = false;
 
@@ -1670,8 +1689,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                         if (IsAccOK & GSTQSTAcctFlag)
                                         {
                                             bool doNotPost = false;
-                                            // Each record is checked against the single period
-                                            // taken from the toolbar. Answering No on the
+                                            // Each record is checked against its own period,
+                                            // set above. Answering No on the
                                             // follow-up question ends the whole run, not just this
                                             // record.
                                             if (VerifyPostingDate(connection, Pst, postingYear, Vals[4], Vals[1]) == ZalriRix.MasterBuilder.Utilities.VerifyPost.DoNotPost)
@@ -1991,6 +2010,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         decimal currentRecordNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (Changes != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // Saving clears the form and unchecks this item, so it is checked again.
                         // The record number was captured before the save for the reload.
                         Mnu_ViewFieldHistory.Checked = true;
