@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             Clp = PymntRcdNum[Cnt] + "\t" + Reconciled + "\t" + RcdCheckNumber +
                                   "\t" +
                                   TrnDte + "\t" + Reference + "\t" +
-                                  PymntAmt[Cnt].ToString(Formatstring) + "\t" +
+                                  PymntAmt[Cnt].ToString(Formatstring) + "\t\t" +
                                   varOrder + GlobalConstants.CrtLnf;
                         }
                         else
@@ -717,7 +717,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             Clp = "P  " + Math.Abs(PymntRcdNum[Cnt]) + "\t" + Reconciled + "\t" +
                                   RcdCheckNumber + "\t" + TrnDte +
                                   "\t" + Reference + "\t" + PymntAmt[Cnt].ToString(Formatstring) +
-                                  "\t" + varOrder + GlobalConstants.CrtLnf;
+                                  "\t\t" + varOrder + GlobalConstants.CrtLnf;
                         }
                         else
                         {
