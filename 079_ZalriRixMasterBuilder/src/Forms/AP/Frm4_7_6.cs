@@ -1638,7 +1638,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Frm4_7_6_Shown(object sender, EventArgs e)
         {
-            this.Btn_Wnd[3].Visible = false;
+            this.Btn_Wnd[0].Visible = false;
             // Without card issuers the form cannot be used, so it closes after the message.
             if (cmbCardIssuer.Items.Count == 0)
             {
