@@ -159,6 +159,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					else
 					{
 						Text1[1].BackColor = this.BackColor;
+						chk_ImportUsingBankFeeds.Enabled = true;
+						chk_ImportUsingBankFeeds.Checked = false;
 					}
 
 					bankingCloudManager = null;
@@ -702,9 +704,12 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 					// The last stored transaction id is written back to the card account as the
 					// threshold for the next download, inside the same transaction as the inserts,
-					// so a failure rolls back both. When nothing was posted it writes 0, which
-					// GetBankFeeds treats as no threshold.
-					MiddleMan.IsUpdatedField(sqlTransaction, "lgract", "trn_id", $"{latestTransactionId}", bankAccountRecord, "recnum", false);
+					// so a failure rolls back both. When nothing was posted the stored threshold
+					// is left as it was.
+					if (latestTransactionId > 0)
+					{
+						MiddleMan.IsUpdatedField(sqlTransaction, "lgract", "trn_id", $"{latestTransactionId}", bankAccountRecord, "recnum", false);
+					}
 					sqlTransaction.Commit();
 					if(sqlTransaction.HasMessages())
 					{
