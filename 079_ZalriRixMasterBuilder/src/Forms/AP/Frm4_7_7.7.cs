@@ -338,7 +338,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// An empty account returns false without a message.
 			if (Text1[1].Text.Length > 0)
 			{
-				int acctType = (int)StringUtilities.MBString.Str_Num_Val(MiddleMan.GetField(connection, "lgract", "acttyp", Text1[1].Text.ToString(), "recnum"));
+				int acctType = (int)StringUtilities.MBString.Str_Num_Val(MiddleMan.GetField(connection, "lgract", "acttyp", StringUtilities.MBString.Str_Num_Val(Text1[1].Text).ToString(), "recnum"));
 				// If the account type is 15 it is an expense account.
 				if (acctType != 15)
 				{
