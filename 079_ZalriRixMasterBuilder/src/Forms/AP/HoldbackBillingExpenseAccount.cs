@@ -106,6 +106,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
       {
         //DlgRtn to the main window = cancel
         GlobalConstants.DlgRtn = "-1";
+        this.Close();
       }
       else
       {
@@ -261,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
       dialogField = dialogField.Str_Pad_Wrd(150, false).ToUpper();
       using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
       {
-        string getField = MiddleMan.GetField(connection, "MscDta", "DtaLin", dialogField, "dtanme");
+        string getField = MiddleMan.GetField(connection, "MscTbl", "DtaLin", dialogField, "dtanme");
         // Str_Nxt_Stx takes the text up to the first tab and removes it from getField, so the
         // second call reads the subaccount. A missing or empty entry gives 0 for both, and nothing
         // is prefilled.
