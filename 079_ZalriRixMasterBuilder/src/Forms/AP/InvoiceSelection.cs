@@ -676,6 +676,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             }
                         }
                     }
+                    else
+                    {
+                        miscFields.Append(MBString.CHR9);
+                    }
 
                     // Set to pay, less the secondary payees' set to pay
                     setToPay = MBString.Str_Num_Val(strInvDetRecrd[14]) - curSecondarySetTotal;
