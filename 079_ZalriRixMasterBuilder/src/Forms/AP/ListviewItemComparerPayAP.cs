@@ -26,9 +26,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         // or is equal to the second.
         public int Compare(object x, object y)
         {
-            // When column 2 of x is non-empty, both rows are compared by the numeric value of
-            // their Text. Otherwise the column strings are compared in reverse order. Only x's
-            // column is checked.
+            // When column 2 of both x and y is non-empty, both rows are compared by the numeric value of
+            // their Text. Otherwise the column strings are compared in reverse order. Both rows'
+            // columns are checked.
             if (column == 2)
             {
                 // If we get here, we're sorting the paytype column, 
@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 string stringType1 = ((ListViewItem)x).SubItems[column].Text;
                 string stringType2 = ((ListViewItem)y).SubItems[column].Text;
 
-                if (stringType1.Length > 0)
+                if (stringType1.Length > 0 && stringType2.Length > 0)
                 {
                     // If we have a string, sort on the numeric values.
                     return decimal.Compare(wkpaytypex, wkpaytypey);
