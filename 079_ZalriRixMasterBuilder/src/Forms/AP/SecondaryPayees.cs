@@ -665,10 +665,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 }
 
                 // A paste is refused if the clipboard text has a tab or a CR anywhere except as
-                // its last character. A single value followed by a trailing newline is still
-                // accepted.
+                // its last character, not counting trailing line feeds. A single value followed
+                // by a trailing newline is still accepted.
                 if (clipboardContents.IndexOf("\t") >= 0 && clipboardContents.IndexOf("\t") + 1 < clipboardContents.Length || 
-                    clipboardContents.IndexOf("\r") >= 0 && clipboardContents.IndexOf("\r") + 1 < clipboardContents.Length)
+                    clipboardContents.IndexOf("\r") >= 0 && clipboardContents.IndexOf("\r") + 1 < clipboardContents.TrimEnd('\n').Length)
                 {
                     MBMessageBox.mbMsgBox("Unable to paste multiple cells into this grid.");
                     return;
