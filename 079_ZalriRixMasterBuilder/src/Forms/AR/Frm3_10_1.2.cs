@@ -724,6 +724,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         // unchecks field history. That is why the job number is captured first,
                         // the item is re-checked here, and the job is redisplayed.
                         Mnu_Save.PerformClick();
+                        if (Changes != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
                         {
