@@ -687,9 +687,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     decimal nontaxAmount = invoiceTotal - subjectAmount;
                     decimal salesTaxAmount = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref f2, "\t")); //slstax
                     decimal jobPhase = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref f2, "\t")); //jobphs
-                    // The taxdtl field is read and discarded only to advance past it; the detail
-                    // used later comes from GlobalConstants.TaxDtl.
-                    MBString.Str_Nxt_Str(1, ref f2, "\t"); //taxdtl
+                    // The taxdtl field is read into GlobalConstants.TaxDtl; the detail used
+                    // later comes from there.
+                    GlobalConstants.TaxDtl = MBString.Str_Nxt_Str(1, ref f2, "\t"); //taxdtl
                     decimal incomeAccount = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref f2, "\t")); //incact
                     decimal incomeSubaccount = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref f2, "\t")); //incsub
                     // The stored tax detail uses the CHR165 and CHR163 markers as field and row
