@@ -442,6 +442,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 						Mnu_Save.PerformClick();
 
+						// If the save failed or was refused, changes remain and field history is
+						// abandoned so no edits are lost.
+						if (Changes != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
+
 						//Fill frame to show last saved data rather than deleting current data.
 						Mnu_ViewFieldHistory.Checked = true;
 						using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
@@ -508,7 +516,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void Frm3_11_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 			//Cancel the key if Field History or Security is being shown
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			// Function keys raise no KeyPress, so no toggle key is passed here.
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 		/// <summary>
 		/// While history or security is shown, every key is blocked except on the key field
