@@ -607,7 +607,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 // The screen text is copied before voiding; only the copy is taken here.
                 CpyTxt = FormManager.Frm_Cpy_Txt(this);
 
-                if (BusinessLogic.GL.Vfy_Cst_Vod(connection, 0) != 0)
+                if (BusinessLogic.GL.Vfy_Cst_Vod(connection, _receivableInvoiceDisplayed.LedgerReference) != 0)
                     return;
                 if (LedgerProcessor.HasDuplicateLedgerRef(connection, _receivableInvoiceDisplayed.LedgerReference, false))
                     return;
