@@ -256,6 +256,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         // again under that number.
                         decimal recNum = MBString.Str_Num_Val(this.Text1[0].Text);
                         this.Mnu_Save.PerformClick();
+                        // A save that fails leaves the record marked as changed, so it is checked
+                        // again before entering history mode.
+                        if (IsRecordChanged() != 0)
+                        {
+                            this.Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // The checkmark is set again after the save, because the save path may
                         // clear it before the record is shown again.
                         this.Mnu_ViewFieldHistory.Checked = true;
