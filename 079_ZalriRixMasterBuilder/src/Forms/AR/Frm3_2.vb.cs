@@ -466,11 +466,15 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 										{
 											return;
 										}
+										RefRcd = 0M;
 									}
-									affULID = Text1[14].Text;
-									if (DBFunctions.Dbs_Inv_Ref(cnn, "AcrInv", ref affULID, riv_LgrTot, SMB.StringUtilities.MBString.Str_Num_Val(Text1[3].Text), ref RefRcd, postingPeriod, postingYear) != 0)
+									else
 									{
-										return;
+										affULID = Text1[14].Text;
+										if (DBFunctions.Dbs_Inv_Ref(cnn, "AcrInv", ref affULID, riv_LgrTot, SMB.StringUtilities.MBString.Str_Num_Val(Text1[3].Text), ref RefRcd, postingPeriod, postingYear) != 0)
+										{
+											return;
+										}
 									}
 									InvMsg = -1;
 								}
