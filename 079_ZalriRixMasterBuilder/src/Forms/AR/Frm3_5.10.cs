@@ -381,6 +381,10 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this._Text1_90.Tag = " ";
             this._Text1_90.Text = "Email";
             this._Text1_90.UnderlineColor = System.Drawing.Color.Red;
+            this._Text1_90.Enter += new System.EventHandler(this.Text1_Enter);
+            this._Text1_90.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Text1_KeyDown);
+            this._Text1_90.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Text1_KeyPress);
+            this._Text1_90.Leave += new System.EventHandler(this.Text1_Leave);
             this._Text1_89.AcceptsReturn = true;
             this._Text1_89.BackColor = System.Drawing.SystemColors.Window;
             this._Text1_89.Cursor = System.Windows.Forms.Cursors.IBeam;
