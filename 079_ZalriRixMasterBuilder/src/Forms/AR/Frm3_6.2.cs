@@ -788,11 +788,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 					if (Check1[6].Checked)
 					{
-						// Twelve field names are added after bilbas, and twelve tabs are added
-						// after its value. That gives 13 names matching 13 values, the last twelve
+						// Eleven field names are added after bilbas, and eleven tabs are added
+						// after its value. That gives 12 names matching 12 values, the last eleven
 						// empty, so these vault fields are cleared.
 						LngTxt = LngTxt + "\tvaltid\tvltnme\tvltmin\tvltlnm\tvltad1\tvltad2\tvltcty\tvltste\tvltzip\tvltcnt\tvlteml";
-						DscTxt = DscTxt + "\t\t\t\t\t\t\t\t\t\t\t\t";
+						DscTxt = DscTxt + "\t\t\t\t\t\t\t\t\t\t\t";
 					}
 
 					MiddleMan.IsUpdatedField(transaction, ThsFle, LngTxt, DscTxt, WrkNum.ToString(), "recnum", false);
