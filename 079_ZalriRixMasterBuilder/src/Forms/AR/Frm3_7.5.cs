@@ -163,7 +163,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						}
 				}
 			}
-			if (chkRw_SuppCanada == 0)
+			if (chkRw_SuppCanada == 0 && ZalriRix.MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ZalriRix.BusinessLogic.ProductEdition.UnitedStates)
 			{
 				// The taxable total only counts rows whose column 21 starts with "Y". It adds
 				// columns 9 and 13, the same rule Clc_Ttl uses to fill Text1[31] for US. Substring
@@ -468,7 +468,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				// manner for Canada.
 				Text1[58].Text = MBString.Str_Fmt_Cur(ijRt_Ttl);
 				// GST is rounded to cents away from zero. The compounded PST below is computed on
-				// the rounded GST.
+				// the GST of the amounts that also carry PST.
 				var gstTax = Math.Round(ijRt_Ttl * gstRate / 100, 2, MidpointRounding.AwayFromZero);
 				Text1[59].Text = MBString.Str_Fmt_Cur(gstTax);
 				// PST is compounded only when some amount also carries GST. Otherwise PST applies
@@ -477,7 +477,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				{
 					decimal for_hst = ijWs_Qc * gstRate / 100;
 					Text1[53].Text = MBString.Str_Fmt_Cur(ijTtl_Qc + for_hst);
-					Text1[54].Text = MBString.Str_Fmt_Cur((ijTtl_Qc + gstTax) * pstRate / 100);
+					Text1[54].Text = MBString.Str_Fmt_Cur((ijTtl_Qc + for_hst) * pstRate / 100);
 				}
 				else
 				{
