@@ -294,8 +294,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
             if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", 36, "") == 6)
             {
-                System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                Grid1.Redraw = false;
                 // The form text is captured before the status change so Frm_Pst_Txt can paste it
                 // into the new record after New_Rcd clears the form.
                 CpyTxt = FormManager.Frm_Cpy_Txt(this);
@@ -307,9 +305,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     UDFObject dataItem = new UDFObject(udf.TableDotField, udf.DisplayOrder, udf.Value, udf.IsCheckbox);
                     _copyUDMan.UDFData.Add(dataItem);
                 }
-
-                //Now change the status to "Closed"
-                Text1[35].Text = "4";
 
                 arnum = MBString.Str_Num_Val(Text1[0].Text); //get the file recnum
 
@@ -360,6 +355,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
 
 
+                    //Now change the status to "Closed"
+                    Text1[35].Text = "4";
+
+                    System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
+                    Grid1.Redraw = false;
                     using (Connection db = DatabaseConnection.singleton.Database.CreateConnection())
                     {
                         try
@@ -484,8 +484,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                     // code (1) or by division (0), following the option button.
                                     MiddleMan.IsUpdatedField(dbTransaction, "aiafrm", "bllbas", Atr_Flg.ToString(), RcdLst, "recnum", false);
 
-                                    dbTransaction.Commit();
-                                    saved = true;
+                                    if (NxtRcd != 0M)
+                                    {
+                                        dbTransaction.Commit();
+                                        saved = true;
+                                    }
                                 }
                             }
 
@@ -517,8 +520,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 }
             }
 
-            // This also runs on every early return after the wait cursor was set? No: returns
-            // inside the validation skip it. Only the normal path resets the cursor and redraw.
             System.Windows.Forms.Cursor.Current = Cursors.Default;
             Grid1.Redraw = true;
         }
