@@ -386,9 +386,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
                     if (GlobalConstants.AssNew == -1)
                     {
-                        // LonFrm_recnum is never assigned in this method, so the value passed here
-                        // is 0.
-                        DBFunctions.Dbs_Sav_Frm_AssNewMsg(LonFrm_recnum);
+                        // The saved record number is passed to the association message.
+                        DBFunctions.Dbs_Sav_Frm_AssNewMsg(LonFrmrecnum);
                     }
 
                     Changes = 0;
@@ -589,9 +588,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         _copyUDMan.UDFData.Add(copy);
                     }
 
-                    // The current request is saved as Closed (4) by the first save below.
-                    Text1[8].Text = "4";
-
                     lLonApp = MBString.Str_Num_Val(Text1[0].Text);
 
                     if (FormManager.Frm_Vfy_Txt(this, lLonApp) == 0)
@@ -645,6 +641,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         }
                         return;
                     }
+
+                    // The current request is saved as Closed (4) by the first save below.
+                    Text1[8].Text = "4";
 
                     using (var conn = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                     {
@@ -746,6 +745,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                     headerData.Add("_idref", Idref);
                                     headerData.Add("recnum", LonFrmrecnum.ToString());
                                     DBFunctions.SaveGrid(transaction, "lonlin", Grid1, headerData);
+                                    _udfMan.UpdateParentRecord(LonFrmrecnum);
+                                    _udfMan.Changes = true;
+                                    _udfMan.Save(transaction, Idref);
 
                                     transaction.Commit();
                                 }
