@@ -509,6 +509,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                               decimal RecordNum = MBString.Str_Num_Val(Text1[0].Text);
 
                               Mnu_Save.PerformClick();
+                              if (IsRecordChanged() != 0)
+                              {
+                                  Mnu_ViewFieldHistory.Checked = false;
+                                  return;
+                              }
                               using (var DB = DatabaseConnection.singleton.Database.CreateConnection())
                               {
                                   Dsp_Rcd(DB, RecordNum);
