@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					// base shown in Text1[47].
 					gstAmount = Retainage_Total * this.gstRate / 100;
 					Text1[47].Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(Pst_Base_Ttl + gstAmount);
-					Text1[48].Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Cur((Pst_Base_Ttl + hstAmount) * this.pstRate / 100);
+					Text1[48].Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Cur((Pst_Base_Ttl + gstAmount) * this.pstRate / 100);
 				}
 				else
 				{
