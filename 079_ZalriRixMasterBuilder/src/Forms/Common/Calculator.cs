@@ -390,6 +390,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     // the operator. The next entry then starts a new total unless an operator is
                     // pressed.
                     Clc_Ttl();
+                    // An entry still present means a zero divisor was refused. The operator stays
+                    // pending so the corrected entry is divided into the total.
+                    if (this.Entry.Text.Length > 0)
+                    {
+                        UIManagement.FormManager.Frm_Set_Fcs(this.Entry);
+                        return;
+                    }
                     Prtl = " " + this.Total.Text;
                     GrdLin++;
                     this.Grid1.Row = GrdLin;
