@@ -217,6 +217,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     Text1[I + 9].Text = MBString.Str_Nxt_Str(1, ref FldDta, "\t");
                 }
                 Text1[28].Text = MiddleMan.GetField(dbConnection, "ptotkf", "edtdte", mstrJobNumber, "recnum");
+                Text1[29].Text = MiddleMan.GetField(dbConnection, "ptotkf", "usrnme", mstrJobNumber, "recnum");
             }
 
             // When no edit date or user is stored, the current date and user are shown instead.
