@@ -167,7 +167,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
 				if (GlobalConstants.DlgDrl != "0") {
 					TblNme = Define;
 					var tableFields = from data in fieldProps where data.Value.FldNum == 0 && data.Value.TblNme == TblNme.ToLower() select new { data.Value.FldNme };
-					string Fld = tableFields.FirstOrDefault().FldNme;
+					string Fld = tableFields.FirstOrDefault()?.FldNme;
 					if (!string.IsNullOrEmpty(Fld)) {
 						FldPrp Fld_Prp = new FldPrp();
 						string key = TblNme.ToLower() + "." + Fld;
