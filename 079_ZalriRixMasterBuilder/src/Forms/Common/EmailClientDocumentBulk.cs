@@ -366,6 +366,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultMessage.Contains("<<" + mt))
                         {
+                            if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
+                            {
+                                break;
+                            }
                             if (thisDefaultMessage.Length > (thisDefaultMessage.IndexOf("<<" + mt) + 15))
                             {
                                 string fieldThisDefaultMessage = thisDefaultMessage.Substring(thisDefaultMessage.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultMessage.Length, 6));
@@ -392,7 +396,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         newChangeText = MiddleMan.GetField(connection, mt, fieldThisDefaultMessage, dict);
                                         break;
                                 }
-                                thisDefaultMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                                string replacedMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                                if (replacedMessage == thisDefaultMessage)
+                                {
+                                    break;
+                                }
+                                thisDefaultMessage = replacedMessage;
                             }
                         }
                     }
@@ -428,6 +437,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultSubject.Contains("<<" + mt))
                         {
+                            if (thisDefaultSubject.Length <= (thisDefaultSubject.IndexOf("<<" + mt) + 15))
+                            {
+                                break;
+                            }
                             if (thisDefaultSubject.Length > (thisDefaultSubject.IndexOf("<<" + mt) + 15)) {
                                 string fieldThisDefaultSubject = thisDefaultSubject.Substring(thisDefaultSubject.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultSubject.Length, 6));
                                 string newChangeText = string.Empty;
@@ -451,7 +464,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         newChangeText = MiddleMan.GetField(connection, mt, fieldThisDefaultSubject, dict);
                                         break;
                                 }
-                                thisDefaultSubject = thisDefaultSubject.Replace("<<" + mt + "." + fieldThisDefaultSubject + ">>", newChangeText);
+                                string replacedSubject = thisDefaultSubject.Replace("<<" + mt + "." + fieldThisDefaultSubject + ">>", newChangeText);
+                                if (replacedSubject == thisDefaultSubject)
+                                {
+                                    break;
+                                }
+                                thisDefaultSubject = replacedSubject;
                             }
                         }
                     }
@@ -489,6 +507,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultReportFileName.Contains("<<" + mt))
                         {
+                            if (thisDefaultReportFileName.Length <= (thisDefaultReportFileName.IndexOf("<<" + mt) + 15))
+                            {
+                                break;
+                            }
                             if (thisDefaultReportFileName.Length > (thisDefaultReportFileName.IndexOf("<<" + mt) + 15))
                             {
                                 string fieldThisDefaultReportFileName = thisDefaultReportFileName.Substring(thisDefaultReportFileName.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultReportFileName.Length, 6));
@@ -513,7 +535,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         newChangeText = MiddleMan.GetField(connection, mt, fieldThisDefaultReportFileName, dict);
                                         break;
                                 }
-                                thisDefaultReportFileName = thisDefaultReportFileName.Replace("<<" + mt + "." + fieldThisDefaultReportFileName + ">>", newChangeText);
+                                string replacedFileName = thisDefaultReportFileName.Replace("<<" + mt + "." + fieldThisDefaultReportFileName + ">>", newChangeText);
+                                if (replacedFileName == thisDefaultReportFileName)
+                                {
+                                    break;
+                                }
+                                thisDefaultReportFileName = replacedFileName;
                             }
                         }
                     }
@@ -969,9 +996,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             reportIntializer._isEmailOrFax = false;
             GlobalValues.IsEmailOutput = false;
             EnableControls(false);
-            // An empty list still goes on to PrintedDocuments. In that case the where clause ends
-            // in "recnum = )".
+            // An empty list prints nothing and only re-enables the form.
             List<decimal> recordsToPrint = GetRecordsToPrint(printNonEmailOnly);
+            if (recordsToPrint.Count == 0)
+            {
+                EnableControls(true);
+                return;
+            }
 
            if( PrintedDocuments(recordsToPrint, wherepart, queryfields, querytables, orderpart, invoiceTable, childHistoryTable))
             {
@@ -1445,6 +1476,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (thisDefaultMessage.Contains("<<" + mt))
                     {
+                        if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
+                        {
+                            break;
+                        }
                         // A placeholder is "<<" + 6-letter table + "." + 6-letter field + ">>".
                         // For example, in "<<acrinv.invnum>>" the field name starts 9 characters
                         // after "<<" and is 6 characters long. The length test requires at least
@@ -1479,7 +1514,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                             // Replace changes every copy of this exact placeholder at once. The
                             // while loop then looks for the next placeholder from the same table.
-                            thisDefaultMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                            string replacedMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                            if (replacedMessage == thisDefaultMessage)
+                            {
+                                break;
+                            }
+                            thisDefaultMessage = replacedMessage;
                         }
                     }
                 }
@@ -1501,6 +1541,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (thisDefaultMessage.Contains("<<" + mt))
                     {
+                        if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
+                        {
+                            break;
+                        }
                         if (thisDefaultMessage.Length > (thisDefaultMessage.IndexOf("<<" + mt) + 15))
                         {
                             string fieldThisDefaultMessage = thisDefaultMessage.Substring(thisDefaultMessage.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultMessage.Length, 6));
@@ -1529,7 +1573,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
 
-                            thisDefaultMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                            string replacedMessage = thisDefaultMessage.Replace("<<" + mt + "." + fieldThisDefaultMessage + ">>", newChangeText);
+                            if (replacedMessage == thisDefaultMessage)
+                            {
+                                break;
+                            }
+                            thisDefaultMessage = replacedMessage;
                         }
                     }
                 }
@@ -1618,7 +1667,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         decimal thisJobRecord = item.SubItems[(int)SubItems.JobRecord].Text.Str_Num_Val();
                         if (thisReferenceRecord != referenceRecord)
                         {
-                            if (thisclientRecord == recipientsForm.ClientRecord || (thisclientRecord == 0 && thisJobRecord == recipientsForm.JobRecord))
+                            if ((recipientsForm.ClientRecord != 0 && thisclientRecord == recipientsForm.ClientRecord) || (thisclientRecord == 0 && thisJobRecord == recipientsForm.JobRecord))
                             {
                                 otherDocsToUpdate.Add(thisReferenceRecord);
                             }
