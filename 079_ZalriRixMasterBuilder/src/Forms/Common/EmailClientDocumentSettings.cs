@@ -834,13 +834,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		}
 
 		/// <summary>
-		/// Btn_Cmd indexes: 1 is Cancel, 2 updates this recipient, 3 updates all recipients. Any
-		/// index other than 1, including the -1 from a sender that is not in the array, is handled
-		/// as an update.
+		/// Btn_Cmd indexes: 1 is Cancel, 2 updates this recipient, 3 updates all recipients. A
+		/// sender that is not in the array, such as the button bar itself, is ignored.
 		/// </summary>
 		private void Btn_Cmd_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			object[] tmpArray = this.Btn_Cmd;
+			if (Array.IndexOf(tmpArray, eventSender) == -1)
+			{
+				return;
+			}
 			// Cancel wants to not update and close
             if (Array.IndexOf(tmpArray, eventSender) != 1)
             {
