@@ -692,7 +692,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         this.treContacts.SelectedNode.Collapse();
                     else
                         this.treContacts.SelectedNode.Expand();
+                    treContacts_NodeMouseClick(this.treContacts, new TreeNodeMouseClickEventArgs(this.treContacts.SelectedNode, System.Windows.Forms.MouseButtons.Left, 1, 0, 0));
                 }
+            this.mblnSelectNode = false;
             if (KeyAscii == 0)
                 eventArgs.Handled = true;
             eventArgs.KeyChar = Convert.ToChar(KeyAscii);
