@@ -1240,7 +1240,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         break;
                                 }
 
-                                message = message.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                string replaced = message.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                if (replaced == message)
+                                {
+                                    break;
+                                }
+                                message = replaced;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -1289,7 +1298,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         break;
                                 }
 
-                                subject = subject.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                string replaced = subject.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                if (replaced == subject)
+                                {
+                                    break;
+                                }
+                                subject = replaced;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -1341,7 +1359,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         break;
                                 }
 
-                                fileName = fileName.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                string replaced = fileName.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                                if (replaced == fileName)
+                                {
+                                    break;
+                                }
+                                fileName = replaced;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -1796,6 +1823,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             EnableControls(false);
 
             List<SelectedLienWaivers> recordsToPrint = this.GetRecordsToPrint(printNonEmailOnly);
+            if (recordsToPrint.Count == 0)
+            {
+                EnableControls(true);
+                return;
+            }
             bool printedDocuments = this.PrintedDocuments(table, recordsToPrint, whereClause, queryFields, queryTables, orderBy, childHistoryTable);
             if (printedDocuments)
             {
@@ -1913,12 +1945,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
             string and = string.Empty;
 
-
+            stmtWhere = stmtWhere + "(";
             foreach (SelectedLienWaivers record in recordsToPrint)
             {
                 stmtWhere = stmtWhere + and + "(acpinv.jobnum = " + record.Job.ToString() + " And " + "acpinv.vndnum = " + record.Vendor.ToString() + ")";
                 and = " Or ";
             }
+            stmtWhere = stmtWhere + ")";
 
             //       ' Run the report, based on report type within class, and send it to the printer
             RE.GlobalValues.RptSql = "Select " + queryFields + " from " + queryTables;
@@ -2183,7 +2216,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
 
-                            text = text.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                            string replaced = text.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                            if (replaced == text)
+                            {
+                                break;
+                            }
+                            text = replaced;
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
                 }
@@ -2221,7 +2263,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
 
-                            text = text.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                            string replaced = text.Replace("<<" + theTable + "." + FieldName + ">>", strFldVal);
+                            if (replaced == text)
+                            {
+                                break;
+                            }
+                            text = replaced;
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
                 }
