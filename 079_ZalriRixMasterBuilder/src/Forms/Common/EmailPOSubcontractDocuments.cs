@@ -2165,11 +2165,18 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         /// <summary>
         /// All chosen records are printed in a single report run, using a filter of the form
         /// "(t.recnum = 5 Or t.recnum = 9)". This returns false if printing was stopped. An empty
-        /// record list produces "(t.recnum = )".
+        /// record list prints nothing and returns false.
         /// </summary>
         private bool PrintedDocuments(string table, List<decimal> recordsToPrint, string whereClause, string queryFields, string queryTables, string orderBy, string childHistoryTable)
         {
             bool flag = false;
+
+            if (recordsToPrint.Count == 0)
+            {
+                GlobalValues.RptSql = OriginalQuery;
+                EnableControls(true);
+                return flag;
+            }
 
             PrinterSetup.SetPrinter(PrinterList.Text);
 
