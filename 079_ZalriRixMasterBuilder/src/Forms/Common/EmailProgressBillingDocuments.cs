@@ -1302,7 +1302,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 										value = string.Empty;
 										break;
 								}
-								tempText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
+								string replacedText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
+								if (replacedText == tempText)
+								{
+									break;
+								}
+								tempText = replacedText;
+							}
+							else
+							{
+								break;
 							}
 						}
 					} 
