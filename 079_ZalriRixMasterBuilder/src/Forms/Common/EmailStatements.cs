@@ -1332,10 +1332,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						while (thisMessage.Contains("<<" + tableName))
 						{
+							string previousMessage = thisMessage;
 							// This guard needs at least 16 characters from the marker, which is
 							// the length of "<<table.field>>" with a six-letter field. If a token
-							// is shorter, this test fails and the while condition still holds, so
-							// the loop keeps testing the same text without changing it.
+							// is shorter, this test fails and the loop stops for this table.
 							if (thisMessage.Length > thisMessage.IndexOf("<<" + tableName) + 15)
 							{
 								// The field name starts 9 characters past the "<<" marker, which
@@ -1359,9 +1359,14 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 								// The token is rebuilt exactly as "<<table.field>>" for the
 								// Replace. If the text does not match that exact form, nothing is
-								// replaced, the marker stays in the text, and the while loop runs
-								// again on the same text.
+								// replaced, the marker stays in the text, and the loop stops for
+								// this table.
 								thisMessage = thisMessage.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
+							}
+
+							if (thisMessage == previousMessage)
+							{
+								break;
 							}
 						}
 					}
@@ -1786,8 +1791,15 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 			// The selected records are OR-ed inside one parenthesised group and AND-ed onto the
 			// original filter. For example, records 5 and 9 with filter "x=1" give "x=1 And
-			// (reccln.recnum = 5 Or reccln.recnum = 9)". If no rows qualify, the group is left as
-			// "(reccln.recnum = )".
+			// (reccln.recnum = 5 Or reccln.recnum = 9)". If no rows qualify,
+			// nothing is printed.
+			if (selectedRecords.Count == 0)
+			{
+				GlobalValues.RptSql = OriginalQuery;
+				EnableControls(true);
+				return;
+			}
+
 			string newWhereClause = whereClause ?? string.Empty;
 			
 			if (newWhereClause.Length > 0)
