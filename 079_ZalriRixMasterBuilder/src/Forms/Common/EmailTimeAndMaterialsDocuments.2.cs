@@ -215,17 +215,18 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     foreach (string table in messageTables)
                     {
-                        // The loop continues only while the table prefix is present and the text
-                        // runs more than 15 characters past the marker. Otherwise the condition
-                        // never changes and the loop does not end.
+                        // The loop continues while the table prefix is present and each pass
+                        // replaces a placeholder; otherwise it stops.
                         while (mailMessage.Contains("<<" + table))
                         {
-                            if (mailMessage.Length > mailMessage.IndexOf("<<" + table) + 15)
+                            int tagStart = mailMessage.IndexOf("<<" + table);
+                            int fieldEnd = mailMessage.IndexOf(">>", tagStart);
+                            if (fieldEnd > tagStart + 9)
                             {
-                                // Takes the 6 characters after "<<" plus a 6-letter table name
-                                // plus ".", so 2 + 6 + 1 = 9. For example, "<<actrec.jobnme>>"
-                                // gives "jobnme".
-                                string fldnme = mailMessage.Substring(mailMessage.IndexOf("<<" + table) + 9, Math.Min(mailMessage.Length, 6));
+                                // The field name starts after "<<" plus a 6-letter table name
+                                // plus ".", so 2 + 6 + 1 = 9, and runs up to ">>". For example,
+                                // "<<actrec.jobnme>>" gives "jobnme".
+                                string fldnme = mailMessage.Substring(tagStart + 9, fieldEnd - tagStart - 9);
                                 string aValue = String.Empty;
                                 switch (table)
                                 {
@@ -236,7 +237,16 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                         aValue = MiddleMan.GetField(connection, table, fldnme, item.SubItems[(int)SubItems.ClientRecord].Text.Str_Num_Val().ToString(), "recnum");
                                         break;
                                 }
+                                string previousMessage = mailMessage;
                                 mailMessage = mailMessage.Replace("<<" + table + "." + fldnme + ">>", aValue);
+                                if (mailMessage == previousMessage)
+                                {
+                                    break;
+                                }
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -938,6 +948,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 PrinterList.Text.ToUpper() == "SAGE 100 CONTRACTOR RTF EXPORT")
             {
                 PrinterSetup.SetExportPrinter(MBMainMenu.PDFPrinter);
+            }
+
+            if (recordsToPrint.Count == 0)
+            {
+                GlobalValues.RptSql = OriginalQuery;
+                EnableControls(true);
+                return isPrinted;
             }
 
             string selectWhere = queryWhere;
