@@ -125,6 +125,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 						// used by a row in a different province fails.
 						if (!ValidateUniqueToProvincePSTPositngAccount(canadaSalesTaxSetupValidationList, salesTaxSetup, pstCollectedAccountColumn))
 							return false;
+						postingAccountCollection[pstCollectedAccount] = row;
 					}
 
 					// Collected and Paid GST/HST accounts are checked against the lists built from
