@@ -87,12 +87,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 			// Only source records numbered 1 through 30, plus 34, are offered for ledger-source
 			// security; any other source never appears in the list.
-			string sql = "Select recnum,srcnme,srcdsc From source where recnum <= 30 Or recnum = 34";
+			string sql = "Select recnum,srcnme,srcdsc From source where (recnum <= 30 Or recnum = 34)";
 			string whereClause = string.Empty;
 
 			// Each module check below appends an " And ..." term, so the filter depends on the
-			// base query already having a where clause. Because AND binds tighter than OR, each
-			// appended exclusion combines with "recnum = 34" and not with "recnum <= 30".
+			// base query already having a where clause. Because the base condition is enclosed in
+			// parentheses, each appended exclusion applies to both "recnum <= 30" and "recnum = 34".
 			if (!GateKeeper.Is_Service_Available())
 			{
 				whereClause = " And recnum != 22";
