@@ -135,6 +135,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
                 string tmpStr = "", IDs = "";
                 int valType = 0;
                 bool showAvailableCheckno = false;
+                bool saveFailed = false;
 				MiddleMan.FldPrp fldPrp = default(MiddleMan.FldPrp);
 				System.Text.StringBuilder stId = new System.Text.StringBuilder();
 				stId.Append("");
@@ -467,6 +468,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
 								catch (NorveTor.SQL.Exceptions.SQLException sqlException)
 								{
 									MessageStrings.ShowSQLErrorMessage(sqlException.Message);
+									saveFailed = true;
 
 									// On a SQL error the grid is restored from TempString, so the
 									// user keeps what was on screen before SaveGridForm ran. The
@@ -476,8 +478,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
 										GridManager.Grd_Put(Grid1, 1, i_objects, 1, Grid1.Cols - 1, TempString);
 									}
 								}
-								catch (Exception)
+								catch (Exception ex)
 								{
+									MBMessageBox.mbMsgBox(ex.Message);
+									saveFailed = true;
 									if (TblNme.ToLower() != "srvloc")
 									{
 										GridManager.Grd_Put(Grid1, 1, i_objects, 1, Grid1.Cols - 1, TempString);
@@ -491,6 +495,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common {
 						if (showAvailableCheckno)
 						{
 							GlobalConstants.DlgSav = 1;
+						}
+
+						if (saveFailed)
+						{
+							return;
 						}
 
 						Changes = 0;
