@@ -278,7 +278,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             // columns.
                             if (lingeCtraPos1 > 0)
                             {
-                                string tmpCtVal = Grid1.get_TextMatrix(iRow, lingeCtraPos1);
+                                string tmpCtVal = Grid1.get_TextMatrix(iRow, Grid1.FixedCols == 0 ? lingeCtraPos1 - 1 : lingeCtraPos1);
                                 if (tmpCtVal.Length > 0)
                                 {
                                     GlobalConstants.CtlAct = tmpCtVal;
@@ -286,7 +286,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             }
                             else if (lingeActPos > 0)
                             {
-                                string tmpAcVal = Grid1.get_TextMatrix(iRow, lingeActPos);
+                                string tmpAcVal = Grid1.get_TextMatrix(iRow, Grid1.FixedCols == 0 ? lingeActPos - 1 : lingeActPos);
                                 if (tmpAcVal.Length > 0)
                                 {
                                     GlobalConstants.CtlAct = tmpAcVal;
@@ -642,7 +642,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                                 CstFlds.Add(new RecordDataInfo("lstupd", MBDate.CurDte()));
                                                 MiddleMan.IsUpdatedRecord(trans, "tkfprt", CstFlds, prtDSRE[1], "recnum");
                                             }
-                                            else
+                                            else if (sAmet != ".")
                                             {
                                                 List<RecordDataInfo> CstFlds = new List<RecordDataInfo>();
                                                 CstFlds.Add(new RecordDataInfo("prtbil", sAmet));
@@ -745,6 +745,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 {
                                     Grid1.set_TextMatrix(1, yso, "(");
                                     tmpstr = tmpstr + "(" + Grid1.get_TextMatrix(mintLastRow, yso);
+                                    blnContinues = false;
                                 }
 
                                 // A single-character operator heading is copied into the
@@ -808,7 +809,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                                 // The last non-blank character of the expression is taken, so a
                                 // trailing space does not hide an operator.
-                                tmpchr = tmpstr.TrimEnd().Substring(tmpstr.Length - 1, 1);
+                                tmpchr = tmpstr.TrimEnd().Substring(tmpstr.TrimEnd().Length - 1, 1);
 
                                 if (@"+-*/".IndexOf(tmpchr) > -1)
                                 {
