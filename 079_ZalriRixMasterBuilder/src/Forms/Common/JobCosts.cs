@@ -1198,6 +1198,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 									TypeResolver.InvokeReflectedMethodOnForm(mfrmParent, "UnlockPostedTransaction", connection, true, false);
 								}
 								Close();
+								return;
 							}
 							else
 							{
