@@ -596,6 +596,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     }
                 }
             }
+            else
+            {
+                newQuery = newQuery + where + order;
+            }
 
             return newQuery;
         }
@@ -3078,7 +3082,12 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // this part is to reserve space for the sort/sort direction indicator to be shown in column header
             while (dataGridView1.GetColumnDisplayRectangle(e.ColumnIndex, false).Width != dataGridView1.GetColumnDisplayRectangle(e.ColumnIndex, true).Width)
             {
-                dataGridView1.HorizontalScrollingOffset = dataGridView1.HorizontalScrollingOffset + 5;
+                int previousOffset = dataGridView1.HorizontalScrollingOffset;
+                dataGridView1.HorizontalScrollingOffset = previousOffset + 5;
+                if (dataGridView1.HorizontalScrollingOffset == previousOffset)
+                {
+                    break;
+                }
             }
         }
 
