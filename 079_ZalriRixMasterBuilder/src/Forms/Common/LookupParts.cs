@@ -1608,6 +1608,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			ErrNbr = DBFunctions.Dbs_Del_Rcd(GlobalConstants.DtaPth, "MscTbl", DatNme, "dtanme", -1, -1);
 			if (ErrNbr == 0)
 			{
+				DBFunctions.Dbs_CommitTran();
 				MBMessageBox.mbMsgBox(GlobalConstants.CurUsr + " has no defaults saved for this table!");
 				return;
 			}
@@ -2771,7 +2772,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					decimal newPick = LstPck[CurPst + ErrNbr];
 					int ii = MBNumber.Sch_Num_Cur(1, Picked, newPick, NumPck);
-					if (ii > 0)
+					if (ii == 0)
 					{
 						NumPck++;
 						Array.Resize(ref Picked, NumPck + 1);
