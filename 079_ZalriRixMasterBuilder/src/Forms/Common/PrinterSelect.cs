@@ -594,7 +594,7 @@ internal class PrinterSelect : VbxForm
 		Text3[1].Text = MBString.Str_Nxt_Str(1, ref Str, ZalriRix.StringUtilities.MBString.CHR165); //Copies
 		Text4[1].Text = MBString.Str_Nxt_Str(1, ref Str, ZalriRix.StringUtilities.MBString.CHR165); //Pages From
 		Text5[1].Text = MBString.Str_Nxt_Str(1, ref Str, ZalriRix.StringUtilities.MBString.CHR165); //Pages To
-		if (strTemp.Trim().ToLower() == "checked")
+		if (strTemp.Trim() == "1" || strTemp.Trim().ToLower() == "checked")
 		{
 			Check3.CheckState = CheckState.Checked;
 		}
