@@ -655,11 +655,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             ScrollableMessage.MsgBoxIcon.None, ScrollableMessage.MsgBoxButtons.YesNo,
                             ScrollableMessage.MsgBoxDefaultButton.Button2, false, false, 0,
                             true, msgKey);
-                        // Answering Yes opens Distribute Document, and printing still continues
-                        // afterwards.
+                        // Answering Yes opens Distribute Document instead of printing here.
                         if (r == DialogResult.Yes)
                         {
                             Mnu_DistributeDocument.PerformClick();
+                            return;
                         }
                     }
                 }
