@@ -330,6 +330,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                     GlobalConstants.StpPrt = 0;
                 }
+
+                PrinterSetup.SetPrinter(PrinterList.Text);
             }
 
             // This cleanup runs whether the dialog was cancelled, the print was stopped, or
@@ -425,9 +427,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // This walks the menu tree recursively. A drop-down gets one handler added for each
-            // tagged leaf it holds, so the removal below has to walk the same items to keep the
-            // counts even.
+            // This walks the menu tree recursively. A drop-down that holds tagged leaves gets the
+            // handler attached once, and the removal below walks the same items.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator) && menuItem.DropDownItems[i] is ToolStripMenuItem)
@@ -442,6 +443,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         // The handler is attached to the parent drop-down, not to the item. F7
                         // then works on whichever item in that open drop-down has focus.
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
@@ -469,7 +471,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
                         // This mirrors the add above: one removal for each tagged leaf. If the two
-                        // walks see different menus, handlers would pile up or be left behind.
+                        // walks see different menus, handlers would be left behind.
                         menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                     }
                 }
