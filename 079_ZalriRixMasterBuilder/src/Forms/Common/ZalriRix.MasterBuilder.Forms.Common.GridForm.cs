@@ -132,10 +132,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         {
 
             //Clean up the math operators on the grid.
-            for (int mathLoc = oldFormat.IndexOf('^') + 1; mathLoc > 0; mathLoc = oldFormat.IndexOf("^", mathLoc + 1))
+            for (int mathLoc = oldFormat.IndexOf('^') + 1; mathLoc > 0; mathLoc = oldFormat.IndexOf("^", mathLoc + 1) + 1)
             {
                 //check to see if the next character is a pipe, we will remove the math operator if so.
-                if (oldFormat[mathLoc + 1].ToString() == "|")
+                if (mathLoc + 1 < oldFormat.Length && oldFormat[mathLoc + 1].ToString() == "|")
                 {
                     //CHR164 is the char we embedded in the column name.
                     oldFormat = oldFormat.Substring(0, Math.Min(oldFormat.Length, mathLoc)) + "  " + oldFormat.Substring(mathLoc + 1);
@@ -755,9 +755,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         //migration of GridForm form to class
                         int LstIdx = ZalriRix.MasterBuilder.UIManagement.GridManager.Fnd_Lst(Grid1);
                         c = 1;
-                        // Stops before LstIdx, so the row that Fnd_Lst returns is not processed
-                        // here. The VNDCRT loop below does include it.
-                        for (; c < LstIdx; c++)
+                        // Runs through LstIdx, so the row that Fnd_Lst returns is processed
+                        // here, as in the VNDCRT loop below.
+                        for (; c <= LstIdx; c++)
                         {
                             if (Grid1.get_TextMatrix(c, 1).Length > 0)
                             {
