@@ -2727,6 +2727,11 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                             // the record number. Both are restored here from values taken before
                             // the save.
                             Mnu_Save.PerformClick();
+                            if (Changes != 0) //the save failed. changes have not been saved
+                            {
+                                Mnu_ViewFieldHistory.Checked = false;
+                                return;
+                            }
                             Mnu_ViewFieldHistory.Checked = true;
                             Dsp_Rcd(cnn, rNum);
                         }
