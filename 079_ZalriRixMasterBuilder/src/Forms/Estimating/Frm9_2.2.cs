@@ -366,7 +366,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating {
 			 FormManager.Frm_Tmp_Mnu(this, "M9M2");
 			 FormManager.Frm_Set_Fcs(Text1[0]);
 			
-			 if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) != 0)
+			 if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) != 0 && GlobalConstants.DlgDrl != "-2" && GlobalConstants.DlgDrl != "-9.5")
 			 {
 				 
 				 // A positive drill value loads that record. It is cleared afterwards so it is not
