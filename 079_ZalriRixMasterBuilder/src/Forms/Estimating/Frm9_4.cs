@@ -1019,9 +1019,12 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 						e.Handled = true;
 						break;
 					case System.Windows.Forms.Keys.Return:
-						// Return toggles the selected branch. With no selection IsExpanding
-						// returns false and the branch call indexes row -1.
-						ExpandOrCollapseBranch(IsExpanding());
+						// Return toggles the selected branch. With no selection there is no
+						// branch to toggle.
+						if (selectedRow != -1)
+						{
+							ExpandOrCollapseBranch(IsExpanding());
+						}
 						pnlTree.Invalidate();
 						e.Handled = true;
 						break;
@@ -1340,11 +1343,23 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		}
 		private void ModifySelectedClass()
 		{
-			// Only the visible row and its main-list twin are renamed. Children keep their old
-			// Parent number, so renumbering a parent leaves those links pointing at the old value.
+			// Only the visible row and its main-list twin are renamed. Children in the main list
+			// are then pointed at the new number if it changed.
+			var oldNumber = WorkingClasses[selectedRow].Number;
 			WorkingClasses[selectedRow].SetNumber(txtNumber.Text);
 			WorkingClasses[selectedRow].SetName(txtName.Text);
 			RenameMainClass(WorkingClasses[selectedRow].ID);
+			var newNumber = WorkingClasses[selectedRow].Number;
+			if (oldNumber != newNumber)
+			{
+				foreach (var cls in (SSTab1.SelectedIndex == PARTS ? PartClasses : AssemblyClasses))
+				{
+					if (cls.Parent == oldNumber)
+					{
+						cls.SetParent(newNumber);
+					}
+				}
+			}
 		}
 		private void RenameMainClass(string id)
 		{
@@ -1815,18 +1830,19 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		public void Mnu_Save_Click(Object eventSender, EventArgs eventArgs)
 		{
 			string GetClassData_tmp=string.Empty;
+			var okay = false;
 			if (fram_Text.Visible == true)
 			{
 				// Flushes an open edit frame by simulating a left click, so the pending class is
 				// committed before saving.
 				pnlTree_MouseDown(pnlTree, new System.Windows.Forms.MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
 			}
-			// Sec_Msg returning true blocks the save; changes is still cleared below in that case.
+			// Sec_Msg returning true blocks the save; changes is left set in that case.
 			if (!MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave))
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				
-				var okay = true;
+				okay = true;
 				foreach (var item in PartClasses)
 				{
 					if (item.Changes != ChangeType.None)
@@ -1876,8 +1892,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 					MBMessageBox.mbMsgBox("Some records might have been saved and some not. You need to close and re-display this form to determine which records still need to be processed.");
 				}
 			}
-			// Cleared even after a failed save, so closing afterwards will not prompt again.
-			changes = false;
+			// Cleared only after a complete save, so closing afterwards will not prompt again.
+			if (okay)
+			{
+				changes = false;
+			}
 			Reset_Text();
 			pnlTree.Invalidate();
 		}
@@ -2315,7 +2334,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		/// </summary>
 		private void ResetChildRelationship(decimal parent, decimal grandParent)
 		{
-			foreach (var cls in WorkingClasses)
+			foreach (var cls in (SSTab1.SelectedIndex == PARTS ? PartClasses : AssemblyClasses))
 			{
 				if (cls.Parent == parent)
 				{
@@ -2373,6 +2392,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				return;
 			}
 			var i = 1;
+			selectedRow = -1;
 			// Walks the visible rows until a number larger than the new value is found, then lets
 			// FindSlotInParentClass resolve the slot. A return of -1 means a branch was expanded
 			// and the loop tries again.
