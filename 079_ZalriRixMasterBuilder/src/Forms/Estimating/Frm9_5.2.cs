@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                             string test = CalcFormula(ref formula, ref localQty, ref localPrice, ref formulaVars, ref Sav_Tmp);
                             ProcessInvalidVariables(ref errorList, test, y, prevBidItem, prevBidPhase);
                             Grid_Data.set_TextMatrix(y, 9, MBString.Str_Fmt_Num((decimal)localQty, 4));
-                            Grid_Data.set_TextMatrix(y, SEARCHER_BUFFER, MBString.Str_Fmt_Num((decimal)localQty, 4));
+                            Grid_Data.set_TextMatrix(y, SEARCHER_BUFFER, MBString.Str_Fmt_Num((decimal)localPrice, 4));
                         }
 
                         if (mnu_Find_Zero.Checked)
