@@ -97,6 +97,12 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             // cleared, then the form is reconfigured, and only then is the saved job record
             // reloaded for display.
             this.SaveTemplateDataToDB(MBString.Str_Num_Val(Text1[0].Text).ToString());
+            if (!templateSavedToDB)
+            {
+                Text1[0].Text = templateName;
+                this.Cursor = Cursors.Default;
+                return;
+            }
             this.KillTemplateData();
             this.ReconfigureForm();
             using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
@@ -141,6 +147,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         {
             ZalriRix.PathUtilities.PathHelper.OpenTakeoffTemplatesFolder();
         }
+
+        private bool templateSavedToDB = false;
                 
         /// <summary>
         /// Saves bid items, phases, the header, the takeoff lines and the global variables for the
@@ -148,6 +156,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         /// </summary>
         private void SaveTemplateDataToDB(string recnum)
         {
+            templateSavedToDB = false;
             using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
             {
                 // Nothing is saved when LinesExist returns true or when validation fails; in both
@@ -185,6 +194,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     // Commit is reached only when every insert above has run without throwing. If
                     // an exception escapes, the transaction is disposed without a commit.
                     transaction.Commit();
+                    templateSavedToDB = true;
                 }
             }
         }
