@@ -860,8 +860,18 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 searchSuccess = true;
             }
 
+            // Position of the matched data row within its bid/phase, so the visible search starts at that row
+            int startRow = 1;
+            for (int r = 1; r < searchRow; r++)
+            {
+                if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid_Data.get_TextMatrix(r, 1)) == bid && ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid_Data.get_TextMatrix(r, 2)) == phase)
+                {
+                    startRow++;
+                }
+            }
+
             // In all instances, the searchCol is Col + 2 as it is the full data grid. Need to shift to match the visible grid
-            for (int i = 1; i < Grid6.Rows; i++)
+            for (int i = startRow; i < Grid6.Rows; i++)
             {
                 if (Grid6.get_TextMatrix(i, searchCol - 2).ToLower().Contains(searchText))
                 {
