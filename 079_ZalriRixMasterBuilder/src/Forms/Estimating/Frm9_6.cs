@@ -1855,8 +1855,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             data.Add(cmb_Vendor.SelectedIndex.ToString());
             data.Add(Convert.ToInt32(chk_Cost.CheckState).ToString());
             data.Add(Convert.ToInt32(chk_Billing.CheckState).ToString());
-            data.Add(mintCostColumn.ToString());
-            data.Add(mintPriceLevel.ToString());
+            data.Add(((int)mintCostColumn).ToString());
+            data.Add(((int)mintPriceLevel).ToString());
 
             if (opt_Method[0].Checked)
             {
@@ -3787,7 +3787,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         data.Add(new ZalriRix.DataAccess.RecordDataInfo("prtnme", udtDatRecord.PRTNME.Trim()));
         data.Add(new ZalriRix.DataAccess.RecordDataInfo("prtunt", "Each"));
         data.Add(new ZalriRix.DataAccess.RecordDataInfo("alpnum", udtDatRecord.PrtNum));
-        data.Add(new ZalriRix.DataAccess.RecordDataInfo("mannme", ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref udtDatRecord.PRTNME, new string(' ', 1))));
+        string strPrtNme = udtDatRecord.PRTNME;
+        data.Add(new ZalriRix.DataAccess.RecordDataInfo("mannme", ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref strPrtNme, new string(' ', 1))));
         data.Add(new ZalriRix.DataAccess.RecordDataInfo("lstupd", ZalriRix.DateUtilities.MBDate.CurDte()));
 
         Calc_Cost_Price(connection, udtDatRecord, ref strValue1, ref strValue2);
@@ -4794,7 +4795,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 if ((mstrFieldData[intPropIndex + 1].Length > 0))
                 {
                     strSearchName = ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(mstrFieldData[intPropIndex + 1],
-                        mPartProps[intPropIndex + 1].intFldLen, false);
+                        mPartProps[intPropIndex].intFldLen, false);
 
                     // With alpha matching, the record number is looked up from the alpha number.
                     // The vendor row is then found by the selected vendor and that record number.
