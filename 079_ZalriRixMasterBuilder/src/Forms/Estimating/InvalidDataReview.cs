@@ -208,6 +208,8 @@ public class InvalidDataReview : VbxForm
         {
           foreach (InvalidData invalidData in this.badData[key1])
           {
+            if (invalidData.FieldName + invalidData.FieldVal != key)
+              continue;
             invalidData.Resolution = badData.Resolution;
             invalidData.Replacement = badData.Replacement;
           }
