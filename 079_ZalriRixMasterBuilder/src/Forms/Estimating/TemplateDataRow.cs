@@ -90,7 +90,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 case "tsknum":
                 case "schtsk":
                     usercan = true;
-                    table = "actpay";
+                    table = "schtsk";
                     break;
                 case "taxdst":
                 case "cstcde":
@@ -226,6 +226,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     txtNew.Visible = false;
                     btnLookup.Visible = false;
                     btnShortcut.Visible = false;
+                    if (invalidData != null)
+                        invalidData.Resolution = InvDataResoltuion.Ignore;
                     break;
             }
         }
