@@ -324,8 +324,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 									}
 								}
 							}
-							catch (SQLException)
+							catch (SQLException ex)
 							{
+								Cursor.Current = Cursors.Default;
+								MessageStrings.ShowSQLErrorMessage(ex.Message);
+								break;
 							}
 
 							WriteAuditHistory(aer, Function.Repair);
