@@ -420,6 +420,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		#endregion
 
 		private string formBasicCaption = String.Empty;
+		private bool closingFromButton = false;
 
 		/// <summary>
 		/// Index 0 is OK and 1 is Cancel, found by looking the sender up in Command1, so both
@@ -515,7 +516,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					break;
 			}
 
+			closingFromButton = true;
 			this.Close();
+			closingFromButton = false;
 		}
 
 		private void EstimatingDataSetup_Activated(Object eventSender, EventArgs eventArgs)
@@ -566,7 +569,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		{
             // This covers the title bar close button, which otherwise would close with no
             // confirmation. Setting Cancel keeps the form open when the user answers No.
-            if (eventArgs.CloseReason == CloseReason.UserClosing)
+            if (eventArgs.CloseReason == CloseReason.UserClosing && !closingFromButton)
             {
                 if ((ZalriRix.Messaging.MBMessageBox.mbMsgBox("You have chosen to cancel this function. No estimating data will be installed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to cancel?", MsgBoxStyle.YesNo | MsgBoxStyle.Question)) == MsgBoxResult.Yes)
                 {
