@@ -796,9 +796,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
             EnableLinkLabels(false);
             SetWizardButtons(WizardButtons.None);
 
-            // hasError is cleared before the retry so a successful backup can enable Next again; a
-            // failed retry sets it again through SetTaskToFailed.
-            hasError = false;
+            // hasError is reset before the retry to reflect only the earlier blocking tasks, so a
+            // successful backup can enable Next again; a failed retry sets it again through SetTaskToFailed.
+            hasError = (lblRebuildIndexes.Text == REBUILDINDEXES_FAILED || lblAuditLedger.Text == AUDITLEDGER_FAILED);
             RunCreateBackupTask();           
 
             EnableLinkLabels(true);
