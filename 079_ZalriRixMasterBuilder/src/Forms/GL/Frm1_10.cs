@@ -131,7 +131,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 							string[] arrSrvRow = new string[2];
 							RowData lasSRVResults = connection.ReadData(srvSelectStatement);
 							List<string> srvSelectResults = lasSRVResults.GetFieldData();
-							sCheck.Payor = srvSelectResults[0];
+							sCheck.Payor = string.Empty;
+							if (srvSelectResults.Count > 0)
+							{
+								arrSrvRow = MBString.ConvertToStringArray(srvSelectResults[0]);
+								sCheck.Payor = arrSrvRow[1];
+							}
 							sCheck.DepositDescription = string.Empty;
 							
 							CheckList.Add(sCheck);
