@@ -1029,7 +1029,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                     {
                                         if (bankAccountNumber.Length > fieldLength)
                                         {
-                                            bankAccountNumber = bankAccountNumber.Substring(0, fieldLength - 1);
+                                            bankAccountNumber = bankAccountNumber.Substring(0, fieldLength);
                                         }
                                         else
                                         {
@@ -1058,7 +1058,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                     {
                                         if (checkNumber.Length > fieldLength)
                                         {
-                                            checkNumber = checkNumber.Substring(0, fieldLength - 1);
+                                            checkNumber = checkNumber.Substring(0, fieldLength);
                                         }
                                         else
                                         {
@@ -1103,7 +1103,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                     {
                                         if (payee1.Length > fieldLength)
                                         {
-                                            payee1 = payee1.Substring(0, fieldLength - 1);
+                                            payee1 = payee1.Substring(0, fieldLength);
                                         }
                                         else
                                         {
@@ -1119,7 +1119,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                     {
                                         if (payee2.Length > fieldLength)
                                         {
-                                            payee2 = payee2.Substring(0, fieldLength - 1);
+                                            payee2 = payee2.Substring(0, fieldLength);
                                         }
                                         else
                                         {
