@@ -618,7 +618,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
                                 }
 
                                 // Each reversing payment row is added under the invoice's _idnum
-                                // with negated amount and discount. ReverseAPPayment then receives
+                                // with negated amount, discount and applied credit. ReverseAPPayment then receives
                                 // the original positive amounts.
                                 foreach(APPayment pay in reverse1Payments) {
                                     string payIdNumber = MiddleMan.GetField(trans,"acpinv","_idnum",pay.RecordNumber.ToString(),"recnum");
@@ -636,6 +636,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
                                     recordData.Add(new RecordDataInfo("actper",lastPeriod.ToString()));
                                     recordData.Add(new RecordDataInfo("amount",payAmount.ToString()));
                                     recordData.Add(new RecordDataInfo("dsctkn",payDiscount.ToString()));
+                                    recordData.Add(new RecordDataInfo("aplcrd",payAppliedCredit.ToString()));
                                     recordData.Add(new RecordDataInfo("lgrrec",trnNum.ToString()));
                                     recordData.Add(new RecordDataInfo("postyr",lastYear.ToString()));
                                     recordData.Add(new RecordDataInfo("depdte",pay.DepositDate));
