@@ -237,7 +237,7 @@ partial class Frm1_3: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 								Cmd="trnnum\t" + Text1[1].Text.ToString() + "\t";
 								Cmd=Cmd + "trndte\t" + Text1[2].Text.ToString() + "\t";
 								Cmd=Cmd + "dscrpt\t" + Text1[7].Text.ToString() + "\t";
-								Cmd = Cmd + "status\t" + "1" + "\t";
+								Cmd = Cmd + "status\t" + (ZalriRix.StringUtilities.MBString.Str_Num_Val(Combo1.Text) == 2 ? "2" : "1") + "\t";
 								// Source 3 is the same code used for the alert's TransactionSource
 								// and for the source security check in Mnu_Save_Click.
 								Cmd=Cmd + "srcnum\t" + "3" + "\t";
