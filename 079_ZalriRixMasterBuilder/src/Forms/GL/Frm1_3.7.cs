@@ -97,6 +97,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						//Save the changes.
 						Mnu_Save.PerformClick();
 
+						//if they didn't save the changes, uncheck the button and exit.
+						if (Changes != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
+
 						// Checked is set again after the save so the mode still turns on below.
 						Mnu_ViewFieldHistory.Checked = true;
 						using (Connection localConnection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
