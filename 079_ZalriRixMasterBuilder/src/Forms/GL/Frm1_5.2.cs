@@ -504,6 +504,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                     case 21:
                                         Dsp_Rcd_Swp_Rcd(ref Y, RcdNum, TrnNum, Amt, Source, TrnDate);
                                         break;
+                                    default:
+                                        kd = true;
+                                        break;
                                 }
                                 break;
                             case 2:
@@ -568,8 +571,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                                         break;
                                 }
                                 break;
+                            default:
+                                kd = true;
+                                break;
                         }
-                        // When no case matches, kd stays false and the loop goes on; a swap at Y =
+                        // When no case matches, kd is set and the loop ends; a swap at Y =
                         // 1 drops Y to 0, which ends the while and lets the for step it back to 1.
                         if (kd) { break; }
                     }
