@@ -509,6 +509,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		{
 			using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
+				int prvChanges = Changes;
+				string prvCstTyp = Combo1[2].Text;
 				// Only the cost-type list button (index 2) has behaviour here.
 				int Index = System.Array.IndexOf(Cmb_Lst, eventSender);
 
@@ -537,8 +539,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						break;
 				}
 				
-				// Editing the cost-type list does not count as a change to the account record.
-				Changes = 0;  // Notify that the form was not changed
+				// Editing the cost-type list does not count as a change to the account record;
+				// earlier edits and a changed cost-type selection still do.
+				Changes = (prvChanges != 0 || Combo1[2].Text != prvCstTyp) ? -1 : 0;
 			}
 		}
 
@@ -571,6 +574,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Combo1_Enter(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			int prvChanges = Changes;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Gfc(Combo1[System.Array.IndexOf(Combo1, eventSender)]);
 
 			int Index = System.Array.IndexOf(Combo1, eventSender);
@@ -600,7 +604,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			}
 
 			// Entering the field, or the reset above, does not count as a user edit.
-			Changes = 0;
+			Changes = prvChanges;
 		}
 
 		private void Combo1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
