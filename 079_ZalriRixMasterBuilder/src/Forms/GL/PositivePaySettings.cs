@@ -1427,7 +1427,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					if (saveResult == DialogResult.Yes)
 					{
 						decimal positivePayNumber = StringUtilities.MBString.Str_Num_Val(Text1[1].Text);
+						string positivePayText = Text1[1].Text;
 						Mnu_Save.PerformClick();
+						Text1[1].Text = positivePayText;
 						Mnu_ViewFieldHistory.Checked = true;
 						Dsp_Rcd();
 					}
