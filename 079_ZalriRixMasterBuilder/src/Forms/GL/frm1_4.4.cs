@@ -170,6 +170,11 @@ namespace  ZalriRix.MasterBuilder.Forms.GL
 						// once the save has run. The menu is checked again afterwards in case the
 						// save or its redisplay cleared it.
 						Mnu_Save.PerformClick();
+						if (Changes != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;  // save did not complete, so uncheck the field history menu
+							return;  //don't load the revision history/audit data
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 
 						using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
