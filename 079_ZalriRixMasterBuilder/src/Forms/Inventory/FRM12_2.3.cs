@@ -102,6 +102,11 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 					// Serial is a form field, so after the loop it holds the serial flag of the
 					// last part line checked.
 					Serial = MBString.Str_Nxt_Str(1, ref tmpJrn, "\t");
+					if (stockItem == 0)
+					{
+						MBMessageBox.mbMsgBox("Unable to save. Part " + Grid1.get_TextMatrix(i, 1).Trim() + " is not a valid stock item. (See line# " + Convert.ToString(i) + ")");
+						return -1;
+					}
 
 					// When a source is entered in column 9, the unit cost in column 6 is reset to
 					// the part's average cost. For example, an average of 12.5 is written as
