@@ -685,6 +685,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 														// The period setup differs from the 1/2-to-4 path:
 														// here SetPeriodFromDate decides the period.
 														SetPeriodFromDate(connection);
+														mbToolBar1.GetPeriodAndYearFromButton(out period, out postingYear);
 													}
 													else
 													{
