@@ -310,6 +310,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 			JobAdd2 = "";
 			JobCty = "";
 			JobSte = "";
+			JobZip = "";
 			
 			Part = "";
 			Stock = "";
