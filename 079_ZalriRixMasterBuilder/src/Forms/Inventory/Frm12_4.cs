@@ -1294,10 +1294,6 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                             ZalriRix.MasterBuilder.UIManagement.MBGrid eqpGrid = ZalriRix.MasterBuilder.UIManagement.FormManager.GetMBGridFromForm(PoRcEq);
                             MasterBuilder.Posting.LedgerProcessor.Lgr_Eqp_Cst(transaction, 1, LgrRec, vendorID, Fld, eqpGrid, Int32.Parse(Prd.ToString()), Int32.Parse(Yer.ToString()));
 
-                            // The form is marked clean inside the transaction, before the invoice
-                            // rows are written.
-                            Changes = 0;
-
                             int taxCode = ZalriRix.BusinessLogic.CanadaSalesTax.GetVendorTaxCode(transaction, MBString.Str_Num_Val(Text1[5].Text));
                             bool qstApplicable = false;
                             // A zero tax code leaves qstApplicable false, so amounts are stored
@@ -1492,6 +1488,9 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                             
                             transaction.Commit();
 
+                            // The form is marked clean once the transaction is committed.
+                            Changes = 0;
+
                             // Messages gathered in the transaction are shown after Commit, so they
                             // describe data that was actually saved.
                             if (transaction.HasMessages()) 
@@ -1549,8 +1548,8 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                     {
                         Mnu_New665_Click(Mnu_New665, new System.EventArgs());
                     }
+                    return;
                 }
-                return;
 
             // Reached on every stop before the save finished, and also when there were no changes.
             // Only a row this attempt added (AddLine == -1) is removed, and the grid is renumbered
@@ -2304,6 +2303,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
                                     // Taxable line numbers are rebuilt for each order loaded.
                                     taxablePOLines.Clear();
+                                    NumPOLines = 0;
                                     MasterBuilder.UIManagement.GridManager.GridColumnValues values = null;
                                     if (allRecords.Count > 0)
                                     {
