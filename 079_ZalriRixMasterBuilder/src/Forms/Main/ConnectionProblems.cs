@@ -334,11 +334,16 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
                     // A horizontal scroll bar shrinks the client height below the border-only
                     // margin measured before loading. The form is widened one pixel at a time
-                    // until the bar goes away, which relies on the list view being anchored left
-                    // and right so it grows with the form.
+                    // until the bar goes away or the form can grow no wider, which relies on the
+                    // list view being anchored left and right so it grows with the form.
                     while (Database_ListView.ClientRectangle.Height < Database_ListView.Height - marginDifference)
                     {
+                        int previousWidth = Width;
                         Width++;
+                        if (Width <= previousWidth)
+                        {
+                            break;
+                        }
                     }
                 }
             }
