@@ -151,6 +151,10 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				{
 					btnAddRemove.Text = "Add Another";
 				}
+				else if (PanelExists)
+				{
+					btnAddRemove.Text = "  Remove";
+				}
 			}
 		}
 
