@@ -400,6 +400,10 @@ internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.Vbx
 
 		}
 
+		if ( treeNode == null ) {
+			return;
+		}
+
 		if ( treeNode.Name == "opencompany" ) {
 			CompanyList.DefInstance.ShowDialog(this);
 			return;
@@ -561,7 +565,7 @@ internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.Vbx
 		{
 			// When the node is expanded, digits pick among its children by position, one-based, so
 			// 3 selects Nodes[2].
-			if ( intKeyAscii <= visibleMenu.SelectedNode.Nodes.Count )
+			if ( intKeyAscii >= 1 && intKeyAscii <= visibleMenu.SelectedNode.Nodes.Count )
 			{
 				visibleMenu.SelectedNode = visibleMenu.SelectedNode.Nodes[intKeyAscii - 1];
 			}
