@@ -154,11 +154,10 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
                 cts = new CancellationTokenSource();
 
-                using (var db = ZalriRix.DataAccess.DatabaseConnection.Server.GetDatabase(ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name))
+                var db = ZalriRix.DataAccess.DatabaseConnection.Server.GetDatabase(ZalriRix.DataAccess.DatabaseConnection.singleton.Database.Name);
                 {
-                    // The watcher loop captures db, which the using block disposes right after
-                    // Task.Run returns; the loop keeps calling GetDatabaseDataSizeInMB on that
-                    // object for as long as it runs.
+                    // The watcher loop captures db and disposes it once the loop ends; the loop
+                    // keeps calling GetDatabaseDataSizeInMB on that object for as long as it runs.
                     watcher = Task.Run(() =>
                     {
                         //initial wait to allow database to come online so we can read how big it is
@@ -212,6 +211,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             // the loop waits the plain 60 second interval.
                             SleepTheWatcher(dbCapacity, diff, cts);
                         }
+                        db.Dispose();
                     }, cts.Token);
                 }
             }
@@ -694,7 +694,6 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 if (nodes != null && nodes.Length > 0)
                 {
                     node2 = nodes[0];
-                    node2.Tag = tag;
                 }
             }
             node.Tag = tag;
@@ -717,6 +716,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             {
                 var nodeChild = node2.Nodes.Add(key, menuNum.ToString() + " - " + text);
                 nodeChild.NodeFont = new Font(this.myMenu.Font.Name, this.myMenu.Font.Size, FontStyle.Regular);
+                nodeChild.Tag = tag;
             }
         }
 
