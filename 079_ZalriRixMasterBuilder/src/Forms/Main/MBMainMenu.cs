@@ -888,7 +888,8 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 // Only true on the transition itself; lastState is updated so that repeated Resize
                 // events in the same state keep the flag unchanged.
                 IsChangingFromMaximizedToNormal = (WindowState == FormWindowState.Normal && lastState == FormWindowState.Maximized);
-                lastState = WindowState;
+                if (WindowState != FormWindowState.Minimized)
+                    lastState = WindowState;
             }
 
             bigTab1.Invalidate();
