@@ -4735,7 +4735,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 		/// <summary>
 		/// Discards unsaved changes by removing every panel and reloading the saved layout from the
-		/// database. The removed-panel list is not cleared here.
+		/// database. The removed-panel list is cleared as well.
 		/// </summary>
 		private void Mnu_CancelLayoutChanges_Click(object sender, EventArgs e)
 		{
@@ -4754,6 +4754,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				DashboardPanelManager.DefInstance.DashboardPanels.Clear();
 
 				_dashboardPanels.Clear();
+				_panelsToRemove.Clear();
 
 				// The flag blocks preview add and remove events during the rebuild.
 				_isAddingPanel = true;
