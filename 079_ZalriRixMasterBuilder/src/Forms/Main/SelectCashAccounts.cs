@@ -163,7 +163,10 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                 strAccountSelections = _defaultCriteria;
                             }
                             //>> Always items[0]
-                            List1.SelectedIndex = (int)(0);
+                            if (List1.Items.Count > 0)
+                            {
+                                List1.SelectedIndex = (int)(0);
+                            }
                         }
                     }
                 }
