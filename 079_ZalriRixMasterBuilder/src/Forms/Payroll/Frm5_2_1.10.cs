@@ -462,7 +462,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // and at month 1, using indexes from 1 to 12.
             if (e.OldValue < e.NewValue)
             {
-                for (int i = 1; i < 13; i++)
+                for (int i = 1; i < 12; i++)
                 {
                     if (ACAWorkStatus[i].ContainsFocus && ACAWorkStatus[i].Left < 4)
                     {
