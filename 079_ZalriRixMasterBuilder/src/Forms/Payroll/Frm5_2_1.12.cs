@@ -497,6 +497,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     sickHoursForPreviousYear = ZalriRix.BusinessLogic.Payroll.GetEmployeeStateSickHoursSummaryForPriorYear(connection, MBString.Str_Num_Val(Text1[0].Text), priorYear);
 
                 List<StateSickHours> sickHours = ZalriRix.BusinessLogic.Payroll.GetEmployeeStateSickHours(connection, MBString.Str_Num_Val(Text1[0].Text), DateTime.Now);
+                anyEmployeeInWaitingPeriod = sickHours.Any(x => x.WaitingPeriodExpiration != null && x.IsWithinWaitingPeriod);
 
                 foreach (var employeeSickHours in sickHours)
                 {
