@@ -35,6 +35,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             if (IsCheckDateChangedToDifferentYear())
             {
                 PayrollRecord payrollRecord = BusinessLogic.Payroll.GetPayrollRecord(transaction, RcdNbr);
+                var savedCheckDate = payrollRecord.CheckDate;
 
                 // The record carries the newly saved check date. Putting the original date back
                 // lets the prior-year summary be reworked for the year the record used to belong
@@ -51,6 +52,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // A new date inside the current payroll year needs no prior-year summary here.
                 if (newCheckDateYear < CurrentPayrollYear)
                 {
+                    payrollRecord.CheckDate = savedCheckDate;
                     BusinessLogic.Payroll.UpdateEmployeeStateSickHoursSummaryForPriorYear(transaction, payrollRecord, false);
                 }
             }
