@@ -502,7 +502,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 										{
 											// if pay period is biweekly and row is in second week, save to next hours.
 											// else save to week hours.
-											if(EmpPrd==2 && rowDate >firstDay+7)
+											if(EmpPrd==2 && rowDate >=firstDay+7)
 											{
 												biweeklyHours += rowRegHours;
 											}
@@ -514,7 +514,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									}
 								}
 							} 
-							if (EmpPrd == 2 && enteredDateInt > firstDay+7)
+							if (EmpPrd == 2 && enteredDateInt >= firstDay+7)
 							{
 								// The threshold is inclusive: exactly 40 hours already defaults to
 								// overtime.
