@@ -592,11 +592,11 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 return;
             }
 
-            // For a single line, the method goes on only while the cell text still equals TimDta;
-            // any difference returns before any prompt.
+            // For a single line, a pay group equal to the text captured on entering the cell
+            // means nothing changed, so return before any prompt.
             if (SingleCell == -1)
             {
-                if (TimDta != Grid1.CtlText)
+                if (TimDta == Grid1.CtlText)
                 {
                     return;
                 }
