@@ -316,6 +316,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                     }
                                                 }
                                                 tran.Rollback();
+                                                Cursor.Current = Cursors.Default;
+                                                return;
                                             }
                                         }
 
