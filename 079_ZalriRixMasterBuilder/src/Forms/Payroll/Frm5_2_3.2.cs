@@ -349,6 +349,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							dpt = 0;
 						}
 						Ttl_Pst(vacationPayoutCost, DbtAct, dpt, ref PstAct, ref PstAmt, ref NumPst);
+						allocatedCost += vacationPayoutCost;
 					}
 
 					for (int Lcv = 1; Lcv <= LinDta.GetUpperBound(0); Lcv++)
