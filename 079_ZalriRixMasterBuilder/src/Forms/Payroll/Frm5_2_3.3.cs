@@ -197,7 +197,6 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							for (Tax = 1; Tax <= LinDta.GetUpperBound(0); Tax++) {
 								Lin = LinDta[Tax].LinNum;
 								TtlSub[Lin, 11] = TtlSub[Lin, 11] + LinDta[Tax].HrsWrk * DedTtl / TtlHrs;
-								TtlSub[0, 11] = TtlSub[0, 11] + DedTtl;
 							}
 						}
 					}
