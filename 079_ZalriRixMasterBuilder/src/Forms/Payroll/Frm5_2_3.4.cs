@@ -1660,7 +1660,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                                                 if (Trial[2].Checked && ClcPrp[Dta].ClcTyp == 3)
                                                 {
-                                                    on = MBNumber.Rnd_Num(ex * (pb - pi) / 100, 2);
+                                                    on = bid;
                                                     // The remainder posts to DbtOvh, or to DbtAdm when
                                                     // Admin is non-zero.
                                                     if (Admin == 0)
@@ -2324,7 +2324,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                                                         pe = Sch_RecNum(ClcPrp, c);
                                                     }
+                                                }
 
+                                                if (@as > 0 && pe > 0)
+                                                {
                                                     // Exemptions come from the residence calculation. If
                                                     // it has none, g and e keep the site values computed
                                                     // above.
