@@ -500,6 +500,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									{
 										if ( LinDta[J].SystemPayType < 4 || LinDta[J].SystemPayType == 7 )
 										{
+											lnmber = LinDta[J].LinNum;
 											TaxState = string.Empty;
 											// SingleOrDefault throws if two entries share a
 											// CodeNumber. With no match, TaxState stays empty and
@@ -659,7 +660,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							// number.
 							var employeeCmpCde = MiddleMan.GetField(transaction, "employ", "wrkcmp", Emp.ToString(), "recnum").Str_Num_Val();
 							var workersCompRate = workersComp.SingleOrDefault(comp => comp.CompCodeNumber == employeeCmpCde);
-							string TaxState1 = workersCompRate.TaxState;
+							string TaxState1 = workersCompRate?.TaxState;
 
 							//Additional taxable wages in OH and NY
 							switch ( TaxState1 )
