@@ -236,7 +236,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         quebecAddTaxWithholding = MBString.Str_Num_Val(fieldValues[6]);
                     }
                 }
-                // Pay types 2 and 7 go to the bonus routine. It is fed by all bonus-type records
+                // Pay types 2 and 7 go to the bonus routine. It is fed by the earlier bonus-type records
                 // and by the latest earlier regular record. Every other pay type uses the
                 // per-period routine.
                 if (payType == 2 || payType == 7)
@@ -341,10 +341,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                     SqlWhereTmpNum14.Append(")");
                     selectFields = "payrec.recnum,payrec.grspay";
-                    // This query has no recnum bound. Every pay type 2 or 7 record with status 2
-                    // or 3 for this employee is summed, not only the records before the current
-                    // one.
-                    sqlText = "Select " + selectFields + " from payrec where empnum = " + employeeNumber.ToString() + " and (payrec.paytyp = 2 or payrec.paytyp = 7) and (payrec.status = 2 or payrec.status = 3)";
+                    // This query is bounded by recnum. Only the pay type 2 or 7 records with
+                    // status 2 or 3 for this employee that come before the current one are
+                    // summed.
+                    sqlText = "Select " + selectFields + " from payrec where empnum = " + employeeNumber.ToString() + " and payrec.recnum < " + payrollRecordNumber.ToString() + " and (payrec.paytyp = 2 or payrec.paytyp = 7) and (payrec.status = 2 or payrec.status = 3)";
                     fieldValues = new string[3];
                     RowData bonusRows = MiddleMan.ReadData(transaction, sqlText);
                     List<string> bonusList = bonusRows.GetFieldData();
