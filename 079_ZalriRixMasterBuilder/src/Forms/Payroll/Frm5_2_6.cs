@@ -1103,6 +1103,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			Enable_Controls(true);
 			StatusBar1.Items[0].Text = "";
 			blnPostingHalted = false;
+			Rcds = 0;
 		}
 		private int Rcds;
 		/// <summary>
@@ -2067,9 +2068,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                 LinDst = LinDst + "Vacation Payout\t" + ActNbr + "\t" + EmpNbr + "\t\t" + ChkVac + "\t\r";
                                                 if ((Cred == 1))
                                                 {
-                                                    // This passes -ChkVac as a credit, while the lines
-                                                    // next to it use a positive amount.
-                                                    BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, -ChkVac);
+                                                    // This passes ChkVac as a credit, like the lines
+                                                    // next to it.
+                                                    BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, ChkVac);
                                                 }
                                             }
                                             if ((Math.Abs(DbtAmt - CrdAmt) > 0.005M))
@@ -2435,7 +2436,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                 LinDst = LinDst + "Vacation Payout\t" + ActNbr + "\t" + EmpNbr + "\t\t" + ChkVac + "\t\r";
                                                 if ((Cred == 1))
                                                 {
-                                                    BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, -ChkVac);
+                                                    BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, ChkVac);
                                                 }
                                             }
                                         }
@@ -2611,7 +2612,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                             LinDst = LinDst + "Vacation Payout\t" + ActNbr + "\t" + EmpNbr + "\t\t" + ChkVac + "\t\r";
                                             if ((Cred == 1))
                                             {
-                                                BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, -ChkVac);
+                                                BuildArrays(ref FndIdx, ref HasElm, ref SumLgrAct, ActNbr, ref SumLgrSub, EmpNbr, ref SumLgrDbt, ref SumLgrCrd, ref SumLinDsc, FndDsc, 0M, ChkVac);
                                             }
                                         }
                                     }
@@ -2843,7 +2844,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // Balances for job and equipment costs and for employee subaccounts are
                         // applied after every record has been posted. If this step fails, the
                         // postings stay and the user is told to recalculate balances.
-                        if (job_eqpmntCostsToPost.Count > 0)
+                        if (job_eqpmntCostsToPost.Count > 0 || employeeSubsToPost.Count > 0)
                         {
                             // Update the account balances collected while posting the individual records.
                             StatusBar1.Items[0].Text = "Updating account balances...";
