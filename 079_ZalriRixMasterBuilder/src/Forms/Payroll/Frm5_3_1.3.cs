@@ -180,6 +180,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				if (Combo1[2].Enabled)
 				{
 					taxClass = (int)MBString.Str_Num_Val(Combo1[2].Text);
+					taxType = (int)MBString.Str_Num_Val(Combo1[1].Text);
 					switch (taxClass)
 					{
 					case 1:
