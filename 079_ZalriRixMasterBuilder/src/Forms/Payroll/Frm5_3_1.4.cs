@@ -673,6 +673,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             {
                                 Log.Exception(ex, "", "");
                                 MessageStrings.ShowSQLErrorMessage(ex.Message);
+                                return;
                             }
                         }
                     }
