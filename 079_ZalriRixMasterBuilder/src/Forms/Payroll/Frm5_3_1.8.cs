@@ -296,6 +296,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						// edited.
 						decimal selectedRecordNumber = StringUtilities.MBString.Str_Num_Val(this.Text1[0].Text);
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							// the save did not go through
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 						using (RENBEREN.SQL.Connection connection = DataAccess.DatabaseConnection.singleton.Database.CreateConnection()) //Open connection
 						{
