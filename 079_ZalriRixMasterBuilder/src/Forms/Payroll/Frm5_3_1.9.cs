@@ -39,8 +39,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         trans.AddUDFColumn("dbo_SnapShot", "payded", "payd_u", "alotex", UDFDataType.Date, 1, null, null, null, null, null);
                         string udfDefFields = "tblnam\tfldnme\tfldnum\t";
                         string udfDefValues = "payd_u\talotex\t0\t";
-                        udfDefFields = "fldtyp\tfldlen\tflddec\tlowval\thghval\t";
-                        udfDefValues = "D\t10\t0\t0\t0\t";
+                        udfDefFields = udfDefFields + "fldtyp\tfldlen\tflddec\tlowval\thghval\t";
+                        udfDefValues = udfDefValues + "D\t10\t0\t0\t0\t";
                         udfDefFields = udfDefFields + "relfld\t";
                         udfDefValues = udfDefValues + "payded._idnum\t";
                         udfDefFields = udfDefFields + "tbldsc\t";
