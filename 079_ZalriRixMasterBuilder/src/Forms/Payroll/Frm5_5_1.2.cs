@@ -20,6 +20,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // lookup is limited to the job in column 4, and an empty column 4 stops it.
             if (Text1[0].Enabled == false)
             {
+                GlobalConstants.WndSql = ""; //trash out HelpViewer filter
+                GlobalConstants.WndSrc = 0; //trash out HelpViewer filter
                 if (Grid1.Col == 8)
                 {
                     if (Grid1.get_TextMatrix(Grid1.Row, 4) == "")
@@ -113,6 +115,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     {
                         case Keys.F4:
                         case Keys.F5:
+                            GlobalConstants.WndSql = ""; //trash out HelpViewer filter
                             GlobalConstants.WndSrc = 1; 
                             break;
                         default:
