@@ -361,9 +361,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					ChgMsg = "";
 					LdgGrdRt = GridX.get_TextMatrix(Z, PyRteCol).Trim();
 					GridRte = GridX.get_TextMatrix(Z, PcRteCol).Trim();
-					// The pay group is read from the current row, GridX.Row, and the same value is
-					// used for every row in the range.
-					tBlankDbl = Convert.ToDecimal( ZalriRix.StringUtilities.MBString.Str_Num_Val(GridX.get_TextMatrix(GridX.Row, PyGrpCol)) );
+					// The pay group is read from each row in the range.
+					tBlankDbl = Convert.ToDecimal( ZalriRix.StringUtilities.MBString.Str_Num_Val(GridX.get_TextMatrix(Z, PyGrpCol)) );
 					// Types 1 to 6 compare the pay rate and type 7 compares the piece rate. A line
 					// with a blank rate is never prompted.
 					if( Tmp_PayTyp < 7 && LdgGrdRt != "")
