@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             Text1[0].Text = "";
                             Changes = 0;
                             _udfMan.Changes = false;
-                            if (LstRcd.Substring(0, Math.Min(LstRcd.Length, parent.Length)) != parent.ToString())
+                            if (!(LstRcd + "\t").StartsWith(parent + "\t", StringComparison.Ordinal))
                             {
                                 LstRcd = parent + "\t" + LstRcd;
                             }
@@ -531,10 +531,15 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             prevRcd = rdr.ReadLine();
             prevRcd = rdr.ReadLine();
             
-            // Each marker takes the line that came before it. Returning at "@*EndNote*@" leaves
-            // the reader positioned at the first phase line for ReadGrids.
+            List<string> noteLines = null;
+            // The lock and cost-total markers take the line that came before them. Returning at
+            // "@*EndNote*@" leaves the reader positioned at the first phase line for ReadGrids.
             while ((rcd = rdr.ReadLine()) != null)
             {
+                if (noteLines != null && rcd != "@*EndNote*@")
+                {
+                    noteLines.Add(rcd);
+                }
                 switch (rcd)
                 {
                     case "@*EndLock*@":
@@ -542,15 +547,19 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         break;
 
                     case "@*EndCstTtl*@":
-                        total = prevRcd;
+                        if (prevRcd != "@*EndLock*@")
+                        {
+                            total = prevRcd;
+                        }
+                        noteLines = new List<string>();
                         break;
 
                     case "@*EndNote*@":
-                        // When no notes line was written, the previous line is the cost-total
-                        // marker itself, so notes stay empty.
-                        if (prevRcd != "@*EndCstTtl*@")
+                        // The lines between the cost-total marker and this marker are the notes.
+                        // When no notes line was written, notes stay empty.
+                        if (noteLines != null)
                         {
-                            notes = prevRcd;
+                            notes = string.Join("\r\n", noteLines.ToArray());
                         }
                         return;
                     default: 
@@ -570,6 +579,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         {
             string rcd = string.Empty;
             UnitaryProposalGrid currentGrid = new UnitaryProposalGrid();
+            bool hasPhase = false;
             while ((rcd = rdr.ReadLine()) != null)
             {
                 if (rcd.StartsWith("@*UDF*@"))
@@ -589,7 +599,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 }
                 else if (rcd.StartsWith("Phase#"))
                 {
-                    if (!(string.IsNullOrEmpty(currentGrid.PhaseName)))
+                    if (hasPhase || !(string.IsNullOrEmpty(currentGrid.PhaseName)))
                     {
                         importData.Add(currentGrid);
                     }
@@ -610,6 +620,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     currentGrid = new UnitaryProposalGrid();
                     currentGrid.SetPhase(phaseNumber, phaseName);
+                    hasPhase = true;
                }
                 else if (!rcd.StartsWith("\t"))
                 {
