@@ -478,9 +478,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         #region Security
 
         /// <summary>
-        /// Walks the submenus recursively. Each leaf item with a Tag attaches the handler to its
-        /// containing dropdown once, so a dropdown with several tagged leaves gets several
-        /// subscriptions.
+        /// Walks the submenus recursively. A dropdown holding leaf items with a Tag has the handler
+        /// attached once, however many tagged leaves it holds.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -493,7 +492,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 if (((ToolStripDropDownItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
                     AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
                 else if (menuItem.DropDownItems[i].Tag != null)
+                {
+                    menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                     menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+                }
             }
         }
 
