@@ -439,6 +439,7 @@ internal partial class Frm6_11_1 : VbxForm
                     // dstnme comes first and goes into the district display. The nine flags after
                     // it line up with the job's cost-type columns.
                     string districtFields = MiddleMan.GetField(connection, "taxdst", "dstnme,mattax,labtax,eqptax,subtax,othtax,usrcs6,usrcs7,usrcs8,usrcs9", taxDistrict, "recnum");
+                    string districtName = MBString.Str_Nxt_Str(1, ref districtFields, "\t");
                     if (!isDisplayingRFPRecord)
                     {
                         // Only the numeric part of the displayed "number - name" district is
@@ -448,7 +449,7 @@ internal partial class Frm6_11_1 : VbxForm
                         {
                             Changes = -1;
                         }
-                        Text1[27].Text = taxDistrict.Trim() + " - " + MBString.Str_Nxt_Str(1, ref districtFields, "\t");
+                        Text1[27].Text = taxDistrict.Trim() + " - " + districtName;
                     }
                     for (int costType = 1; costType < 10; costType++)
                     {
