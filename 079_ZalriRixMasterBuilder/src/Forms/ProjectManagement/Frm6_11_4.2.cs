@@ -584,6 +584,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         //================================================================
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+            string recText = Text1[0].Text;
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case CodePort.VBConstants.vbCancel:
@@ -594,11 +595,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         return;
                     }
+                    if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
                     break;
             }
             // PrtRecNum takes the form "table.field,value", for example "submtl.recnum,125".
             // RptMn1 to RptMn3 match the digits in this form's name.
-            GlobalConstants.PrtRecNum = "submtl.recnum," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "submtl.recnum," + recText;
             GlobalConstants.RptMn1 = 6;
             GlobalConstants.RptMn2 = 11;
             GlobalConstants.RptMn3 = 4;
