@@ -2053,6 +2053,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         decimal ratecodeId = MBString.Str_Num_Val(Text1[0].Text);
 
                         Mnu_Save.PerformClick();
+
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
+
                         // The check is set again because the save clears the form and history
                         // state before this reload.
                         Mnu_ViewFieldHistory.Checked = true;
