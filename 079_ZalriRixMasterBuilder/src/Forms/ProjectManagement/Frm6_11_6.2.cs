@@ -443,7 +443,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // so a cell reading "123 - Smith" matches records keyed "123". The change must
                 // also be to the field under the current column.
                 var historyList = gridHistories.FindAll(x => x.RecordKey == Grid1.get_TextMatrix(Grid1.Row, idColumnIndex).Split('-')[0].Trim() && x.DataField == columnChanged);
-                RecordHistory.ShowFieldHistory(historyList, historyList[0].DataField, "Employee", Grid1.get_TextMatrix(Grid1.Row, idColumnIndex), "", this);
+                if (historyList.Count > 0)
+                {
+                    RecordHistory.ShowFieldHistory(historyList, historyList[0].DataField, "Employee", Grid1.get_TextMatrix(Grid1.Row, idColumnIndex), "", this);
+                }
                 eventArgs.Handled = true;
             }
             else if (eventArgs.KeyCode == Keys.F8 && Grid1.Col == Grid1.ColSel && Grid1.Row == Grid1.RowSel)
