@@ -2281,6 +2281,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         var priorRecordNumber = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        // A save that left the form dirty failed, so field history is abandoned.
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // The save resets the form, which unchecks this item, so it is checked
                         // again before the record is reloaded.
                         Mnu_ViewFieldHistory.Checked = true;
