@@ -190,6 +190,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         decimal recNo = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true; ;  //quirk: PerformClick was apparently turning this off
                         using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
                         {
