@@ -837,9 +837,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					{
 						if (menuItem.DropDownItems[menuItemCounter].Tag != null)
 						{
-							// The handler goes on the parent dropdown once for each tagged leaf.
-							// Options has four tagged items, so it gets four subscriptions, and
-							// RemoveMenuItemHandlers takes off the same number.
+							// The handler goes on the parent dropdown once, however many tagged
+							// leaves it holds.
+							menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 							menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 						}
 					}
