@@ -392,6 +392,26 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AP_4_7_6_Opens_With_Its_Card_Issuer()
+        {
+            Ui.Run(() =>
+            {
+                // 4-7-6 lists the card issuer accounts (lgract.iscrcd = 1, FormManager.11.cs:55); its Shown handler then runs.
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tlngnme\tacttyp\tiscrcd", "2076\tVisa\tVisa card\t2\t1");
+                AP.Frm4_7_6 screen = AP.Frm4_7_6.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(4, 7, 6, screen);
+                    Application.DoEvents();
+                    Assert.Contains("2076 - Visa card", Member<ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox>(screen, "cmbCardIssuer").Items.Cast<object>().Select(i => i.ToString()));
+                    Assert.False(screen.IsDisposed);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
         public void Estimating_9_5_Saves_And_Reads_Back_A_Takeoff_With_Two_Lines()
         {
             Ui.Run(() =>
