@@ -1340,6 +1340,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						while (tempText.Contains("<<" + messageTable))
 						{
+							string previousTempText = tempText;
 							if (tempText.Length > tempText.IndexOf("<<" + messageTable) + 15)
 							{
 								var fieldName = tempText.Substring(tempText.IndexOf("<<" + messageTable) + 9, Math.Min(tempText.Length, 6));
@@ -1360,6 +1361,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 										break;
 								}
 								tempText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
+							}
+							if (tempText == previousTempText)
+							{
+								break;
 							}
 						}
 					}
@@ -1391,6 +1396,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						while (tempText.Contains("<<" + messageTable))
 						{
+							string previousTempText = tempText;
 							if (tempText.Length > tempText.IndexOf("<<" + messageTable) + 15)
 							{
 								var fieldName = tempText.Substring(tempText.IndexOf("<<" + messageTable) + 9, Math.Min(tempText.Length, 6));
@@ -1411,6 +1417,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 										break;
 								}
 								tempText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
+							}
+							if (tempText == previousTempText)
+							{
+								break;
 							}
 						}
 					}
@@ -2134,6 +2144,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (entryText.Contains("<<" + messageTable))
 					{
+						string previousEntryText = entryText;
 						if (entryText.Length > entryText.IndexOf("<<" + messageTable) + 15)
 						{
 							var fieldName = entryText.Substring(entryText.IndexOf("<<" + messageTable) + 9, Math.Min(entryText.Length, 6));
@@ -2158,6 +2169,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							}
 							entryText = entryText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
 						}
+						if (entryText == previousEntryText)
+						{
+							break;
+						}
 					}
 				}
 			}
@@ -2172,6 +2187,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (tempText.Contains("<<" + messageTable))
 					{
+						string previousTempText = tempText;
 						if (tempText.Length > tempText.IndexOf("<<" + messageTable) + 15)
 						{
 							var fieldName = tempText.Substring(tempText.IndexOf("<<" + messageTable) + 9, Math.Min(tempText.Length, 6));
@@ -2196,6 +2212,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							}
 							tempText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
 						}
+						if (tempText == previousTempText)
+						{
+							break;
+						}
 					}
 				}
 			}
@@ -2211,6 +2231,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (tempText.Contains("<<" + messageTable))
 					{
+						string previousTempText = tempText;
 						if (tempText.Length > tempText.IndexOf("<<" + messageTable) + 15)
 						{
 							var fieldName = tempText.Substring(tempText.IndexOf("<<" + messageTable) + 9, Math.Min(tempText.Length, 6));
@@ -2234,6 +2255,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 								}
 							}
 							tempText = tempText.Replace("<<" + messageTable + "." + fieldName + ">>", value);
+						}
+						if (tempText == previousTempText)
+						{
+							break;
 						}
 					}
 				}
