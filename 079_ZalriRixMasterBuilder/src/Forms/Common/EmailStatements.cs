@@ -1405,6 +1405,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						while (thisSubject.Contains("<<" + tableName))
 						{
+							string previousThisSubject = thisSubject;
 							if (thisSubject.Length > thisSubject.IndexOf("<<" + tableName) + 15)
 							{
 								string fieldName = thisSubject.Substring(thisSubject.IndexOf("<<" + tableName) + 9, Math.Min(thisSubject.Length, 6));
@@ -1422,6 +1423,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 								}
 
 								thisSubject = thisSubject.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
+							}
+							if (thisSubject == previousThisSubject)
+							{
+								break;
 							}
 						}
 					}
@@ -1461,6 +1466,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (thisValue.Contains("<<" + tableName))
 					{
+						string previousThisValue = thisValue;
 						if (thisValue.Length > thisValue.IndexOf("<<" + tableName) + 15)
 						{
 							string fieldName = thisValue.Substring(thisValue.IndexOf("<<" + tableName) + 9, Math.Min(thisValue.Length, 6));
@@ -1478,6 +1484,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							}
 
 							thisValue = thisValue.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
+						}
+						if (thisValue == previousThisValue)
+						{
+							break;
 						}
 					}
 				}
@@ -2402,6 +2412,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (message.Contains("<<" + tableName))
 					{
+						string previousMessage = message;
 						if (message.Length > message.IndexOf("<<" + tableName) + 15)
 						{
 							string fieldName = message.Substring(message.IndexOf("<<" + tableName) + 9, Math.Min(message.Length, 6));
@@ -2422,6 +2433,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 							message = message.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
 						}
+						if (message == previousMessage)
+						{
+							break;
+						}
 					}
 				}				
 			}
@@ -2440,6 +2455,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (outputText.Contains("<<" + tableName))
 					{
+						string previousOutputText = outputText;
 						if (outputText.Length > outputText.IndexOf("<<" + tableName) + 15)
 						{
 							string fieldName = outputText.Substring(outputText.IndexOf("<<" + tableName) + 9, Math.Min(outputText.Length, 6));
@@ -2461,6 +2477,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 							outputText = outputText.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
 						}
+						if (outputText == previousOutputText)
+						{
+							break;
+						}
 					}
 				}				
 			}
@@ -2481,6 +2501,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				{
 					while (outputText.Contains("<<" + tableName))
 					{
+						string previousOutputText = outputText;
 						if (outputText.Length > outputText.IndexOf("<<" + tableName) + 15)
 						{
 							string fieldName = outputText.Substring(outputText.IndexOf("<<" + tableName) + 9, Math.Min(outputText.Length, 6));
@@ -2501,6 +2522,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							}
 
 							outputText = outputText.Replace("<<" + tableName + "." + fieldName + ">>", fieldValue);
+						}
+						if (outputText == previousOutputText)
+						{
+							break;
 						}
 					}
 				}
