@@ -283,6 +283,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (subject.Contains("<<" + table))
                         {
+                            string previousSubject = subject;
                             if (subject.Length > subject.IndexOf("<<" + table) + 15)
                             {
                                 string fldnme = subject.Substring(subject.IndexOf("<<" + table) + 9, Math.Min(subject.Length, 6));
@@ -298,6 +299,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
 
                                 subject = subject.Replace("<<" + table + "." + fldnme + ">>", aValue);
+                            }
+                            if (subject == previousSubject)
+                            {
+                                break;
                             }
                         }
                     }
@@ -336,6 +341,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (AttchName.Contains("<<" + table))
                         {
+                            string previousAttchName = AttchName;
                             if (AttchName.Length > AttchName.IndexOf("<<" + table) + 15)
                             {
                                 string fldnme = AttchName.Substring(AttchName.IndexOf("<<" + table) + 9, Math.Min(AttchName.Length, 6));
@@ -351,6 +357,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
 
                                 AttchName = AttchName.Replace("<<" + table + "." + fldnme + ">>", aValue);
+                            }
+                            if (AttchName == previousAttchName)
+                            {
+                                break;
                             }
                         }
                     }
@@ -1204,6 +1214,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (EmailMessage.Contains("<<" + table))
                     {
+                        string previousEmailMessage = EmailMessage;
                         if (EmailMessage.Length > EmailMessage.IndexOf("<<" + table) + 15)
                         {
                             string fldnme = EmailMessage.Substring(EmailMessage.IndexOf("<<" + table) + 9, Math.Min(EmailMessage.Length, 6));
@@ -1221,6 +1232,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
                             EmailMessage = EmailMessage.Replace("<<" + table + "." + fldnme + ">>", intoAValue);
+                        }
+                        if (EmailMessage == previousEmailMessage)
+                        {
+                            break;
                         }
                     }
                 }
@@ -1241,6 +1256,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (EmailMessage.Contains("<<" + table))
                     {
+                        string previousEmailMessage = EmailMessage;
                         if (EmailMessage.Length > EmailMessage.IndexOf("<<" + table) + 15)
                         {
                             string fldnme = EmailMessage.Substring(EmailMessage.IndexOf("<<" + table) + 9, Math.Min(EmailMessage.Length, 6));
@@ -1258,6 +1274,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
                             EmailMessage = EmailMessage.Replace("<<" + table + "." + fldnme + ">>", intoAValue);
+                        }
+                        if (EmailMessage == previousEmailMessage)
+                        {
+                            break;
                         }
                     }
                 }
@@ -1279,6 +1299,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (EmailMessage.Contains("<<" + table))
                     {
+                        string previousEmailMessage = EmailMessage;
                         if (EmailMessage.Length > EmailMessage.IndexOf("<<" + table) + 15)
                         {
                             string fldnme = EmailMessage.Substring(EmailMessage.IndexOf("<<" + table) + 9, Math.Min(EmailMessage.Length, 6));
@@ -1296,6 +1317,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 }
                             }
                             EmailMessage = EmailMessage.Replace("<<" + table + "." + fldnme + ">>", intoAValue);
+                        }
+                        if (EmailMessage == previousEmailMessage)
+                        {
+                            break;
                         }
                     }
                 }
