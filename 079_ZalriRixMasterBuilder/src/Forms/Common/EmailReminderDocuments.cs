@@ -1203,6 +1203,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (message.Contains("<<" + tableName))
                         {
+                            string previousMessage = message;
                             // A token is only resolved when at least 16 characters follow its
                             // start, enough for the prefix and a six-letter column.
                             if (message.Length > message.IndexOf("<<" + tableName) + 15)
@@ -1231,6 +1232,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             }
 
 
+                            if (message == previousMessage)
+                            {
+                                break;
+                            }
                         }
                     }
                 }
@@ -1258,6 +1263,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (subject.Contains("<<" + tableName))
                         {
+                            string previousSubject = subject;
                             if (subject.Length > subject.IndexOf("<<" + tableName) + 15)
                             {
                                 string column = subject.Substring(subject.IndexOf("<<" + tableName) + 9, Math.Min(subject.Length, 6));
@@ -1277,6 +1283,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             }
 
 
+                            if (subject == previousSubject)
+                            {
+                                break;
+                            }
                         }
                     }
                 }
@@ -1309,6 +1319,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (attachementFileName.Contains("<<" + tableName))
                         {
+                            string previousAttachementFileName = attachementFileName;
                             if (attachementFileName.Length > attachementFileName.IndexOf("<<" + tableName) + 15)
                             {
                                 string column = attachementFileName.Substring(attachementFileName.IndexOf("<<" + tableName) + 9, Math.Min(attachementFileName.Length, 6));
@@ -1328,6 +1339,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             }
 
 
+                            if (attachementFileName == previousAttachementFileName)
+                            {
+                                break;
+                            }
                         }
                     }
                 }
@@ -2219,6 +2234,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while ((sech.Contains("<<" + tableName)))
                     {
+                        string previousSech = sech;
                         if (sech.Length > sech.IndexOf("<<" + tableName) + 15)
                         {
                             string column = sech.Substring(sech.IndexOf("<<" + tableName) + 9, Math.Min(sech.Length, 6));
@@ -2245,6 +2261,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         }
 
 
+                        if (sech == previousSech)
+                        {
+                            break;
+                        }
                     }
                 }
             }
@@ -2262,6 +2282,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while ((sech.Contains("<<" + tableName)))
                     {
+                        string previousSech = sech;
                         if (sech.Length > sech.IndexOf("<<" + tableName) + 15)
                         {
                             string column = sech.Substring(sech.IndexOf("<<" + tableName) + 9, Math.Min(sech.Length, 6));
@@ -2288,6 +2309,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         }
 
 
+                        if (sech == previousSech)
+                        {
+                            break;
+                        }
                     }
                 }
             }
@@ -2306,6 +2331,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while ((sech.Contains("<<" + tableName)))
                     {
+                        string previousSech = sech;
                         if (sech.Length > sech.IndexOf("<<" + tableName) + 15)
                         {
                             string column = sech.Substring(sech.IndexOf("<<" + tableName) + 9, Math.Min(sech.Length, 6));
@@ -2332,6 +2358,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         }
 
 
+                        if (sech == previousSech)
+                        {
+                            break;
+                        }
                     }
                 }
             }
