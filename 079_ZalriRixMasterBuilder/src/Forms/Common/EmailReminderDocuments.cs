@@ -1843,6 +1843,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Print-only and "print all" include every checked row. "Print non-email only" takes
             // checked rows with no To address.
             List<decimal> recordsToPrint = GetRecordsToPrint(printNonEmailOnly);
+            if (recordsToPrint.Count == 0)
+            {
+                EnableControls(true);
+                return;
+            }
 
             if (PrintedDocuments(table, recordsToPrint, whereClause, queryFields, queryTables, orderBy, childHistoryTable))
             {
