@@ -142,6 +142,35 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AP_4_3_1_Invoice_Selection_Keeps_Set_To_Pay_In_Its_Column_When_No_Discount_Date()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme", "4311\tNorth Gravel");
+                // No discount date (dscdte stays null), as most invoices are entered.
+                MainProgramFixture.Insert("acpinv", "vndnum\tinvnum\tinvttl\tinvnet\tsetpay\tstatus", "4311\tNG-1\t500\t1\t200\t1");
+                AP.InvoiceSelection selection = AP.InvoiceSelection.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(selection);
+                    selection.Text1[1].Text = "4311";
+                    selection.Text1[2].Text = "4311";
+                    selection.Display[2].Checked = false;
+                    selection.DspOpt[1].Checked = true;
+                    using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                        selection.Crt_Qry(connection);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(selection);
+                // 4-3-1's columns: record, vendor, job, invoice#, dates (invoice, due, discount), status,
+                // amount, balance, discount, set to pay (Frm4_3_1 GridColumn).
+                string[] row = GlobalConstants.GrdClp43.Split('\r')[0].Split('\t');
+                Assert.Equal("NG-1", row[3]);
+                Assert.Equal("200.00", row[11]);
+            });
+        }
+
+        [SqlStandInFact]
         public void Payroll_5_2_1_Shows_An_Employee_By_Number()
         {
             Ui.Run(() =>
