@@ -365,6 +365,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                             }
                                         }
                                         tran.Rollback();
+                                        Cursor.Current = Cursors.Default;
+                                        return;
                                     }
                                 }
                                 
@@ -410,6 +412,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 												}
 											}
 											tran.Rollback();
+											Cursor.Current = Cursors.Default;
+											return;
 										}
 									}
 								} catch (NorveTor.SQL.Exceptions.SQLException ex) {
@@ -455,6 +459,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 											}
 										}
 										tran.Rollback();
+										Cursor.Current = Cursors.Default;
+										return;
 									}
 								}
 							} catch (NorveTor.SQL.Exceptions.SQLException ex) {
