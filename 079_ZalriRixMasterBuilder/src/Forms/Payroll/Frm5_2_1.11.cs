@@ -722,6 +722,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
                         decimal ri = MBString.Str_Num_Val(Text1[0].Text);
 
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0) {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
 
                         Mnu_ViewFieldHistory.Checked = true;
 
