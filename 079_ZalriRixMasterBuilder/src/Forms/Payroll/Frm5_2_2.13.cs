@@ -38,6 +38,11 @@ using ZalriRix.StringUtilities;
 						decimal recordToLoad = MBString.Str_Num_Val(Text1[0].Text);
 						// save the modified update record.
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() == -1)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						// Checked is set again after the save so the reload below runs with the
 						// menu still in history mode.
 						Mnu_ViewFieldHistory.Checked = true;
