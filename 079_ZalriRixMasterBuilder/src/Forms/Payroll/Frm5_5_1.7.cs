@@ -337,6 +337,11 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						// Save runs PerformClick on menus, which can change the checked state, so
 						// Checked is set again before the grid is redisplayed.
 						Mnu_Save.PerformClick();
+						if (Changes != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 						using (Connection transaction = DatabaseConnection.singleton.Database.CreateConnection())
 						{
