@@ -181,6 +181,30 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void Payroll_5_2_3_Adds_A_Deduction_To_The_State_Taxable_Wages_Once()
+        {
+            Ui.Run(() =>
+            {
+                // An add-to-gross calculation (type 2) of 100 with the state tax flag, on a check of two
+                // 20-hour timecard lines: Clc_Tax (Frm5_2_3.3.cs) adds it once to column 11, the wages
+                // taxable for state (SteGrs, Frm5_2_3.2.cs:487), and spreads it over the lines by hours.
+                var lines = new TcdLin[3];
+                lines[1].LinNum = 1;
+                lines[1].HrsWrk = 20m;
+                lines[2].LinNum = 2;
+                lines[2].HrsWrk = 20m;
+                var sub = new decimal[3, 13];
+                Payroll.Frm5_2_3 screen = Payroll.Frm5_2_3.DefInstance;
+                typeof(Payroll.Frm5_2_3).GetMethod("Clc_Tax", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(screen, new object[] { 1, 40m, 100m, sub, lines, new ClcAry { ClcTyp = 2, SteTax = 1 }, new decimal[3], new[] { 0m, 500m, 500m }, 1000m });
+                screen.Dispose();
+                Assert.Equal(100m, sub[0, 11]);
+                Assert.Equal(50m, sub[1, 11]);
+                Assert.Equal(50m, sub[2, 11]);
+            });
+        }
+
+        [SqlStandInFact]
         public void ProjectManagement_6_2_Opens_A_Jobs_Budget_And_Keeps_Its_Cost_Codes_Decimals()
         {
             Ui.Run(() =>
