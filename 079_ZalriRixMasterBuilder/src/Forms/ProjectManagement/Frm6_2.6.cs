@@ -384,7 +384,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						Cursor.Current = Cursors.Default;
 						// The job is put at the front of LstRcd unless it is already there, so the
 						// recall below reopens the imported job.
-						if (LstRcd.Substring(0, Math.Min(LstRcd.Length, (jobNo.ToString()).Length)) != (jobNo.ToString()))
+						if (!(LstRcd + GlobalConstants.CrtTab).StartsWith(jobNo.ToString() + GlobalConstants.CrtTab, StringComparison.Ordinal))
 						{
 							LstRcd = (jobNo.ToString()) + GlobalConstants.CrtTab + LstRcd;
 						}
@@ -510,7 +510,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						Changes = 0;
 						_udfMan.Changes = false;
 
-						if (LstRcd.Substring(0, Math.Min(LstRcd.Length, (jobNo.ToString()).Length)) != (jobNo.ToString()))
+						if (!(LstRcd + GlobalConstants.CrtTab).StartsWith(jobNo.ToString() + GlobalConstants.CrtTab, StringComparison.Ordinal))
 						{
 							LstRcd = (jobNo.ToString()) + GlobalConstants.CrtTab + LstRcd;
 						}
