@@ -562,7 +562,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 							
 							// The job number is put at the front of LstRcd unless it is already
 							// there. Mnu_Recall_Click then loads the imported record.
-							if (LstRcd.Substring(0, Math.Min(LstRcd.Length, jobnum.ToString().Length)) != jobnum.ToString()) {
+							if (!(LstRcd + "\t").StartsWith(jobnum.ToString() + "\t", StringComparison.Ordinal)) {
 								LstRcd = jobnum.ToString() + "\t" + LstRcd;
 							}
 							
@@ -762,7 +762,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 							Changes = 0;
 							_udfMan.Changes = false;
 							
-							if (LstRcd.Substring(0, Math.Min(LstRcd.Length, jobnum.ToString().Length)) != jobnum.ToString()) {
+							if (!(LstRcd + "\t").StartsWith(jobnum.ToString() + "\t", StringComparison.Ordinal)) {
 								LstRcd = jobnum.ToString() + "\t" + LstRcd;
 							}
 							
