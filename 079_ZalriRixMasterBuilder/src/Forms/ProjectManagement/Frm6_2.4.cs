@@ -392,7 +392,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			Cursor.Current = Cursors.Default;
 
             //mimic old VB action to update recall.list on a save with a NEW job
-			if (LstRcd.Substring(0, Math.Min(LstRcd.Length, job.ToString().Length)) != job.ToString())
+			if (!(LstRcd + "\t").StartsWith(job.ToString() + "\t", StringComparison.Ordinal))
             {
 				LstRcd = job.ToString() + "\t" + LstRcd;
 			}
