@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Only the first entry of the tab-separated list is compared, so a record already
 			// further down the list is added again at the front. An empty list becomes "125\t" for
 			// record 125.
-			if (LstRcd.Substring(0, Math.Min(LstRcd.Length, savedRecord.ToString().Length)) != savedRecord.ToString())
+			if (!(LstRcd + "\t").StartsWith(savedRecord.ToString() + "\t", StringComparison.Ordinal))
 			{
 				//it's not. add it to the list
 				LstRcd = savedRecord.ToString() + "\t" + LstRcd;
