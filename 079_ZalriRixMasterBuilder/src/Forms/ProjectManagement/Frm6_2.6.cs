@@ -108,7 +108,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						{
 							if (Ntes != "@*EndNote*@")
 							{
-								NteWrk = Ntes;
+								NteWrk = (NteWrk.Length > 0 ? NteWrk + "\r\n" : "") + Ntes;
 							}
 						}
 
@@ -231,7 +231,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						Lck = string.Empty;
 						Ntes = string.Empty;
 						// These loops only skip past the lock and note sections. PhsLst and NteWrk
-						// already hold their last lines from the first pass.
+						// already hold the lock line and the note lines from the first pass.
 						do
 						{
 							Lck = reader.ReadLine();
@@ -403,8 +403,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 								{
 									SQLString2 = "Select recnum from bdglin where recnum = " + jobNo;
 									MiddleMan.DeleteRecords(sqlTran, SQLString2);
-									// Lck and Ntes are still empty here, so both loops run and
-									// keep the last line before each end marker.
+									// Lck and Ntes are still empty here, so both loops run: the lock
+									// keeps its last line and the notes keep every line.
 									while (Lck != "@*EndLock*@" && (Lck = reader.ReadLine()) != null)
 									{
 										if (Lck != "@*EndLock*@")
@@ -417,7 +417,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 									{
 										if (Ntes != "@*EndNote*@")
 										{
-											NteWrk = Ntes;
+											NteWrk = (NteWrk.Length > 0 ? NteWrk + "\r\n" : "") + Ntes;
 										}
 									}
 
