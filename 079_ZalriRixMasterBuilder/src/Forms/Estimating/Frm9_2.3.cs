@@ -506,10 +506,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     {
                         if (menuItem.DropDownItems[ItemIndex].Tag != null)
                         {
-                            // This subscribes once for each tagged leaf item, so a drop-down with
-                            // three tagged items gets three subscriptions. RemoveMenuItemHandlers
-                            // walks the same tree and removes the same count, so the two must be
-                            // called in pairs.
+                            // This subscribes once per drop-down, however many tagged leaf items it holds,
+                            // so one F7 press runs the handler once.
+                            menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                             menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                         }
                     }
