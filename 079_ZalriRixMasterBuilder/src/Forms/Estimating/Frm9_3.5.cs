@@ -835,9 +835,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // A KeyDown handler is attached to the drop-down once for each tagged leaf item, so a
-            // drop-down with several tagged items gets several subscriptions;
-            // RemoveMenuItemHandlers detaches the same number.
+            // A KeyDown handler is attached once to each drop-down that holds tagged leaf items,
+            // however many it holds.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if ((menuItem.DropDownItems[i] as ToolStripSeparator) == null)
@@ -847,7 +846,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                         if (((ToolStripDropDownItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
                             AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
                         else if (menuItem.DropDownItems[i].Tag != null)
+                        {
+                            menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                             menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+                        }
                     }
                 }
             }
