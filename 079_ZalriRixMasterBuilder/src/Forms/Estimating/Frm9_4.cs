@@ -785,9 +785,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 					}
 					else if (menuItem.DropDownItems[index].Tag != null)
 					{
-						// The KeyDown handler is attached once for each tagged item, so a dropdown
-						// with several tagged items gets it several times; RemoveMenuItemHandlers
-						// mirrors this for the same count.
+						// The KeyDown handler is attached once per dropdown, however many tagged items
+						// it holds.
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
