@@ -151,6 +151,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                         {
                             if (menuItem.DropDownItems[i].Tag != null)
                             {
+                                menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
