@@ -831,8 +831,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         }
                         else if (menuItem.DropDownItems[index].Tag != null)
                         {
-                            // The handler is attached to the parent drop-down, not the item, once
-                            // for each tagged leaf item.
+                            // The handler is attached to the parent drop-down, not the item, once however
+                            // many tagged leaf items it holds.
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
