@@ -790,6 +790,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         }
                         else if (menuItem.DropDownItems[i].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                             menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                         }
                     }
