@@ -744,9 +744,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         }
 
         /// <summary>
-        /// The handler is added to the parent drop-down once for each tagged leaf item, so a
-        /// drop-down with three tagged items gets it three times. RemoveMenuItemHandlers walks the
-        /// items the same way so the counts match, and the two methods must stay in step.
+        /// The handler is added once to each drop-down that holds tagged leaf items, however
+        /// many it holds. RemoveMenuItemHandlers walks the items the same way.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -760,6 +759,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
