@@ -812,8 +812,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
-						// The handler is added to the parent dropdown once for each tagged leaf
-						// item.
+						// The handler is added to the parent dropdown once, however many tagged leaf
+						// items it holds.
+						menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 						menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 					}
 				}
