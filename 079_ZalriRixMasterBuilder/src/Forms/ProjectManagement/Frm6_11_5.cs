@@ -2335,9 +2335,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         if (menuItem.DropDownItems[index].Tag != null)
                         {
-                            // The handler is attached to the parent drop-down once per tagged leaf
-                            // item. RemoveMenuItemHandlers walks the same items to detach the same
-                            // number of times.
+                            // The handler is attached to the parent drop-down once, however many tagged leaf
+                            // items it holds.
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
