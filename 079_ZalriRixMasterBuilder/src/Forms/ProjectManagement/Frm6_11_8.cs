@@ -2520,8 +2520,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         }
         #endregion
         /// <summary>
-        /// Walks the menu tree and hooks F7 handling on each drop-down that holds a tagged leaf
-        /// item. A drop-down with several tagged items is hooked once per item.
+        /// Walks the menu tree and hooks F7 handling once on each drop-down that holds tagged
+        /// leaf items, however many it holds.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -2535,6 +2535,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
