@@ -2020,8 +2020,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		/// <summary>
 		/// Walks the menu recursively. For every leaf item with a Tag, the F7 handler is added to
-		/// the dropdown holding it. A dropdown with several tagged items gets the handler once per
-		/// item, so removal must run the same walk.
+		/// the dropdown holding it, once however many tagged items the dropdown holds.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -2036,6 +2035,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
