@@ -412,7 +412,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				if (((ToolStripDropDownItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
 					AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
 				else if (menuItem.DropDownItems[i].Tag != null)
+				{
+					menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 					menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+				}
 			}
 		}
 
