@@ -560,9 +560,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
-                        // One subscription is added to the parent drop-down for each tagged leaf
-                        // item. RemoveMenuItemHandlers removes one per item, so both must walk the
-                        // same tree.
+                        // One subscription is made on the parent drop-down, however many tagged leaf
+                        // items it holds.
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
