@@ -533,10 +533,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					}
 					else if(menuItem.DropDownItems[index].Tag != null)//add event handler only for options in the menu item
 					{                       
-                        // The handler is attached to the parent dropdown once for each tagged leaf
-                        // item. A dropdown with several tagged items is therefore subscribed
-                        // several times. RemoveMenuItemHandlers must walk the same tree with the
-                        // same Tag test so the unsubscribe count matches.
+                        // The handler is attached to the parent dropdown once, however many tagged leaf
+                        // items it holds.
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
