@@ -760,7 +760,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
             // Submenus are walked recursively. The handler is attached to the parent drop-down
-            // once for each tagged leaf item in it.
+            // once, however many tagged leaf items it holds.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator))
@@ -776,6 +776,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         else if (menuItem.DropDownItems[i].Tag != null)
                         {
                             //Add a handler if the menuitem has a tag to hold security info
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
