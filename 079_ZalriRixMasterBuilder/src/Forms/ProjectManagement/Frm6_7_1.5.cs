@@ -479,9 +479,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // The handler goes on the parent drop-down, once for each leaf item that has a Tag,
-            // and submenus are walked recursively. RemoveMenuItemHandlers walks the tree the same
-            // way, so each subscription made here has a matching removal.
+            // The handler goes on the parent drop-down once, however many leaf items with a Tag
+            // it holds, and submenus are walked recursively.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator))
@@ -497,6 +496,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             if (menuItem.DropDownItems[i].Tag != null)
                             {
                                 // only add them if the menu item is linked to a grid's security setting
+                                menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
