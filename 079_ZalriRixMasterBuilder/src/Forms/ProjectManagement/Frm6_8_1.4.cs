@@ -226,16 +226,16 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     if (menuItem.DropDownItems[i] is ToolStripMenuItem)
                     {
                         // Submenus are handled by recursion. Only leaf items with a Tag attach the
-                        // handler, and it goes on the parent dropdown. A dropdown with several
-                        // tagged leaves gets the handler once per leaf.
+                        // handler, and it goes on the parent dropdown once, however many tagged
+                        // leaves it holds.
                         if (((ToolStripMenuItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
                         {
                             this.AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
                         }
                         else if (menuItem.DropDownItems[i].Tag != null)
                         {
-                            // These handlers accumulate, so each call needs a matching
-                            // RemoveMenuItemHandlers call. Otherwise F7 would fire more than once.
+                            // Removing first keeps one subscription however many tagged leaves share it.
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
