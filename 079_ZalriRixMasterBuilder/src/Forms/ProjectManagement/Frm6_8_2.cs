@@ -3427,9 +3427,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // The drop-down KeyDown handler is attached once per tagged leaf item, so a menu with
-            // two tagged items gets it twice. RemoveMenuItemHandlers walks the same items, and the
-            // two must stay in step.
+            // The drop-down KeyDown handler is attached once, however many tagged leaf items
+            // the drop-down holds.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator) && menuItem.DropDownItems[i] is ToolStripMenuItem)
@@ -3440,6 +3439,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
