@@ -2085,11 +2085,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else
                     {
-                        // The handler is attached to the parent drop-down once for each tagged
-                        // leaf item. RemoveMenuItemHandlers walks the same way so each attachment
-                        // is removed.
+                        // The handler is attached to the parent drop-down once, however many tagged
+                        // leaf items it holds. RemoveMenuItemHandlers walks the same way to remove it.
                         if (menuItem.DropDownItems[i].Tag != null)
+                        {
+                            menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                             menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+                        }
                     }
                 }
             }
