@@ -791,9 +791,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // Leaf items with a Tag hook KeyDown on their parent drop-down once per such item, so
-            // one F7 press can run the handler several times. The remove method must walk the same
-            // items to unhook each one.
+            // Leaf items with a Tag hook KeyDown on their parent drop-down once, however many
+            // such items it holds, so one F7 press runs the handler once.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 //separators no longer seem to raise keydown events...
@@ -811,6 +810,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else if(menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
