@@ -751,7 +751,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				if ((tsi as ToolStripMenuItem).DropDownItems.Count > 0)
 					AddMenuItemHandlers(tsi as ToolStripMenuItem);
 				else if (tsi.Tag != null)
+				{
+					menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 					menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+				}
 			}
 		}
 
