@@ -424,9 +424,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 						AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
 					} else {
 						if (menuItem.DropDownItems[i].Tag != null) {
-							// The handler goes on the parent drop-down, once for each tagged leaf.
-							// A drop-down with several tagged items gets it several times.
-							// RemoveMenuItemHandlers removes the same number.
+							// The handler goes on the parent drop-down, once however many tagged leaves it holds.
+							menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 							menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 						}
 					}
