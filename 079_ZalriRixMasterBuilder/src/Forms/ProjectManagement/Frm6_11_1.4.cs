@@ -185,6 +185,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 
 			DialogResult Msr = (DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged());
 			if (Msr == DialogResult.Cancel)
@@ -198,10 +199,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				{
 					return;
 				}
+				if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 			}
 			// Passes the record to the report screen as "table.field,value". Unsaved changes were
 			// settled first, so the report reads stored data.
-			GlobalConstants.PrtRecNum = "reqprp.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "reqprp.recnum," + recText;
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 11;
 			GlobalConstants.RptMn3 = 1;
