@@ -388,6 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
 				case 2:
@@ -398,6 +399,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					{
 						return;
 					}
+					if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 					break;
 				default:
 					break;
@@ -405,7 +407,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 			// The report filter has the form "table.field,value". For record 42 it is
 			// "reqinf.recnum,42".
-			GlobalConstants.PrtRecNum = "reqinf.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "reqinf.recnum," + recText;
 			//** Template G names are different than the normal values so we use the different report name
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 11;
