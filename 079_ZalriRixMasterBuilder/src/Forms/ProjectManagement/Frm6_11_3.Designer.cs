@@ -395,6 +395,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
+            string recText = Text1[0].Text;
 
             switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
@@ -408,11 +409,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         {
                             return;
                         }
+                        if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
                     }
                     break;
             }
 
-            GlobalConstants.PrtRecNum = "trnmtl.recnum," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "trnmtl.recnum," + recText;
             GlobalConstants.RptMn1 = 6;
             GlobalConstants.RptMn2 = 11;
             GlobalConstants.RptMn3 = 3;
