@@ -1346,6 +1346,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
+            string recText = Text1[0].Text;
             switch ((DialogResult)FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case DialogResult.Cancel:
@@ -1359,13 +1360,14 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         {
                             return;
                         }
+                        if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
                         break;
                     }
             }
 
             // The report is chosen by menu path 6/11/5 and filtered as "plnrcd.recnum,<number>";
             // for example record 42 gives "plnrcd.recnum,42".
-            GlobalConstants.PrtRecNum = "plnrcd.recnum," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "plnrcd.recnum," + recText;
             GlobalConstants.RptMn1 = 6;
             GlobalConstants.RptMn2 = 11;
             GlobalConstants.RptMn3 = 5;
