@@ -709,6 +709,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		/// </summary>
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 			// Printing uses the saved record, so unsaved changes must be saved or discarded first.
 			// Cancel aborts the print.
 			switch(FormManager.Frm_Ext_Msg(IsRecordChanged()))
@@ -719,10 +720,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if (IsRecordChanged() != 0)
 						return;
+					if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 					break;
 			}
 			// The print key has the form "table.field,value", for example "fldrpt.recnum,125".
-			GlobalConstants.PrtRecNum = "fldrpt.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "fldrpt.recnum," + recText;
 			// The three report menu numbers 6, 11 and 6 select the report that belongs to this
 			// screen.
 			GlobalConstants.RptMn1 = 6;
