@@ -1402,6 +1402,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void Mnu_Print_Click(Object eventSender, EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
 				case 2:
@@ -1409,10 +1410,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				case 6:
 					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if (IsRecordChanged() != 0) { return; }
+					if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 					break;
 			}
 
-			GlobalConstants.PrtRecNum = "coresp.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "coresp.recnum," + recText;
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 11;
 			GlobalConstants.RptMn3 = 8;
