@@ -573,6 +573,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		}
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 			// If the user chooses Yes, the record is saved first. If it is still changed
 			// afterwards, the save did not go through and printing stops. Choosing No prints
 			// without saving.
@@ -586,11 +587,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						{
 							return;
 						}
+						if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 						break;
 			}
 
 			// The report is chosen by the 6/4/2 menu indices and limited to this record's recnum.
-			GlobalConstants.PrtRecNum = "prmchg.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "prmchg.recnum," + recText;
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 4;
 			GlobalConstants.RptMn3 = 2;
