@@ -162,6 +162,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+            string recText = Text1[0].Text;
             #region Code
 
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
@@ -176,13 +177,14 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					{
 						return;
 					}
+					if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
 					break;
 				default:
 				break;
 			}
 			// The report selects its record by this "table.field,value" pair, so only saved data
 			// prints.
-			GlobalConstants.PrtRecNum = "pchord.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "pchord.recnum," + recText;
 			GlobalConstants.RptMn1 = 6;
 			GlobalConstants.RptMn2 = 6;
 			GlobalConstants.RptMn3 = 1;
