@@ -325,6 +325,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
+            string recText = Text1[0].Text;
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case 2:
@@ -333,12 +334,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     Mnu_Save_Click(Mnu_Save, eventArgs);
 
                     if (IsRecordChanged() != 0) { return; }
+                    if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
                     break;
             }
 
             // The report selection is passed as "table.field,value", and RptMn1 to RptMn3 select
             // report 6-7-2.
-            GlobalConstants.PrtRecNum = "subcon.recnum," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "subcon.recnum," + recText;
             GlobalConstants.RptMn1 = 6;
             GlobalConstants.RptMn2 = 7;
             GlobalConstants.RptMn3 = 2;
