@@ -276,6 +276,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                             // targets the number shown when history mode was chosen.
                             decimal i = MBString.Str_Num_Val(Text1[0].Text);
                             Mnu_Save.PerformClick();
+                            if (IsRecordChanged() != 0)
+                            {
+                                Mnu_ViewFieldHistory.Checked = false;
+                                return;
+                            }
                             // Checked is set again after the save so the mode stays on.
                             Mnu_ViewFieldHistory.Checked = true;
                             Dsp_Rcd(con, i);
