@@ -627,6 +627,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     {
                         decimal savedDocumentNumber = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
 
                         Mnu_ViewFieldHistory.Checked = true;  // This is necessary because we're doing some shenanigans on the save so that we don't leave the screen.
 
