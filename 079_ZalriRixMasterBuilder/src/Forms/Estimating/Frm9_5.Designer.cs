@@ -219,6 +219,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                     {
                         decimal toLoadPosn = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         using (var conn = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                         {
