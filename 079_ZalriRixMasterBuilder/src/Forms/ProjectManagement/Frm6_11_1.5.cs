@@ -450,6 +450,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // again afterwards.
                         decimal recnum = MBString.Str_Num_Val(this.Text1[0].Text);
                         this.Mnu_Save.PerformClick();
+                        if (this.IsRecordChanged() != 0)
+                        {
+                            this.Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // The menu check is set again after Save, so field-history mode still goes
                         // on.
                         this.Mnu_ViewFieldHistory.Checked = true;
