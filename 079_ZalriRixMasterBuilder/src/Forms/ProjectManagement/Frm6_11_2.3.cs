@@ -494,6 +494,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // re-checked and the saved record reloaded.
                         decimal recnum = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         // Load the saved data
                         this.Dsp_Rcd(recnum);
