@@ -498,6 +498,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // after the save.
                         decimal Rec_id = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         using (var db = DatabaseConnection.singleton.Database.CreateConnection()) {
                             Dsp_Rcd(db, Rec_id);
