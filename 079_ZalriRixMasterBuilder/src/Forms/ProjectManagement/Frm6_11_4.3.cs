@@ -483,6 +483,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						//save current record
 						decimal recordKey = Str_Num_Val(Text1[0].Text);
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						// Reasserts the history mode after the save.
 						Mnu_ViewFieldHistory.Checked = true;
 
