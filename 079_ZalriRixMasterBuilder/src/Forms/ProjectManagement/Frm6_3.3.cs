@@ -468,6 +468,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // reloaded afterwards.
                         var currentRecord = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (Changes != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
 
                         using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
