@@ -207,6 +207,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						// set again so the mode stays requested, and the record is reloaded from
 						// the database.
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 
                         using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
