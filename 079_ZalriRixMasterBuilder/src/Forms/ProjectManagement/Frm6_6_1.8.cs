@@ -425,6 +425,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         //Save the record
                         decimal reference = Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         
                         //the record was just saved and therefore is no longer "new" - so no w we can turn on the view mode indicator 
                         // this indicator will work once this variable is set to true
