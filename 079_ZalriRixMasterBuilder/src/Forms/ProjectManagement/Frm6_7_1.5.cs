@@ -212,6 +212,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // that was on screen when Yes was chosen.
                         decimal saveReNum = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true; // save clears history flag
                         using (Connection cnn = DatabaseConnection.singleton.Database.CreateConnection())
                             Dsp_Rcd(cnn, saveReNum);
