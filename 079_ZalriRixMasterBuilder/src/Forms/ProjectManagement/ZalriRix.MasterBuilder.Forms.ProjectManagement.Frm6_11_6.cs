@@ -196,6 +196,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 						// again after the save. The save can change the check state, so it is set
 						// again afterwards.
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0) {
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 
 						using (NorveTor.SQL.Connection conn = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection()) {
