@@ -248,6 +248,28 @@ namespace MainProgram.Tests
             });
         }
 
+        /// <summary>
+        /// 6-10's proposal export writes the notes box as it is, a line each (Frm6_10.2.cs:152-157);
+        /// the import reads every notes line back (ReadHeaderData).
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_6_10_Import_Reads_Every_Notes_Line()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "True", "False", "0", "@*EndLock*@", "1250.00", "@*EndCstTtl*@", "Call before delivery", "Gate code 1234", "@*EndNote*@" });
+            Ui.Run(() =>
+            {
+                using (var reader = new ZalriRix.MasterBuilder.IO.GenReader(file))
+                {
+                    object[] read = { reader, null, null, null };
+                    typeof(ProjectManagement.Frm6_10).GetMethod("ReadHeaderData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(ProjectManagement.Frm6_10.DefInstance, read);
+                    Assert.Equal("1250.00", read[2]);
+                    Assert.Equal("Call before delivery\r\nGate code 1234", read[3]);
+                }
+            });
+        }
+
         [SqlStandInFact]
         public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
         {
