@@ -342,6 +342,36 @@ namespace MainProgram.Tests
             });
         }
 
+        /// <summary>
+        /// A template line with two bad values (a part and a cost code) lists a row for each in
+        /// InvalidDataReview; OK gives each issue its own row's action (RebuildBadData).
+        /// </summary>
+        [SqlStandInFact]
+        public void Estimating_Invalid_Data_Review_Keeps_Each_Rows_Action_On_Its_Own_Issue()
+        {
+            Ui.Run(() =>
+            {
+                var part = new Estimating.InvalidData("prtnum", "77", "Part#", " was not found.", 1, 3);
+                var code = new Estimating.InvalidData("cstcde", "9.9", "Cost Code", " was not found.", 1, 5);
+                var bad = new System.Collections.Generic.SortedDictionary<System.Tuple<decimal, decimal, decimal>, System.Collections.Generic.List<Estimating.InvalidData>>
+                    { { System.Tuple.Create(1m, 0m, 1m), new System.Collections.Generic.List<Estimating.InvalidData> { part, code } } };
+                System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                using (var watch = new DialogWatch())
+                using (var review = new Estimating.InvalidDataReview(ref bad))
+                {
+                    review.Show();
+                    Application.DoEvents();
+                    var rows = ((Control)typeof(Estimating.InvalidDataReview).GetField("pnlRows", own).GetValue(review)).Controls.OfType<Estimating.TemplateDataRow>();
+                    // The part's row is set to Remove; the cost code's row is left as it opens.
+                    ((ComboBox)typeof(Estimating.TemplateDataRow).GetField("cmbAction", own).GetValue(rows.Single(r => r.Key == "prtnum77"))).SelectedIndex = 2;
+                    ((Button)typeof(Estimating.InvalidDataReview).GetField("btnOK", own).GetValue(review)).PerformClick();
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                Assert.Equal(Estimating.InvDataResoltuion.Remove, part.Resolution);
+                Assert.Equal(Estimating.InvDataResoltuion.Ignore, code.Resolution);
+            });
+        }
+
         [SqlStandInFact]
         public void Scheduling_10_3_Shows_A_Jobs_Schedule()
         {
