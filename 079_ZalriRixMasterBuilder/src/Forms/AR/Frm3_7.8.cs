@@ -468,6 +468,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                     fields.Add("recnum", NxtRcd.ToString());
 
                                     DBFunctions.SaveGrid(dbTransaction, "aialin", this.Grid1, fields);
+                                    _udfMan.UpdateParentRecord(NxtRcd);
+                                    _udfMan.Changes = true;
+                                    _udfMan.Save(dbTransaction, idref);
 
 
                                     //save the billtype to aiafrm
