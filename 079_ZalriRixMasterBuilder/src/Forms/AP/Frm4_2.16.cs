@@ -826,7 +826,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             // When BlockKeyEntry returns true, the key is marked handled and never reaches the
             // control.
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         #endregion
