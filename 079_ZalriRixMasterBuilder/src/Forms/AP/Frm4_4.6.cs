@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         
         private void Frm4_4_KeyPress(Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
