@@ -271,7 +271,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Frm4_6_KeyPress(Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, Int32 KeyAscii, bool showMessage)
