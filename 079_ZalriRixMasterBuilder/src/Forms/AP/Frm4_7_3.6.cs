@@ -198,7 +198,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         void Frm4_7_3_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true); 
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true); 
         }
 
         bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
