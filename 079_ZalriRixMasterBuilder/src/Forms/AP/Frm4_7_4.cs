@@ -2062,7 +2062,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Frm4_7_4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)System.Windows.Forms.Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
