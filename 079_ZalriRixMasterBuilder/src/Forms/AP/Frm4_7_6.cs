@@ -1712,7 +1712,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Frm4_7_6_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
