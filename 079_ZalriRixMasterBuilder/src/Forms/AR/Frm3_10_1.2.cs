@@ -774,7 +774,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         //DOTNET-AR-UILD
 		private void Frm3_10_1_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-           eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+           eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
         //DOTNET-AR-UILD
