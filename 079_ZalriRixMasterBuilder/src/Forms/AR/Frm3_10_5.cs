@@ -2231,7 +2231,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Frm3_10_5_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
