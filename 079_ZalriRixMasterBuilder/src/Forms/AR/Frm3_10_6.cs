@@ -2272,7 +2272,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void Frm3_10_6_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
