@@ -328,7 +328,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Frm3_2_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         /// <summary>
