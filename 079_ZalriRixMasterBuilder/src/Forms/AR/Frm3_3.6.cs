@@ -287,7 +287,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
         {
             // Setting Handled to true stops the blocked character from reaching the focused
             // control.
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(System.Object sender, int KeyAscii, bool showMessage)
