@@ -524,7 +524,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		#region "Key Prevention"
 		private void Frm3_5_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 		#endregion
 		
