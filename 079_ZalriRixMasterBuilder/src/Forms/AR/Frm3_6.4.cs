@@ -857,7 +857,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void Frm3_6_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, showMessage: true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, showMessage: true);
 		}
 
 		/// <summary>
