@@ -258,7 +258,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Frm3_7_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         /// <summary>
