@@ -599,7 +599,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
               private void Frm3_8_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
               {
                   // Space bar is canceled in KeyDown.
-                  eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar);
+                  eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None);
               }
 
               /// <summary>
