@@ -295,7 +295,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Frm3_9_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         /// <summary>
