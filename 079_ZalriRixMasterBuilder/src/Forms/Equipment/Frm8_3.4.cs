@@ -852,7 +852,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
 		private void Frm8_3_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		/// <summary>
