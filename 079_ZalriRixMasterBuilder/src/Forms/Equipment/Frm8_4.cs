@@ -2887,7 +2887,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         private void Frm8_4_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
