@@ -1136,7 +1136,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
 		private void Frm8_6_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		/// <summary>
