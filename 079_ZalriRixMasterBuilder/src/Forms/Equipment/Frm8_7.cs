@@ -2767,7 +2767,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
 
         private void Frm8_7_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, (int)eventArgs.KeyChar, showMessage: true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, showMessage: true);
         }
 
         /// <summary>
