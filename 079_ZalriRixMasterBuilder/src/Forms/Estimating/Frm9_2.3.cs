@@ -333,7 +333,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
         private void Frm9_2_KeyPress(Object sender, KeyPressEventArgs eventArgs)
         {
             //handle allowed and not allowed entry keys
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
