@@ -699,7 +699,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
         private void Frm9_3_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
