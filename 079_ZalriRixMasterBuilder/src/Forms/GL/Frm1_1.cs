@@ -3297,7 +3297,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Frm1_1_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage = false)
