@@ -1451,7 +1451,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Frm1_2_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage = true)
