@@ -162,7 +162,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Frm1_3_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);//the last parameter tells the method to display a dialog box letting them know what's happening and asking if they would like to leave the current mode before we can proceed.
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);//the last parameter tells the method to display a dialog box letting them know what's happening and asking if they would like to leave the current mode before we can proceed.
 		}
 
 		/// <summary>
