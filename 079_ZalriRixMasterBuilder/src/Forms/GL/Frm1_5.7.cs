@@ -83,7 +83,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		}
 			private void Frm1_5_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		#region Security
