@@ -73,7 +73,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Text2_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true) || ((TextBoxBase)eventSender).ReadOnly;
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true) || ((TextBoxBase)eventSender).ReadOnly;
 		}
 
 		private void Text2_Leave(Object eventSender, EventArgs eventArgs)
