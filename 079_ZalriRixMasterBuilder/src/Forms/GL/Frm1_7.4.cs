@@ -376,7 +376,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Frm1_7_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 
 		bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
