@@ -1466,7 +1466,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void PostivePaySettings_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		/// <summary>
