@@ -1653,7 +1653,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void SubAccounts_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
