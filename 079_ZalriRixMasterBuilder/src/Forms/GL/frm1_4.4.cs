@@ -247,10 +247,9 @@ namespace  ZalriRix.MasterBuilder.Forms.GL
 		
 		void Frm1_4_KeyPress(Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = eventArgs.KeyChar;
 			// Setting Handled to true stops the keystroke from reaching the focused control, so
 			// nothing changes while history or security is shown.
-			eventArgs.Handled = BlockKeyEntry(sender, KeyAscii, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 		
 		bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
