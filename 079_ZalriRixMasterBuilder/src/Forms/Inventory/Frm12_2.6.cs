@@ -536,7 +536,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
         #region WndProc and custom key logic
         private void Frm12_2_KeyPress(Object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
