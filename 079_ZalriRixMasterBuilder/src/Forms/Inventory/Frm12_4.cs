@@ -2638,7 +2638,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         private void Frm12_4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
