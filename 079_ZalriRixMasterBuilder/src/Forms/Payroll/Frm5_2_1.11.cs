@@ -834,7 +834,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
 
         private void Frm5_2_1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs eventArgs) {
 
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)System.Windows.Forms.Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage) {
