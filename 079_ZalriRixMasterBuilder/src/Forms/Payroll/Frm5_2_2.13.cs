@@ -140,7 +140,7 @@ using ZalriRix.StringUtilities;
 		
 		private void Frm5_2_2_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 		
 		private bool BlockKeyEntry(System.Object sender, int KeyAscii, bool showMessage)
