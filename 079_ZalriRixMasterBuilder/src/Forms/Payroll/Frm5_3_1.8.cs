@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		private void Frm5_3_1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
 			// Locked entry keys if showing history
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 
 		/// <summary>
