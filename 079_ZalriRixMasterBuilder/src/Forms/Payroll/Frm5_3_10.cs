@@ -1223,7 +1223,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
     private void Frm5_3_10_KeyPress(object sender, KeyPressEventArgs eventArgs)
     {
-      eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+      eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
     }
 
     private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
