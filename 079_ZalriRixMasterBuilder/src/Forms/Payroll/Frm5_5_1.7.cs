@@ -120,7 +120,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				return;
 			}
 			
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		private int GetNextLineNumberForNewLine(Transaction transaction)
