@@ -302,7 +302,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_10_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
         }
         /// <summary>
         /// The checks run in order. When both modes are on, only the history prompt is shown.
