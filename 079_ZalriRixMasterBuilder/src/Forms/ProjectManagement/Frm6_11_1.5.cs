@@ -570,7 +570,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_11_1_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
 		{
-            eventArgs.Handled = BlockKeyEntry(sender, (int)eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
