@@ -556,7 +556,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_11_2_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
         }
 
         /// <summary>
