@@ -597,7 +597,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_11_3_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
