@@ -613,7 +613,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void Frm6_11_4_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 		private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
 		{
