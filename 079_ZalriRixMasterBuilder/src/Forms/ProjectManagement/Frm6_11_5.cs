@@ -2156,7 +2156,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_11_5_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         /// <summary>
