@@ -300,7 +300,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void Frm6_2_KeyPress(object sender, KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		/// <summary>
