@@ -318,7 +318,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void Frm6_4_1_KeyPress(Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
