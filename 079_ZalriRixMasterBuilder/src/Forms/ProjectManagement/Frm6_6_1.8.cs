@@ -565,9 +565,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Frm6_6_1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = eventArgs.KeyChar;
-
-            eventArgs.Handled = BlockKeyEntry(eventSender, KeyAscii, true);
+            eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
         }//end Frm6_6_1_KeyPress()
 
         //This logic is needed in the event we are in the grid (sortedEditableGridWithLineNum is true)
