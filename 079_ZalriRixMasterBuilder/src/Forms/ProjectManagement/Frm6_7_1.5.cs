@@ -308,7 +308,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         private void Frm6_7_1_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
             // A blocked key is marked handled, and the reminder is shown for every blocked key.
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         /// <summary>
