@@ -174,7 +174,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         #endregion
         private void Frm6_8_1_KeyPress(Object sender, KeyPressEventArgs eventArgs)
 		{
-            eventArgs.Handled = this.BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = this.BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
         bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
