@@ -608,7 +608,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void Frm6_9_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
 		}
 
 		/// <summary>
