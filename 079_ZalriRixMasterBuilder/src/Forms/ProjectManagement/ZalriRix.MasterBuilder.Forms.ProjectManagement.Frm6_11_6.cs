@@ -285,7 +285,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		}
 
 		private void Frm6_11_6_KeyPress(object sender, KeyPressEventArgs eventArgs) {
-			eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+			eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
 		}
 
 		/// <summary>
