@@ -257,7 +257,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
         private void Frm10_3_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
