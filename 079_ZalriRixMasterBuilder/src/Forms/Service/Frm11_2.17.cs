@@ -759,7 +759,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
         private void Frm11_2_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(eventSender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(eventSender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
