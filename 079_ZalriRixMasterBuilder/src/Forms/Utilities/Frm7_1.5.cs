@@ -331,7 +331,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void Frm7_1_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            eventArgs.Handled = BlockKeyEntry(sender, eventArgs.KeyChar, true);
+            eventArgs.Handled = BlockKeyEntry(sender, (int)Keys.None, true);
         }
 
         private bool BlockKeyEntry(Object sender, int KeyAscii, bool showMessage)
