@@ -758,6 +758,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         // the user chose Yes.
                         decimal invoiceId = MBString.Str_Num_Val(this.Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // Checked is set again after the save, so the field history view stays on.
                         Mnu_ViewFieldHistory.Checked = true;
                         using (RENBEREN.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
