@@ -430,6 +430,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						// This makes the check mark explicit again after the save, before the
 						// record is displayed.
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Mnu_ViewFieldHistory.Checked = true;
 						
 						//and redisplay the record.
