@@ -779,6 +779,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						// client.
 						decimal rcdNum = MBString.Str_Num_Val(Text1[0].Text);
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						// Checked is set again after the save click, which may change the menu
 						// state.
 						Mnu_ViewFieldHistory.Checked = true;
