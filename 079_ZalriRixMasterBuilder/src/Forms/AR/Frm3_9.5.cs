@@ -408,6 +408,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         decimal recNum = MBString.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != RecordStatus.RecordUnchanged)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                         {
