@@ -3076,6 +3076,11 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                             // clears it.
                             decimal curRecordNum = MBString.Str_Num_Val(this.Text1[0].Text);
                             this.Mnu_Save.PerformClick();
+                            if (this.Changes != 0)
+                            {
+                                this.Mnu_ViewFieldHistory.Checked = false;
+                                return;
+                            }
                             this.Mnu_ViewFieldHistory.Checked = true;
                             this.Dsp_Rcd(connection, curRecordNum);
                         }
