@@ -730,6 +730,11 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 						{
 							decimal curRecordNum = MBString.Str_Num_Val(Text1[0].Text);
 							Mnu_Save.PerformClick();
+							if (IsRecordChanged() != 0)
+							{
+								Mnu_ViewFieldHistory.Checked = false;
+								return;
+							}
 							Mnu_ViewFieldHistory.Checked = true;
 							Dsp_Rcd(connection, curRecordNum);
 						}
