@@ -1429,6 +1429,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						decimal positivePayNumber = StringUtilities.MBString.Str_Num_Val(Text1[1].Text);
 						string positivePayText = Text1[1].Text;
 						Mnu_Save.PerformClick();
+						if (Changes != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						Text1[1].Text = positivePayText;
 						Mnu_ViewFieldHistory.Checked = true;
 						Dsp_Rcd();
