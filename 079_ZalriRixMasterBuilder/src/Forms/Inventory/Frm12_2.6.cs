@@ -449,6 +449,11 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                     {
                         decimal r = Strings.Str_Num_Val(Text1[0].Text);
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         Mnu_ViewFieldHistory.Checked = true;
                         using (var conn = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                         {
