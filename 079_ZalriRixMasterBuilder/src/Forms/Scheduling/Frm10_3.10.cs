@@ -190,6 +190,11 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                         // redisplayed after the save.
                         var recnum = Text1[0].Text.Str_Num_Val();
                         Mnu_Save.PerformClick();
+                        if (IsRecordChanged() != 0)
+                        {
+                            Mnu_ViewFieldHistory.Checked = false;
+                            return;
+                        }
                         // Saving turns field-history mode off as a side effect. The check is
                         // restored here so that the rest of this branch enters history mode.
                         Mnu_ViewFieldHistory.Checked = true; // Since performing the click above automatically turns this off...
