@@ -647,6 +647,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					{
                         decimal recordNumber = StringUtilities.MBString.Str_Num_Val(Text1[(int)Txt.RecordNumber].Text);
 						Mnu_Save.PerformClick();
+						if (IsRecordChanged() != 0)
+						{
+							Mnu_ViewFieldHistory.Checked = false;
+							return;
+						}
 						// The save may reset the menu check, so it is put back on before the
 						// record is shown again.
 						Mnu_ViewFieldHistory.Checked = true;
