@@ -110,5 +110,37 @@ namespace MainProgram.Tests
             Assert.Matches(@"Invoice\t.*\t50\.00\t", text);
             Assert.DoesNotMatch(@"Invoice\t.*\t35\.00\t", text);
         }
+
+        /// <summary>
+        /// GL 1-3's repair of a double-expensed payroll posting: the debit adjustment line is cut from 150.00 to 50.00,
+        /// so its account's balance drops by 100.00 (DBPayrollFunctions.RepairDoubleExpensedPayrollPostings).
+        /// </summary>
+        [SqlStandInFact]
+        public void RepairingAPartlyDoubledDebitAdjustmentLowersItsAccount()
+        {
+            int year = DateTime.Today.Year;
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tacttyp\tdbtcrd\tendbal", "5000\tWages\t15\t1\t100");
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tacttyp\tdbtcrd\tendbal", "5100\tWage adjustments\t15\t1\t150");
+                MainProgramFixture.Insert("lgrtrn", "trnnum\tlgrrec\tsrcnum\tstatus\tpostyr\tactprd\ttrndte", "PR\t9301\t16\t1\t" + year + "\t1\t" + DateTime.Today.ToString("MM/dd/yyyy"));
+                string header = MainProgramFixture.Field("lgrtrn", "recnum", "9301", "lgrrec");
+                MainProgramFixture.Insert("lgtnln", "recnum\tlinnum\tdscrpt\tlgract\tdbtamt", header + "\t1\tWages\t5000\t100");
+                MainProgramFixture.Insert("lgtnln", "recnum\tlinnum\tdscrpt\tlgract\tdbtamt", header + "\t2\tAdjustment\t5100\t150");
+
+                using (var watch = new DialogWatch())
+                {
+                    using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                        ZalriRix.MasterBuilder.Data.DBPayrollFunctions.RepairDoubleExpensedPayrollPostings(connection);
+                    Assert.Single(watch.Seen, m => m.Contains("1 records corrected"));
+                }
+
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    Assert.Equal(new[] { "1\t5100\t50.00" }, connection.ReadData("Select linnum,lgract,dbtamt from lgtnln where recnum = " + header).GetFieldData());
+                    Assert.Equal("50.00", MiddleMan.GetField(connection, "lgract", "endbal", "5100", "recnum"));
+                }
+            });
+        }
     }
 }
