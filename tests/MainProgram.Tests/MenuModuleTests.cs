@@ -608,5 +608,29 @@ namespace MainProgram.Tests
                 MainProgramFixture.CloseQuietly(screen);
             });
         }
+
+        /// <summary>
+        /// A double-click on the empty space below the menu tree's items: the mouse-down there leaves no item
+        /// selected (MBMainMenu.2.cs OnTreeMouseDown), and the double-click runs nothing.
+        /// </summary>
+        [SqlStandInFact]
+        public void Double_Click_Below_The_Menu_Items_Runs_Nothing()
+        {
+            Ui.Run(() =>
+            {
+                var tree = (TreeView)typeof(MBMainMenu).GetField("TV1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MBMainMenu.DefInstance);
+                Assert.NotEqual(System.IntPtr.Zero, tree.Handle);
+                tree.CollapseAll();
+                int below = tree.Nodes[tree.Nodes.Count - 1].Bounds.Bottom + 4;
+                Assert.Null(tree.GetNodeAt(4, below));
+                using (var watch = new DialogWatch())
+                {
+                    typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 4, below, 0) });
+                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, new object[] { System.EventArgs.Empty });
+                    Assert.Null(tree.SelectedNode);
+                    Assert.Empty(watch.Seen);
+                }
+            });
+        }
     }
 }
