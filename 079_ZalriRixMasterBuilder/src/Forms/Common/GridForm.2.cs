@@ -421,7 +421,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		}
 
 		// F7 on an open drop-down sets the security of the menu, as the record windows do; the
-		// handler is hooked to each drop-down once for each tagged item, and unhooked the same way.
+		// handler is hooked to each drop-down that holds tagged items once, and unhooked the same way.
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
 			for (int j = 0; j < menuItem.DropDownItems.Count; j++)
@@ -434,6 +434,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					}
 					else if (menuItem.DropDownItems[j].Tag != null)
 					{
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
