@@ -405,7 +405,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 if (lingeLgrRecPos > 0)
                 {
                     decimal decLgrRec;
-                    decLgrRec = StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(iRow, lingeLgrRecPos));
+                    decLgrRec = StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(iRow, Grid1.FixedCols == 0 ? lingeLgrRecPos - 1 : lingeLgrRecPos));
                     if ( decLgrRec > 0)
                     {
                         using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
