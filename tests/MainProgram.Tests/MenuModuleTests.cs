@@ -632,5 +632,28 @@ namespace MainProgram.Tests
                 }
             });
         }
+
+        [SqlStandInFact]
+        public void Calculator_Divides_By_The_Corrected_Entry_After_A_Zero_Divisor()
+        {
+            Ui.Run(() =>
+            {
+                ZalriRix.MasterBuilder.Forms.Common.Calculator calculator = ZalriRix.MasterBuilder.Forms.Common.Calculator.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(calculator);
+                    // 10 / 0 = is refused; the entry is corrected to 2 and = pressed again.
+                    calculator.Entry.Text = "10";
+                    calculator.key[11].PerformClick();
+                    calculator.Entry.Text = "0";
+                    calculator.key[10].PerformClick();
+                    Assert.Contains(watch.Seen, seen => seen.Contains("Unable to divide by zero!"));
+                    calculator.Entry.Text = "2";
+                    calculator.key[10].PerformClick();
+                    Assert.Equal(5m, ZalriRix.StringUtilities.MBString.Str_Num_Val(calculator.Total.Text));
+                }
+                MainProgramFixture.CloseQuietly(calculator);
+            });
+        }
     }
 }
