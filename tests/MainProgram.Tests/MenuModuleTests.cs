@@ -655,5 +655,36 @@ namespace MainProgram.Tests
                 MainProgramFixture.CloseQuietly(calculator);
             });
         }
+
+        [SqlStandInFact]
+        public void Inventory_12_2_Refuses_A_New_Allocation_Of_A_Part_That_Is_Not_A_Stock_Item()
+        {
+            Ui.Run(() =>
+            {
+                // A part without the stock-item flag (tkfprt.stkitm 0) but with an average cost (a part whose three
+                // fields read empty is refused as unknown, FRM12_2.3.cs:91-95), taken from a location (column 9) to an
+                // expense account (column 10), as Vld_Prt_Grd reads the columns.
+                MainProgramFixture.Insert("tkfprt", "recnum\tprtnme\tavgcst", "1212\tSite sign\t12.5");
+                MainProgramFixture.Insert("invloc", "recnum\tlocnme", "1213\tYard");
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd", "5012\tSupplies\tSupplies\t15\t1");
+                Inventory.Frm12_2 screen = Inventory.Frm12_2.DefInstance;
+                System.Func<string, int> column = field => ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "invtln." + field);
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(12, 2, 0, screen);
+                    screen.Text1[1].Text = "IA-1212";
+                    screen.InvStatus[0].SelectedIndex = 0;
+                    screen.Grid1.set_TextMatrix(1, column("prtnum"), "1212");
+                    screen.Grid1.set_TextMatrix(1, column("invqty"), "1");
+                    screen.Grid1.set_TextMatrix(1, 9, "1213");
+                    screen.Grid1.set_TextMatrix(1, 10, "5012");
+                    MarkChanged(screen);
+                    screen.Mnu_Save_Click(screen.Mnu_Save, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 1 && watch.Seen[0].Contains("Part 1212 is not a valid stock item"), string.Join(" | ", watch.Seen));
+                }
+                Assert.Equal("", MainProgramFixture.Field("invalc", "recnum", "IA-1212", "trnnum"));
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
     }
 }
