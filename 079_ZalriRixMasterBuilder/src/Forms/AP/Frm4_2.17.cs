@@ -234,9 +234,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         }
 
         /// <summary>
-        /// Subscribes the owning drop-down's KeyDown once for each tagged leaf item, recursing into
-        /// sub-menus. RemoveMenuItemHandlers walks the tree the same way, and the two must stay
-        /// symmetric for the subscription counts to balance.
+        /// Subscribes the owning drop-down's KeyDown once, however many tagged leaf items it holds,
+        /// recursing into sub-menus. RemoveMenuItemHandlers walks the tree the same way to remove
+        /// it.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -255,6 +255,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else if (menuItem.DropDownItems[ix].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
