@@ -1952,8 +1952,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					else
 						if (menuItem.DropDownItems[counter].Tag != null)
 					{
-						// The handler is attached to the parent drop-down, once for each tagged
-						// leaf item, so one drop-down can receive several subscriptions.
+						// The handler is attached to the parent drop-down once, however many
+						// tagged leaf items it holds.
+						menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 						menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 					}
 				}
