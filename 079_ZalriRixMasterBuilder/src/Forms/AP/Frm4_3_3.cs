@@ -639,9 +639,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 {
                     if (menuItem.DropDownItems[i].Tag != null)
                     {
-                        // A drop-down with several tagged items gets one subscription per item.
-                        // RemoveMenuItemHandlers walks the tree the same way so that every
-                        // subscription is removed.
+                        // A drop-down with several tagged items gets one subscription in all.
+                        // RemoveMenuItemHandlers walks the tree the same way to remove it.
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
