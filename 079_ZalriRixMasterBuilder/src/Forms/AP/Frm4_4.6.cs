@@ -536,6 +536,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else if (menuItem.DropDownItems[cnt].Tag != null)  // need a tag, without an Action, there is nothing to show anyway
                     {
+                        menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DropDownItem_KeyDown);
                     }
                 }
