@@ -313,9 +313,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
-                        // The handler is attached once for each tagged leaf, so a drop-down with
-                        // several tagged items gets the same handler more than once.
-                        // RemoveMenuItemHandlers takes them off the same number of times.
+                        // The handler is attached once, however many tagged leaves the drop-down
+                        // holds. RemoveMenuItemHandlers takes it off.
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
