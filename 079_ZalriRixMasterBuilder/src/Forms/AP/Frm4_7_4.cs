@@ -2101,11 +2101,14 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else
                     {
-                        // The handler is attached to the parent drop-down once for each tagged
-                        // leaf item. RemoveMenuItemHandlers walks the same way so the counts
-                        // match.
+                        // The handler is attached to the parent drop-down once, however many
+                        // tagged leaf items it holds. RemoveMenuItemHandlers walks the same way
+                        // to remove it.
                         if (menuItem.DropDownItems[i].Tag != null)
+                        {
+                            menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.DropDownItem_KeyDown);
                             menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DropDownItem_KeyDown);
+                        }
                     }
                 }
             }
