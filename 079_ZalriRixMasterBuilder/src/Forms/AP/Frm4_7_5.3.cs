@@ -898,6 +898,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
