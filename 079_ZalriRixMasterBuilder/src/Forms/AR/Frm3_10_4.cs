@@ -1605,9 +1605,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     else if (menuItem.DropDownItems[itemCounter].Tag != null)
                     {
-                        // The handler is attached once per tagged leaf item, so a menu with
-                        // several tagged items runs it several times; the removal below mirrors
-                        // this count.
+                        // The handler is attached once, however many tagged leaf items the menu
+                        // holds; the removal below mirrors this walk.
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
