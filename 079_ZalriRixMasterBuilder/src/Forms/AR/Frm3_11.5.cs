@@ -548,9 +548,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		#region Drop-Down Security
 		/// <summary>
 		/// Adds the F7 security handler to each drop-down that holds a tagged leaf item, going down
-		/// through submenus. The handler is added once per tagged item, so a drop-down with several
-		/// tagged items gets several subscriptions. RemoveMenuItemHandlers must walk the same tree
-		/// to balance them.
+		/// through submenus. The handler is added once per drop-down, however many tagged items it
+		/// holds. RemoveMenuItemHandlers walks the same tree to remove it.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -564,6 +563,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
+						menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 						menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 					}
 				}
