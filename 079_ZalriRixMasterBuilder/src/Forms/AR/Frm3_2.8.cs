@@ -529,8 +529,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
-                        // The handler is attached to the parent drop-down once for every tagged
-                        // leaf, so a drop-down with several tagged items gets it several times.
+                        // The handler is attached to the parent drop-down once, however many
+                        // tagged leaves it holds.
+                        menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
@@ -556,9 +557,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
-                        // Each pass removes one subscription, the mirror image of
-                        // AddMenuItemHandlers, so adds and removes stay balanced only when both
-                        // walk the same menu tree.
+                        // This mirrors AddMenuItemHandlers: the first pass removes the one
+                        // subscription, and later passes do nothing.
                         menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
