@@ -143,9 +143,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
         }
 
         /// <summary>
-        /// The handler goes on the containing drop-down, not the item. It is added once for each
-        /// tagged leaf item in that drop-down, and RemoveMenuItemHandlers mirrors the same walk to
-        /// take them off.
+        /// The handler goes on the containing drop-down, not the item. It is added once, however
+        /// many tagged leaf items that drop-down holds, and RemoveMenuItemHandlers mirrors the same
+        /// walk to take it off.
         /// </summary>
         void AddMenuItemHandlers(ToolStripMenuItem menuItem) {
             for (int i = 0; i < menuItem.DropDownItems.Count; i++) {
@@ -158,6 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
                         }
                         else if (menuItem.DropDownItems[i].Tag != null) {
                             // wires the menu's items KeyDown event handler to our custom handler method
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
