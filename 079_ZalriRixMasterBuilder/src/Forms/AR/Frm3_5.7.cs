@@ -584,9 +584,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         /// <summary>
         /// Walks submenus recursively and attaches the F7 key handler to each dropdown that has a
-        /// tagged leaf item. The handler is attached once for every tagged item, so a dropdown can
-        /// receive it more than once. RemoveMenuItemHandlers must follow the same path to detach
-        /// each one.
+        /// tagged leaf item. The handler is attached once, however many tagged items the dropdown
+        /// has. RemoveMenuItemHandlers follows the same path to detach it.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -602,6 +601,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         }
                         else if (menuItem.DropDownItems[idx].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
