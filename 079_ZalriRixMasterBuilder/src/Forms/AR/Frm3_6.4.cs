@@ -1015,7 +1015,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		/// <summary>
 		/// Walks nested menus depth-first. Leaf items with a Tag attach the key handler to their
-		/// parent's drop-down once for each such item.
+		/// parent's drop-down once, however many such items it holds.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -1030,6 +1030,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
