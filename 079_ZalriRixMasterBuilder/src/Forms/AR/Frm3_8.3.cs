@@ -787,9 +787,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
               }
 
               /// <summary>
-              /// Walks the menu tree recursively. The KeyDown handler is attached to a dropdown
-              /// once for each tagged leaf item, so a dropdown with several tagged items gets the
-              /// handler several times.
+              /// Walks the menu tree recursively. The KeyDown handler is attached once to each
+              /// dropdown that holds tagged leaf items, however many it holds.
               /// </summary>
               private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
               {
@@ -810,14 +809,14 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                       }
                       else if (menuItem.DropDownItems[i].Tag != null)
                       {
+                          menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                           menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                       }
                   }
               }
 
               /// <summary>
-              /// This must mirror AddMenuItemHandlers exactly, so every subscription added there is
-              /// removed one for one.
+              /// This mirrors AddMenuItemHandlers, so the subscription added there is removed.
               /// </summary>
               private void RemoveMenuItemHandlers(ToolStripMenuItem menuItem)
               {
