@@ -776,6 +776,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     else if (item.Tag != null)
                     {
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
