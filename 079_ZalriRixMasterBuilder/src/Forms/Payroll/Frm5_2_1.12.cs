@@ -189,6 +189,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 
 				// the menu item is a leaf node, and has security, so attach a handler
+				menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 				menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 			}
 		}
