@@ -386,8 +386,8 @@ using ZalriRix.StringUtilities;
 		}
 		
 		/// <summary>
-		/// The KeyDown handler is attached to the parent drop-down once for each tagged leaf item.
-		/// RemoveMenuItemHandlers must walk the same tree so every attachment is removed.
+		/// The KeyDown handler is attached once to each parent drop-down that holds tagged leaf
+		/// items. RemoveMenuItemHandlers walks the same tree to remove it.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -402,6 +402,7 @@ using ZalriRix.StringUtilities;
 							AddMenuItemHandlers((ToolStripMenuItem) menuItem.DropDownItems[i]);
                         else if (menuItem.DropDownItems[i].Tag != null)
 						{
+							menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 							menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 						}
 					}
