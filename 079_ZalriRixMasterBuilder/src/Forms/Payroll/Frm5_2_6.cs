@@ -3361,7 +3361,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
         /// <summary>
         /// For each leaf menu item that has a Tag, the parent drop-down gets an F7 key handler. It
-        /// is added once for each such item.
+        /// is added once, however many such items the drop-down holds.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -3381,6 +3381,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     {
                         if (menuItem.DropDownItems[loopCounter].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
