@@ -584,9 +584,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         // IM23538 - search drop down menus too for security indicators
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // Walks submenus recursively. The KeyDown handler is attached to the parent drop-down
-            // once per tagged leaf item. RemoveMenuItemHandlers walks the same tree so every +=
-            // has a matching -=.
+            // Walks submenus recursively. The KeyDown handler is attached once to each parent
+            // drop-down that holds tagged leaf items. RemoveMenuItemHandlers walks the same tree
+            // to remove it.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (menuItem.DropDownItems[i] is ToolStripSeparator)
@@ -604,6 +604,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     {
                         if (menuItem.DropDownItems[i].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
