@@ -425,9 +425,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
-						// The handler is attached to the parent drop-down once for each tagged
-						// leaf item, so a menu with several tagged items receives several
-						// subscriptions.
+						// The handler is attached to the parent drop-down once, however many
+						// tagged leaf items it holds.
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
@@ -448,8 +448,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
-						// This mirrors AddMenuItemHandlers and removes one subscription for each
-						// tagged leaf, which keeps the add and remove counts matched.
+						// This mirrors AddMenuItemHandlers and removes the drop-down's one
+						// subscription; removing a handler that is not attached does nothing.
 						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 					}
 				}
