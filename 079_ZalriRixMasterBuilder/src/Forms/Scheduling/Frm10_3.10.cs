@@ -464,8 +464,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
         /// <summary>
         /// This walks the menu tree recursively. Only drop-downs that directly contain tagged leaf
-        /// items get the F7 handler, and the handler is added once for each tagged item.
-        /// RemoveMenuItemHandlers must walk the same tree to remove each subscription.
+        /// items get the F7 handler, and the handler is added once, however many tagged items
+        /// they hold. RemoveMenuItemHandlers walks the same tree to remove it.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -485,6 +485,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                             if (childMenuItem.Tag != null)
                             {
                                 // Only subscribe option menu items
+                                menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
