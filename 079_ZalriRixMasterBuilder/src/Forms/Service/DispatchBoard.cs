@@ -2361,7 +2361,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		/// <summary>
 		/// Attaches the F7 security handler to every drop-down that directly holds a tagged leaf
 		/// item, recursing into submenus. A drop-down with several tagged items gets the handler
-		/// added once for each of them.
+		/// once.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -2376,6 +2376,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					else if (menuItem.DropDownItems[index].Tag != null)
 					{
 						//On final Sub Items not on 2nd level of sub menus
+						menuItem.DropDown.KeyDown -= this.DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += this.DropDownItem_KeyDown;
 					}
 				}
