@@ -1006,9 +1006,9 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
 				if (menuItem.DropDownItems[j] is ToolStripMenuItem)
 				{
-					// The walk recurses into submenus. A drop-down gets one KeyDown subscription
-					// for each tagged leaf item, and RemoveMenuItemHandlers must mirror this walk
-					// exactly so the counts balance.
+					// The walk recurses into submenus. A drop-down gets one KeyDown subscription,
+					// however many tagged leaf items it holds, and RemoveMenuItemHandlers walks
+					// the same tree to remove it.
 					if (((ToolStripDropDownItem)(menuItem.DropDownItems[j])).DropDownItems.Count > 0)
 					{
 						AddMenuItemHandlers((ToolStripMenuItem)(menuItem.DropDownItems[j]));
@@ -1017,6 +1017,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					{
 						if (menuItem.DropDownItems[j].Tag != null)
 						{
+							menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 							menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 						}
 					}
