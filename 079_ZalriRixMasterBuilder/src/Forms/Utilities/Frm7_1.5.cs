@@ -539,10 +539,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         {
                             if (menuItem.DropDownItems[i].Tag != null)
                             {
-                                // The handler is attached to the parent drop-down once for each
-                                // tagged leaf item, so a menu with several tagged items raises it
-                                // several times per key; RemoveMenuItemHandlers must walk the same
-                                // tree to detach every copy.
+                                // The handler is attached to the parent drop-down once, however
+                                // many tagged leaf items it holds, so one key raises it once;
+                                // RemoveMenuItemHandlers walks the same tree to detach it.
+                                menuItem.DropDown.KeyDown -= new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
