@@ -306,6 +306,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         }
         public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
+            string recText = Text1[0].Text;
             switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(this.IsRecordChanged()))
             {
                 case 2:
@@ -313,10 +314,11 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 case 6:  //Yes
                     Mnu_Save_Click(Mnu_Save, new System.EventArgs());
                     if (IsRecordChanged() != 0) { return; }
+                    if (ZalriRix.StringUtilities.MBString.Str_Num_Val(recText) == 0) { recText = this.lastNewRecordNumber.ToString(); }
                     break;
             }
 
-            GlobalConstants.PrtRecNum = "acrinv.recnum" + "," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "acrinv.recnum" + "," + recText;
             GlobalConstants.RptMn1 = 3; GlobalConstants.RptMn2 = 2; GlobalConstants.RptMn3 = 0;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Common.ReportPrinting.DefInstance, (System.Convert.ToInt32(Modal)));
         }
