@@ -133,6 +133,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         public void Mnu_Print_Click(Object eventSender, EventArgs eventArgs)
         {
+            string recText = Text1[0].Text;
 
             // Prints only a saved state. The same prompt rules as New_Rcd apply.
             switch (FormManager.Frm_Ext_Msg((int)IsRecordChanged()))
@@ -145,12 +146,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         return;
                     }
+                    if (MBString.Str_Num_Val(recText) == 0) { recText = lastNewRecordNumber.ToString(); }
                     break;
             }
 
             // The report selects the record by a "table.field,value" pair, for example
             // "lonfrm.recnum,42".
-            GlobalConstants.PrtRecNum = "lonfrm.recnum," + Text1[0].Text;
+            GlobalConstants.PrtRecNum = "lonfrm.recnum," + recText;
 
             // The three menu indices 3, 8 and 0 choose the report that ReportPrinting runs.
             GlobalConstants.RptMn1 = 3;
