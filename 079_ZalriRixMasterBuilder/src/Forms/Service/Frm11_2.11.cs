@@ -253,6 +253,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
 		}
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
+			string recText = Text1[0].Text;
 			// In Frm_Ext_Msg, 2 cancels. 6 saves first, and printing stops if the record is still
 			// marked changed after the save.
 			switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
@@ -265,9 +266,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
 					{
 						return;
 					}
+					if (recText.Str_Num_Val() == 0) { recText = lastNewRecordNumber.ToString(); }
 					break;
 			}
-			GlobalConstants.PrtRecNum = "srvinv.recnum," + Text1[0].Text;
+			GlobalConstants.PrtRecNum = "srvinv.recnum," + recText;
 			GlobalConstants.RptMn1 = 11;
 			GlobalConstants.RptMn2 = 2;
 			GlobalConstants.RptMn3 = 0;
