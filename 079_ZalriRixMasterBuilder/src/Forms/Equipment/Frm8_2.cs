@@ -3147,8 +3147,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         /// <summary>
         /// Walks the menu tree and attaches the F7 security handler to each drop-down that holds
-        /// tagged leaf items. A drop-down with several tagged items gets the handler attached once
-        /// per item.
+        /// tagged leaf items, once however many tagged items it holds.
         /// </summary>
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
@@ -3164,6 +3163,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                         }
                         else if (menuItem.DropDownItems[i].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= this.DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += this.DropDownItem_KeyDown;
                         }
                     }
@@ -3172,8 +3172,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         }
 
         /// <summary>
-        /// Mirrors AddMenuItemHandlers, so each handler that was attached is removed the same
-        /// number of times.
+        /// Mirrors AddMenuItemHandlers, so each handler that was attached is removed.
         /// </summary>
         private void RemoveMenuItemHandlers(ToolStripMenuItem menuItem)
         {
