@@ -900,6 +900,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 				}
 				else if (item.Tag != null)
 				{
+					menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 					menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 				}
 			}
