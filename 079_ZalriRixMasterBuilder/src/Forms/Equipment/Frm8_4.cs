@@ -2791,7 +2791,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
             // The F7 handler goes on the dropdown that holds a tagged leaf item. It recurses into
-            // submenus. A dropdown with several tagged items gets the handler more than once.
+            // submenus. A dropdown with several tagged items gets the handler once.
             for (var i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator) && menuItem.DropDownItems[i] is ToolStripMenuItem)
@@ -2803,6 +2803,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                     else if (menuItem.DropDownItems[i].Tag != null)
                     {
                         // Need to do total work only if there is a tag for security
+                        menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                         menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                     }
                 }
