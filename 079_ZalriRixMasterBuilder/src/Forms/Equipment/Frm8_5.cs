@@ -1561,7 +1561,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
             // Only leaf items that have a Tag get F7 handling. The handler is attached to the
-            // parent drop-down, so it is added once for each tagged item.
+            // parent drop-down once, however many tagged items it holds.
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator))
@@ -1577,6 +1577,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                             // Only attach the handlers to the relevant menu items
                             if (menuItem.DropDownItems[i].Tag != null)
                             {
+                                menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
