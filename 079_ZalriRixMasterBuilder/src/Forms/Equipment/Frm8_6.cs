@@ -1074,6 +1074,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
+						menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 						menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 					}
 				}
