@@ -2823,8 +2823,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             for (int i = 0; i < menuItem.DropDownItems.Count; i++)
             {
                 // Only leaf items with a Tag get the F7 handler, and it goes on their parent
-                // drop-down. The handler is added once for each tagged item, so a drop-down with
-                // two tagged items runs it twice.
+                // drop-down once, however many tagged items it holds.
                 if (!(menuItem.DropDownItems[i] is ToolStripSeparator))
                 {
                     if (menuItem.DropDownItems[i] is ToolStripMenuItem)
@@ -2837,6 +2836,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                         {
                             if ((string)menuItem.DropDownItems[i].Tag != null)
                             {
+                                menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                                 menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
