@@ -3218,6 +3218,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                     else if (menuItem.DropDownItems[index].Tag != null)
                     {
                         // Assign once to the drop-down and it will be called by all the menu items in that drop-down.
+                        menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                         menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
                     }
                 }
