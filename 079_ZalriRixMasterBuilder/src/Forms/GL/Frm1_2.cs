@@ -1346,11 +1346,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                     }
                     else
                     {
-                        // The KeyDown handler is attached to the parent drop-down once for each
-                        // tagged leaf item. RemoveMenuItemHandlers must walk the same items to
-                        // detach the same number of times.
+                        // The KeyDown handler is attached to the parent drop-down once, however many
+                        // tagged leaf items it holds. RemoveMenuItemHandlers walks the same items to
+                        // detach it.
                         if (menuItem.DropDownItems[i].Tag != null)
                         {
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
