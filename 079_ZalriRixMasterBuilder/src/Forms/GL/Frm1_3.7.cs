@@ -216,9 +216,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					else if (menuItem.DropDownItems[i].Tag != null)
 					{
-						// The handler goes on the parent drop-down once for each tagged leaf item,
-						// and RemoveMenuItemHandlers must walk the same items so every
-						// subscription is undone.
+						// The handler goes on the parent drop-down once, however many tagged leaf items
+						// it holds, and RemoveMenuItemHandlers walks the same items to undo it.
+						menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 						menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
 					}
 				}
