@@ -96,7 +96,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				if (((ToolStripDropDownItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
 					AddMenuItemHandlers((ToolStripMenuItem)menuItem.DropDownItems[i]);
 				else if (menuItem.DropDownItems[i].Tag != null)
+				{
+					menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
 					menuItem.DropDown.KeyDown += new KeyEventHandler(DropDownItem_KeyDown);
+				}
 			}
 		}
 
