@@ -226,9 +226,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		}
 
 		/// <summary>
-		/// Each tagged leaf adds another subscription on its parent drop-down. With three tagged
-		/// items, F7 runs three times. RemoveMenuItemHandlers walks the same tree so the counts
-		/// balance.
+		/// The parent drop-down of tagged leaves gets one subscription, however many tagged leaves
+		/// it holds, so F7 runs once. RemoveMenuItemHandlers walks the same tree.
 		/// </summary>
 		void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -246,6 +245,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						}
 						else if (menuItem.DropDownItems[i].Tag != null)
 						{
+							menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 							menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 						}
 					}
