@@ -1344,6 +1344,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				}
 				else if (menuItem.DropDownItems[i].Tag != null)
 				{
+					menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 					menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 				}
 			}
