@@ -278,8 +278,8 @@ namespace  ZalriRix.MasterBuilder.Forms.GL
 		}
 		
 		/// <summary>
-		/// Only drop-downs whose leaf items carry a Tag get the F7 handler. It is attached once per
-		/// qualifying item, so RemoveMenuItemHandlers must walk the same tree to detach each one.
+		/// Only drop-downs whose leaf items carry a Tag get the F7 handler, once however many they
+		/// hold. RemoveMenuItemHandlers walks the same tree to detach it.
 		/// </summary>
 		private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
 		{
@@ -297,6 +297,7 @@ namespace  ZalriRix.MasterBuilder.Forms.GL
 						}
 						else if (menuItem.DropDownItems[i].Tag != null)
 						{
+							menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
 							menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
 						}
 					}
