@@ -796,10 +796,8 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         private void AddMenuItemHandlers(ToolStripMenuItem menuItem)
         {
-            // Walks nested submenus. A KeyDown handler is attached to a dropdown once for each
-            // tagged leaf item, so a dropdown with several tagged items gets several
-            // subscriptions. RemoveMenuItemHandlers walks the same way, so the add and remove
-            // counts match.
+            // Walks nested submenus. A KeyDown handler is attached to a dropdown once, however
+            // many tagged leaf items it holds. RemoveMenuItemHandlers walks the same way.
             for (int j = 0; j < menuItem.DropDownItems.Count; j++)
             {
                 if (!(menuItem.DropDownItems[j] is ToolStripSeparator))
@@ -812,6 +810,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                         }
                         else if ((menuItem.DropDownItems[j].Tag != null))
                         {
+                            menuItem.DropDown.KeyDown -= DropDownItem_KeyDown;
                             menuItem.DropDown.KeyDown += DropDownItem_KeyDown;
                         }
                     }
