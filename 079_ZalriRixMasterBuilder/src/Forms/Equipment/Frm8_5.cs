@@ -1607,8 +1607,8 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                             // Only remove the handlers to the relevant menu items
                             if (menuItem.DropDownItems[i].Tag != null)
                             {
-                                // The handler is removed the same number of times it was added, so
-                                // no copies are left attached after the form closes.
+                                // Removing the handler where it is not attached does nothing, so
+                                // no copy is left attached after the form closes.
                                 menuItem.DropDown.KeyDown -= new KeyEventHandler(DropDownItem_KeyDown);
                             }
                         }
