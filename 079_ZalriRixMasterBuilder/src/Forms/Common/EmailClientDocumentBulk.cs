@@ -366,10 +366,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultMessage.Contains("<<" + mt))
                         {
-                            if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
-                            {
-                                break;
-                            }
                             if (thisDefaultMessage.Length > (thisDefaultMessage.IndexOf("<<" + mt) + 15))
                             {
                                 string fieldThisDefaultMessage = thisDefaultMessage.Substring(thisDefaultMessage.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultMessage.Length, 6));
@@ -402,6 +398,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                     break;
                                 }
                                 thisDefaultMessage = replacedMessage;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -437,10 +437,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultSubject.Contains("<<" + mt))
                         {
-                            if (thisDefaultSubject.Length <= (thisDefaultSubject.IndexOf("<<" + mt) + 15))
-                            {
-                                break;
-                            }
                             if (thisDefaultSubject.Length > (thisDefaultSubject.IndexOf("<<" + mt) + 15)) {
                                 string fieldThisDefaultSubject = thisDefaultSubject.Substring(thisDefaultSubject.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultSubject.Length, 6));
                                 string newChangeText = string.Empty;
@@ -470,6 +466,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                     break;
                                 }
                                 thisDefaultSubject = replacedSubject;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -507,10 +507,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         while (thisDefaultReportFileName.Contains("<<" + mt))
                         {
-                            if (thisDefaultReportFileName.Length <= (thisDefaultReportFileName.IndexOf("<<" + mt) + 15))
-                            {
-                                break;
-                            }
                             if (thisDefaultReportFileName.Length > (thisDefaultReportFileName.IndexOf("<<" + mt) + 15))
                             {
                                 string fieldThisDefaultReportFileName = thisDefaultReportFileName.Substring(thisDefaultReportFileName.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultReportFileName.Length, 6));
@@ -541,6 +537,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                     break;
                                 }
                                 thisDefaultReportFileName = replacedFileName;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                     }
@@ -1476,10 +1476,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (thisDefaultMessage.Contains("<<" + mt))
                     {
-                        if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
-                        {
-                            break;
-                        }
                         // A placeholder is "<<" + 6-letter table + "." + 6-letter field + ">>".
                         // For example, in "<<acrinv.invnum>>" the field name starts 9 characters
                         // after "<<" and is 6 characters long. The length test requires at least
@@ -1521,6 +1517,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             }
                             thisDefaultMessage = replacedMessage;
                         }
+                        else
+                        {
+                            break;
+                        }
                     }
                 }
 
@@ -1541,10 +1541,6 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 {
                     while (thisDefaultMessage.Contains("<<" + mt))
                     {
-                        if (thisDefaultMessage.Length <= (thisDefaultMessage.IndexOf("<<" + mt) + 15))
-                        {
-                            break;
-                        }
                         if (thisDefaultMessage.Length > (thisDefaultMessage.IndexOf("<<" + mt) + 15))
                         {
                             string fieldThisDefaultMessage = thisDefaultMessage.Substring(thisDefaultMessage.IndexOf("<<" + mt) + 9, Math.Min(thisDefaultMessage.Length, 6));
@@ -1579,6 +1575,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                                 break;
                             }
                             thisDefaultMessage = replacedMessage;
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
                 }
