@@ -1352,13 +1352,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			var newNumber = WorkingClasses[selectedRow].Number;
 			if (oldNumber != newNumber)
 			{
-				foreach (var cls in (SSTab1.SelectedIndex == PARTS ? PartClasses : AssemblyClasses))
-				{
-					if (cls.Parent == oldNumber)
-					{
-						cls.SetParent(newNumber);
-					}
-				}
+				ResetChildRelationship(oldNumber, newNumber);
 			}
 		}
 		private void RenameMainClass(string id)
