@@ -420,7 +420,6 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		#endregion
 
 		private string formBasicCaption = String.Empty;
-		private bool closingFromButton = false;
 
 		/// <summary>
 		/// Index 0 is OK and 1 is Cancel, found by looking the sender up in Command1, so both
@@ -516,9 +515,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					break;
 			}
 
-			closingFromButton = true;
 			this.Close();
-			closingFromButton = false;
 		}
 
 		private void EstimatingDataSetup_Activated(Object eventSender, EventArgs eventArgs)
@@ -569,7 +566,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		{
             // This covers the title bar close button, which otherwise would close with no
             // confirmation. Setting Cancel keeps the form open when the user answers No.
-            if (eventArgs.CloseReason == CloseReason.UserClosing && !closingFromButton)
+            if (eventArgs.CloseReason == CloseReason.UserClosing)
             {
                 if ((ZalriRix.Messaging.MBMessageBox.mbMsgBox("You have chosen to cancel this function. No estimating data will be installed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to cancel?", MsgBoxStyle.YesNo | MsgBoxStyle.Question)) == MsgBoxResult.Yes)
                 {
