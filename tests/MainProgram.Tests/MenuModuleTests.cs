@@ -361,10 +361,10 @@ namespace MainProgram.Tests
                 {
                     review.Show();
                     Application.DoEvents();
-                    var rows = ((Control)typeof(Estimating.InvalidDataReview).GetField("pnlRows", own).GetValue(review)).Controls.OfType<Estimating.TemplateDataRow>();
+                    var rows = Member<Control>(review, "pnlRows").Controls.OfType<Estimating.TemplateDataRow>();
                     // The part's row is set to Remove; the cost code's row is left as it opens.
                     ((ComboBox)typeof(Estimating.TemplateDataRow).GetField("cmbAction", own).GetValue(rows.Single(r => r.Key == "prtnum77"))).SelectedIndex = 2;
-                    ((Button)typeof(Estimating.InvalidDataReview).GetField("btnOK", own).GetValue(review)).PerformClick();
+                    Member<Button>(review, "btnOK").PerformClick();
                     Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
                 }
                 Assert.Equal(Estimating.InvDataResoltuion.Remove, part.Resolution);
@@ -618,7 +618,7 @@ namespace MainProgram.Tests
         {
             Ui.Run(() =>
             {
-                var tree = (TreeView)typeof(MBMainMenu).GetField("TV1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MBMainMenu.DefInstance);
+                var tree = Member<TreeView>(MBMainMenu.DefInstance, "TV1");
                 Assert.NotEqual(System.IntPtr.Zero, tree.Handle);
                 tree.CollapseAll();
                 int below = tree.Nodes[tree.Nodes.Count - 1].Bounds.Bottom + 4;
