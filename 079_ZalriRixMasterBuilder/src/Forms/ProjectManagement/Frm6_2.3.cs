@@ -122,6 +122,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					hp9 = 0;
 					hp10 = 0;
 					hp11 = 0;
+					dRat = 0;
+					tAmt = 0;
 					// A code with no following rows still runs the inner loop once, because rcn
 					// starts equal to costCode.
 					decimal costCode = MBString.Str_Num_Val(arr[1]);
@@ -627,7 +629,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					line = line.Replace(",", "\t");
 					counter += 1;
 					// Rows are added only when the file has more lines than the grid. Existing
-					// rows beyond the file's length are left as they were.
+					// rows beyond the file's length are cleared after the loop.
 					if (Grid1.Rows - 1 < counter)
 					{
 						Grid1.AddItem("", counter);
@@ -637,6 +639,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					Grid1.ColSel = 17;
 					Grid1.Clip = line;
 					line = reader.ReadLine();
+				}
+				for (int r = counter + 1; r < Grid1.Rows; r++)
+				{
+					for (int c = 1; c <= 17; c++)
+					{
+						Grid1.set_TextMatrix(r, c, "");
+					}
 				}
 				Grid1.Row = 1;
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
