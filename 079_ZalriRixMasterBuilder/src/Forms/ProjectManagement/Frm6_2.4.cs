@@ -91,11 +91,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						}
 					}
 				}
-				else if (line.Trim().Length > 0)   //not outside of details data and not an empty line;  //found budget detail data!
+				else if (line.Trim().Length > 0 && line.Contains(","))   //not outside of details data and not an empty line;  //found budget detail data!
 				{
-					// A non-blank detail line without a comma gives IndexOf = -1, and Substring
-					// then throws ArgumentOutOfRangeException. No try block covers this loop, so
-					// the exception leaves the method.
+					// A non-blank detail line without a comma is skipped, like a phase line
+					// without a comma.
 					decimal phaseNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(line.Substring(0, line.IndexOf(','))); //found phase;
 					// Phase 0 is always accepted even though it is never in fileHcssPhases, so
 					// lines with no phase are imported as "None".
