@@ -482,6 +482,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 									}
 
 									reader.Dispose();
+									Grid1.Rows = DlrNum + 1;
 									// Renumbers the grid before SaveGrid writes it to bdglin.
 									GridManager.Grd_Ren(Grid1, 1);
 									Dictionary<string, string> insertFieldsGrid = new Dictionary<string, string>();
