@@ -711,6 +711,15 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					break;
 			}
 
+			// Saving clears the form, so the record just saved is shown again before printing.
+			if (TmpStr == 6)
+			{
+				using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
+				{
+					Dsp_Rcd(connection, FormManager.Frm_Lst_Rcd(ref LstRcd, this));
+				}
+			}
+
 			// Report selection is passed as "jobcst.recnum,<record number>", with Text1[0] as the
 			// record number.
 			GlobalConstants.PrtRecNum = "jobcst.recnum," + Text1[0].Text;
