@@ -745,6 +745,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 Text1[18].BackColor = !Text1[18].HasSecurity ? BackColor : GlobalConstants.BackColorForControlsWithSecurity;
                 Check1[2].Enabled = false;
+                Text1[18].ReadOnly = true;
             }
         }
         #endregion
