@@ -724,7 +724,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				StrDlgMsg = StrDlgMsg + "Do you want to exit?";
 				// Answering No to "exit?" loads the next pending change order.
 				if (MBMessageBox.mbMsgBox(StrDlgMsg, 4) == 7)
+				{
 					Import_CO();
+					eventArgs.Cancel = true;
+					return;
+				}
 			}
 
 			// Hands the export list back through the dialog global.
