@@ -790,20 +790,22 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     bool gstAble = tmpArry[2].ToUpper() == "Y";
                     bool pstAble = tmpArry[3].ToUpper() == "Y";
                     bool hstAble = tmpArry[4].ToUpper() == "Y";
+                    decimal lineGSTAmt = 0;
 
                     if (gstAble)
                     {
                         // Each line is rounded to cents, half away from zero, before it is added.
                         // For example, 1234.50 at 5% is 61.725, which becomes 61.73. The header
                         // total can therefore differ from the rounded tax on the summed amount.
-                        GSTAmt = GSTAmt + Math.Round(contractAmt * GSTRate / 100, 2, MidpointRounding.AwayFromZero);
+                        lineGSTAmt = Math.Round(contractAmt * GSTRate / 100, 2, MidpointRounding.AwayFromZero);
+                        GSTAmt = GSTAmt + lineGSTAmt;
                     }
 
                     if (pstAble)
                     {
                         if (useHSTSurcharge)
                         {
-                            PSTAmt = PSTAmt + Math.Round((contractAmt + GSTAmt) * PSTRate / 100, 2, MidpointRounding.AwayFromZero);
+                            PSTAmt = PSTAmt + Math.Round((contractAmt + lineGSTAmt) * PSTRate / 100, 2, MidpointRounding.AwayFromZero);
                         }
                         else
                         {
