@@ -50,9 +50,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// line by its grid row, so both depend on this order.
 				LodAttrVal = "Select " + recSelectForSelSql + " from pcorln where pcorln.recnum = " + RcdNum.ToString() + " order by pcorln.linnum";
 				BytesRequested = DBFunctions.ReadGrid(connection, LodAttrVal, recSelectForSelSql, this.Grid1, this.Text2);
-				// Get_Vnd_Dft compares its result with this.canadaTaxCode before this assignment
-				// replaces it, so the value it sees belongs to the record shown before. For
-				// example, previous code 3 and new code 5 recalculate totals and show the message.
+				// this.canadaTaxCode is cleared first, so Get_Vnd_Dft does not compare its result
+				// with the code of the record shown before.
+				this.canadaTaxCode = 0;
 				this.canadaTaxCode = this.Get_Vnd_Dft(connection);
 				// GetJobCostTypeTaxability runs after this and rebuilds JobCostTypeTaxable in any
 				// case. So any clearing of the job array done here is replaced by that call's
@@ -202,7 +202,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					pcorli.HSTisTaxable = (GridManager.GetGridFieldValueOnRow("pcorln.hstsbj", r, this.Grid1) ?? "") == "Yes";
 					pcorli.CostCode = ZalriRix.StringUtilities.MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("pcorln.cstcde", r, this.Grid1));
 					pcorli.CostType = (int)ZalriRix.StringUtilities.MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("pcorln.csttyp", r, this.Grid1));
-					pcorli.Taxable = ((GridManager.GetGridFieldValueOnRow("pcorln.taxable", r, this.Grid1) ?? "") == "Yes");
+					pcorli.Taxable = ((GridManager.GetGridFieldValueOnRow("pcorln.taxabl", r, this.Grid1) ?? "") == "Yes");
 					this._poDisplayed.PurchaseOrderLines.Add(pcorli);
 				}
 			}
