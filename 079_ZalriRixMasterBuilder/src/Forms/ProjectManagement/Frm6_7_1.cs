@@ -581,7 +581,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					line.LineNumber = i;
 					line.CostCode = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.cstcde", i, Grid1));
 					line.CostType = (int)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.csttyp", i, Grid1));
-					line.Remaining = (int)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", i, Grid1));
+					line.Remaining = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", i, Grid1));
 					_subcontractDisplayed.SubcontractLines.Add(line);
 				}
 			}
