@@ -1189,6 +1189,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             if (DBFunctions.Dbs_Del_Rcd(transaction, ThsFle, recordNumber, "recnum", deleteOption))
                             {
                                 transaction.Commit();
+                                Changes = 0;
                                 Mnu_New_Click(Mnu_New, eventArgs);
                             }
                         }
