@@ -447,7 +447,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				this.Cursor = Cursors.Default;
 				GridManager.Clr_Grd(Grid1);
 				Grid1.MakeCellVisible();
-				Text2.Text = "";
+				if (Issue_FL)
+				{
+					using (var connection = DatabaseConnection.singleton.Database.CreateConnection())
+					{
+						Text2.Text = VELNENIX_DataAccess.MiddleMan.GetNextField(connection, "pchord.issbch");
+					}
+				}
+				else
+				{
+					Text2.Text = "";
+				}
 				txt_Total.Text = "";
 			}
 		}
