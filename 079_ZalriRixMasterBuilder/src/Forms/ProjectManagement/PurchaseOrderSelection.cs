@@ -1429,7 +1429,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				if (Text1[9].Text.Length > 0)
 				{
-					query = query + " and pchord.orddte <= #" + SqlDate(Text1[9].Text) + "#";
+					query = query + " and pchord.orddte >= #" + SqlDate(Text1[9].Text) + "#";
 				}
 				if (Text2[9].Text.Length > 0)
 				{
@@ -1451,7 +1451,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				if (Text1[10].Text.Length > 0)
 				{
-					query = query + " and pchord.schdte <= #" + SqlDate(Text1[10].Text) + "#";
+					query = query + " and pchord.schdte >= #" + SqlDate(Text1[10].Text) + "#";
 				}
 				if (Text2[10].Text.Length > 0)
 				{
