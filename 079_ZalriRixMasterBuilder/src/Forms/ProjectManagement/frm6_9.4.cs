@@ -639,6 +639,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 									// the body lines start.
 									readerLine3 = gReader.ReadLine();
 
+									// The lines shown before are cleared, with their IDs, so only the file's lines are saved.
+									GridManager.Clr_Grd(Grid1);
 									while ((line = gReader.ReadLine()) != null)
 									{
 										if (line.Substring(0, Math.Min(line.Length, 7)) == "@*UDF*@")
