@@ -251,7 +251,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                 xSquare += Math.Pow(System.Math.Round((double)xAxis.MapInverse(point.point.X)), 2);
                 y += System.Math.Round((double)yAxis.MapInverse(point.point.Y));
                 ySquare += Math.Pow(System.Math.Round((double)yAxis.MapInverse(point.point.Y)), 2);
-                xy += System.Math.Round((double)xAxis.MapInverse(point.point.X) * (double)yAxis.MapInverse(point.point.Y));
+                xy += System.Math.Round((double)xAxis.MapInverse(point.point.X)) * System.Math.Round((double)yAxis.MapInverse(point.point.Y));
             }
 
             double xMean = x / n;
