@@ -506,6 +506,8 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             if (formDesignPage1.LoadFormDesignFile(ref openFile, ref _totalPages))
             {
                 _fileName = openFile;
+                _displayPage = 1;
+                formDesignPage1.PageNumber = _displayPage;
                 this.Text = "13-5  Form/Report Page Design " + ParseFileName(_fileName);
                 UpdateDataControl();
                 // A freshly loaded design starts with no unsaved changes.
@@ -925,8 +927,8 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
         /// <returns>True if it's OK, otherwise false.</returns>
         private bool IsOkToProceed(bool isPrinting)
         {
-            // Cancel blocks the action. Yes saves first if the design is valid. After Yes or No
-            // the action goes ahead.
+            // Cancel blocks the action. Yes saves first if the design is valid. After No, or a
+            // Yes whose save cleared Changes, the action goes ahead.
             switch (FormManager.Frm_Ext_Msg(formDesignPage1.Changes))
             {
                 case DialogResult.Cancel:
@@ -935,6 +937,11 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                     if (formDesignPage1.FormDesignIsValid())
                     {
                         this.SaveFormDesign();
+                    }
+
+                    if (formDesignPage1.Changes)
+                    {
+                        return false;
                     }
 
                     break;
