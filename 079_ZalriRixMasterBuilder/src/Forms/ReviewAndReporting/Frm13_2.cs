@@ -276,6 +276,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
             // Dates filter only when both parse as positive. R limits job costs by TrnDte, W
             // limits invoices by InvDte, and Y appends the range to the title.
+            W = string.Empty;
             if (Wi.Str_Num_Val(FstDte) > 0 && Wi.Str_Num_Val(LstDte) > 0)
             {
                 string fstDte = SqlDateText(FstDte);
@@ -622,7 +623,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                         {
                             K++;
                             CstCde.Add(MBString.Str_Nxt_Str(1, ref tmp, ","));
-                            SQL = "Select invttl from acrinv where Status < 5 And jobnum = " + (Wi.Str_Num_Val(CstCde[(int)K - 1]) ).ToString();
+                            SQL = "Select invttl from acrinv where Status < 5 And jobnum = " + (Wi.Str_Num_Val(CstCde[(int)K - 1]) ).ToString() + W;
                             Wrk_Sng = new string[2];
                             
                             RowData data_411 = connection.ReadData(SQL);
