@@ -339,7 +339,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
 			if (fontSizeSame && dummyPO.FontSize > 0)
 				propertyFonts1.SetFontSize((int)dummyPO.FontSize);
-			if (boldCheck && italicCheck && bold && italic && dummyPO.IsBold)
+			if (boldCheck && italicCheck && bold && italic && dummyPO.IsBold && dummyPO.IsItalic)
 					propertyFonts1.SetBoldItalic(true);
 			else
 			{
@@ -347,7 +347,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 					propertyFonts1.SetBold(dummyPO.IsBold);
 				if (italic)
 					propertyFonts1.SetItalic(dummyPO.IsItalic);
-				if (bold && italic && !dummyPO.IsBold)
+				if (bold && italic && !dummyPO.IsBold && !dummyPO.IsItalic)
                     propertyFonts1.SetRegular(true);
 			}
 			if (underline)
@@ -474,7 +474,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			else
 				po.FontSize = po.Font.Size;
 
-			using (FontFamily fontFamily = new FontFamily(po.Font.Name))
+			using (FontFamily fontFamily = new FontFamily(po.FontName))
             {
                 // The change list is matched with tab delimiters so that "\tbold\t" does not hit
                 // "bolditalic". Bold-italic is tested before bold and italic, and only the first
