@@ -1385,12 +1385,12 @@ public partial class ReportWriter : VbxForm
 
     private bool IsOkToProceed(Connection connection)
     {
-        // A Yes answer saves, then proceeds even if the save was cancelled or failed, unlike
-        // ExitMenu and FormClosing, which recheck Changes.
+        // A Yes answer saves, then proceeds only if Changes was cleared, as ExitMenu and
+        // FormClosing do.
         switch (FormManager.Frm_Ext_Msg(CanvasRW1.Changes))
         {
             case DialogResult.Cancel: return false;
-            case DialogResult.Yes: SaveReportFile(connection); break;
+            case DialogResult.Yes: SaveReportFile(connection); if (CanvasRW1.Changes) return false; break;
         }
 
         return true;
