@@ -103,6 +103,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     }
                     Grid2[GrdShw].set_TextMatrix(n2, 6, PrdNte[n]);
                     n = MBNumber.Sch_Num_Dbl(n + 1, TskNum, TskNbr, TskNum.GetUpperBound(0));
+                    if (n2 == Grid2[GrdShw].Rows - 1) Grid2[GrdShw].Rows = (Grid2[GrdShw].Rows + 1);
                 }
             }
             // Filling the grid is not a user edit, so its change flag is cleared.
