@@ -503,16 +503,16 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     {
                         // any additional phases?
                         strCombPhase = MBMessageBox.mbMsgBox("This job has multiple phases.\n\nDo you want to combine all phases of the takeoff into this schedule for Phase 0 - None?", (int)(MessageBoxButtons.YesNoCancel) + (int)(MessageBoxDefaultButton.Button2)).ToString();
-                        if (strCombPhase == DialogResult.Cancel.ToString())
+                        if (strCombPhase == ((int)DialogResult.Cancel).ToString())
                         {
                             return;
                         }
-                        if (strCombPhase == DialogResult.Yes.ToString())
+                        if (strCombPhase == ((int)DialogResult.Yes).ToString())
                         {
                             tmpStr = "";
                             strPhase = "";
                         }
-                        else if (strCombPhase == DialogResult.No.ToString())
+                        else if (strCombPhase == ((int)DialogResult.No).ToString())
                         {
                             tmpStr = " and phsnum = 0";
                             strPhase = " and Phase 0 - None";
