@@ -100,8 +100,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 Tmp_S = Grd_Red.ReadLine();
                 // Task rows run until the employees marker, each row becoming one
                 // carriage-return-terminated line of the block passed to Grd_Put. A file without
-                // the marker never ends this loop.
-                while (Tmp_S != "**** Employees ****")
+                // the marker ends this loop at end of file.
+                while (Tmp_S != null && Tmp_S != "**** Employees ****")
                 {
                     I++;
                     CrtStr = CrtStr + Tmp_S + "\r";
@@ -116,7 +116,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 GridManager.Grd_Put(Grid1, 1, I, 1, Grid1.Col - 1, CrtStr);
                 I = 0;
                 Tmp_S = Grd_Red.ReadLine();
-                while (Tmp_S != "**** Equipment ****")
+                while (Tmp_S != null && Tmp_S != "**** Equipment ****")
                 {
                     I++;
                     // Arrays are 1-based: slot 0 stays unused, so each new line grows every
@@ -138,7 +138,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 }
                 I = 0;
                 Tmp_S = Grd_Red.ReadLine();
-                while (Tmp_S != "**** Subcontractors ****")
+                while (Tmp_S != null && Tmp_S != "**** Subcontractors ****")
                 {
                     I++;
                     Array.Resize(ref EqpTsk, I + 1);
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 Tmp_S = Grd_Red.ReadLine();
                 // Predecessor lines carry task, predecessor, relation type, lead/lag, job, phase,
                 // note, description, start and end, in that order.
-                while (Tmp_S != "**** Predecessors ****")
+                while (Tmp_S != null && Tmp_S != "**** Predecessors ****")
                 {
                     I++;
                     Array.Resize(ref SubTsk, I + 1);
@@ -174,7 +174,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 }
                 I = 0;
                 Tmp_S = Grd_Red.ReadLine();
-                while (Tmp_S != "**** Dates ****")
+                while (Tmp_S != null && Tmp_S != "**** Dates ****")
                 {
                     I++;
                     Array.Resize(ref TskNum, I + 1);
@@ -220,7 +220,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 Tmp_S = Grd_Red.ReadLine();
                 // Each exception-day line starts with its task number, then the day value; reading
                 // stops at the zero-line marker.
-                while (Tmp_S != "**** Zero Line ****")
+                while (Tmp_S != null && Tmp_S != "**** Zero Line ****")
                 {
                     I++;
                     Array.Resize(ref tasksWithExcepDays, I + 1);
@@ -231,7 +231,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 }
                 // The single line after the zero-line marker holds the row-zero exception dates
                 // for the phase.
-                rowZeroExceptionDates = Grd_Red.ReadLine();
+                rowZeroExceptionDates = Grd_Red.ReadLine() ?? "";
                 Grd_Red.Dispose(); //Release the lock on the file for future accesses.
                 // Marks the form dirty so leaving or switching prompts to save the imported grid,
                 // and the schedule picker is locked until then.
@@ -496,6 +496,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Grid1.set_TextMatrix(I, 15, Grid1.get_TextMatrix(I, 9));
                     Grid1.set_TextMatrix(I, 16, Grid1.get_TextMatrix(I, 12));
                 }
+                Changes = -1;
+                schcomb.Enabled = false;
             }
         }
 		
