@@ -738,9 +738,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 		private void Picture1_DragDrop(ref Control Source, ref int X, ref int Y)
 		{
 			// The dragged control is placed at the drop point minus the grab offset, so it does
-			// not jump to its top-left corner. Zero width and height are passed with no
-			// BoundsSpecified, which moves the control without resizing it.
-			Source.SetBounds(X - PropMX, Y - PropMY, 0, 0);
+			// not jump to its top-left corner. Zero width and height are passed with
+			// BoundsSpecified.Location, which moves the control without resizing it.
+			Source.SetBounds(X - PropMX, Y - PropMY, 0, 0, BoundsSpecified.Location);
 			Ovr_Btn_Chk();
 		}
 		private void Picture1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
