@@ -104,6 +104,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 					for (Int32 IX = 1; IX <= (Btn_Dtl.GetUpperBound(0)); IX++) {
 						if (Btn_Dtl[IX]!=null) {
 							Btn_Dtl[IX].Visible = false;
+							Btn_Dtl[IX].Click -= new System.EventHandler(Btn_Dtl_Click);
+							Btn_Dtl[IX].Dispose();
 							Btn_Dtl[IX]= null;
 						}
 					}
@@ -434,9 +436,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                                 taskHeight[CurLin] = (int)(PrvTop + (int)Grid1.get_RowHeight(Fst_Row));
 							}
 
-							RowHgt[Fst_Row] = PrvTop;
-                            PrvTop = (int)(PrvTop + Grid1.get_RowHeight(Fst_Row));
 						}
+						RowHgt[Fst_Row] = PrvTop;
+                        PrvTop = (int)(PrvTop + Grid1.get_RowHeight(Fst_Row));
 					}
 				}
 				// numberOfTasks is the highest index set in the taskLeft/taskTop arrays for hit
