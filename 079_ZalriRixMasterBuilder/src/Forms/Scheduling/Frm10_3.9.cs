@@ -112,7 +112,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     // dates come from the saved schedule lines of the other job and phase.
                     if (Ths_Job_Phs(PrdJob[i], PrdPhs[i]) != 0)
                     {
-                        if ((Acm_Str.IndexOf(PrdNum[i].ToString().Trim() + "\t") + 1) == 0)
+                        if ((Acm_Str.IndexOf("\t" + PrdNum[i].ToString().Trim() + "\t") + 1) == 0)
                         {
                             Cursor.Current = Cursors.Default;
                             MessageBox.Show("Unable to calculate. Task# " + TskNum[i].ToString("###########.000") + " has lost predecessors.", Application.ProductName);
@@ -497,7 +497,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                                 StrDte[c] = NewStr;
                                 DteNum = Drt;
                                 Neg = 1;
-                                DteSrc = JobStr;
+                                DteSrc = NewStr;
                                 ClcDur(ref DteNum, rowZeroExceptionDates, ref DteSrc, exceptionDays, tasksWithExcepDays, Tsk, WorkSat, WorkSun, Neg);
                                 EndDte[c] = DteSrc;
                             }
