@@ -55,7 +55,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 NewJob = StringUtilities.MBString.Str_Nxt_Str(1, ref JobLst, "\t");
                 RecFld = "schedl.schphs,schedl.strdte,schedl.findte,schedl.ntetxt";
                 WhrClse = "select schphs,strdte,findte,ntetxt from schedl " +
-                            "where recnum = " + StringUtilities.MBString.Str_Num_Val(NewJob).ToString();
+                            "where recnum = " + StringUtilities.MBString.Str_Num_Val(NewJob).ToString() +
+                            " and findte >= #" + DateUtilities.MBDate.CurDte() + "#";
                 TmpArry = new string[5];
 
                 ZalriRix.DataAccess.RowData schedlData = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(connection, WhrClse);
@@ -294,7 +295,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             // does not change.
             HScroll1.Maximum = HScroll1.Maximum + I - HScroll1.LargeChange;
             HScroll1.LargeChange = I;
-            Grid1.Cols = 6;
+            Grid1.Cols = 7;
             Grid1.set_TextMatrix(0, 1, "Job");
             Grid1.set_TextMatrix(0, 2, "Phase");
             Grid1.set_TextMatrix(0, 3, "Start Date");
@@ -627,6 +628,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 for (int RowIdx = 1; RowIdx <= BtnJob.GetUpperBound(0); RowIdx++)
                 {
                     Btn_Opn_Sch[RowIdx].Visible = false;
+                    Btn_Opn_Sch[RowIdx].Dispose();
                     Btn_Opn_Sch[RowIdx] = null;
                 }
 
@@ -893,8 +895,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 Btn_Opn_Sch[BtnOpn].Parent = Picture1;
                 Btn_Opn_Sch[BtnOpn].BringToFront();
                 Btn_Opn_Sch[BtnOpn].Visible = true;
-                // A Click handler is added every time a button is placed, including reused
-                // buttons.
+                // Any earlier Click handler is removed before one is added, so reused buttons
+                // run it once per click.
+                Btn_Opn_Sch[BtnOpn].Click -= new System.EventHandler(this.Btn_Opn_Sch_Click);
                 Btn_Opn_Sch[BtnOpn].Click += new System.EventHandler(this.Btn_Opn_Sch_Click);
                 // The job and phase numbers are read from the front of the "number - name" cell
                 // text.
@@ -1023,6 +1026,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                             break;
                     }
                     FrmLod = 0;
+                    Chk_Box();
                 }
                 Grid1.Redraw = true;
             }
