@@ -845,6 +845,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					workDate = ZalriRix.DateUtilities.MBDate.AddMonths(txtDate.Text, 1);
 					break;
 				}
+				case "Calendar":
+				{
+					ShowCalendar();
+					break;
+				}
 				default:
 				{
 					workDate = showDate;
@@ -1792,8 +1797,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				lblHeader.Text = "Unassigned from " + datePast + " to " + dateFuture;
 				qs =
 						"Select " + flds +
-						" from srvinv,srvsch,srvinv left join srvsch on srvinv.recnum = srvsch.recnum where srvinv.schdte between " +
-						datePast + " and " + dateFuture + " and ";
+						" from srvinv,srvsch,srvinv left join srvsch on srvinv.recnum = srvsch.recnum where srvinv.schdte between #" +
+						datePast + "# and #" + dateFuture + "# and ";
 			}
 			else
 			{
