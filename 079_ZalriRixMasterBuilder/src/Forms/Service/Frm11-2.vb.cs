@@ -469,6 +469,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                         TaxSub = SrvDpt.ToString().Trim() + " - " + TaxSub;
                     }
                 }
+                else
+                {
+                    TaxSub = "";
+                }
 
                 NTxI = (int)MBString.Str_Num_Val(MiddleMan.GetField(connection, "lgract", "subact", SrvNtx.ToString(), "recnum"));
 
@@ -479,6 +483,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                     {
                         NtxSub = SrvDpt.ToString().Trim() + " - " + NtxSub;
                     }
+                }
+                else
+                {
+                    NtxSub = "";
                 }
 
                 // An account number of zero leaves TaxAct blank. Otherwise it holds "number -
