@@ -601,6 +601,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			{
 				Log +=" And srvinv.bildte >= #" + Fdt + "# And srvinv.bildte <= #" + Ldt + "#";
 			}
+			Log +=" Order By srvinv.recnum";
 
 
 			// Rs now holds the temp file path that is passed to Pst_Rcd.
