@@ -131,9 +131,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 							}
 						}
 					}
-					// This runs after the UsePeriodSetFromDate block, whether or not that block
-					// set a period.
-					this.SetPeriodToCompanyDefault(connection, true);
+					// This runs only when the UsePeriodSetFromDate option is off.
+					else
+					{
+						this.SetPeriodToCompanyDefault(connection, true);
+					}
 
 					// The status is read from srvinv rather than from the screen. int.Parse throws
 					// on a blank or non-numeric result, which lands in the catch below and starts
@@ -389,6 +391,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 							{
 								Mnu_PstRec.Enabled = true;
 								Mnu_NewWkOrd.Enabled = true;
+							}
+							else
+							{
+								Mnu_PstRec.Enabled = false;
+								Mnu_NewWkOrd.Enabled = false;
 							}
 
 
