@@ -679,6 +679,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                                     equipmentName = MiddleMan.GetField(conn, "eqpmnt", "eqpnme", equipmentID.ToString(), "recnum");
                                     DftEqp = equipmentID.ToString().Trim() + " - " + equipmentName;
                                 }
+                                else
+                                {
+                                    DftEqp = string.Empty;
+                                }
                             }
                         }
                         break;
@@ -686,9 +690,8 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 						if(Grid1.get_TextMatrix(Grid1.Row, 2).Trim().Length == 0)
 						{
 							// The equipment lookup runs again only when the row's employee differs
-							// from the last one looked up. Otherwise the cached DftEqp is reused,
-							// and this can be the value from an earlier employee if the current
-							// one has no equipment.
+							// from the last one looked up. Otherwise the cached DftEqp is reused.
+							// An employee with no equipment leaves DftEqp empty.
 							if (LstEmp != Grid1.get_TextMatrix(Grid1.Row, 1).Trim())
 							{	
                                 using (Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
@@ -699,6 +702,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                                     {
                                         equipmentName = MiddleMan.GetField(conn, "eqpmnt", "eqpnme", equipmentID.ToString(), "recnum");
                                         DftEqp = equipmentID.ToString().Trim() + " - " + equipmentName;
+                                    }
+                                    else
+                                    {
+                                        DftEqp = string.Empty;
                                     }
                                 }
 							}
