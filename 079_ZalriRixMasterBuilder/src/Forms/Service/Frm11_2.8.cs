@@ -255,7 +255,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                 MrkStr = Mrkup[i];
                 // Rows for one part are expected to sit next to each other. StrOn goes to -1 at
                 // the first match, so the first row that doesn't match after that ends the scan.
-                if (MrkStr.IndexOf(GrdPrt + "\t") >= 0)
+                if (MrkStr.StartsWith(GrdPrt + "\t", StringComparison.Ordinal))
                 {
                     StrOn = -1;
                     ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref MrkStr, "\t");
@@ -266,9 +266,9 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                     // index minus one, the 50 tier.
                     if (QtyPrc < MrkQty)
                     {
-                        // If QtyPrc is below the part's first bound, this returns the row just
-                        // above that part's rows, which can belong to another part or be slot 0.
-                        result = i - 1;
+                        // If QtyPrc is below the part's first bound, no tier is reached and 0 is
+                        // returned.
+                        result = (i > 1 && Mrkup[i - 1].StartsWith(GrdPrt + "\t", StringComparison.Ordinal)) ? i - 1 : 0;
                         break;
                     }
                     else if (i == Mrkup.GetUpperBound(0))
