@@ -620,10 +620,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				case ZalriRix.MasterBuilder.UIManagement.Constants.dbsOK:
 					break;
 				case ZalriRix.MasterBuilder.UIManagement.Constants.dbsCancel:
+					ignorePriorityChange = false;
 					return;
 				case ZalriRix.MasterBuilder.UIManagement.Constants.dbsSave:
 					Mnu_Save_Click(Mnu_Save, new System.EventArgs());
-					if(this.IsRecordChanged() != 0) { return; }
+					if(this.IsRecordChanged() != 0) { ignorePriorityChange = false; return; }
 					break;
 			}
 
