@@ -131,11 +131,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             int recovered = 0;
 
             for (int i = (show + 1); (i < vLists.Length && recovered < heightNeeded); i++)
-                recovered += RecoverUnusedHeight(i, heightNeeded, recovered);
+                recovered += RecoverUnusedHeight(i, heightNeeded - recovered, recovered);
 
             if (recovered < heightNeeded)
                 for (int i = (show - 1); (i >= 0 && recovered < heightNeeded); i--)
-                    recovered += RecoverUnusedHeight(i, heightNeeded, recovered);
+                    recovered += RecoverUnusedHeight(i, heightNeeded - recovered, recovered);
 
             return recovered;
         }
@@ -184,8 +184,9 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             {
                 for (int i = section; i < vLists.Length; i++)
                 {
-                    recovered = CompressLower(i, move);
-                    vLists[section - 1].Height += recovered;
+                    int compressed = CompressLower(i, move - recovered);
+                    recovered += compressed;
+                    vLists[section - 1].Height += compressed;
 
                     if (recovered >= move)
                         break;
@@ -196,10 +197,11 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                 // already at _minHeight or below.
                 while (recovered < move)
                 {
-                    recovered = GetSpaceFromBottom(ref lastLabel, move);
+                    int fromBottom = GetSpaceFromBottom(ref lastLabel, move - recovered);
+                    recovered += fromBottom;
 
-                    if (recovered > 0)
-                        vLists[section - 1].Height += recovered;
+                    if (fromBottom > 0)
+                        vLists[section - 1].Height += fromBottom;
                     else
                         break;
                 }
@@ -208,11 +210,12 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             {
                 for (int i = (section - 1); i >= 0; i--)
                 {
-                    recovered = CompressUpper(i, move);
+                    int compressed = CompressUpper(i, move - recovered);
+                    recovered += compressed;
 
                     // Collapsed sections stay at 0 when the divider moves upward.
                     if (vLists[section].Height > 0)
-                        vLists[section].Height += Math.Abs(recovered);
+                        vLists[section].Height += Math.Abs(compressed);
 
                     if (Math.Abs(recovered) >= Math.Abs(move))
                         break;
@@ -234,7 +237,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             }
             else
             {
-                int diff = (amount - extraHeight);
+                int diff = extraHeight;
                 vLists[i].Height -= diff;
                 return diff;
             }
@@ -254,7 +257,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             }
             else
             {
-                int diff = (amount + extraHeight);
+                int diff = -extraHeight;
                 vLists[i].Height += diff;
                 return diff;
             }
@@ -269,10 +272,10 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
             if (spaceFromBottom <= move)
             {
-                move -= spaceFromBottom;
+                move = spaceFromBottom;
             }
 
-            lastLabel = (lastLabel - move);
+            lastLabel = (lastLabel + move);
 
             return move;
         }
@@ -316,7 +319,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             if (changeInHeight < 0)
             {
                 if (vLists[4].Height > 0)
-                    vLists[4].Height += changeInHeight;
+                    vLists[4].Height -= changeInHeight;
             }
             else
             {
