@@ -1490,6 +1490,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                 }
                             }
 
+                            if (!containDifferentNonKeyValue)
+                            {
+                                MBMessageBox.mbMsgBox("Unable to remove selected duplicates. The selected " + lstDuplicateRecords.Columns[0].Text + " " + item.Text +
+                                    " cannot be removed because it is too similar to the other duplicate record. The record may be able to be removed by drilling down and deleting the record." + sufficientExplanation);
+                                return false;
+                            }
+
                             if (containDifferentNonKeyValue)
                             {
                                 complextColumn = false;
@@ -1957,7 +1964,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             // missing field line for that table. Later lines reuse it.
                             if (!reqFieldsByTable.ContainsKey(tableName))
                             {
-                                GetRequiredFieldNames(tableName, missingFieldName, ref reqFieldsByTable, isCanada);
+                                GetRequiredFieldNames(tableName, string.Empty, ref reqFieldsByTable, isCanada);
                             }
                             string reqFields = string.Empty;
                             if (reqFieldsByTable.TryGetValue(tableName, out reqFields))
@@ -1995,14 +2002,19 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                     {
                                         for (int tempValue = 1; tempValue < forRetrievalOnly.Length; tempValue++)
                                         {
-                                            if (forRetrievalOnly[tempValue].Length == 0)
+                                            if (forRetrievalOnly[tempValue].Length == 0 && sqlarray[tempValue] != missingFieldName)
                                             {
-                                                // The extra errors copy the key names and values and
-                                                // types 1 to 4 from the parent line. Key lengths and
-                                                // the type of key 5 are not copied and stay 0.
+                                                // The extra errors copy the key names, values, types
+                                                // and lengths from the parent line.
                                                 FixableError reqFixableError = new FixableError(errorType, tableName, keyFieldName1, keyFieldValue1, 
                                                     keyFieldName2, keyFieldValue2, keyFieldName3, keyFieldValue3, keyFieldName4, keyFieldValue4, keyFieldName5, keyFieldValue5, sqlarray[tempValue], string.Empty);
                                                 SetKeyFieldsDataType(fixableError.KeyFieldType1, fixableError.KeyFieldType2, fixableError.KeyFieldType3, fixableError.KeyFieldType4, ref reqFixableError);
+                                                reqFixableError.KeyFieldType5 = fixableError.KeyFieldType5;
+                                                reqFixableError.KeyFieldLength1 = fixableError.KeyFieldLength1;
+                                                reqFixableError.KeyFieldLength2 = fixableError.KeyFieldLength2;
+                                                reqFixableError.KeyFieldLength3 = fixableError.KeyFieldLength3;
+                                                reqFixableError.KeyFieldLength4 = fixableError.KeyFieldLength4;
+                                                reqFixableError.KeyFieldLength5 = fixableError.KeyFieldLength5;
                                                 SetFixableErrorCompoundKey(fieldInfo, tableName, sqlarray[tempValue], ref reqFixableError);
 
                                                 fixableErrorList.Add(reqFixableError);
