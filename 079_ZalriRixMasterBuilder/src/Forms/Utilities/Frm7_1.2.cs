@@ -169,14 +169,15 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     Text1[22].Text = MBString.Str_Nxt_Str(1, ref tmpFields, "\t");
                     // The designator is only read from the record when the company ID code
                     // (Text1[7]) is filled in; otherwise index 1 is forced. Either way the
-                    // designator column must still be consumed, and in the else branch it is not,
-                    // so with an empty Text1[7] every later read moves up by one.
+                    // designator column must still be consumed, so the else branch reads and
+                    // discards it.
                     if (Text1[7].Text.Length > 0)
                     {
                         this.cmbIdCodeDesignator.SelectedIndex = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref tmpFields, "\t"));
                     }
                     else
                     {
+                        MBString.Str_Nxt_Str(1, ref tmpFields, "\t");
                         this.cmbIdCodeDesignator.SelectedIndex = 1; //company id code does not exist, so don't care what was type
                     }
                     // These flags are stored as 0 or nonzero; Convert.ToBoolean turns any nonzero
@@ -250,7 +251,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     }
                     else
                     {
-                        cmbIdCodeDesignator.SelectedIndex = 1; //company id code does not exist, so don't care what was type
+                        MBString.Str_Nxt_Str(1, ref tmpFields, "\t");
+                        cmbIdCodeDesignatorVendor.SelectedIndex = 1; //company id code does not exist, so don't care what was type
 
                     }
                     for (int x = 6; x <= 8; x++)
