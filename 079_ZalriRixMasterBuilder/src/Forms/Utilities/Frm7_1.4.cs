@@ -725,6 +725,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			Disable_Form(false);
 			// The encryption mode is set before DoFieldEncryption runs inside the transaction.
 			// That call and the "oneise" flag both use the new direction.
+			bool wasEncrypted = MiddleMan.GetEncryption();
 			MiddleMan.SetEncryption(toEncrypt);
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
@@ -767,6 +768,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 				catch (NorveTor.SQL.Exceptions.SQLException sqlEx)
 				{
 					Sage.Diagnostics.Log.Exception(sqlEx);
+					MiddleMan.SetEncryption(wasEncrypted);
 					MessageStrings.ShowSQLErrorMessage(sqlEx.Message);				
 					// This undoes the menu check. It reads the item name again rather than
 					// toEncrypt, but the result is the same.
