@@ -1803,7 +1803,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           selectFields += "," + this.Text1[1].DataField;
           if (ThsFle == "tmcddd")
           {
-            orderBy += firstFieldName;
+            orderBy += firstFieldName + direction;
             orderBy += "," + this.Text1[1].DataField + direction;
           }
           else
@@ -1902,7 +1902,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       if (this.ThsFle == "dlypyr")
       {
         // for dlypyr, the date and line # together build the composite key
-        whereClause = " Where" + firstFieldName + " = #" + searchRecord + "# And linnum" + comparisonOperator + searchLine;
+        whereClause = " Where " + firstFieldName + " = #" + searchRecord + "# And linnum" + comparisonOperator + searchLine;
       }
       else if (this.lineNumberRow > 0)
       {
