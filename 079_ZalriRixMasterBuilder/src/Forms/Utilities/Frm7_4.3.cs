@@ -144,6 +144,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     // The bar is reset so that the next run starts from zero.
                     progressBar1.Visible = false;
                     progressBar1.Value = 0;
+                    btnCancel.Visible = false;
                     Cursor.Current = Cursors.WaitCursor;
                 }
             }
@@ -371,17 +372,18 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         // and nothing is written. Only lines without one get velnenixOutlookID
                         // saved.
                         bool existingID = false;
+                        string lineOutlookID = velnenixOutlookID;
                         foreach (KeyValuePair<string, string> item in existingOutlookIDS)
                         {
                             if (item.Key == lineGUID)
                             {
-                                velnenixOutlookID = item.Value;
+                                lineOutlookID = item.Value;
                                 existingID = true;
                                 break;
                             }
                         }
 
-                        Grid1.set_TextMatrix(i, _outlookIDCol, velnenixOutlookID);
+                        Grid1.set_TextMatrix(i, _outlookIDCol, lineOutlookID);
 
                         // write VELNENIXOutlookID to tables only if it's a new GUID
                         // if it's an existing GUID, there's a unique ID already in the table
@@ -470,7 +472,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             string outlookExistingID = MiddleMan.GetField(connJob, pathtblcnt, "msolid", lineGUID, "linref");
                             if (outlookExistingID.Length > 0)
                             {
-                                existingOutlookIDS.Add(lineGUID, outlookExistingID);
+                                existingOutlookIDS[lineGUID] = outlookExistingID;
                             }
                         }
                     }
