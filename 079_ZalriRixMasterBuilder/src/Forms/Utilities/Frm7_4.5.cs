@@ -190,7 +190,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
                             if (newFaxNum != oldFaxNum)
                             {
-                                UpdateSQLs.Add(position + SQL);
+                                string newSQL = SQL.Replace(oldFaxNum, newFaxNum);
+                                UpdateSQLs.Add(position + newSQL);
 
                                 using (Connection dbaseCompanyConnection = DatabaseConnection.Server.GetDatabase(company).CreateConnection())
                                 {
@@ -215,7 +216,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
                     if (!foundMatchInGrid)
                     {
-                        if (!DeleteSQLs.Contains(company + SQL))
+                        if (!UpdateSQLs.Contains(position + SQL))
                         {
                             using (Connection dbaseCompanyConnection = DatabaseConnection.Server.GetDatabase(company).CreateConnection())
                             {
