@@ -134,7 +134,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
          {
             if (MBMessageBox.mbMsgBox(
                 "Your changes have not been saved. Changing company selection reloads the contacts in the grid, and you will lose your changes." +
-                GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", ZalriRix.MasterBuilder.CodePort.Constants.vbQuestion) == ZalriRix.MasterBuilder.CodePort.Constants.vbNo)
+                GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", ZalriRix.MasterBuilder.CodePort.Constants.vbYesNo | ZalriRix.MasterBuilder.CodePort.Constants.vbQuestion) == ZalriRix.MasterBuilder.CodePort.Constants.vbNo)
             {
                return true;
             }
@@ -231,6 +231,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                }
                else
                {
+                  Grid1.Redraw = true;
+                  Cursor.Current = Cursors.Default;
                   return false;
                }
             }
@@ -238,6 +240,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             {
                message += hint;
                MBMessageBox.mbMsgBox(message);
+               Grid1.Redraw = true;
+               Cursor.Current = Cursors.Default;
                return false;
             }
          }
