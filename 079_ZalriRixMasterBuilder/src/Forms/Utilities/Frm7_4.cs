@@ -41,6 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private int defaultCompanyListMinWidth;
         private bool isInitializingComponent;
         private bool isFormShown;
+        private bool _saveFailed;
 
         #region Frm7_4 Default Instance
 
@@ -166,6 +167,11 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 Cursor.Current = Cursors.WaitCursor;
 
                 Save();
+                if (_saveFailed)
+                {
+                    Cursor.Current = Cursors.Default;
+                    return;
+                }
                 Changes = 0;
             }
 
@@ -652,7 +658,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 Cursor.Current = Cursors.WaitCursor;
                 Save();
                 Cursor.Current = Cursors.Default;
-                Changes = 0;
+                if (!_saveFailed)
+                {
+                    Changes = 0;
+                }
             }
 
             // The success message appears only if at least one entry was actually processed.
@@ -703,6 +712,11 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 Save();
                 Cursor.Current = Cursors.Default;
 
+                if (_saveFailed)
+                {
+                    return;
+                }
+
                 if (_SingleClient == 0)
                 {
                     MBMessageBox.mbMsgBox("Contact changes have been saved.");
@@ -720,6 +734,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void Save()
         {
+            _saveFailed = false;
             decimal intCnt = 0;
             int Index = 0;
             int iLoopTo = 0;
@@ -741,7 +756,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
                     string strDisplayedLine = string.Empty;
                     _DisplayedLines.TryGetValue(strKey, out strDisplayedLine);
-                    if (strDisplayedLine.Length > 0) 
+                    if (strDisplayedLine != null && strDisplayedLine.Length > 0) 
                     {
                         string[] strGridData = strDisplayedLine.Split(char.Parse("\t"));
 
@@ -837,6 +852,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                     // are all skipped.
                                     Log.Exception(ex, "", "");
                                     MessageStrings.ShowSQLErrorMessage(ex.Message);
+                                    _saveFailed = true;
                                     return;
                                 }
                             }                                
@@ -939,7 +955,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     case (int)MessageBoxResult.Yes:
                         Mnu_Save_Click(Mnu_Save, eventArgs);
                         // Mnu_Save_Click leaves Changes unchanged only when the subscription has
-                        // expired or the user answers No, and in those cases closing is cancelled.
+                        // expired, the user answers No or the save fails, and in those cases
+                        // closing is cancelled.
                         if (Changes != 0)
                         {
                             eventArgs.Cancel = true;
