@@ -113,7 +113,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities {
 
 				foreach (AuditRecord change in changesForThisTable) {
 					if (change.Action == "Insert") {
-						String s = WageRateDescriptions[(int)MBString.Str_Num_Val(change.AfterAction["recnum"])];
+						String s;
+						WageRateDescriptions.TryGetValue((int)MBString.Str_Num_Val(change.AfterAction["recnum"]), out s);
 
 
 						CreateGridData_TimeAndMaterials_WageRates(dbConn, ref gridDataInsert, change.AfterAction, change.Modified, change.AuditID);
