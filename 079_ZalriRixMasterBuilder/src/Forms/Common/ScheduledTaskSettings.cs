@@ -138,6 +138,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				this.txtLoginName.Focus();
 				return;
 			}
+			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
 	}

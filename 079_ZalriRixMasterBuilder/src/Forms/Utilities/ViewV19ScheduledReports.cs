@@ -225,12 +225,15 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             string windowsLoginName = string.Empty;
             string windowsPassword = string.Empty;           
 
-            // The settings dialog's result is not checked, so migration goes ahead with whatever
-            // values it holds when closed.
+            // If the settings dialog is cancelled or closed, nothing is migrated.
             using (Common.ScheduledTaskSettings settings = new Common.ScheduledTaskSettings())
             {
                 settings.Owner = this;
-                settings.ShowDialog();   
+                if (settings.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                {
+                    return;
+                }
+                
                 enableLogon = settings.EnableLogon;
                 runWithElevatedPrivileges = settings.RunWithElevatedPrivileges;
                 windowsLoginName = settings.WindowsLoginName;
