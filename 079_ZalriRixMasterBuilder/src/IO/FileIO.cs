@@ -1500,12 +1500,13 @@ namespace ZalriRix.MasterBuilder.IO
                 }
                 else
                 {
-                    // Files without any version marker start straight with the title, so that line
-                    // is put back at the front of the header.
+                    // Files without any version marker start straight with the title, so the file
+                    // is read again from its first line.
                     if (firstLine.ToUpper() != "[VERSION 1]")
                     {
-                        header = firstLine + GlobalValues.CHR165;
-                        header += GetReportFileHeader(rdr, ref calcFields, "V13");
+                        rdr.Dispose();
+                        rdr = new GenReader(fileName);
+                        header = GetReportFileHeader(rdr, ref calcFields, "V13");
                     }
                     else
                     {
