@@ -17,7 +17,7 @@ namespace ZalriRix.MasterBuilder.IO
             get
             {
                 if (rdr == null)
-                    return 0;
+                    return -1;
                 else
                     return rdr.Peek();
             }
@@ -86,9 +86,9 @@ namespace ZalriRix.MasterBuilder.IO
                 if (rdr.EndOfStream)
                     return null;
 
-                rdr.Read(line, start, length);
+                int charsRead = rdr.Read(line, start, length);
 
-                return new string(line);
+                return new string(line, 0, start + charsRead);
             }
             catch (Exception ex)
             {
