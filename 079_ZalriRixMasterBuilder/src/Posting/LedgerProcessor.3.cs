@@ -239,7 +239,7 @@ namespace ZalriRix.MasterBuilder.Posting
             int result = 0;
             decimal costTotal = 0.0M;
             StringBuilder checkedEquipment = new StringBuilder();
-            checkedEquipment.Append(string.Empty);
+            checkedEquipment.Append("\t");
             decimal equipmentNumber = 0.0M;
             if (Abe > 0.0M)
             {
@@ -265,7 +265,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                         // IndexOf + 1 == 0 means the number is not yet in the list. This way each
                         // equipment number is checked against the database only once per pass.
-                        if (checkedEquipment.ToString().IndexOf(equipmentNumber.ToString() + "\t") + 1 == 0)
+                        if (checkedEquipment.ToString().IndexOf("\t" + equipmentNumber.ToString() + "\t") + 1 == 0)
                         {
                             // When Dbs_Eqp_Sts rejects the equipment, the method returns -1
                             // without changing EqpMsg and without showing the form from here.
@@ -350,7 +350,8 @@ namespace ZalriRix.MasterBuilder.Posting
             decimal costTotal = 0.0M;
             int jobStatus = 0;
             StringBuilder checkedJobs = new StringBuilder();
-            checkedJobs.Append(string.Empty);
+            checkedJobs.Append("\t");
+            Dictionary<decimal, int> jobStatuses = new Dictionary<decimal, int>();
             decimal jobNumber = 0.0M;
             decimal[] jobCostByType = new decimal[10];
 
@@ -387,15 +388,16 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                         // Each job number is checked only once per pass, using the same tab
                         // separated list as the equipment check.
-                        if (checkedJobs.ToString().IndexOf(jobNumber + "\t") + 1 == 0)
+                        if (checkedJobs.ToString().IndexOf("\t" + jobNumber + "\t") + 1 == 0)
                         {
-                            // jobStatus keeps the value set by the most recent Dbs_Job_Sts call.
-                            // The WIP sum below reads that value.
+                            // The status set by Dbs_Job_Sts is kept for each job. The WIP sum
+                            // below reads the status of the row's job.
                             if (DBFunctions.Dbs_Job_Sts(connection, MBString.Str_Num_Val(mbgrid.get_TextMatrix(i, 3)), i, ref jobStatus))
                             {
                                 return -1;
                             }
                             checkedJobs.Append(jobNumber + "\t");
+                            jobStatuses[jobNumber] = jobStatus;
                         }
                         if (MBString.Str_Num_Val(mbgrid.get_TextMatrix(i, 6)) < 1.0M)
                         {
@@ -428,6 +430,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         costTotal += MBString.Str_Num_Val(mbgrid.get_TextMatrix(i, 8));
                         // Only lines added while jobStatus is 1 count toward the WIP total
                         // compared against WIPCst.
+                        jobStatus = jobStatuses[jobNumber];
                         if (jobStatus == 1)
                         {
                             wipCost += MBString.Str_Num_Val(mbgrid.get_TextMatrix(i, 8));
