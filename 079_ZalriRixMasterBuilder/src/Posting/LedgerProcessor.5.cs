@@ -1713,7 +1713,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                         if (MiddleMan.RecordIsInactive(connection, "lgrsub", departmentData))
                                         {
                                             MBMessageBox.mbMsgBox("Department " + svcDepartment.ToString() + " is inactive on setup for Invoice Type " + invoiceType.ToString() + ". A valid department is required for the designated Cost of Goods account.");
-
+                                            return -1;
                                         }
                                         debitSubaccount = svcDepartment;
                                     }
