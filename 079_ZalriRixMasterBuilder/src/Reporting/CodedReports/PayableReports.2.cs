@@ -464,7 +464,9 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                 {
                                     // The Canadian edition prints three totals with no retainage
                                     // column. In that case the field list covers only three of the
-                                    // four totals, and totals[2] is ignored.
+                                    // four totals, so discount and set-to-pay move up one place.
+                                    totals[2] = MBString.Str_Fmt_Cur(discountTotal);
+                                    totals[3] = MBString.Str_Fmt_Cur(setPayTotal);
                                     ReportUtilities.Rpt_Usg_Str(conn, "acpinv*balanc,acpinv*dscavl,acpinv*setpay", RptLns[3], totals, ref output, ref tabWidth, ref GlobalValues.RptHdr);
                                 }
                                 else
