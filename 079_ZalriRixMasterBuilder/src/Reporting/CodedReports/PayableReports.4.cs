@@ -449,7 +449,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 						}
 
 						// Flush whatever the vendor still has after its last invoice.
-						if (VndAmt > 0 || GlobalValues.RptCk3 == 1 && VndAmt == 0)
+						if ((VndAmt > 0 || GlobalValues.RptCk3 == 1 && VndAmt == 0) && !(SepChk == 1 && VndLns == ""))
 						{
 							PayCnt++;
 							TotChk++;
