@@ -546,7 +546,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     string[] postLines = null;
                     // Walks the stored checks in the order they were built. This skips negative
                     // totals, and zero totals unless RptCk3 is set.
-                    for (int ato = 1; ato <= checkVendors.GetUpperBound(0); ato++)
+                    for (int ato = 1; checkVendors != null && ato <= checkVendors.GetUpperBound(0); ato++)
                     {
                         if (checkAmounts[ato] > 0 || checkAmounts[ato] == 0 && GlobalValues.RptCk3 == 1)
                         {
