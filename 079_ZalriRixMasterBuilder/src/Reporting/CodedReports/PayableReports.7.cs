@@ -132,9 +132,9 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 						}
 					}
 
-					// When VndNum is 1, records are read line by line. Otherwise fixed-length
-					// blocks of intRecordLength characters are read.
-					if (VndNum == 1)
+					// When VndNum is 1 or records end in "\r\n", records are read line by line.
+					// Otherwise fixed-length blocks of intRecordLength characters are read.
+					if (VndNum == 1 || RecnbrDelim == "\r\n")
 					{
 
 						DtaRcd = FileIO.ReadRecordFile(InpFil);
