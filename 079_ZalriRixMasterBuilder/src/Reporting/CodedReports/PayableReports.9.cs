@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     // not including hold pay vendor; should skip printing this vendor
                     if (vendorNumberToEmail == 0 && vendorsExcludePrint.Contains(MBString.Str_Num_Val(data[1])))
                     {
-                        jj = 0;
+                        jj = k;
                         data = new string[data.GetUpperBound(0) + 1];
                         _idbRSRecNum++;
                         continue;
