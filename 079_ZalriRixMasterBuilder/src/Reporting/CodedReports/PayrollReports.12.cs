@@ -317,8 +317,8 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                     {
                                         if ((payRecord.ACAHours1 + payRecord.ACAHours2) != xTmp)
                                         {
-                                            hoursMismatch[payPeriodStartMonth] = true;
-                                            hoursMismatch[payPeriodEndMonth] = true;
+                                            if (payPeriodStartYear == RptCalYear) { hoursMismatch[payPeriodStartMonth] = true; }
+                                            if (payPeriodEndYear == RptCalYear) { hoursMismatch[payPeriodEndMonth] = true; }
                                         }
                                     }
                                     else
@@ -326,15 +326,14 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                         if (payRecord.GrossPay != 0 && payRecord.PayType != 2)
                                         {
                                             // Only the start month's status is tested, yet both
-                                            // months are flagged when it is not 1 or 4. The end
-                                            // month's own status has no effect on this decision.
+                                            // months in the report year are flagged when it is not
+                                            // 1 or 4. The end month's own status has no effect on
+                                            // this decision.
                                             bool isContOrSeasInact = ((EmpInd[payPeriodStartMonth] == 1) || EmpInd[payPeriodStartMonth] == 4) ? true : false;
                                             if (!isContOrSeasInact)
                                             {
-                                                hoursMismatch[payPeriodStartMonth] = true;
-                                                zeroHoursPaid[payPeriodStartMonth] = true;
-                                                hoursMismatch[payPeriodEndMonth] = true;
-                                                zeroHoursPaid[payPeriodEndMonth] = true;
+                                                if (payPeriodStartYear == RptCalYear) { hoursMismatch[payPeriodStartMonth] = true; zeroHoursPaid[payPeriodStartMonth] = true; }
+                                                if (payPeriodEndYear == RptCalYear) { hoursMismatch[payPeriodEndMonth] = true; zeroHoursPaid[payPeriodEndMonth] = true; }
                                             }
                                         }
                                     }
