@@ -138,7 +138,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         }
                     }
 
-                    if (HrdWrt == 1)
+                    if (HrdWrt == 1 || bHasAuditError)
                     {
                         RcdTxt = MasterBuilder.IO.FileIO.ReadRecordFile(FleNum);
 
