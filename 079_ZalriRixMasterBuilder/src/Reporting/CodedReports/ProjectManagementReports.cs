@@ -1366,6 +1366,9 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         ZalriRix.Reporting.ProjectManagementReports.Committed_Budget_Job_Cost_Variance_PrtDiv(cn, GlobalValues.RptCk5, ref DivTxt, RptLns, LneDta, ref DtaStr, ref RptRow, ref GlobalValues.RptHdr, ref detailRows, ref rowNumber, Job, ref DivBdg, ref DivCmt, ref DivDif, ref DivCst, ref DivRmn, ref DivVar, ref JobBdg, ref JobCmt, ref JobDif, ref JobCst, ref JobRmn, ref JobVar, mDrillDownController);
                     }
 
+                    DivHld = decimal.Zero;
+                    DivCnt = 0;
+
                     LneDta[1] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(JobBdg, 0);
                     LneDta[2] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(JobCmt, 0);
                     LneDta[3] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(JobDif, 0);
@@ -2885,9 +2888,8 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     return;
                 }
 
-                // With no grid rows, the stop light is set red and the method ends without calling
-                // Rpt_End_Rpt.
-                PrintingUtilities.PrintingStopLight.IsRed = true;
+                // With no grid rows, the page is ended with the job status rows only.
+                ZalriRix.ReportManager.ReportUtilities.Rpt_End_Rpt(cn, ref DtaStr);
             }
         }
     }
