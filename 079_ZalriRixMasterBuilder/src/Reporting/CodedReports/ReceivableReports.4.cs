@@ -246,11 +246,11 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 								}
 								pmtGids = string.Empty;
 								// In the posting pass, jobs listed in jobsExcludeFinanceCharge
-								// take the else branch, so their invoices are processed in that
-								// pass too. A failed posting ends the whole report.
-								if (pno == -1 && !jobsExcludeFinanceCharge.Contains(jobnum))
+								// are skipped, and no invoices are printed in that pass.
+								// A failed posting ends the whole report.
+								if (pno == -1)
 								{
-									if (!Statement_Pst_Fin(jobnum, GlobalValues.VarDta, FinPrd, FinYear))
+									if (!jobsExcludeFinanceCharge.Contains(jobnum) && !Statement_Pst_Fin(jobnum, GlobalValues.VarDta, FinPrd, FinYear))
 									{
 										return;
 									}
