@@ -73,13 +73,13 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 // charge type lookup below.
                 if (ZalriRix.ReportManager.GlobalValues.RptCk2 == 1)
                 {
-                    fldLst = fldLst + "srvinv.duedte,srvinv.invttl,srvinv.amtpad,srvinv.dsctkn,reccln.finrte,lgract.recnum,lgract.subact,clncnt.cntnme,clncnt.phnnum,reccln.addrs1,reccln.addrs2,reccln.ctynme,reccln.state_,reccln.zipcde,reccln.duetrm";
+                    fldLst = fldLst + ",srvinv.duedte,srvinv.invttl,srvinv.amtpad,srvinv.dsctkn,reccln.finrte,lgract.recnum,lgract.subact,clncnt.cntnme,clncnt.phnnum,reccln.addrs1,reccln.addrs2,reccln.ctynme,reccln.state_,reccln.zipcde,reccln.duetrm";
                     fldLst = fldLst + ",acrinv.duedte,acrinv.invttl,acrinv.amtpad,acrinv.dsctkn,acrinv.retain,actrec.duedte,actrec.dscdte";
                 }
                 if (ZalriRix.ReportManager.GlobalValues.RptCk4 == 1)
                 {
                     fldLst = fldLst + ",srvinv.amtpad,srvinv.dsctkn,srvpmt.chknum,srvpmt.chkdte,srvpmt.dsctkn,srvpmt.aplcrd,srvpmt.amount,srvpmt.recnum";
-                    fldLst = fldLst + ",acrinv.amtpad,acrinv.dsctkn,acrpmt.chknum,acrpmt.chkdte,t.dsctkn,acrpmt.aplcrd,acrpmt.amount,acrpmt.recnum";
+                    fldLst = fldLst + ",acrinv.amtpad,acrinv.dsctkn,acrpmt.chknum,acrpmt.chkdte,acrpmt.dsctkn,acrpmt.aplcrd,acrpmt.amount,acrpmt.recnum";
                 }
 
                 // Calculated fields and where-clause fields are appended after the fixed list, so
@@ -533,10 +533,10 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                         tmpNmb = VELNENIX.NumberUtilities.MBNumber.Sch_Num_Cur(1, tmpAmt, subAct, tmpAmt.GetUpperBound(0));
                                         if (tmpNmb == 0)
                                         {
-                                            decimal[] adjNmb = new decimal[cntAdj + 1];
+                                            decimal[] adjNmb = new decimal[tmpAmt.Length + 1];
                                             Array.Copy(tmpAmt, adjNmb, Math.Min(tmpAmt.Length, adjNmb.Length));
                                             tmpAmt = adjNmb;
-                                            tmpAmt[cntAdj] = subAct;
+                                            tmpAmt[tmpAmt.GetUpperBound(0)] = subAct;
                                         }
                                     }
                                 }
