@@ -28,7 +28,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 		/// </summary>
 		private static bool SentEmailStatement(SelectedEmailStatement statementData, StatementSettings statementSettings, bool jobIsParent)
 		{
-			bool sent = false;
+			bool sent = true;
 
 			System.Drawing.Printing.PrintDocument printStatement = new System.Drawing.Printing.PrintDocument();
 			printStatement.PrintController = new System.Drawing.Printing.StandardPrintController();
@@ -54,7 +54,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 			//make a new email for the client to send the statement to.
 			emails.Add(CreateStatementEmail(statementData.Name, emailFile, statementData, statementSettings));
 			// The statement is emailed from the PDF written just above, so printing must finish
-			// before the email is built. A cancelled send only turns the stop light red; the
+			// before the email is built. A cancelled send turns the stop light red and returns false; the
 			// attachment step still runs.
 			if (!SentEmail(emails))
 			{
@@ -128,9 +128,8 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				}
 			}
 
-			// Set regardless of the email outcome or an attachment failure, so this method always
-			// returns true once it gets here.
-			sent = true;
+			// sent is false only when the email was cancelled or failed; an attachment failure
+			// does not change it.
 
 			// The temp PDF is removed only after both the email and the attachment copy have used
 			// it; the filed copy lives on at targetPath.
