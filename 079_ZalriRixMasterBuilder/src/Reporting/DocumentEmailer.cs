@@ -535,7 +535,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     email = FldDta[5];
                 }
 
-                // Moves past the consecutive rows of the same job and phase; the dictionary is
+                // Moves past the consecutive rows of the same form; the dictionary is
                 // keyed by the form record number, so each form is stored once. The -1 values set
                 // at the end of the list end the loop.
                 while (NxtJob.Equals(LastJob) && NxtClient.Equals(LastClient))
@@ -550,7 +550,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     if (i < result.Count)
                     {
                         FldDta = result[i].ConvertToStringArray();
-                        NxtJob = FldDta[1].Str_Num_Val();
+                        NxtJob = FldDta[1].Str_Num_Val() == jobNumber ? FldDta[2].Str_Num_Val() : -1;
                         NxtClient = FldDta[6].Str_Num_Val();
                     }
                     else
