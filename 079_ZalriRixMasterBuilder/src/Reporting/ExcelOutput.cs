@@ -481,6 +481,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 }
                 SortTempArray(strIndexList, ref TempArray, udtObjectArray, intTops);
                 index2 = 0;
+                index = -1;
                 while (strIndexList.Length > 0)
                 {
                     index = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strIndexList, "\t"));
@@ -1662,7 +1663,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             localString = localString.Replace("++", "+");
             localString = localString.Replace("--", "-");
             localString = localString.Replace("+-", "-");
-            localString = localString.Replace("-+", "+");
+            localString = localString.Replace("-+", "-");
             return localString;
         }
 
