@@ -167,6 +167,7 @@ namespace ZalriRix.MasterBuilder.Reporting
         private static bool _IsParenthesisFormatting = false;
         private static bool _IsCodedReport = false;
         private static bool isGridPrint = false;
+        private static List<string> _failedFormulas = new List<string>();
 
         /// <summary>
         /// Loads the array of objects to be drawn on the Excel work sheet
@@ -573,6 +574,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             }
 
             var formulaExceptions = new List<string>();
+            _failedFormulas.Clear();
             if (!CreateExcelFileClosedXML(wBook, ws, mudtReportObjects, strWorkSheet, ref formulaFailureMessage, ref formulaExceptions))
             {
                 AddExcelSheetClosedXMLRet = mstrExcelExportError;
@@ -583,6 +585,8 @@ namespace ZalriRix.MasterBuilder.Reporting
                     // over.
                     wBook.Worksheets.Delete(strWorkSheet);
                     ws = wBook.Worksheets.Add(strWorkSheet);
+                    _failedFormulas.AddRange(formulaExceptions);
+                    formulaExceptions.Clear();
                     // Each failed pass records the failing formulas in formulaExceptions. The
                     // sheet is then rebuilt from scratch. On the next pass those formulas are
                     // marked red instead of being set, so each pass gets further than the one
@@ -591,6 +595,8 @@ namespace ZalriRix.MasterBuilder.Reporting
                     {
                         wBook.Worksheets.Delete(strWorkSheet);
                         ws = wBook.Worksheets.Add(strWorkSheet);
+                        _failedFormulas.AddRange(formulaExceptions);
+                        formulaExceptions.Clear();
                     }
                     AddExcelSheetClosedXMLRet = string.Empty;
                 }
@@ -1446,10 +1452,9 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                             if (FailedSetCellFormulaClosedXML(wsRange, formulaString, ref formulaFailureMessage, ref formulaExceptions))
                                                             {
                                                                 mstrExcelExportError = formulaFailureMessage;
-                                                                // On this path the failure message is added to
-                                                                // formulaExceptions as well, so the count is never
-                                                                // zero here and the method always returns false.
-                                                                formulaExceptions.Add(formulaFailureMessage);
+                                                                // As on the other paths, a formula already known to
+                                                                // fail leaves the list empty here and the printed
+                                                                // value is placed instead.
                                                                 if (formulaExceptions.Count > 0)
                                                                 {
                                                                     return false;
@@ -1611,11 +1616,12 @@ namespace ZalriRix.MasterBuilder.Reporting
 
             try
             {
-                // A formula that is already in the exception list failed on an earlier pass over
-                // this sheet. This time it is not retried. The cell contents are cleared, the cell
-                // is filled red, and the formula is removed from the list. Removing it means a
-                // later failure of the same formula is recorded again rather than skipped.
-                if (formulaExceptions.Contains(formula))
+                // A formula that is already in the exception list, or among the earlier failures,
+                // failed on an earlier pass over this sheet. This time it is not retried. The cell
+                // contents are cleared, the cell is filled red, and the formula is removed from the
+                // list. Earlier failures stay known for the whole sheet, so each later use of the
+                // same formula is marked red as well.
+                if (formulaExceptions.Contains(formula) || _failedFormulas.Contains(formula))
                 {
                     // This time it was supposed to fail, 
                     // so this is the second time through
@@ -1984,6 +1990,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 }
                 SortTempArray(strIndexList, ref tempArray, udtObjectArray, intTops);
                 lngTest = 0;
+                i = -1;
                 while (strIndexList.Length > 0)
                 {
                     // Objects go back into their original slots in sorted order. This relies on
@@ -1992,7 +1999,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     udtObjectArray[i] = tempArray[lngTest];
                     lngTest = lngTest + 1;
                 }
-                // After the write-back loop, i is the last header index. Only objects after it are
+                // After the write-back loop, i is the last header index, or -1 when there is none. Only objects after it are
                 // shifted down by the header row count, which also extends mlngDetailRows.
                 AddRowOffset(udtObjectArray, i, mlngRows);
 
@@ -2631,12 +2638,15 @@ namespace ZalriRix.MasterBuilder.Reporting
                 else
                 {
                     // Where fewer than 32 characters follow the marker, empty CHR167 pairs are
-                    // removed. If no marker is left afterwards, the formula is given up.
+                    // removed. If no marker is left afterwards, or nothing was removed, the formula
+                    // is given up.
+                    string beforeReplace = retVal;
                     retVal = retVal.Replace(GlobalValues.CHR167 + GlobalValues.CHR167, "");
-                    if (retVal.IndexOf(GlobalValues.CHR167) == -1)
+                    if (retVal.IndexOf(GlobalValues.CHR167) == -1 || retVal == beforeReplace)
                     {
                         return string.Empty;
                     }
+                    fieldStart = retVal.IndexOf(GlobalValues.CHR167);
                 }
                 fieldStop = retVal.IndexOf(GlobalValues.CHR167, (fieldStart + 1));
             }
