@@ -136,7 +136,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     ourAlignment = GetColumnAlignment(GridX, Col, ref columnLeft, excelOffset);
 
                     int colWidth;
-                    if (textWidths.Count > 0)
+                    if (textWidths.Count > 0 && Col > 0)
                         colWidth = textWidths[Col - 1];
                     else
                         colWidth = GridX.get_ColWidth(Col);
@@ -243,7 +243,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                             int colWidth;
                             // Same Col - 1 mapping as the header loop; measured widths replace the
                             // on-screen width only when the grid was too wide for the page.
-                            if (textWidths.Count > 0)
+                            if (textWidths.Count > 0 && Col > 0)
                                 colWidth = textWidths[Col - 1];
                             else
                                 colWidth = GridX.get_ColWidth(Col);
@@ -272,8 +272,8 @@ namespace ZalriRix.MasterBuilder.Reporting
                                 textLabels = textLabels + "1," + newRow.ToString() + "," + columnLeft.ToString() + "," + outWidth.ToString() + "," + bldLine.ToString() + "," + ourAlignment.ToString() + "\t" + endOfLine + "\t" + GridX.get_TextMatrix(Row, Col).Replace(GlobalConstants.CrtLnf, "|") + "  \t 32767,,0,,";
                             }
                             columnLeft += outWidth + 4;
-                            // The record is added to GridData only after the last grid column, so
-                            // if the last column is hidden (width 0) the row is never added.
+                            // The record is added to GridData only after the last visible grid
+                            // column.
                             if (Col < lastCol)
                             {
                                 textLabels += "\t";
