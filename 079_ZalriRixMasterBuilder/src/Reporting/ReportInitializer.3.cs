@@ -224,11 +224,14 @@ namespace ZalriRix.MasterBuilder.Reporting
                                         {
                                             // The export driver can still be writing the file when
                                             // printing returns. This polls once a second until the
-                                            // file's first line reads as RTF. There is no time
-                                            // limit, so a file that never gets an RTF header keeps
-                                            // this loop waiting.
+                                            // file's first line reads as RTF. The wait is limited,
+                                            // so a file that never gets an RTF header stops the
+                                            // polling.
+                                            int waitCount = 0;
                                             while (IsFileStillPDF(exportFile)) 
                                             {
+                                                if (++waitCount > 60)
+                                                    break;
                                                 System.Threading.Thread.Sleep(1000);
                                             }
                                         }
