@@ -583,14 +583,14 @@ namespace ZalriRix.MasterBuilder.Reporting
               // len field for field objects, used with chars
               pageObject.CharLength = newValue;
               // A length of 0 restores the defined width. For right-aligned objects, Left is
-              // shifted by the current width minus the default width, so the right edge stays
-              // roughly in place. For example, with Width 120 and DefaultWidth 80, Left moves left
+              // shifted by the current width minus the defined width, so the right edge stays
+              // in place. For example, with Width 120 and DefinedWidth 80, Left moves right
               // by 40.
               if (newValue == 0)
               {
                 if (pageObject.Alignment == ZalriRix.ReportManager.PageObject.eAlignment.Right)
                 {
-                  pageObject.Left -= pageObject.Width - pageObject.DefaultWidth;
+                  pageObject.Left += pageObject.Width - pageObject.DefinedWidth;
                 }
                 pageObject.Width = pageObject.DefinedWidth;
               }
