@@ -436,10 +436,10 @@ namespace ZalriRix.MasterBuilder.Reporting
             }
             else
             {
-                // Unlike the alert version, the user and password here are quoted as given,
-                // without the slash and backslash substitution.
-                arguments += " /UserID \"" + windowsUser + "\"";
-                arguments += " /Password \"" + windowsPassword + "\"";
+                // As in the alert version, the user and password here are quoted with the
+                // slash and backslash substitution.
+                arguments += " /UserID \"" + windowsUser.Replace("/", MBString.CHR165).Replace("\\", MBString.CHR163) + "\"";
+                arguments += " /Password \"" + windowsPassword.Replace("/", MBString.CHR165).Replace("\\", MBString.CHR163) + "\"";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Sara.exe\"";
             arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
