@@ -167,9 +167,11 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 				arrLine[i] = string.Empty;
 			}
 			int lngLines = 0;
-			// Only the PST is reset here. The GST, HST and line totals keep adding up over
-			// repeated calls on the same instance.
+			// The PST, GST, HST and line totals are reset here for each call.
 			this.pstAmount = 0;
+			this.gstAmount = 0;
+			this.hstAmount = 0;
+			this.linesTotal = 0;
 
             var results = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(ZalriRix.DataAccess.DatabaseConnection.singleton.Database, strQuery).GetFieldData();
             foreach (string item in results)
