@@ -121,16 +121,19 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 			string phaseItemOrTask = exportUtils.GetPhaseItemOrTask(strListText);
 			string strVendor = exportUtils.GetVendor(strListText);
 			exportUtils = null;
-			// Canadian rates are fetched once per vendor and cached in the shared vendorRates
-			// dictionary, keyed by the numeric vendor number. Later orders for the same vendor
-			// reuse the cached entry.
-			if (isCanada && !Frm9_5.DefInstance.vendorRates.ContainsKey(MBString.Str_Num_Val(strVendor)))
+			// Canadian rates are read for each order's vendor and cached once per vendor in the
+			// shared vendorRates dictionary, keyed by the numeric vendor number. Later orders for
+			// the same vendor reuse the cached entry.
+			if (isCanada)
 			{
 				gstRate = default(decimal);
 				pstRate = default(decimal);
 				hstRate = default(decimal);
 				CanadaSalesTax.GetVendorCanadaSalesTaxRates(connection, MBString.Str_Num_Val(strVendor), out gstRate, out pstRate, out hstRate, out isPstCompounded);
-				Frm9_5.DefInstance.vendorRates.Add(MBString.Str_Num_Val(strVendor), new VendorRates(gstRate, pstRate, hstRate, isPstCompounded));
+				if (!Frm9_5.DefInstance.vendorRates.ContainsKey(MBString.Str_Num_Val(strVendor)))
+				{
+					Frm9_5.DefInstance.vendorRates.Add(MBString.Str_Num_Val(strVendor), new VendorRates(gstRate, pstRate, hstRate, isPstCompounded));
+				}
 			}
 			// The header is built before the lines. Building the lines is also what sets
 			// gstAmount, pstAmount and hstAmount, which UpdateSalesTaxInHeader reads later.
