@@ -106,8 +106,12 @@ namespace ZalriRix.MasterBuilder.Takeoffs
 				if (MBString.Str_Num_Val(lstrSummary) > 0)
 				{
 					// Wrapping in tabs keeps code 1 from matching inside 10.
-					if ((("\t" + strLineCodes).LastIndexOf("\t" + lstrSummary + "\t") + 1) == 0)
+					if ((("\t" + strLineCodes + "\t").LastIndexOf("\t" + lstrSummary + "\t") + 1) == 0)
+					{
+						if (strLineCodes.Length > 0 && !strLineCodes.EndsWith("\t"))
+							strLineCodes += "\t";
 						strLineCodes += lstrSummary + "\t";
+					}
 				}
 			}
 
