@@ -228,7 +228,8 @@ namespace ZalriRix.MasterBuilder.UIManagement.Drawing
             bool trimmed = false;
             // A throwaway Panel supplies a Graphics object only so the text can be measured before
             // the chart exists.
-            using (Graphics g = new Panel().CreateGraphics())
+            using (Panel measurePanel = new Panel())
+            using (Graphics g = measurePanel.CreateGraphics())
             {
                 // Only half the chart width, less doubled margins and 8 pixels, is allowed; a 400
                 // wide chart with margins of 10 gives 200 - 20 - 20 - 8 = 152.
