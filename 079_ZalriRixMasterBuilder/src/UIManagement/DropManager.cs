@@ -327,7 +327,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
             if (file.IsCopy)
             {
-                SaveCopyOfAttachmentFile(ref file);
+                if (!SaveCopyOfAttachmentFile(ref file))
+                    return;
             }
             // Targets inside the company data folder are stored relative to it, so the stored path
             // carries no server prefix.
@@ -358,10 +359,9 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
         /// <summary>
         /// Copies the file into the attachments folder built for this table. If the copy fails, the
-        /// error is only logged and Target still becomes the built path, which is "" if path
-        /// building itself threw. The temp source is removed in either case.
+        /// error is logged and false is returned, leaving the temp source and Target as they were.
         /// </summary>
-        internal void SaveCopyOfAttachmentFile(ref AttachmentFile attachment)
+        internal bool SaveCopyOfAttachmentFile(ref AttachmentFile attachment)
         {
             string target = "";
             try
@@ -375,9 +375,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
             catch (Exception ex)
             {
                 Sage.Diagnostics.Log.Exception(ex, "","");
+                return false;
             }
             RemoveTempFile(attachment.Target);
             attachment.Target = target;
+            return true;
         }
 
         /// <summary>
