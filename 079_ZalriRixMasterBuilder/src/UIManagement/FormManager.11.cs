@@ -954,11 +954,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         {
                             isDisplayingRecord = true;
                             // If no previous or next record is found, the method beeps and returns
-                            // with isDisplayingRecord still true and the key not handled, so later
-                            // navigation stays blocked until the caller resets the flag.
+                            // with isDisplayingRecord cleared and the key not handled.
                             if (!ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Fnd_Prv(text1))
                             {
                                 System.Media.SystemSounds.Beep.Play();
+                                isDisplayingRecord = false;
                                 return;
                             }
                             isDisplayingRecord = false;
@@ -978,6 +978,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 if (!ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Fnd_Nxt(conn, text1))
                                 {
                                     System.Media.SystemSounds.Beep.Play();
+                                    isDisplayingRecord = false;
                                     return;
                                 }
                                 isDisplayingRecord = false;
