@@ -505,8 +505,9 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 if (menuItem.DropDownItems[i] is ToolStripMenuItem)
                 {
-                    // Only BackColor is reset here; ForeColor keeps whatever the indicator set.
+                    // BackColor and ForeColor are reset to the system colors.
                     menuItem.DropDownItems[i].BackColor = System.Drawing.SystemColors.Control;
+                    menuItem.DropDownItems[i].ForeColor = System.Drawing.SystemColors.ControlText;
                     if (((ToolStripMenuItem)menuItem.DropDownItems[i]).DropDownItems.Count > 0)
                     {
                         ClearSecurityIndicatorsForMenu((ToolStripMenuItem)menuItem.DropDownItems[i]);
