@@ -438,7 +438,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             if (CmDialog1 != null)
                             {
                                 CmDialog1.Color = ColorTranslator.FromOle(Convert.ToInt32(TextX.Text));
-                                TextX.Text = Convert.ToString(CmDialog1.Color);
+                                CmDialog1.ShowDialog(TextX.FindForm());
+                                TextX.Text = Convert.ToString(ColorTranslator.ToOle(CmDialog1.Color));
                             }
                         }
                         else if (fldPrp.FldTyp == "D")
