@@ -563,7 +563,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     // The grid Tag holds the comma-separated column field list; when it is longer
                     // than 6 characters, the column count comes from where "<table>._idnum" sits
                     // in that list.
-                    Key_Fld_T = Grd_Ary.Tag.ToString();
+                    Key_Fld_T = Convert.ToString(Grd_Ary.Tag);
 
                     int colMax = Grd_Ary.Cols;
                     if (Key_Fld_T != null && Key_Fld_T.Length > 6)
