@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Media;
 using System.Windows.Forms;
@@ -722,6 +723,13 @@ namespace ZalriRix.MasterBuilder.UIManagement
             return foundValue;
         }
 
+        private static bool IsNumericCellText(string text)
+        {
+            double parsed;
+            return string.IsNullOrWhiteSpace(text) ||
+                   double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out parsed);
+        }
+
         /// <summary>
         /// Two null inputs count as equal. Cells are also equal when their numeric values match, so
         /// "1.0" equals "1", and a cell missing from grid2 compares as empty text.
@@ -745,7 +753,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     }
 
                     if (gridValue.CellText != cellText &&
-                        MBString.Str_Num_Val(gridValue.CellText) != MBString.Str_Num_Val(cellText))
+                        (!IsNumericCellText(gridValue.CellText) || !IsNumericCellText(cellText) ||
+                         MBString.Str_Num_Val(gridValue.CellText) != MBString.Str_Num_Val(cellText)))
                     {
                         return false;
                     }
