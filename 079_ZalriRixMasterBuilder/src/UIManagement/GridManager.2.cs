@@ -561,15 +561,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             // Setting -1 whenever any assembly price is nonzero makes every
                             // imported part below use billing basis 4 instead of BilBas.
                             iLclVar2 = -1;
+                        }
 
-                            if (iLclVar5 == 1)
+                        if (iLclVar5 == 1)
+                        {
+                            GridX.set_TextMatrix(activeRow, 15, "Yes");
+                            GridX.set_TextMatrix(activeRow, 22, TaxAct);
+                            if (iLclVar4 > 0)
                             {
-                                GridX.set_TextMatrix(activeRow, 15, "Yes");
-                                GridX.set_TextMatrix(activeRow, 22, TaxAct);
-                                if (iLclVar4 > 0)
-                                {
-                                    GridX.set_TextMatrix(activeRow, 23, TaxSub);
-                                }
+                                GridX.set_TextMatrix(activeRow, 23, TaxSub);
                             }
                         }
                         else
