@@ -627,11 +627,13 @@ namespace ZalriRix.MasterBuilder.UIManagement
         // The new row is inserted below the current one, and the code after it writes to GridX.Row
         // as the labor row. It copies columns 0 and 1 from the row above, so it expects AddItem to
         // move the current row onto the inserted row. When an existing labor row is reused
-        // instead, no such move happens here.
+        // instead, the current row is moved onto that row directly.
         GridX.AddItem(string.Empty, GridX.Row + 1);
         GridX.set_TextMatrix(GridX.Row, 0, GridX.get_TextMatrix(GridX.Row - 1, 0));
         GridX.set_TextMatrix(GridX.Row, 1, GridX.get_TextMatrix(GridX.Row - 1, 1));
       }
+      else
+        GridX.Row = GridX.Row + 1;
       fieldList = "6,prtnme,7,alpnum,8,prtunt,9,labunt,10,vndprc,15,taxdst,22,vendor,23,cstcde,24,csttyp,28,ntetxt";
       while (fieldList.Length != 0)
       {
