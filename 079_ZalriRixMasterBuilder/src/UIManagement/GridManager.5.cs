@@ -772,7 +772,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 GridX.CellForeColor = System.Drawing.SystemColors.WindowText;
                 // One row is inserted above the cursor for each selected row, stopping with a
                 // message at MaxRows.
-                int rowsToAdd = GridX.RowSel - GridX.Row + 1;
+                int rowsToAdd = Math.Abs(GridX.RowSel - GridX.Row) + 1;
                 for (int i = 1; i <= rowsToAdd; i++)
                 {
                     if (GridX.Rows >= GridX.MaxRows + 1)
