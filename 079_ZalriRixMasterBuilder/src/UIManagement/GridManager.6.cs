@@ -160,7 +160,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                     if (GlobalConstants.EditingPostedTransactionsEnabled)
                     {
-                        if (userCanEditPostedRecord)
+                        if (userCanEditPostedRecord && statusBar != null && statusBar.Items.Count > 0)
                         {
                             // A field is unlockable when it is marked user-editable level 2 or its
                             // name appears, case-insensitively, in the exception list.
@@ -372,7 +372,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                             if (GlobalConstants.EditingPostedTransactionsEnabled)
                             {
-                                if (userCanEditPostedRecord)
+                                if (userCanEditPostedRecord && statusBar != null && statusBar.Items.Count > 0)
                                 {
                                     string formName = TextX.FindForm().Name;
                                     if (formName == "Frm1_3" || formName == "Frm3_2" || formName == "Frm4_2" || formName == "Frm11_2" || formName == "JobCosts" || formName == "EquipmentCosts")
@@ -1127,7 +1127,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         string cellText = MBString.Str_Nxt_Stx(ref xBuffer, "\t");
                         // Hidden columns are skipped so pasted values land only in visible
                         // columns, in order.
-                        while (GridX.get_ColWidth(x) == 0)
+                        while (x < GridX.Cols && GridX.get_ColWidth(x) == 0)
                         {
                             x++;
                             // Running past the last column ends this row; the rest of its values
@@ -1138,7 +1138,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 break;
                             }
                         }
-                        if (FinishedGrid)
+                        if (FinishedGrid || x >= GridX.Cols)
                         {
                             break;
                         }
