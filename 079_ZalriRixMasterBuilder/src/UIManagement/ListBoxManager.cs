@@ -216,7 +216,8 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 if (Convert.ToBoolean(ComboX.GetItemData(LstCmb)))
                 {
                     TmpLst = Convert.ToString(ComboX.Items[LstCmb]);
-                    ComboX.Items[LstCmb] = TmpLst.Substring(0, Math.Min(TmpLst.Length, TmpLst.IndexOf('*'))) + "-" + TmpLst.Substring(TmpLst.IndexOf('*') + 1);
+                    if (TmpLst.IndexOf('*') > -1)
+                        ComboX.Items[LstCmb] = TmpLst.Substring(0, Math.Min(TmpLst.Length, TmpLst.IndexOf('*'))) + "-" + TmpLst.Substring(TmpLst.IndexOf('*') + 1);
                     ComboX.SetItemData(LstCmb, 0);
                 }
             }
