@@ -16,7 +16,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
     /// </remarks>
     public class PropertyComparer<T> : IComparer<T>
     {
-        private readonly IComparer comparer;
+        private IComparer comparer;
         private PropertyDescriptor propertyDescriptor;
         private int reverse;
 
@@ -49,6 +49,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
         private void SetPropertyDescriptor( PropertyDescriptor descriptor )
         {
             propertyDescriptor = descriptor;
+            comparer = (IComparer)typeof( Comparer<> ).MakeGenericType( descriptor.PropertyType ).InvokeMember(
+                "Default",
+                System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.GetProperty,
+                null,
+                null,
+                null );
         }
 
         private void SetListSortDirection( ListSortDirection direction )
