@@ -365,8 +365,17 @@ namespace ZalriRix.MasterBuilder.Utilities
                 // margins.
                 chartSubTitle = DrawingHelpers.TrimTitleString(chartSubTitle, LabelFont, chart1.Width, chart1.Margin.Left, chart1.Margin.Right);
 
+                if (chart1.Parent != null)
+                {
+                    foreach (Label oldSubTitleLabel in chart1.Parent.Controls.OfType<Label>().Where(l => ReferenceEquals(l.Tag, chart1)).ToList())
+                    {
+                        oldSubTitleLabel.Dispose();
+                    }
+                }
+
                 Label chartSubTitleLabel = new Label();
                 chartSubTitleLabel.AutoSize = true;
+                chartSubTitleLabel.Tag = chart1;
                 chartSubTitleLabel.Font = new Font(LabelFont, FontStyle.Bold);
                 // The offsets are scaled by the DPI factor, so the label keeps its place on
                 // high-DPI screens.
@@ -587,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Utilities
                     break;
 
                 case GraphFunctions.ValueType.Percent:
-                    mLabelStyle.Format = "{0:0,}%";
+                    mLabelStyle.Format = "{0:0%}";
                     break;
             }
 
