@@ -824,6 +824,7 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
                     else
                     {
                         Logger.LogMessageLine("Signature Upload Failed: Signature file " + m_signatureFile + " does not exist");
+                        m_signatureUploadInternalError = "Signature file " + m_signatureFile + " does not exist";
                     }
                 }
                 else
@@ -935,8 +936,8 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
 
         #region Upload
         /// <summary>
-        /// Either outcome, success or stored error, stops polling and moves on to the next server
-        /// page.
+        /// Either outcome stops polling. Success moves on to the next server page, and a stored
+        /// error is shown before the form closes.
         /// </summary>
         private void signatureUploadWatchTimer_Tick(object sender, System.EventArgs e)
         {
@@ -946,6 +947,14 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
             }
 
             m_signatureUploadWatchTimer.Stop();
+            if (m_signatureUploadInternalError != "")
+            {
+                MessageBox.Show(string.Format(SIGNATURE_UPLOAD_ERROR_TEXT, m_signatureUploadInternalError),
+                    SIGNATURE_UPLOAD_ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Logger.LogMessageLine("Signature Upload Error: " + string.Format(SIGNATURE_UPLOAD_ERROR_TEXT, m_signatureUploadInternalError));
+                Close();
+                return;
+            }
             Logger.LogMessageLine("Signature Upload thread stopped, navigating past signature upload page.");
             _navigatePastSignatureUploadPage();
         }
@@ -1194,7 +1203,14 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
                 {
                     // Retry re-runs the enrollment check on the same worker, which then starts a
                     // new session.
+                    m_sessionCreationInternalError = "";
+                    m_isSessionCreated = false;
+                    m_signatureUploadInternalError = "";
+                    m_payloadUploadInternalError = "";
+                    m_isSignatureUploaded = false;
+                    m_isPayloadUploaded = false;
                     _setViewMode(ViewMode.Connecting);
+                    m_sessionCreationWatchTimer.Start();
 
                     Logger.LogMessageLine("Retrying ein verify");
                     m_verifyEinThread.RunWorkerAsync();
