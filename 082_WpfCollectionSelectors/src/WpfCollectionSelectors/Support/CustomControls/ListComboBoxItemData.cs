@@ -215,8 +215,8 @@ namespace WpfCollectionSelectors.Support.CustomControls
 
     /// <summary>
     /// Loads only when the text after the first '|' equals this item's unshortened text, ignoring
-    /// case; otherwise it throws. The identifier may itself contain '|'. In JustData the separator
-    /// is optional: with no '|' the index is -1, so the whole string is compared and IsChecked
+    /// case; otherwise it throws. The identifier may itself contain '|'. In JustData there is no
+    /// boolean section: the whole string is compared as the identifier and IsChecked
     /// becomes true. CanValueChange ends false only when false is passed; null and true both set it
     /// to true.
     /// </summary>
@@ -232,7 +232,8 @@ namespace WpfCollectionSelectors.Support.CustomControls
           throw new ArgumentException("Save data does not contain a valid identifier in position 2.");
 
         String booleanData = style == SaveDataStyles.JustData ? bool.TrueString : saveData.Substring(0, index);
-        if (!saveData.Substring(index + 1).Equals(GetStringRepresentation_GetTextValue(false), StringComparison.InvariantCultureIgnoreCase))
+        String identifier = style == SaveDataStyles.JustData ? saveData : saveData.Substring(index + 1);
+        if (!identifier.Equals(GetStringRepresentation_GetTextValue(false), StringComparison.InvariantCultureIgnoreCase))
           throw new ArgumentException("The identifier doesn't match this instance; the save data could not be loaded.", "saveData");
 
         bool? isChecked;
