@@ -640,7 +640,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 			if (e.Key == Key.Space)
 			{
 				// If there's a check box, allow the control to handle this event
-				if (FindAncestor<CheckBox>((DependencyObject)e.OriginalSource) != null) return;
+				if (e.OriginalSource is CheckBox || FindAncestor<CheckBox>((DependencyObject)e.OriginalSource) != null) return;
 
 				// Check clicked control for data and set the value
 				if ((e.OriginalSource as FrameworkElement)?.DataContext is ListComboBoxItemData data)
@@ -759,7 +759,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 		public virtual string GetSaveString(SaveDataStyles style = SaveDataStyles.BooleanAndData)
 		{
 			StringBuilder sb = new StringBuilder();
-			foreach (var dataObject in this.ItemsSource)
+			foreach (var dataObject in this.ItemsSource.OfType<ListComboBoxItemData>())
 			{
 				// Scope items are never saved. In JustData style only checked items are written.
 				if (!(dataObject as ListComboBoxItemData).IsCheckScope)
@@ -919,7 +919,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 						data.IsChecked = true;
 					}
 
-					foreach (var scr in this.ItemsSource)
+					foreach (var scr in this.ItemsSource.OfType<ListComboBoxItemData>())
 					{
 						var srv = (ListComboBoxItemData)scr;
 						if (!srv.IsCheckScope)
