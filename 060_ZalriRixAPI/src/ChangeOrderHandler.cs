@@ -873,23 +873,24 @@ namespace ZalriRix.API
                     linegstSubject = arBufferSales[2].ToUpper() == "Y";
                     linepstSubject = arBufferSales[3].ToUpper() == "Y";
                     linehstSubject = arBufferSales[4].ToUpper() == "Y";
+                    decimal lineGST = 0M;
 
                     if (linegstSubject)
                     {
                         // Tax is rounded per line to cents, with halves rounded away from zero.
                         // The line totals are then summed, so the result can differ by a cent from
                         // taxing the sum.
-                        subcontractTotalGST += Math.Round(((lineAmount * gstRate) / 100), 2, MidpointRounding.AwayFromZero);
+                        lineGST = Math.Round(((lineAmount * gstRate) / 100), 2, MidpointRounding.AwayFromZero);
+                        subcontractTotalGST += lineGST;
                     }
                     if (linepstSubject)
                     {
                         if (vendorAlternateSalesTax)
                         {
                             // With the alternate setting, PST is charged on the line amount plus
-                            // the GST accumulated so far, including this line's GST. For example,
-                            // a single line of 100 at 5% GST and 7% PST gives GST 5.00 and PST
-                            // 7.35.
-                            subcontractTotalPST += Math.Round((((lineAmount + subcontractTotalGST) * pstRate) / 100), 2, MidpointRounding.AwayFromZero);
+                            // this line's GST. For example, a line of 100 at 5% GST and 7% PST
+                            // gives GST 5.00 and PST 7.35.
+                            subcontractTotalPST += Math.Round((((lineAmount + lineGST) * pstRate) / 100), 2, MidpointRounding.AwayFromZero);
                         }
                         else
                         {
