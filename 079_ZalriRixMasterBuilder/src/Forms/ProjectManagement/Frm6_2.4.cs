@@ -449,8 +449,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 							Grid1.Col = 1;
 							Grid1.Redraw = false;
 							// Each file line fills one grid row across columns 1 through 17
-							// through Clip. Rows are added only as needed, so any rows past the
-							// last file line keep their old contents.
+							// through Clip. Rows are added only as needed; rows past the last
+							// file line are cleared after the loop.
 							while ((textinblockslin = fileReader.ReadLine()) != null)
 							{
 								recordCounter++;
@@ -462,6 +462,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 								Grid1.RowSel = recordCounter;
 								Grid1.ColSel = 17;
 								Grid1.Clip = textinblockslin;
+							}
+						}
+						for (int r = recordCounter + 1; r < Grid1.Rows; r++)
+						{
+							for (int c = 1; c <= 17; c++)
+							{
+								Grid1.set_TextMatrix(r, c, "");
 							}
 						}
 						//put cursor back
