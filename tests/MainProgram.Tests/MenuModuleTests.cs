@@ -270,6 +270,88 @@ namespace MainProgram.Tests
             });
         }
 
+        /// <summary>
+        /// 6-2's HCSS import overwrites the budget: rows past the file's last line keep nothing of
+        /// the old budget (Frm6_2.3.cs ImportHcssSingleGridFile).
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_6_2_Hcss_Import_Keeps_No_Old_Row_Past_The_File()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "1.100,0,100" });
+            Ui.Run(() =>
+            {
+                ProjectManagement.Frm6_2 screen = ProjectManagement.Frm6_2.DefInstance;
+                // The import ends with its "complete" message, which the watch answers.
+                using (new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(6, 2, 0, screen);
+                    screen.Grid1.set_TextMatrix(1, 1, "1.100");
+                    screen.Grid1.set_TextMatrix(2, 1, "1.200");
+                    screen.Grid1.set_TextMatrix(2, 3, "250");
+                    using (var reader = new ZalriRix.MasterBuilder.IO.GenReader(file))
+                        typeof(ProjectManagement.Frm6_2).GetMethod("ImportHcssSingleGridFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(screen, new object[] { reader, reader.ReadLine() });
+                    Assert.Equal("", screen.Grid1.get_TextMatrix(2, 1));
+                    Assert.Equal("", screen.Grid1.get_TextMatrix(2, 3));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        /// <summary>
+        /// A detail line without a comma in a phased HCSS file is passed over like a phase line
+        /// without one (Frm6_2.4.cs ImportHcssWithPhases); here no budget line is left to import.
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_6_2_Hcss_Phased_Import_Passes_Over_A_Line_Without_A_Comma()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "#PHASES#", "1,Site", "#LINES#", "Bid notes" });
+            Ui.Run(() =>
+            {
+                ProjectManagement.Frm6_2 screen = ProjectManagement.Frm6_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(6, 2, 0, screen);
+                    screen.Text1[0].Text = "42";
+                    Field(screen, "Changes").SetValue(screen, 0);
+                    using (var reader = new ZalriRix.MasterBuilder.IO.GenReader(file))
+                        typeof(ProjectManagement.Frm6_2).GetMethod("ImportHcssWithPhases", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(screen, new object[] { reader, reader.ReadLine() });
+                    Assert.Contains(watch.Seen, m => m.Contains("no budget lines"));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        /// <summary>
+        /// A change order's save rebuilds its subcontract's taxes (Frm6_4_1.7.cs UpdateSalesTax): with
+        /// compounded PST each line's PST is on the line plus its own GST.
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_6_4_1_Compounded_PST_Of_A_Subcontract_Takes_Each_Lines_Own_GST()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("ca_tax", "recnum\tgstrte\tpstrte\tcompnd", "7\t5\t7\tY");
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme\ttaxcde", "70\tNorth Supply\t7");
+                MainProgramFixture.Insert("subcon", "recnum\tvndnum", "700\t70");
+                MainProgramFixture.Insert("sbcnln", "recnum\tlinnum\tcntrct\tgstsbj\tpstsbj", "700\t1\t100\tY\tY");
+                MainProgramFixture.Insert("sbcnln", "recnum\tlinnum\tcntrct\tgstsbj\tpstsbj", "700\t2\t100\tY\tY");
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                using (var transaction = connection.BeginTransaction())
+                {
+                    typeof(ProjectManagement.Frm6_4_1).GetMethod("UpdateSalesTax", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(ProjectManagement.Frm6_4_1.DefInstance, new object[] { transaction, 700m });
+                    transaction.Commit();
+                }
+                ProjectManagement.Frm6_4_1.DefInstance.Dispose();
+                // Each line: GST 5.00, PST (100 + 5.00) x 7% = 7.35.
+                Assert.Equal(14.70m, ZalriRix.StringUtilities.MBString.Str_Num_Val(MainProgramFixture.Field("subcon", "pstamt", "700", "recnum")));
+            });
+        }
+
         [SqlStandInFact]
         public void Utilities_7_1_Shows_The_Company_And_Saves_Its_Address()
         {
