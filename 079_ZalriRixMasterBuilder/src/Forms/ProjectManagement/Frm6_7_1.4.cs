@@ -719,7 +719,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     // Get current values of Cost Code and Cost Type on grid row selected 
                     subconLine.CostCode = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.cstcde", rowIndex, Grid1));
                     subconLine.CostType = (int)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.csttyp", rowIndex, Grid1));
-                    subconLine.Remaining = (int)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", rowIndex, Grid1));
+                    subconLine.Remaining = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", rowIndex, Grid1));
                     subcontract.SubcontractLines.Add(subconLine);
                 }
 
