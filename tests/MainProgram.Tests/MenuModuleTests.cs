@@ -249,6 +249,48 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
+        /// 6-6-1 keeps a shown line's Taxable flag from its taxabl column (Frm6_6_1.2.cs:205), which its over-budget check reads.
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_6_6_1_Keeps_A_Taxable_Lines_Flag()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("pchord", "ordnum\tstatus", "PO-TAX\t1");
+                string record = MainProgramFixture.Field("pchord", "recnum", "PO-TAX", "ordnum");
+                MainProgramFixture.Insert("pcorln", "recnum\tlinnum\tprtdsc\tlinqty\tlinprc\ttaxabl", record + "\t1\tLumber\t2\t10\tYes");
+                ProjectManagement.Frm6_6_1 screen = ProjectManagement.Frm6_6_1.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(6, 6, 1, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], record);
+                    object shown = typeof(ProjectManagement.Frm6_6_1).GetField("_poDisplayed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen);
+                    object line = ((System.Collections.IEnumerable)shown.GetType().GetField("PurchaseOrderLines").GetValue(shown)).Cast<object>().Single();
+                    Assert.True((bool)line.GetType().GetField("Taxable").GetValue(line));
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        /// <summary>
+        /// A start order or scheduled date given alone keeps the purchase orders on or after it (PurchaseOrderSelection.cs:1430, :1452).
+        /// </summary>
+        [SqlStandInFact]
+        public void ProjectManagement_Purchase_Order_Selection_Takes_A_Start_Date_Given_Alone_As_The_Earliest()
+        {
+            Ui.Run(() =>
+            {
+                var selection = new ProjectManagement.PurchaseOrderSelection();
+                selection.Text1[9].Text = "02/01/2026";
+                selection.Text1[10].Text = "03/01/2026";
+                string query = selection.Crt_Qry();
+                selection.Dispose();
+                Assert.Contains(" and pchord.orddte >= #02/01/2026# and pchord.schdte >= #03/01/2026#", query);
+            });
+        }
+
+        /// <summary>
         /// 6-10's proposal export writes the notes box as it is, a line each (Frm6_10.2.cs:152-157);
         /// the import reads every notes line back (ReadHeaderData).
         /// </summary>
