@@ -526,6 +526,23 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void Scheduling_10_3_Recap_Opens_With_Its_Notes_Column()
+        {
+            Ui.Run(() =>
+            {
+                using (var watch = new DialogWatch())
+                {
+                    // 10-3's Options > Recap opens it modal (Frm10_3.5.cs Mnu_Recap_Click); shown modeless here. Its load heads column 6 "Notes".
+                    var recap = new Scheduling.SchedulingRecap();
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(recap);
+                    Assert.Equal("Notes", recap.Grid1.get_TextMatrix(0, 6));
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                    MainProgramFixture.CloseQuietly(recap);
+                }
+            });
+        }
+
+        [SqlStandInFact]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>
