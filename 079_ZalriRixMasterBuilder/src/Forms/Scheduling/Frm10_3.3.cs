@@ -390,6 +390,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 								if (Btn_Dtl[Idx] != null)
 								{
 									Btn_Dtl[Idx].Visible = false;
+									Btn_Dtl[Idx].Dispose();
 									Btn_Dtl[Idx] = null;
 								}
 							}
