@@ -422,6 +422,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				if (Btn_Dtl[K] != null)
 				{
 					Btn_Dtl[K].Visible = false;
+					Btn_Dtl[K].Dispose();
 					Btn_Dtl[K] = null;
 				}
 			}
