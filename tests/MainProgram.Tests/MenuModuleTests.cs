@@ -827,5 +827,28 @@ namespace MainProgram.Tests
                 MainProgramFixture.CloseQuietly(screen);
             });
         }
+
+        [SqlStandInFact]
+        public void GL_Equipment_Costs_Check_The_Status_Of_A_Number_That_Ends_Like_An_Earlier_One()
+        {
+            Ui.Run(() =>
+            {
+                // Equipment 812 (status 4, Sold) on the line after 5812: Lgr_Vfy_Eqc must still ask Dbs_Eqp_Sts about it.
+                MainProgramFixture.Insert("eqpmnt", "recnum\teqpnme\tstatus", "5812\tLoader\t1");
+                MainProgramFixture.Insert("eqpmnt", "recnum\teqpnme\tstatus", "812\tTruck\t4");
+                var costs = new ZalriRix.MasterBuilder.Forms.Common.EquipmentCosts();
+                string[] lines = { "5812\tLoader\t1\t1\t10", "812\tTruck\t1\t1\t5" };
+                for (int row = 1; row <= 2; row++)
+                    for (int col = 2; col <= 6; col++)
+                        costs.Grid1.set_TextMatrix(row, col, lines[row - 1].Split('\t')[col - 2]);
+                using (var watch = new DialogWatch())
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    Assert.Equal(-1, ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Vfy_Eqc(connection, 15m, 15m, costs));
+                    Assert.True(watch.Seen.Count == 1 && watch.Seen[0].Contains("Equipment# 812 - Truck has a status of Sold"), string.Join(" | ", watch.Seen));
+                }
+                costs.Dispose();
+            });
+        }
     }
 }
