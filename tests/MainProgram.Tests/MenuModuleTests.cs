@@ -850,5 +850,27 @@ namespace MainProgram.Tests
                 costs.Dispose();
             });
         }
+
+        [SqlStandInFact]
+        public void Service_11_2_Turns_Off_Posting_For_A_Status_6_Order_Shown_After_A_Status_7_One()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("srvinv", "invnum\tstatus", "WO-1107\t7");
+                MainProgramFixture.Insert("srvinv", "invnum\tstatus", "WO-1106\t6");
+                Service.Frm11_2 screen = Service.Frm11_2.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(11, 2, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], MainProgramFixture.Field("srvinv", "recnum", "WO-1107", "invnum"));
+                    Assert.True(Member<ToolStripMenuItem>(screen, "Mnu_PstRec").Enabled);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], MainProgramFixture.Field("srvinv", "recnum", "WO-1106", "invnum"));
+                    Assert.Equal("WO-1106", screen.Text1[1].Text.Trim());
+                    Assert.False(Member<ToolStripMenuItem>(screen, "Mnu_PstRec").Enabled, "Post stays on for status 6");
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
     }
 }
