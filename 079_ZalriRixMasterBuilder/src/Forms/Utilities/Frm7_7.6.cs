@@ -491,7 +491,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         private void CreateGridData_TimeAndMaterials_WageRates(Connection connection, ref List<string> gridData, Dictionary<string, string> recordAction, DateTime recordModified, long recordAuditID)
         {
             // Here recnum is used as the wage rate category index rather than as a record number.
-            string wageRateCategory = WageRateDescriptions[(int)MBString.Str_Num_Val(recordAction["recnum"])];
+            string wageRateCategory;
+            WageRateDescriptions.TryGetValue((int)MBString.Str_Num_Val(recordAction["recnum"]), out wageRateCategory);
 
             gridData.Add(recordAction["recnum"] + "\t" +
                          wageRateCategory + "\t" +
