@@ -414,6 +414,43 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
+        /// 7-1 with a blank company name (Frm7_1.2.cs:174-182, 248-256): the ID code designator columns are
+        /// read either way, so the vendor routing number still lands in its box.
+        /// </summary>
+        [SqlStandInFact]
+        public void Utilities_7_1_Reads_Every_Field_When_The_Company_Name_Is_Blank()
+        {
+            System.Action<string> setCompany = values =>
+            {
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                using (var transaction = connection.BeginTransaction())
+                {
+                    Assert.True(ZalriRix.DataAccess.MiddleMan.IsUpdatedField(transaction, "cmpany", "cmpnme\trtnvnd", values, "", "cmpnme", false));
+                    transaction.Commit();
+                }
+            };
+            Ui.Run(() =>
+            {
+                setCompany("\t123456780");
+                Utilities.Frm7_1 screen = Utilities.Frm7_1.DefInstance;
+                try
+                {
+                    using (var watch = new DialogWatch())
+                    {
+                        MainProgramFixture.OpenAsTheMenuDoes(7, 1, 0, screen);
+                        Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                    }
+                    Assert.Equal("123456780", screen.Text1[24].Text.Trim());
+                }
+                finally
+                {
+                    MainProgramFixture.CloseQuietly(screen);
+                    setCompany(program.CompanyName + "\t");
+                }
+            });
+        }
+
+        /// <summary>
         /// The report printing screen's Schedule (ReportPrinting.2.cs:494-504): ReportScheduling saves
         /// the schedule in rptscd and has the task writer, which the programs folder holds as
         /// Sage.100.Contractor.TaskWriter.exe, write the Windows task that starts Sara on it.
