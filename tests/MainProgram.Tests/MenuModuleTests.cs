@@ -451,6 +451,32 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
+        /// Data migration's duplicate removal deletes by every shown column (DataMigrationUtility.cs:303-334), so a
+        /// checked copy that no column tells apart from its twin is refused (IsValidDuplicateRecordRemoval).
+        /// </summary>
+        [SqlStandInFact]
+        public void Utilities_Data_Migration_Refuses_A_Duplicate_Identical_To_Its_Twin()
+        {
+            Ui.Run(() =>
+            {
+                var screen = new Utilities.DataMigrationUtility();
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var list = screen.lstDuplicateRecords;
+                list.Columns.Add("Record#");
+                list.Columns.Add("Name");
+                list.Columns.Add("GUID");
+                list.Items.Add(new ListViewItem(new[] { "5", "Same", "g1" }) { Checked = true });
+                list.Items.Add(new ListViewItem(new[] { "5", "Same", "g1" }));
+                using (var watch = new DialogWatch())
+                {
+                    Assert.False((bool)typeof(Utilities.DataMigrationUtility).GetMethod("IsValidDuplicateRecordRemoval", flags).Invoke(screen, null));
+                    Assert.Contains("too similar", string.Join(" | ", watch.Seen));
+                }
+                screen.Dispose();
+            });
+        }
+
+        /// <summary>
         /// The report printing screen's Schedule (ReportPrinting.2.cs:494-504): ReportScheduling saves
         /// the schedule in rptscd and has the task writer, which the programs folder holds as
         /// Sage.100.Contractor.TaskWriter.exe, write the Windows task that starts Sara on it.
