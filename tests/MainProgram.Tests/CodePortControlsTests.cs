@@ -18,6 +18,16 @@ namespace MainProgram.Tests
             return list;
         }
 
+        /// <summary>
+        /// A file that could not be opened has nothing to read (IO/GenReader.cs Peek), so a read-while-Peek loop ends.
+        /// </summary>
+        [Fact]
+        public void GenReader_Peek_Is_The_End_For_A_File_That_Is_Not_There()
+        {
+            using (var reader = new ZalriRix.MasterBuilder.IO.GenReader(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".txt")))
+                Assert.Equal(-1, reader.Peek);
+        }
+
         [Fact]
         public void ListViewEx_Edit_Writes_Back_On_Accept_And_Keeps_The_Cell_On_Cancel()
         {
