@@ -490,7 +490,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         }
                         // Closes the vendor's combined check. A credit total never gets a check,
                         // and a zero total gets one only when RptCk3 is set.
-                        if (vendorTotal > 0 || GlobalValues.RptCk3 == 1 && vendorTotal == 0)
+                        if ((vendorTotal > 0 || GlobalValues.RptCk3 == 1 && vendorTotal == 0) && !(separateCheck == 1 && vendorLines == ""))
                         {
                             storedCount = storedCount + 1;
                             checkCount = checkCount + 1;
