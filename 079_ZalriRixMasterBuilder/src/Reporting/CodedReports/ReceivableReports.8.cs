@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
         private static bool SentEmailStatement(StatementData statementData)
         {
-            bool isCanceled = false;
+            bool isCanceled = true;
 
             // The standard controller prints without a progress dialog. The page count is reset so
             // page numbering starts again for this statement.
@@ -585,7 +585,6 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 PrintingStopLight.IsRed = true;
                 isCanceled = false;
             }
-            isCanceled = true;
             // The temp PDF is deleted after the emailer returns, whether or not the send was
             // canceled.
             FileIO.Fil_Kil_Fle(statementFilePath);
