@@ -515,7 +515,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 					// meets this same test.
 					if ((vendorNumberToEmail == 0) && vendorsExcludePrint.Contains(StringUtilities.MBString.Str_Num_Val(DtaStr[1])))
 					{
-						vrw = 0;
+						vrw = SavHgt;
 						DtaStr = new string[DtaStr.GetUpperBound(0) + 1];
 						i = i + 1;
 						continue;
