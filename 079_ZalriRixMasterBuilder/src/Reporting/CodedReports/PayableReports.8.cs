@@ -133,7 +133,7 @@ public partial class PayableReports
                 {
                     // An excluded vendor is passed over one row at a time. Each of its remaining
                     // rows comes back here and is skipped too.
-                    OutWth = 0;
+                    OutWth = LinWth;
                     FldArr = new string[FldArr.GetUpperBound(0) + 1];
                     I++;
                     continue;
@@ -355,7 +355,7 @@ public partial class PayableReports
                 //Skip the vendor if we are printing all reports and they are part of the exclude vendor list
                 if (vendorNumberToEmail == 0 && vendorsExcludePrint != null && vendorsExcludePrint.Contains(MBString.Str_Num_Val(FldArr[1])))
                 {
-                    OutWth = 0;
+                    OutWth = LinWth;
                     FldArr = new string[FldArr.GetUpperBound(0) + 1];
                     I++;
                     continue;
