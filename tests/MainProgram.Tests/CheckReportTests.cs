@@ -96,5 +96,86 @@ namespace MainProgram.Tests
             Assert.Contains("20.00", pages[1]);
             Assert.Equal(105, ZalriRix.MasterBuilder.GlobalConstants.ChkAsg);
         }
+
+        // The checks of vendor vnd alone through 079's dispatch of rpf, each box's text kept in seen;
+        // its invoices are then set to pay nothing, out of the other tests' runs.
+        private static void RunChecks(string rpf, int vnd, int ck3, List<string> seen)
+        {
+            if (MainProgramFixture.Field("lgract", "recnum", "1020", "recnum") == "")
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tacttyp\tdbtcrd", "1020\tChecking\t1\t1");
+            GV.RptFnm = rpf; GV.IsPrinterOutput = false;
+            GV.RptOpt = 1; GV.RptCk1 = 1; GV.RptCk2 = 0; GV.RptCk3 = ck3; GV.RptCk4 = 0;
+            GV.AllFld = "acpinv.recnum,acpinv.vndnum,actpay.recnum,actpay.vndnme,acpinv.invnum,acpinv.dscavl,acpinv.setpay,acpinv.retain";
+            GV.RptSql = "Select " + GV.AllFld + " from acpinv inner join actpay on actpay.recnum = acpinv.vndnum where acpinv.vndnum = " + vnd;
+            GV.RepClc = "";
+            var font = new Font("DejaVu Sans", 10);
+            GV.ObjDta = new List<PageObject> { new PageObject(PageObject.eElementType.Detail, 1, 0, 10, 940, 700, font, PageObject.eAlignment.Left, Color.Black, Color.White, "", 0, "", false, false, false, "", System.Drawing.Drawing2D.DashStyle.Solid, 1, 0) };
+            GV.ClcLst = new string[1]; GV.ClcTtl = new decimal[4, 1]; GV.NonTtl = new string[4, 1];
+            GV.NumPge = 1; GV.DspPgn = 1; GV.PagNbr = 1; GV.RplOpt = 4;
+            foreach (var n in new[] { "_paperHeight", "_areaHeight" })
+            {
+                var fi = typeof(ZalriRix.PrintingUtilities.PrinterSetup).GetField(n, BindingFlags.NonPublic | BindingFlags.Static);
+                fi.SetValue(null, Convert.ChangeType(n == "_paperHeight" ? 1100 : 1060, fi.FieldType));
+            }
+            string face = "Check\t5\t120\tText,0,10,150,16,left\tDejaVu Sans,10,False,False,False,Black,White\tactpay.vndnme\t30,,False,solid,1,\t";
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    if (form is CheckPrintingVariables cpv)
+                    {
+                        cpv.Text1[1].Text = "201"; cpv.Text1[2].Text = DateTime.Today.ToString("MM/dd/yyyy"); cpv.Text1[3].Text = "1020";
+                        cpv.Command1[0].PerformClick();
+                        continue;
+                    }
+                    seen.Add("box: " + form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form));
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try
+            {
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                    new ReportInitializer().RunTheReport(connection, null, new[] { "", face, face, face });
+            }
+            finally
+            {
+                timer.Stop();
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                using (Command command = connection.CreateCommand())
+                    command.ExecuteNonQuery("UPDATE acpinv SET setpay = 0 WHERE vndnum = " + vnd);
+            }
+        }
+
+        [SqlStandInFact]
+        public void BlankChecksForOnlyACreditPrintNoCheck()
+        {
+            var seen = new List<string>();
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme", "41\tOmega Credit");
+                MainProgramFixture.Insert("acpinv", "vndnum\tinvnum\tinvttl\tsetpay\tstatus", "41\tO-1\t-50\t-50\t1");
+                RunChecks("04030523.RPF", 41, 0, seen);
+            });
+            foreach (var s in seen) output.WriteLine(s);
+            Assert.Contains(seen, s => s.Contains("0 check(s) will be printed"));
+            Assert.DoesNotContain(seen, s => s.Contains("rror"));
+        }
+
+        [SqlStandInFact]
+        public void SeparateChecksPrintOneCheckPerInvoiceAndNoEmptyOne()
+        {
+            var seen = new List<string>();
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme\tsepchk", "42\tSigma Tools\t1");
+                MainProgramFixture.Insert("acpinv", "vndnum\tinvnum\tinvttl\tsetpay\tstatus", "42\tS-1\t100\t100\t1");
+                MainProgramFixture.Insert("acpinv", "vndnum\tinvnum\tinvttl\tsetpay\tstatus", "42\tS-2\t200\t200\t1");
+                RunChecks("04030522.RPF", 42, 1, seen);
+            });
+            foreach (var s in seen) output.WriteLine(s);
+            Assert.Contains(seen, s => s.Contains("2 check(s) will be printed"));
+        }
     }
 }
