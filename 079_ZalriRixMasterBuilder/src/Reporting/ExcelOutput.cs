@@ -1750,7 +1750,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             {
                 // A tag too close to the end of the string to hold 32 characters is treated as
                 // stray. Empty tag pairs are removed, and the formula is abandoned if no tag
-                // remains.
+                // remains or none was removed.
                 if (localString.Length > 32 + GUIDTagStart)
                 {
                     string strGUID = localString.Substring(GUIDTagStart + 1, 32);
@@ -1780,12 +1780,14 @@ namespace ZalriRix.MasterBuilder.Reporting
                 else
                 {
                     //we have extra identifiers, remove them
+                    string beforeReplace = localString;
                     localString = localString.Replace(GlobalValues.CHR167 + GlobalValues.CHR167, "");
-                    if (localString.IndexOf(GlobalValues.CHR167) == -1)
+                    if (localString.IndexOf(GlobalValues.CHR167) == -1 || localString == beforeReplace)
                     {
                         localString = string.Empty;
                         break;
                     }
+                    GUIDTagStart = localString.IndexOf(GlobalValues.CHR167);
                 }
                 GUIDTagEnd = localString.IndexOf(GlobalValues.CHR167, GUIDTagStart + 1);
             }
