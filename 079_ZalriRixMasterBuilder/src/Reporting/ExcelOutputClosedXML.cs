@@ -2882,7 +2882,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             ret = ret.Replace("++", "+");
             ret = ret.Replace("--", "-");
             ret = ret.Replace("+-", "-");
-            ret = ret.Replace("-+", "+");
+            ret = ret.Replace("-+", "-");
             return ret;
         }
         /// <summary>
