@@ -801,11 +801,11 @@ namespace WpfCollectionSelectors.Support.CustomControls
 			foreach (var i in splitStrings)
 			{
 				// The identifier is the text after the first '|': for "A|B" it is "B". In JustData
-				// style an entry without '|' gives index -1, so Substring(0) uses the whole entry.
+				// style the whole entry is the identifier.
 				var pipeIndex = i.IndexOf('|');
 				if (pipeIndex == -1 && style != SaveDataStyles.JustData)
 					throw new ArgumentException($"Save data in save string does not contain a valid identifier in position 2, entry index {count}.");
-				var identifier = i.Substring(pipeIndex + 1);
+				var identifier = style == SaveDataStyles.JustData ? i : i.Substring(pipeIndex + 1);
 
 				// Entries whose identifier matches no item are ignored, apart from a display
 				// refresh through updateChecks(null).
