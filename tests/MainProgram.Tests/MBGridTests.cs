@@ -180,5 +180,23 @@ namespace MainProgram.Tests
                 Assert.Equal(new List<string> { "", "g1", "", "g3" }, grid.GetGUIDs());
             }
         }
+
+        [Fact]
+        public void Printing_A_Wide_Grid_Lists_Its_Rows_When_Column_Zero_Shows()
+        {
+            using (Form form = new Form())
+            using (MBGrid grid = NewGrid(3, 4))
+            {
+                form.Controls.Add(grid);
+                grid.RowHeadersVisible = false;
+                grid.Tag = "";
+                for (int c = 0; c < 4; c++) grid.set_ColWidth(c, 400);
+                Fill(grid, 1, "a", "b");
+
+                var printer = new ZalriRix.MasterBuilder.Reporting.GridPrintIntializer();
+                printer.Init_GridPrinting(grid);
+                Assert.Equal(2, printer.GridData.Count);
+            }
+        }
     }
 }
