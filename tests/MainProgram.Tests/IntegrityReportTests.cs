@@ -142,5 +142,24 @@ namespace MainProgram.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// Progress billing e-mail list: every application of a job and phase is listed, also when a form's
+        /// record number equals the next row's job number.
+        /// </summary>
+        [SqlStandInFact]
+        public void EachProgressBillingApplicationIsListed()
+        {
+            MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "871\tBirch Row\t4");
+            MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "872\tElm Court\t4");
+            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "872\t871\t0\t1\t1");
+            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "871\t872\t0\t1\t1");
+            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "873\t872\t0\t2\t1");
+            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            {
+                var list = DocumentEmailer.GetProgressBillingData(connection, "aiafrm,actrec,aiafrm inner join actrec on aiafrm.jobnum = actrec.recnum", "aiafrm.jobnum >= 871 and aiafrm.jobnum <= 872");
+                Assert.Equal(new decimal[] { 871, 872, 873 }, list.Select(d => d.ReferenceRecord).OrderBy(r => r));
+            }
+        }
     }
 }
