@@ -335,7 +335,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                         // The saved column number is turned back into a field name
                                         // from the saved list and then mapped to that field's
                                         // current column.
-                                        if (gridtmp.Tag.ToString().ToUpper() != BatStp.ToUpper())
+                                        if (Convert.ToString(gridtmp.Tag).ToUpper() != BatStp.ToUpper())
                                         {
                                             NxtMth = BatStp;
                                             hld_prb = MBString.Str_Nxt_Str(IRow, ref NxtMth, ",");
