@@ -134,5 +134,16 @@ namespace MainProgram.Tests
                 panel.ShiftImage(5, 5);
             }
         }
+
+        [Fact]
+        public void Flagging_Combo_Items_Again_Keeps_An_Item_Without_A_Dash()
+        {
+            VbxComboBox combo = new VbxComboBox();
+            combo.Items.Add("Open");
+            string positions = "1";
+            ZalriRix.MasterBuilder.UIManagement.ListBoxManager.Lst_Set_Itm(combo, ref positions);
+            ZalriRix.MasterBuilder.UIManagement.ListBoxManager.Lst_Set_Itm(combo, ref positions);
+            Assert.Equal("Open", combo.Items[0]);
+        }
     }
 }

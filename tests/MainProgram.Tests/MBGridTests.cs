@@ -198,5 +198,15 @@ namespace MainProgram.Tests
                 Assert.Equal(2, printer.GridData.Count);
             }
         }
+
+        [Fact]
+        public void Pasting_More_Values_Than_Columns_Drops_The_Rest()
+        {
+            using (MBGrid grid = NewGrid(3, 4))
+            {
+                GridManager.Grd_Put_From_External_Copy(grid, 1, 1, 1, 3, "a\tb\tc\td\r");
+                Assert.Equal("c", grid.get_TextMatrix(1, 3));
+            }
+        }
     }
 }
