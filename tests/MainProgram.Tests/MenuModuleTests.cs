@@ -530,6 +530,30 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
+        /// Reading a part into a takeoff line whose labor line already stands below it (as
+        /// Update_Part_Prices does, Frm9_5.17.cs:384) fills that labor line, not the part's own.
+        /// </summary>
+        [SqlStandInFact]
+        public void Estimating_Part_Import_Fills_The_Labor_Line_Below()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("tkfprt", "recnum\tprtnme\tlabnum", "911\tDoor\t912");
+                MainProgramFixture.Insert("tkfprt", "recnum\tprtnme", "912\tHang door");
+                var grid = new Estimating.TakeoffGrid();
+                grid.Rows = 0; grid.Rows = 0; grid.Rows = 0;
+                grid.set_TextMatrix(1, 5, "911");
+                grid.set_TextMatrix(2, 5, "912");
+                grid.Row = 1;
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Imp_Estimating(connection, 0, "", false, grid, false, false);
+                Assert.Equal("Door", grid.get_TextMatrix(1, 6));
+                Assert.Equal("Hang door", grid.get_TextMatrix(2, 6));
+                Assert.Equal(3, grid.Rows);
+            });
+        }
+
+        /// <summary>
         /// A template line with two bad values (a part and a cost code) lists a row for each in
         /// InvalidDataReview; OK gives each issue its own row's action (RebuildBadData).
         /// </summary>
