@@ -553,6 +553,26 @@ namespace MainProgram.Tests
             });
         }
 
+        [SqlStandInFact]
+        public void Assembly_Import_Marks_A_Taxable_Assembly_Taxable()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("assemb", "recnum\tasmnme\ttaxabl", "921\tPorch\t1");
+                using (var grid = new ZalriRix.MasterBuilder.UIManagement.MBGrid())
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    grid.Cols = 30;
+                    grid.Rows = 3;
+                    grid.Row = 1;
+                    grid.set_TextMatrix(1, 1, "921");
+                    ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Ima(connection, 0, "4010", "4020", "", "", "", 1, 0, "", false, 0, 0, 0, grid, "", 1, 0m, 0);
+                    Assert.Equal("Yes", grid.get_TextMatrix(1, 15));
+                    Assert.Equal("4010", grid.get_TextMatrix(1, 22));
+                }
+            });
+        }
+
         /// <summary>
         /// A template line with two bad values (a part and a cost code) lists a row for each in
         /// InvalidDataReview; OK gives each issue its own row's action (RebuildBadData).
