@@ -30,7 +30,7 @@ def coltype(c):
     if c in ('invbal', 'dsctkn', 'eqpcst', 'jobcst', 'cmpsub'): return 'decimal(14,2)', 'n'
     if c in YESNO: return "nvarchar(1) NULL DEFAULT ('N')", 'y'
     if c == 'dtanme': return 'nvarchar(30)', 't'  # the ledger number look-up pads its key to 30
-    if text > num or c in TEXT_NUM or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
+    if text > num or c in TEXT_NUM or c in ('dtalin', 'sqltxt') or re.search(r'(dsc|nme)$', c): return ('nvarchar(max)' if c.endswith('txt') or c in ('dtalin', 'sqltxt') else 'nvarchar(50)'), 't'
     # A cost code is a number with three decimals (1.100 and 1.200 are two codes: 079 prints it ##0.000, 6-7-1 reads a decimal),
     # and 12-2's allocated quantity, a vendor's price and units complete (6-8-3, four places) are quantities, though named like tables.
     if c == 'cstcde': return 'decimal(14,3)', 'n'

@@ -650,6 +650,24 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void Scheduling_10_3_Opens_Again_With_The_Options_Its_Close_Saved()
+        {
+            Ui.Run(() =>
+            {
+                // 10-3's close keeps the user's options as a line of text in MscTbl.dtalin (Frm10_3.6.cs Save_Defaults);
+                // its load reads them back (Frm10_3.3.cs RecallDefaults).
+                Scheduling.Frm10_3 screen = Scheduling.Frm10_3.DefInstance;
+                MainProgramFixture.OpenAsTheMenuDoes(10, 3, 0, screen);
+                screen.Mnu_StartFinish.Checked = true;
+                MainProgramFixture.CloseQuietly(screen);
+                screen = Scheduling.Frm10_3.DefInstance;
+                MainProgramFixture.OpenAsTheMenuDoes(10, 3, 0, screen);
+                Assert.True(screen.Mnu_StartFinish.Checked);
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
         public void Service_11_2_Shows_A_Work_Order_By_Its_Record_Number()
         {
             Ui.Run(() =>

@@ -2608,7 +2608,7 @@ CREATE TABLE [dbo].[mscdta] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
     [_idref] uniqueidentifier NULL,
-    [dtalin] int NOT NULL DEFAULT (0),
+    [dtalin] nvarchar(max) NULL,
     [dtanme] nvarchar(30) NULL,
     [sbjtax] decimal(14,2) NOT NULL DEFAULT (0),
     [taxamt] decimal(14,2) NOT NULL DEFAULT (0),
@@ -2640,7 +2640,7 @@ CREATE TABLE [dbo].[msctbl] (
     [dftref] nvarchar(50) NULL,
     [dfttyp] int NOT NULL DEFAULT (0),
     [dscrpt] nvarchar(50) NULL,
-    [dtalin] int NOT NULL DEFAULT (0),
+    [dtalin] nvarchar(max) NULL,
     [dtanme] nvarchar(30) NULL,
     [edtdte] date NULL,
     [endbal] decimal(14,2) NOT NULL DEFAULT (0),
@@ -4842,7 +4842,7 @@ GO
 CREATE TABLE [dbo].[tmplte] (
     [_idnum] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [recnum] bigint NOT NULL DEFAULT (0),
-    [dtalin] int NOT NULL DEFAULT (0),
+    [dtalin] nvarchar(max) NULL,
     [dtanme] nvarchar(30) NULL
 )
 GO
@@ -8075,7 +8075,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'mnudat', 10, N'mnutyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'mscdta', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'mscdta', 1, N'_idref', N'C', 0, 0, 0, 0, N''),
-(N'mscdta', 2, N'dtalin', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'mscdta', 2, N'dtalin', N'M', 0, 0, 0, 0, N''),
 (N'mscdta', 3, N'dtanme', N'C', 30, 0, 0, 0, N''),
 (N'mscdta', 4, N'sbjtax', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
 (N'mscdta', 5, N'taxamt', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -8103,7 +8103,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'msctbl', 19, N'dftref', N'C', 50, 0, 0, 0, N''),
 (N'msctbl', 20, N'dfttyp', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'msctbl', 21, N'dscrpt', N'C', 50, 0, 0, 0, N''),
-(N'msctbl', 22, N'dtalin', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'msctbl', 22, N'dtalin', N'M', 0, 0, 0, 0, N''),
 (N'msctbl', 23, N'dtanme', N'C', 30, 0, 0, 0, N''),
 (N'msctbl', 24, N'edtdte', N'D', 0, 0, 0, 0, N''),
 (N'msctbl', 25, N'endbal', N'N', 14, 2, -999999999999.99, 999999999999.99, N''),
@@ -9903,7 +9903,7 @@ INSERT INTO [dbo].[fldlib] ([tblnam],[fldnum],[fldnme],[fldtyp],[fldlen],[flddec
 (N'tmeqln', 7, N'_idref', N'C', 0, 0, 0, 0, N''),
 (N'tmeqln', 8, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
 (N'tmplte', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
-(N'tmplte', 1, N'dtalin', N'N', 0, 0, -99999999999999, 99999999999999, N''),
+(N'tmplte', 1, N'dtalin', N'M', 0, 0, 0, 0, N''),
 (N'tmplte', 2, N'dtanme', N'C', 30, 0, 0, 0, N''),
 (N'tnmtln', 0, N'recnum', N'I', 10, 0, 0, 0, N''),
 (N'tnmtln', 1, N'linnum', N'N', 0, 0, -99999999999999, 99999999999999, N''),
