@@ -150,16 +150,19 @@ namespace MainProgram.Tests
         [SqlStandInFact]
         public void EachProgressBillingApplicationIsListed()
         {
-            MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "871\tBirch Row\t4");
-            MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "872\tElm Court\t4");
-            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "872\t871\t0\t1\t1");
-            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "871\t872\t0\t1\t1");
-            MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "873\t872\t0\t2\t1");
-            using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+            Ui.Run(() =>
             {
-                var list = DocumentEmailer.GetProgressBillingData(connection, "aiafrm,actrec,aiafrm inner join actrec on aiafrm.jobnum = actrec.recnum", "aiafrm.jobnum >= 871 and aiafrm.jobnum <= 872");
-                Assert.Equal(new decimal[] { 871, 872, 873 }, list.Select(d => d.ReferenceRecord).OrderBy(r => r));
-            }
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "871\tBirch Row\t4");
+                MainProgramFixture.Insert("actrec", "recnum\tjobnme\tstatus", "872\tElm Court\t4");
+                MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "872\t871\t0\t1\t1");
+                MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "871\t872\t0\t1\t1");
+                MainProgramFixture.Insert("aiafrm", "recnum\tjobnum\tphsnum\tappnum\tstatus", "873\t872\t0\t2\t1");
+                using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
+                {
+                    var list = DocumentEmailer.GetProgressBillingData(connection, "aiafrm,actrec,aiafrm inner join actrec on aiafrm.jobnum = actrec.recnum", "aiafrm.jobnum >= 871 and aiafrm.jobnum <= 872");
+                    Assert.Equal(new decimal[] { 871, 872, 873 }, list.Select(d => d.ReferenceRecord).OrderBy(r => r));
+                }
+            });
         }
     }
 }
