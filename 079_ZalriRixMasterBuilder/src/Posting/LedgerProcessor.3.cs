@@ -349,8 +349,6 @@ namespace ZalriRix.MasterBuilder.Posting
             decimal wipCost = 0.0M;
             decimal costTotal = 0.0M;
             int jobStatus = 0;
-            StringBuilder checkedJobs = new StringBuilder();
-            checkedJobs.Append("\t");
             Dictionary<decimal, int> jobStatuses = new Dictionary<decimal, int>();
             decimal jobNumber = 0.0M;
             decimal[] jobCostByType = new decimal[10];
@@ -386,9 +384,9 @@ namespace ZalriRix.MasterBuilder.Posting
                             }
                             return -1;
                         }
-                        // Each job number is checked only once per pass, using the same tab
-                        // separated list as the equipment check.
-                        if (checkedJobs.ToString().IndexOf("\t" + jobNumber + "\t") + 1 == 0)
+                        // Each job number is checked only once per pass; the jobs checked are the
+                        // keys of jobStatuses.
+                        if (!jobStatuses.ContainsKey(jobNumber))
                         {
                             // The status set by Dbs_Job_Sts is kept for each job. The WIP sum
                             // below reads the status of the row's job.
@@ -396,7 +394,6 @@ namespace ZalriRix.MasterBuilder.Posting
                             {
                                 return -1;
                             }
-                            checkedJobs.Append(jobNumber + "\t");
                             jobStatuses[jobNumber] = jobStatus;
                         }
                         if (MBString.Str_Num_Val(mbgrid.get_TextMatrix(i, 6)) < 1.0M)
