@@ -1490,13 +1490,6 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                 }
                             }
 
-                            if (!containDifferentNonKeyValue)
-                            {
-                                MBMessageBox.mbMsgBox("Unable to remove selected duplicates. The selected " + lstDuplicateRecords.Columns[0].Text + " " + item.Text +
-                                    " cannot be removed because it is too similar to the other duplicate record. The record may be able to be removed by drilling down and deleting the record." + sufficientExplanation);
-                                return false;
-                            }
-
                             if (containDifferentNonKeyValue)
                             {
                                 complextColumn = false;
@@ -1558,15 +1551,15 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                 {
                                     break;
                                 }
-
-                                // This is reached only when every compared column matched, was
-                                // blank on one side, or was a memo field. Returning false here
-                                // stops the whole removal, so nothing is deleted.
-                                MBMessageBox.mbMsgBox("Unable to remove selected duplicates. The selected " + lstDuplicateRecords.Columns[0].Text + " " + item.Text +
-                                    " cannot be removed because it is too similar to the other duplicate record. The record may be able to be removed by drilling down and deleting the record." + sufficientExplanation);
-                                isValid = false;
-                                return isValid;
                             }
+
+                            // This is reached when no shown column differs, or when every compared
+                            // column matched, was blank on one side, or was a memo field. Returning
+                            // false here stops the whole removal, so nothing is deleted.
+                            MBMessageBox.mbMsgBox("Unable to remove selected duplicates. The selected " + lstDuplicateRecords.Columns[0].Text + " " + item.Text +
+                                " cannot be removed because it is too similar to the other duplicate record. The record may be able to be removed by drilling down and deleting the record." + sufficientExplanation);
+                            isValid = false;
+                            return isValid;
                         }
                     }
                 }
