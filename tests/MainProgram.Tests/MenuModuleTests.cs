@@ -1,4 +1,4 @@
-// The main program behind its licence gate, one menu module a test (issue 20, item 4).
+// The main program behind its licence gate, one menu module a test.
 //
 // Where the tests begin, and what they do in the program's place (079_ZalriRixMasterBuilder/src):
 //  1. Initialization.Main (AppInit/Initialization.cs:44) runs to `Licensed() && GateKeeper.GK_Initialize()`

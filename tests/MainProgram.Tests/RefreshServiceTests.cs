@@ -1,4 +1,4 @@
-// The refresh service (issue 38): a work order saved in 11-2 on one machine reloads the dispatch
+// The refresh service: a work order saved in 11-2 on one machine reloads the dispatch
 // board that another machine has open.
 //
 // The refresh manager (032) keeps one publisher and one subscriber a program (PublishManager and

@@ -1,4 +1,4 @@
-// The field library's relations (issue 42): a field's related field (fldlib.relfld, MiddleMan.FldPrp.RelFld)
+// The field library's relations: a field's related field (fldlib.relfld, MiddleMan.FldPrp.RelFld)
 // opens its lookup on the related table, finds a table's job column for job-level security, and builds the
 // related-field joins, whose second key on a composite key comes from the schema's foreign keys.
 //

@@ -11155,7 +11155,7 @@ CREATE TABLE [dbo].[crdrec] (
     [svedte] date NULL
 )
 GO
--- issue 32: record history. The client columns 019's support backup blanks (its scrub script), then the
+-- Record history. The client columns 019's support backup blanks (its scrub script), then the
 -- history tables and their triggers, which the scrub empties, blanks, disables and enables by name.
 ALTER TABLE [dbo].[reccln] ADD
     [bilad1] nvarchar(50) NULL, [bilad2] nvarchar(50) NULL, [bilcty] nvarchar(50) NULL, [bilste] nvarchar(50) NULL,
