@@ -1,7 +1,7 @@
 // Codes that this part compares with stored payroll values but that no other part defines.
 // Values come from the numbers the code and its older copy (059) use for the same things:
 // payded.taxtyp 1-4 (014 Payroll), 1-6 federal taxes and 7-10, 13, 20-21 state and local
-// (QueryManager.4.cs), 5 federal, 6 FUTA, 7 and 6 the Canadian PIM cut-offs, 11 EIC, 12 PPIP and
+// (QueryManager.PayrollCalcs.cs), 5 federal, 6 FUTA, 7 and 6 the Canadian PIM cut-offs, 11 EIC, 12 PPIP and
 // calc type 5 (059), 22-23 the per-state family-leave pair (079 Frm5_2_2), pay periods 1-4
 // (NumberOfPayrollPeriodsPerYear), offer of coverage 1 = "1A", 8 = "1H" (MBString.GetOfferOfCoverageCode).
 namespace ZalriRix.BusinessObjects

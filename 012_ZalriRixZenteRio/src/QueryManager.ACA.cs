@@ -1,4 +1,4 @@
-// Health coverage (ACA) report, moved from QueryManager.2.cs: it needs 033 Reporting (PayrollReports.LoadACAPayrollData).
+// Health coverage (ACA) report, moved from QueryManager.HRForms.cs: it needs 033 Reporting (PayrollReports.LoadACAPayrollData).
 using ZalriRix.IxteDex;
 using ZalriRix.BusinessObjects.Payroll;
 using ZalriRix.DataAccess;
