@@ -4,7 +4,7 @@ using ZalriRix.DatabaseAdministration.Common;
 
 namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab
 {
-  // The controls that InitializeComponent (ServerManagement.7.cs) creates and lays out.
+  // The controls that InitializeComponent (ServerManagement.InitializeComponent.cs) creates and lays out.
   public partial class ServerManagement
   {
     private IContainer components;
