@@ -1,10 +1,10 @@
 #!/usr/bin/env python3
 """The main menu's rows (mnudat) from the code: the menu numbers Run_Mnu switches on
-(MBMainMenu.3.cs), named by the screens' own captions ("1-1 Checks and Bank Charges") where the
+(MBMainMenu.RunMenu.cs), named by the screens' own captions ("1-1 Checks and Bank Charges") where the
 code has one, else by the comment the code gives the case."""
 import re, sys, os
 root = sys.argv[1]
-src = open(os.path.join(root, '079_ZalriRixMasterBuilder/src/Forms/Main/MBMainMenu.3.cs'), encoding='utf-8').read()
+src = open(os.path.join(root, '079_ZalriRixMasterBuilder/src/Forms/Main/MBMainMenu.RunMenu.cs'), encoding='utf-8').read()
 captions = {}
 for dp, dn, fn in os.walk(os.path.join(root, '079_ZalriRixMasterBuilder/src')):
     for f in fn:

@@ -243,7 +243,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// MBMainMenu.CompList_DblClick (MBMainMenu.4.cs:316-686) from the company's name on, less
+        /// MBMainMenu.CompList_DblClick (MBMainMenu.OpenCompany.cs:316-686) from the company's name on, less
         /// the steps noted in MenuModuleTests.cs. The company list dialog would offer the company
         /// only when ConnectToServer's filter takes it (ConnectToServer.cs:225-229).
         /// </summary>
@@ -289,7 +289,7 @@ namespace MainProgram.Tests
                 GlobalConstants.UserSubjectToJobLevelSecurity = false;
                 JobSecurity.UserSubjectToJobSecurity = false;
                 GLSourceSecurity.UserSubjectToGLSourceSecurity = false;
-                // A new company has no payroll administrator (MBMainMenu.4.cs:488-502 then clears the flag).
+                // A new company has no payroll administrator (MBMainMenu.OpenCompany.cs:488-502 then clears the flag).
                 Assert.False(PayrollSecurity.HasPayrollAdmin(connection));
                 GlobalConstants.UserSubjectToPayrollSecurity = false;
                 ZalriRix.MasterBuilder.Utilities.DateFunctions.Dte_Wknd_Off(connection);
@@ -298,7 +298,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// What Run_Mnu does for a menu number once its licence-use check has passed
-        /// (MBMainMenu.3.cs:79-109 and its switch at :122): group rights, then the screen shown modeless.
+        /// (MBMainMenu.RunMenu.cs:79-109 and its switch at :122): group rights, then the screen shown modeless.
         /// The screen is then made the active window, as the user's click makes it.
         /// </summary>
         public static void OpenAsTheMenuDoes(int mn1, int mn2, int mn3, Form screen)
@@ -363,7 +363,7 @@ namespace MainProgram.Tests
                 return;
             Ui.Run(() =>
             {
-                // The main menu stays: closing it asks "Exit?" and saves the user's defaults (MBMainMenu.2.cs:134).
+                // The main menu stays: closing it asks "Exit?" and saves the user's defaults (MBMainMenu.TreeEvents.cs:134).
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is MBMainMenu)).ToArray())
                     CloseQuietly(form);
                 DatabaseConnection.singleton.Database = null;

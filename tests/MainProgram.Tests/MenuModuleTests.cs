@@ -15,12 +15,12 @@
 //     ask to opt in) and Application.Run(MBMainMenu.DefInstance) (:211). The menu is not shown:
 //     MainMenu_Shown (Forms/Main/MBMainMenu.cs:275-358) opens ConnectToServer (:322) and CompanyList (:353) modal.
 //  3. Connect: ConnectToServer.Connect (Forms/Main/ConnectToServer.cs:186-233) with the settings it
-//     keeps in MBMainMenu.ConnectToServer_* (MBMainMenu.7.cs:32-42) and the password typed into its
+//     keeps in MBMainMenu.ConnectToServer_* (MBMainMenu.Fields.cs:32-42) and the password typed into its
 //     box. It sets DatabaseConnection.Server and PathHelper.ProductShareName.
 //  4. Company: Server_Extensions.CreateNewRalviZoDatabase (018 Database/Server_Extensions.Company.cs:56),
 //     which runs 018's UpgradeScripts/Baseline.sql, with the login as company administrator.
 //  5. Open: CompanyList's double-click (CompanyList.cs:383-449) queues MBMainMenu.CompList_DblClick
-//     (MBMainMenu.4.cs:316). The tests do its steps in its order: flags reset (:329-331),
+//     (MBMainMenu.OpenCompany.cs:316). The tests do its steps in its order: flags reset (:329-331),
 //     DatabaseConnection.singleton.Database (:353), supervisor and exclusive access (:358-362),
 //     Security.Supervisors (:365-376), LoadStaticColumnProperties/LoadStaticFieldProperties (:428-429),
 //     dbprps flags (:433-436), GetUserSecurityGroups (:445), LedgerSetup.GetLedgerSetUp into
@@ -34,7 +34,7 @@
 //     dashboard, PEP and backup warnings (:509-682).
 //     GlobalConstants.CurUsr is the connected login, which Connect sets.
 //     GlobalConstants.DtaPth stays "": with the data in SQL Server it holds no folder (GlobalConstants.cs:688-693).
-//  6. Menus: Run_Mnu (MBMainMenu.3.cs:48) checks group rights (:98) and then
+//  6. Menus: Run_Mnu (MBMainMenu.RunMenu.cs:48) checks group rights (:98) and then
 //     LicenseManagement.IsUseAuthorized (:109), which is false while no licence use is held
 //     (LicenseManagement.cs:293-405): behind the gate Run_Mnu opens nothing, and the first test shows
 //     that. The module tests do what Run_Mnu does once that check passes: its globals (:79-89), its
@@ -186,8 +186,8 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 // An add-to-gross calculation (type 2) of 100 with the state tax flag, on a check of two
-                // 20-hour timecard lines: Clc_Tax (Frm5_2_3.3.cs) adds it once to column 11, the wages
-                // taxable for state (SteGrs, Frm5_2_3.2.cs:487), and spreads it over the lines by hours.
+                // 20-hour timecard lines: Clc_Tax (Frm5_2_3.TaxableWages.cs) adds it once to column 11, the wages
+                // taxable for state (SteGrs, Frm5_2_3.StateTax.cs:487), and spreads it over the lines by hours.
                 var lines = new TcdLin[3];
                 lines[1].LinNum = 1;
                 lines[1].HrsWrk = 20m;
@@ -249,7 +249,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// 6-6-1 keeps a shown line's Taxable flag from its taxabl column (Frm6_6_1.2.cs:205), which its over-budget check reads.
+        /// 6-6-1 keeps a shown line's Taxable flag from its taxabl column (Frm6_6_1.DisplayAndDefaults.cs:205), which its over-budget check reads.
         /// </summary>
         [SqlStandInFact]
         public void ProjectManagement_6_6_1_Keeps_A_Taxable_Lines_Flag()
@@ -291,7 +291,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// 6-10's proposal export writes the notes box as it is, a line each (Frm6_10.2.cs:152-157);
+        /// 6-10's proposal export writes the notes box as it is, a line each (Frm6_10.ProposalImportExport.cs:152-157);
         /// the import reads every notes line back (ReadHeaderData).
         /// </summary>
         [SqlStandInFact]
@@ -314,7 +314,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// 6-2's HCSS import overwrites the budget: rows past the file's last line keep nothing of
-        /// the old budget (Frm6_2.3.cs ImportHcssSingleGridFile).
+        /// the old budget (Frm6_2.CostCodeRecap.cs ImportHcssSingleGridFile).
         /// </summary>
         [SqlStandInFact]
         public void ProjectManagement_6_2_Hcss_Import_Keeps_No_Old_Row_Past_The_File()
@@ -343,7 +343,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// A detail line without a comma in a phased HCSS file is passed over like a phase line
-        /// without one (Frm6_2.4.cs ImportHcssWithPhases); here no budget line is left to import.
+        /// without one (Frm6_2.HcssImport.cs ImportHcssWithPhases); here no budget line is left to import.
         /// </summary>
         [SqlStandInFact]
         public void ProjectManagement_6_2_Hcss_Phased_Import_Passes_Over_A_Line_Without_A_Comma()
@@ -368,7 +368,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// A change order's save rebuilds its subcontract's taxes (Frm6_4_1.7.cs UpdateSalesTax): with
+        /// A change order's save rebuilds its subcontract's taxes (Frm6_4_1.SubcontractUpdate.cs UpdateSalesTax): with
         /// compounded PST each line's PST is on the line plus its own GST.
         /// </summary>
         [SqlStandInFact]
@@ -414,7 +414,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// 7-1 with a blank company name (Frm7_1.2.cs:174-182, 248-256): the ID code designator columns are
+        /// 7-1 with a blank company name (Frm7_1.FormLoad.cs:174-182, 248-256): the ID code designator columns are
         /// read either way, so the vendor routing number still lands in its box.
         /// </summary>
         [SqlStandInFact]
@@ -477,7 +477,7 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
-        /// The report printing screen's Schedule (ReportPrinting.2.cs:494-504): ReportScheduling saves
+        /// The report printing screen's Schedule (ReportPrinting.FormEvents.cs:494-504): ReportScheduling saves
         /// the schedule in rptscd and has the task writer, which the programs folder holds as
         /// Sage.100.Contractor.TaskWriter.exe, write the Windows task that starts Sara on it.
         /// </summary>
@@ -531,7 +531,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// Reading a part into a takeoff line whose labor line already stands below it (as
-        /// Update_Part_Prices does, Frm9_5.17.cs:384) fills that labor line, not the part's own.
+        /// Update_Part_Prices does, Frm9_5.Exports.cs:384) fills that labor line, not the part's own.
         /// </summary>
         [SqlStandInFact]
         public void Estimating_Part_Import_Fills_The_Labor_Line_Below()
@@ -614,7 +614,7 @@ namespace MainProgram.Tests
                 {
                     MainProgramFixture.OpenAsTheMenuDoes(10, 3, 0, screen);
                     MainProgramFixture.TypeAndLeave(screen.Text1[0], "43");
-                    // A found job is shown as "number - name" in the job box (Frm10_3.2.cs:498).
+                    // A found job is shown as "number - name" in the job box (Frm10_3.ScheduleDisplay.cs:498).
                     Assert.Equal("43 - Elm Street", screen.Text1[0].Text.Trim());
                     // Typing into the grid's edit box puts the text into the grid's cell (Text2_TextChanged);
                     // the Gantt view button opens the chart beside the grid (Btn_View_Click).
@@ -639,7 +639,7 @@ namespace MainProgram.Tests
             {
                 using (var watch = new DialogWatch())
                 {
-                    // 10-3's Options > Recap opens it modal (Frm10_3.5.cs Mnu_Recap_Click); shown modeless here. Its load heads column 6 "Notes".
+                    // 10-3's Options > Recap opens it modal (Frm10_3.GridImport.cs Mnu_Recap_Click); shown modeless here. Its load heads column 6 "Notes".
                     var recap = new Scheduling.SchedulingRecap();
                     ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(recap);
                     Assert.Equal("Notes", recap.Grid1.get_TextMatrix(0, 6));
@@ -654,8 +654,8 @@ namespace MainProgram.Tests
         {
             Ui.Run(() =>
             {
-                // 10-3's close keeps the user's options as a line of text in MscTbl.dtalin (Frm10_3.6.cs Save_Defaults);
-                // its load reads them back (Frm10_3.3.cs RecallDefaults).
+                // 10-3's close keeps the user's options as a line of text in MscTbl.dtalin (Frm10_3.Save.cs Save_Defaults);
+                // its load reads them back (Frm10_3.ToolbarCommands.cs RecallDefaults).
                 Scheduling.Frm10_3 screen = Scheduling.Frm10_3.DefInstance;
                 MainProgramFixture.OpenAsTheMenuDoes(10, 3, 0, screen);
                 screen.Mnu_StartFinish.Checked = true;
@@ -767,7 +767,7 @@ namespace MainProgram.Tests
         {
             Ui.Run(() =>
             {
-                // 4-7-6 lists the card issuer accounts (lgract.iscrcd = 1, FormManager.11.cs:55); its Shown handler then runs.
+                // 4-7-6 lists the card issuer accounts (lgract.iscrcd = 1, FormManager.DpiAdjustment.cs:55); its Shown handler then runs.
                 MainProgramFixture.Insert("lgract", "recnum\tshtnme\tlngnme\tacttyp\tiscrcd", "2076\tVisa\tVisa card\t2\t1");
                 AP.Frm4_7_6 screen = AP.Frm4_7_6.DefInstance;
                 using (var watch = new DialogWatch())
@@ -877,7 +877,7 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// A double-click on the empty space below the menu tree's items: the mouse-down there leaves no item
-        /// selected (MBMainMenu.2.cs OnTreeMouseDown), and the double-click runs nothing.
+        /// selected (MBMainMenu.TreeEvents.cs OnTreeMouseDown), and the double-click runs nothing.
         /// </summary>
         [SqlStandInFact]
         public void Double_Click_Below_The_Menu_Items_Runs_Nothing()
@@ -928,7 +928,7 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 // A part without the stock-item flag (tkfprt.stkitm 0) but with an average cost (a part whose three
-                // fields read empty is refused as unknown, FRM12_2.3.cs:91-95), taken from a location (column 9) to an
+                // fields read empty is refused as unknown, FRM12_2.Buttons.cs:91-95), taken from a location (column 9) to an
                 // expense account (column 10), as Vld_Prt_Grd reads the columns.
                 MainProgramFixture.Insert("tkfprt", "recnum\tprtnme\tavgcst", "1212\tSite sign\t12.5");
                 MainProgramFixture.Insert("invloc", "recnum\tlocnme", "1213\tYard");

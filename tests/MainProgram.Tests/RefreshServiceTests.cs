@@ -7,10 +7,10 @@
 // this assembly run as a program (OtherMachine.Main) behind the licence gate as MainProgramFixture
 // passes it, the sender under a host name of its own (unshare's UTS namespace, with an X display
 // of its own). The test itself starts the hosting-framework stand-in's services on a free port.
-//  - The board: DispatchBoard opened as Run_Mnu(11, 3) opens it (MBMainMenu.3.cs); its Load
+//  - The board: DispatchBoard opened as Run_Mnu(11, 3) opens it (MBMainMenu.RunMenu.cs); its Load
 //    joins a subscriber (DispatchBoard.cs:907) and its monitor a publisher (PublishManager.Join).
 //  - The sender: 11-2 opened as the menu does, the work order's description typed and Mnu_Save
-//    clicked; Sav_Inv tells its DispatchBoardRefreshMonitor (Frm11_2.12.cs:895-899), which Says it.
+//    clicked; Sav_Inv tells its DispatchBoardRefreshMonitor (Frm11_2.SaveInvoice.cs:895-899), which Says it.
 //  - The board's subscriber gets Receive and raises MessageReceivedEvent on the WPF dispatcher of the
 //    board's thread; on Windows the message loop pumps that dispatcher, under Mono the board's
 //    program here does (Pump), and DispatchBoardRefreshSubscriber_MessageReceivedEvent reloads.
@@ -165,7 +165,7 @@ namespace MainProgram.Tests
                     ShowTheBoardUntilItReloads(args[2], args[3]);
                 else
                     SaveTheWorkOrder(args[2], args[3]);
-                // The company closed as the program closes it (MBMainMenu.2.cs:222).
+                // The company closed as the program closes it (MBMainMenu.TreeEvents.cs:222).
                 ZalriRix.DataAccess.DatabaseConnection.singleton.Dispose();
             });
             return 0;

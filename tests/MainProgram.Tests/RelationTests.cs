@@ -147,7 +147,7 @@ namespace MainProgram.Tests
         /// <summary>
         /// A user who is no company administrator, subject to job-level security (usrlst.jobscr) and kept from a
         /// job (not in the job's user list, actrec.usrlst), set up as the company's opening sets such a user up
-        /// (MBMainMenu.4.cs:474-480), reads through the MiddleMan the job costs of the other job only: JobSecurity
+        /// (MBMainMenu.OpenCompany.cs:474-480), reads through the MiddleMan the job costs of the other job only: JobSecurity
         /// finds jobcst's job column by its relation.
         /// </summary>
         [SqlStandInFact]

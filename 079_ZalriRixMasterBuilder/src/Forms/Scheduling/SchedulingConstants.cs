@@ -1,6 +1,6 @@
 namespace ZalriRix.MasterBuilder.Forms.Scheduling
 {
-	// Column numbers of the 10-3 grids, as the grids are filled (Frm10_3.2.cs, Frm10_3.7.cs).
+	// Column numbers of the 10-3 grids, as the grids are filled (Frm10_3.ScheduleDisplay.cs, Frm10_3.GanttMouseEvents.cs).
 
 	/// <summary>Columns of the task grid (Grid1).</summary>
 	internal enum clmTask { Task_Number = 1, Name = 2, Start = 8, Finish = 9 }

@@ -17,7 +17,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		/// <summary>
 		/// Edits the certificates of every vendor on the job (vndcrt with this jobnum) in the
 		/// shared grid window, as 4-4 Vendors edits one vendor's. The window hands the grid back
-		/// (DlgSav 1) and the certificate helpers of Frm3_5.4 work out what changed: new rows are
+		/// (DlgSav 1) and the certificate helpers of Frm3_5.CertificateChanges work out what changed: new rows are
 		/// added under their vendor, changed rows update the stored certificate they came from
 		/// (GetRecordIdToUpdate), and rows no longer in the grid are deleted.
 		/// </summary>

@@ -120,7 +120,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		/// <summary>
 		/// Fits the two header columns and the three footer columns of totals to a window narrower
-		/// than designed (the layout fields of Frm3_3.6): each header box gives up half of the
+		/// than designed (the layout fields of Frm3_3.ConstructorAndSecurity): each header box gives up half of the
 		/// missing width and each footer label a third; at design width or wider they keep their
 		/// design sizes.
 		/// </summary>
