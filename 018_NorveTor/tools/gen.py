@@ -162,7 +162,7 @@ TABLE_COLUMN_TYPES.update({(t, 'tskgid'): ('nvarchar(50)', 't') for t in ('altsc
 # A contact's job title is text (7-4 writes the mail program's job title into it; 3-5 copies a client contact's).
 TABLE_COLUMN_TYPES.update({(t, 'jobttl'): ('nvarchar(50)', 't') for t in ('clncnt', 'jobcnt', 'vndcnt')})
 # The field library's relations (fldlib.relfld: the table.field a field refers to), as the code reads them: a grid's or header's
-# lookup opens only on a field with one and lists its table (079 GridManager.7, Lookup), 017 JobSecurity finds a table's job
+# lookup opens only on a field with one and lists its table (079 GridManager.KeyDown, Lookup), 017 JobSecurity finds a table's job
 # column by "actrec.recnum", MiddleMan's related-field joins follow them, 019's migration checks a reference by them. A field
 # relates to a drop-down's table (derive.py), else to the key its name stands for in the code (REFERS: the relations the code
 # names, the tables 019 ForeignKeyManager keeps track of, the description look-ups such as GetField(.., "cstcde", "cdenme",
