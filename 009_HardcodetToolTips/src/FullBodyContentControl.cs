@@ -51,7 +51,7 @@ namespace Hardcodet.ToolTips
         /// </summary>
         public static readonly DependencyProperty FooterStringFormatProperty =
             DependencyProperty.Register("FooterStringFormat", typeof(string), typeof(FullBodyContentControl),
-                new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+                new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// HasFooter Read-Only Dependency Property
@@ -264,7 +264,7 @@ namespace Hardcodet.ToolTips
                 // not return a correct string representation in time
                 // we will at least return something
                 Dispatcher.Invoke(DispatcherPriority.Send, new TimeSpan(0, 0, 0, 0, 20),
-                                        (Delegate)(new DispatcherOperationCallback(delegate (object o)
+                                        new DispatcherOperationCallback(delegate (object o)
                                             {
                                                 headerText = Helper.ContentObjectToString(Header);
                                                 footerText = Helper.ContentObjectToString(Footer);
@@ -272,7 +272,7 @@ namespace Hardcodet.ToolTips
                                                 valuesDefined = true;
                                                 return null;
                                             }
-                                        )), null);
+                                        ), null);
             }
 
             // If the 20 ms invoke times out before the callback runs, valuesDefined stays false
