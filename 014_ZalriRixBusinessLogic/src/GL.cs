@@ -2282,7 +2282,7 @@ namespace ZalriRix.BusinessLogic
 			decimal curLinInvRmn = curPartQty;
 			if (lngPrtFnd == 0)
 			{
-				lngPrtFnd = MBNumber.Sch_Num_Cur(1, curInv_Part, curPartNum, (int)curInv_Part.GetUpperBound(0));
+				lngPrtFnd = MBNumber.Sch_Num_Cur(1, curInv_Part, curPartNum, curInv_Part.GetUpperBound(0));
 			}
 			// Walks the cost layers from lngPrtFnd while they belong to this part, taking up to
 			// each layer's remaining quantity. Each layer's remaining quantity is reduced, so a
@@ -2331,7 +2331,7 @@ namespace ZalriRix.BusinessLogic
 			// A part is loaded from invbal only when Sch_Num_Cur returns 0, which is taken to mean
 			// it is not yet in the cache. Later lines for the same part reuse the cached layers
 			// and their reduced quantities.
-			int lngPrtFnd = MBNumber.Sch_Num_Cur(1, curInv_Part, curPartNum, (int)curInv_Part.GetUpperBound(0));
+			int lngPrtFnd = MBNumber.Sch_Num_Cur(1, curInv_Part, curPartNum, curInv_Part.GetUpperBound(0));
 
 			if(lngPrtFnd == 0)
 			{
@@ -2382,7 +2382,7 @@ namespace ZalriRix.BusinessLogic
 		/// </summary>
 		private static void Lgr_Inv_Value_Add(decimal curPartNum, string strSortBal, ref decimal[] curInv_Part, ref decimal[] curInv_QtyRmn, ref decimal[] curInv_Price)
 		{
-			int UBoundTemp = (int)curInv_Part.GetUpperBound(0);
+			int UBoundTemp = curInv_Part.GetUpperBound(0);
 			decimal[] tmpArr = new decimal[UBoundTemp + 1 + 1];
 			Array.Copy(curInv_Part, tmpArr, Math.Min(curInv_Part.Length, tmpArr.Length));
 			curInv_Part = tmpArr;

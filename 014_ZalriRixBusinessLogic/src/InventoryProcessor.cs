@@ -348,7 +348,7 @@ namespace ZalriRix.BusinessLogic
                     if (ExtQty > curQty)
                     {
 
-                        if (!isAPI && MBMessageBox.mbMsgBox("Warning: Insufficient quantity in stock at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + prtnme + ". This location has only " + curQty.ToString().Trim() + " item(s) in stock.\n\nDo you want to save anyway?", (int)CommandButtons.YesNo | (int)MessageBoxIcon.Question, "") == (int)DialogResults.No)
+                        if (!isAPI && MBMessageBox.mbMsgBox("Warning: Insufficient quantity in stock at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + prtnme + ". This location has only " + curQty.ToString().Trim() + " item(s) in stock.\n\nDo you want to save anyway?", CommandButtons.YesNo | (int)MessageBoxIcon.Question, "") == DialogResults.No)
                         {
                             retVal = -1;
 
@@ -360,7 +360,7 @@ namespace ZalriRix.BusinessLogic
                     else if (ExtQty > curRmnQty)
                     {
 
-                        if (!isAPI && MBMessageBox.mbMsgBox("Warning: Insufficient quantity available at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + prtnme + ". This location has only " + curRmnQty.ToString().Trim() + " item(s) available.\n\nDo you want to save anyway?", (int)CommandButtons.YesNo | (int)MessageBoxIcon.Question, "") == (int)DialogResults.No)
+                        if (!isAPI && MBMessageBox.mbMsgBox("Warning: Insufficient quantity available at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + prtnme + ". This location has only " + curRmnQty.ToString().Trim() + " item(s) available.\n\nDo you want to save anyway?", CommandButtons.YesNo | (int)MessageBoxIcon.Question, "") == DialogResults.No)
                         {
                             retVal = -1;
 
@@ -2366,17 +2366,17 @@ namespace ZalriRix.BusinessLogic
 
                     int useDatePeriod = 0;
                     int useDateYear = 0;
-                    int btnResult = MBMessageBox.mbMsgBox(strMsg, (int)CommandButtons.YesNoCancel);
+                    int btnResult = MBMessageBox.mbMsgBox(strMsg, CommandButtons.YesNoCancel);
 
                     bool userCancelled = false;
-                    if (btnResult == (int)DialogResults.Yes)
+                    if (btnResult == DialogResults.Yes)
 
                     {
                         useDatePeriod = postingPeriod;
                         useDateYear = postingYear;
                     }
 
-                    else if (btnResult == (int)DialogResults.No)
+                    else if (btnResult == DialogResults.No)
 
                     {
                         useDatePeriod = existingPostingPeriod;
@@ -2408,7 +2408,7 @@ namespace ZalriRix.BusinessLogic
                 }
 
 
-                else if (MBMessageBox.mbMsgBox(strMsg, (int)CommandButtons.YesNo) == (int)DialogResults.Yes)
+                else if (MBMessageBox.mbMsgBox(strMsg, CommandButtons.YesNo) == DialogResults.Yes)
                 {
                     if (LedgerProps.DefaultPeriod > 0)
                     {
@@ -3050,15 +3050,15 @@ namespace ZalriRix.BusinessLogic
 
                     int useDatePeriod = 0;
                     int useDateYear = 0;
-                    int btnResult = MBMessageBox.mbMsgBox(strMsg, (int)CommandButtons.YesNoCancel);
+                    int btnResult = MBMessageBox.mbMsgBox(strMsg, CommandButtons.YesNoCancel);
 
                     bool userCancelled = false;
-                    if (btnResult == (int)DialogResults.Yes)
+                    if (btnResult == DialogResults.Yes)
                     {
                         useDatePeriod = postingPeriod;
                         useDateYear = postingYear;
                     }
-                    else if (btnResult == (int)DialogResults.No)
+                    else if (btnResult == DialogResults.No)
                     {
                         useDatePeriod = existingPostingPeriod;
                         useDateYear = existingPostingYear;
@@ -3077,7 +3077,7 @@ namespace ZalriRix.BusinessLogic
                 }
 
 
-                else if (MBMessageBox.mbMsgBox(strMsg, (int)CommandButtons.YesNo) == (int)DialogResults.Yes)
+                else if (MBMessageBox.mbMsgBox(strMsg, CommandButtons.YesNo) == DialogResults.Yes)
 
                 {
 
