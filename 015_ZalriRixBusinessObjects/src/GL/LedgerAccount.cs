@@ -98,12 +98,12 @@ namespace ZalriRix.BusinessObjects.GL
             // 1042 becomes 1042m.
             if (nextCheck != null)
             {
-                this.NextCheck = (Decimal)nextCheck.Value;
+                this.NextCheck = nextCheck.Value;
             }
 
             if (nextDeposit != null)
             {
-                this.NextDeposit = (Decimal)nextDeposit.Value;
+                this.NextDeposit = nextDeposit.Value;
             }
 
             if (startingBalance != null)
