@@ -58,7 +58,7 @@ namespace Sage
         internal static HttpResponseMessage Post<T>(this HttpClient client, string uri, T item)
         {
             Log.Diagnostic("POST " + uri);
-            return client.PostAsync(uri, (HttpContent)JSONPayload(item)).Result;
+            return client.PostAsync(uri, JSONPayload(item)).Result;
         }
 
         internal static HttpResponseMessage Post<T>(this HttpClient client, string uri)
@@ -72,7 +72,7 @@ namespace Sage
         internal static HttpResponseMessage Put<T>(this HttpClient client, string uri, T item)
         {
             Log.Diagnostic("Put " + uri);
-            return client.PutAsync(uri, (HttpContent)JSONPayload(item)).Result;
+            return client.PutAsync(uri, JSONPayload(item)).Result;
         }
 
         internal static HttpResponseMessage Get(this HttpClient client, string uri)
@@ -99,7 +99,7 @@ namespace Sage
             Log.Diagnostic("PATCH " + uri);
             using (var request = new HttpRequestMessage(new HttpMethod("PATCH"), uri))
             {
-                request.Content = (HttpContent)JSONPayload(item);
+                request.Content = JSONPayload(item);
                 return client.SendAsync(request).Result;
             }
         }
@@ -127,7 +127,7 @@ namespace Sage
             Log.Diagnostic("DELETE " + uri);
             using (var request = new HttpRequestMessage(new HttpMethod("DELETE"), uri))
             {
-                request.Content = (HttpContent)JSONPayload(item);
+                request.Content = JSONPayload(item);
                 return client.SendAsync(request).Result;
             }
         }
