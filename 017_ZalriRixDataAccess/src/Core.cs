@@ -433,12 +433,12 @@ namespace ZalriRix.DataAccess
                             {
                                 // On the first row recList[i] is null and never equals the key
                                 // text, so every table is added once at the start.
-                                if (recList[i] != ((object)myReader.Get(i)).ToString())
+                                if (recList[i] != myReader.Get(i).ToString())
                                 {
                                     // Example: tables {"a","b"} with keys (1,5),(1,6) give
                                     // "a,b,\tb,\t".
                                     totalRecords.Append(tables[i] + ",");
-                                    recList[i] = ((object)myReader.Get(i)).ToString();
+                                    recList[i] = myReader.Get(i).ToString();
                                 }
                             }
                             else   // else handle the data

@@ -1143,7 +1143,7 @@ namespace ZalriRix.DataAccess
         public static bool HasAccessToJobRecord(decimal jobRecord)
         {
             bool retVal = false;
-            if (UserSubjectToJobSecurity && jobRecord > (decimal)0)
+            if (UserSubjectToJobSecurity && jobRecord > 0)
             {
                 if (UserJobList.Contains(jobRecord))
                 {

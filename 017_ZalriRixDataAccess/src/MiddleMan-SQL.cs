@@ -113,11 +113,11 @@ namespace ZalriRix.DataAccess
                 }
                 else if (!parameter.IsLikeOperator)
                 {
-                    myCommand.Parameters.AddWithValue(string.Concat("@", parameter.ParamName), (object)parameter.ParamValue);
+                    myCommand.Parameters.AddWithValue(string.Concat("@", parameter.ParamName), parameter.ParamValue);
                 }
                 else
                 {
-                    myCommand.Parameters.AddWithValue(string.Concat("@", parameter.ParamName), (object)string.Concat("%", parameter.ParamValue, "%"));
+                    myCommand.Parameters.AddWithValue(string.Concat("@", parameter.ParamName), string.Concat("%", parameter.ParamValue, "%"));
                 }
             }
         }
@@ -769,7 +769,7 @@ namespace ZalriRix.DataAccess
                         // The parsed decimal is cast to long, which drops any fraction. Int
                         // columns below are cast to int in the same way, and a value outside the
                         // int range fails the cast.
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)(long)ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), (long)ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
                         break;
                     }
                 }
@@ -808,7 +808,7 @@ namespace ZalriRix.DataAccess
                     }
                     else
                     {
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)ZalriRix.DateUtilities.MBDate.Parse(value));
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), ZalriRix.DateUtilities.MBDate.Parse(value));
                         break;
                     }
                 }
@@ -822,7 +822,7 @@ namespace ZalriRix.DataAccess
                     }
                     else
                     {
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
                         break;
                     }
                 }
@@ -838,7 +838,7 @@ namespace ZalriRix.DataAccess
                     }
                     else
                     {
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)(int)ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), (int)ZalriRix.StringUtilities.MBString.Str_Num_Val(value));
                         break;
                     }
                 }
@@ -874,7 +874,7 @@ namespace ZalriRix.DataAccess
                         {
                             value = value.Substring(0, Math.Min(ci.CharacterMaxLength, value.Length));
                         }
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)value);
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), value);
                         break;
                     }
                 }
@@ -888,7 +888,7 @@ namespace ZalriRix.DataAccess
                     }
                     else
                     {
-                        command.Parameters.AddWithValue(string.Concat("@", paramName), (object)ZalriRix.DateUtilities.MBDate.GetTimeFromString(value));
+                        command.Parameters.AddWithValue(string.Concat("@", paramName), ZalriRix.DateUtilities.MBDate.GetTimeFromString(value));
                         break;
                     }
                 }

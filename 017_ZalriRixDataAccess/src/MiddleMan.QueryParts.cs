@@ -778,7 +778,7 @@ namespace ZalriRix.DataAccess
                         // COALESCE reads above.
                         if ((string.IsNullOrEmpty(value) || MBString.Str_Num_Val(value) == 0))
                         {
-                            command.SetParameter(paramName, (Int64?)null);
+                            command.SetParameter(paramName, null);
                             break;
                         }
                     }
@@ -788,7 +788,7 @@ namespace ZalriRix.DataAccess
                     // Null Fields
                     if (ci.IsNullable && string.IsNullOrEmpty(value))
                     {
-                        command.SetParameter(paramName, (DateTime?)null);
+                        command.SetParameter(paramName, null);
                     }
                     else
                     {
@@ -801,7 +801,7 @@ namespace ZalriRix.DataAccess
                     {
                         if ((string.IsNullOrEmpty(value) || MBString.Str_Num_Val(value) == 0))
                         {
-                            command.SetParameter(paramName, (decimal?)null);
+                            command.SetParameter(paramName, null);
                             break;
                         }
                     }
@@ -813,7 +813,7 @@ namespace ZalriRix.DataAccess
                     {
                         if ((string.IsNullOrEmpty(value) || MBString.Str_Num_Val(value) == 0))
                         {
-                            command.SetParameter(paramName, (Int32?)null);
+                            command.SetParameter(paramName, null);
                             break;
                         }
                     }
@@ -825,7 +825,7 @@ namespace ZalriRix.DataAccess
                     {
                         if ((string.IsNullOrEmpty(value) || MBString.Str_Num_Val(value) == 0))
                         {
-                            command.SetParameter(paramName, (Int16?)null);
+                            command.SetParameter(paramName, null);
                             break;
                         }
                     }
@@ -837,7 +837,7 @@ namespace ZalriRix.DataAccess
                     {
                         if ((string.IsNullOrEmpty(value) || MBString.Str_Num_Val(value) == 0))
                         {
-                            command.SetParameter(paramName, (byte?)null);
+                            command.SetParameter(paramName, null);
                             break;
                         }
                     }
@@ -886,7 +886,7 @@ namespace ZalriRix.DataAccess
                 case System.Data.SqlDbType.UniqueIdentifier:
                     if (ci.IsNullable && string.IsNullOrEmpty(value))
                     {
-                        command.SetParameter(paramName, (Guid?)null);
+                        command.SetParameter(paramName, null);
                     }
                     else
                     {
@@ -897,7 +897,7 @@ namespace ZalriRix.DataAccess
                     // Null Fields
                     if (ci.IsNullable && string.IsNullOrEmpty(value))
                     {
-                        command.SetParameter(paramName, (TimeSpan?)null);
+                        command.SetParameter(paramName, null);
                     }
                     else
                     {
