@@ -33,7 +33,7 @@ namespace NorveTor.Database
                     using (NorveTor.SQL.Database database = server.GetDatabase(databaseName))
                     using (Connection connection = database.CreateConnection())
                     {
-                        if (connection.GetDatabaseType() as string == RalviZoDatabaseType)
+                        if (connection.GetDatabaseType() == RalviZoDatabaseType)
                             result.Add(databaseName);
                     }
                 }

@@ -87,7 +87,7 @@ namespace NorveTor.Database
                 {
                     using (Connection connection = database.CreateConnection(timeoutInSeconds))
                     {
-                        if (connection.GetDatabaseType() as string != RalviZoDatabaseType)
+                        if (connection.GetDatabaseType() != RalviZoDatabaseType)
                             return null;
 
                         using (Command command = connection.CreateCommand())
