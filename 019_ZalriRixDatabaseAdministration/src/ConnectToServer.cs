@@ -2488,7 +2488,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // btnConnect
             // 
-            this.btnConnect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnConnect.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnConnect.Location = new System.Drawing.Point(231, 159);
             this.btnConnect.Name = "btnConnect";
             this.btnConnect.Size = new System.Drawing.Size(80, 28);
@@ -2499,7 +2499,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // btnCancel
             // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(317, 159);
             this.btnCancel.Name = "btnCancel";
@@ -2525,7 +2525,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // DownloadSQLExpress_Link
             // 
-            this.DownloadSQLExpress_Link.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.DownloadSQLExpress_Link.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.DownloadSQLExpress_Link.AutoSize = true;
             this.DownloadSQLExpress_Link.Location = new System.Drawing.Point(35, 193);
             this.DownloadSQLExpress_Link.Name = "DownloadSQLExpress_Link";
@@ -2539,7 +2539,7 @@ namespace ZalriRix.DatabaseAdministration
             // lblShowPassword
             // 
             this.lblShowPassword.AutoSize = true;
-            this.lblShowPassword.Font = new System.Drawing.Font("Segoe UI Symbol", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblShowPassword.Font = new System.Drawing.Font("Segoe UI Symbol", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblShowPassword.Location = new System.Drawing.Point(395, 121);
             this.lblShowPassword.Margin = new System.Windows.Forms.Padding(0);
             this.lblShowPassword.Name = "lblShowPassword";
@@ -2555,7 +2555,7 @@ namespace ZalriRix.DatabaseAdministration
             // lblGeneratePassword
             // 
             this.lblGeneratePassword.AutoSize = true;
-            this.lblGeneratePassword.Font = new System.Drawing.Font("Segoe UI", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblGeneratePassword.Font = new System.Drawing.Font("Segoe UI", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblGeneratePassword.Location = new System.Drawing.Point(399, 154);
             this.lblGeneratePassword.Name = "lblGeneratePassword";
             this.lblGeneratePassword.Size = new System.Drawing.Size(31, 25);
@@ -2567,7 +2567,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // DownloadPercent
             // 
-            this.DownloadPercent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.DownloadPercent.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.DownloadPercent.AutoSize = true;
             this.DownloadPercent.Location = new System.Drawing.Point(35, 193);
             this.DownloadPercent.Name = "DownloadPercent";
@@ -2594,7 +2594,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // btnCreate
             // 
-            this.btnCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCreate.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnCreate.Location = new System.Drawing.Point(231, 159);
             this.btnCreate.Name = "btnCreate";
             this.btnCreate.Size = new System.Drawing.Size(80, 28);
@@ -2606,9 +2606,9 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // lblLoginCreateError
             // 
-            this.lblLoginCreateError.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblLoginCreateError.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblLoginCreateError.BackColor = System.Drawing.SystemColors.Control;
-            this.lblLoginCreateError.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblLoginCreateError.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblLoginCreateError.ForeColor = System.Drawing.Color.Red;
             this.lblLoginCreateError.Location = new System.Drawing.Point(8, 190);
             this.lblLoginCreateError.Name = "lblLoginCreateError";
@@ -2619,7 +2619,7 @@ namespace ZalriRix.DatabaseAdministration
             // 
             // lblReason
             // 
-            this.lblReason.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblReason.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblReason.AutoSize = true;
             this.lblReason.Location = new System.Drawing.Point(35, 193);
             this.lblReason.Name = "lblReason";
@@ -2681,7 +2681,7 @@ namespace ZalriRix.DatabaseAdministration
             this.Controls.Add(this.DownloadSQLExpress_Link);
             this.Controls.Add(this.lblShowPassword);
             this.Controls.Add(this.lblGeneratePassword);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpButton = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -345,12 +345,12 @@ namespace ZalriRix.DatabaseAdministration
                 // Reads the Windows Application event log.
                 using (EventLog el = new EventLog("Application"))
                 {
-                    progressBar1.Invoke((System.Delegate)(new Action(() =>
+                    progressBar1.Invoke(new Action(() =>
                     {
                         // Maximum is the entry count, so one Increment per entry fills the bar
                         // exactly.
                         progressBar1.Maximum = el.Entries.Count;
-                    })));
+                    }));
 
                     foreach (EventLogEntry entry in el.Entries)
                     {
@@ -360,10 +360,10 @@ namespace ZalriRix.DatabaseAdministration
 
                         // This method runs on a pool thread, so control updates are marshalled to
                         // the UI thread through Invoke.
-                        progressBar1.Invoke((System.Delegate)(new Action(() =>
+                        progressBar1.Invoke(new Action(() =>
                         {
                             this.progressBar1.Increment(1);
-                        })));
+                        }));
 
                         // Only entries with this exact message prefix are treated as denied
                         // connections. Other entries still advance the progress bar.
@@ -415,11 +415,11 @@ namespace ZalriRix.DatabaseAdministration
                                     {
                                         // Added to apps as well as the list, so OK writes it to
                                         // the file as a denied entry.
-                                        Applications_CheckedListBox.Invoke((System.Delegate)(new Action(() =>
+                                        Applications_CheckedListBox.Invoke(new Action(() =>
                                         {
                                             apps.Add(app);//Add it to our list regardless so that we save it when closed 
                                             Applications_CheckedListBox.Items.Add(app, app.Allowed);
-                                        })));
+                                        }));
 
                                     }
                                 }
@@ -431,14 +431,14 @@ namespace ZalriRix.DatabaseAdministration
                         }
                     }
 
-                    progressBar1.Invoke((System.Delegate)(new Action(() =>
+                    progressBar1.Invoke(new Action(() =>
                     {
                         progressBar1.Visible = false;
-                    })));
-                    Discovering.Invoke((System.Delegate)(new Action(() =>
+                    }));
+                    Discovering.Invoke(new Action(() =>
                     {
                         Discovering.Visible = false;
-                    })));
+                    }));
                     System.Windows.Forms.Application.DoEvents();
                 }
             }

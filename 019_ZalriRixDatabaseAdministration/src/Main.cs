@@ -194,7 +194,7 @@ namespace ZalriRix.DatabaseAdministration
                 // the minimum height.
                 RemoveDisallowedNodes();
                 // This scales the row height before it is used in the height calculation below.
-                treeView1.ItemHeight = (int)((decimal)treeView1.ItemHeight * UIManagement.DpiFactor);
+                treeView1.ItemHeight = (int)(treeView1.ItemHeight * UIManagement.DpiFactor);
 
                 // Count the Nodes that are shown.
                 int level1NodeCount = 0;

@@ -60,12 +60,12 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 
 			// The fixed offsets are scaled by DpiFactor and truncated by the int cast. At 1.25,
 			// for example, 94 becomes 117 (from 117.5).
-			createSqlLoginPanel.label2.Top				= (int)((decimal)4 * UIManagement.DpiFactor);
-			createSqlLoginPanel.lblUserName.Top			= (int)((decimal)48 * UIManagement.DpiFactor);
-			createSqlLoginPanel.txtUserName.Top			= (int)((decimal)48 * UIManagement.DpiFactor);
-			createSqlLoginPanel.lblPassword.Top			= (int)((decimal)94 * UIManagement.DpiFactor);
-			createSqlLoginPanel.txtPassword.Top			= (int)((decimal)94 * UIManagement.DpiFactor);
-			createSqlLoginPanel.chkAddSysAdminRole.Top	= (int)((decimal)136 * UIManagement.DpiFactor);
+			createSqlLoginPanel.label2.Top				= (int)(4 * UIManagement.DpiFactor);
+			createSqlLoginPanel.lblUserName.Top			= (int)(48 * UIManagement.DpiFactor);
+			createSqlLoginPanel.txtUserName.Top			= (int)(48 * UIManagement.DpiFactor);
+			createSqlLoginPanel.lblPassword.Top			= (int)(94 * UIManagement.DpiFactor);
+			createSqlLoginPanel.txtPassword.Top			= (int)(94 * UIManagement.DpiFactor);
+			createSqlLoginPanel.chkAddSysAdminRole.Top	= (int)(136 * UIManagement.DpiFactor);
 
 			// On the hosted service the authentication type is fixed to SQL Server and cannot be
 			// changed.
@@ -113,7 +113,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 			if (showAdminsAsChecked)
 			{
 				smbListView1.Columns.Add("System Logins (selected logins are system administrators)",
-					smbListView1.Width - (int)((decimal)28 * UIManagement.DpiFactor)); //ADMIN-64102 Preserve scale for checkbox column
+					smbListView1.Width - (int)(28 * UIManagement.DpiFactor)); //ADMIN-64102 Preserve scale for checkbox column
 			}
 			else
 			{
@@ -190,10 +190,10 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 			// The Email column takes what is left after the three fixed columns (140 + 152 + 108 =
 			// 400) and the checkbox allowance. At DpiFactor 1.0 and the designer width of 609 this
 			// gives 609 − 480 − 28 = 101 pixels.
-			smbListView1.Columns.Add("Email", smbListView1.Width - (int)((decimal)480 * UIManagement.DpiFactor) - (int)((decimal)28 * UIManagement.DpiFactor)); //ADMIN-64102 Preserve scale for checkbox column
-			smbListView1.Columns.Add("First Name", (int)((decimal)140 * UIManagement.DpiFactor));
-			smbListView1.Columns.Add("Last Name", (int)((decimal)152 * UIManagement.DpiFactor));
-			smbListView1.Columns.Add("System Admin", (int)((decimal)108 * UIManagement.DpiFactor));
+			smbListView1.Columns.Add("Email", smbListView1.Width - (int)(480 * UIManagement.DpiFactor) - (int)(28 * UIManagement.DpiFactor)); //ADMIN-64102 Preserve scale for checkbox column
+			smbListView1.Columns.Add("First Name", (int)(140 * UIManagement.DpiFactor));
+			smbListView1.Columns.Add("Last Name", (int)(152 * UIManagement.DpiFactor));
+			smbListView1.Columns.Add("System Admin", (int)(108 * UIManagement.DpiFactor));
 
 			smbListView1.Columns[0].Tag		= ColumnDataType.String;
 			smbListView1.Columns[1].Tag		= ColumnDataType.String;
@@ -290,9 +290,9 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 						{
 							smbListView1.Clear();
 							smbListView1.Columns.Add("Users (selected users are company administrators)",
-								smbListView1.Width - (int)((decimal)28 * UIManagement.DpiFactor)); //Preserve scale for checkbox column
+								smbListView1.Width - (int)(28 * UIManagement.DpiFactor)); //Preserve scale for checkbox column
 							smbListView1.Top		= databasesPanel.Bottom;
-							smbListView1.Height		= btnDoIt.Top - smbListView1.Top - (int)((decimal)40 * UIManagement.DpiFactor);
+							smbListView1.Height		= btnDoIt.Top - smbListView1.Top - (int)(40 * UIManagement.DpiFactor);
 							smbListView1.Columns[0].Tag = ColumnDataType.String;
 
 							cmbDatabases.SelectedIndex		= -1;
@@ -387,8 +387,8 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 							pnlSppLogin.Visible			= false;
 
 							LoadSqlServerLoginListView(true);
-							smbListView1.Top			= (int)((decimal)41 * UIManagement.DpiFactor);
-							smbListView1.Height			= btnDoIt.Top - smbListView1.Top - (int)((decimal)40 * UIManagement.DpiFactor);
+							smbListView1.Top			= (int)(41 * UIManagement.DpiFactor);
+							smbListView1.Height			= btnDoIt.Top - smbListView1.Top - (int)(40 * UIManagement.DpiFactor);
 							smbListView1.Visible		= true;
 						}
 
@@ -411,8 +411,8 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 							LoadSqlServerLoginListView(false);
 						}
 
-						smbListView1.Top				= (int)((decimal)41 * UIManagement.DpiFactor);
-						smbListView1.Height				= btnDoIt.Top - smbListView1.Top - (int)((decimal)40 * UIManagement.DpiFactor);
+						smbListView1.Top				= (int)(41 * UIManagement.DpiFactor);
+						smbListView1.Height				= btnDoIt.Top - smbListView1.Top - (int)(40 * UIManagement.DpiFactor);
 						smbListView1.Visible			= true;
 						btnCancel.Visible				= true;
 
@@ -1115,7 +1115,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 			// its widths.
 			if (smbListView1.Columns.Count == 1) //ADMIN-64102 Preserve column data
 			{
-				smbListView1.Columns[0].Width			= smbListView1.Width - (int)((decimal)28 * UIManagement.DpiFactor);
+				smbListView1.Columns[0].Width			= smbListView1.Width - (int)(28 * UIManagement.DpiFactor);
 			}
 
 			this.cmbDatabases.Refresh();

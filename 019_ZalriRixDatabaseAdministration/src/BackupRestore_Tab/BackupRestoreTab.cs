@@ -594,7 +594,7 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 								return;
 
 							case 2:
-								Exception ex2 = (Exception)exceptionToDisplay;
+								Exception ex2 = exceptionToDisplay;
 								Log.Exception(ex2);
 
 								await Task.Run(() => CleanUpAfterFailedRestore(databaseNameToRestore));
@@ -1133,7 +1133,7 @@ namespace ZalriRix.DatabaseAdministration.BackupRestore_Tab
 
 		private void SetControlsEnablement(Operation task, bool areControlsEnabled)
 		{
-			List<Control> controls = TabPageUtilities.GetAllControls(this) as List<Control>;
+			List<Control> controls = TabPageUtilities.GetAllControls(this);
 
 			foreach (Control control in controls)
 			{

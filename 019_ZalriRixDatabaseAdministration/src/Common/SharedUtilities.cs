@@ -359,7 +359,7 @@ namespace ZalriRix.DatabaseAdministration.Common
         {
             // Shows a wait cursor while the file is checked against its expected checksum and
             // company name.
-            using (new WaitCursor((Form)null))
+            using (new WaitCursor(null))
             {
                 return MBFile.IsExpectedFile(filename, download.ExtractChecksum, download.CompanyName);
             }
@@ -367,7 +367,7 @@ namespace ZalriRix.DatabaseAdministration.Common
 
         internal static bool IsValidSetupFile(SqlDownload download, string filename)
         {
-            using (new WaitCursor((Form)null))
+            using (new WaitCursor(null))
             {
                 return MBFile.IsExpectedFile(filename, download.SetupChecksum, download.CompanyName);
             }

@@ -3004,7 +3004,7 @@ For further details, review the SQL Server installer log files located at {2}.
 							break;
 						}
 
-						float percentComplete = ((float)f.Length / (float)download.FileSize) * 100;
+						float percentComplete = (f.Length / (float)download.FileSize) * 100;
 
 						label.Text = String.Format("{0} download {1:##0.0}% complete…", download.ShortName, percentComplete);
 

@@ -1127,7 +1127,7 @@ namespace ZalriRix.DatabaseAdministration.Deployment_Tab
 
 				if (MBMessageBox.mbMsgBox(string.Format("Do you want to delete all databases (including non-Sage databases)?\r\n\r\nThe following databases will be deleted:\r\n\r\n{0}\r\n", string.Join(", ", databases.ToArray())), MsgBoxStyle.YesNo | MsgBoxStyle.DefaultButton2) == MsgBoxResult.Yes)
 				{
-					using (new ZalriRix.Messaging.WaitCursor((Form)null))
+					using (new ZalriRix.Messaging.WaitCursor(null))
 					{
 						bool backupFirst = true;
 

@@ -2367,9 +2367,9 @@ FROM
             // 
             // lblOutput
             // 
-            this.lblOutput.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblOutput.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblOutput.AutoSize = true;
-            this.lblOutput.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblOutput.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblOutput.ForeColor = System.Drawing.Color.Khaki;
             this.lblOutput.Location = new System.Drawing.Point(38, 426);
             this.lblOutput.Name = "lblOutput";
@@ -2380,7 +2380,7 @@ FROM
             // 
             // btnDoIt
             // 
-            this.btnDoIt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnDoIt.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnDoIt.BackColor = System.Drawing.Color.LightGray;
             this.btnDoIt.FlatAppearance.BorderColor = System.Drawing.Color.White;
             this.btnDoIt.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -2396,9 +2396,9 @@ FROM
             // 
             // pnlRunScript
             // 
-            this.pnlRunScript.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlRunScript.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlRunScript.Controls.Add(this.lblScriptDescription);
             this.pnlRunScript.Controls.Add(this.lblScriptCompanySpecified);
             this.pnlRunScript.Controls.Add(this.lblScriptKBArticle);
@@ -2459,8 +2459,8 @@ FROM
             // 
             // pnlTextBoxBackground_ScriptTicketNumber
             // 
-            this.pnlTextBoxBackground_ScriptTicketNumber.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTextBoxBackground_ScriptTicketNumber.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlTextBoxBackground_ScriptTicketNumber.BackColor = System.Drawing.Color.LightGray;
             this.pnlTextBoxBackground_ScriptTicketNumber.Controls.Add(this.txtScriptTicketNumber);
             this.pnlTextBoxBackground_ScriptTicketNumber.Location = new System.Drawing.Point(201, 80);
@@ -2470,8 +2470,8 @@ FROM
             // 
             // txtScriptTicketNumber
             // 
-            this.txtScriptTicketNumber.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtScriptTicketNumber.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtScriptTicketNumber.BackColor = System.Drawing.Color.LightGray;
             this.txtScriptTicketNumber.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtScriptTicketNumber.Enabled = false;
@@ -2482,8 +2482,8 @@ FROM
             // 
             // pnlTextBoxBackground_ScriptKBArticle
             // 
-            this.pnlTextBoxBackground_ScriptKBArticle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTextBoxBackground_ScriptKBArticle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlTextBoxBackground_ScriptKBArticle.BackColor = System.Drawing.Color.LightGray;
             this.pnlTextBoxBackground_ScriptKBArticle.Controls.Add(this.txtScriptKBArticle);
             this.pnlTextBoxBackground_ScriptKBArticle.Location = new System.Drawing.Point(201, 118);
@@ -2493,8 +2493,8 @@ FROM
             // 
             // txtScriptKBArticle
             // 
-            this.txtScriptKBArticle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtScriptKBArticle.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtScriptKBArticle.BackColor = System.Drawing.Color.LightGray;
             this.txtScriptKBArticle.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtScriptKBArticle.Enabled = false;
@@ -2505,8 +2505,8 @@ FROM
             // 
             // pnlTextBoxBackground_ScriptCompanySpecified
             // 
-            this.pnlTextBoxBackground_ScriptCompanySpecified.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTextBoxBackground_ScriptCompanySpecified.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlTextBoxBackground_ScriptCompanySpecified.BackColor = System.Drawing.Color.LightGray;
             this.pnlTextBoxBackground_ScriptCompanySpecified.Controls.Add(this.txtScriptCompanySpecified);
             this.pnlTextBoxBackground_ScriptCompanySpecified.Location = new System.Drawing.Point(201, 156);
@@ -2517,8 +2517,8 @@ FROM
             // 
             // txtScriptCompanySpecified
             // 
-            this.txtScriptCompanySpecified.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtScriptCompanySpecified.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtScriptCompanySpecified.BackColor = System.Drawing.Color.LightGray;
             this.txtScriptCompanySpecified.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtScriptCompanySpecified.Enabled = false;
@@ -2529,9 +2529,9 @@ FROM
             // 
             // pnlTextBoxBackground_ScriptDescription
             // 
-            this.pnlTextBoxBackground_ScriptDescription.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlTextBoxBackground_ScriptDescription.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlTextBoxBackground_ScriptDescription.BackColor = System.Drawing.Color.LightGray;
             this.pnlTextBoxBackground_ScriptDescription.Controls.Add(this.txtScriptDescription);
             this.pnlTextBoxBackground_ScriptDescription.Location = new System.Drawing.Point(201, 194);
@@ -2541,9 +2541,9 @@ FROM
             // 
             // txtScriptDescription
             // 
-            this.txtScriptDescription.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.txtScriptDescription.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtScriptDescription.BackColor = System.Drawing.Color.LightGray;
             this.txtScriptDescription.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtScriptDescription.Enabled = false;
@@ -2555,8 +2555,8 @@ FROM
             // 
             // pnlTextBoxBackground_ScriptFileName
             // 
-            this.pnlTextBoxBackground_ScriptFileName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTextBoxBackground_ScriptFileName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlTextBoxBackground_ScriptFileName.BackColor = System.Drawing.Color.LightGray;
             this.pnlTextBoxBackground_ScriptFileName.Controls.Add(this.txtScriptFileName);
             this.pnlTextBoxBackground_ScriptFileName.Location = new System.Drawing.Point(43, 30);
@@ -2566,8 +2566,8 @@ FROM
             // 
             // txtScriptFileName
             // 
-            this.txtScriptFileName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtScriptFileName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtScriptFileName.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
             this.txtScriptFileName.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.FileSystem;
             this.txtScriptFileName.BackColor = System.Drawing.Color.LightGray;
@@ -2580,7 +2580,7 @@ FROM
             // 
             // btnBrowseScriptFile
             // 
-            this.btnBrowseScriptFile.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnBrowseScriptFile.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnBrowseScriptFile.BackColor = System.Drawing.Color.LightGray;
             this.btnBrowseScriptFile.FlatAppearance.BorderColor = System.Drawing.Color.White;
             this.btnBrowseScriptFile.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -2604,8 +2604,8 @@ FROM
             // 
             // pnlSelectDatabase
             // 
-            this.pnlSelectDatabase.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlSelectDatabase.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlSelectDatabase.Controls.Add(this.cmbDatabases);
             this.pnlSelectDatabase.Controls.Add(this.lblSelectDatabase);
             this.pnlSelectDatabase.Location = new System.Drawing.Point(0, 39);
@@ -2615,8 +2615,8 @@ FROM
             // 
             // cmbDatabases
             // 
-            this.cmbDatabases.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbDatabases.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.cmbDatabases.BackColor = System.Drawing.Color.LightGray;
             this.cmbDatabases.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbDatabases.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -2644,7 +2644,7 @@ FROM
             // 
             // pnlCompanyTools
             // 
-            this.pnlCompanyTools.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlCompanyTools.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.pnlCompanyTools.Controls.Add(this.rdoRestoreFilePermissionsForSingleCompany);
             this.pnlCompanyTools.Controls.Add(this.rdoRunCheckDB);
             this.pnlCompanyTools.Controls.Add(this.cmbOldServerName);
@@ -2665,8 +2665,8 @@ FROM
             // 
             // rdoRestoreFilePermissionsForSingleCompany
             // 
-            this.rdoRestoreFilePermissionsForSingleCompany.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoRestoreFilePermissionsForSingleCompany.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoRestoreFilePermissionsForSingleCompany.AutoSize = true;
             this.rdoRestoreFilePermissionsForSingleCompany.ForeColor = System.Drawing.Color.White;
             this.rdoRestoreFilePermissionsForSingleCompany.Location = new System.Drawing.Point(199, 144);
@@ -2680,8 +2680,8 @@ FROM
             // 
             // rdoRunCheckDB
             // 
-            this.rdoRunCheckDB.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoRunCheckDB.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoRunCheckDB.AutoSize = true;
             this.rdoRunCheckDB.ForeColor = System.Drawing.Color.White;
             this.rdoRunCheckDB.Location = new System.Drawing.Point(199, 112);
@@ -2727,8 +2727,8 @@ FROM
             // 
             // rdoRebuildFieldDefinitions
             // 
-            this.rdoRebuildFieldDefinitions.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoRebuildFieldDefinitions.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoRebuildFieldDefinitions.AutoSize = true;
             this.rdoRebuildFieldDefinitions.ForeColor = System.Drawing.Color.White;
             this.rdoRebuildFieldDefinitions.Location = new System.Drawing.Point(199, 80);
@@ -2742,8 +2742,8 @@ FROM
             // 
             // rdoRepairOrphanedUsers
             // 
-            this.rdoRepairOrphanedUsers.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoRepairOrphanedUsers.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoRepairOrphanedUsers.ForeColor = System.Drawing.Color.White;
             this.rdoRepairOrphanedUsers.Location = new System.Drawing.Point(199, 176);
             this.rdoRepairOrphanedUsers.Name = "rdoRepairOrphanedUsers";
@@ -2757,8 +2757,8 @@ FROM
             // 
             // rdoReportRogueDataModifications
             // 
-            this.rdoReportRogueDataModifications.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoReportRogueDataModifications.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoReportRogueDataModifications.AutoSize = true;
             this.rdoReportRogueDataModifications.ForeColor = System.Drawing.Color.White;
             this.rdoReportRogueDataModifications.Location = new System.Drawing.Point(199, 16);
@@ -2772,8 +2772,8 @@ FROM
             // 
             // rdoReportRogueSchemaChanges
             // 
-            this.rdoReportRogueSchemaChanges.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoReportRogueSchemaChanges.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoReportRogueSchemaChanges.AutoSize = true;
             this.rdoReportRogueSchemaChanges.ForeColor = System.Drawing.Color.White;
             this.rdoReportRogueSchemaChanges.Location = new System.Drawing.Point(199, 48);
@@ -2805,8 +2805,8 @@ FROM
             // 
             // rdoReassignServerNameForAttachmentLinks
             // 
-            this.rdoReassignServerNameForAttachmentLinks.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.rdoReassignServerNameForAttachmentLinks.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.rdoReassignServerNameForAttachmentLinks.AutoSize = true;
             this.rdoReassignServerNameForAttachmentLinks.ForeColor = System.Drawing.Color.White;
             this.rdoReassignServerNameForAttachmentLinks.Location = new System.Drawing.Point(199, 226);
@@ -2820,9 +2820,9 @@ FROM
             // 
             // pnlServerTools
             // 
-            this.pnlServerTools.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlServerTools.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlServerTools.Controls.Add(this.rdoRestartMachine);
             this.pnlServerTools.Controls.Add(this.rdoOpenLog);
             this.pnlServerTools.Controls.Add(this.rdoOpenSupportConsole);
@@ -2842,7 +2842,7 @@ FROM
             // 
             // rdoRestartMachine
             // 
-            this.rdoRestartMachine.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoRestartMachine.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoRestartMachine.AutoSize = true;
             this.rdoRestartMachine.ForeColor = System.Drawing.Color.White;
             this.rdoRestartMachine.Location = new System.Drawing.Point(198, 370);
@@ -2856,7 +2856,7 @@ FROM
             // 
             // rdoOpenLog
             // 
-            this.rdoOpenLog.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoOpenLog.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoOpenLog.AutoSize = true;
             this.rdoOpenLog.ForeColor = System.Drawing.Color.White;
             this.rdoOpenLog.Location = new System.Drawing.Point(198, 338);
@@ -2870,7 +2870,7 @@ FROM
             // 
             // rdoOpenSupportConsole
             // 
-            this.rdoOpenSupportConsole.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoOpenSupportConsole.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoOpenSupportConsole.AutoSize = true;
             this.rdoOpenSupportConsole.ForeColor = System.Drawing.Color.White;
             this.rdoOpenSupportConsole.Location = new System.Drawing.Point(198, 306);
@@ -2884,7 +2884,7 @@ FROM
             // 
             // rdoCreateSYSTEMLogin
             // 
-            this.rdoCreateSYSTEMLogin.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoCreateSYSTEMLogin.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoCreateSYSTEMLogin.AutoSize = true;
             this.rdoCreateSYSTEMLogin.ForeColor = System.Drawing.Color.White;
             this.rdoCreateSYSTEMLogin.Location = new System.Drawing.Point(198, 210);
@@ -2896,7 +2896,7 @@ FROM
             // 
             // rdoSetPowerPlan
             // 
-            this.rdoSetPowerPlan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoSetPowerPlan.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoSetPowerPlan.AutoSize = true;
             this.rdoSetPowerPlan.ForeColor = System.Drawing.Color.White;
             this.rdoSetPowerPlan.Location = new System.Drawing.Point(198, 178);
@@ -2910,7 +2910,7 @@ FROM
             // 
             // rdoMoveTempdbToSqlServerLocation
             // 
-            this.rdoMoveTempdbToSqlServerLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoMoveTempdbToSqlServerLocation.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoMoveTempdbToSqlServerLocation.AutoSize = true;
             this.rdoMoveTempdbToSqlServerLocation.ForeColor = System.Drawing.Color.White;
             this.rdoMoveTempdbToSqlServerLocation.Location = new System.Drawing.Point(198, 274);
@@ -2924,7 +2924,7 @@ FROM
             // 
             // rdoMoveTempdbToSageLocation
             // 
-            this.rdoMoveTempdbToSageLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoMoveTempdbToSageLocation.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoMoveTempdbToSageLocation.AutoSize = true;
             this.rdoMoveTempdbToSageLocation.ForeColor = System.Drawing.Color.White;
             this.rdoMoveTempdbToSageLocation.Location = new System.Drawing.Point(198, 242);
@@ -2938,7 +2938,7 @@ FROM
             // 
             // rdoRestoreFirewallRules
             // 
-            this.rdoRestoreFirewallRules.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoRestoreFirewallRules.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoRestoreFirewallRules.AutoSize = true;
             this.rdoRestoreFirewallRules.ForeColor = System.Drawing.Color.White;
             this.rdoRestoreFirewallRules.Location = new System.Drawing.Point(198, 146);
@@ -2952,7 +2952,7 @@ FROM
             // 
             // rdoRemoveOrphanedTasks
             // 
-            this.rdoRemoveOrphanedTasks.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoRemoveOrphanedTasks.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoRemoveOrphanedTasks.AutoSize = true;
             this.rdoRemoveOrphanedTasks.ForeColor = System.Drawing.Color.White;
             this.rdoRemoveOrphanedTasks.Location = new System.Drawing.Point(198, 82);
@@ -2966,7 +2966,7 @@ FROM
             // 
             // rdoRemoveOrphanedShares
             // 
-            this.rdoRemoveOrphanedShares.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoRemoveOrphanedShares.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoRemoveOrphanedShares.AutoSize = true;
             this.rdoRemoveOrphanedShares.ForeColor = System.Drawing.Color.White;
             this.rdoRemoveOrphanedShares.Location = new System.Drawing.Point(198, 50);
@@ -2980,7 +2980,7 @@ FROM
             // 
             // rdoRestoreFilePermissions
             // 
-            this.rdoRestoreFilePermissions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoRestoreFilePermissions.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoRestoreFilePermissions.AutoSize = true;
             this.rdoRestoreFilePermissions.ForeColor = System.Drawing.Color.White;
             this.rdoRestoreFilePermissions.Location = new System.Drawing.Point(198, 114);
@@ -2994,7 +2994,7 @@ FROM
             // 
             // rdoStartProfiler
             // 
-            this.rdoStartProfiler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.rdoStartProfiler.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.rdoStartProfiler.AutoSize = true;
             this.rdoStartProfiler.Checked = true;
             this.rdoStartProfiler.ForeColor = System.Drawing.Color.White;
@@ -3009,9 +3009,9 @@ FROM
             // 
             // pnlDashboard
             // 
-            this.pnlDashboard.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlDashboard.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlDashboard.Controls.Add(this.picNetworkConfigurationStatusLight);
             this.pnlDashboard.Controls.Add(this.lnkNetworkConfigurationDetails);
             this.pnlDashboard.Controls.Add(this.lblNetworkConfiguration);
@@ -3034,7 +3034,7 @@ FROM
             // 
             // picNetworkConfigurationStatusLight
             // 
-            this.picNetworkConfigurationStatusLight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.picNetworkConfigurationStatusLight.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.picNetworkConfigurationStatusLight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.picNetworkConfigurationStatusLight.Location = new System.Drawing.Point(154, 199);
             this.picNetworkConfigurationStatusLight.Name = "picNetworkConfigurationStatusLight";
@@ -3046,7 +3046,7 @@ FROM
             // lnkNetworkConfigurationDetails
             // 
             this.lnkNetworkConfigurationDetails.ActiveLinkColor = System.Drawing.Color.White;
-            this.lnkNetworkConfigurationDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lnkNetworkConfigurationDetails.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lnkNetworkConfigurationDetails.AutoSize = true;
             this.lnkNetworkConfigurationDetails.DisabledLinkColor = System.Drawing.Color.DarkGray;
             this.lnkNetworkConfigurationDetails.ForeColor = System.Drawing.Color.White;
@@ -3062,9 +3062,9 @@ FROM
             // 
             // lblNetworkConfiguration
             // 
-            this.lblNetworkConfiguration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lblNetworkConfiguration.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lblNetworkConfiguration.AutoSize = true;
-            this.lblNetworkConfiguration.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblNetworkConfiguration.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblNetworkConfiguration.ForeColor = System.Drawing.Color.White;
             this.lblNetworkConfiguration.Location = new System.Drawing.Point(193, 197);
             this.lblNetworkConfiguration.Name = "lblNetworkConfiguration";
@@ -3074,7 +3074,7 @@ FROM
             // 
             // picDiskPerformanceStatusLight
             // 
-            this.picDiskPerformanceStatusLight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.picDiskPerformanceStatusLight.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.picDiskPerformanceStatusLight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.picDiskPerformanceStatusLight.Location = new System.Drawing.Point(154, 152);
             this.picDiskPerformanceStatusLight.Name = "picDiskPerformanceStatusLight";
@@ -3085,7 +3085,7 @@ FROM
             // 
             // picMemoryAllocationStatusLight
             // 
-            this.picMemoryAllocationStatusLight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.picMemoryAllocationStatusLight.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.picMemoryAllocationStatusLight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.picMemoryAllocationStatusLight.Location = new System.Drawing.Point(154, 106);
             this.picMemoryAllocationStatusLight.Name = "picMemoryAllocationStatusLight";
@@ -3096,7 +3096,7 @@ FROM
             // 
             // picPowerPlanStatusLight
             // 
-            this.picPowerPlanStatusLight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.picPowerPlanStatusLight.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.picPowerPlanStatusLight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.picPowerPlanStatusLight.Location = new System.Drawing.Point(154, 14);
             this.picPowerPlanStatusLight.Name = "picPowerPlanStatusLight";
@@ -3107,7 +3107,7 @@ FROM
             // 
             // picDatabaseUsageStatusLight
             // 
-            this.picDatabaseUsageStatusLight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.picDatabaseUsageStatusLight.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.picDatabaseUsageStatusLight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.picDatabaseUsageStatusLight.Location = new System.Drawing.Point(154, 60);
             this.picDatabaseUsageStatusLight.Name = "picDatabaseUsageStatusLight";
@@ -3119,7 +3119,7 @@ FROM
             // lnkDiskPerformanceDetails
             // 
             this.lnkDiskPerformanceDetails.ActiveLinkColor = System.Drawing.Color.White;
-            this.lnkDiskPerformanceDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lnkDiskPerformanceDetails.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lnkDiskPerformanceDetails.AutoSize = true;
             this.lnkDiskPerformanceDetails.DisabledLinkColor = System.Drawing.Color.DarkGray;
             this.lnkDiskPerformanceDetails.ForeColor = System.Drawing.Color.White;
@@ -3136,7 +3136,7 @@ FROM
             // lnkMemoryAllocationDetails
             // 
             this.lnkMemoryAllocationDetails.ActiveLinkColor = System.Drawing.Color.White;
-            this.lnkMemoryAllocationDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lnkMemoryAllocationDetails.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lnkMemoryAllocationDetails.AutoSize = true;
             this.lnkMemoryAllocationDetails.DisabledLinkColor = System.Drawing.Color.DarkGray;
             this.lnkMemoryAllocationDetails.ForeColor = System.Drawing.Color.White;
@@ -3153,7 +3153,7 @@ FROM
             // lnkPowerPlanDetails
             // 
             this.lnkPowerPlanDetails.ActiveLinkColor = System.Drawing.Color.White;
-            this.lnkPowerPlanDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lnkPowerPlanDetails.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lnkPowerPlanDetails.AutoSize = true;
             this.lnkPowerPlanDetails.DisabledLinkColor = System.Drawing.Color.DarkGray;
             this.lnkPowerPlanDetails.ForeColor = System.Drawing.Color.White;
@@ -3170,7 +3170,7 @@ FROM
             // lnkDatabaseUsageDetails
             // 
             this.lnkDatabaseUsageDetails.ActiveLinkColor = System.Drawing.Color.White;
-            this.lnkDatabaseUsageDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lnkDatabaseUsageDetails.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lnkDatabaseUsageDetails.AutoSize = true;
             this.lnkDatabaseUsageDetails.DisabledLinkColor = System.Drawing.Color.DarkGray;
             this.lnkDatabaseUsageDetails.ForeColor = System.Drawing.Color.White;
@@ -3186,9 +3186,9 @@ FROM
             // 
             // lblDiskPerformance
             // 
-            this.lblDiskPerformance.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lblDiskPerformance.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lblDiskPerformance.AutoSize = true;
-            this.lblDiskPerformance.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDiskPerformance.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblDiskPerformance.ForeColor = System.Drawing.Color.White;
             this.lblDiskPerformance.Location = new System.Drawing.Point(193, 150);
             this.lblDiskPerformance.Name = "lblDiskPerformance";
@@ -3198,9 +3198,9 @@ FROM
             // 
             // lblMemoryAllocation
             // 
-            this.lblMemoryAllocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lblMemoryAllocation.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lblMemoryAllocation.AutoSize = true;
-            this.lblMemoryAllocation.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblMemoryAllocation.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblMemoryAllocation.ForeColor = System.Drawing.Color.White;
             this.lblMemoryAllocation.Location = new System.Drawing.Point(193, 104);
             this.lblMemoryAllocation.Name = "lblMemoryAllocation";
@@ -3210,9 +3210,9 @@ FROM
             // 
             // lblPowerPlan
             // 
-            this.lblPowerPlan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lblPowerPlan.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lblPowerPlan.AutoSize = true;
-            this.lblPowerPlan.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblPowerPlan.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblPowerPlan.ForeColor = System.Drawing.Color.White;
             this.lblPowerPlan.Location = new System.Drawing.Point(193, 12);
             this.lblPowerPlan.Name = "lblPowerPlan";
@@ -3222,9 +3222,9 @@ FROM
             // 
             // lblDatabaseUsage
             // 
-            this.lblDatabaseUsage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.lblDatabaseUsage.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.lblDatabaseUsage.AutoSize = true;
-            this.lblDatabaseUsage.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDatabaseUsage.Font = new System.Drawing.Font("Segoe UI", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblDatabaseUsage.ForeColor = System.Drawing.Color.White;
             this.lblDatabaseUsage.Location = new System.Drawing.Point(193, 58);
             this.lblDatabaseUsage.Name = "lblDatabaseUsage";
@@ -3243,9 +3243,9 @@ FROM
             // 
             // pnlCopyUserSettings
             // 
-            this.pnlCopyUserSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlCopyUserSettings.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlCopyUserSettings.Controls.Add(this.cmbCopyFileType);
             this.pnlCopyUserSettings.Controls.Add(this.label5);
             this.pnlCopyUserSettings.Controls.Add(this.lstFilesToCopy);
@@ -3263,8 +3263,8 @@ FROM
             // 
             // cmbCopyFileType
             // 
-            this.cmbCopyFileType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbCopyFileType.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.cmbCopyFileType.BackColor = System.Drawing.Color.LightGray;
             this.cmbCopyFileType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbCopyFileType.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -3292,9 +3292,9 @@ FROM
             // 
             // lstFilesToCopy
             // 
-            this.lstFilesToCopy.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.lstFilesToCopy.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.lstFilesToCopy.AutoArrange = false;
             this.lstFilesToCopy.BackColor = System.Drawing.Color.LightGray;
             this.lstFilesToCopy.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -3326,7 +3326,7 @@ FROM
             // 
             // label2
             // 
-            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label2.AutoSize = true;
             this.label2.ForeColor = System.Drawing.Color.White;
             this.label2.Location = new System.Drawing.Point(356, 91);
@@ -3337,8 +3337,8 @@ FROM
             // 
             // lstCopyToUsers
             // 
-            this.lstCopyToUsers.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.lstCopyToUsers.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.lstCopyToUsers.AutoArrange = false;
             this.lstCopyToUsers.BackColor = System.Drawing.Color.LightGray;
             this.lstCopyToUsers.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -3359,8 +3359,8 @@ FROM
             // 
             // cmbCopyUserFilesFrom
             // 
-            this.cmbCopyUserFilesFrom.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbCopyUserFilesFrom.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.cmbCopyUserFilesFrom.BackColor = System.Drawing.Color.LightGray;
             this.cmbCopyUserFilesFrom.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbCopyUserFilesFrom.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -3386,7 +3386,7 @@ FROM
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(127)))), ((int)(((byte)(100)))));
+            this.BackColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(127)), ((byte)(100)));
             this.Controls.Add(this.pnlServerTools);
             this.Controls.Add(this.pnlCompanyTools);
             this.Controls.Add(this.lblOutput);
@@ -3395,7 +3395,7 @@ FROM
             this.Controls.Add(this.pnlSelectDatabase);
             this.Controls.Add(this.pnlCopyUserSettings);
             this.Controls.Add(this.pnlDashboard);
-            this.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "ToolBox";
             this.Size = new System.Drawing.Size(696, 455);
             this.Load += new System.EventHandler(this.ToolBox_Load);

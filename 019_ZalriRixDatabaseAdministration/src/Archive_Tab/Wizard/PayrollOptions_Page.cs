@@ -110,7 +110,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
 		private void GeneralMaintenance_WizardCancel(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Answering No sets e.Cancel, which keeps the wizard open.
-			if (MBMessageBox.mbMsgBox("Do you want to cancel the wizard?",(int)MBMessageBox.enumMessageBoxStyle.mbYesNo) == (int)MBMessageBox.MessageBoxReturn.mbResultNo)
+			if (MBMessageBox.mbMsgBox("Do you want to cancel the wizard?", MBMessageBox.enumMessageBoxStyle.mbYesNo) == MBMessageBox.MessageBoxReturn.mbResultNo)
 				e.Cancel = true;
 		}
 
