@@ -155,7 +155,7 @@ namespace ZalriRix.DateUtilities
             // work flags.
             if( Dtt != 0 )
 			{	//not a trigger on service date
-				if( (int) Num2Day(Dte) == 0 )
+				if(Num2Day(Dte) == 0 )
 				{	//sunday
 					IsWorkingDate = bSunWrk;
 				}
@@ -168,7 +168,7 @@ namespace ZalriRix.DateUtilities
 			{	//Trigger on service date
 				// With Dtt equal to 0 the weekend test is inverted: a Sunday counts as working
 				// only when SunWrk is not -1, and every weekday counts.
-				if( (int) Num2Day(Dte) == 0 )
+				if(Num2Day(Dte) == 0 )
 				{	//sunday
 					if( !bSunWrk )
 					{
