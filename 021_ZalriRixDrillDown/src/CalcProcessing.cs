@@ -593,7 +593,7 @@ namespace ZalriRix.DrillDown
 			if (MBString.Str_Num_Val(Alignment) == 0)
 				strLeft = Left;
 			else
-				strLeft = ((Decimal)(MBString.Str_Num_Val(Left) + MBString.Str_Num_Val(Width))).ToString();
+				strLeft = (MBString.Str_Num_Val(Left) + MBString.Str_Num_Val(Width)).ToString();
 
 			if (GetDrillFieldType(name) == CalcFieldType.eUnKnown)
 			{
@@ -606,7 +606,7 @@ namespace ZalriRix.DrillDown
 					left = MBString.Str_Nxt_Stx(ref col, "|");
 					strColumn = MBString.Str_Nxt_Stx(ref col, Convert.ToString('¥'));
 					strWidth = col;
-					if (Math.Abs((Decimal)(MBString.Str_Num_Val(strLeft) - MBString.Str_Num_Val(left))) <= 45
+					if (Math.Abs(MBString.Str_Num_Val(strLeft) - MBString.Str_Num_Val(left)) <= 45
 						&& strWidth == Alignment)
 					{
 						name = strColumn + " " + name;
