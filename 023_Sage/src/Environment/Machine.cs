@@ -475,7 +475,7 @@ namespace Sage.Environment
 			using (new Diagnostics.ScopeLogger())
 			{
 				//We want to make sure that this is calculated to be the same as what the ditributed plugin installer calculates (if this is being calculated during installation)
-				return Convert.ToInt32((Math.Round((decimal)TotalPhysicalMemoryInBytes() / 1024.0m / 1024.0m / 1024.0m)) * 1024);
+				return Convert.ToInt32((Math.Round(TotalPhysicalMemoryInBytes() / 1024.0m / 1024.0m / 1024.0m)) * 1024);
 			}
 		}
 
