@@ -86,7 +86,7 @@ namespace ZalriRix.HelpViewer {
 
 		/// <summary>Constructor for callers that pass the product edition, whose numbers are those of <see cref="HelpEdition"/></summary>
 		public HelpManager(HelpSystem? helpSystem, Enum helpEdition)
-			: this(helpSystem, helpEdition == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(helpEdition)) {
+			: this(helpSystem, helpEdition == null ? null : (HelpEdition)Convert.ToInt32(helpEdition)) {
 		}
 
 		/// <summary>Constructor for callers that set no help system</summary>
