@@ -101,7 +101,7 @@ namespace ZalriRix.Messaging
 			set
 			{
 				// Callers pass the help edition or the product edition, whose numbers are those of HelpEdition.
-				this._helpEdition = value == null ? (HelpEdition?)null : (HelpEdition)Convert.ToInt32(value);
+				this._helpEdition = value == null ? null : (HelpEdition)Convert.ToInt32(value);
 			}
 		}
 
