@@ -1339,11 +1339,11 @@ namespace ZalriRix.PayrollTax
                                     {
                                         // Regular Oregon state pay uses the employee's own status
                                         // and allowances, with both local flags set to false.
-                                        taxes = TaxTables.Oregon(grossPay, annualNumberPayPeriods, maritalStatus, stateAllowances, (Decimal)federalWithholding, false, false);
+                                        taxes = TaxTables.Oregon(grossPay, annualNumberPayPeriods, maritalStatus, stateAllowances, federalWithholding, false, false);
                                     }
                                     else
                                     {
-                                        taxes = TaxTables.Oregon_PreviousTable(grossPay, annualNumberPayPeriods, maritalStatus, stateAllowances, (Decimal)federalWithholding, false, false);
+                                        taxes = TaxTables.Oregon_PreviousTable(grossPay, annualNumberPayPeriods, maritalStatus, stateAllowances, federalWithholding, false, false);
                                     }
                                 }
                             }

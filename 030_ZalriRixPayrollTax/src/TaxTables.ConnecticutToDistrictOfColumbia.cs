@@ -28,7 +28,7 @@ namespace ZalriRix.PayrollTax
             }
             // Every threshold below is an annual figure, so pay is annualized first. For example,
             // 1000 a week times 52 gives 52000.
-            decimal annualTaxableAmount = grossPay * (decimal)annualNumberPayPeriods;
+            decimal annualTaxableAmount = grossPay * annualNumberPayPeriods;
             // This first pass reads the credit rate and exemption from the gross annual amount,
             // before the exemption is taken off. Later passes read the reduced amount.
             switch (tableNumber)
@@ -39,9 +39,9 @@ namespace ZalriRix.PayrollTax
                     // no step matches and the exemption stays 0.
                     for (int i = 0; i <= 12; i++)
                     {
-                        if (annualTaxableAmount <= 24000m + (decimal)i * 1000m)
+                        if (annualTaxableAmount <= 24000m + i * 1000m)
                         {
-                            exemption = 12000m - (decimal)i * 1000m;
+                            exemption = 12000m - i * 1000m;
                             break;
                         }
                     }
@@ -171,9 +171,9 @@ namespace ZalriRix.PayrollTax
                     // 57000 gives 0.
                     for (int j = 0; j <= 19; j++)
                     {
-                        if (annualTaxableAmount <= 38000m + (decimal)j * 1000m)
+                        if (annualTaxableAmount <= 38000m + j * 1000m)
                         {
-                            exemption = 19000m - (decimal)j * 1000m;
+                            exemption = 19000m - j * 1000m;
                             break;
                         }
                     }
@@ -301,9 +301,9 @@ namespace ZalriRix.PayrollTax
                     // example, 50000 gives 22000, and anything above 72000 gives 0.
                     for (int k = 0; k <= 24; k++)
                     {
-                        if (annualTaxableAmount <= 48000m + (decimal)k * 1000m)
+                        if (annualTaxableAmount <= 48000m + k * 1000m)
                         {
-                            exemption = 24000m - (decimal)k * 1000m;
+                            exemption = 24000m - k * 1000m;
                             break;
                         }
                     }
@@ -436,9 +436,9 @@ namespace ZalriRix.PayrollTax
                     // example, 33000 gives 12000, and anything above 45000 gives 0.
                     for (int l = 0; l <= 15; l++)
                     {
-                        if (annualTaxableAmount <= 30000m + (decimal)l * 1000m)
+                        if (annualTaxableAmount <= 30000m + l * 1000m)
                         {
-                            exemption = 15000m - (decimal)l * 1000m;
+                            exemption = 15000m - l * 1000m;
                             break;
                         }
                     }
@@ -891,9 +891,9 @@ namespace ZalriRix.PayrollTax
                         // the next band gives the 250 plateau.
                         for (int m = 0; m <= 9; m++)
                         {
-                            if (annualTaxableAmount <= 105000m + (decimal)m * 5000m)
+                            if (annualTaxableAmount <= 105000m + m * 5000m)
                             {
-                                recapture = (decimal)m * 25m;
+                                recapture = m * 25m;
                                 break;
                             }
                         }
@@ -909,9 +909,9 @@ namespace ZalriRix.PayrollTax
                         // plateau gives 2950.
                         for (int n = 1; n <= 29; n++)
                         {
-                            if (annualTaxableAmount <= 200000m + (decimal)n * 5000m)
+                            if (annualTaxableAmount <= 200000m + n * 5000m)
                             {
-                                recapture = (decimal)n * 90m + 250m;
+                                recapture = n * 90m + 250m;
                                 break;
                             }
                         }
@@ -926,9 +926,9 @@ namespace ZalriRix.PayrollTax
                         // 3350, and the amount is 3400 above 540000.
                         for (int step = 1; step <= 8; step++)
                         {
-                            if (annualTaxableAmount <= 500000m + (decimal)step * 5000m)
+                            if (annualTaxableAmount <= 500000m + step * 5000m)
                             {
-                                recapture = (decimal)step * 50m + 2950m;
+                                recapture = step * 50m + 2950m;
                                 break;
                             }
                         }
@@ -945,9 +945,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 0; step <= 9; step++)
                         {
-                            if (annualTaxableAmount <= 168000m + (decimal)step * 8000m)
+                            if (annualTaxableAmount <= 168000m + step * 8000m)
                             {
-                                recapture = (decimal)step * 40m;
+                                recapture = step * 40m;
                                 break;
                             }
                         }
@@ -960,9 +960,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 1; step <= 29; step++)
                         {
-                            if (annualTaxableAmount <= 320000m + (decimal)step * 8000m)
+                            if (annualTaxableAmount <= 320000m + step * 8000m)
                             {
-                                recapture = (decimal)step * 140m + 400m;
+                                recapture = step * 140m + 400m;
                                 break;
                             }
                         }
@@ -975,9 +975,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 1; step <= 8; step++)
                         {
-                            if (annualTaxableAmount <= 800000m + (decimal)step * 8000m)
+                            if (annualTaxableAmount <= 800000m + step * 8000m)
                             {
-                                recapture = (decimal)step * 80m + 4600m;
+                                recapture = step * 80m + 4600m;
                                 break;
                             }
                         }
@@ -993,9 +993,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 0; step <= 9; step++)
                         {
-                            if (annualTaxableAmount <= 210000m + (decimal)step * 10000m)
+                            if (annualTaxableAmount <= 210000m + step * 10000m)
                             {
-                                recapture = (decimal)step * 50m;
+                                recapture = step * 50m;
                                 break;
                             }
                         }
@@ -1008,9 +1008,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 1; step <= 29; step++)
                         {
-                            if (annualTaxableAmount <= 400000m + (decimal)step * 10000m)
+                            if (annualTaxableAmount <= 400000m + step * 10000m)
                             {
-                                recapture = (decimal)step * 180m + 500m;
+                                recapture = step * 180m + 500m;
                                 break;
                             }
                         }
@@ -1023,9 +1023,9 @@ namespace ZalriRix.PayrollTax
                     {
                         for (int step = 1; step <= 8; step++)
                         {
-                            if (annualTaxableAmount <= 1000000m + (decimal)step * 10000m)
+                            if (annualTaxableAmount <= 1000000m + step * 10000m)
                             {
-                                recapture = (decimal)step * 100m + 5900m;
+                                recapture = step * 100m + 5900m;
                                 break;
                             }
                         }
@@ -1046,7 +1046,7 @@ namespace ZalriRix.PayrollTax
             // the division only happens when there is tax to spread.
             if (result > decimal.Zero)
             {
-                result /= (decimal)annualNumberPayPeriods;
+                result /= annualNumberPayPeriods;
             }
             else
             {
@@ -1066,7 +1066,7 @@ namespace ZalriRix.PayrollTax
             // Worked example: 40000 a year with status 1 and 2 allowances. 40000 - 3250 = 36750.
             // The bracket tax is 1001 + 11750 * 0.0555 = 1653.13. Subtracting 220 leaves 1433.13,
             // which is about 55.12 per period at 26 periods.
-            decimal annualTaxableAmount = grossPay * (decimal)annualNumberPayPeriods;
+            decimal annualTaxableAmount = grossPay * annualNumberPayPeriods;
             // Codes 1, 3 and 4 take 3250 and codes 2 and 5 take 6500. Any other code takes no
             // deduction. A deduction larger than income can make the amount negative, and that
             // falls into the first branch and yields 0.
@@ -1114,11 +1114,11 @@ namespace ZalriRix.PayrollTax
             }
             // The allowances reduce the tax itself, not the taxable income, so they come after the
             // brackets.
-            result -= (decimal)(numberStateAllowances * 110);
+            result -= numberStateAllowances * 110;
             // A credit larger than the tax returns 0 rather than a negative withholding.
             if (result > decimal.Zero)
             {
-                result /= (decimal)annualNumberPayPeriods;
+                result /= annualNumberPayPeriods;
             }
             else
             {
@@ -1136,10 +1136,10 @@ namespace ZalriRix.PayrollTax
             decimal result = default(decimal);
             // Worked example: 60000 a year with 1 allowance. 60000 - 4150 = 55850. The tax is 2200
             // + 15850 * 0.065 = 3230.25, which is about 269.19 per month at 12 periods.
-            decimal annualTaxableAmount = grossPay * (decimal)annualNumberPayPeriods;
+            decimal annualTaxableAmount = grossPay * annualNumberPayPeriods;
             // Unlike the Delaware method, allowances here reduce taxable income. The remainder is
             // clamped at 0, so the brackets never see a negative amount.
-            annualTaxableAmount -= (decimal)(numberStateAllowances * 4150);
+            annualTaxableAmount -= numberStateAllowances * 4150;
             if (annualTaxableAmount < decimal.Zero)
             {
                 annualTaxableAmount = default(decimal);
@@ -1172,7 +1172,7 @@ namespace ZalriRix.PayrollTax
             }
             // The result cannot be negative here because the amount was clamped to 0 above, so no
             // zero check is applied before dividing.
-            result /= (decimal)annualNumberPayPeriods;
+            result /= annualNumberPayPeriods;
             return result;
         }
     }

@@ -1160,7 +1160,7 @@ namespace ZalriRix.PayrollTax
                         }
                         if (maritalStatus == 3)
                         {
-                            annualHOHAmount = (decimal)5;
+                            annualHOHAmount = 5;
                         }
 
                         annualASAmount = (decimal)4.58;
@@ -1182,7 +1182,7 @@ namespace ZalriRix.PayrollTax
                         }
                         if (maritalStatus == 3)
                         {
-                            annualHOHAmount = (decimal)10;
+                            annualHOHAmount = 10;
                         }
 
                         annualASAmount = (decimal)9.17;
@@ -1204,7 +1204,7 @@ namespace ZalriRix.PayrollTax
                         }
                         if (maritalStatus == 3)
                         {
-                            annualHOHAmount = (decimal)30;
+                            annualHOHAmount = 30;
                         }
 
                         annualASAmount = (decimal)27.50;
@@ -1226,10 +1226,10 @@ namespace ZalriRix.PayrollTax
                         }
                         if (maritalStatus == 3)
                         {
-                            annualHOHAmount = (decimal)60;
+                            annualHOHAmount = 60;
                         }
 
-                        annualASAmount = (decimal)55;
+                        annualASAmount = 55;
 
                     }
                     break;
@@ -1248,10 +1248,10 @@ namespace ZalriRix.PayrollTax
                         }
                         if (maritalStatus == 3)
                         {
-                            annualHOHAmount = (decimal)120;
+                            annualHOHAmount = 120;
                         }
 
-                        annualASAmount = (decimal)110;
+                        annualASAmount = 110;
                     }
                     break;
             } // switch

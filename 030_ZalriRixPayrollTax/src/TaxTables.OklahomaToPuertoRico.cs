@@ -620,7 +620,7 @@ namespace ZalriRix.PayrollTax
 
                 //Use Annual Taxable Income to lookup values from Puerto Rico State Tax Calulations and save in Tax variable                 
                 if (AnnualTaxableIncome <= 9000) //line 6, 0
-                    Tax = (decimal)0;
+                    Tax = 0;
                 else if (AnnualTaxableIncome <= 25000)//lines 7-9, AnnualTaxableIncome x .07 - 630
                     Tax = (AnnualTaxableIncome * 0.07M) - 630M;
                 else if (AnnualTaxableIncome <= 41500)//lines 10-12, AnnualTaxableIncome x .14 - 2380
@@ -713,7 +713,7 @@ namespace ZalriRix.PayrollTax
             decimal netDeduction = decimal.Zero;
 
             //Matches PayrollTaxes.cs
-            decimal _maxDeduction = (decimal)7500;
+            decimal _maxDeduction = 7500;
             decimal _deductionRate = (decimal).1;
             if (numberStateAllowances > 0)
             {
@@ -761,7 +761,7 @@ namespace ZalriRix.PayrollTax
             decimal netDeduction = decimal.Zero;
 
             //Matches PayrollTaxes.cs
-            decimal _maxDeduction = (decimal)7300;
+            decimal _maxDeduction = 7300;
             decimal _deductionRate = (decimal).1;
             if (numberStateAllowances > 0)
             {

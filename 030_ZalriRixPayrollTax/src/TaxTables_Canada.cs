@@ -1053,7 +1053,7 @@ namespace ZalriRix.PayrollTax
                     // of 400 and no disabled dependents, the result is min(400, 600 - 400) = 200.
                     // Each disabled dependent adds 554 to the allowance before it is doubled.
                     S = Math.Min(T4_AnnualBasicProvincialTaxPlusV1ProvincialSurtax,
-                         2 * ((decimal)Ontario_S2 + Y_augmentedAmount) - T4_AnnualBasicProvincialTaxPlusV1ProvincialSurtax);
+                         2 * (Ontario_S2 + Y_augmentedAmount) - T4_AnnualBasicProvincialTaxPlusV1ProvincialSurtax);
                     S = Math.Max(S, decimal.Zero);
                     break;
                 default:
