@@ -90,7 +90,7 @@ namespace ZalriRix.Reporting
                     // each entry is added into intLen, the total header width.
                     while (strTemp2.Length > 0)
                     {
-                        intLen = (int)(((decimal)intLen) + (MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strTemp2, "\t"))));
+                        intLen = (int)(intLen + (MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strTemp2, "\t"))));
                         strTemp1 = MBString.Str_Nxt_Str(2, ref strTemp2, GlobalValues.CrtLnf);
                     }
 
@@ -142,7 +142,7 @@ namespace ZalriRix.Reporting
                     List<string> rstRecordset = rdSet.GetFieldData();
                     intRecordCount = rstRecordset.Count;
 
-                    intCount = (int)MBString.Str_Ins_Cnt(strFld1, ",") + 1;
+                    intCount = MBString.Str_Ins_Cnt(strFld1, ",") + 1;
                     
                     strData = new String[intCount + 1];
 

@@ -74,8 +74,8 @@ namespace ZalriRix.Reporting
                         return;
                     }
                     //See if checking account is specified in Where clause
-                    Fdd = (int)(GlobalValues.RptSql.IndexOf("lgract =") + 1);
-                    ActtypChkNumValue = MBString.Str_Num_Val(GlobalValues.RptSql.Substring((int)(Fdd + 8)));
+                    Fdd = GlobalValues.RptSql.IndexOf("lgract =") + 1;
+                    ActtypChkNumValue = MBString.Str_Num_Val(GlobalValues.RptSql.Substring(Fdd + 8));
                     VldFld = (int)MBString.Str_Num_Val(MiddleMan.GetField(connecSQL, "lgract", "acttyp", ActtypChkNumValue.ToString(), "recnum"));
 
                     // The account's acttyp must equal 1 (checking). Any other type, or an account
@@ -119,8 +119,8 @@ namespace ZalriRix.Reporting
                     // Removes the leading "SELECT" (6 characters) and keeps the field list before
                     // FROM. That list is used for the total-row layout and as GlobalValues.GlbFld.
                     AllFld = GlobalValues.RptSql.Substring(6).Trim();
-                    Lgt = (int)(AllFld.ToUpper().IndexOf("FROM") + 1);
-                    FldAliasStr = AllFld.Substring(0, (int)(Math.Min((AllFld.Length), (Lgt - 1)))).Trim();
+                    Lgt = AllFld.ToUpper().IndexOf("FROM") + 1;
+                    FldAliasStr = AllFld.Substring(0, Math.Min((AllFld.Length), (Lgt - 1))).Trim();
                     GlobalValues.GlbFld = FldAliasStr;
 
                     //Conditions to the Sql statement (order by)
@@ -158,7 +158,7 @@ namespace ZalriRix.Reporting
                     List<string> sqlTbl = new List<string>();
                     RowData rowData = MiddleMan_Extensions.ReadData(connecSQL, OrderStr, false, out FldAliasStr, false, false);
                     sqlTbl = rowData.GetFieldData();
-                    RcdCnt = (int)(sqlTbl.Count);
+                    RcdCnt = sqlTbl.Count;
 
                     // The field count is one more than the number of commas. Itms gets one extra
                     // slot so indexes can start at 1.

@@ -54,7 +54,7 @@ namespace ZalriRix.Reporting
                     // IndexOf returns -1 when "lgract =" is missing. This line then gives 0, and
                     // the account number is read from character 8 of the SQL. Adding 8 skips past
                     // "lgract =" to the value that follows it.
-                    order_position = (int)(GlobalValues.RptSql.IndexOf("lgract =") + 1);
+                    order_position = GlobalValues.RptSql.IndexOf("lgract =") + 1;
                     acc_position = MBString.Str_Num_Val(GlobalValues.RptSql.Substring(order_position + 8));
 
                     AccountingType = (int)MBString.Str_Num_Val(MiddleMan.GetField(conn, "lgract", "acttyp", acc_position.ToString(), "recnum"));

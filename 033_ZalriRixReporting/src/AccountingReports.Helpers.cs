@@ -288,7 +288,7 @@ namespace ZalriRix.Reporting
                 s2 = (lastPeriod.ToString("MMMM yyyy"));
                 // Inclusive month count between the two period dates, in either order; for
                 // example, March to May gives 2 + 1 = 3.
-                intNumberMonths = (int)Math.Abs(((firstPeriod.Year - lastPeriod.Year) * 12) + firstPeriod.Month - lastPeriod.Month);
+                intNumberMonths = Math.Abs(((firstPeriod.Year - lastPeriod.Year) * 12) + firstPeriod.Month - lastPeriod.Month);
                 intNumberMonths++;
             }
 

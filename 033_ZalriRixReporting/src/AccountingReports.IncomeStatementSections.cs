@@ -555,7 +555,7 @@ namespace ZalriRix.Reporting
         {
             // Overload with no drill-down controller; the null is cast so the call resolves to the
             // Controller overload.
-            Rpt02040021(RptLns, (Controller) null);
+            Rpt02040021(RptLns, null);
         }
 
 

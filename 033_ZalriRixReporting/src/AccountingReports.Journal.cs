@@ -413,7 +413,7 @@ namespace ZalriRix.Reporting
                 if (RptCk1 == 1)
                 {
                     // Whole units, as the dollar-only display shows them.
-                    NetChg = (decimal)MBNumber.Rnd_Num(NetChg, 0);
+                    NetChg = MBNumber.Rnd_Num(NetChg, 0);
                 }
             }
         }
@@ -438,7 +438,7 @@ namespace ZalriRix.Reporting
             }
             if (RptCk1 == 1)
             {
-                BegBal = (decimal)MBNumber.Rnd_Num(BegBal, 0);
+                BegBal = MBNumber.Rnd_Num(BegBal, 0);
             }
         }
     }

@@ -578,7 +578,7 @@ namespace ZalriRix.Reporting
         {
             // Calls the overload with no drill-down controller. The cast selects the overload that
             // takes a controller.
-            Rpt02050021(RptLns, (ZalriRix.DrillDown.Controller)null);
+            Rpt02050021(RptLns, null);
         }
     }
 }

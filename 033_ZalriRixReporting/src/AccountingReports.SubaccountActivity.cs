@@ -103,8 +103,8 @@ namespace ZalriRix.Reporting
                     // rewritten so the transaction filter built later uses that range.
                     if (crt_Prd == 0)//YTD was chosen
                     {
-                        tempYear = (Int32)ReportUtilities.GetCurrentFiscalYear();
-                        tempYear2 = (Int32)tempYear;
+                        tempYear = ReportUtilities.GetCurrentFiscalYear();
+                        tempYear2 = tempYear;
                         crt_Prd = 1;
                         crt_Yer = 12;
                         sSel = sSel + ", " + "Year to Date";

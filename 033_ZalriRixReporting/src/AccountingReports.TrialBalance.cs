@@ -100,7 +100,7 @@ public partial class AccountingReports
 			// line is consumed up to CrtLnf.
 			while (header.Length > 0)
 			{
-				lineWidth = (int)((decimal)lineWidth + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref header, "\t")));
+				lineWidth = (int)(lineWidth + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref header, "\t")));
 				headerToken = MBString.Str_Nxt_Str(2, ref header, GlobalValues.CrtLnf);
 			}
 			// This must run before the account loop because the equity account adds it. It can set
@@ -455,7 +455,7 @@ public partial class AccountingReports
 			header = GlobalValues.RptHdr;
 			while (header.Length > 0)
 			{
-				lineWidth = (int)((decimal)lineWidth + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref header, "\t")));
+				lineWidth = (int)(lineWidth + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref header, "\t")));
 				headerToken = MBString.Str_Nxt_Str(2, ref header, GlobalValues.CrtLnf);
 			}
 			decimal priorYearRetainedEarnings = GetPriorYearRetainedEarnings(connection, firstAvailablePostingYear, beginYear);

@@ -71,7 +71,7 @@ namespace ZalriRix.Reporting
                     // Each header entry gives a tab-separated count in its third part. The counts
                     // are summed into Rpt_Flds_sL, which Rpt_Usg_Str receives by ref. Rpt_Wid ends
                     // up holding the last entry's second part.
-                    Rpt_Flds_sL = (int)((decimal)Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
+                    Rpt_Flds_sL = (int)(Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
                     Rpt_Wid = MBString.Str_Nxt_Str(2, ref rptHdr_Wrk, GlobalValues.CrtLnf);
                 }
 
@@ -248,7 +248,7 @@ namespace ZalriRix.Reporting
 
                 while (rptHdr_Wrk.Length > 0)
                 {
-                    Rpt_Flds_sL = (int)((decimal)Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
+                    Rpt_Flds_sL = (int)(Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
                     Rpt_Wid = MBString.Str_Nxt_Str(2, ref rptHdr_Wrk, GlobalValues.CrtLnf);
                 }
 
@@ -402,7 +402,7 @@ namespace ZalriRix.Reporting
 
                 while (rptHdr_Wrk.Length > 0)
                 {
-                    Rpt_Flds_sL = (int)((decimal)Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
+                    Rpt_Flds_sL = (int)(Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
                     Rpt_Wid = MBString.Str_Nxt_Str(2, ref rptHdr_Wrk, GlobalValues.CrtLnf);
                 }
 
@@ -544,7 +544,7 @@ namespace ZalriRix.Reporting
 
                 while (rptHdr_Wrk.Length > 0)
                 {
-                    Rpt_Flds_sL = (int)((decimal)Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
+                    Rpt_Flds_sL = (int)(Rpt_Flds_sL + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref rptHdr_Wrk, "\t")));
                     Rpt_Wid = MBString.Str_Nxt_Str(2, ref rptHdr_Wrk, GlobalValues.CrtLnf);
                 }
 

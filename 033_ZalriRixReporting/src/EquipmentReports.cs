@@ -80,7 +80,7 @@ namespace ZalriRix.Reporting
           // length. RptRws keeps only the last line's remainder.
           while (CalFld.Length > 0)
           {
-            LthRpt = (int)((Decimal)(LthRpt) + UTIL_MBStrings.Str_Num_Val(UTIL_MBStrings.Str_Nxt_Str(3, ref CalFld, "\t")));
+            LthRpt = (int)(LthRpt + UTIL_MBStrings.Str_Num_Val(UTIL_MBStrings.Str_Nxt_Str(3, ref CalFld, "\t")));
             RptRws = UTIL_MBStrings.Str_Nxt_Str(2, ref CalFld, UTIL_Globals.CrtLnf);
           }
 
@@ -381,7 +381,7 @@ namespace ZalriRix.Reporting
           CalFld = UTIL_Globals.RptHdr;
           while (CalFld.Length > 0)
           {
-            LthRpt = (int)((Decimal)(LthRpt) + UTIL_MBStrings.Str_Num_Val(UTIL_MBStrings.Str_Nxt_Str(3, ref CalFld, "\t")));
+            LthRpt = (int)(LthRpt + UTIL_MBStrings.Str_Num_Val(UTIL_MBStrings.Str_Nxt_Str(3, ref CalFld, "\t")));
             RptRws = UTIL_MBStrings.Str_Nxt_Str(2, ref CalFld, UTIL_Globals.CrtLnf);
           }
 

@@ -111,8 +111,8 @@ namespace ZalriRix.Reporting
                 while (TmpRptHdr.Length > 0)
                 {
                     // 'Find the total number of lines in the report header
-                    NumLns = (int)((decimal)NumLns + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str((int)3, ref TmpRptHdr, "\t")));
-                    StringUtilities.MBString.Str_Nxt_Str((int)2, ref TmpRptHdr, GlobalValues.CrtLnf);
+                    NumLns = (int)(NumLns + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref TmpRptHdr, "\t")));
+                    StringUtilities.MBString.Str_Nxt_Str(2, ref TmpRptHdr, GlobalValues.CrtLnf);
                 }
 
                 rv = CBFunctions.Dbs_Qry_Fil("T", Fld_Lst_Len, DataFunctions.GetDataPath(), ref SrhFil_Lst, ref GlobalValues.RptSql, ref ActFld_Lst, ref Fld_Lst_Vls);

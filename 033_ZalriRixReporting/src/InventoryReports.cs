@@ -440,7 +440,7 @@ namespace ZalriRix.Reporting
                                         FldDtl[2] = MiddleMan.GetField(cn, "invloc", "locnme", kvp.Key.ToString(), "recnum");
                                         FldDtl[3] = string.Empty;
                                         FldDtl[4] = string.Empty;
-                                        decimal qtyord = (decimal)kvp.Value;
+                                        decimal qtyord = kvp.Value;
                                         FldDtl[5] = MBString.Str_Fmt_Qty(qtyord);
                                         FldDtl[6] = string.Empty;
                                         ReportUtilities.Rpt_Usg_Str(cn, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*qtyord", RptLns[2], FldDtl, ref Hdr, ref LnCnt, ref GlobalValues.RptHdr);
@@ -1087,7 +1087,7 @@ namespace ZalriRix.Reporting
                                         FldDtl[2] = MiddleMan.GetField(cn, "invloc", "locnme", kvp.Key.ToString(), "recnum");
                                         FldDtl[3] = string.Empty;
                                         FldDtl[4] = string.Empty;
-                                        decimal qtyord = (decimal)kvp.Value;
+                                        decimal qtyord = kvp.Value;
                                         FldDtl[5] = MBString.Str_Fmt_Qty(qtyord);
                                         FldDtl[6] = string.Empty;
                                         ReportUtilities.Rpt_Usg_Str(cn, "invqty*locnum,invqty*locdsc,invqty*qtyonh,invqty*qtyavl,invqty*qtyono,invqty*minstk,invqty*pckqty,invqty*minqty,invqty*qtyord", RptLns[2], FldDtl, ref Hdr, ref LnCnt, ref GlobalValues.RptHdr);

@@ -346,7 +346,7 @@ namespace ZalriRix.Reporting
         /// </summary>
         public static void Rpt05010221(string[] RptLns)
         {
-            Rpt05010221(RptLns, (Controller)null);
+            Rpt05010221(RptLns, null);
         }
     } 
 }

@@ -458,12 +458,12 @@ namespace ZalriRix.Reporting
                     // Rec is 1-based, so Rec[1] is the first column. Columns 3, 4, 9, 10 and 35
                     // are not loaded.
                     ClcPrp[Ndx].RecNum = (int)MBString.Str_Num_Val(Rec[1]);
-                    ClcPrp[Ndx].ClcNme = (String)Rec[2];
+                    ClcPrp[Ndx].ClcNme = Rec[2];
                     ClcPrp[Ndx].DbtAct = MBString.Str_Num_Val(Rec[5]);
                     ClcPrp[Ndx].DbtShp = MBString.Str_Num_Val(Rec[6]);
                     ClcPrp[Ndx].DbtOvh = MBString.Str_Num_Val(Rec[7]);
                     ClcPrp[Ndx].DbtAdm = MBString.Str_Num_Val(Rec[8]);
-                    ClcPrp[Ndx].TaxSte = (String)Rec[11];
+                    ClcPrp[Ndx].TaxSte = Rec[11];
                     ClcPrp[Ndx].TaxLoc = (int)MBString.Str_Num_Val(Rec[12]);
                     ClcPrp[Ndx].TaxTyp = (int)MBString.Str_Num_Val(Rec[13]);
                     // A negative tax type is clamped to 0, so TaxTyp is never below 0.

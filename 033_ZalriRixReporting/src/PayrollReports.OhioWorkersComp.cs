@@ -133,7 +133,7 @@ namespace ZalriRix.Reporting
                     // line. Each pass consumes one line up to CrtLnf.
                     while (uTaxSte.Length > 0)
                     {
-                        rptWdt = (int)((decimal)rptWdt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref uTaxSte, "\t")));
+                        rptWdt = (int)(rptWdt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref uTaxSte, "\t")));
                         MBString.Str_Nxt_Str(2, ref uTaxSte, CrtLnf);
                     }
 
@@ -242,7 +242,7 @@ namespace ZalriRix.Reporting
                                                 // rate 2.5 on 1000.00 gives 25.00. An expmod of 0.9
                                                 // makes it 22.50, and an addmod of 1.1 then makes it
                                                 // 24.75.
-                                                uExpmodAsDecimal = Rnd_Num(pctRate * CdeTxa[empCompCodeArrayPosition] / (decimal)100, 2);
+                                                uExpmodAsDecimal = Rnd_Num(pctRate * CdeTxa[empCompCodeArrayPosition] / 100, 2);
                                                 // The addmod is applied only when an expmod above
                                                 // zero is also set. Rounding to 2 places happens
                                                 // after every multiplication.
@@ -382,7 +382,7 @@ namespace ZalriRix.Reporting
                             // The summary premium is recomputed from the period's total subject
                             // wages, before any modifiers. It can therefore differ from column 7,
                             // which sums the per-check amounts after modifiers and rounding.
-                            rptFields[4] = MBString.Str_Fmt_Num(Rnd_Num(MBString.Str_Num_Val(rptFields[3]) * uTotCst[uChr] / (decimal)100, 2), 0);
+                            rptFields[4] = MBString.Str_Fmt_Num(Rnd_Num(MBString.Str_Num_Val(rptFields[3]) * uTotCst[uChr] / 100, 2), 0);
                             rptFields[5] = MiddleMan.GetField(connection, "wkrcmp", "expmod", CdeUse[uChr].ToString(), "recnum");
                             rptFields[6] = MiddleMan.GetField(connection, "wkrcmp", "addmod", CdeUse[uChr].ToString(), "recnum");
                             rptFields[7] = MBString.Str_Fmt_Num(uCstGrw[uChr], 0);

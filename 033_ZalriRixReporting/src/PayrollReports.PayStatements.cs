@@ -634,7 +634,7 @@ namespace ZalriRix.Reporting
         /// </summary>
         public static void Rpt05010961(string[] RptLns)
         {
-            PayrollReports.Rpt05010961(RptLns, (global::ZalriRix.DrillDown.Controller)null);
+            PayrollReports.Rpt05010961(RptLns, null);
         }
 
 

@@ -70,7 +70,7 @@ namespace ZalriRix.Reporting
 
                     // check for snap shot payroll data
                     //SCR: 10692 - (8/8/2012)
-                    decimal cntSS = (decimal)MiddleMan.Dbs_Qry_Cnt_FromSnapShot(conn, "employ", "", lYear);
+                    decimal cntSS = MiddleMan.Dbs_Qry_Cnt_FromSnapShot(conn, "employ", "", lYear);
                     // No snapshot rows for that year means its payroll was archived, so the report
                     // cannot run.
                     if (cntSS == 0)
@@ -222,7 +222,7 @@ namespace ZalriRix.Reporting
                     lRowCnt = lstRead.Count;
 
                     // get number of columns in result set
-                    lONFSta = (int)MBString.Str_Ins_Cnt(szSQLStr, ",") + 1;
+                    lONFSta = MBString.Str_Ins_Cnt(szSQLStr, ",") + 1;
 
                     // create array for data
 
@@ -531,7 +531,7 @@ namespace ZalriRix.Reporting
                     lRowCnt = lstRead.Count;
 
                     // get number of columns in result set
-                    lONFSta = (int)MBString.Str_Ins_Cnt(szSQLStr, ",") + 1;
+                    lONFSta = MBString.Str_Ins_Cnt(szSQLStr, ",") + 1;
 
                     // create array for data
 

@@ -64,7 +64,7 @@ namespace ZalriRix.Reporting
                     // The employee count is taken from the snapshot for that year. A count of zero
                     // means that year's payroll lives only in its archive and cannot be reported
                     // from here.
-                    decimal decRows = (decimal)MiddleMan.Dbs_Qry_Cnt_FromSnapShot(db, "employ", "", intPY);
+                    decimal decRows = MiddleMan.Dbs_Qry_Cnt_FromSnapShot(db, "employ", "", intPY);
 
                     if (decRows == 0)
                     {
@@ -142,7 +142,7 @@ namespace ZalriRix.Reporting
                         // CurMinder is consumed as it goes, and the loop ends when it is empty.
                         while (CurMinder.Length > 0)
                         {
-                            PgeLen = (int)((decimal)PgeLen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref CurMinder, "\t")));
+                            PgeLen = (int)(PgeLen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref CurMinder, "\t")));
                             RptLin = PgeLen;
                             CurRecord = MBString.Str_Nxt_Str(2, ref CurMinder, ReportManager.GlobalValues.CrtLnf);
                         }

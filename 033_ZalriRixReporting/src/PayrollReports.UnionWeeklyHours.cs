@@ -475,7 +475,7 @@ namespace ZalriRix.Reporting
         {
 
             // Call overload
-            Rpt05010841(RptLns, (Controller)null);
+            Rpt05010841(RptLns, null);
 
         }
 

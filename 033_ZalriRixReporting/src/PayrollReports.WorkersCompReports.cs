@@ -1241,7 +1241,7 @@ namespace ZalriRix.Reporting
 									// Fld_Chk holds every wkrcmp record number, 1-based. A result
 									// of 0 means the code on the time-card line has no wkrcmp row.
 									// The open query is closed before the report is aborted.
-									ch2 = (int) NumberUtilities.MBNumber.Sch_Num_Lng(0, Fld_Chk, ch1, Fld_Chk.GetUpperBound(0));
+									ch2 = NumberUtilities.MBNumber.Sch_Num_Lng(0, Fld_Chk, ch1, Fld_Chk.GetUpperBound(0));
 									if (ch2 > 0)
 									{
 										// An empty state selection accepts every compensation

@@ -100,7 +100,7 @@ namespace ZalriRix.Reporting
                         // from its third tab-separated field to Pen. For example, header lines
                         // whose third fields are 2 and 3 leave Pen at 5. The loop ends only when
                         // FldLst has been fully consumed.
-                        Pen = (int)((decimal)Pen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref FldLst, "\t")));
+                        Pen = (int)(Pen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref FldLst, "\t")));
                         // Pst takes the rest of the line up to the carriage-return/line-feed, so
                         // the next pass starts on the following header line. Its value is not used
                         // afterwards.
@@ -432,7 +432,7 @@ namespace ZalriRix.Reporting
                     FldLst = GlobalValues.RptHdr;
                     while (FldLst.Length > 0)
                     {
-                        Pen = (int)((decimal)Pen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref FldLst, "\t")));
+                        Pen = (int)(Pen + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref FldLst, "\t")));
                         Pst = MBString.Str_Nxt_Str(2, ref FldLst, GlobalValues.CrtLnf);
                     }
 

@@ -117,7 +117,7 @@ namespace ZalriRix.Reporting
 					// count.
 					while (TmpStr2.Length > 0)
 					{
-						OrpRowCnt = (int)((decimal)OrpRowCnt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref TmpStr2, "\t")));
+						OrpRowCnt = (int)(OrpRowCnt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref TmpStr2, "\t")));
 						MBString.Str_Nxt_Str(2, ref TmpStr2, GlobalValues.CrtLnf);
 					}
 
@@ -234,7 +234,7 @@ namespace ZalriRix.Reporting
 							{
 								// The percent complete is cost over total budget, rounded to 2
 								// places. For example, 50,000 / 200,000 gives 25.00.
-								SumFld[10] = NumberUtilities.MBNumber.Rnd_Num((decimal)100 * SumFld[5] / SumFld[9], 2);
+								SumFld[10] = NumberUtilities.MBNumber.Rnd_Num(100 * SumFld[5] / SumFld[9], 2);
 								// Earned revenue is the revised contract times the rounded
 								// percent. For example, 400,000 * 25.00 / 100 gives 100,000.00.
 								SumFld[11] = NumberUtilities.MBNumber.Rnd_Num(SumFld[3] * SumFld[10] / 100, 2);

@@ -97,7 +97,7 @@ namespace ZalriRix.Reporting
 
 					// The first variable value is the labor burden rate. It goes to the
 					// drill-downs and to the labor calculation in Red_Ctm.
-					LopVal = ( decimal )ZalriRix.StringUtilities.MBString.Str_Num_Val( ZalriRix.ReportManager.GlobalValues.VarDta[1] );
+					LopVal = ZalriRix.StringUtilities.MBString.Str_Num_Val(ZalriRix.ReportManager.GlobalValues.VarDta[1]);
 					DrillDown.DDManager.SetLaborBurdenRate( LopVal );
 
 					// ValCnt of -1 makes Red_Chg include open changes, as shown by the "Open

@@ -459,7 +459,7 @@ namespace ZalriRix.Reporting
 							// skipped.
 							if (CstTtl[2] > 0)
 							{
-								CstTtl[5] = MBNumber.Rnd_Num((decimal)100 * CstTtl[4] / CstTtl[2], 2); // Calculate Percent Complete to Budget
+								CstTtl[5] = MBNumber.Rnd_Num(100 * CstTtl[4] / CstTtl[2], 2); // Calculate Percent Complete to Budget
 							}
 
 							// Example: contract 1000, budget 800, cost 400 and invoiced 300.

@@ -111,7 +111,7 @@ namespace ZalriRix.Reporting
                         // Exc holds a comma-separated field list, so the field count is the number
                         // of commas plus one. For "a,b,c" that gives SplCnt 3. strArr is sized
                         // SplCnt + 1 because the row arrays here are read from index 1.
-                        SplCnt = (int)MBString.Str_Ins_Cnt(Exc, ",") + 1;
+                        SplCnt = MBString.Str_Ins_Cnt(Exc, ",") + 1;
 
                         string[] strArr = new string[SplCnt + 1];
                         // No selected jobs is reported as NoRecordsFoundException. The catch below

@@ -65,7 +65,7 @@ namespace ZalriRix.Reporting
                     // of the header text and leaves RptHdr as it was.
                     while (szOrgSeq.Length != 0)
                     {
-                        iLns = (int)((decimal)iLns + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref szOrgSeq, "\t")));
+                        iLns = (int)(iLns + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref szOrgSeq, "\t")));
                         szNblVal = MBString.Str_Nxt_Str(2, ref szOrgSeq, GlobalValues.CrtLnf);
                     }
                     // Saved so that, with one report per subcontract, each new report restarts its

@@ -19,7 +19,7 @@ namespace ZalriRix.Reporting
         public static void Rpt06010121(string[] RptLns)
         {
             // The cast selects the Controller overload, so this call does not recurse into itself.
-            Rpt06010121(RptLns, (Controller)null);
+            Rpt06010121(RptLns, null);
         }
     }
 }

@@ -113,7 +113,7 @@ namespace ZalriRix.Reporting
                     // added up so the header size can be restored after each report end.
                     while (cGetHdr.Length > 0)
                     {
-                        nHdr = (int)decimal.Add(nHdr, (decimal)MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref cGetHdr, "\t")));
+                        nHdr = (int)decimal.Add(nHdr, MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref cGetHdr, "\t")));
                         cHdr = MBString.Str_Nxt_Str(2, ref cGetHdr, GlobalValues.CrtLnf);
                     }
                     nCntLns = nHdr;

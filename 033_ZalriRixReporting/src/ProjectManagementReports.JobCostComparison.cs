@@ -353,7 +353,7 @@ namespace ZalriRix.Reporting
                         // running line position passed to every later print call.
                         while (srchdr.Length > 0)
                         {
-                            recsrc = (int)((decimal)recsrc + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref srchdr, "\t")));
+                            recsrc = (int)(recsrc + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref srchdr, "\t")));
                             rpttte = MBString.Str_Nxt_Str(2, ref srchdr, GlobalValues.CrtLnf);
                         }
 

@@ -199,7 +199,7 @@ namespace ZalriRix.Reporting
                             // Adds up the number in the third tab-separated field of each header
                             // line and consumes the rest of the line up to CrtLnf. The total is
                             // saved in lvInt5 so every job starts from the same header length.
-                            lvInt0 = (int)((decimal)lvInt0 + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lvStr3, "\t")));
+                            lvInt0 = (int)(lvInt0 + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lvStr3, "\t")));
                             lvWhr5 = MBString.Str_Nxt_Str(2, ref lvStr3, GlobalValues.CrtLnf);
                         }
                         lvInt5 = lvInt0;

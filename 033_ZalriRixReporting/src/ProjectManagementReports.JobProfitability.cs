@@ -73,8 +73,8 @@ namespace ZalriRix.Reporting
                 {
                     using (NorveTor.SQL.Connection pConn = DatabaseConnection.singleton.Database.CreateConnection())
                     {
-                        LoDtlLn = (string)ZalriRix.ReportManager.GlobalValues.RptHdr;
-                        DtlPos = (string)ZalriRix.ReportManager.GlobalValues.RptHdr;
+                        LoDtlLn = GlobalValues.RptHdr;
+                        DtlPos = GlobalValues.RptHdr;
                         while (DtlPos.Length > 0)
                         {
                             // Each header entry carries a width followed by a description. The
@@ -132,9 +132,9 @@ namespace ZalriRix.Reporting
                         {
                             // A short caption with a single line break is cut at the "\r" before
                             // the suffix is added, so the suffix stays on the first line.
-                            if (MBString.Str_Ins_Cnt(LoTxAuthJoi, ZalriRix.ReportManager.GlobalValues.CrtLnf) == 1 && ((string)LoTxAuthJoi).Length < 60)
+                            if (MBString.Str_Ins_Cnt(LoTxAuthJoi, ZalriRix.ReportManager.GlobalValues.CrtLnf) == 1 && LoTxAuthJoi.Length < 60)
                             {
-                                LoTxAuthJoi = ((string)LoTxAuthJoi).Remove(((string)LoTxAuthJoi).IndexOf("\r"));
+                                LoTxAuthJoi = LoTxAuthJoi.Remove(LoTxAuthJoi.IndexOf("\r"));
                             }
                             ZalriRix.ReportManager.GlobalValues.RepSel = LoTxAuthJoi + ", Exclude Previous Years";
                         }
@@ -370,23 +370,23 @@ namespace ZalriRix.Reporting
             LsSql = "jobcst.jobnum = " + CurJob.ToString() + " And jobcst.status = 1";
             if (costSelection.Length > 0)
             {
-                LsSql = (string)LsSql + " And " + costSelection;
+                LsSql = LsSql + " And " + costSelection;
             }
-            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*jobcst", "06010221.RPF", (string)LsSql, true);  //  job cost region
+            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*jobcst", "06010221.RPF", LsSql, true);  //  job cost region
             // The status <= 4 and invtyp = 1 limits match the contract billing total.
             LsSql = "acrinv.jobnum = " + CurJob.ToString() + " And acrinv.status <= 4 And acrinv.invtyp = 1";
             if (arSelection.Length > 0)
             {
-                LsSql = (string)LsSql + " And " + arSelection;
+                LsSql = LsSql + " And " + arSelection;
             }
-            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*cntbil", "03010221.RPF", (string)LsSql, true);  //  contract billing region
+            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*cntbil", "03010221.RPF", LsSql, true);  //  contract billing region
 
             LsSql = "srvinv.jobnum = " + CurJob.ToString() + " And srvinv.status <= 4";
             if (serviceSelection.Length > 0)
             {
-                LsSql = (string)LsSql + " And " + serviceSelection;
+                LsSql = LsSql + " And " + serviceSelection;
             }
-            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*srvbil", "11010221.RPF", (string)LsSql, true);  //  service billing region 
+            ZalriRix.ReportManager.ReportUtilities.CodedReportMiracleWorker(RptLns[3], detailRows, mDrillDownController, ref rowNumber, "", "actrec*srvbil", "11010221.RPF", LsSql, true);  //  service billing region 
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace ZalriRix.Reporting
                         costSelection = WhrSql;
                         if (WhrSql.Length > 0)
                         {
-                            LsSql = (string)LsSql + " And " + WhrSql;
+                            LsSql = LsSql + " And " + WhrSql;
                         }
                         string[] pSplitString = new string[] { };
                         ZalriRix.DataAccess.RowData LoRowData = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
@@ -430,7 +430,7 @@ namespace ZalriRix.Reporting
                         foreach (string LoRow in LoRecords)
                         {
                             pSplitString = MBString.ConvertToStringArray(LoRow);
-                            CstTtl = (decimal)CstTtl + MBString.Str_Num_Val(pSplitString[1]);
+                            CstTtl = CstTtl + MBString.Str_Num_Val(pSplitString[1]);
                         }
                         // With RptCk1 set, the period filter above limits the records, and period
                         // 0 records that pass only the date filter are added here. Those period 0
@@ -458,11 +458,11 @@ namespace ZalriRix.Reporting
                             costSelection = WhrSql + PerSelect + "(" + PerYearSql + " Or " + ReportUtilities.GetPeriodZeroCriteria(pConn, "jobcst.actprd") + ")";
                             if (WhrSql != "")
                             {
-                                LsSql = (string)LsSql + " And " + WhrSql + " And jobcst.actprd = 0";
+                                LsSql = LsSql + " And " + WhrSql + " And jobcst.actprd = 0";
                             }
                             else
                             {
-                                LsSql = (string)LsSql + " And jobcst.actprd = 0";
+                                LsSql = LsSql + " And jobcst.actprd = 0";
                             }
 
                             pSplitString = new string[] { };
@@ -471,13 +471,13 @@ namespace ZalriRix.Reporting
                             foreach (string LoRow in LoRecords1)
                             {
                                 pSplitString = MBString.ConvertToStringArray(LoRow);
-                                CstTtl = (decimal)CstTtl + MBString.Str_Num_Val(pSplitString[1]);
+                                CstTtl = CstTtl + MBString.Str_Num_Val(pSplitString[1]);
                             }
                         }
                         // CstTtl is passed by ref and set here. The running totals are only ever
                         // increased, so the caller must clear them between groups.
-                        TtlJobCst = (decimal)TtlJobCst + CstTtl;
-                        GrndTtlJobCst = (decimal)GrndTtlJobCst + CstTtl;
+                        TtlJobCst = TtlJobCst + CstTtl;
+                        GrndTtlJobCst = GrndTtlJobCst + CstTtl;
                         
                         //  Contract Billing
                         TbItmFlds = "acrinv.taxabl,acrinv.nontax,acrinv.subttl";
@@ -491,7 +491,7 @@ namespace ZalriRix.Reporting
                         arSelection = WhrSql;
                         if (WhrSql.Length > 0)
                         {
-                            LsSql = (string)LsSql + " And " + WhrSql;
+                            LsSql = LsSql + " And " + WhrSql;
                         }
 
                         pSplitString = new string[] { };
@@ -507,11 +507,11 @@ namespace ZalriRix.Reporting
                             // tax out either way.
                             if (ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
                             {
-                                CntTtl = ((decimal)CntTtl + MBString.Str_Num_Val(pSplitString[3]));
+                                CntTtl = (CntTtl + MBString.Str_Num_Val(pSplitString[3]));
                             }
                             else
                             {
-                                CntTtl = ((decimal)CntTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
+                                CntTtl = (CntTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
                             }
                         }
                         // The same period 0 add-back as for job costs, applied to contract
@@ -536,11 +536,11 @@ namespace ZalriRix.Reporting
                             arSelection = WhrSql + PerSelect + "(" + PerYearSql + " Or " + ReportUtilities.GetPeriodZeroCriteria(pConn, "acrinv.actper") + ")";
                             if (WhrSql != "")
                             {
-                                LsSql = (string)LsSql + " And " + WhrSql + " And acrinv.actper = 0";
+                                LsSql = LsSql + " And " + WhrSql + " And acrinv.actper = 0";
                             }
                             else
                             {
-                                LsSql = (string)LsSql + " And acrinv.actper = 0";
+                                LsSql = LsSql + " And acrinv.actper = 0";
                             }
 
                             ZalriRix.DataAccess.RowData LoRowData3 = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
@@ -550,16 +550,16 @@ namespace ZalriRix.Reporting
                                 pSplitString = MBString.ConvertToStringArray(LoRow);
                                 if (ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
                                 {
-                                    CntTtl = ((decimal)CntTtl + MBString.Str_Num_Val(pSplitString[3]));
+                                    CntTtl = (CntTtl + MBString.Str_Num_Val(pSplitString[3]));
                                 }
                                 else
                                 {
-                                    CntTtl = ((decimal)CntTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
+                                    CntTtl = (CntTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
                                 }
                             }
                         }
-                        TtlCntBil = (decimal)TtlCntBil + CntTtl;
-                        GrndTtlCntBil = (decimal)GrndTtlCntBil + CntTtl;
+                        TtlCntBil = TtlCntBil + CntTtl;
+                        GrndTtlCntBil = GrndTtlCntBil + CntTtl;
 
                         //  Service Billing
                         TbItmFlds = "srvinv.taxabl,srvinv.nontax,srvinv.invamt";
@@ -573,7 +573,7 @@ namespace ZalriRix.Reporting
                         serviceSelection = WhrSql;
                         if (WhrSql.Length > 0)
                         {
-                            LsSql = (string)LsSql + " And " + WhrSql;
+                            LsSql = LsSql + " And " + WhrSql;
                         }
 
                         pSplitString = new string[] { };
@@ -589,11 +589,11 @@ namespace ZalriRix.Reporting
                             // 3), not a subtotal as contract billing does.
                             if (ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
                             {
-                                SrvTtl = (decimal)(SrvTtl + MBString.Str_Num_Val(pSplitString[3]));
+                                SrvTtl = SrvTtl + MBString.Str_Num_Val(pSplitString[3]);
                             }
                             else
                             {
-                                SrvTtl = (decimal)(SrvTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
+                                SrvTtl = SrvTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]);
                             }
                         }
                         // The same period 0 add-back as for job costs, applied to service billing.
@@ -617,11 +617,11 @@ namespace ZalriRix.Reporting
                             serviceSelection = WhrSql + PerSelect + "(" + PerYearSql + " Or " + ReportUtilities.GetPeriodZeroCriteria(pConn, "srvinv.actper") + ")";
                             if (WhrSql != "")
                             {
-                                LsSql = (string)LsSql + " And " + WhrSql + " And srvinv.actper = 0";
+                                LsSql = LsSql + " And " + WhrSql + " And srvinv.actper = 0";
                             }
                             else
                             {
-                                LsSql = (string)LsSql + " And srvinv.actper = 0";
+                                LsSql = LsSql + " And srvinv.actper = 0";
                             }
 
                             ZalriRix.DataAccess.RowData LoRowData5 = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(pConn, LsSql);
@@ -631,16 +631,16 @@ namespace ZalriRix.Reporting
                                 pSplitString = MBString.ConvertToStringArray(LoRow);
                                 if (ZalriRix.ReportManager.GlobalValues.IsCanadaVersion)
                                 {
-                                    SrvTtl = (decimal)(SrvTtl + MBString.Str_Num_Val(pSplitString[3]));
+                                    SrvTtl = SrvTtl + MBString.Str_Num_Val(pSplitString[3]);
                                 }
                                 else
                                 {
-                                    SrvTtl = (decimal)(SrvTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]));
+                                    SrvTtl = SrvTtl + MBString.Str_Num_Val(pSplitString[1]) + MBString.Str_Num_Val(pSplitString[2]);
                                 }
                             }
                         }
-                        TtlSrvBil = (decimal)(TtlSrvBil + SrvTtl);
-                        GrndTtlSrvBil = (decimal)(GrndTtlSrvBil + SrvTtl);                                              
+                        TtlSrvBil = TtlSrvBil + SrvTtl;
+                        GrndTtlSrvBil = GrndTtlSrvBil + SrvTtl;                                              
                     }
                 }
             }

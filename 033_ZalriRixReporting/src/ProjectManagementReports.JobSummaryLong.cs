@@ -99,14 +99,14 @@ namespace ZalriRix.Reporting
 						// adjusted for types 6-9 below.
 						St[i_1] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(Bdg[CdeCount, i_1] + Chg[CdeCount, i_1]); 
 					}
-					Bms = (decimal)0;
+					Bms = 0;
 					for (int i_2 = 6; i_2 <= 9; i_2++)
 					{
 						// Types 6-9 have no column of their own and are added to the fifth column.
 						// For example, 50 in type 6 and 25 in type 8 make St[5] 75 higher.
 						Bms = Bms + Bdg[CdeCount, i_2] + Chg[CdeCount, i_2];
 					}
-					if (Bms != (decimal)0)
+					if (Bms != 0)
 					{
 
 						// St[5] is parsed back from its formatted text before adding, so the sum
@@ -181,12 +181,12 @@ namespace ZalriRix.Reporting
 						// applies.
 						St[i_3] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(Cst[CdeCount, i_3]);
 					}
-					Cms = (decimal)0;
+					Cms = 0;
 					for (int i_4 = 6; i_4 <= 9; i_4++)
 					{
 						Cms = Cms + Cst[CdeCount, i_4];
 					}
-					if (Cms != (decimal)0)
+					if (Cms != 0)
 					{
 						St[5] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(ZalriRix.StringUtilities.MBString.Str_Num_Val(St[5]) + Cms);
 						Pgr = true;
@@ -254,12 +254,12 @@ namespace ZalriRix.Reporting
 						// 1000 + 100 - 1200 gives -100.
 						St[i_5] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(Bdg[CdeCount, i_5] + Chg[CdeCount, i_5] - Cst[CdeCount, i_5]);
 					}
-					Rms = (decimal)0;
+					Rms = 0;
 					for (int i_6 = 6; i_6 <= 9; i_6++)
 					{
 						Rms = Rms + Bdg[CdeCount, i_6] + Chg[CdeCount, i_6] - Cst[CdeCount, i_6];
 					}
-					if (Rms != (decimal)0)
+					if (Rms != 0)
 					{
 						St[5] = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(Rms + ZalriRix.StringUtilities.MBString.Str_Num_Val(St[5]));
 						Pgr = true;

@@ -203,7 +203,7 @@ namespace ZalriRix.Reporting {
         public static void Rpt06010461(string[] RptLns) {
             // The cast makes the null pick the Controller overload rather than any other
             // two-argument form.
-            Rpt06010461(RptLns, (Controller)null);
+            Rpt06010461(RptLns, null);
         }
         #endregion //End of Rpt06010461
     }

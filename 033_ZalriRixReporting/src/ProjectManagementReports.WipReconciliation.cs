@@ -147,7 +147,7 @@ namespace ZalriRix.Reporting
                         {
                             // One account lookup runs per ledger line, so a period with many lines
                             // makes many extra queries.
-                            actType = (int)StringUtilities.MBString.Str_Num_Val(DataAccess.MiddleMan.GetField((Connection)connection, "lgract", "acttyp", lnData[2], "recnum"));
+                            actType = (int)StringUtilities.MBString.Str_Num_Val(DataAccess.MiddleMan.GetField(connection, "lgract", "acttyp", lnData[2], "recnum"));
                             dbtAmt = StringUtilities.MBString.Str_Num_Val(lnData[3]);
                             crdAmt = StringUtilities.MBString.Str_Num_Val(lnData[4]);
                             lgrAmt = dbtAmt - crdAmt;
@@ -199,7 +199,7 @@ namespace ZalriRix.Reporting
                             jobCstQry = jobCstQry + " and jobcst.status = 1";
 
                             string[] jobCstArray = new string[2];
-                            RowData jobCstData = MiddleMan.ReadData((Connection)connection, jobCstQry);
+                            RowData jobCstData = MiddleMan.ReadData(connection, jobCstQry);
                             List<string> jobCstList = jobCstData.GetFieldData();
                             if (jobCstList.Count > 0)
                             {
@@ -221,7 +221,7 @@ namespace ZalriRix.Reporting
                                 dblAmts[3] = StringUtilities.MBString.Str_Fmt_Cur(totalLgrAmt);   //Convert numerical value to currency format
 
                                 //Temporarily assign any information obtained so far to tmpHdr and rptDtl
-                                ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*recnum,lgrtrn*lgramt,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                                ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*recnum,lgrtrn*lgramt,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                                 //sets the bottm row and causes top to be skipped
                                 invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -236,7 +236,7 @@ namespace ZalriRix.Reporting
                             string eqpCstQry = "Select " + eqpCstscr + " from eqpcst where lgrrec = " + arrLgrRecnum.ToString();
                             eqpCstQry = eqpCstQry + " and eqpcst.status = 1";
                             jobCstArray = new string[2];
-                            jobCstData = MiddleMan.ReadData((Connection)connection, eqpCstQry);
+                            jobCstData = MiddleMan.ReadData(connection, eqpCstQry);
                             jobCstList = jobCstData.GetFieldData();
                             if (jobCstList.Count > 0)
                             {
@@ -251,7 +251,7 @@ namespace ZalriRix.Reporting
                             eqpCstQry = "Select " + eqpRvwScr + " from eqprvw where lgrrec = " + arrLgrRecnum.ToString();
                             eqpCstQry = eqpCstQry + " and eqprvw.status = 1";
                             jobCstArray = new string[2];
-                            jobCstData = MiddleMan.ReadData((Connection)connection, eqpCstQry);
+                            jobCstData = MiddleMan.ReadData(connection, eqpCstQry);
                             jobCstList = jobCstData.GetFieldData();
                             if (jobCstList.Count > 0)
                             {
@@ -274,7 +274,7 @@ namespace ZalriRix.Reporting
                                 dblAmts[3] = StringUtilities.MBString.Str_Fmt_Cur(totalLgrAmt);   //Convert numerical value to currency format
 
                                 //Temporarily assign any information obtained so far to tmpHdr and rptDtl
-                                ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*recnum,lgrtrn*lgramt,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                                ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*recnum,lgrtrn*lgramt,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                                 //sets the bottm row and causes top to be skipped
                                 invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -290,7 +290,7 @@ namespace ZalriRix.Reporting
                     tmpHdr = "Select " + strScr + " from jobcst where jobcst.cstamt <> 0 And jobcst.actprd = " + intPrd.ToString() + " And jobcst.postyr = " + intYr.ToString() + " And jobcst.srcnum = 31";
 
                     lnData = new string[3];
-                    jetData = MiddleMan.ReadData((Connection)connection, tmpHdr);
+                    jetData = MiddleMan.ReadData(connection, tmpHdr);
                     // The list is cleared before it is replaced by a new result.
                     returnedData.Clear();
                     returnedData = jetData.GetFieldData();
@@ -299,9 +299,9 @@ namespace ZalriRix.Reporting
                         outputData = true;
                         // A heading line and a caption are printed before the first detail row of
                         // each outside-ledger section. A section with no rows prints neither.
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         dblAmts[1] = "Job cost entered outside of ledger";
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         foreach (string dataRow in returnedData)
                         {
                             lnData = StringUtilities.MBString.ConvertToStringArray(dataRow);
@@ -310,7 +310,7 @@ namespace ZalriRix.Reporting
                             // comparison loop.
                             dblAmts[1] = lnData[1];
                             dblAmts[2] = StringUtilities.MBString.Str_Fmt_Cur(StringUtilities.MBString.Str_Num_Val(lnData[2]));
-                            ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                             //sets the bottm row and causes top to be skipped
                             invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[4] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -322,21 +322,21 @@ namespace ZalriRix.Reporting
                     tmpHdr = "Select " + strScr + " from eqpcst where eqpcst.cstamt <> 0 And eqpcst.actprd = " + intPrd.ToString() + " And eqpcst.postyr = " + intYr.ToString() + " And eqpcst.srcnum = 32";
 
                     lnData = new string[3];
-                    jetData = MiddleMan.ReadData((Connection)connection, tmpHdr);
+                    jetData = MiddleMan.ReadData(connection, tmpHdr);
                     returnedData.Clear();
                     returnedData = jetData.GetFieldData();
                     if (returnedData.Count > 0)
                     {
                         outputData = true;
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         dblAmts[1] = "Equipment cost entered outside of ledger";
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         foreach (string dataRow in returnedData)
                         {
                             lnData = StringUtilities.MBString.ConvertToStringArray(dataRow);
                             dblAmts[1] = lnData[1];
                             dblAmts[2] = StringUtilities.MBString.Str_Fmt_Cur(StringUtilities.MBString.Str_Num_Val(lnData[2]));
-                            ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn.recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn.recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                             //sets the bottm row and causes top to be skipped
                             invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[4] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -348,21 +348,21 @@ namespace ZalriRix.Reporting
                     tmpHdr = "Select " + strScr + " from eqprvw where eqprvw.rvnamt <> 0 And eqprvw.actprd = " + intPrd.ToString() + " And eqprvw.postyr = " + intYr.ToString() + " And eqprvw.srcnum = 33";
 
                     lnData = new string[3];
-                    jetData = MiddleMan.ReadData((Connection)connection, tmpHdr);
+                    jetData = MiddleMan.ReadData(connection, tmpHdr);
                     returnedData.Clear();
                     returnedData = jetData.GetFieldData();
                     if (returnedData.Count > 0)
                     {
                         outputData = true;
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         dblAmts[1] = "Equipment revenue entered outside of ledger";
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         foreach (string dataRow in returnedData)
                         {
                             lnData = StringUtilities.MBString.ConvertToStringArray(dataRow);
                             dblAmts[1] = lnData[1];
                             dblAmts[2] = StringUtilities.MBString.Str_Fmt_Cur(StringUtilities.MBString.Str_Num_Val(lnData[2]));
-                            ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn.recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn.recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                             //sets the bottm row and causes top to be skipped
                             invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[4] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -375,10 +375,10 @@ namespace ZalriRix.Reporting
                     if (!outputData)
                     {
                         //no data
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "", RptLns[5], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);   //one single blank line is printed
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[5], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);   //one single blank line is printed
                     }
                     ///Print and Export reports
-                    ReportUtilities.Rpt_End_Rpt((Connection)connection, ref rpthdr);
+                    ReportUtilities.Rpt_End_Rpt(connection, ref rpthdr);
 
                 } //using
             } //Try
@@ -510,7 +510,7 @@ namespace ZalriRix.Reporting
                         //Loop through to collect each transaction and accumulate dbt/crd/lgr amts
                         while (recnum == fieldData)
                         {
-                            string getAccountData = ZalriRix.DataAccess.MiddleMan.GetField((NorveTor.SQL.Connection)connection, "LgrAct", "acttyp,csttyp", lnData[2], "recnum");
+                            string getAccountData = ZalriRix.DataAccess.MiddleMan.GetField(connection, "LgrAct", "acttyp,csttyp", lnData[2], "recnum");
                             // The lookup returns both fields in one tab-separated string. They are
                             // read in order: account type first, then cost type.
                             actType = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref getAccountData, "\t"));
@@ -563,7 +563,7 @@ namespace ZalriRix.Reporting
                             jobCstQry = jobCstQry + " and jobcst.status = 1";
 
                             string[] jobCstArray = new string[3];
-                            RowData jobCstData = MiddleMan.ReadData((NorveTor.SQL.Connection)connection, jobCstQry);
+                            RowData jobCstData = MiddleMan.ReadData(connection, jobCstQry);
                             List<string> jobCstList = jobCstData.GetFieldData();
                             if (jobCstList.Count > 0)
                             {
@@ -593,7 +593,7 @@ namespace ZalriRix.Reporting
                                     //If there is a cost type specified
                                     if (matchCounter > 0)
                                     {
-                                        string getCstTypes = ZalriRix.DataAccess.MiddleMan.GetField((NorveTor.SQL.Connection)connection, "csttyp", "typnme", matchCounter.ToString(), "recnum");
+                                        string getCstTypes = ZalriRix.DataAccess.MiddleMan.GetField(connection, "csttyp", "typnme", matchCounter.ToString(), "recnum");
                                         //it is found in the table
                                         if (!string.IsNullOrEmpty(getCstTypes))
                                         {
@@ -614,7 +614,7 @@ namespace ZalriRix.Reporting
                                     // typed rows and the unpadded default for type 0.
                                     dblAmts[2] = cstTypeName;
                                     //Temporarily assign any information obtained so far to tmpHdr and rptDtl
-                                    ReportUtilities.Rpt_Usg_Str((NorveTor.SQL.Connection)connection, "lgrtrn*recnum,lgrtrn*csttyp,lgrtrn*lgramt,jobcst*csttyp,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                                    ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*recnum,lgrtrn*csttyp,lgrtrn*lgramt,jobcst*csttyp,jobcst*cstamt", RptLns[1], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                                     //sets the bottm row and causes top to be skipped
                                     invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -629,21 +629,21 @@ namespace ZalriRix.Reporting
                     tmpHdr = "Select " + strScr + " from jobcst where jobcst.cstamt <> 0 And jobcst.actprd = " + intPrd.ToString() + " And jobcst.postyr = " + intYr.ToString() + " And jobcst.srcnum = 31";
 
                     lnData = new string[3];
-                    jetData = MiddleMan.ReadData((Connection)connection, tmpHdr);
+                    jetData = MiddleMan.ReadData(connection, tmpHdr);
                     returnedData.Clear();
                     returnedData = jetData.GetFieldData();
                     if (returnedData.Count > 0)
                     {
                         outputData = true;
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[2], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         dblAmts[1] = "Job cost entered outside of ledger";
-                        ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                        ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*cstdsc", RptLns[3], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
                         foreach (string dataRow in returnedData)
                         {
                             lnData = MBString.ConvertToStringArray(dataRow);
                             dblAmts[1] = lnData[1];
                             dblAmts[2] = MBString.Str_Fmt_Cur(MBString.Str_Num_Val(lnData[2]));
-                            ReportUtilities.Rpt_Usg_Str((Connection)connection, "lgrtrn*recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
+                            ReportUtilities.Rpt_Usg_Str(connection, "lgrtrn*recnum,jobcst*cstamt", RptLns[4], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);
 
                             //sets the bottm row and causes top to be skipped
                             invalidWIP = ReportUtilities.GetBottomDetailRows(RptLns[4] + GlobalValues.CrtLnf, rpthdr, ref rptLvl);
@@ -654,10 +654,10 @@ namespace ZalriRix.Reporting
                     if (!outputData)
                     {
                         //no data
-                        ReportUtilities.Rpt_Usg_Str((NorveTor.SQL.Connection)connection, "", RptLns[5], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);   //one single blank line is printed
+                        ReportUtilities.Rpt_Usg_Str(connection, "", RptLns[5], dblAmts, ref rpthdr, ref rptWid, ref GlobalValues.RptHdr);   //one single blank line is printed
                     }
                     ///Print and Export reports
-                    ReportUtilities.Rpt_End_Rpt((NorveTor.SQL.Connection)connection, ref rpthdr);
+                    ReportUtilities.Rpt_End_Rpt(connection, ref rpthdr);
 
                 } //using
             } //Try

@@ -296,7 +296,7 @@ namespace ZalriRix.Reporting
                                     // billed gives 40.
                                     if ((DxBudget[0] + DxTmt[0]) > 0)
                                     {
-                                        FRptData[6] = MBString.Str_Fmt_Num(((decimal)(100) * DxBillAmt[0]) / (DxBudget[0] + DxTmt[0]));
+                                        FRptData[6] = MBString.Str_Fmt_Num((100 * DxBillAmt[0]) / (DxBudget[0] + DxTmt[0]));
                                         // This formula string is passed along with the values so
                                         // the report can recalculate the percent column from its
                                         // other columns.
@@ -340,7 +340,7 @@ namespace ZalriRix.Reporting
                             // detail lines.
                             if ((DxTotal[1] + DxTotal[2]) > 0)
                             {
-                                FRptData[4] = MBString.Str_Fmt_Cur(((decimal)(100) * DxTotal[3]) / (DxTotal[1] + DxTotal[2]));
+                                FRptData[4] = MBString.Str_Fmt_Cur((100 * DxTotal[3]) / (DxTotal[1] + DxTotal[2]));
                                 FJobLns = "acrinv*percnt" + GlobalValues.CHR164 + "(100*" + GlobalValues.CHR167 + "acrinv*billamt" + GlobalValues.CHR167 + ")/(" + GlobalValues.CHR167 + "acrinv*budget" + GlobalValues.CHR167 + "+" + GlobalValues.CHR167 + "acrinv*change" + GlobalValues.CHR167 + ")";
                             }
                             else

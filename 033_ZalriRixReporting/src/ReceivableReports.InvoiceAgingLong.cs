@@ -202,7 +202,7 @@ namespace ZalriRix.Reporting
                                     Invoice_Aging_Lng_ActPrd(conn, ref Dtl_Amt, ref Tot_Amt, FlsArr, Prd_Num, ref CurJb_Num, wc);
                                     // Invoices whose computed amount is zero are skipped without
                                     // printing. The skip still advances the row counter.
-                                    if (Math.Abs(CurJb_Num) > (decimal)0)
+                                    if (Math.Abs(CurJb_Num) > 0)
                                     {
                                         if (!Invoice_Aging_Lng_Prt_Rcd(conn, RowFlds, ref FlsArr, Add_Whr, RptLns, ref Hdr_Stg, ref Stl_Lgh, ref ZalriRix.ReportManager.GlobalValues.RptHdr, ref detailRecsCounter, rowsArray, ref CurCln_Num, ref Fst_Job, Dtl_Amt, Tot_Amt, Ttl, ref mDrillDownController, ref Btm_Dtl, ref DtlRow))
                                         {
@@ -274,7 +274,7 @@ namespace ZalriRix.Reporting
                                             FlsArr[3] = FlsArr[12]; //use the aging date instead of the actual date, before we age it.
                                         }
                                         Invoice_Aging_Lng_ActPrd(conn, ref Dtl_Amt, ref Tot_Amt, FlsArr, Prd_Num, ref CurJb_Num, wc);
-                                        if (Math.Abs(CurJb_Num) > (decimal)0)
+                                        if (Math.Abs(CurJb_Num) > 0)
                                         {
                                             // The job header is printed only once, and only when
                                             // the job's first non-zero invoice is found. Jobs
@@ -378,7 +378,7 @@ namespace ZalriRix.Reporting
                                                 FlsArr[3] = FlsArr[12]; //use the aging date instead of the actual date, before we age it.
                                             }
                                             Invoice_Aging_Lng_ActPrd(conn, ref Dtl_Amt, ref Tot_Amt, FlsArr, Prd_Num, ref CurJb_Num, wc);
-                                            if (Math.Abs(CurJb_Num) > (decimal)0)
+                                            if (Math.Abs(CurJb_Num) > 0)
                                             {
                                                 if (Cln_Brk == 0)
                                                 {

@@ -135,7 +135,7 @@ namespace ZalriRix.Reporting
 
 
 						Count = DbRes.Count;
-						FldCount = (int)(MBString.Str_Ins_Cnt(P, ",") + 1);
+						FldCount = MBString.Str_Ins_Cnt(P, ",") + 1;
 						
 						string[] DVals = new string[FldCount + 1];
 

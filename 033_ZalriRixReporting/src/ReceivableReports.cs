@@ -636,10 +636,10 @@ namespace ZalriRix.Reporting
             // between the two reports.
             for (int c = 0; c <= 10; c++)
             {
-                SubTtl[Lvl, c] = (decimal)0;
+                SubTtl[Lvl, c] = 0;
                 if (Lvl == 2)
                 {
-                    SubTtl[1, c] = (decimal)0;
+                    SubTtl[1, c] = 0;
                 }
             }
 

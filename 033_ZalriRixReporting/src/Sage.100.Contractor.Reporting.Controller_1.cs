@@ -144,7 +144,7 @@ namespace ZalriRix.Reporting
                     // Adds up the number in the third tab-separated field of each header line. The
                     // total seeds both the line counter and the running count passed by reference
                     // to every print call.
-                    sendprdamt = (int)((decimal)sendprdamt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strPrd, "\t")));
+                    sendprdamt = (int)(sendprdamt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strPrd, "\t")));
                     MBString.Str_Nxt_Str(2, ref strPrd, GlobalValues.CrtLnf);
                 }
 
@@ -491,7 +491,7 @@ namespace ZalriRix.Reporting
                 // which is passed on to the line printer.
                 while (strRCt.Length > 0)
                 {
-                    lngPrdNum = (int)((decimal)lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strRCt, "\t")));
+                    lngPrdNum = (int)(lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strRCt, "\t")));
                     strPrd = MBString.Str_Nxt_Str(2, ref strRCt, GlobalValues.CrtLnf);
                 }
 
@@ -598,7 +598,7 @@ namespace ZalriRix.Reporting
 
                 while (strRCt.Length > 0)
                 {
-                    lngPrdNum = (int)((decimal)lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strRCt, "\t")));
+                    lngPrdNum = (int)(lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strRCt, "\t")));
                     strPrd = MBString.Str_Nxt_Str(2, ref strRCt, GlobalValues.CrtLnf);
                 }
 
@@ -714,7 +714,7 @@ namespace ZalriRix.Reporting
 
                 while (strPrd.Length > 0)
                 {
-                    lngPrdNum = (int)((decimal)lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strPrd, "\t")));
+                    lngPrdNum = (int)(lngPrdNum + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref strPrd, "\t")));
                     MBString.Str_Nxt_Str(2, ref strPrd, GlobalValues.CrtLnf);
                 }
 

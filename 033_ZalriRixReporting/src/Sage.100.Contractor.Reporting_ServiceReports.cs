@@ -357,7 +357,7 @@ namespace ZalriRix.Reporting
 		public static void Rpt11010421(string[] RptLns)
 		{
 			// Runs the report without drill-down support.
-			Rpt11010421(RptLns, (ZalriRix.DrillDown.Controller)null);
+			Rpt11010421(RptLns, null);
 		}
 	}
 }

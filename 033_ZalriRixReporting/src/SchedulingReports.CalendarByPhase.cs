@@ -70,8 +70,8 @@ namespace ZalriRix.Reporting
                         throw new CustomErrorException("Schedule Calendar requires a valid date range.");
                     }
 
-                    StrDte = (int)MBDate.Date2Num(ReportObjects.Selection1[3]);
-                    EndDte = (int)MBDate.Date2Num(ReportObjects.Selection2[3]);
+                    StrDte = MBDate.Date2Num(ReportObjects.Selection1[3]);
+                    EndDte = MBDate.Date2Num(ReportObjects.Selection2[3]);
 
                     // Date2Num gives 0 for a date it cannot convert, so 0 is treated as a bad
                     // range, just as a failed MbIsDate check is.

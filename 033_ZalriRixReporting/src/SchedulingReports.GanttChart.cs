@@ -143,7 +143,7 @@ namespace ZalriRix.Reporting
                                 {
                                     // Other views step back one day at a time until Num2Day
                                     // returns 0, so the first page starts on that weekday.
-                                    while ((int)MBDate.Num2Day(iStrDte) != 0)
+                                    while (MBDate.Num2Day(iStrDte) != 0)
                                     {
                                         iStrDte--;
                                     }
@@ -243,7 +243,7 @@ namespace ZalriRix.Reporting
                                                 GanttNewPrtObj(iWdtLne, iTxtTop, iNotLft, GlobalValues.ObjDta[DfltIx].Width, GlobalValues.ObjDta[DfltIx].Height, dTaskNum.ToString());
                                                 // Task names start after the task-number column,
                                                 // spaced by 1.5 times the widest name width.
-                                                iNotLft += (int)((decimal)xVal2 * 1.5M);   // Add some space
+                                                iNotLft += (int)(xVal2 * 1.5M);   // Add some space
                                                 iTxtTop = iTopLne;
 
                                                 // While text spans into the chart, shorten the string
@@ -508,8 +508,8 @@ namespace ZalriRix.Reporting
                 int iPageWdt = (int)(GlobalValues.PgeWdt * 100);
                 
                 // Reset the actual value
-                GlobalValues.ObjDta[iDfltIx].Width = (int)(GlobalValues.ObjDta[iDfltIx].Width * (float) ((float)iPaperSizeX / (GlobalValues.PgeWdt * 100)));
-                GlobalValues.ObjDta[iDfltIx].Height = (int)(GlobalValues.ObjDta[iDfltIx].Height * (float) ((float)iPaperSizeY / (GlobalValues.PgeHgt * 100)));
+                GlobalValues.ObjDta[iDfltIx].Width = (int)(GlobalValues.ObjDta[iDfltIx].Width * (float) (iPaperSizeX / (GlobalValues.PgeWdt * 100)));
+                GlobalValues.ObjDta[iDfltIx].Height = (int)(GlobalValues.ObjDta[iDfltIx].Height * (float) (iPaperSizeY / (GlobalValues.PgeHgt * 100)));
 
                 // Get the printer width and height
                 GlobalValues.PgeWdt = (float)PrinterSetup.GetPrinterWidth() / 100;
@@ -563,7 +563,7 @@ namespace ZalriRix.Reporting
                     if (Item.Left > 96)
                     {
                         // Reset to % of new scale.
-                        Item.Left = (int)((GlobalValues.PgeWdt * 100) * ((float)((float)Item.Left / (float)iPageWdt)));
+                        Item.Left = (int)((GlobalValues.PgeWdt * 100) * ((float)(Item.Left / (float)iPageWdt)));
                     }
 
                     // Add to the height and width of a box or line, as the case may be with most lines.
@@ -824,7 +824,7 @@ namespace ZalriRix.Reporting
         /// <param name="RptLns"></param>
         public static void Rpt10010721(string[] RptLns)
         {
-            Rpt10010721(RptLns, (Controller)null);
+            Rpt10010721(RptLns, null);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace ZalriRix.Reporting
 					// can restart from it.
 					while (0 < L.Length)
 					{
-						iPgeCnt = (int)((decimal)iPgeCnt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref L, "\t"))); 
+						iPgeCnt = (int)(iPgeCnt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref L, "\t"))); 
 						PrgNme = MBString.Str_Nxt_Str(2, ref L, GlobalValues.CrtLnf);
 					}
 					nFlds = iPgeCnt;
@@ -313,7 +313,7 @@ namespace ZalriRix.Reporting
                                     dec2 = FinDte - StrDte + 1; dec1 = MaxDte - StrDte + 1;
                                     if (dec1 > 0)
                                     {
-                                        FD[1] = MBString.Str_Fmt_Num((decimal)(CurDte - StrDte) / dec1 * 100);
+                                        FD[1] = MBString.Str_Fmt_Num((CurDte - StrDte) / dec1 * 100);
                                         if (MBString.Str_Num_Val(FD[10]) > 100) { FD[1] = MBString.Str_Fmt_Num(100); }
                                     }
                                     else
@@ -397,7 +397,7 @@ namespace ZalriRix.Reporting
 
 		public static void Rpt10010647(string[] RptLns, bool todayOnly, bool tommorrowOnly)
 		{
-			Rpt10010647(RptLns, todayOnly, tommorrowOnly, (DrillDown.Controller)null);
+			Rpt10010647(RptLns, todayOnly, tommorrowOnly, null);
 		}
 	}
 }

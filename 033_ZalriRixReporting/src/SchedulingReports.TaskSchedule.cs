@@ -118,7 +118,7 @@ namespace ZalriRix.Reporting
                     RowData result = MiddleMan_Extensions.ReadData(conn, "Select " + SQLStr + " from schlin " + SQLPart, false, out RecFldNames, false, false);
                     List<string> Rep_Dta = result.GetFieldData();
                     int RepCnt = Rep_Dta.Count;
-                    int FldCnt = (int)MBString.Str_Ins_Cnt(RecFldNames, ",") + 1;
+                    int FldCnt = MBString.Str_Ins_Cnt(RecFldNames, ",") + 1;
                     string[] numberedFields = new string[FldCnt + 1];
                     #region Check for no records
                     // An empty result sets the stop light and throws NoRecordsFoundException. That

@@ -95,7 +95,7 @@ namespace ZalriRix.Reporting
                     case 4:
                         // A day-of-week value of 0 from Num2Day marks the start of a week, which
                         // gets a date label and a taller grid line.
-                        if ((int)DateUtilities.MBDate.Num2Day(i + FstDay) == 0)
+                        if (DateUtilities.MBDate.Num2Day(i + FstDay) == 0)
                         {
                             B = day + MBString.Dte_Mth_Nme(month, 3);//Day of the month and Month in letters
                             B = ResizeText(B, Lft, width);
@@ -108,7 +108,7 @@ namespace ZalriRix.Reporting
                         B = dateTime2.DayOfWeek.ToString().Substring(0, 1);
                         Lft += 2;
                         GanttNewPrtObj(Fnz, Top, Lft, width, height, B);
-                        if ((int)DateUtilities.MBDate.Num2Day(i + FstDay) == 0)
+                        if (DateUtilities.MBDate.Num2Day(i + FstDay) == 0)
                         {
                             // At the start of a week, the date with a two-digit year is placed 13
                             // units above the day initials, on a second header row.
@@ -215,7 +215,7 @@ namespace ZalriRix.Reporting
                 // Today's date gets a full height line
                 num = TopSet + PctHgt;
             }
-            else if (isByYear || (int)DateUtilities.MBDate.Num2Day(ItmCnt + FstDay) == 0)
+            else if (isByYear || DateUtilities.MBDate.Num2Day(ItmCnt + FstDay) == 0)
             {
                 num = TopSet + PctHgt - 25;
             }

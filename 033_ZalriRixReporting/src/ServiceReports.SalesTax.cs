@@ -319,7 +319,7 @@ namespace ZalriRix.Reporting
                                 }
                                 isNewTaxDistrict = true;
 
-                                int dist = (int)(c.TaxDistrict);
+                                int dist = c.TaxDistrict;
                                 if (dist > 0) {
                                     // Collects tax details from every invoice of this district,
                                     // across both sources, ordered by entity and rate.

@@ -66,7 +66,7 @@ namespace ZalriRix.Reporting
                     // only the last name read.
                     while (headerText.Length > 0)
                     {
-                        lenRptHeader = (int)((decimal)lenRptHeader + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref headerText, "\t")));
+                        lenRptHeader = (int)(lenRptHeader + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref headerText, "\t")));
                         RptHeader = StringUtilities.MBString.Str_Nxt_Str(2, ref headerText, GlobalValues.CrtLnf);
                     }
 
@@ -412,7 +412,7 @@ namespace ZalriRix.Reporting
                     TmpRptFtr = GlobalValues.RptHdr;
                     while (TmpRptFtr.Length > 0)
                     {
-                        FtrLng = (int)((decimal)FtrLng + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref TmpRptFtr, "\t")));
+                        FtrLng = (int)(FtrLng + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref TmpRptFtr, "\t")));
                         RptFtr = StringUtilities.MBString.Str_Nxt_Str(2, ref TmpRptFtr, GlobalValues.CrtLnf);
                     }
 

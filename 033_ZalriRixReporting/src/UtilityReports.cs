@@ -1411,7 +1411,7 @@ namespace ZalriRix.Reporting
 
 						RowData data = dbConnection.ReadData(sqlStmt, false, out WrkStr, false, false);
 						List<string> fieldData = data.GetFieldData();
-						xWrkTot = (int)fieldData.Count;
+						xWrkTot = fieldData.Count;
 						
 						//   Skip this runsheet if there are no records to report.
 						if (fieldData.Count == 0)
