@@ -69,7 +69,7 @@ namespace ZalriRix.ReportManager
             {
                 index = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref strLinNum, ","));
                 lineText = strRptLns[index];
-                totalHeight = (int)(((decimal)totalHeight) + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lineText, "\t")));
+                totalHeight = (int)(totalHeight + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref lineText, "\t")));
             }
             int detailIndex = Rpt_Fnd_Det(GlobalValues.DspPgn, GlobalValues.ObjDta);
             if (detailIndex > 0)
@@ -93,7 +93,7 @@ namespace ZalriRix.ReportManager
         /// </summary>
         private static int ConvertPixels(int pixels)
         {
-            return (int)((decimal)pixels / 96m * 100m);
+            return (int)(pixels / 96m * 100m);
         }
 
         /// <summary>

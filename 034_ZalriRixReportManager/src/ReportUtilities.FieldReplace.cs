@@ -542,7 +542,7 @@ namespace ZalriRix.ReportManager
             {
                 RowWid = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Stx(ref LinNum, ","));
                 RptOrp = RptLns[RowWid];
-                CumMrg = (int)((decimal)CumMrg + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref RptOrp, "\t")));
+                CumMrg = (int)(CumMrg + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref RptOrp, "\t")));
             }
             Rpt_Pge_Fed(connection, CumMrg, RptHdr, ref DtlTxt, ref TxtHgt);
         }

@@ -748,7 +748,7 @@ namespace ZalriRix.ReportManager
 
                     if (pos > 0)
                     {
-                        String tempCexp = cExp.Substring((Int32)pos - 1);
+                        String tempCexp = cExp.Substring(pos - 1);
                         String expression = MBString.Str_Nxt_Str(3, ref tempCexp, "\t");
                         String originalExpression = expression;
 

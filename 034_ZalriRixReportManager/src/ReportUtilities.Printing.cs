@@ -55,8 +55,8 @@ namespace ZalriRix.ReportManager
                             // for RptPgn only being incremented inside Prt_Rvw. A remainder of 0
                             // means the last column, so with 3 columns the pages after 2, 3 and 5
                             // land in columns 3, 1 and 3.
-                            _columnPos = (int)((GlobalValues.RptPgn + 1) % PageCntW);
-                            if (_columnPos == 0) _columnPos = (int)PageCntW;
+                            _columnPos = (GlobalValues.RptPgn + 1) % PageCntW;
+                            if (_columnPos == 0) _columnPos = PageCntW;
                         }
                         else _columnPos = 1;
                         if (PageCntH > 1)
@@ -65,9 +65,9 @@ namespace ZalriRix.ReportManager
                             // With a grid that is several columns wide, it is turned into a row
                             // number by integer division. For example, with 3 columns and 2 rows,
                             // position 5 gives (5-1)/3+1, which is row 2.
-                            _rowPos = (int)((GlobalValues.RptPgn + 1) % PageCntT);
-                            if (_rowPos == 0) _rowPos = (int)PageCntT;
-                            if (PageCntW > 1) _rowPos = ((int)_rowPos - 1) / (int)PageCntW + 1;
+                            _rowPos = (GlobalValues.RptPgn + 1) % PageCntT;
+                            if (_rowPos == 0) _rowPos = PageCntT;
+                            if (PageCntW > 1) _rowPos = (_rowPos - 1) / PageCntW + 1;
                         }
                         else _rowPos = 1;
 
@@ -571,19 +571,19 @@ namespace ZalriRix.ReportManager
                                                         // Layout units are converted into hundredths of an
                                                         // inch by multiplying by 100/96, so 96 becomes 100.
                                                         // The sheet offset is added after the conversion.
-                                                        textX = (int)Math.Floor((decimal)textX / 96m * 100m) + _offsetX;
-                                                        rowTop = (int)Math.Floor((decimal)rowTop / 96m * 100m) + _offsetY;
+                                                        textX = (int)Math.Floor(textX / 96m * 100m) + _offsetX;
+                                                        rowTop = (int)Math.Floor(rowTop / 96m * 100m) + _offsetY;
                                                         if (bCol != Color.White)
                                                         {
                                                             sBG.Color = bCol;
                                                             // This fill converts left and size the same way as
                                                             // the text position, and uses the converted and
                                                             // offset rowTop.
-                                                            int fillLeft = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m) + _offsetX;
-                                                            gr.FillRectangle(sBG, fillLeft, rowTop, (int)Math.Floor((decimal)elemWidth / 96m * 100m), (int)Math.Floor((decimal)elemHeight / 96m * 100m));
+                                                            int fillLeft = (int)Math.Floor((elemLeft + left) / 96m * 100m) + _offsetX;
+                                                            gr.FillRectangle(sBG, fillLeft, rowTop, (int)Math.Floor(elemWidth / 96m * 100m), (int)Math.Floor(elemHeight / 96m * 100m));
                                                         }
                                                         sBG.Color = sPen.Color;
-                                                        gr.DrawString(outText, textFont, sBG, (float)textX, (float)rowTop, strFormat);
+                                                        gr.DrawString(outText, textFont, sBG, textX, rowTop, strFormat);
                                                         // rowTop is restored so that the next object in the
                                                         // same row starts from the row top, not from the
                                                         // text baseline offset.
@@ -633,10 +633,10 @@ namespace ZalriRix.ReportManager
                                                         }
                                                         sPen.Color = fCol;
                                                         sBG.Color = bCol;
-                                                        int boxLeft = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m);
-                                                        int boxTop = (int)Math.Floor((decimal)(rowTop + lineExtraSpacing) / 96m * 100m);
-                                                        int boxWidth = (int)Math.Floor((decimal)elemWidth / 96m * 100m);
-                                                        int boxHeight = (int)Math.Floor((decimal)(elemHeight - lineExtraSpacing) / 96m * 100m);
+                                                        int boxLeft = (int)Math.Floor((elemLeft + left) / 96m * 100m);
+                                                        int boxTop = (int)Math.Floor((rowTop + lineExtraSpacing) / 96m * 100m);
+                                                        int boxWidth = (int)Math.Floor(elemWidth / 96m * 100m);
+                                                        int boxHeight = (int)Math.Floor((elemHeight - lineExtraSpacing) / 96m * 100m);
                                                         if (sBG.Color != Color.White)
                                                         {
                                                             gr.FillRectangle(sBG, boxLeft, boxTop, boxWidth, boxHeight);
@@ -653,32 +653,32 @@ namespace ZalriRix.ReportManager
                                                             sPen.Width = (float)fontSize;
                                                             sPen.DashStyle = POConvert.ToDashStyle(bolItal.ToString());
                                                             sPen.Color = fCol;
-                                                            lineX1 = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m);
-                                                            lineY1 = (int)Math.Floor((decimal)(rowTop + lineExtraSpacing) / 96m * 100m);
+                                                            lineX1 = (int)Math.Floor((elemLeft + left) / 96m * 100m);
+                                                            lineY1 = (int)Math.Floor((rowTop + lineExtraSpacing) / 96m * 100m);
                                                             // In version 1, the end X is width plus left and
                                                             // does not add elemLeft. Version 2 adds elemLeft as
                                                             // well.
-                                                            lineX2 = (int)Math.Floor((decimal)(elemWidth + left) / 96m * 100m);
-                                                            lineY2 = (int)Math.Floor((decimal)(rowTop + elemHeight) / 96m * 100m);
+                                                            lineX2 = (int)Math.Floor((elemWidth + left) / 96m * 100m);
+                                                            lineY2 = (int)Math.Floor((rowTop + elemHeight) / 96m * 100m);
                                                         }
                                                         else
                                                         {
                                                             sPen.Width = penWidth;
                                                             sPen.DashStyle = penStyle;
                                                             sPen.Color = fCol;
-                                                            lineX1 = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m);
-                                                            lineY1 = (int)Math.Floor((decimal)(rowTop + lineExtraSpacing) / 96m * 100m);
-                                                            lineX2 = (int)Math.Floor((decimal)(elemWidth + elemLeft + left) / 96m * 100m);
-                                                            lineY2 = (int)Math.Floor((decimal)(rowTop + elemHeight + lineExtraSpacing) / 96m * 100m);
+                                                            lineX1 = (int)Math.Floor((elemLeft + left) / 96m * 100m);
+                                                            lineY1 = (int)Math.Floor((rowTop + lineExtraSpacing) / 96m * 100m);
+                                                            lineX2 = (int)Math.Floor((elemWidth + elemLeft + left) / 96m * 100m);
+                                                            lineY2 = (int)Math.Floor((rowTop + elemHeight + lineExtraSpacing) / 96m * 100m);
                                                         }
                                                         TweakLineEnds(ref lineX1, ref lineY1, ref lineX2, ref lineY2);
                                                         gr.DrawLine(sPen, new Point(lineX1, lineY1), new Point(lineX2, lineY2));
                                                         break;
                                                     case PageObject.eElementType.Picture:
-                                                        int picLeft = (int)Math.Floor((decimal)(elemLeft + left) / 96m * 100m);
-                                                        int picTop = (int)Math.Floor((decimal)(rowTop + lineExtraSpacing) / 96m * 100m);
-                                                        int picWidth = (int)Math.Floor((decimal)elemWidth / 96m * 100m);
-                                                        int picHeight = (int)Math.Floor((decimal)elemHeight / 96m * 100m);
+                                                        int picLeft = (int)Math.Floor((elemLeft + left) / 96m * 100m);
+                                                        int picTop = (int)Math.Floor((rowTop + lineExtraSpacing) / 96m * 100m);
+                                                        int picWidth = (int)Math.Floor(elemWidth / 96m * 100m);
+                                                        int picHeight = (int)Math.Floor(elemHeight / 96m * 100m);
                                                         // A picture object whose text is not empty uses that
                                                         // text as the file path and is scaled to the
                                                         // converted size. Otherwise, pictureFile is drawn at
@@ -724,7 +724,7 @@ namespace ZalriRix.ReportManager
                                         lineDat += " ";
                                         CharacterRange range = new CharacterRange(0, lineDat.Length);
                                         strFormat.SetMeasurableCharacterRanges(new CharacterRange[] { range });
-                                        gr.DrawString(lineDat, textFont, sBG, (float)plainLeft, (float)plainTop, strFormat);
+                                        gr.DrawString(lineDat, textFont, sBG, plainLeft, plainTop, strFormat);
                                         lineDat = string.Empty;
                                     }
                                 }

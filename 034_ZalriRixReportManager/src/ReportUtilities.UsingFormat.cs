@@ -1155,7 +1155,7 @@ namespace ZalriRix.ReportManager
             sb.Append(height.ToString() + "\t");
             // ColorConverter writes known colors by name and other colors as their numeric
             // components.
-            sb.Append(converter.ConvertToString((object)color));
+            sb.Append(converter.ConvertToString(color));
             return sb.ToString();
         }
 
@@ -1179,8 +1179,8 @@ namespace ZalriRix.ReportManager
             ColorConverter converter = new ColorConverter();
             StringBuilder sb = new StringBuilder();
             sb.Append(fontSize.ToString() + "\t");
-            sb.Append(converter.ConvertToString((object)foreColor) + "\t");
-            sb.Append(converter.ConvertToString((object)backColor) + "\t");
+            sb.Append(converter.ConvertToString(foreColor) + "\t");
+            sb.Append(converter.ConvertToString(backColor) + "\t");
             sb.Append(isItalic.ToString() + "\t");
             sb.Append(isBold.ToString() + "\t");
             sb.Append(isUnderline.ToString() + "\t");
@@ -1215,8 +1215,8 @@ namespace ZalriRix.ReportManager
             sb.Append(top.ToString() + "\t");
             sb.Append(height.ToString() + "\t");
             sb.Append(lineSpace.ToString() + "\t");
-            sb.Append(converter.ConvertToString((object)foreColor) + "\t");
-            sb.Append(converter.ConvertToString((object)backColor));
+            sb.Append(converter.ConvertToString(foreColor) + "\t");
+            sb.Append(converter.ConvertToString(backColor));
             return sb.ToString();
         }
 

@@ -546,7 +546,7 @@ namespace ZalriRix.ReportManager
 						// The header is a run of tab-separated rows. The third field of each row
 						// is its height, and the total becomes TxtHgt, so the next page starts
 						// with the header height already used.
-						TxtHgt = (int)((decimal)TxtHgt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+						TxtHgt = (int)(TxtHgt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
 						AplChr = "\r";
 						RptTxt = MBString.Str_Nxt_Str(2, ref Hdr, AplChr);
 					}
@@ -597,7 +597,7 @@ namespace ZalriRix.ReportManager
 					TxtHgt = 0;
 					while (Hdr.Length > 0)
 					{
-						TxtHgt = (int)((decimal)TxtHgt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+						TxtHgt = (int)(TxtHgt + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
 						AplChr = "\r";
 						RptTxt = MBString.Str_Nxt_Str(2, ref Hdr, AplChr);
 					}
