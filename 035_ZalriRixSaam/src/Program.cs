@@ -283,7 +283,7 @@ namespace ZalriRix.Saam
                                 q.User = UserName;
 
                                 // record number
-                                q.RecordNumber = (decimal)ZalriRix.StringUtilities.MBString.Str_Num_Val (aryAlert[1]);
+                                q.RecordNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(aryAlert[1]);
 
                                 // primary table
                                 q.PrimaryTable = aryAlert[2];
@@ -456,7 +456,7 @@ namespace ZalriRix.Saam
         {
           aryProgramAlert = ZalriRix.StringUtilities.MBString.ConvertToStringArray (s);
           
-          decimal recordNum = (decimal)ZalriRix.StringUtilities.MBString.Str_Num_Val (aryProgramAlert[1]);
+          decimal recordNum = ZalriRix.StringUtilities.MBString.Str_Num_Val(aryProgramAlert[1]);
           string userName = aryProgramAlert[2];
           string subject = aryProgramAlert[3];
           string message = aryProgramAlert[4];
