@@ -40,7 +40,7 @@ namespace NorveTor.SQL
             {
                 // The == operator below returns true when both sides are null, so a null other
                 // reaches this throw.
-                if (other == (PrimaryKey)null)
+                if (other == null)
                     throw new ArgumentNullException("other");
                 Id = other.Id;
             }
@@ -91,7 +91,7 @@ namespace NorveTor.SQL
 
                 // A wrong type gives null here, which the == operator matches against null, so
                 // this test throws.
-                if (obj as PrimaryKey == (PrimaryKey)null)
+                if (obj as PrimaryKey == null)
                     throw new ArgumentException("obj needs to be of type SQL.Record.PrimaryKey", "obj");
 
                 return Id.CompareTo(((PrimaryKey)obj).Id);
@@ -99,7 +99,7 @@ namespace NorveTor.SQL
 
             public static bool operator <(PrimaryKey left, PrimaryKey right)
             {
-                if (left == (PrimaryKey)null)
+                if (left == null)
                     throw new ArgumentNullException("left");
 
                 return left.CompareTo(right) < 0;
@@ -107,7 +107,7 @@ namespace NorveTor.SQL
 
             public static bool operator >(PrimaryKey left, PrimaryKey right)
             {
-                if (left == (PrimaryKey)null)
+                if (left == null)
                     throw new ArgumentNullException("left");
 
                 return left.CompareTo(right) > 0;
@@ -211,7 +211,7 @@ namespace NorveTor.SQL
             {
                 // As in GuidRecord.PrimaryKey, this null test fires because == returns true when
                 // both sides are null.
-                if (other == (PrimaryKey)null)
+                if (other == null)
                     throw new ArgumentNullException("other");
 
                 Id = other.Id;
@@ -261,7 +261,7 @@ namespace NorveTor.SQL
                 if (obj == null)
                     return -1;
 
-                if (obj as PrimaryKey == (PrimaryKey)null)
+                if (obj as PrimaryKey == null)
                     throw new ArgumentException("obj needs to be of type SQL.Record.PrimaryKey", "obj");
 
                 return Id.CompareTo(((PrimaryKey)obj).Id);
@@ -269,7 +269,7 @@ namespace NorveTor.SQL
 
             public static bool operator <(PrimaryKey left, PrimaryKey right)
             {
-                if (left == (PrimaryKey)null)
+                if (left == null)
                     throw new ArgumentNullException("left");
 
                 return left.CompareTo(right) < 0;
@@ -277,7 +277,7 @@ namespace NorveTor.SQL
 
             public static bool operator >(PrimaryKey left, PrimaryKey right)
             {
-                if (left == (PrimaryKey)null)
+                if (left == null)
                     throw new ArgumentNullException("left");
 
                 return left.CompareTo(right) > 0;

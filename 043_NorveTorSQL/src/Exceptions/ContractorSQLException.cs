@@ -28,7 +28,7 @@ namespace NorveTor.SQL.Exceptions
             Number = 50004;
 
             List<Parameter> params1 = new List<Parameter>();
-            params1.Add((Parameter)new StringParameter("ApplicationName"));
+            params1.Add(new StringParameter("ApplicationName"));
 
             // ParseExceptionString fills params1 in place from the placeholders, in order. Value
             // reads the captured text.
@@ -105,7 +105,7 @@ namespace NorveTor.SQL.Exceptions
             List<Parameter> params1 = new List<Parameter>();
             // The pattern limits the captured login to letters, digits, hyphen, space, underscore,
             // dot, colon and backslash.
-            params1.Add((Parameter)new StringParameter("LoginName", "%s", @"[A-Za-z0-9\-\ _\.\:\\]+"));
+            params1.Add(new StringParameter("LoginName", "%s", @"[A-Za-z0-9\-\ _\.\:\\]+"));
 
             SQLExceptionFactory.ParseExceptionString(@"Windows NT user or group '%s' not found. Check the name again.", sqlX.Message, params1);
             login = params1[0].Value;
@@ -150,9 +150,9 @@ namespace NorveTor.SQL.Exceptions
             List<Parameter> params1 = new List<Parameter>();
             // Placeholders are matched in message order, so indexes 0, 1 and 2 are constraint,
             // column and table.
-            params1.Add((Parameter)new StringParameter("ContraintName"));
-            params1.Add((Parameter)new StringParameter("ColumnName"));
-            params1.Add((Parameter)new StringParameter("TableName"));
+            params1.Add(new StringParameter("ContraintName"));
+            params1.Add(new StringParameter("ColumnName"));
+            params1.Add(new StringParameter("TableName"));
 
             // The template uses typographic quotes, so a message built with straight quotes may
             // not match.
@@ -196,8 +196,8 @@ namespace NorveTor.SQL.Exceptions
             // Both versions are captured as text from the backup-compatibility message. They stay
             // empty if the message does not match.
             List<Parameter> params1 = new List<Parameter>();
-            params1.Add((Parameter)new StringParameter("SourceVersion", "%ls"));
-            params1.Add((Parameter)new StringParameter("DestinationVersion", "%ls"));
+            params1.Add(new StringParameter("SourceVersion", "%ls"));
+            params1.Add(new StringParameter("DestinationVersion", "%ls"));
 
             SQLExceptionFactory.ParseExceptionString("The database was backed up on a server running version %ls. That version is incompatible with this server, which is running version %ls. Either restore the database on a server that supports the backup, or use a backup that is compatible with this server.", sqlX.Message, params1);
 

@@ -27,7 +27,7 @@ namespace NorveTor.SQL.Exceptions
                 // caller passed only the command.
                 if (command != null && connection == null)
                 {
-                    connection = (Connection)command.Connection;
+                    connection = command.Connection;
                 }
 
                 switch (sqlX.Class)
