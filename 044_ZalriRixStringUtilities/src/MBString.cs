@@ -135,7 +135,7 @@ namespace ZalriRix.StringUtilities
         public static string ConvertTo12Hour(decimal time24)
         {
             int intHour = (int)time24;
-            decimal decMins = time24 - (decimal)intHour;
+            decimal decMins = time24 - intHour;
             string strPM = "AM";
             string timeInHour = string.Empty;
             if (intHour == 0 || intHour == 24)
@@ -175,7 +175,7 @@ namespace ZalriRix.StringUtilities
         public static string ConvertDecimalTimeForSave(decimal time24)
         {
             int intHour = (int)time24;
-            decimal decMins = time24 - (decimal)intHour;
+            decimal decMins = time24 - intHour;
             string timeInHour = string.Empty;
 
             if (decMins == (decimal)0.75)
