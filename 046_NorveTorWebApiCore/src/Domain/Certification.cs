@@ -22,7 +22,7 @@ namespace NorveTor.WebApi.Core.Domain {
 
       // If parameter cannot be cast to Certification return false.
       Certification p = obj as Certification;
-      if ((object)p == null) {
+      if (p == null) {
         return false;
       }
 
@@ -31,7 +31,7 @@ namespace NorveTor.WebApi.Core.Domain {
     }
 
     public override int GetHashCode() {
-      return (int)Number;
+      return Number;
     }
 
     //--- Singleton
