@@ -28,7 +28,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
 			// The ulong id is cast to decimal to match the decimal recnum key column.
 			return Exists(schemaName,
 						  tableName,
-						  (decimal)id,
+                          id,
 						  companyName,
 						  identity,
 						  correlationId,

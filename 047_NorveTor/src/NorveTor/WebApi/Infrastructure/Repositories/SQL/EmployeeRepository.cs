@@ -66,7 +66,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
             MissingParameterException.Check("identity", identity);
             // The range is 1 to long.MaxValue, matching the signed recnum that the reader casts to
             // UInt64. Zero and values above that are rejected before any connection is opened.
-            InvalidIdException.Check("id", id, (UInt64)1, long.MaxValue);
+            InvalidIdException.Check("id", id, 1, long.MaxValue);
 
             // Set up command parameters
             CommandParameters parameters = new CommandParameters();

@@ -69,7 +69,7 @@ namespace NorveTor.WebApi.Infrastructure.Repositories.SQL
             // The upper bound is long.MaxValue because recnum is read back as a signed 64-bit
             // value and cast to UInt64. A larger id could never match a row, so it is rejected
             // before any query runs.
-            InvalidIdException.Check("id", id, (UInt64)1, long.MaxValue);
+            InvalidIdException.Check("id", id, 1, long.MaxValue);
 
             // Set up command parameters
             CommandParameters parameters = new CommandParameters();

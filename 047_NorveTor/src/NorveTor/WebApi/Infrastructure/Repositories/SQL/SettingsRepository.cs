@@ -191,7 +191,7 @@ WHERE
             bool canReviewTime = ((await reader.GetFieldValueAsync<byte>(columnOrdinals["CanReviewTime"], cancellationToken).ConfigureAwait(false)) == 1);
             bool validPayPeriod = await reader.GetFieldValueAsync<bool>(columnOrdinals["ValidPayPeriod"], cancellationToken).ConfigureAwait(false);
             // The list argument is cast so the intended constructor overload is chosen.
-            return new Settings(equipmentForRTE, todayYesterdayPayPeriod, timeIncrementForRTE, (List<DateTime>)null, certificationRequired, gracePeriodForLateTime, canReviewTime, validPayPeriod);
+            return new Settings(equipmentForRTE, todayYesterdayPayPeriod, timeIncrementForRTE, null, certificationRequired, gracePeriodForLateTime, canReviewTime, validPayPeriod);
         }
     }
 }

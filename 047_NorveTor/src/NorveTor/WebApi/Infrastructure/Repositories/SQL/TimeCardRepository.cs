@@ -798,7 +798,7 @@ COMMIT TRANSACTION;
 			parameters.SetParameter( nameof(TimeCard.EquipmentId), item.EquipmentId );
 			parameters.SetParameter( nameof(TimeCard.TotalHours), item.TotalHours );
 			parameters.SetParameter( nameof(TimeCard.Notes), ConvertCRLFToPipe( ConvertForbiddenCharacters( item.Notes ) ) );
-			parameters.SetParameter( nameof(TimeCard.Status), (ulong)item.Status );
+			parameters.SetParameter( nameof(TimeCard.Status), item.Status);
 			parameters.SetParameter( nameof(TimeCard.CertificationNumber), item.CertificationNumber );
 			parameters.SetParameter( nameof(TimeCard.CertificationNotes), ConvertCRLFToPipe( ConvertForbiddenCharacters( item.CertificationNotes ) ) );
 			parameters.SetParameter( nameof(TimeCard.SickHours), item.SickHours );

@@ -129,14 +129,14 @@ FROM [dbo].[cmpany];",
         private async Task<TimeOffSettings> CtorTimeOffSettings(SqlDataReader reader, Dictionary<string, int> columnOrdinals, CancellationToken cancellationToken)
         {
             return new TimeOffSettings(
-                allowTimeOff: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["AllowTimeOff"], cancellationToken).ConfigureAwait(false)) == (byte)1,
-                sickSupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["SickSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
+                allowTimeOff: await reader.GetFieldValueAsync<byte>(columnOrdinals["AllowTimeOff"], cancellationToken).ConfigureAwait(false) == 1,
+                sickSupported: await reader.GetFieldValueAsync<byte>(columnOrdinals["SickSupported"], cancellationToken).ConfigureAwait(false) == 1,
                 sickLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["SickLabel"], cancellationToken).ConfigureAwait(false),
-                vacationSupport: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["VacationSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
+                vacationSupport: await reader.GetFieldValueAsync<byte>(columnOrdinals["VacationSupported"], cancellationToken).ConfigureAwait(false) == 1,
                 vacationLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["VacationLabel"], cancellationToken).ConfigureAwait(false),
-                holidaySupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["HolidaySupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
+                holidaySupported: await reader.GetFieldValueAsync<byte>(columnOrdinals["HolidaySupported"], cancellationToken).ConfigureAwait(false) == 1,
                 holidayLabel: await reader.GetFieldValueAsync<string>(columnOrdinals["HolidayLabel"], cancellationToken).ConfigureAwait(false),
-                balancesSupported: (byte)(await reader.GetFieldValueAsync<byte>(columnOrdinals["BalancesSupported"], cancellationToken).ConfigureAwait(false)) == (byte)1,
+                balancesSupported: await reader.GetFieldValueAsync<byte>(columnOrdinals["BalancesSupported"], cancellationToken).ConfigureAwait(false) == 1,
                 sickBalance: await reader.GetFieldValueAsync<decimal>(columnOrdinals["SickBalance"], cancellationToken).ConfigureAwait(false),
                 vacationBalance: await reader.GetFieldValueAsync<decimal>(columnOrdinals["VacationBalance"], cancellationToken).ConfigureAwait(false)
             );
