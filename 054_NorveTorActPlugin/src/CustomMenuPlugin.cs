@@ -166,7 +166,7 @@ namespace NorveTor.ActPlugin
                                         if(legCompany.Company == association.Company &&
                                            legCompany.LegacyDrive == association.Drive)
                                         {
-                                            UpdateLegacyCompanyAssociation((Act.Framework.Companies.Company)APCompany, legCompany.ServerName, association.EntityType, association.EntityID);
+                                            UpdateLegacyCompanyAssociation(APCompany, legCompany.ServerName, association.EntityType, association.EntityID);
                                             break;
                                         }
                                     }
@@ -201,7 +201,7 @@ namespace NorveTor.ActPlugin
                                         foreach (var legCompany in legacyCompanies)
                                         {
                                             if (String.Compare(legCompany.Company, opportunityAssociation.Company, StringComparison.OrdinalIgnoreCase) == 0 &&
-                                                UpdateLegacyOpportunityAssociation((Opportunity)AP_Opp, opportunityAssociation.Company, legCompany.LegacyDrive, legCompany.ServerName))
+                                                UpdateLegacyOpportunityAssociation(AP_Opp, opportunityAssociation.Company, legCompany.LegacyDrive, legCompany.ServerName))
                                                 break;
                                         }
                                     }
