@@ -698,7 +698,7 @@ namespace ZalriRix.API
                 string[] arBuffer = new string[2];
                 string[] arQryTkn = new string[2];
                 int[] arBufferIndex = new int[2];
-                nCntrctLinLin = (int)CBFunctions.Dbs_Opn_Qry(0, mbAPIGlobal.DtaPth, strQry, arBuffer, ref strNames, ref nCntrctLin, ref arBufferIndex, ref arQryTkn, ref nError);
+                nCntrctLinLin = CBFunctions.Dbs_Opn_Qry(0, mbAPIGlobal.DtaPth, strQry, arBuffer, ref strNames, ref nCntrctLin, ref arBufferIndex, ref arQryTkn, ref nError);
                 // The query is ordered by linnum, so the last row read holds the highest line
                 // number. With no lines this stays 0 and the new line becomes 1.
                 while (nCntrctLinLin != 0)
@@ -780,7 +780,7 @@ namespace ZalriRix.API
             string[] arBufferCnl = new string[4];
             string[] arQryTkn = new string[2];
             int[] arBufferClIx = new int[2];
-            nLinLin = (int)CBFunctions.Dbs_Opn_Qry(0, mbAPIGlobal.DtaPth, strQry, arBufferCnl, ref strFldStrng, ref nError, ref arBufferClIx, ref arQryTkn, ref nLinNum);
+            nLinLin = CBFunctions.Dbs_Opn_Qry(0, mbAPIGlobal.DtaPth, strQry, arBufferCnl, ref strFldStrng, ref nError, ref arBufferClIx, ref arQryTkn, ref nLinNum);
             while (nLinLin != 0)
             {
                 curBdgPrc = MBString.Str_Num_Val(arBufferCnl[1]);

@@ -137,7 +137,7 @@ namespace ZalriRix.API
 				strFixedXml = fixNameSpaceInRequestXML(strRQXML);
 				string strErr = string.Empty;
 				bRets = validateRqXML(strFixedXml, ref retst, ref strErr);
-				if ((int)retst != (int)enumErrorNumber.eSuccess)
+				if (retst != (int)enumErrorNumber.eSuccess)
 				{
 					mbAPIGlobal.addStatusAttributes(theMBXMLRsElem, retst, "Error", strErr);
 					return theMBXMLRsElem.OuterXml;
@@ -796,7 +796,7 @@ namespace ZalriRix.API
 						retState = mbAPIGlobal.parseRqNode(theChildNode, ref rqObj, ref rqVerb, ref rqId);
 						aRSNode = theChildNode.OwnerDocument.CreateElement(rqObj + rqVerb + "Rs");
 						aRSH = createResponseHandler(rqObj, rqVerb, rqId, ref aRSNode);
-						if ((int)retState != (int)enumErrorNumber.eSuccess && !bContOnErr)
+						if (retState != (int)enumErrorNumber.eSuccess && !bContOnErr)
 						{
 							mbAPIGlobal.GetController().RsHandlers.addObj(aRSH, mbAPIGlobal.fmtMsgRqKey(msgID, rqId));
 							retState = 12800;
@@ -827,7 +827,7 @@ namespace ZalriRix.API
 						aRQH = new mbAPIRequestHandler();
 						aRQH.create(rqObj, rqVerb);
 						// load that parse the Request node
-	   					retState = (int)aRQH.load(theChildNode, aRSH.getErrH());
+	   					retState = aRQH.load(theChildNode, aRSH.getErrH());
 
 						// if this is ok add  it to request map, otherwise fail if that is ok
 						if (retState == (int)enumErrorNumber.eSuccess)

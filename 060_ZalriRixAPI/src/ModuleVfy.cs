@@ -45,8 +45,8 @@ namespace ZalriRix.API
             if (strPth.Length == 0)
                 return 0;
 
-            int MajPrt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str((short)1, ref strPth, "."));
-            int MinPrt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str((short)1, ref strPth, "."));
+            int MajPrt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strPth, "."));
+            int MinPrt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strPth, "."));
 
             if (MajPrt < mbAPIGlobal.AppMajorVersion || (MajPrt == mbAPIGlobal.AppMajorVersion && MinPrt < mbAPIGlobal.AppMinorVersion))
                 return Vfy_Vrs; //DB file version doesn't match		exit with values
@@ -89,7 +89,7 @@ namespace ZalriRix.API
         public static int Dbs_Vfy_Usr_Internal(ref string CurUsr, ref string PssWrd, string path, string[] Group)
         {
             int Dbs_Vfy_Usr_V2_return = 0;
-            string[] strV = new string[(int)2];
+            string[] strV = new string[2];
             string[] str = new string[11];
             Dbs_Vfy_Usr_V2_return = 0;
 
@@ -119,10 +119,10 @@ namespace ZalriRix.API
 
                 StrUpr = "Select " + FldLst + " From Usrlst Where Ucase$(Usrlst.usrnme) = '" + MBString.Str_Pad_Wrd(CurUsr.ToUpper(), 20, false).Replace("'", "''") + "'";
 
-                strV = new string[(int)6];
+                strV = new string[6];
                 str = new string[11];
                 bool Pad_Fld_Val = true;
-                Opn_Qry = mbAPIdbs.Dbs_Opn_Qry((short)0, path, StrUpr, strV, ref FldLst, ref Qryiv1, ref lngVar, ref str, ref iLen, Pad_Fld_Val);
+                Opn_Qry = mbAPIdbs.Dbs_Opn_Qry(0, path, StrUpr, strV, ref FldLst, ref Qryiv1, ref lngVar, ref str, ref iLen, Pad_Fld_Val);
 
                 if (Opn_Qry != 0)
                 {
@@ -134,11 +134,11 @@ namespace ZalriRix.API
 
                             while (dbpaypds2Pth.Length > 0)
                             {
-                                grpnme = MBString.Str_Nxt_Str((short)1, ref dbpaypds2Pth, "\t");
-                                pmsave = MBString.Str_Nxt_Str((short)1, ref dbpaypds2Pth, "\t");
-                                pmvoid = MBString.Str_Nxt_Str((short)1, ref dbpaypds2Pth, "\t");
-                                chgprd = MBString.Str_Nxt_Str((short)1, ref dbpaypds2Pth, "\t");
-                                prtchk = MBString.Str_Nxt_Str((short)1, ref dbpaypds2Pth, "\t");
+                                grpnme = MBString.Str_Nxt_Str(1, ref dbpaypds2Pth, "\t");
+                                pmsave = MBString.Str_Nxt_Str(1, ref dbpaypds2Pth, "\t");
+                                pmvoid = MBString.Str_Nxt_Str(1, ref dbpaypds2Pth, "\t");
+                                chgprd = MBString.Str_Nxt_Str(1, ref dbpaypds2Pth, "\t");
+                                prtchk = MBString.Str_Nxt_Str(1, ref dbpaypds2Pth, "\t");
                             }
                             Group[i] = grpnme + "|" + pmsave + "|" + pmvoid + "|" + chgprd + "|" + prtchk;
                         }
@@ -199,18 +199,18 @@ namespace ZalriRix.API
             {
                 while (StrTmp.Length > 0)
                 {
-                    mnuidx = MBString.Str_Nxt_Str((short)1, ref StrTmp, "|");
+                    mnuidx = MBString.Str_Nxt_Str(1, ref StrTmp, "|");
                     for (short i = 1; i <= 5; i++)
                     {
                         strGrpNme = Group[i];
-                        grpnme = MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|");
+                        grpnme = MBString.Str_Nxt_Str(1, ref strGrpNme, "|");
                         if (grpnme.ToUpper() == mnuidx.ToUpper())
                         {
                             Found = true;
-                            strPmSave.Append(MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|");
-                            strPmVoid = strPmVoid + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                            strPmPrd = strPmPrd + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                            strPmChk = strPmChk + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
+                            strPmSave.Append(MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|");
+                            strPmVoid = strPmVoid + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                            strPmPrd = strPmPrd + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                            strPmChk = strPmChk + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
                         }
                     }
                 }
@@ -239,18 +239,18 @@ namespace ZalriRix.API
                     strPmChk = "";
                     while (StrTmp.Length > 0)
                     {
-                        mnuidx = MBString.Str_Nxt_Str((short)1, ref StrTmp, "|");
+                        mnuidx = MBString.Str_Nxt_Str(1, ref StrTmp, "|");
                         for (short i = 1; i <= 5; i++)
                         {
                             strGrpNme = Group[i];
-                            grpnme = MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|");
+                            grpnme = MBString.Str_Nxt_Str(1, ref strGrpNme, "|");
                             if (grpnme.ToUpper() == mnuidx.ToUpper())
                             {
                                 Found = true;
-                                strPmSave.Append(MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|");
-                                strPmVoid = strPmVoid + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                                strPmPrd = strPmPrd + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                                strPmChk = strPmChk + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
+                                strPmSave.Append(MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|");
+                                strPmVoid = strPmVoid + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                                strPmPrd = strPmPrd + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                                strPmChk = strPmChk + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
                             }
                         }
                     }
@@ -280,18 +280,18 @@ namespace ZalriRix.API
                     strPmChk = "";
                     while (StrTmp.Length > 0)
                     {
-                        mnuidx = MBString.Str_Nxt_Str((short)1, ref StrTmp, "|");
+                        mnuidx = MBString.Str_Nxt_Str(1, ref StrTmp, "|");
                         for (short i = 1; i <= 5; i++)
                         {
                             strGrpNme = Group[i];
-                            grpnme = MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|");
+                            grpnme = MBString.Str_Nxt_Str(1, ref strGrpNme, "|");
                             if (grpnme.ToUpper() == mnuidx.ToUpper())
                             {
                                 Found = true;
-                                strPmSave.Append(MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|");
-                                strPmVoid = strPmVoid + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                                strPmPrd = strPmPrd + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                                strPmChk = strPmChk + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
+                                strPmSave.Append(MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|");
+                                strPmVoid = strPmVoid + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                                strPmPrd = strPmPrd + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                                strPmChk = strPmChk + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
                             }
                         }
                     }
@@ -311,13 +311,13 @@ namespace ZalriRix.API
                 for (short i = 1; i <= 5; i++)
                 {
                     strGrpNme = Group[i];
-                    grpnme = MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|");
+                    grpnme = MBString.Str_Nxt_Str(1, ref strGrpNme, "|");
                     if (grpnme.Length != 0)
                     {
-                        strPmSave.Append(MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|");
-                        strPmVoid = strPmVoid + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                        strPmPrd = strPmPrd + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
-                        strPmChk = strPmChk + MBString.Str_Nxt_Str((short)1, ref strGrpNme, "|") + "|";
+                        strPmSave.Append(MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|");
+                        strPmVoid = strPmVoid + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                        strPmPrd = strPmPrd + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
+                        strPmChk = strPmChk + MBString.Str_Nxt_Str(1, ref strGrpNme, "|") + "|";
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace ZalriRix.API
             short cnt = 0;
             while (Grps.Length > 0)
             {
-                CurGrp = MBString.Str_Nxt_Str((short)1, ref Grps, "|").ToUpper();
+                CurGrp = MBString.Str_Nxt_Str(1, ref Grps, "|").ToUpper();
                 for (short i = 1; i <= 5; i++)
                 {
                     if (Group[i].Length != 0)

@@ -353,7 +353,7 @@ namespace ZalriRix.API
 			Int32 TmpCur =  baseDH.CurrentLine;
 			baseDH.CurrentLine = Row;
 			String AsmNum = (MBString.Str_Num_Val(baseDH.GetValue("tkflin.asmnum"))).ToString();
-			baseDH.CurrentLine = (System.Int32) TmpCur;
+			baseDH.CurrentLine = TmpCur;
 
 
 			String RecNum = mbAPIdbs.Dbs_Get_Fld(mbAPIGlobal.DtaPth, "tkfprt", "labunt,labnum", AsmNum, "recnum");
@@ -512,7 +512,7 @@ namespace ZalriRix.API
 				} 
 			}
 
-			baseDH.CurrentLine = (int) TmpLin;
+			baseDH.CurrentLine = TmpLin;
 		}
 
 		/// <summary>

@@ -1234,7 +1234,7 @@ namespace ZalriRix.API
 			
 			// The returned record number is what WriteData tests with "> 0" to decide between
 			// commit and rollback.
-			functionReturnValue = (decimal)ptrData4.recNo();
+			functionReturnValue = ptrData4.recNo();
 
 			// Kept so WriteData can send the work order number (key value at index 1) in the
 			// refresh message.

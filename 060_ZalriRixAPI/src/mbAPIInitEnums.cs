@@ -8,8 +8,8 @@ namespace ZalriRix.API
 	{
 		eDriveDoesNotExist = 5003,
 		eCannotSetDrvyWhileProcessing = 5004,
-		eAPInotInit = (int)enumErrorNumber.eAPINotIntialized,
-		ecNoDataDrive = (int)enumErrorNumber.eDataDriveNotSet,
+		eAPInotInit = enumErrorNumber.eAPINotIntialized,
+		ecNoDataDrive = enumErrorNumber.eDataDriveNotSet,
 	}
 
 	/// <summary>
@@ -18,8 +18,8 @@ namespace ZalriRix.API
 	/// </summary>
 	internal enum mbAPIStatusCodes
 	{
-		emsAPIOK = (int)enumErrorNumber.eSuccess,
-		emsAPIBADELEMNAME = (int)enumErrorNumber.eInvalidXml,
-		emsAPISRCERROR = (int)enumErrorNumber.eInternalError,
+		emsAPIOK = enumErrorNumber.eSuccess,
+		emsAPIBADELEMNAME = enumErrorNumber.eInvalidXml,
+		emsAPISRCERROR = enumErrorNumber.eInternalError,
 	}
 }

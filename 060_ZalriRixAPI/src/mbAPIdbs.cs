@@ -1703,7 +1703,7 @@ namespace ZalriRix.API
                 // One record per CR-separated row, with RecNum in field 1. Field 2 holds the line
                 // number when the table's second field ends in LINNUM, and field 3 holds ThsFle
                 // when one is given. Tab-separated values fill the fields after that.
-                SchTbl.appendStart((short)0);
+                SchTbl.appendStart(0);
                 SchTbl.blank();
                 Dbs_Asg_FdJ(SchTbl, 1, RcdNbr.ToString());
                 TxtFvr = Dbs_Fld_Lst(PthNme, TblNme, ref FldHdr, ref fldStrg);

@@ -35,7 +35,7 @@ namespace ZalriRix.API {
         {
             // Capacity grows in steps of 64 once the count reaches the current size.
             if (nMapCount >= nMapSize) grow();
-            objMap[nMapCount].o = (object)obj;
+            objMap[nMapCount].o = obj;
             objMap[nMapCount].key = strKey;
             nMapCount++;
             return 0;
@@ -43,7 +43,7 @@ namespace ZalriRix.API {
 
         public int addObj(mbAPIRequestHandler obj, string strKey) {
             if (nMapCount >= nMapSize) grow();
-            objMap[nMapCount].o = (object)obj;
+            objMap[nMapCount].o = obj;
             objMap[nMapCount].key = strKey;
             nMapCount++;
             return 0;

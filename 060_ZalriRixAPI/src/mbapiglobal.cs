@@ -374,7 +374,7 @@ namespace ZalriRix.API
             for (int i = 1; i <= str.Length; i++)
             {
                 strChk = str[i - 1].ToString();
-                intCode = (int)strChk[0];
+                intCode = strChk[0];
                 if (((intCode < 32 && intCode != 0 && intCode != 9 && intCode != 10 && intCode != 13) || intCode > 255))
                 {
                     tmpStr.Replace((char)intCode, ' ');

@@ -40,7 +40,7 @@ namespace ZalriRix.API
 			strFlds = new string[NumFlgs + 1];
 			lngVar = new int[11];
 			str = new string[11];
-			StrtFlg = mbAPIdbs.Dbs_Opn_Qry((short)1, PthNme, SqlQry, strFlds, ref FldStr, ref Qryiv1, ref lngVar, ref str, ref iLen);
+			StrtFlg = mbAPIdbs.Dbs_Opn_Qry(1, PthNme, SqlQry, strFlds, ref FldStr, ref Qryiv1, ref lngVar, ref str, ref iLen);
 
 			if (StrtFlg != 0)
 			{
@@ -65,7 +65,7 @@ namespace ZalriRix.API
 								fp.Write("\t");
 							}
 						}
-						StrtFlg = mbAPIdbs.Dbs_Nxt_Qry((short)1, strFlds, FldStr, Qryiv1, lngVar, str);
+						StrtFlg = mbAPIdbs.Dbs_Nxt_Qry(1, strFlds, FldStr, Qryiv1, lngVar, str);
 					};
 					StrtFlg = mbAPIdbs.Dbs_Cls_Qry(ref Qryiv1, str);
 					Dbs_Qry_Fil = (int)NumRcd;

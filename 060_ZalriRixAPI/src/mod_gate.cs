@@ -395,7 +395,7 @@ namespace ZalriRix.API
 						// The block sum adds the 100 character codes, and only its last two
 						// decimal digits are compared. Example: a sum of 7345 must end in "45".
 						for (var jj = 1; jj <= LGTH; jj++) {
-							StrTot +=  (int) StrDem[jj - 1].ToString()[0];
+							StrTot += StrDem[jj - 1].ToString()[0];
 						}
 
 						// build total sum and test for final total -- this checks for alterations to the
@@ -683,7 +683,7 @@ namespace ZalriRix.API
 								if (OBIndx==-1&&sFrmeIndx=="") {
 									return false;
 								}
-								if ( (decimal)OBIndx == MBString.Str_Num_Val(sFrmeIndx) ) {
+								if (OBIndx == MBString.Str_Num_Val(sFrmeIndx) ) {
 									return false;
 								}
 							}
