@@ -402,7 +402,7 @@ namespace mbCodeBase
             if (column.DataType == typeof(string))
                 row[column] = value;
             else if (column.DataType == typeof(DateTime))
-                row[column] = DateTime.TryParseExact(value.Trim(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? (object)date : DBNull.Value;
+                row[column] = DateTime.TryParseExact(value.Trim(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : DBNull.Value;
             else if (column.DataType == typeof(bool))
                 row[column] = value.Trim().ToUpper().StartsWith("T") || value.Trim().StartsWith("-1") || value.Trim() == "1";
             else if (Data4.IsNumeric(column))
@@ -416,7 +416,7 @@ namespace mbCodeBase
             DataRow row = table.Current;
             if (row == null || column == null)
                 return;
-            row[column] = column.DataType == typeof(string) ? (object)value.ToString(CultureInfo.InvariantCulture) : Convert.ChangeType(value, column.DataType);
+            row[column] = column.DataType == typeof(string) ? value.ToString(CultureInfo.InvariantCulture) : Convert.ChangeType(value, column.DataType);
         }
     }
 

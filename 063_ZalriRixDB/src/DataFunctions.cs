@@ -251,7 +251,7 @@ namespace ZalriRix.DB
                 while (prelinktoadd.Length > 0)
                 {
                     prelinktoqry = "FldNme,FldDsc,RelFld";
-                    NewTbl = (string)MBString.Str_Nxt_Str(1, ref prelinktoadd, "\t");
+                    NewTbl = MBString.Str_Nxt_Str(1, ref prelinktoadd, "\t");
                     QryStr = "Select " + prelinktoqry + " From FldLib Where TblNam = '" + NewTbl.ToLower() + " ' order by fldlib.fldnum";
                     QryDev = 0;
                     RtnErr = CBFunctions.Dbs_Opn_Qry(QryDev, GetDataPath(), QryStr, ErrMsg, ref prelinktoqry, ref TotNum, ref ErrFld, ref QryDta, ref RtnVal);
@@ -279,7 +279,7 @@ namespace ZalriRix.DB
                 strLnk = "";
                 while (strPls.Length > 0)
                 {
-                    xLst[0] = (string)MBString.Str_Nxt_Str(1, ref strPls, ",") + strLnk + xLst[0];
+                    xLst[0] = MBString.Str_Nxt_Str(1, ref strPls, ",") + strLnk + xLst[0];
                     strLnk = ",";
                 }
 
@@ -288,10 +288,10 @@ namespace ZalriRix.DB
 
                 while (xLst[0].Length > 0)
                 {
-                    xLst[1] = (string)MBString.Str_Nxt_Str(1, ref xLst[0], ",");
+                    xLst[1] = MBString.Str_Nxt_Str(1, ref xLst[0], ",");
                     QryStr = xLst[1];
-                    lojoin = (string)MBString.Str_Nxt_Str(1, ref QryStr, " ");
-                    LnkFld = (string)MBString.Str_Nxt_Str(3, ref QryStr, " ");
+                    lojoin = MBString.Str_Nxt_Str(1, ref QryStr, " ");
+                    LnkFld = MBString.Str_Nxt_Str(3, ref QryStr, " ");
                     if (TblStr.IndexOf(LnkFld) >= 0)
                     {
                         strPls = strPls + strLnk + xLst[1];
@@ -308,7 +308,7 @@ namespace ZalriRix.DB
 
                 while (strPls.Length > 0)
                 {
-                    xLst[0] = (string)MBString.Str_Nxt_Str(1, ref strPls, ",") + strLnk + xLst[0];
+                    xLst[0] = MBString.Str_Nxt_Str(1, ref strPls, ",") + strLnk + xLst[0];
                     strLnk = ",";
                 }
 
@@ -326,10 +326,10 @@ namespace ZalriRix.DB
             int FilRnb = 0;
 
             FilNum = GetUniqueKey();
-            readers.Add((Int32)FilNum, new GenReader(FilNme.ToString()));
+            readers.Add(FilNum, new GenReader(FilNme.ToString()));
 
             GenReader reader;
-            readers.TryGetValue((Int32)FilNum, out reader);
+            readers.TryGetValue(FilNum, out reader);
 
             if ((FilRow = reader.ReadLine()) != null)
             {
@@ -339,7 +339,7 @@ namespace ZalriRix.DB
             else
             {
                 reader.Dispose();
-                readers.Remove((Int32)FilNum);
+                readers.Remove(FilNum);
                 MBFile.Delete(FilNme);
             }
 
@@ -375,7 +375,7 @@ namespace ZalriRix.DB
             String FilRow = String.Empty;
             int FilRnb = 0;
             GenReader reader;
-            readers.TryGetValue((Int32)FilNum, out reader);
+            readers.TryGetValue(FilNum, out reader);
 
 
             if ((FilRow = reader.ReadLine()) != null)
@@ -386,7 +386,7 @@ namespace ZalriRix.DB
             else
             {
                 reader.Dispose();
-                readers.Remove((Int32)FilNum);
+                readers.Remove(FilNum);
                 if (isDelete)
                     Delete(FilNme);
             }
@@ -397,7 +397,7 @@ namespace ZalriRix.DB
 
         public static void Delete(String QryFil)
         {
-            MBFile.Delete((string)QryFil);
+            MBFile.Delete(QryFil);
         }
 
         public static Int32 Dbs_Vfy_Grp(String strReportNumber, String userName)
@@ -443,11 +443,11 @@ namespace ZalriRix.DB
 
                 while (strFldPth.Length > 0)
                 {
-                    strReadGrp = (string)MBString.Str_Nxt_Str(1, ref strFldPth, "|");
+                    strReadGrp = MBString.Str_Nxt_Str(1, ref strFldPth, "|");
                     for (idx = 1; idx <= 5; idx++)
                     {
                         strGrpOut = Group[idx];
-                        strChkFlg = (string)MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
+                        strChkFlg = MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
                         if (strChkFlg.ToUpper() == strReadGrp.ToUpper())
                         {
                             RtnFnd = -1;
@@ -485,11 +485,11 @@ namespace ZalriRix.DB
                 {
                     while (strFldPth.Length > 0)
                     {
-                        strReadGrp = (string)MBString.Str_Nxt_Str(1, ref strFldPth, "|");
+                        strReadGrp = MBString.Str_Nxt_Str(1, ref strFldPth, "|");
                         for (idx = 1; idx <= 5; idx++)
                         {
                             strGrpOut = Group[idx];
-                            strChkFlg = (string)MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
+                            strChkFlg = MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
                             if (strChkFlg.ToUpper() == strReadGrp.ToUpper())
                             {
                                 RtnFnd = -1;
@@ -525,11 +525,11 @@ namespace ZalriRix.DB
                 {
                     while (strFldPth.Length > 0)
                     {
-                        strReadGrp = (string)MBString.Str_Nxt_Str(1, ref strFldPth, "|");
+                        strReadGrp = MBString.Str_Nxt_Str(1, ref strFldPth, "|");
                         for (idx = 1; idx <= 5; idx++)
                         {
                             strGrpOut = Group[idx];
-                            strChkFlg = (string)MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
+                            strChkFlg = MBString.Str_Nxt_Str(1, ref strGrpOut, "|");
                             if (strChkFlg.ToUpper() == strReadGrp.ToUpper())
                             {
                                 RtnFnd = -1;
@@ -600,7 +600,7 @@ namespace ZalriRix.DB
                     RtnFnd = 0;
                     while (strFldPth.Length > 0)
                     {
-                        strReadGrp = ((string)MBString.Str_Nxt_Str(1, ref strFldPth, "|")).ToUpper();
+                        strReadGrp = MBString.Str_Nxt_Str(1, ref strFldPth, "|").ToUpper();
                         for (idx = 1; idx <= 5; idx++)
                         {
                             if (Group[idx].Length != 0)
@@ -662,7 +662,7 @@ namespace ZalriRix.DB
                 {
                     if (QryDta[idx].Length > 0)
                     {
-                        GrpNbr = CBFunctions.Dbs_Get_Fld(GetDataPath(), "grplst", "grpnme", (string)(QryDta[idx].Trim()), "recnum");
+                        GrpNbr = CBFunctions.Dbs_Get_Fld(GetDataPath(), "grplst", "grpnme", QryDta[idx].Trim(), "recnum");
                         Group[idx] = GrpNbr;
                     }
                     else
@@ -739,7 +739,7 @@ namespace ZalriRix.DB
                 {
                     if (QryDta[idx].Length > 0)
                     {
-                        GrpNbr = CBFunctions.Dbs_Get_Fld(GetDataPath(), "grplst", "grpnme", (string)(QryDta[idx].Trim()), "recnum");
+                        GrpNbr = CBFunctions.Dbs_Get_Fld(GetDataPath(), "grplst", "grpnme", QryDta[idx].Trim(), "recnum");
 
                         Group[idx] = GrpNbr;
 
@@ -944,18 +944,18 @@ namespace ZalriRix.DB
 
                         while (SqlTbl.Length > 0)
                         {
-                            CbsTbl = CbsTbl + (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
+                            CbsTbl = CbsTbl + MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
                             SqlTbl = SqlTbl.Trim();
-                            CbsTbl = CbsTbl + (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
+                            CbsTbl = CbsTbl + MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
                             SqlTbl = SqlTbl.Trim();
-                            CbsTbl = CbsTbl + (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
+                            CbsTbl = CbsTbl + MBString.Str_Nxt_Str(1, ref SqlTbl, " ") + ",";
                             SqlTbl = SqlTbl.Trim();
 
                             //Skip the ON
-                            SqlWrd = (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
+                            SqlWrd = MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
                             SqlTbl = SqlTbl.Trim();
 
-                            SqlWrd = (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
+                            SqlWrd = MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
                             if (SqlWrd.IndexOf('.') >= 0)
                             {
                                 SqlWrd = SqlWrd.Substring(SqlWrd.IndexOf('.') + 1);
@@ -963,10 +963,10 @@ namespace ZalriRix.DB
                             CbsTbl = CbsTbl + SqlWrd + ",";
 
                             //Skip the =
-                            SqlWrd = (String)MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
+                            SqlWrd = MBString.Str_Nxt_Str(1, ref SqlTbl, " ");
                             SqlTbl = SqlTbl.Trim();
 
-                            SqlWrd = (String)MBString.Str_Nxt_Str(1, ref SqlTbl, ",");
+                            SqlWrd = MBString.Str_Nxt_Str(1, ref SqlTbl, ",");
                             SqlTbl = SqlTbl.Trim();
                             if (SqlWrd.IndexOf('.') >= 0)
                             {
@@ -997,7 +997,7 @@ namespace ZalriRix.DB
                         {
                             while (FldTmp.Length > 0)
                             {
-                                SrtWrd = (String)MBString.Str_Nxt_Str(1, ref FldTmp, ",");
+                                SrtWrd = MBString.Str_Nxt_Str(1, ref FldTmp, ",");
 
                                 if (!(SrtWrd.StartsWith("mnudat")))
                                 {

@@ -218,12 +218,12 @@ namespace ZalriRix.DB
                 hghLgr = 0.0m;
                 // This clears up to each array's own upper bound, so it follows the size the
                 // caller passed. Element 0 is left as it was.
-                for (int i = 1; i <= (int)lgrLow.GetUpperBound(0); i++)
+                for (int i = 1; i <= lgrLow.GetUpperBound(0); i++)
                 {
                     lgrLow[i] = 0.0m;
                     lgrHgh[i] = 0.0m;
                 }
-                for (int i = 1; i <= (int)lgrDed.GetUpperBound(0); i++)
+                for (int i = 1; i <= lgrDed.GetUpperBound(0); i++)
                 {
                     lgrDed[i] = 0.0m;
                 }
