@@ -348,7 +348,7 @@ namespace ZalriRix.TaskWriter
             {
                 // The buffer holds an array of pointers to Unicode names. Only the first entry is
                 // read, because one item is requested at a time.
-                IntPtr currentItemPtr = (IntPtr)System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
+                IntPtr currentItemPtr = System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
                 string currentItem = System.Runtime.InteropServices.Marshal.PtrToStringUni(currentItemPtr);
 
                 if (currentItem.ToUpper().EndsWith(".JOB"))
@@ -434,7 +434,7 @@ namespace ZalriRix.TaskWriter
 
             while (workItems.Next(1, out taskItemsBuffer, out workItemsFetched) == 0 && workItemsFetched == 1)
             {
-                IntPtr currentItemPtr = (IntPtr)System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
+                IntPtr currentItemPtr = System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
                 String currentItem = System.Runtime.InteropServices.Marshal.PtrToStringUni(currentItemPtr);
 
                 // Unlike GetGuidList, this cuts at the first dot rather than removing a trailing
@@ -995,7 +995,7 @@ namespace ZalriRix.TaskWriter
             {
                 if (workItemsFetched == 1)
                 {
-                    IntPtr currentItemPtr = (IntPtr)System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
+                    IntPtr currentItemPtr = System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
                     String currentItem = System.Runtime.InteropServices.Marshal.PtrToStringUni(currentItemPtr);
 
                     // Only the item name is lowercased, so strTaskName must be given in lower case
@@ -1679,7 +1679,7 @@ namespace ZalriRix.TaskWriter
 
             while ((workItems.Next(1, out taskItemsBuffer, out workItemsFetched) == 0) && (workItemsFetched == 1))
             {
-                IntPtr currentItemPtr = (IntPtr)System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
+                IntPtr currentItemPtr = System.Runtime.InteropServices.Marshal.ReadIntPtr(taskItemsBuffer);
                 String currentItem = System.Runtime.InteropServices.Marshal.PtrToStringUni(currentItemPtr);
 
                 //delete the .job extension 
