@@ -94,7 +94,7 @@ namespace SSMSInterceptor
 
 		private void LogonDenial_Shown(object sender, EventArgs e)
 		{
-			((Form)this).EnsureVisible();
+            this.EnsureVisible();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -192,7 +192,7 @@ namespace SSMSInterceptor
 			Controls.Add(label2);
 			Controls.Add(label1);
 			Controls.Add(pictureBox2);
-			Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			Icon = (System.Drawing.Icon)(resources.GetObject("$this.Icon"));
 			MaximizeBox = false;

@@ -119,7 +119,7 @@ namespace SSMSInterceptor
 
 		private void SSMSWarning_Shown(object sender, EventArgs e)
 		{
-			((Form)this).EnsureVisible();
+            this.EnsureVisible();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -216,7 +216,7 @@ namespace SSMSInterceptor
 			Controls.Add(SSMS_Button);
 			Controls.Add(label1);
 			Controls.Add(pictureBox1);
-			Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			Icon = (System.Drawing.Icon)(resources.GetObject("$this.Icon"));
 			Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);

@@ -191,7 +191,7 @@ namespace Sage.SupportConsole
             int WindowStyle { [DispId(1006)] get; [param: In] [DispId(1006)] set; }
             [DispId(1007)]
             string WorkingDirectory { [return: MarshalAs(UnmanagedType.BStr)] [DispId(1007)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [DispId(1007)] set; }
-            [TypeLibFunc((short)0x40), DispId(2000)]
+            [TypeLibFunc(0x40), DispId(2000)]
             void Load([In, MarshalAs(UnmanagedType.BStr)] string PathLink);
             [DispId(2001)]
             void Save();
