@@ -842,7 +842,7 @@ namespace ZalriRix.MasterBuilder.AppInit
                 m_objFaxServer = new SMBFaxServer.CFaxServer();
                 // Only an Init result of 0 counts as available. Any other result, or an exception,
                 // returns false.
-                if ( ( int )m_objFaxServer.Init() == 0 )
+                if (m_objFaxServer.Init() == 0 )
                 {
                     return true;
                 }

@@ -134,7 +134,7 @@ namespace ZalriRix.MasterBuilder.Data
       form.SetOptionIsCopy(copyCompany);
       form.SetPaths(dataPath, targetPath);
       //Show the progress form...
-      FormManager.Frm_Shw_Frm((VbxForm)form, (short)1);
+      FormManager.Frm_Shw_Frm(form, 1);
     }//End of Sub(StartCopy)...
 
     //================================================================================================
@@ -347,7 +347,7 @@ namespace ZalriRix.MasterBuilder.Data
           // Progress is the file's index times 100 over the count from Fil_Lst_Cnt, so with 40
           // files the 10th file shows 25. If that count is zero the integer division throws, and
           // the catch below turns it into a failed copy with the error message kept.
-          mPBar.Value = (int)((100 * count) / fldCnt);
+          mPBar.Value = (100 * count) / fldCnt;
           fileName = fqfn.Substring(fqfn.LastIndexOf(@"\") + 1);
           mProcess.Text = fileName;
           // DoEvents lets the label and progress bar repaint during a long synchronous copy; it
@@ -443,7 +443,7 @@ namespace ZalriRix.MasterBuilder.Data
         {
           currentTableCount         += 1;
           tableName = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref removalTables, ",");
-          mPBar.Value = (int)((100 * currentTableCount) / totTables);
+          mPBar.Value = (100 * currentTableCount) / totTables;
           mProcess.Text = tableName;
           Application.DoEvents();
           if (TableExists(tableName))
@@ -484,7 +484,7 @@ namespace ZalriRix.MasterBuilder.Data
         {
           currentTableCount    += 1;
           tableName             = ZalriRix.StringUtilities.MBString.Str_Nxt_Str(1, ref zapList, ",");
-          mPBar.Value           = (int)((100 * currentTableCount) / totTables);
+          mPBar.Value           = (100 * currentTableCount) / totTables;
           mProcess.Text         = tableName;
           Application.DoEvents();
           

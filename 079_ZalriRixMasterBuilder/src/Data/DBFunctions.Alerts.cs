@@ -101,7 +101,7 @@ namespace ZalriRix.MasterBuilder.Data
             {
                 // All field updates go in one transaction, so a failed update leaves the stored
                 // query unchanged.
-                using (Transaction transaction = (Transaction)connection.BeginTransaction())
+                using (Transaction transaction = connection.BeginTransaction())
                 {
                     MiddleMan.IsUpdatedRecord(transaction, "qrylst", setData, whereClause);
                     transaction.Commit();
@@ -322,7 +322,7 @@ namespace ZalriRix.MasterBuilder.Data
             alertDataCollection.Add(new RecordDataInfo("othusr", otherUsersDashboard)); // Which Users will use this Alert Dashboard
             try
             {
-                using (Transaction transaction = (Transaction)connection.BeginTransaction())
+                using (Transaction transaction = connection.BeginTransaction())
                 {
                     if (fileNumber > 0)
                     {
@@ -829,7 +829,7 @@ namespace ZalriRix.MasterBuilder.Data
             int queryCount = 0;
             // Opens its own transaction for the count and commits it. The overload below instead
             // uses the caller's transaction and leaves committing to the caller.
-            using (Transaction transaction = (Transaction)connection.BeginTransaction())
+            using (Transaction transaction = connection.BeginTransaction())
             {
                 queryCount = MiddleMan.Dbs_Qry_Cnt(transaction, SqlQry, false);
                 transaction.Commit();

@@ -852,7 +852,7 @@ namespace ZalriRix.MasterBuilder.Data
             // Picture boxes are not given an edit state.
             if (!(currentControl is VbxPictureBox))
             {
-                Control control = (Control)currentControl;
+                Control control = currentControl;
                 Dbs_Set_Edt(e, FldInf, ref control);
             }
         }

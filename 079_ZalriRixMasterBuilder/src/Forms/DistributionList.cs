@@ -2060,7 +2060,7 @@ namespace ZalriRix.MasterBuilder.Forms
 				this.Controls.Add(this.fram_Addresses);
 				this.Controls.Add(this.fram_FaxConfig);
 				this.Cursor = Cursors.Default;
-				this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+				this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
 				this.HelpContextID = 3532;
 				this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 				this.Location = new Point(11, 49);

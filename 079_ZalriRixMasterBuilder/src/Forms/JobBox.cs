@@ -53,7 +53,7 @@ internal class JobBox
           using (Frm3_5 mForm = new Frm3_5())
           {
             GlobalConstants.DlgDrl = jobNum.ToString();
-            FormManager.Frm_Shw_Frm((VbxForm) mForm, 1);
+            FormManager.Frm_Shw_Frm(mForm, 1);
           }
           // The job form returns the new job number in DlgTxt. It is cleared so later callers do
           // not read a stale value.

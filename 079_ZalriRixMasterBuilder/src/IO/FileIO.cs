@@ -615,7 +615,7 @@ namespace ZalriRix.MasterBuilder.IO
                 {
                     if (filter.ToUpper().IndexOf(DftExt) >= 0)
                     {
-                        FilStx = filter.Substring(0, (int)System.Math.Min(filter.Length, filter.ToUpper().IndexOf(DftExt) + 1));
+                        FilStx = filter.Substring(0, System.Math.Min(filter.Length, filter.ToUpper().IndexOf(DftExt) + 1));
                         // Each filter entry uses two pipe-separated parts, so the pipes before the
                         // match divided by 2, plus 1, give the 1-based entry.
                         Dialog1Open.FilterIndex = 1 + (int)System.Math.Floor((double)(MBString.Str_Ins_Cnt(FilStx, "|") / 2));
@@ -692,7 +692,7 @@ namespace ZalriRix.MasterBuilder.IO
                 {
                     if (filter.ToUpper().IndexOf(DftExt) >= 0)
                     {
-                        FilStx = filter.Substring(0, (int)System.Math.Min(filter.Length, filter.ToUpper().IndexOf(DftExt) + 1));
+                        FilStx = filter.Substring(0, System.Math.Min(filter.Length, filter.ToUpper().IndexOf(DftExt) + 1));
                         dlg.FilterIndex = 1 + (int)System.Math.Floor((double)(MBString.Str_Ins_Cnt(FilStx, "|") / 2));
                     }
                 }

@@ -85,7 +85,7 @@ namespace ZalriRix.MasterBuilder.IO
         /// <returns></returns>
         internal byte ReadByte()
         {
-            return (byte)rdr.ReadByte();
+            return rdr.ReadByte();
         }
 
         /// <summary>

@@ -132,17 +132,17 @@ namespace ZalriRix.MasterBuilder.Posting
                 while (true)
                 {
                     // A row for a later part belongs to the next call, so it is left unconsumed.
-                    if ((decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[2]) > Prt)
+                    if (StringUtilities.MBString.Str_Num_Val(FldDtl[2]) > Prt)
                     {
                         return;
                     }
                     
-                    if ((decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[2]) == Prt)
+                    if (StringUtilities.MBString.Str_Num_Val(FldDtl[2]) == Prt)
                     {
                         // Outstanding is linqty minus the rcvdte and cancel columns, in the field
                         // order set by the caller's select list. Example: 10 ordered, 4 received,
                         // 1 cancelled gives 5.
-                        PchOrd += (decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[3]) - (decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[4]) - (decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[5]);
+                        PchOrd += StringUtilities.MBString.Str_Num_Val(FldDtl[3]) - StringUtilities.MBString.Str_Num_Val(FldDtl[4]) - StringUtilities.MBString.Str_Num_Val(FldDtl[5]);
                     }
                     
                     Pfn = DBFunctions.Dbs_Nxt_Fil(QryFil2, FilNum2, ref FldDtl);
@@ -150,7 +150,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     {
                         break;
                     }
-                    LstRcd = (decimal)StringUtilities.MBString.Str_Num_Val(FldDtl[1]);
+                    LstRcd = StringUtilities.MBString.Str_Num_Val(FldDtl[1]);
                 }
                 LstRcd = -1m;
             }
@@ -325,7 +325,7 @@ namespace ZalriRix.MasterBuilder.Posting
             {
                 // Reads the layer's current remaining quantity rather than trusting a cached
                 // value, because several invout rows can point at the same layer.
-                curQty = (decimal)StringUtilities.MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "invbal", "qtyrmn", StringUtilities.MBString.Str_Num_Val(strRtnQry[1]).ToString(), "recnum"));
+                curQty = StringUtilities.MBString.Str_Num_Val(CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "invbal", "qtyrmn", StringUtilities.MBString.Str_Num_Val(strRtnQry[1]).ToString(), "recnum"));
                 curQty = curQty + StringUtilities.MBString.Str_Num_Val(strRtnQry[2]);
                 
                 DBFunctions.Dbs_Upd_Fld(GlobalConstants.DtaPth, "invbal", "qtyrmn", curQty.ToString(), StringUtilities.MBString.Str_Num_Val(strRtnQry[1]).ToString(), "recnum");
@@ -381,9 +381,9 @@ namespace ZalriRix.MasterBuilder.Posting
                 Array.Resize(ref curBalRec, intBalCnt + 1);
                 Array.Resize(ref curQtyRmn, intBalCnt + 1);
                 Array.Resize(ref curQty, intBalCnt + 1);
-                curBalRec[intBalCnt] = (decimal)StringUtilities.MBString.Str_Num_Val(strRtnQry[1]);
-                curQtyRmn[intBalCnt] = (decimal)StringUtilities.MBString.Str_Num_Val(strRtnQry[2]);
-                curQty[intBalCnt] = (decimal)StringUtilities.MBString.Str_Num_Val(strRtnQry[3]);
+                curBalRec[intBalCnt] = StringUtilities.MBString.Str_Num_Val(strRtnQry[1]);
+                curQtyRmn[intBalCnt] = StringUtilities.MBString.Str_Num_Val(strRtnQry[2]);
+                curQty[intBalCnt] = StringUtilities.MBString.Str_Num_Val(strRtnQry[3]);
                 curTotRmn = curTotRmn + curQtyRmn[intBalCnt];
                 curTotQty = curTotQty + curQty[intBalCnt];
                 
@@ -510,7 +510,7 @@ namespace ZalriRix.MasterBuilder.Posting
             string strPart = CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "tkfprt", "prtnme,qtyohn,stkitm", PrtNum.ToString(), "recnum");
             
             string strDesc = StringUtilities.MBString.Str_Nxt_Str(1, ref strPart, "\t");
-            curQtyOnHand = (decimal)StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(1, ref strPart, "\t"));
+            curQtyOnHand = StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(1, ref strPart, "\t"));
             intStkItem = (int)StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(1, ref strPart, "\t"));
             
             if (intPstArc != 0)
@@ -545,8 +545,8 @@ namespace ZalriRix.MasterBuilder.Posting
                 // triggers the location warning.
                 if (RetVfy != 0)
                 {
-                    QtyInLoc = (decimal)StringUtilities.MBString.Str_Num_Val(QryRdFld[1]);
-                    QtyAvail = (decimal)StringUtilities.MBString.Str_Num_Val(QryRdFld[2]);
+                    QtyInLoc = StringUtilities.MBString.Str_Num_Val(QryRdFld[1]);
+                    QtyAvail = StringUtilities.MBString.Str_Num_Val(QryRdFld[2]);
                     RetVfy = CBFunctions.Dbs_Cls_Qry(ref RecCnt, RdData);
                 }
                 
@@ -1345,7 +1345,7 @@ namespace ZalriRix.MasterBuilder.Posting
             }
             
             // Post 1st record to LgrTrn
-            curLedgerRef = (decimal)DBFunctions.Dbs_Lgr_Rcd(GlobalConstants.DtaPth, strTrn, ref curLedgerRef);
+            curLedgerRef = DBFunctions.Dbs_Lgr_Rcd(GlobalConstants.DtaPth, strTrn, ref curLedgerRef);
 
             // The account is above the valuation, so inventory is credited down to it. Example:
             // ledger 1,000 and valuation 950 give Dr offset 50, Cr inventory 50. Two tabs before
@@ -1437,7 +1437,7 @@ namespace ZalriRix.MasterBuilder.Posting
             // header.
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -1585,14 +1585,14 @@ namespace ZalriRix.MasterBuilder.Posting
                             break;
                         }
                         
-                        curPart = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                        curPart = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                         currLastRecord = curPart;
                         strRecNum = Fld[1];
                         strDesc = Fld[2];
                         strUnit = Fld[3];
-                        curMin = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[4]);
-                        curPack = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[5]);
-                        curReOrd = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[6]);
+                        curMin = StringUtilities.MBString.Str_Num_Val(Fld[4]);
+                        curPack = StringUtilities.MBString.Str_Num_Val(Fld[5]);
+                        curReOrd = StringUtilities.MBString.Str_Num_Val(Fld[6]);
                         curTotAvail = 0;
                         curTotOnHand = 0;
                         curTotMinStk = 0;
@@ -1606,16 +1606,16 @@ namespace ZalriRix.MasterBuilder.Posting
                             TmpLine = TmpLine + Fld[8] + "\t";
                             TmpLine = TmpLine + Fld[9] + "\t";
                             TmpLine = TmpLine + Fld[10] + "\t";
-                            curTotAvail = curTotAvail + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[9]);
-                            curTotOnHand = curTotOnHand + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[8]);
-                            curTotMinStk = curTotMinStk + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[10]);
+                            curTotAvail = curTotAvail + StringUtilities.MBString.Str_Num_Val(Fld[9]);
+                            curTotOnHand = curTotOnHand + StringUtilities.MBString.Str_Num_Val(Fld[8]);
+                            curTotMinStk = curTotMinStk + StringUtilities.MBString.Str_Num_Val(Fld[10]);
                             // A fresh array for each row, so values from the previous row cannot
                             // carry over.
                             Fld = new string[Fld.GetUpperBound(0) + 1];
                             QryFld1 = DBFunctions.Dbs_Nxt_Fil(strFOr2, LstRcd, ref Fld);
                             if (QryFld1 != 0)
                             {
-                                currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                                currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                             }
                             else
                             {
@@ -1673,7 +1673,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                 {
                                     Line = new string[11];
                                     Line[1] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
-                                    currLocation = (decimal)StringUtilities.MBString.Str_Num_Val(Line[1]);
+                                    currLocation = StringUtilities.MBString.Str_Num_Val(Line[1]);
                                     Line[2] = CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "invloc", "locnme", currLocation.ToString(), "recnum");
                                     Line[3] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
                                     Line[4] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
@@ -1791,7 +1791,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 // Keeps the header's row total so each location section can start again from it.
                 intCol = intRow;
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
@@ -1872,7 +1872,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         TmpHdr = GlobalConstants.RptHdr;
                         intRow = intCol;
 
-                        currOrs = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                        currOrs = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                         // The location number and name become the selection caption of the
                         // section.
                         GlobalConstants.RepSel = "Location# " + currOrs.ToString() + " " + Fld[2];
@@ -1899,7 +1899,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         while (QryFld != 0)
                         {
                             // Field order is recnum, prtnme, prtunt, qtyavl, minstk, qtyohn.
-                            if ((decimal)StringUtilities.MBString.Str_Num_Val(strBuf[4]) < (decimal)StringUtilities.MBString.Str_Num_Val(strBuf[5]) || GlobalConstants.RptCk1 == 0)
+                            if (StringUtilities.MBString.Str_Num_Val(strBuf[4]) < StringUtilities.MBString.Str_Num_Val(strBuf[5]) || GlobalConstants.RptCk1 == 0)
                             {
                                 Buffer = new string[11];
                                 Buffer[1] = strBuf[1];
@@ -1908,11 +1908,11 @@ namespace ZalriRix.MasterBuilder.Posting
                                 Buffer[4] = strBuf[6];
                                 Buffer[5] = strBuf[4];
                                 Buffer[6] = strBuf[5];
-                                if ((decimal)StringUtilities.MBString.Str_Num_Val(strBuf[4]) < (decimal)StringUtilities.MBString.Str_Num_Val(strBuf[5]))
+                                if (StringUtilities.MBString.Str_Num_Val(strBuf[4]) < StringUtilities.MBString.Str_Num_Val(strBuf[5]))
                                 {
                                     // Quantity to stock is minimum less available. Example:
                                     // minimum 12, available 5 gives 7.
-                                    Buffer[7] = StringUtilities.MBString.Str_Fmt_Qty((decimal)StringUtilities.MBString.Str_Num_Val(strBuf[5]) - (decimal)StringUtilities.MBString.Str_Num_Val(strBuf[4]));
+                                    Buffer[7] = StringUtilities.MBString.Str_Fmt_Qty(StringUtilities.MBString.Str_Num_Val(strBuf[5]) - StringUtilities.MBString.Str_Num_Val(strBuf[4]));
                                     ReportUtilities.Rpt_Usg_Str(ReportConnection, "tkfprt.recnum,tkfprt.prtnme,tkfprt.prtunt,invqty*qtyonh,invqty*qtyavl,invqty*minstk,invqty*qtystk", RptLns[1], Buffer, ref TmpHdr, ref intRow, ref GlobalConstants.RptHdr);
                                 }
                                 else
@@ -2004,7 +2004,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -2138,15 +2138,15 @@ namespace ZalriRix.MasterBuilder.Posting
                             break;
                         }
                         
-                        curPart = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                        curPart = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                         currLastRecord = curPart;
                         
                         strRecNum = Fld[1];
                         strDesc = Fld[2];
                         strUnit = Fld[3];
-                        curMin = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[4]);
-                        curPack = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[5]);
-                        curReOrd = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[6]);
+                        curMin = StringUtilities.MBString.Str_Num_Val(Fld[4]);
+                        curPack = StringUtilities.MBString.Str_Num_Val(Fld[5]);
+                        curReOrd = StringUtilities.MBString.Str_Num_Val(Fld[6]);
                         curTotAvail = 0;
                         curTotOnHand = 0;
                         curTotMinStk = 0;
@@ -2160,14 +2160,14 @@ namespace ZalriRix.MasterBuilder.Posting
                             TmpLine = TmpLine + Fld[8] + "\t";
                             TmpLine = TmpLine + Fld[9] + "\t";
                             TmpLine = TmpLine + Fld[10] + "\t";
-                            curTotAvail = curTotAvail + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[9]);
-                            curTotOnHand = curTotOnHand + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[8]);
-                            curTotMinStk = curTotMinStk + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[10]);
+                            curTotAvail = curTotAvail + StringUtilities.MBString.Str_Num_Val(Fld[9]);
+                            curTotOnHand = curTotOnHand + StringUtilities.MBString.Str_Num_Val(Fld[8]);
+                            curTotMinStk = curTotMinStk + StringUtilities.MBString.Str_Num_Val(Fld[10]);
                             Fld = new string[Fld.GetUpperBound(0) + 1];
                             QryFld1 = DBFunctions.Dbs_Nxt_Fil(strFOr2, LstRcd, ref Fld);
                             if (QryFld1 != 0)
                             {
-                                currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                                currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                             }
                             else
                             {
@@ -2220,7 +2220,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                 {
                                     Line = new string[11];
                                     Line[1] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
-                                    currLocation = (decimal)StringUtilities.MBString.Str_Num_Val(Line[1]);
+                                    currLocation = StringUtilities.MBString.Str_Num_Val(Line[1]);
                                     Line[2] = CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "invloc", "locnme", currLocation.ToString(), "recnum");
                                     Line[3] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
                                     Line[4] = StringUtilities.MBString.Str_Nxt_Str(1, ref TmpLine, "\t");
@@ -2355,7 +2355,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -2455,7 +2455,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                         
                         //Get the part info
-                        currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                        currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                         BufLne[1] = Fld[1];
                         BufLne[2] = Fld[2];
                         BufLne[3] = Fld[3];
@@ -2467,13 +2467,13 @@ namespace ZalriRix.MasterBuilder.Posting
                         while (currLastRecord == currFrst)
                         {
                             //Build the starting balance
-                            curBegBalance = curBegBalance + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[4]);
+                            curBegBalance = curBegBalance + StringUtilities.MBString.Str_Num_Val(Fld[4]);
                             Fld = new string[Fld.GetUpperBound(0) + 1];
                             QryFld2 = DBFunctions.Dbs_Nxt_Fil(strFOr1, LstRcd, ref Fld);
                             
                             if (QryFld2 == -1)
                             {
-                                currFrst = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                                currFrst = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                             }
                             else
                             {
@@ -2519,12 +2519,12 @@ namespace ZalriRix.MasterBuilder.Posting
                                 {
                                     // Movement before the range becomes part of the beginning
                                     // balance, and the running balance starts from it.
-                                    curBegBalance = curBegBalance + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
-                                    curRunBal = curRunBal + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curBegBalance = curBegBalance + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curRunBal = curRunBal + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
                                 }
                                 else
                                 {
-                                    curOrs = curOrs + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curOrs = curOrs + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
                                     intCnt = -1;
                                 }
                             }
@@ -2559,7 +2559,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                     if (intPrd >= (int)curPer)
                                     {
                                         intFld_2 = -1;
-                                        curRunBal = curRunBal + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                        curRunBal = curRunBal + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
                                         BufLne[1] = strHstFld[3];
                                         intSrcNum = (int)StringUtilities.MBString.Str_Num_Val(strHstFld[7]);
                                         strSource = "";
@@ -2702,7 +2702,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -2802,7 +2802,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         }
                         
                         //Get the part info
-                        currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                        currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                         BufLne[1] = Fld[1];
                         BufLne[2] = Fld[2];
                         BufLne[3] = Fld[3];
@@ -2812,13 +2812,13 @@ namespace ZalriRix.MasterBuilder.Posting
                         while (currLastRecord == currFrst)
                         {
                             //Build the starting balance
-                            curBegBalance = curBegBalance + (decimal)StringUtilities.MBString.Str_Num_Val(Fld[4]);
+                            curBegBalance = curBegBalance + StringUtilities.MBString.Str_Num_Val(Fld[4]);
                             Fld = new string[Fld.GetUpperBound(0) + 1];
                             QryFld = DBFunctions.Dbs_Nxt_Fil(strFOr1, LstRcd, ref Fld);
                             
                             if (QryFld == -1)
                             {
-                                currFrst = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[1]);
+                                currFrst = StringUtilities.MBString.Str_Num_Val(Fld[1]);
                             }
                             else
                             {
@@ -2866,12 +2866,12 @@ namespace ZalriRix.MasterBuilder.Posting
                                 // ending 13.
                                 if (intPrd < (int)curPer)
                                 {
-                                    curBegBalance = curBegBalance + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
-                                    curEndQty = curEndQty + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curBegBalance = curBegBalance + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curEndQty = curEndQty + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
                                 }
                                 else
                                 {
-                                    curEndQty = curEndQty + (decimal)StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
+                                    curEndQty = curEndQty + StringUtilities.MBString.Str_Num_Val(strHstFld[2]);
                                 }
                             }
                             
@@ -2987,7 +2987,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -3136,7 +3136,7 @@ namespace ZalriRix.MasterBuilder.Posting
                             ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, strTrn, "invhst*trnrec", "", "", false);
                         }
                         
-                        currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[6]);
+                        currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[6]);
                         curNextRecord = currLastRecord;
                         
                         // Prints every part line of the same ledger record, leaving the next
@@ -3157,7 +3157,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                             if (QryFld != 0)
                             {
-                                curNextRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[6]);
+                                curNextRecord = StringUtilities.MBString.Str_Num_Val(Fld[6]);
                             }
                             else
                             {
@@ -3303,7 +3303,7 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (Hdr.Length > 0)
             {
-                intRow = (int)((decimal)intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
+                intRow = (int)(intRow + StringUtilities.MBString.Str_Num_Val(StringUtilities.MBString.Str_Nxt_Str(3, ref Hdr, "\t")));
                 StringUtilities.MBString.Str_Nxt_Str(2, ref Hdr, GlobalConstants.CrtLnf);
             }
             
@@ -3366,7 +3366,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         
                         ReportUtilities.CodedReportMiracleWorker(RptLns[1], ExtLne, mDrillDownController, ref x2, "", "", "", "", false);
                         
-                        currLastRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[7]);
+                        currLastRecord = StringUtilities.MBString.Str_Num_Val(Fld[7]);
                         curNextRecord = currLastRecord;
                         
                         // Prints every history row of the current part, leaving the next part's
@@ -3416,7 +3416,7 @@ namespace ZalriRix.MasterBuilder.Posting
 
                             if (QryFld != 0)
                             {
-                                curNextRecord = (decimal)StringUtilities.MBString.Str_Num_Val(Fld[7]);
+                                curNextRecord = StringUtilities.MBString.Str_Num_Val(Fld[7]);
                             }
                             else
                             {
@@ -3483,11 +3483,11 @@ namespace ZalriRix.MasterBuilder.Posting
             
             while (intQry != 0)
             {
-                curItm = (decimal)StringUtilities.MBString.Str_Num_Val(bnd[1]);
-                curLoc = (decimal)StringUtilities.MBString.Str_Num_Val(bnd[2]);
-                curDst = (decimal)StringUtilities.MBString.Str_Num_Val(bnd[3]);
+                curItm = StringUtilities.MBString.Str_Num_Val(bnd[1]);
+                curLoc = StringUtilities.MBString.Str_Num_Val(bnd[2]);
+                curDst = StringUtilities.MBString.Str_Num_Val(bnd[3]);
                 strSrl = bnd[4].Trim();
-                curQty = (decimal)StringUtilities.MBString.Str_Num_Val(bnd[5]);
+                curQty = StringUtilities.MBString.Str_Num_Val(bnd[5]);
                 curInvPrc = (double)StringUtilities.MBString.Str_Num_Val(bnd[6]);
                 // Line layout is part, source, destination, serial, quantity, cost, matching what
                 // Hld_Stk and Mov_Inv read.
@@ -3523,9 +3523,9 @@ namespace ZalriRix.MasterBuilder.Posting
             {
                 string[] tmpLinArray = new string[7];
                 GridManager.Grd_Lin(ref intRec, ref Igd, tmpLinArray);
-                curItm = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[1]);
-                curLoc = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[2]);
-                curQty = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[5]);
+                curItm = StringUtilities.MBString.Str_Num_Val(tmpLinArray[1]);
+                curLoc = StringUtilities.MBString.Str_Num_Val(tmpLinArray[2]);
+                curQty = StringUtilities.MBString.Str_Num_Val(tmpLinArray[5]);
                 intBck = 0;
                 
                 if (curLoc > 0)
@@ -3547,11 +3547,11 @@ namespace ZalriRix.MasterBuilder.Posting
                                 // Marks that an invqty row existed, so no new row is created
                                 // below.
                                 intBck = -1;
-                                curTmp = (decimal)StringUtilities.MBString.Str_Num_Val(strQryFld[1]) - curQty;
+                                curTmp = StringUtilities.MBString.Str_Num_Val(strQryFld[1]) - curQty;
                                 DBFunctions.Dbs_Upd_Qry(GlobalConstants.DtaPth, strHdr, "QtyAvl", curTmp.ToString().Trim());
                                 break;
                             case 2:
-                                curTmp = (decimal)StringUtilities.MBString.Str_Num_Val(strQryFld[1]) + curQty;
+                                curTmp = StringUtilities.MBString.Str_Num_Val(strQryFld[1]) + curQty;
                                 DBFunctions.Dbs_Upd_Qry(GlobalConstants.DtaPth, strHdr, "QtyAvl", curTmp.ToString().Trim());
                                 break;
                         }
@@ -3616,11 +3616,11 @@ namespace ZalriRix.MasterBuilder.Posting
             {
                 string[] tmpLinArray = new string[7];
                 GridManager.Grd_Lin(ref intRow, ref Igd, tmpLinArray);
-                curItm = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[1]);
-                curLoc = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[2]);
-                curDst = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[3]);
+                curItm = StringUtilities.MBString.Str_Num_Val(tmpLinArray[1]);
+                curLoc = StringUtilities.MBString.Str_Num_Val(tmpLinArray[2]);
+                curDst = StringUtilities.MBString.Str_Num_Val(tmpLinArray[3]);
                 ser = tmpLinArray[4].Trim();
-                curQty = (decimal)StringUtilities.MBString.Str_Num_Val(tmpLinArray[5]);
+                curQty = StringUtilities.MBString.Str_Num_Val(tmpLinArray[5]);
                 dblPrc = (double)StringUtilities.MBString.Str_Num_Val(tmpLinArray[6]);
                 
                 if (curLoc != curDst)
@@ -3646,13 +3646,13 @@ namespace ZalriRix.MasterBuilder.Posting
                             // Field list for the update. Field 2 of the query row is qtyohn, field
                             // 3 is qtyavl and field 4 is begqty.
                             prt = "QtyOhn\tQtyAvl\tbegqty\tLstPck\t";
-                            decimal endbal = (decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[2]) - curQty;
+                            decimal endbal = StringUtilities.MBString.Str_Num_Val(strQryRow[2]) - curQty;
                             strVal = endbal.ToString() + "\t";
-                            strVal = strVal + ((decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[3]) - curQty).ToString() + "\t";
+                            strVal = strVal + (StringUtilities.MBString.Str_Num_Val(strQryRow[3]) - curQty).ToString() + "\t";
                             
                             if (PrdSet == 0)
                             {
-                                strVal = strVal + ((decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[4]) - curQty).ToString() + "\t";
+                                strVal = strVal + (StringUtilities.MBString.Str_Num_Val(strQryRow[4]) - curQty).ToString() + "\t";
                             }
                             else
                             {
@@ -3749,11 +3749,11 @@ namespace ZalriRix.MasterBuilder.Posting
                         if (intBal != 0)
                         {
                             prt = "qtyohn\tqtyavl\tbegqty\tlststk\t";
-                            decimal endbal = (decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[2]) + curQty;
+                            decimal endbal = StringUtilities.MBString.Str_Num_Val(strQryRow[2]) + curQty;
                             strVal = endbal.ToString() + "\t";
-                            strVal = strVal + ((decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[3]) + curQty).ToString() + "\t";
+                            strVal = strVal + (StringUtilities.MBString.Str_Num_Val(strQryRow[3]) + curQty).ToString() + "\t";
                             
-                            strVal = PrdSet == 0 ? strVal + ((decimal)StringUtilities.MBString.Str_Num_Val(strQryRow[4]) + curQty).ToString() + "\t" : strVal + StringUtilities.MBString.Str_Num_Val(strQryRow[4]).ToString() + "\t";
+                            strVal = PrdSet == 0 ? strVal + (StringUtilities.MBString.Str_Num_Val(strQryRow[4]) + curQty).ToString() + "\t" : strVal + StringUtilities.MBString.Str_Num_Val(strQryRow[4]).ToString() + "\t";
 
                             strVal = strVal + RcdDte + "\t";
                             strIdx = StringUtilities.MBString.Str_Pad_Str(curItm.ToString(), " ", 15) + StringUtilities.MBString.Str_Pad_Str(curDst.ToString(), " ", 6);
@@ -3853,8 +3853,8 @@ namespace ZalriRix.MasterBuilder.Posting
                 
                 while (intRet != 0)
                 {
-                    curPrt = (decimal)StringUtilities.MBString.Str_Num_Val(Query[1]);
-                    curLoc = (decimal)StringUtilities.MBString.Str_Num_Val(Query[2]);
+                    curPrt = StringUtilities.MBString.Str_Num_Val(Query[1]);
+                    curLoc = StringUtilities.MBString.Str_Num_Val(Query[2]);
                     strSer = Query[3];
                     curVal = (double)StringUtilities.MBString.Str_Num_Val(Query[4]);
                     curPrc = (double)StringUtilities.MBString.Str_Num_Val(Query[5]);
@@ -3903,10 +3903,10 @@ namespace ZalriRix.MasterBuilder.Posting
                 {
                     string[] FldVal = new string[5];
                     GridManager.Grd_Lin(ref intRow, ref Igd, FldVal);
-                    curPart = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[1]);
-                    curLoc2 = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[2]);
+                    curPart = StringUtilities.MBString.Str_Num_Val(FldVal[1]);
+                    curLoc2 = StringUtilities.MBString.Str_Num_Val(FldVal[2]);
                     
-                    curLoc1 = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[3]);
+                    curLoc1 = StringUtilities.MBString.Str_Num_Val(FldVal[3]);
                     ser = FldVal[4].Trim();
                     
                     if (ser.Length > 0 && curLoc2 != curLoc1)
@@ -3956,13 +3956,13 @@ namespace ZalriRix.MasterBuilder.Posting
             {
                 string[] FldVal = new string[7];
                 GridManager.Grd_Lin(ref intRow, ref Igd, FldVal);
-                curItm = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[1]);
+                curItm = StringUtilities.MBString.Str_Num_Val(FldVal[1]);
                 
-                curLoc = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[2]);
-                curDst = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[3]);
+                curLoc = StringUtilities.MBString.Str_Num_Val(FldVal[2]);
+                curDst = StringUtilities.MBString.Str_Num_Val(FldVal[3]);
                 str1 = FldVal[4].Trim();
-                curExt = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[5]);
-                curPsv = (decimal)StringUtilities.MBString.Str_Num_Val(FldVal[6]);
+                curExt = StringUtilities.MBString.Str_Num_Val(FldVal[5]);
+                curPsv = StringUtilities.MBString.Str_Num_Val(FldVal[6]);
                 curSmv = curExt * curPsv;
                 // Value is quantity times price, rounded to cents through a format string.
                 // Example: 3 × 1.2345 = 3.7035 gives 3.70.
@@ -4040,7 +4040,7 @@ namespace ZalriRix.MasterBuilder.Posting
                 
                 while (intBal != 0)
                 {
-                    if ((decimal)StringUtilities.MBString.Str_Num_Val(V[2]) != 0)
+                    if (StringUtilities.MBString.Str_Num_Val(V[2]) != 0)
                     {
                         string[] tmpVar4 = new string[5];
                         tmpVar4[1] = V[1];

@@ -368,7 +368,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             }
             for (int i = 0; i < lngUniqueLeft.Count; i++)
             {
-                if (Math.Abs((int)lngUniqueLeft[i] - lngTestValue) < lngIncrement)
+                if (Math.Abs(lngUniqueLeft[i] - lngTestValue) < lngIncrement)
                 {
                     Result = true;
                     index = ++i;
@@ -553,7 +553,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 else
                     PreviousPage = 0;
 
-                for (index2 = 0; index2 < (int)TempArray.Count; index2++)
+                for (index2 = 0; index2 < TempArray.Count; index2++)
                 {
                     if (TempArray[index2].wsText != null && TempArray[index2].wsText.Length > 0)
                     {
@@ -757,8 +757,8 @@ namespace ZalriRix.MasterBuilder.Reporting
                     }
 
                     //Write the object to the client station
-                    insertRowIndex = (int)udtObjectArray[i].wsGridRow;
-                    insertColumnIndex = (int)udtObjectArray[i].wsGridColumn;
+                    insertRowIndex = udtObjectArray[i].wsGridRow;
+                    insertColumnIndex = udtObjectArray[i].wsGridColumn;
                     Microsoft.Office.Interop.Excel.Range wsRange = (Microsoft.Office.Interop.Excel.Range)myWorksheet.Cells[insertRowIndex, insertColumnIndex];
                     wsRange.Locked = false;
                     bool isRightAligned = false;
@@ -861,9 +861,9 @@ namespace ZalriRix.MasterBuilder.Reporting
                     // A value is written only into an empty cell, or when the object is
                     // right-aligned. Otherwise a second object mapped to an occupied cell would
                     // overwrite it.
-                    if (((object)wsRange.Text).ToString().Length == 0 || udtObjectArray[i].wsAlign == PageObject.eAlignment.Right)
+                    if (wsRange.Text.ToString().Length == 0 || udtObjectArray[i].wsAlign == PageObject.eAlignment.Right)
                     {
-                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                     }
 
                     //now get formulas/dynamics in place
@@ -908,7 +908,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                 // in its place so the cell still shows the report value.
                                 if (FailedSetCellFormula(wsRange, formulaFromGUID, ref formulaFailureMessage))
                                 {
-                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                 }
                                 else
                                 {
@@ -959,7 +959,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                             {
                                                 if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                         }
@@ -967,7 +967,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                         // A formula is checked against the printed value only when
                                         // one was actually set. A cell whose check fails keeps its
                                         // static text and is not used in later totals.
-                                        if (((object)wsRange.Formula).ToString().Length > 0)
+                                        if (wsRange.Formula.ToString().Length > 0)
                                         {
                                             subtotalSet = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                         }
@@ -990,11 +990,11 @@ namespace ZalriRix.MasterBuilder.Reporting
                                             {
                                                 if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                             bool totalSet = false;
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 totalSet = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1037,10 +1037,10 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 string formula = "=SUM(" + strColumName + firstRowForCalcs.ToString() + ".." + strColumName + lastRowForCalcs.ToString() + ")";
                                                 if (FailedSetCellFormula(wsRange, formula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 subtotalNoSpace = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1064,7 +1064,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
@@ -1080,11 +1080,11 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                     string formula = "=SUM(" + strColumName + firstRowForCalcs.ToString() + ".." + strColumName + lastRowForCalcs.ToString() + ")";
                                                     if (FailedSetCellFormula(wsRange, formula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 subtotalSubtotal = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1099,11 +1099,11 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 subtotalSubtotal = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1126,7 +1126,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
@@ -1155,12 +1155,12 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                     string formula = "=SUM(" + strColumName + firstRowForCalcs.ToString() + ".." + strColumName + lastRowForCalcs.ToString() + ")";
                                                     if (FailedSetCellFormula(wsRange, formula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
                                             bool totalSubtotalSet = false;
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 totalSubtotalSet = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1176,11 +1176,11 @@ namespace ZalriRix.MasterBuilder.Reporting
                                             {
                                                 if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                             bool totalSubtotalSet = false;
-                                            if (((object)wsRange.Formula).ToString().Length > 0)
+                                            if (wsRange.Formula.ToString().Length > 0)
                                             {
                                                 totalSubtotalSet = SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                             }
@@ -1215,7 +1215,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
@@ -1226,7 +1226,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                     {
-                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                        objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                     }
                                                 }
                                             }
@@ -1238,7 +1238,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                             {
                                                 if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                         }
@@ -1249,7 +1249,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                                             {
                                                 if (FailedSetCellFormula(wsRange, sumFormula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                         }
@@ -1268,12 +1268,12 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 string formula = "=SUM(" + strColumName + firstRowForCalcs.ToString() + ".." + strColumName + lastRowForCalcs.ToString() + ")";
                                                 if (FailedSetCellFormula(wsRange, formula, ref formulaFailureMessage))
                                                 {
-                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = (object)udtObjectArray[i].wsText;
+                                                    objXL.Cells[insertRowIndex, insertColumnIndex] = udtObjectArray[i].wsText;
                                                 }
                                             }
                                         }
 
-                                        if (((object)wsRange.Formula).ToString().Length > 0)
+                                        if (wsRange.Formula.ToString().Length > 0)
                                         {
                                             SetCalculatedCell(myWorksheet, wsRange, udtObjectArray, i, objXL, ref hasLockedRange, firstRowForCalcs);
                                         }
@@ -1486,7 +1486,7 @@ namespace ZalriRix.MasterBuilder.Reporting
         {
             bool function_return_value = false;
             string cellFormula = string.Empty;
-            cellFormula = ((object)wsRange.Formula).ToString();
+            cellFormula = wsRange.Formula.ToString();
             if (cellFormula.Length > 0)
             {
                 if (cellFormula.IndexOf(":") > -1 || cellFormula.IndexOf("+") > -1)
@@ -1512,7 +1512,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             bool function_return_value = false;
             //calculate the value
             wsRange.Calculate();
-            string CalculatedText = ((object)wsRange.Text).ToString();
+            string CalculatedText = wsRange.Text.ToString();
             if (cellFormula.Length == 0)
             {
                 bool wasNonMatchingSummationFormula = false;
@@ -1521,12 +1521,12 @@ namespace ZalriRix.MasterBuilder.Reporting
                 // favour of static text.
                 if (_IsCodedReport == false)
                 {
-                    wasNonMatchingSummationFormula = TotalingNonMatchingFields(lngIndex, beginTotalRow, udtObjectArray, ((object)wsRange.Formula).ToString());
+                    wasNonMatchingSummationFormula = TotalingNonMatchingFields(lngIndex, beginTotalRow, udtObjectArray, wsRange.Formula.ToString());
                     if (wasNonMatchingSummationFormula)
                     {
                         wsRange.Formula = string.Empty;
                         wsRange.Calculate();
-                        objXL.Cells[cellRow, cellColumn] = (object)cellText;
+                        objXL.Cells[cellRow, cellColumn] = cellText;
                         function_return_value = false;
                     }
                 }
@@ -1550,7 +1550,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     {
                         //need to widen the column and rerun
                         AutoFitColumn(sheet, cellColumn);
-                        CalcText = ((object)wsRange.Text).ToString();
+                        CalcText = wsRange.Text.ToString();
                         CalcText = CalcText.Replace("(", "-");
                         CalcText = CalcText.Replace(")", "");
                         CalcText = CalcText.Replace("$", "");
@@ -1559,7 +1559,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                             //need to set a static value because this is all we have.
                             wsRange.Formula = string.Empty;
                             wsRange.Calculate();
-                            objXL.Cells[cellRow, cellColumn] = (object)cellText;
+                            objXL.Cells[cellRow, cellColumn] = cellText;
                             function_return_value = false;
                         }
                         else
@@ -1576,7 +1576,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                         //need to set a static value because this is all we have.
                         wsRange.Formula = string.Empty;
                         wsRange.Calculate();
-                        objXL.Cells[cellRow, cellColumn] = (object)cellText;
+                        objXL.Cells[cellRow, cellColumn] = cellText;
                         function_return_value = false;
                     }
                     return function_return_value;
@@ -1630,11 +1630,11 @@ namespace ZalriRix.MasterBuilder.Reporting
                 for (int i = 0; i < udtObjectArray.Count; i++)
                 {
                     //look for all cells that fit this formula
-                    int lngRowTest = (int)udtObjectArray[i].wsGridRow;
-                    int lngColTest = (int)udtObjectArray[i].wsGridColumn;
+                    int lngRowTest = udtObjectArray[i].wsGridRow;
+                    int lngColTest = udtObjectArray[i].wsGridColumn;
                     string rowFormula = udtObjectArray[i].wsReplacementField;
                     if (lngColTest == udtObjectArray[lngIndex].wsGridColumn && lngRowTest >= beginRow &&
-                        lngRowTest < (int)udtObjectArray[lngIndex].wsGridRow && udtObjectArray[i].wsAlign == PageObject.eAlignment.Right && rowFormula.Length > 0)
+                        lngRowTest < udtObjectArray[lngIndex].wsGridRow && udtObjectArray[i].wsAlign == PageObject.eAlignment.Right && rowFormula.Length > 0)
                     {
                         noMatchFound = true;
                         if (rowFormula != subTotalColumn)
@@ -1760,7 +1760,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     if (lngGUIDIndex > 0)
                     {
                         int lngTopValue = udtObjectArray[lngGUIDIndex].wsGridRow;
-                        int lngLeftValue = (int)udtObjectArray[lngGUIDIndex].wsGridColumn;
+                        int lngLeftValue = udtObjectArray[lngGUIDIndex].wsGridColumn;
                         string strColumName = GetStandardExcelColumnName(lngLeftValue);
                         string strTargetIdentifier = GlobalValues.CHR167 + strGUID + GlobalValues.CHR167;
                         localString = localString.Replace(strTargetIdentifier, strColumName + lngTopValue.ToString());
@@ -2028,7 +2028,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     if (TempObject[index].wsText.Length > 0 || !string.IsNullOrEmpty(TempObject[index].wsObjFormula) ||
                        mudtReportObjects[parsedIndex].wsIsRightAlignedNumeric)
                     {
-                        lngOldColumn = (int)TempObject[index].wsGridColumn;
+                        lngOldColumn = TempObject[index].wsGridColumn;
                         // On the same grid row, a second object that lands in an occupied column
                         // is pushed one column right. Whichever of the two lies further right
                         // moves. The loop stops at the first object on a different row, so only
@@ -2327,7 +2327,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 
                                             tempLine2 = MBString.Str_Nxt_Str(1, ref myLine, "\t");
                                             //'  -Top,Left,Width,Height,Align,replacementField,GUID/ObjFormula,Font/FromTable
-                                            mudtReportObjects[lngIndex].wsType = ((int)(ToObjectType(MBString.Str_Nxt_Str(1, ref tempLine2, ",")))).ToString();
+                                            mudtReportObjects[lngIndex].wsType = ToObjectType(MBString.Str_Nxt_Str(1, ref tempLine2, ",")).ToString();
                                             mudtReportObjects[lngIndex].wsTop = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref tempLine2, ","));
                                             mudtReportObjects[lngIndex].wsLeft = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref tempLine2, ","));
                                             mudtReportObjects[lngIndex].wsWidth = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref tempLine2, ","));
@@ -2401,14 +2401,14 @@ namespace ZalriRix.MasterBuilder.Reporting
                                                 {
                                                     if (!FindMatch(mlngUniqueLeft, mudtReportObjects[lngIndex].wsLeft, mudtReportObjects[lngIndex].wsBold))
                                                     {
-                                                        mlngUniqueLeft.Add((int)mudtReportObjects[lngIndex].wsLeft);
+                                                        mlngUniqueLeft.Add(mudtReportObjects[lngIndex].wsLeft);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    if (!FindMatch(mlngUniqueLeft, (int)(mudtReportObjects[lngIndex].wsLeft + mudtReportObjects[lngIndex].wsWidth), mudtReportObjects[lngIndex].wsBold))
+                                                    if (!FindMatch(mlngUniqueLeft, mudtReportObjects[lngIndex].wsLeft + mudtReportObjects[lngIndex].wsWidth, mudtReportObjects[lngIndex].wsBold))
                                                     {
-                                                        mlngUniqueLeft.Add((int)(mudtReportObjects[lngIndex].wsLeft + mudtReportObjects[lngIndex].wsWidth));
+                                                        mlngUniqueLeft.Add(mudtReportObjects[lngIndex].wsLeft + mudtReportObjects[lngIndex].wsWidth);
                                                     }
                                                 }
                                                 // Exceeding 255 distinct edges means more columns
@@ -2592,7 +2592,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             {
                 int modulo = (dividend - 1) % 26;
                 columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
-                dividend = (int)((dividend - modulo) / 26);
+                dividend = (dividend - modulo) / 26;
             }
 
             return columnName;

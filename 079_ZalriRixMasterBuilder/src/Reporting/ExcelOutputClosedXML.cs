@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             // example, after "Sheet1" with one sheet present, "Sheet2" is added.
             int lngStrIndex = strWorkSheet.Length - "sheet".Length;
             decimal sheettem = MBString.Str_Num_Val(strWorkSheet.Substring(strWorkSheet.Length - Math.Min(strWorkSheet.Length, lngStrIndex)));
-            if (sheettem + 1 >= (decimal)wBook.Worksheets.Count)
+            if (sheettem + 1 >= wBook.Worksheets.Count)
             {
                 ws = wBook.Worksheets.Add("Sheet" + (wBook.Worksheets.Count + 1));
                 // VB Conversion - Want to position a new WS AFTER the previous one

@@ -97,7 +97,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             else
             {
                 // With at most one data column the width is capped at 700.
-                printWidth = (decimal)System.Math.Min((int)(GridX.get_ColWidth(Col) / GlobalConstants.dpiFactor), 700);
+                printWidth = System.Math.Min((int)(GridX.get_ColWidth(Col) / GlobalConstants.dpiFactor), 700);
             }
             
             List<int> textWidths;
@@ -150,7 +150,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                     }
                     else
                     {
-                        printWidth = (decimal)System.Math.Min((int)(GridX.get_ColWidth(Col) / GlobalConstants.dpiFactor), 700);
+                        printWidth = System.Math.Min((int)(GridX.get_ColWidth(Col) / GlobalConstants.dpiFactor), 700);
                     }
                     gridCell_fontStyleSize = "";
                     // Columns are laid out left to right with a 4-unit gap after each.

@@ -582,7 +582,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
           SizeF textSize = bitmapGraphics.MeasureString(selectionText, SelectionTextFont);
           // Centred across the width and within the 40px footer. With the control 287 high and
           // text 20 high, the top is 287 - 40 + 10 = 257.
-          RectangleF stringRect = new RectangleF(drawRect.X + (((float)drawRect.Width - textSize.Width) / 2f), drawRect.Bottom - COLOR_SQUARE_FOOTER_HEIGHT + ((COLOR_SQUARE_FOOTER_HEIGHT - textSize.Height) / 2f), textSize.Width, textSize.Height);
+          RectangleF stringRect = new RectangleF(drawRect.X + ((drawRect.Width - textSize.Width) / 2f), drawRect.Bottom - COLOR_SQUARE_FOOTER_HEIGHT + ((COLOR_SQUARE_FOOTER_HEIGHT - textSize.Height) / 2f), textSize.Width, textSize.Height);
 
           if (selectionColor != null)
           {

@@ -70,7 +70,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             if (IsSelected || IsMouseHovered)
             {
                 using (SolidBrush highlightBorderBrush = new SolidBrush(BorderHighlightColor))
-                using (Pen highlightBorderPen = new Pen(highlightBorderBrush, (float)BORDER_PEN_WIDTH_SELECTED))
+                using (Pen highlightBorderPen = new Pen(highlightBorderBrush, BORDER_PEN_WIDTH_SELECTED))
                 {
                     RoundedRectangle.DrawRoundedRectangle(g, highlightBorderPen, drawRect, ROUNDED_CORNER_RADIUS);
                 }
@@ -78,7 +78,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             else
             {
                 using (SolidBrush normalBorderBrush = new SolidBrush(BorderColor))
-                using (Pen normalBorderPen = new Pen(normalBorderBrush, (float)BORDER_PEN_WIDTH_NORMAL))
+                using (Pen normalBorderPen = new Pen(normalBorderBrush, BORDER_PEN_WIDTH_NORMAL))
                 {
                     RoundedRectangle.DrawRoundedRectangle(g, normalBorderPen, drawRect, ROUNDED_CORNER_RADIUS);
                 }

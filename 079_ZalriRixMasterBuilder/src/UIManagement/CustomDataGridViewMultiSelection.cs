@@ -79,10 +79,10 @@ namespace ZalriRix.MasterBuilder.UIManagement
         private decimal SumOfSelectedCells(out int count, out decimal average)
         {
             // Initialize local variables to zero.
-            decimal retVal = (decimal)0;
+            decimal retVal = 0;
             // Out parameters must be set before any return, even when the selection is empty.
             count = 0;
-            average = (decimal)0;
+            average = 0;
 
             // Loop on all members of the selected cells, and complete the sum by parsing each cell value to decimal.
             foreach (var cell in this._selectionList.Values)
@@ -106,7 +106,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 // The average covers only the parsed cells, not every selected cell. With values
                 // 2, 3 and "abc" selected, count is 2 and the average is 2.5.
-                average = ((decimal)retVal) / ((decimal)count);
+                average = retVal / count;
             }
 
             // An empty selection, or one with no parsable values, returns zero with count and
@@ -120,7 +120,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // Initialize locals for the sum, count, and average variables.
             int selectionCount = 0;
             // These starting values are always overwritten by the out parameters.
-            decimal selectionAverage = (decimal)0;
+            decimal selectionAverage = 0;
 
             // Call SumOfSelectedCells to compute the local variabes.
             decimal selectionSumRaw = SumOfSelectedCells(out selectionCount, out selectionAverage);

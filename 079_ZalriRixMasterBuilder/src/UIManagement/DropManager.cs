@@ -586,7 +586,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             {
                                 messageName = GetMessageName(selectedItem.Subject.ToString());
                                 filePath = Path.Combine(PathHelper.TempFileFolderSQL, messageName);
-                             ((Microsoft.Office.Interop.Outlook._MailItem) selectedItem).SaveAs(filePath, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSG);
+                                selectedItem.SaveAs(filePath, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSG);
                             }
 
                         }

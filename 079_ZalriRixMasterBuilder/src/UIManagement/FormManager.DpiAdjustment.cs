@@ -294,7 +294,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             // A parent with a client height of zero gives an infinite or NaN
                             // fraction here.
                             int parentHeight = control.Parent.ClientRectangle.Height;
-                            double adjustment = (double)bottomStraight / (double)parentHeight;
+                            double adjustment = bottomStraight / (double)parentHeight;
 
                             // Add the control and the adjustment to the dictionary
                             bottomAnchors.Add(control, adjustment);
@@ -310,7 +310,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         {
                             int rightStraight = control.Left + control.Width;
                             int parentWidth = control.Parent.ClientRectangle.Width;
-                            double adjustment = (double)rightStraight / (double)parentWidth;
+                            double adjustment = rightStraight / (double)parentWidth;
 
                             // Add the control and the adjustment to the dictionary
                             rightAnchors.Add(control, adjustment);
@@ -440,7 +440,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                 foreach (KeyValuePair<Control, Double> eachPair in rightAnchors)
                 {
-                    Control control = (Control)eachPair.Key;
+                    Control control = eachPair.Key;
                     double adjustment = (double)eachPair.Value;
 
                     // Runs after all sizes are final, so the right edge lands at the saved
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                 foreach (KeyValuePair<Control, Double> eachPair in bottomAnchors)
                 {
-                    Control control = (Control)eachPair.Key;
+                    Control control = eachPair.Key;
                     double adjustment = (double)eachPair.Value;
 
                     // Bottom is set by height: the saved fraction of the parent's new client
@@ -760,7 +760,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 // From transaction header all the fields are unlocked by default excluding edit locked and history locked ones
                 // If this handler fails to unlock the header field , those values which has 'All' and required fields + set field, field +default E/disabled + history  
                 // can be unlocked by using the 'UsrEdt' sys variable.
-                if (fldprops.UsrEdt == 2 || NotReqField || (int)fldprops.LckEdt == 1)
+                if (fldprops.UsrEdt == 2 || NotReqField || fldprops.LckEdt == 1)
                 {
                     // Security configurations are missing if the next line executed,
                     // So providing a sapareate edit for disabled header used in BOS

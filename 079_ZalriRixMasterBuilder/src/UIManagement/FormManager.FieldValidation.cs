@@ -804,7 +804,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 holdStr = TextX.Text;
                 if (DateFunctions.Dte_Chk_Trm(TextX) == 0)
                 {
-                    Frm_Set_Fcs((Control)TextX);
+                    Frm_Set_Fcs(TextX);
                     return result;
                 }
                 else
@@ -827,7 +827,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         if (holdStr == string.Empty)
                         {
                             ZalriRix.Messaging.MBMessageBox.mbMsgBox("The date you entered is not a valid date.");
-                            Frm_Set_Fcs((Control)TextX);
+                            Frm_Set_Fcs(TextX);
                             return result;
                         }
                     }
@@ -840,7 +840,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 if (MBString.Str_Num_Val(holdStr) < tempStr2.LowVal || MBString.Str_Num_Val(holdStr) > tempStr2.HghVal)
                                 {
                                     ZalriRix.Messaging.MBMessageBox.mbMsgBox("You need to enter a valid number.");
-                                    Frm_Set_Fcs((Control)TextX);
+                                    Frm_Set_Fcs(TextX);
                                     return result;
                                 }
                                 // After the range check, any character other than digits, ',', '.'
@@ -848,7 +848,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                 if (MBString.Str_Not_Ins(0, holdStr.Trim(), "1234567890,.-") == true)
                                 {
                                     ZalriRix.Messaging.MBMessageBox.mbMsgBox("You need to enter a valid number.");
-                                    Frm_Set_Fcs((Control)TextX);
+                                    Frm_Set_Fcs(TextX);
                                     return result;
                                 }
                             }
@@ -867,7 +867,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                     if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.UnitedStates)
                                     {
                                         MBMessageBox.mbMsgBox("The state you entered is not a valid state.");
-                                        Frm_Set_Fcs((Control)TextX);
+                                        Frm_Set_Fcs(TextX);
                                         return result;
                                     }
                                     else if (MasterBuilder.AppInit.GateKeeper.GetProductEdition() == ProductEdition.Canada)
@@ -877,7 +877,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                         if (TextX.DataField.ToUpper() != "EMPLOY.TAXSTE" && TextX.DataField.ToUpper() != "PAYREC.TAXSTE" || holdStr.ToUpper() != "US" && holdStr.ToUpper() != "ZZ")
                                         {
                                             MBMessageBox.mbMsgBox("The province you entered is not a valid province.");
-                                            Frm_Set_Fcs((Control)TextX);
+                                            Frm_Set_Fcs(TextX);
                                             return result;
                                         }                                        
                                     }
@@ -936,14 +936,14 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                                 {
                                                     TextX.Text = "";
                                                 }
-                                                Frm_Set_Fcs((Control)TextX);
+                                                Frm_Set_Fcs(TextX);
                                                 return result;
                                             }
                                         }
                                         if (cntr1 > 24 || cntr > 59 || cntr1 < 0 || cntr < 0)
                                         {
                                             ZalriRix.Messaging.MBMessageBox.mbMsgBox("The time you entered is not a valid time.");
-                                            Frm_Set_Fcs((Control)TextX);
+                                            Frm_Set_Fcs(TextX);
                                             return result;
                                         }
                                         // Hours 13 to 24 are converted from 24-hour time, so
@@ -1005,7 +1005,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                                         if (holdStr.Substring(0, Math.Min(holdStr.Length, 1)) != "Y" && holdStr.Substring(0, Math.Min(holdStr.Length, 1)) != "N" && holdStr.Substring(0, Math.Min(holdStr.Length, 1)) != "")
                                         {
                                             ZalriRix.Messaging.MBMessageBox.mbMsgBox("The entry needs to be either 'Y' or 'N'.");
-                                            Frm_Set_Fcs((Control)TextX);
+                                            Frm_Set_Fcs(TextX);
                                             return result;
                                         }
                                     }

@@ -97,7 +97,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
         {
             // This is 24 pixels at the base DPI, scaled and truncated. For example, with a
             // dpiFactor of 1.25 it gives 30.
-            get { return (int)((double)24 * GlobalConstants.dpiFactor); }
+            get { return (int)(24 * GlobalConstants.dpiFactor); }
         }
 
         /// <summary>

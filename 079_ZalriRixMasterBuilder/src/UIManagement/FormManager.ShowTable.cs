@@ -123,7 +123,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						// A null form together with the name "GridForm" opens the generic grid.
 						// That grid reads its query from DlgTxt, its title from DlgTtl and the
 						// edit flag from DlgEdt, so all three must be set before this call.
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "assemb":
@@ -214,7 +214,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("ca_tax");
 						GlobalConstants.DlgTtl = "Canada Sales Tax Setup";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						// After the grid closes, whatever it left in DlgDrl is moved into DlgTxt
 						// for the caller, and DlgDrl is cleared so the next call does not read it
 						// again. Branches without these two lines leave DlgTxt holding the query.
@@ -231,7 +231,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("conlst");
 						GlobalConstants.DlgTtl = "Service Contract Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -257,7 +257,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("cstcde");
 						GlobalConstants.DlgTtl = "Cost Codes";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -284,7 +284,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("cstdiv");
 						GlobalConstants.DlgTtl = "Cost Divisions";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "csttyp":
@@ -300,7 +300,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = "Select csttyp.recnum, csttyp.typnme from csttyp where csttyp.recnum > 5";
 						GlobalConstants.DlgTtl = "Cost Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -327,7 +327,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("dptmnt");
 						GlobalConstants.DlgTtl = "Departments";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -344,7 +344,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("empabs");
 						GlobalConstants.DlgTtl = "Absence Reasons";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -419,7 +419,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("eqptyp");
 						GlobalConstants.DlgTtl = "Equipment Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "fldrpt":
@@ -443,7 +443,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("grplst");
 						GlobalConstants.DlgTtl = "Group List";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "hrscmp":
@@ -468,7 +468,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("inctyp");
 						GlobalConstants.DlgTtl = "Incident Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "invalc":
@@ -492,7 +492,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("invloc");
 						GlobalConstants.DlgTtl = "Inventory Locations";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "jobcst":
@@ -547,7 +547,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 							GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("jobsts");
 							GlobalConstants.DlgTtl = "Job Statuses";
 							GlobalConstants.DlgEdt = -1;
-							Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+							Frm_Shw_Frm(null, 1, "GridForm");
 						}
 						else
 						{
@@ -564,7 +564,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("jobtyp");
 						GlobalConstants.DlgTtl = "Job Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "lgract":
@@ -613,7 +613,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("lictyp");
 						GlobalConstants.DlgTtl = "License Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -627,7 +627,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("loctax");
 						GlobalConstants.DlgTtl = "Local Payroll Tax";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -654,7 +654,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("mtgtyp");
 						GlobalConstants.DlgTtl = "Meeting Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "payded":
@@ -681,7 +681,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						// Sets the options menu drop-down item before the grid opens, so the grid
 						// can read it; this is the only branch that sets it.
 						GlobalConstants.OptionsMenu_DropDownItem = 1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -695,7 +695,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("paypst");
 						GlobalConstants.DlgTtl = "Payroll Positions";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -756,7 +756,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("payuni");
 						GlobalConstants.DlgTtl = "Payroll Unions";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -965,7 +965,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("schtsk");
 						GlobalConstants.DlgTtl = "Task Master";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -979,7 +979,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("soccde");
 						GlobalConstants.DlgTtl = "Standard Occupational Classification Codes";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "srvcnt":
@@ -1008,7 +1008,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTtl = "Client Equipment";
 						GlobalConstants.DlgParentFields = "srveqp.recnum\t" + MBString.Str_Num_Val(GlobalConstants.ClnLoc).ToString();
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1022,7 +1022,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("srvgeo");
 						GlobalConstants.DlgTtl = "Service Areas";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1054,7 +1054,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTtl = "Client Locations";
 						GlobalConstants.DlgEdt = -1;
 						GlobalConstants.DlgParentFields = "srvloc.recnum\t" + MBString.Str_Num_Val(GlobalConstants.ClnLoc).ToString();
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1068,7 +1068,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("srvrte");
 						GlobalConstants.DlgTtl = "Service Routes";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1108,7 +1108,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("sbmsts");
 						GlobalConstants.DlgTtl = "Submittal Line Status";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1122,7 +1122,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("taxdst");
 						GlobalConstants.DlgTtl = "Tax Districts";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1136,7 +1136,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("taxent");
 						GlobalConstants.DlgTtl = "Tax Entities";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						break;
 
 					case "timemp":
@@ -1231,7 +1231,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("trntyp");
 						GlobalConstants.DlgTtl = "Training Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1245,7 +1245,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("tsktyp");
 						GlobalConstants.DlgTtl = "Task Types";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;
@@ -1297,7 +1297,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("wkrcmp");
 						GlobalConstants.DlgTtl = "Workers' Compensation";
 						GlobalConstants.DlgEdt = -1;
-						Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+						Frm_Shw_Frm(null, 1, "GridForm");
 						GlobalConstants.DlgTxt = GlobalConstants.DlgDrl;
 						GlobalConstants.DlgDrl = "";
 						break;

@@ -808,7 +808,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 crcl = MBString.Str_Ins_Tbl(0, TimStr, ".:");
                 if ((crcl > 0))
                 {
-                    hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min((int)TimStr.Length, crcl))));
+                    hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min(TimStr.Length, crcl))));
                     mn = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(crcl + 1)));
                 }
                 else
@@ -817,12 +817,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     // only the first two characters as hours.
                     if ((TimStr.Length == 4))
                     {
-                        hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min((int)TimStr.Length, 2))));
-                        mn = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(TimStr.Length - System.Math.Min((int)TimStr.Length, 2))));
+                        hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min(TimStr.Length, 2))));
+                        mn = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(TimStr.Length - System.Math.Min(TimStr.Length, 2))));
                     }
                     else
                     {
-                        hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min((int)TimStr.Length, 2))));
+                        hrs = Math.Floor(MBString.Str_Num_Val(TimStr.Substring(0, System.Math.Min(TimStr.Length, 2))));
                         mn = 0;
                     }
                 }

@@ -173,7 +173,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 case "acrinv":
                 case "acri_u":
-                    lenFld = (int)FldInf.FldLen;
+                    lenFld = FldInf.FldLen;
 
                     // The value is padded to the stored field length before comparing, because the
                     // query matches the padded stored text exactly.
@@ -242,7 +242,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 case "subc_u":
                 case "pchord":
                 case "subcon":
-                    lenFld = (int)FldInf.FldLen;
+                    lenFld = FldInf.FldLen;
 
                     recStr = TxtStr.ToString().Str_Pad_Wrd(lenFld);
 
@@ -303,7 +303,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     if (numNbr == 1 && fieldName.ToLower().Trim() == "invnum")
                         return true;
 
-                    lenFld = (int)FldInf.FldLen;
+                    lenFld = FldInf.FldLen;
 
                     recStr = TxtStr.ToString().Str_Pad_Wrd(lenFld);
 
@@ -370,7 +370,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             if (MiddleMan.FieldExists(tableName, "recnum") || (isUDFTableName && parentIDNUM.Length > 0))
                             {
                                 //Fetch the field length from fieldlibrary to avoid truncation for Databas eobject fields
-                                lenFld = (int)FldInf.FldLen;
+                                lenFld = FldInf.FldLen;
                                 string encryptedFieldFilter = String.Empty;
                                 Dictionary<string, ColumnInfo> columnsInfo = DataDefs.GetColumnsInfo(tableName, false);
                                 ColumnInfo colInfo;

@@ -292,7 +292,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 			}
 			Grd_Ren(GridX, 1);
 			GridX.Redraw = true;
-            FormManager.Frm_Set_Fcs((System.Windows.Forms.Control)GridX);
+            FormManager.Frm_Set_Fcs(GridX);
 			Cursor.Current = Cursors.Default;
 		}
         /// <summary>

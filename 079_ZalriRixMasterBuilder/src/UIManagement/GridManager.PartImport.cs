@@ -27,7 +27,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
       double laborNetPrice = 0.0;
       string laborPart = string.Empty;
       string laborData = string.Empty;
-      string[] laborFields = (string[]) null;
+      string[] laborFields = null;
       double price = 0.0;
       string vendorNumber = string.Empty;
       int swap = 0;
@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             GridX.Redraw = false;
             GridX.Row = rows + rowOffset;
             GridX.Col = PrtCol - 1;
-            GridX.SetCellPicture((Image) Resources.PartToPart, GridX.Row, GridX.Col);
+            GridX.SetCellPicture(Resources.PartToPart, GridX.Row, GridX.Col);
             GridX.Col = PrtCol;
             // When HidLbr is set, the labor row keeps its data but is hidden by giving it zero
             // height.
@@ -493,7 +493,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
       string fieldName = string.Empty;
       string laborPart = string.Empty;
       string laborData = string.Empty;
-      string[] laborFields = (string[]) null;
+      string[] laborFields = null;
       string taxable = string.Empty;
       string laborTaxable = string.Empty;
       string foundPart = string.Empty;

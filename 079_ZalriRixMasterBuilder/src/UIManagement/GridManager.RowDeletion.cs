@@ -44,11 +44,11 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
             if (GridX.Col != 5)
             {
-                DrlIdx = (decimal)MBString.Str_Num_Val(GridX.get_TextMatrix(Row, 1));
+                DrlIdx = MBString.Str_Num_Val(GridX.get_TextMatrix(Row, 1));
             }
             else
             {
-                DrlIdx = (decimal)MBString.Str_Num_Val(GridX.get_TextMatrix(Row, Col));
+                DrlIdx = MBString.Str_Num_Val(GridX.get_TextMatrix(Row, Col));
             }
 
             // The index travels to the opened form as text, so a blank or non-numeric cell becomes
@@ -358,7 +358,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                 string message = DBFunctions.GetDeletionConflictMessage(true, deleteConflictCount, deleteConflicts);
 
-                if (MBMessageBox.mbMsgBox(message, enmMessageIcon: MBMessageBox.enmMessageIcon.miQue) == (int)MBMessageBox.enmButtonClick.mbYes)
+                if (MBMessageBox.mbMsgBox(message, enmMessageIcon: MBMessageBox.enmMessageIcon.miQue) == MBMessageBox.enmButtonClick.mbYes)
                 {
                     List<DeleteConflict> conflicts = new List<DeleteConflict>();
 

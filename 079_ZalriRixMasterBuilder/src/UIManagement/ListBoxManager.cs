@@ -42,7 +42,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 GlobalConstants.DlgTxt = "Select csttyp.recnum, csttyp.typnme from csttyp where csttyp.recnum > 5";
             }
 
-            FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+            FormManager.Frm_Shw_Frm(null, 1, "GridForm");
             DBFunctions.Dbs_Tbl_Cmb(TblNme, ref ComboX);
             if (ComboX.Enabled)
                 FormManager.Frm_Set_Fcs(ComboX);

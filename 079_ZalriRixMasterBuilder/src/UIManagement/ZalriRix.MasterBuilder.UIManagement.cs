@@ -269,7 +269,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 							// long as that column is visible and CursorDirection is 0.
 							if (Countx == 0 && tmpVal != LedgerProps.LgrDed[4] && tmpVal != LedgerProps.LgrDed[5] && tmpVal != LedgerProps.LgrDed[7])
 							{
-								Colx = (int)Str_Ins_Col(GridX.Tag.ToString(), TextX.DataField, ",");
+								Colx = Str_Ins_Col(GridX.Tag.ToString(), TextX.DataField, ",");
 								if (GridX.get_ColWidth(Colx + 1) > 0 && GridX.CursorDirection == 0)
 								{
 									TextX.Visible = true;
@@ -404,7 +404,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 						Countx = (int)Str_Num_Val(MiddleMan.GetField(connection, "lgract", "subact", tmpReal.ToString(), "recnum"));
 						if (Countx == 0 && tmpReal != LedgerProps.LgrDed[4] && tmpReal != LedgerProps.LgrDed[5] && tmpReal != LedgerProps.LgrDed[7])
 						{
-							Colx = (int)Str_Ins_Col(GridX.Tag.ToString(), TextX.DataField, ",");
+							Colx = Str_Ins_Col(GridX.Tag.ToString(), TextX.DataField, ",");
 							if (GridX.get_ColWidth(Colx + 1) > 0 && GridX.CursorDirection == 0)
 							{
 								System.Windows.Forms.SendKeys.Send("{ENTER}");

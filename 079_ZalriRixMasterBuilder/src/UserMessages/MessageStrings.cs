@@ -107,14 +107,14 @@ namespace ZalriRix.MasterBuilder.UserMessages
         public static int Msg_Chg_Fil(int Changes)
         {
             // Any nonzero change count counts as unsaved work.
-            if (Changes != (int)0)
+            if (Changes != 0)
             {
                 // The style is 3 | 32 = 35, giving Yes/No/Cancel with a question icon, and the
                 // button code the user picks is returned.
                 return MBMessageBox.mbMsgBox("Your changes have not been saved." +
                     GlobalConstants.CrtLnf +
                     GlobalConstants.CrtLnf +
-                    "Do you want to save your changes?", (int)(MbYesNoCancel | MbQuestion), "");
+                    "Do you want to save your changes?", MbYesNoCancel | MbQuestion, "");
             }
 
 
@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.UserMessages
             switch (Opr)
             {
                 case (int)Operation.mbMsgFileChanges:
-                    result = MBMessageBox.mbMsgBox("Reminder: Your changes have not been saved!" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save your changes?", (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox("Reminder: Your changes have not been saved!" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save your changes?", MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgTranNotfound:
                     // Plural names are turned into a singular noun for the prompt. "Jobs" becomes
@@ -268,7 +268,7 @@ namespace ZalriRix.MasterBuilder.UserMessages
                         M1 = Nme;
                     }
                     M0 = "No " + M1 + " found." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to open a new " + M1 + "?";
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgInternalErrMod:
                     // The cursor is reset so a wait cursor from the failed work does not stay on
@@ -277,32 +277,32 @@ namespace ZalriRix.MasterBuilder.UserMessages
                     M0 = "Internal error in module " + Nme + ".";
                     // Retry/Cancel lets the caller repeat the failed step depending on the
                     // returned button.
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbRetryCancel | MbCritical), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbRetryCancel | MbCritical, "");
                     break;
                 case (int)Operation.mbMsgNoLedgers:
                     M0 = "The ledger setup has not been entered for this company. Use the ledger setup option to enter the account structure.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgVoidRec:
                     M0 = "Reminder: You are about to void this record.\n\nDo you want to continue?";
                     // Only the Yes/No buttons are requested, with no icon flag.
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbYesNo), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbYesNo, "");
                     break;
                 case (int)Operation.mbMsgPrintRec:
                     M0 = "Reminder: Entries will be printed when filed.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgAlreadyVoided:
                     M0 = "This entry is already void or paid!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.MbMsgOtherWinLoaded:
                     M0 = "Unable to load two copies of this window!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNoEdit:
                     M0 = "This row/column cannot be edited!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgDelRec:
                     M0 = "Warning! " + Nme + " will be deleted from your database." +
@@ -311,100 +311,100 @@ namespace ZalriRix.MasterBuilder.UserMessages
                         "Press OK to delete this record, or press Cancel to save it.";
                     // OK deletes and Cancel keeps the record, so callers compare result with the
                     // OK code, not Yes.
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbOkCancel | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbOkCancel | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgCannotDel:
                     M0 = "Unable to delete record " + Nme + ". Possible causes: No record exists, record in use, or permission denied.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNoCriteria:
                     M0 = "No search criteria found!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNoMatch:
                     M0 = "No match found to search criteria!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgRecordNotValid:
                     M0 = "Record is not valid";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgInvalidDskDrv:
                     M0 = "Cannot read drive " + Nme + "." + GlobalConstants.CrtLnf +
                         GlobalConstants.CrtLnf +
                         "Please verify that the disk is present, formatted, and free of errors!";
                     // The returned Retry or Cancel lets the caller try to read the drive again.
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbRetryCancel | MbExclamation), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbRetryCancel | MbExclamation, "");
                     break;
                 case (int)Operation.mbMsgDsktveFill:
                     M0 = "Unable to create " + Nme + " directory!" +
                         GlobalConstants.CrtLnf +
                         GlobalConstants.CrtLnf +
                         "Be sure you are entering a valid directory name, this directory does not already exist, and that your hard disk has enough room (800K+).";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbRetryCancel | MbCritical), "");
+                    MBMessageBox.mbMsgBox(M0, MbRetryCancel | MbCritical, "");
                     break;
                 case (int)Operation.mbMsgCrtNew:
                     M0 = "New " + Nme + " directory is complete!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgDelGlAcct:
                     M0 = "You have chosen to void/delete this entry!" + GlobalConstants.CrtLnf +
                         GlobalConstants.CrtLnf +
                         "Do you want to continue?";
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgDelInUse:
                     // The beep sounds before the box opens, as an extra cue that the delete was
                     // refused.
                     System.Media.SystemSounds.Beep.Play();
                     M0 = "This record cannot be deleted because it has open balances or transactions in the current year.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgdelPartPaid:
                     System.Media.SystemSounds.Beep.Play();
                     M0 = "This record cannot be deleted because it is partially paid!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNoEntFiled:
                     System.Media.SystemSounds.Beep.Play();
                     M0 = "No entry filed! No changes found.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNotValidClpb:
                     M0 = "Clipboard data is not compatible with this grid!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgNoLicense:
                     M0 = "This program module is not installed." +
                         GlobalConstants.CrtLnf +
                         GlobalConstants.CrtLnf +
                         "For information on this module please give us a call @ (800) 555-0100.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgCreateRec:
                     M0 = "Reminder: You have chosen to create " + Nme +
                         GlobalConstants.CrtLnf +
                         GlobalConstants.CrtLnf +
                         "Do you want to continue?";
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgNoChgPk:
                     M0 = "Record# cannot be changed!";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgInternalErr:
                     M0 = "Internal error";
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbRetryCancel | MbExclamation), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbRetryCancel | MbExclamation, "");
                     break;
                 case (int)Operation.mbMsgNoVoidChgFile:
                     M0 = "Unable to void record with changes made.\n\nSolution: Recall record and void.";
-                    MBMessageBox.mbMsgBox(M0, (int)(MbOkOnly | MbInformation), "");
+                    MBMessageBox.mbMsgBox(M0, MbOkOnly | MbInformation, "");
                     break;
                 case (int)Operation.mbMsgFileFrmtErr:
                     // The cursor is reset here for the same reason as in the module error case.
                     Cursor.Current = Cursors.Default;
                     M0 = "Invald file format or file is corrupt!";
-                    result = MBMessageBox.mbMsgBox(M0, (int)(MbRetryCancel | MbCritical), "");
+                    result = MBMessageBox.mbMsgBox(M0, MbRetryCancel | MbCritical, "");
                     break;
                 case (int)Operation.mbMsgVoid:
                     MBMessageBox.mbMsgBox("Unable to void. Changes have been made to this record." +
@@ -433,7 +433,7 @@ namespace ZalriRix.MasterBuilder.UserMessages
                     strMessage += " Unless you change the posting period, the new transaction will be posted to the original period.";
                     strMessage += " Sales taxes and inventory valuations are recalculated at current rates if applicable.";
 
-                    result = MBMessageBox.mbMsgBox(strMessage, (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(strMessage, MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.mbMsgConfirmTaxUnlocking:
                     // This reuses strMessage declared in the case above, which only works because
@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder.UserMessages
                     strMessage += "Reminder: Overriding tax amounts can be helpful when you need to match tax amounts which were determined outside the program.";
                     strMessage += " By selecting 'Yes', you are responsible for determining the tax. The program will not calculate or otherwise change the tax amounts in the grid.";
 
-                    result = MBMessageBox.mbMsgBox(strMessage, (int)(MbYesNo | MbQuestion), "");
+                    result = MBMessageBox.mbMsgBox(strMessage, MbYesNo | MbQuestion, "");
                     break;
                 case (int)Operation.MbMsg:
                     // This notice is also the one shown by Sec_Msg and

@@ -712,8 +712,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             // If Height is 0, the decimal division throws DivideByZeroException. For example,
             // Width 200, Height 100 and mouseY 50 below the top gives a width of 100.
-            decimal proportion = ((decimal)po.Width / (decimal)po.Height);
-            int adjWidth = (int)((decimal)(mouseY - po.Top) * proportion);
+            decimal proportion = (po.Width / (decimal)po.Height);
+            int adjWidth = (int)((mouseY - po.Top) * proportion);
 
             return new Point(po.Left + adjWidth, mouseY);
         }
@@ -726,8 +726,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
         {
             // If Width is 0, this throws. For example, Width 200, Height 100 and mouseX 80 past
             // the left edge gives a height of 40.
-            decimal proportion = ((decimal)po.Height / (decimal)po.Width);
-            int adjHeight = (int)((decimal)(mouseX - po.Left) * proportion);
+            decimal proportion = (po.Height / (decimal)po.Width);
+            int adjHeight = (int)((mouseX - po.Left) * proportion);
 
             return new Point(mouseX, po.Top + adjHeight);
         }

@@ -2324,7 +2324,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.autoSizeTextbox1);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = System.Drawing.Color.Black;
             this.Name = "Canvas";
             this.Size = new System.Drawing.Size(296, 189);

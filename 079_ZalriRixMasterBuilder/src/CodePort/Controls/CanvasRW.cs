@@ -874,7 +874,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                             fd.Font = this.Font;
                             if (fd.ShowDialog(this.ParentForm) != DialogResult.Cancel)
                             {
-                                ChangeRowFont((System.Drawing.Font)fd.Font);
+                                ChangeRowFont(fd.Font);
                             }
                         }
                         break;
@@ -985,7 +985,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 // ROW_HEIGHT 22: quarter is (22 + 4 - 2) / 4 = 6 and half is (22 + 2 - 0) / 2 =
                 // 12. With ROW_HEIGHT 33: quarter is 36 / 4 = 9 and half is 34 / 2 = 17. A factor
                 // of 0 keeps the full height.
-                newHeight = ROW_HEIGHT + (int)((decimal)factor - decimal.Remainder(ROW_HEIGHT, factor));
+                newHeight = ROW_HEIGHT + (int)(factor - decimal.Remainder(ROW_HEIGHT, factor));
                 newHeight /= factor;
             }
 
@@ -5075,7 +5075,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // lstRowType
             // 
             this.lstRowType.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lstRowType.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lstRowType.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lstRowType.FormattingEnabled = true;
             this.lstRowType.ItemHeight = 15;
             this.lstRowType.Items.AddRange(new object[] {
@@ -5098,7 +5098,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // lstProps
             // 
             this.lstProps.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lstProps.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lstProps.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lstProps.FormattingEnabled = true;
             this.lstProps.ItemHeight = 15;
             this.lstProps.Items.AddRange(new object[] {
@@ -5228,7 +5228,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.Controls.Add(this.autoSizeTextbox1);
             this.Controls.Add(this.lstRowType);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = System.Drawing.Color.Black;
             this.Name = "CanvasRW";
             this.Size = new System.Drawing.Size(706, 342);

@@ -836,7 +836,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                         // Pick-list fields are left as typed.
                         if (myfldprp.PckLst == 0) // non-UDF Fields
                         {
-                            TblNme = myfldprp.RelFld.Substring(0, Math.Min(myfldprp.RelFld.Length, (Int32)6));
+                            TblNme = myfldprp.RelFld.Substring(0, Math.Min(myfldprp.RelFld.Length, 6));
 
                             // special case for sub-contract description (and reason code, cost of goods type, income category, etc)
                             if (TblNme.ToUpper() == "LGRSUB" && GlobalConstants.CtlAct.Length > 0)

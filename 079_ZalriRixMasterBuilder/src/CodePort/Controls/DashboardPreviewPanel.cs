@@ -144,7 +144,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                 // Scales the image to the panel width, keeping its aspect ratio. A 300x200 image
                 // in a 150-wide panel gives ratio 0.5 and height 100. It is then shifted by the
                 // offsets, and the width shrinks so the right edge stays put.
-                float aspectRatio = ((float)imagePanel.Width) / ((float)PanelPreviewImage.Width);
+                float aspectRatio = imagePanel.Width / ((float)PanelPreviewImage.Width);
                 Image imageToShow = PanelPreviewImage;
                 Rectangle targetRectangle = new Rectangle(imagePanel.ClientRectangle.Location, imagePanel.ClientRectangle.Size);
                 targetRectangle.Height = (int)(imageToShow.Height * aspectRatio);

@@ -399,7 +399,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblClose.BackColor = System.Drawing.Color.Transparent;
 			this.lblClose.Cursor = System.Windows.Forms.Cursors.Default;
 			this.lblClose.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
-			this.lblClose.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblClose.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblClose.ForeColor = System.Drawing.SystemColors.HotTrack;
 			this.lblClose.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 			this.lblClose.LinkColor = System.Drawing.SystemColors.HotTrack;
@@ -421,7 +421,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblHelp.BackColor = System.Drawing.Color.Transparent;
 			this.lblHelp.Cursor = System.Windows.Forms.Cursors.Default;
 			this.lblHelp.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
-			this.lblHelp.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblHelp.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblHelp.ForeColor = System.Drawing.SystemColors.HotTrack;
 			this.lblHelp.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 			this.lblHelp.LinkColor = System.Drawing.SystemColors.HotTrack;
@@ -442,7 +442,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblCopy.BackColor = System.Drawing.Color.Transparent;
 			this.lblCopy.Cursor = System.Windows.Forms.Cursors.Default;
 			this.lblCopy.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
-			this.lblCopy.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblCopy.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblCopy.ForeColor = System.Drawing.SystemColors.HotTrack;
 			this.lblCopy.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 			this.lblCopy.LinkColor = System.Drawing.SystemColors.HotTrack;
@@ -463,7 +463,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblOtherLink.BackColor = System.Drawing.Color.Transparent;
 			this.lblOtherLink.Cursor = System.Windows.Forms.Cursors.Default;
 			this.lblOtherLink.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
-			this.lblOtherLink.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblOtherLink.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblOtherLink.ForeColor = System.Drawing.SystemColors.HotTrack;
 			this.lblOtherLink.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 			this.lblOtherLink.LinkColor = System.Drawing.SystemColors.HotTrack;
@@ -483,7 +483,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblEdit.BackColor = System.Drawing.Color.Transparent;
 			this.lblEdit.Cursor = System.Windows.Forms.Cursors.Default;
 			this.lblEdit.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
-			this.lblEdit.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblEdit.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblEdit.ForeColor = System.Drawing.SystemColors.HotTrack;
 			this.lblEdit.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 			this.lblEdit.LinkColor = System.Drawing.SystemColors.HotTrack;

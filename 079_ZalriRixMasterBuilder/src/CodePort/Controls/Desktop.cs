@@ -2577,7 +2577,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             this.lblPageTitle.AutoSize = true;
             this.lblPageTitle.BackColor = System.Drawing.Color.Transparent;
-            this.lblPageTitle.Font = new System.Drawing.Font("Segoe UI", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblPageTitle.Font = new System.Drawing.Font("Segoe UI", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblPageTitle.Location = new System.Drawing.Point(12, 9);
             this.lblPageTitle.Name = "lblPageTitle";
             this.lblPageTitle.Size = new System.Drawing.Size(101, 30);
@@ -2657,7 +2657,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             this.lblMessage.BackColor = System.Drawing.Color.LemonChiffon;
             this.lblMessage.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lblMessage.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblMessage.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblMessage.ForeColor = System.Drawing.Color.Black;
             this.lblMessage.Location = new System.Drawing.Point(7, 27);
             this.lblMessage.Name = "lblMessage";
@@ -2835,7 +2835,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.Controls.Add(this.pnlEdit);
             this.Controls.Add(this.lblPageTitle);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "Desktop";
             this.Size = new System.Drawing.Size(555, 629);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.Desktop_DragDrop);

@@ -862,7 +862,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.Controls.Add(this.cmd_Add);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.listFields);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "DispatchFields";
             this.Size = new System.Drawing.Size(471, 201);
             this.ResumeLayout(false);

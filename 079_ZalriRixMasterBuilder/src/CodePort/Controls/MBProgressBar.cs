@@ -37,7 +37,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             {
                 _value = value;
                 // This is a fraction of Maximum, e.g. Value 45 with Maximum 200 gives 0.225.
-                _percent = (float)_value / (float)Maximum;
+                _percent = _value / (float)Maximum;
 
                 // A repaint happens only when the whole percent changes. With Maximum 200, Values
                 // 44 and 45 give 0.22 and 0.225, both 22, so the second set does not repaint.
@@ -73,7 +73,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             }
 
             // This is the fill width in pixels, e.g. Width 209 at 0.225 gives 47.
-            int percentage = (int)((float)this.Width * _percent);
+            int percentage = (int)(Width * _percent);
 
             // The fill starts 1 pixel in and is 3 pixels shorter than the control. Its width is
             // then held between 1 and Width - 2.
@@ -81,7 +81,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             using (Pen b = new Pen(Color.LightGreen))
             {
                 // Points will fail to be created if width < 0: do a min on this - may result in brief flicker when resizing progress bar, but will work properly
-                highlight.Width = Math.Min(Math.Max(1, (int)percentage), this.Width - 2);
+                highlight.Width = Math.Min(Math.Max(1, percentage), this.Width - 2);
                 using (LinearGradientBrush brush = new LinearGradientBrush(highlight, Color.PaleGreen, Color.ForestGreen, LinearGradientMode.Vertical))
                 {
                     e.Graphics.FillRectangle(brush, highlight);

@@ -1906,7 +1906,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // toolStrip_CommandButtons
             // 
-            this.toolStrip_CommandButtons.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.toolStrip_CommandButtons.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.toolStrip_CommandButtons.BackColor = System.Drawing.SystemColors.MenuBar;
             this.toolStrip_CommandButtons.Dock = System.Windows.Forms.DockStyle.None;
             this.toolStrip_CommandButtons.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
@@ -2190,7 +2190,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.SystemColors.MenuBar;
             this.Controls.Add(this.panelToolStripHolder);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "MBToolBar";
             this.Size = new System.Drawing.Size(761, 26);
             this.panelToolStripHolder.ResumeLayout(false);

@@ -198,7 +198,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             Rectangle r = new System.Drawing.Rectangle(0, 0, _panel.Width, _panel.Height);
             r = form.RectangleToScreen(r);
             Point pnt = new Point(r.Left + _panel.Parent.Left, r.Top + _panel.Parent.Top);
-            Rectangle dRect = new Rectangle(pnt.X, pnt.Y, (int)_panel.Parent.ClientSize.Width, (int)_panel.Parent.ClientSize.Height);
+            Rectangle dRect = new Rectangle(pnt.X, pnt.Y, _panel.Parent.ClientSize.Width, _panel.Parent.ClientSize.Height);
 
 
             return dRect.Contains(p);

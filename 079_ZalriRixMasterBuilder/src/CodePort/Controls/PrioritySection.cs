@@ -351,7 +351,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // btnColor
             // 
-            this.btnColor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnColor.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnColor.BackColor = System.Drawing.SystemColors.Control;
             this.btnColor.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnColor.Enabled = false;
@@ -375,7 +375,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // txtColor
             // 
-            this.txtColor.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtColor.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.txtColor.Location = new System.Drawing.Point(125, 0);
             this.txtColor.MaxLength = 10;
             this.txtColor.Name = "txtColor";
@@ -397,7 +397,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             // 
             // pnlColor
             // 
-            this.pnlColor.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlColor.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.pnlColor.BackColor = System.Drawing.SystemColors.Window;
             this.pnlColor.CurrentX = 0;
             this.pnlColor.CurrentY = 0;
@@ -415,7 +415,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.pnlColor.Size = new System.Drawing.Size(162, 19);
 			this.pnlColor.TabIndex = 142;
             stringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat1.FormatFlags = (System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip);
             stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             this.Controls.Add(this.pnlColor);
             this.Controls.Add(this.btnColor);
             this.Controls.Add(this.txtColor);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "PrioritySection";
 			this.Size = new System.Drawing.Size(320, 25);
 			this.Load += new System.EventHandler(this.PrioritySection_Load);

@@ -538,9 +538,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             //'
             //'lstTables
             //'
-            this.lstTables.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
+            this.lstTables.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Left)
-                        | AnchorStyles.Right)));
+                        | AnchorStyles.Right);
             this.lstTables.BackColor = System.Drawing.SystemColors.Window;
             this.lstTables.Cursor = Cursors.Default;
             this.lstTables.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             //'
             //'chkListAll
             //'
-            this.chkListAll.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            this.chkListAll.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.chkListAll.AutoSize = true;
             this.chkListAll.ForeColor = System.Drawing.SystemColors.WindowText;
             this.chkListAll.Location = new System.Drawing.Point(146, 5);
@@ -587,9 +587,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             //'
             //'treeTables
             //'
-            this.treeTables.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
+            this.treeTables.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Left)
-                        | AnchorStyles.Right));
+                        | AnchorStyles.Right;
             this.treeTables.HideSelection = false;
             this.treeTables.Indent = 18;
             this.treeTables.Location = new System.Drawing.Point(0, 23);

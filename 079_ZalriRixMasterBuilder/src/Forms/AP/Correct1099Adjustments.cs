@@ -308,7 +308,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			int Index = System.Array.IndexOf(Text1, eventSender);
 			// Frm_Txt_Lng may set KeyAscii to 0 to reject the key, and that rejection is reported
 			// as Handled.

@@ -313,7 +313,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Text1_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyChar = (int)eventArgs.KeyChar;
+            int KeyChar = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref Changes, ref KeyChar, Text1[Array.IndexOf(Text1, eventSender)]);
             // A KeyChar of 0 after the length check means the key was rejected, so the keystroke
             // is swallowed.

@@ -258,7 +258,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Scans down from one past the upper bound until the sender matches. Index ends one
 			// above the sender's position, so a sender at position 2 leaves Index 3 and selects
 			// Text1[2].
-			int Index = ((System.Array) Btn_Wnd).GetUpperBound(0) + 1; while (((System.Array) Btn_Wnd).GetValue(-1 + Index) != eventSender){ Index -= 1; }
+			int Index = Btn_Wnd.GetUpperBound(0) + 1; while (Btn_Wnd.GetValue(-1 + Index) != eventSender){ Index -= 1; }
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(Text1[Index - 1], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
 		}
 
@@ -286,7 +286,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void Check1_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			// Frm_Cmb_Prs sets KeyAscii to 0 to swallow the key.
 			if (KeyAscii == 0)
@@ -390,7 +390,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 											 select x))
 					{
 						strAry = ZalriRix.StringUtilities.MBString.ConvertToStringArray(strC);
-						SCn_QTw = SCn_QTw + ZalriRix.StringUtilities.MBString.Str_Num_Val(strAry[(int) 1]);
+						SCn_QTw = SCn_QTw + ZalriRix.StringUtilities.MBString.Str_Num_Val(strAry[1]);
 					}
 					string tableName = "invttl";
 					// The Full edition totals subttl; every other edition totals invttl.
@@ -410,7 +410,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 											 select x))
 					{
 						strAry = ZalriRix.StringUtilities.MBString.ConvertToStringArray(strC);
-						Inv_Ttl = Inv_Ttl + ZalriRix.StringUtilities.MBString.Str_Num_Val(strAry[(int) 1]);
+						Inv_Ttl = Inv_Ttl + ZalriRix.StringUtilities.MBString.Str_Num_Val(strAry[1]);
 					}
 					// Remaining balance is the contract total plus approved changes, less what is
 					// already invoiced. For example, 10,000.00 + 1,500.00 - 4,000.00 = 7,500.00.

@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 if (_payableInvoiceToVoid != null && _payableInvoiceToVoid.RecordNumber > 0)
                                 {
                                     decimal originalQty = 0;
-                                    IEnumerable <PayableInvoice.InvoiceLine> originalLines = _payableInvoiceToVoid.InvoiceLines.Where(invoiceLine => (decimal)invoiceLine.LineNumber == MBString.Str_Num_Val(FldDta[1]));
+                                    IEnumerable <PayableInvoice.InvoiceLine> originalLines = _payableInvoiceToVoid.InvoiceLines.Where(invoiceLine => invoiceLine.LineNumber == MBString.Str_Num_Val(FldDta[1]));
                                     foreach(PayableInvoice.InvoiceLine a in originalLines) { originalQty = a.Quantity; }
                                     if (originalQty > 0 && Qty > 0 && Qty > originalQty)
                                     {

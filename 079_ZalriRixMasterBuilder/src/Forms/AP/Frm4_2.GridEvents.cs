@@ -686,7 +686,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private void Grid1_MouseDownEvent(object eventSender, MouseEventArgs eventArgs)
         {
             GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2,
-                this, string.Empty, ref TextPop, new Point((int) eventArgs.X, (int) eventArgs.Y), ref popup);
+                this, string.Empty, ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
         }
 
         private void Grid1_MultiCellSelectionChanged(object Sender, EventArgs e)

@@ -408,7 +408,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             }
 
             int answer = MBMessageBox.mbMsgBox("Do you want sales tax amounts to be automatically recalculated?", 36, string.Empty);
-            if ((int)answer == GlobalConstants.D_YES)
+            if (answer == GlobalConstants.D_YES)
             {
                 CalculateSalesTaxOnLines(connection, startRow, selRow, quantity, string.Empty);
             }

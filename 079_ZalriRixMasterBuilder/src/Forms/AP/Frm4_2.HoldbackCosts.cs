@@ -677,7 +677,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                     dlgMessage += additionalDescription;
 
-                    if (MBMessageBox.mbMsgBox(dlgMessage + "\n\nDo you want the sales tax to be automatically recalculated?", (int)MBMessageBox.mbMsgBoxButton.mbYesNo) == (int)MBMessageBox.mbMsgBoxResult.mbNo)
+                    if (MBMessageBox.mbMsgBox(dlgMessage + "\n\nDo you want the sales tax to be automatically recalculated?", MBMessageBox.mbMsgBoxButton.mbYesNo) == MBMessageBox.mbMsgBoxResult.mbNo)
                     {
                         // An empty list tells the caller to recalculate nothing.
                         rowsWithSalesTaxAmounts.Clear();
@@ -697,10 +697,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 int ans = MBMessageBox.mbMsgBox("Reminder: The invoice has a " + usageOrTaxLabel + 
                     " entered but no use tax amount. Do you want to save this record anyway?" +
                     "\n\nClick 'Yes' to save the record without added use tax." +
-                    "\n\nClick 'No' to stop and add the use tax amount before saving.", (int)MBMessageBox.mbMsgBoxButton.mbYesNo + (int)MBMessageBox.mbMsgBoxIcon.mbQuestion, "");
+                    "\n\nClick 'No' to stop and add the use tax amount before saving.", MBMessageBox.mbMsgBoxButton.mbYesNo + MBMessageBox.mbMsgBoxIcon.mbQuestion, "");
                 // Any answer other than Yes returns true and moves focus to Text1[63]. The caller
                 // treats true as stopping the save. False means saving can go on.
-                if (ans != (int)MBMessageBox.mbMsgBoxResult.mbYes)
+                if (ans != MBMessageBox.mbMsgBoxResult.mbYes)
                 {
                     FormManager.Frm_Set_Fcs(Text1[63]);
                     // Lets the focus change be processed before control goes back to the caller.
@@ -750,7 +750,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 }
                 if (this.IsRecordChanged() != 0)
                 {
-                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)MBMessageBox.mbMsgBoxButton.mbYesNoCancel);
+                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBox.mbMsgBoxButton.mbYesNoCancel);
 
                     if (result == DialogResult.Yes)
                     {

@@ -378,7 +378,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // not handled there.
             if (eventArgs.KeyCode == Keys.Space)
             {
-                eventArgs.Handled = BlockKeyEntry((System.Object)sender, (ushort)eventArgs.KeyCode, false);
+                eventArgs.Handled = BlockKeyEntry(sender, (ushort)eventArgs.KeyCode, false);
             }
             if (!eventArgs.Handled)
             {
@@ -758,7 +758,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             bool isVerifying = false;
             bool isPosting = true;
             //So that we are always passing the right sequence of arguments
-            VerifyOrUpdateRelatedRecordsForHoldbackBilling(transaction, isVerifying, isPosting, isVoiding, 0, (int)0);
+            VerifyOrUpdateRelatedRecordsForHoldbackBilling(transaction, isVerifying, isPosting, isVoiding, 0, 0);
         }
 
         private bool VerifyOrUpdateRelatedRecordsForHoldbackBilling(Connection connection, bool isVerifying, bool isPosting, bool isVoiding, int postingPeriod, int postingYear)

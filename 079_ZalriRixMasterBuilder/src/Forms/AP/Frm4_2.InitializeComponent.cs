@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// 
 			// Frame_Total_Canada
 			// 
-			this.Frame_Total_Canada.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+			this.Frame_Total_Canada.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.Frame_Total_Canada.Controls.Add(this._Text1_62);
 			this.Frame_Total_Canada.Controls.Add(this._Text1_61);
 			this.Frame_Total_Canada.Controls.Add(this._Text1_45);
@@ -1953,7 +1953,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Grid1.AllowUserToResizeColumns = true;
 			this.Grid1.AllowUserToResizeRows = false;
 			this.Grid1.AlternateGridColors = true;
-			this.Grid1.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+			this.Grid1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.Grid1.BackColor = System.Drawing.SystemColors.Window;
 			this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
 			this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
@@ -2358,7 +2358,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_New
 			// 
 			this.Mnu_New.Name = "Mnu_New";
-			this.Mnu_New.ShortcutKeys = (Keys)(Keys.Control | Keys.N);
+			this.Mnu_New.ShortcutKeys = Keys.Control | Keys.N;
 			this.Mnu_New.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_New.Text = "&New";
 			this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -2371,7 +2371,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Save
 			// 
 			this.Mnu_Save.Name = "Mnu_Save";
-			this.Mnu_Save.ShortcutKeys = (Keys)(Keys.Control | Keys.S);
+			this.Mnu_Save.ShortcutKeys = Keys.Control | Keys.S;
 			this.Mnu_Save.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_Save.Text = "&Save";
 			this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -2379,7 +2379,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_AutoCost
 			// 
 			this.Mnu_AutoCost.Name = "Mnu_AutoCost";
-			this.Mnu_AutoCost.ShortcutKeys = (Keys)(Keys.Control | Keys.A);
+			this.Mnu_AutoCost.ShortcutKeys = Keys.Control | Keys.A;
 			this.Mnu_AutoCost.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_AutoCost.Text = "Save/&AutoCost";
 			this.Mnu_AutoCost.Click += new System.EventHandler(this.Mnu_AutoCost_Click);
@@ -2399,7 +2399,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Recall
 			// 
 			this.Mnu_Recall.Name = "Mnu_Recall";
-			this.Mnu_Recall.ShortcutKeys = (Keys)(Keys.Control | Keys.R);
+			this.Mnu_Recall.ShortcutKeys = Keys.Control | Keys.R;
 			this.Mnu_Recall.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_Recall.Text = "&Recall";
 			this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -2407,7 +2407,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Find
 			// 
 			this.Mnu_Find.Name = "Mnu_Find";
-			this.Mnu_Find.ShortcutKeys = (Keys)(Keys.Control | Keys.F);
+			this.Mnu_Find.ShortcutKeys = Keys.Control | Keys.F;
 			this.Mnu_Find.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_Find.Text = "&Find";
 			this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -2427,7 +2427,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Print
 			// 
 			this.Mnu_Print.Name = "Mnu_Print";
-			this.Mnu_Print.ShortcutKeys = (Keys)(Keys.Control | Keys.P);
+			this.Mnu_Print.ShortcutKeys = Keys.Control | Keys.P;
 			this.Mnu_Print.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_Print.Text = "&Print";
 			this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -2447,7 +2447,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Template
 			// 
 			this.Mnu_Template.Name = "Mnu_Template";
-			this.Mnu_Template.ShortcutKeys = (Keys)(Keys.Control | Keys.T);
+			this.Mnu_Template.ShortcutKeys = Keys.Control | Keys.T;
 			this.Mnu_Template.Size = new System.Drawing.Size(229, 22);
 			this.Mnu_Template.Text = "&Load/Delete Template";
 			this.Mnu_Template.Click += new System.EventHandler(this.Mnu_Template_Click);
@@ -2538,7 +2538,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Period
 			// 
 			this.Mnu_Period.Name = "Mnu_Period";
-			this.Mnu_Period.ShortcutKeys = (Keys)(Keys.Control | Keys.M);
+			this.Mnu_Period.ShortcutKeys = Keys.Control | Keys.M;
 			this.Mnu_Period.Size = new System.Drawing.Size(182, 22);
 			this.Mnu_Period.Text = "P&eriod";
 			this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -2546,7 +2546,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Undo
 			// 
 			this.Mnu_Undo.Name = "Mnu_Undo";
-			this.Mnu_Undo.ShortcutKeys = (Keys)(Keys.Control | Keys.Z);
+			this.Mnu_Undo.ShortcutKeys = Keys.Control | Keys.Z;
 			this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
 			this.Mnu_Undo.Text = "&Undo Typing";
 			this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -2620,7 +2620,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_SecondPay
 			// 
 			this.Mnu_SecondPay.Name = "Mnu_SecondPay";
-			this.Mnu_SecondPay.ShortcutKeys = (Keys)(Keys.Control | Keys.F1);
+			this.Mnu_SecondPay.ShortcutKeys = Keys.Control | Keys.F1;
 			this.Mnu_SecondPay.Size = new System.Drawing.Size(297, 22);
 			this.Mnu_SecondPay.Tag = "mscfld.42000a";
 			this.Mnu_SecondPay.Text = "&Secondary Payees";
@@ -2629,7 +2629,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_History
 			// 
 			this.Mnu_History.Name = "Mnu_History";
-			this.Mnu_History.ShortcutKeys = (Keys)(Keys.Control | Keys.F2);
+			this.Mnu_History.ShortcutKeys = Keys.Control | Keys.F2;
 			this.Mnu_History.Size = new System.Drawing.Size(297, 22);
 			this.Mnu_History.Tag = "mscfld.42000b";
 			this.Mnu_History.Text = "&Payments";
@@ -2638,7 +2638,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_GoToTrans
 			// 
 			this.Mnu_GoToTrans.Name = "Mnu_GoToTrans";
-			this.Mnu_GoToTrans.ShortcutKeys = (Keys)(Keys.Control | Keys.F3);
+			this.Mnu_GoToTrans.ShortcutKeys = Keys.Control | Keys.F3;
 			this.Mnu_GoToTrans.Size = new System.Drawing.Size(297, 22);
 			this.Mnu_GoToTrans.Tag = "NOTSECURE";
 			this.Mnu_GoToTrans.Text = "Go to &Transaction";
@@ -2647,7 +2647,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Batch
 			// 
 			this.Mnu_Batch.Name = "Mnu_Batch";
-			this.Mnu_Batch.ShortcutKeys = (Keys)(Keys.Control | Keys.F4);
+			this.Mnu_Batch.ShortcutKeys = Keys.Control | Keys.F4;
 			this.Mnu_Batch.Size = new System.Drawing.Size(297, 22);
 			this.Mnu_Batch.Tag = "mscfld.42000c";
 			this.Mnu_Batch.Text = "&Batch List";
@@ -2755,7 +2755,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_JobCost
 			// 
 			this.Mnu_JobCost.Name = "Mnu_JobCost";
-			this.Mnu_JobCost.ShortcutKeys = (Keys)(Keys.Control | Keys.J);
+			this.Mnu_JobCost.ShortcutKeys = Keys.Control | Keys.J;
 			this.Mnu_JobCost.Size = new System.Drawing.Size(204, 22);
 			this.Mnu_JobCost.Text = "&Job Costs";
 			this.Mnu_JobCost.Click += new System.EventHandler(this.Mnu_JobCost_Click);
@@ -2763,7 +2763,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Equipment
 			// 
 			this.Mnu_Equipment.Name = "Mnu_Equipment";
-			this.Mnu_Equipment.ShortcutKeys = (Keys)(Keys.Control | Keys.E);
+			this.Mnu_Equipment.ShortcutKeys = Keys.Control | Keys.E;
 			this.Mnu_Equipment.Size = new System.Drawing.Size(204, 22);
 			this.Mnu_Equipment.Text = "E&quipment Costs";
 			this.Mnu_Equipment.Click += new System.EventHandler(this.Mnu_Equipment_Click);
@@ -3529,7 +3529,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// 
 			// ImportantNotes
 			// 
-			this.ImportantNotes.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right);
+			this.ImportantNotes.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
 			this.ImportantNotes.IsImportantNote = true;

@@ -454,7 +454,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             strMsg = "Unable to save invoice. The vendor's To Pay amount cannot exceed the vendor's Balance minus the Discount amount.\r\n\r\n" +
                                     "It might be helpful to review the Secondary Payee information.";
                         }
-                        MBMessageBox.mbMsgBox((String)(strMsg), 64, "");
+                        MBMessageBox.mbMsgBox(strMsg, 64, "");
                         return SaveOutcome4_2.Cancelled;
                     }
                 }
@@ -468,7 +468,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     if (Math.Abs(Str_Num_Val(Text1[23].Text)) > 0 || Math.Abs(Str_Num_Val(Text1[22].Text)) > 0)
                     {
                         strMsg = "Unable to save. Credit and Paid amounts need to be 0.00 for new records.";
-                        MBMessageBox.mbMsgBox((String)(strMsg), 64, "");
+                        MBMessageBox.mbMsgBox(strMsg, 64, "");
                         return SaveOutcome4_2.Cancelled;
                     }
                 }
@@ -494,7 +494,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         {
                             strMsg = "Unable to save. Discount and Set to Pay need to be positive amounts.";
                         }
-                        MBMessageBox.mbMsgBox((String)(strMsg), 64, "");
+                        MBMessageBox.mbMsgBox(strMsg, 64, "");
                         return SaveOutcome4_2.Cancelled;
                     }
                 }
@@ -518,7 +518,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         {
                             strMsg = "Unable to save. Discount and Set to Pay need to be negative amounts.";
                         }
-                        MBMessageBox.mbMsgBox((String)(strMsg), 64, "");
+                        MBMessageBox.mbMsgBox(strMsg, 64, "");
                         return SaveOutcome4_2.Cancelled;
                     }
                 }
@@ -541,7 +541,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         strMsg = "Unable to save. Discount + Set to Pay is more than the invoice Balance.";
                     }
-                    MBMessageBox.mbMsgBox((String)(strMsg), 64, "");
+                    MBMessageBox.mbMsgBox(strMsg, 64, "");
                     return SaveOutcome4_2.Cancelled;
                 }
 

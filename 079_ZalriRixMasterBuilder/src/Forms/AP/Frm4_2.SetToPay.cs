@@ -49,7 +49,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 // A new record (record number zero) whose status is already the paid status is not
                 // set to pay here. It goes through the save confirmation instead, and this handler
                 // returns whether or not the user saves.
-                if ((MBString.Str_Num_Val(Text1[0].Text) == Decimal.Zero) && (ListBoxManager.Lst_Cmb_Val(PayInvCmb[1]) == (long)SELECTED_INDEX_PAID_STATUS))
+                if ((MBString.Str_Num_Val(Text1[0].Text) == Decimal.Zero) && (ListBoxManager.Lst_Cmb_Val(PayInvCmb[1]) == SELECTED_INDEX_PAID_STATUS))
                 {
                     // GLO 3484 - Stop user from clicking the save button, and rise the message to be generated during the save click handle.
 

@@ -247,7 +247,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		}
 
 		private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs) {
-			int KeyAscii = (((char)eventArgs.KeyChar));
+			int KeyAscii = eventArgs.KeyChar;
 			if (Array.IndexOf(this.Text1, eventSender) == 21) {
 				if (! Str_Not_Ins(0, Convert.ToChar(KeyAscii) + "", "0123456789.,/+-*")) {
 					if (Protect_ToPay_Field()) {

@@ -80,7 +80,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 GrdSqf = GrdSqf.Replace(",,", ",");
                 string ThsGrd = "Select " + GrdSqf + " from apivln where recnum = " + RcdNum + " order by apivln.linnum";
                 bool oneLine = true;
-                Ttl = (decimal)Data.DBFunctions.ReadGrid(connection, ThsGrd, GrdSqf, Grid1, Text2, oneLine);
+                Ttl = Data.DBFunctions.ReadGrid(connection, ThsGrd, GrdSqf, Grid1, Text2, oneLine);
 
                 // The freight variance fields take the window color only when they are zero,
                 // nothing has been paid and the period is positive. In every other case they keep
@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 sbcStat = "Closed";
                             }
                             // Reminder on agreement status: Bid or Closed
-                            if (MBMessageBox.mbMsgBox("Reminder: This Subcontract has a Status of " + sbcStat + ".\n\nDo you want to continue entering this invoice?", MBMessageBox.MsgBoxType.MsgYesNo) == (int)MBMessageBox.DialogResult.DialogNo)
+                            if (MBMessageBox.mbMsgBox("Reminder: This Subcontract has a Status of " + sbcStat + ".\n\nDo you want to continue entering this invoice?", MBMessageBox.MsgBoxType.MsgYesNo) == MBMessageBox.DialogResult.DialogNo)
                             {
                                 return false;
                             }

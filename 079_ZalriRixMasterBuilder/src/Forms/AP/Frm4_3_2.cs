@@ -219,7 +219,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                     // The switch converts the stored int back; only the UK edition changes the
                     // wording.
-                    switch ((int)type)
+                    switch (type)
                     {
                         case (int)ProductEdition.UK:
                             paymentType = "cheque";

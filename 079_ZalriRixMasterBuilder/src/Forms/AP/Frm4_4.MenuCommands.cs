@@ -477,8 +477,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                 // ** Make sure the Person's sure
                 if (MBMessageBox.mbMsgBox("Reminder: You are about to delete this vendor and all their invoices." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?"
-                    , (int)MBMessageBox.Buttons.YesNo
-                    , "") == (int)MBMessageBox.Answers.Yes)
+                    , MBMessageBox.Buttons.YesNo
+                    , "") == MBMessageBox.Answers.Yes)
                 {
                     // All removals below run inside one transaction, and it is committed only when
                     // blnErrorOccurs is still false. A failed row delete therefore leaves the

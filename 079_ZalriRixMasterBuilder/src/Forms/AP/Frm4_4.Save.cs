@@ -495,7 +495,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         }
 		private void PchComb_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			// A KeyAscii of 0 from the shared filter means the key is rejected, so the event is
 			// marked handled.
@@ -537,7 +537,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		}
 		private void RFPCombo_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -612,7 +612,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         }
 		private void SubComb_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -782,7 +782,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         }
         private void Text1_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             int PrvChg;
 
             // As in KeyDown, keystrokes in the search box Text1[39] leave the modified flag as it

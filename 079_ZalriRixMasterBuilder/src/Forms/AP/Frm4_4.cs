@@ -658,7 +658,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             // Each short button matches the Text1 entry with the same array index. Its position in
             // Btn_Sht picks the field, so the two arrays must stay aligned.
-            UIManagement.FormManager.Frm_Sht_Clk(Text1[Array.IndexOf((object[])Btn_Sht, (object)eventSender)], ref Changes);
+            UIManagement.FormManager.Frm_Sht_Clk(Text1[Array.IndexOf(Btn_Sht, eventSender)], ref Changes);
         }
 
         private void Btn_Sht_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)

@@ -480,7 +480,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {
@@ -565,7 +565,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     ManfactLbl = "False";
                 // The setting may be stored as "true", "false" or a number; any nonzero number
                 // means checked, and a value that is none of these throws.
-                Mnu_ManfactDetails.Checked = ((string)ManfactLbl).ToLower().Equals("true") || (!((string)ManfactLbl).ToLower().Equals("false") && Convert.ToBoolean(System.Double.Parse(ManfactLbl)));
+                Mnu_ManfactDetails.Checked = ManfactLbl.ToLower().Equals("true") || (!ManfactLbl.ToLower().Equals("false") && Convert.ToBoolean(System.Double.Parse(ManfactLbl)));
                 RcApJb.mlngParentHandle = this.Handle.ToInt32();
                 RcApJb.mstrParentName = this.Name;
                 // Force the form itself to load for historical reasons

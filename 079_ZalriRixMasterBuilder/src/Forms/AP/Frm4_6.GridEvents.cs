@@ -80,24 +80,24 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             int footerAdjustment = footerDifference / footerNumForms;
 
             // reduce the width of the 1st column of text boxes by the adjustment
-            Text1[ 1].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[ 5].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[ 6].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[ 7].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[ 8].Width = (int)(textBoxDesignWidth - adjustment);
+            Text1[ 1].Width = textBoxDesignWidth - adjustment;
+            Text1[ 5].Width = textBoxDesignWidth - adjustment;
+            Text1[ 6].Width = textBoxDesignWidth - adjustment;
+            Text1[ 7].Width = textBoxDesignWidth - adjustment;
+            Text1[ 8].Width = textBoxDesignWidth - adjustment;
 
             // reduce the width of the 2nd column of text boxes by the adjustment
-            Text1[ 2].Width = (int)(smallTextBoxDesignWidth - adjustment);
-            Text1[10].Width = (int)(smallTextBoxDesignWidth - adjustment);
-            Text1[11].Width = (int)(smallTextBoxDesignWidth - adjustment);
-            Text1[12].Width = (int)(smallTextBoxDesignWidth - adjustment);
+            Text1[ 2].Width = smallTextBoxDesignWidth - adjustment;
+            Text1[10].Width = smallTextBoxDesignWidth - adjustment;
+            Text1[11].Width = smallTextBoxDesignWidth - adjustment;
+            Text1[12].Width = smallTextBoxDesignWidth - adjustment;
 
             // reduce the width of the 3rd column of text boxes by the adjustment
             PayInvCmb[1].Width = comboBoxDesignWidth - adjustment;
             PayInvCmb[0].Width = comboBoxDesignWidth - adjustment;
-            Text1[17].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[18].Width = (int)(textBoxDesignWidth - adjustment);
-            Text1[52].Width = (int)(textBoxDesignWidth - adjustment);
+            Text1[17].Width = textBoxDesignWidth - adjustment;
+            Text1[18].Width = textBoxDesignWidth - adjustment;
+            Text1[52].Width = textBoxDesignWidth - adjustment;
 
             // align columns two and three
             int column2Left = Text1[1].Left + Text1[1].Width + spaceBeforeColumnTwo;
@@ -120,29 +120,29 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 Check1[3].Left = column3Left + 1;
 
             // reduce the width of the footer text boxes by the footer adjustment
-            Text1[19].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[28].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[40].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[41].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[42].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
+            Text1[19].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[28].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[40].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[41].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[42].Width = footerTextBoxDesignWidth - footerAdjustment;
 
-            Text1[20].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[30].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[43].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[44].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[45].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
+            Text1[20].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[30].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[43].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[44].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[45].Width = footerTextBoxDesignWidth - footerAdjustment;
 
-            Text1[21].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[16].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[46].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[47].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[48].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
+            Text1[21].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[16].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[46].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[47].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[48].Width = footerTextBoxDesignWidth - footerAdjustment;
 
-            Text1[25].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[32].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[49].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[50].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
-            Text1[51].Width = (int)(footerTextBoxDesignWidth - footerAdjustment);
+            Text1[25].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[32].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[49].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[50].Width = footerTextBoxDesignWidth - footerAdjustment;
+            Text1[51].Width = footerTextBoxDesignWidth - footerAdjustment;
 
             // left of all footer columns
             int column4Left = Text1[19].Right + spaceBeforeFooterColumns;

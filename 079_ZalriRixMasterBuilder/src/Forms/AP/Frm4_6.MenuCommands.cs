@@ -496,7 +496,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 								// Validation and the rate lookup run only when the code differs
 								// from the last accepted one, so leaving the field unchanged costs
 								// no queries.
-								if ((Decimal)defaultTaxCode != MBString.Str_Num_Val(Text1[52].Text))
+								if (defaultTaxCode != MBString.Str_Num_Val(Text1[52].Text))
 								{
 									int taxCode = (int)MBString.Str_Num_Val(Text1[52].Text);
 									if (!ValidTaxCode(conn, taxCode))

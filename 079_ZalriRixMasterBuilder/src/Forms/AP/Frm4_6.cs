@@ -393,7 +393,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             {
                                 if (Text1[19].Text.Str_Num_Val() < 0 || Text1[20].Text.Str_Num_Val() < 0 || Text1[21].Text.Str_Num_Val() < 0)
                                 {
-                                    MBMessageBox.mbMsgBox("Unable to save. Discount, Retain, and To Pay need to be positive amounts.", (int)MBMessageBox.mbMsgBoxStyle.MB_Info);
+                                    MBMessageBox.mbMsgBox("Unable to save. Discount, Retain, and To Pay need to be positive amounts.", MBMessageBox.mbMsgBoxStyle.MB_Info);
                                     Cursor.Current = Cursors.Default;
                                     return;
                                 }
@@ -402,7 +402,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             {
                                 if (Text1[19].Text.Str_Num_Val() > 0 || Text1[20].Text.Str_Num_Val() > 0 || Text1[21].Text.Str_Num_Val() > 0)
                                 {
-                                    MBMessageBox.mbMsgBox("Unable to save. Discount, Retain, and To Pay need to be negative amounts.", (int)MBMessageBox.mbMsgBoxStyle.MB_Info);
+                                    MBMessageBox.mbMsgBox("Unable to save. Discount, Retain, and To Pay need to be negative amounts.", MBMessageBox.mbMsgBoxStyle.MB_Info);
                                     Cursor.Current = Cursors.Default;
                                     return;
                                 }
@@ -414,7 +414,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             tmpTtlAmt = System.Math.Abs(Text1[19].Text.Str_Num_Val() + Text1[20].Text.Str_Num_Val() + Text1[21].Text.Str_Num_Val());
                             if (tmpTtlAmt > System.Math.Abs(Text1[25].Text.Str_Num_Val()))
                             {
-                                MBMessageBox.mbMsgBox("Unable to save. Discount + Retain + To Pay is more than the invoice Total.", (int)MBMessageBox.mbMsgBoxStyle.MB_Info);
+                                MBMessageBox.mbMsgBox("Unable to save. Discount + Retain + To Pay is more than the invoice Total.", MBMessageBox.mbMsgBoxStyle.MB_Info);
                             }
                             else
                             {
@@ -422,7 +422,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 // user may still save with no discount.
                                 if (DscRte > 0 && Text1[19].Text.Str_Num_Val() == 0)
                                 {
-                                    if (MBMessageBox.mbMsgBox("Reminder: This vendor record indicates a discount rate but no discount amount was entered.\n\nDo you want to save anyway?", (int)MBMessageBox.mbMsgBoxStyle.MB_YesNo, "") != (int)DialogResult.Yes)
+                                    if (MBMessageBox.mbMsgBox("Reminder: This vendor record indicates a discount rate but no discount amount was entered.\n\nDo you want to save anyway?", MBMessageBox.mbMsgBoxStyle.MB_YesNo, "") != (int)DialogResult.Yes)
                                     {
                                         FormManager.Frm_Set_Fcs(Text1[19]);
                                         Cursor.Current = Cursors.Default;
@@ -435,7 +435,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 // that differs from Text1[32] asks for confirmation.
                                 if (tmpAmtToPay != 0 && tmpAmtToPay != tmpDiscAmt)
                                 {
-                                    if (MBMessageBox.mbMsgBox("Reminder: This record has a To Pay amount that is not equal to the Net Pay.\n\nDo you want to save anyway?", (int)MBMessageBox.mbMsgBoxStyle.MB_YesNo, "") != (int)DialogResult.Yes)
+                                    if (MBMessageBox.mbMsgBox("Reminder: This record has a To Pay amount that is not equal to the Net Pay.\n\nDo you want to save anyway?", MBMessageBox.mbMsgBoxStyle.MB_YesNo, "") != (int)DialogResult.Yes)
                                     {
                                         FormManager.Frm_Set_Fcs(Text1[21]);
                                         Cursor.Current = Cursors.Default;

@@ -467,7 +467,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Controls.Add(this.StatusBar1);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 18002;
 			this.Icon = Properties.Resources.ProductIcon;
 			this.KeyPreview = false;
@@ -786,7 +786,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void cmbCardIssuer_KeyPress(System.Object sender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)(eventArgs.KeyChar);
+			int KeyAscii = eventArgs.KeyChar;
 			UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
 
 			//handle empty key press, wrong characters key operations

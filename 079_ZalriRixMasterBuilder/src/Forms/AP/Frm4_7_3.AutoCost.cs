@@ -155,7 +155,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 					if (previousSelectedIndexedItemId > 0)
 					{
-						ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCreditCard,
+						ListBoxManager.Lst_Dft_Cmb(1, cmbCreditCard,
 						                           previousSelectedIndexedItemId.ToString());
 					}
 				}
@@ -205,7 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		private void cmbCreditCard_Enter(Object sender, EventArgs e)
 		{
-			FormManager.Frm_Cmb_Gfc((MBCboBox) cmbCreditCard);
+			FormManager.Frm_Cmb_Gfc(cmbCreditCard);
 		}
 
 		private void cmbCreditCard_SelectedIndexChanged(Object sender, EventArgs e)
@@ -297,13 +297,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 				if (previousIssuerIndexedItemId > 0)
 				{
-					ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCardIssuer,
+					ListBoxManager.Lst_Dft_Cmb(1, cmbCardIssuer,
 					                           previousIssuerIndexedItemId.ToString());
 				}
 
 				if (previousCardIndexedItemId > 0)
 				{
-					ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCreditCard,
+					ListBoxManager.Lst_Dft_Cmb(1, cmbCreditCard,
 					                           previousCardIndexedItemId.ToString());
 				}
 			}
@@ -627,7 +627,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			if (cmbCardIssuer.Items.Count > 0)
 			{
 				MiddleMan.FldPrp prp = MiddleMan.Dbs_Get_Prp_New(cmbCardIssuer.DataField);
-				ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCardIssuer, prp.Defalt);
+				ListBoxManager.Lst_Dft_Cmb(1, cmbCardIssuer, prp.Defalt);
 
 				// A single issuer is selected when the field default matches nothing. An imported
 				// issuer account overrides both.
@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 				if (_AddTranIssuerAccount > 0)
 				{
-					ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCardIssuer,
+					ListBoxManager.Lst_Dft_Cmb(1, cmbCardIssuer,
 					                           _AddTranIssuerAccount.ToString());
 				}
 			}
@@ -652,13 +652,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				// selected when neither matches.
 				if (_AddTranCardAccount > 0)
 				{
-					ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCreditCard,
+					ListBoxManager.Lst_Dft_Cmb(1, cmbCreditCard,
 					                           _AddTranCardAccount.ToString());
 				}
 				else
 				{
 					MiddleMan.FldPrp prp = MiddleMan.Dbs_Get_Prp_New(cmbCreditCard.DataField);
-					ListBoxManager.Lst_Dft_Cmb(1, (MBCboBox) cmbCreditCard, prp.Defalt);
+					ListBoxManager.Lst_Dft_Cmb(1, cmbCreditCard, prp.Defalt);
 				}
 
 				if (cmbCreditCard.SelectedIndex == -1 && cmbCreditCard.Items.Count == 1)

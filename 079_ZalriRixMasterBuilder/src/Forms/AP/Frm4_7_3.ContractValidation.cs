@@ -582,11 +582,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			{
 				if(removeOverride)
 				{
-					Grid1.set_TextMatrix((int)row, 20, "No"); // Override GST at colIndex 20
+					Grid1.set_TextMatrix(row, 20, "No"); // Override GST at colIndex 20
 				}
 				else
 				{
-					Grid1.set_TextMatrix((int)row, 20, "Yes"); // Override GST at colIndex 20
+					Grid1.set_TextMatrix(row, 20, "Yes"); // Override GST at colIndex 20
 				}
 			}
 
@@ -594,11 +594,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			{
 				if(removeOverride)
 				{
-					Grid1.set_TextMatrix((int)row, 22, "No"); // Override PST at colIndex 22
+					Grid1.set_TextMatrix(row, 22, "No"); // Override PST at colIndex 22
 				}
 				else
 				{
-					Grid1.set_TextMatrix((int)row, 22, "Yes"); // Override PST at colIndex 22
+					Grid1.set_TextMatrix(row, 22, "Yes"); // Override PST at colIndex 22
 				}
 			}
 
@@ -606,11 +606,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			{
 				if(removeOverride)
 				{
-					Grid1.set_TextMatrix((int)row, 24, "No"); // Override HST at colIndex 24
+					Grid1.set_TextMatrix(row, 24, "No"); // Override HST at colIndex 24
 				}
 				else
 				{
-					Grid1.set_TextMatrix((int)row, 24, "Yes"); // Override HST at colIndex 24
+					Grid1.set_TextMatrix(row, 24, "Yes"); // Override HST at colIndex 24
 				}
 			}
 
@@ -624,17 +624,17 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			bool isOverridden = false;
 
 			// A flag counts as set when its text starts with Y, in any case.
-			if(col == 11 && Grid1.get_TextMatrix((int)row, 20).ToUpper().StartsWith("Y")) // Override GST check at colIndex 20
+			if(col == 11 && Grid1.get_TextMatrix(row, 20).ToUpper().StartsWith("Y")) // Override GST check at colIndex 20
 			{
 				isOverridden = true;
 			}
 
-			if(col == 12 && Grid1.get_TextMatrix((int)row, 22).ToUpper().StartsWith("Y")) // Override PST check at colIndex 22
+			if(col == 12 && Grid1.get_TextMatrix(row, 22).ToUpper().StartsWith("Y")) // Override PST check at colIndex 22
 			{
 				isOverridden = true;
 			}
 
-			if(col == 13 && Grid1.get_TextMatrix((int)row, 24).ToUpper().StartsWith("Y")) // Override HST check at colIndex 24
+			if(col == 13 && Grid1.get_TextMatrix(row, 24).ToUpper().StartsWith("Y")) // Override HST check at colIndex 24
 			{
 				isOverridden = true;
 			}
@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			for (var cntRow = 1; cntRow <= numRows; cntRow++)
 			{
 				// Tax1 is overridden
-				if(Grid1.get_TextMatrix((int)cntRow, 20).ToUpper().StartsWith("Y")) // Override GST check at colIndex 20
+				if(Grid1.get_TextMatrix(cntRow, 20).ToUpper().StartsWith("Y")) // Override GST check at colIndex 20
 				{
 					Grid1.Row = cntRow;
 					Grid1.Col = 11;
@@ -684,7 +684,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				}
 
 				//Tax2 is overridden
-				if(Grid1.get_TextMatrix((int)cntRow, 22).ToUpper().StartsWith("Y")) // Override PST check at colIndex 22
+				if(Grid1.get_TextMatrix(cntRow, 22).ToUpper().StartsWith("Y")) // Override PST check at colIndex 22
 				{
 					Grid1.Row = cntRow;
 					Grid1.Col = 12;
@@ -698,7 +698,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				}
 
 				//Tax3 is overridden
-				if(Grid1.get_TextMatrix((int)cntRow, 24).ToUpper().StartsWith("Y")) // Override HST check at colIndex 24
+				if(Grid1.get_TextMatrix(cntRow, 24).ToUpper().StartsWith("Y")) // Override HST check at colIndex 24
 				{
 					Grid1.Row = cntRow;
 					Grid1.Col = 13;
@@ -767,12 +767,12 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			BusinessLogic.CanadaSalesTax.GetCanadaSalesTaxRatesForTaxCode(connection, taxCode, out gstRate, out pstRate, out hstRate, out ritcRate, out isPstCompounded);
 			for(var intRow = startRow; intRow <= endRow; intRow++)
 			{
-				decimal amt = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)intRow, 9));
+				decimal amt = MBString.Str_Num_Val(Grid1.get_TextMatrix(intRow, 9));
 				if(amt != 0)
 				{
 					if(taxCodeWithDescription.Length > 0)
 					{
-						Grid1.set_TextMatrix((int)intRow, 10, taxCodeWithDescription);
+						Grid1.set_TextMatrix(intRow, 10, taxCodeWithDescription);
 					}
 
 					if(AllowDefaultOfTax(intRow, 11))
@@ -780,11 +780,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						if(gstRate != 0)
 						{
 							decimal tax = decimal.Round(amt * gstRate / 100, 2, MidpointRounding.AwayFromZero);
-							Grid1.set_TextMatrix((int)intRow, 11, MBString.Str_Fmt_Num(tax));
+							Grid1.set_TextMatrix(intRow, 11, MBString.Str_Fmt_Num(tax));
 						}
 						else
 						{
-							Grid1.set_TextMatrix((int)intRow, 11, string.Empty);
+							Grid1.set_TextMatrix(intRow, 11, string.Empty);
 						}
 					}
 
@@ -799,18 +799,18 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 							if(isPstCompounded)
 							{
-								pstBaseAmount = amt + MBString.Str_Num_Val(Grid1.get_TextMatrix((int)intRow, 11));
+								pstBaseAmount = amt + MBString.Str_Num_Val(Grid1.get_TextMatrix(intRow, 11));
 							}
 							else
 							{
 								pstBaseAmount = amt;
 							}
 							decimal tax = decimal.Round(pstBaseAmount * pstRate / 100, 2, MidpointRounding.AwayFromZero);
-							Grid1.set_TextMatrix((int)intRow, 12, MBString.Str_Fmt_Num(tax));
+							Grid1.set_TextMatrix(intRow, 12, MBString.Str_Fmt_Num(tax));
 						}
 						else
 						{
-							Grid1.set_TextMatrix((int)intRow, 12, string.Empty);
+							Grid1.set_TextMatrix(intRow, 12, string.Empty);
 						}
 					}
 
@@ -819,11 +819,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						if (hstRate != 0)
 						{
 							decimal hsAmt = decimal.Round(amt * hstRate / 100, 2, MidpointRounding.AwayFromZero);
-							Grid1.set_TextMatrix((int)intRow, 13, MBString.Str_Fmt_Num(hsAmt));
+							Grid1.set_TextMatrix(intRow, 13, MBString.Str_Fmt_Num(hsAmt));
 						}
 						else
 						{
-							Grid1.set_TextMatrix((int)intRow, 13, string.Empty);
+							Grid1.set_TextMatrix(intRow, 13, string.Empty);
 						}
 					}
 				}
@@ -846,7 +846,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			{
 				case 11:
 				{
-						if(Grid1.get_TextMatrix((int)row, 19).ToUpper().StartsWith("Y")) // Override GST check at colIndex 19
+						if(Grid1.get_TextMatrix(row, 19).ToUpper().StartsWith("Y")) // Override GST check at colIndex 19
 					{
 						allowOverride = true;
 					}
@@ -854,7 +854,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				break;
 				case 12:
 				{
-						if(Grid1.get_TextMatrix((int)row, 21).ToUpper().StartsWith("Y")) // Override PST check at colIndex 21
+						if(Grid1.get_TextMatrix(row, 21).ToUpper().StartsWith("Y")) // Override PST check at colIndex 21
 					{
 						allowOverride = true;
 					}
@@ -862,7 +862,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				break;
 				case 13:
 				{
-						if(Grid1.get_TextMatrix((int)row, 23).ToUpper().StartsWith("Y")) // Override HST check at colIndex 23
+						if(Grid1.get_TextMatrix(row, 23).ToUpper().StartsWith("Y")) // Override HST check at colIndex 23
 					{
 						allowOverride = true;
 					}

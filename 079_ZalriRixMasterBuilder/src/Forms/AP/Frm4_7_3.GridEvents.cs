@@ -131,7 +131,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// The window filter is cleared on every key press so that a province filter from the
 			// tax code column never carries over to another column's lookup.
 			GlobalConstants.WndSql = string.Empty;
-			Int32 KeyAscii = (int) eventArgs.KeyChar;
+			Int32 KeyAscii = eventArgs.KeyChar;
             // file for state-wide sales tax value:
             if (Grid1.Col == 10)
             {
@@ -200,7 +200,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							{                           
 								// Pending UI messages are pumped before the modal prompt is shown.
 								Application.DoEvents();
-								if (!blnSkipSalesTax && MBMessageBox.mbMsgBox(((("Reminder: You have manually entered a sales tax amount. " + "The program will no longer automatically compute sales tax for this " + "record.") + "\n\n") + "Do you want to continue?"), (int)MBMessageBox.mb_enum_message_boxes_styles.mbYesNo) == (int)MBMessageBox.mb_enum_message_boxes_statuses.mbYes)
+								if (!blnSkipSalesTax && MBMessageBox.mbMsgBox(((("Reminder: You have manually entered a sales tax amount. " + "The program will no longer automatically compute sales tax for this " + "record.") + "\n\n") + "Do you want to continue?"), MBMessageBox.mb_enum_message_boxes_styles.mbYesNo) == MBMessageBox.mb_enum_message_boxes_statuses.mbYes)
 								{
 									blnSkipSalesTax = true;
 									Grid1.set_TextMatrix(Grid1.Row, 2, "Sales Tax (manually entered)"); //Description
@@ -354,7 +354,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                             // shared by the GST, PST and HST columns and across
                                             // rows, so moving between lines with the same code
                                             // reuses the cached rates.
-                                            if ((decimal)lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
+                                            if (lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
                                             {
                                                 lastTaxCode = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10));
 
@@ -375,7 +375,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     case 12:
                                         if (Grid1.get_TextMatrix(Grid1.Row, 12) == "")
                                         {
-                                            if ((decimal)lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
+                                            if (lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
                                             {
                                                 lastTaxCode = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10));
 
@@ -403,7 +403,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     case 13:
                                         if (Grid1.get_TextMatrix(Grid1.Row, 13) == "")
                                         {
-                                            if ((decimal)lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
+                                            if (lastTaxCode != MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10)))
                                             {
                                                 lastTaxCode = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 10));
 
@@ -750,7 +750,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				return;
 			}			
             //Generate each ledger transaction that would have been created by this record  
-            if (LedgerProcessor.Lgr_Mak_Grd(0, 26, 0, ref TST, ref CST, ref CBD, ref ELNETIA, ref CAC, ref QCK, Grid1, ref JBN, (Int32)TerSch, ref fLedgerDistribution) == 0)
+            if (LedgerProcessor.Lgr_Mak_Grd(0, 26, 0, ref TST, ref CST, ref CBD, ref ELNETIA, ref CAC, ref QCK, Grid1, ref JBN, TerSch, ref fLedgerDistribution) == 0)
 			{
 
 
@@ -786,9 +786,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// the save. No closes without saving.
 			switch(FormManager.Frm_Ext_Msg(Changes))
 			{
-				case (Int32) MBMessageBox.mb_enum_message_boxes_statuses.mbCancel:
+				case MBMessageBox.mb_enum_message_boxes_statuses.mbCancel:
 					return;
-				case (Int32) MBMessageBox.mb_enum_message_boxes_statuses.mbYes:
+				case MBMessageBox.mb_enum_message_boxes_statuses.mbYes:
 					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if (Changes != 0)
 					{

@@ -270,7 +270,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							taxableItems = 0;
 							using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 							{
-								taxableItems = ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Clc_Stx(connection, taxableRecieipts, 0.00M, (decimal) taxCode, "4-7-3", 0, 0, 0, 0, 0);
+								taxableItems = ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Clc_Stx(connection, taxableRecieipts, 0.00M, taxCode, "4-7-3", 0, 0, 0, 0, 0);
 							}
 							Text1[63].Text = ZalriRix.StringUtilities.MBString.Str_Fmt_Num(taxableItems);
 						}
@@ -299,7 +299,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			}
 
 			LstFcs = 0;
-			FormManager.Frm_Key_Dwn(Text1[System.Array.IndexOf(Text1, eventSender)], (int) KeyCode, (int) Shift, ref Changes, "acpinv.phsnum", "acpinv.jobnum", "job");
+			FormManager.Frm_Key_Dwn(Text1[System.Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes, "acpinv.phsnum", "acpinv.jobnum", "job");
 
 			if (IsShowingSecurity)
 			{
@@ -352,7 +352,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						}
 					}
 
-					Cnt = FormManager.Frm_Txt_Lfc((System.Windows.Forms.Control)Text1[System.Array.IndexOf(Text1, eventSender)]);
+					Cnt = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
 
 					if (System.Windows.Forms.Form.ActiveForm != null)
 					{
@@ -565,7 +565,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		{
 			// Dividing the MouseButtons value by 1048576 turns Left into 1 and Right into 2.
 			short Button = (short)((int)eventArgs.Button / 1048576);
-			GridManager.Grt_Mse_Dwn((int) Button, Mnu_PopUp, Text2, Grid1, this, string.Empty, ref TextPop);
+			GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text2, Grid1, this, string.Empty, ref TextPop);
 		}
 
 		private void Calculate_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -72,7 +72,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 strJob = Text1[6].Text;
                 strPhase = (Text1[8].Text);
                 // Rows are 1-based, and only rows up to the last filled one are read.
-                intCount = (int)(GridManager.Fnd_Lst(Grid1)); // last filled line in the grid
+                intCount = GridManager.Fnd_Lst(Grid1); // last filled line in the grid
 
                 for (intLine = 1; intLine <= intCount; intLine += 1)
                 {
@@ -80,7 +80,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     // It keeps the previous row's value, starting at zero.
                     if (GateKeeper.GetProductEdition() == ProductEdition.InternationalEdition)
                     {
-                        dblMaterials = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7));
+                        dblMaterials = MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7));
                     }
                     else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                     {
@@ -89,14 +89,14 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         var CanadaTaxQST = CanadaSalesTax.CanadaTaxCodeHasQSTPaidAccount(connection, (int)(MBString.Str_Num_Val(this.Text1[45].Text)));
                         if (CanadaTaxQST)
                         {
-                            dblMaterials = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7));
+                            dblMaterials = MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7));
                         }
                         else
                         {
                             // When the header tax code has no QST-paid account, the column 12 tax
                             // is part of the cost. For example, an amount of 100.00 with tax of
                             // 7.00 costs 107.00.
-                            dblMaterials = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7)) + (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 12));
+                            dblMaterials = MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 7)) + MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 12));
                         }
                     }
 
@@ -194,7 +194,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             {
                 strTmpGrid = LedgerProcessor.Lgr_Cst_Pch(connection,
                     Grid1,
-                    (VbxForm)CrdCst,
+                    CrdCst,
                     strPhase,
                     strVndNum,
                     strAPDte,
@@ -213,7 +213,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 {
                     strTmpGrid = LedgerProcessor.Lgr_Cst_Pch(connection,
                         Grid1,
-                        (VbxForm)CrdCst,
+                        CrdCst,
                         strPhase,
                         strVndNum,
                         strAPDte,
@@ -229,7 +229,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 {
                     strTmpGrid = LedgerProcessor.Lgr_Cst_Pch(connection,
                        Grid1,
-                       (VbxForm)CrdCst,
+                       CrdCst,
                        strPhase,
                        strVndNum,
                        strAPDte,
@@ -275,7 +275,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 			strRec = "";
 			// last filled line in the grid
-			intCount = (int) (GridManager.Fnd_Lst(Grid1));
+			intCount = GridManager.Fnd_Lst(Grid1);
 
 			for (intLine = 1; intLine <= intCount; intLine += 1)
 			{
@@ -899,7 +899,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// contract that is not found parses as 0 and is skipped.
 			if (sbrec > dDflRec)
 			{
-				intCount = (int) (GridManager.Fnd_Lst(Grid1));
+				intCount = GridManager.Fnd_Lst(Grid1);
 				// last filled line in the grid
 				for (intLine = 1; intLine <= intCount; intLine += 1)
 				{

@@ -188,7 +188,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// cleared and flagged to fetch their defaults again for the next record.
 			if (CrdCst != null)
 			{
-				CrdCst.Tag = (object) "";
+				CrdCst.Tag = "";
 				SMB.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm(CrdCst,ref Changes);
 				CrdCst.Visible = false;
 				CrdCst.hasRetrievedDefaults = false;
@@ -197,7 +197,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			}
 			if (CrdEqp != null)
 			{
-				CrdEqp.Tag = (object) "";
+				CrdEqp.Tag = "";
 				SMB.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm(CrdEqp,ref Changes);
 				CrdEqp.Visible = false;
 				CrdEqp.hasRetrievedDefaults = false;

@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		private void New_Rcd(NorveTor.SQL.Connection connection)
 		{
 			// Frm_Ext_Msg returns message box codes: 2 Cancel, 6 Yes (save first), 7 No.
-			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg((int)Changes)) {
+			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes)) {
 				case 2 : 
 					//Cancel
 					// This indicates that the user canceled the operation
@@ -462,7 +462,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
             if (Cancel == System.Windows.Forms.CloseReason.WindowsShutDown || Cancel == System.Windows.Forms.CloseReason.UserClosing || Cancel == System.Windows.Forms.CloseReason.TaskManagerClosing)
             {//Unload
-				switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg((int)Changes)) {
+				switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes)) {
 					case 2 : 
 						//Cancel
 						// This indicates that the user canceled the unload 
@@ -584,7 +584,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg((int)Changes)) {
+			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes)) {
 				case 2 : 
 					//Cancel
 					// This indicates that the user canceled the operation
@@ -658,7 +658,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 		public void Mnu_Print_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg((int)Changes)) {
+			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes)) {
 				case 2 : 
 					//Cancel
 					// This indicates that the user canceled the operation
@@ -688,7 +688,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
 
             using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection()) {
-                switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg((int)Changes))
+                switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes))
                 {
                     case 2:
                         //Cancel

@@ -96,7 +96,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				{
 					// The status is reset before the prompt below, so it stays open even if the
 					// user declines.
-					bankFeedsTransactions[index].ReconciliationStatus = (short) 0;
+					bankFeedsTransactions[index].ReconciliationStatus = 0;
 					if (bankFeedsTransactions[index].AutoMatchedLedgerRecord > 0)
 					{
 						if (!bankFeedsTransactions[index].PossibleLedgerRecordMatches.Contains(bankFeedsTransactions[index].AutoMatchedLedgerRecord))

@@ -194,8 +194,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							{
 								// Changes are only flagged when a row goes from unmarked to
 								// marked; rows already marked Clear or Match stay as they are.
-								if ((string) Grid1.get_TextMatrix(j, (int) MBGrid.ColumnSettings.flxClr) != "Clear"
-									&& (string) Grid1.get_TextMatrix(j, (int) MBGrid.ColumnSettings.flxClr) != "Match")
+								if (Grid1.get_TextMatrix(j, (int)MBGrid.ColumnSettings.flxClr) != "Clear"
+									&& Grid1.get_TextMatrix(j, (int)MBGrid.ColumnSettings.flxClr) != "Match")
 								{
 									Changes = -1;
 									GrdChg = -1;
@@ -659,7 +659,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             if (Grid1.get_TextMatrix(
                                 Grid1.Row,
                                 (int)MBGrid.ColumnSettings.flxClr) == "Clear"
-                                || (string)Grid1.get_TextMatrix(
+                                || Grid1.get_TextMatrix(
                                     Grid1.Row,
                                     (int)MBGrid.ColumnSettings.flxClr) == "Match")
                             {

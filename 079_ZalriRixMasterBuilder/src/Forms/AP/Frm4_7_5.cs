@@ -464,7 +464,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			}
 
 			Grid1.Refresh();
-			FormManager.Frm_Set_Fcs((Control) Grid1);
+			FormManager.Frm_Set_Fcs(Grid1);
 			
 			Grid1.Col = 1;
 			for (kk=1; kk<=4; kk++)

@@ -795,7 +795,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     // Source 28 is passed here, the same source number written to srcnum and the
                     // alert. A non-zero return means the grid lines failed validation.
                     if (LedgerProcessor.Lgr_Mak_Grd(0, 28, 0, ref DteWrk, ref DayNum, ref tmpPrd, ref PrdWrk, ref PrdYrWrk,
-                                            ref TmpDta, Grid1, ref Af_Stm, (int)0, ref subAcctBal) != 0)
+                                            ref TmpDta, Grid1, ref Af_Stm, 0, ref subAcctBal) != 0)
                     {
                         Cursor.Current = Cursors.Default;
                         return;
@@ -1573,7 +1573,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         {
             // Divides MouseButtons down to a small code: Left (0x100000) gives 1 and Right
             // (0x200000) gives 2.
-            int Btn = (int)((int)eventArgs.Button / 0x100000);
+            int Btn = (int)eventArgs.Button / 0x100000;
             GridManager.Grt_Mse_Dwn(Btn, Mnu_PopUp, Text2, Grid1, this, "4,6,8,9,10", ref TextPop);
 
         }
@@ -1721,7 +1721,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // way out of the mode.
             if (IsShowingSecurity && KeyAscii != 'v')
             {
-                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security." + "\n\nDo you want to exit this mode and return to normal entry mode?", (int)MBMessageBox.Buttons.YesNo) == (int)DialogResult.Yes)
+                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security." + "\n\nDo you want to exit this mode and return to normal entry mode?", MBMessageBox.Buttons.YesNo) == (int)DialogResult.Yes)
                 {
                     this.Mnu_ViewSecurity.PerformClick();
                 }
@@ -3007,7 +3007,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(724, 27);
@@ -3018,7 +3018,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // 
             this.ImportantNotes.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(468, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -3060,7 +3060,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             this.Controls.Add(this._Text1_5);
             this.Controls.Add(this._Text1_3);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 18006;
             this.Icon = Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(26, 93);

@@ -84,7 +84,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
       bool vrfCstCde = verifyCostCodes;
 
-      ZalriRix.BusinessLogic.JobWarnings.WarningMessageType messageType = (ZalriRix.BusinessLogic.JobWarnings.WarningMessageType)ZalriRix.BusinessLogic.JobWarnings.WarningMessageType.None;
+      ZalriRix.BusinessLogic.JobWarnings.WarningMessageType messageType = JobWarnings.WarningMessageType.None;
       var toleranceType = ZalriRix.BusinessLogic.JobWarnings.WarningToleranceType.None;
       decimal toleranceAmount = 0m;
       decimal tolerancePercent = 0m;
@@ -523,7 +523,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         ref decimal toleranceNotToExceed
     )
         {
-            messageType = (ZalriRix.BusinessLogic.JobWarnings.WarningMessageType)ZalriRix.BusinessLogic.JobWarnings.WarningMessageType.None;
+            messageType = JobWarnings.WarningMessageType.None;
             // get budget verification settings
             toleranceType = ZalriRix.BusinessLogic.JobWarnings.WarningToleranceType.None;
             toleranceAmount = 0m;
@@ -538,8 +538,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                                                     ref tolerancePercent,
                                                                     ref toleranceNotToExceed);
 
-            if (messageType == (ZalriRix.BusinessLogic.JobWarnings.WarningMessageType)ZalriRix.BusinessLogic.JobWarnings.WarningMessageType.Warning ||
-                messageType == (ZalriRix.BusinessLogic.JobWarnings.WarningMessageType)ZalriRix.BusinessLogic.JobWarnings.WarningMessageType.MustBeZeroOrPositive)
+            if (messageType == JobWarnings.WarningMessageType.Warning ||
+                messageType == JobWarnings.WarningMessageType.MustBeZeroOrPositive)
             {
                 return true;
             }

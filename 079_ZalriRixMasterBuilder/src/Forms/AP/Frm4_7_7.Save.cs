@@ -528,7 +528,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 								// The two dictionaries are passed by ref and live outside the
 								// loop, so entries added while checking one line are still there
 								// for the lines that follow.
-								if (!CCImportJobCostBudgetVerification(conn, true, Frm4_7_7LtCt, ccjob, ccphs, ccjcode, (decimal)ccttyp, ccamt, agencyVendor, 0, ref projJobCostBudgetingUnits, ref projJobCostCostCodeCategories))
+								if (!CCImportJobCostBudgetVerification(conn, true, Frm4_7_7LtCt, ccjob, ccphs, ccjcode, ccttyp, ccamt, agencyVendor, 0, ref projJobCostBudgetingUnits, ref projJobCostCostCodeCategories))
 								{
 									return;
 								}

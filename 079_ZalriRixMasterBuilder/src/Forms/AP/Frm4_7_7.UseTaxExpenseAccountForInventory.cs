@@ -749,7 +749,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Controls.Add(this._Command1_1);
 			this.Controls.Add(this.Label1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(170, 189);

@@ -208,13 +208,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
     private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
     {
       var Index = Array.IndexOf((Array)Text1, eventSender);
-      int KeyAscii = (int)eventArgs.KeyChar;
+      int KeyAscii = eventArgs.KeyChar;
       if (KeyAscii == (int)Keys.Escape)
       {
         KeyAscii = 0;
         // Escape acts like Cancel. KeyAscii is cleared first so the key is swallowed and not
         // passed on to the text box.
-        Command1_Click(Command1[1], (EventArgs)eventArgs);
+        Command1_Click(Command1[1], eventArgs);
       }
       FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Index]);
       if (KeyAscii == 0)
@@ -701,7 +701,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
       this.Controls.Add(this._Command1_1);
       this.Controls.Add(this.Label1);
       this.Cursor = System.Windows.Forms.Cursors.Default;
-      this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
       this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
       this.Location = new System.Drawing.Point(170, 189);

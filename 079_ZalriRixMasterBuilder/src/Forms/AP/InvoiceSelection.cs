@@ -998,7 +998,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // Copy the first vendor into the last vendor field when it is empty
             if (Array.IndexOf(Text1, eventSender) == 2)
             {
-                if (Text1[Array.IndexOf(Text1, eventSender)].Text == "" && FormManager.Frm_Txt_Lfc((Control)Text1[1]) == -1)
+                if (Text1[Array.IndexOf(Text1, eventSender)].Text == "" && FormManager.Frm_Txt_Lfc(Text1[1]) == -1)
                 {
                     Text1[2].Text = Text1[1].Text;
                     Text1[2].SelectionStart = 0;
@@ -1009,7 +1009,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
             if (Array.IndexOf(Text1, eventSender) == 5)
             {
-                if (Text1[Array.IndexOf(Text1, eventSender)].Text == "" && FormManager.Frm_Txt_Lfc((Control)Text1[4]) == -1)
+                if (Text1[Array.IndexOf(Text1, eventSender)].Text == "" && FormManager.Frm_Txt_Lfc(Text1[4]) == -1)
                 {
                     Text1[5].Text = Text1[4].Text;
                     Text1[5].SelectionStart = 0;
@@ -1034,7 +1034,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             int fcsw = 0;
 
             FormManager.Frm_Txt_Lng(ref fcsw, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);

@@ -615,7 +615,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 		}
 		private void Text1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			int index = 0;
 			FormManager.Frm_Txt_Lng(ref index, ref KeyAscii, Text1[System.Array.IndexOf(this.Text1, eventSender)]);
 			// A zero returned by Frm_Txt_Lng means the key is rejected, so the event is marked
@@ -859,7 +859,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// Mnu_Period
 			// 
 			this.Mnu_Period.Name = "Mnu_Period";
-			this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+			this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
 			this.Mnu_Period.Size = new System.Drawing.Size(153, 22);
 			this.Mnu_Period.Text = "P&eriod";
 			this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -1000,9 +1000,9 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// 
 			// mbToolBar1
 			// 
-			this.mbToolBar1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.mbToolBar1.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(179, 0);
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size(268, 27);
@@ -1093,7 +1093,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Controls.Add(this.StatusBar1);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 41);

@@ -1536,7 +1536,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Margin = new System.Windows.Forms.Padding(4);
 			this.mbToolBar1.Name = "mbToolBar1";
@@ -1565,7 +1565,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			this.Controls.Add(this.Grid1);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.HelpContextID = 27;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -424,16 +424,16 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // Mnu_Period
             //
             this.Mnu_Period.Name = "Mnu_Period";
-            this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+            this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
             this.Mnu_Period.Size = new System.Drawing.Size(180, 22);
             this.Mnu_Period.Text = "P&eriod";
             this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click_1);
             //
             // mbToolBar1
             //
-            this.mbToolBar1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.mbToolBar1.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(297, 0);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(132, 27);
@@ -457,7 +457,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             this.Controls.Add(this.cmbCreditCard);
             this.Controls.Add(this.cmbCardIssuer);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.KeyPreview = false;
@@ -550,7 +550,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                     // Pst_Msg returning -1 ends the command without posting. It is given the date
                     // box as the control to report against.
-                    if (MessageStrings.Pst_Msg((int)PostPeriod, (int)PostYear, ref ErrorCode) == -1)
+                    if (MessageStrings.Pst_Msg(PostPeriod, PostYear, ref ErrorCode) == -1)
                     {
                         return;
                     }

@@ -164,7 +164,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 			//Clear screen & activate 1st field
 			mblnShowMessage = false;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm) this, ref Changes);
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm(this, ref Changes);
             mbToolBar1.SetCommandButtonEnablement("btnLookup", true);
 			Check1[0].Enabled = false;
 

@@ -408,7 +408,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
 

@@ -88,7 +88,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 			if (BllSts != 1)
 				return;
-			switch ((int)CstTyp)
+			switch (CstTyp)
 			{
 				case 2:
 					int systemPayType = 0;
@@ -161,7 +161,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 							}
 							// Equipment type 1, 2 or 3 picks the operating, standby or idle rate
 							// column. Any other type leaves BlgAmt as read from the record.
-							switch ((int)EqpTyp)
+							switch (EqpTyp)
 							{
 								case 1:
 									BlgAmt = BlgHrs * MBString.Str_Num_Val(TmeArr[2]);
@@ -193,7 +193,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 									if (BlgHrs < MinHrs)
 										BlgHrs = MinHrs;
 								}
-								switch ((int)EqpTyp)
+								switch (EqpTyp)
 								{
 									case 1:
 										BlgAmt = BlgHrs * MBString.Str_Num_Val(TmeArr[2]);
@@ -271,7 +271,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				}
 				// Pay types 1, 2 and 3 select rate01, rate02 and rate03. Any other value leaves
 				// BlgAmt unchanged.
-				switch ((int)TypPay)
+				switch (TypPay)
 				{
 					case 1:
 						BlgAmt = BlgHrs * MBString.Str_Num_Val(TmeArr[2]);
@@ -331,7 +331,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				System.Windows.Forms.Cursor.Current = Cursors.Default;
 				JobNme = MiddleMan.GetField(connection, "actrec", "jobnme", JobNbr.ToString(), "recnum");
 				JobIdn = JobNbr.ToString() + " - " + JobNme;
-				if (MBMessageBox.mbMsgBox("Warning: You are about to recompute cost records for Job " + JobIdn + ".\n\nDo you want to continue?", (int)((int)Constants.vbYesNo + (int)Constants.vbQuestion), "") != (int)Constants.vbYes)
+				if (MBMessageBox.mbMsgBox("Warning: You are about to recompute cost records for Job " + JobIdn + ".\n\nDo you want to continue?", (int)Constants.vbYesNo + (int)Constants.vbQuestion, "") != (int)Constants.vbYes)
 				{
 					CompNo =- 1;
 					return;
@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// as ReaFlds.
 			for (CntTtl = 1; CntTtl <= 9; CntTtl++)
 			{
-				for (CntPru = 1; CntPru <= (int)4; CntPru++)
+				for (CntPru = 1; CntPru <= 4; CntPru++)
 					MrkRte[CntTtl, Convert.ToInt32(CntPru)] = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref FldLst, "\t"));
 			}
 			
@@ -729,13 +729,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     }
                     // Posting by phase is offered only when exactly one job and exactly one phase
                     // are selected. Otherwise PhsNbr stays 0.
-                    if (((Text1[2].Text.Length > 0) && (Text1[3].Text == Text1[2].Text)) || ((((Text1[2].Text.Length == 0) && (Text1[3].Text.Length == 0)) && (Text1[4].Text.Length > (int)0)) && ((Text1[4].Text.IndexOf(",") + 1) == (int)0)))
+                    if (((Text1[2].Text.Length > 0) && (Text1[3].Text == Text1[2].Text)) || ((((Text1[2].Text.Length == 0) && (Text1[3].Text.Length == 0)) && (Text1[4].Text.Length > 0)) && ((Text1[4].Text.IndexOf(",") + 1) == 0)))
                     {
-                        if (((Text1[5].Text.Length > 0) && (Text1[6].Text == Text1[5].Text)) || ((((Text1[5].Text.Length == 0) && (Text1[6].Text.Length == 0)) && (Text1[7].Text.Length > (int)0)) && ((Text1[7].Text.IndexOf(",") + 1) == (int)0)))
+                        if (((Text1[5].Text.Length > 0) && (Text1[6].Text == Text1[5].Text)) || ((((Text1[5].Text.Length == 0) && (Text1[6].Text.Length == 0)) && (Text1[7].Text.Length > 0)) && ((Text1[7].Text.IndexOf(",") + 1) == 0)))
                         {
-                            if (MBMessageBox.mbMsgBox("A single Phase has been selected.\n\nDo you want to post the invoice by phase?", (int)((int)Constants.vbYesNo + (int)Constants.vbQuestion)) == (int)Constants.vbYes)
+                            if (MBMessageBox.mbMsgBox("A single Phase has been selected.\n\nDo you want to post the invoice by phase?", (int)Constants.vbYesNo + (int)Constants.vbQuestion) == (int)Constants.vbYes)
                             {
-                                if (Text1[5].Text.Length > (int)0)
+                                if (Text1[5].Text.Length > 0)
                                 {
                                     PhsNbr = MBString.Str_Num_Val(Text1[5].Text);
                                 }
@@ -746,17 +746,17 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             }
                             else
                             {
-                                PhsNbr = (int)0;
+                                PhsNbr = 0;
                             }
                         }
                         else
                         {
-                            PhsNbr = (int)0;
+                            PhsNbr = 0;
                         }
                     }
                     else
                     {
-                        PhsNbr = (int)0;
+                        PhsNbr = 0;
                     }
                     StpCmp = 0;
                     FldLst = "jobcst.jobnum,jobcst.phsnum,jobcst.csttyp,jobcst.blgamt,jobcst.blgqty,jobcst.bllsts,jobcst.empnum,jobcst.paytyp,jobcst.eqpnum,jobcst.cstcde,jobcst.cstamt,jobcst.ovrrde,jobcst.recnum,jobcst.eqptyp,jobcst.taxabl";
@@ -1093,7 +1093,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                 // normally.
                                 if (TotAmt == 0)
                                 {
-                                    if (MBMessageBox.mbMsgBox("Total billing amount for Job " + JobIdn + " equals zero.\n\nDo you want to print a T&M invoice for this job anyway?", (int)((int)Constants.vbYesNo + (int)Constants.vbQuestion)) == (int)Constants.vbNo)
+                                    if (MBMessageBox.mbMsgBox("Total billing amount for Job " + JobIdn + " equals zero.\n\nDo you want to print a T&M invoice for this job anyway?", (int)Constants.vbYesNo + (int)Constants.vbQuestion) == (int)Constants.vbNo)
                                     {
                                         ComNo = -1;
                                     }
@@ -1102,9 +1102,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                 {
                                     // With no province, the user may continue. Tax is then left at
                                     // zero, because blnTaxablePlace skips the tax call.
-                                    if ((state_Optional.Length == (int)0))
+                                    if ((state_Optional.Length == 0))
                                     {
-                                        if (MBMessageBox.mbMsgBox("WARNING: A province is not specified in the address for Job " + JobIdn + ", therefore sales tax cannot be computed." + "\n\nDo you want to compute a T&M invoice for this job anyway?", (int)((int)Constants.vbYesNo + (int)Constants.vbQuestion)) == (int)Constants.vbNo)
+                                        if (MBMessageBox.mbMsgBox("WARNING: A province is not specified in the address for Job " + JobIdn + ", therefore sales tax cannot be computed." + "\n\nDo you want to compute a T&M invoice for this job anyway?", (int)Constants.vbYesNo + (int)Constants.vbQuestion) == (int)Constants.vbNo)
                                         {
                                             ComNo = -1;
                                         }
@@ -2185,7 +2185,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Controls.Add(this.StatusBar1);
             this.Controls.Add(this._Btn_Wnd_0);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpContextID = 617;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			// panel1
 			// 
-			this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.panel1.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.panel1.Controls.Add(this.cmd_Uncompute);
 			this.panel1.Location = new System.Drawing.Point(0, 356);
 			this.panel1.Name = "panel1";
@@ -203,7 +203,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			// buttonPanel
 			// 
-			this.buttonPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonPanel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.buttonPanel.Controls.Add(this.cmd_Post);
 			this.buttonPanel.Controls.Add(this.cmd_Cancel);
 			this.buttonPanel.Location = new System.Drawing.Point(273, 356);
@@ -241,9 +241,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			// List1
 			// 
-			this.List1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.List1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.List1.BackColor = System.Drawing.SystemColors.Window;
 			this.List1.CheckOnClick = true;
 			this.List1.Cursor = System.Windows.Forms.Cursors.Default;
@@ -260,7 +260,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			this.Label5.AutoSize = true;
 			this.Label5.BackColor = System.Drawing.Color.LemonChiffon;
 			this.Label5.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Label5.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Label5.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.Label5.ForeColor = System.Drawing.Color.Black;
 			this.Label5.Location = new System.Drawing.Point(24, 78);
 			this.Label5.Name = "Label5";
@@ -339,7 +339,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// Mnu_Period
 			// 
 			this.Mnu_Period.Name = "Mnu_Period";
-			this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+			this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
 			this.Mnu_Period.Size = new System.Drawing.Size(153, 22);
 			this.Mnu_Period.Text = "&Period";
 			this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -382,7 +382,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Margin = new System.Windows.Forms.Padding(4);
 			this.mbToolBar1.Name = "mbToolBar1";
@@ -392,7 +392,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			// panel2
 			// 
-			this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.panel2.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.panel2.Controls.Add(this.chkPostToPeriod);
 			this.panel2.Location = new System.Drawing.Point(263, 325);
 			this.panel2.Name = "panel2";
@@ -413,7 +413,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			this.Controls.Add(this.Label1);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 619;
 			this.Icon = Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(124, 95);

@@ -574,7 +574,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             Cancel = true;
                             break;
                         case (int)DialogResult.Yes:
-                            Mnu_Save_Click(Mnu_Save, (EventArgs)eventArgs);
+                            Mnu_Save_Click(Mnu_Save, eventArgs);
                             if (Changes != 0)
                             {
                                 Cancel = true;
@@ -1402,7 +1402,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // _Btn_Find_0
             // 
-            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             this._Btn_Find_0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._Btn_Find_0.CurrentX = 0;
             this._Btn_Find_0.CurrentY = 0;
@@ -1423,8 +1423,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this._Btn_Find_0.TabIndex = 30;
             this._Btn_Find_0.TabStop = false;
             StringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-            StringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-                        | System.Drawing.StringFormatFlags.NoClip)));
+            StringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+                        | System.Drawing.StringFormatFlags.NoClip);
             StringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             StringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
             StringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -1516,7 +1516,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(146, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -1524,7 +1524,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -1532,7 +1532,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
             this.Mnu_Recall.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -1545,7 +1545,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Find
             // 
             this.Mnu_Find.Name = "Mnu_Find";
-            this.Mnu_Find.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F)));
+            this.Mnu_Find.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
             this.Mnu_Find.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Find.Text = "&Find";
             this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -1565,7 +1565,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -1639,7 +1639,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -1753,13 +1753,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-                        | System.Windows.Forms.AnchorStyles.Left) 
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -1938,8 +1938,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Frame_Total.Size = new System.Drawing.Size(754, 26);
             this.Frame_Total.TabIndex = 25;
             StringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-            StringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-                        | System.Drawing.StringFormatFlags.NoClip)));
+            StringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+                        | System.Drawing.StringFormatFlags.NoClip);
             StringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             StringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
             StringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -2102,7 +2102,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(754, 27);
@@ -2111,9 +2111,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(498, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -2143,7 +2143,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Controls.Add(this.StatusBar1);
             this.Controls.Add(this._Text1_14);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 567;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(9, 56);

@@ -382,7 +382,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -583,7 +583,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		private void Grid1_KeyPressEvent(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
 		}
 		private void Grid1_LeaveCell(System.Object eventSender, System.EventArgs eventArgs)
@@ -999,7 +999,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			ref int tmpRef = ref Changes;
 			VbxTextBox[] tmpTxt = Text1;
 			VbxTextBox[] tmpTxt2 = Text1;
@@ -1075,7 +1075,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
             using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 GridManager.Grd_Prt(connection, this.Grid1, Text2, ref Changes, ref KeyAscii);
                 if (KeyAscii == 0)
                 {
@@ -1348,7 +1348,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // _Btn_Find_0
             // 
-            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             this._Btn_Find_0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._Btn_Find_0.CurrentX = 0;
             this._Btn_Find_0.CurrentY = 0;
@@ -1369,8 +1369,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this._Btn_Find_0.TabIndex = 30;
             this._Btn_Find_0.TabStop = false;
             _Btn_Find_0_TextWidthStringFormat.Alignment = System.Drawing.StringAlignment.Near;
-            _Btn_Find_0_TextWidthStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            _Btn_Find_0_TextWidthStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             _Btn_Find_0_TextWidthStringFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             _Btn_Find_0_TextWidthStringFormat.LineAlignment = System.Drawing.StringAlignment.Near;
             _Btn_Find_0_TextWidthStringFormat.Trimming = System.Drawing.StringTrimming.None;
@@ -1494,7 +1494,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(146, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -1502,7 +1502,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -1510,7 +1510,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
             this.Mnu_Recall.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -1523,7 +1523,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Find
             // 
             this.Mnu_Find.Name = "Mnu_Find";
-            this.Mnu_Find.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F)));
+            this.Mnu_Find.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
             this.Mnu_Find.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Find.Text = "&Find";
             this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -1543,7 +1543,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -1636,7 +1636,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -1696,13 +1696,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -1881,8 +1881,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Frame_Total.Size = new System.Drawing.Size(754, 26);
             this.Frame_Total.TabIndex = 26;
             Frame_Total_TextWidthStringFormat.Alignment = System.Drawing.StringAlignment.Near;
-            Frame_Total_TextWidthStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            Frame_Total_TextWidthStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             Frame_Total_TextWidthStringFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             Frame_Total_TextWidthStringFormat.LineAlignment = System.Drawing.StringAlignment.Near;
             Frame_Total_TextWidthStringFormat.Trimming = System.Drawing.StringTrimming.None;
@@ -2054,7 +2054,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.ImportantNotes.IsImportantNote = true;

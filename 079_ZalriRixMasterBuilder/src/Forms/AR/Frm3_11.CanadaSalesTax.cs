@@ -283,7 +283,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 System.Windows.Forms.Application.DoEvents();
 				// The prompt is shown only once per record. Answering No still returns true, so
 				// the value is accepted but holdback stays automatic.
-				if (!this.blnHoldbackManuallyEntered && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You have manually entered a Holdback Amount. The program will no longer automatically compute holdback for this record.\n\nDo you want to continue?", (int)MBButtons.YesNo) == (int)DialogResult.Yes)
+				if (!this.blnHoldbackManuallyEntered && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You have manually entered a Holdback Amount. The program will no longer automatically compute holdback for this record.\n\nDo you want to continue?", MBButtons.YesNo) == (int)DialogResult.Yes)
 				{
 					this.blnHoldbackManuallyEntered = true;
 				}
@@ -433,7 +433,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 				if (Changes != 0)
 				{
-					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.UnsavedChangesMessageText, (int)MBButtons.YesNoCancel);
+					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.UnsavedChangesMessageText, MBButtons.YesNoCancel);
 
 					if (response == DialogResult.Yes)
 					{
@@ -473,7 +473,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				}
 				else if (this.sortedEditableGridWithLineNum)
 				{
-					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.GridSortedMessageText, (int)MBButtons.YesNo);
+					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.GridSortedMessageText, MBButtons.YesNo);
 
 					if (response == DialogResult.Yes)
 					{
@@ -528,7 +528,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			if (this.IsShowingFieldHistory && this.ActiveControl != Text1[0] && KeyAscii != (int)Keys.F12)
 			{
-				if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.InViewHistoryModeReminderMessageText, (int)MBButtons.YesNo) == (int)DialogResult.Yes)
+				if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.UIManagement.RecordHistory.InViewHistoryModeReminderMessageText, MBButtons.YesNo) == (int)DialogResult.Yes)
 				{
 					Mnu_ViewFieldHistory.PerformClick();
 				}
@@ -536,7 +536,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			else if (this.IsShowingSecurity && this.ActiveControl != Text1[0] && KeyAscii != (int)Keys.F7)
 			{
-				if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)MBButtons.YesNo) == (int)DialogResult.Yes)
+				if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", MBButtons.YesNo) == (int)DialogResult.Yes)
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}
@@ -614,7 +614,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					// 8226 is the Unicode bullet character.
 					char bullet = Convert.ToChar(8226);
 					string question = "This record contains unsaved changes. Do you want to save these changes before viewing security?\n\n   " + bullet.ToString() + " Click Yes to save your changes.\n   " + bullet.ToString() + " Click No to discard your changes.\n   " + bullet.ToString() + " Click Cancel to return to the record without viewing security.";
-					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(question, (int)MBButtons.YesNoCancel);
+					DialogResult response = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(question, MBButtons.YesNoCancel);
 
 					if (response == DialogResult.Yes)
 					{

@@ -414,7 +414,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		
 		private void Grid1_KeyPressEvent(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int[] KeyAscii = {(int) eventArgs.KeyChar};
+			int[] KeyAscii = { eventArgs.KeyChar };
 			GridManager.Grd_Prs(ref KeyAscii[0], Grid1, Text2, ref Changes, Btn_Gtx[1]);
 		}
 		

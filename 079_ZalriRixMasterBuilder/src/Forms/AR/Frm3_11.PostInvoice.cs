@@ -706,7 +706,7 @@ internal partial class Frm3_11
         bool areAnyAttachments = false;
         _dropMan.UpdateParentOwner(Str_Num_Val(Text1[3].Text), Str_Num_Val(Text1[0].Text), invoiceNumber.Trim());
         ZalriRix.MasterBuilder.Forms.Common.Attachments.DefInstance.SetDropManager(_dropMan);
-        FormManager.Frm_Shw_Frm((VbxForm)ZalriRix.MasterBuilder.Forms.Common.Attachments.DefInstance, 1);
+        FormManager.Frm_Shw_Frm(Attachments.DefInstance, 1);
         // The attachment button state is set again after the dialog closes, because items may have
         // been deleted there.
         if (_dropMan.HasUndeletedItems())

@@ -74,13 +74,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			int argKeyAscii = KeyAscii;
 
 			FormManager.Frm_Txt_Lng(ref Changes, ref argKeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)]);
 
-			KeyAscii = (int)argKeyAscii;
+			KeyAscii = argKeyAscii;
 			// A key code of 0 from Frm_Txt_Lng means the key is swallowed.
 			if ( KeyAscii == 0 )
 			{
@@ -95,7 +95,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 
 			int Ret_Cde = 0;
-			decimal Rcd_Nbr = (decimal)0;
+			decimal Rcd_Nbr = 0;
 
 			// A value of -1 skips leave processing once and resets the flag.
 			if ( LstFcs == -01 )
@@ -188,7 +188,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			using ( var sqlConnection = DatabaseConnection.singleton.Database.CreateConnection() )
 			{
-				int KeyAscii = (int)eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 
 				GridManager.Grd_Prt(sqlConnection, Grid1, Text2, ref Changes, ref KeyAscii);
 				if ( KeyAscii == 0 )
@@ -202,7 +202,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void Clc_Grd()
 		{
 
-			decimal agExt = (decimal)0;
+			decimal agExt = 0;
 
 			agExt = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 5)) * MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 6));
 			// An extension below 0.004 in size counts as zero and blanks the cell. For example,
@@ -234,16 +234,16 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			using ( Connection sqlConnection = DatabaseConnection.singleton.Database.CreateConnection() )
 			{
 
-				decimal rcPhsNum = (decimal)0;
-				decimal rcPhsRec = (decimal)0;
+				decimal rcPhsNum = 0;
+				decimal rcPhsRec = 0;
 				string rcPhsStr = "";
-				decimal rcPseAmt = (decimal)0;
+				decimal rcPseAmt = 0;
 				string rcEnmDsc = "";
-				decimal rcRteAmt = (decimal)0;
-				decimal rcCstTyp = (decimal)0;
+				decimal rcRteAmt = 0;
+				decimal rcCstTyp = 0;
 				string rcCstCde = "";
-				decimal rcCstAmt = (decimal)0;
-				decimal rcCerTxt = (decimal)0;
+				decimal rcCstAmt = 0;
+				decimal rcCerTxt = 0;
 				string[] rcJtArray = new string[19];
 				decimal[] rcArray = new decimal[10];
 				int Ret_Cde = 0;
@@ -290,7 +290,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 										return;
 									}
 								}
-								decimal rtaAmt = (decimal)0;
+								decimal rtaAmt = 0;
 								// Together they may not exceed the total in size. For example, a
 								// total of 1000 with a discount of 50 and retention of 100 gives
 								// 150, which passes; a discount of 600 with retention of 500 gives
@@ -317,7 +317,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 									System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 									return;
 								}
-								decimal rtaAmt = (decimal)0;
+								decimal rtaAmt = 0;
 								rtaAmt = Math.Abs(MBString.Str_Num_Val(Text1[19].Text));
 								if ( rtaAmt > Math.Abs(MBString.Str_Num_Val(Text1[25].Text)) )
 								{

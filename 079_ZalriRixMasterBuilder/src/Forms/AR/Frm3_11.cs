@@ -716,7 +716,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyChr = (int)eventArgs.KeyChar;
+			int KeyChr = eventArgs.KeyChar;
 
             FormManager.Frm_Cmb_Prs(ref KeyChr);
 
@@ -774,7 +774,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void ConTyp_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyChr = (int)eventArgs.KeyChar;
+			int KeyChr = eventArgs.KeyChar;
 
             FormManager.Frm_Cmb_Prs(ref KeyChr);
 

@@ -180,7 +180,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		}
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)]);
 			
 			if (KeyAscii == 0)
@@ -482,7 +482,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			using (var Cnn = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				int KeyAscii = (int)eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 				GridManager.Grd_Prt(Cnn, Grid1, Text2, ref Changes, ref KeyAscii);
 				// 13 (Enter) is also swallowed after the grid handles it, so it does not reach the
 				// text box.

@@ -186,9 +186,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			else
 			{
-				decimal gstAmount = (decimal)MBString.Str_Num_Val(Text1[47].Text);
-				decimal pstAmount = (decimal)MBString.Str_Num_Val(Text1[45].Text);
-                decimal hstAmount = (decimal)MBString.Str_Num_Val(Text1[50].Text);
+				decimal gstAmount = MBString.Str_Num_Val(Text1[47].Text);
+				decimal pstAmount = MBString.Str_Num_Val(Text1[45].Text);
+                decimal hstAmount = MBString.Str_Num_Val(Text1[50].Text);
 
                 SetGstTaxColumnsVisible(gstAmount != 0);
 				SetPstTaxColumnsVisible(pstAmount != 0);
@@ -784,7 +784,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             Mnu_ViewRelatedRecords.Enabled = false;
                             Mnu_ManfactDetails.Enabled = false;
 
-                            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs((Control)Text1[1]);
+                            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[1]);
                         }
                     }
                 }

@@ -269,7 +269,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
             if (_receivableInvoiceDisplayed.UnitaryBillingRecordNumber > 0)
             {
-                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction that can only be voided from screen 3-9 Unitary Billing.\n\nDo you want to go to that record now?", (int)Messaging.MBMessageBox.EMsgBoxBtn.vbYesNo) == (int)(Messaging.MBMessageBox.EMsgBoxType.vbYes))
+                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction that can only be voided from screen 3-9 Unitary Billing.\n\nDo you want to go to that record now?", MBMessageBox.EMsgBoxBtn.vbYesNo) == MBMessageBox.EMsgBoxType.vbYes)
                 {
                     GlobalConstants.DlgDrl = _receivableInvoiceDisplayed.UnitaryBillingRecordNumber.ToString();
                     FormManager.Frm_Shw_Tbl("untbll");
@@ -279,7 +279,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             }
             else if (_receivableInvoiceDisplayed.ProgressBillingRecordNumber > 0)
             {
-                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction that can only be voided from screen 3-7 Progress Billing.\n\nDo you want to go to that record now?", (int)Messaging.MBMessageBox.EMsgBoxBtn.vbYesNo) == (int)(Messaging.MBMessageBox.EMsgBoxType.vbYes))
+                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction that can only be voided from screen 3-7 Progress Billing.\n\nDo you want to go to that record now?", MBMessageBox.EMsgBoxBtn.vbYesNo) == MBMessageBox.EMsgBoxType.vbYes)
                 {
                     GlobalConstants.DlgDrl = _receivableInvoiceDisplayed.ProgressBillingRecordNumber.ToString();
                     FormManager.Frm_Shw_Tbl("aiafrm");
@@ -301,7 +301,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             }
             else if (_receivableInvoiceDisplayed.InvoiceCreatedFromTimeAndMaterialsBilling == true)
             {
-                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction from Time and Materials Billing. This transaction can only be voided.\n\nDo you want to void it now?", (int)Messaging.MBMessageBox.EMsgBoxBtn.vbYesNo) == (int)(Messaging.MBMessageBox.EMsgBoxType.vbYes))
+                if (SMB.Messaging.MBMessageBox.mbMsgBox("You are attempting to edit a posted transaction from Time and Materials Billing. This transaction can only be voided.\n\nDo you want to void it now?", MBMessageBox.EMsgBoxBtn.vbYesNo) == MBMessageBox.EMsgBoxType.vbYes)
                 {
                     VoidTimeAndMaterialsBilling();
                 }
@@ -310,7 +310,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             }
             int unlock = 0;
             SMB.MasterBuilder.UserMessages.MessageStrings.Std_Msg(33, ref unlock, "");
-            if (unlock == (int)Messaging.MBMessageBox.EMsgBoxType.vbYes)
+            if (unlock == MBMessageBox.EMsgBoxType.vbYes)
             {
                 UnlockPostedTransaction(connection, false, false);
                 _isMessagingToUnlock = false;

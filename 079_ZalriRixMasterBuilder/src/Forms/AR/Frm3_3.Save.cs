@@ -117,7 +117,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 arrInv = ZalriRix.DataAccess.MiddleMan.GetField(conn, "lgract", "acttyp", Text1[15].Text.Trim(), "recnum");
                 if (ZalriRix.StringUtilities.MBString.Str_Num_Val(arrInv) != 1)
                 {
-                    MBMessageBox.mbMsgBox("The Account is not valid. Bank accounts need to be in the cash range.", ((int)(MsgBoxIcon.mbInfo)), "");
+                    MBMessageBox.mbMsgBox("The Account is not valid. Bank accounts need to be in the cash range.", MsgBoxIcon.mbInfo, "");
                     MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[15]);
                     return;
                 }
@@ -201,7 +201,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             // Not valid to have an overpayment
                             
                             strMsg2 = ("Negative Overpayment amounts are not allowed. (See line " + i.ToString() + " in Contract Invoices grid.)");
-                            MBMessageBox.mbMsgBox(strMsg2, ((int)(MsgBoxIcon.mbInfo)));
+                            MBMessageBox.mbMsgBox(strMsg2, MsgBoxIcon.mbInfo);
                             goto Exit_Control;
                         }
                         
@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                                         + GlobalConstants.CrtLnf
                                                         + "You selected " + outPeriod + " for posting the receipt, but invoice record " + rtnstr[1] + " on row " + i + " in the Contract Invoices grid is posted to " + invoicePeriod
                                                         + ". The selected period needs to be " + invoicePeriod + " or later.";
-                                MBMessageBox.mbMsgBox(MSG_TEXT, ((int)(MsgBoxIcon.mbInfo)));
+                                MBMessageBox.mbMsgBox(MSG_TEXT, MsgBoxIcon.mbInfo);
                                 goto Exit_Control;
                             }
                             // Check Discounts given account
@@ -307,7 +307,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             // Not valid to have an overpayment
                             
                             strMsg2 = ("Negative Overpayment amounts are not allowed. (See line " + i.ToString() + " in Service Invoices grid.)");
-                            MBMessageBox.mbMsgBox(strMsg2, ((int)(MsgBoxIcon.mbInfo)));
+                            MBMessageBox.mbMsgBox(strMsg2, MsgBoxIcon.mbInfo);
                             goto Err_Control;
                         }
                         
@@ -409,7 +409,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                                         + GlobalConstants.CrtLnf
                                                         + "You selected " + outPeriod + " for posting the receipt, but invoice record " + rtnstr[1] + " on row " + i + " in the Services Invoices grid is posted to " + invoicePeriod
                                                         + ". The selected period needs to be " + invoicePeriod + " or later.";
-                                MBMessageBox.mbMsgBox(MSG_TEXT, ((int)(MsgBoxIcon.mbInfo)));
+                                MBMessageBox.mbMsgBox(MSG_TEXT, MsgBoxIcon.mbInfo);
                                 goto Err_Control;
                             }
                         }

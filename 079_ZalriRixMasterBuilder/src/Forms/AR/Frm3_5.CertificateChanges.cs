@@ -87,7 +87,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 							// grid in GetIDForMatchingDatabaseRecord.
 							var recordId = rdr.GetGuid(7).ToString().ToUpper();
 							
-							var cert = new VendorCertificate((decimal) vendorNumber);
+							var cert = new VendorCertificate(vendorNumber);
 							cert.Description = description;
 							cert.Notes = notes;
 							cert.RecordId = recordId;

@@ -281,7 +281,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 GlobalConstants.DlgEdt = 0;
                 GlobalConstants.DlgSav = 0;
                 GlobalConstants.QGrdDrill = 1;
-                FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                FormManager.Frm_Shw_Frm(null, 1, "GridForm");
             }
         }
 
@@ -395,7 +395,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             //This function blocks key entries that change data in fields while in security or field history. 
             //Return true if data entry is blocked. 
 
-            if (this.IsShowingFieldHistory && (object)this.ActiveControl != this.Text1[0] && KeyAscii != 123) //Make the return key available to view detailed tooltips.
+            if (this.IsShowingFieldHistory && ActiveControl != this.Text1[0] && KeyAscii != 123) //Make the return key available to view detailed tooltips.
             {
                 // A result of 6 is Yes in the 4 style Yes/No box, and Yes leaves the current mode.
                 if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
@@ -406,7 +406,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             }
             // 118 is the code for "v". It is let through here so the view security shortcut keeps
             // working.
-            if (this.IsShowingSecurity && (object)this.ActiveControl != this.Text1[0] && KeyAscii != 118) //Key "V" is used to view security (ALT+V) and therefore is not being blocked.
+            if (this.IsShowingSecurity && ActiveControl != this.Text1[0] && KeyAscii != 118) //Key "V" is used to view security (ALT+V) and therefore is not being blocked.
             {
                 if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
                 {

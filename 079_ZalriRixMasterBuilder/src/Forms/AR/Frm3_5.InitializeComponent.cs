@@ -630,9 +630,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // SSTab1
             // 
-            this.SSTab1.Anchor = ((System.Windows.Forms.AnchorStyles)(((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right))));
+            this.SSTab1.Anchor = ((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right));
             this.SSTab1.Controls.Add(this.tabPage1);
             this.SSTab1.Controls.Add(this.tabPage2);
             this.SSTab1.Controls.Add(this.tabPage3);

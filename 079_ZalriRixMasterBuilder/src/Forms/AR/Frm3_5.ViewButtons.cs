@@ -104,7 +104,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
                         GlobalConstants.DlgEdt = 0;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 7:
@@ -128,7 +128,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
                         GlobalConstants.DlgEdt = 0;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 8:
@@ -142,7 +142,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.DlgTtl = "Payment History";
                         GlobalConstants.DlgEdt = 0;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 9:
@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.DlgTtl = "Purchase Orders";
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 5:
@@ -224,7 +224,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.DlgTtl = "Subcontracts";
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 10:
@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.DlgTxt = "Select prplin.phsnum,prplin.itmnum,prplin.cstcde,prplin.dscrpt,prplin.matprp,prplin.labprp,prplin.eqpprp,prplin.subprp,prplin.othprp,prplin.usrcs6,prplin.usrcs7,prplin.usrcs8,prplin.usrcs9,prplin.ttlprp,prplin.ntetxt From prplin Where prplin.recnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " Group By prplin.phsnum Order By prplin.linnum";
                         GlobalConstants.DlgTtl = "Proposal";
                         GlobalConstants.DlgEdt = 0;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 11:
@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
                         GlobalConstants.DlgEdt = 0;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
                 case 12:
@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         GlobalConstants.QGrdDrill = 1;
                         GlobalConstants.AllowGridSortOnGroupedGrid = true;
                         GlobalConstants.DlgEdt = 0;
-                        FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                        FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                     }
                     break;
             }
@@ -386,7 +386,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Frm_Cmb_Prs may rewrite the key. A result of 0 cancels it, and any other value
             // replaces the typed character.
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
@@ -782,7 +782,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
         private void Job_Cmb_Enter(Object eventSender, EventArgs eventArgs)
         {
-            FormManager.Frm_Cmb_Gfc((ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox)Job_Cmb[Array.IndexOf(Job_Cmb, eventSender)]);
+            FormManager.Frm_Cmb_Gfc(Job_Cmb[Array.IndexOf(Job_Cmb, eventSender)]);
         }
     }
 }

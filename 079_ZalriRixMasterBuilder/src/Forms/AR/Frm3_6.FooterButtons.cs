@@ -732,7 +732,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				GlobalConstants.DlgEdt = 0;
 				GlobalConstants.DlgSav = 0;
 				GlobalConstants.QGrdDrill = 1;
-				FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+				FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 			}
 		}
 
@@ -871,7 +871,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		/// </summary>
 		private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
 		{
-			if (IsShowingFieldHistory && (object)ActiveControl != Text1[0] && KeyAscii != 123)
+			if (IsShowingFieldHistory && ActiveControl != Text1[0] && KeyAscii != 123)
 			{
 				if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
 				{
@@ -879,7 +879,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				}
 				return true;
 			}
-			if (IsShowingSecurity && (object)ActiveControl != Text1[0] && KeyAscii != 118)
+			if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != 118)
 			{
 				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
 				{
@@ -922,7 +922,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			// Focus is recorded before the notes panel hides, so VisibleChanged can move to the
 			// next tab stop.
-			focusOnImportantNotes = (object)ActiveControl == ImportantNotes;
+			focusOnImportantNotes = ActiveControl == ImportantNotes;
 			if (ImportantNotes.Visible)
 			{
 				if (keyData == Keys.Return || keyData == Keys.Escape)
@@ -942,7 +942,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// on it.
 			if (_udfMan.IsBoltedEntryScreen && customFields != null && customFields.Visible && m.Msg == WM_PARENTNOTIFY)
 			{
-				if (m.WParam.ToInt32() == WM_LBUTTONDOWN && (object)Form.ActiveForm != this)
+				if (m.WParam.ToInt32() == WM_LBUTTONDOWN && ActiveForm != this)
 				{
 					Point position = Cursor.Position;
 					Point point = PointToClient(position);

@@ -144,9 +144,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			System.Boolean keepTab = false;
 			//This triggers whenever any text box on any tab gets focus. It applies as needed when no other enter event is added. It should be used by default.
 			//Check For Error and let the previous tab handle the focus
-            if (Array.IndexOf(Text1, eventSender as object) != 0) 
+            if (Array.IndexOf(Text1, eventSender) != 0) 
 			{
-                switch (Array.IndexOf(Text1, eventSender as object))
+                switch (Array.IndexOf(Text1, eventSender))
 				{
 				    // Fields on the Sales/Purch/Pref tab switch to tab 1 when they get focus, so a
 				    // field reached by Tab or a shortcut is always visible.
@@ -292,19 +292,19 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 						if (SSTab1.SelectedIndex != 0)
 						{
 							SSTab1.SelectedIndex = 0;
-							FormManager.Frm_Set_Fcs(Text1[Array.IndexOf(Text1, eventSender as object)]);
+							FormManager.Frm_Set_Fcs(Text1[Array.IndexOf(Text1, eventSender)]);
 						}
 					}
 				// The placeholder is cleared and the font set back to regular when the user enters
 				// the search box, so typing starts in an empty box.
-				if (Array.IndexOf(Text1, eventSender as object) == 74 && Text1[74].Text.ToLower() == "phone# search")
+				if (Array.IndexOf(Text1, eventSender) == 74 && Text1[74].Text.ToLower() == "phone# search")
 				{
                     Text1[74].Text = "";
                     Text1[74].Font = new Font(Text1[74].Font.Name, Text1[74].Font.Size, FontStyle.Regular);
 				}
 			}
 			LstFcs = 0;
-			FormManager.Frm_Txt_Gfc(ref Changes, Text1[System.Array.IndexOf(Text1, eventSender as object)]);
+			FormManager.Frm_Txt_Gfc(ref Changes, Text1[System.Array.IndexOf(Text1, eventSender)]);
 		}
 		private void Text1_KeyDown(System.Object eventSender, KeyEventArgs eventArgs)
 		{
@@ -348,20 +348,20 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Typing in the phone search box (index 74) must not mark the client record as
             // changed, so Changes is saved here and put back after the shared key handler runs.
             int Changes2 = Changes;
-            if (Array.IndexOf(Text1, eventSender as object) == 74)
+            if (Array.IndexOf(Text1, eventSender) == 74)
             {
                 Text1[74].ForeColor = Color.FromKnownColor(KnownColor.WindowText);
             }
             LstFcs = 0;
-            FormManager.Frm_Key_Dwn(Text1[System.Array.IndexOf(Text1, eventSender as object)], KeyCode, Shift, ref Changes);
+            FormManager.Frm_Key_Dwn(Text1[System.Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
 
             if (IsShowingSecurity)
             {
                 // Handle is un-locking for modifications the current record
-                FormManager.UpdateSecurityIndicator(Text1[System.Array.IndexOf(Text1, eventSender as object)]);
+                FormManager.UpdateSecurityIndicator(Text1[System.Array.IndexOf(Text1, eventSender)]);
             }
 
-            if (Array.IndexOf(Text1, eventSender as object) == 74)
+            if (Array.IndexOf(Text1, eventSender) == 74)
             {
                 Changes = Changes2;
             }
@@ -369,7 +369,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			{
                 // Enter in field 51 jumps to the Ship To tab at field 71. DoEvents first lets the
                 // pending key handling finish before the tab changes.
-                if (Array.IndexOf(Text1, eventSender as object) == 51)
+                if (Array.IndexOf(Text1, eventSender) == 51)
 				{
 					Application.DoEvents();
 					SSTab1.SelectedIndex = 2;
@@ -383,8 +383,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// As in KeyDown, keys typed into the phone search box (index 74) must leave the
 			// record's change flag as it was.
 			int Changes2 = Changes;
-			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender as object)]);
-			if (Array.IndexOf(Text1, eventSender as object) == 74)
+			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)]);
+			if (Array.IndexOf(Text1, eventSender) == 74)
 			{
 				Changes = Changes2;
 			}
@@ -410,16 +410,16 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			else if (LstFcs == 0)
 			{
-				System.Int32 tempRefParam = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender as object)]);
+				System.Int32 tempRefParam = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
 				z = tempRefParam;
 				if (Form.ActiveForm != null)
 				{
 					// The record lookup and phone search run only when this form is still the
 					// active form. Leaving the field by switching to another window does nothing
 					// here.
-					if (Text1[System.Array.IndexOf(Text1, eventSender as object)].FindForm().Text == Form.ActiveForm.Text)
+					if (Text1[System.Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
 					{
-						System.Int32 tempCOSW = Array.IndexOf(Text1, eventSender as object);
+						System.Int32 tempCOSW = Array.IndexOf(Text1, eventSender);
 						switch (tempCOSW)
 						{
 							case 0 :  // txtTFiled(0) 
@@ -784,7 +784,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         public void Mnu_Pop_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             Grid1.Refresh();
-            GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender as object), ref Changes, Text2, Btn_Gtx[1], "", 5, ref sortedEditableGridWithLineNum);
+            GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1], "", 5, ref sortedEditableGridWithLineNum);
             GridManager.Grd_Pop_Fcs(TextPop, Text2, Grid1);
         }
 

@@ -21,7 +21,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			// The key is passed by reference as an int; a result of 0 marks the keystroke handled
 			// so the control ignores it.
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0) { eventArgs.Handled = true; }
 			eventArgs.KeyChar = Convert.ToChar(KeyAscii);

@@ -660,7 +660,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			Text1[35].Width = mediumTextBoxDesignWidth - dividedWidthDeficit;
 
 			// Second column of the top area
-			var fieldLeft = Text1[7].Left + Text1[7].Width + (int)(spaceBeforeColumnTwo);
+			var fieldLeft = Text1[7].Left + Text1[7].Width + spaceBeforeColumnTwo;
 			Text1[4].Left = fieldLeft;
 			Text1[11].Left = fieldLeft;
 			Text1[10].Left = fieldLeft;
@@ -668,7 +668,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			Text1[13].Left = fieldLeft;
 
 			// Third column of the top area
-			var frameLeft = Text1[4].Left + Text1[4].Width + (int)(spaceBeforeColumnThree);
+			var frameLeft = Text1[4].Left + Text1[4].Width + spaceBeforeColumnThree;
 			Text1[35].Left = frameLeft;
 
 			// "Change Order As" label and combo jog

@@ -25,7 +25,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         /// <summary> Handle the Grid1 KeyPressEvent event. </summary>
         private void Grid1_KeyPressEvent(object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
         }
 
@@ -291,8 +291,8 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     if (trdNum != tmpPjb)
                     {
                         lstPos++;
-                        System.Array.Resize(ref tmpAmt, (int)(lstPos + 1));
-                        System.Array.Resize(ref tmpPrc, (int)(lstPos + 1));
+                        System.Array.Resize(ref tmpAmt, lstPos + 1);
+                        System.Array.Resize(ref tmpPrc, lstPos + 1);
                         tmpPjb = trdNum;
                         tmpAmt[lstPos] = trdNum;
                         tmpPrc[lstPos] = MBString.Str_Num_Val(tmpArr[2]);
@@ -329,7 +329,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         TmpVal = DataAccess.MiddleMan.GetField(conn, "cstcde", "divnum", tmpAmt[I].ToString(), "recnum");
                         pos++;
-                        System.Array.Resize(ref divArr, (int)(pos + 1));
+                        System.Array.Resize(ref divArr, pos + 1);
                         lstCde = TmpVal;
                         tmpBdg = 0;
                         // divArr holds the divisions already output. A result of 0 means this
@@ -712,7 +712,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
                 // tmpCur is indexed by grid row number, so it needs pos + 1 slots. Slot 0 is never
                 // used.
-                System.Array.Resize<decimal>(ref tmpCur, (int)(pos + 1));
+                System.Array.Resize<decimal>(ref tmpCur, pos + 1);
 
                 PjbNum = MBString.Str_Num_Val(Text1[7].Text);
                 PphNum = MBString.Str_Num_Val(Text1[30].Text);

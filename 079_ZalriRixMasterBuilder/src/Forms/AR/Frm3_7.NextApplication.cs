@@ -631,7 +631,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             GlobalConstants.RptMn1 = 3;
             GlobalConstants.RptMn2 = 7;
             GlobalConstants.RptMn3 = 0;
-            FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)ZalriRix.MasterBuilder.Forms.Common.ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+            FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
         }
 
         public void Mnu_Recall_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -26,7 +26,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         private void New_Rcd()
         {
 
-            switch (FormManager.Frm_Ext_Msg((int)IsRecordChanged()))
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case (int)MsgBoxResult.Cancel:
                     return;
@@ -136,7 +136,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             string recText = Text1[0].Text;
 
             // Prints only a saved state. The same prompt rules as New_Rcd apply.
-            switch (FormManager.Frm_Ext_Msg((int)IsRecordChanged()))
+            switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
                 case (int)MsgBoxResult.Cancel:
                     return;
@@ -168,7 +168,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // One connection covers both the save prompt and the reload of the last record.
             using (var conn = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
-                switch (FormManager.Frm_Ext_Msg((int)IsRecordChanged()))
+                switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
                 {
                     case (int)MsgBoxResult.Cancel:
                         return;
@@ -344,7 +344,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     // needs an explicit Yes before it is saved.
                     if (MBString.Str_Num_Val(MiddleMan.GetField(conn, "lonfrm", "status", MBString.Str_Num_Val(Text1[0].Text).ToString(), "recnum")) == 2 && GrdCmpNew != GrdCmp)
                     {
-                        if (MBMessageBox.mbMsgBox("Reminder: This application has previously been submitted.\n\nDo you want to save changes?", (int)MBMessageBox.MessageBoxIcons.Question | (int)MBMessageBox.MessageBoxButtons.YesNo) != (int)MsgBoxResult.Yes)
+                        if (MBMessageBox.mbMsgBox("Reminder: This application has previously been submitted.\n\nDo you want to save changes?", MBMessageBox.MessageBoxIcons.Question | MBMessageBox.MessageBoxButtons.YesNo) != (int)MsgBoxResult.Yes)
                         {
                             return;
                         }
@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 return;
             }
 
-            if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", (int)MBMessageBox.MessageBoxIcons.Question | (int)MBMessageBox.MessageBoxButtons.YesNo) == (int)MsgBoxResult.Yes)
+            if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", MBMessageBox.MessageBoxIcons.Question | MBMessageBox.MessageBoxButtons.YesNo) == (int)MsgBoxResult.Yes)
             {
                 {
                     // The header text and custom field values are copied before Mnu_New_Click
@@ -909,7 +909,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
 
-            int KeyAscii = (int)(eventArgs.KeyChar);
+            int KeyAscii = eventArgs.KeyChar;
 
             FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 

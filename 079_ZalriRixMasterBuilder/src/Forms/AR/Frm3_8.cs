@@ -372,9 +372,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // the snapshots match what is shown.
             Application.DoEvents();
             //on load not taken charge of by GridManager
-            this.GrdCmp = GridManager.Grd_Get(this.Grid1, 1, 0, (short)1, (short)0);
+            this.GrdCmp = GridManager.Grd_Get(this.Grid1, 1, 0, 1, 0);
             // These snapshots are the baseline that later change checks compare against.
-            GrdCmp2 = GridManager.Grd_Get(Grid1, 1, 0, (short)3, (short)8);
+            GrdCmp2 = GridManager.Grd_Get(Grid1, 1, 0, 3, 8);
 
             // Changes is reset last, because loading the fields and grid above marks the form as
             // changed.
@@ -411,7 +411,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             {
                 lvals = new Decimal[16];
                 fnames = new string[Grid1.Cols];
-                tfield = GridManager.Grd_Get(Grid1, r, r, (short)4, (short)11);
+                tfield = GridManager.Grd_Get(Grid1, r, r, 4, 11);
                 GridManager.Grd_Lin(ref rows, ref tfield, fnames);
                 sqlres = "";
                 if (rows != 0)

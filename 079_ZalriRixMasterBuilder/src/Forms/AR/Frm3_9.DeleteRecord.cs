@@ -622,7 +622,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             GlobalConstants.FndQry = -1;
             GlobalConstants.DlgTxt = ThsFle;
             GlobalConstants.QGrdDrill = 1;
-            FormManager.Frm_Shw_Frm((VbxForm)Forms.Common.Queries.DefInstance, 1);
+            FormManager.Frm_Shw_Frm(Common.Queries.DefInstance, 1);
             GlobalConstants.FndQry = 0;
         }
         public void mnu_Help_Click(Object eventSender, EventArgs eventArgs)

@@ -380,7 +380,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				if (Text1[6].Text == "")
 				{
 					MBMessageBox.mbMsgBox("A job has not been selected!");
-					ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs((Control)Text1[6]);
+					ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[6]);
 					return;
 				}
 				GlobalConstants.JobAct = Text1[6].Text.Str_Num_Val().ToString();
@@ -594,7 +594,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					if (Text1[6].Text == "")
 					{
 						MBMessageBox.mbMsgBox("A job has not been selected!");
-						ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs((Control)Text1[6]);
+						ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[6]);
 						return;
 					}
 					GridManager.Grd_Wnd(Grid1, Text2, ref Changes);

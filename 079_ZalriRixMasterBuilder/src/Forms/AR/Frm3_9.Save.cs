@@ -148,7 +148,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				GlobalConstants.RptMn1 = 3;
 				GlobalConstants.RptMn2 = 9;
 				GlobalConstants.RptMn3 = 0;
-				FormManager.Frm_Shw_Frm((VbxForm)ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+				FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
 			}
 			else
 			{

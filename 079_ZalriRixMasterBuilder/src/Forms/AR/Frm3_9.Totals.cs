@@ -95,7 +95,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 			// Row 0 is the header, so data rows run from 1 to Rows - 1. An empty grid skips the
 			// loop and leaves every total at zero.
-			for(int Ctr = 1; Ctr <= (int)Grid1.Rows - 1; Ctr++)
+			for(int Ctr = 1; Ctr <= Grid1.Rows - 1; Ctr++)
 			{
 				if(GateKeeper.GetProductEdition() == ProductEdition.Contractor)
 				{
@@ -258,7 +258,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				else if(Status == 6)
 				{
 					// The close event args are passed as the save handler's EventArgs.
-					Mnu_Save_Click(Mnu_Save, (System.EventArgs)eventArgs);
+					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if(IsRecordChanged() != 0)
 					{
 						Cancel = true;

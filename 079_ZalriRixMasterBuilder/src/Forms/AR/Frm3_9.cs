@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// Redraw is suspended while the grid is cleared and turned back on before any other
 			// control is touched.
 			Grid1.Redraw = false;
-			FormManager.Frm_Clr_Frm(transaction, (Form)this, ref Changes);
+			FormManager.Frm_Clr_Frm(transaction, this, ref Changes);
 			_dropMan.ClearAll();
 			ImportantNotes.Visible = false;
 			GridManager.Grd_Clr_New(Btn_Gtx[1], Grid1);

@@ -263,7 +263,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
+			this.mbToolBar1.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point( 0, 24 );
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size( 714, 27 );
@@ -1280,7 +1280,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// Mnu_New
 			// 
 			this.Mnu_New.Name = "Mnu_New";
-			this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+			this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
 			this.Mnu_New.Size = new System.Drawing.Size( 141, 22 );
 			this.Mnu_New.Text = "&New";
 			this.Mnu_New.Click += new System.EventHandler( this.Mnu_New_Click );
@@ -1288,7 +1288,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// Mnu_Save
 			// 
 			this.Mnu_Save.Name = "Mnu_Save";
-			this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+			this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
 			this.Mnu_Save.Size = new System.Drawing.Size( 141, 22 );
 			this.Mnu_Save.Text = "&Save";
 			this.Mnu_Save.Click += new System.EventHandler( this.Mnu_Save_Click );
@@ -1370,7 +1370,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			this.Controls.Add( this.MainMenu1 );
 			this.Controls.Add( this._Text1_1 );
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
+			this.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.HelpContextID = 615;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -1520,7 +1520,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 			// Each lookup button opens the lookup for the text box with the same index. The only
 			// button is index 0, so it serves the record number box.
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk( Text1[ (int) System.Array.IndexOf( Btn_Wnd, eventSender ) ], ref Changes );
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk( Text1[System.Array.IndexOf(Btn_Wnd, eventSender)], ref Changes );
 		}
 
 		private void Btn_Wnd_MouseEnter( System.Object eventSender, System.EventArgs eventArgs )
@@ -1550,7 +1550,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				// box.
 				Text1[0].Text = mcurJobRecNum.ToString();
 				// A nonzero result locks the record number box so the key cannot be edited.
-				if ( ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd( dbCn, ref PrvRcd, ref LstRcd, ref Changes, (int)Gx, "prelen", mcurJobRecNum, this, Lk1, ref dbCh ) != 0 )
+				if ( ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd( dbCn, ref PrvRcd, ref LstRcd, ref Changes, Gx, "prelen", mcurJobRecNum, this, Lk1, ref dbCh ) != 0 )
 				{
 					Text1[0].Enabled = false;
 					Text1[0].ReadOnly = true;
@@ -1569,7 +1569,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
 		private void PreLienInformation_FormClosing( System.Object eventSender, System.Windows.Forms.FormClosingEventArgs eventArgs )
 		{
-			System.Windows.Forms.CloseReason Option = (System.Windows.Forms.CloseReason)eventArgs.CloseReason;
+			System.Windows.Forms.CloseReason Option = eventArgs.CloseReason;
 			// Only closes started by the user or by the system ask about unsaved changes. Closes
 			// from code skip the prompt.
 			if ( Option == System.Windows.Forms.CloseReason.WindowsShutDown || Option == System.Windows.Forms.CloseReason.UserClosing || Option == System.Windows.Forms.CloseReason.TaskManagerClosing )
@@ -1717,7 +1717,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		private void Text1_Enter( System.Object eventSender, System.EventArgs eventArgs )
 		{
 			LstFcs = 0;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Gfc( ref Changes, Text1[ (int) System.Array.IndexOf( Text1, eventSender ) ] );
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Gfc( ref Changes, Text1[System.Array.IndexOf(Text1, eventSender)] );
 		}
 
 		private void Text1_KeyDown( System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs )
@@ -1727,13 +1727,13 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			// 1 for Shift, 2 for Control and 4 for Alt. For example, Ctrl+Shift+A gives 3.
 			int Shift = (int) eventArgs.KeyData / 65536;
 			LstFcs = 0;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn( Text1[ (int) System.Array.IndexOf( Text1, eventSender ) ], KeyCode, Shift, ref Changes );
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn( Text1[System.Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes );
 		}
 
 		private void Text1_KeyPress( System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs )
 		{
 			int KeyAscii = eventArgs.KeyChar;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng( ref Changes, ref KeyAscii, Text1[ (int) System.Array.IndexOf( Text1, eventSender ) ] );
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng( ref Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)] );
 			// The helper sets KeyAscii to 0 to reject the key, so the keystroke is marked handled.
 			if ( KeyAscii == 0 )
 			{
@@ -1755,7 +1755,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			if ( LstFcs == 0 )
 			{
-				cancel = ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc( Text1[ (int) System.Array.IndexOf( Text1, eventSender ) ] );
+				cancel = ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc( Text1[System.Array.IndexOf(Text1, eventSender)] );
 			}
 		}
 

@@ -270,7 +270,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // _Btn_Find_0
             // 
-            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             this._Btn_Find_0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._Btn_Find_0.CurrentX = 0;
             this._Btn_Find_0.CurrentY = 0;
@@ -380,7 +380,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = (Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
+            this.Mnu_New.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N;
             this.Mnu_New.Size = new System.Drawing.Size(146, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -388,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = (Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
+            this.Mnu_Save.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
             this.Mnu_Save.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -396,7 +396,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = (Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
+            this.Mnu_Recall.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R;
             this.Mnu_Recall.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -409,7 +409,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Find
             // 
             this.Mnu_Find.Name = "Mnu_Find";
-            this.Mnu_Find.ShortcutKeys = (Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
+            this.Mnu_Find.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F;
             this.Mnu_Find.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Find.Text = "&Find";
             this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -490,7 +490,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = (Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
+            this.Mnu_Undo.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z;
             this.Mnu_Undo.Size = new System.Drawing.Size(196, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Grid2.BackColor = System.Drawing.SystemColors.Window;
             this.Grid2.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid2.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid2.Calendar = false;
             this.Grid2.CellAlignment = 0;
@@ -720,7 +720,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -1215,7 +1215,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this._Label1_1.AutoSize = true;
             this._Label1_1.BackColor = System.Drawing.SystemColors.Control;
             this._Label1_1.Cursor = System.Windows.Forms.Cursors.Default;
-            this._Label1_1.Font = new System.Drawing.Font("Segoe UI", 9.00F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._Label1_1.Font = new System.Drawing.Font("Segoe UI", 9.00F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._Label1_1.ForeColor = System.Drawing.SystemColors.WindowText;
             this._Label1_1.Location = new System.Drawing.Point(317, 209);
             this._Label1_1.Name = "_Label1_1";
@@ -1229,7 +1229,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this._Label1_0.AutoSize = true;
             this._Label1_0.BackColor = System.Drawing.SystemColors.Control;
             this._Label1_0.Cursor = System.Windows.Forms.Cursors.Default;
-            this._Label1_0.Font = new System.Drawing.Font("Segoe UI", 9.00F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._Label1_0.Font = new System.Drawing.Font("Segoe UI", 9.00F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._Label1_0.ForeColor = System.Drawing.SystemColors.WindowText;
             this._Label1_0.Location = new System.Drawing.Point(9, 209);
             this._Label1_0.Name = "_Label1_0";
@@ -1270,7 +1270,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(764, 27);
@@ -1279,9 +1279,9 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = (AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            this.ImportantNotes.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(508, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -1321,7 +1321,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             this.Controls.Add(this._Text1_7);
             this.Controls.Add(this._Text1_6);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 605;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(9, 56);

@@ -263,7 +263,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		
 		private void Check1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-            int tKa = (int)eventArgs.KeyChar;
+            int tKa = eventArgs.KeyChar;
             UIManagement.FormManager.Frm_Cmb_Prs(ref tKa);
             // The shared key filter sets the character to 0 to reject it, and Handled then stops
             // it reaching the control.
@@ -334,7 +334,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		
 		private void Cln_Cmb_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-            int tKa = (int)eventArgs.KeyChar;
+            int tKa = eventArgs.KeyChar;
             UIManagement.FormManager.Frm_Cmb_Prs(ref tKa);
             if (tKa == 0) {
                 eventArgs.Handled = true;

@@ -128,7 +128,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Escape (27) is handled like Cancel. Clearing KeyAscii has no effect because KeyChar
             // is never written back.
             if (KeyAscii == 27)

@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     X = ButDay[(int)MBDate.Parse(CalDte).DayOfWeek + 1].Left + 2;
                     if (Math.Floor((double)((DayNum + FrtDay - 2) / 7)) > 0)
                     {
-                        TopPs = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) * (int)Math.Floor((double)((DayNum + FrtDay - 2) / 7)) + 3;
+                        TopPs = (int)Math.Floor(CalDay.Height / new decimal(6)) * (int)Math.Floor((double)((DayNum + FrtDay - 2) / 7)) + 3;
                     }
                     else
                     {
@@ -614,13 +614,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         case 2:
                         case 3:
                         case 4:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 5;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 5;
                             break;
                         case 5:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 6;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 6;
                             break;
                         case 0:
-                            AptDay = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 2;
+                            AptDay = (int)Math.Floor(CalDay.Height / new decimal(6)) - 2;
                             break;
                     }
                     CalDay.Line(new Point(X, TopPs), new Point(LftPos, AptDay), Color.Blue,
@@ -642,7 +642,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     X = ButDay[(int)MBDate.Parse(CurDay).DayOfWeek + 1].Left + 2;
                     if (Math.Floor(double.Parse(LstDay) / 7d) > 0)
                     {
-                        TopPs = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) * (int)Math.Floor(double.Parse(LstDay) / 7d) + 3;
+                        TopPs = (int)Math.Floor(CalDay.Height / new decimal(6)) * (int)Math.Floor(double.Parse(LstDay) / 7d) + 3;
                     }
                     else
                     {
@@ -657,13 +657,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         case 2:
                         case 3:
                         case 4:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 5;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 5;
                             break;
                         case 5:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 6;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 6;
                             break;
                         case 0:
-                            AptDay = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 2;
+                            AptDay = (int)Math.Floor(CalDay.Height / new decimal(6)) - 2;
                             break;
                     }
                     // The box is drawn in BackColor to erase the previous highlight, using the row
@@ -690,7 +690,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     X = ButDay[(int)MBDate.Parse(CalDte).DayOfWeek + 1].Left + 1;
                     if (Math.Floor(double.Parse(LstDay) / 7d) > 0)
                     {
-                        TopPs = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) * (int)Math.Floor(double.Parse(LstDay) / 7d) + 3;
+                        TopPs = (int)Math.Floor(CalDay.Height / new decimal(6)) * (int)Math.Floor(double.Parse(LstDay) / 7d) + 3;
                     }
                     else
                     {
@@ -705,13 +705,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         case 2:
                         case 3:
                         case 4:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 5;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 5;
                             break;
                         case 5:
-                            AptDay = TopPs + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 6;
+                            AptDay = TopPs + (int)Math.Floor(CalDay.Height / new decimal(6)) - 6;
                             break;
                         case 0:
-                            AptDay = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 2;
+                            AptDay = (int)Math.Floor(CalDay.Height / new decimal(6)) - 2;
                             break;
                     }
                     CalDay.Line(new Point(X, TopPs), new Point(LftPos, AptDay), Color.Blue,
@@ -794,8 +794,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         {
             for (int x = 1; x <= 7; x++)
             {
-                ButDay[x].Width = (int)Math.Floor((decimal)CalDay.Width / new decimal(7));
-                if (x > 1) { ButDay[x].Left = (int)(ButDay[x - 1].Left + ButDay[x - 1].Width - 1); }
+                ButDay[x].Width = (int)Math.Floor(CalDay.Width / new decimal(7));
+                if (x > 1) { ButDay[x].Left = ButDay[x - 1].Left + ButDay[x - 1].Width - 1; }
             }
             ButDay[7].Width = CalDay.Width - ButDay[7].Left;
             // Full day names are used only when a column is wider than 85 pixels scaled by
@@ -1052,10 +1052,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             int Y = default;
             int LftPos = default;
             int TopPos = default;
-            LftPos = (int)Math.Floor((decimal)CalDay.Width / new decimal(7)) * ((DayNum - 1) % 7) + 3;
-            TopPos = (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) * (int)Math.Floor((double)((DayNum - 1) / 7)) + 3;
-            X = LftPos + (int)Math.Floor((decimal)CalDay.Width / new decimal(7)) - 5;
-            Y = TopPos + (int)Math.Floor((decimal)CalDay.Height / new decimal(6)) - 5;
+            LftPos = (int)Math.Floor(CalDay.Width / new decimal(7)) * ((DayNum - 1) % 7) + 3;
+            TopPos = (int)Math.Floor(CalDay.Height / new decimal(6)) * (int)Math.Floor((double)((DayNum - 1) / 7)) + 3;
+            X = LftPos + (int)Math.Floor(CalDay.Width / new decimal(7)) - 5;
+            Y = TopPos + (int)Math.Floor(CalDay.Height / new decimal(6)) - 5;
             // The clear area starts 25 pixels in, so the day-number caption at the cell's left
             // edge is kept while the tick area is wiped.
             LftPos = LftPos + 25;
@@ -1559,7 +1559,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Picture1.CurrentY = 0;
             this.Picture1.Cursor = Cursors.Default;
             this.Picture1.DataField = "";
-            this.Picture1.DragIcon = ((System.Drawing.Image)(null));
+            this.Picture1.DragIcon = null;
             this.Picture1.DrawMode = VbxPictureBox.DrawModeConstants.vbCopyPen;
             this.Picture1.DrawStyle = VbxPictureBox.DrawStyleConstants.vbSolid;
             this.Picture1.DrawWidth = 1;
@@ -1568,7 +1568,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Picture1.Font = new System.Drawing.Font("Tahoma", 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
             this.Picture1.Image = global::ZalriRix.MasterBuilder.Properties.Resources.CalendarCheck;
             this.Picture1.Location = new System.Drawing.Point(319, 52);
-            this.Picture1.MouseIcon = ((System.Drawing.Image)(null));
+            this.Picture1.MouseIcon = null;
             this.Picture1.Name = "Picture1";
             this.Picture1.Redraw = true;
             this.Picture1.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -1730,7 +1730,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.CalDay.CurrentY = 0;
             this.CalDay.Cursor = Cursors.Default;
             this.CalDay.DataField = "";
-            this.CalDay.DragIcon = ((System.Drawing.Image)(null));
+            this.CalDay.DragIcon = null;
             this.CalDay.DrawMode = VbxPictureBox.DrawModeConstants.vbCopyPen;
             this.CalDay.DrawStyle = VbxPictureBox.DrawStyleConstants.vbSolid;
             this.CalDay.DrawWidth = 1;
@@ -1738,7 +1738,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.CalDay.FillStyle = VbxPictureBox.FillStyleConstants.vbFSTransparent;
             this.CalDay.Font = new System.Drawing.Font("Tahoma", 8.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
             this.CalDay.Location = new System.Drawing.Point(0, 74);
-            this.CalDay.MouseIcon = ((System.Drawing.Image)(null));
+            this.CalDay.MouseIcon = null;
             this.CalDay.Name = "CalDay";
             this.CalDay.Redraw = true;
             this.CalDay.RightToLeft = System.Windows.Forms.RightToLeft.No;

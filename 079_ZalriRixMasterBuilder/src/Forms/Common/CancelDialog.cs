@@ -126,7 +126,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.Command1);
             this.Controls.Add(this.Lbl_Dlg);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Icon = Properties.Resources.ProductIcon;
             this.KeyPreview = false;

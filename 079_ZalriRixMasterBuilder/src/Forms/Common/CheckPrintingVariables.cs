@@ -153,7 +153,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -534,7 +534,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				vspFld = "mscfld";
 				formBasicCaption = this.Text;
 
-				FormManager.Frm_Frm_Lod(ref vspMscFld, vspFld, (Form)this, false);
+				FormManager.Frm_Frm_Lod(ref vspMscFld, vspFld, this, false);
 				ConfigureToolBar(vspFP, vspFY);
 
 				// The toolbar and menu stay only when the posting date is verified. Otherwise both
@@ -709,7 +709,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			int argiCd = 0;
 			var index = Array.IndexOf(Text1, eventSender);
 			FormManager.Frm_Txt_Lng(ref argiCd, ref KeyAscii, Text1[index]);

@@ -339,7 +339,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         #region TEXTBOX KEYPRESS EVENT
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             int Index = Array.IndexOf(Text1, eventSender);
            
             FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Index]);
@@ -1383,7 +1383,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this._Label2_1);
             this.Controls.Add(this._Label2_0);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(27, 98);

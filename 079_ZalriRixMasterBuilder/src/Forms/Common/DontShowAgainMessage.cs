@@ -215,7 +215,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             Controls.Add(_Btn_Cmd_2);
             Cursor = System.Windows.Forms.Cursors.Default;
             Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
-                (byte) (0));
+                 0);
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             Icon = Resources.ProductIcon;
             Location = new System.Drawing.Point(3, 22);

@@ -236,7 +236,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.lblEmployeeName);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.LabelMain);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "EmailClientDocument";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

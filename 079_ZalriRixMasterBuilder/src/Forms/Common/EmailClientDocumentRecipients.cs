@@ -268,7 +268,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			this.label8.BackColor = System.Drawing.SystemColors.Control;
 			this.label8.Cursor = System.Windows.Forms.Cursors.Default;
-			this.label8.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (System.Byte)0);
+			this.label8.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.label8.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.label8.Location = new System.Drawing.Point(9, 90);
 			this.label8.Name = "label8";
@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			this.label6.BackColor = System.Drawing.SystemColors.Control;
 			this.label6.Cursor = System.Windows.Forms.Cursors.Default;
-			this.label6.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (System.Byte)0);
+			this.label6.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.label6.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.label6.Location = new System.Drawing.Point(12, 63);
 			this.label6.Name = "label6";
@@ -354,7 +354,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			this.label4.BackColor = System.Drawing.SystemColors.Control;
 			this.label4.Cursor = System.Windows.Forms.Cursors.Default;
-			this.label4.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (System.Byte)0);
+			this.label4.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.label4.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.label4.Location = new System.Drawing.Point(15, 33);
 			this.label4.Name = "label4";
@@ -397,7 +397,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Controls.Add(this.label6);
 			this.Controls.Add(this._Text1_3);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (System.Byte)0);
+			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Icon = Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 22);
 			this.MaximizeBox = false;
@@ -651,7 +651,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 			if (wndtest == false)
 					{
-				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn((CodePort.Controls.VbxTextBox) Text1[Array.IndexOf(Text1, eventSender)], keyCode, shift, 
+				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], keyCode, shift, 
 			ref Changes);
 			}
 

@@ -717,7 +717,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Controls.Add(this.pnlSubject);
 			this.Controls.Add(this.panel1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 22);
 			this.MinimizeBox = false;
@@ -897,7 +897,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			// ESC key ...
 			if (KeyAscii == 27)
 			{

@@ -425,9 +425,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// pnlRecipients
 			// 
-			this.pnlRecipients.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlRecipients.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlRecipients.Controls.Add(this.btnRefresh);
 			this.pnlRecipients.Controls.Add(this.cmdDrillDown);
 			this.pnlRecipients.Controls.Add(this.btnClearAll);
@@ -518,9 +518,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// lstEmailRecipients
 			// 
-			this.lstEmailRecipients.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.lstEmailRecipients.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.lstEmailRecipients.CheckBoxes = true;
             this.lstEmailRecipients.Columns.AddRange(new ColumnHeader[] {
             this.jobName,
@@ -714,8 +714,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pnl_EmailOptions
             // 
-            this.pnl_EmailOptions.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnl_EmailOptions.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnl_EmailOptions.Controls.Add(this.panel2);
             this.pnl_EmailOptions.Controls.Add(this.pnlOptions);
             this.pnl_EmailOptions.Location = new System.Drawing.Point(0, 287);
@@ -725,7 +725,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // panel2
             // 
-            this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.panel2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.panel2.Controls.Add(this.txtEmailAddress);
             this.panel2.Controls.Add(this.cmd_ChangeEmail);
             this.panel2.Controls.Add(this.label9);
@@ -906,8 +906,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pnlSaveAsAttachment
             // 
-            this.pnlSaveAsAttachment.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlSaveAsAttachment.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.pnlSaveAsAttachment.Controls.Add(this.label8);
             this.pnlSaveAsAttachment.Controls.Add(this.PrinterList);
             this.pnlSaveAsAttachment.Controls.Add(this.chk_SaveAsAttachment);
@@ -918,7 +918,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // label8
             // 
-            this.label8.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label8.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label8.BackColor = System.Drawing.SystemColors.Control;
             this.label8.Cursor = System.Windows.Forms.Cursors.Default;
             this.label8.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -932,7 +932,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // PrinterList
             // 
-            this.PrinterList.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.PrinterList.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.PrinterList.BackColor = System.Drawing.SystemColors.Window;
             this.PrinterList.DataChanged = true;
             this.PrinterList.DataField = "";
@@ -1023,7 +1023,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditRecipients
             // 
             this.Mnu_EditRecipients.Name = "Mnu_EditRecipients";
-            this.Mnu_EditRecipients.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control)));
+            this.Mnu_EditRecipients.ShortcutKeys = (System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control);
             this.Mnu_EditRecipients.Size = new System.Drawing.Size(211, 22);
             this.Mnu_EditRecipients.Text = "Edit &Recipients";
             this.Mnu_EditRecipients.Click += new System.EventHandler(this.Mnu_EditRecipients_Click);
@@ -1031,7 +1031,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditDetail
             // 
             this.Mnu_EditDetail.Name = "Mnu_EditDetail";
-            this.Mnu_EditDetail.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F2 | System.Windows.Forms.Keys.Control)));
+            this.Mnu_EditDetail.ShortcutKeys = (System.Windows.Forms.Keys.F2 | System.Windows.Forms.Keys.Control);
             this.Mnu_EditDetail.Size = new System.Drawing.Size(211, 22);
             this.Mnu_EditDetail.Text = "Edit &Detail";
             this.Mnu_EditDetail.Click += new System.EventHandler(this.Mnu_EditDetail_Click);
@@ -1039,7 +1039,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditAttachments
             // 
             this.Mnu_EditAttachments.Name = "Mnu_EditAttachments";
-            this.Mnu_EditAttachments.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F3 | System.Windows.Forms.Keys.Control)));
+            this.Mnu_EditAttachments.ShortcutKeys = (System.Windows.Forms.Keys.F3 | System.Windows.Forms.Keys.Control);
             this.Mnu_EditAttachments.Size = new System.Drawing.Size(211, 22);
             this.Mnu_EditAttachments.Text = "Edit &Attachments";
             this.Mnu_EditAttachments.Click += new System.EventHandler(this.Mnu_EditAttachments_Click);
@@ -1073,7 +1073,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.pnlRecipients);
             this.Controls.Add(this.panel1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6630;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(3, 22);

@@ -917,7 +917,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditRecipients
             // 
             this.Mnu_EditRecipients.Name = "Mnu_EditRecipients";
-            this.Mnu_EditRecipients.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control)));
+            this.Mnu_EditRecipients.ShortcutKeys = (System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control);
             this.Mnu_EditRecipients.Size = new System.Drawing.Size(197, 22);
             this.Mnu_EditRecipients.Text = "Edit &Recipients";
             this.Mnu_EditRecipients.Click += new System.EventHandler(this.Mnu_EditRecipients_Click);
@@ -925,7 +925,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditDetail
             // 
             this.Mnu_EditDetail.Name = "Mnu_EditDetail";
-            this.Mnu_EditDetail.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F2 | System.Windows.Forms.Keys.Control)));
+            this.Mnu_EditDetail.ShortcutKeys = (System.Windows.Forms.Keys.F2 | System.Windows.Forms.Keys.Control);
             this.Mnu_EditDetail.Size = new System.Drawing.Size(197, 22);
             this.Mnu_EditDetail.Text = "Edit &Detail";
             this.Mnu_EditDetail.Click += new System.EventHandler(this.Mnu_EditDetail_Click);
@@ -959,7 +959,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.pnlRecipients);
             this.Controls.Add(this.panel1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6630;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(3, 22);
@@ -1017,7 +1017,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // message while the form is filled.
             isLoading = true;
             int argiConTyp = 0;
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref argiConTyp, "mscfld", (Form)this, false);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref argiConTyp, "mscfld", this, false);
 
             // Panels stack upward from the bottom button bar. The recipients panel takes whatever
             // height remains below the menu.

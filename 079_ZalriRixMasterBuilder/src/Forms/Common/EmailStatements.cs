@@ -450,9 +450,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// lstEmailRecipients
 			// 
-			this.lstEmailRecipients.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.lstEmailRecipients.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.lstEmailRecipients.CheckBoxes = true;
 			this.lstEmailRecipients.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.jobName,
@@ -607,8 +607,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// pnl_EmailOptions
 			// 
-			this.pnl_EmailOptions.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnl_EmailOptions.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.pnl_EmailOptions.Controls.Add(this.panel2);
 			this.pnl_EmailOptions.Controls.Add(this.pnlOptions);
 			this.pnl_EmailOptions.Location = new System.Drawing.Point(0, 287);
@@ -618,7 +618,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// panel2
 			// 
-			this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.panel2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.panel2.Controls.Add(this.txtEmailAddress);
 			this.panel2.Controls.Add(this.cmd_ChangeEmail);
 			this.panel2.Controls.Add(this.label9);
@@ -820,7 +820,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// Mnu_EditRecipients
 			// 
 			this.Mnu_EditRecipients.Name = "Mnu_EditRecipients";
-			this.Mnu_EditRecipients.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+			this.Mnu_EditRecipients.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1);
 			this.Mnu_EditRecipients.Size = new System.Drawing.Size(197, 22);
 			this.Mnu_EditRecipients.Text = "Edit &Recipients";
 			this.Mnu_EditRecipients.Click += new System.EventHandler(this.Mnu_EditRecipients_Click);
@@ -828,7 +828,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// Mnu_EditDetail
 			// 
 			this.Mnu_EditDetail.Name = "Mnu_EditDetail";
-			this.Mnu_EditDetail.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2)));
+			this.Mnu_EditDetail.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2);
 			this.Mnu_EditDetail.Size = new System.Drawing.Size(197, 22);
 			this.Mnu_EditDetail.Text = "Edit &Detail";
 			this.Mnu_EditDetail.Click += new System.EventHandler(this.Mnu_EditDetail_Click);
@@ -853,8 +853,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			// 
 			// pnlSaveAsAttachment
 			// 
-			this.pnlSaveAsAttachment.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlSaveAsAttachment.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlSaveAsAttachment.Controls.Add(this.label8);
 			this.pnlSaveAsAttachment.Controls.Add(this.PrinterList);
 			this.pnlSaveAsAttachment.Controls.Add(this.chk_SaveAsAttachment);
@@ -926,7 +926,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Controls.Add(this.pnlRecipients);
 			this.Controls.Add(this.panel1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 6630;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 22);
@@ -1743,10 +1743,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						if (MBString.Str_Num_Val(lstEmailRecipients.Items[index].SubItems[15].Text) == statementData.Job)
 						{
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[10].Text = ReceivableReports.StmDte;
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[12].Text = MBDate.CurDte();
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[14].Text = statementData.EmailTo;
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[13].Text = txtEmailAddress.Text;
+                            lstEmailRecipients.Items[index].SubItems[10].Text = ReceivableReports.StmDte;
+                            lstEmailRecipients.Items[index].SubItems[12].Text = MBDate.CurDte();
+                            lstEmailRecipients.Items[index].SubItems[14].Text = statementData.EmailTo;
+                            lstEmailRecipients.Items[index].SubItems[13].Text = txtEmailAddress.Text;
 							break;
 						}
 					}
@@ -1754,10 +1754,10 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						if (MBString.Str_Num_Val(lstEmailRecipients.Items[index].SubItems[16].Text) == statementData.Client)
 						{
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[10].Text = ReceivableReports.StmDte;
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[12].Text = MBDate.CurDte();
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[14].Text = statementData.EmailTo;
-							((ListViewItem)lstEmailRecipients.Items[index]).SubItems[13].Text = txtEmailAddress.Text;
+                            lstEmailRecipients.Items[index].SubItems[10].Text = ReceivableReports.StmDte;
+                            lstEmailRecipients.Items[index].SubItems[12].Text = MBDate.CurDte();
+                            lstEmailRecipients.Items[index].SubItems[14].Text = statementData.EmailTo;
+                            lstEmailRecipients.Items[index].SubItems[13].Text = txtEmailAddress.Text;
 							break;
 						}
 					}
@@ -1915,8 +1915,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							{
 								if (MBString.Str_Num_Val(lstEmailRecipients.Items[index].SubItems[15].Text) == statementRecord)
 								{
-									((ListViewItem)lstEmailRecipients.Items[index]).SubItems[10].Text = ReceivableReports.StmDte;
-									((ListViewItem)lstEmailRecipients.Items[index]).SubItems[11].Text = MBDate.CurDte();
+                                    lstEmailRecipients.Items[index].SubItems[10].Text = ReceivableReports.StmDte;
+                                    lstEmailRecipients.Items[index].SubItems[11].Text = MBDate.CurDte();
 									break;
 								}
 							}
@@ -1924,8 +1924,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							{
 								if (MBString.Str_Num_Val(lstEmailRecipients.Items[index].SubItems[16].Text) == statementRecord)
 								{
-									((ListViewItem)lstEmailRecipients.Items[index]).SubItems[10].Text = ReceivableReports.StmDte;
-									((ListViewItem)lstEmailRecipients.Items[index]).SubItems[11].Text = MBDate.CurDte();
+                                    lstEmailRecipients.Items[index].SubItems[10].Text = ReceivableReports.StmDte;
+                                    lstEmailRecipients.Items[index].SubItems[11].Text = MBDate.CurDte();
 									break;
 								}
 							}

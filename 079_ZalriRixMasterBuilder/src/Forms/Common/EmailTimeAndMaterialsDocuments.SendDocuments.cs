@@ -1506,7 +1506,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
         private void ReminderDocument_FormClosed(System.Object sender, FormClosedEventArgs eventArgs)
         {
-            FormManager.Frm_Unl_Glb((Form)this);
+            FormManager.Frm_Unl_Glb(this);
         }
 
         #region Sorting Methods

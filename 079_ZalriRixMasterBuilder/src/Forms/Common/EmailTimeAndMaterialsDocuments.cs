@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // btnRefresh
             // 
-            btnRefresh.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            btnRefresh.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             btnRefresh.BackColor = System.Drawing.SystemColors.Control;
             btnRefresh.Cursor = System.Windows.Forms.Cursors.Default;
             btnRefresh.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // cmdDrillDown
             // 
-            cmdDrillDown.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            cmdDrillDown.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             cmdDrillDown.BackColor = System.Drawing.SystemColors.Control;
             cmdDrillDown.Cursor = System.Windows.Forms.Cursors.Default;
             cmdDrillDown.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -336,7 +336,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Btn_Cmd_1
             // 
-            _Btn_Cmd_1.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            _Btn_Cmd_1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             _Btn_Cmd_1.BackColor = System.Drawing.SystemColors.Control;
             _Btn_Cmd_1.Cursor = System.Windows.Forms.Cursors.Default;
             _Btn_Cmd_1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -353,7 +353,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Btn_Cmd_2
             // 
-            _Btn_Cmd_2.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            _Btn_Cmd_2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             _Btn_Cmd_2.BackColor = System.Drawing.SystemColors.Control;
             _Btn_Cmd_2.Cursor = System.Windows.Forms.Cursors.Default;
             _Btn_Cmd_2.Enabled = false;
@@ -370,7 +370,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Btn_Cmd_4
             // 
-            _Btn_Cmd_4.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            _Btn_Cmd_4.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             _Btn_Cmd_4.BackColor = System.Drawing.SystemColors.Control;
             _Btn_Cmd_4.Cursor = System.Windows.Forms.Cursors.Default;
             _Btn_Cmd_4.Enabled = false;
@@ -388,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Btn_Cmd_3
             // 
-            _Btn_Cmd_3.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            _Btn_Cmd_3.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             _Btn_Cmd_3.BackColor = System.Drawing.SystemColors.Control;
             _Btn_Cmd_3.Cursor = System.Windows.Forms.Cursors.Default;
             _Btn_Cmd_3.Enabled = false;
@@ -406,7 +406,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Btn_Cmd_5
             // 
-            _Btn_Cmd_5.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            _Btn_Cmd_5.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             _Btn_Cmd_5.BackColor = System.Drawing.SystemColors.Control;
             _Btn_Cmd_5.Cursor = System.Windows.Forms.Cursors.Default;
             _Btn_Cmd_5.Enabled = false;
@@ -455,9 +455,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pnlRecipients
             // 
-            pnlRecipients.Anchor = (System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+            pnlRecipients.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             pnlRecipients.Controls.Add(btnRefresh);
             pnlRecipients.Controls.Add(cmdDrillDown);
             pnlRecipients.Controls.Add(btnClearAll);
@@ -471,7 +471,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // btnPreview
             // 
-            btnPreview.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            btnPreview.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             btnPreview.BackColor = System.Drawing.SystemColors.Control;
             btnPreview.Cursor = System.Windows.Forms.Cursors.Default;
             btnPreview.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -486,9 +486,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // lstEmailRecipients
             // 
-            lstEmailRecipients.Anchor = (System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right));
+            lstEmailRecipients.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             lstEmailRecipients.CheckBoxes = true;
             lstEmailRecipients.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { jobName, clientName, invoiceDate, invoiceNumber, amount, emailTo, emailCC, emailBCC, emailSubject, emailMessage, reportAttachmentName, additionalAttachments, printDate, sentDate, sentFrom, sentTo, attachementRecords, jobRecord, clientRecord, emailDefault, defaultSubject, defaultMessage, defaultFileName });
             lstEmailRecipients.FullRowSelect = true;
@@ -624,8 +624,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pnl_EmailOptions
             // 
-            pnl_EmailOptions.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right);
+            pnl_EmailOptions.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
             pnl_EmailOptions.Controls.Add(pnlOptions);
             pnl_EmailOptions.Controls.Add(panel2);
             pnl_EmailOptions.Location = new System.Drawing.Point(0, 287);
@@ -755,7 +755,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // panel2
             // 
-            panel2.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            panel2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             panel2.Controls.Add(txtEmailAddress);
             panel2.Controls.Add(cmd_ChangeEmail);
             panel2.Controls.Add(label9);
@@ -801,8 +801,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pnlSaveAsAttachment
             // 
-            pnlSaveAsAttachment.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right);
+            pnlSaveAsAttachment.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right;
             pnlSaveAsAttachment.Controls.Add(label8);
             pnlSaveAsAttachment.Controls.Add(PrinterList);
             pnlSaveAsAttachment.Controls.Add(chk_SaveAsAttachment);
@@ -813,7 +813,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // label8
             // 
-            label8.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            label8.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             label8.BackColor = System.Drawing.SystemColors.Control;
             label8.Cursor = System.Windows.Forms.Cursors.Default;
             label8.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -827,7 +827,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // PrinterList
             // 
-            PrinterList.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            PrinterList.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             PrinterList.BackColor = System.Drawing.SystemColors.Window;
             PrinterList.DataChanged = true;
             PrinterList.DataField = "";
@@ -893,7 +893,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditRecipients
             // 
             Mnu_EditRecipients.Name = "Mnu_EditRecipients";
-            Mnu_EditRecipients.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+            Mnu_EditRecipients.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1);
             Mnu_EditRecipients.Size = new System.Drawing.Size(211, 22);
             Mnu_EditRecipients.Text = "Edit &Recipients";
             Mnu_EditRecipients.Click += new System.EventHandler(Mnu_EditRecipients_Click);
@@ -901,7 +901,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditDetail
             // 
             Mnu_EditDetail.Name = "Mnu_EditDetail";
-            Mnu_EditDetail.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2)));
+            Mnu_EditDetail.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2);
             Mnu_EditDetail.Size = new System.Drawing.Size(211, 22);
             Mnu_EditDetail.Text = "Edit &Detail";
             Mnu_EditDetail.Click += new System.EventHandler(Mnu_EditDetail_Click);
@@ -909,7 +909,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_EditAttachments
             // 
             Mnu_EditAttachments.Name = "Mnu_EditAttachments";
-            Mnu_EditAttachments.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F3)));
+            Mnu_EditAttachments.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F3);
             Mnu_EditAttachments.Size = new System.Drawing.Size(211, 22);
             Mnu_EditAttachments.Text = "Edit &Attachments";
             Mnu_EditAttachments.Click += new System.EventHandler(Mnu_EditAttachments_Click);

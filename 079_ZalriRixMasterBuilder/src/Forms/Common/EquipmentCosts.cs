@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(138, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -371,13 +371,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -511,7 +511,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // lbl_TotalCost
             // 
-            this.lbl_TotalCost.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.lbl_TotalCost.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.lbl_TotalCost.BackColor = System.Drawing.SystemColors.Window;
             this.lbl_TotalCost.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.lbl_TotalCost.DataChanged = true;
@@ -541,7 +541,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // lbl_LgrTotal
             // 
-            this.lbl_LgrTotal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.lbl_LgrTotal.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.lbl_LgrTotal.BackColor = System.Drawing.SystemColors.Window;
             this.lbl_LgrTotal.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.lbl_LgrTotal.DataChanged = true;
@@ -571,7 +571,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Label1_10
             // 
-            this._Label1_10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._Label1_10.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._Label1_10.BackColor = System.Drawing.SystemColors.Control;
             this._Label1_10.Cursor = System.Windows.Forms.Cursors.Default;
             this._Label1_10.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -585,7 +585,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // _Label1_13
             // 
-            this._Label1_13.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._Label1_13.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._Label1_13.BackColor = System.Drawing.SystemColors.Control;
             this._Label1_13.Cursor = System.Windows.Forms.Cursors.Default;
             this._Label1_13.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -629,7 +629,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(624, 27);
@@ -659,7 +659,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.pnlOptionButtons);
             this.Controls.Add(this.StatusBar1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 1534;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(32, 113);

@@ -140,7 +140,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			//pnlList
 			//
-			this.pnlList.Anchor = ((System.Windows.Forms.AnchorStyles) ( ( (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right ));
+			this.pnlList.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
 			this.pnlList.Controls.Add( this.List1 );
 			this.pnlList.Controls.Add( this.label2 );
 			this.pnlList.Controls.Add( this._cmd_Option_0 );
@@ -169,7 +169,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			//List1
 			//
-			this.List1.Anchor = ((System.Windows.Forms.AnchorStyles) ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right ));
+			this.List1.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
 			this.List1.BackColor = System.Drawing.SystemColors.Window;
 			this.List1.CheckOnClick = true;
 			this.List1.Cursor = System.Windows.Forms.Cursors.Default;
@@ -223,7 +223,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//
 			//pnlName
 			//
-			this.pnlName.Anchor = ((System.Windows.Forms.AnchorStyles) ( (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right ));
+			this.pnlName.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
 			this.pnlName.Controls.Add( this.Text1 );
 			this.pnlName.Controls.Add( this.Label1 );
 			this.pnlName.CurrentX = 0;
@@ -251,7 +251,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			//Text1
 			//
 			this.Text1.AcceptsReturn = true;
-			this.Text1.Anchor = ((System.Windows.Forms.AnchorStyles) ( (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right ));
+			this.Text1.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
 			this.Text1.BackColor = System.Drawing.SystemColors.Window;
 			this.Text1.Cursor = System.Windows.Forms.Cursors.IBeam;
 			this.Text1.DataChanged = false;
@@ -368,7 +368,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Controls.Add( this.pnlName );
 			this.Controls.Add( this.pnlFooter );
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font( "Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte) ( 0 ) ) );
+			this.Font = new System.Drawing.Font( "Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point( 4, 24 );
@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                         if ( this.Text1.Text.ToUpper() == Cmb_View.Items[ index ].ToString().ToUpper() )
                         {
                             MBMessageBox.mbMsgBox( "This name already exists in the current grid view list. Please enter a different name and try again." );
-                            FormManager.Frm_Set_Fcs( (Control) this.Text1 );
+                            FormManager.Frm_Set_Fcs(Text1);
                             return;
                         }
                     }

@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 									using(Frm11_2 f=new Frm11_2())
 									{
 										GlobalConstants.DlgDrl = sInvNum;
-										FormManager.Frm_Shw_Frm((VbxForm)f, 1);
+										FormManager.Frm_Shw_Frm(f, 1);
 									}
 								}
 							}
@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 										using(Frm3_5 f=new Frm3_5())
 										{
 											GlobalConstants.DlgDrl = JobNum;
-											FormManager.Frm_Shw_Frm((VbxForm) f, 1);
+											FormManager.Frm_Shw_Frm(f, 1);
 										}
 									}
 								}
@@ -260,7 +260,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 								GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("cstcde");
 								GlobalConstants.DlgTtl = "Cost Codes";
 								GlobalConstants.DlgEdt = -1;
-								FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+								FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							}
 						}
 						else
@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 								GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("csttyp");
 								GlobalConstants.DlgTtl = "Cost Types";
 								GlobalConstants.DlgEdt = -1;
-								FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+								FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							}
 						}
 						else
@@ -299,7 +299,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 									using(Frm6_3 f = new Frm6_3())
 									{
 										GlobalConstants.DlgDrl = ctlItm;
-										FormManager.Frm_Shw_Frm((VbxForm) f, 1);
+										FormManager.Frm_Shw_Frm(f, 1);
 									}
 								}
 								break;
@@ -416,7 +416,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void Grid1_MouseDownEvent(object eventSender, System.Windows.Forms.MouseEventArgs eventArgs)
 		{
-			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, (System.Windows.Forms.Form)this, string.Empty, ref TextPop, new System.Drawing.Point(eventArgs.X, eventArgs.Y), ref popup);
+			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[1], Grid1, Text2, this, string.Empty, ref TextPop, new System.Drawing.Point(eventArgs.X, eventArgs.Y), ref popup);
 		}
 
 		private void Grid1_MultiCellSelectionChanged(object Sender, EventArgs e)
@@ -479,7 +479,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					// lngCnt is the number of job rows just loaded. It is always above zero here,
 					// so the division cannot fail. With no jobs, the else branch puts the old
 					// row-1 job back instead.
-					CstSyn = LgrAmt / (decimal)lngCnt;
+					CstSyn = LgrAmt / lngCnt;
 
 					for (int I = 1; I <= lngCnt; I++)
 					{
@@ -541,7 +541,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		public void Mnu_SetOverBudgetWarning_Click(Object eventSender, EventArgs eventArgs)
 		{
 			OverBudgetWarningSettings.DefInstance._transactionType = JobWarnings.TransactionType.JobCosting;
-			FormManager.Frm_Shw_Frm((VbxForm) OverBudgetWarningSettings.DefInstance, 1);
+			FormManager.Frm_Shw_Frm(OverBudgetWarningSettings.DefInstance, 1);
 		}
 		public void Mnu_Context_Click(Object eventSender, EventArgs eventArgs)
 		{
@@ -608,7 +608,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 					PhsKey = dJbn.ToString();
 					GlobalConstants.WndSql = "recnum = " + PhsKey;
-					GridManager.Imp_Lst(connection, Grid1, GlobalConstants.WndTbl, ref Changes, "5,5", "jobphs.phsnum,jobphs.phsnme", 0, 5, (decimal)dJbn);
+					GridManager.Imp_Lst(connection, Grid1, GlobalConstants.WndTbl, ref Changes, "5,5", "jobphs.phsnum,jobphs.phsnme", 0, 5, dJbn);
 
 					// Get information for the cost grid
 					LgrAmt = MBString.Str_Num_Val(lbl_LgrTotal.Text);
@@ -616,7 +616,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 					if (lngCnt > 0)
 					{
-						CstSyn = LgrAmt / (decimal)lngCnt;
+						CstSyn = LgrAmt / lngCnt;
 
 						for (int I = 1; I <= lngCnt; I++)
 						{
@@ -968,7 +968,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		{
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				int KeyAscii = (int)eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 
 				GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
 
@@ -1271,7 +1271,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
 		private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			if (eventArgs.KeyChar == '?')
 			{
 				if (Grid1.Col == 5)
@@ -2539,7 +2539,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Mnu_File.Size = new System.Drawing.Size(37, 20);
 			this.Mnu_File.Text = "&File";
 			this.Mnu_Save.Name = "Mnu_Save";
-			this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+			this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
 			this.Mnu_Save.Size = new System.Drawing.Size(138, 22);
 			this.Mnu_Save.Text = "&Save";
 			this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -2676,13 +2676,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Frame2.TabIndex = 2;
 			this.Frame2.Text = "Frame2";
 			CopyTextWidthStringFormat.Alignment = System.Drawing.StringAlignment.Near;
-			CopyTextWidthStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags)((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
-						| System.Drawing.StringFormatFlags.NoClip));
+			CopyTextWidthStringFormat.FormatFlags = (System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+                        | System.Drawing.StringFormatFlags.NoClip;
 			CopyTextWidthStringFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			CopyTextWidthStringFormat.LineAlignment = System.Drawing.StringAlignment.Near;
 			CopyTextWidthStringFormat.Trimming = System.Drawing.StringTrimming.None;
 			this.Frame2.TextWidthStringFormat = CopyTextWidthStringFormat;
-			this.lbl_CostTotal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.lbl_CostTotal.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.lbl_CostTotal.BackColor = System.Drawing.SystemColors.Window;
 			this.lbl_CostTotal.Cursor = System.Windows.Forms.Cursors.IBeam;
 			this.lbl_CostTotal.DataChanged = true;
@@ -2709,7 +2709,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.lbl_CostTotal.Text = "Cost Total";
 			this.lbl_CostTotal.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.lbl_CostTotal.UnderlineColor = System.Drawing.Color.Red;
-			this.lbl_LgrTotal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.lbl_LgrTotal.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.lbl_LgrTotal.BackColor = System.Drawing.SystemColors.Window;
 			this.lbl_LgrTotal.Cursor = System.Windows.Forms.Cursors.IBeam;
 			this.lbl_LgrTotal.DataChanged = true;
@@ -2736,7 +2736,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.lbl_LgrTotal.Text = "Ledger Total";
 			this.lbl_LgrTotal.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.lbl_LgrTotal.UnderlineColor = System.Drawing.Color.Red;
-			this._Label1_10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this._Label1_10.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this._Label1_10.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_10.Cursor = System.Windows.Forms.Cursors.Default;
 			this._Label1_10.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -2747,7 +2747,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this._Label1_10.TabIndex = 4;
 			this._Label1_10.Text = "Job Cost Total";
 			this._Label1_10.TextAlign = System.Drawing.ContentAlignment.TopRight;
-			this._Label1_13.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this._Label1_13.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this._Label1_13.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_13.Cursor = System.Windows.Forms.Cursors.Default;
 			this._Label1_13.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -2782,13 +2782,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			this.Grid1.AllowUserToResizeColumns = true;
 			this.Grid1.AllowUserToResizeRows = false;
 			this.Grid1.AlternateGridColors = true;
-			this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-						| System.Windows.Forms.AnchorStyles.Left)
-						| System.Windows.Forms.AnchorStyles.Right)));
+			this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.Grid1.Calendar = false;
 			this.Grid1.CellAlignment = ((ZalriRix.MasterBuilder.UIManagement.MBGrid.GridAlignment)(0));

@@ -115,7 +115,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             int KeyAscii = eventArgs.KeyChar;
             // Escape (27) closes the form through Alt+F4, so it follows the normal close path
             // without setting DialogResult.
-            if (KeyAscii == (int) 27)
+            if (KeyAscii == 27)
             {
                 KeyAscii = 0;
                 SendKeys.Send("%{F4}");
@@ -466,7 +466,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // A disabled item can be unchecked but never checked. Any attempt to tick it from
             // unchecked is forced back to Unchecked, including Select All and code that sets
             // Checked.
-            if (((int)e.CurrentValue) == 0 && List1.Items[e.Index].Tag != null && List1.Items[e.Index].Tag.ToString() == "DISABLED")
+            if (e.CurrentValue == 0 && List1.Items[e.Index].Tag != null && List1.Items[e.Index].Tag.ToString() == "DISABLED")
             {
                 e.NewValue = System.Windows.Forms.CheckState.Unchecked;
             }
@@ -607,7 +607,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             Controls.Add(List1);
             Cursor = System.Windows.Forms.Cursors.Default;
             Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
-                (byte) (0));
+                 0);
             Icon = Resources.ProductIcon;
             MaximizeBox = false;
             MinimizeBox = false;

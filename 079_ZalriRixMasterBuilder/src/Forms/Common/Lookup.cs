@@ -1772,14 +1772,14 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
             foreach (ToolStripItem tool in mbToolBar1.toolStrip_DataControl.Items)
             {
-                if ((object)(tool) is ToolStripButton)
+                if (tool is ToolStripButton)
                 {
                     tool.Click += Btn_Cmd_Click;
                 }
             }
             foreach (ToolStripItem tool in mbToolBar1.toolStrip_CommandButtons.Items)
             {
-                if ((object)(tool) is ToolStripButton)
+                if (tool is ToolStripButton)
                 {
                     tool.Click += Btn_Cmd_Click;
                 }
@@ -3725,8 +3725,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.pnlCostCodeViews.Size = new System.Drawing.Size(162, 25);
             this.pnlCostCodeViews.TabIndex = 21;
             stringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -3828,9 +3828,9 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // OutLine1
             // 
-            this.OutLine1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.OutLine1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.OutLine1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.OutLine1.FullRowSelect = true;
             this.OutLine1.HideSelection = false;
@@ -3857,7 +3857,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.dataGridView1.BackgroundColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -3885,7 +3885,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Margin = new System.Windows.Forms.Padding(4);
             this.mbToolBar1.Name = "mbToolBar1";
@@ -3895,8 +3895,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // pic_bar
             // 
-            this.pic_bar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left)));
+            this.pic_bar.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left);
             this.pic_bar.BackColor = System.Drawing.SystemColors.ScrollBar;
             this.pic_bar.CurrentX = 0;
             this.pic_bar.CurrentY = 0;
@@ -3918,8 +3918,8 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.pic_bar.TabIndex = 17;
             this.pic_bar.TabStop = false;
             stringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             stringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -4011,7 +4011,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Mnu_QuickAdd
             // 
             this.Mnu_QuickAdd.Name = "Mnu_QuickAdd";
-            this.Mnu_QuickAdd.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Q)));
+            this.Mnu_QuickAdd.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Q);
             this.Mnu_QuickAdd.Size = new System.Drawing.Size(202, 22);
             this.Mnu_QuickAdd.Text = "Quick Add";
             this.Mnu_QuickAdd.Click += new System.EventHandler(this.Mnu_QuickAdd_Click);
@@ -4064,7 +4064,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.pic_bar);
             this.Controls.Add(this.MainMenu1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 2533;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(326, 46);

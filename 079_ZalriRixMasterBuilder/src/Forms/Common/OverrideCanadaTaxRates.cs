@@ -195,7 +195,7 @@ public class OverrideCanadaTaxRates : VbxForm
 
         // label1
         this.label1.AutoSize = true;
-        this.label1.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label1.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label1.ForeColor = System.Drawing.SystemColors.WindowText;
         this.label1.Location = new System.Drawing.Point(35, 177);
         this.label1.Name = "label1";
@@ -205,7 +205,7 @@ public class OverrideCanadaTaxRates : VbxForm
 
         // label2
         this.label2.AutoSize = true;
-        this.label2.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label2.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label2.ForeColor = System.Drawing.SystemColors.WindowText;
         this.label2.Location = new System.Drawing.Point(34, 150);
         this.label2.Name = "label2";
@@ -215,7 +215,7 @@ public class OverrideCanadaTaxRates : VbxForm
 
         // label3
         this.label3.AutoSize = true;
-        this.label3.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label3.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label3.ForeColor = System.Drawing.SystemColors.WindowText;
         this.label3.Location = new System.Drawing.Point(33, 204);
         this.label3.Name = "label3";
@@ -401,7 +401,7 @@ public class OverrideCanadaTaxRates : VbxForm
         this.Controls.Add(this.label3);
         this.Controls.Add(this.label2);
         this.Controls.Add(this.label1);
-        this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;

@@ -40,7 +40,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this._Btn_Wnd_0.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
             this._Btn_Wnd_0.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this._Btn_Wnd_0.ForeColor = System.Drawing.SystemColors.ControlText;
-            this._Btn_Wnd_0.Image = ((System.Drawing.Image)(ZalriRix.MasterBuilder.Properties.Resources.Lookup));
+            this._Btn_Wnd_0.Image = Properties.Resources.Lookup;
             this._Btn_Wnd_0.Location = new System.Drawing.Point(0, -1);
             this._Btn_Wnd_0.Name = "_Btn_Wnd_0";
             this._Btn_Wnd_0.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -151,7 +151,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this._Command1_1);
             this.Controls.Add(this.Label1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(170, 189);
@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
 
-            int KeyAscii = (int) eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Character 27 is Escape, which acts like the Cancel button. KeyAscii is set to 0 so
             // that the keystroke is marked handled below.
             if (KeyAscii == 27)

@@ -190,7 +190,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 			GlobalConstants.DlgTtl = queryName.Trim();
 			GlobalConstants.DlgEdt = 0;
 			GlobalConstants.QGrdDrill = this._drillDown ? 1 : 0;
-			FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+			FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 		}
 
 		private void LoadQueryNames(string selectName)
@@ -415,7 +415,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		private static object DateValue(string value)
 		{
 			DateTime date;
-			return DateTime.TryParse(value.Trim(), out date) ? (object)date.Date : DBNull.Value;
+			return DateTime.TryParse(value.Trim(), out date) ? date.Date : DBNull.Value;
 		}
 	}
 }

@@ -152,7 +152,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                 keyAscii = 0;
                 // Escape in the date box goes through the Cancel path, which clears CutoffDate and
                 // closes the form without setting DialogResult.
-                this.Command1_Click(this.Command1[1], (EventArgs)eventArgs);
+                this.Command1_Click(this.Command1[1], eventArgs);
             }
 
             FormManager.Frm_Txt_Lng(ref this.Changes, ref keyAscii, this.Text1[System.Array.IndexOf(this.Text1, eventSender)]);

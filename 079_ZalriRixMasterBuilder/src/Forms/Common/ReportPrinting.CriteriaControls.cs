@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					// The designer reads its layout path from DlgTxt, so DlgTxt must be set before
 					// the form is shown.
 					GlobalConstants.DlgTxt = ZalriRix.PathUtilities.PathHelper.GetReportFormPath(GlobalConstants.CurUsr, frmLayoutName); //Send the report form, update Downloads directory
-					FormManager.Frm_Shw_Frm((VbxForm)new ZalriRix.MasterBuilder.Forms.ReviewAndReporting.FormDesigner()); //GlobalConstants.DlgTxt is the report form layout filepath
+					FormManager.Frm_Shw_Frm(new ZalriRix.MasterBuilder.Forms.ReviewAndReporting.FormDesigner()); //GlobalConstants.DlgTxt is the report form layout filepath
 				}
 			}
 		}

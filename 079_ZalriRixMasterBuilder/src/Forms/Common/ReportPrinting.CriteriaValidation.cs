@@ -164,7 +164,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
         private void Text2_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
 			VbxTextBox textX = (VbxTextBox) eventSender;
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			int Xtmp = 0;
 
 			// Enter moves focus to the next criteria row and is swallowed; every other key goes to
@@ -679,7 +679,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     N = (pic_Sample.Height - 10);
                     VScroll1.Maximum = (VScroll1.Maximum + N) - VScroll1.LargeChange;
                     VScroll1.LargeChange = N;
-                    VScroll1.SmallChange = (int)(VScroll1.LargeChange / 5);
+                    VScroll1.SmallChange = VScroll1.LargeChange / 5;
                     VScroll1.SetBounds(pic_Hold.Left + pic_Hold.Width, pic_Hold.Top, VScroll1.Width, pic_Hold.Height);
                     VScroll1.Visible = true;
                 }

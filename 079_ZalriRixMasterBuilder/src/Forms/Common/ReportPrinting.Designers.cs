@@ -147,7 +147,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             base.SuspendLayout();
             this.Cmd_Cancel.BackColor = global::System.Drawing.SystemColors.Control;
             this.Cmd_Cancel.Cursor = global::System.Windows.Forms.Cursors.Default;
-            this.Cmd_Cancel.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, (byte) 0);
+            this.Cmd_Cancel.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, 0);
             this.Cmd_Cancel.ForeColor = global::System.Drawing.SystemColors.ControlText;
             this.Cmd_Cancel.Location = new global::System.Drawing.Point(0x3f, 2);
             this.Cmd_Cancel.Name = "Cmd_Cancel";
@@ -358,7 +358,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.label8.TextAlign = global::System.Drawing.ContentAlignment.TopRight;
             this.mbToolBar1.BackColor = global::System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = global::System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, (byte) 0);
+            this.mbToolBar1.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new global::System.Drawing.Point(0, 0x18);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new global::System.Drawing.Size(0x332, 0x1b);
@@ -883,7 +883,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.pic_Hold.DrawWidth = 1;
             this.pic_Hold.FillColor = global::System.Drawing.SystemColors.ControlText;
             this.pic_Hold.FillStyle = 0;
-            this.pic_Hold.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, (byte) 0);
+            this.pic_Hold.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
             this.pic_Hold.ForeColor = global::System.Drawing.SystemColors.ControlText;
             this.pic_Hold.Location = new global::System.Drawing.Point(0xcb, 9);
             this.pic_Hold.MouseIcon = null;
@@ -905,7 +905,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.txtSample.DataChanged = true;
             this.txtSample.DataField = "";
             this.txtSample.Dock = global::System.Windows.Forms.DockStyle.Fill;
-            this.txtSample.Font = new global::System.Drawing.Font("Segoe UI", 10f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, (byte) 0);
+            this.txtSample.Font = new global::System.Drawing.Font("Segoe UI", 10f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
             this.txtSample.ForeColor = global::System.Drawing.SystemColors.WindowText;
             this.txtSample.HasChangeHistory = false;
             this.txtSample.HasSecurity = false;
@@ -1306,7 +1306,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             base.Controls.Add(this.pnlToolButtonProxies);
             base.Cursor = global::System.Windows.Forms.Cursors.Default;
             this.DoubleBuffered = true;
-            base.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, (byte) 0);
+            base.Font = new global::System.Drawing.Font("Segoe UI", 9f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
             base.HelpContextID = 0xdad;
             base.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             base.Location = new global::System.Drawing.Point(0x11, 0x3e);

@@ -246,7 +246,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 		private void SendReportFaxes(string faxFile)
 		{
 			ZalriRix.FaxServer.CFaxServer faxServer = new ZalriRix.FaxServer.CFaxServer();
-			if ((int)faxServer.Init() != 0)
+			if (faxServer.Init() != 0)
 			{
 				MBMessageBox.mbMsgBox("Unable to send the fax. " + faxServer.ErrorMsg);
 				return;
@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 				string faxNumber = MBString.Str_Nxt_Stx(ref faxList, "\t");
 				if (faxNumber.Length == 0) continue;
 				faxServer.CoverRecipient = recipient;
-				if ((int)faxServer.SendFax(ref faxFile, faxNumber) != 0)
+				if (faxServer.SendFax(ref faxFile, faxNumber) != 0)
 				{
 					MBMessageBox.mbMsgBox("Unable to send the fax to " + recipient + " (" + faxNumber + "). " + faxServer.ErrorMsg);
 				}

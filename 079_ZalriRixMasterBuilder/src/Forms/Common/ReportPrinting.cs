@@ -505,7 +505,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     // An operator index past the end of the list falls back to the first entry
                     // even when the combo is disabled; an in-range index is applied only to an
                     // enabled combo.
-                    if (index > (int)(Combo5[i].Items.Count - 1))
+                    if (index > Combo5[i].Items.Count - 1)
                     {
                         Combo5[i].SelectedIndex = 0;
                     }
@@ -548,7 +548,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // Reports that force landscape start in landscape; all others start in portrait with
             // one copy and no page range.
             _isPortrait = !ForceLandscape;
-            UpDown1.Value = (int)1;
+            UpDown1.Value = 1;
             txtFromPage.Text = "";
             txtToPage.Text = "";
         }

@@ -499,11 +499,11 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Frame1.Cursor = System.Windows.Forms.Cursors.Default;
             this.Frame1.DataField = "";
             this.Frame1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.Frame1.DrawMode = ((short)(0));
-            this.Frame1.DrawStyle = ((short)(0));
-            this.Frame1.DrawWidth = ((short)(1));
+            this.Frame1.DrawMode = 0;
+            this.Frame1.DrawStyle = 0;
+            this.Frame1.DrawWidth = 1;
             this.Frame1.FillColor = System.Drawing.SystemColors.ControlText;
-            this.Frame1.FillStyle = ((short)(0));
+            this.Frame1.FillStyle = 0;
             this.Frame1.ForeColor = System.Drawing.SystemColors.ControlText;
             this.Frame1.Location = new System.Drawing.Point(0, 162);
             this.Frame1.MouseIcon = null;
@@ -515,7 +515,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Frame1.TabIndex = 50;
             this.Frame1.Text = "Frame1";
             Frame1_textStringFormat.Alignment = System.Drawing.StringAlignment.Near;
-            Frame1_textStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags)((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) | System.Drawing.StringFormatFlags.NoClip));
+            Frame1_textStringFormat.FormatFlags = (System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) | System.Drawing.StringFormatFlags.NoClip;
             Frame1_textStringFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             Frame1_textStringFormat.LineAlignment = System.Drawing.StringAlignment.Near;
             Frame1_textStringFormat.Trimming = System.Drawing.StringTrimming.None;
@@ -523,7 +523,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // cmdCancel
             // 
-            this.cmdCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmdCancel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.cmdCancel.BackColor = System.Drawing.SystemColors.Control;
             this.cmdCancel.Cursor = System.Windows.Forms.Cursors.Default;
             this.cmdCancel.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             // 
             // btnSave
             // 
-            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSave.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnSave.BackColor = System.Drawing.SystemColors.Control;
             this.btnSave.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnSave.Enabled = false;
@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             this.Controls.Add(this.pnlUserDefinedFieldRows);
             this.Controls.Add(this.Frame1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(63, 68);
             this.MaximizeBox = false;

@@ -191,7 +191,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             }
 
             // Puts focus back on the grid after a toolbar click.
-            FormManager.Frm_Set_Fcs((Control)Grid1);
+            FormManager.Frm_Set_Fcs(Grid1);
         }
 
         private void GridForm_Activated(System.Object eventSender, EventArgs eventArgs)
@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                 ConfigureToolBar();
 
-                FormManager.Frm_Frm_Lod_Lite((System.Windows.Forms.Form)this, true);
+                FormManager.Frm_Frm_Lod_Lite(this, true);
 
                 //Check for an optional "Pop-up Menu into the menu options to make the process obvious. Client request 6/2/2005
                 if (GlobalConstants.OptionsMenu_DropDownItem > 0)
@@ -317,18 +317,18 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                             // The new buttons and the menu item all go through the shared view and
                             // command handlers; the Tag values are passed on as lookup keys.
                             mbToolBar1.toolStrip_CommandButtons.Items["btnBenefits"].Click += new EventHandler(Btn_View_Click);
-                            Mnu_Options_DropDownItem.Tag = (object)"mscfld.53400a";
+                            Mnu_Options_DropDownItem.Tag = "mscfld.53400a";
                             Mnu_Options_DropDownItem.Text = "Benefits";
                             break;
                         case 2:
                             mbToolBar1.AddCommandButton(MBToolBar.CommandButton.Text_UpdateParts, "btnSave", MBToolBar.InsertRelation.InsertBefore, true);
                             mbToolBar1.toolStrip_CommandButtons.Items["btnUpdateParts"].Click += new EventHandler(Btn_View_Click);
-                            Mnu_Options_DropDownItem.Tag = (object)"mscfld.98000a";
+                            Mnu_Options_DropDownItem.Tag = "mscfld.98000a";
                             Mnu_Options_DropDownItem.Text = "Update Parts";
                             break;
                         case 3:
                             Mnu_Options_DropDownItem.Click += new EventHandler(Mnu_SubAccnts_Click);
-                            Mnu_Options_DropDownItem.Tag = (object)"mscfld.19000a";
+                            Mnu_Options_DropDownItem.Tag = "mscfld.19000a";
                             Mnu_Options_DropDownItem.Text = "Update Accounts";
                             break;
                     }
@@ -695,13 +695,13 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     GlobalConstants.DoubleHeightHeaderRow = false;
                     // Header height is doubled or tripled once per launch; if both flags are set
                     // the result is six times the height.
-                    Grid1.set_RowHeight(0, (int)(Grid1.get_RowHeight(0) * 2));
+                    Grid1.set_RowHeight(0, Grid1.get_RowHeight(0) * 2);
                 }
 
                 if (GlobalConstants.TripleHeightHeaderRow)
                 {
                     GlobalConstants.TripleHeightHeaderRow = false;
-                    Grid1.set_RowHeight(0, (int)(Grid1.get_RowHeight(0) * 3));
+                    Grid1.set_RowHeight(0, Grid1.get_RowHeight(0) * 3);
                 }
 
                 ResizeFormToGrid();

@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 			this.Controls.Add(this._Command1_1);
 			this.Controls.Add(this.Label1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(170, 189);
@@ -379,7 +379,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			// Escape (27) cancels the dialog. Zeroing the key also makes the handler below mark
 			// the keypress as handled.
 			if (KeyAscii == 27)

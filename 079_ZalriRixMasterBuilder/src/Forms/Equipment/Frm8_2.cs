@@ -1559,7 +1559,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(784, 27);
@@ -1570,7 +1570,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // 
             this.ImportantNotes.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(528, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -1608,7 +1608,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             this.Controls.Add(this._Text1_1);
             this.Controls.Add(this._Text1_7);
             this.Cursor = Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.HelpContextID = 1503;
             this.Icon = Resources.ProductIcon;

@@ -24,7 +24,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         private void LoanType_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
             // Frm_Cmb_Prs may change the key or set it to 0. Zero means the key is swallowed.
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {
@@ -735,7 +735,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         private void Text1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
             // Frm_Txt_Lng may change the key or set it to 0 to reject it, as in LoanType_KeyPress.
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)]);
             if (KeyAscii == 0)

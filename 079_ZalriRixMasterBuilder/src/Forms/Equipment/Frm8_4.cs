@@ -483,7 +483,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // 
             this.mbToolBar1.BackColor = SystemColors.MenuBar;
             this.mbToolBar1.Dock = DockStyle.Top;
-            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new Size(716, 27);
@@ -585,7 +585,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             this.Controls.Add(this.Grid1);
             this.Controls.Add(this.MainMenu1);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.HelpContextID = 1520;
             this.Icon = Properties.Resources.ProductIcon;
             this.Location = new Point(28, 118);
@@ -1475,9 +1475,9 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // job, the lookup is refused.
             if (Grid1.Col == 4)
             {
-                if (Grid1.get_TextMatrix((int)Grid1.Row, 3) != "")
+                if (Grid1.get_TextMatrix(Grid1.Row, 3) != "")
                 {
-                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                     GlobalConstants.WndSrc = 1;
                 }
                 else
@@ -1662,14 +1662,14 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         {
             if (Grid1.Col == 4)
             {
-                if (Grid1.get_TextMatrix((int)Grid1.Row, 3) == "")
+                if (Grid1.get_TextMatrix(Grid1.Row, 3) == "")
                 {
                     MBMessageBox.mbMsgBox("No job entered on this line!");
                     return;
                 }
                 else
                 {
-                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                     GlobalConstants.WndSrc = 1;
                 }
             }
@@ -1682,7 +1682,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // type only when the value has actually changed.
             if (Grid1.Col == 7)
             {
-                EquipCol = Grid1.get_TextMatrix((int)Grid1.Row, 7);
+                EquipCol = Grid1.get_TextMatrix(Grid1.Row, 7);
             }
         }
 
@@ -1708,7 +1708,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                     case Keys.F5:
                     case Keys.F6:
                     case Keys.F9:
-                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                         if (GlobalConstants.JobAct == "0")
                         {
                             MBMessageBox.mbMsgBox("No job entered on this line!");
@@ -1716,7 +1716,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                         }
                         else
                         {
-                            GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                            GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                             GlobalConstants.WndSrc = 1;
                         }
                         break;
@@ -1777,11 +1777,11 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 // Populate equipment unit type
                 if (Grid1.Col == 7)
                 {
-                    if (EquipCol != Grid1.get_TextMatrix((int)Grid1.Row, 7))
+                    if (EquipCol != Grid1.get_TextMatrix(Grid1.Row, 7))
                     {
                         using (NorveTor.SQL.Connection tmpConnection = DatabaseConnection.singleton.Database.CreateConnection())
                         {
-                            strCstDpt = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 7)).ToString();
+                            strCstDpt = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 7)).ToString();
                             strDptNme = MiddleMan.GetField(tmpConnection, "eqpmnt", "unttyp", strCstDpt, "recnum");
                             // Unit types outside 1 to 5 leave strEqpNme empty, so the column is
                             // cleared. An empty unttyp shows "0 - None".
@@ -1841,7 +1841,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                         // Turns the stored code into the "n - Name" text shown in the cell.
                         // Str_Num_Val reads the leading number back, so the change can be
                         // repeated. Codes outside 1 to 7 clear the cell.
-                        i = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix((int)r, 12));
+                        i = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(r, 12));
                         switch (i)
                         {
                             case 1:
@@ -1869,7 +1869,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                                 strEqpNme = "";
                                 break;
                         }
-                        Grid1.set_TextMatrix((int)r, 12, strEqpNme);
+                        Grid1.set_TextMatrix(r, 12, strEqpNme);
                     }
                 }
             }
@@ -1956,9 +1956,9 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 // phase lookup, or empty when there is none.
                 if (Grid1.Col == 4 && Convert.ToString(Grid1.CtlText) == "")
                 {
-                    if (Grid1.get_TextMatrix((int)Grid1.Row, 3) != "")
+                    if (Grid1.get_TextMatrix(Grid1.Row, 3) != "")
                     {
-                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                     }
                     else
                     {
@@ -1967,9 +1967,9 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 }
                 else
                 {
-                    if (Grid1.get_TextMatrix((int)Grid1.Row, 3) != "")
+                    if (Grid1.get_TextMatrix(Grid1.Row, 3) != "")
                     {
-                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                        GlobalConstants.JobAct = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                     }
                     else
                     {
@@ -2184,7 +2184,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                         curEqpIdp = MBString.Str_Num_Val(multiValues[10]);
                         if (curEqpIdp != 0)
                         {
-                            Grid1.set_TextMatrix((int)lngRow, 11, MBString.Str_Fmt_Cur(curEqpIdp));
+                            Grid1.set_TextMatrix(lngRow, 11, MBString.Str_Fmt_Cur(curEqpIdp));
                             Grid1.set_TextMatrix(lngRow, 15, MBString.Str_Fmt_Cur(curEqpIdp));
                         }
                         lngRow = lngRow + 1;
@@ -2260,9 +2260,9 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 case 0:
                     if (Grid1.Col == 4)
                     {
-                        if (Grid1.get_TextMatrix((int)Grid1.Row, 3) != "")
+                        if (Grid1.get_TextMatrix(Grid1.Row, 3) != "")
                         {
-                            GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 3)).ToString();
+                            GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 3)).ToString();
                             GlobalConstants.WndSrc = 1;
                         }
                         else
@@ -2555,7 +2555,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
         {
             using (NorveTor.SQL.Connection partialConnection = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 int intRow = 0;
                 int intCol = 0;
                 int intWasCol = 0;
@@ -2582,21 +2582,21 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
                 GridManager.Grd_Prt(partialConnection, Grid1, Text2, ref Changes, ref KeyAscii);
                 // After a job is entered, the repaired-equipment column is skipped, since a line
                 // may not have both.
-                if (intDidComplete == -1 && Grid1.Col == 5 && Grid1.get_TextMatrix((int)Grid1.Row, 3) != "")
+                if (intDidComplete == -1 && Grid1.Col == 5 && Grid1.get_TextMatrix(Grid1.Row, 3) != "")
                 {
                     intCol = GridManager.Fnd_Nxt_Col(Grid1, 5);
                     Grid1.Col = intCol;
                     Grid1.MakeCellVisible();
                 }
                 // Skip to next column if repaired equipment was filled in
-                if (intWasDidComplete == -1 && Grid1.Col == 5 && Grid1.get_TextMatrix((int)Grid1.Row, 5) != "")
+                if (intWasDidComplete == -1 && Grid1.Col == 5 && Grid1.get_TextMatrix(Grid1.Row, 5) != "")
                 {
                     intCol = GridManager.Fnd_Nxt_Col(Grid1, 5);
                     Grid1.Col = intCol;
                     Grid1.MakeCellVisible();
                 }
                 // Finish up last column if not billable
-                if (intWasCol == -1 && Grid1.Col == 13 && MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Grid1.Row, 12)) == 7)
+                if (intWasCol == -1 && Grid1.Col == 13 && MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 12)) == 7)
                 {
                     if (Grid1.get_ColWidth(16) > 0)
                     {
@@ -2714,7 +2714,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             {
                 ref int withBlock = ref Changes;
                 VbxTextBox[] argIndex1 = Text1;

@@ -695,7 +695,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             // 
             this.mbToolBar1.BackColor = SystemColors.MenuBar;
             this.mbToolBar1.Dock = DockStyle.Top;
-            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new Size(708, 27);
@@ -726,7 +726,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
             this.Controls.Add(this.Frame_GridBtn);
             this.Controls.Add(this.Grid1);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.HelpContextID = 1525;
             this.Icon = Resources.ProductIcon;
             this.Location = new Point(29, 124);
@@ -1378,7 +1378,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 				{
 					for (CntrRow = Grid1.Row; CntrRow <= Grid1.RowSel; CntrRow++)
 					{
-                        tmpArray =(object[])PayBtn;                        
+                        tmpArray = PayBtn;                        
                         MyCtlIndex =Array.IndexOf(tmpArray, eventSender);
 						// Index 1 is Pay: the scheduled amount is copied into Set To Pay. Index 2
 						// is No Pay: Set To Pay is cleared.
@@ -1408,7 +1408,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 				{
 					for (CntrRow = Grid1.RowSel; CntrRow <= Grid1.Row; CntrRow++)
 					{
-                        tmpArray =(object[])PayBtn;                        
+                        tmpArray = PayBtn;                        
                         switch(Array.IndexOf(tmpArray, eventSender))
                         {
                             case 1:

@@ -1262,7 +1262,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(758, 27);
@@ -1343,7 +1343,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             // 
             this.ImportantNotes.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(496, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -1376,7 +1376,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
             this.Controls.Add(this._Text1_1);
             this.Controls.Add(this._Text1_7);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpContextID = 1529;
             this.Icon = Resources.ProductIcon;
@@ -1543,7 +1543,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                 FormManager.MakeFieldLabelRequiredAtRuntime(Text1[13]);
             }
 
-            this.WindowState = (FormWindowState)FormManager.GetDefaultWindowState(this);
+            this.WindowState = FormManager.GetDefaultWindowState(this);
         }
 
         private void Frm8_7_Load(Object eventSender, EventArgs eventArgs)
@@ -1652,7 +1652,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
 
         private void Combo2_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int index = (int)eventArgs.KeyChar;
+            int index = eventArgs.KeyChar;
 
 
             FormManager.Frm_Cmb_Prs(ref index);
@@ -1718,7 +1718,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
 
         private void Combo3_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int index = (int)eventArgs.KeyChar;
+            int index = eventArgs.KeyChar;
 
 
             FormManager.Frm_Cmb_Prs(ref index);
@@ -1889,8 +1889,8 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                 // Voiding is allowed only for records this window created (source 33) that are
                 // still open (status 1). A void or foreign-source record keeps Void disabled even
                 // though the lines above enabled it.
-                if (Str.Str_Num_Val(Text1[14].Text) == (decimal)33 && //source=33 (Eqp/Rev)
-                   Str.Str_Num_Val(Text1[21].Text) == (decimal)1)//status = open (1)
+                if (Str.Str_Num_Val(Text1[14].Text) == 33 && //source=33 (Eqp/Rev)
+                   Str.Str_Num_Val(Text1[21].Text) == 1)//status = open (1)
                 {
                     Mnu_Delete.Enabled = true;
                     mbToolBar1.SetCommandButtonEnablement("btnCut", true);
@@ -1902,7 +1902,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
                 }
                 // A ledger record number of 0 means there is no ledger link, so the jump to the
                 // transaction is disabled.
-                if (Str.Str_Num_Val(Text1[19].Text) == (decimal)0)
+                if (Str.Str_Num_Val(Text1[19].Text) == 0)
                 {
                     this.Mnu_Source.Enabled = (false);
                     Btn_View[1].Enabled = false;
@@ -2584,7 +2584,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment {
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int index = (int)eventArgs.KeyChar;
+            int index = eventArgs.KeyChar;
 
             FormManager.Frm_Txt_Lng(ref Changes, ref index, this.Text1[Array.IndexOf(this.Text1, eventSender)]);
             if (index == 0)

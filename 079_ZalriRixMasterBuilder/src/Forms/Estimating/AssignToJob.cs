@@ -81,7 +81,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void txtJobNum_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			int kAscii = (int)e.KeyChar;
+			int kAscii = e.KeyChar;
 
 			// An entry already holding " - " is taken as a resolved job, so Enter goes straight to
 			// OK; Handled stops the Enter reaching the box.
@@ -108,7 +108,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 						this.txtJobNum.Text = JobBox.GetJob(this.txtJobNum.Text);
 				}
 			}
-			else if (kAscii == (int)('?'))
+			else if (kAscii == '?')
 			{
 				// Swallowing '?' keeps it out of the box; the F5 keystroke is sent in its place.
 				kAscii = 0;
@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// btnLookup
 			// 
-			this.btnLookup.Anchor = (AnchorStyles)((AnchorStyles.Top) | (AnchorStyles.Right));
+			this.btnLookup.Anchor = (AnchorStyles.Top) | (AnchorStyles.Right);
 			this.btnLookup.BackColor = System.Drawing.SystemColors.Control;
 			this.btnLookup.Cursor = System.Windows.Forms.Cursors.Default;
 			this.btnLookup.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
@@ -193,7 +193,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// btnDetail
 			// 
-			this.btnDetail.Anchor = (AnchorStyles)((AnchorStyles.Top) | (AnchorStyles.Right));
+			this.btnDetail.Anchor = (AnchorStyles.Top) | (AnchorStyles.Right);
 			this.btnDetail.BackColor = System.Drawing.SystemColors.Control;
 			this.btnDetail.Cursor = System.Windows.Forms.Cursors.Default;
 			this.btnDetail.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
@@ -230,7 +230,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// Frame3
 			// 
-			this.Frame3.Anchor = (AnchorStyles)((AnchorStyles.Bottom) | (AnchorStyles.Right));
+			this.Frame3.Anchor = (AnchorStyles.Bottom) | (AnchorStyles.Right);
 			this.Frame3.BackColor = System.Drawing.SystemColors.Control;
 			this.Frame3.Controls.Add(this.btnClose);
 			this.Frame3.Controls.Add(this.btnOK);
@@ -254,7 +254,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.Frame3.TabIndex = 1;
 			this.Frame3.Text = "Frame3";
 			stringFormat1.Alignment = StringAlignment.Near;
-			stringFormat1.FormatFlags = ((StringFormatFlags)(((StringFormatFlags.FitBlackBox | StringFormatFlags.LineLimit) | StringFormatFlags.NoClip)));
+			stringFormat1.FormatFlags = ((StringFormatFlags.FitBlackBox | StringFormatFlags.LineLimit) | StringFormatFlags.NoClip);
 			stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			stringFormat1.LineAlignment = StringAlignment.Near;
 			stringFormat1.Trimming = StringTrimming.None;
@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// txtJobNum
 			// 
 			this.txtJobNum.AcceptsReturn = true;
-			this.txtJobNum.Anchor = (AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+			this.txtJobNum.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
 			this.txtJobNum.BackColor = System.Drawing.SystemColors.Window;
 			this.txtJobNum.Cursor = System.Windows.Forms.Cursors.IBeam;
 			this.txtJobNum.DataChanged = false;
@@ -313,7 +313,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.Controls.Add(this.txtJobNum);
 			this.Controls.Add(this.btnDetail);
 			this.Controls.Add(this.btnLookup);
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.MaximizeBox = false;

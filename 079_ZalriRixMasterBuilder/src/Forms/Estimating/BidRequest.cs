@@ -477,7 +477,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             this.Controls.Add(this._Label1_1);
             this.Controls.Add(this._Label1_0);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(3, 22);
@@ -711,7 +711,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 			int Index =Array.IndexOf(Text1, eventSender);
-			int KeyAscii =(int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			// 27 is Escape, which acts as Cancel. The key is then zeroed so it is marked handled
 			// and not typed into the box.
@@ -772,7 +772,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Text2_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii =(int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			if (KeyAscii == 27) {
 				KeyAscii = 0;

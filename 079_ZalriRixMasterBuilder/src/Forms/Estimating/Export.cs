@@ -185,9 +185,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.cmd_Cancel = new System.Windows.Forms.Button();
 			this.cmd_Export = new System.Windows.Forms.Button();
 			this.mbListView1 = new ZalriRix.MasterBuilder.CodePort.Controls.MbListView(this.components);
-			this.columnHeader1 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-			this.columnHeader2 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-			this.columnHeader3 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.pnlButtons = new System.Windows.Forms.Panel();
 			this.btnUncheck = new System.Windows.Forms.Button();
 			this.vbxCheckSort = new ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox();
@@ -221,7 +221,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// chkNotes
 			// 
-			this.chkNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.chkNotes.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.chkNotes.AutoSize = true;
             this.chkNotes.BackColor = System.Drawing.SystemColors.Control;
 			this.chkNotes.Checked = true;
@@ -244,8 +244,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// pnlEmployee
 			// 
-			this.pnlEmployee.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlEmployee.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.pnlEmployee.BackColor = System.Drawing.SystemColors.Control;
 			this.pnlEmployee.Controls.Add(this.Btn_Wnd);
 			this.pnlEmployee.Controls.Add(this.Text1);
@@ -332,9 +332,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// mbListView1
 			// 
-			this.mbListView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.mbListView1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.mbListView1.CheckBoxes = true;
 			this.mbListView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
 			this.columnHeader1, this.columnHeader2, this.columnHeader3});
@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// pnlButtons
 			// 
-			this.pnlButtons.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlButtons.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlButtons.Controls.Add(this.cmd_Export);
 			this.pnlButtons.Controls.Add(this.cmd_Cancel);
 			this.pnlButtons.Location = new System.Drawing.Point(329, 534);
@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// 
 			// vbxCheckSort
 			// 
-			this.vbxCheckSort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.vbxCheckSort.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.vbxCheckSort.AutoSize = true;
 			this.vbxCheckSort.Tag = "";
             this.vbxCheckSort.BackColor = System.Drawing.SystemColors.Control;
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.Controls.Add(this.chkNotes);
 			this.Controls.Add(this.pnlEmployee);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.KeyPreview = false;
 			this.Location = new System.Drawing.Point(11, 30);

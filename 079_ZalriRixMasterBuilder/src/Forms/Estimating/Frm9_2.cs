@@ -568,11 +568,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				GlobalConstants.DlgOpt = 2;
 				GlobalConstants.WndTbl = "tkfprt";
-				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk((System.Windows.Forms.Control)Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
+				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
 			}
 			else
 			{
-				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk((System.Windows.Forms.Control)Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
+				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
 			}
 		}
 		private void Check1_Click(System.Object eventSender, System.EventArgs eventArgs)
@@ -670,7 +670,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		}
 		private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			// Frm_Cmb_Prs sets the key to 0 to cancel it.
 			if (KeyAscii == 0)

@@ -297,7 +297,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             int RowUpper = 0;
             int row = 0;
 
-            int keyAscii = (int)eventArgs.KeyChar;
+            int keyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref keyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
 
             if (eventArgs.KeyChar == ' ')

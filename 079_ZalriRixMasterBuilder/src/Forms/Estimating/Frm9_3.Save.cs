@@ -39,7 +39,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				return;
 			}
 			decimal tempRefParam = MBString.Str_Num_Val(Text1[0].Text);
-			if (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt((System.Windows.Forms.Form) this, tempRefParam) == 0)
+			if (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this, tempRefParam) == 0)
 			{
 				return;
 			}
@@ -413,7 +413,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) (eventArgs.KeyChar);
+			int KeyAscii = eventArgs.KeyChar;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			// A KeyAscii of 0 from the helper means the key was rejected, so the keystroke is
 			// marked handled.
@@ -438,7 +438,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 				if (System.Windows.Forms.Form.ActiveForm != null)
 				{
-					if (((Form) Text1[Array.IndexOf(Text1, eventSender)].FindForm()).Text == ((Form) System.Windows.Forms.Form.ActiveForm).Text)
+					if (Text1[Array.IndexOf(Text1, eventSender)].FindForm().Text == ActiveForm.Text)
 					{
 						// Only the assembly number field loads a record on leave. This happens
 						// only when the number is positive, the box is enabled and this form is
@@ -500,7 +500,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int) (eventArgs.KeyChar);
+                int KeyAscii = eventArgs.KeyChar;
                 ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
                 // A KeyAscii of 0 means the part-entry helper rejected the key.
                 if (KeyAscii == 0)
@@ -578,7 +578,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			// there is dropped by setting it to '\0'.
 			if (Ok_To_Edit_Cell() || eventArgs.KeyChar == 13)
 			{
-				int KeyAscii = (int) (eventArgs.KeyChar);
+				int KeyAscii = eventArgs.KeyChar;
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prs(ref KeyAscii, Grid2, Text4, ref Changes, Btn_Gtx[2]);
 			}
 			else
@@ -647,7 +647,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			if (System.Windows.Forms.Form.ActiveForm != null)
 			{
-				if (this.Text == ((Form) System.Windows.Forms.Form.ActiveForm).Text)
+				if (this.Text == ActiveForm.Text)
 				{
 					// The labor-part import is allowed only during these leave-cell calls. It is
 					// suppressed again once they return.
@@ -685,7 +685,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int) (eventArgs.KeyChar);
+                int KeyAscii = eventArgs.KeyChar;
                 ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(connection, Grid2, Text4, ref Changes, ref KeyAscii);
                 if (KeyAscii == 0)
                 {
@@ -764,7 +764,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			if (System.Windows.Forms.Form.ActiveForm != null)
 			{
-				if (this.Text == ((Form) System.Windows.Forms.Form.ActiveForm).Text)
+				if (this.Text == ActiveForm.Text)
 				{
 					Grid2_LeaveCell(Grid2, eventArgs);
 				}

@@ -254,7 +254,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//mnu_Save
 			//
 			this.mnu_Save.Name = "mnu_Save";
-			this.mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
+			this.mnu_Save.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
 			this.mnu_Save.Size = new System.Drawing.Size(285, 22);
 			this.mnu_Save.Text = "&Save";
 			this.mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -267,7 +267,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//mnu_Print
 			//
 			this.mnu_Print.Name = "mnu_Print";
-			this.mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
+			this.mnu_Print.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P;
 			this.mnu_Print.Size = new System.Drawing.Size(285, 22);
 			this.mnu_Print.Text = "&Print";
 			this.mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -512,8 +512,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//
 			//fram_Text
 			//
-			this.fram_Text.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.fram_Text.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.fram_Text.BackColor = System.Drawing.SystemColors.Window;
 			this.fram_Text.Controls.Add(this.txtName);
 			this.fram_Text.Controls.Add(this.txtNumber);
@@ -537,7 +537,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.fram_Text.Size = new System.Drawing.Size(217, 26);
 			this.fram_Text.TabIndex = 9;
 			StringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-			StringFormat1.FormatFlags = (System.Drawing.StringFormatFlags)(System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip);
+			StringFormat1.FormatFlags = System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip;
 			StringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			StringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
 			StringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -547,8 +547,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//txtName
 			//
 			this.txtName.AcceptsReturn = true;
-			this.txtName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.txtName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.txtName.BackColor = System.Drawing.SystemColors.Window;
 			this.txtName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.txtName.Cursor = System.Windows.Forms.Cursors.IBeam;
@@ -606,9 +606,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//
 			//SSTab1
 			//
-			this.SSTab1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-			| System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.SSTab1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.SSTab1.Controls.Add(this.tabPage0);
 			this.SSTab1.Controls.Add(this.tabPage1);
 			this.SSTab1.ItemSize = new System.Drawing.Size(144, 22);
@@ -637,8 +637,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//
 			//pnlTree
 			//
-			this.pnlTree.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlTree.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlTree.BackColor = System.Drawing.SystemColors.Window;
 			this.pnlTree.Controls.Add(this.fram_Text);
 			this.pnlTree.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -668,7 +668,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			//ImageList1
 			//
 			this.ImageList1.Images.AddStrip((System.Drawing.Image)resources.GetObject("ImageList1.ImageStream"));
-			this.ImageList1.TransparentColor = System.Drawing.Color.FromArgb((byte)192, (byte)192, (byte)192);
+			this.ImageList1.TransparentColor = System.Drawing.Color.FromArgb(192, 192, 192);
 			this.ImageList1.Images.SetKeyName(0, "plus");
 			this.ImageList1.Images.SetKeyName(1, "minus");
 			//
@@ -694,7 +694,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(284, 27);
@@ -713,7 +713,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
 			this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = System.Drawing.Color.Black;
 			this.HelpContextID = 2029;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -825,7 +825,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				formBasicCaption = Text;
 				ConfigureToolBar();
 				int tmpVar = 0;
-				FormManager.Frm_Frm_Lod(ref tmpVar, "prtcls", (Form)this);
+				FormManager.Frm_Frm_Lod(ref tmpVar, "prtcls", this);
 				FrmSave = GlobalConstants.PmSave;
 				var itemArray = new ToolStripItem[Mnu_PopMenu.DropDownItems.Count];
 				Mnu_PopMenu.DropDownItems.CopyTo(itemArray, 0);
@@ -929,7 +929,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Frm9_4_FormClosing(Object eventSender, FormClosingEventArgs eventArgs)
 		{
-			var cancelEventState = ((FormClosingEventArgs)eventArgs).CloseReason;
+			var cancelEventState = eventArgs.CloseReason;
 			if (cancelEventState == CloseReason.WindowsShutDown || cancelEventState == CloseReason.UserClosing || cancelEventState == CloseReason.TaskManagerClosing)
 			{
 				switch (FormManager.Frm_Ext_Msg(changes))
@@ -1537,7 +1537,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 					return;
 				}
 				if (WorkingClasses[selectedRow].HasChild && MBMessageBox.mbMsgBox("Warning: Deleting this class will also delete all of its subclasses."
-					+ "\n\nDo you want to continue?", (int)(MBMessageBoxStyles.YesNo | MBMessageBoxStyles.DefaultButton2)) == (int)MBMessageBoxReturnCodes.No)
+					+ "\n\nDo you want to continue?", MBMessageBoxStyles.YesNo | MBMessageBoxStyles.DefaultButton2) == MBMessageBoxReturnCodes.No)
 				{
 					return;
 				}
@@ -1736,10 +1736,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			if (MBMessageBox.mbMsgBox("Reminder: Importing Trade Service part" +
 				" classes will overwrite any existing part class list.\n\nDo you want to continue?",
-				(int)(MBMessageBoxStyles.YesNo | MBMessageBoxStyles.Question), "") == (int)MBMessageBoxReturnCodes.Yes)
+                MBMessageBoxStyles.YesNo | MBMessageBoxStyles.Question, "") == MBMessageBoxReturnCodes.Yes)
 			{
 				if (MBMessageBox.mbMsgBox("Do you want to create Trade Service classes" +
-					" for assemblies also?", (int)MBMessageBoxStyles.YesNo) == (int)MBMessageBoxReturnCodes.Yes)
+					" for assemblies also?", MBMessageBoxStyles.YesNo) == MBMessageBoxReturnCodes.Yes)
 				{
 					FileIO.Fil_Import_TraSer("E", true);
 				}
@@ -1758,10 +1758,10 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			if (MBMessageBox.mbMsgBox("Reminder: Importing Trade Service part" +
 				" classes will overwrite any existing part class list.\n\nDo you want to continue?",
-				(int)(MBMessageBoxStyles.YesNo | MBMessageBoxStyles.Question), "") == (int)MBMessageBoxReturnCodes.Yes)
+                MBMessageBoxStyles.YesNo | MBMessageBoxStyles.Question, "") == MBMessageBoxReturnCodes.Yes)
 			{
 				if (MBMessageBox.mbMsgBox("Do you want to create Trade Service classes" +
-					" for assemblies also?", (int)MBMessageBoxStyles.YesNo) == (int)MBMessageBoxReturnCodes.Yes)
+					" for assemblies also?", MBMessageBoxStyles.YesNo) == MBMessageBoxReturnCodes.Yes)
 				{
 					FileIO.Fil_Import_TraSer("P", true);
 				}
@@ -2191,7 +2191,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				SetNewParentClass(indexMain);
 				if(WorkingClasses[selectedRow].HasChild)
 				{
-					if (MBMessageBox.mbMsgBox("This object has children.\n\nDo you want to maintain the relationships?", (int)MBMessageBoxStyles.YesNo) == (int)MBMessageBoxReturnCodes.Yes)
+					if (MBMessageBox.mbMsgBox("This object has children.\n\nDo you want to maintain the relationships?", MBMessageBoxStyles.YesNo) == MBMessageBoxReturnCodes.Yes)
 					{
 						SetChildrenLevel(WorkingClasses[selectedRow].Number, 1);
 					}

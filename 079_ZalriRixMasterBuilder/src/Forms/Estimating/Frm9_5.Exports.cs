@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			GlobalConstants.DlgTtl = "Inventory";
 			GlobalConstants.DlgEdt = 0;
 			GlobalConstants.DlgSav = 0;
-			FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+			FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 		}
 
 		/// <summary>

@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Text1_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			if (KeyAscii == 0)
 			{
@@ -91,7 +91,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Text3_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text3[Array.IndexOf(Text3, eventSender)]);
 			if (KeyAscii == 0)
 			{
@@ -153,7 +153,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Text7_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text7[Array.IndexOf(Text7, eventSender)]);
 			if (KeyAscii == 0)
 			{
@@ -221,7 +221,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Combo1_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -330,7 +330,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			GlobalConstants.DlgTtl = isItem ? "Bid Items" : "Job Phases";
 			GlobalConstants.DlgEdt = 0;
 			GlobalConstants.DlgRtn = string.Empty;
-			FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+			FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 			string picked = GlobalConstants.DlgRtn;
 			GlobalConstants.DlgRtn = string.Empty;
 			if (MBString.Str_Num_Val(picked) > 0)
@@ -382,7 +382,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void chk_Include_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{

@@ -83,7 +83,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void Grid1_KeyPressEvent(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int keyAscii = (int)eventArgs.KeyChar;
+			int keyAscii = eventArgs.KeyChar;
 			GridManager.Grd_Prs(ref keyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
 		}
 
@@ -121,7 +121,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				int KeyAscii = (int)eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 				GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{
@@ -209,7 +209,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				eventArgs.Handled = true;
 				return;
 			}
-			int keyAscii = (int)eventArgs.KeyChar;
+			int keyAscii = eventArgs.KeyChar;
 			GridManager.Grd_Prs(ref keyAscii, Grid6, Text6, ref Changes, Btn_Gtx[2]);
 			if (eventArgs.KeyChar == ' ' && Grid6.Col == ArwCol)
 			{
@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				int KeyAscii = (int)eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 				GridManager.Grd_Prt(connection, Grid6, Text6, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{

@@ -209,7 +209,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             // When the bid is unlocked, the final bid, margin and profit follow the calculated
             // values. When locked, the amount the user entered in Text7[11] is kept and only
             // margin and profit are derived from it.
-            if ((int)chkLockBid.CheckState == 0)
+            if (chkLockBid.CheckState == 0)
             {
                 Text7[11].Text = lblClcBid.Text;
                 lblFinalMrg.Text = lblClcMrg.Text;

@@ -115,7 +115,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_New
             //
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(195, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -123,7 +123,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_Save
             //
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(195, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -156,7 +156,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_Print
             //
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(195, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -230,7 +230,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_Undo
             //
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -312,7 +312,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_GoToPart
             //
             this.Mnu_GoToPart.Name = "Mnu_GoToPart";
-            this.Mnu_GoToPart.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+            this.Mnu_GoToPart.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1);
             this.Mnu_GoToPart.Size = new System.Drawing.Size(245, 22);
             this.Mnu_GoToPart.Tag = "NOTSECURE";
             this.Mnu_GoToPart.Text = "Go to &Part";
@@ -321,7 +321,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_GoToAssembly
             //
             this.Mnu_GoToAssembly.Name = "Mnu_GoToAssembly";
-            this.Mnu_GoToAssembly.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2)));
+            this.Mnu_GoToAssembly.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2);
             this.Mnu_GoToAssembly.Size = new System.Drawing.Size(245, 22);
             this.Mnu_GoToAssembly.Tag = "NOTSECURE";
             this.Mnu_GoToAssembly.Text = "Go to &Assembly";
@@ -330,7 +330,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_RowTags
             //
             this.Mnu_RowTags.Name = "Mnu_RowTags";
-            this.Mnu_RowTags.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F3)));
+            this.Mnu_RowTags.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F3);
             this.Mnu_RowTags.Size = new System.Drawing.Size(245, 22);
             this.Mnu_RowTags.Tag = "";
             this.Mnu_RowTags.Text = "&Row Tags";
@@ -339,7 +339,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //Mnu_Inventory
             //
             this.Mnu_Inventory.Name = "Mnu_Inventory";
-            this.Mnu_Inventory.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F4)));
+            this.Mnu_Inventory.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F4);
             this.Mnu_Inventory.Size = new System.Drawing.Size(245, 22);
             this.Mnu_Inventory.Tag = "";
             this.Mnu_Inventory.Text = "&Inventory";
@@ -1293,7 +1293,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             this.pic_Temp.TabIndex = 111;
             this.pic_Temp.TabStop = true;
             StringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-            StringFormat2.FormatFlags = (System.Drawing.StringFormatFlags)(System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip);
+            StringFormat2.FormatFlags = System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip;
             StringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             StringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
             StringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -1305,7 +1305,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             this.Label4.BackColor = System.Drawing.Color.LemonChiffon;
             this.Label4.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.Label4.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Label4.Font = new System.Drawing.Font("Segoe UI", 9.75F, (System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Label4.Font = new System.Drawing.Font("Segoe UI", 9.75F, (System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, 0);
             this.Label4.ForeColor = System.Drawing.Color.Black;
             this.Label4.Location = new System.Drawing.Point(4, 5);
             this.Label4.Name = "Label4";
@@ -1346,7 +1346,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             this.pic_Remind.TabIndex = 119;
             this.pic_Remind.TabStop = true;
             StringFormat3.Alignment = System.Drawing.StringAlignment.Near;
-            StringFormat3.FormatFlags = (System.Drawing.StringFormatFlags)(System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip);
+            StringFormat3.FormatFlags = System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit | System.Drawing.StringFormatFlags.NoClip;
             StringFormat3.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             StringFormat3.LineAlignment = System.Drawing.StringAlignment.Near;
             StringFormat3.Trimming = System.Drawing.StringTrimming.None;
@@ -1357,7 +1357,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //
             this.Label8.BackColor = System.Drawing.SystemColors.ControlDark;
             this.Label8.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Label8.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Label8.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Label8.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.Label8.Location = new System.Drawing.Point(0, 0);
             this.Label8.Name = "Label8";
@@ -1479,7 +1479,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //takeoffSearcher1
             //
             this.takeoffSearcher1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.takeoffSearcher1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.takeoffSearcher1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.takeoffSearcher1.Location = new System.Drawing.Point(312, 29);
             this.takeoffSearcher1.Name = "takeoffSearcher1";
             this.takeoffSearcher1.Size = new System.Drawing.Size(344, 252);
@@ -1522,7 +1522,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             //
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Margin = new System.Windows.Forms.Padding(4);
             this.mbToolBar1.Name = "mbToolBar1";

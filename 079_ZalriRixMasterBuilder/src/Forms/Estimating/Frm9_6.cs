@@ -1970,9 +1970,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                                 rdr = new ZalriRix.MasterBuilder.IO.GenBinReader(txt_Sourcefile.Text);
                                 rdr.Seek(8);
                                 long tmpLng = rdr.Length;
-                                byte tmpBlt = (byte)rdr.ReadByte();
+                                byte tmpBlt = rdr.ReadByte();
                                 intUpr = tmpBlt;
-                                tmpBlt = (byte)rdr.ReadByte();
+                                tmpBlt = rdr.ReadByte();
                                 intUpr += tmpBlt * 256;
 
                                 // This rebuilds the field widths when a template names a dBase
@@ -1982,7 +1982,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                                 {
                                     rdr.Seek(intRow);
                                     rdr.Seek(intRow + 17);
-                                    tmpBlt = (byte)rdr.ReadByte();
+                                    tmpBlt = rdr.ReadByte();
                                     int tmpInt = Convert.ToInt32(tmpBlt);
                                     mlngFieldWidth[intCt1] = tmpInt;
                                     intCt1++;
@@ -2694,8 +2694,8 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 if (calviTroType == enumFileType.eDataSelect)
                 {
                     blnFlag = true;
-                    if ((((chk_Cost.CheckState == CheckState.Checked) && ((int)mintCostColumn == 0))
-                                || ((chk_Billing.CheckState == CheckState.Checked) && ((int)mintPriceLevel == 0))))
+                    if ((((chk_Cost.CheckState == CheckState.Checked) && (mintCostColumn == 0))
+                                || ((chk_Billing.CheckState == CheckState.Checked) && (mintPriceLevel == 0))))
                     {
 
                         blnFlag = false;
@@ -2768,7 +2768,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
     private void Grid1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
     {
-        Keys KeyCode = (Keys)eventArgs.KeyCode;
+        Keys KeyCode = eventArgs.KeyCode;
         if (KeyCode == Keys.Escape)
         {
             Mnu_Exit_Click(Mnu_Exit, eventArgs);
@@ -3094,9 +3094,9 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             rdr = new ZalriRix.MasterBuilder.IO.GenBinReader(txt_Sourcefile.Text);
             rdr.Seek(8);
             long tmpLng = rdr.Length;
-            byte tmpBlt = (byte)rdr.ReadByte();
+            byte tmpBlt = rdr.ReadByte();
             lngGenHdr = tmpBlt;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             lngGenHdr += tmpBlt * 256;
             intCt1 = 31;
 
@@ -3108,11 +3108,11 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             {
                 rdr.Seek(intCt1);
 
-                tmpBlt = (byte)rdr.ReadByte();
+                tmpBlt = rdr.ReadByte();
                 sb = new System.Text.StringBuilder("");
                 for (intUpr = 1; intUpr <= 10; intUpr++)
                 {
-                    tmpBlt = (byte)rdr.ReadByte();
+                    tmpBlt = rdr.ReadByte();
                     sb.Append(Convert.ToChar(tmpBlt));
                 }
                 sb = new System.Text.StringBuilder(sb.ToString().Trim());
@@ -3120,7 +3120,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 Grid1.set_TextMatrix(Grid1.Row, Grid1.Col, sb.ToString().Trim());
 
                 rdr.Seek(intCt1 + 17);
-                tmpBlt = (byte)rdr.ReadByte();
+                tmpBlt = rdr.ReadByte();
                 int tmpInt = Convert.ToInt32(tmpBlt);
                 // mlngFieldWidth is 1-based to match the Grid1 source rows. Entry i holds the byte
                 // width of source field i.
@@ -3438,25 +3438,25 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             rdr.Seek(8);
 
             long tmpLng = rdr.Length;
-            byte tmpBlt = (byte)rdr.ReadByte();
+            byte tmpBlt = rdr.ReadByte();
             lngOfs = tmpBlt;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             lngOfs += tmpBlt * 256;
 
             rdr.Seek(10);
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             lngUpr = tmpBlt;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             lngUpr += tmpBlt * 256;
 
             rdr.Seek(4);
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             curRecAmt = tmpBlt;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             curRecAmt += tmpBlt * 256;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             curRecAmt += tmpBlt * 256 * 256;
-            tmpBlt = (byte)rdr.ReadByte();
+            tmpBlt = rdr.ReadByte();
             curRecAmt += (decimal)tmpBlt * 256 * 256 * 256;
             rdr.Seek(lngOfs - 1);
             dblRecPtr = 0;
@@ -3494,7 +3494,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                         if ((i == 1))
                         {
                             rdr.Seek(intCt1 + 1);
-                            tmpBlt = (byte)rdr.ReadByte();
+                            tmpBlt = rdr.ReadByte();
                             sb.Append(Convert.ToChar(tmpBlt));
 
                             if ((sb.ToString()[0] != ' '))
@@ -3514,7 +3514,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                             for (int j = 0; j <= mlngFieldWidth[i] - 1; j++)
                             {
                                 rdr.Seek(intCt1 + j);
-                                tmpBlt = (byte)rdr.ReadByte();
+                                tmpBlt = rdr.ReadByte();
                                 sb.Append(Convert.ToChar(tmpBlt));
                             }
                             strRecord = strRecord + sb.ToString().Trim() + mstrDelimiter;
@@ -4172,13 +4172,13 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
         if ((calviTroType == enumFileType.eDataSelect))
         {
-            if ((chk_Cost.CheckState == CheckState.Checked) && ((int)mintCostColumn == 0))
+            if ((chk_Cost.CheckState == CheckState.Checked) && (mintCostColumn == 0))
             {
                 ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to start process. You have chosen to assign a default cost but have not selected a source column.");
                 blnValid = false;
             }
 
-            if ((chk_Billing.CheckState == CheckState.Checked) && ((int)mintPriceLevel == 0))
+            if ((chk_Billing.CheckState == CheckState.Checked) && (mintPriceLevel == 0))
             {
                 ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to start process. You have chosen to assign a billing amount but have not selected a source price.");
                 blnValid = false;

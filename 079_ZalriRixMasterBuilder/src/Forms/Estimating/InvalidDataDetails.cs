@@ -41,7 +41,7 @@ public class InvalidDataDetails : VbxForm
   private void InvalidDataDetails_Load(object sender, EventArgs e)
   {
     this.ConfigureToolBar();
-    FormManager.Frm_Frm_Lod_Lite((Form) this, true, false);
+    FormManager.Frm_Frm_Lod_Lite(this, true, false);
     // The grid is filled only after the form is loaded and the toolbar set up, so the data lands
     // on a grid that is already laid out.
     GridManager.Grd_Put(this.grid1, 1, 0, 0, 0, this.gridData);
@@ -73,7 +73,7 @@ public class InvalidDataDetails : VbxForm
     GlobalConstants.RptMn1 = 0;
     GlobalConstants.RptMn2 = 1;
     GlobalConstants.RptMn3 = 0;
-    FormManager.Frm_Shw_Frm((VbxForm) ReportPrinting.DefInstance, 1);
+    FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, 1);
     GlobalConstants.DlgTtl = string.Empty;
   }
 
@@ -91,7 +91,7 @@ public class InvalidDataDetails : VbxForm
     this.SuspendLayout();
     this.mbToolBar1.BackColor = SystemColors.MenuBar;
     this.mbToolBar1.Dock = DockStyle.Top;
-    this.mbToolBar1.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+    this.mbToolBar1.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
     this.mbToolBar1.Location = new Point(0, 0);
     this.mbToolBar1.Margin = new Padding(4);
     this.mbToolBar1.Name = "mbToolBar1";
@@ -119,8 +119,8 @@ public class InvalidDataDetails : VbxForm
     this.grid1.CellFontUnderline = false;
     this.grid1.CellFontWidth = 9f;
     this.grid1.CellForeColor = SystemColors.ControlText;
-    this.grid1.CellHeaderPicture = (Image) null;
-    this.grid1.CellPicture = (Image) null;
+    this.grid1.CellHeaderPicture = null;
+    this.grid1.CellPicture = null;
     this.grid1.CellPictureAlignment = 0;
     this.grid1.Clip = "";
     this.grid1.Col = -1;
@@ -160,7 +160,7 @@ public class InvalidDataDetails : VbxForm
     this.grid1.Location = new Point(0, 31 /*0x1F*/);
     this.grid1.Lookup = false;
     this.grid1.MaxRows = 0;
-    this.grid1.MouseIcon = (Image) null;
+    this.grid1.MouseIcon = null;
     this.grid1.Name = "grid1";
     this.grid1.NoEditFlag = true;
     this.grid1.Outlook = false;
@@ -184,7 +184,7 @@ public class InvalidDataDetails : VbxForm
     this.grid1.SuppressLeaveCell = false;
     this.grid1.SupressDefault = false;
     this.grid1.TabIndex = 0;
-    this.grid1.Tag = (object) "";
+    this.grid1.Tag = "";
     this.grid1.TextDefault = "";
     this.grid1.TextDisplay = true;
     this.grid1.TextOffset = 0;
@@ -193,9 +193,9 @@ public class InvalidDataDetails : VbxForm
     this.grid1.WordWrap = false;
     this.AutoScaleMode = AutoScaleMode.None;
     this.ClientSize = new Size(540, 321);
-    this.Controls.Add((Control) this.grid1);
-    this.Controls.Add((Control) this.mbToolBar1);
-    this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+    this.Controls.Add(grid1);
+    this.Controls.Add(mbToolBar1);
+    this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
     this.Icon = Properties.Resources.ProductIcon;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

@@ -55,7 +55,7 @@ public class InvalidDataReview : VbxForm
 
   private void InvalidDataReview_Load(object sender, EventArgs e)
   {
-    FormManager.Frm_Frm_Lod_Lite((Form) this, true, false);
+    FormManager.Frm_Frm_Lod_Lite(this, true, false);
     this.btnOK.Left = this.btnCancel.Left - this.btnOK.Width - (int) (4.0 * GlobalConstants.dpiFactor);
     foreach (KeyValuePair<Tuple<Decimal, Decimal, Decimal>, List<InvalidData>> keyValuePair in this.badData)
     {
@@ -80,7 +80,7 @@ public class InvalidDataReview : VbxForm
           TemplateDataRow templateDataRow = new TemplateDataRow(badData);
           templateDataRow.Dock = DockStyle.Top;
           templateDataRow.OnCreateNewRecord += new TemplateDataRow.CreateNewRecordEventHandler(this.OnCreateNewRecord);
-          this.pnlRows.Controls.Add((Control) templateDataRow);
+          this.pnlRows.Controls.Add(templateDataRow);
         }
       }
     }
@@ -92,7 +92,7 @@ public class InvalidDataReview : VbxForm
           control1.TabIndex += control1.Top;
       }
     }
-    FormManager.Frm_Set_MinimumFormSize((Form) this);
+    FormManager.Frm_Set_MinimumFormSize(this);
   }
 
   private void OnCreateNewRecord(TemplateDataRow datarow)
@@ -252,7 +252,7 @@ public class InvalidDataReview : VbxForm
 
   private void InitializeComponent()
   {
-    this.components = (IContainer) new System.ComponentModel.Container();
+    this.components = new System.ComponentModel.Container();
     this.lblMessage = new Label();
     this.Label3 = new Label();
     this.pnlButtons = new Panel();
@@ -266,7 +266,7 @@ public class InvalidDataReview : VbxForm
     this.lblMessage.BorderStyle = BorderStyle.FixedSingle;
     this.lblMessage.Cursor = Cursors.Default;
     this.lblMessage.Dock = DockStyle.Top;
-    this.lblMessage.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+    this.lblMessage.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
     this.lblMessage.ForeColor = Color.Black;
     this.lblMessage.Location = new Point(0, 0);
     this.lblMessage.Name = "lblMessage";
@@ -278,7 +278,7 @@ public class InvalidDataReview : VbxForm
     this.Label3.AutoSize = true;
     this.Label3.BackColor = Color.LemonChiffon;
     this.Label3.Cursor = Cursors.Default;
-    this.Label3.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+    this.Label3.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
     this.Label3.ForeColor = Color.Black;
     this.Label3.Location = new Point(20, 30);
     this.Label3.Name = "Label3";
@@ -286,9 +286,9 @@ public class InvalidDataReview : VbxForm
     this.Label3.Size = new Size(551, 17);
     this.Label3.TabIndex = 13;
     this.Label3.Text = "The invalid data needs to be replaced or removed before the template can be assigned to a job.";
-    this.pnlButtons.Controls.Add((Control) this.btnDetails);
-    this.pnlButtons.Controls.Add((Control) this.btnCancel);
-    this.pnlButtons.Controls.Add((Control) this.btnOK);
+    this.pnlButtons.Controls.Add(btnDetails);
+    this.pnlButtons.Controls.Add(btnCancel);
+    this.pnlButtons.Controls.Add(btnOK);
     this.pnlButtons.Dock = DockStyle.Bottom;
     this.pnlButtons.Location = new Point(0, 312);
     this.pnlButtons.Name = "pnlButtons";
@@ -327,11 +327,11 @@ public class InvalidDataReview : VbxForm
     this.pnlRows.TabIndex = 0;
     this.AutoScaleMode = AutoScaleMode.None;
     this.ClientSize = new Size(658, 372);
-    this.Controls.Add((Control) this.pnlRows);
-    this.Controls.Add((Control) this.pnlButtons);
-    this.Controls.Add((Control) this.Label3);
-    this.Controls.Add((Control) this.lblMessage);
-    this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+    this.Controls.Add(pnlRows);
+    this.Controls.Add(pnlButtons);
+    this.Controls.Add(Label3);
+    this.Controls.Add(lblMessage);
+    this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
     this.Icon = Properties.Resources.ProductIcon;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

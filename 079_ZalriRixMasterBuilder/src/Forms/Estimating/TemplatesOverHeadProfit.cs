@@ -74,7 +74,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 
 		private void onText_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			int KeyAscii = (int)e.KeyChar;
+			int KeyAscii = e.KeyChar;
 			FormManager.Frm_Txt_Lng(ref this.changes, ref KeyAscii, (VbxTextBox)sender);
 			// A KeyAscii of 0 back from the helper means the keystroke is swallowed.
 			e.Handled = KeyAscii == 0;

@@ -556,7 +556,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this._Label1_5.Text = "Takeoff Details:";
 			this._Label1_7.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_7.Cursor = System.Windows.Forms.Cursors.Default;
-			this._Label1_7.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._Label1_7.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			this._Label1_7.ForeColor = System.Drawing.SystemColors.WindowText;
 			this._Label1_7.Location = new System.Drawing.Point(114, 23);
 			this._Label1_7.Name = "_Label1_7";
@@ -567,7 +567,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this._Label1_7.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			this._Label1_8.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_8.Cursor = System.Windows.Forms.Cursors.Default;
-			this._Label1_8.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._Label1_8.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			this._Label1_8.ForeColor = System.Drawing.SystemColors.WindowText;
 			this._Label1_8.Location = new System.Drawing.Point(223, 23);
 			this._Label1_8.Name = "_Label1_8";
@@ -578,7 +578,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this._Label1_8.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			this._Label1_9.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_9.Cursor = System.Windows.Forms.Cursors.Default;
-			this._Label1_9.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._Label1_9.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			this._Label1_9.ForeColor = System.Drawing.SystemColors.WindowText;
 			this._Label1_9.Location = new System.Drawing.Point(332, 23);
 			this._Label1_9.Name = "_Label1_9";
@@ -589,7 +589,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this._Label1_9.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			this._Label1_10.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_10.Cursor = System.Windows.Forms.Cursors.Default;
-			this._Label1_10.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._Label1_10.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			this._Label1_10.ForeColor = System.Drawing.SystemColors.WindowText;
 			this._Label1_10.Location = new System.Drawing.Point(550, 23);
 			this._Label1_10.Name = "_Label1_10";
@@ -600,7 +600,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			this._Label1_10.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			this._Label1_12.BackColor = System.Drawing.SystemColors.Control;
 			this._Label1_12.Cursor = System.Windows.Forms.Cursors.Default;
-			this._Label1_12.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._Label1_12.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
 			this._Label1_12.ForeColor = System.Drawing.SystemColors.WindowText;
 			this._Label1_12.Location = new System.Drawing.Point(441, 23);
 			this._Label1_12.Name = "_Label1_12";

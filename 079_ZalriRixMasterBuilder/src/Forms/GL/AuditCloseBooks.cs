@@ -632,7 +632,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 									string fiscalYearEnd = LedgerProps.FiscalYearEnd;
 									if (yr != PeriodHelper.GetCurrentFiscalYear(t))
 									{
-										fiscalYearEnd = MBDate.FormatDate(PeriodHelper.GetFiscalYearEndDateForYear(t, (int)yr));
+										fiscalYearEnd = MBDate.FormatDate(PeriodHelper.GetFiscalYearEndDateForYear(t, yr));
 										string vfiscyr = MiddleMan.GetField(t, "lgrset", "lowlgr", "", "");
 										string vfscyrd = "fscyrd\t";
 										string vdte = fiscalYearEnd + "\t";
@@ -642,7 +642,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 									t.Commit();
 
 									LedgerProps.FiscalYearEnd = fiscalYearEnd;
-									LedgerProps.DefaultPeriod = (int)prd;
+									LedgerProps.DefaultPeriod = prd;
 								}
 							}
 							catch (SQLException ex)
@@ -1368,7 +1368,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.Label4.BackColor = System.Drawing.Color.LemonChiffon;
 			this.Label4.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.Label4.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Label4.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Label4.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Label4.ForeColor = System.Drawing.Color.Black;
 			this.Label4.Location = new System.Drawing.Point(30, 47);
 			this.Label4.Name = "Label4";
@@ -1394,7 +1394,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.Controls.Add(this.MainMenu1);
 			this.Controls.Add(this.Label4);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(151, 155);

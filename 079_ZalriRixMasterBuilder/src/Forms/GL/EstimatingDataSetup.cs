@@ -369,7 +369,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.Controls.Add(this.pnlEstimatingDataType);
 			this.Controls.Add(this.pnlDataSelection);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte )0));
+			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 22);

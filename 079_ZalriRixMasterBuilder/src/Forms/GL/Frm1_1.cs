@@ -1814,7 +1814,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(141, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -1822,7 +1822,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -1835,7 +1835,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -1902,7 +1902,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Period
             // 
             this.Mnu_Period.Name = "Mnu_Period";
-            this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+            this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
             this.Mnu_Period.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Period.Text = "P&eriod";
             this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -1910,7 +1910,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -1961,7 +1961,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_JobCost
             // 
             this.Mnu_JobCost.Name = "Mnu_JobCost";
-            this.Mnu_JobCost.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J)));
+            this.Mnu_JobCost.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J);
             this.Mnu_JobCost.Size = new System.Drawing.Size(204, 22);
             this.Mnu_JobCost.Text = "&Job Costs";
             this.Mnu_JobCost.Click += new System.EventHandler(this.Mnu_JobCost_Click);
@@ -1969,7 +1969,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Equipment
             // 
             this.Mnu_Equipment.Name = "Mnu_Equipment";
-            this.Mnu_Equipment.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E)));
+            this.Mnu_Equipment.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E);
             this.Mnu_Equipment.Size = new System.Drawing.Size(204, 22);
             this.Mnu_Equipment.Text = "E&quipment Costs";
             this.Mnu_Equipment.Click += new System.EventHandler(this.Mnu_Equipment_Click);
@@ -1988,7 +1988,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Context
             // 
             this.Mnu_Context.Name = "Mnu_Context";
-            this.Mnu_Context.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F1)));
+            this.Mnu_Context.ShortcutKeys = (System.Windows.Forms.Keys.F1);
             this.Mnu_Context.Size = new System.Drawing.Size(195, 22);
             this.Mnu_Context.Text = "&About this Window";
             this.Mnu_Context.Click += new System.EventHandler(this.Mnu_Context_Click);
@@ -2051,13 +2051,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -2430,8 +2430,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Frame_Total.TabIndex = 28;
             this.Frame_Total.Text = "Frame2";
             stringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -2936,7 +2936,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.ImportantNotes.IsImportantNote = true;

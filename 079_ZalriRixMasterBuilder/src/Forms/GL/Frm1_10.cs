@@ -819,7 +819,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Controls.Add(this.Btn_Cmd1);
             this.Controls.Add(this.btnSelectChecks);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.HelpContextID = 4593;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -212,7 +212,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         }
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             int Index = 0;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Index, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
             // A KeyAscii of 0 from the form manager means the keystroke should be dropped.
@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         }
         private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {
@@ -736,7 +736,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 decimal RecordNumber = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[1].Text);
                 if (RecordNumber > 0)
                 {
-                    decimal myRecord = (decimal)ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd(conn, ref fileSize, ref description, ref this.Changes, lineCount, "pospay", RecordNumber, this, previousField, ref currentCursorFocus);
+                    decimal myRecord = ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd(conn, ref fileSize, ref description, ref this.Changes, lineCount, "pospay", RecordNumber, this, previousField, ref currentCursorFocus);
                     Text1[0].Text = RecordNumber.ToString();
                     Text1[0].Enabled = false;
 
@@ -1384,7 +1384,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Option1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
 
             if (KeyAscii == 0)
@@ -2173,7 +2173,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Controls.Add(this.StatusBar1);
             this.Controls.Add(this.MainMenu1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpContextID = 4596;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -249,7 +249,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Combo1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
@@ -747,7 +747,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
 
@@ -1041,7 +1041,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         public void Mnu_Save_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            if (MessageStrings.Sec_Msg(GlobalConstants.CurUsr, (int)FrmSave))
+            if (MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave))
             {
                 return;
             }
@@ -1126,7 +1126,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Text1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             LstFcs = 0;
             FormManager.Frm_Txt_Lng(ref (Changes), ref (KeyAscii), Text1[Array.IndexOf(this.Text1, eventSender)]);
 
@@ -1240,7 +1240,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         {
             using (Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 int iTempKeyAscii = 0;
                 GridManager.Grd_Prt(conn, Grid1, Text2, ref (Changes), ref (KeyAscii));
                 if (iTempKeyAscii == 13)

@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
         private void Btn_Sht_Click(Object eventSender, EventArgs eventArgs)
         {
-            FormManager.Frm_Sht_Clk(Text1[Array.IndexOf((object[]) Btn_Sht, eventSender)], ref Changes);
+            FormManager.Frm_Sht_Clk(Text1[Array.IndexOf(Btn_Sht, eventSender)], ref Changes);
         }
         private void Btn_Sht_MouseEnter(Object eventSender, EventArgs eventArgs)
         {
@@ -179,7 +179,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 // Identify transaction type
                 string strRecNum = string.Empty;
                 int intTransReference = 0;
-                int intButtonIndex = Array.IndexOf((object[]) Btn_View, eventSender);
+                int intButtonIndex = Array.IndexOf(Btn_View, eventSender);
 
                 // Only the button at index 1 looks up a source record. Any other index just
                 // toggles its own Enabled state below.
@@ -316,7 +316,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
        
         private void Btn_Wnd_Click(Object eventSender, EventArgs eventArgs)
         {
-            FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf((object[]) Btn_Wnd, eventSender)],ref Changes);
+            FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)],ref Changes);
         }
         private void Btn_Wnd_MouseEnter(Object eventSender, EventArgs eventArgs)
         {
@@ -572,10 +572,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             
             ConfigureToolBar();
 
-            FormManager.Frm_Frm_Lod(ref Changes, ThsFle, (System.Windows.Forms.Form)this);
-            FrmSave = (int)GlobalConstants.PmSave;
-            FrmVoid = (int)GlobalConstants.PmVoid;
-            FrmPrd = (int)GlobalConstants.PmPrd;
+            FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
+            FrmSave = GlobalConstants.PmSave;
+            FrmVoid = GlobalConstants.PmVoid;
+            FrmPrd = GlobalConstants.PmPrd;
             Text1[9].Text = "3";
             ImportantNotes.SetFonts();
             

@@ -34,7 +34,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						var withBlock = Text1;
 						// Focus goes back to the box that was double-clicked, found by its
 						// position in the Text1 array.
-						FormManager.Frm_Set_Fcs((Control)withBlock[System.Array.IndexOf(withBlock, eventSender)]);
+						FormManager.Frm_Set_Fcs(withBlock[System.Array.IndexOf(withBlock, eventSender)]);
 					}
 				}
 			}
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			headerHistories = RecordHistory.GetFieldChangesForRecord("lgrtrn", tableRecordNumber, out headerDate);
 			gridHistories = RecordHistory.GetFieldChangesForChildRecords("lgtnln", tableRecordNumber, headerDate);
 
-			FormManager.SetHistoryFlagForControls(this as Form, headerHistories, Grid1, gridHistories, null);
+			FormManager.SetHistoryFlagForControls(this, headerHistories, Grid1, gridHistories, null);
 		}
 
 		private void Frm1_3_KeyPress(object sender, KeyPressEventArgs eventArgs)

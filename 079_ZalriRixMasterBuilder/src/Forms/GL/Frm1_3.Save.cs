@@ -162,7 +162,7 @@ partial class Frm1_3: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 
 							if (Dup==0) 
 								{
-								if (ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Vfy_Cst(connection, JccCrd, JccDbt, SrcDbt, (ZalriRix.MasterBuilder.CodePort.Controls.VbxForm) LgrCst, Prd, ref CstMsg, ale)!=0 || ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Vfy_Eqc(connection, EqpCrd, EqpDbt, LgrEqp, ref EqpMsg)!=0)
+								if (ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Vfy_Cst(connection, JccCrd, JccDbt, SrcDbt, LgrCst, Prd, ref CstMsg, ale)!=0 || ZalriRix.MasterBuilder.Posting.LedgerProcessor.Lgr_Vfy_Eqc(connection, EqpCrd, EqpDbt, LgrEqp, ref EqpMsg)!=0)
 										{
 											goto Unload_Save;
 										}
@@ -361,8 +361,8 @@ partial class Frm1_3: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
                                                 alert.JobCostNoBudget = noBudgetProjectWorkOrderList.Count > 0;
                                                 alert.JobCostNoBudgetList = noBudgetProjectWorkOrderList;
                                                 alert.JobCostOverBudgetList = overBudgetProjectWorkOrderList;
-                                                alert.PostingYear = (int)AcrPdf;
-                                                alert.Period = (int)AcrBeg;
+                                                alert.PostingYear = AcrPdf;
+                                                alert.Period = AcrBeg;
                                                 alert.TransactionDate = Text1[2].Text;
                                                 ZalriRix.ReportManager.ProgramAlertManager.SendProgamAlerts(transaction, alert);
                                             }
@@ -645,7 +645,7 @@ partial class Frm1_3: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 			Mnu_New_Click(Mnu_New, new System.EventArgs());
 			if(Txt==0) 
 			{
-				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs((System.Windows.Forms.Control) Text1[1]);
+				ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[1]);
 			}
 			Unload_Save:
 			System.Windows.Forms.Cursor.Current=System.Windows.Forms.Cursors.Default;
@@ -665,7 +665,7 @@ partial class Frm1_3: ZalriRix.MasterBuilder.CodePort.Controls.VbxForm
 		// the flag set here keeps Save1_3 from asking again.
 		if ((Text1[0].Text.Length == 0))
 		{
-            if (ZalriRix.DataAccess.GLSourceSecurity.UserSubjectToGLSourceSecurity && !ZalriRix.DataAccess.GLSourceSecurity.UserGLSourceAccessList.Contains((short)3))
+            if (ZalriRix.DataAccess.GLSourceSecurity.UserSubjectToGLSourceSecurity && !ZalriRix.DataAccess.GLSourceSecurity.UserGLSourceAccessList.Contains(3))
             {
                 ZalriRix.Messaging.MBMessageBox.mbMsgBox("You need GL Transaction Source Security permission to save new records in 1-3 Ledger Transactions in this company.");
                 return;

@@ -109,7 +109,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_Gtx_1.FlatAppearance.MouseDownBackColor = System.Drawing.SystemColors.MenuBar;
             this._Btn_Gtx_1.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
             this._Btn_Gtx_1.FlatStyle = FlatStyle.Flat;
-            this._Btn_Gtx_1.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._Btn_Gtx_1.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._Btn_Gtx_1.ForeColor = System.Drawing.SystemColors.ControlText;
             this._Btn_Gtx_1.Image = ZalriRix.MasterBuilder.Properties.Resources.Lookup;
             this._Btn_Gtx_1.Location = new System.Drawing.Point(422, 369);
@@ -136,7 +136,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this._Btn_Find_0.DrawWidth = 1;
             this._Btn_Find_0.FillColor = System.Drawing.Color.Empty;
             this._Btn_Find_0.FillStyle = 0;
-            this._Btn_Find_0.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._Btn_Find_0.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._Btn_Find_0.Location = new System.Drawing.Point(40, 74);
             this._Btn_Find_0.MouseIcon = null;
             this._Btn_Find_0.Name = "_Btn_Find_0";
@@ -240,7 +240,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(146, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -248,7 +248,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -256,7 +256,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
             this.Mnu_Recall.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -269,7 +269,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Find
             // 
             this.Mnu_Find.Name = "Mnu_Find";
-            this.Mnu_Find.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F)));
+            this.Mnu_Find.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
             this.Mnu_Find.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Find.Text = "&Find";
             this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -289,7 +289,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(146, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -372,7 +372,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Period
             // 
             this.Mnu_Period.Name = "Mnu_Period";
-            this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+            this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
             this.Mnu_Period.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Period.Text = "P&eriod";
             this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -380,7 +380,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -467,7 +467,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_JobCost
             // 
             this.Mnu_JobCost.Name = "Mnu_JobCost";
-            this.Mnu_JobCost.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J)));
+            this.Mnu_JobCost.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J);
             this.Mnu_JobCost.Size = new System.Drawing.Size(204, 22);
             this.Mnu_JobCost.Text = "&Job Costs";
             this.Mnu_JobCost.Click += new System.EventHandler(this.Mnu_JobCost_Click);
@@ -475,7 +475,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // Mnu_Equipment
             // 
             this.Mnu_Equipment.Name = "Mnu_Equipment";
-            this.Mnu_Equipment.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E)));
+            this.Mnu_Equipment.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E);
             this.Mnu_Equipment.Size = new System.Drawing.Size(204, 22);
             this.Mnu_Equipment.Text = "E&quipment Costs";
             this.Mnu_Equipment.Click += new System.EventHandler(this.Mnu_Equipment_Click);
@@ -556,13 +556,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-                        | System.Windows.Forms.AnchorStyles.Left) 
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 0;
@@ -1383,7 +1383,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(734, 27);
@@ -1419,7 +1419,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             this.ImportantNotes.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(478, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -1463,7 +1463,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Controls.Add(this._Text1_3);
             this.Controls.Add(this._Text1_8);
             this.Cursor = Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 4523;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(23, 99);

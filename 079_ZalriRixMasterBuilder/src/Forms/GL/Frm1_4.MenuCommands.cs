@@ -173,7 +173,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// only for a -1 result.
 			if (~LedgerProcessor.Lgr_Mak_Grd(0, 4, 0, ref TtlDbt, ref TtlCrd, ref TtlUnt, ref TtlHrs, ref TtlAmt, ref cRecs, Grid1, ref sg_Drv, I, ref upgradeHelper3) != 0)
 			{
-				RecEqp.Tag = (object)Text1[7].Text;
+				RecEqp.Tag = Text1[7].Text;
 				// The equipment window is given the credit total, while the job cost window is
 				// given the debit total.
 				RecEqp.lbl_LgrTotal.Text = TtlCrd.ToString("###,###,##0.00");
@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			decimal[] upgradeHelper4 = new decimal[10];
 			if (~LedgerProcessor.Lgr_Mak_Grd(0, 4, 0, ref TtlDbt, ref TtlCrd, ref TtlUnt, ref TtlHrs, ref TtlAmt, ref cRecs, Grid1, ref sg_Drv, I, ref upgradeHelper4) != 0)
 			{
-				RecCst.Tag = (object)Text1[7].Text;
+				RecCst.Tag = Text1[7].Text;
 				RecCst.lbl_LgrTotal.Text = TtlDbt.ToString("###,###,##0.00");
 				FormManager.Frm_Shw_Frm(RecCst, 0);
 			}
@@ -234,7 +234,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		public void Mnu_New_Click(Object eventSender, EventArgs eventArgs)
 		{
 			FormManager.Frm_Set_Fcs(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"] as ToolStripButton);
-			Btn_Cmd_Click((System.Object)mbToolBar1.toolStrip_CommandButtons.Items["btnNew"], eventArgs);
+			Btn_Cmd_Click(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"], eventArgs);
 		}
 		public void Mnu_Notes_Click(Object eventSender, EventArgs eventArgs)
 		{
@@ -273,7 +273,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			if (Changes == -1)
 			{
 				//Changes = -1, the form may not be saved.
-				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", (short)(4)) != System.Convert.ToInt32(DialogResult.Yes))
+				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", 4) != System.Convert.ToInt32(DialogResult.Yes))
 				{
 					//Not Saving
 					return;
@@ -345,7 +345,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						CtrTxt = CtrTxt + "Due to your company settings, the program will set the posting period using the transaction date" + strPostingPeriod + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
 						CtrTxt = CtrTxt + "Do you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf;
 						CtrTxt = CtrTxt + "Click No to post to the current period, " + LedgerProps.DefaultPeriod.ToString() + ".";
-						int answer = MBMessageBox.mbMsgBox(CtrTxt, (short)(3));
+						int answer = MBMessageBox.mbMsgBox(CtrTxt, 3);
 
 						if (answer == System.Convert.ToInt32(DialogResult.Cancel))
 						{
@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					{
 						CtrTxt = "Reminder: " + transactionList.Count.ToString() + strTransactions + " will be posted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
 
-						if (MBMessageBox.mbMsgBox(CtrTxt, (short)(4)) == System.Convert.ToInt32(DialogResult.No))
+						if (MBMessageBox.mbMsgBox(CtrTxt, 4) == System.Convert.ToInt32(DialogResult.No))
 						{
 							//Don't post cutoff date transactions
 							System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -540,7 +540,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			if (Changes == -1)
 			{
 				//The form has not been saved, ask if the user wants to proceed
-				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", (short)(4)) != System.Convert.ToInt32(DialogResult.Yes))
+				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", 4) != System.Convert.ToInt32(DialogResult.Yes))
 				{
 					//Cancel
 					return;

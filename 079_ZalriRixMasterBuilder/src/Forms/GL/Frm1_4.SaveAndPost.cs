@@ -54,12 +54,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				Text1[28].Text = MBDate.CurDte();
 				// RecCst and RecEqp receive the entry description as their Tag before their cost
 				// checks run against this entry.
-				RecCst.Tag = (object)Text1[7].Text;
-				RecEqp.Tag = (object)Text1[7].Text;
+				RecCst.Tag = Text1[7].Text;
+				RecEqp.Tag = Text1[7].Text;
 				// A zero position means a new record. After the save, that value decides whether
 				// focus returns to the first entry field.
 				decimal intPosition = MBString.Str_Num_Val(Text1[0].Text);
-				if (FormManager.Frm_Vfy_Txt((Form)this, intPosition) == 0)
+				if (FormManager.Frm_Vfy_Txt(this, intPosition) == 0)
 				{
 					Cursor.Current = Cursors.Default;
 					return;
@@ -75,12 +75,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					Cursor.Current = Cursors.Default;
 					return;
 				}
-				if (LedgerProcessor.Lgr_Vfy_Cst(conn, curCtlAccount, intNormalCreditBalance, curAllocationAmount, (VbxForm)RecCst, adblCtlTotals) != 0)
+				if (LedgerProcessor.Lgr_Vfy_Cst(conn, curCtlAccount, intNormalCreditBalance, curAllocationAmount, RecCst, adblCtlTotals) != 0)
 				{
 					Cursor.Current = Cursors.Default;
 					return;
 				}
-				if (LedgerProcessor.Lgr_Vfy_Eqc(conn, curEquipAccount, curEquipAllocationAmount, (VbxForm)RecEqp) != 0)
+				if (LedgerProcessor.Lgr_Vfy_Eqc(conn, curEquipAccount, curEquipAllocationAmount, RecEqp) != 0)
 				{
 					Cursor.Current = Cursors.Default;
 					return;
@@ -139,7 +139,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				Mnu_New_Click(Mnu_New, new EventArgs());
 				if (intPosition == 0M)
 				{
-					FormManager.Frm_Set_Fcs((Control)Text1[1]);
+					FormManager.Frm_Set_Fcs(Text1[1]);
 				}
 				Cursor.Current = Cursors.Default;
 			}
@@ -183,7 +183,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 					Cursor.Current = Cursors.WaitCursor;
 					Dsp_Ttl();
-					if (FormManager.Frm_Vfy_Txt((Form)this, curPosition) == 0)
+					if (FormManager.Frm_Vfy_Txt(this, curPosition) == 0)
 					{
 						// mbMsgBox style 4 asks a Yes/No question, and 6 means Yes. Yes skips this
 						// entry (0). No stops the whole run (2).
@@ -214,12 +214,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						if (MessageBox.Show("Do you want to continue posting other transactions?", Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.No)
 						{
 							returnSave = 2;
-							FormManager.Frm_Set_Fcs((Control)Text1[2]);
+							FormManager.Frm_Set_Fcs(Text1[2]);
 							Cursor.Current = Cursors.Default;
 							return returnSave;
 						}
 						returnSave = 0;
-						FormManager.Frm_Set_Fcs((Control)Text1[2]);
+						FormManager.Frm_Set_Fcs(Text1[2]);
 						Cursor.Current = Cursors.Default;
 						return returnSave;
 					}
@@ -236,7 +236,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						Cursor.Current = Cursors.Default;
 						return returnSave;
 					}
-					else if (LedgerProcessor.Lgr_Vfy_Cst(conn, curCtlAccount, intNormalCreditBalance, curAllocationAmount, (VbxForm)RecCst, adblCtlTotals) != 0)
+					else if (LedgerProcessor.Lgr_Vfy_Cst(conn, curCtlAccount, intNormalCreditBalance, curAllocationAmount, RecCst, adblCtlTotals) != 0)
 					{
 						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
 						{
@@ -248,7 +248,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						Cursor.Current = Cursors.Default;
 						return returnSave;
 					}
-					else if (LedgerProcessor.Lgr_Vfy_Eqc(conn, curEquipAccount, curEquipAllocationAmount, (VbxForm)RecEqp) != 0)
+					else if (LedgerProcessor.Lgr_Vfy_Eqc(conn, curEquipAccount, curEquipAllocationAmount, RecEqp) != 0)
 					{
 						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
 						{

@@ -129,7 +129,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
         /// </summary>
         private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
         {
-            if (IsShowingSecurity && ActiveControl != (Control)Text1[0] && KeyAscii != 118)
+            if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != 118)
             {
                 if (showMessage)
                 {

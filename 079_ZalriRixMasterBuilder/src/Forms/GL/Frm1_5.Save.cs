@@ -91,7 +91,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 							// A return value of 6 is the Yes button. Report Printing is unloaded
 							// first because the silent PDF generation cannot run while that window
 							// is open.
-							if (MBMessageBox.mbMsgBox(ReportPrintingOpenMsg, (int) MBMessageBox.DialogButtons.YesNo) == 6)
+							if (MBMessageBox.mbMsgBox(ReportPrintingOpenMsg, MBMessageBox.DialogButtons.YesNo) == 6)
 							{
 								FormManager.Form_Unload_Form("ReportPrinting");
 								// Lets the unload finish processing its messages before PrintPDF
@@ -484,7 +484,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Text1_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref this.Changes, ref KeyAscii, Text1[System.Array.IndexOf(Text1, eventSender)]);
 			// A KeyAscii of 0 means the helper rejected the key. Handled stops the control from
 			// inserting it.
@@ -536,7 +536,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 									// account to be reconciled here.
 									if (BnkPos != 1)
 									{
-										_ = MBMessageBox.mbMsgBox("The Account you entered is not valid. Bank accounts need to be in the cash range.", (int) MBMessageBox.iconCode.expMsgInfo, "");
+										_ = MBMessageBox.mbMsgBox("The Account you entered is not valid. Bank accounts need to be in the cash range.", MBMessageBox.iconCode.expMsgInfo, "");
 										if (Frm1_1.DefInstance.Visible && Frm1_1.DefInstance.Enabled)
 										{
 											FormManager.Frm_Set_Fcs(Text1[1]);

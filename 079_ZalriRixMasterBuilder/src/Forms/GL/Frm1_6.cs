@@ -390,7 +390,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // btnArchive
             // 
             this.btnArchive.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point,
-            ((byte)(0)));
+            0);
             this.btnArchive.Location = new System.Drawing.Point(31, 355);
             this.btnArchive.Name = "btnArchive";
             this.btnArchive.Size = new System.Drawing.Size(111, 48);
@@ -401,7 +401,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             // btnClose
             // 
-            this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnClose.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.Location = new System.Drawing.Point(467, 431);
             this.btnClose.Name = "btnClose";
@@ -445,7 +445,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // lblArchive
             // 
             this.lblArchive.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point,
-            ((byte)(0)));
+            0);
             this.lblArchive.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblArchive.Location = new System.Drawing.Point(149, 357);
             this.lblArchive.Name = "lblArchive";
@@ -457,7 +457,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // linkLabel1
             // 
             this.linkLabel1.ActiveLinkColor = System.Drawing.SystemColors.HotTrack;
-            this.linkLabel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left))));
+            this.linkLabel1.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.linkLabel1.AutoSize = true;
             this.linkLabel1.DisabledLinkColor = System.Drawing.SystemColors.HotTrack;
             this.linkLabel1.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
@@ -475,7 +475,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             // label1
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left))));
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.label1.ForeColor = System.Drawing.SystemColors.WindowText;
             this.label1.Location = new System.Drawing.Point(149, 436);
             this.label1.Name = "label1";
@@ -507,7 +507,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             // 
             this.lblAuditErrorsCarriedOver.AutoSize = true;
             this.lblAuditErrorsCarriedOver.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point,
-            ((byte)(0)));
+            0);
             this.lblAuditErrorsCarriedOver.ForeColor = System.Drawing.Color.Red;
             this.lblAuditErrorsCarriedOver.Location = new System.Drawing.Point(149, 228);
             this.lblAuditErrorsCarriedOver.Name = "lblAuditErrorsCarriedOver";
@@ -537,7 +537,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             this.Controls.Add(this.btnAuditOnly);
             this.Controls.Add(this.btnChangePeriod);
             this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
-            ((byte)(0)));
+            0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.HelpContextID = 1003;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

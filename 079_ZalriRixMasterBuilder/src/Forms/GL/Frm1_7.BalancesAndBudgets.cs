@@ -246,7 +246,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             decimal l_Acn_No = 0;
             // Only a departure from the account number field with a positive, enabled value loads
             // or classifies an account. Every other departure falls to the focus handling below.
-            if (eventSender == (object)this.Text1[0] && MBString.Str_Num_Val(this.Text1[0].Text) > 0 && this.Text1[0].Enabled == true)
+            if (eventSender == this.Text1[0] && MBString.Str_Num_Val(this.Text1[0].Text) > 0 && this.Text1[0].Enabled == true)
             {
                 // Compares window captions so the load runs only while this form is the active
                 // one. Leaving the field by switching to another window does nothing.

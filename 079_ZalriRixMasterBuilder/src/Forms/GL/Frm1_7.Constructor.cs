@@ -306,7 +306,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					decimal RecNum = VELNENIX.StringUtilities.MBString.Str_Num_Val(Text1[0].Text);
 					char bullet = Convert.ToChar(8226);
 					string msg = "This record contains unsaved changes. Do you want to save these changes before viewing security?" + "\n\n" + "   " + bullet + " Click Yes to save your changes." + "\n" + "   " + bullet + " Click No to discard your changes." + "\n" + "   " + bullet + " Click Cancel to return to the record without viewing security.";
-					DialogResult result = (DialogResult)VELNENIX.Messaging.MBMessageBox.mbMsgBox(msg, (int)ZalriRix.Messaging.MessageBoxConstants.mbYesNoCancel);
+					DialogResult result = (DialogResult)VELNENIX.Messaging.MBMessageBox.mbMsgBox(msg, MessageBoxConstants.mbYesNoCancel);
 					if (result == DialogResult.Yes)
 					{
 						Mnu_Save.PerformClick();
@@ -392,7 +392,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						DialogResult result;
 						if (showMessage)
 						{
-							result = (DialogResult)VELNENIX.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)VELNENIX.Messaging.MessageBoxConstants.mbYesNo);
+							result = (DialogResult)VELNENIX.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", MessageBoxConstants.mbYesNo);
 							if (result == DialogResult.Yes)
 							{
 								Mnu_ViewSecurity.PerformClick();

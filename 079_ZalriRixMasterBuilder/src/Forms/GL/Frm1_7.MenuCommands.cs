@@ -476,7 +476,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					// A result of 0 means the record was not saved; returning here disposes the
 					// transaction without committing, so no budget rows are written either.
 					N_Pc_ctract = ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Sav_Frm(trn, ref LstRcd, ThsFle, this, string.Empty, out resultRecnum);
-					if (N_Pc_ctract == (decimal)0)
+					if (N_Pc_ctract == 0)
 						return;
 
 					// Budgets are written in the same transaction as the account, so both commit

@@ -13,10 +13,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		/// </summary>
 		private int Changes = 0;
 		int LstFcs = 0;
-		decimal PrvRcd = (decimal) 0;
+		decimal PrvRcd = 0;
 		int OnlFrm = 0;
-		decimal HghCsh = (decimal) 0;
-		decimal LowCsh = (decimal) 0;
+		decimal HghCsh = 0;
+		decimal LowCsh = 0;
 		int FrmSave = 0;
 		private bool mblnHasFormDeleteRights = false;
 		private bool isDisplayingBalances = false;
@@ -364,7 +364,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		{
 			using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				decimal RcdNum = (decimal) 0;
+				decimal RcdNum = 0;
 				switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(Changes))
 				{
 					case 2:  //Cancel
@@ -484,7 +484,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Modifier bits sit in the upper 16 bits of Keys. For example, Shift (0x10000) gives
 			// 1, Control (0x20000) gives 2 and Alt (0x40000) gives 4.
 			int Shift = (int) eventArgs.KeyData / 0x10000;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Chk_Dwn((ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox) Check1, KeyCode);
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Chk_Dwn(Check1, KeyCode);
 			
 			if (this.IsShowingSecurity)
 			{

@@ -105,7 +105,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Btn_Wnd_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			FormManager.Frm_Wnd_Clk(Text1[(int)Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
+			FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
 		}
 
 		private void Btn_Wnd_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
@@ -120,7 +120,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Btn_Sht_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			FormManager.Frm_Sht_Clk(Text1[(int)Array.IndexOf(Btn_Sht, eventSender)], ref Changes);
+			FormManager.Frm_Sht_Clk(Text1[Array.IndexOf(Btn_Sht, eventSender)], ref Changes);
 		}
 
 		private void Btn_Sht_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
@@ -494,7 +494,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					SSTab1.SelectedIndex = 1;
 				}
 			}
-			FormManager.Frm_Txt_Gfc(ref Changes, Text1[(int)Array.IndexOf(Text1, eventSender)]);
+			FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, eventSender)]);
 		}
 
 		private void Text1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
@@ -522,17 +522,17 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				}
 			}
 			LstFcs = 0;
-			FormManager.Frm_Key_Dwn(Text1[(int)Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
+			FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
 			if (IsShowingSecurity)
 			{
-				FormManager.UpdateSecurityIndicator(Text1[(int)Array.IndexOf(Text1, eventSender)]);
+				FormManager.UpdateSecurityIndicator(Text1[Array.IndexOf(Text1, eventSender)]);
 			}
 		}
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 			int KeyAscii = eventArgs.KeyChar;
-			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, (VbxTextBox)Text1[(int)Array.IndexOf(Text1, eventSender)]);
+			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			if (KeyAscii == 0)
 			{
 				eventArgs.Handled = true;
@@ -554,10 +554,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			}
 			else if (LstFcs == 0)
 			{
-				retErr = FormManager.Frm_Txt_Lfc(Text1[(int)Array.IndexOf(Text1, eventSender)]);
+				retErr = FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 				if (Form.ActiveForm != null)
 				{
-					if (Text1[(int)Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
+					if (Text1[Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
 					{
 						// Gl account number changed
 						if (Array.IndexOf(Text1, eventSender) == 1)
@@ -603,7 +603,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 		private void Cmb_Field_Order_Enter(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			FormManager.Frm_Cmb_Gfc(Cmb_Field_Order[(int)Array.IndexOf(Cmb_Field_Order, eventSender)]);
+			FormManager.Frm_Cmb_Gfc(Cmb_Field_Order[Array.IndexOf(Cmb_Field_Order, eventSender)]);
 		}
 
 		private void Cmb_Field_Order_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
@@ -630,10 +630,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				}
 			}
 
-			FormManager.Frm_Cmb_Dwn(Cmb_Field_Order[(int)Array.IndexOf(Cmb_Field_Order, eventSender)], ref KeyCode);
+			FormManager.Frm_Cmb_Dwn(Cmb_Field_Order[Array.IndexOf(Cmb_Field_Order, eventSender)], ref KeyCode);
 			if (IsShowingSecurity)
 			{
-				FormManager.UpdateSecurityIndicator(Cmb_Field_Order[(int)Array.IndexOf(Cmb_Field_Order, eventSender)]);
+				FormManager.UpdateSecurityIndicator(Cmb_Field_Order[Array.IndexOf(Cmb_Field_Order, eventSender)]);
 			}
 		}
 
@@ -852,7 +852,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				SSTab1.SelectedIndex = 0;
 			}
 
-			FormManager.Frm_Cmb_Gfc(Check1[(int)Array.IndexOf(Check1, eventSender)]);
+			FormManager.Frm_Cmb_Gfc(Check1[Array.IndexOf(Check1, eventSender)]);
 		}
 
 		private void Check1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
@@ -871,10 +871,10 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				return;
 			}
 
-			FormManager.Frm_Chk_Dwn(Check1[(int)Array.IndexOf(Check1, eventSender)], KeyCode);
+			FormManager.Frm_Chk_Dwn(Check1[Array.IndexOf(Check1, eventSender)], KeyCode);
 			if (IsShowingSecurity)
 			{
-				FormManager.UpdateSecurityIndicator(Check1[(int)Array.IndexOf(Check1, eventSender)]);
+				FormManager.UpdateSecurityIndicator(Check1[Array.IndexOf(Check1, eventSender)]);
 			}
 		}
 
@@ -1258,7 +1258,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 					// This must run after the filler items are added. A saved field set to 9 or 10
 					// can only be selected when those entries exist.
-					decimal recordStatus = (decimal)DBFunctions.Dbs_Dsp_Rcd(conn, ref retNum, ref retStr, ref Changes, retVal, "pospay", glAccountNumber, this, SQLSelect, ref LastKey);
+					decimal recordStatus = DBFunctions.Dbs_Dsp_Rcd(conn, ref retNum, ref retStr, ref Changes, retVal, "pospay", glAccountNumber, this, SQLSelect, ref LastKey);
 
 					// Text1[0] is the hidden copy of recnum. Delete reads the record key from it.
 					Text1[0].Text = glAccountNumber.ToString();
@@ -1721,7 +1721,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size(418, 27);
@@ -1776,7 +1776,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Mnu_New
 			// 
 			this.Mnu_New.Name = "Mnu_New";
-			this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+			this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
 			this.Mnu_New.Size = new System.Drawing.Size(141, 22);
 			this.Mnu_New.Text = "&New";
 			this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -1784,7 +1784,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Mnu_Save
 			// 
 			this.Mnu_Save.Name = "Mnu_Save";
-			this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+			this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
 			this.Mnu_Save.Size = new System.Drawing.Size(141, 22);
 			this.Mnu_Save.Text = "&Save";
 			this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -2854,9 +2854,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// 
 			// SSTab1
 			// 
-			this.SSTab1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.SSTab1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.SSTab1.Controls.Add(this.tabPage1);
 			this.SSTab1.Controls.Add(this.tabPage2);
 			this.SSTab1.Location = new System.Drawing.Point(16, 118);
@@ -2906,8 +2906,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.pnlTabPage_SettingsAndOptions.Size = new System.Drawing.Size(380, 364);
 			this.pnlTabPage_SettingsAndOptions.TabIndex = 0;
 			stringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-			stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-			| System.Drawing.StringFormatFlags.NoClip)));
+			stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
 			stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			stringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
 			stringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -2989,8 +2989,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.pnlTabPage_FileFormat.Size = new System.Drawing.Size(380, 383);
 			this.pnlTabPage_FileFormat.TabIndex = 20;
 			stringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-			stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-			| System.Drawing.StringFormatFlags.NoClip)));
+			stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
 			stringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			stringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
 			stringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -3010,7 +3010,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			this.Controls.Add(this._Text1_0);
 			this.Controls.Add(this._Text1_11);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.HelpContextID = 4595;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -143,7 +143,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, this.Text1[Array.IndexOf(this.Text1, eventSender)]);
 			// A zero from Frm_Txt_Lng means the key is dropped; any other value replaces the typed
 			// character.
@@ -204,7 +204,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 		
 		private void Check1_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 				FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{

@@ -249,22 +249,22 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			switch ( name )
 			{
 			case "btnSave":
-				Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+				Mnu_Save_Click(Mnu_Save, eventArgs);
 				return;
 			case "btnNew":
-				Mnu_New_Click((Object) this.Mnu_New, (EventArgs) eventArgs);
+				Mnu_New_Click(Mnu_New, eventArgs);
 				return;
 			case "btnRecall":
-				Mnu_Recall_Click((Object) this.Mnu_Recall, (EventArgs) eventArgs);
+				Mnu_Recall_Click(Mnu_Recall, eventArgs);
 				return;
 			case "btnFind":
-				Mnu_Find_Click((Object) this.Mnu_Find, (EventArgs) eventArgs);
+				Mnu_Find_Click(Mnu_Find, eventArgs);
 				return;
 			case "btnNotes":
-				Mnu_Notes_Click((Object) this.Mnu_Notes, (EventArgs) eventArgs);
+				Mnu_Notes_Click(Mnu_Notes, eventArgs);
 				return;
 			case "btnPrint":
-				Mnu_Print_Click((Object) this.Mnu_Print, (EventArgs) eventArgs);
+				Mnu_Print_Click(Mnu_Print, eventArgs);
 				return;
 			default:
 				return;
@@ -296,7 +296,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				case 2:
 					return;
 				case 6:
-					Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if ( Changes != 0 )
 					{
 						return;
@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					break;
 				case 7:
 					Changes = 0;
-					Mnu_New_Click((Object) this.Mnu_New, (EventArgs) eventArgs);
+					Mnu_New_Click(Mnu_New, eventArgs);
 					break;
 				}
 				// The navigation buttons stay disabled while the next record is found and shown,
@@ -526,7 +526,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					eventArgs.Cancel = true;
 					return;
 				case 6:
-					Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if ( Changes != 0 )
 					{
 						eventArgs.Cancel = true;
@@ -641,7 +641,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						MessageStrings.ShowSQLErrorMessage(e.Message);
 						return;
 					}
-					Mnu_New_Click((Object) this.Mnu_New, (EventArgs) eventArgs);
+					Mnu_New_Click(Mnu_New, eventArgs);
 				}
 			}
 		}
@@ -654,7 +654,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			case 2:
 				return;
 			case 6:
-				Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+				Mnu_Save_Click(Mnu_Save, eventArgs);
 				if ( Changes != 0 )
 				{
 					return;
@@ -683,7 +683,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				case 2:
 					return;
 				case 6:
-					Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if ( Changes != 0 )
 					{
 						return;
@@ -728,7 +728,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			case 2:
 				return;
 			case 6:
-				Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+				Mnu_Save_Click(Mnu_Save, eventArgs);
 				if ( Changes != 0 )
 				{
 					return;
@@ -751,7 +751,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				case 2:
 					return;
 				case 6:
-					Mnu_Save_Click((Object) this.Mnu_Save, (EventArgs) eventArgs);
+					Mnu_Save_Click(Mnu_Save, eventArgs);
 					if ( Changes != 0 )
 					{
 						return;
@@ -821,13 +821,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			// Changes is cleared before Mnu_New_Click so the form is reset without asking to save
 			// again.
 			Changes = 0;
-			Mnu_New_Click((Object) this.Mnu_New, (EventArgs) eventArgs);
+			Mnu_New_Click(Mnu_New, eventArgs);
 			// OnlFrm is -1 when the window was opened to drill into one record. After saving, it
 			// hands the record number back through DlgTxt and closes.
 			if ( OnlFrm != 0 )
 			{
 				GlobalConstants.DlgTxt = Recnum.ToString();
-				Mnu_Exit_Click((Object) this.Mnu_Exit, (EventArgs) eventArgs);
+				Mnu_Exit_Click(Mnu_Exit, eventArgs);
 			}
 		}
 
@@ -842,7 +842,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 			// Only boxes inside the scrolling panel are scrolled into view. Other boxes sit on the
 			// form itself.
-			if ( ((eventSender as Control).Parent as Control) == pnlScrollingPanel )
+			if ( (eventSender as Control).Parent == pnlScrollingPanel )
 			{
 				pnlScrollingPanel.ScrollControlIntoView(eventSender as Control);
 			}
@@ -992,7 +992,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			{
 				this.Text = FormManager.GetDynamicWindowTitle(formBasicCaption, this.Width, this.Font, ControlBox, MinimizeBox, MaximizeBox);
 
-				FormManager.Frm_Set_Fcs((Control)Text1[0]);
+				FormManager.Frm_Set_Fcs(Text1[0]);
 				// DlgDrl carries a record number from the caller to show on open. "-2" marks a
 				// drill-in that opens on a blank record.
 				decimal recordIdToDisplay = MBString.Str_Num_Val(GlobalConstants.DlgDrl);

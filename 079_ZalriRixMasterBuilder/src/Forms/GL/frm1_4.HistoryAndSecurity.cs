@@ -482,7 +482,7 @@ namespace  ZalriRix.MasterBuilder.Forms.GL
 		{
 			// Remembered before any key is processed, so that VisibleChanged knows whether the
 			// popup had focus when it closed.
-			focusOnImportantNotes = ActiveControl == (Control)ImportantNotes;
+			focusOnImportantNotes = ActiveControl == ImportantNotes;
 			if (ImportantNotes.Visible)
 			{
 				//this is to exit the popup window and still allow the form shortcuts to work without user firing events to the ImportantNotes control

@@ -357,26 +357,26 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		private void Btn_Find_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			// The button index is also the index of its text box in Text1.
-			if (Text1[(int)Array.IndexOf(Btn_Find, eventSender)].Enabled)
+			if (Text1[Array.IndexOf(Btn_Find, eventSender)].Enabled)
 			{
 				// A date field holding fewer than 10 characters is expanded into a full date
 				// before the lookup runs.
-				if (Text1[(int)Array.IndexOf(Btn_Find, eventSender)].Text.Trim().Length < 10 && MiddleMan.Dbs_Get_Prp_New(Text1[(int)Array.IndexOf(Btn_Find, eventSender)].DataField).FldTyp.ToUpper().Equals("D"))
+				if (Text1[Array.IndexOf(Btn_Find, eventSender)].Text.Trim().Length < 10 && MiddleMan.Dbs_Get_Prp_New(Text1[Array.IndexOf(Btn_Find, eventSender)].DataField).FldTyp.ToUpper().Equals("D"))
 				{
-					if (Text1[(int)Array.IndexOf(Btn_Find, eventSender)].Text.Length > 0)
+					if (Text1[Array.IndexOf(Btn_Find, eventSender)].Text.Length > 0)
 					{
-						string txtTmp = MBDate.FormatDate(Text1[(int)Array.IndexOf(Btn_Find, eventSender)].Text);
+						string txtTmp = MBDate.FormatDate(Text1[Array.IndexOf(Btn_Find, eventSender)].Text);
 						if (((txtTmp).Equals(string.Empty)))
 						{
 							MBMessageBox.mbMsgBox("The date you entered is not a valid date.");
-							FormManager.Frm_Set_Fcs(Text1[(int)Array.IndexOf(Btn_Find, eventSender)]);
+							FormManager.Frm_Set_Fcs(Text1[Array.IndexOf(Btn_Find, eventSender)]);
 							return;
 						}
-						Text1[(int)Array.IndexOf(Btn_Find, eventSender)].Text = txtTmp;
+						Text1[Array.IndexOf(Btn_Find, eventSender)].Text = txtTmp;
 					}
 				}
 
-				FormManager.Frm_Set_Fcs(Text1[(int)Array.IndexOf(Btn_Find, eventSender)]);
+				FormManager.Frm_Set_Fcs(Text1[Array.IndexOf(Btn_Find, eventSender)]);
 				// F9 opens the lookup for the field that now has focus.
 				SendKeys.Send("{F9}");
 			}
@@ -390,7 +390,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 			// Clearing WndSql keeps an earlier lookup query from carrying over into this grid
 			// lookup.
 			GlobalConstants.WndSql = "";
-			switch ((int)Array.IndexOf(Btn_Gtx, eventSender))
+			switch (Array.IndexOf(Btn_Gtx, eventSender))
 			{
 				case 1:
 					GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
@@ -400,7 +400,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		}
 		private void Btn_Sht_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			FormManager.Frm_Sht_Clk(Text1[(int)Array.IndexOf(Btn_Sht, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
+			FormManager.Frm_Sht_Clk(Text1[Array.IndexOf(Btn_Sht, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
 		}
 		private void Btn_Sht_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -422,7 +422,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 			string strTmp = string.Empty;
 			// 1 opens the ledger transaction, 2 the part on the current grid row, and 3 the stock
 			// by location for that part.
-			switch ((int)Array.IndexOf(Btn_View, eventSender))
+			switch (Array.IndexOf(Btn_View, eventSender))
 			{
 				case 1:
 					if (MBString.Str_Num_Val(Text1[0].Text) > 0)
@@ -463,13 +463,13 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 					FormManager.Frm_Set_Fcs(Grid1);
 					break;
 			}
-			Btn_View[(int)Array.IndexOf(Btn_View, eventSender)].Enabled = false;
+			Btn_View[Array.IndexOf(Btn_View, eventSender)].Enabled = false;
 
-			Btn_View[(int)Array.IndexOf(Btn_View, eventSender)].Enabled = true;
+			Btn_View[Array.IndexOf(Btn_View, eventSender)].Enabled = true;
 		}
 		private void Btn_Wnd_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			FormManager.Frm_Wnd_Clk(Text1[(int)Array.IndexOf(Btn_Wnd, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
+			FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
 		}
 		private void Btn_Wnd_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
 		{

@@ -153,7 +153,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
         {
             using (var conn = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
 
                 GridManager.Grd_Prt(conn, Grid1, Text2, ref Changes, ref KeyAscii);
                 // Grd_Prt sets KeyAscii to 0 to swallow the keystroke. Handled stops the character
@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                 // reloading. Cancel unticks the menu and leaves the mode off.
                 if (IsRecordChanged() != 0)
                 {
-                    DialogResult result = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)ZalriRix.Messaging.MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNoCancel);
+                    DialogResult result = (DialogResult)ZalriRix.Messaging.MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNoCancel);
                     if (result == DialogResult.Yes)
                     {
                         decimal r = Strings.Str_Num_Val(Text1[0].Text);
@@ -553,7 +553,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             {
                 if (showMessage)
                 {
-                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, (int)ZalriRix.Messaging.MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo) == (int)DialogResult.Yes)
+                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo) == (int)DialogResult.Yes)
                     {
                         Mnu_ViewFieldHistory.PerformClick();
                     }
@@ -564,7 +564,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             {
                 if (showMessage)
                 {
-                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)ZalriRix.Messaging.MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo) == (int)DialogResult.Yes)
+                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo) == (int)DialogResult.Yes)
                     {
                         Mnu_ViewSecurity.PerformClick();
                     }
@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                 // The flags ask for Yes/No with No as the default button, so pressing Enter does
                 // not confirm the removal.
                 if (Messaging.MBMessageBox.mbMsgBox("You have selected to remove all inventory allocations that have no Job#, and have a transaction Date on or before "
-                    + cutoffDate + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", (int)ZalriRix.Messaging.MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo | (int)MessageBoxDefaultButton.Button2) == (int)DialogResult.No)
+                    + cutoffDate + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", MBMessageBox.MSGBOX_MESSAGE_TYPES.YesNo | (int)MessageBoxDefaultButton.Button2) == (int)DialogResult.No)
                 {
                     return;
                 }

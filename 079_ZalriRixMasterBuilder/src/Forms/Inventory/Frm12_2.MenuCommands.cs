@@ -55,13 +55,13 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 				// Mnu_JobCost_Click, so lEqtUls receives a different output slot in each handler.
 				if (LedgerProcessor.Lgr_Mak_Grd(lEqtNxt, 23, lEqtSym, ref lEqtRte, ref lEqtUls, ref lEqtPcs, ref lEqtCst, ref lEqtMcd, ref lXfrTyp, Grid1, ref lEqtTyp, lEqtSfx, ref lEqtQtr) == 0)
 				{
-					InvEqp.Tag = (String)Text1[14].Text;
+					InvEqp.Tag = Text1[14].Text;
 					// A total with absolute value at or below 0.004 is treated as zero and leaves
 					// the label text unchanged; for example 0.003 is not shown, 0.005 is shown as
 					// "0.01" or "0.00" depending on rounding.
 					if (Math.Abs((double)lEqtUls) > 0.004)
 					{
-						InvEqp.lbl_LgrTotal.Text = (String)(lEqtUls.ToString("###,###,##0.00"));
+						InvEqp.lbl_LgrTotal.Text = lEqtUls.ToString("###,###,##0.00");
 					}
 					// Reset so the posting date warning can show again for this posting.
 					modblnPostingDateWarningDisplayed = false;
@@ -101,7 +101,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 				case 2 : 
 					return; 
 				case 6 : 
-					Mnu_Save_Click(Mnu_Save, (EventArgs) eventArgs); 
+					Mnu_Save_Click(Mnu_Save, eventArgs); 
 					if (IsRecordChanged() != 0)
 					{
 						return;
@@ -122,13 +122,13 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		}
 		
 		public void Mnu_GoToPart_Click(System.Object eventSender, System.EventArgs eventArgs)
-			{ Btn_View_Click(Btn_View[2], (EventArgs) eventArgs); }
+			{ Btn_View_Click(Btn_View[2], eventArgs); }
 		
 		public void Mnu_GoToTrans_Click(System.Object eventSender, System.EventArgs eventArgs)
-			{ Btn_View_Click(Btn_View[1], (EventArgs) eventArgs); }
+			{ Btn_View_Click(Btn_View[1], eventArgs); }
 		
 		public void Mnu_Inventory_Click(System.Object eventSender, System.EventArgs eventArgs)
-			{ Btn_View_Click(Btn_View[3], (EventArgs) eventArgs); }
+			{ Btn_View_Click(Btn_View[3], eventArgs); }
 		
 		/// <summary>
 		/// Mirrors Mnu_Equipment_Click for job costs; InvCst.Tag carries Text1[14], Text1[2] and
@@ -158,10 +158,10 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 				
 				if (LedgerProcessor.Lgr_Mak_Grd(lEqtNxt, 23, lEqtSym, ref lEqtUls, ref lEqtCst, ref lEqtPcs, ref lEqtRte, ref lEqtMcd, ref lXfrTyp, Grid1, ref lEqtTyp, lEqtSfx, ref lEqtQtr) == 0)
 				{
-					InvCst.Tag = (String)Text1[14].Text + "\t" + Text1[2].Text + "\t" + Text1[3].Text;
+					InvCst.Tag = Text1[14].Text + "\t" + Text1[2].Text + "\t" + Text1[3].Text;
 					if (Math.Abs((double)lEqtUls) > 0.004)
 					{
-						InvCst.lbl_LgrTotal.Text = (String)(lEqtUls.ToString("###,###,##0.00"));
+						InvCst.lbl_LgrTotal.Text = lEqtUls.ToString("###,###,##0.00");
 					}
 					modblnPostingDateWarningDisplayed = false;
 					FormManager.Frm_Shw_Frm(InvCst, 0);
@@ -224,7 +224,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		public void Mnu_New_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			FormManager.Frm_Set_Fcs((ToolStripButton)mbToolBar1.toolStrip_CommandButtons.Items["btnNew"]);
-			Btn_Cmd_Click(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"], (EventArgs) eventArgs);
+			Btn_Cmd_Click(mbToolBar1.toolStrip_CommandButtons.Items["btnNew"], eventArgs);
 
 		}
 		/// <summary>
@@ -696,7 +696,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		}
 		private void Text1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
 		{
-			Keys KeyCode = (Keys) eventArgs.KeyCode;
+			Keys KeyCode = eventArgs.KeyCode;
 			// The modifier bits of KeyData are shifted down by 16 to give the shift, control and
 			// alt flags.
 			Keys Shift = (Keys) ((int) eventArgs.KeyData / 0x10000);
@@ -741,7 +741,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 		}
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			// Frm_Txt_Lng sets KeyAscii to 0 to reject the key.
 			if (KeyAscii == 0)

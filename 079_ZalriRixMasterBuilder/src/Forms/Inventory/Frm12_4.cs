@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Frm_Cmb_Prs may set KeyAscii to 0 to throw the key away. The key is then flagged as
             // handled, as well as being replaced.
             MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
@@ -428,7 +428,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
             ConfigureToolBar();
 
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref Changes, ThsFle, (System.Windows.Forms.Form)this);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
             Grid1.Redraw = false;
             
             ImportantNotes.SetFonts();
@@ -679,7 +679,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                     {
                         MasterBuilder.UIManagement.GridManager.GridColumnValues.GridValue gridValue = new MasterBuilder.UIManagement.GridManager.GridColumnValues.GridValue();
                         gridValue.Column = IX;
-                        gridValue.Row = (int)LstRcd + 1;
+                        gridValue.Row = LstRcd + 1;
 
                         switch (IX)
                         {
@@ -1688,7 +1688,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
         }
         private void Grid1_KeyPressEvent(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
         }
 
@@ -2014,7 +2014,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         private void StatComb_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {
@@ -2079,7 +2079,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             ref int localChanges = ref Changes;
 
             ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox[] arrayOfControls = Text1;
@@ -2447,7 +2447,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
         {
             using (RENBEREN.SQL.Connection connection = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
                 if (KeyAscii == 0)
                 {
@@ -2645,7 +2645,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
         {
             // While security is shown, all keys except 'v' are blocked. A KeyPress block can offer
             // to leave that mode.
-            if (IsShowingSecurity && KeyAscii != (int)'v') //allow the v char or ctrl+v through for the view security toggle
+            if (IsShowingSecurity && KeyAscii != 'v') //allow the v char or ctrl+v through for the view security toggle
             {
                 if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want "
                     + "to exit this mode and return to normal entry mode?", 4) == 6)
@@ -2867,7 +2867,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // Mnu_New665
             // 
             this.Mnu_New665.Name = "Mnu_New665";
-            this.Mnu_New665.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New665.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New665.Size = new System.Drawing.Size(141, 22);
             this.Mnu_New665.Text = "&New";
             this.Mnu_New665.Click += new System.EventHandler(this.Mnu_New665_Click);
@@ -2875,7 +2875,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(141, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -2927,7 +2927,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -3024,9 +3024,9 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
@@ -3677,7 +3677,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(718, 27);
@@ -3817,9 +3817,9 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(462, 59);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -3864,7 +3864,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             this.Controls.Add(this._Text1_17);
             this.Controls.Add(this._Text1_7);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6052;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(9, 47);

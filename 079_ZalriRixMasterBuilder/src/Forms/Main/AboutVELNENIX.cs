@@ -58,10 +58,10 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			string RegedFax = String.Empty;
 
 			this.Text = "About " + MasterBuilder.AppInit.GateKeeper.FullProdName;
-			int FileMajor = (int)global::System.Diagnostics.FileVersionInfo.GetVersionInfo(global::System.Reflection.Assembly.GetExecutingAssembly().Location).FileMajorPart;
-			int FileMinor = (int)global::System.Diagnostics.FileVersionInfo.GetVersionInfo(global::System.Reflection.Assembly.GetExecutingAssembly().Location).FileMinorPart;
-			int FileBuild = (int)global::System.Diagnostics.FileVersionInfo.GetVersionInfo(global::System.Reflection.Assembly.GetExecutingAssembly().Location).FileBuildPart;
-			int FilePrivate = (int)global::System.Diagnostics.FileVersionInfo.GetVersionInfo(global::System.Reflection.Assembly.GetExecutingAssembly().Location).FilePrivatePart;
+			int FileMajor = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMajorPart;
+			int FileMinor = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileMinorPart;
+			int FileBuild = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileBuildPart;
+			int FilePrivate = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FilePrivatePart;
 			string strEXEVersion = FileMajor + "." + FileMinor + "." + FileBuild + "." + FilePrivate;
 
 			// Stays empty for any other edition, so the title line then ends right after the dash.
@@ -231,7 +231,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		{
 			// CreateInformationFile needs an open company database; without one the link only
 			// shows a message.
-			if ((object)DataAccess.DatabaseConnection.singleton.Database == null)
+			if (DataAccess.DatabaseConnection.singleton.Database == null)
 			{
 				Messaging.MBMessageBox.mbMsgBox("You need to be logged into a company before displaying system information.");
 				return;

@@ -309,7 +309,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Controls.Add(this.CompList);
             this.Controls.Add(this.lnkRefreshCompanyList);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.HelpContextID = 8030;
             this.Icon = Properties.Resources.ProductIcon;
             this.LoadOnceOnly = true;
@@ -538,7 +538,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         }
         private void CompList_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             switch (KeyAscii)
             {
                 // Enter opens the selection; Escape closes this dialog and the main menu, which
@@ -562,7 +562,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         }
         private void CompanyList_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             switch (KeyAscii)
             {
                 case 13:

@@ -256,7 +256,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // Btn_Wnd1
             // 
-            this.Btn_Wnd1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.Btn_Wnd1.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.Btn_Wnd1.BackColor = System.Drawing.SystemColors.Control;
             this.Btn_Wnd1.Cursor = System.Windows.Forms.Cursors.Default;
             this.Btn_Wnd1.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
@@ -279,7 +279,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // Btn_Wnd2
             // 
-            this.Btn_Wnd2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.Btn_Wnd2.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.Btn_Wnd2.BackColor = System.Drawing.SystemColors.Control;
             this.Btn_Wnd2.Cursor = System.Windows.Forms.Cursors.Default;
             this.Btn_Wnd2.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
@@ -313,7 +313,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Frame1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.Frame1.DrawMode = 0;
             this.Frame1.DrawStyle = 0;
-            this.Frame1.DrawWidth = ((short)(1));
+            this.Frame1.DrawWidth = 1;
             this.Frame1.FillColor = System.Drawing.SystemColors.ControlText;
             this.Frame1.FillStyle = 0;
             this.Frame1.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -326,7 +326,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Frame1.Size = new System.Drawing.Size(433, 40);
             this.Frame1.TabIndex = 5;
             stringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) | System.Drawing.StringFormatFlags.NoClip);
             stringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -377,9 +377,9 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // List1
             // 
-            this.List1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.List1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.List1.BackColor = System.Drawing.SystemColors.Window;
             this.List1.CheckOnClick = true;
             this.List1.Cursor = System.Windows.Forms.Cursors.Default;
@@ -433,7 +433,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // _Text1_3
             // 
             this._Text1_3.AcceptsReturn = true;
-            this._Text1_3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._Text1_3.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this._Text1_3.BackColor = System.Drawing.SystemColors.Window;
             this._Text1_3.Cursor = System.Windows.Forms.Cursors.IBeam;
             this._Text1_3.DataChanged = false;
@@ -463,7 +463,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // _Text1_4
             // 
             this._Text1_4.AcceptsReturn = true;
-            this._Text1_4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._Text1_4.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this._Text1_4.BackColor = System.Drawing.SystemColors.Window;
             this._Text1_4.Cursor = System.Windows.Forms.Cursors.IBeam;
             this._Text1_4.DataChanged = false;
@@ -492,7 +492,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // lblPhase
             // 
-            this.lblPhase.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblPhase.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblPhase.AutoSize = true;
             this.lblPhase.BackColor = System.Drawing.SystemColors.Control;
             this.lblPhase.Cursor = System.Windows.Forms.Cursors.Default;
@@ -541,7 +541,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // lblListName
             // 
-            this.lblListName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblListName.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblListName.AutoSize = true;
             this.lblListName.BackColor = System.Drawing.SystemColors.Control;
             this.lblListName.Cursor = System.Windows.Forms.Cursors.Default;
@@ -558,7 +558,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // _Text1_2
             // 
             this._Text1_2.AcceptsReturn = true;
-            this._Text1_2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._Text1_2.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this._Text1_2.BackColor = System.Drawing.SystemColors.Window;
             this._Text1_2.Cursor = System.Windows.Forms.Cursors.IBeam;
             this._Text1_2.DataChanged = true;
@@ -624,7 +624,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             // 
             // btnModifyList
             // 
-            this.btnModifyList.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnModifyList.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnModifyList.BackColor = System.Drawing.SystemColors.Control;
             this.btnModifyList.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnModifyList.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -665,7 +665,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Controls.Add(this.Frame1);
             this.Controls.Add(this.StatusBar1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpContextID = 7521;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -1491,7 +1491,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
         private void DashboardGenericDefault_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Esc cancels the dialog from anywhere on the form.
             if (KeyAscii == (int)Keys.Escape)
             {
@@ -1771,7 +1771,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
         private void Text1_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             switch (System.Array.IndexOf(Text1, eventSender))
             {
@@ -2078,7 +2078,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
         private void cmbPrjMgr_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {

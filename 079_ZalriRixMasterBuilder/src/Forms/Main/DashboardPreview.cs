@@ -92,8 +92,8 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		/// </summary>
 		private void DashboardPreview_Paint(object sender, PaintEventArgs e)
 		{
-			imagePanel.Width = (int)((double)PanelPreviewImage.Width * GlobalConstants.dpiFactor);
-			imagePanel.Height = (int)((double)PanelPreviewImage.Height * GlobalConstants.dpiFactor);
+			imagePanel.Width = (int)(PanelPreviewImage.Width * GlobalConstants.dpiFactor);
+			imagePanel.Height = (int)(PanelPreviewImage.Height * GlobalConstants.dpiFactor);
 			containerPanel.Width = imagePanel.Width + (int)(12.0 * GlobalConstants.dpiFactor);
 			Width = containerPanel.Width + (int)(260.0 * GlobalConstants.dpiFactor);
 			lblTitle.Left = containerPanel.Left + containerPanel.Width + (int)(16.0 * GlobalConstants.dpiFactor);

@@ -257,7 +257,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			Controls.Add(_Text1_2);
 			Controls.Add(_Text1_1);
 			Cursor = Cursors.Default;
-			Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			Icon = Resources.ProductIcon;
 			Location = new Point(196, 224);
@@ -407,7 +407,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		{
 			int Index = Array.IndexOf(Text1, eventSender);
 
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			// Only the password box (index 2) rejects codes 32 to 39, which include space and
 			// apostrophe; a backtick (96) is rejected in either box. The rejected key is turned

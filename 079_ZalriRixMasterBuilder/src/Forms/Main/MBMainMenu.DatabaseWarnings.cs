@@ -776,7 +776,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             }
             // In the normal state the current bounds are saved. When maximized or minimized, the
             // bounds from before that change are saved, so a restore returns to the normal size.
-            if ((int)WindowState == 0)
+            if (WindowState == 0)
             {
                 mainSetting.Add(new XElement("WindowHeight", Height.ToString()));
                 mainSetting.Add(new XElement("WindowWidth", Width.ToString()));

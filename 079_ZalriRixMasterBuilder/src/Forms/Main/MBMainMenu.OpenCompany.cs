@@ -165,12 +165,12 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     break;
                 case 12:
                     PEPOptIn form = new PEPOptIn();
-                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)form, 1);
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(form, 1);
                     // Drops the reference once the form has been shown.
-                    form = (PEPOptIn)null;
+                    form = null;
                     break;
                 case 13:
-                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)AboutVELNENIX.DefInstance, 1);
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(AboutVELNENIX.DefInstance, 1);
                     break;
                 case 14:
                     switch (menu3)
@@ -184,7 +184,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             // the messages button is repainted to reflect any change.
                             using (IPMSettings ipmSettings = new IPMSettings())
                             {
-                                ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)ipmSettings, 1);
+                                ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(ipmSettings, 1);
                                 ZalriRix.MasterBuilder.SageInProductMessaging.Controller.UpdatePreferences();
                                 ZalriRix.MasterBuilder.SageInProductMessaging.Controller.GetMessages();
                                 this.btnMessages.Invalidate();
@@ -251,7 +251,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                     ZalriRix.MasterBuilder.GlobalConstants.RptMn3 = Mn3;
                     // Report printing reads its job and menu levels from these globals, so they
                     // must be set before the form is shown.
-                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)ZalriRix.MasterBuilder.Forms.Common.ReportPrinting.DefInstance, 0);
+                    ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(Common.ReportPrinting.DefInstance, 0);
                     // Report printing writes "delete" back into DlgDrl to ask for the shortcut to
                     // be removed. DlgDrl is then cleared so the value does not leak into the next
                     // report.
@@ -315,7 +315,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
         /// </summary>
         public void CompList_DblClick()
         {
-            using (new ZalriRix.Messaging.WaitCursor((System.Windows.Forms.Form)null))
+            using (new ZalriRix.Messaging.WaitCursor(null))
             {
                 string str1 = string.Empty;
                 int num2 = 0;
@@ -388,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         }
                         catch (Sage.ServiceModel.CommunicationFailureException ex)
                         {
-                            Sage.Diagnostics.Log.Exception((System.Exception)ex, "", "");
+                            Sage.Diagnostics.Log.Exception(ex, "", "");
                             ZalriRix.Messaging.MBMessageBox.mbMsgBox(ZalriRix.MasterBuilder.AppInit.LicenseManagement.GetCommunicationFailureMessageText());
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                             this.CloseCompany();
@@ -404,8 +404,8 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         }
                         catch (System.IO.IOException ex)
                         {
-                            Sage.Diagnostics.Log.Exception((System.Exception)ex, "", "");
-                            ZalriRix.Messaging.MBMessageBox.mbMsgBox(string.Format("Failed to connect to the network resource '{1}'.{0}{0}{0}{2}", (object)System.Environment.NewLine, (object)ZalriRix.PathUtilities.PathHelper.CompanyShareName, (object)ex.Message));
+                            Sage.Diagnostics.Log.Exception(ex, "", "");
+                            ZalriRix.Messaging.MBMessageBox.mbMsgBox(string.Format("Failed to connect to the network resource '{1}'.{0}{0}{0}{2}", Environment.NewLine, PathUtilities.PathHelper.CompanyShareName, ex.Message));
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                             this.CloseCompany();
                             return;
@@ -667,7 +667,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             }
                             catch (NorveTor.SQL.Exceptions.SQLException ex)
                             {
-                                Sage.Diagnostics.Log.Exception((System.Exception)ex, "", "");
+                                Sage.Diagnostics.Log.Exception(ex, "", "");
                             }
                         }
                         this.WatchTheSize(this.SQLExpressWarning() ? 20000 : 1, 90);

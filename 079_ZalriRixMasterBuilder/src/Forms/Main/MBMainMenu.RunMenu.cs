@@ -166,7 +166,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 							// grid options leave whatever value was set earlier.
 							GlobalConstants.OptionsMenu_DropDownItem = 3; ;
 							GlobalConstants.DlgEdt = -1;
-							FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+							FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							break;
 						case 10:
 							FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.GL.Frm1_10.DefInstance);
@@ -476,32 +476,32 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 									GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("wkrcmp");
 									GlobalConstants.DlgTtl = "5-3-2 Workers' Compensation";
 									GlobalConstants.DlgEdt = -1;
-									FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+									FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									break;
 								case 3:	//Positions
 									GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("paypst");
 									GlobalConstants.DlgTtl = "5-3-3 Employee Positions";
 									GlobalConstants.DlgEdt = -1;
-									FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+									FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									break;
 								case 4:	//Paygroups
 									GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("paygrp");
 									GlobalConstants.DlgTtl = "5-3-4 Paygroups";
 									GlobalConstants.DlgEdt = -1;
 									GlobalConstants.OptionsMenu_DropDownItem = 1; ;
-									FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+									FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									break;
 								case 5:	//Unions
 									GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("payuni");
 									GlobalConstants.DlgTtl = "5-3-5 Payroll Unions";
 									GlobalConstants.DlgEdt = -1;
-									FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+									FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									break;
 								case 6:	//Local Tax Table
 									GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("loctax");
 									GlobalConstants.DlgTtl = "5-3-6 Local Payroll Tax";
 									GlobalConstants.DlgEdt = -1;
-									FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+									FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									break;
 								
 								case 7:	//Other Earnings/Deductions - Setup
@@ -712,7 +712,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 							GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("cstcde");
 							GlobalConstants.DlgTtl = "6-5 Cost Codes";
 							GlobalConstants.DlgEdt = -1;
-							FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+							FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							break;
 						case 6:
 							switch (GlobalConstants.RptMn3)
@@ -814,7 +814,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 										GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("grplst");
 										GlobalConstants.DlgTtl = "7-2-1 Security Groups";
 										GlobalConstants.DlgEdt = -1;
-										FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+										FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 									}
 									else
 									{
@@ -1014,7 +1014,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                                 GlobalConstants.GrdPck = "prtcls*1,1*prtcls.recnum,prtcls.clsnme*1";
                                 GlobalConstants.OptionsMenu_DropDownItem = 2; ;
                                 GlobalConstants.DlgEdt = -1;
-                                FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+                                FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                                 break;
                         }
                         break;
@@ -1029,7 +1029,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 							GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("schtsk");
 							GlobalConstants.DlgTtl = "10-2 Task List";
 							GlobalConstants.DlgEdt = -1;
-							FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+							FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							break;
 						case 3:
 							FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Scheduling.Frm10_3.DefInstance);
@@ -1079,7 +1079,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 							GlobalConstants.DlgTxt = DBFunctions.Dbs_Mak_Qry("invloc");
 							GlobalConstants.DlgTtl = "12-3 Inventory Locations";
 							GlobalConstants.DlgEdt = -1;
-							FormManager.Frm_Shw_Frm((VbxForm) null, 1, "GridForm");
+							FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 							break;
 						case 4:
 							FormManager.Frm_Shw_Frm(ZalriRix.MasterBuilder.Forms.Inventory.Frm12_4.DefInstance);

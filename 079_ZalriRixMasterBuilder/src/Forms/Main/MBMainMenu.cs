@@ -605,12 +605,12 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                         break;
 
                     case Keys.F2:
-                        UIManagement.FormManager.Frm_Shw_Frm(Forms.Common.Calendar.DefInstance as VbxForm, 1);
+                        UIManagement.FormManager.Frm_Shw_Frm(Calendar.DefInstance, 1);
                         handled = true;
                         break;
 
                     case Keys.F3:
-                        UIManagement.FormManager.Frm_Shw_Frm(Forms.Common.Calculator.DefInstance as VbxForm, 1);
+                        UIManagement.FormManager.Frm_Shw_Frm(Calculator.DefInstance, 1);
                         handled = true;
                         break;
 

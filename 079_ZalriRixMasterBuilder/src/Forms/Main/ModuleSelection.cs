@@ -318,7 +318,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Controls.Add(Frame2);
             this.Controls.Add(Btn_Cmd);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             Location = new System.Drawing.Point(3, 23);

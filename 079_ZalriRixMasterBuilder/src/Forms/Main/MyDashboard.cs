@@ -1001,7 +1001,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 		{
 			if (!IsCurrentPanelVisible())
 			{
-				double scrollRatio = (double)(DashboardPanelManager.DefInstance.CurrentPanel.LocationYUnadjusted - _TopPanelsTopBuffer)/(double)_VScrollVirtualMaxHeight;
+				double scrollRatio = (DashboardPanelManager.DefInstance.CurrentPanel.LocationYUnadjusted - _TopPanelsTopBuffer) / (double)_VScrollVirtualMaxHeight;
 				
 				//Scale up:
 				int virtualVScrollValue = (int)(scrollRatio * VScroll.Maximum);
@@ -1089,7 +1089,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				// pixels over 3 panels gives 300, a third of the height, so LargeChange 33 and
 				// SmallChange 8.
 				averagePanelHeight = _VScrollVirtualMaxHeight/panelColumn1Count;
-				percent = (double)averagePanelHeight/(double)_VScrollVirtualMaxHeight;
+				percent = averagePanelHeight / (double)_VScrollVirtualMaxHeight;
 
 				largeChange = (int)(VScroll.Maximum * percent);
 			}
@@ -1134,7 +1134,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 				if (_HScrollVirtualMaxWidth > 0)
 				{
-					panelsPercent = (double) panelLargeChange/ (double)_HScrollVirtualMaxWidth;
+					panelsPercent = panelLargeChange / (double)_HScrollVirtualMaxWidth;
 				}
 
 				int DashboardPanelsLargeChange = (int) (HScroll.Maximum * panelsPercent);
@@ -2802,11 +2802,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				if (_isManualVScroll)
 				{
 					int myScrollDifference = _oldVScrollValue - VScroll.Value;
-					adjustment = (int)(((double)_VScrollVirtualMaxHeight * (double)(myScrollDifference) )/ VScroll.Maximum);
+					adjustment = (int)((_VScrollVirtualMaxHeight * (double)(myScrollDifference) )/ VScroll.Maximum);
 				}
 				else
 				{
-					adjustment = (int)(((double)_VScrollVirtualMaxHeight * (double)(_lastVScroll) )/ VScroll.Maximum);
+					adjustment = (int)((_VScrollVirtualMaxHeight * (double)(_lastVScroll) )/ VScroll.Maximum);
 				}
 				// The last value is stored so the next programmatic change can be measured from
 				// it.
@@ -2838,11 +2838,11 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 				if (_isManualHScroll)
 				{
 					int myScrollDifference = _oldHScrollValue - HScroll.Value;
-					adjustment = (int)(((double)_HScrollVirtualMaxWidth * (double)(myScrollDifference) )/ HScroll.Maximum);
+					adjustment = (int)((_HScrollVirtualMaxWidth * (double)(myScrollDifference) )/ HScroll.Maximum);
 				}
 				else
 				{
-					adjustment = (int)(((double)_HScrollVirtualMaxWidth * (double)(_lastHScroll) )/ HScroll.Maximum);
+					adjustment = (int)((_HScrollVirtualMaxWidth * (double)(_lastHScroll) )/ HScroll.Maximum);
 				}
 				_oldHScrollValue = HScroll.Value;
 				AdjustPanelLefts(adjustment);
@@ -4233,7 +4233,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 						if (adjust > 0)
 						{
-							int adjustment = (int)((double)((double)adjust * (double)VScroll.Value / VScroll.Maximum));
+							int adjustment = (int)((double)(adjust * (double)VScroll.Value / VScroll.Maximum));
 
 							AdjustPaneltops(adjustment);
 						}
@@ -4242,7 +4242,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 						if (adjust > 0)
 						{
-							int adjustment = (int)((double)((double)adjust * (double)HScroll.Value / HScroll.Maximum));
+							int adjustment = (int)((double)(adjust * (double)HScroll.Value / HScroll.Maximum));
 
 							AdjustPanelLefts(adjustment);
 						}
@@ -4356,7 +4356,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 							if (adjust > 0)
 							{
-								int adjustment = (int)((double)((double)adjust * (double)VScroll.Value / VScroll.Maximum));
+								int adjustment = (int)((double)(adjust * (double)VScroll.Value / VScroll.Maximum));
 
 								AdjustPaneltops(adjustment);
 							}
@@ -4365,7 +4365,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 							if (adjust > 0)
 							{
-								int adjustment = (int)((double)((double)adjust * (double)HScroll.Value / HScroll.Maximum));
+								int adjustment = (int)((double)(adjust * (double)HScroll.Value / HScroll.Maximum));
 
 								AdjustPanelLefts(adjustment);
 							}
@@ -4556,7 +4556,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 					// position.
 					if (adjust != 0)
 					{
-						int adjustment = (int)((double)((double)adjust * (double)VScroll.Value / VScroll.Maximum));
+						int adjustment = (int)((double)(adjust * (double)VScroll.Value / VScroll.Maximum));
 
 						AdjustPaneltops(adjustment);
 					}
@@ -4565,7 +4565,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 
 					if (adjust > 0)
 					{
-						int adjustment = (int)((double)((double)adjust * (double)HScroll.Value / HScroll.Maximum));
+						int adjustment = (int)((double)(adjust * (double)HScroll.Value / HScroll.Maximum));
 
 						AdjustPanelLefts(adjustment);
 					}
@@ -5194,7 +5194,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// 
 			// lblLastRefreshDayDateTime
 			// 
-			this.lblLastRefreshDayDateTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.lblLastRefreshDayDateTime.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.lblLastRefreshDayDateTime.AutoSize = true;
 			this.lblLastRefreshDayDateTime.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.lblLastRefreshDayDateTime.Cursor = System.Windows.Forms.Cursors.Default;
@@ -5235,7 +5235,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// Mnu_Print
 			// 
 			this.Mnu_Print.Name = "Mnu_Print";
-			this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+			this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
 			this.Mnu_Print.Size = new System.Drawing.Size(140, 22);
 			this.Mnu_Print.Text = "&Print";
 			this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -5303,7 +5303,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// Mnu_Refresh
 			// 
 			this.Mnu_Refresh.Name = "Mnu_Refresh";
-			this.Mnu_Refresh.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+			this.Mnu_Refresh.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
 			this.Mnu_Refresh.Size = new System.Drawing.Size(225, 22);
 			this.Mnu_Refresh.Text = "&Refresh";
 			this.Mnu_Refresh.Click += new System.EventHandler(this.mnu_Refresh_Click);
@@ -5350,7 +5350,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// 
 			// VScroll
 			// 
-			this.VScroll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.VScroll.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.VScroll.Cursor = System.Windows.Forms.Cursors.Default;
 			this.VScroll.LargeChange = 35;
 			this.VScroll.Location = new System.Drawing.Point(907, 93);
@@ -5364,7 +5364,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// 
 			// HScroll
 			// 
-			this.HScroll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.HScroll.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.HScroll.LargeChange = 35;
 			this.HScroll.Location = new System.Drawing.Point(0, 762);
 			this.HScroll.Name = "HScroll";
@@ -5379,7 +5379,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size(926, 27);
@@ -5398,7 +5398,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
 			this.Controls.Add(this.VScroll);
 			this.Controls.Add(this.MainMenu1);
 			this.DoubleBuffered = true;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 2603;
 			this.Icon = Resources.ProductIcon;
 			this.MinimumSize = new System.Drawing.Size(417, 283);

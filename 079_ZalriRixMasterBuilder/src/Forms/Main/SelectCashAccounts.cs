@@ -165,7 +165,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                             //>> Always items[0]
                             if (List1.Items.Count > 0)
                             {
-                                List1.SelectedIndex = (int)(0);
+                                List1.SelectedIndex = 0;
                             }
                         }
                     }
@@ -181,7 +181,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
                 // an empty selection.
                 if (List1.Items.Count > 0)
                 {
-                    List1.SelectedIndex = (int)(0);
+                    List1.SelectedIndex = 0;
                 }
                 else
                 {
@@ -393,7 +393,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             //
             //Frame1
             //
-            this.Frame1.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+            this.Frame1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.Frame1.BackColor = System.Drawing.SystemColors.Control;
             this.Frame1.Controls.Add(this.cmd_Cancel);
             this.Frame1.Controls.Add(this.cmd_OK);
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             //
             //List1
             //
-            this.List1.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+            this.List1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.List1.BackColor = System.Drawing.SystemColors.Window;
             this.List1.CheckOnClick = true;
             this.List1.Cursor = System.Windows.Forms.Cursors.Default;
@@ -484,7 +484,7 @@ namespace ZalriRix.MasterBuilder.Forms.Main
             this.Controls.Add(this.List1);
             this.Controls.Add(this.Label1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpContextID = 7521;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -717,7 +717,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			this.Controls.Add(this.btnPost);
 			this.Controls.Add(this.lblPayrollRecordSelectionCriteria);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)0));
+			this.Font = new System.Drawing.Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.HelpContextID = 5579;
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -1283,8 +1283,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					GlobalConstants.DlgFmt = "Row   |> Payroll Record#|<Pay Period Ending|<Check#|<Check Date|<Employee|<Checking Account|<Banking Status|>Posted Period|>Fiscal Year";
 				}
 				GlobalConstants.DlgTxt = "";
-				GlobalConstants.DlgEdt = (short)0;
-				GlobalConstants.DlgSav = (short)0;
+				GlobalConstants.DlgEdt = 0;
+				GlobalConstants.DlgSav = 0;
 				GlobalConstants.QGrdDrill = 0x1;
 				Frm_Shw_Frm(null, 1, "GridForm");
 			}
@@ -1332,8 +1332,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					GlobalConstants.DlgFmt = "Row   |> Ledger Record#|<Check#|<Check Date|<Payee|<Description|<Checking Account|<Banking Status|>Posted Period|>Fiscal Year";
 				}
 				GlobalConstants.DlgTxt = "";
-				GlobalConstants.DlgEdt = (short)0;
-				GlobalConstants.DlgSav = (short)0;
+				GlobalConstants.DlgEdt = 0;
+				GlobalConstants.DlgSav = 0;
 				GlobalConstants.QGrdDrill = 0x1;
 				Frm_Shw_Frm(null, 1, "GridForm");
 			}

@@ -224,7 +224,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					TimeLine line = new TimeLine();
 					line.Employee = Number(row, "empnum");
 					line.Source = Number(row, "recnum");
-					line.Date = row["paydte"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row["paydte"]);
+					line.Date = row["paydte"] == DBNull.Value ? null : Convert.ToDateTime(row["paydte"]);
 					line.SystemPayType = systemType;
 					line.PayType = payTypes.ContainsKey(systemType) ? payTypes[systemType] : systemType;
 					line.Hours = hours[systemType - 1];
@@ -261,7 +261,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				TimeLine line = new TimeLine();
 				line.Employee = Number(row, "empnum");
 				line.Source = Number(row, "recnum");
-				line.Date = row["paydte"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row["paydte"]);
+				line.Date = row["paydte"] == DBNull.Value ? null : Convert.ToDateTime(row["paydte"]);
 				line.Job = Number(row, "jobnum");
 				line.Phase = Number(row, "phsnum");
 				line.CostCode = Number(row, "cstcde");

@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
 
             if (Security.IsCurrentUserSupervisor) {
 
-                FormManager.Frm_Shw_Frm((VbxForm)UpdateACASettings.DefInstance, FormShowConstants.vbModal);
+                FormManager.Frm_Shw_Frm(UpdateACASettings.DefInstance, FormShowConstants.vbModal);
             }
             else {
 

@@ -590,7 +590,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 if (((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     VbxComboBox comboBox = (VbxComboBox)eventSender;
-                    RecordHistory.ShowFieldHistory(headerHistories, comboBox.DataField, "Employee", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, comboBox.DataField, "Employee", Text1[0].Text, this);
                 }
                 // stop all key stroke processing here
                 eventArgs.Handled = true;
@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         #region key press
         private void Prenote_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
 
             if (KeyAscii == 0)
@@ -697,7 +697,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 if (((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     VbxComboBox comboBox = (VbxComboBox)eventSender;
-                    RecordHistory.ShowFieldHistory(headerHistories, comboBox.DataField, "Employee", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, comboBox.DataField, "Employee", Text1[0].Text, this);
                 }
                 // stop all key stroke processing here
                 eventArgs.Handled = true;
@@ -718,7 +718,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         #region key press
         private void EFTStatus_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
 
             if (KeyAscii == 0)

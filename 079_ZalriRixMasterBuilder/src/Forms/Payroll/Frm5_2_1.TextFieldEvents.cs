@@ -570,7 +570,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // 2 for Grt_Mse_Dwn.
             int Button = (int)eventArgs.Button / (int)MouseButtons.Left;
 
-            GridManager.Grt_Mse_Dwn((int)Button, Mnu_PopUp, Text2, Grid1, this, String.Empty, ref TextPop);
+            GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text2, Grid1, this, String.Empty, ref TextPop);
         }
 
         private void Frm5_2_1_Shown(object sender, EventArgs e)
@@ -692,7 +692,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         {
             int Button = (int)eventArgs.Button / (int)MouseButtons.Left;
 
-            GridManager.Grt_Mse_Dwn((int)Button, Mnu_PopUp, Text3, Grid2, this, String.Empty, ref TextPop);
+            GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text3, Grid2, this, String.Empty, ref TextPop);
         }
 
         private void Grid2_ColumnHeaderDblClick(object eventSender, EventArgs eventArgs)

@@ -345,7 +345,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 if(((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     var eSender = (VbxComboBox)eventSender;
-                    RecordHistory.ShowFieldHistory(headerHistories, eSender.DataField, "Employee", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, eSender.DataField, "Employee", Text1[0].Text, this);
                 }
 
                 eventArgs.Handled = true;
@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 if(((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     var eSender = (VbxComboBox)eventSender;
-                    RecordHistory.ShowFieldHistory(headerHistories, eSender.DataField, "Employee", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, eSender.DataField, "Employee", Text1[0].Text, this);
                 }
 
                 eventArgs.Handled = true;

@@ -283,7 +283,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			int OvrWdt = 0;
 			// Combo changes reset the screen only for a record with no number yet. Records that
 			// already have a number keep their fields and grid.
-			if (MBString.Str_Num_Val(Text1[0].Text) == (decimal) 0)
+			if (MBString.Str_Num_Val(Text1[0].Text) == 0)
 			{
                 GridManager.Clr_Grd(Grid2);
 				// Index 4 opens Text1[11] and clears and locks Text1[16] and Text1[42]. Every
@@ -381,7 +381,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 if (((VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
                     VbxComboBox srcControl = ((VbxComboBox)eventSender);
-                    RecordHistory.ShowFieldHistory(headerHistories, srcControl.DataField, "Payroll Record", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, srcControl.DataField, "Payroll Record", Text1[0].Text, this);
                 }
                 eventArgs.Handled = true;
                 return;
@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			string EmpVal = string.Empty;
 
 			// Recorded on every entry, before any default below can replace the employee text.
-			curOrgEmployee = (decimal) ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[1].Text);
+			curOrgEmployee = ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[1].Text);
 
             // Defaults are filled only into an editable (Window-coloured), empty field while no
             // record number is shown.
@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							}
 							break;
 						case 16 : 
-							if (Salary > (decimal) 0)
+							if (Salary > 0)
 							{
 								Text1[16].Text = MBString.Str_Fmt_Cur(Salary);
 								if (Text1[Array.IndexOf(Text1, eventSender)].Text.Trim() != "")
@@ -635,7 +635,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 {
                     
                     VbxTextBox srcControl = ((VbxTextBox)eventSender);
-                    RecordHistory.ShowFieldHistory(headerHistories, srcControl.DataField, "Payroll Record", Text1[0].Text, (Form)this);
+                    RecordHistory.ShowFieldHistory(headerHistories, srcControl.DataField, "Payroll Record", Text1[0].Text, this);
                 }
                 eventArgs.Handled = true;
                 return;

@@ -446,7 +446,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             GlobalConstants.DlgEdt = 0;
 
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
-            FormManager.Frm_Shw_Frm(null, (int)Modality.MODELESS, "GridForm");
+            FormManager.Frm_Shw_Frm(null, Modality.MODELESS, "GridForm");
         }
 
         #endregion
@@ -471,7 +471,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
             GlobalConstants.OptionsMenu_DropDownItem = 1;
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
-            FormManager.Frm_Shw_Frm(null, (int)Modality.MODELESS, "GridForm");
+            FormManager.Frm_Shw_Frm(null, Modality.MODELESS, "GridForm");
         }
 
         #endregion
@@ -494,7 +494,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             GlobalConstants.DlgEdt = 0;
 
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
-            FormManager.Frm_Shw_Frm(null, (int)Modality.MODELESS, "GridForm");
+            FormManager.Frm_Shw_Frm(null, Modality.MODELESS, "GridForm");
         }
 
         #endregion
@@ -536,7 +536,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
 
             GlobalConstants.DlgEdt = 0;
-            FormManager.Frm_Shw_Frm(null, (int)Modality.MODELESS, "GridForm");
+            FormManager.Frm_Shw_Frm(null, Modality.MODELESS, "GridForm");
         }
 
         public void Mnu_Exit_Click(Object eventSender, EventArgs eventArgs)
@@ -582,7 +582,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
             GlobalConstants.DlgEdt = 0;
-            FormManager.Frm_Shw_Frm(null, (int)Modality.MODELESS, "GridForm");
+            FormManager.Frm_Shw_Frm(null, Modality.MODELESS, "GridForm");
         }
 
         public void Mnu_New_Click(Object eventSender, EventArgs eventArgs)

@@ -209,7 +209,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             Text1[19].Width = footerTextBoxDesignWidth - (int)footerDesignIncreaseSpread;
             Text1[22].Width = footerTextBoxDesignWidth - (int)footerDesignIncreaseSpread;
 
-            Label2[3].Width = (int)footerLabelDesignWidth - (int)footerDesignIncreaseSpread;
+            Label2[3].Width = footerLabelDesignWidth - (int)footerDesignIncreaseSpread;
             Text1[20].Width = footerTextBoxDesignWidth - (int)footerDesignIncreaseSpread;
             Text1[23].Width = footerTextBoxDesignWidth - (int)footerDesignIncreaseSpread;
 

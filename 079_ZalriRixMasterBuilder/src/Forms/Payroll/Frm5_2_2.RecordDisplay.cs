@@ -488,7 +488,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								int rowPayType = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(curRow, 11));
 								// A pay type not found in _payTypes yields the default value, so
 								// only rows whose pay type resolves to REGULAR are counted.
-								int rowSysType = (int)_payTypes.Where(x => x.RecordNumber == rowPayType).Select(x => x.SystemPayType).FirstOrDefault();
+								int rowSysType = _payTypes.Where(x => x.RecordNumber == rowPayType).Select(x => x.SystemPayType).FirstOrDefault();
 
 								var rowRegHours = MBString.Str_Num_Val(Grid1.get_TextMatrix(curRow, 14));
 								if (str.Length != 0)

@@ -101,7 +101,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					bool checkYearChanged;
 					if (!mblnCheckDateValidationMessageDisplayed && DBPayrollFunctions.Verify_CheckDate_Year(Text1[5].Text, CurrentPayrollYear, true, ref mblnCheckDateValidationMessageDisplayed, out checkYearChanged))
 					{
-						FormManager.Frm_Set_Fcs((Control)Text1[5]);
+						FormManager.Frm_Set_Fcs(Text1[5]);
 						return;
 					}
 				}
@@ -344,7 +344,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									// void.
 									if (!DBFunctions.Dbs_Fnd_Qry(con, "select recnum from srvinv where Ucase$(ordnum) = '" + workOrderName.Replace("'", "''") + " ' and status <> 5", false))
 									{
-										if (MBMessageBox.mbMsgBox("Warning: The status of the " + Grid1.get_TextMatrix(0, 4).Trim() + " on Row " + I.ToString().Trim() + " is Void.\n\nDo you want to allocate time to this work order?", 4 + 256) == (int)MsgBoxResult.No)
+										if (MBMessageBox.mbMsgBox("Warning: The status of the " + Grid1.get_TextMatrix(0, 4).Trim() + " on Row " + I.ToString().Trim() + " is Void.\n\nDo you want to allocate time to this work order?", 4 + 256) == MsgBoxResult.No)
 										{
 											Grid1.Row = I;
 											Grid1.Col = 1;
@@ -586,7 +586,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								}
 								rsCodeComparison.Append("     Cost Code:   " + costCde.ToString() + " - " + cstCodeDsc + "\r");
 								rsCodeComparison.Append("     Cost Type:   2 - Labor\r");
-								if (MBMessageBox.mbMsgBox("Reminder: No budget amount found for line# " + line.ToString().Trim() + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + rsCodeComparison.ToString() + "\n\nDo you want to save anyway?", 4 + 48 + 256, "") != (int)MsgBoxResult.Yes)
+								if (MBMessageBox.mbMsgBox("Reminder: No budget amount found for line# " + line.ToString().Trim() + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + rsCodeComparison.ToString() + "\n\nDo you want to save anyway?", 4 + 48 + 256, "") != MsgBoxResult.Yes)
 								{
 									Cursor = System.Windows.Forms.Cursors.Default;
 									return;
@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					{
 						if (DirDepos.CheckState == CheckState.Checked)
 						{
-							if (MBMessageBox.mbMsgBox("Warning: This record will be included in the Direct Deposit batch file.\n\nDo you want to continue?", 4 + 256, "") == (int)MsgBoxResult.No)
+							if (MBMessageBox.mbMsgBox("Warning: This record will be included in the Direct Deposit batch file.\n\nDo you want to continue?", 4 + 256, "") == MsgBoxResult.No)
 							{
 								FormManager.Frm_Set_Fcs(DirDepos);
 								return;
@@ -626,7 +626,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					// zero, compensation is zero and the override is off.
 					if (payTot == 1 && !chkFedOvtOverride.Checked && Str_Num_Val(Text1[51].Text) > 0 && Str_Num_Val(Text1[52].Text) == 0)
 					{
-						if (MBMessageBox.mbMsgBox("Warning: This record includes Federal Overtime Hours but no Federal Qualified Overtime Compensation.\n\nThis may indicate a problem with the pay types or pay rates entered in the timecard grid.\n\nPlease review and correct the timecard details or manually enter the correct Federal Qualified Overtime Compensation amount.\n\nDo you want to continue?", 4 + 256, "") == (int)MsgBoxResult.No)
+						if (MBMessageBox.mbMsgBox("Warning: This record includes Federal Overtime Hours but no Federal Qualified Overtime Compensation.\n\nThis may indicate a problem with the pay types or pay rates entered in the timecard grid.\n\nPlease review and correct the timecard details or manually enter the correct Federal Qualified Overtime Compensation amount.\n\nDo you want to continue?", 4 + 256, "") == MsgBoxResult.No)
 						{
 							FormManager.Frm_Set_Fcs(Text1[52]);
 							return;
@@ -644,9 +644,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						{
 							if (MBMessageBox.mbMsgBox(
 								"Warning: The Check Date does not fall within Quarter " +
-								displayQTR + ".\n\nDo you want to continue?", 4 + 256, "") == (int)MsgBoxResult.No)
+								displayQTR + ".\n\nDo you want to continue?", 4 + 256, "") == MsgBoxResult.No)
 							{
-								FormManager.Frm_Set_Fcs((Control)Text1[12]);
+								FormManager.Frm_Set_Fcs(Text1[12]);
 								return;
 							}
 						}
@@ -933,7 +933,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								calcList = GridManager.Grd_Get(Grid2, 1, 0, 3, 3);
 								if (!Str_Not_Ins(0, calcList, GlobalConstants.GrdStp))
 								{
-									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != (int)MsgBoxResult.Yes)
+									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != MsgBoxResult.Yes)
 									{
 										Cursor = System.Windows.Forms.Cursors.Default;
 										return;
@@ -977,7 +977,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 							{
 								if (GridManager.Grd_Ttl(Grid2, 3) == 0M)
 								{
-									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != (int)MsgBoxResult.Yes)
+									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != MsgBoxResult.Yes)
 									{
 										Cursor = System.Windows.Forms.Cursors.Default;
 										return;
@@ -1044,7 +1044,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 											// Unlike types 3, 4 and 6, an advance is posted inside
 											// the save transaction. A nonzero result rolls back
 											// the record itself along with the posting.
-											if ((int)DBPayrollFunctions.Pay_Upd_Pyr(transaction, null, 1M, curPayRecNum, _payTypes) == 0)
+											if (DBPayrollFunctions.Pay_Upd_Pyr(transaction, null, 1M, curPayRecNum, _payTypes) == 0)
 											{
 												_dropMan.UpdateAttachments(Str_Num_Val(Text1[1].Text), curPayRecNum);
 												_dropMan.Save(transaction);
@@ -1086,7 +1086,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								calcTotal = GridManager.Grd_Ttl(Grid2, 3);
 								if (calcTotal == 0M)
 								{
-									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != (int)MsgBoxResult.Yes)
+									if (MBMessageBox.mbMsgBox("Reminder: No calculations have been entered.\n\nDo you want to save anyway?", 4 + 32, "") != MsgBoxResult.Yes)
 									{
 										Cursor = System.Windows.Forms.Cursors.Default;
 										return;
@@ -1155,7 +1155,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				{
 					using (NorveTor.SQL.Transaction postTransaction = postCon.BeginTransaction())
 					{
-						if ((int)DBPayrollFunctions.Pay_Upd_Pyr(postTransaction, null, 1M, payRecNum, _payTypes) == 0)
+						if (DBPayrollFunctions.Pay_Upd_Pyr(postTransaction, null, 1M, payRecNum, _payTypes) == 0)
 						{
 							postTransaction.Commit();
 							if (GlobalConstants.AssNew == -1)
@@ -1196,7 +1196,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		private void FocusTimecardCell(int row, int leftCol, int col, bool colFirst = false)
 		{
 			SSTab1.SelectedIndex = 0;
-			FormManager.Frm_Set_Fcs((Control)Grid1);
+			FormManager.Frm_Set_Fcs(Grid1);
 			Grid1.Row = row;
 			// The row is shown with two rows above it. For example, row 9 gives TopRow 7, and rows
 			// 1 to 5 show from row 1.

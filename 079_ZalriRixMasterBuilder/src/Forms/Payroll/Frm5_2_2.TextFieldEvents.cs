@@ -77,7 +77,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					{
 						//1 – Lock out program calculation for custom changes @TCCN19301602
 						string sMsg = "Reminder: You are overriding a calculated amount. The program will no longer automatically compute the value for the ACA Hours fields from the Timecard lines." + "\n\n" + "Do you want to continue?";
-						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(sMsg, 260) == (int)MsgResponse.Yes)
+						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(sMsg, 260) == MsgResponse.Yes)
 						{
 							chkACAOverride.Checked = true;
 							Text1[44].ForeColor = Color.Red;
@@ -105,7 +105,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					{
 						//1 – Lock out program calculation for custom changes @TCCN19081303
 						string sMsg = "Reminder: You are overriding a calculated amount. The program will no longer automatically compute the value for the Federal Overtime fields from the Timecard lines." + "\n\n" + "Do you want to continue?";
-						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(sMsg, 260) == (int)MsgResponse.Yes)
+						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(sMsg, 260) == MsgResponse.Yes)
 						{
 							chkFedOvtOverride.Checked = true;
 							Text1[51].ForeColor = Color.Red;
@@ -147,7 +147,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			}
 			if (LstFcs == 0)
 			{
-				DuplExp = FormManager.Frm_Txt_Lfc((Control)Text1[System.Array.IndexOf(Text1, eventSender)]);
+				DuplExp = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
 				// Validation runs only while this form is the active window. Leaving a field by
 				// switching to another window does not raise messages.
 				if (Form.ActiveForm != null && Text1[System.Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
@@ -431,7 +431,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				message += "resulting in a " + repairType + " accrual of " + ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(calculatedAmt) + " hours.\n\n";
 				message += "Click OK to proceed or Cancel to stop the repair.";
 
-				if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(message, 257) == (int)MsgResponse.OK)
+				if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(message, 257) == MsgResponse.OK)
 				{
 					using (Transaction transaction = cn.BeginTransaction())
 					{

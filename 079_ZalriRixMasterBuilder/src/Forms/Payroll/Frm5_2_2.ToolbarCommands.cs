@@ -34,15 +34,15 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			string RteChg = String.Empty;
 
 			if ((MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 12)) != LstGrp) && (Grid1.get_TextMatrix(Grid1.Row, 12) != "")) {
-				LstGrp = (decimal) MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 12));
+				LstGrp = MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 12));
 				if (LstGrp > 0) {
 					// The three rates come back tab-separated in the order payrt1, payrt2, payrt3.
 					// Each read below consumes RteChg through the ref argument, so the three reads
 					// must stay in this order.
 					RteChg = MiddleMan.GetField(connection, "paygrp", "payrt1,payrt2,payrt3", LstGrp.ToString(), "recnum");
-					GrpRt1 = (decimal) MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
-					GrpRt2 = (decimal) MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
-					GrpRt3 = (decimal) MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
+					GrpRt1 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
+					GrpRt2 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
+					GrpRt3 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref RteChg, "\t"));
 				}
 			} else if (Grid1.get_TextMatrix(Grid1.Row, 12) == "") {
 				// An empty group forces the employee's own rate below, even if GrpRt1..GrpRt3
@@ -58,7 +58,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					// Without "use high rate", any positive group rate wins. With it, the group
 					// rate is used only when it is higher than the employee rate. For example, a
 					// group rate of 25.5 and an employee rate of 30 gives 30.0000.
-					if ((ResetPayRte == 0) && (GrpRt1 > (decimal) 0) && (!Mnu_UseHighRate.Checked)) {
+					if ((ResetPayRte == 0) && (GrpRt1 > 0) && (!Mnu_UseHighRate.Checked)) {
 						// Column 13 is being edited, so the value goes into the editor box. Column
 						// 14 writes straight into cell 13. Any other column changes nothing.
 						if (Grid1.Col == 13) {
@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						} else if (Grid1.Col == 14) {
 							Grid1.set_TextMatrix(Grid1.Row, 13, GrpRt1.ToString("###,###,##0.0000"));
 						}
-					} else if ((ResetPayRte == 0) && (GrpRt1 > (decimal) ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[7].Text)) && (Mnu_UseHighRate.Checked)) {
+					} else if ((ResetPayRte == 0) && (GrpRt1 > ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[7].Text)) && (Mnu_UseHighRate.Checked)) {
 						if (Grid1.Col == 13) {
 							Text2.Text = GrpRt1.ToString("###,###,##0.0000");
 							if (!Mnu_AutofilPay.Checked) {
@@ -92,7 +92,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					break;
 				// Job bonus uses group rate 2 against the employee rate in Text1[9].
 				case 2:       // //Check if it is a job bonus
-					if ((ResetPayRte == 0) && (GrpRt2 > (decimal) 0) && (!Mnu_UseHighRate.Checked)) {
+					if ((ResetPayRte == 0) && (GrpRt2 > 0) && (!Mnu_UseHighRate.Checked)) {
 						if (Grid1.Col == 13) {
 							Text2.Text = GrpRt2.ToString("###,###,##0.0000");
 							if (!Mnu_AutofilPay.Checked) {
@@ -101,7 +101,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						} else if (Grid1.Col == 14) {
 							Grid1.set_TextMatrix(Grid1.Row, 13, GrpRt2.ToString("###,###,##0.0000"));
 						}
-					} else if ((ResetPayRte == 0) && (GrpRt2 > (decimal) ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[9].Text)) && (Mnu_UseHighRate.Checked)) {
+					} else if ((ResetPayRte == 0) && (GrpRt2 > ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[9].Text)) && (Mnu_UseHighRate.Checked)) {
 						if (Grid1.Col == 13) {
 							Text2.Text = GrpRt2.ToString("###,###,##0.0000");
 							if (!Mnu_AutofilPay.Checked) {
@@ -122,7 +122,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					break;
 				// Equipment bonus uses group rate 3 against the employee rate in Text1[10].
 				case 3:       // //Check if it is an equipment bonus
-					if ((ResetPayRte == 0) && (GrpRt3 > (decimal) 0) && (!Mnu_UseHighRate.Checked)) {
+					if ((ResetPayRte == 0) && (GrpRt3 > 0) && (!Mnu_UseHighRate.Checked)) {
 						if (Grid1.Col == 13) {
 							Text2.Text = GrpRt3.ToString("###,###,##0.0000");
 							if (!Mnu_AutofilPay.Checked) {
@@ -131,7 +131,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 						} else if (Grid1.Col == 14) {
 							Grid1.set_TextMatrix(Grid1.Row, 13, GrpRt3.ToString("###,###,##0.0000"));
 						}
-					} else if ((ResetPayRte == 0) && (GrpRt3 > (decimal) ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[10].Text)) && (Mnu_UseHighRate.Checked)) {
+					} else if ((ResetPayRte == 0) && (GrpRt3 > ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[10].Text)) && (Mnu_UseHighRate.Checked)) {
 						if (Grid1.Col == 13) {
 							Text2.Text = GrpRt3.ToString("###,###,##0.0000");
 							if (!Mnu_AutofilPay.Checked) {
@@ -525,7 +525,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private void DirDepos_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			// A key code cleared to 0 marks the key as handled, and KeyChar becomes '\0'.
 			if (KeyAscii == 0) {

@@ -155,7 +155,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // SingleOrDefault throws if more than one quarter-to-date row matches this
                 // employee and calculation. If no row matches, the TD1 code and the northern
                 // housing amount stay at zero.
-                var federalQtd = (QtdDta.SingleOrDefault(qtd => qtd.EmployeeNumber == employeeNumber && (decimal)qtd.CalculationNumber == (decimal)ClcPrp[Clc].RecNum));
+                var federalQtd = (QtdDta.SingleOrDefault(qtd => qtd.EmployeeNumber == employeeNumber && qtd.CalculationNumber == (decimal)ClcPrp[Clc].RecNum));
                 if (federalQtd != null)
                 {
                     // Only positive stored values replace the zero defaults. A zero or negative

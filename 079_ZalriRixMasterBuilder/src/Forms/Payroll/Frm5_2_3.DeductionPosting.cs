@@ -458,7 +458,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             if (account != null)
             {
                 Act = account.SubAccount;
-                Ded = (decimal)account.AccountType;
+                Ded = account.AccountType;
             }
             else
             {
@@ -747,7 +747,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             
             if (Pgrp > 0)
             {
-                var thePayGroup = payGroups.SingleOrDefault(grp => (decimal)grp.PayGroupNumber == Pgrp);
+                var thePayGroup = payGroups.SingleOrDefault(grp => grp.PayGroupNumber == Pgrp);
                 if (thePayGroup != null)
                 {
                     if (thePayGroup.Override == "Y")

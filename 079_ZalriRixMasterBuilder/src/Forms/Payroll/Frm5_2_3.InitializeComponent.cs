@@ -663,7 +663,7 @@ partial class Frm5_2_3
         Controls.Add(_Text1_2);
         Controls.Add(_Text1_1);
         Cursor = System.Windows.Forms.Cursors.Default;
-        Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         HelpContextID = 5579;
         Icon = Properties.Resources.ProductIcon;

@@ -160,13 +160,13 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				// and 8 with the dollar maximum.
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax.EmployeeSocialSecurityMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployeeSocialSecurityMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployeeSocialSecurityMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
 				if(clcEmployeeSocialIns.MaxTyp == 8 && clcEmployeeSocialIns.DftMax != MBTax.EmployeeSocialSecurityMaxDollars)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployeeSocialSecurityMaxDollars)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployeeSocialSecurityMaxDollars)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -174,13 +174,13 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 3);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax.EmployerSocialSecurityMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployerSocialSecurityMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployerSocialSecurityMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
 				if(clcEmployerSocialIns.MaxTyp == 8 && clcEmployerSocialIns.DftMax != MBTax.EmployerSocialSecurityMaxDollars)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployerSocialSecurityMaxDollars)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax.TaxYear, MBString.Str_Fmt_Cur(MBTax.EmployerSocialSecurityMaxDollars)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -189,7 +189,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployeeSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 1);
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax_Canada.EmployeeCPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeCPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeCPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -197,7 +197,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 3);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax_Canada.EmployerCPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerCPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerCPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -205,7 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployeeSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 20);
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax_Canada.SecondCPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondCPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondCPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -213,7 +213,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 21);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax_Canada.SecondCPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondCPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondCPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -221,7 +221,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployeeSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 2);
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax_Canada.EmployeeEIMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeEIMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeEIMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -229,7 +229,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 4);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax_Canada.EmployerEIMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerEIMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerEIMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -237,7 +237,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployeeSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 8);
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax_Canada.EmployeeQPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeQPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployeeQPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -245,7 +245,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 9);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax_Canada.EmployerQPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerQPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.EmployerQPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployeeSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 22);
 				if(clcEmployeeSocialIns.MaxTyp == 4 && clcEmployeeSocialIns.DftMax != MBTax_Canada.SecondQPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondQPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployeeSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondQPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}
@@ -261,7 +261,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				clcEmployerSocialIns = ClcPrp.FirstOrDefault(x => x.TaxTyp == 23);
 				if(clcEmployerSocialIns.MaxTyp == 4 && clcEmployerSocialIns.DftMax != MBTax_Canada.SecondQPPMaxWage)
 				{
-					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondQPPMaxWage)), 260) == (int)MBMessageBox.MessageFlags.vbNo) {
+					if (MBMessageBox.mbMsgBox(string.Format(msg, clcEmployerSocialIns.ClcNme, MBTax_Canada.TaxYear, MBString.Str_Fmt_Cur(MBTax_Canada.SecondQPPMaxWage)), 260) == MBMessageBox.MessageFlags.vbNo) {
 					return false;
 				}
 				}

@@ -2567,7 +2567,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                     MiddleMan.AddNewChildRecord(transaction ,"tmcdtx", values);
                                     
                                     //Update Balances
-                                    if ((decimal)ClcPrp[Dta].TaxLoc == Lct && cd != 0)
+                                    if (ClcPrp[Dta].TaxLoc == Lct && cd != 0)
                                     {
                                         // Marks that the residence locale was also taxed as a work
                                         // locale, so its override row goes to the work-locale

@@ -274,7 +274,7 @@ internal partial class Frm5_2_3 : VbxForm
                             using (ScrollableMessage sb = new ScrollableMessage(GateKeeper.FullProdName,
                                 DatabaseConnection.singleton.Database, GlobalConstants.dpiFactor))
                             {
-                                cont = (DialogResult)sb.Show(transaction.CreateConcatenatedError(),
+                                cont = sb.Show(transaction.CreateConcatenatedError(),
                                     (ScrollableMessage.MsgBoxIcon)MBMessageBox.MB_ICON_STOP, ScrollableMessage.MsgBoxButtons.OKCancel);
                             }
                         }

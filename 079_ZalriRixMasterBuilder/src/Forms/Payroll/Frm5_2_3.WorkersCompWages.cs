@@ -348,7 +348,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			switch ( Array.IndexOf(Text1, eventSender) )
 			{ 
 				case 4 : 
@@ -398,7 +398,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		private void Trial_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			if ( KeyAscii == 13 )
 			{
 				KeyAscii = 0;

@@ -713,7 +713,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			mbToolBar1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			mbToolBar1.AutoSize = true;
 			mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
-			mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			mbToolBar1.Location = new System.Drawing.Point(245, 0);
 			mbToolBar1.Name = "mbToolBar1";
 			mbToolBar1.Size = new System.Drawing.Size(186, 27);
@@ -772,7 +772,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			Controls.Add(Check1);
 			Controls.Add(_Btn_Wnd_0);
 			Cursor = System.Windows.Forms.Cursors.Default;
-			Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			HelpContextID = 5582;
 			Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -2641,7 +2641,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                         {
                                             string transactionNumber = string.Empty;
                                             LgrTtl = GL.Dbs_Lgr_Rcd(transaction, xLblRef, ref LgrRec, out transactionNumber);
-                                            LgrTtl = (decimal)GL.Dbs_Lgr_Grd(transaction, transactionNumber, LinDbt, LgrTtl, period, year, LedgerProps.LgrDed, job_eqpmntCostsToPost, employeeSubsToPost);
+                                            LgrTtl = GL.Dbs_Lgr_Grd(transaction, transactionNumber, LinDbt, LgrTtl, period, year, LedgerProps.LgrDed, job_eqpmntCostsToPost, employeeSubsToPost);
                                         }
                                         else
                                         {

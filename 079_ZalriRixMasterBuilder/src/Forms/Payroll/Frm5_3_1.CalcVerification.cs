@@ -465,7 +465,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				// When both Medicare maximums are zero, the Max Type switch is skipped and only a
 				// reminder is shown, and only if Default Max has text.
 				if (GateKeeper.GetProductEdition() == ProductEdition.MasterBuilder
-					&& employeeMedicareMaxWage == (decimal)0 && employerMedicareMaxWage == (decimal)0)
+					&& employeeMedicareMaxWage == 0 && employerMedicareMaxWage == 0)
 				{
 					if (Text1[11].Text.Length > 0 && MBMessageBox.mbMsgBox("Reminder: The Medicare tax for the " + taxYear.ToString() + " tax year has no maximum amount.\n\nDo you want to save?", 36, "") != (int)DialogResult.Yes)
 					{

@@ -289,7 +289,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 				if (IsRecordChanged() != 0)
 				{
-					DialogResult result = (DialogResult)Messaging.MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)EnumDefines.MbButtons.vbYesNoCancel);
+					DialogResult result = (DialogResult)Messaging.MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, EnumDefines.MbButtons.vbYesNoCancel);
 					if (result == DialogResult.Yes)
 					{
 						// Read before the save so the redisplay targets the record that was being
@@ -380,7 +380,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			if (IsShowingFieldHistory && ActiveControl != Text1[0] && KeyAscii != '{')
 			{
 				// History mode
-				if (showMessage && Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, (int)EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.Yes)
+				if (showMessage && Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.Yes)
 				{
 					Mnu_ViewFieldHistory.PerformClick();
 				}
@@ -389,7 +389,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			else if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != 'v')
 			{
 				// Security mode
-				if (showMessage && Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.Yes)
+				if (showMessage && Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.Yes)
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}
@@ -679,7 +679,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                 // OR'd into the button flags so Cancel is the default.
                 const int defaultButton2 = 256; // makes the second button the default
-                if (Messaging.MBMessageBox.mbMsgBox(strMessage + "\n\nIf you are sure you want to allow non-standard expense accounts in payroll calculations, select OK.", (int)EnumDefines.MbButtons.vbOKCancel | defaultButton2) ==
+                if (Messaging.MBMessageBox.mbMsgBox(strMessage + "\n\nIf you are sure you want to allow non-standard expense accounts in payroll calculations, select OK.", EnumDefines.MbButtons.vbOKCancel | defaultButton2) ==
                     (int)DialogResult.Cancel)
                 {
                     return;
@@ -690,7 +690,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // as "True" or "False".
             Mnu_AllowNonStandardExpenseAccounts.Checked = !Mnu_AllowNonStandardExpenseAccounts.Checked;
 
-            strDtaFld = ZalriRix.StringUtilities.MBString.Str_Pad_Wrd("M5M3M1_AllowNonStandardExpenseAccounts", (int)150, false);
+            strDtaFld = ZalriRix.StringUtilities.MBString.Str_Pad_Wrd("M5M3M1_AllowNonStandardExpenseAccounts", 150, false);
 
             using (var connection = DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
@@ -752,7 +752,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         + "\n\n   " + bullet + " Click Yes to save your changes."
                         + "\n   " + bullet + " Click No to discard your changes."
                         + "\n   " + bullet + " Click Cancel to return to the record without viewing security.";
-                    DialogResult result = (DialogResult)Messaging.MBMessageBox.mbMsgBox(boxMessage, (int)EnumDefines.MbButtons.vbYesNoCancel);
+                    DialogResult result = (DialogResult)Messaging.MBMessageBox.mbMsgBox(boxMessage, EnumDefines.MbButtons.vbYesNoCancel);
 
                     if (result == DialogResult.Yes)
                     {
@@ -958,7 +958,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     + "\n\nWithout an assigned tax state, this calculation will include all hours, including hours computed by other state-specific workers' comp calculations."
                     + "\n\nTo make sure that workers' comp is calculated properly for each state, you need to assign the appropriate state to this record before saving it."
                     + "\n\nDo you want to continue saving this calculation?";
-                    if (Messaging.MBMessageBox.mbMsgBox(msg, (int)EnumDefines.MbButtons.vbYesNo | defaultButton2) == (int)DialogResult.No) //IM84300
+                    if (Messaging.MBMessageBox.mbMsgBox(msg, EnumDefines.MbButtons.vbYesNo | defaultButton2) == (int)DialogResult.No) //IM84300
                     {
                         return true;
                     }
@@ -974,7 +974,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     + "\n\nWithout an assigned tax state, workers' comp calculations are based on all hours, including hours computed by this calculation."
                     + "\n\nTo make sure that workers' comp is calculated properly for each state, you need to assign the proper state to the existing workers' comp calculation."
                     + "\n\nDo you want to continue saving this calculation?";
-                if (Messaging.MBMessageBox.mbMsgBox(msg, (int)EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.No)
+                if (Messaging.MBMessageBox.mbMsgBox(msg, EnumDefines.MbButtons.vbYesNo) == (int)DialogResult.No)
                 {
                     return true;
                 }

@@ -36,7 +36,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     return;
                 }
 
-                if (MBString.Str_Num_Val(Text1[0].Text) > (decimal)(0))
+                if (MBString.Str_Num_Val(Text1[0].Text) > 0)
                 {
                     // Code 14 in the tax-type combo is the advance-deduction type, which can never
                     // be deleted here.
@@ -52,7 +52,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                     }
 
                     if (MBMessageBox.mbMsgBox("Reminder: You are about to delete this record." + GlobalConstants.CrtLnf
-                     + GlobalConstants.CrtLnf + "Do you want to continue?", MBConstants.vbYesNo + MBConstants.vbQuestion) == (int)MBValueConstants.vbYes)
+                     + GlobalConstants.CrtLnf + "Do you want to continue?", MBConstants.vbYesNo + MBConstants.vbQuestion) == MBValueConstants.vbYes)
                     {
                         // Counts payroll records linked to this calculation whose status lies
                         // strictly between 1 and 5; any match blocks the delete.
@@ -116,9 +116,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // exit is abandoned. No closes and drops the edits.
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
-                case (int)MBValueConstants.vbCancel:
+                case MBValueConstants.vbCancel:
                     return;
-                case (int)MBValueConstants.vbYes:
+                case MBValueConstants.vbYes:
                     Mnu_Save_Click(Mnu_Save, eventArgs);
                     if (IsRecordChanged() != 0)
                         return;
@@ -137,7 +137,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             GlobalConstants.DlgTxt = "PayDed";
             GlobalConstants.QGrdDrill = 1;
             FormManager.Frm_Shw_Frm(Common.Queries.DefInstance, 1);
-            GlobalConstants.FndQry = (int)MBValueConstants.vbFalse;
+            GlobalConstants.FndQry = MBValueConstants.vbFalse;
         }
 
 
@@ -152,9 +152,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
             switch (flag)
             {
-                case (int)MBValueConstants.vbCancel:
+                case MBValueConstants.vbCancel:
                     return;
-                case (int)MBValueConstants.vbYes:
+                case MBValueConstants.vbYes:
                     Mnu_Save_Click(Mnu_Save, eventArgs);
                     if (IsRecordChanged() != 0)
                         return;
@@ -269,9 +269,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         {
             switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
             {
-                case (int)MBValueConstants.vbCancel:
+                case MBValueConstants.vbCancel:
                     return;
-                case (int)MBValueConstants.vbYes:
+                case MBValueConstants.vbYes:
                     Mnu_Save_Click(Mnu_Save, eventArgs);
                     if (IsRecordChanged() != 0)
                         return;
@@ -282,7 +282,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             GlobalConstants.RptMn1 = 5;
             GlobalConstants.RptMn2 = 3;
             GlobalConstants.RptMn3 = 1;
-            FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, (int)(Convert.ToInt32(Modal)));
+            FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
         }
 
 
@@ -292,9 +292,9 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
             switch (flag)
             {
-                case (int)MBValueConstants.vbCancel:
+                case MBValueConstants.vbCancel:
                     return;
-                case (int)MBValueConstants.vbYes:
+                case MBValueConstants.vbYes:
                     Mnu_Save_Click(Mnu_Save, eventArgs);
                     if (IsRecordChanged() != 0)
                         return;
@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             {
                 // Frm_Lst_Rcd takes the last record number tracked in LstRcd, and that record is
                 // then loaded.
-                Dsp_Rcd(conn, FormManager.Frm_Lst_Rcd(ref LstRcd, (VbxForm)this));
+                Dsp_Rcd(conn, FormManager.Frm_Lst_Rcd(ref LstRcd, this));
             }
 
             FormManager.Frm_Nxt_Tab(this);

@@ -310,12 +310,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		private void Btn_Cmd_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			// LstFcs is -1 while the pointer is over a button and 0 once it leaves.
-			LstFcs = (int)-1;
+			LstFcs = -1;
 		}
 
 		private void Btn_Cmd_MouseLeave(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			LstFcs = (int)0;
+			LstFcs = 0;
 		}
 		private void Btn_Dta_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -369,7 +369,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				}
 				// A count of zero or less means no record was found. The current display and the
 				// field history mode are left as they are.
-				if (Rcds > (decimal) 0)
+				if (Rcds > 0)
 				{
 					Mnu_ViewFieldHistory.Checked = false;
 					IsShowingFieldHistory = false;
@@ -391,12 +391,12 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private void Btn_Sht_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			LstFcs = (int)-1;
+			LstFcs = -1;
 		}
 
 		private void Btn_Sht_MouseLeave(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			LstFcs = (int)0;
+			LstFcs = 0;
 		}
 		private void Btn_Wnd_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -406,17 +406,17 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
 		private void Btn_Wnd_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			LstFcs = (int)-1;
+			LstFcs = -1;
 		}
 
 		private void Btn_Wnd_MouseLeave(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			LstFcs = (int)0;
+			LstFcs = 0;
 		}
 				private void Check1_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			// -1 is the changed value for Changes.
-			Changes = (int)-1;
+			Changes = -1;
 		}
 		private void Check1_CheckStateChanged(System.Object eventSender, System.EventArgs eventArgs)
 		{
@@ -479,7 +479,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		}
 		private void combo1_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			Changes = (int)-1;
+			Changes = -1;
         }
         #region Tax and Calc Type combo issue
 

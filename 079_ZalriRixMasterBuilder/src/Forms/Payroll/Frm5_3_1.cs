@@ -278,7 +278,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             // PrvRcd, LstRcd and Changes are passed by ref, so this call may update them. The
             // three result branches below are -1 (record shown), 0, and anything else (reset to a
             // new record).
-            var ret = ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd(connection, ref PrvRcd, ref LstRcd, ref Changes, (int)0, ThsFle, RcdNum, this, Lbl1, ref BDAC_Sts);
+            var ret = ZalriRix.MasterBuilder.Data.DBFunctions.Dbs_Dsp_Rcd(connection, ref PrvRcd, ref LstRcd, ref Changes, 0, ThsFle, RcdNum, this, Lbl1, ref BDAC_Sts);
 
             if (ret == -1)
 			{

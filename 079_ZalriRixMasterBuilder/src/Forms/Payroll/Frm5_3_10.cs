@@ -400,7 +400,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
         Mnu_Exit_Click(Mnu_Exit, mnu_ExitEventArgs);
         return;
       }
-      KeyAscii = (int)eventArgs.KeyChar;
+      KeyAscii = eventArgs.KeyChar;
       GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
     }
 
@@ -687,7 +687,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
     {
       using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
       {
-        int KeyAscii = (int)eventArgs.KeyChar;
+        int KeyAscii = eventArgs.KeyChar;
         GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref KeyAscii);
         // Grd_Prt sets the key to 0 to reject it.
         if (KeyAscii == 0)
@@ -835,7 +835,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       this._Btn_Gtx_1.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
       this._Btn_Gtx_1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
       this._Btn_Gtx_1.ForeColor = System.Drawing.SystemColors.ControlText;
-      this._Btn_Gtx_1.Image = (System.Drawing.Image)ZalriRix.MasterBuilder.Properties.Resources.Lookup;
+      this._Btn_Gtx_1.Image = Resources.Lookup;
       this._Btn_Gtx_1.Location = new System.Drawing.Point(341, 195);
       this._Btn_Gtx_1.Name = "_Btn_Gtx_1";
       this._Btn_Gtx_1.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -861,7 +861,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       this.Mnu_File.Text = "&File";
       //Mnu_Save
       this.Mnu_Save.Name = "Mnu_Save";
-      this.Mnu_Save.ShortcutKeys = ((Keys)((Keys.Control | Keys.S)));
+      this.Mnu_Save.ShortcutKeys = (Keys.Control | Keys.S);
       this.Mnu_Save.Size = new System.Drawing.Size(138, 22);
       this.Mnu_Save.Text = "&Save";
       this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -882,7 +882,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       this.Mnu_Edit.Text = "&Edit";
       //Mnu_Undo
       this.Mnu_Undo.Name = "Mnu_Undo";
-      this.Mnu_Undo.ShortcutKeys = ((Keys)((Keys.Control | Keys.Z)));
+      this.Mnu_Undo.ShortcutKeys = (Keys.Control | Keys.Z);
       this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
       this.Mnu_Undo.Text = "&Undo Typing";
       this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -961,13 +961,13 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       this.Grid1.AllowUserToResizeColumns = true;
       this.Grid1.AllowUserToResizeRows = false;
       this.Grid1.AlternateGridColors = true;
-      this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+      this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
       | System.Windows.Forms.AnchorStyles.Left)
-      | System.Windows.Forms.AnchorStyles.Right)));
+      | System.Windows.Forms.AnchorStyles.Right);
       this.Grid1.BackColor = System.Drawing.SystemColors.Window;
       this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
       this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-      this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+      this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
       this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
       this.Grid1.Calendar = false;
       this.Grid1.CellAlignment = 1;
@@ -1104,7 +1104,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
       this.panel2.Size = new System.Drawing.Size(939, 80);
       this.panel2.TabIndex = 56;
       //Label2
-      this.Label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.Label2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
       this.Label2.BackColor = Color.LemonChiffon;
       this.Label2.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       this.Label2.Cursor = System.Windows.Forms.Cursors.Default;
@@ -1229,7 +1229,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
     private bool BlockKeyEntry(object sender, int KeyAscii, bool showMessage)
     {
       // While security is shown, key entry is blocked except in Text1[0] and for the 'v' key.
-      if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != (int)'v')
+      if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != 'v')
       {
         if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)MessageBoxButtons.YesNo) == (int)DialogResult.Yes)
         {

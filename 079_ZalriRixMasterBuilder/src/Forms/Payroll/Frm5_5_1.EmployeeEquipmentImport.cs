@@ -477,7 +477,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
 			GlobalConstants.RptMn1 = 5;
 			GlobalConstants.RptMn2 = 5;
 			GlobalConstants.RptMn3 = 1;
-			FormManager.Frm_Shw_Frm((VbxForm)ReportPrinting.DefInstance, Convert.ToInt32(Modal));
+			FormManager.Frm_Shw_Frm(ReportPrinting.DefInstance, Convert.ToInt32(Modal));
 		}
 
 		public void Mnu_RcpPrd_Click(System.Object eventSender, System.EventArgs eventArgs)

@@ -86,7 +86,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // Allow Job lookup via function keys
                 if ( Grid1.Col == 8 )
                 {
-                    switch ((Keys) eventArgs.KeyCode)
+                    switch (eventArgs.KeyCode)
                     {
                         case Keys.MButton:
                         case Keys.XButton1:
@@ -111,7 +111,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 
                 if (Grid1.Col == 3) //Employee Description Column
                 {
-                    switch ((Keys) eventArgs.KeyCode)
+                    switch (eventArgs.KeyCode)
                     {
                         case Keys.F4:
                         case Keys.F5:

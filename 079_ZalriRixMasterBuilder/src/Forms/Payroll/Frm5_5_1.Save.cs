@@ -370,7 +370,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									// the user may still go on by answering Yes.
 									if (DBFunctions.Dbs_Fnd_Qry(localConnection, "select recnum from srvinv where Ucase$(ordnum) = '" + ordernumber.Replace("'", "''") + " ' and status <> 5") == false)
 									{
-										if (MBMessageBox.mbMsgBox("Warning: The status of the " + Grid1.get_TextMatrix(0, 3).Trim() + " on Row " + iRowcurrent.ToString().Trim() + " is Void.\n\nDo you want to allocate time to this work order?", (int)MsgBoxStyle.YesNo + (int)MsgBoxStyle.DefaultButton2) == (int)MsgBoxResult.No)
+										if (MBMessageBox.mbMsgBox("Warning: The status of the " + Grid1.get_TextMatrix(0, 3).Trim() + " on Row " + iRowcurrent.ToString().Trim() + " is Void.\n\nDo you want to allocate time to this work order?", MsgBoxStyle.YesNo + MsgBoxStyle.DefaultButton2) == MsgBoxResult.No)
 										{
 											Grid1.Row = iRowcurrent;
 											Grid1.Col = 1;
@@ -453,7 +453,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									strMsg.Append("     Cost Type:   2 - Labor\r");
 									// Any answer other than Yes cancels the whole save, including
 									// lines already checked.
-									if (MBMessageBox.mbMsgBox("Reminder: No budget amount found for line# " + iRowcurrent.ToString().Trim() + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + strMsg.ToString() + "\n\nDo you want to save anyway?", (int)MsgBoxStyle.YesNo + (int)MsgBoxStyle.Question + (int)MsgBoxStyle.DefaultButton2, "") != (int)System.Windows.Forms.DialogResult.Yes)
+									if (MBMessageBox.mbMsgBox("Reminder: No budget amount found for line# " + iRowcurrent.ToString().Trim() + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + strMsg.ToString() + "\n\nDo you want to save anyway?", MsgBoxStyle.YesNo + MsgBoxStyle.Question + MsgBoxStyle.DefaultButton2, "") != (int)System.Windows.Forms.DialogResult.Yes)
 									{
 										Cursor.Current = Cursors.Default;
 										return;
@@ -723,7 +723,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 		}
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, (VbxTextBox)eventSender);
 			// A KeyAscii of 0 from the handler means the key is rejected.
 			if (KeyAscii == 0)
@@ -740,7 +740,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				// window does not reload the record.
 				if (((VbxTextBox)eventSender).FindForm().Text == System.Windows.Forms.Form.ActiveForm.Text)
 				{
-					string strDte = MBDate.FormatDate((string)Text1[0].Text);
+					string strDte = MBDate.FormatDate(Text1[0].Text);
 					// A date that cannot be formatted returns empty and leaves WrkDte and the grid
 					// unchanged.
 					if (strDte != String.Empty)

@@ -351,8 +351,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			Tmp_PayTyp = _payTypes.Where(x => x.RecordNumber == NewPayTyp).Select(x => x.SystemPayType).FirstOrDefault();
 			if( Tmp_PayTyp > 0 )
 			{
-				int _fromVar5 = (int) StRw ;
-				int _toVar6 = (int) EndRw ;
+				int _fromVar5 = StRw;
+				int _toVar6 = EndRw;
 				for (int Z_loopForVar = _fromVar5; Z_loopForVar <= _toVar6; Z_loopForVar++)
 				{
 					Z = Z_loopForVar;
@@ -558,8 +558,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				StRw = GridX.RowSel;
 				EndRw = GridX.Row;
 			}
-			int _fromVar4 = (int) StRw ;
-			int _toVar5 = (int) EndRw ;
+			int _fromVar4 = StRw;
+			int _toVar5 = EndRw;
 			for (int Z_loopForVar = _fromVar4; Z_loopForVar <= _toVar5; Z_loopForVar++)
 			{
 				Z = Z_loopForVar;
@@ -734,8 +734,8 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			ConfigureToolBar();
 
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Frm_Lod(ref Changes, ThsFle, this);
-			FrmSave = (int)GlobalConstants.PmSave;
-			FrmPrd = (int)GlobalConstants.PmPrd;
+			FrmSave = GlobalConstants.PmSave;
+			FrmPrd = GlobalConstants.PmPrd;
 
 			Tmp_Chr = "VerifyCostCodes";
 			// Option keys are padded to 150 characters and upper-cased to match the stored dtanme
@@ -752,7 +752,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 }
                 // An option value may be "true", "false" or a number, where nonzero means on. An
                 // empty value counts as false. Any other text makes Double.Parse throw.
-                Mnu_VerifyCostCode.Checked = (bool)((Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr))));
+                Mnu_VerifyCostCode.Checked = (Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr)));
                 // Only supervisors can change the cost code check.
                 if (!ZalriRix.BusinessLogic.Security.IsCurrentUserSupervisor)
                 {
@@ -766,7 +766,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 {
                     Mrg_Chr = "False";
                 }
-                Mnu_UseHighRate.Checked = (bool)((Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr))));
+                Mnu_UseHighRate.Checked = (Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr)));
 
                 Tmp_Chr = "M5M5M1EqpDft";
                 Tmp_Chr = ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(Tmp_Chr, 150, false).ToUpper();
@@ -775,7 +775,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 {
                     Mrg_Chr = "False";
                 }
-                Mnu_EqpDefault.Checked = (bool)((Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr))));
+                Mnu_EqpDefault.Checked = (Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr)));
 
                 Tmp_Chr = "M5M2M2EmpLocaleDefault";
                 Tmp_Chr = ZalriRix.StringUtilities.MBString.Str_Pad_Wrd(Tmp_Chr, 150, false).ToUpper();
@@ -794,7 +794,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 {
                     Mrg_Chr = "False";
                 }
-                Mnu_AutofillPayRates.Checked = (bool)((Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr))));
+                Mnu_AutofillPayRates.Checked = (Mrg_Chr.ToLower() == "true") || (Mrg_Chr.ToLower() != "false" && Convert.ToBoolean(Double.Parse(Mrg_Chr)));
 
                 // Only supervisors have this item enabled here.
                 if (ZalriRix.BusinessLogic.Security.IsCurrentUserSupervisor)
@@ -806,7 +806,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                 // grid view records it as hidden.
                 if (!GlobalConstants.gblnQAShowHiddenColumns)
                 {
-                    Grid1.set_ColWidth((int)30, 0);
+                    Grid1.set_ColWidth(30, 0);
                     Grid1.UserTag1 = ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_View_Upd(Grid1, "30", "-1");
                 }
                 Grid1.Redraw = true;

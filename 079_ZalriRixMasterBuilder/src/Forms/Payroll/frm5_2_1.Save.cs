@@ -222,7 +222,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			if (
 			Text1[93].Text.Length > 0 && 
 			Text1[94].Text.Length == 0 && 
-			ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You designated the employee as a recipient of federal paid sick leave by entering a rate in the Federal Rate field, but you did not enter an amount for the annual limit for federal sick leave accrual.\n\nDo you want to save?", (ZalriRix.Messaging.MBMessageBoxStyle.DefaultButton2 + ZalriRix.Messaging.MBMessageBoxStyle.YesNo)) == (int)ZalriRix.Messaging.MBMessageBoxResult.No)
+			ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You designated the employee as a recipient of federal paid sick leave by entering a rate in the Federal Rate field, but you did not enter an amount for the annual limit for federal sick leave accrual.\n\nDo you want to save?", (ZalriRix.Messaging.MBMessageBoxStyle.DefaultButton2 + ZalriRix.Messaging.MBMessageBoxStyle.YesNo)) == MBMessageBoxResult.No)
 			{
 					ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[94]);
 					return;
@@ -399,7 +399,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 									{
 
 
-										if ((int)ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: There is no TD1 Claim Code on line " + Convert.ToString(R_Cnt).Trim() + " so no claim amount will be used for calculating federal income tax.\n\nDo you want to save?", ZalriRix.Messaging.MBMessageBoxStyle.YesNo) == (int)ZalriRix.Messaging.MBMessageBoxResult.No)
+										if ((int)ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: There is no TD1 Claim Code on line " + Convert.ToString(R_Cnt).Trim() + " so no claim amount will be used for calculating federal income tax.\n\nDo you want to save?", ZalriRix.Messaging.MBMessageBoxStyle.YesNo) == MBMessageBoxResult.No)
 										{
 											SSTab1.SelectedIndex = 4;
 											ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Grid1);
@@ -434,7 +434,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								{
 									if ((Grid1[R_Cnt, 12] == ""))
 									{
-										if ((int)ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: There is no TD1 Claim Code on line " + Convert.ToString(R_Cnt).Trim() + " so no claim amount will be used for calculating provincial income tax.\n\nDo you want to save?", ZalriRix.Messaging.MBMessageBoxStyle.YesNo) == (int)ZalriRix.Messaging.MBMessageBoxResult.No)
+										if ((int)ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: There is no TD1 Claim Code on line " + Convert.ToString(R_Cnt).Trim() + " so no claim amount will be used for calculating provincial income tax.\n\nDo you want to save?", ZalriRix.Messaging.MBMessageBoxStyle.YesNo) == MBMessageBoxResult.No)
 										{
 											SSTab1.SelectedIndex = 4;
 											ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Grid1);
@@ -636,7 +636,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					// as the existing employee number. Any answer other than Yes cancels and
 					// focuses the tax number field.
 					Ent_Lst = ZalriRix.StringUtilities.MBString.ConvertToStringArray(ent_Upd_List_1[0]);
-					if ((ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Employee# " + Ent_Lst[1] + " has an identical Social Security#." + "\n\nDo you want to save anyway?", ZalriRix.Messaging.MBMessageBoxStyle.Question + ZalriRix.Messaging.MBMessageBoxStyle.YesNo) != (int)ZalriRix.Messaging.MBMessageBoxResult.Yes))
+					if ((ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Employee# " + Ent_Lst[1] + " has an identical Social Security#." + "\n\nDo you want to save anyway?", ZalriRix.Messaging.MBMessageBoxStyle.Question + ZalriRix.Messaging.MBMessageBoxStyle.YesNo) != MBMessageBoxResult.Yes))
 					{
 						if ((SSTab1.SelectedIndex != 1))
 						{

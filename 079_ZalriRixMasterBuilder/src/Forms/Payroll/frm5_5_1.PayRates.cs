@@ -542,7 +542,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll {
                 GlobalConstants.DlgFmt = "Row      |< Equipment             |> Operated      |> Standby        |> Idle        |>Total        ";
                 GlobalConstants.DlgTxt = "";
                 GlobalConstants.DlgEdt = 0;
-                FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+                FormManager.Frm_Shw_Frm(null, 1, "GridForm");
             }
         }
         public void Mnu_Exit_Click(System.Object eventSender, System.EventArgs eventArgs) {

@@ -427,7 +427,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 if (b != null && boundsInClientToolBar.Contains(ptInClient))
                                 {
                                     // Replay the click when the cursor is on one of the command buttons.
-                                    mouse_event(0x0002 | 0x0004, unchecked((uint)ptInClient.X), unchecked((uint)ptInClient.Y), unchecked((uint)0), unchecked((uint)0));
+                                    mouse_event(0x0002 | 0x0004, unchecked((uint)ptInClient.X), unchecked((uint)ptInClient.Y), unchecked(0), unchecked(0));
                                     // Returning here skips base.WndProc and also leaves skipBtnCmd
                                     // unchanged for this message.
                                     return;
@@ -442,7 +442,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 if (b.Bounds.Contains(ptInClient))
                                 {
                                     // Replay the click when the cursor is on one of the data control buttons.
-                                    mouse_event(0x0002 | 0x0004, unchecked((uint)ptInClient.X), unchecked((uint)ptInClient.Y), unchecked((uint)0), unchecked((uint)0));
+                                    mouse_event(0x0002 | 0x0004, unchecked((uint)ptInClient.X), unchecked((uint)ptInClient.Y), unchecked(0), unchecked(0));
                                     return;
                                 }
                             }

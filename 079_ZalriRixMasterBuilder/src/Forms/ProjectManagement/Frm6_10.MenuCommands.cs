@@ -184,7 +184,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // three phases plus the totals row give four "\r" and a count of 3.
                 GlobalConstants.AllowGridSortOnGroupedGrid = true;
                 GlobalConstants.RowCountBeforeGroup = MBString.Str_Ins_Cnt(GlobalConstants.DlgDta, "\r") - 1;
-                FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+                FormManager.Frm_Shw_Frm(null, 1, "GridForm");
             }
         }
 

@@ -141,7 +141,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             LckEdt = 0;
             cmbPhase.Enabled = false;
             cmbPhase.Items.Clear();
-            cmbPhase.Items.Add((object)"0 - None");
+            cmbPhase.Items.Add("0 - None");
             cmbPhase.SelectedIndex = 0;
             Grid1.CtlEnabled = false;
             Btn_View[1].TabStop = true;
@@ -287,7 +287,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 cmbPhase.Items.Clear();
                 // "0 - None" is always the first entry. It keeps SelectedIndex 0 valid even when
                 // the job has no phases, and its leading 0 parses as phase 0.
-                cmbPhase.Items.Add((object)"0 - None");
+                cmbPhase.Items.Add("0 - None");
                 cmbPhase.SelectedIndex = 0;
                 bool foundGoodPhase = false;
                 string[] PhaseFields = new string[3];
@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         // entry already stands for phase 0.
                         if (MBString.Str_Num_Val(PhaseFields[1]) > 0)
                         {
-                            cmbPhase.Items.Add((object)(PhaseFields[1] + " - " + PhaseFields[2]));
+                            cmbPhase.Items.Add(PhaseFields[1] + " - " + PhaseFields[2]);
                             foundGoodPhase = true;
                         }
                     }
@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void cmbPhase_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             // A KeyAscii of 0 from Frm_Cmb_Prs means the key is rejected.
             if (KeyAscii == 0)

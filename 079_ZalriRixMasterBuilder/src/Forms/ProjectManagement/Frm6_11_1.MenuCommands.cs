@@ -402,7 +402,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// number is kept. This runs after the form has been cleared.
 				if (num == 0)
 				{
-					FormManager.Frm_Set_Fcs((Control)Text1[3]);
+					FormManager.Frm_Set_Fcs(Text1[3]);
 					lastNewRecordNumber = RsvRec;
 				}
 			}
@@ -513,7 +513,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		private void ReqPrpCmb_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			// The helper returns 0 for a rejected key, and that key is then marked as handled.
 			if (KeyAscii == 0)
@@ -612,7 +612,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
 
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			if (KeyAscii == 0)
 			{
@@ -726,7 +726,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			using (Connection cnn = DatabaseConnection.singleton.Database.CreateConnection())
 			{
 
-				int KeyAscii = (int) eventArgs.KeyChar;
+				int KeyAscii = eventArgs.KeyChar;
 				GridManager.Grd_Prt(cnn, Grid1, Text2, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{

@@ -617,7 +617,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     return true;
                 }
             }
-            if (this.IsShowingSecurity && (object)this.ActiveControl != (object)Text1[0] && key != Key.F7)
+            if (this.IsShowingSecurity && ActiveControl != Text1[0] && key != Key.F7)
             {
                 if (!((WpfTextBox)sender).IsAllowedKeyForHistoryOrSecurityMode(key, ref showMessage))
                 {

@@ -454,12 +454,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			var sql = string.Empty;
 			var FlsKey = string.Empty;
 			var FndCmtKy = string.Empty;
-			decimal ActNum = (decimal)0;
+			decimal ActNum = 0;
 			var iSecCde = string.Empty;
-			decimal RfiNum = (decimal)0;
+			decimal RfiNum = 0;
 			// Cleared on every attempt so a failed save never leaves an older record number for
 			// Save and Print to pick up.
-			lastNewRecordNumber = (decimal)0;
+			lastNewRecordNumber = 0;
 
 			if (System.Convert.ToBoolean(MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave)))
 			{
@@ -623,17 +623,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				{
 					return;
 				}
-				decimal printRecordNumber = (decimal)0;
+				decimal printRecordNumber = 0;
 				if (currentRecordNumber > 0)
 				{
-					printRecordNumber = (decimal)currentRecordNumber;
+					printRecordNumber = currentRecordNumber;
 				}
 				else
 				{
 					// A zero current number means a new record was inserted, so the number
 					// returned by the save is used. For example, a new record saved as 57 prints
 					// with "reqinf.recnum,57".
-					printRecordNumber = (decimal)lastNewRecordNumber;
+					printRecordNumber = lastNewRecordNumber;
 				}
 				GlobalConstants.PrtRecNum = "reqinf.recnum," + printRecordNumber.ToString();
 				//** Template G names are different than the normal values so we use the different report name

@@ -508,7 +508,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     if (((VbxCheckBox)eventSender).HasChangeHistory && eventArgs.KeyCode == System.Windows.Forms.Keys.F12)
                     {
                         VbxCheckBox cb = (VbxCheckBox)eventSender;
-                        RecordHistory.ShowFieldHistory(headerHistories, cb.DataField, "Request for Information", Text1[0].Text, (this as Form));
+                        RecordHistory.ShowFieldHistory(headerHistories, cb.DataField, "Request for Information", Text1[0].Text, this);
                     }
                     eventArgs.Handled = true;
                     return;
@@ -525,7 +525,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			// Frm_Cmb_Prs may replace the key or set it to 0 to suppress it. The result is written
 			// back to KeyChar.
 			FormManager.Frm_Cmb_Prs( ref KeyAscii);

@@ -46,7 +46,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 				if (Form.ActiveForm != null)
 				{
-					if (Text1[(int)Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
+					if (Text1[Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
 					{
 						// Index 8 copies the numeric value of Text1[3] into
 						// GlobalConstants.JobAct, but only when this form is the active one.
@@ -57,11 +57,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					}
 				}
 
-				Indx = (int)ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[(int)Array.IndexOf(Text1, eventSender)]);
+				Indx = ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 
 				if (Form.ActiveForm != null)
 				{
-					if (Text1[(int)Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
+					if (Text1[Array.IndexOf(Text1, eventSender)].FindForm().Text == Form.ActiveForm.Text)
 					{
                         using (var db = DatabaseConnection.singleton.Database.CreateConnection()) {
                             switch (Array.IndexOf(Text1, eventSender))
@@ -194,7 +194,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		void Text2_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
             using (var db = DatabaseConnection.singleton.Database.CreateConnection()) {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(db, Grid1, Text2, ref Changes, ref KeyAscii);
                 // Grd_Prt sets KeyAscii to 0 to swallow the key. Any other value, changed or not,
                 // is written back as the character to type.
@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		void TrnType_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -300,7 +300,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Tmp_Mnu(this, "M6M11M3");
             // A drill-down record id greater than 0 is shown once and then cleared, so it is not
             // shown again the next time the form appears.
-            if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) > (decimal)0)
+            if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) > 0)
             {
                 using (var db = DatabaseConnection.singleton.Database.CreateConnection()) {
                     Dsp_Rcd(db, MBString.Str_Num_Val(GlobalConstants.DlgDrl));
@@ -490,7 +490,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 if (IsRecordChanged() != 0)
                 {
                     // They made changes, but they want History...
-                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)MBMessageBoxArgs.mbYesNoCancel);
+                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBoxArgs.mbYesNoCancel);
 
                     if (result == DialogResult.Yes)
                     {
@@ -524,7 +524,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 }
                 else if (sortedEditableGridWithLineNum)
                 {
-                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, (int)MBMessageBoxArgs.mbYesNo);
+                    var result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, MBMessageBoxArgs.mbYesNo);
 
                     // Reloading the record restores the grid lines to their saved order before
                     // indicators are matched to rows.
@@ -609,7 +609,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if (showMessage)
                 {
-                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, (int)MBMessageBoxArgs.mbYesNo) == (int)MBMessageBoxResults.Yes)
+                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, MBMessageBoxArgs.mbYesNo) == MBMessageBoxResults.Yes)
                         Mnu_ViewFieldHistory.PerformClick();
                 }
                 return true;
@@ -618,7 +618,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if (showMessage)
                 {
-                    if (MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", (int)MBMessageBoxArgs.mbYesNo) == (int)MBMessageBoxResults.Yes)
+                    if (MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", MBMessageBoxArgs.mbYesNo) == MBMessageBoxResults.Yes)
                         Mnu_ViewSecurity.PerformClick();
                 }
                 return true;

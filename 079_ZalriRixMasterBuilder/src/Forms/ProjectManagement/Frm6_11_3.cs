@@ -499,7 +499,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             Index = Array.IndexOf(Btn_View, eventSender);
             switch (Index)
             {
-                case (int)1: //Routing/Action
+                case 1: //Routing/Action
                     GlobalConstants.DlgTag = "routin.routto,routin.dscrpt,routin.sentdt,routin.needdt,routin.retdte,routin.ntetxt,_idnum";
                     GlobalConstants.DlgTxt = "Select " + GlobalConstants.DlgTag + " from routin where routin.rourec = " +
                     ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text) + " And routin.routbl = '" + ThsFle + " '";
@@ -592,7 +592,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             // A code of 0 from Frm_Cmb_Prs means the keystroke is dropped.
             if (KeyAscii == 0)
@@ -608,7 +608,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             int Index = System.Array.IndexOf(Cmb_Lst, eventSender);
             switch (Index)
             {
-                case (int)1:
+                case 1:
                     ListBoxManager.Lst_Edt_Lst(ref TrnType, "trmtyp", "Transmittal Types");
                     break;
             }

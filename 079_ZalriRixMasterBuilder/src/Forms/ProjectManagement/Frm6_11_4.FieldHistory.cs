@@ -48,7 +48,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						}
 					}
 				}
-				Indx = UIManagement.FormManager.Frm_Txt_Lfc((Control)Text1[Array.IndexOf(Text1, eventSender)]);
+				Indx = UIManagement.FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 				if (System.Windows.Forms.Form.ActiveForm != null)
 				{
 					{
@@ -124,7 +124,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 											// LstFcs to 0, so moving focus to the contact field
 											// does not run the lookups a second time.
 											LstFcs = -1;
-											UIManagement.FormManager.Frm_Set_Fcs((Control)Text1[1]);
+											UIManagement.FormManager.Frm_Set_Fcs(Text1[1]);
 										}
 									} 
 
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 												Text1[1].Text = strCur[1];
 											}
 
-											UIManagement.FormManager.Frm_Set_Fcs((Control)Text1[1]);
+											UIManagement.FormManager.Frm_Set_Fcs(Text1[1]);
 										}
 									}
 

@@ -191,7 +191,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         //================================================================
         private void Grid1_KeyPressEvent(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
         }
         //================================================================
@@ -1054,7 +1054,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         //================================================================
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
             // A KeyAscii of 0 from Frm_Txt_Lng means the key was rejected. The value is written
             // back in case it was changed.

@@ -835,7 +835,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         ///';';';' *****************************************************************************************************
         private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
 
             // Frm_Cmb_Prs can set the code to 0 to reject the key. Handled then stops it reaching
             // the control.
@@ -846,7 +846,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 eventArgs.Handled = true;
             }
 
-            eventArgs.KeyChar = (char)Convert.ToChar(KeyAscii);
+            eventArgs.KeyChar = Convert.ToChar(KeyAscii);
         }
 
         #endregion

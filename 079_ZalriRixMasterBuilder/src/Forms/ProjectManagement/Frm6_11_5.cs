@@ -604,7 +604,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // RcvGrdChg is passed in so a change made earlier, but not yet saved, is kept.
             GlobalConstants.SavGrdStr = RcvGrdChg;
 
-            FormManager.Frm_Shw_Frm((VbxForm)null, 1, "GridForm");
+            FormManager.Frm_Shw_Frm(null, 1, "GridForm");
 
             // The edited rows are held in RcvGrd and only written inside the save transaction of
             // Mnu_Save_Click.
@@ -3742,7 +3742,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(704, 27);
@@ -3771,7 +3771,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.ImportantNotes.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(448, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -3812,7 +3812,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Controls.Add(this._Text1_7);
             this.Controls.Add(this._Text1_2);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6132;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(9, 85);

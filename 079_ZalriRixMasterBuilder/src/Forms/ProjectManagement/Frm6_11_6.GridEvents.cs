@@ -187,7 +187,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // edit.
             Changes = 0;
             StatusBar1.Items[1].Text = string.Empty;
-            WindowState = FormManager.GetDefaultWindowState((Form)this);
+            WindowState = FormManager.GetDefaultWindowState(this);
         }
 
         private void Frm6_11_6_Load(System.Object eventSender, System.EventArgs eventArgs)
@@ -437,7 +437,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 && Grid1.CurrentCellHasChangeHistory)
             {
                 //show change history from array
-                int idColumnIndex = (int)GridManager.GetColumnNumberOfField(Grid1, "fdrpln.empnum");
+                int idColumnIndex = GridManager.GetColumnNumberOfField(Grid1, "fdrpln.empnum");
                 var columnChanged = GridManager.GetFieldOfColumnNumber(Grid1, Grid1.Col);
                 // The history key is the text before the first dash of the employee cell, trimmed,
                 // so a cell reading "123 - Smith" matches records keyed "123". The change must
@@ -514,7 +514,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 && Grid1.get_TextMatrix(Grid1.Row, 4) == "")
                 { //Wage Group
                     // A row without a positive employee number in column 1 gets no default.
-                    if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 1)) > (decimal)0)
+                    if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 1)) > 0)
                     { //Emploee Number
                         using(NorveTor.SQL.Connection dbConnection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
                         {
@@ -530,10 +530,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             // Both checks are always evaluated. A wage group is only looked up
                             // when the job number or the employee wage group is positive;
                             // otherwise NewWagVal stays empty and the cell is left alone.
-                            if (JobWgp > (decimal)0 | EmpWgp > (decimal)0)
+                            if (JobWgp > 0 | EmpWgp > 0)
                             {
                                 //Job No Is Found Check also Job Wage Group
-                                if (JobWgp > (decimal)0)
+                                if (JobWgp > 0)
                                 {
                                     //We use "SQL Commands" in this code instead of other one to get PAYGRP
                                     Cmd_0 = "jobpgp.paygrp"; //Fields(s)
@@ -564,7 +564,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 }
                                 // A group number of zero or less means no wage group was found, so
                                 // nothing is filled in.
-                                if (GrpNum > (decimal)0)
+                                if (GrpNum > 0)
                                 {
                                     // The cell text is built as "number - description", for
                                     // example "5 - Laborers", which is the same dash-separated
@@ -636,7 +636,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 && Grid2.CurrentCellHasChangeHistory)
             {
                 //show change history from array
-                int idColumnIndex = (int)GridManager.GetColumnNumberOfField(Grid2, "fdrpsb.vndnum");
+                int idColumnIndex = GridManager.GetColumnNumberOfField(Grid2, "fdrpsb.vndnum");
                 var columnChanged = GridManager.GetFieldOfColumnNumber(Grid2, Grid2.Col);
                 var historyList = subcontractorsGridHistories.FindAll(x => x.RecordKey == Grid2.get_TextMatrix(Grid2.Row, idColumnIndex).Split('-')[0].Trim() && x.DataField == columnChanged);
                 // When nothing matches, no history window is shown, but the key is still marked as
@@ -739,7 +739,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 && Grid3.CurrentCellHasChangeHistory)
             {
                 //show change history from array
-                int idColumnIndex = (int)GridManager.GetColumnNumberOfField(Grid3, "fdrpeq.eqpnum");
+                int idColumnIndex = GridManager.GetColumnNumberOfField(Grid3, "fdrpeq.eqpnum");
                 var columnChanged = GridManager.GetFieldOfColumnNumber(Grid3, Grid3.Col);
                 var historyList = equipmentGridHistories.FindAll(x => x.RecordKey == Grid3.get_TextMatrix(Grid3.Row, idColumnIndex).Split('-')[0].Trim() && x.DataField == columnChanged);
                 if (historyList.Count > 0)

@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 			Int32 KeyCode = (int) eventArgs.KeyCode;
 			// The modifier bits in KeyData are Shift 0x10000, Control 0x20000 and Alt 0x40000.
 			// Dividing gives the VB shift mask: 1, 2 and 4. For example, Ctrl+Shift gives 3.
-			Int32 Shift = (int) eventArgs.KeyData / (int) 0x10000;
+			Int32 Shift = (int) eventArgs.KeyData / 0x10000;
             ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox keydown_Text1 = null;
             // While field history is showing, every key is swallowed. Only F12 on a field that has
             // history opens that history.
@@ -390,7 +390,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		}
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-			Int32 KeyAscii = (int) eventArgs.KeyChar;
+			Int32 KeyAscii = eventArgs.KeyChar;
 			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			// A KeyAscii of 0 from the handler means the key is rejected.
 			if (KeyAscii == 0)
@@ -460,7 +460,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		private void Text2_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
 		{
 			Int32 KeyCode = (int) eventArgs.KeyCode;
-			Int32 Shift = (int) eventArgs.KeyData / (int) 0x10000;
+			Int32 Shift = (int) eventArgs.KeyData / 0x10000;
 			// Key code 119 is F8. It opens the pick list only when a single cell is selected. Any
 			// other key goes to grid navigation.
 			if (KeyCode == 119 && Grid1.Col == Grid1.ColSel && Grid1.Row == Grid1.RowSel)
@@ -479,7 +479,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		{
 			using (NorveTor.SQL.Connection lcn_cnndtb = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				Int32 KeyAscii = (int) eventArgs.KeyChar;
+				Int32 KeyAscii = eventArgs.KeyChar;
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(lcn_cnndtb, Grid1, Text2, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{
@@ -503,7 +503,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		{
 			// The MouseButtons values are Left 0x100000, Right 0x200000 and Middle 0x400000.
 			// Dividing gives VB button numbers: 1, 2 and 4.
-			Int32 Button = (int) eventArgs.Button / (int) 0x100000;
+			Int32 Button = (int) eventArgs.Button / 0x100000;
 			ZalriRix.MasterBuilder.UIManagement.GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text2, Grid1, this, "", ref TextPop);
 		}
 		private void Text3_TextChanged(System.Object eventSender, System.EventArgs eventArgs)
@@ -533,7 +533,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		{
 			using (NorveTor.SQL.Connection lcn_cnndtb = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				Int32 KeyAscii = (int) eventArgs.KeyChar;
+				Int32 KeyAscii = eventArgs.KeyChar;
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(lcn_cnndtb, Grid2, Text3, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{
@@ -553,7 +553,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		}
 		private void Text3_MouseDown(System.Object eventSender, System.Windows.Forms.MouseEventArgs eventArgs)
 		{
-			Int32 Button = (int) eventArgs.Button / (int) 0x100000;
+			Int32 Button = (int) eventArgs.Button / 0x100000;
 			ZalriRix.MasterBuilder.UIManagement.GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text3, Grid2, this, "", ref TextPop);
 		}
 		private void Text4_TextChanged(System.Object eventSender, System.EventArgs eventArgs)
@@ -583,7 +583,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		{
 			using (NorveTor.SQL.Connection lcn_cnndtb = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				Int32 KeyAscii = (int) eventArgs.KeyChar;
+				Int32 KeyAscii = eventArgs.KeyChar;
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(lcn_cnndtb, Grid3, Text4, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{
@@ -603,7 +603,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		}
 		private void Text4_MouseDown(System.Object eventSender, System.Windows.Forms.MouseEventArgs eventArgs)
 		{
-			Int32 Button = (int) eventArgs.Button / (int) 0x100000;
+			Int32 Button = (int) eventArgs.Button / 0x100000;
 			ZalriRix.MasterBuilder.UIManagement.GridManager.Grt_Mse_Dwn(Button, Mnu_PopUp, Text4, Grid3, this, "", ref TextPop);
 		}
 
@@ -618,7 +618,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		private void Text5_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
 		{
 			Int32 KeyCode = (int) eventArgs.KeyCode;
-            Int32 Shift = (int)eventArgs.KeyData / (int)0x10000;
+            Int32 Shift = (int)eventArgs.KeyData / 0x10000;
 			if (KeyCode == 119 && Grid4.Col == Grid4.ColSel && Grid4.Row == Grid4.RowSel)
 			{
 				using (NorveTor.SQL.Connection lcn_cnndtb = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
@@ -635,7 +635,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement {
 		{
 			using (NorveTor.SQL.Connection lcn_cnndtb = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
 			{
-				Int32 KeyAscii = (int) eventArgs.KeyChar;
+				Int32 KeyAscii = eventArgs.KeyChar;
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prt(lcn_cnndtb, Grid4, Text5, ref Changes, ref KeyAscii);
 				if (KeyAscii == 0)
 				{

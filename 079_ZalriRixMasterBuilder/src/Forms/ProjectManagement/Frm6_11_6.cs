@@ -680,7 +680,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             // When Frm_Cmb_Prs sets the key to 0, the keystroke is treated as consumed and is not
             // passed on to the checkbox.

@@ -658,7 +658,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		/// </summary>
 		void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 
@@ -802,7 +802,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void ComboSts_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
@@ -1748,7 +1748,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 
@@ -1765,7 +1765,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		void CmbType_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
@@ -4165,7 +4165,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.mbToolBar1.BackColor = SystemColors.MenuBar;
             this.mbToolBar1.Dock = DockStyle.Top;
-            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new Size(959, 27);
@@ -4186,7 +4186,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.ImportantNotes.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new Point(703, 59);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -4237,7 +4237,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Controls.Add(this.ComboSts);
             this.Controls.Add(this._Cmb_Lst_1);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.HelpContextID = 6136;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new Point(9, 56);

@@ -2229,7 +2229,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			_Btn_Wnd_0.FlatAppearance.MouseDownBackColor = System.Drawing.SystemColors.MenuBar;
 			_Btn_Wnd_0.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
 			_Btn_Wnd_0.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			_Btn_Wnd_0.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			_Btn_Wnd_0.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			_Btn_Wnd_0.ForeColor = System.Drawing.SystemColors.ControlText;
 			_Btn_Wnd_0.Image = (System.Drawing.Image)resources.GetObject("_Btn_Wnd_0.Image");
 			_Btn_Wnd_0.Location = new System.Drawing.Point(5, 56);
@@ -2256,9 +2256,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			_Btn_Sht_0.FlatAppearance.MouseDownBackColor = System.Drawing.SystemColors.MenuBar;
 			_Btn_Sht_0.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
 			_Btn_Sht_0.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			_Btn_Sht_0.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			_Btn_Sht_0.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			_Btn_Sht_0.ForeColor = System.Drawing.SystemColors.ControlText;
-			_Btn_Sht_0.Image = (System.Drawing.Image)Properties.Resources.Shortcut;
+			_Btn_Sht_0.Image = Properties.Resources.Shortcut;
 			_Btn_Sht_0.Location = new System.Drawing.Point(23, 57);
 			_Btn_Sht_0.Name = "_Btn_Sht_0";
 			_Btn_Sht_0.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -2283,7 +2283,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			btnGtx.FlatAppearance.MouseDownBackColor = System.Drawing.SystemColors.MenuBar;
 			btnGtx.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
 			btnGtx.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnGtx.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			btnGtx.Font = new System.Drawing.Font("Tahoma", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			btnGtx.ForeColor = System.Drawing.SystemColors.ControlText;
 			btnGtx.Image = (System.Drawing.Image)resources.GetObject("btnGtx.Image");
 			btnGtx.Location = new System.Drawing.Point(236, 73);
@@ -3222,7 +3222,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// 
 			mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			mbToolBar1.Name = "mbToolBar1";
 			mbToolBar1.Size = new System.Drawing.Size(787, 27);
@@ -3244,7 +3244,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Controls.Add(MainMenu1);
 			this.Controls.Add(splitContainer1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			HelpContextID = 10004;
 			Icon = Properties.Resources.ProductIcon;
 			Location = new System.Drawing.Point(17, 61);

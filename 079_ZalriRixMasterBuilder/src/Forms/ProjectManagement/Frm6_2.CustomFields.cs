@@ -22,10 +22,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		/// </summary>
 		private enum TableSaveModalResultsEnum
 		{
-			Cancel = (int)DialogResult.Cancel,
-			Yes = (int)DialogResult.Yes,
-			No = (int)DialogResult.No
-		}
+			Cancel = DialogResult.Cancel,
+			Yes = DialogResult.Yes,
+			No = DialogResult.No
+        }
 
 		private const int MsgBoxYesNo = 4;
 		private const int MsgBoxResultYes = 6;

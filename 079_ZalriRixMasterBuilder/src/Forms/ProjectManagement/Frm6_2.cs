@@ -272,15 +272,15 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// are never recomputed.
 			for (int i = 1; i <= ZalriRix.MasterBuilder.UIManagement.GridManager.Fnd_Lst(Grid1); i++)
 			{
-				dLIN = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 3))));
-				dMAT = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 4))));
-				dLAB = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 5))));
-				dEQP = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 6))));
-				dSUB = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 7))));
-				dOTH = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 8))));
-				dUS6 = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 9))));
-				dUS7 = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 10))));
-				dUS8 = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 11))));
+				dLIN = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 3)));
+				dMAT = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 4)));
+				dLAB = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 5)));
+				dEQP = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 6)));
+				dSUB = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 7)));
+				dOTH = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 8)));
+				dUS6 = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 9)));
+				dUS7 = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 10)));
+				dUS8 = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 11)));
 				// The line total is the sum of columns 3 to 11. A zero total is shown as blank
 				// rather than "0.00", so untouched lines stay empty.
 				dTTL = dLIN + dMAT + dLAB + dEQP + dSUB + dOTH + dUS6 + dUS7 + dUS8;
@@ -295,18 +295,18 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// Unit cost needs both column 14 and the line total to be non-zero, which also
 				// keeps this from dividing by zero. If either is zero, column 15 keeps whatever it
 				// held before.
-				if (((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 14))) != 0) && ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 12))) != 0))
+				if ((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 14)) != 0) && (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 12)) != 0))
 				{
 					// Example: a total of 1,500.00 with 300 in column 14 gives 5.0000 in column
 					// 15, shown to four decimals.
-					dCst = (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 12)))) / (decimal)((ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 14))));
+					dCst = (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 12))) / (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 14)));
 					Grid1.set_TextMatrix(i, 15, dCst.ToString("##,###,##0.0000"));
 				}
 				// Column 13 is refilled from cstcde.untdsc only for rows with a cost code in
 				// column 1. Rows without one keep their old column 13 text.
 				if ((Grid1.get_TextMatrix(i, 1).Length > 0))
 				{
-					sTax = ZalriRix.DataAccess.MiddleMan.GetField(transaction, "cstcde", "untdsc", ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 1)))).ToString(), "recnum");
+					sTax = ZalriRix.DataAccess.MiddleMan.GetField(transaction, "cstcde", "untdsc", ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(i, 1)).ToString(), "recnum");
 					Grid1.set_TextMatrix(i, 13, sTax);
 				}
 			}
@@ -328,7 +328,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Sums what is already saved for the selected phase. These saved amounts are later
 			// subtracted from the job totals, so the on-screen figures for that phase are not
 			// counted twice.
-			sWkm = "Select hrsbdg,matbdg,labbdg,eqpbdg,subbdg,othbdg,usrcs6,usrcs7,usrcs8,usrcs9,ttlbdg from bdglin where recnum = " + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text))).ToString() + " and PhsNum = " + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(BdgtCombo.Text))).ToString();
+			sWkm = "Select hrsbdg,matbdg,labbdg,eqpbdg,subbdg,othbdg,usrcs6,usrcs7,usrcs8,usrcs9,ttlbdg from bdglin where recnum = " + ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text).ToString() + " and PhsNum = " + ZalriRix.StringUtilities.MBString.Str_Num_Val(BdgtCombo.Text).ToString();
 			string[] phsArr = new string[12];
 			RowData wsRow = ZalriRix.DataAccess.MiddleMan.ReadData(transaction, sWkm);
 			List<string> wrRow = wsRow.GetFieldData();
@@ -338,21 +338,21 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// the same order as row 1's columns.
 				phsArr = MBString.ConvertToStringArray(rRow);
 				iFnd = -1;
-				dEBL += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[1]));
-				dEMT += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[2]));
-				dEBM += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[3]));
-				dEBO += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[4]));
-				dEBT += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[5]));
-				dEBS += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[6]));
-				dEBZ += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[7]));
-				dEBX += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[8]));
-				dEBB += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[9]));
-				dEBA += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[10]));
-				dEBU += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[11]));
+				dEBL += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[1]);
+				dEMT += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[2]);
+				dEBM += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[3]);
+				dEBO += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[4]);
+				dEBT += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[5]);
+				dEBS += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[6]);
+				dEBZ += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[7]);
+				dEBX += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[8]);
+				dEBB += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[9]);
+				dEBA += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[10]);
+				dEBU += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[11]);
 			}
 
 			// Sums the saved amounts for every phase of the job, including the one being edited.
-			sWkm = "Select hrsbdg,matbdg,labbdg,eqpbdg,subbdg,othbdg,usrcs6,usrcs7,usrcs8,usrcs9,ttlbdg from bdglin where recnum = " + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text))).ToString();
+			sWkm = "Select hrsbdg,matbdg,labbdg,eqpbdg,subbdg,othbdg,usrcs6,usrcs7,usrcs8,usrcs9,ttlbdg from bdglin where recnum = " + ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[0].Text).ToString();
 			phsArr = new string[12];
 			RowData WsRow = ZalriRix.DataAccess.MiddleMan.ReadData(transaction, sWkm);
 			List<string> WrRow = WsRow.GetFieldData();
@@ -360,17 +360,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				phsArr = MBString.ConvertToStringArray(RRow);
 				iFnd = -1;
-				dBL += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[1]));
-				dMT += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[2]));
-				dBM += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[3]));
-				dBO += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[4]));
-				dBT += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[5]));
-				dBS += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[6]));
-				dBZ += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[7]));
-				dBX += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[8]));
-				dBB += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[9]));
-				dBA += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[10]));
-				dBU += (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[11]));
+				dBL += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[1]);
+				dMT += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[2]);
+				dBM += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[3]);
+				dBO += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[4]);
+				dBT += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[5]);
+				dBS += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[6]);
+				dBZ += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[7]);
+				dBX += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[8]);
+				dBB += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[9]);
+				dBA += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[10]);
+				dBU += ZalriRix.StringUtilities.MBString.Str_Num_Val(phsArr[11]);
 			}
 			// iFnd becomes -1 as soon as either query returns a row. With no saved lines at all
 			// the subtraction is skipped, and there is then nothing to subtract anyway.
@@ -391,17 +391,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Job total = saved job total - saved phase total + on-screen phase total. Example:
 			// the job has 10,000.00 saved, 2,000.00 of it in this phase, and the grid now shows
 			// 2,500.00. Row 2 then shows 10,500.00.
-			Grid2.set_TextMatrix(2, 0, (dBL + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 0))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 1, (dMT + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 1))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 2, (dBM + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 2))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 3, (dBO + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 3))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 4, (dBT + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 4))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 5, (dBS + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 5))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 6, (dBZ + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 6))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 7, (dBX + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 7))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 8, (dBB + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 8))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 9, (dBA + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 9))))).ToString(tmpFrmt));
-			Grid2.set_TextMatrix(2, 10, (dBU + ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 10))))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 0, (dBL + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 0))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 1, (dMT + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 1))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 2, (dBM + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 2))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 3, (dBO + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 3))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 4, (dBT + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 4))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 5, (dBS + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 5))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 6, (dBZ + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 6))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 7, (dBX + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 7))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 8, (dBB + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 8))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 9, (dBA + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 9))).ToString(tmpFrmt));
+			Grid2.set_TextMatrix(2, 10, (dBU + ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid2.get_TextMatrix(1, 10))).ToString(tmpFrmt));
 		}
 
 
@@ -493,7 +493,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					// list from its Tag. A doubled comma is removed in case the Tag is empty or
 					// starts with a comma.
 					chkOpt = ("bdglin.linnum," + System.Convert.ToString(Grid1.Tag)).Replace(",,", ",");
-					sRcf = ((decimal)(MBString.Str_Num_Val(BdgtCombo.Text))).ToString();
+					sRcf = MBString.Str_Num_Val(BdgtCombo.Text).ToString();
 					sqlWork = "Select " + chkOpt + " from bdglin where recnum = " + RcdNum.ToString() + " and phsnum = " + sRcf + " order by bdglin.linnum";
 					iWrt = System.Convert.ToInt32(ZalriRix.MasterBuilder.Data.DBFunctions.ReadGrid(connection, sqlWork, chkOpt, Grid1, this.Text2));
 					// Totals depend on the rows just read, so they are computed after ReadGrid and
@@ -628,7 +628,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                     {
                         Grid1.Redraw = false;
-                        sqlWork = "Select " + chkOpt + " from bdglin where recnum = " + ((decimal)(MBString.Str_Num_Val(Text1[0].Text))).ToString() + " and phsnum = " + wkPhs + " order by bdglin.linnum";
+                        sqlWork = "Select " + chkOpt + " from bdglin where recnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " and phsnum = " + wkPhs + " order by bdglin.linnum";
                         iRet = ZalriRix.MasterBuilder.Data.DBFunctions.ReadGrid(connection, sqlWork, chkOpt, Grid1, this.Text2);
                         this.Dsp_Ttl(connection);
 
@@ -679,7 +679,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// tied back to its phase once another phase is picked.
 			if ((IsRecordChanged() == -1))
 			{
-				ChangePhs = ((decimal)MBString.Str_Num_Val(BdgtCombo.Text)).ToString();
+				ChangePhs = MBString.Str_Num_Val(BdgtCombo.Text).ToString();
 			}
 		}
 

@@ -336,7 +336,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void BllStatus_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii=(int) eventArgs.KeyChar;
+			int KeyAscii= eventArgs.KeyChar;
 			// Frm_Cmb_Prs may replace the character with 0. A result of 0 means the key is
 			// suppressed.
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
@@ -396,7 +396,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         private void Btn_Cmd_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
             // Focus is moved off the toolbar before the command is dispatched.
-            FormManager.Frm_Nxt_Tab((System.Windows.Forms.Form)this);
+            FormManager.Frm_Nxt_Tab(this);
             switch (((ToolStripButton)eventSender).Name)
             {
                 case "btnSave":
@@ -510,7 +510,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 if (!ImportantNotes.Visible)
                 {                                    
                     // Make sure the next field gets focus so changes don't occur when moving from buttons
-                    FormManager.Frm_Nxt_Tab((System.Windows.Forms.Form)this);
+                    FormManager.Frm_Nxt_Tab(this);
                 }
             }
         }
@@ -800,7 +800,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Check1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {

@@ -19,7 +19,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         void Grid2_RowColChange(System.Object eventSender, System.EventArgs eventArgs)
         {
             #region Dim Variables
-            decimal TmpDbl = (decimal)0;
+            decimal TmpDbl = 0;
             string CstCde = string.Empty, Msg1 = string.Empty;
             int Inx = 0;
             string[] TmpAry1 = null;
@@ -61,7 +61,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             // The amount default is Text1[29] minus Text1[13], for example
                             // 1,500.00 - 1,200.00 = 300.00, shown as currency. A zero difference
                             // leaves the cell empty instead of showing 0.
-                            TmpDbl = (decimal) (MBString.Str_Num_Val((Text1[29] as VbxTextBox).Text) - MBString.Str_Num_Val((Text1[13] as VbxTextBox).Text));
+                            TmpDbl = MBString.Str_Num_Val(Text1[29].Text) - MBString.Str_Num_Val(Text1[13].Text);
                             if (TmpDbl != 0)
                             {
                                 GridManager.Grd_Dft(2, Text3, Grid2, MBString.Str_Fmt_Cur(TmpDbl));
@@ -109,7 +109,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 // Only subcontracts for this job, phase and vendor with status 3,
                                 // 4 or 5 qualify. When several match, only the first returned row
                                 // is used.
-                                TmpStr = "Select recnum from subcon Where jobnum = " + MBString.Str_Num_Val((Text1[3] as VbxTextBox).Text).ToString() + " And phsnum = " + MBString.Str_Num_Val((Text1[8] as VbxTextBox).Text).ToString() + " and vndnum = " + MBString.Str_Num_Val(Grid2.get_TextMatrix(Grid2.Row, 6)).ToString() + " and status > 2 and status < 6";
+                                TmpStr = "Select recnum from subcon Where jobnum = " + MBString.Str_Num_Val(Text1[3].Text).ToString() + " And phsnum = " + MBString.Str_Num_Val(Text1[8].Text).ToString() + " and vndnum = " + MBString.Str_Num_Val(Grid2.get_TextMatrix(Grid2.Row, 6)).ToString() + " and status > 2 and status < 6";
 
                                 TmpAry1 = new string[2];
                                 RowData foundRows = MiddleMan_Extensions.ReadData(cn, TmpStr);
@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         }
                         else if (Grid2.get_TextMatrix(Grid2.Row, 7) != "" && Grid2.get_TextMatrix(Grid2.Row, 6) != "" && Text1[3].Text != "")
                         {
-                            TmpStr = "Select recnum from subcon Where jobnum = " + MBString.Str_Num_Val((Text1[3] as VbxTextBox).Text).ToString() + " And phsnum = " + MBString.Str_Num_Val((Text1[8] as VbxTextBox).Text).ToString() + " and vndnum = " + MBString.Str_Num_Val(Grid2.get_TextMatrix(Grid2.Row, 6)).ToString() + " and status > 2 and status < 6";
+                            TmpStr = "Select recnum from subcon Where jobnum = " + MBString.Str_Num_Val(Text1[3].Text).ToString() + " And phsnum = " + MBString.Str_Num_Val(Text1[8].Text).ToString() + " and vndnum = " + MBString.Str_Num_Val(Grid2.get_TextMatrix(Grid2.Row, 6)).ToString() + " and status > 2 and status < 6";
                             
                             TmpAry1 = new string[2];
 

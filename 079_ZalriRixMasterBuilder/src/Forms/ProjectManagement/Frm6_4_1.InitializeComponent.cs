@@ -141,7 +141,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // _Btn_Find_0
             // 
-            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             this._Btn_Find_0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._Btn_Find_0.CurrentX = 0;
             this._Btn_Find_0.CurrentY = 0;
@@ -371,7 +371,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(229, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -379,7 +379,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(229, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_SavePrint
             // 
             this.Mnu_SavePrint.Name = "Mnu_SavePrint";
-            this.Mnu_SavePrint.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A)));
+            this.Mnu_SavePrint.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A);
             this.Mnu_SavePrint.Size = new System.Drawing.Size(229, 22);
             this.Mnu_SavePrint.Text = "Save &And Print";
             this.Mnu_SavePrint.Click += new System.EventHandler(this.Mnu_SavePrint_Click);
@@ -395,7 +395,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
             this.Mnu_Recall.Size = new System.Drawing.Size(229, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -408,7 +408,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Find
             // 
             this.Mnu_Find.Name = "Mnu_Find";
-            this.Mnu_Find.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F)));
+            this.Mnu_Find.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
             this.Mnu_Find.Size = new System.Drawing.Size(229, 22);
             this.Mnu_Find.Text = "&Find";
             this.Mnu_Find.Click += new System.EventHandler(this.Mnu_Find_Click);
@@ -428,7 +428,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(229, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -448,7 +448,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Template
             // 
             this.Mnu_Template.Name = "Mnu_Template";
-            this.Mnu_Template.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.T)));
+            this.Mnu_Template.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.T);
             this.Mnu_Template.Size = new System.Drawing.Size(229, 22);
             this.Mnu_Template.Text = "&Load/Delete Template";
             this.Mnu_Template.Click += new System.EventHandler(this.Mnu_Template_Click);
@@ -539,7 +539,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Period
             // 
             this.Mnu_Period.Name = "Mnu_Period";
-            this.Mnu_Period.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M)));
+            this.Mnu_Period.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.M);
             this.Mnu_Period.Size = new System.Drawing.Size(184, 22);
             this.Mnu_Period.Text = "P&eriod";
             this.Mnu_Period.Click += new System.EventHandler(this.Mnu_Period_Click);
@@ -547,7 +547,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(184, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -611,7 +611,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_MakeInvoice
             // 
             this.Mnu_MakeInvoice.Name = "Mnu_MakeInvoice";
-            this.Mnu_MakeInvoice.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+            this.Mnu_MakeInvoice.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1);
             this.Mnu_MakeInvoice.Size = new System.Drawing.Size(238, 22);
             this.Mnu_MakeInvoice.Tag = "mscfld.64100a";
             this.Mnu_MakeInvoice.Text = "&Create A/R Invoice";
@@ -620,7 +620,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_MakePO
             // 
             this.Mnu_MakePO.Name = "Mnu_MakePO";
-            this.Mnu_MakePO.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2)));
+            this.Mnu_MakePO.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F2);
             this.Mnu_MakePO.Size = new System.Drawing.Size(238, 22);
             this.Mnu_MakePO.Tag = "mscfld.64100b";
             this.Mnu_MakePO.Text = "Create &Purchase Order";
@@ -634,7 +634,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Routing
             // 
             this.Mnu_Routing.Name = "Mnu_Routing";
-            this.Mnu_Routing.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F4)));
+            this.Mnu_Routing.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F4);
             this.Mnu_Routing.Size = new System.Drawing.Size(238, 22);
             this.Mnu_Routing.Tag = "mscfld.64100c";
             this.Mnu_Routing.Text = "&Routing Information";
@@ -1881,9 +1881,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // SSTab1
             // 
-            this.SSTab1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.SSTab1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.SSTab1.Controls.Add(this._SSTab1_TabPage0);
             this.SSTab1.Controls.Add(this._SSTab1_TabPage1);
             this.SSTab1.ItemSize = new System.Drawing.Size(309, 22);
@@ -1961,13 +1961,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = false;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 1;
@@ -2019,7 +2019,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Grid1.LeftCol = 1;
             this.Grid1.Location = new System.Drawing.Point(0, 6);
             this.Grid1.Lookup = false;
-            this.Grid1.MaxRows = ((uint)(5000u));
+            this.Grid1.MaxRows = 5000u;
             this.Grid1.MouseIcon = null;
             this.Grid1.Name = "Grid1";
             this.Grid1.NoEditFlag = false;
@@ -2129,17 +2129,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Grid2.AllowUserToResizeColumns = true;
             this.Grid2.AllowUserToResizeRows = false;
             this.Grid2.AlternateGridColors = true;
-            this.Grid2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid2.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid2.BackColor = System.Drawing.SystemColors.Window;
             this.Grid2.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid2.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid2.Calendar = false;
             this.Grid2.CellAlignment = 1;
-            this.Grid2.CellBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid2.CellBackColor = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid2.CellFontBold = false;
             this.Grid2.CellFontItalic = false;
             this.Grid2.CellFontName = "Segoe UI";
@@ -2187,7 +2187,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Grid2.LeftCol = 1;
             this.Grid2.Location = new System.Drawing.Point(0, 6);
             this.Grid2.Lookup = false;
-            this.Grid2.MaxRows = ((uint)(5000u));
+            this.Grid2.MaxRows = 5000u;
             this.Grid2.MouseIcon = null;
             this.Grid2.Name = "Grid2";
             this.Grid2.NoEditFlag = false;
@@ -2266,7 +2266,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Margin = new System.Windows.Forms.Padding(4);
             this.mbToolBar1.Name = "mbToolBar1";
@@ -2348,9 +2348,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(653, 59);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -2401,7 +2401,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Controls.Add(this._ChgComb_0);
             this.Controls.Add(this._ChgComb_1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6017;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(9, 61);

@@ -424,7 +424,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					// Information Label
 					GlobalConstants.DlgTxt = "";
 
-					FormManager.Frm_Shw_Frm((VbxForm)frm, 1);
+					FormManager.Frm_Shw_Frm(frm, 1);
 					Cursor.Current = Cursors.Default;
 					GlobalConstants.SetChg = 0;
 					return;

@@ -661,9 +661,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			
 			// Defaults are filled only for editable fields while the record number is blank, that
 			// is, on a new record.
-			if (Text1[Array.IndexOf(Text1, (System.Object) eventSender)].BackColor.Equals(SystemColors.Window) && Text1[0].Text.Trim() == "")
+			if (Text1[Array.IndexOf(Text1, eventSender)].BackColor.Equals(SystemColors.Window) && Text1[0].Text.Trim() == "")
 			{
-				if (Array.IndexOf(Text1, (System.Object) eventSender) == 11)
+				if (Array.IndexOf(Text1, eventSender) == 11)
 				{
 					using (var jetConnection = DatabaseConnection.singleton.Database.CreateConnection())
 					{
@@ -680,9 +680,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			}
 			
 			LstFcs = 0;
-			FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, (System.Object) eventSender)]);
+			FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, eventSender)]);
 			
-			if (Text1[Array.IndexOf(Text1, (System.Object) eventSender)].BackColor.Equals(SystemColors.Window) && Text1[0].Text.Trim() == "")
+			if (Text1[Array.IndexOf(Text1, eventSender)].BackColor.Equals(SystemColors.Window) && Text1[0].Text.Trim() == "")
 			{
 				if (Array.IndexOf(Text1, eventSender) == 1)
 				{
@@ -753,11 +753,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			}
 			
 			LstFcs = 0;
-			FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, (System.Object) eventSender)], keyCode, Shift, ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
+			FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], keyCode, Shift, ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
 			
 			if (IsShowingSecurity)
 			{
-				FormManager.UpdateSecurityIndicator(Text1[Array.IndexOf(Text1, (System.Object) eventSender)]);
+				FormManager.UpdateSecurityIndicator(Text1[Array.IndexOf(Text1, eventSender)]);
 			}
 		}
 		
@@ -765,7 +765,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
 			
 			var keyAscii = Convert.ToInt32(eventArgs.KeyChar);
-			FormManager.Frm_Txt_Lng(ref Changes, ref keyAscii, Text1[Array.IndexOf(Text1, (System.Object) eventSender)]);
+			FormManager.Frm_Txt_Lng(ref Changes, ref keyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			if (keyAscii == 0)
 			{
 				eventArgs.Handled = true;
@@ -778,7 +778,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			int rtnVal = 0;
 			decimal recordNumber = 0;
 			
-			if (Array.IndexOf(Text1, (System.Object) eventSender) == 0 && MBString.Str_Num_Val(Text1[0].Text) > 0)
+			if (Array.IndexOf(Text1, eventSender) == 0 && MBString.Str_Num_Val(Text1[0].Text) > 0)
 			{
 				recordNumber = MBString.Str_Num_Val(Text1[0].Text);
 				// The record is not loaded while Import is -1.
@@ -803,7 +803,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					if (ActiveForm != null)
 					{
 						// The current job is updated only when this form is the active one.
-						if (Text1[Array.IndexOf(Text1, (System.Object) eventSender)].FindForm().Text == ActiveForm.Text)
+						if (Text1[Array.IndexOf(Text1, eventSender)].FindForm().Text == ActiveForm.Text)
 						{
 							if (Array.IndexOf(Text1, eventSender) == 8)
 							{
@@ -812,7 +812,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						}
 					}
 					
-					rtnVal = FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, (System.Object) eventSender)]);
+					rtnVal = FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 					if (Array.IndexOf(Text1, eventSender) == 3 && Text1[3].Text.Trim().Length > 0 && Text1[0].Text.Trim().Length == 0)
 					{
 						using (var jetConnection = DatabaseConnection.singleton.Database.CreateConnection())

@@ -44,12 +44,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     if (Mnu_DisplayDesc.Checked)
                     {
                         Text3.Text = Text3.Text + " - " + CodDsc + "; " + ofDsc;
-                        Grid2.TextMatrix((short)Grid2.Row, (short)7, Text3.Text);
+                        Grid2.TextMatrix((short)Grid2.Row, 7, Text3.Text);
                     }
                     else
                     {
                         Text3.Text = Text3.Text + " - " + CodDsc;
-                        Grid2.TextMatrix((short)Grid2.Row, (short)7, Text3.Text);
+                        Grid2.TextMatrix((short)Grid2.Row, 7, Text3.Text);
                     }
 
                 }
@@ -242,8 +242,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             Array.Resize(ref mstrSubConLin, LineCount + 1);
             for (i = 1; i <= LineCount; i++)
             {
-                mstrSubConRec[i] = Grid2.TextMatrix((short)i, (short)7);
-                mstrSubConLin[i] = Grid2.TextMatrix((short)i, (short)8);
+                mstrSubConRec[i] = Grid2.TextMatrix((short)i, 7);
+                mstrSubConLin[i] = Grid2.TextMatrix((short)i, 8);
             }
         }
         /// <summary>
@@ -269,8 +269,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
             for (RowNum = 1; RowNum <= LineCount; RowNum++)
             {
-                tmpRcd = Grid2.TextMatrix((short)RowNum, (short)7);
-                tmpLin = Grid2.TextMatrix((short)RowNum, (short)8);
+                tmpRcd = Grid2.TextMatrix((short)RowNum, 7);
+                tmpLin = Grid2.TextMatrix((short)RowNum, 8);
 
                 //If there is no subcontract entry in the 7 slot, then clear the 8 slot also
                 if (tmpRcd != mstrSubConRec[RowNum])
@@ -281,15 +281,15 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     // below skip this row.
                     if (MBString.Str_Num_Val(tmpRcd) == 0 || tmpLin == mstrSubConLin[RowNum])
                     {
-                        Grid2.TextMatrix((short)RowNum, (short)8, String.Empty);
+                        Grid2.TextMatrix((short)RowNum, 8, String.Empty);
                         mstrSubConLin[RowNum] = String.Empty;
                         tmpLin = String.Empty;
 
-                        if (Grid2.TextMatrix((short)RowNum, (short)16).Length > 0)
+                        if (Grid2.TextMatrix((short)RowNum, 16).Length > 0)
                         {
-                            Grid2.TextMatrix((short)RowNum, (short)12, String.Empty);
-                            Grid2.TextMatrix((short)RowNum, (short)13, String.Empty);
-                            Grid2.TextMatrix((short)RowNum, (short)16, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 12, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 13, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 16, String.Empty);
                         }
                     }
                 }
@@ -315,23 +315,23 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             // The converted row is 1-based: [1] dscrpt, [2] cstcde, [3] csttyp,
                             // [4] linref.
                             tmpArry = MBString.ConvertToStringArray(fields[0]);
-                            Grid2.TextMatrix((short)RowNum, (short)8, MBString.Str_Num_Val(tmpLin) + " - " + tmpArry[1]);
+                            Grid2.TextMatrix((short)RowNum, 8, MBString.Str_Num_Val(tmpLin) + " - " + tmpArry[1]);
 
                             using (Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
                             {
-                                Grid2.TextMatrix((short)RowNum, (short)12, tmpArry[2] + " - " + MiddleMan.GetField(connection, "cstcde", "cdenme", tmpArry[2], "recnum"));
-                                Grid2.TextMatrix((short)RowNum, (short)13, tmpArry[3] + " - " + MiddleMan.GetField(connection, "csttyp", "typnme", tmpArry[3], "recnum"));
+                                Grid2.TextMatrix((short)RowNum, 12, tmpArry[2] + " - " + MiddleMan.GetField(connection, "cstcde", "cdenme", tmpArry[2], "recnum"));
+                                Grid2.TextMatrix((short)RowNum, 13, tmpArry[3] + " - " + MiddleMan.GetField(connection, "csttyp", "typnme", tmpArry[3], "recnum"));
                             }
 
-                            Grid2.TextMatrix((short)RowNum, (short)16, tmpArry[4]);
+                            Grid2.TextMatrix((short)RowNum, 16, tmpArry[4]);
                         }
                         else
                         {
                             MBMessageBox.mbMsgBox("The Subcontract Line was not found.");
-                            Grid2.TextMatrix((short)RowNum, (short)8, String.Empty);
-                            Grid2.TextMatrix((short)RowNum, (short)12, String.Empty);
-                            Grid2.TextMatrix((short)RowNum, (short)13, String.Empty);
-                            Grid2.TextMatrix((short)RowNum, (short)16, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 8, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 12, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 13, String.Empty);
+                            Grid2.TextMatrix((short)RowNum, 16, String.Empty);
                             // The cursor is put back on the line cell of the failing row so the
                             // user can correct it.
                             Grid2.Col = 8;
@@ -340,10 +340,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     else
                     {
-                        Grid2.TextMatrix((short)RowNum, (short)8, String.Empty);
-                        Grid2.TextMatrix((short)RowNum, (short)12, String.Empty);
-                        Grid2.TextMatrix((short)RowNum, (short)13, String.Empty);
-                        Grid2.TextMatrix((short)RowNum, (short)16, String.Empty);
+                        Grid2.TextMatrix((short)RowNum, 8, String.Empty);
+                        Grid2.TextMatrix((short)RowNum, 12, String.Empty);
+                        Grid2.TextMatrix((short)RowNum, 13, String.Empty);
+                        Grid2.TextMatrix((short)RowNum, 16, String.Empty);
                     }
                 }
             }
@@ -383,18 +383,18 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 for (i = 1; i <= GridManager.Fnd_Lst(Grid2); ++i)
                 {
-                    CANRcd = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, (short)7));
-                    CurLin = Grid2.TextMatrix((short)i, (short)16);
+                    CANRcd = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, 7));
+                    CurLin = Grid2.TextMatrix((short)i, 16);
                     // A row with a linref in column 16 adjusts an existing subcontract line. Such
                     // a row with column 10 other than 1 does nothing. A row without a linref can
                     // only add a new line.
                     if(CurLin.Length > 0)
                     {                      
-                        if (MBString.Str_Num_Val(Grid2.TextMatrix((short)i, (short)10)) == 1)
+                        if (MBString.Str_Num_Val(Grid2.TextMatrix((short)i, 10)) == 1)
                         {
                             // find out how much the line is in the original and what line of the job is getting the change
 
-                            natChgAmt = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, (short)4));
+                            natChgAmt = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, 4));
                             j = MBString.Str_Sch_Lst(mstrApprovedLineRef, CurLin);
                             // The delta is the new amount minus the amount approved earlier for
                             // this linref. For example, 800 now against 500 approved gives 300.
@@ -453,7 +453,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         decimal maxSubSubLineRecord = MBString.Str_Num_Val(MiddleMan.GetField(transaction, "dbprps", "ctcrec", "", ""));
                         // A new line is added only when the row's subcontract number is above the
                         // ctcrec value in dbprps and column 10 is 1.
-                        if ((CANRcd > maxSubSubLineRecord) && (MBString.Str_Num_Val(Grid2.TextMatrix((short)i, (short)10)) == 1))
+                        if ((CANRcd > maxSubSubLineRecord) && (MBString.Str_Num_Val(Grid2.TextMatrix((short)i, 10)) == 1))
                         {
                             // Add One Subcontract Line                
 
@@ -490,19 +490,19 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             recordDataList.Add(new RecordDataInfo("_idref", strIDRef));
                             recordDataList.Add(new RecordDataInfo("recnum", CANRcd.ToString()));
                             recordDataList.Add(new RecordDataInfo("linnum", newLinNum.ToString()));
-                            recordDataList.Add(new RecordDataInfo("dscrpt", Grid2.TextMatrix((short)i, (short)1)));
-                            recordDataList.Add(new RecordDataInfo("cstcde", Grid2.TextMatrix((short)i, (short)12)));
-                            recordDataList.Add(new RecordDataInfo("csttyp", Grid2.TextMatrix((short)i, (short)13)));
+                            recordDataList.Add(new RecordDataInfo("dscrpt", Grid2.TextMatrix((short)i, 1)));
+                            recordDataList.Add(new RecordDataInfo("cstcde", Grid2.TextMatrix((short)i, 12)));
+                            recordDataList.Add(new RecordDataInfo("csttyp", Grid2.TextMatrix((short)i, 13)));
                             // A new line starts with amount 0 and billed 0. The whole grid amount
                             // goes into change, cntrct and remain.
                             recordDataList.Add(new RecordDataInfo("amount", "0"));
-                            recordDataList.Add(new RecordDataInfo("change", Grid2.TextMatrix((short)i, (short)4)));
-                            recordDataList.Add(new RecordDataInfo("cntrct", Grid2.TextMatrix((short)i, (short)4)));
+                            recordDataList.Add(new RecordDataInfo("change", Grid2.TextMatrix((short)i, 4)));
+                            recordDataList.Add(new RecordDataInfo("cntrct", Grid2.TextMatrix((short)i, 4)));
                             recordDataList.Add(new RecordDataInfo("gstsbj", gstSubject));
                             recordDataList.Add(new RecordDataInfo("pstsbj", pstSubject));
                             recordDataList.Add(new RecordDataInfo("hstsbj", hstSubject));
                             recordDataList.Add(new RecordDataInfo("billed", "0"));
-                            recordDataList.Add(new RecordDataInfo("remain", Grid2.TextMatrix((short)i, (short)4)));
+                            recordDataList.Add(new RecordDataInfo("remain", Grid2.TextMatrix((short)i, 4)));
                             recordDataList.Add(new RecordDataInfo("linref", lRef));
 
                             MiddleMan.AddNewChildRecord(transaction, "sbcnln", recordDataList);
@@ -524,7 +524,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
                             // The line is new, so the header totals grow by the full row amount
                             // rather than a delta.
-                            natChgAmt = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, (short)4));
+                            natChgAmt = MBString.Str_Num_Val(Grid2.TextMatrix((short)i, 4));
                             NewChangeAmt = HeadChangeAmt + natChgAmt;
                             NewApprAmt = HeadApprAmt + natChgAmt;
                             NewBalAmt = HeadBalAmt + natChgAmt;

@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 			// The order counts as issued when Text1[36] holds a date or Text1[37] is above zero.
 			// Issue and retract are always enabled opposite to each other.
-			if (ZalriRix.DateUtilities.MBDate.MbIsDate(this.Text1[36].Text) || ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[37].Text) > (decimal)0)
+			if (ZalriRix.DateUtilities.MBDate.MbIsDate(this.Text1[36].Text) || ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[37].Text) > 0)
 			{
 				this.mnu_IssuePO.Enabled = false;
 				this.mnu_RetractPO.Enabled = true;
@@ -401,7 +401,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				}
 				// The default from HldDft is applied only to an unsaved record and only when it is
 				// above zero.
-				if (MBString.Str_Num_Val(HldDft) > (decimal)0 && Text1[0].Text == "")
+				if (MBString.Str_Num_Val(HldDft) > 0 && Text1[0].Text == "")
 				{
 					ListBoxManager.Lst_Dft_Cmb(1, this.PchComb[2], MBString.Str_Num_Val(HldDft).ToString());
 				}
@@ -443,7 +443,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// An unsaved record is always recalculated. A saved one is recalculated, with a
 				// message, only when a known earlier code (above 0) differs from the vendor's
 				// code.
-				if (ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[0].Text) == (decimal)0)
+				if (ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[0].Text) == 0)
 				{
 					this.Clc_Ttl();
 				}
@@ -648,7 +648,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				}
 				// R stays 0 when the button name matches no case or no record is found, and then
 				// the current record stays on screen.
-				if (R > (decimal)0)
+				if (R > 0)
 				{
 					// Field history is turned off before the new record is shown, so the
 					// indicators are not set from it.
@@ -752,7 +752,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		{
 			ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox[] switchVar = Text1;
 			object[] switchExpression = Btn_Wnd;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk((System.Windows.Forms.Control)switchVar[Array.IndexOf(switchExpression, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(switchVar[Array.IndexOf(switchExpression, eventSender)], ref Changes, ThsFle + ".phsnum", ThsFle + ".jobnum", "job");
 		}
 
 		private void Btn_Wnd_MouseEnter(System.Object eventSender, System.EventArgs eventArgs)

@@ -43,7 +43,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             if (!Security.IsCurrentUserSupervisor)
             {
                 noreturn = "Company administrator rights are required to save changes to this information!";
-                MBMessageBox.mbMsgBox(noreturn, (int)MBMessageBox._Icons.mbInformation, "");
+                MBMessageBox.mbMsgBox(noreturn, MBMessageBox._Icons.mbInformation, "");
                 return;
             }
             Mnu_AutoCloseWhenBalanceIsLessOrEqualToZero.Checked = !Mnu_AutoCloseWhenBalanceIsLessOrEqualToZero.Checked;
@@ -92,7 +92,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             if (!Security.IsCurrentUserSupervisor)
             {
                 noreturn = "Company administrator rights are required to save changes to this information!";
-                MBMessageBox.mbMsgBox(noreturn, (int)MBMessageBox._Icons.mbInformation, "");
+                MBMessageBox.mbMsgBox(noreturn, MBMessageBox._Icons.mbInformation, "");
                 return;
             }
             Mnu_AutoCloseWhenAllQuantitiesEqualZero.Checked = !Mnu_AutoCloseWhenAllQuantitiesEqualZero.Checked;
@@ -213,7 +213,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
                 // Grid rows are checked from 1 through the last used row. Column 18 holds the
                 // account record number and column 15 holds the row's cost type.
-                for (int row = 1; row <= (int)GridManager.Fnd_Lst(Grid1); row++)
+                for (int row = 1; row <= GridManager.Fnd_Lst(Grid1); row++)
                 {
                     //accounts are 1 based in database, 0 means no account
                     decimal currentAccountNumber = Str_Num_Val(Grid1.get_TextMatrix(row, 18));
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 //       IsRecordChanged returns -1 if there are unsaved changes
                 if (IsRecordChanged() != 0)
                 {
-                    DialogResult unsavedChangesReply = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)MBMessageBox._Buttons.mbYesNoCancel);
+                    DialogResult unsavedChangesReply = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBox._Buttons.mbYesNoCancel);
 
                     if (unsavedChangesReply == DialogResult.Yes)
                     {
@@ -465,7 +465,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 {
                     //We need to determine if the grid is showing in an order not equal to the database order by line number
 
-                    DialogResult sortedGridReply = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, (int)MBMessageBox._Buttons.mbYesNo);
+                    DialogResult sortedGridReply = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, MBMessageBox._Buttons.mbYesNo);
 
                     if (sortedGridReply == DialogResult.Yes)
                     {
@@ -579,7 +579,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if (showMessage)
                 {
-                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, (int)MBMessageBox._Buttons.mbYesNo) == (int)DialogResult.Yes)
+                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, MBMessageBox._Buttons.mbYesNo) == (int)DialogResult.Yes)
                     {
                         Mnu_ViewFieldHistory.PerformClick();
                     }
@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     if (MBMessageBox.mbMsgBox("Reminder: " +
                         "Entry cannot be done while viewing security.\n\nDo you want " +
                         "to exit this mode and return to normal entry mode?",
-                        (int)MBMessageBox._Buttons.mbYesNo) == (int)DialogResult.Yes)
+                        MBMessageBox._Buttons.mbYesNo) == (int)DialogResult.Yes)
                     {
                         Mnu_ViewSecurity.PerformClick();
                     }
@@ -698,7 +698,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 if (tlbItem != null && tlbItemRect.Contains(containerPoint))
                                 {
                                     // the click is in the primary menu command strip
-                                    mouse_event(6/*MOUSEEVENTF_LEFTDOWN+MOUSEEVENTF_LEFTUP*/, (uint)containerPoint.X, (uint)containerPoint.Y, 0, (uint)0);
+                                    mouse_event(6/*MOUSEEVENTF_LEFTDOWN+MOUSEEVENTF_LEFTUP*/, (uint)containerPoint.X, (uint)containerPoint.Y, 0, 0);
                                     return;
                                 }
                             }
@@ -712,7 +712,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 if (tlbItem.Bounds.Contains(containerPoint))
                                 {
                                     // the click is in the data control strip
-                                    mouse_event(6/*MOUSEEVENTF_LEFTDOWN+MOUSEEVENTF_LEFTUP*/, (uint)containerPoint.X, (uint)containerPoint.Y, 0, (uint)0);
+                                    mouse_event(6/*MOUSEEVENTF_LEFTDOWN+MOUSEEVENTF_LEFTUP*/, (uint)containerPoint.X, (uint)containerPoint.Y, 0, 0);
                                     return;
                                 }
                             }
@@ -824,7 +824,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             if (!Security.IsCurrentUserSupervisor)
             {
                 noreturn = "You need to be logged in with company administrator rights to use this option.";
-                MBMessageBox.mbMsgBox(noreturn, (int)MBMessageBox._Icons.mbInformation, "");
+                MBMessageBox.mbMsgBox(noreturn, MBMessageBox._Icons.mbInformation, "");
                 return;
             }
             // A positive reference means a record is displayed, and the editing rules may only be
@@ -832,7 +832,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             if (Str_Num_Val(Text1[0].Text) > 0)
             {
                 noreturn = "You need to first clear this record to use this option.\n\nDo you want the program to clear the record?";
-                DialogResult clearScreen = (DialogResult)MBMessageBox.mbMsgBox(noreturn, (int)MBMessageBox._Buttons.mbYesNo);
+                DialogResult clearScreen = (DialogResult)MBMessageBox.mbMsgBox(noreturn, MBMessageBox._Buttons.mbYesNo);
                 if (clearScreen == DialogResult.Yes)
                 {
                     Mnu_New.PerformClick();
@@ -917,7 +917,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         "Do you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
                         "Clicking 'No' will set the vendor back to the previous.";
                     if (MBMessageBox.mbMsgBox(messageText,
-                        (int)MBMessageBox._Buttons.mbYesNo) == 7)
+                        MBMessageBox._Buttons.mbYesNo) == 7)
                     {
                         // True tells the caller to put the previous vendor back.
                         isCancel = true;

@@ -26,7 +26,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                   EventArgs eventArgs)
         {
             int Index = Array.IndexOf(Check1,(Vbx.Controls.VbxCheckBox) eventSender);
-            FormManager.Frm_Cmb_Gfc((Vbx.Controls.VbxCheckBox) Check1[Index]);
+            FormManager.Frm_Cmb_Gfc(Check1[Index]);
         }
 
         private void Check1_KeyDown(Object eventSender,
@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if (((Vbx.Controls.VbxCheckBox) eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
                 {
-                    var ctl = (Vbx.Controls.VbxCheckBox) Check1[Index];
+                    var ctl = Check1[Index];
 
                     // In this form there is only a header history.
                     RecordHistory.ShowFieldHistory(headerHistories,ctl.DataField,"Purchase Order",Text1[0].Text,this);
@@ -51,11 +51,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 return;
             }
 
-            FormManager.Frm_Chk_Dwn((Vbx.Controls.VbxCheckBox) Check1[Index], (int) KeyCode);
+            FormManager.Frm_Chk_Dwn(Check1[Index], (int) KeyCode);
 
             if (IsShowingSecurity)
             {
-                FormManager.UpdateSecurityIndicator((Vbx.Controls.VbxCheckBox) Check1[Index]);
+                FormManager.UpdateSecurityIndicator(Check1[Index]);
             }
         }
 

@@ -47,7 +47,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         // Row 0 is never read. Column 1 is matched against recnum in both vndprc
                         // and tkfprt, and column 6 supplies the new price.
-                        refNum = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
+                        refNum = MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
                         actPrice = (double)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 6));
                         // A line is skipped when either value is zero. Blank cells give zero here,
                         // so lines without a price are left alone. Negative prices still pass.
@@ -138,7 +138,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     this.Cursor = Cursors.WaitCursor;
                     for (int row = 1; row <= rowCount; row++)
                     {
-                        refNum = (decimal)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
+                        refNum = MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 1));
                         actPrice = (double)MBString.Str_Num_Val(Grid1.get_TextMatrix(row, 6));
                         if (refNum != 0 && actPrice != 0)
                         {
@@ -238,7 +238,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void PchComb_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int iKeyAscii = (int)eventArgs.KeyChar;
+            int iKeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref iKeyAscii);
             if (iKeyAscii == 0)
             {
@@ -327,7 +327,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int iKeyAscii = (int)eventArgs.KeyChar;
+            int iKeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref Changes, ref iKeyAscii, this.Text1[System.Array.IndexOf(this.Text1, eventSender)]);
             if (iKeyAscii == 0)
             {
@@ -459,7 +459,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         {
             using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int iKeyAscii = (int)eventArgs.KeyChar;
+                int iKeyAscii = eventArgs.KeyChar;
                 GridManager.Grd_Prt(connection, Grid1, Text2, ref Changes, ref iKeyAscii);
                 if (iKeyAscii == 0)
                 {

@@ -221,14 +221,14 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				case 2: 
 					return;
 				case 6: 
-					Mnu_Save_Click((System.Object) Mnu_Save, new System.EventArgs());
+					Mnu_Save_Click(Mnu_Save, new System.EventArgs());
 					if (IsRecordChanged() != 0)
 					{ return; }
 						break;
 			}
 			// Repainting stays off while the form and grid are cleared.
 			Grid1.Redraw = false;
-			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm((Form) this, ref Changes);
+			ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Clr_Frm(this, ref Changes);
             _dropMan.ClearAll();
             ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Clr_New(Btn_Gtx[1], Grid1);
 			Grid1.Redraw = true;
@@ -410,7 +410,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						{
 							// Each tax is rounded per line, away from zero, then summed. Example:
 							// 10.05 at 5 percent is 0.5025, so 0.50.
-							gstAmount = System.Math.Round(taxableTotal * this.gstRate / (decimal) 100, 2, System.MidpointRounding.AwayFromZero);
+							gstAmount = System.Math.Round(taxableTotal * this.gstRate / 100, 2, System.MidpointRounding.AwayFromZero);
 							gsTax += gstAmount;
 						}
 						if (pstFlag)
@@ -422,17 +422,17 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 								// gives 105 * 0.09975 = 10.47375, so 10.47. Uncompounded it would
 								// be 9.975, so 9.98. With the GST flag off, gstAmount stays 0 and
 								// compounding adds nothing.
-								psTax += System.Math.Round((taxableTotal + gstAmount) * this.pstRate / (decimal) 100, 2, System.MidpointRounding.AwayFromZero);
+								psTax += System.Math.Round((taxableTotal + gstAmount) * this.pstRate / 100, 2, System.MidpointRounding.AwayFromZero);
 							}
 							else
 							{
-								psTax += System.Math.Round(taxableTotal * this.pstRate / (decimal) 100, 2, System.MidpointRounding.AwayFromZero);
+								psTax += System.Math.Round(taxableTotal * this.pstRate / 100, 2, System.MidpointRounding.AwayFromZero);
 							}
 						}
 
 						if (hstFlag)
 						{
-							hsTax += System.Math.Round(taxableTotal * this.hstRate / (decimal) 100, 2, System.MidpointRounding.AwayFromZero);
+							hsTax += System.Math.Round(taxableTotal * this.hstRate / 100, 2, System.MidpointRounding.AwayFromZero);
 						}
 					}
 

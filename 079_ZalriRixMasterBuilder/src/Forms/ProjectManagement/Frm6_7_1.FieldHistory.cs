@@ -205,7 +205,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // reloading the display will lose editing information
                 if (IsRecordChanged() != 0)
                 {
-                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, (int)MBMessageBoxButtons.YesNoCancel);
+                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.UnsavedChangesMessageText, MBMessageBoxButtons.YesNoCancel);
                     if (result == DialogResult.Yes)
                     {
                         // The record number is read before saving, so the reload shows the record
@@ -236,7 +236,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 else if (sortedEditableGridWithLineNum)
                 {
                     // changing sorts if history isn't loaded would cause save to lose information
-                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, (int)MBMessageBoxButtons.YesNo);
+                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(RecordHistory.GridSortedMessageText, MBMessageBoxButtons.YesNo);
                     if (result == DialogResult.Yes)
                     {
                         decimal saveReNum = MBString.Str_Num_Val(Text1[0].Text);
@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         + dblColon + " Click Yes to save your changes.\n   " 
                         + dblColon + " Click No to discard your changes.\n   " 
                         + dblColon + " Click Cancel to return to the record without viewing security.";
-                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(msg, (int)MBMessageBoxButtons.YesNoCancel);
+                    DialogResult result = (DialogResult)MBMessageBox.mbMsgBox(msg, MBMessageBoxButtons.YesNoCancel);
                     if (result == DialogResult.Yes)
                     {
                         Mnu_Save.PerformClick();

@@ -284,10 +284,10 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             Grid1.Refresh();
             // Items 4, 9 and 10 change lines, so they are blocked when billed or changed lines
             // make that unsafe. Items 9 and 10 are checked per line item.
-            if (Array.IndexOf(Mnu_Pop, (object)eventSender) == 4 || Array.IndexOf(Mnu_Pop, (object)eventSender) == 9 || Array.IndexOf(Mnu_Pop, (object)eventSender) == 10)
+            if (Array.IndexOf(Mnu_Pop, eventSender) == 4 || Array.IndexOf(Mnu_Pop, eventSender) == 9 || Array.IndexOf(Mnu_Pop, eventSender) == 10)
             {
                 bool forLineItem = false;
-                if (Array.IndexOf(Mnu_Pop, (object)eventSender) == 9 || Array.IndexOf(Mnu_Pop, (object)eventSender) == 10)
+                if (Array.IndexOf(Mnu_Pop, eventSender) == 9 || Array.IndexOf(Mnu_Pop, eventSender) == 10)
                 {
                     forLineItem = true;
                 }
@@ -295,7 +295,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 if (WarnedOnBilledOrChangedLines(forLineItem)) { return; }
             }
 
-            switch (Array.IndexOf(Mnu_Pop, (object)eventSender))
+            switch (Array.IndexOf(Mnu_Pop, eventSender))
             {
                 case 0:
                     GridManager.Grd_Wnd(Grid1, Text2, ref Changes);
@@ -308,14 +308,14 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 case 6:
                 case 9:
                 case 10:
-                    GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, (object)eventSender), ref Changes, Text2, Btn_Gtx[1]);
+                    GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1]);
                     EntDta = Grid1.CtlText;
                     Clc_Ttl();
                     break;
                 default:
                     // Other actions may re-sort the grid, so the line-number sort flag is passed
                     // by reference.
-                    GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, (object)eventSender), ref Changes, Text2, Btn_Gtx[1], ref sortedEditableGridWithLineNum);
+                    GridManager.Grd_Btn(Grid1, Array.IndexOf(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1], ref sortedEditableGridWithLineNum);
                     EntDta = Grid1.CtlText;
                     break;
             }

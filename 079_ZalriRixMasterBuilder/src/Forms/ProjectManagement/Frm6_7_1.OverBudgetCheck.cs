@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             subconLine.LineNumber = rowIndex;
                             subconLine.CostCode = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.cstcde", rowIndex, Grid1));
                             subconLine.CostType = (int)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.csttyp", rowIndex, Grid1));
-                            subconLine.Remaining = (decimal)MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", rowIndex, Grid1));
+                            subconLine.Remaining = MBString.Str_Num_Val(GridManager.GetGridFieldValueOnRow("sbcnln.remain", rowIndex, Grid1));
                             // Canadian S/T
                             subconLine.GSTisTaxable = (GridManager.GetGridFieldValueOnRow("sbcnln.gstsbj", rowIndex, Grid1) == "Yes");
                             subconLine.PSTisTaxable = (GridManager.GetGridFieldValueOnRow("sbcnln.pstsbj", rowIndex, Grid1) == "Yes");
@@ -409,7 +409,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 if (costCode > 0.0M)
                                 {
                                     decimal budget = JobWarnings.BudgetTotal(connection, job, phase, costCode, costType);
-                                    decimal estChange = JobWarnings.ChangeTotal(connection, job, phase, costCode, (decimal)costType);
+                                    decimal estChange = JobWarnings.ChangeTotal(connection, job, phase, costCode, costType);
                                     // The budget and change totals are read for every group, but
                                     // cost is compared only when _verifyOverBudget is set.
                                     if (_verifyOverBudget)
@@ -709,7 +709,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 subcontract.Phase = phase;
                 subcontract.SubcontractLines = new List<Subcontract.SubcontractLine>();
 
-                int endRow = (int)GridManager.Fnd_Lst(Grid1);
+                int endRow = GridManager.Fnd_Lst(Grid1);
                 // Copy data from the grid to a new Subcontract object to use later in linq queries
                 for (int rowIndex = 1; rowIndex <= endRow; rowIndex++)
                 {

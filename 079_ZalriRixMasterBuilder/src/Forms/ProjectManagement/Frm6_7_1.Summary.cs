@@ -580,7 +580,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 {
                     ShowCustomFieldsScreen(true, true);
                 }
-				FormManager.Frm_Tmp_Mnu(this, (System.String) "M6M7M1" );
+				FormManager.Frm_Tmp_Mnu(this, "M6M7M1");
                 if (MBString.Str_Num_Val(GlobalConstants.DlgDrl) > 0)
                 {
                     // The drill-down record number is cleared after loading so it is not opened

@@ -509,7 +509,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				Get_Vnd_Dft(connection);
 				// VSP-7070 we need to update the parent owner for drop manager
 				_dropMan.ClearAll();
-				_dropMan.UpdateParentOwner((decimal)MBString.Str_Num_Val(Text1[3].Text), MBString.Str_Num_Val(Text1[0].Text), Text1[23].Text.Trim());
+				_dropMan.UpdateParentOwner(MBString.Str_Num_Val(Text1[3].Text), MBString.Str_Num_Val(Text1[0].Text), Text1[23].Text.Trim());
 
 				_udfMan.ClearAll();
 				_udfMan.Populate(ThsFle, RcdNum);
@@ -706,16 +706,16 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// new record before moving.
 				switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 				{
-					case (int)MBMessageBoxButton.Cancel:
+					case MBMessageBoxButton.Cancel:
 						return;
-					case (int)MBMessageBoxButton.Save:
+					case MBMessageBoxButton.Save:
 						Mnu_Save_Click(Mnu_Save, eventArgs);
 						if (IsRecordChanged() != 0)
 						{
 							return;
 						}
 						break;
-					case (int)MBMessageBoxButton.No:
+					case MBMessageBoxButton.No:
 						Changes = 0;
 						this._udfMan.Changes = false;
 						Mnu_New_Click(Mnu_New, eventArgs);

@@ -43,7 +43,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			cnjPhs_Renamed = ZalriRix.StringUtilities.MBString.Str_Num_Val(CmpCombo.Text);
 			// A zero or non-numeric job number stops the update before any connection is opened. A
 			// phase of zero is allowed.
-			if (cnjJob_Renamed == (decimal)0)
+			if (cnjJob_Renamed == 0)
 			{
 				MBMessageBox.mbMsgBox("The Job number is not valid");
 				return;
@@ -277,7 +277,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 									tBdg[r, 2] = tBdg[r, 2] + ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[2]);
 									//Deduct any credit card entries from the cost to complete.  The job cost module has handled this amount
 									//as a regular PO and has increased the actual cost.
-									if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[3]) > (decimal)0)
+									if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[3]) > 0)
 									{
 										string tmpLgr = MiddleMan.GetField(ADatabase, "acpinv", "ctcnum", Dta1[3], "lgrrec");
 
@@ -519,7 +519,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 										v = ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[2]) - ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[3]) - ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[4]);
 									}
 
-									if (Math.Abs(v) > (decimal)0)
+									if (Math.Abs(v) > 0)
 									{
 										decimal cost = v * ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[5]);
 										tBdg[r, 5] += cost;
@@ -539,7 +539,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 										{
 											decimal taxDistricts = ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[7]);
 											bool tmpbTaxabl = Dta1[11].ToUpper() == "Y";
-											if (taxDistricts > (decimal)0 && tmpbTaxabl)
+											if (taxDistricts > 0 && tmpbTaxabl)
 											{
 												decimal costTax = v * ZalriRix.StringUtilities.MBString.Str_Num_Val(Dta1[5]);
 												decimal costTaxFinal = JobWarnings.CalculateSalesTax(ADatabase, taxDistricts, costTax);
@@ -569,9 +569,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 							r++;
 							// A row is written only when one of columns 1 to 5 is nonzero. A row
 							// holding labour cost alone (column 6) is skipped.
-							if (Math.Abs(tBdg[r, 1]) > (decimal)0 || Math.Abs(tBdg[r, 2]) > (decimal)0 || Math.Abs(tBdg[r, 3]) > (decimal)0 || Math.Abs(tBdg[r, 4]) > (decimal)0 || Math.Abs(tBdg[r, 5]) > (decimal)0)
+							if (Math.Abs(tBdg[r, 1]) > 0 || Math.Abs(tBdg[r, 2]) > 0 || Math.Abs(tBdg[r, 3]) > 0 || Math.Abs(tBdg[r, 4]) > 0 || Math.Abs(tBdg[r, 5]) > 0)
 							{
-								if (Math.Abs(tBdg[r, 1]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 1]) > 0)
 								{
 									// Percent of budget spent. For example, actual 250 on budget
 									// 1000 gives 25. It stays zero when there is no budget, which
@@ -582,7 +582,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 								{
 									Base = default(decimal);
 								}
-								if (Math.Abs(tBdg[r, 3]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 3]) > 0)
 								{
 									// Remaining budget at the recorded percent complete. For
 									// example, budget 1000 at 40 percent gives Total 600 and actIn
@@ -600,47 +600,47 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 								// carriage return. Zero values are left blank rather than shown as
 								// 0.00.
 								Output = Output + tempA[1].Trim() + " - " + Fd1 + "\t";
-								if (Math.Abs(tBdg[r, 1]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 1]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 1]);
 								}
 								Output += "\t";
-								if (Math.Abs(tBdg[r, 2]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 2]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 2]);
 								}
 								Output += "\t";
-								if (Math.Abs(Base) > (decimal)0)
+								if (Math.Abs(Base) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(Base);
 								}
 								Output += "\t";
-								if (Math.Abs(tBdg[r, 3]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 3]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 3]);
 								}
 								Output += "\t";
-								if (Math.Abs(Total) > (decimal)0)
+								if (Math.Abs(Total) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(Total);
 								}
 								Output += "\t";
-								if (Math.Abs(actIn) > (decimal)0)
+								if (Math.Abs(actIn) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(actIn);
 								}
 								Output += "\t";
-								if (Math.Abs(tBdg[r, 4]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 4]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 4]);
 								}
 								Output += "\t";
-								if (Math.Abs(tBdg[r, 5]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 5]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 5]);
 								}
 								Output += "\t";
-								if (Math.Abs(tBdg[r, 6]) > (decimal)0)
+								if (Math.Abs(tBdg[r, 6]) > 0)
 								{
 									Output += ZalriRix.StringUtilities.MBString.Str_Fmt_Cur(tBdg[r, 6]);
 								}

@@ -383,13 +383,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // A nonzero DlgDrl requests a drill-down to that record when the form opens. It is
             // cleared after display so the drill-down happens only once. The connection is
             // disposed even if Dsp_Rcd throws.
-            if (((string)GlobalConstants.DlgDrl).Str_Num_Val() > 0)
+            if (GlobalConstants.DlgDrl.Str_Num_Val() > 0)
             {
                 Connection dbc = null;
                 try
                 {
                     dbc = DatabaseConnection.singleton.Database.CreateConnection();
-                    Dsp_Rcd(dbc, ((string)GlobalConstants.DlgDrl).Str_Num_Val());
+                    Dsp_Rcd(dbc, GlobalConstants.DlgDrl.Str_Num_Val());
                     GlobalConstants.DlgDrl = "";
                 }
                 finally

@@ -265,7 +265,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // _Btn_Find_0
             // 
-            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            this._Btn_Find_0.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             this._Btn_Find_0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._Btn_Find_0.CurrentX = 0;
             this._Btn_Find_0.CurrentY = 0;
@@ -286,8 +286,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this._Btn_Find_0.TabIndex = 4;
             this._Btn_Find_0.TabStop = false;
             stringFormat1.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat1.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             stringFormat1.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat1.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat1.Trimming = System.Drawing.StringTrimming.None;
@@ -324,7 +324,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
             this.mbToolBar1.Name = "mbToolBar1";
             this.mbToolBar1.Size = new System.Drawing.Size(849, 27);
@@ -404,8 +404,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Frame_Total.TabIndex = 22;
             this.Frame_Total.Text = "Frame1";
             stringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+            stringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
             stringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
             stringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
             stringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -821,13 +821,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Grid1.AllowUserToResizeColumns = true;
             this.Grid1.AllowUserToResizeRows = true;
             this.Grid1.AlternateGridColors = true;
-            this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.Grid1.BackColor = System.Drawing.SystemColors.Window;
             this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
             this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
             this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Grid1.Calendar = false;
             this.Grid1.CellAlignment = 1;
@@ -959,8 +959,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // CmpCombo
             // 
-            this.CmpCombo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.CmpCombo.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.CmpCombo.BackColor = System.Drawing.SystemColors.Window;
             this.CmpCombo.Cursor = System.Windows.Forms.Cursors.Default;
             this.CmpCombo.DataChanged = false;
@@ -1018,7 +1018,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_New
             // 
             this.Mnu_New.Name = "Mnu_New";
-            this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.Mnu_New.Size = new System.Drawing.Size(193, 22);
             this.Mnu_New.Text = "&New";
             this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -1026,7 +1026,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Save
             // 
             this.Mnu_Save.Name = "Mnu_Save";
-            this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
             this.Mnu_Save.Size = new System.Drawing.Size(193, 22);
             this.Mnu_Save.Text = "&Save";
             this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -1034,7 +1034,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Recall
             // 
             this.Mnu_Recall.Name = "Mnu_Recall";
-            this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+            this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
             this.Mnu_Recall.Size = new System.Drawing.Size(193, 22);
             this.Mnu_Recall.Text = "&Recall";
             this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -1047,7 +1047,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Print
             // 
             this.Mnu_Print.Name = "Mnu_Print";
-            this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
             this.Mnu_Print.Size = new System.Drawing.Size(193, 22);
             this.Mnu_Print.Text = "&Print";
             this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -1105,7 +1105,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_Undo
             // 
             this.Mnu_Undo.Name = "Mnu_Undo";
-            this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
             this.Mnu_Undo.Size = new System.Drawing.Size(211, 22);
             this.Mnu_Undo.Text = "&Undo Typing";
             this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -1234,16 +1234,16 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // Mnu_SavePrint
             // 
             this.Mnu_SavePrint.Name = "Mnu_SavePrint";
-            this.Mnu_SavePrint.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A)));
+            this.Mnu_SavePrint.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A);
             this.Mnu_SavePrint.Size = new System.Drawing.Size(193, 22);
             this.Mnu_SavePrint.Text = "Save &And Print";
             this.Mnu_SavePrint.Click += new System.EventHandler(this.Mnu_SavePrint_Click);
             // 
             // ImportantNotes
             // 
-            this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new System.Drawing.Point(598, 60);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -1255,7 +1255,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // 
             // cmd_Update
             // 
-            this.cmd_Update.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmd_Update.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.cmd_Update.BackColor = System.Drawing.SystemColors.Control;
             this.cmd_Update.Cursor = System.Windows.Forms.Cursors.Default;
             this.cmd_Update.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -1287,7 +1287,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Controls.Add(this._Btn_Wnd_0);
             this.Controls.Add(this.MainMenu1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6067;
             this.Icon = MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(4, 56);
@@ -2223,7 +2223,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Grid1_KeyPressEvent(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int eventKeyAscii = (int)eventArgs.KeyChar;
+            int eventKeyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref eventKeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
             if (Changes != 0) CmpCombo.Enabled = false;
         }
@@ -2278,7 +2278,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 {
                     pcurClc = pcurInp;
                 }
-                if (Math.Abs(pcurClc) > (decimal)0)
+                if (Math.Abs(pcurClc) > 0)
                 {
                     Grid1.set_TextMatrix(intLine, 6, MBString.Str_Fmt_Cur(pcurClc));
                 }
@@ -2289,7 +2289,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // Over/under = to complete + to date - budget. Example: 20 + 30 - 100 = -50. Zero
                 // is shown as an empty cell.
                 pcurHrs = NumberUtilities.MBNumber.Rnd_Num(pcurClc + pcurBdg - pcurInp, 2);
-                if (Math.Abs(pcurHrs) > (decimal)0)
+                if (Math.Abs(pcurHrs) > 0)
                 {
                     Grid1.set_TextMatrix(intLine, 7, MBString.Str_Fmt_Cur(pcurHrs));
                 }
@@ -2348,7 +2348,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     }
                     catch (NorveTor.SQL.Exceptions.SQLException ex)
                     {
-                        Sage.Diagnostics.Log.Exception((System.Exception)ex);
+                        Sage.Diagnostics.Log.Exception(ex);
                         MessageStrings.ShowSQLErrorMessage(ex.Message);
                     }
                 }
@@ -2426,11 +2426,11 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 pcurHrs = MBString.Str_Num_Val(Grid1.get_TextMatrix(intLine, 6));
                 // Example: 30 to date and 20 to complete give 60. With no hours to date, 75 to
                 // complete on a budget of 100 gives 25.
-                if (Math.Abs(pcurHrs) > (decimal)0 && Math.Abs(pcurBdg) > (decimal)0 && pcurHrs + pcurBdg != 0)
+                if (Math.Abs(pcurHrs) > 0 && Math.Abs(pcurBdg) > 0 && pcurHrs + pcurBdg != 0)
                 {
                     pcurPct = 100 * pcurBdg / (pcurHrs + pcurBdg);
                 }
-                else if (Math.Abs(pcurHrs) > (decimal)0 && pcurInp != 0)
+                else if (Math.Abs(pcurHrs) > 0 && pcurInp != 0)
                 {
                     pcurPct = 100 - 100 * pcurHrs / pcurInp;
                 }
@@ -2449,7 +2449,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     Grid1.set_TextMatrix(intLine, 5, "");
                 }
                 pcurRtn = pcurHrs + pcurBdg - pcurInp;
-                if (Math.Abs(pcurRtn) > (decimal)0)
+                if (Math.Abs(pcurRtn) > 0)
                 {
                     Grid1.set_TextMatrix(intLine, 7, MBString.Str_Fmt_Cur(pcurRtn));
                 }
@@ -2599,7 +2599,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             }
                             catch (NorveTor.SQL.Exceptions.SQLException ex)
                             {
-                                Sage.Diagnostics.Log.Exception((System.Exception)ex);
+                                Sage.Diagnostics.Log.Exception(ex);
                                 MessageStrings.ShowSQLErrorMessage(ex.Message);
                                 // On a database error Changes stays -1. Callers that check Changes
                                 // != 0 after saving then abort.
@@ -2677,7 +2677,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             pcurJob = MBString.Str_Num_Val(Text1[0].Text);
             pcurPhs = MBString.Str_Num_Val(CmpCombo.Text);
 
-            if (pcurJob == (decimal)0)
+            if (pcurJob == 0)
             {
                 MBMessageBox.mbMsgBox("The Job number is not valid.");
                 return;
@@ -2928,9 +2928,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                             {
                                 pitmTtl = MBString.ConvertToStringArray(dt[intIdx]);
                                 pintY += 1;
-                                if (Math.Abs(pcurArr[pintY, 1]) > (decimal)0 || Math.Abs(pcurArr[pintY, 2]) > (decimal)0 || Math.Abs(pcurArr[pintY, 3]) > (decimal)0)
+                                if (Math.Abs(pcurArr[pintY, 1]) > 0 || Math.Abs(pcurArr[pintY, 2]) > 0 || Math.Abs(pcurArr[pintY, 3]) > 0)
                                 {
-                                    if (Math.Abs(pcurArr[pintY, 1]) > (decimal)0)
+                                    if (Math.Abs(pcurArr[pintY, 1]) > 0)
                                     {
                                         // Example: budget 40 and actual 10 give 25 percent. With
                                         // no budget the percentage is 0, so there is no division
@@ -2941,7 +2941,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                     {
                                         pcurPct = 0;
                                     }
-                                    if (Math.Abs(pcurArr[pintY, 3]) > (decimal)0)
+                                    if (Math.Abs(pcurArr[pintY, 3]) > 0)
                                     {
                                         // With a saved percentage, the remaining hours are the
                                         // unfinished share of budget. Example: budget 40 at 25
@@ -2962,32 +2962,32 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                     // A zero figure leaves its field empty rather than writing 0,
                                     // but the tab is still added so later fields keep their
                                     // columns.
-                                    if (Math.Abs(pcurArr[pintY, 1]) > (decimal)0)
+                                    if (Math.Abs(pcurArr[pintY, 1]) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurArr[pintY, 1]);
                                     }
                                     pstrCst = pstrCst + "\t";
-                                    if (Math.Abs(pcurArr[pintY, 2]) > (decimal)0)
+                                    if (Math.Abs(pcurArr[pintY, 2]) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurArr[pintY, 2]);
                                     }
                                     pstrCst = pstrCst + "\t";
-                                    if (Math.Abs(pcurPct) > (decimal)0)
+                                    if (Math.Abs(pcurPct) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurPct);
                                     }
                                     pstrCst = pstrCst + "\t";
-                                    if (Math.Abs(pcurArr[pintY, 3]) > (decimal)0)
+                                    if (Math.Abs(pcurArr[pintY, 3]) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurArr[pintY, 3]);
                                     }
                                     pstrCst = pstrCst + "\t";
-                                    if (Math.Abs(pcurHrs) > (decimal)0)
+                                    if (Math.Abs(pcurHrs) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurHrs);
                                     }
                                     pstrCst = pstrCst + "\t";
-                                    if (Math.Abs(pcurBdg) > (decimal)0)
+                                    if (Math.Abs(pcurBdg) > 0)
                                     {
                                         pstrCst = pstrCst + MBString.Str_Fmt_Cur(pcurBdg);
                                     }
@@ -3072,7 +3072,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int eventKeyAscii = (int)eventArgs.KeyChar;
+            int eventKeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref Changes, ref eventKeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
             if (Changes != 0) CmpCombo.Enabled = false;
 
@@ -3106,7 +3106,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     {
                         int Index = Array.IndexOf(Text1, eventSender);
                         // Only the job field loads a record when it is left.
-                        if ((int)Index == 0)
+                        if (Index == 0)
                         {
                             if (Text1[0].Text != "")
                             {
@@ -3140,7 +3140,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         {
             using (Connection myDb = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int eventKeyAscii = (int)eventArgs.KeyChar;
+                int eventKeyAscii = eventArgs.KeyChar;
                 GridManager.Grd_Prt(myDb, Grid1, Text2, ref Changes, ref eventKeyAscii);
                 if (Changes != 0) CmpCombo.Enabled = false;
 

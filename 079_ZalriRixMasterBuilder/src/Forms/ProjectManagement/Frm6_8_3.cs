@@ -286,7 +286,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
         {
 
             FormManager.Frm_Nxt_Tab(this);
-            switch (((ToolStripButton)(object)eventSender).Name)
+            switch (((ToolStripButton)eventSender).Name)
             {
                 case "btnSave":
                     Mnu_Save_Click(Mnu_Save, eventArgs);
@@ -349,7 +349,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         break;
                 }
                 ControlEnabled(mbToolBar1.toolStrip_DataControl, false);
-                switch (((ToolStripButton)(object)eventSender).Name)
+                switch (((ToolStripButton)eventSender).Name)
                 {
                     case "btnFirst":
                         SlcNum = DBFunctions.Dbs_Fst_Rcd(connection, "untcmp");

@@ -60,13 +60,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             string tempStr = string.Empty;
             string sqlTxt = string.Empty;
 
-            decimal lngProp = (decimal)0;
+            decimal lngProp = 0;
 
             // The job number comes from Text1[0]. A non-numeric or empty value parses to zero, and
             // zero or less falls through to the invalid-job message.
             lngProp = ZalriRix.StringUtilities.MBString.Str_Num_Val(this.Text1[0].Text);
 
-            if (lngProp > (decimal)0)
+            if (lngProp > 0)
             {
                 // A true return means the user may not save this form, and the import stops before
                 // anything is queried or written.

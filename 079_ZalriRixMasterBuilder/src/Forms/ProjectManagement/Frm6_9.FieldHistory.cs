@@ -148,7 +148,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
 		private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 			if(IsRecordChanged() != 0)
 			{ //buttons

@@ -183,7 +183,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_New
 			// 
 			this.Mnu_New.Name = "Mnu_New";
-			this.Mnu_New.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+			this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
 			this.Mnu_New.Size = new System.Drawing.Size(180, 22);
 			this.Mnu_New.Text = "&New";
 			this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -191,7 +191,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_Save
 			// 
 			this.Mnu_Save.Name = "Mnu_Save";
-			this.Mnu_Save.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+			this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
 			this.Mnu_Save.Size = new System.Drawing.Size(180, 22);
 			this.Mnu_Save.Text = "&Save";
 			this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -199,7 +199,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_SavePrint
 			// 
 			this.Mnu_SavePrint.Name = "Mnu_SavePrint";
-			this.Mnu_SavePrint.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A)));
+			this.Mnu_SavePrint.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A);
 			this.Mnu_SavePrint.Size = new System.Drawing.Size(193, 22);
 			this.Mnu_SavePrint.Text = "Save &And Print";
 			this.Mnu_SavePrint.Click += new System.EventHandler(this.Mnu_SavePrint_Click);
@@ -207,7 +207,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_Recall
 			// 
 			this.Mnu_Recall.Name = "Mnu_Recall";
-			this.Mnu_Recall.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
+			this.Mnu_Recall.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R);
 			this.Mnu_Recall.Size = new System.Drawing.Size(180, 22);
 			this.Mnu_Recall.Text = "&Recall";
 			this.Mnu_Recall.Click += new System.EventHandler(this.Mnu_Recall_Click);
@@ -232,7 +232,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_Print
 			// 
 			this.Mnu_Print.Name = "Mnu_Print";
-			this.Mnu_Print.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+			this.Mnu_Print.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
 			this.Mnu_Print.Size = new System.Drawing.Size(180, 22);
 			this.Mnu_Print.Text = "&Print";
 			this.Mnu_Print.Click += new System.EventHandler(this.Mnu_Print_Click);
@@ -306,7 +306,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_Undo
 			// 
 			this.Mnu_Undo.Name = "Mnu_Undo";
-			this.Mnu_Undo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+			this.Mnu_Undo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
 			this.Mnu_Undo.Size = new System.Drawing.Size(182, 22);
 			this.Mnu_Undo.Text = "&Undo Typing";
 			this.Mnu_Undo.Click += new System.EventHandler(this.Mnu_Undo_Click);
@@ -520,7 +520,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Mnu_SetProposal
 			// 
 			this.Mnu_SetProposal.Name = "Mnu_SetProposal";
-			this.Mnu_SetProposal.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+			this.Mnu_SetProposal.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1);
 			this.Mnu_SetProposal.Size = new System.Drawing.Size(185, 22);
 			this.Mnu_SetProposal.Tag = "mscfld.69000l";
 			this.Mnu_SetProposal.Text = "&Set Proposal";
@@ -607,7 +607,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Grid1.BackColor = System.Drawing.SystemColors.Window;
 			this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
 			this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
 			this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.Grid1.Calendar = false;
 			this.Grid1.CellAlignment = 0;
@@ -763,8 +763,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Frame2.Size = new System.Drawing.Size(80, 87);
 			this.Frame2.TabIndex = 24;
 			tempStringFormat.Alignment = System.Drawing.StringAlignment.Near;
-			tempStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+			tempStringFormat.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
 			tempStringFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			tempStringFormat.LineAlignment = System.Drawing.StringAlignment.Near;
 			tempStringFormat.Trimming = System.Drawing.StringTrimming.None;
@@ -890,8 +890,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// 
 			// BdgtCombo
 			// 
-			this.BdgtCombo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.BdgtCombo.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.BdgtCombo.BackColor = System.Drawing.SystemColors.Window;
 			this.BdgtCombo.Cursor = System.Windows.Forms.Cursors.Default;
 			this.BdgtCombo.DataChanged = false;
@@ -942,8 +942,8 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Frame_Total.TabIndex = 15;
 			this.Frame_Total.Text = "Frame2";
 			tempStringFormat2.Alignment = System.Drawing.StringAlignment.Near;
-			tempStringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags)(((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit) 
-            | System.Drawing.StringFormatFlags.NoClip)));
+			tempStringFormat2.FormatFlags = ((System.Drawing.StringFormatFlags.FitBlackBox | System.Drawing.StringFormatFlags.LineLimit)
+            | System.Drawing.StringFormatFlags.NoClip);
 			tempStringFormat2.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
 			tempStringFormat2.LineAlignment = System.Drawing.StringAlignment.Near;
 			tempStringFormat2.Trimming = System.Drawing.StringTrimming.None;
@@ -1043,12 +1043,12 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Grid2.AllowUserToResizeColumns = true;
 			this.Grid2.AllowUserToResizeRows = true;
 			this.Grid2.AlternateGridColors = true;
-			this.Grid2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.Grid2.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.Grid2.BackColor = System.Drawing.SystemColors.Window;
 			this.Grid2.BackColorBkg = System.Drawing.SystemColors.Control;
 			this.Grid2.BackColorFixed = System.Drawing.SystemColors.Control;
-			this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+			this.Grid2.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
 			this.Grid2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.Grid2.Calendar = false;
 			this.Grid2.CellAlignment = 7;
@@ -1168,7 +1168,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size(740, 27);
@@ -1187,9 +1187,9 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// 
 			// ImportantNotes
 			// 
-			this.ImportantNotes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.ImportantNotes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.ImportantNotes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ImportantNotes.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.ImportantNotes.IsImportantNote = true;
 			this.ImportantNotes.Location = new System.Drawing.Point(484, 60);
 			this.ImportantNotes.Name = "ImportantNotes";
@@ -1223,7 +1223,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			this.Controls.Add(this.Grid2);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 6076;
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(4, 72);

@@ -134,7 +134,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// Frm_Ext_Msg returns a message-box result for unsaved changes: 2 cancels, 6 saves
 			// first, and anything else discards. If the save leaves the record still changed, the
 			// new record is abandoned so edits are not lost.
-			switch ((int) ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(IsRecordChanged()))
+			switch (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Ext_Msg(IsRecordChanged()))
 			{
 				case 2 : 
 					return;
@@ -237,7 +237,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						// When NoProp is -1, every import option stays available. When the phase
 						// already has lines, import is disabled so existing lines are not
 						// overwritten. An empty phase allows only the general import.
-						if ((int) NoProp == -1)
+						if (NoProp == -1)
 						{
 							Mnu_Import.Enabled = true;
 							Mnu_ImpPro.Enabled = true;
@@ -292,7 +292,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		}
 		private void BdgtCombo_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -372,7 +372,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				decimal RcdNum;
 				RcdNum = 0;
-				switch ((int) FormManager.Frm_Ext_Msg(IsRecordChanged()))
+				switch (FormManager.Frm_Ext_Msg(IsRecordChanged()))
 				{
 					case 2 : 
 						return;
@@ -558,7 +558,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		}
 		private void Check1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{

@@ -326,7 +326,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			// nothing.
 			if (Grid1.Row == Grid1.RowSel)
 			{
-				if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 2)) > (decimal)0)
+				if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Grid1.Row, 2)) > 0)
 				{
 					// A purchase order that is already loaded in Frm6_6_1 is not opened a second
 					// time.
@@ -564,7 +564,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 		
 		private void Text2_KeyPress(System.Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int KeyCode = (int)eventArgs.KeyChar;
+			int KeyCode = eventArgs.KeyChar;
 			int Shift = 0;
 			FormManager.Frm_Txt_Lng(ref (Shift), ref (KeyCode), Text2);
 

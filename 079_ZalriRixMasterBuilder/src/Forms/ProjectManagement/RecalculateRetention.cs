@@ -143,7 +143,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					using (Command command = transaction.CreateCommand())
 					{
 						command.SetParameter("@rate", rate);
-						command.SetParameter("@contract", IsPayables ? (object)mstrContractNum.Trim() : MBString.Str_Num_Val(mstrContractNum));
+						command.SetParameter("@contract", IsPayables ? mstrContractNum.Trim() : MBString.Str_Num_Val(mstrContractNum));
 						updated = command.ExecuteNonQuery("Update " + table + " Set retain = Round(invttl * @rate / 100, 2) Where " + keyField + " = @contract And status < 4");
 						transaction.Commit();
 					}

@@ -261,7 +261,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.lblDefaultQuestion.AutoSize = true;
             this.lblDefaultQuestion.BackColor = Color.FromArgb(255, 255, 192);
             this.lblDefaultQuestion.Cursor = Cursors.Default;
-            this.lblDefaultQuestion.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblDefaultQuestion.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblDefaultQuestion.ForeColor = SystemColors.WindowText;
             this.lblDefaultQuestion.Location = new Point(34, 200);
             this.lblDefaultQuestion.Name = "lblDefaultQuestion";
@@ -337,7 +337,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             this.Controls.Add(this.btnNo);
             this.Controls.Add(this.btnYes);
             this.Controls.Add(this.lblDescriptionContainer);
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.HelpContextID = 6154;
             this.Icon = Properties.Resources.ProductIcon;

@@ -275,8 +275,8 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             double b = yMean - m * xMean;
             // The trend line spans from x = 0 to the axis maximum, not just the range of the data,
             // so it is evaluated at both ends of the axis.
-            Point pt1 = new Point((int)xAxis.Map((object)0), (int)yAxis.Map((object)(b)));
-            Point pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map((object)((double)xAxis.Maximum * m + b)));
+            Point pt1 = new Point((int)xAxis.Map(0), (int)yAxis.Map(b));
+            Point pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map((double)xAxis.Maximum * m + b));
             LineStyle style = new LineStyle(LineCapStyle.NoAnchor, LineCapStyle.NoAnchor, LineDrawStyle.Dot);
             Line line = new Line(pt1, pt2, style);
             line.PE.Stroke = fillColor;
@@ -306,9 +306,9 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
             // Both deviation lines are horizontal and run from x = 0 to the axis maximum. The
             // mapped pixel values are truncated to int.
-            Point pt1 = new Point((int)xAxis.Map((object)0), (int)yAxis.Map((object)(mean + standardDeviation)));
+            Point pt1 = new Point((int)xAxis.Map(0), (int)yAxis.Map(mean + standardDeviation));
 
-            Point pt2 = new Point((int)xAxis.Map((object)(xAxis.Maximum)), (int)yAxis.Map((object)(mean + standardDeviation)));
+            Point pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map(mean + standardDeviation));
             // The deviation lines are dotted, so they can be told apart from the solid mean line.
             LineStyle style = new LineStyle(LineCapStyle.NoAnchor, LineCapStyle.NoAnchor, LineDrawStyle.Dot);
             Line line = new Line(pt1, pt2, style);
@@ -320,7 +320,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
             #region Draw SD Layer - Minus
 
-            pt1 = new Point((int)xAxis.Map((object)0), (int)yAxis.Map((object)(mean - standardDeviation)));
+            pt1 = new Point((int)xAxis.Map(0), (int)yAxis.Map(mean - standardDeviation));
             pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map(mean - standardDeviation));
             LineStyle style1 = new LineStyle(LineCapStyle.NoAnchor, LineCapStyle.NoAnchor, LineDrawStyle.Dot);
             Line line1 = new Line(pt1, pt2, style1);
@@ -344,8 +344,8 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
             double mean = GetMean(pointSet);
 
-            Point pt1 = new Point((int)xAxis.Map((object)0), (int)yAxis.Map((object)(mean)));
-            Point pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map((object)(mean)));
+            Point pt1 = new Point((int)xAxis.Map(0), (int)yAxis.Map(mean));
+            Point pt2 = new Point((int)xAxis.Map(xAxis.Maximum), (int)yAxis.Map(mean));
             // The mean is drawn solid, while the deviation and trend lines are dotted.
             LineStyle style = new LineStyle(LineCapStyle.NoAnchor, LineCapStyle.NoAnchor, LineDrawStyle.Solid);
             Line line = new Line(pt1, pt2, style);

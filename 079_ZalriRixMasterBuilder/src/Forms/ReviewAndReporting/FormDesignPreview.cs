@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			this.Controls.Add(this._Btn_Dta_5);
 			this.Controls.Add(this.lblPage);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(3, 22);

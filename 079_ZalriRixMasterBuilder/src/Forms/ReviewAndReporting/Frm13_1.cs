@@ -191,7 +191,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.Controls.Add(chart1);
             this.Controls.Add(MainMenu1);
             this.MainMenuStrip = MainMenu1;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.MinimumSize = new System.Drawing.Size(600, 350);
             this.Name = "Frm13_1";

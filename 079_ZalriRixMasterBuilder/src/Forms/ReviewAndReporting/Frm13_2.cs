@@ -450,7 +450,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                         P = "matbdg,labbdg,eqpbdg,subbdg,othbdg,usrcs6,usrcs7,usrcs8,usrcs9";
                         for (var SCtr = 1; SCtr <= CstCde.Count; SCtr++)
                         {
-                            CCd = CstCde[(int)SCtr - 1];
+                            CCd = CstCde[SCtr - 1];
                             SQL = "Select " + P + " From BdgLin Where " + E + " and cstcde = " + CCd;
                             Wrk_Sng = new string[10];
                             RowData data_262 = connection.ReadData(SQL);
@@ -522,7 +522,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                                     {
                                         // The label drops any decimal part, while CstCde keeps the
                                         // full code for lookups.
-                                        string costCode = GetWholeNumberCostCode(CstCde[(int)L]);
+                                        string costCode = GetWholeNumberCostCode(CstCde[L]);
                                         mDataTable.Rows.Add(new object[] { costCode, DtaSet[2, L + 1], DtaSet[1, L + 1] });
                                     }
                                 }
@@ -544,7 +544,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                                 {
                                     if (L <= CstCde.Count - 1)
                                     {
-                                        string costCode = GetWholeNumberCostCode(CstCde[(int)L]);
+                                        string costCode = GetWholeNumberCostCode(CstCde[L]);
                                         mDataTable.Rows.Add(new object[] { costCode, DtaSet[2, L + 1] - DtaSet[1, L + 1] });
                                     }
                                 }
@@ -623,7 +623,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                         {
                             K++;
                             CstCde.Add(MBString.Str_Nxt_Str(1, ref tmp, ","));
-                            SQL = "Select invttl from acrinv where Status < 5 And jobnum = " + (Wi.Str_Num_Val(CstCde[(int)K - 1]) ).ToString() + W;
+                            SQL = "Select invttl from acrinv where Status < 5 And jobnum = " + (Wi.Str_Num_Val(CstCde[K - 1]) ).ToString() + W;
                             Wrk_Sng = new string[2];
                             
                             RowData data_411 = connection.ReadData(SQL);
@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                         while (K < (CstCde.Count))
                         {
                             K++;
-                            SQL = "Select cstamt From JobCst Where Status = 1 And jobnum = " + (Wi.Str_Num_Val(CstCde[(int)K - 1]) ).ToString() + R;
+                            SQL = "Select cstamt From JobCst Where Status = 1 And jobnum = " + (Wi.Str_Num_Val(CstCde[K - 1]) ).ToString() + R;
                             Wrk_Sng = new string[2];
                             
                             RowData data_418 = connection.ReadData(SQL);
@@ -657,16 +657,16 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                                     // The percent is a fraction of the amount invoiced. For
                                     // example, 1000 invoiced against 750 cost gives 0.25, shown as
                                     // 25%. A job with no invoiced total shows 0.
-                                    if (DtaSet[1,(int)L] != 0)
-                                        Chg = ((DtaSet[1,(int)L] - DtaSet[2,(int)L]) / DtaSet[1,(int)L]);
+                                    if (DtaSet[1, L] != 0)
+                                        Chg = ((DtaSet[1, L] - DtaSet[2, L]) / DtaSet[1, L]);
                                     else
                                         Chg = 0;
                                     break;
                                 case 5:
-                                    Chg = (DtaSet[1,(int)L] - DtaSet[2,(int)L]) ;
+                                    Chg = (DtaSet[1, L] - DtaSet[2, L]) ;
                                     break;
                             }
-                            DtaSet[3,(int)L] = Chg;
+                            DtaSet[3, L] = Chg;
                             
                             if (Chg > Max)
                                 Max = Chg;
@@ -718,7 +718,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                     foreach (string record_448 in records_448)
                     {
                         Wrk_Sng = MBString.ConvertToStringArray(record_448);
-                        CIx = (int)MBDate.Date2Num(Wrk_Sng[1]);
+                        CIx = MBDate.Date2Num(Wrk_Sng[1]);
                         // JIx tracks the earliest date number and Idx the latest, across both
                         // invoices and costs. JIx stays 0 only when no dated rows were found.
                         if (JIx > CIx  || JIx == 0)
@@ -738,7 +738,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                     foreach (string record_455 in records_455)
                     {
                         Wrk_Sng = MBString.ConvertToStringArray(record_455);
-                        CIx = (int)MBDate.Date2Num(Wrk_Sng[1]);
+                        CIx = MBDate.Date2Num(Wrk_Sng[1]);
                         if (JIx > CIx || JIx == 0)
                         {
                             JIx = CIx;
@@ -798,8 +798,8 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                             // Chg is a running total, so each week shows cumulative invoiced minus
                             // cost to date. It is still zero here because only graphs 4 and 5
                             // change it earlier in this method.
-                            Chg = Chg + DtaSet[1,(int)L] - DtaSet[2,(int)L];
-                            DtaSet[3,(int)L] = Chg;
+                            Chg = Chg + DtaSet[1, L] - DtaSet[2, L];
+                            DtaSet[3, L] = Chg;
 
                             if (Chg > Max)
                                 Max = Chg;
@@ -1790,7 +1790,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.Controls.Add(Panel1);
             this.Controls.Add(MainMenu1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.HelpContextID = 6628;
             this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(20, 122);

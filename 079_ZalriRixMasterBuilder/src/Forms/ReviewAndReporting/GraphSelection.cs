@@ -461,7 +461,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.Controls.Add(this._Text1_2);
             this.Controls.Add(this._Text1_1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.Location = new System.Drawing.Point(3, 22);
@@ -602,7 +602,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             // replaces it.
             if (Array.IndexOf(tempRefParam, eventSender) == 2)
             {
-                if (Text1[2].Text == "" && ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[1]) == (short)-1)
+                if (Text1[2].Text == "" && ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[1]) == -1)
                 {
                     Text1[2].Text = Text1[1].Text;
                     Text1[2].SelectionStart = 0;

@@ -947,7 +947,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			// 
 			// propertyFonts1
 			// 
-			this.propertyFonts1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.propertyFonts1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.propertyFonts1.Location = new System.Drawing.Point(17, 12);
 			this.propertyFonts1.Name = "propertyFonts1";
 			this.propertyFonts1.Size = new System.Drawing.Size(253, 152);
@@ -975,7 +975,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			this.Controls.Add(this.lblForeColor);
 			this.Controls.Add(this.lblAlign);
 			this.Controls.Add(this.lblLineWidth);
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

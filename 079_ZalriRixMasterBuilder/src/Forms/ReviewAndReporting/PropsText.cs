@@ -476,7 +476,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 			// 
 			// propertyFonts1
 			// 
-			this.propertyFonts1.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte)( 0 ) ) );
+			this.propertyFonts1.Font = new System.Drawing.Font( "Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.propertyFonts1.Location = new System.Drawing.Point( 17, 12 );
 			this.propertyFonts1.Name = "propertyFonts1";
 			this.propertyFonts1.Size = new System.Drawing.Size( 254, 152 );

@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.Label1.BackColor = System.Drawing.Color.LemonChiffon;
             this.Label1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.Label1.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Label1.Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Label1.Font = new System.Drawing.Font("Segoe UI", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Label1.ForeColor = System.Drawing.Color.Black;
             this.Label1.Location = new System.Drawing.Point(17, 17);
             this.Label1.MaximumSize = new System.Drawing.Size(332, 600);
@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             this.Controls.Add(this.Label2);
             this.Controls.Add(this.Label1);
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.KeyPreview = false;

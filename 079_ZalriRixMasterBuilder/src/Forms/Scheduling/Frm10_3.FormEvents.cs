@@ -427,7 +427,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             MBGrid Grd = default(MBGrid);
             // One handler serves every grid in the Grid2 array. The sender's index picks the grid,
             // and for the staff grid that index is 3.
-            Grd = Grid2[(int)((int)Array.IndexOf<object>(Grid2, eventSender))];
+            Grd = Grid2[Array.IndexOf<object>(Grid2, eventSender)];
             ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Col_Sze(this.Btn_Gtx2[1], Grd, this.Text2[1]);
         }
         private void Grid2_DblClick(System.Object eventSender, System.EventArgs eventArgs)
@@ -436,10 +436,10 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             KeyPrs = 1;
             // Double-clicking column 2 in the staff grid limits the lookup window to the record
             // number in column 1. Any other cell clears the filter so an old one is not reused.
-            if ((int)Array.IndexOf<object>(Grid2, eventSender) == 3 && Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
+            if (Array.IndexOf<object>(Grid2, eventSender) == 3 && Grid2[Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
             {
-                Grd = Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)];
-                GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grd.get_TextMatrix(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row, 1)).ToString();
+                Grd = Grid2[Array.IndexOf<object>(Grid2, eventSender)];
+                GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grd.get_TextMatrix(Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row, 1)).ToString();
                 GlobalConstants.WndSrc = 1;
             }
             else
@@ -447,7 +447,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 GlobalConstants.WndSql = "";
                 GlobalConstants.WndSrc = 0;
             }
-            GridManager.Grd_Dbc(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Text2[1]);
+            GridManager.Grd_Dbc(Grid2[Array.IndexOf<object>(Grid2, eventSender)], Text2[1]);
             // A double-click can change a value, so both change flags are set without any further
             // check.
             Gd2Chg = -1;
@@ -456,8 +456,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
         }
         private void Grid2_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
-            Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].FocusRect = true;
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Gfc(this.Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)]);
+            Grid2[Array.IndexOf<object>(Grid2, eventSender)].FocusRect = true;
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Gfc(this.Grid2[Array.IndexOf<object>(Grid2, eventSender)]);
             //if the other grid has a multi-select we want to clear it so if a user copy and paste it will only paste in this grid
             if (Grid1.HasMultiSelect) Grid1.ClearMultiSelect();
         }
@@ -469,11 +469,11 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             // rule as a double-click.
             if (eventArgs.KeyCode == System.Windows.Forms.Keys.F4 || eventArgs.KeyCode == System.Windows.Forms.Keys.F5)
             {
-                if ((int)Array.IndexOf<object>(Grid2, eventSender) == 3)
+                if (Array.IndexOf<object>(Grid2, eventSender) == 3)
                 { // pull employee name
-                    if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
+                    if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
                     {
-                        tmpVal = MBString.Str_Num_Val(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row, 1));
+                        tmpVal = MBString.Str_Num_Val(Grid2[Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row, 1));
                         GlobalConstants.WndSql = "recnum = " + tmpVal.ToString();
                         GlobalConstants.WndSrc = 1;
                     }
@@ -489,9 +489,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             // key goes to the generic handler.
             if (eventArgs.KeyCode == System.Windows.Forms.Keys.F8)
             {
-                if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Col == Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].ColSel)
+                if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Col == Grid2[Array.IndexOf<object>(Grid2, eventSender)].ColSel)
                 {
-                    if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row == Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].RowSel)
+                    if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row == Grid2[Array.IndexOf<object>(Grid2, eventSender)].RowSel)
                     {
                         // BR3763:  Ended a using statement prematurely before anything was done with it.
                         using (var SqlCon = DatabaseConnection.singleton.Database.CreateConnection()) 
@@ -506,9 +506,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             if (!listPicked)
             {
                 int parameter3 = 0; int parameter4 = 0;
-                ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Dwn(ref parameter3, parameter4, ref Changes, Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Text2[1], eventArgs.KeyCode, (System.Windows.Forms.Keys)eventArgs.Modifiers, Btn_Gtx2[1]);
+                ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Dwn(ref parameter3, parameter4, ref Changes, Grid2[Array.IndexOf<object>(Grid2, eventSender)], Text2[1], eventArgs.KeyCode, eventArgs.Modifiers, Btn_Gtx2[1]);
                 // make sure last index label does not stay dark coming from other screens
-                if (IsShowingSecurity) FormManager.UpdateSecurityIndicator(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)]);
+                if (IsShowingSecurity) FormManager.UpdateSecurityIndicator(Grid2[Array.IndexOf<object>(Grid2, eventSender)]);
             }
             // Any key in a resource grid marks the record changed and locks the schedule combo,
             // even when nothing was edited.
@@ -520,11 +520,11 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
         {
             int tmpAscii = 0;
             // In the staff grid, "?" pulls the employee name with the same filter rule as F4.
-            if ((int)Array.IndexOf<object>(Grid2, eventSender) == 3 && eventArgs.KeyChar == '?')
+            if (Array.IndexOf<object>(Grid2, eventSender) == 3 && eventArgs.KeyChar == '?')
             { // pull employee name
-                if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
+                if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Col == 2)
                 {
-                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row, 1)).ToString();
+                    GlobalConstants.WndSql = "recnum = " + MBString.Str_Num_Val(Grid2[Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row, 1)).ToString();
                     GlobalConstants.WndSrc = 1;
                 }
                 else
@@ -537,7 +537,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             // only stands for the length of this call.
             KeyPrs = -1;
             tmpAscii = eventArgs.KeyChar;
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prs(ref tmpAscii, Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Text2[1], ref Gd2Chg, Btn_Gtx2[1]);
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Prs(ref tmpAscii, Grid2[Array.IndexOf<object>(Grid2, eventSender)], Text2[1], ref Gd2Chg, Btn_Gtx2[1]);
             if (Gd2Chg != 0)
             {
                 Changes = -1;
@@ -547,8 +547,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
         }
         private void Grid2_LeaveCell(System.Object eventSender, System.EventArgs eventArgs)
         {
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lvc(this.Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)]);
-            if ((int)Array.IndexOf<object>(Grid2, eventSender) == 3)
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lvc(this.Grid2[Array.IndexOf<object>(Grid2, eventSender)]);
+            if (Array.IndexOf<object>(Grid2, eventSender) == 3)
             {
                 // Leaving column 4 of the staff grid while that grid is shown calls spel_relat.
                 if (GrdShw == 3 && Grid2[3].Col == 4)
@@ -559,23 +559,23 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
         }
         private void Grid2_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lfc(this.Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], this.Text2[1], this.Btn_Gtx2[1], otherGridControls);
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Lfc(this.Grid2[Array.IndexOf<object>(Grid2, eventSender)], this.Text2[1], this.Btn_Gtx2[1], otherGridControls);
         }
         private void Grid2_MouseDownEvent(System.Object eventSender, System.Windows.Forms.MouseEventArgs eventArgs)
         {
             GridPop = 2;
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, this.Btn_Gtx2[1], Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], this.Text2[1], this, "17,18", ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, this.Btn_Gtx2[1], Grid2[Array.IndexOf<object>(Grid2, eventSender)], this.Text2[1], this, "17,18", ref TextPop, new Point(eventArgs.X, eventArgs.Y), ref popup);
         }
         private void Grid2_MultiCellSelectionChanged(Object Sender, EventArgs e)
         {
-            StatusBar1.Items[1].Text = Grid2[(int)Array.IndexOf<object>(Grid2, Sender)].GetTextForSumOfSelectedCells(true);
+            StatusBar1.Items[1].Text = Grid2[Array.IndexOf<object>(Grid2, Sender)].GetTextForSumOfSelectedCells(true);
         }
         private void Grid2_RowColChange(System.Object eventSender, System.EventArgs eventArgs)
         {
             String Sm = string.Empty, Tsk = string.Empty, Fnc = string.Empty;
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Chg(this.Btn_Gtx2[1], this.Text2[1], this.Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], true);
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Chg(this.Btn_Gtx2[1], this.Text2[1], this.Grid2[Array.IndexOf<object>(Grid2, eventSender)], true);
 
-            StatusBar1.Items[1].Text = Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].GetTextForSumOfSelectedCells(true);
+            StatusBar1.Items[1].Text = Grid2[Array.IndexOf<object>(Grid2, eventSender)].GetTextForSumOfSelectedCells(true);
 
             if (IsRecordChanged() != 0)
             {
@@ -583,31 +583,31 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             }
             // Defaults are only filled while Redraw is on, so cells are not defaulted during a
             // bulk reload.
-            if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Redraw)
+            if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Redraw)
             {
-                if ((int)Array.IndexOf<object>(Grid2, eventSender) == 3)
+                if (Array.IndexOf<object>(Grid2, eventSender) == 3)
                 {
-                    switch (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Col)
+                    switch (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Col)
                     {
                         case 1 : 
                             // Column 1 is only defaulted from the first text field when the cell
                             // is empty.
-                            if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].CtlText.Length != 0)
+                            if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].CtlText.Length != 0)
                                 break;
 
                             Sm = Text1[0].Text.Trim();
-                            GridManager.Grd_Dft(3, this.Text2[1], Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Sm);
+                            GridManager.Grd_Dft(3, this.Text2[1], Grid2[Array.IndexOf<object>(Grid2, eventSender)], Sm);
 
                             break;
                         case 2 : 
 
                             // Column 2 is only defaulted from the schedule combo when the cell is
                             // empty and the combo holds a positive number.
-                            if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].CtlText.Length == 0 && MBString.Str_Num_Val(schcomb.Text) > 0)
+                            if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].CtlText.Length == 0 && MBString.Str_Num_Val(schcomb.Text) > 0)
                             {
 
                                 Tsk = schcomb.Text.Trim();
-                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Tsk);
+                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[Array.IndexOf<object>(Grid2, eventSender)], Tsk);
                             }
 
                             break;
@@ -616,20 +616,20 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                             // In row 1, column 3 defaults to column 1 of the task row just above
                             // the current one. The task grid's row 1 has no row above it, so no
                             // default is given there.
-                            if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row == 1 && Grid1.Row > 1)
+                            if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row == 1 && Grid1.Row > 1)
                             {
 
                                 Fnc = Grid1.get_TextMatrix(Grid1.Row - 1, 1);
-                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], Fnc);
+                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[Array.IndexOf<object>(Grid2, eventSender)], Fnc);
                             }
 
                             break;
                         case 4 : 
 
                             // Once column 3 has a value, column 4 defaults to "1 - Start/Finish".
-                            if (Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)].Row, 3).Length > 0)
+                            if (Grid2[Array.IndexOf<object>(Grid2, eventSender)].get_TextMatrix(Grid2[Array.IndexOf<object>(Grid2, eventSender)].Row, 3).Length > 0)
                             {
-                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], "1 - Start/Finish");
+                                GridManager.Grd_Dft(3, this.Text2[1], Grid2[Array.IndexOf<object>(Grid2, eventSender)], "1 - Start/Finish");
                             } 
                                 
 
@@ -681,7 +681,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
         private void Grid2_Scroll(System.Object eventSender, System.Windows.Forms.ScrollEventArgs eventArgs)
         {
-            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Scrl(Grid2[(int)Array.IndexOf<object>(Grid2, eventSender)], this.Btn_Gtx2[1], this.Text2[1]);
+            ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Scrl(Grid2[Array.IndexOf<object>(Grid2, eventSender)], this.Btn_Gtx2[1], this.Text2[1]);
         }
         #endregion
         #endregion

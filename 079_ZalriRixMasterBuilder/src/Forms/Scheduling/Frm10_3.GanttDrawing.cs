@@ -121,7 +121,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				int pictureWidth = this.Picture1.Width;
                 this.Picture1.Line(new System.Drawing.Point(0, gridLinesTop), new System.Drawing.Point(pictureWidth, gridLinesTop));
                 //number of days on screen
-                var numberOfColumns = (Int32)Math.Floor(((double)pictureWidth / (double)SlcSze));
+                var numberOfColumns = (Int32)Math.Floor((pictureWidth / (double)SlcSze));
 
 				// Month scale. A divider and a month label are drawn only where the month changes.
 				// Tst_Mth starts at 0, so the first column never gets a divider.
@@ -162,7 +162,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 						}
 
 						// A DayOfWeek value of 0 is Sunday.
-						if ((Int32) Str_WkD == 0)
+						if (Str_WkD == 0)
                         {
                             Picture1.Line(new System.Drawing.Point(columnNumber * SlcSze, headerHeight + 1), new System.Drawing.Point(columnNumber * SlcSze, Picture1.Height), ColorTranslator.FromOle(12632256));
 
@@ -224,7 +224,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                         Picture1.Print(System.Drawing.Color.Transparent, System.Drawing.Color.Black, Str_WkD.ToString().Substring(0, 1));
                         Picture1.ForeColor = System.Drawing.ColorTranslator.FromOle(0);
 
-                        if ((Int32)MBDate.Num2Day(columnNumber + LoopPst) == 0)
+                        if (MBDate.Num2Day(columnNumber + LoopPst) == 0)
                         {
                             Picture1.Line(new System.Drawing.Point(columnNumber * SlcSze, 1), new System.Drawing.Point(columnNumber * SlcSze, headerHeight - 3), ColorTranslator.FromOle(12632256));
                             Picture1.CurrentX = columnNumber * SlcSze + 1;
@@ -267,7 +267,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                         // This labels the top row every 7 columns, counted from the first visible
                         // column and not from a week boundary. So the label moves as the chart
                         // scrolls.
-                        if ((int)(columnNumber % 7) == 0)
+                        if (columnNumber % 7 == 0)
                         {
                             Picture1.CurrentX = columnNumber * SlcSze + 1;
                             Picture1.CurrentY = 2;
@@ -294,7 +294,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 // up with the grid rows.
                 while (PrvTop < visiblePictureHeight && Fst_Row < TskLin.GetUpperBound(0)) {
                     CurLin++;
-                    Fst_Row = (Int32)(CurLin + FstLin + -1);
+                    Fst_Row = CurLin + FstLin + -1;
 					Num_Tsk = TskLin[Fst_Row];
                     // A row with a task type above zero is drawn as a bar. Other rows only take up
                     // vertical space.
@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                         Int32 taskFloat = TskFlt[Fst_Row];
 						// The task is at least partly in view if it starts before the last visible
 						// column and ends on or after the first one.
-						if (Str_Day_Num <= LoopPst + (int)Math.Floor(((double) pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
+						if (Str_Day_Num <= LoopPst + (int)Math.Floor((pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
 							Day_Dif = Str_Day_Num - LoopPst;
                             if (Day_Dif <= 0) {
 								StrPst = 0;
@@ -331,7 +331,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                             taskTop[CurLin] = PrvTop;
                             // taskWidth holds the right edge x, not a width.
                             taskWidth[CurLin] = EndPst;
-                            taskHeight[CurLin] = (int)(PrvTop + this.Grid1.get_RowHeight(Fst_Row));
+                            taskHeight[CurLin] = PrvTop + this.Grid1.get_RowHeight(Fst_Row);
 
                             Int32 taskBackgroundColor;
                             //override the bar background color based on context (critical path, complete, etc.)
@@ -383,7 +383,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 												StrPst, EndPst, ref Fnd, Prd_Row, RowHgt);
 							}
 
-                        } else if (Str_Day_Num > LoopPst + (int)Math.Floor(((double)pictureWidth / (double) SlcSze))) {
+                        } else if (Str_Day_Num > LoopPst + (int)Math.Floor((pictureWidth / (double) SlcSze))) {
                             StrPst = pictureWidth;
                             EndPst = pictureWidth;
 
@@ -404,17 +404,17 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                         // The row's top is recorded even for rows drawn off-view, so later
                         // predecessor lines can find it.
                         RowHgt[Fst_Row] = PrvTop;
-						PrvTop = (int)(PrvTop + this.Grid1.get_RowHeight(Fst_Row));
+						PrvTop = PrvTop + this.Grid1.get_RowHeight(Fst_Row);
                     } else {
 						// This checks the Str_Day_Num and End_Day_Num left over from an earlier
 						// row before reloading them. The first non-task row in a pass compares
 						// against zeros.
-						if (Str_Day_Num <= LoopPst + (int)Math.Floor(((double) pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
+						if (Str_Day_Num <= LoopPst + (int)Math.Floor((pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
 							Str_Day_Num = StrDte[Fst_Row];
 							End_Day_Num = EndDte[Fst_Row];
                             Int32 taskType = (int)MBString.Str_Num_Val(Grid1.get_TextMatrix(Fst_Row, TskTypCol));
                             Int32 taskFloat = TskFlt[Fst_Row];
-							if (Str_Day_Num <= LoopPst + (int)Math.Floor(((double) pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
+							if (Str_Day_Num <= LoopPst + (int)Math.Floor((pictureWidth / (double) SlcSze)) && End_Day_Num >= LoopPst) {
 								Day_Dif = Str_Day_Num - LoopPst;
 								if (Day_Dif <= 0) {
 									StrPst = 0;
@@ -433,12 +433,12 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 								taskLeft[CurLin] = StrPst;
 								taskTop[CurLin] = PrvTop;
 								taskWidth[CurLin] = EndPst;
-                                taskHeight[CurLin] = (int)(PrvTop + (int)Grid1.get_RowHeight(Fst_Row));
+                                taskHeight[CurLin] = PrvTop + Grid1.get_RowHeight(Fst_Row);
 							}
 
 						}
 						RowHgt[Fst_Row] = PrvTop;
-                        PrvTop = (int)(PrvTop + Grid1.get_RowHeight(Fst_Row));
+                        PrvTop = PrvTop + Grid1.get_RowHeight(Fst_Row);
 					}
 				}
 				// numberOfTasks is the highest index set in the taskLeft/taskTop arrays for hit
@@ -755,7 +755,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                                     // Btn_Dtl[0] is the template button. Its size, image and style
                                     // are copied to each new button, and the array grows only when
                                     // needed.
-                                    if (BtnOpn > (int)Btn_Dtl.Length - 1)
+                                    if (BtnOpn > Btn_Dtl.Length - 1)
                                     {
                                         System.Array.Resize<Button>(ref Btn_Dtl, BtnOpn + 1);
                                     }
@@ -817,17 +817,17 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 // at or before the first visible column.
                 if (RgtPst < PctWdt && Flt > 0)
                 {
-                    Picture1.Line(new System.Drawing.Point(RgtPst + 2, TskTop + (int)taskBarHeight),
-                                  new System.Drawing.Point(Flt, TskTop + (int)taskBarHeight), Color.Green);
+                    Picture1.Line(new System.Drawing.Point(RgtPst + 2, TskTop + taskBarHeight),
+                                  new System.Drawing.Point(Flt, TskTop + taskBarHeight), Color.Green);
 
                     Picture1.DrawStyle = 0;
 
                     //draw the little v shapes at the end of the float bar
-                    for (int arrowLineInd = TskTop + (int)taskBarHeight - pad; arrowLineInd <= TskTop + (int)taskBarHeight + pad; arrowLineInd++)
+                    for (int arrowLineInd = TskTop + taskBarHeight - pad; arrowLineInd <= TskTop + taskBarHeight + pad; arrowLineInd++)
                     {
-                        Picture1.Line(new System.Drawing.Point(Flt - 3, arrowLineInd), new System.Drawing.Point(Flt, TskTop + (int)taskBarHeight), Color.Green);
+                        Picture1.Line(new System.Drawing.Point(Flt - 3, arrowLineInd), new System.Drawing.Point(Flt, TskTop + taskBarHeight), Color.Green);
                     }
-                    Picture1.Line(new System.Drawing.Point(Flt - 4, TskTop + (int)taskBarHeight), new System.Drawing.Point(Flt, TskTop + (int)taskBarHeight), Color.Green);
+                    Picture1.Line(new System.Drawing.Point(Flt - 4, TskTop + taskBarHeight), new System.Drawing.Point(Flt, TskTop + taskBarHeight), Color.Green);
                     Picture1.DrawWidth = 1;
                 }
 

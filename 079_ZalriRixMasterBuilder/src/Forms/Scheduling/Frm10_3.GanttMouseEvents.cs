@@ -495,7 +495,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 					GridManager.Grd_Lin(ref res, ref ky, Lin);
 					// Check the raw slot count first, so a shrink that leaves fewer than one
 					// calendar day is refused before the working-day walk runs.
-					if ((decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Lin[3]) + C) < 1)
+					if (ZalriRix.StringUtilities.MBString.Str_Num_Val(Lin[3]) + C < 1)
 					{
 						MBMessageBox.mbMsgBox("Unable to resize task to indicated size!", 64);
 						Dsp_Gnt();
@@ -516,7 +516,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 								pSW += i;
 							}
 						}
-						X1Prop = (decimal)(ZalriRix.StringUtilities.MBString.Str_Num_Val(Lin[3]) + pSW);
+						X1Prop = ZalriRix.StringUtilities.MBString.Str_Num_Val(Lin[3]) + pSW;
 						// The working-day count can still drop below 1 when the shrink crosses
 						// non-working days, so the duration is clamped to 1.
 						if (X1Prop < 1)
@@ -617,7 +617,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
 		private void schcomb_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)(eventArgs.KeyChar);
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs(ref KeyAscii);
 			if (KeyAscii == 0)
 			{
@@ -676,7 +676,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
 		private void Text1_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)(eventArgs.KeyChar);
+			int KeyAscii = eventArgs.KeyChar;
 			var IntValue = Array.IndexOf(Text1, eventSender);
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[IntValue]);
 			if (IsRecordChanged() != 0)
@@ -822,7 +822,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 
 		private void Text2_KeyPress(Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int)(eventArgs.KeyChar);
+			int KeyAscii = eventArgs.KeyChar;
 
 			if (!FormManager.Frm_Vld_Rcd(Text1[0]))
 			{

@@ -203,8 +203,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     }
                     else
                     {
-                        PrdJob[I] = (string)MBString.Str_Nxt_Str(1, ref Tmp_S);
-                        PrdPhs[I] = (string)MBString.Str_Nxt_Str(1, ref Tmp_S);
+                        PrdJob[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
+                        PrdPhs[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     }
                     PrdNte[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);
                     PrdDsc[I] = MBString.Str_Nxt_Str(1, ref Tmp_S);

@@ -406,7 +406,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                                             // method returns without calling base.WndProc, so the
                                             // original notification is not processed a second
                                             // time.
-                                            mouse_event((uint)(MouseEventFlags.LEFTDOWN | MouseEventFlags.LEFTUP), (uint)mousePos.X, (uint)mousePos.Y, 0, 0);
+                                            mouse_event(MouseEventFlags.LEFTDOWN | MouseEventFlags.LEFTUP, (uint)mousePos.X, (uint)mousePos.Y, 0, 0);
                                             return;
                                         }
                                     }
@@ -420,7 +420,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                                     var bounds = btn.Bounds;
                                     if (bounds.Contains(mousePos))
                                     {
-                                        mouse_event((uint)(MouseEventFlags.LEFTDOWN | MouseEventFlags.LEFTUP), (uint)mousePos.X, (uint)mousePos.Y, 0, 0);
+                                        mouse_event(MouseEventFlags.LEFTDOWN | MouseEventFlags.LEFTUP, (uint)mousePos.X, (uint)mousePos.Y, 0, 0);
                                         return;
                                     }
                                 }

@@ -187,7 +187,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
             int dlgButton = GlobalConstants.DlgOpt;
             switch ( dlgButton )
             {
-                case ( int ) 0:
+                case 0:
                     // ( cancel button)
                     return;
                 case 1 :

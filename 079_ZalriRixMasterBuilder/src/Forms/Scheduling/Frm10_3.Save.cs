@@ -39,7 +39,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 return;
             }
 
-            if (FormManager.Frm_Vfy_Txt(this, (decimal)0) == 0)
+            if (FormManager.Frm_Vfy_Txt(this, 0) == 0)
             {
                 return;
             }
@@ -65,7 +65,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 if (customFields != null && customFields.Visible == true)
                 {
                     customFields.Focus();
-                    if (FormManager.Frm_Vfy_Txt(customFields, (decimal)MBString.Str_Num_Val(Text1[0].Text)) == 0)
+                    if (FormManager.Frm_Vfy_Txt(customFields, MBString.Str_Num_Val(Text1[0].Text)) == 0)
                     {
                         return;
                     }
@@ -599,14 +599,14 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 int Cl = 0;
                 string tmpVal = string.Empty;
                 decimal TtlTsk;
-                TtlTsk = (decimal)0;
+                TtlTsk = 0;
                 string tmpRec = string.Empty;
 
                 System.Text.StringBuilder Dta = new System.Text.StringBuilder();
                 Dta.Append(string.Empty);
                 string tmpPhs = string.Empty;
                 decimal TtlPhs;
-                TtlPhs = (decimal)0;
+                TtlPhs = 0;
                 GlobalConstants.DlgDta = "";
 
                 // Hours are summed for every phase in the combo list, not just the one being
@@ -617,7 +617,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     PhsAry = new string[1];
                     TskAry = new string[1];
                     Dta = new System.Text.StringBuilder("");
-                    TtlPhs = (decimal)0;
+                    TtlPhs = 0;
                     tmpPhs = schcomb.Items[PhsCnt].ToString();
                     Sql = "Select tkflin.phsnum,tkflin.tsknum,tkflin.extqty From tkflin Where recnum = " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " and phsnum = " + MBString.Str_Num_Val(schcomb.Items[PhsCnt].ToString()).ToString() + " and asmnum = 0 and csttyp = 2 and tsknum > 0 Order by tsknum";
                     ValAry = new string[4];
@@ -640,7 +640,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     {
                         ThsTsk = PhsAry[Cl];
                         PrvTsk = ThsTsk;
-                        TtlTsk = (decimal)0;
+                        TtlTsk = 0;
                         // Rows are ordered by tsknum, so consecutive equal task numbers are merged
                         // into one total. Example: quantities 2, 3 for task 10 then 4 for task 12
                         // give 5 for 10, 4 for 12 and a phase total of 9.

@@ -678,49 +678,49 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                 {
                     case "btnSave":
 
-                        Mnu_Save_Click((object)Mnu_Save, eventArgs);
+                        Mnu_Save_Click(Mnu_Save, eventArgs);
 
                         break;
                     case "btnNew":
 
-                        Mnu_New_Click((object)Mnu_New, eventArgs);
+                        Mnu_New_Click(Mnu_New, eventArgs);
 
                         break;
                     case "btnRecall":
 
-                        Mnu_Recall_Click((object)Mnu_Recall, eventArgs);
+                        Mnu_Recall_Click(Mnu_Recall, eventArgs);
 
                         break;
                     case "btnAttachments":
 
-                        Mnu_Attachments_Click((object)Mnu_Attachments, eventArgs);
+                        Mnu_Attachments_Click(Mnu_Attachments, eventArgs);
 
                         break;
                     case "btnDelete":
 
-                        Mnu_Delete_Click((object)Mnu_Delete, eventArgs);
+                        Mnu_Delete_Click(Mnu_Delete, eventArgs);
 
                         break;
                     case "btnUserDefinedFields":
 
-                        Mnu_UserDefinedFields_Click((object)Mnu_UserDefinedFields, eventArgs);
+                        Mnu_UserDefinedFields_Click(Mnu_UserDefinedFields, eventArgs);
 
                         break;
                     case "btnNotes":
 
-                        Mnu_Notes_Click((object)Mnu_Notes, eventArgs);
+                        Mnu_Notes_Click(Mnu_Notes, eventArgs);
 
                         FormManager.Frm_Set_Fcs(Grid1);
 
                         break;
                     case "btnCalculate":
 
-                        Mnu_Calculate_Click((object)Mnu_Calculate, eventArgs);
+                        Mnu_Calculate_Click(Mnu_Calculate, eventArgs);
 
                         break;
                     case "btnPrint":
 
-                        Mnu_Print_Click((object)Mnu_Print, eventArgs);
+                        Mnu_Print_Click(Mnu_Print, eventArgs);
 
                         break;
                     case "btnMoveTask":

@@ -462,7 +462,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 			Picture1.Cursor = Cursors.Arrow;
 			lbl_props.Visible = false;
             object[] Source = Btn_Wnd;
-            FormManager.Frm_Wnd_Clk((Control)Text1[Array.IndexOf(Source, eventSender)], ref Changes);
+            FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Source, eventSender)], ref Changes);
             if (IsRecordChanged() != 0)
             {
                 schcomb.Enabled = false;

@@ -394,9 +394,9 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				if (elementIndex > 0)
 				{
 					// loop through task's with exceptionDays until we find match or end of exceptionDays
-					while (tasksWithExcepDays[(int)elementIndex] != TskNbr)
+					while (tasksWithExcepDays[elementIndex] != TskNbr)
 					{
-						elementIndex = MBNumber.Sch_Num_Lng((int)elementIndex + 1, exceptionDays, selectedDate, exceptionDays.GetUpperBound(0));
+						elementIndex = MBNumber.Sch_Num_Lng(elementIndex + 1, exceptionDays, selectedDate, exceptionDays.GetUpperBound(0));
 						if (elementIndex == 0)
 						{
 							break;
@@ -407,7 +407,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
 				if (elementIndex > 0)
 				{
 					// turn off because date already exists
-					exceptionDays[(int)elementIndex] = 0;
+					exceptionDays[elementIndex] = 0;
 				}
 				else
 				{

@@ -687,7 +687,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     CurFld = DateUtilities.MBDate.Num2Date(J2);
                     CurDte = DateUtilities.MBDate.GetMonthValue(CurFld);
                     CurDay = DateUtilities.MBDate.GetDayValue(CurFld);
-                    WrkDte = DateUtilities.MBDate.Num2Day((int)(Xf + X1));
+                    WrkDte = DateUtilities.MBDate.Num2Day(Xf + X1);
 
                     if (DateUtilities.MBDate.Date2Num(CurFld) == DateUtilities.MBDate.Date2Num(DateUtilities.MBDate.CurDte()))
                     {
@@ -696,7 +696,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     }
                     // DayOfWeek value 0 is Sunday, so each week is marked with a full line and its
                     // date.
-                    if ((int)WrkDte == 0)
+                    if (WrkDte == 0)
                     {
                         Picture1.Line(new System.Drawing.Point(Xf * SlcSze, MinCol + 1), new System.Drawing.Point(Xf * SlcSze, Picture1.Height), System.Drawing.ColorTranslator.FromOle((12632256)));
                         SchCnt = TmpStr.IndexOf((Xf + X1).ToString().Trim()) + 1;
@@ -718,8 +718,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     CurFld = DateUtilities.MBDate.Num2Date(J2);
                     CurDte = DateUtilities.MBDate.GetMonthValue(CurFld);
                     CurDay = DateUtilities.MBDate.GetDayValue(CurFld);
-                    WrkDte = DateUtilities.MBDate.Num2Day((int)(Xf + X1));
-                    if ((int)WrkDte == 0)
+                    WrkDte = DateUtilities.MBDate.Num2Day(Xf + X1);
+                    if (WrkDte == 0)
                     {
                         Picture1.Line(new System.Drawing.Point(Xf * SlcSze, MinCol + 1), new System.Drawing.Point(Xf * SlcSze, Picture1.Height), System.Drawing.ColorTranslator.FromOle((12632256)));
                     }
@@ -745,7 +745,7 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     Picture1.CurrentY = HgtAdj + 2;
                     Picture1.Print(WrkDte.ToString().Substring(0, 1));
                     Picture1.ForeColor = System.Drawing.ColorTranslator.FromOle(0);
-                    if ((int)WrkDte == 0)
+                    if (WrkDte == 0)
                     {
                         Picture1.Line(new System.Drawing.Point(Xf * SlcSze, 1), new System.Drawing.Point(Xf * SlcSze, MinCol - 3), System.Drawing.ColorTranslator.FromOle((12632256)));
                         Picture1.CurrentX = Xf * SlcSze + 1;
@@ -762,8 +762,8 @@ namespace ZalriRix.MasterBuilder.Forms.Scheduling
                     CurFld = DateUtilities.MBDate.Num2Date(J2);
                     CurDte = DateUtilities.MBDate.GetMonthValue(CurFld);
                     CurDay = DateUtilities.MBDate.GetDayValue(CurFld);
-                    WrkDte = DateUtilities.MBDate.Num2Day((int)(Xf + X1));
-                    if ((int)WrkDte == 0)
+                    WrkDte = DateUtilities.MBDate.Num2Day(Xf + X1);
+                    if (WrkDte == 0)
                     {
                         Picture1.Line(new System.Drawing.Point(Xf * SlcSze, MinCol + 1), new System.Drawing.Point(Xf * SlcSze, Picture1.Height), System.Drawing.ColorTranslator.FromOle((12632256)));
                     }

@@ -148,7 +148,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			CancelButton = btnCancel;
 			ClientSize = new Size(310, 204);
 			Controls.AddRange(new Control[] { optSingle, optRepeat, lblEvery, numEvery, cmbSchedule, lblTimes, numTimes, chkAttachments, btnOK, btnCancel });
-			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

@@ -652,7 +652,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			this.unassignedColumn1.BackColor = System.Drawing.SystemColors.Control;
 			this.unassignedColumn1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.unassignedColumn1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.unassignedColumn1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.unassignedColumn1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.unassignedColumn1.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.unassignedColumn1.Location = new System.Drawing.Point(0, 24);
 			this.unassignedColumn1.Name = "unassignedColumn1";
@@ -680,7 +680,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			this.dispatchPage1.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.dispatchPage1.DefaultDuration = 30;
 			this.dispatchPage1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.dispatchPage1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.dispatchPage1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.dispatchPage1.IncludeQuote = false;
 			this.dispatchPage1.IncludeRoute = false;
 			this.dispatchPage1.IsLoadingOK = false;
@@ -709,7 +709,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			// 
 			this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
 			this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
 			this.mbToolBar1.Name = "mbToolBar1";
 			this.mbToolBar1.Size = new System.Drawing.Size(782, 27);
@@ -725,7 +725,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			this.Controls.Add(this.mbToolBar1);
 			this.Controls.Add(this.MainMenu1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.HelpContextID = 7534;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
 			this.Location = new System.Drawing.Point(70, 149);

@@ -56,7 +56,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
 			ClientSize = new Size(Math.Max(fields.Right, txtSubject.Right) + 12, bottom + btnOK.Height + 12);
-			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

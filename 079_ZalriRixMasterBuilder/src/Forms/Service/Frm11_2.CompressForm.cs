@@ -616,7 +616,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
 		private void Grid1_KeyPressEvent(Object eventSender, KeyPressEventArgs eventArgs)
 		{
-			int args = (int)eventArgs.KeyChar;
+			int args = eventArgs.KeyChar;
             // Key presses are ignored while the unlock message is showing, so the keystroke that
             // triggered it isn't typed into the grid.
             if (!_isMessagingToUnlock)

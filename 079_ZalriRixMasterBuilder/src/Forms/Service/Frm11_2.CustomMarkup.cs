@@ -521,7 +521,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                 GlobalConstants.DlgTtl = "Current Service Contracts";
                 GlobalConstants.QGrdDrill = 1;
 
-                ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+                ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(null, 1, "GridForm");
                 // SrvCl is cleared after the form is shown, so it applies only to this preview.
                 GlobalConstants.SrvCl = "";
             }
@@ -539,7 +539,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             GlobalConstants.QGrdDrill = 1;
             GlobalConstants.AllowGridSortOnGroupedGrid = true;
 
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)null, 1, "GridForm");
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Shw_Frm(null, 1, "GridForm");
         }
         public void mnu_Context_Click(Object eventSender, System.EventArgs eventArgs)
         {

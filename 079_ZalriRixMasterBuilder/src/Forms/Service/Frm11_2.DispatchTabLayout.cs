@@ -760,17 +760,17 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			this.Grid1.AllowUserToResizeColumns = true;
 			this.Grid1.AllowUserToResizeRows = false;
 			this.Grid1.AlternateGridColors = true;
-			this.Grid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.Grid1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.Grid1.BackColor = System.Drawing.SystemColors.Window;
 			this.Grid1.BackColorBkg = System.Drawing.Color.Gray;
 			this.Grid1.BackColorFixed = System.Drawing.SystemColors.Control;
-			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+			this.Grid1.BackColorSel = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
 			this.Grid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.Grid1.Calendar = false;
 			this.Grid1.CellAlignment = 1;
-			this.Grid1.CellBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+			this.Grid1.CellBackColor = System.Drawing.Color.FromArgb(((byte)(51)), ((byte)(153)), ((byte)(255)));
 			this.Grid1.CellFontBold = false;
 			this.Grid1.CellFontItalic = false;
 			this.Grid1.CellFontName = "Segoe UI";

@@ -651,7 +651,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)((char)eventArgs.KeyChar);
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref this.Changes, ref KeyAscii, this.Text1[Array.IndexOf(this.Text1, eventSender)]);
 
             // Frm_Txt_Lng sets KeyAscii to 0 to reject the character, so the keystroke is marked

@@ -506,7 +506,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             this._Text1_118.Leave += new EventHandler(Text1_Leave);
 
             this.AlertNotes.BorderStyle = BorderStyle.FixedSingle;
-            this.AlertNotes.Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.AlertNotes.Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.AlertNotes.IsImportantNote = false;
             this.AlertNotes.Location = new Point(382, 85);
             this.AlertNotes.Name = "AlertNotes";
@@ -517,7 +517,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
             this.ImportantNotes.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.ImportantNotes.BorderStyle = BorderStyle.FixedSingle;
-            this.ImportantNotes.Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.ImportantNotes.Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.ImportantNotes.IsImportantNote = true;
             this.ImportantNotes.Location = new Point(780, 58);
             this.ImportantNotes.Name = "ImportantNotes";
@@ -563,7 +563,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
             this.Controls.Add(this.Frame_Total);
             this.Controls.Add(this.Frame_Total_Canada);
             this.Cursor = Cursors.Default;
-            this.Font = new System.Drawing.Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.HelpContextID = 7501;
             this.Icon = Properties.Resources.ProductIcon;
             this.Location = new Point(23, 96);

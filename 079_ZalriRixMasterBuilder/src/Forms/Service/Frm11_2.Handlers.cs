@@ -619,7 +619,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			}
 			int unlock = 0;
 			MessageStrings.Std_Msg(33, ref unlock, "");
-			if (unlock == (int)MBMessageBox.EMsgBoxType.vbYes)
+			if (unlock == MBMessageBox.EMsgBoxType.vbYes)
 			{
 				UnlockPostedTransaction(connection);
 				_isMessagingToUnlock = false;

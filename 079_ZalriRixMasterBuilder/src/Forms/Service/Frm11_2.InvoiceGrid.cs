@@ -721,7 +721,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 		{	
 			Point point = new Point(eventArgs.X, eventArgs.Y);
 
-			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[2], Grid2, Text3, (Form)this, string.Empty, ref TextPop, point, ref popup);
+			GridManager.Grd_Mse_Dwn(eventArgs.Button, ref Mnu_PopUp, Btn_Gtx[2], Grid2, Text3, this, string.Empty, ref TextPop, point, ref popup);
 		}
 
 		private void Grid2_MultiCellSelectionChanged(Object Sender, EventArgs e)

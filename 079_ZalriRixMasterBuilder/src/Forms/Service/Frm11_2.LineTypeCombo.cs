@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					//===========================================================
 					if (ServInvComb[0].Text.Length > 0)
 					{
-						Get_Typ_Dft((int) -1);
+						Get_Typ_Dft(-1);
 					} 
 					break;
 				case 1 :
@@ -335,7 +335,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				{
 					if (MBString.Str_Num_Val(ServInvComb[Array.IndexOf(this.ServInvComb, eventSender)].Text) == 0 && ClnSrs.Length > 0)
 					{
-						ListBoxManager.Lst_Dft_Cmb((int) 1, ServInvComb[Array.IndexOf(this.ServInvComb, eventSender)], ClnSrs);
+						ListBoxManager.Lst_Dft_Cmb(1, ServInvComb[Array.IndexOf(this.ServInvComb, eventSender)], ClnSrs);
 					} 
 				} 
 			}

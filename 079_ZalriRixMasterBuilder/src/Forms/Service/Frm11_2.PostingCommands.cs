@@ -811,7 +811,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service {
 					return;
 				}
 
-				decimal recordnumber = (decimal)0;
+				decimal recordnumber = 0;
 				if (oldRecordNum > decimal.Zero)
 				{
 					recordnumber = oldRecordNum;

@@ -294,7 +294,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
                         // anything was consolidated.
                         InventoryProcessor.Consolidate_Part_Qty(gridLine.PartNumber, (double)qty, ref Ivu, ref PrtLst);
                         string tmpcat = string.Empty;
-                        if (InventoryProcessor.Vfy_Ivt(connection, false, out tmpcat, qty, gridLine.PartNumber, (decimal)gridLine.InventoryLocation, false, metNum, _serviceInvoiceToVoid.LedgerReference) != 0)
+                        if (InventoryProcessor.Vfy_Ivt(connection, false, out tmpcat, qty, gridLine.PartNumber, gridLine.InventoryLocation, false, metNum, _serviceInvoiceToVoid.LedgerReference) != 0)
                         {
                             return false;
                         }

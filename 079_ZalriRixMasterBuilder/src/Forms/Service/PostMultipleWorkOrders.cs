@@ -98,7 +98,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			CancelButton = btnCancel;
 			ClientSize = new Size(684, 378);
 			Controls.AddRange(new Control[] { lblHeader, List1, btnSelectAll, btnClearAll, btnOK, btnCancel });
-			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			MinimizeBox = false;
 			Name = "PostMultipleWorkOrders";
 			ShowInTaskbar = false;

@@ -181,7 +181,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			CancelButton = btnCancel;
 			ClientSize = new Size(354, 310);
 			Controls.AddRange(new Control[] { grpDate, grpExpired, btnOK, btnCancel });
-			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font("Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

@@ -3224,9 +3224,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // tabControl1
             // 
-            this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.tabControl1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Controls.Add(this.tabPage3);
@@ -3277,7 +3277,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnDuplicateRemoved
             // 
-            this.btnDuplicateRemoved.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnDuplicateRemoved.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnDuplicateRemoved.BackColor = System.Drawing.SystemColors.Control;
             this.btnDuplicateRemoved.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnDuplicateRemoved.Enabled = false;
@@ -3293,7 +3293,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnAssignNewRecord
             // 
-            this.btnAssignNewRecord.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnAssignNewRecord.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnAssignNewRecord.BackColor = System.Drawing.SystemColors.Control;
             this.btnAssignNewRecord.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnAssignNewRecord.Enabled = false;
@@ -3335,9 +3335,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // lstDuplicateRecords
             // 
-            this.lstDuplicateRecords.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lstDuplicateRecords.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.lstDuplicateRecords.BackColor = System.Drawing.SystemColors.Window;
             this.lstDuplicateRecords.CheckBoxes = true;
             this.lstDuplicateRecords.Cursor = System.Windows.Forms.Cursors.Default;
@@ -3372,7 +3372,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            this.label3.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(192)));
             this.label3.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.label3.Location = new System.Drawing.Point(15, 8);
             this.label3.Margin = new System.Windows.Forms.Padding(3);
@@ -3470,9 +3470,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // lstMissingRequiredFields
             // 
             this.lstMissingRequiredFields.AllowColumnReorder = true;
-            this.lstMissingRequiredFields.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lstMissingRequiredFields.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.lstMissingRequiredFields.CheckBoxes = true;
             this.lstMissingRequiredFields.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.Record,
@@ -3529,7 +3529,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            this.label4.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(192)));
             this.label4.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.label4.Location = new System.Drawing.Point(15, 10);
             this.label4.MaximumSize = new System.Drawing.Size(870, 0);
@@ -3600,7 +3600,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnAddMissingField
             // 
-            this.btnAddMissingField.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnAddMissingField.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnAddMissingField.BackColor = System.Drawing.SystemColors.Control;
             this.btnAddMissingField.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnAddMissingField.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -3738,9 +3738,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // lstInvalidEntries
             // 
             this.lstInvalidEntries.AllowColumnReorder = true;
-            this.lstInvalidEntries.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lstInvalidEntries.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.lstInvalidEntries.CheckBoxes = true;
             this.lstInvalidEntries.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnRecord,
@@ -3871,7 +3871,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnCorrectInvalidEntries
             // 
-            this.btnCorrectInvalidEntries.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCorrectInvalidEntries.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnCorrectInvalidEntries.BackColor = System.Drawing.SystemColors.Control;
             this.btnCorrectInvalidEntries.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnCorrectInvalidEntries.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -3924,7 +3924,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // label5
             // 
             this.label5.AutoSize = true;
-            this.label5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            this.label5.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(192)));
             this.label5.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.label5.Location = new System.Drawing.Point(15, 10);
             this.label5.MaximumSize = new System.Drawing.Size(870, 0);
@@ -3938,7 +3938,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // label2
             // 
             this.label2.AutoSize = true;
-            this.label2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            this.label2.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(192)));
             this.label2.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.label2.Location = new System.Drawing.Point(456, 14);
             this.label2.MaximumSize = new System.Drawing.Size(500, 0);

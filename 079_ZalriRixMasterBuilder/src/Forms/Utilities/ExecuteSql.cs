@@ -118,7 +118,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this.Text1 = new ZalriRix.MasterBuilder.CodePort.Controls.VbxTextBox();
 			this._Btn_Sql_1 = new System.Windows.Forms.Button();
 			this.SuspendLayout();
-			this._Btn_Sql_2.Anchor = ((System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
+			this._Btn_Sql_2.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 			this._Btn_Sql_2.BackColor = System.Drawing.SystemColors.Control;
 			this._Btn_Sql_2.Cursor = System.Windows.Forms.Cursors.Default;
 			this._Btn_Sql_2.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -132,7 +132,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this._Btn_Sql_2.UseVisualStyleBackColor = true;
 			this._Btn_Sql_2.Click += new System.EventHandler(this.Btn_Sql_Click);
 			this.Text1.AcceptsReturn = true;
-			this.Text1.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
+			this.Text1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
 			this.Text1.BackColor = System.Drawing.SystemColors.Window;
 			this.Text1.Cursor = System.Windows.Forms.Cursors.IBeam;
 			this.Text1.DataChanged = false;
@@ -152,7 +152,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this.Text1.TabIndex = 0;
 			this.Text1.TextChanged += new System.EventHandler(this.Text1_TextChanged);
 			this.Text1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Text1_KeyPress);
-			this._Btn_Sql_1.Anchor = ((System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
+			this._Btn_Sql_1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 			this._Btn_Sql_1.BackColor = System.Drawing.SystemColors.Control;
 			this._Btn_Sql_1.Cursor = System.Windows.Forms.Cursors.Default;
 			this._Btn_Sql_1.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -171,7 +171,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this.Controls.Add(this.Text1);
 			this.Controls.Add(this._Btn_Sql_1);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
             this.KeyPreview = false;
 			this.Location = new System.Drawing.Point(183, 134);
@@ -595,7 +595,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             // Escape closes the form. Setting KeyAscii to 0 marks the key as handled so the text
             // box does not receive it.
             if (KeyAscii == (int)Keys.Escape)

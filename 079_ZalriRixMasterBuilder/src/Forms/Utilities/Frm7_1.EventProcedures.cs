@@ -199,7 +199,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void cmbPolicyOriginCode_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             if (KeyAscii == 0)
             {

@@ -221,7 +221,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
 		private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			object[] tempArray;
 			FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(tempArray = Text1, eventSender)]);
 			if(KeyAscii == 0) {
@@ -511,7 +511,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		}
 		private void cmbIdCodeDesignator_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs( ref KeyAscii);
 			if(KeyAscii == 0) {
 				eventArgs.Handled = true;
@@ -586,7 +586,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
 		private void ActTypVnd_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs( ref KeyAscii);
 			if(KeyAscii == 0) {
 				eventArgs.Handled = true;
@@ -638,7 +638,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		}
 		private void cmbIdCodeDesignatorVendor_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs eventArgs)
 		{
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
 			FormManager.Frm_Cmb_Prs( ref KeyAscii);
 			if(KeyAscii == 0) {
 				eventArgs.Handled = true;

@@ -520,10 +520,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 // saving.
                 switch (FormManager.Frm_Ext_Msg(Changes))
                 {
-                    case (int)MsgBoxResult.Cancel:
+                    case MsgBoxResult.Cancel:
                         eventArgs.Cancel = true;
                         return;
-                    case (int)MsgBoxResult.Yes:
+                    case MsgBoxResult.Yes:
                         this.Mnu_Save_Click(this.Mnu_Save, eventArgs);
                         // If the save left Changes nonzero it did not finish, so the close is
                         // cancelled rather than losing the edits.
@@ -564,10 +564,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             switch (FormManager.Frm_Ext_Msg(Changes))
             {
 
-                case (int)MsgBoxResult.Cancel:
+                case MsgBoxResult.Cancel:
                     return;
 
-                case (int)MsgBoxResult.Yes:
+                case MsgBoxResult.Yes:
                     this.Mnu_Save_Click(this.Mnu_Save, eventArgs);
                     if (Changes != 0)
                     {

@@ -383,7 +383,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
             mbToolBar1.Dock = DockStyle.Top;
-            mbToolBar1.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            mbToolBar1.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, 0);
             mbToolBar1.Location = new Point(0, 24);
             mbToolBar1.Name = "mbToolBar1";
             mbToolBar1.Size = new Size(784, 27);
@@ -3616,7 +3616,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // lblTwilioOnServer
             // 
             lblTwilioOnServer.AutoSize = true;
-            lblTwilioOnServer.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            lblTwilioOnServer.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Bold, GraphicsUnit.Point, 0);
             lblTwilioOnServer.Location = new Point(37, 45);
             lblTwilioOnServer.Name = "lblTwilioOnServer";
             lblTwilioOnServer.Size = new Size(353, 15);
@@ -4107,7 +4107,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             ImportantNotes.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             ImportantNotes.BorderStyle = BorderStyle.FixedSingle;
-            ImportantNotes.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            ImportantNotes.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, 0);
             ImportantNotes.IsImportantNote = true;
             ImportantNotes.Location = new Point(524, 89);
             ImportantNotes.Name = "ImportantNotes";
@@ -4130,7 +4130,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             this.Controls.Add(StatusBar1);
             this.Controls.Add(MainMenu1);
             this.Cursor = Cursors.Default;
-            this.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("Segoe UI", 9.0f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, 0);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             HelpContextID = 8002;
             Icon = Properties.Resources.ProductIcon;

@@ -33,7 +33,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           return;
         // A result of 0 from the form-wide text check ends the save. That check runs before any
         // edition-specific rule.
-        if (FormManager.Frm_Vfy_Txt((Form) this, 0.0M, 0.0M, true) == 0)
+        if (FormManager.Frm_Vfy_Txt(this, 0.0M, 0.0M, true) == 0)
           return;
         // Only the US edition runs the bank/ACH block below and only the Canada edition runs the
         // EFT block. Any other edition goes straight to the merchant checks, which apply to all
@@ -52,7 +52,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             if (this.ActTyp.Text.Trim().Length == 0)
               requiredSuffix = "and Account Type are";
             MBMessageBox.mbMsgBox("Account Number " + requiredSuffix + " required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[11]);
+            FormManager.Frm_Set_Fcs(this.Text1[11]);
             return;
           }
           if (this.Text1[25].Text.Trim().Length == 0 && this.Text1[24].Text.Trim().Length > 0)
@@ -61,7 +61,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             if (this.ActTypVnd.Text.Trim().Length == 0)
               requiredSuffix = "and Account Type are";
             MBMessageBox.mbMsgBox("Account Number " + requiredSuffix + " required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[25]);
+            FormManager.Frm_Set_Fcs(this.Text1[25]);
             return;
           }
           if (this.Text1[12].Text.Trim().Length == 0 && this.Text1[11].Text.Trim().Length > 0)
@@ -70,7 +70,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             if (this.ActTyp.Text.Trim().Length == 0)
               requiredSuffix = "and Account Type are";
             MBMessageBox.mbMsgBox("Routing Number " + requiredSuffix + " required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[12]);
+            FormManager.Frm_Set_Fcs(this.Text1[12]);
             return;
           }
           if (this.Text1[24].Text.Trim().Length == 0 && this.Text1[25].Text.Trim().Length > 0)
@@ -79,19 +79,19 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             if (this.ActTypVnd.Text.Trim().Length == 0)
               requiredSuffix = "and Account Type are";
             MBMessageBox.mbMsgBox("Routing Number " + requiredSuffix + " required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[24]);
+            FormManager.Frm_Set_Fcs(this.Text1[24]);
             return;
           }
           if (this.Text1[12].Text.Trim().Length > 0 && this.Text1[11].Text.Trim().Length > 0 && this.ActTyp.Text.Trim().Length == 0)
           {
             MBMessageBox.mbMsgBox("Account Type required.");
-            FormManager.Frm_Set_Fcs((Control) this.ActTyp);
+            FormManager.Frm_Set_Fcs(ActTyp);
             return;
           }
           if (this.Text1[24].Text.Trim().Length > 0 && this.Text1[25].Text.Trim().Length > 0 && this.ActTypVnd.Text.Trim().Length == 0)
           {
             MBMessageBox.mbMsgBox("Account Type required.");
-            FormManager.Frm_Set_Fcs((Control) this.ActTypVnd);
+            FormManager.Frm_Set_Fcs(ActTypVnd);
             return;
           }
           // The state tax lookup runs only when both the federal tax field (Text1[38]) and the
@@ -107,25 +107,25 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.radioOriginName2.Checked && this.Text1[23].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Origin Bank Name is required when the option is selected to use the Origin Bank Name in the 'Immediate Origin Name' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[23]);
+            FormManager.Frm_Set_Fcs(this.Text1[23]);
             return;
           }
           if (this.radioDestinationName2.Checked && this.Text1[21].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Destination Bank Name is required when the option is selected to use the Destination Bank Name in the 'Immediate Destination Name' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[21]);
+            FormManager.Frm_Set_Fcs(this.Text1[21]);
             return;
           }
           if (this.radioDestinationRouting2.Checked && this.Text1[22].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Optional Bank Routing# is required when the option is selected to use the Optional Routing# in the 'Immediate Destination' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[22]);
+            FormManager.Frm_Set_Fcs(this.Text1[22]);
             return;
           }
           if (this.radioOriginRouting4.Checked && this.Text1[74].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Custom Immediate Origin is required when the option is selected to use the Custom 'Immediate Origin' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[74]);
+            FormManager.Frm_Set_Fcs(this.Text1[74]);
             return;
           }
           // The digits-only rule applies whenever the custom origin has text, even if the Custom
@@ -134,37 +134,37 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[74].Text.Length > 0 && MBString.Str_Not_Ins(0, this.Text1[74].Text, "1234567890"))
           {
             MBMessageBox.mbMsgBox("Unable to save. Custom Immediate Origin needs to contain only numbers.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[74]);
+            FormManager.Frm_Set_Fcs(this.Text1[74]);
             return;
           }
           if (this.radioOriginNameVendor2.Checked && this.Text1[26].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Origin Bank Name is required when the option is selected to use the Origin Bank Name in the 'Immediate Origin Name' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[26]);
+            FormManager.Frm_Set_Fcs(this.Text1[26]);
             return;
           }
           if (this.radioDestinationNameVendor2.Checked && this.Text1[28].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Destination Bank Name is required when the option is selected to use the Destination Bank Name in the 'Immediate Destination Name' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[28]);
+            FormManager.Frm_Set_Fcs(this.Text1[28]);
             return;
           }
           if (this.radioDestinationRoutingVendor2.Checked && this.Text1[29].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Optional Bank Routing# is required when the option is selected to use the Optional Routing# in the 'Immediate Destination' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[29]);
+            FormManager.Frm_Set_Fcs(this.Text1[29]);
             return;
           }
           if (this.radioOriginRoutingVendor4.Checked && this.Text1[76].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Custom Immediate Origin is required when the option is selected to use the Custom 'Immediate Origin' field in the ACH file header record.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[76]);
+            FormManager.Frm_Set_Fcs(this.Text1[76]);
             return;
           }
           if (this.Text1[76].Text.Length > 0 && MBString.Str_Not_Ins(0, this.Text1[76].Text, "1234567890"))
           {
             MBMessageBox.mbMsgBox("Unable to save. Custom Immediate Origin needs to contain only numbers.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[76]);
+            FormManager.Frm_Set_Fcs(this.Text1[76]);
             return;
           }
           // A vendor routing number needs a posting cash account. The payroll routing number has
@@ -172,19 +172,19 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[24].Text.Trim().Length > 0 && this.Text1[30].Text.Trim().Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Posting Cash Account is required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[30]);
+            FormManager.Frm_Set_Fcs(this.Text1[30]);
             return;
           }
           if (this.Text1[68].Text.Length > 0 && MBString.Str_Not_Ins(0, this.Text1[68].Text, "1234567890"))
           {
             MBMessageBox.mbMsgBox("Unable to save. Company ID needs to contain only numbers.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[68]);
+            FormManager.Frm_Set_Fcs(this.Text1[68]);
             return;
           }
           if (this.Text1[69].Text.Length > 0 && MBString.Str_Not_Ins(0, this.Text1[69].Text, "1234567890"))
           {
             MBMessageBox.mbMsgBox("Unable to save. Company ID needs to contain only numbers.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[69]);
+            FormManager.Frm_Set_Fcs(this.Text1[69]);
             return;
           }
           // This comes after all hard errors. A custom origin that is filled in but not selected
@@ -202,13 +202,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[40].Text.Length > 0 && this.Text1[40].Text.Length != 10)
           {
             MBMessageBox.mbMsgBox("EFT Originator ID# needs to be 10 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[40]);
+            FormManager.Frm_Set_Fcs(this.Text1[40]);
             return;
           }
           if (this.Text1[50].Text.Length > 0 && this.Text1[50].Text.Length != 10)
           {
             MBMessageBox.mbMsgBox("Direct Deposit Originator ID# needs to be 10 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[50]);
+            FormManager.Frm_Set_Fcs(this.Text1[50]);
             return;
           }
           // An originator ID is required once its data centre (Text1[41] / Text1[51]) has text.
@@ -216,37 +216,37 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[40].Text.Length == 0 && this.Text1[41].Text.Length > 0)
           {
             MBMessageBox.mbMsgBox("EFT Originator ID# required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[40]);
+            FormManager.Frm_Set_Fcs(this.Text1[40]);
             return;
           }
           if (this.Text1[50].Text.Length == 0 && this.Text1[51].Text.Length > 0)
           {
             MBMessageBox.mbMsgBox("Direct Deposit Originator ID# required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[50]);
+            FormManager.Frm_Set_Fcs(this.Text1[50]);
             return;
           }
           if (this.Text1[41].Text.Length > 0 && this.Text1[41].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Destination Data Centre needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[41]);
+            FormManager.Frm_Set_Fcs(this.Text1[41]);
             return;
           }
           if (this.Text1[51].Text.Length > 0 && this.Text1[51].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Destination Data Centre needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[51]);
+            FormManager.Frm_Set_Fcs(this.Text1[51]);
             return;
           }
           if (this.Text1[40].Text.Length > 0 && this.Text1[41].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Destination Data Centre required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[41]);
+            FormManager.Frm_Set_Fcs(this.Text1[41]);
             return;
           }
           if (this.Text1[50].Text.Length > 0 && this.Text1[51].Text.Length == 0)
           {
             MBMessageBox.mbMsgBox("Destination Data Centre required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[51]);
+            FormManager.Frm_Set_Fcs(this.Text1[51]);
             return;
           }
           // The returns fields form an all-or-nothing trio (institution, branch, account). The EFT
@@ -268,7 +268,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (returnsIncomplete)
           {
             MBMessageBox.mbMsgBox("If Institution ID# for Returns, Branch Routing# for Returns or Account# for Returns has an entry, then all need to be entered.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[42]);
+            FormManager.Frm_Set_Fcs(this.Text1[42]);
             return;
           }
           // The flag is reused, but it is still false here because a true value already returned
@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (returnsIncomplete)
           {
             MBMessageBox.mbMsgBox("If Institution ID# for Returns, Branch Routing# for Returns or Account# for Returns has an entry, then all need to be entered.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[52]);
+            FormManager.Frm_Set_Fcs(this.Text1[52]);
             return;
           }
           // The settlement trios (45–47 and 55–57) follow the same all-or-nothing rule. Their
@@ -309,7 +309,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (settlementIncomplete)
           {
             MBMessageBox.mbMsgBox("If Institution ID# for Settlement, Branch Routing# for Settlement or Account# for Settlement has an entry, then all need to be entered.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[45]);
+            FormManager.Frm_Set_Fcs(this.Text1[45]);
             return;
           }
           if (this.Text1[55].Text.Length > 0)
@@ -327,61 +327,61 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (settlementIncomplete)
           {
             MBMessageBox.mbMsgBox("If Institution ID# for Settlement, Branch Routing# for Settlement or Account# for Settlement has an entry, then all need to be entered.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[55]);
+            FormManager.Frm_Set_Fcs(this.Text1[55]);
             return;
           }
           if (this.Text1[42].Text.Length > 0 && this.Text1[42].Text.Length != 3)
           {
             MBMessageBox.mbMsgBox("Institution ID# for Returns needs to be 3 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[42]);
+            FormManager.Frm_Set_Fcs(this.Text1[42]);
             return;
           }
           if (this.Text1[52].Text.Length > 0 && this.Text1[52].Text.Length != 3)
           {
             MBMessageBox.mbMsgBox("Institution ID# for Returns needs to be 3 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[52]);
+            FormManager.Frm_Set_Fcs(this.Text1[52]);
             return;
           }
           if (this.Text1[43].Text.Length > 0 && this.Text1[43].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Branch Routing# for Returns needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[43]);
+            FormManager.Frm_Set_Fcs(this.Text1[43]);
             return;
           }
           if (this.Text1[53].Text.Length > 0 && this.Text1[53].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Branch Routing# for Returns needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[53]);
+            FormManager.Frm_Set_Fcs(this.Text1[53]);
             return;
           }
           if (this.Text1[45].Text.Length > 0 && this.Text1[45].Text.Length != 3)
           {
             MBMessageBox.mbMsgBox("Institution ID# for Settlement needs to be 3 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[45]);
+            FormManager.Frm_Set_Fcs(this.Text1[45]);
             return;
           }
           if (this.Text1[55].Text.Length > 0 && this.Text1[55].Text.Length != 3)
           {
             MBMessageBox.mbMsgBox("Institution ID# for Settlement needs to be 3 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[55]);
+            FormManager.Frm_Set_Fcs(this.Text1[55]);
             return;
           }
           if (this.Text1[46].Text.Length > 0 && this.Text1[46].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Branch Routing# for Settlement needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[46]);
+            FormManager.Frm_Set_Fcs(this.Text1[46]);
             return;
           }
           if (this.Text1[56].Text.Length > 0 && this.Text1[56].Text.Length != 5)
           {
             MBMessageBox.mbMsgBox("Branch Routing# for Settlement needs to be 5 digits long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[56]);
+            FormManager.Frm_Set_Fcs(this.Text1[56]);
             return;
           }
           if (this.Text1[40].Text.Trim().Length > 0 && this.Text1[48].Text.Trim().Length == 0)
           {
             MBMessageBox.mbMsgBox("Unable to save. Posting Cash Account is required.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[48]);
+            FormManager.Frm_Set_Fcs(this.Text1[48]);
             return;
           }
           // The business number is validated only when it has text. An empty business number is
@@ -389,7 +389,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[39].Text.Length > 0 && !this.IsCanadaBusinessNumberValid(true))
           {
             MBMessageBox.mbMsgBox("Unable to save. The Business Number you entered is not valid.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[39]);
+            FormManager.Frm_Set_Fcs(this.Text1[39]);
             return;
           }
         }
@@ -398,19 +398,19 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         if (this.Text1[58].Text.Length > 0 && this.Text1[59].Text.Length == 0)
         {
           MBMessageBox.mbMsgBox("Unable to save. Missing Merchant Key entry.");
-          FormManager.Frm_Set_Fcs((Control) this.Text1[59]);
+          FormManager.Frm_Set_Fcs(this.Text1[59]);
           return;
         }
         if (this.Text1[59].Text.Length > 0 && this.Text1[58].Text.Length == 0)
         {
           MBMessageBox.mbMsgBox("Unable to save. Missing Merchant ID entry.");
-          FormManager.Frm_Set_Fcs((Control) this.Text1[58]);
+          FormManager.Frm_Set_Fcs(this.Text1[58]);
           return;
         }
         if (this.Text1[58].Text.Trim().Length > 0 && this.Text1[61].Text.Trim().Length == 0)
         {
           MBMessageBox.mbMsgBox("Unable to save. A Posting Cash Account is required.");
-          FormManager.Frm_Set_Fcs((Control) this.Text1[61]);
+          FormManager.Frm_Set_Fcs(this.Text1[61]);
           return;
         }
         if (this.btnValidateMerchant.Enabled)
@@ -429,13 +429,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[58].Text.Length > 0 && this.Text1[58].Text.Trim().Length != 12)
           {
             MBMessageBox.mbMsgBox("Unable to save. The Merchant ID entry needs to be 12 characters long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[58]);
+            FormManager.Frm_Set_Fcs(this.Text1[58]);
             return;
           }
           if (this.Text1[59].Text.Length > 0 && this.Text1[59].Text.Trim().Length != 12)
           {
             MBMessageBox.mbMsgBox("Unable to save. The Merchant Key entry needs to be 12 characters long.");
-            FormManager.Frm_Set_Fcs((Control) this.Text1[59]);
+            FormManager.Frm_Set_Fcs(this.Text1[59]);
             return;
           }
         }
@@ -444,7 +444,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         if (this.Text1[66].Text.Length > 0 && this.Text1[66].Text.Trim().Length != 6)
         {
           MBMessageBox.mbMsgBox("Unable to save. The EEO NAICS Code needs to be 6 digits long.");
-          FormManager.Frm_Set_Fcs((Control) this.Text1[66]);
+          FormManager.Frm_Set_Fcs(this.Text1[66]);
         }
         else
         {
@@ -452,7 +452,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           // copied file stays in place.
           if (!this.SaveCopyOfLogoFile())
           {
-            FormManager.Frm_Set_Fcs((Control) this.Text1[67]);
+            FormManager.Frm_Set_Fcs(this.Text1[67]);
           }
           else
           {
@@ -479,9 +479,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             recordDataInfoList.Add(new RecordDataInfo("rtnmbr", this.Text1[12].Text));
             recordDataInfoList.Add(new RecordDataInfo("acttyp", MBString.Str_Num_Val(this.ActTyp.Text).ToString()));
             recordDataInfoList.Add(new RecordDataInfo("ntetxt", this.Text1[37].Text));
-            recordDataInfoList.Add(new RecordDataInfo("hrdrtn", Convert.ToInt32((object) this.Check1[1].CheckState).ToString()));
-            recordDataInfoList.Add(new RecordDataInfo("cmpdbt", Convert.ToInt32((object) this.Check1[2].CheckState).ToString()));
-            recordDataInfoList.Add(new RecordDataInfo("filbch", Convert.ToInt32((object) this.Check1[3].CheckState).ToString()));
+            recordDataInfoList.Add(new RecordDataInfo("hrdrtn", Convert.ToInt32(Check1[1].CheckState).ToString()));
+            recordDataInfoList.Add(new RecordDataInfo("cmpdbt", Convert.ToInt32(Check1[2].CheckState).ToString()));
+            recordDataInfoList.Add(new RecordDataInfo("filbch", Convert.ToInt32(Check1[3].CheckState).ToString()));
             recordDataInfoList.Add(new RecordDataInfo("emlsvr", this.Text1[13].Text));
             recordDataInfoList.Add(new RecordDataInfo("svrprt", this.Text1[14].Text));
             recordDataInfoList.Add(new RecordDataInfo("dilout", this.Text1[16].Text));
@@ -510,7 +510,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
               recordDataInfoList.Add(new RecordDataInfo("twleml", this.Text1[73].Text));
             }
             // This runs unconditionally, after the branch that picks the twl fields.
-            recordDataInfoList.Add(new RecordDataInfo("twlbcc", Convert.ToInt32((object) this.Check1[14].CheckState).ToString()));
+            recordDataInfoList.Add(new RecordDataInfo("twlbcc", Convert.ToInt32(Check1[14].CheckState).ToString()));
             try
             {
               // All company, payment file, archive and colour writes share this transaction. If a
@@ -521,7 +521,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 // Updates are matched on cmpnme. The name itself is part of the record list
                 // written here.
                 MiddleMan.IsUpdatedRecord(transaction, "cmpany", recordDataInfoList, "", "cmpnme");
-                MiddleMan.IsUpdatedField(transaction, "cmpany", "reqaut", Convert.ToInt32((object) this.Check1[4].CheckState).ToString(), "", "cmpnme", false);
+                MiddleMan.IsUpdatedField(transaction, "cmpany", "reqaut", Convert.ToInt32(Check1[4].CheckState).ToString(), "", "cmpnme", false);
                 // The payroll origin routing option is stored as 0–3. 0 is the default when none
                 // of options 2–4 is checked, and if several were checked the last test would win.
                 int payrollOriginRouting = 0;
@@ -539,8 +539,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 MiddleMan.IsUpdatedField(transaction, "cmpany", fieldNames, fieldValues, "", "cmpnme", false);
                 // The archive flag goes to dbprps with no key field, unlike the cmpany writes,
                 // which are keyed on cmpnme.
-                MiddleMan.IsUpdatedField(transaction, "dbprps", "isarch", Convert.ToInt32((object) this.mnuSetAsCompanyArchive.CheckState).ToString(), "", "", false);
-                MiddleMan.IsUpdatedField(transaction, "cmpany", "usessl", Convert.ToInt32((object) this.Check1[5].CheckState).ToString(), "", "cmpnme", false);
+                MiddleMan.IsUpdatedField(transaction, "dbprps", "isarch", Convert.ToInt32(mnuSetAsCompanyArchive.CheckState).ToString(), "", "", false);
+                MiddleMan.IsUpdatedField(transaction, "cmpany", "usessl", Convert.ToInt32(Check1[5].CheckState).ToString(), "", "cmpnme", false);
                 // Same 0–3 encoding as the payroll option, driven by the vendor radio buttons.
                 int vendorOriginRouting = 0;
                 if (this.radioOriginRoutingVendor2.Checked)
@@ -552,7 +552,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 // This list mixes vendor ACH, both Canadian EFT blocks and the EEO fields. Keep it
                 // aligned value for value with the concatenation on the next statement.
                 fieldNames = "rtnvnd\tbnkvnd\tactvnd\torgvnd\tdstvnd\toptvnd\tidcvnd\tdbtvnd\thrdvnd\tfilvnd\tornmvn\tdsnmvn\torrtvn\tdsrtvn\tdepact\tvndoid\tvndctr\tvndirt\tvndrrt\tvndart\tvndist\tvndsrt\tvndast\tvndtrc\tvndhrd\tvndeft\tpyroid\tpyrctr\tpyrirt\tpyrrrt\tpyrart\tpyrist\tpyrsrt\tpyrast\tpyrhrd\tpyrtrc\tpyrrbc\tvndrbc\teeonum\teeocde\tclscde";
-                fieldValues = this.Text1[24].Text + "\t" + this.Text1[25].Text + "\t" + MBString.Str_Num_Val(this.ActTypVnd.Text).ToString() + "\t" + this.Text1[26].Text + "\t" + this.Text1[28].Text + "\t" + this.Text1[29].Text + "\t" + this.cmbIdCodeDesignatorVendor.SelectedIndex.ToString() + "\t" + Convert.ToInt32((object) this.Check1[6].CheckState).ToString() + "\t" + Convert.ToInt32((object) this.Check1[7].CheckState).ToString() + "\t" + Convert.ToInt32((object) this.Check1[8].CheckState).ToString() + "\t" + Convert.ToInt32(this.radioOriginNameVendor2.Checked).ToString() + "\t" + Convert.ToInt32(this.radioDestinationNameVendor2.Checked).ToString() + "\t" + vendorOriginRouting.ToString() + "\t" + Convert.ToInt32(this.radioDestinationRoutingVendor2.Checked).ToString() + "\t" + MBString.Str_Num_Val(this.Text1[30].Text).ToString() + "\t" + this.Text1[40].Text + "\t" + this.Text1[41].Text + "\t" + this.Text1[42].Text + "\t" + this.Text1[43].Text + "\t" + this.Text1[44].Text + "\t" + this.Text1[45].Text + "\t" + this.Text1[46].Text + "\t" + this.Text1[47].Text + "\t" + Convert.ToInt32((object) this.Check1[10].CheckState).ToString() + "\t" + Convert.ToInt32((object) this.Check1[9].CheckState).ToString() + "\t" + MBString.Str_Num_Val(this.Text1[48].Text).ToString() + "\t" + this.Text1[50].Text + "\t" + this.Text1[51].Text + "\t" + this.Text1[52].Text + "\t" + this.Text1[53].Text + "\t" + this.Text1[54].Text + "\t" + this.Text1[55].Text + "\t" + this.Text1[56].Text + "\t" + this.Text1[57].Text + "\t" + Convert.ToInt32((object) this.Check1[11].CheckState).ToString() + "\t" + Convert.ToInt32((object) this.Check1[12].CheckState).ToString() + "\t" + this.Text1[62].Text + "\t" + this.Text1[63].Text + "\t" + this.Text1[65].Text + "\t" + this.Text1[66].Text + "\t" + Convert.ToInt32(this.radioStandardEntryClassCode2.Checked).ToString() + "\t";
+                fieldValues = this.Text1[24].Text + "\t" + this.Text1[25].Text + "\t" + MBString.Str_Num_Val(this.ActTypVnd.Text).ToString() + "\t" + this.Text1[26].Text + "\t" + this.Text1[28].Text + "\t" + this.Text1[29].Text + "\t" + this.cmbIdCodeDesignatorVendor.SelectedIndex.ToString() + "\t" + Convert.ToInt32(Check1[6].CheckState).ToString() + "\t" + Convert.ToInt32(Check1[7].CheckState).ToString() + "\t" + Convert.ToInt32(Check1[8].CheckState).ToString() + "\t" + Convert.ToInt32(this.radioOriginNameVendor2.Checked).ToString() + "\t" + Convert.ToInt32(this.radioDestinationNameVendor2.Checked).ToString() + "\t" + vendorOriginRouting.ToString() + "\t" + Convert.ToInt32(this.radioDestinationRoutingVendor2.Checked).ToString() + "\t" + MBString.Str_Num_Val(this.Text1[30].Text).ToString() + "\t" + this.Text1[40].Text + "\t" + this.Text1[41].Text + "\t" + this.Text1[42].Text + "\t" + this.Text1[43].Text + "\t" + this.Text1[44].Text + "\t" + this.Text1[45].Text + "\t" + this.Text1[46].Text + "\t" + this.Text1[47].Text + "\t" + Convert.ToInt32(Check1[10].CheckState).ToString() + "\t" + Convert.ToInt32(Check1[9].CheckState).ToString() + "\t" + MBString.Str_Num_Val(this.Text1[48].Text).ToString() + "\t" + this.Text1[50].Text + "\t" + this.Text1[51].Text + "\t" + this.Text1[52].Text + "\t" + this.Text1[53].Text + "\t" + this.Text1[54].Text + "\t" + this.Text1[55].Text + "\t" + this.Text1[56].Text + "\t" + this.Text1[57].Text + "\t" + Convert.ToInt32(Check1[11].CheckState).ToString() + "\t" + Convert.ToInt32(Check1[12].CheckState).ToString() + "\t" + this.Text1[62].Text + "\t" + this.Text1[63].Text + "\t" + this.Text1[65].Text + "\t" + this.Text1[66].Text + "\t" + Convert.ToInt32(this.radioStandardEntryClassCode2.Checked).ToString() + "\t";
                 MiddleMan.IsUpdatedField(transaction, "cmpany", fieldNames, fieldValues, "", "cmpnme", false);
                 fieldNames = "ccdmid\tccdmky\tccdact\tusevlt\tacapoc";
                 // An unselected policy origin code would store -1. Forcing index 0 stores 0
@@ -561,7 +561,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                   this.cmbPolicyOriginCode.SelectedIndex = 0;
                 // The merchant ID and key are stored as typed. Only the posting account is
                 // converted to a number.
-                fieldValues = this.Text1[58].Text + "\t" + this.Text1[59].Text + "\t" + MBString.Str_Num_Val(this.Text1[61].Text).ToString() + "\t" + Convert.ToInt32((object) this.Check1[13].CheckState).ToString() + "\t" + this.cmbPolicyOriginCode.SelectedIndex.ToString();
+                fieldValues = this.Text1[58].Text + "\t" + this.Text1[59].Text + "\t" + MBString.Str_Num_Val(this.Text1[61].Text).ToString() + "\t" + Convert.ToInt32(Check1[13].CheckState).ToString() + "\t" + this.cmbPolicyOriginCode.SelectedIndex.ToString();
                 MiddleMan.IsUpdatedField(transaction, "cmpany", fieldNames, fieldValues, "", "cmpnme", false);
                 // Spaces are removed before the colour is looked up by name. Example: "Light Blue"
                 // becomes "LightBlue".
@@ -577,14 +577,14 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             {
               // The error is logged and then shown to the user. Returning here skips the Changes
               // reset and the exit below.
-              Sage.Diagnostics.Log.Exception((Exception) ex, "", "");
+              Sage.Diagnostics.Log.Exception(ex, "", "");
               MessageStrings.ShowSQLErrorMessage(ex.Message);
               return;
             }
             // Changes is cleared before exiting, so the exit path treats the form as having no
             // unsaved edits.
             this.Changes = 0;
-            this.Mnu_Exit_Click((object) this.Mnu_Exit, eventArgs);
+            this.Mnu_Exit_Click(Mnu_Exit, eventArgs);
           }
         }
       }

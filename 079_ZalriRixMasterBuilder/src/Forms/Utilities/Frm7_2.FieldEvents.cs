@@ -269,11 +269,11 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
             // A KeyAscii of 0 from Frm_Txt_Lng means the key is rejected, so Handled keeps it out
             // of the box.
-            if (((int)KeyAscii) == 0)
+            if (KeyAscii == 0)
             {
                 eventArgs.Handled = true;
             }
@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             // The copy is offered only when the vendor setup's first box is empty
                             // and the payroll one is filled, so vendor settings already entered
                             // are never overwritten.
-                            if ((MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor EFT Payment Setup?", (int)eVbMsgBoxButtons.VbMsgBoxYesNo) == (int)eVbMsgBoxResult.VbYes))
+                            if ((MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor EFT Payment Setup?", eVbMsgBoxButtons.VbMsgBoxYesNo) == eVbMsgBoxResult.VbYes))
                             {
                                 // copy all the fields
                                 Text1[40].Text = Text1[50].Text;
@@ -457,7 +457,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     {
                         if ((Text1[24].Text == string.Empty) && (Text1[12].Text != string.Empty))
                         {
-                            if ((MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor ACH Payment Setup?", (int)eVbMsgBoxButtons.VbMsgBoxYesNo) == (int)eVbMsgBoxResult.VbYes))
+                            if ((MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor ACH Payment Setup?", eVbMsgBoxButtons.VbMsgBoxYesNo) == eVbMsgBoxResult.VbYes))
                             {
                                 // The US mapping does not line up by index: 12→24, 11→25, 23→26,
                                 // 21→28, 22→29, and Check1 2, 1, 3 → 6, 7, 8. Keep each pair
@@ -598,11 +598,11 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// <param name="eventArgs">The <see cref="System.Windows.Forms.KeyPressEventArgs"/> instance containing the event data.</param>
         private void cmbIdCodeDesignator_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
             // FormManager sets KeyAscii to 0 to reject the key, and Handled keeps the combo from
             // acting on it.
-            if (((int)KeyAscii) == 0)
+            if (KeyAscii == 0)
             {
                 eventArgs.Handled = true;
             }
@@ -690,9 +690,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// <param name="eventArgs"></param>
         private void ActTypVnd_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
-            if (((int)KeyAscii) == 0)
+            if (KeyAscii == 0)
             {
                 eventArgs.Handled = true;
             }
@@ -757,9 +757,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// <param name="eventArgs"></param>
         private void cmbIdCodeDesignatorVendor_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
-            if (((int)KeyAscii) == 0)
+            if (KeyAscii == 0)
             {
                 eventArgs.Handled = true;
             }
@@ -885,9 +885,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         /// <param name="eventArgs"></param>
         private void cmbPolicyOriginCode_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = (int)eventArgs.KeyChar;
+            int KeyAscii = eventArgs.KeyChar;
             FormManager.Frm_Cmb_Prs(ref KeyAscii);
-            if (((int)KeyAscii) == 0)
+            if (KeyAscii == 0)
             {
                 eventArgs.Handled = true;
             }

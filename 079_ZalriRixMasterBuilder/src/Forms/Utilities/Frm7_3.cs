@@ -197,7 +197,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       this._Btn_Gtx_1.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.MenuBar;
       this._Btn_Gtx_1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
       this._Btn_Gtx_1.ForeColor = System.Drawing.SystemColors.ControlText;
-      this._Btn_Gtx_1.Image = (System.Drawing.Image)ZalriRix.MasterBuilder.Properties.Resources.Lookup;
+      this._Btn_Gtx_1.Image = Resources.Lookup;
       this._Btn_Gtx_1.Location = new System.Drawing.Point(209, 177);
       this._Btn_Gtx_1.Name = "_Btn_Gtx_1";
       this._Btn_Gtx_1.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -236,7 +236,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       //Mnu_New
       //
       this.Mnu_New.Name = "Mnu_New";
-      this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N));
+      this.Mnu_New.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
       this.Mnu_New.Size = new System.Drawing.Size(141, 22);
       this.Mnu_New.Text = "&New";
       this.Mnu_New.Click += new System.EventHandler(this.Mnu_New_Click);
@@ -244,7 +244,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       //Mnu_Save
       //
       this.Mnu_Save.Name = "Mnu_Save";
-      this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S));
+      this.Mnu_Save.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S);
       this.Mnu_Save.Size = new System.Drawing.Size(141, 22);
       this.Mnu_Save.Text = "&Save";
       this.Mnu_Save.Click += new System.EventHandler(this.Mnu_Save_Click);
@@ -589,7 +589,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       //
       this.mbToolBar1.BackColor = System.Drawing.SystemColors.MenuBar;
       this.mbToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
-      this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.mbToolBar1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.mbToolBar1.Location = new System.Drawing.Point(0, 24);
       this.mbToolBar1.Name = "mbToolBar1";
       this.mbToolBar1.Size = new System.Drawing.Size(505, 27);
@@ -686,7 +686,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       this.Controls.Add(this.Label1);
       this.Controls.Add(this.MainMenu1);
       this.Cursor = System.Windows.Forms.Cursors.Default;
-      this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
       this.HelpContextID = 8011;
       this.Icon = ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;
@@ -1470,7 +1470,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
     private void Text1_KeyPress(object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
     {
-      var iKeyAscii = Convert.ToInt32((char)eventArgs.KeyChar);
+      var iKeyAscii = Convert.ToInt32(eventArgs.KeyChar);
       FormManager.Frm_Txt_Lng(ref Changes, ref iKeyAscii, Text1[Array.IndexOf(this.Text1, eventSender)]);
       Changes = 0;
 
@@ -1546,7 +1546,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
     private void Text2_KeyPress(object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
     {
-      var KeyAscii = Convert.ToInt32((char)eventArgs.KeyChar);
+      var KeyAscii = Convert.ToInt32(eventArgs.KeyChar);
 
       if (Grid1.Row != idNumRow && Grid1.Row != idRefRow)
       {
@@ -1588,7 +1588,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
     {
       if (Grid1.Col == 2)
       {
-        var keyascii = Convert.ToInt32((char)eventArgs.KeyChar);
+        var keyascii = Convert.ToInt32(eventArgs.KeyChar);
         GridManager.Grd_Prs(ref keyascii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
       }
     }

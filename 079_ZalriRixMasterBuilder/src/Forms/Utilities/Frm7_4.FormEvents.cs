@@ -318,7 +318,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		{
 			bool Dummy;
 			Dummy = false;
-			GridManager.Grd_Srt((MBGrid) Grid1, false, ref Dummy);
+			GridManager.Grd_Srt(Grid1, false, ref Dummy);
 			Grid1.ClearMultiSelect();
             Grid1.RepaintCurrentRowAndColumnHeaderCells();
         }
@@ -398,9 +398,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
 
             if (KeyCode == KEY_DELETE || (Shift == 2 && KeyCode == KEY_X)) {
-				CutFlag = (bool) true; // Process DELETE cell data.
+				CutFlag = true; // Process DELETE cell data.
 			} else if (Shift == 2 && KeyCode == KEY_V) {
-				PasteFlag = (bool) true; // Process PASTE cell data.
+				PasteFlag = true; // Process PASTE cell data.
 			}
 			int LeftCol = Grid1.Col;
             int RightCol = Grid1.ColSel;
@@ -449,7 +449,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 				Mnu_Exit_Click(Mnu_Exit, tmpEvent);
 				return;
 			}
-			int KeyAscii = (int) eventArgs.KeyChar;
+			int KeyAscii = eventArgs.KeyChar;
             GridManager.Grd_Prs(ref KeyAscii, Grid1, Text2, ref Changes, Btn_Gtx[1]);
 		}
 
@@ -723,7 +723,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 		{
             using (Connection cn = DatabaseConnection.singleton.Database.CreateConnection())
             {
-                int KeyAscii = (int)eventArgs.KeyChar;
+                int KeyAscii = eventArgs.KeyChar;
                 GridManager.Grd_Prt(cn, Grid1, Text2, ref Changes, ref KeyAscii);
                 // A KeyAscii of 0 means the helper rejected the key, and marking it handled
                 // suppresses it.

@@ -379,7 +379,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                              var mapiFolder = outlookApp.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
                              // Creating it with the contacts type lets it hold contact items.
                              // ShowAsOutlookAB lists it in the Outlook address book.
-                             var folder = (Microsoft.Office.Interop.Outlook.MAPIFolder) mapiFolder.Folders.Add(customFolder, OlDefaultFolders.olFolderContacts);
+                             var folder = mapiFolder.Folders.Add(customFolder, OlDefaultFolders.olFolderContacts);
                              folder.ShowAsOutlookAB = true;
                             }
                         else
@@ -529,7 +529,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 if (progressBar1.Visible)
                 {
                     //Find the current progress
-                    progress = (Int32)(((double)count / (double)numOfOutlookContacts) * 100);
+                    progress = (Int32)((count / (double)numOfOutlookContacts) * 100);
 
                     // Only a change in whole percent repaints, so DoEvents runs at most about 100
                     // times. That is also when a Cancel click gets handled.

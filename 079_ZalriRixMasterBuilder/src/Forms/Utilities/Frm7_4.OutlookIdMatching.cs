@@ -45,7 +45,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     
                     // Integer division happens before the float cast. For example, a 400 by 20 bar
                     // puts the caption at (105, 5). The fixed offsets roughly centre the text.
-                    PointF pointF = new PointF((float)(progressBar1.Width / 2 - 95), (float)(progressBar1.Height / 2 - 5));
+                    PointF pointF = new PointF(progressBar1.Width / 2 - 95, progressBar1.Height / 2 - 5);
                     // The threshold counts only the rows that already have an ID, not the whole
                     // grid. Smaller runs get a wait cursor only and cannot be cancelled.
                     if (largest > 1000)
@@ -73,7 +73,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             {
                                 // process has been cancelled... reset and return false
                                 _cancelSync = false;
-                                if (MBMessageBox.mbMsgBox("Do you want to cancel syncing with Outlook?", (int)MBMessageBox.MB_FLAGS.mbYesNo) == (int)MBMessageBox.MB_RESPONSES.mbYes)
+                                if (MBMessageBox.mbMsgBox("Do you want to cancel syncing with Outlook?", MBMessageBox.MB_FLAGS.mbYesNo) == MBMessageBox.MB_RESPONSES.mbYes)
                                 {
                                     progressBar1.Visible = false;
                                     progressBar1.Value = 0;
@@ -123,7 +123,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             // 1500 parent rows gives 20. The bar is touched only when that number
                             // changes, so there are at most about 100 redraws and DoEvents calls
                             // per run.
-                            progressValue = (int)(((double)parentKount / (double)largest) * 100);
+                            progressValue = (int)((parentKount / (double)largest) * 100);
                             if (progressBar1.Value != progressValue)
                             {
                                 progressBar1.Value = progressValue;

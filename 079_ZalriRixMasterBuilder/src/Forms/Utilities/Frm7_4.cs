@@ -158,7 +158,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                         + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + strMsg
                                         + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf
                                         + "Do you want to save now?",
-                                         (int)(MsgBoxStyle.YesNo + MsgBoxStyle.Information)) == (int)MsgBoxResult.No)
+                                         MsgBoxStyle.YesNo + MsgBoxStyle.Information) == MsgBoxResult.No)
                 {
                     return;
                 }
@@ -336,7 +336,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 
                 strMessage += GlobalConstants.CrtLnf + "Do you want to continue?";
                 
-                if (MBMessageBox.mbMsgBox(strMessage, (int)(MsgBoxStyle.YesNo + MsgBoxStyle.Information)) == (int)MsgBoxResult.No)
+                if (MBMessageBox.mbMsgBox(strMessage, MsgBoxStyle.YesNo + MsgBoxStyle.Information) == MsgBoxResult.No)
                 {
                     SyncWizard.Cancel();
                     SetControlEnablementForSync(true);
@@ -387,7 +387,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             string strLabel = "Updating Outlook...";
             // This centres the label roughly on the bar. A 300 by 20 bar puts the text at (105,
             // 5).
-            PointF labelPoint = new PointF((float)(progressBar1.Width / 2 - 45), (float)(progressBar1.Height / 2 - 5));
+            PointF labelPoint = new PointF(progressBar1.Width / 2 - 45, progressBar1.Height / 2 - 5);
             // Above 50 entries the progress bar and cancel button are shown. Otherwise only the
             // wait cursor appears.
             if (intSMBEntryCount > 50)
@@ -395,7 +395,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 progressBar1.Value = 0;
                 progressBar1.Visible = true;
                 // This places the cancel button directly left of the bar with a 2-pixel gap.
-                btnCancel.Left = (int)(progressBar1.Left - btnCancel.Width - 2);
+                btnCancel.Left = progressBar1.Left - btnCancel.Width - 2;
                 btnCancel.Visible = true;
 
                 // Focus goes to the cancel button, which stays enabled while the other controls
@@ -422,7 +422,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         // click asks again.
                         _cancelSync = false;
 
-                        if (MBMessageBox.mbMsgBox("Do you want to cancel syncing with Outlook?", (int)(MsgBoxStyle.YesNo + MsgBoxStyle.Exclamation)) == (int)MsgBoxResult.Yes)
+                        if (MBMessageBox.mbMsgBox("Do you want to cancel syncing with Outlook?", MsgBoxStyle.YesNo + MsgBoxStyle.Exclamation) == MsgBoxResult.Yes)
                         {
                             progressBar1.Visible = false;
                             progressBar1.Value = 0;
@@ -583,7 +583,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         // Integer truncation, for example 37 of 120 entries gives 30.83, which
                         // becomes 30. The bar is only touched when that whole number changes, so
                         // DoEvents and the redraw run at most about 100 times.
-                        progressPercent = (int)(((double)intSMBEntryStepper / (double)intSMBEntryCount) * 100);
+                        progressPercent = (int)((intSMBEntryStepper / (double)intSMBEntryCount) * 100);
                         if (progressBar1.Value != progressPercent)
                         {
                             progressBar1.Value = progressPercent;
@@ -622,7 +622,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         // Update ProgressBar     
                         if (progressBar1.Visible == true)
                         {
-                            progressPercent = (int)(((double)intSMBEntryStepper / (double)intSMBEntryCount) * 100);
+                            progressPercent = (int)((intSMBEntryStepper / (double)intSMBEntryCount) * 100);
                             if (progressBar1.Value != progressPercent)
                             {
                                 progressBar1.Value = progressPercent;
@@ -701,8 +701,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 if (_SingleClient == 0 && MBMessageBox.mbMsgBox(strMsg 
                                                                 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
                                                                 "Do you want to continue?",
-                                                                (int)(MsgBoxStyle.YesNo + MsgBoxStyle.Information)) ==
-                    (int)MsgBoxResult.No)
+                                                                MsgBoxStyle.YesNo + MsgBoxStyle.Information) ==
+                    MsgBoxResult.No)
                 {
                     return;
                 }
@@ -742,13 +742,13 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             iLoopTo = GridManager.Fnd_Lst(Grid1);
             for (Index = 1; Index <= iLoopTo; Index++)
             {
-                intCnt = MBString.Str_Num_Val(Grid1.get_TextMatrix((int)Index, _contactRecordCol));
+                intCnt = MBString.Str_Num_Val(Grid1.get_TextMatrix(Index, _contactRecordCol));
                 // Only rows with a positive record number are considered for saving.
                 if (intCnt > 0)
                 {
-                    string Company = Grid1.get_TextMatrix((int)Index, _companyCol);
-                    string Type = Grid1.get_TextMatrix((int)Index, _contactTypeCol);
-                    string LineRef = Grid1.get_TextMatrix((int)Index, _lineRefCol);
+                    string Company = Grid1.get_TextMatrix(Index, _companyCol);
+                    string Type = Grid1.get_TextMatrix(Index, _contactTypeCol);
+                    string LineRef = Grid1.get_TextMatrix(Index, _lineRefCol);
 
                     // The key must be built the same way as in BuildDisplayedLineDictionaries, or
                     // the snapshot lookup finds nothing.
@@ -762,17 +762,17 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
                         // Uneditable data in Grid strGridData = none
                         // Editable data in Grid strGridData[1] to strGridData[11] &  strGridData[12] OutlookID
-                        string strUniqueContact = Grid1.get_TextMatrix((int)Index, _uniqueContactCol);                               
-                        string strContactName = Grid1.get_TextMatrix((int)Index, _contactNameCol);                                         
-                        string strJobTitle = Grid1.get_TextMatrix((int)Index, _jobTitleCol);                                                
-                        string strPhone = Grid1.get_TextMatrix((int)Index, _phoneCol);                                                          
-                        string strPhoneExt = Grid1.get_TextMatrix((int)Index, _phoneExtCol);                                                
-                        string strEmail = Grid1.get_TextMatrix((int)Index, _emailCol);                                                
-                        string strCellPhone = Grid1.get_TextMatrix((int)Index, _cellPhoneCol);                                              
-                        string strFax = Grid1.get_TextMatrix((int)Index, _faxCol);                                                             
-                        string strOtherPhone = Grid1.get_TextMatrix((int)Index, _otherPhoneCol);                                              
-                        string strOtherDesc = Grid1.get_TextMatrix((int)Index, _otherDescCol);                                              
-                        string strOutlookID = Grid1.get_TextMatrix((int)Index, _outlookIDCol);                                              
+                        string strUniqueContact = Grid1.get_TextMatrix(Index, _uniqueContactCol);                               
+                        string strContactName = Grid1.get_TextMatrix(Index, _contactNameCol);                                         
+                        string strJobTitle = Grid1.get_TextMatrix(Index, _jobTitleCol);                                                
+                        string strPhone = Grid1.get_TextMatrix(Index, _phoneCol);                                                          
+                        string strPhoneExt = Grid1.get_TextMatrix(Index, _phoneExtCol);                                                
+                        string strEmail = Grid1.get_TextMatrix(Index, _emailCol);                                                
+                        string strCellPhone = Grid1.get_TextMatrix(Index, _cellPhoneCol);                                              
+                        string strFax = Grid1.get_TextMatrix(Index, _faxCol);                                                             
+                        string strOtherPhone = Grid1.get_TextMatrix(Index, _otherPhoneCol);                                              
+                        string strOtherDesc = Grid1.get_TextMatrix(Index, _otherDescCol);                                              
+                        string strOutlookID = Grid1.get_TextMatrix(Index, _outlookIDCol);                                              
 
                         // Only rows that differ from the snapshot taken at load or last save are
                         // written. Snapshot index 2 is not compared.
@@ -810,7 +810,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                                     strOutlookID = MiddleMan.GetField(oCon, TableName, "msolid", LineRef, "linref");
                                 }
 
-                                Grid1.set_TextMatrix((int)Index, _outlookIDCol, strOutlookID);
+                                Grid1.set_TextMatrix(Index, _outlookIDCol, strOutlookID);
                             }
 
                             // Each row gets its own connection and transaction. Rows committed
@@ -949,10 +949,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             {
                 switch (FormManager.Frm_Ext_Msg(Changes))
                 {
-                    case (int)MessageBoxResult.Cancel:
+                    case MessageBoxResult.Cancel:
                         eventArgs.Cancel = true;
                         break;
-                    case (int)MessageBoxResult.Yes:
+                    case MessageBoxResult.Yes:
                         Mnu_Save_Click(Mnu_Save, eventArgs);
                         // Mnu_Save_Click leaves Changes unchanged only when the subscription has
                         // expired, the user answers No or the save fails, and in those cases

@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 
 		private void _Command1_1_Click(Object eventSender, System.EventArgs eventArgs)
 		{
-			if (MBMessageBox.mbMsgBox("Do you want to cancel synchronizing contacts with Outlook?", (Int32)MsgBoxStyle.YesNo) == (int)MsgBoxResult.Yes)
+			if (MBMessageBox.mbMsgBox("Do you want to cancel synchronizing contacts with Outlook?", MsgBoxStyle.YesNo) == MsgBoxResult.Yes)
 			{
 				// CancelSync is set before Close so the caller can tell a cancel apart from a
 				// normal finish once the dialog is gone.
@@ -1432,7 +1432,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this.lblConflictCounter.AutoSize = true;
 			this.lblConflictCounter.BackColor = System.Drawing.SystemColors.Control;
 			this.lblConflictCounter.Cursor = System.Windows.Forms.Cursors.Default;
-			this.lblConflictCounter.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblConflictCounter.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblConflictCounter.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.lblConflictCounter.Location = new System.Drawing.Point(20, 5);
 			this.lblConflictCounter.Name = "lblConflictCounter";
@@ -1511,7 +1511,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			this.Controls.Add(this.lblFullName);
 			this.Controls.Add(this.lblJobTitle);
 			this.Cursor = System.Windows.Forms.Cursors.Default;
-			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.HelpContextID = 18021;
 			this.Icon = global::ZalriRix.MasterBuilder.Properties.Resources.ProductIcon;

@@ -345,7 +345,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnCancel
             // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnCancel.BackColor = System.Drawing.SystemColors.Control;
             this.btnCancel.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -361,7 +361,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // panel1
             // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.panel1.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.panel1.Controls.Add(this.rdoRemoveV19);
             this.panel1.Controls.Add(this.rdoMaintainV19);
             this.panel1.Location = new System.Drawing.Point(0, 280);
@@ -401,7 +401,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // lblStepOne
             // 
             this.lblStepOne.AutoSize = true;
-            this.lblStepOne.Font = new System.Drawing.Font("Segoe UI Semibold", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblStepOne.Font = new System.Drawing.Font("Segoe UI Semibold", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblStepOne.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblStepOne.Location = new System.Drawing.Point(18, 20);
             this.lblStepOne.Name = "lblStepOne";
@@ -411,7 +411,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnSave
             // 
-            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSave.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnSave.BackColor = System.Drawing.SystemColors.Control;
             this.btnSave.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnSave.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -426,7 +426,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // btnSelectAll
             // 
-            this.btnSelectAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSelectAll.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnSelectAll.Location = new System.Drawing.Point(662, 17);
             this.btnSelectAll.Name = "btnSelectAll";
             this.btnSelectAll.Size = new System.Drawing.Size(90, 25);
@@ -437,10 +437,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // lblStepTwo
             // 
-            this.lblStepTwo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblStepTwo.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.lblStepTwo.AutoSize = true;
             this.lblStepTwo.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblStepTwo.Font = new System.Drawing.Font("Segoe UI Semibold", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblStepTwo.Font = new System.Drawing.Font("Segoe UI Semibold", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblStepTwo.ForeColor = System.Drawing.SystemColors.WindowText;
             this.lblStepTwo.Location = new System.Drawing.Point(18, 252);
             this.lblStepTwo.Name = "lblStepTwo";
@@ -451,9 +451,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             // 
             // List1
             // 
-            this.List1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.List1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.List1.BackColor = System.Drawing.SystemColors.Window;
             this.List1.CheckBoxes = true;
             this.List1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -508,7 +508,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             this.Controls.Add(this.btnSelectAll);
             this.Controls.Add(this.lblStepTwo);
             this.Controls.Add(this.List1);
-            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimizeBox = false;

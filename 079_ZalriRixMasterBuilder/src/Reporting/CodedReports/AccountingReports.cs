@@ -202,7 +202,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 curTtlProfitNoRound = 0;
 
                 var accountList = from accountRecord in CmbLgr
-                                  where ((decimal)accountRecord.AccountType >= Fst && (decimal)accountRecord.AccountType <= Lst)
+                                  where (accountRecord.AccountType >= Fst && accountRecord.AccountType <= Lst)
                                   orderby accountRecord.RecordNumber
                                   select accountRecord;
 
@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
             decimal curAccountBalanceNoRounding = 0;
 
             var accountList = from accountRecord in CmbLgr
-                              where (decimal)accountRecord.AccountType >= Fst && (decimal)accountRecord.AccountType <= Lst
+                              where accountRecord.AccountType >= Fst && accountRecord.AccountType <= Lst
                               orderby accountRecord.RecordNumber
                               select accountRecord;
 

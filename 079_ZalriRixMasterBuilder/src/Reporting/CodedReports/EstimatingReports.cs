@@ -69,7 +69,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				GlobalValues.VarLst = "BidDte[*],VndLbl[*],JobNme[*],JobLbl[*]";
 				// The form fills BidDte and the vendor filters. DoEvents lets pending UI messages
 				// run before those values are read.
-				FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.Forms.Estimating.BidRequest)ZalriRix.MasterBuilder.Forms.Estimating.BidRequest.DefInstance, 1);
+				FormManager.Frm_Shw_Frm(Forms.Estimating.BidRequest.DefInstance, 1);
 				Application.DoEvents();
 				// Cancelling the form stops the print run.
 				if (BidDte == "-1")

@@ -483,7 +483,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
                     ReportUtilities.Rpt_Usg_Str(connection, reportBodyString, RptLns[4], DepositLine, ref TrueST, ref ArCk, ref GlobalValues.RptHdr);
                     ReportUtilities.Rpt_Usg_Str(connection, reportBodyString, RptLns[5], DepositLine, ref TrueST, ref ArCk, ref GlobalValues.RptHdr, ReportManager.PageObject.eRowType.Blank);
-                    int i = (int)GridManager.Fnd_Lst(Frm1_2.DefInstance.Grid1);
+                    int i = GridManager.Fnd_Lst(Frm1_2.DefInstance.Grid1);
                     for (int MinorObject = 1; MinorObject <= i; MinorObject++)
                     {
                         DepositLine = new string[5];
@@ -561,7 +561,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         ArCk = (int)(ArCk + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Temp0004, "\t")));
                         Temp0003 = MBString.Str_Nxt_Str(2, ref Temp0004, GlobalValues.CrtLnf);
                     }
-                    int recordCount = (int)GridManager.Fnd_Lst(Frm1_5.DefInstance.Grid1);
+                    int recordCount = GridManager.Fnd_Lst(Frm1_5.DefInstance.Grid1);
                     for (int MinorObject = 1; MinorObject <= recordCount; MinorObject++)
                     {
                         dataStrings = new string[9];

@@ -267,7 +267,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 // Detail lines that fit on one stub: the free height after the detail band,
                 // divided by the line height plus one, minus one. For example, amp 600 and cgi 19
                 // give floor(600 / 20) - 1 = 29 lines.
-                pct = (int)System.Math.Floor((double)amp / (double)(cgi + 1)) - 1;
+                pct = (int)System.Math.Floor(amp / (double)(cgi + 1)) - 1;
 
                 // Invoice records are reserved only when the output goes to a printer, so a screen
                 // preview does not lock them. The reservation lasts until this using block ends,

@@ -248,7 +248,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				LinHgt = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref Str1, "\t"));
 				// Number of stub lines that fit on one check. For example, Ln_Bot 600 and line
 				// height 19 give floor(600 / 20) - 1 = 29 lines.
-				ChkCnt = (int)Math.Floor((double)Ln_Bot / (double)(LinHgt + 1)) - 1;
+				ChkCnt = (int)Math.Floor(Ln_Bot / (double)(LinHgt + 1)) - 1;
 				// Checks with no stub print no invoice lines, so none overflow onto void checks.
 				int StbOvr = GlobalValues.RptCk1;
 				if (ChkPge > 1)

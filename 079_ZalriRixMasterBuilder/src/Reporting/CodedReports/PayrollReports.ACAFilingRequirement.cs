@@ -317,12 +317,12 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                         // When the month has pay without hours (volAll) and is
                                         // under the cap, the hours are shown in currency format
                                         // with an asterisk. Such a month is never capped.
-                                        if (volAll[index2] && mCountHours[index2] < (decimal)ftelimit)
+                                        if (volAll[index2] && mCountHours[index2] < ftelimit)
                                         {
                                             blnMax = true;
                                             row[index2 + 1] = "* " + MBString.Str_Fmt_Cur(mCountHours[index2]);
                                         }
-                                        else if (mCountHours[index2] > (decimal)ftelimit)
+                                        else if (mCountHours[index2] > ftelimit)
                                         {
                                             blnFTE = true;
                                             // Hours over the cap are cut to 120 before line 308
@@ -338,7 +338,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                             row[index2 + 1] = "* " + MBString.Str_Fmt_Num(mCountHours[index2]);
                                         }
                                     }
-                                    else if (mCountHours[index2] > (decimal)ftelimit)
+                                    else if (mCountHours[index2] > ftelimit)
                                     {
                                         blnFTE = true;
                                         // This is the same cap for months with no hours flag, so
@@ -408,7 +408,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         // midpoints away from zero. For example, 1,530 hours gives 12.75. The
                         // value is parsed back from the formatted text, so later totals use
                         // exactly what the report shows.
-                        row[index4] = MBString.Str_Fmt_Num(Math.Round((decimal)(allocatedHours[index4] / ((decimal)ftelimit)), 2, System.MidpointRounding.AwayFromZero));
+                        row[index4] = MBString.Str_Fmt_Num(Math.Round(allocatedHours[index4] / ftelimit, 2, System.MidpointRounding.AwayFromZero));
                         values[index4] = MBString.Str_Num_Val(row[index4]);
                     }
                     

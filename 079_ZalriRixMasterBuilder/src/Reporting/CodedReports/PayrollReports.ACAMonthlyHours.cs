@@ -550,7 +550,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     // wrksts.
                     RetArr = recordt.ConvertToStringArray();
                     var empRecord = new ACAEmployeeInfo();
-                    empRecord.EmployeeNumber = (decimal)RetArr[1].Str_Num_Val();
+                    empRecord.EmployeeNumber = RetArr[1].Str_Num_Val();
                     empRecord.CalendarMonth = (int)RetArr[2].Str_Num_Val();
                     empRecord.WorkStatusIndex = (int)(RetArr[3]).Str_Num_Val();
                     empRecords.Add(empRecord);

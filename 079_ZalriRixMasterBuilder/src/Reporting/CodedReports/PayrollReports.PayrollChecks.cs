@@ -107,7 +107,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 if (reprintChecks == false)
                 {
                     GlobalConstants.ShwPayAct = -1;
-                    FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)(Forms.Common.CheckPrintingVariables.DefInstance), 1);
+                    FormManager.Frm_Shw_Frm(Forms.Common.CheckPrintingVariables.DefInstance, 1);
                     if (GlobalValues.VarDta[1] == "Cancel")
                     {
                         GlobalValues.VarDta[1] = "";
@@ -602,7 +602,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
                     int auditErrorCount = 0;
                     Forms.Common.PostChecks.DefInstance.TypeOfCheck = Forms.Common.PostChecks.CheckType.PayrollChecks;
-                    FormManager.Frm_Shw_Frm((ZalriRix.MasterBuilder.CodePort.Controls.VbxForm)(Forms.Common.PostChecks.DefInstance), 1);
+                    FormManager.Frm_Shw_Frm(Forms.Common.PostChecks.DefInstance, 1);
 
                     // PostChecks reports its choice through ChkAsg. A value of 0 posts every
                     // cheque. A value between 1 and the last number posts cheques up to that

@@ -194,7 +194,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                 // counts 2 and 3 give RptNbr 5.
                 while (LocNme.Length > 0)
                 {
-                    RptNbr = (int)((decimal)RptNbr + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref LocNme, "\t")));
+                    RptNbr = (int)(RptNbr + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref LocNme, "\t")));
                     RptCnt = RptNbr;
                     GetFld = MBString.Str_Nxt_Str(2, ref LocNme, GlobalConstants.CrtLnf);
                 }

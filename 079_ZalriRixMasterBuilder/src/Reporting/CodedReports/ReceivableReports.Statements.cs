@@ -211,7 +211,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         // skip jobs that are in the mass mailed list
                         if (recordNumberToEmail == 0 && statementsData != null)
                         {
-                            if (statementsData.Exists(x => x.JobNumber == (decimal)Job))
+                            if (statementsData.Exists(x => x.JobNumber == Job))
                             {
                                 // This compares the list size to the number of rows returned, so
                                 // it stops on the first skipped job whenever the two counts are
@@ -411,7 +411,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                             // statement sent is complete.
                             if (recordNumberToEmail > 0 && statementsData != null && statementsData.Count > 0)
                             {
-                                StatementData findRecord = statementsData.Find(x => x.JobNumber == (decimal)recordNumberToEmail);
+                                StatementData findRecord = statementsData.Find(x => x.JobNumber == recordNumberToEmail);
 
                                 // A failed send stops the whole run, leaving later accounts
                                 // unprinted.

@@ -64,7 +64,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
         // uses. The value in HoldHdg is not read afterwards.
         while (tmpHdr2.Length > 0)
         {
-          RptRequiredHeight = (int) ((Decimal) RptRequiredHeight + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref tmpHdr2, "\t")));
+          RptRequiredHeight = (int) (RptRequiredHeight + MBString.Str_Num_Val(MBString.Str_Nxt_Str(3, ref tmpHdr2, "\t")));
           HoldHdg = MBString.Str_Nxt_Str(2, ref tmpHdr2, GlobalConstants.CrtLnf);
         }
         // Idx1 is the first RptLns index after the header block. Cash receipts use four header

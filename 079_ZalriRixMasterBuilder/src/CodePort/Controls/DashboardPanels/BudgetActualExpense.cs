@@ -471,7 +471,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             // BudgetActualExpenseGraphPanel
             // 
-            this.BudgetActualExpenseGraphPanel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.BudgetActualExpenseGraphPanel.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.BudgetActualExpenseGraphPanel.BackColor = Color.White;
             this.BudgetActualExpenseGraphPanel.Controls.Add(this.chart1);
             this.BudgetActualExpenseGraphPanel.Location = new Point(3, 26);
@@ -965,7 +965,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             // BudgetActualIncomeGraphPanel
             // 
-            this.BudgetActualIncomeGraphPanel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.BudgetActualIncomeGraphPanel.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.BudgetActualIncomeGraphPanel.BackColor = Color.White;
             this.BudgetActualIncomeGraphPanel.Controls.Add(this.chart1);
             this.BudgetActualIncomeGraphPanel.Location = new Point(3, 26);

@@ -237,7 +237,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_1.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_1.Enabled = false;
-            this._lblCashAccount_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_1.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_1.Location = new System.Drawing.Point(21, 8);
             this._lblCashAccount_1.Name = "_lblCashAccount_1";
@@ -249,7 +249,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_1.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_1.Enabled = false;
-            this._lblCashBalance_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_1.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_1.Location = new System.Drawing.Point(178, 8);
             this._lblCashBalance_1.Name = "_lblCashBalance_1";
@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_6.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_6.Enabled = false;
-            this._lblCashAccount_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_6.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_6.Location = new System.Drawing.Point(21, 133);
             this._lblCashAccount_6.Name = "_lblCashAccount_6";
@@ -276,7 +276,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_5.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_5.Enabled = false;
-            this._lblCashAccount_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_5.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_5.Location = new System.Drawing.Point(21, 108);
             this._lblCashAccount_5.Name = "_lblCashAccount_5";
@@ -290,7 +290,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_4.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_4.Enabled = false;
-            this._lblCashAccount_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_4.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_4.Location = new System.Drawing.Point(21, 83);
             this._lblCashAccount_4.Name = "_lblCashAccount_4";
@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_3.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_3.Enabled = false;
-            this._lblCashAccount_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_3.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_3.Location = new System.Drawing.Point(21, 58);
             this._lblCashAccount_3.Name = "_lblCashAccount_3";
@@ -318,7 +318,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashAccount_2.BackColor = System.Drawing.Color.White;
             this._lblCashAccount_2.Enabled = false;
-            this._lblCashAccount_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashAccount_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashAccount_2.ForeColor = System.Drawing.Color.Black;
             this._lblCashAccount_2.Location = new System.Drawing.Point(21, 33);
             this._lblCashAccount_2.Name = "_lblCashAccount_2";
@@ -332,7 +332,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_6.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_6.Enabled = false;
-            this._lblCashBalance_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_6.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_6.Location = new System.Drawing.Point(178, 133);
             this._lblCashBalance_6.Name = "_lblCashBalance_6";
@@ -347,7 +347,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_5.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_5.Enabled = false;
-            this._lblCashBalance_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_5.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_5.Location = new System.Drawing.Point(178, 108);
             this._lblCashBalance_5.Name = "_lblCashBalance_5";
@@ -362,7 +362,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_4.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_4.Enabled = false;
-            this._lblCashBalance_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_4.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_4.Location = new System.Drawing.Point(178, 83);
             this._lblCashBalance_4.Name = "_lblCashBalance_4";
@@ -377,7 +377,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_3.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_3.Enabled = false;
-            this._lblCashBalance_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_3.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_3.Location = new System.Drawing.Point(178, 58);
             this._lblCashBalance_3.Name = "_lblCashBalance_3";
@@ -392,7 +392,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             this._lblCashBalance_2.BackColor = System.Drawing.Color.White;
             this._lblCashBalance_2.Enabled = false;
-            this._lblCashBalance_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCashBalance_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCashBalance_2.ForeColor = System.Drawing.Color.Black;
             this._lblCashBalance_2.Location = new System.Drawing.Point(178, 33);
             this._lblCashBalance_2.Name = "_lblCashBalance_2";
@@ -405,9 +405,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             // panel1
             // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.panel1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.panel1.Controls.Add(this._lblCashAccount_1);
             this.panel1.Controls.Add(this._lblCashBalance_1);
             this.panel1.Controls.Add(this._lblCashAccount_6);

@@ -569,8 +569,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
             // 
             // IncomeExpenseGraphPanel
             // 
-            this.IncomeExpenseGraphPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.IncomeExpenseGraphPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.IncomeExpenseGraphPanel.BackColor = System.Drawing.Color.White;
             this.IncomeExpenseGraphPanel.Controls.Add(this.chart1);
             this.IncomeExpenseGraphPanel.Location = new System.Drawing.Point(3, 26);

@@ -130,7 +130,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
 
         public void CleanUp()
         {
-            this._currentZone = (DashboardPanelZone)null;
+            this._currentZone = null;
             this.Invalidate(true);
         }
 
@@ -311,9 +311,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                 // the job record number, not a money amount; it is used to key every later per-job
                 // query and as the job number shown on screen.
                 tbl1Index += 1;
-                jobAmount[tbl1Index] = (decimal)Str_Num_Val(dataRow[1]);
+                jobAmount[tbl1Index] = Str_Num_Val(dataRow[1]);
                 jobName[tbl1Index] = dataRow[2];
-                jobContract[tbl1Index] = (decimal)Str_Num_Val(dataRow[3]);
+                jobContract[tbl1Index] = Str_Num_Val(dataRow[3]);
             }
 
 
@@ -343,7 +343,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                         this.Hide_Query_Progress(true);
                         return;
                     }
-                    budgetSummAmount = budgetSummAmount + ((decimal)Str_Num_Val(dataRow[1]));
+                    budgetSummAmount = budgetSummAmount + Str_Num_Val(dataRow[1]);
                 }
 
                 // Jobs with no positive budget skip all later queries and keep zero in jobAmount1
@@ -367,7 +367,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                             this.Hide_Query_Progress(true);
                             return;
                         }
-                        costSummAmount = costSummAmount + ((decimal)Str_Num_Val(dataRow[1]));
+                        costSummAmount = costSummAmount + Str_Num_Val(dataRow[1]);
                     }
 
                     strQuery = "recnum,appamt";
@@ -390,9 +390,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                             this.Hide_Query_Progress(true);
                             return;
                         }
-                        totalCHG = totalCHG + ((decimal)Str_Num_Val(dataRow[2]));
+                        totalCHG = totalCHG + Str_Num_Val(dataRow[2]);
                         strQuery = "bdgprc";
-                        strQuery1 = "Select " + strQuery + " From sbcgln Where recnum = " + ((decimal)(Str_Num_Val(dataRow[1]))).ToString();
+                        strQuery1 = "Select " + strQuery + " From sbcgln Where recnum = " + Str_Num_Val(dataRow[1]).ToString();
                         
                         columnNames = new string[2];
                         RowData records4 = connection.ReadData(strQuery1);
@@ -407,7 +407,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                                 this.Hide_Query_Progress(true);
                                 return;
                             }
-                            changeBudgetAmount = changeBudgetAmount + ((decimal)Str_Num_Val(columnNames[1]));
+                            changeBudgetAmount = changeBudgetAmount + Str_Num_Val(columnNames[1]);
                         }
                     }
 
@@ -417,7 +417,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                         // against budget 90,000 plus change budget 10,000 gives 45.00. It is
                         // rounded to two places and then clamped to 0..100, so over-run jobs count
                         // as fully earned, never more.
-                        percentComplete = Rnd_Num((decimal)(((costSummAmount / (budgetSummAmount + changeBudgetAmount)) * 100.0M)), 2);
+                        percentComplete = Rnd_Num(((costSummAmount / (budgetSummAmount + changeBudgetAmount)) * 100.0M), 2);
                         if (percentComplete > 100.0M)
                             percentComplete = 100;
 
@@ -427,11 +427,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                         // The billable base is the contract plus approved change order amounts
                         // (prmchg status 1). When that base is zero or negative, no percentage is
                         // computed, which also keeps the divisions below from dividing by zero.
-                        jobSummAmount = (decimal)(jobContract[tbl1Index] + totalCHG);
+                        jobSummAmount = jobContract[tbl1Index] + totalCHG;
 
                         if (jobSummAmount > 0.0M)
                         {
-                            amtBilled = (decimal)(Rnd_Num((decimal)(jobSummAmount * percentComplete / 100.0M), 2));
+                            amtBilled = Rnd_Num(jobSummAmount * percentComplete / 100.0M, 2);
 
                             strQuery = "invttl,slstax";
                             if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.QuotePro)
@@ -463,11 +463,11 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                                 // so the whole earned amount shows as under-billed.
                                 if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.ManageProOnly)
                                 {
-                                    itmBilled = itmBilled + ((decimal)Str_Num_Val(dataRow[1])) - ((decimal)Str_Num_Val(dataRow[2]));
+                                    itmBilled = itmBilled + Str_Num_Val(dataRow[1]) - Str_Num_Val(dataRow[2]);
                                 }
                                 else if (AppInit.GateKeeper.GetProductEdition() == ProductEdition.QuotePro)
                                 {
-                                    itmBilled = itmBilled + ((decimal)Str_Num_Val(dataRow[1]));
+                                    itmBilled = itmBilled + Str_Num_Val(dataRow[1]);
                                 }
                             }
 
@@ -480,8 +480,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels
                             // jobPercent2 keeps full precision and drives ranking by percent, so
                             // two jobs that both show 9% still sort in their true order (19,000 /
                             // 220,000 = 8.636%).
-                            jobPercent1[tbl1Index] = (decimal)(Rnd_Num((decimal)((jobAmount1[tbl1Index] / jobSummAmount) * 100.0M), 0));
-                            jobPercent2[tbl1Index] = (decimal)((jobAmount1[tbl1Index] / jobSummAmount) * 100.0M);
+                            jobPercent1[tbl1Index] = Rnd_Num((jobAmount1[tbl1Index] / jobSummAmount) * 100.0M, 0);
+                            jobPercent2[tbl1Index] = (jobAmount1[tbl1Index] / jobSummAmount) * 100.0M;
                         }
                     }
                 }

@@ -661,7 +661,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_1.BackColor = Color.White;
             this._lblAccount_1.Enabled = false;
-            this._lblAccount_1.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_1.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_1.ForeColor = Color.Black;
             this._lblAccount_1.Location = new Point(21, 8);
             this._lblAccount_1.Name = "_lblAccount_1";
@@ -673,7 +673,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_1.BackColor = Color.White;
             this._lblBalance_1.Enabled = false;
-            this._lblBalance_1.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_1.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_1.ForeColor = Color.Black;
             this._lblBalance_1.Location = new Point(178, 8);
             this._lblBalance_1.Name = "_lblBalance_1";
@@ -686,7 +686,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_6.BackColor = Color.White;
             this._lblAccount_6.Enabled = false;
-            this._lblAccount_6.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_6.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_6.ForeColor = Color.Black;
             this._lblAccount_6.Location = new Point(21, 133);
             this._lblAccount_6.Name = "_lblAccount_6";
@@ -698,7 +698,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_5.BackColor = Color.White;
             this._lblAccount_5.Enabled = false;
-            this._lblAccount_5.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_5.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_5.ForeColor = Color.Black;
             this._lblAccount_5.Location = new Point(21, 108);
             this._lblAccount_5.Name = "_lblAccount_5";
@@ -710,7 +710,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_4.BackColor = Color.White;
             this._lblAccount_4.Enabled = false;
-            this._lblAccount_4.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_4.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_4.ForeColor = Color.Black;
             this._lblAccount_4.Location = new Point(21, 83);
             this._lblAccount_4.Name = "_lblAccount_4";
@@ -722,7 +722,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_3.BackColor = Color.White;
             this._lblAccount_3.Enabled = false;
-            this._lblAccount_3.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_3.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_3.ForeColor = Color.Black;
             this._lblAccount_3.Location = new Point(21, 58);
             this._lblAccount_3.Name = "_lblAccount_3";
@@ -734,7 +734,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblAccount_2.BackColor = Color.White;
             this._lblAccount_2.Enabled = false;
-            this._lblAccount_2.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            this._lblAccount_2.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this._lblAccount_2.ForeColor = Color.Black;
             this._lblAccount_2.Location = new Point(21, 33);
             this._lblAccount_2.Name = "_lblAccount_2";
@@ -746,7 +746,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_6.BackColor = Color.White;
             this._lblBalance_6.Enabled = false;
-            this._lblBalance_6.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_6.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_6.ForeColor = Color.Black;
             this._lblBalance_6.Location = new Point(178, 133);
             this._lblBalance_6.Name = "_lblBalance_6";
@@ -759,7 +759,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_5.BackColor = Color.White;
             this._lblBalance_5.Enabled = false;
-            this._lblBalance_5.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_5.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_5.ForeColor = Color.Black;
             this._lblBalance_5.Location = new Point(178, 108);
             this._lblBalance_5.Name = "_lblBalance_5";
@@ -772,7 +772,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_4.BackColor = Color.White;
             this._lblBalance_4.Enabled = false;
-            this._lblBalance_4.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_4.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_4.ForeColor = Color.Black;
             this._lblBalance_4.Location = new Point(178, 83);
             this._lblBalance_4.Name = "_lblBalance_4";
@@ -785,7 +785,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_3.BackColor = Color.White;
             this._lblBalance_3.Enabled = false;
-            this._lblBalance_3.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_3.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_3.ForeColor = Color.Black;
             this._lblBalance_3.Location = new Point(178, 58);
             this._lblBalance_3.Name = "_lblBalance_3";
@@ -798,7 +798,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AP
             //
             this._lblBalance_2.BackColor = Color.White;
             this._lblBalance_2.Enabled = false;
-            this._lblBalance_2.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            this._lblBalance_2.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this._lblBalance_2.ForeColor = Color.Black;
             this._lblBalance_2.Location = new Point(178, 33);
             this._lblBalance_2.Name = "_lblBalance_2";

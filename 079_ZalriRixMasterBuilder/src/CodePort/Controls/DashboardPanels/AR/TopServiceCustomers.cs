@@ -560,7 +560,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_1.BackColor = Color.White;
       this._lblCustomer_1.Enabled = false;
-      this._lblCustomer_1.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_1.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_1.ForeColor = Color.Black;
       this._lblCustomer_1.Location = new Point(21, 8);
       this._lblCustomer_1.Name = "_lblCustomer_1";
@@ -572,7 +572,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_1.BackColor = Color.White;
       this._lblInvoiced_1.Enabled = false;
-      this._lblInvoiced_1.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_1.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_1.ForeColor = Color.Black;
       this._lblInvoiced_1.Location = new Point(178, 8);
       this._lblInvoiced_1.Name = "_lblInvoiced_1";
@@ -585,7 +585,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_6.BackColor = Color.White;
       this._lblCustomer_6.Enabled = false;
-      this._lblCustomer_6.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_6.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_6.ForeColor = Color.Black;
       this._lblCustomer_6.Location = new Point(21, 133);
       this._lblCustomer_6.Name = "_lblCustomer_6";
@@ -597,7 +597,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_5.BackColor = Color.White;
       this._lblCustomer_5.Enabled = false;
-      this._lblCustomer_5.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_5.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_5.ForeColor = Color.Black;
       this._lblCustomer_5.Location = new Point(21, 108);
       this._lblCustomer_5.Name = "_lblCustomer_5";
@@ -609,7 +609,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_4.BackColor = Color.White;
       this._lblCustomer_4.Enabled = false;
-      this._lblCustomer_4.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_4.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_4.ForeColor = Color.Black;
       this._lblCustomer_4.Location = new Point(21, 83);
       this._lblCustomer_4.Name = "_lblCustomer_4";
@@ -621,7 +621,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_3.BackColor = Color.White;
       this._lblCustomer_3.Enabled = false;
-      this._lblCustomer_3.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_3.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_3.ForeColor = Color.Black;
       this._lblCustomer_3.Location = new Point(21, 58);
       this._lblCustomer_3.Name = "_lblCustomer_3";
@@ -633,7 +633,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblCustomer_2.BackColor = Color.White;
       this._lblCustomer_2.Enabled = false;
-      this._lblCustomer_2.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this._lblCustomer_2.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
       this._lblCustomer_2.ForeColor = Color.Black;
       this._lblCustomer_2.Location = new Point(21, 33);
       this._lblCustomer_2.Name = "_lblCustomer_2";
@@ -645,7 +645,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_6.BackColor = Color.White;
       this._lblInvoiced_6.Enabled = false;
-      this._lblInvoiced_6.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_6.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_6.ForeColor = Color.Black;
       this._lblInvoiced_6.Location = new Point(178, 133);
       this._lblInvoiced_6.Name = "_lblInvoiced_6";
@@ -658,7 +658,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_5.BackColor = Color.White;
       this._lblInvoiced_5.Enabled = false;
-      this._lblInvoiced_5.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_5.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_5.ForeColor = Color.Black;
       this._lblInvoiced_5.Location = new Point(178, 108);
       this._lblInvoiced_5.Name = "_lblInvoiced_5";
@@ -671,7 +671,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_4.BackColor = Color.White;
       this._lblInvoiced_4.Enabled = false;
-      this._lblInvoiced_4.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_4.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_4.ForeColor = Color.Black;
       this._lblInvoiced_4.Location = new Point(178, 83);
       this._lblInvoiced_4.Name = "_lblInvoiced_4";
@@ -684,7 +684,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_3.BackColor = Color.White;
       this._lblInvoiced_3.Enabled = false;
-      this._lblInvoiced_3.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_3.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_3.ForeColor = Color.Black;
       this._lblInvoiced_3.Location = new Point(178, 58);
       this._lblInvoiced_3.Name = "_lblInvoiced_3";
@@ -697,7 +697,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.AR
       //
       this._lblInvoiced_2.BackColor = Color.White;
       this._lblInvoiced_2.Enabled = false;
-      this._lblInvoiced_2.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+      this._lblInvoiced_2.Font = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       this._lblInvoiced_2.ForeColor = Color.Black;
       this._lblInvoiced_2.Location = new Point(178, 33);
       this._lblInvoiced_2.Name = "_lblInvoiced_2";

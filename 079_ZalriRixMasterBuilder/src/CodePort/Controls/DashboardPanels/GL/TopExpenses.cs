@@ -604,7 +604,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             int daysInCurMonth = DateTime.DaysInMonth(curDteYear, curDteMonth);
             int curDay = MBDate.GetDayValue(MBDate.CurDte());
 
-            return (Decimal)curDay / (Decimal)daysInCurMonth;
+            return curDay / (Decimal)daysInCurMonth;
         }
 
         #region Label arrays
@@ -701,8 +701,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             // 
             // TopExpensesPanel
             // 
-            this.TopExpensesPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.TopExpensesPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.TopExpensesPanel.Controls.Add(this.lblBudgetHead);
             this.TopExpensesPanel.Controls.Add(this.lblExpenseHead);
             this.TopExpensesPanel.Controls.Add(this._lblBudget_6);
@@ -738,7 +738,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             // 
             this.lblBudgetHead.BackColor = System.Drawing.Color.White;
             this.lblBudgetHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblBudgetHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblBudgetHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblBudgetHead.ForeColor = System.Drawing.Color.Black;
             this.lblBudgetHead.Location = new System.Drawing.Point(337, 10);
             this.lblBudgetHead.Name = "lblBudgetHead";
@@ -753,7 +753,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             // 
             this.lblExpenseHead.BackColor = System.Drawing.Color.White;
             this.lblExpenseHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblExpenseHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblExpenseHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblExpenseHead.ForeColor = System.Drawing.Color.Black;
             this.lblExpenseHead.Location = new System.Drawing.Point(218, 10);
             this.lblExpenseHead.Name = "lblExpenseHead";
@@ -769,7 +769,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_6.BackColor = System.Drawing.Color.White;
             this._lblBudget_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_6.Enabled = false;
-            this._lblBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_6.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_6.Location = new System.Drawing.Point(321, 142);
             this._lblBudget_6.Name = "_lblBudget_6";
@@ -784,7 +784,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_6.BackColor = System.Drawing.Color.White;
             this._lblExpense_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_6.Enabled = false;
-            this._lblExpense_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_6.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_6.Location = new System.Drawing.Point(203, 142);
             this._lblExpense_6.Name = "_lblExpense_6";
@@ -799,7 +799,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_6.BackColor = System.Drawing.Color.White;
             this._lblAccount_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_6.Enabled = false;
-            this._lblAccount_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_6.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_6.Location = new System.Drawing.Point(7, 142);
             this._lblAccount_6.Name = "_lblAccount_6";
@@ -814,7 +814,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_5.BackColor = System.Drawing.Color.White;
             this._lblAccount_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_5.Enabled = false;
-            this._lblAccount_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_5.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_5.Location = new System.Drawing.Point(7, 119);
             this._lblAccount_5.Name = "_lblAccount_5";
@@ -829,7 +829,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_4.BackColor = System.Drawing.Color.White;
             this._lblAccount_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_4.Enabled = false;
-            this._lblAccount_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_4.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_4.Location = new System.Drawing.Point(7, 96);
             this._lblAccount_4.Name = "_lblAccount_4";
@@ -844,7 +844,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_3.BackColor = System.Drawing.Color.White;
             this._lblAccount_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_3.Enabled = false;
-            this._lblAccount_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_3.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_3.Location = new System.Drawing.Point(7, 73);
             this._lblAccount_3.Name = "_lblAccount_3";
@@ -859,7 +859,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_2.BackColor = System.Drawing.Color.White;
             this._lblAccount_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_2.Enabled = false;
-            this._lblAccount_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_2.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_2.Location = new System.Drawing.Point(7, 51);
             this._lblAccount_2.Name = "_lblAccount_2";
@@ -874,7 +874,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblAccount_1.BackColor = System.Drawing.Color.White;
             this._lblAccount_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblAccount_1.Enabled = false;
-            this._lblAccount_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblAccount_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblAccount_1.ForeColor = System.Drawing.Color.Black;
             this._lblAccount_1.Location = new System.Drawing.Point(7, 28);
             this._lblAccount_1.Name = "_lblAccount_1";
@@ -889,7 +889,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_5.BackColor = System.Drawing.Color.White;
             this._lblBudget_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_5.Enabled = false;
-            this._lblBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_5.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_5.Location = new System.Drawing.Point(321, 119);
             this._lblBudget_5.Name = "_lblBudget_5";
@@ -904,7 +904,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_5.BackColor = System.Drawing.Color.White;
             this._lblExpense_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_5.Enabled = false;
-            this._lblExpense_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_5.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_5.Location = new System.Drawing.Point(203, 119);
             this._lblExpense_5.Name = "_lblExpense_5";
@@ -919,7 +919,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_4.BackColor = System.Drawing.Color.White;
             this._lblBudget_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_4.Enabled = false;
-            this._lblBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_4.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_4.Location = new System.Drawing.Point(321, 96);
             this._lblBudget_4.Name = "_lblBudget_4";
@@ -934,7 +934,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_4.BackColor = System.Drawing.Color.White;
             this._lblExpense_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_4.Enabled = false;
-            this._lblExpense_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_4.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_4.Location = new System.Drawing.Point(203, 96);
             this._lblExpense_4.Name = "_lblExpense_4";
@@ -949,7 +949,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_3.BackColor = System.Drawing.Color.White;
             this._lblBudget_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_3.Enabled = false;
-            this._lblBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_3.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_3.Location = new System.Drawing.Point(321, 73);
             this._lblBudget_3.Name = "_lblBudget_3";
@@ -964,7 +964,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_3.BackColor = System.Drawing.Color.White;
             this._lblExpense_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_3.Enabled = false;
-            this._lblExpense_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_3.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_3.Location = new System.Drawing.Point(203, 73);
             this._lblExpense_3.Name = "_lblExpense_3";
@@ -979,7 +979,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_2.BackColor = System.Drawing.Color.White;
             this._lblBudget_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_2.Enabled = false;
-            this._lblBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_2.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_2.Location = new System.Drawing.Point(321, 51);
             this._lblBudget_2.Name = "_lblBudget_2";
@@ -994,7 +994,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_2.BackColor = System.Drawing.Color.White;
             this._lblExpense_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_2.Enabled = false;
-            this._lblExpense_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_2.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_2.Location = new System.Drawing.Point(203, 51);
             this._lblExpense_2.Name = "_lblExpense_2";
@@ -1009,7 +1009,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblBudget_1.BackColor = System.Drawing.Color.White;
             this._lblBudget_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_1.Enabled = false;
-            this._lblBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_1.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_1.Location = new System.Drawing.Point(321, 28);
             this._lblBudget_1.Name = "_lblBudget_1";
@@ -1024,7 +1024,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.GL
             this._lblExpense_1.BackColor = System.Drawing.Color.White;
             this._lblExpense_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblExpense_1.Enabled = false;
-            this._lblExpense_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblExpense_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblExpense_1.ForeColor = System.Drawing.Color.Black;
             this._lblExpense_1.Location = new System.Drawing.Point(203, 28);
             this._lblExpense_1.Name = "_lblExpense_1";

@@ -673,8 +673,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             // JobCommittedCostPanel
             // 
-            this.JobCommittedCostPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.JobCommittedCostPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.JobCommittedCostPanel.Controls.Add(this._lblRemainBudget_6);
             this.JobCommittedCostPanel.Controls.Add(this._lblRemainBudget_5);
             this.JobCommittedCostPanel.Controls.Add(this._lblRemainBudget_4);
@@ -721,7 +721,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_6.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_6.Enabled = false;
-            this._lblRemainBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_6.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_6.Location = new System.Drawing.Point(330, 142);
             this._lblRemainBudget_6.Name = "_lblRemainBudget_6";
@@ -736,7 +736,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_5.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_5.Enabled = false;
-            this._lblRemainBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_5.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_5.Location = new System.Drawing.Point(330, 122);
             this._lblRemainBudget_5.Name = "_lblRemainBudget_5";
@@ -751,7 +751,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_4.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_4.Enabled = false;
-            this._lblRemainBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_4.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_4.Location = new System.Drawing.Point(330, 102);
             this._lblRemainBudget_4.Name = "_lblRemainBudget_4";
@@ -766,7 +766,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_6.BackColor = System.Drawing.Color.White;
             this._lblCommitted_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_6.Enabled = false;
-            this._lblCommitted_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_6.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_6.Location = new System.Drawing.Point(228, 142);
             this._lblCommitted_6.Name = "_lblCommitted_6";
@@ -781,7 +781,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_5.BackColor = System.Drawing.Color.White;
             this._lblCommitted_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_5.Enabled = false;
-            this._lblCommitted_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_5.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_5.Location = new System.Drawing.Point(228, 122);
             this._lblCommitted_5.Name = "_lblCommitted_5";
@@ -796,7 +796,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_4.BackColor = System.Drawing.Color.White;
             this._lblCommitted_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_4.Enabled = false;
-            this._lblCommitted_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_4.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_4.Location = new System.Drawing.Point(228, 102);
             this._lblCommitted_4.Name = "_lblCommitted_4";
@@ -811,7 +811,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_6.BackColor = System.Drawing.Color.White;
             this._lblBudget_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_6.Enabled = false;
-            this._lblBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_6.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_6.Location = new System.Drawing.Point(122, 142);
             this._lblBudget_6.Name = "_lblBudget_6";
@@ -826,7 +826,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_5.BackColor = System.Drawing.Color.White;
             this._lblBudget_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_5.Enabled = false;
-            this._lblBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_5.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_5.Location = new System.Drawing.Point(122, 122);
             this._lblBudget_5.Name = "_lblBudget_5";
@@ -841,7 +841,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_4.BackColor = System.Drawing.Color.White;
             this._lblBudget_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_4.Enabled = false;
-            this._lblBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_4.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_4.Location = new System.Drawing.Point(122, 102);
             this._lblBudget_4.Name = "_lblBudget_4";
@@ -856,7 +856,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_6.BackColor = System.Drawing.Color.White;
             this._lblJobName_6.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_6.Enabled = false;
-            this._lblJobName_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_6.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_6.Location = new System.Drawing.Point(6, 142);
             this._lblJobName_6.Name = "_lblJobName_6";
@@ -871,7 +871,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_5.BackColor = System.Drawing.Color.White;
             this._lblJobName_5.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_5.Enabled = false;
-            this._lblJobName_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_5.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_5.Location = new System.Drawing.Point(6, 122);
             this._lblJobName_5.Name = "_lblJobName_5";
@@ -886,7 +886,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_4.BackColor = System.Drawing.Color.White;
             this._lblJobName_4.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_4.Enabled = false;
-            this._lblJobName_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_4.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_4.Location = new System.Drawing.Point(6, 102);
             this._lblJobName_4.Name = "_lblJobName_4";
@@ -900,7 +900,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblBudgettRemainHead2.BackColor = System.Drawing.Color.White;
             this.lblBudgettRemainHead2.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblBudgettRemainHead2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblBudgettRemainHead2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblBudgettRemainHead2.ForeColor = System.Drawing.Color.Black;
             this.lblBudgettRemainHead2.Location = new System.Drawing.Point(354, 11);
             this.lblBudgettRemainHead2.Name = "lblBudgettRemainHead2";
@@ -915,7 +915,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblBudgettRemainHead.BackColor = System.Drawing.Color.White;
             this.lblBudgettRemainHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblBudgettRemainHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblBudgettRemainHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblBudgettRemainHead.ForeColor = System.Drawing.Color.Black;
             this.lblBudgettRemainHead.Location = new System.Drawing.Point(326, 25);
             this.lblBudgettRemainHead.Name = "lblBudgettRemainHead";
@@ -931,7 +931,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_3.BackColor = System.Drawing.Color.White;
             this._lblCommitted_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_3.Enabled = false;
-            this._lblCommitted_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_3.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_3.Location = new System.Drawing.Point(228, 82);
             this._lblCommitted_3.Name = "_lblCommitted_3";
@@ -946,7 +946,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_2.BackColor = System.Drawing.Color.White;
             this._lblCommitted_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_2.Enabled = false;
-            this._lblCommitted_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_2.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_2.Location = new System.Drawing.Point(228, 62);
             this._lblCommitted_2.Name = "_lblCommitted_2";
@@ -961,7 +961,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblCommitted_1.BackColor = System.Drawing.Color.White;
             this._lblCommitted_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblCommitted_1.Enabled = false;
-            this._lblCommitted_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblCommitted_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblCommitted_1.ForeColor = System.Drawing.Color.Black;
             this._lblCommitted_1.Location = new System.Drawing.Point(228, 42);
             this._lblCommitted_1.Name = "_lblCommitted_1";
@@ -976,7 +976,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_1.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_1.Enabled = false;
-            this._lblRemainBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_1.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_1.Location = new System.Drawing.Point(330, 42);
             this._lblRemainBudget_1.Name = "_lblRemainBudget_1";
@@ -990,7 +990,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblCommittedHead.BackColor = System.Drawing.Color.White;
             this.lblCommittedHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblCommittedHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblCommittedHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblCommittedHead.ForeColor = System.Drawing.Color.Black;
             this.lblCommittedHead.Location = new System.Drawing.Point(231, 25);
             this.lblCommittedHead.Name = "lblCommittedHead";
@@ -1005,7 +1005,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblCostHead.BackColor = System.Drawing.Color.White;
             this.lblCostHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblCostHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblCostHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblCostHead.ForeColor = System.Drawing.Color.Black;
             this.lblCostHead.Location = new System.Drawing.Point(254, 12);
             this.lblCostHead.Name = "lblCostHead";
@@ -1020,7 +1020,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblBudgetHead.BackColor = System.Drawing.Color.White;
             this.lblBudgetHead.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblBudgetHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblBudgetHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblBudgetHead.ForeColor = System.Drawing.Color.Black;
             this.lblBudgetHead.Location = new System.Drawing.Point(124, 25);
             this.lblBudgetHead.Name = "lblBudgetHead";
@@ -1036,7 +1036,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_3.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_3.Enabled = false;
-            this._lblRemainBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_3.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_3.Location = new System.Drawing.Point(330, 82);
             this._lblRemainBudget_3.Name = "_lblRemainBudget_3";
@@ -1051,7 +1051,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_3.BackColor = System.Drawing.Color.White;
             this._lblJobName_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_3.Enabled = false;
-            this._lblJobName_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_3.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_3.Location = new System.Drawing.Point(6, 82);
             this._lblJobName_3.Name = "_lblJobName_3";
@@ -1066,7 +1066,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_2.BackColor = System.Drawing.Color.White;
             this._lblJobName_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_2.Enabled = false;
-            this._lblJobName_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_2.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_2.Location = new System.Drawing.Point(6, 62);
             this._lblJobName_2.Name = "_lblJobName_2";
@@ -1081,7 +1081,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblJobName_1.BackColor = System.Drawing.Color.White;
             this._lblJobName_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblJobName_1.Enabled = false;
-            this._lblJobName_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblJobName_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblJobName_1.ForeColor = System.Drawing.Color.Black;
             this._lblJobName_1.Location = new System.Drawing.Point(6, 42);
             this._lblJobName_1.Name = "_lblJobName_1";
@@ -1096,7 +1096,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_3.BackColor = System.Drawing.Color.White;
             this._lblBudget_3.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_3.Enabled = false;
-            this._lblBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_3.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_3.Location = new System.Drawing.Point(122, 82);
             this._lblBudget_3.Name = "_lblBudget_3";
@@ -1111,7 +1111,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblRemainBudget_2.BackColor = System.Drawing.Color.White;
             this._lblRemainBudget_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblRemainBudget_2.Enabled = false;
-            this._lblRemainBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblRemainBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this._lblRemainBudget_2.ForeColor = System.Drawing.Color.Black;
             this._lblRemainBudget_2.Location = new System.Drawing.Point(330, 62);
             this._lblRemainBudget_2.Name = "_lblRemainBudget_2";
@@ -1126,7 +1126,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_2.BackColor = System.Drawing.Color.White;
             this._lblBudget_2.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_2.Enabled = false;
-            this._lblBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_2.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_2.Location = new System.Drawing.Point(122, 62);
             this._lblBudget_2.Name = "_lblBudget_2";
@@ -1141,7 +1141,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             this._lblBudget_1.BackColor = System.Drawing.Color.White;
             this._lblBudget_1.Cursor = System.Windows.Forms.Cursors.Default;
             this._lblBudget_1.Enabled = false;
-            this._lblBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._lblBudget_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._lblBudget_1.ForeColor = System.Drawing.Color.Black;
             this._lblBudget_1.Location = new System.Drawing.Point(122, 42);
             this._lblBudget_1.Name = "_lblBudget_1";
@@ -1155,7 +1155,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs {
             // 
             this.lblNoJobsFound.BackColor = System.Drawing.Color.White;
             this.lblNoJobsFound.Cursor = System.Windows.Forms.Cursors.Default;
-            this.lblNoJobsFound.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblNoJobsFound.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblNoJobsFound.ForeColor = System.Drawing.Color.Black;
             this.lblNoJobsFound.Location = new System.Drawing.Point(6, 7);
             this.lblNoJobsFound.Name = "lblNoJobsFound";

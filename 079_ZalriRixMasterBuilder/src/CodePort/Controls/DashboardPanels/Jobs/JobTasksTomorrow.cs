@@ -631,8 +631,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			// 
 			// JobTasksTomorrowPanel
 			// 
-			this.JobTasksTomorrowPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.JobTasksTomorrowPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.JobTasksTomorrowPanel.Controls.Add(this.lblDayHead);
 			this.JobTasksTomorrowPanel.Controls.Add(this.lblPhaseHead);
 			this.JobTasksTomorrowPanel.Controls.Add(this._lblDay_6);
@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			// 
 			this.lblDayHead.BackColor = System.Drawing.Color.White;
 			this.lblDayHead.Cursor = System.Windows.Forms.Cursors.Default;
-			this.lblDayHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblDayHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblDayHead.ForeColor = System.Drawing.Color.Black;
 			this.lblDayHead.Location = new System.Drawing.Point(337, 23);
 			this.lblDayHead.Name = "lblDayHead";
@@ -684,7 +684,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			// 
 			this.lblPhaseHead.BackColor = System.Drawing.Color.White;
 			this.lblPhaseHead.Cursor = System.Windows.Forms.Cursors.Default;
-			this.lblPhaseHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblPhaseHead.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblPhaseHead.ForeColor = System.Drawing.Color.Black;
 			this.lblPhaseHead.Location = new System.Drawing.Point(232, 23);
 			this.lblPhaseHead.Name = "lblPhaseHead";
@@ -699,7 +699,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_6.BackColor = System.Drawing.Color.White;
 			this._lblDay_6.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_6.Enabled = false;
-			this._lblDay_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_6.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_6.Location = new System.Drawing.Point(327, 141);
 			this._lblDay_6.Name = "_lblDay_6";
@@ -714,7 +714,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_6.BackColor = System.Drawing.Color.White;
 			this._lblPhase_6.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_6.Enabled = false;
-			this._lblPhase_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_6.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_6.Location = new System.Drawing.Point(232, 141);
 			this._lblPhase_6.Name = "_lblPhase_6";
@@ -728,7 +728,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_6.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_6.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_6.Enabled = false;
-			this._lblTaskName_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_6.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_6.Location = new System.Drawing.Point(7, 141);
 			this._lblTaskName_6.Name = "_lblTaskName_6";
@@ -743,7 +743,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_5.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_5.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_5.Enabled = false;
-			this._lblTaskName_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_5.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_5.Location = new System.Drawing.Point(7, 121);
 			this._lblTaskName_5.Name = "_lblTaskName_5";
@@ -758,7 +758,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_4.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_4.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_4.Enabled = false;
-			this._lblTaskName_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_4.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_4.Location = new System.Drawing.Point(7, 101);
 			this._lblTaskName_4.Name = "_lblTaskName_4";
@@ -773,7 +773,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_3.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_3.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_3.Enabled = false;
-			this._lblTaskName_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_3.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_3.Location = new System.Drawing.Point(7, 81);
 			this._lblTaskName_3.Name = "_lblTaskName_3";
@@ -788,7 +788,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_2.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_2.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_2.Enabled = false;
-			this._lblTaskName_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_2.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_2.Location = new System.Drawing.Point(7, 61);
 			this._lblTaskName_2.Name = "_lblTaskName_2";
@@ -803,7 +803,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblTaskName_1.BackColor = System.Drawing.Color.White;
 			this._lblTaskName_1.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblTaskName_1.Enabled = false;
-			this._lblTaskName_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblTaskName_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblTaskName_1.ForeColor = System.Drawing.Color.Black;
 			this._lblTaskName_1.Location = new System.Drawing.Point(7, 41);
 			this._lblTaskName_1.Name = "_lblTaskName_1";
@@ -818,7 +818,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_5.BackColor = System.Drawing.Color.White;
 			this._lblDay_5.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_5.Enabled = false;
-			this._lblDay_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_5.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_5.Location = new System.Drawing.Point(327, 121);
 			this._lblDay_5.Name = "_lblDay_5";
@@ -833,7 +833,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_5.BackColor = System.Drawing.Color.White;
 			this._lblPhase_5.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_5.Enabled = false;
-			this._lblPhase_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_5.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_5.Location = new System.Drawing.Point(232, 121);
 			this._lblPhase_5.Name = "_lblPhase_5";
@@ -847,7 +847,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_4.BackColor = System.Drawing.Color.White;
 			this._lblDay_4.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_4.Enabled = false;
-			this._lblDay_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_4.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_4.Location = new System.Drawing.Point(327, 101);
 			this._lblDay_4.Name = "_lblDay_4";
@@ -862,7 +862,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_4.BackColor = System.Drawing.Color.White;
 			this._lblPhase_4.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_4.Enabled = false;
-			this._lblPhase_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_4.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_4.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_4.Location = new System.Drawing.Point(232, 101);
 			this._lblPhase_4.Name = "_lblPhase_4";
@@ -876,7 +876,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_3.BackColor = System.Drawing.Color.White;
 			this._lblDay_3.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_3.Enabled = false;
-			this._lblDay_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_3.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_3.Location = new System.Drawing.Point(327, 81);
 			this._lblDay_3.Name = "_lblDay_3";
@@ -891,7 +891,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_3.BackColor = System.Drawing.Color.White;
 			this._lblPhase_3.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_3.Enabled = false;
-			this._lblPhase_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_3.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_3.Location = new System.Drawing.Point(232, 81);
 			this._lblPhase_3.Name = "_lblPhase_3";
@@ -905,7 +905,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_2.BackColor = System.Drawing.Color.White;
 			this._lblDay_2.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_2.Enabled = false;
-			this._lblDay_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_2.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_2.Location = new System.Drawing.Point(327, 61);
 			this._lblDay_2.Name = "_lblDay_2";
@@ -920,7 +920,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_2.BackColor = System.Drawing.Color.White;
 			this._lblPhase_2.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_2.Enabled = false;
-			this._lblPhase_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_2.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_2.Location = new System.Drawing.Point(232, 61);
 			this._lblPhase_2.Name = "_lblPhase_2";
@@ -934,7 +934,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblDay_1.BackColor = System.Drawing.Color.White;
 			this._lblDay_1.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblDay_1.Enabled = false;
-			this._lblDay_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblDay_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblDay_1.ForeColor = System.Drawing.Color.Black;
 			this._lblDay_1.Location = new System.Drawing.Point(327, 41);
 			this._lblDay_1.Name = "_lblDay_1";
@@ -949,7 +949,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			this._lblPhase_1.BackColor = System.Drawing.Color.White;
 			this._lblPhase_1.Cursor = System.Windows.Forms.Cursors.Default;
 			this._lblPhase_1.Enabled = false;
-			this._lblPhase_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this._lblPhase_1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this._lblPhase_1.ForeColor = System.Drawing.Color.Black;
 			this._lblPhase_1.Location = new System.Drawing.Point(232, 41);
 			this._lblPhase_1.Name = "_lblPhase_1";
@@ -962,7 +962,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls.DashboardPanels.Jobs
 			// 
 			this.lblNoJobsFound.BackColor = System.Drawing.Color.White;
 			this.lblNoJobsFound.Cursor = System.Windows.Forms.Cursors.Default;
-			this.lblNoJobsFound.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblNoJobsFound.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblNoJobsFound.ForeColor = System.Drawing.Color.Black;
 			this.lblNoJobsFound.Location = new System.Drawing.Point(7, 8);
 			this.lblNoJobsFound.Name = "lblNoJobsFound";
