@@ -888,7 +888,7 @@ namespace Sage.Diagnostics
             }
 
             [ComImport]
-            [TypeLibType((short)0x1040)]
+            [TypeLibType(0x1040)]
             [Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
             interface IWshShortcut
             {
@@ -903,7 +903,7 @@ namespace Sage.Diagnostics
                 string TargetPath { [DispId(1005)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1005)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
                 [DispId(1006)] int WindowStyle { [DispId(1006)] get; [DispId(1006)] [param:In] set; }
                 [DispId(1007)] string WorkingDirectory { [DispId(1007)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1007)] [param:In, MarshalAs(UnmanagedType.BStr)] set; }
-                [TypeLibFunc((short)0x40)][DispId(2000)]
+                [TypeLibFunc(0x40)][DispId(2000)]
                 void Load([In, MarshalAs(UnmanagedType.BStr)] string PathLink);
 
                 [DispId(2001)]
@@ -938,9 +938,9 @@ namespace Sage.Diagnostics
                     sb.Clear();
 
                 sb.Append(System.Environment.NewLine);
-                sb.Append(Convert.ToString((long)id, 16));
+                sb.Append(Convert.ToString(id, 16));
                 sb.Append(FieldSeparator);
-                sb.Append(Convert.ToString((long)now, 16));
+                sb.Append(Convert.ToString(now, 16));
                 sb.Append(FieldSeparator);
                 sb.Append(Convert.ToString((long)currentThread.ManagedThreadId, 16));
                 sb.Append(FieldSeparator);
