@@ -1505,7 +1505,7 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
             // lblProgress
             // 
             this.lblProgress.AutoSize = true;
-            this.lblProgress.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblProgress.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblProgress.ForeColor = System.Drawing.Color.Black;
             this.lblProgress.Location = new System.Drawing.Point(55, 156);
             this.lblProgress.Name = "lblProgress";
@@ -1535,9 +1535,9 @@ namespace Bratalin.Calvitro.Cloud.SkyClient
             // 
             // prgProgress
             // 
-            this.prgProgress.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.prgProgress.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.prgProgress.Location = new System.Drawing.Point(-3, -3);
             this.prgProgress.Margin = new System.Windows.Forms.Padding(0);
             this.prgProgress.MarqueeAnimationSpeed = 40;
