@@ -22,7 +22,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
     public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(ListComboBoxItemData));
     public object Content
     {
-      get { return (object)GetValue(ContentProperty); }
+      get { return GetValue(ContentProperty); }
       set { SetValue(ContentProperty, value); }
     }
 

@@ -199,7 +199,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 		{
 			get
 			{
-				return (object)GetValue(SelectedItemProperty);
+				return GetValue(SelectedItemProperty);
 			}
 			set
 			{
@@ -224,7 +224,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 		{
 			get
 			{
-				return (object)GetValue(SelectedValueProperty);
+				return GetValue(SelectedValueProperty);
 			}
 			set
 			{
@@ -762,13 +762,13 @@ namespace WpfCollectionSelectors.Support.CustomControls
 			foreach (var dataObject in this.ItemsSource.OfType<ListComboBoxItemData>())
 			{
 				// Scope items are never saved. In JustData style only checked items are written.
-				if (!(dataObject as ListComboBoxItemData).IsCheckScope)
+				if (!dataObject.IsCheckScope)
 				{
 					if (style == SaveDataStyles.JustData)
-						if (!(dataObject as ListComboBoxItemData).IsChecked.GetValueOrDefault())
+						if (!dataObject.IsChecked.GetValueOrDefault())
 							continue;
 
-					var saveData = (dataObject as ListComboBoxItemData).GetSaveData(style);
+					var saveData = dataObject.GetSaveData(style);
 					sb.Append(saveData);
 					sb.Append(this.SaveEntrySeparator);
 				}
@@ -811,7 +811,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 				// refresh through updateChecks(null).
 				var item = data.FirstOrDefault(d => d.GetStringRepresentation_GetTextValue(false).Equals(identifier, StringComparison.InvariantCultureIgnoreCase));
 				// Override values are looked up by the full entry string, not by the identifier.
-				item?.LoadFromSaveData(i, style, canValueChangeMatches?.ContainsKey(i) == true ? canValueChangeMatches[i] : (bool?)null);
+				item?.LoadFromSaveData(i, style, canValueChangeMatches?.ContainsKey(i) == true ? canValueChangeMatches[i] : null);
 				this.updateChecks(item);
 				count++;
 			}
@@ -921,7 +921,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 
 					foreach (var scr in this.ItemsSource.OfType<ListComboBoxItemData>())
 					{
-						var srv = (ListComboBoxItemData)scr;
+						var srv = scr;
 						if (!srv.IsCheckScope)
 						{
 							// Continue with next item if a custom list exists in the data and the item is not contained in that list
@@ -956,7 +956,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 					// Tri-state result: all true gives true, all false gives false, and a mix
 					// gives null. With 3 items and 2 checked, the scope becomes null. With no
 					// non-scope items, All() is true on an empty list, so the scope becomes true.
-					bool? checkVal = otherItems.All(s => s.IsChecked == true) ? true : (otherItems.All(s => s.IsChecked == false) ? false : (bool?)null);
+					bool? checkVal = otherItems.All(s => s.IsChecked == true) ? true : (otherItems.All(s => s.IsChecked == false) ? false : null);
 					if (checkScope.IsChecked != checkVal)
 						checksChanged.Add(new ChangedCheckData(checkScope, checkScope.IsChecked, checkVal));
 
@@ -967,7 +967,7 @@ namespace WpfCollectionSelectors.Support.CustomControls
 					// Same tri-state rule, but computed only over the items this scope's strings
 					// or patterns match.
 					var otherItemsCustom = otherItems.Where(i => ValidateCustomStringMatch(checkScopeCustom, i) || ValidateCustomPatternMatch(checkScopeCustom, i)).ToList();
-					bool? checkVal = otherItemsCustom.All(s => s.IsChecked == true) ? true : (otherItemsCustom.All(s => s.IsChecked == false) ? false : (bool?)null);
+					bool? checkVal = otherItemsCustom.All(s => s.IsChecked == true) ? true : (otherItemsCustom.All(s => s.IsChecked == false) ? false : null);
 					if (checkScopeCustom.IsChecked != checkVal)
 						checksChanged.Add(new ChangedCheckData(checkScopeCustom, checkScopeCustom.IsChecked, checkVal));
 
