@@ -114,15 +114,15 @@ namespace ZalriRix.DB.FileEngine
                 case 'N':
                 case 'F':
                     text = text.Trim();
-                    return text.Length == 0 || text.Trim('*').Length == 0 ? (object)null : decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+                    return text.Length == 0 || text.Trim('*').Length == 0 ? null : decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
                 case 'I':
                     return (decimal)BitConverter.ToInt32(data, at);
                 case 'D':
                     text = text.Trim();
-                    return text.Length == 8 && DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? (object)date : null;
+                    return text.Length == 8 && DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : null;
                 case 'L':
                     text = text.Trim().ToUpperInvariant();
-                    return text == "T" || text == "Y" ? true : text == "F" || text == "N" ? (object)false : null;
+                    return text == "T" || text == "Y" ? true : text == "F" || text == "N" ? false : null;
                 case 'M':
                     long block = text == null ? BitConverter.ToInt32(data, at) : long.TryParse(text.Trim(), out long b) ? b : 0;
                     return block > 0 && memo != null ? memo.Read(block) : string.Empty;

@@ -33,7 +33,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public _NameSpace GetNamespace(string type) => new _NameSpace();
 
-        public object CreateItem(OlItemType itemType) => itemType == OlItemType.olContactItem ? (object)new ContactItem() : new MailItem();
+        public object CreateItem(OlItemType itemType) => itemType == OlItemType.olContactItem ? new ContactItem() : new MailItem();
 
         public _NameSpace Session { get; } = new _NameSpace();
 
@@ -95,7 +95,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public object Add(object type)
         {
-            object item = (type is OlItemType t && t == OlItemType.olContactItem) ? (object)new ContactItem() : new MailItem();
+            object item = (type is OlItemType t && t == OlItemType.olContactItem) ? new ContactItem() : new MailItem();
             items.Add(item);
             return item;
         }
