@@ -192,7 +192,7 @@ namespace Admin.Tests
                         seen.Add(box != null ? question : page.GetType().Name + click.Text);
                         if (failed)
                             seen.Add("Company verification failed");
-                        form.BeginInvoke((Action)click.PerformClick);
+                        form.BeginInvoke(click.PerformClick);
                     }
                 };
                 timer.Start();
