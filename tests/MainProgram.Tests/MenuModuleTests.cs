@@ -928,7 +928,7 @@ namespace MainProgram.Tests
             Ui.Run(() =>
             {
                 // A part without the stock-item flag (tkfprt.stkitm 0) but with an average cost (a part whose three
-                // fields read empty is refused as unknown, FRM12_2.Buttons.cs:91-95), taken from a location (column 9) to an
+                // fields read empty is refused as unknown, Frm12_2.Buttons.cs:91-95), taken from a location (column 9) to an
                 // expense account (column 10), as Vld_Prt_Grd reads the columns.
                 MainProgramFixture.Insert("tkfprt", "recnum\tprtnme\tavgcst", "1212\tSite sign\t12.5");
                 MainProgramFixture.Insert("invloc", "recnum\tlocnme", "1213\tYard");
