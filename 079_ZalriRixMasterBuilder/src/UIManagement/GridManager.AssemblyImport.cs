@@ -24,7 +24,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public static void Grd_View_Del(Connection connection, MBGrid GridX, VbxComboBox ComboX, string[] VewAry)
         {
             #region Variables
-            string[] strLclVar = new string[3];
+            string[] viewFields = new string[3];
             int[] recNumSel = new int[3];
             List<RecordDataInfo> dbRecord;
             Dictionary<string, string> dictionary;
@@ -37,7 +37,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             {
                 if (iLclCtr != ComboX.SelectedIndex)
                 {
-                    strLclVar[2] = strLclVar[2] +
+                    viewFields[2] = viewFields[2] +
                         ComboX.Items[iLclCtr]?.ToString() + MBString.CHR163 +
                         VewAry[iLclCtr] + MBString.CHR165;
                 }
@@ -45,13 +45,13 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
             // The key must match the one built in Grd_View_Get, or the update will go to a
             // different record.
-            strLclVar[1] = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name + GlobalConstants.CurUsr).ToUpper(), 150);
+            viewFields[1] = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name + GlobalConstants.CurUsr).ToUpper(), 150);
             dbRecord = new List<RecordDataInfo>();
-            dbRecord.Add(new RecordDataInfo("vewnme", strLclVar[1]));
-            dbRecord.Add(new RecordDataInfo("vewdta", strLclVar[2]));
+            dbRecord.Add(new RecordDataInfo("vewnme", viewFields[1]));
+            dbRecord.Add(new RecordDataInfo("vewdta", viewFields[2]));
             
             dictionary = new Dictionary<string, string>();
-            dictionary.Add("vewnme", strLclVar[1]);
+            dictionary.Add("vewnme", viewFields[1]);
 
             try
             {
@@ -78,10 +78,10 @@ namespace ZalriRix.MasterBuilder.UIManagement
         private static string Grd_View_Col(MBGrid GridX)
         {
             #region Function Variables
-            int iLclVar1 = 0;
-            StringBuilder sbLclVar1 = new StringBuilder();
-            sbLclVar1.Append(string.Empty);
-            string strLclVar1 = GridX.UserTag1; //maintain the list of default column widths as UserTag1
+            int defaultWidth = 0;
+            StringBuilder viewWidths = new StringBuilder();
+            viewWidths.Append(string.Empty);
+            string columnWidths = GridX.UserTag1; //maintain the list of default column widths as UserTag1
             #endregion
 
             // Column 0 is skipped. Width entries are read from UserTag1 in column order, one per
@@ -89,49 +89,49 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // Example: three data columns might give "1200,0,900,".
             for (int iLclCtr1 = 1; iLclCtr1 <= GridX.Cols - 1; iLclCtr1++)
             {
-                iLclVar1 = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar1, ","));
+                defaultWidth = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref columnWidths, ","));
 
                 if (GridX.GetColumnVisible(iLclCtr1))
                 {
                     //if a column is visible in the user's view then get the user's view column width...
-                    sbLclVar1.Append((Convert.ToString(GridX.get_ColWidth(iLclCtr1)) + ","));
+                    viewWidths.Append((Convert.ToString(GridX.get_ColWidth(iLclCtr1)) + ","));
                 }
                 else
                 {
                     //if a column is not visible in the user's view then use the default hidden column width...
                     //[Source: MB 4.60.00 - PSVCASE3-9013/PSRUS 2466]
-                    sbLclVar1.Append(iLclVar1.ToString() + ",");
+                    viewWidths.Append(defaultWidth.ToString() + ",");
                 }
             }
 
             // This method reports its result by overwriting UserTag1, not through its return
             // value, which is always empty.
-            GridX.UserTag1 = sbLclVar1.ToString();
+            GridX.UserTag1 = viewWidths.ToString();
             return string.Empty;
         }
         public static void Grd_View_Get(Connection connection, MBGrid GridX, VbxComboBox ComboX, ref string[] GrdVew)
         {
             #region Function Variables
-            string strLclVar1 = string.Empty;
+            string viewRecord = string.Empty;
             // The key is form name + grid name + current user, upper-cased and padded to 150
             // characters. Grd_View_Del builds its key the same way, so both must change together
             // or they will point at different records.
-            string strLclVar2 = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name + GlobalConstants.CurUsr).ToUpper(), 150);
-            string strLclVar3 = MiddleMan.GetField(connection, "grdvew", "vewdta", strLclVar2, "vewnme");
+            string viewKey = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name + GlobalConstants.CurUsr).ToUpper(), 150);
+            string storedViews = MiddleMan.GetField(connection, "grdvew", "vewdta", viewKey, "vewnme");
 
             // If there is no row for this user, the lookup falls back to a view saved under form
             // name + grid name with no user part. This shared key is then also the one used for
             // the rest of the method.
-            if (strLclVar3.Length == 0)
+            if (storedViews.Length == 0)
             {
                 //this is to use the user defined view of the old form all generic forms...
-                strLclVar2 = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name).ToUpper(), 150);
-                strLclVar3 = MiddleMan.GetField(connection, "grdvew", "vewdta", strLclVar2, "vewnme");
+                viewKey = MBString.Str_Pad_Wrd((GridX.FindForm().Name + GridX.Name).ToUpper(), 150);
+                storedViews = MiddleMan.GetField(connection, "grdvew", "vewdta", viewKey, "vewnme");
             }
 
             // Pipe characters are removed from the stored data before it is parsed. This runs even
             // when neither lookup found anything.
-            strLclVar3 = strLclVar3.Replace("|", "");
+            storedViews = storedViews.Replace("|", "");
             #endregion
 
             //load the final view list to the combo box...
@@ -142,31 +142,31 @@ namespace ZalriRix.MasterBuilder.UIManagement
             GrdVew = new string[2];
             GrdVew[0] = GridX.Tag.ToString();//default view is all columns
             
-            if (strLclVar3.Length > 0)
+            if (storedViews.Length > 0)
             {
-                while (strLclVar3.Length > 0)
+                while (storedViews.Length > 0)
                 {
                     // Each saved view record is "name" + CHR163 + view data, and records are
                     // separated by CHR165. This takes one record at a time until the stored string
                     // is used up.
-                    strLclVar1 = MBString.Str_Nxt_Str(1, ref strLclVar3, MBString.CHR165);
+                    viewRecord = MBString.Str_Nxt_Str(1, ref storedViews, MBString.CHR165);
 
                     // A stored record named "All" is skipped, because "All" is already entry 0 and
                     // holds the grid's Tag (every column). Substring(0, 4) needs the record to
                     // have at least four characters, so a shorter record throws here.
-                    if (strLclVar1.Substring(0, 4) != "All" + MBString.CHR163)
+                    if (viewRecord.Substring(0, 4) != "All" + MBString.CHR163)
                     {
                         //[Source: MB 4.60.00 - PSVCASE3-9013/PSRUS 2466] - There will no need to have new index value AllIndx.
-                        int iLclVar2 = ComboX.Items.Add(MBString.Str_Nxt_Str(1, ref strLclVar1, MBString.CHR163).Trim());
+                        int itemIndex = ComboX.Items.Add(MBString.Str_Nxt_Str(1, ref viewRecord, MBString.CHR163).Trim());
 
                         // GrdVew has to grow so that its index stays equal to the combo box item
                         // index. Existing entries are copied across and the new slot gets the view
-                        // data. The name has already been removed from strLclVar1 by the
+                        // data. The name has already been removed from viewRecord by the
                         // Str_Nxt_Str call above.
-                        string[] strLclVar4 = new string[ComboX.Items.Count];
-                        Array.Copy(GrdVew, strLclVar4, Math.Min(GrdVew.Length, strLclVar4.Length));
-                        GrdVew = strLclVar4;
-                        GrdVew[iLclVar2] = strLclVar1;
+                        string[] resizedViews = new string[ComboX.Items.Count];
+                        Array.Copy(GrdVew, resizedViews, Math.Min(GrdVew.Length, resizedViews.Length));
+                        GrdVew = resizedViews;
+                        GrdVew[itemIndex] = viewRecord;
                     }
                 }
             }
@@ -174,25 +174,25 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public static string Grd_View_Hdr(MBGrid GridX)
         {
             #region Variables
-            string strLclVar1 = string.Empty;
+            string headerText = string.Empty;
             #endregion
 
             for (int iLclCtr1 = 1; iLclCtr1 <= GridX.Cols - 1; iLclCtr1++)
             {
-                strLclVar1 = strLclVar1 + GridX.get_TextMatrix(0, iLclCtr1) + "\t";
+                headerText = headerText + GridX.get_TextMatrix(0, iLclCtr1) + "\t";
             }
 
-            return strLclVar1;
+            return headerText;
         }
         public static void Grd_View_Set(MBGrid GridX, string ViewData, bool isSettingDefaultGridView = false)
         {
             #region Function Variables
-            int iLclVar1 = 0;
-            int iLclVar3 = 0;
+            int nextColumn = 0;
+            int column = 0;
             int iLclVar4 = 0;
-            string strLclVar1 = string.Empty;
+            string fieldName = string.Empty;
             string strLclVar2 = string.Empty;
-            int iLclVar9 = 0;
+            int width = 0;
             GridX.Redraw = false;
             string strTag = GridX.Tag.ToString();
             string strUserTag = GridX.UserTag1;
@@ -200,45 +200,45 @@ namespace ZalriRix.MasterBuilder.UIManagement
             fp = default(MiddleMan.FldPrp);
             #endregion
             // Tag holds comma-separated field names and UserTag1 holds widths in the same order.
-            // Both are consumed in parallel, so iLclVar3 is the 1-based column number. If UserTag1
+            // Both are consumed in parallel, so column is the 1-based column number. If UserTag1
             // runs out first, the width parses as 0 and that column is hidden.
             while (strTag.Length > 0)
             {
-                iLclVar3 += 1;
-                strLclVar1 = MBString.Str_Nxt_Str(1, ref strTag, ",");
-                iLclVar9 = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strUserTag, ","));
+                column += 1;
+                fieldName = MBString.Str_Nxt_Str(1, ref strTag, ",");
+                width = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strUserTag, ","));
 
                 // A column is shown only when its field name occurs anywhere in ViewData and its
                 // width is positive. IndexOf is a substring match, so a name that is contained
                 // inside a longer name also counts as present.
-                if (ViewData.IndexOf(strLclVar1) >= 0 && iLclVar9 > 0)
+                if (ViewData.IndexOf(fieldName) >= 0 && width > 0)
                 {
-                    GridX.set_ColWidth(iLclVar3, iLclVar9);
-                    GridX.SetColumnVisible(iLclVar3, true);
+                    GridX.set_ColWidth(column, width);
+                    GridX.SetColumnVisible(column, true);
                 }
                 else if (isSettingDefaultGridView)
                 {
                     // A copy is passed because Dbs_Get_Prp_New takes the name by ref. Passing
-                    // strLclVar1 directly could let the call change it.
-                    string lLclVar1 = strLclVar1;
+                    // fieldName directly could let the call change it.
+                    string fieldNameCopy = fieldName;
 
                     //set minimum width only for mandatory columns
-                    MiddleMan.Dbs_Get_Prp_New(ref lLclVar1, ref fp);
+                    MiddleMan.Dbs_Get_Prp_New(ref fieldNameCopy, ref fp);
                 
                     // When the default view is being set, required fields (either the field or the
                     // user flag) stay visible even if they are not in the view data.
                     if (fp.FldReq == 1 || fp.UsrReq == 1)
                     {
-                        GridX.SetColumnVisible(iLclVar3, true);
+                        GridX.SetColumnVisible(column, true);
                     }
                     else
                     {
-                        GridX.SetColumnVisible(iLclVar3, false);
+                        GridX.SetColumnVisible(column, false);
                     }
                 }
                 else
                 {
-                    GridX.SetColumnVisible(iLclVar3, false);
+                    GridX.SetColumnVisible(column, false);
                 }
             }
 
@@ -249,10 +249,10 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // when every column has zero width.
             if (!GridX.GetColumnVisible(GridX.Col))
             {
-                iLclVar1 = Fnd_Nxt_Col(GridX, GridX.Col);
-                if (iLclVar1 > 0)
+                nextColumn = Fnd_Nxt_Col(GridX, GridX.Col);
+                if (nextColumn > 0)
                 {
-                    GridX.Col = iLclVar1;
+                    GridX.Col = nextColumn;
                 }
                 else
                 {
@@ -265,9 +265,9 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public static string Grd_View_Upd(MBGrid GridX, string GridCol, string ColWidth)
         {
             #region Function Variables
-            int iLclVar1 = 0;
-            string strLclVar1 = string.Empty;
-            string strLclVar2 = GridX.UserTag1;
+            int column = 0;
+            string width = string.Empty;
+            string columnWidths = GridX.UserTag1;
             #endregion
 
             // GridCol and ColWidth are parallel comma lists, for example "3,5" and "800,0". Each
@@ -275,12 +275,12 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // not changed.
             while (GridCol.Length > 0)
             {
-                iLclVar1 = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref GridCol, ","));
-                strLclVar1 = MBString.Str_Nxt_Str(1, ref ColWidth, ",");
-                strLclVar2 = MBString.Str_Mid_Rpc(iLclVar1, strLclVar2, strLclVar1, ",");
+                column = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref GridCol, ","));
+                width = MBString.Str_Nxt_Str(1, ref ColWidth, ",");
+                columnWidths = MBString.Str_Mid_Rpc(column, columnWidths, width, ",");
             }
 
-            return strLclVar2;
+            return columnWidths;
         }
         public static void Grd_Ctl(MBGrid GridX, VbxTextBox TextX, int KeyCode, int Shift)
         {
@@ -308,51 +308,51 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public static bool Grd_Edt(MBGrid GridX, bool DspMsg)
         {
             #region Function Variables
-            bool blnLclVar1 = true;
-            string strLclVar1 = string.Empty;
-            string strLclVar2 = string.Empty;
-            int iLclVar1 = 0;
-            string strLclVar3 = string.Empty;
+            bool canEdit = true;
+            string fieldName = string.Empty;
+            string fieldList = string.Empty;
+            int column = 0;
+            string editableFields = string.Empty;
             // The editable-field list is read from header cell (0,0) starting at character 3. If
             // it reads "NONE", the whole grid is read-only. If it is empty, editing is allowed
             // everywhere.
-            strLclVar3 = GridX.get_TextMatrix(0, 0).Substring(
+            editableFields = GridX.get_TextMatrix(0, 0).Substring(
                 Math.Min(3, GridX.get_TextMatrix(0, 0).Length)).Trim().ToUpper();
             #endregion
 
-            if (strLclVar3 == "NONE")
+            if (editableFields == "NONE")
             {
                 //this grid can not be edited...
                 if (DspMsg) { MBMessageBox.mbMsgBox("No editing is allowed on this grid."); }
-                blnLclVar1 = false;
+                canEdit = false;
                 GridX.ColSel = GridX.Col;
                 GridX.RowSel = GridX.Row;
             }
-            else if (strLclVar3.Length > 0 && GridX.Tag.ToString().Length > 0)
+            else if (editableFields.Length > 0 && GridX.Tag.ToString().Length > 0)
             {
                 //check the selected range, only allow editing in designated columns...
-                iLclVar1 = GridX.Col;
+                column = GridX.Col;
                 // Every column from Col to ColSel must appear in that list. The first one that
                 // does not blocks the edit and collapses the selection to the current cell, so a
                 // partly editable range is refused as a whole.
-                for (; iLclVar1 <= GridX.ColSel; iLclVar1++)
+                for (; column <= GridX.ColSel; column++)
                 {
-                    strLclVar2 = GridX.Tag.ToString();
-                    strLclVar1 = MBString.Str_Nxt_Str(iLclVar1, ref strLclVar2, ",").ToUpper();
+                    fieldList = GridX.Tag.ToString();
+                    fieldName = MBString.Str_Nxt_Str(column, ref fieldList, ",").ToUpper();
 
                     // This is a substring test against the editable list, so a column name found
                     // inside another listed name is treated as editable.
-                    if ((strLclVar3.IndexOf(strLclVar1) + 1) == 0)
+                    if ((editableFields.IndexOf(fieldName) + 1) == 0)
                     {
                         if (DspMsg) { MBMessageBox.mbMsgBox("No editing is allowed in this column."); }
                         GridX.ColSel = GridX.Col;
                         GridX.RowSel = GridX.Row;
-                        blnLclVar1 = false; break;
+                        canEdit = false; break;
                     }
                 }
             }
 
-            return blnLclVar1;
+            return canEdit;
         }
         public static void Grd_Ers(MBGrid GridX, int StartRow, int EndRow, int StartCol, int EndCol, bool KillRedraw)
         {
@@ -468,21 +468,21 @@ namespace ZalriRix.MasterBuilder.UIManagement
             int iLclVar1 = 0;
             string strLclVar1 = string.Empty;
             string strLclVar2 = string.Empty;
-            double dblLclVar1 = 0.0;
+            double price = 0.0;
             string strLclVar2_1 = string.Empty;
-            int iLclVar2 = 0;
-            int iLclVar3 = 0;
+            int assemblyPriced = 0;
+            int billingBasis = 0;
             int iLclVar4 = 0;
             string strLclVar3 = string.Empty;
             string strLclVar4 = string.Empty;
-            string strLclVar5 = string.Empty;
-            int iLclVar5 = 0;
-            decimal dclLclVar1;
-            decimal dclLclVar2;
-            decimal dclLclVar3;
-            decimal dclLclVar4;
-            string strLclVar6 = string.Empty;
-            string strLclVar7 = string.Empty;
+            string notes = string.Empty;
+            int taxable = 0;
+            decimal changeOrderPrice;
+            decimal additivePrice;
+            decimal permitPrice;
+            decimal contractPrice;
+            string templateNumber = string.Empty;
+            string assemblyFields = string.Empty;
             string assemblyNumber = string.Empty;
             int activeRow = 0;
             #endregion
@@ -500,10 +500,10 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
             // The assembly record number is read from the unit column of the current row.
             assemblyNumber = GridX.get_TextMatrix(activeRow, UntCol);
-            strLclVar7 = MiddleMan.GetField(connection, "assemb", "asmnme,asmunt,cpmsel,prmsel,addsel,cadsel,taxabl,ntetxt,asmfrm", assemblyNumber, "recnum");
+            assemblyFields = MiddleMan.GetField(connection, "assemb", "asmnme,asmunt,cpmsel,prmsel,addsel,cadsel,taxabl,ntetxt,asmfrm", assemblyNumber, "recnum");
 
             // Nothing is changed when the assembly lookup returns no fields.
-            if (strLclVar7.Length > 0)
+            if (assemblyFields.Length > 0)
             {
                 Cursor.Current = Cursors.WaitCursor;
                 GridX.Redraw = false;
@@ -517,25 +517,25 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         // value into the price column. The fields are read in query order: name,
                         // then unit.
                         Grd_Put(GridX, activeRow, activeRow, PrpCol, 0, strLclVar1);//price
-                        GridX.set_TextMatrix(activeRow, 4, MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));//description
-                        GridX.set_TextMatrix(activeRow, 6, MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));//formula
+                        GridX.set_TextMatrix(activeRow, 4, MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));//description
+                        GridX.set_TextMatrix(activeRow, 6, MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));//formula
                         break;
                     case 2:
                         Grd_Put(GridX, activeRow, activeRow, 2, 0, strLclVar1);//price
-                        GridX.set_TextMatrix(activeRow, 4, MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));//description
-                        GridX.set_TextMatrix(activeRow, 6, MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));//formula
+                        GridX.set_TextMatrix(activeRow, 4, MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));//description
+                        GridX.set_TextMatrix(activeRow, 6, MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));//formula
                         break;
                 }
 
                 // These reads continue through the tab-separated assembly fields in query order,
                 // after the name and unit taken above.
-                dclLclVar4 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));    //current contract price
-                dclLclVar3 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));    //permit price
-                dclLclVar2 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));    //additive price
-                dclLclVar1 = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar7, "\t"));    //change order, see line 14 of master assembly record for more info
-                iLclVar5 = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar7, "\t")); //taxable
-                strLclVar5 = MBString.Str_Nxt_Str(1, ref strLclVar7, "\t");     //Notes
-                strLclVar6 = MBString.Str_Nxt_Str(1, ref strLclVar7, "\t");     //Template Number
+                contractPrice = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));    //current contract price
+                permitPrice = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));    //permit price
+                additivePrice = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));    //additive price
+                changeOrderPrice = MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref assemblyFields, "\t"));    //change order, see line 14 of master assembly record for more info
+                taxable = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref assemblyFields, "\t")); //taxable
+                notes = MBString.Str_Nxt_Str(1, ref assemblyFields, "\t");     //Notes
+                templateNumber = MBString.Str_Nxt_Str(1, ref assemblyFields, "\t");     //Template Number
 
                 //Calculate proper pricing...
                 switch (AsmTyp)
@@ -556,14 +556,14 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             GridX.set_TextMatrix(activeRow, 2, "P");
                         }
 
-                        if ((dclLclVar4 != 0 || dclLclVar3 != 0 || dclLclVar2 != 0 || dclLclVar1 != 0))
+                        if ((contractPrice != 0 || permitPrice != 0 || additivePrice != 0 || changeOrderPrice != 0))
                         {
                             // Setting -1 whenever any assembly price is nonzero makes every
                             // imported part below use billing basis 4 instead of BilBas.
-                            iLclVar2 = -1;
+                            assemblyPriced = -1;
                         }
 
-                        if (iLclVar5 == 1)
+                        if (taxable == 1)
                         {
                             GridX.set_TextMatrix(activeRow, 15, "Yes");
                             GridX.set_TextMatrix(activeRow, 22, TaxAct);
@@ -577,7 +577,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             GridX.set_TextMatrix(activeRow, 15, "No");
                             GridX.set_TextMatrix(activeRow, 22, NtxAct);
 
-                            if (iLclVar3 > 0)
+                            if (billingBasis > 0)
                             {
                                 GridX.set_TextMatrix(activeRow, 23, NtxSub);
                             }
@@ -588,33 +588,33 @@ namespace ZalriRix.MasterBuilder.UIManagement
                             //calculate price...
                             if (hasCurrentContract)
                             {
-                                dblLclVar1 = (double)dclLclVar4;
+                                price = (double)contractPrice;
                             }
                             else
                             {
-                                dblLclVar1 = (double)dclLclVar3;
+                                price = (double)permitPrice;
                             }
                         }
                         else
                         {
                             if (hasCurrentContract)
                             {
-                                dblLclVar1 = (double)dclLclVar1;
+                                price = (double)changeOrderPrice;
                             }
                             else
                             {
-                                dblLclVar1 = (double)dclLclVar2;
+                                price = (double)additivePrice;
                             }
                         }
 
                         // The client discount is a percentage. For example, a price of 200 with
                         // ClnDsc 10 gives 180. A result of zero or less leaves the price cell
                         // blank.
-                        dblLclVar1 = dblLclVar1 - ((dblLclVar1 * (double)ClnDsc) / 100.0);
+                        price = price - ((price * (double)ClnDsc) / 100.0);
 
-                        if (dblLclVar1 > 0.0)
+                        if (price > 0.0)
                         {
-                            GridX.set_TextMatrix(activeRow, 8, dblLclVar1.ToString("###,###,###,###.000000"));
+                            GridX.set_TextMatrix(activeRow, 8, price.ToString("###,###,###,###.000000"));
                         }
                         else
                         {
@@ -631,15 +631,15 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         else
                         {
                             GridX.set_TextMatrix(activeRow, 22, NtxAct);
-                            if (iLclVar3 > 0) { GridX.set_TextMatrix(activeRow, 23, NtxSub); }
+                            if (billingBasis > 0) { GridX.set_TextMatrix(activeRow, 23, NtxSub); }
                         }
 
-                        if (IncNte != 0) { GridX.set_TextMatrix(activeRow, 29, strLclVar5); }
+                        if (IncNte != 0) { GridX.set_TextMatrix(activeRow, 29, notes); }
                         break;
                     case 2:
-                        GridX.set_TextMatrix(activeRow, 10, strLclVar6);// formerly the assembly number
+                        GridX.set_TextMatrix(activeRow, 10, templateNumber);// formerly the assembly number
 
-                        if (IncNte != 0) { GridX.set_TextMatrix(activeRow, 26, strLclVar5); }
+                        if (IncNte != 0) { GridX.set_TextMatrix(activeRow, 26, notes); }
                         break;
                 }
 
@@ -648,7 +648,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 strLclVar1 = "Select " + strLclVar2_1
                     + " From asmprt Where recnum = " + MBString.Str_Num_Val(assemblyNumber).ToString();
 
-                string[] LclVarAry1 = new string[10];
+                string[] partFields = new string[10];
                 int[] LclIdx = new int[3];
 
                 RowData rowData = connection.ReadData(strLclVar1);
@@ -660,7 +660,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
 
                     // Field positions used below are 1-based to match the select list, as
                     // ConvertToStringArray returns them.
-                    LclVarAry1 = MBString.ConvertToStringArray(line);
+                    partFields = MBString.ConvertToStringArray(line);
                     GridX.Redraw = false;
                     // Each part goes into a new row directly under the current one. It is appended
                     // when the current row is the last one and inserted otherwise. Row then
@@ -682,25 +682,25 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     #region Project Assemly Detail
                     if (AsmTyp == 1)
                     {
-                        GridX.set_TextMatrix(activeRow, 3, LclVarAry1[1]);       //part number
-                        GridX.set_TextMatrix(activeRow, 4, LclVarAry1[6]);       //part description
-                        GridX.set_TextMatrix(activeRow, 7, LclVarAry1[2]);       //part quantity
-                        GridX.set_TextMatrix(activeRow, 2, LclVarAry1[4]);       //part formula
+                        GridX.set_TextMatrix(activeRow, 3, partFields[1]);       //part number
+                        GridX.set_TextMatrix(activeRow, 4, partFields[6]);       //part description
+                        GridX.set_TextMatrix(activeRow, 7, partFields[2]);       //part quantity
+                        GridX.set_TextMatrix(activeRow, 2, partFields[4]);       //part formula
                     }
                     #endregion
 
                     #region Project Estimation Detail
                     if (AsmTyp == 2)
                     {
-                        GridX.set_TextMatrix(activeRow, 3, LclVarAry1[1]);       //part number
-                        GridX.set_TextMatrix(activeRow, 4, LclVarAry1[6]);       //part description
-                        GridX.set_TextMatrix(activeRow, 7, LclVarAry1[2]);       //part quantity
-                        GridX.set_TextMatrix(activeRow, 2, LclVarAry1[4]);       //part formula
-                        GridX.set_TextMatrix(activeRow, 10, LclVarAry1[5]);       //overide rate
+                        GridX.set_TextMatrix(activeRow, 3, partFields[1]);       //part number
+                        GridX.set_TextMatrix(activeRow, 4, partFields[6]);       //part description
+                        GridX.set_TextMatrix(activeRow, 7, partFields[2]);       //part quantity
+                        GridX.set_TextMatrix(activeRow, 2, partFields[4]);       //part formula
+                        GridX.set_TextMatrix(activeRow, 10, partFields[5]);       //overide rate
 
-                        if (LclVarAry1[8].Length > 0) { GridX.set_TextMatrix(activeRow, 21, LclVarAry1[8] + " - " + MiddleMan.GetField(connection, "cstcde", "cdenme", LclVarAry1[8], "recnum")); }       //cost center
+                        if (partFields[8].Length > 0) { GridX.set_TextMatrix(activeRow, 21, partFields[8] + " - " + MiddleMan.GetField(connection, "cstcde", "cdenme", partFields[8], "recnum")); }       //cost center
 
-                        if (LclVarAry1[9].Length > 0) { GridX.set_TextMatrix(activeRow, 23, LclVarAry1[9] + " - " + MiddleMan.GetField(connection, "schtsk", "tsknme", LclVarAry1[9], "recnum")); }       //cost task
+                        if (partFields[9].Length > 0) { GridX.set_TextMatrix(activeRow, 23, partFields[9] + " - " + MiddleMan.GetField(connection, "schtsk", "tsknme", partFields[9], "recnum")); }       //cost task
                     }
                     #endregion
                     //[Source: MB 4.60.00 - PSVCASE3-9013/PSRUS 2466] - Generic Bug Fix - Logic is changed to handle when Project/Estimate Has NO Notes Columns (Backward Compatibility) - But User Choose Option to import Notes
@@ -713,29 +713,29 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         switch (AsmTyp)
                         {
                             case 1:
-                                GridX.set_TextMatrix(activeRow, 29, LclVarAry1[7]);    //notes
+                                GridX.set_TextMatrix(activeRow, 29, partFields[7]);    //notes
                                 noteColForPart = 3;
                                 break;
                             case 2:
-                                GridX.set_TextMatrix(activeRow, 26, LclVarAry1[7]);    //notes
+                                GridX.set_TextMatrix(activeRow, 26, partFields[7]);    //notes
                                 break;
                         }
                     }
 
                     //Import a part and save it to the database...
-                    if (iLclVar2 == -1)
+                    if (assemblyPriced == -1)
                     {
-                        iLclVar3 = 4;
+                        billingBasis = 4;
                     }
                     else
                     {
-                        iLclVar3 = BilBas;
+                        billingBasis = BilBas;
                     }
 
                     Grd_Imp(
                         connection,
                         PrcOpt, TaxAct, NtxAct, TaxSub, NtxSub, TaxDst, IncNte, LbrPrt, HidLbr, noteColForPart,
-                        GridX, FldLst, iLclVar3,
+                        GridX, FldLst, billingBasis,
                         ClnDsc, ManNum, OvrRte, PftRte);
                 }
 
@@ -829,7 +829,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
         public static void ImportTemplateParts(Connection connection, string partNum, int PrcOpt, string TaxDst, bool includeNotes, TakeoffGrid gridX, bool ManNum, string ovrRte, string pftRte, bool isCanada)
         {
             #region Function Variables
-            string strLclVar1 = string.Empty;
+            string columnFields = string.Empty;
             #endregion
 
             // The district becomes "code - name". It is cleared below unless Grd_Txb reports the
@@ -868,39 +868,39 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // These are pairs of grid column and field name. The Canadian layout uses sbjpst in
             // column 15, and no case below handles sbjpst. The same is true of vendor and invloc,
             // so those columns are left untouched.
-            strLclVar1 = "7,alpnum,8,prtunt,10,prtcst,15,taxdst,22,vendor,24,csttyp,26,invloc,28,ntetxt";
+            columnFields = "7,alpnum,8,prtunt,10,prtcst,15,taxdst,22,vendor,24,csttyp,26,invloc,28,ntetxt";
             if (isCanada)
             {
-                strLclVar1 = "7,alpnum,8,prtunt,10,prtcst,15,sbjpst,22,vendor,24,csttyp,26,invloc,28,ntetxt";
+                columnFields = "7,alpnum,8,prtunt,10,prtcst,15,sbjpst,22,vendor,24,csttyp,26,invloc,28,ntetxt";
             }
 
-            while (strLclVar1.Length > 0)
+            while (columnFields.Length > 0)
             {
-                int iLclVar1 = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref strLclVar1, ","));
-                string LclVar1 = MBString.Str_Nxt_Str(1, ref strLclVar1, ",");
+                int column = (int)MBString.Str_Num_Val(MBString.Str_Nxt_Str(1, ref columnFields, ","));
+                string fieldName = MBString.Str_Nxt_Str(1, ref columnFields, ",");
 
-                switch (LclVar1)
+                switch (fieldName)
                 {
                     case "alpnum":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[1]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[1]);
                         break;
                     case "prtunt":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[2]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[2]);
                         break;
                     case "prtcst":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[6]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[6]);
                         break;
                     case "ntetxt":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[11]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[11]);
                         break;
                     case "csttyp":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[8]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[8]);
                         break;
                     case "labunt":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, elements[10]);
+                        gridX.set_TextMatrix(gridX.Row, column, elements[10]);
                         break;
                     case "taxdst":
-                        gridX.set_TextMatrix(gridX.Row, iLclVar1, TaxDst);
+                        gridX.set_TextMatrix(gridX.Row, column, TaxDst);
                         break;
                 }
             }
