@@ -948,7 +948,7 @@ namespace ZalriRix.DatabaseAdministration.Admins_Tab
 																  $" inability to properly use other applications.\n\nDo you want to remove this login?";
 										// Only a return of 6 deletes the login; any other answer
 										// leaves it in place, and it is not counted.
-										if (MBMessageBox.mbMsgBox(message2, 0x104) == 6)   // Yes
+										if (MBMessageBox.mbMsgBox(message2, 0x104) == MBMessageBox.mbYes)   // Yes
 										{
 											deleteSqlLogin		= true;
 										}

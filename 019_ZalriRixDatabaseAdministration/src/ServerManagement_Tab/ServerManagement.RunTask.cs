@@ -523,7 +523,7 @@ You can use the Shared Folders Control Panel (fsmgmt.msc) to forcibly disconnect
 					if (MBMessageBox.mbMsgBox("Click OK to upgrade to:" + msgText +
 							"\r\n\r\nThis should take about 10 to 15 minutes." +
 							"\r\n\r\nAll users connected to any databases within the SQL Server Instance named “" + Program.ConnectedServer.InstanceName + "” will be disconnected." +
-							"\r\n\r\n" + (serverVersion.Major < SqlInstallation.FinalDestination.Version.Major ? "A system restart will be required." : ""), 1) == 1)
+							"\r\n\r\n" + (serverVersion.Major < SqlInstallation.FinalDestination.Version.Major ? "A system restart will be required." : ""), 1) == MBMessageBox.mbOK)
 					{
 						var userCanOperate = true;
 

@@ -154,7 +154,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // 0x4 + 0x100 asks for Yes/No buttons with the second button as default, so
                     // pressing Enter declines. A result of 7 is No, and choosing it leaves the
                     // site untouched and skips the status refresh below.
-                    if (MBMessageBox.mbMsgBox("Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == 7) {
+                    if (MBMessageBox.mbMsgBox("Stopping the server API will block all mobile users from connecting to the server.\n\nDo you want to continue?", Buttons: 0x4 + 0x100) == MBMessageBox.mbNo) {
                         return;
                     }
                     if (SetupWebApi.StopWebsite(websiteName: WebsiteName)) {
@@ -349,7 +349,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                             $"The setup file is for {fileDescription};\nyou're currently using {currentServerDescription}.\n\n" +
                                             $"Do you want to install from this setup file?";
 
-                        if (MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
+                        if (MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == MBMessageBox.mbNo) {
                             this.txtFileLocation.Focus();
                             return false;
                         }
@@ -508,7 +508,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                                 "\n\nDo you want to continue?";
                 // This prompt uses plain Yes/No with no default button flag, unlike the others, so
                 // Yes is the default here.
-                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4) == MBMessageBox.mbNo) {
                     return false;
                 }
                 // The extra warning appears only when WAPCSvc is already present and the shared
@@ -516,14 +516,14 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                 if (Sage.Environment.Service.IsServiceInstalled(AadapServiceName) && !Sage.Settings.Shared.IsSet("AADAPInstalledBySage")) {
                     if (Messaging.MBMessageBox.mbMsgBox("The Microsoft AAD Application Proxy Connector service (WAPCSvc) is already installed on this machine." + Environment.NewLine + Environment.NewLine
                         + "If Database Administration reconfigures this service for Sage 100 Contractor Mobile apps, the service might no longer work for the application that originally installed it." + Environment.NewLine + Environment.NewLine
-                        + "Do you want to continue?", Buttons: 0x4 + 0x100) == 7) {
+                        + "Do you want to continue?", Buttons: 0x4 + 0x100) == MBMessageBox.mbNo) {
                         return false;
                     }
                 }
             } else if (btnDoIt.Text == DoItButtonText_UninstallProxy) {
                 string message = "If you uninstall the proxy service, users will not be able to use their Sage mobile apps.\n\n"
                                + "Do you want to uninstall the proxy service for Sage mobile apps?";
-                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == 7) {
+                if (Messaging.MBMessageBox.mbMsgBox(message, Buttons: 0x4 + 0x100) == MBMessageBox.mbNo) {
                     return false;
                 }
             }
@@ -818,7 +818,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
             using (new ScopeLogger()) {
                 // A result of 6 is Yes. Once a cancel is pending, further clicks do nothing
                 // because HasUserCancelled is already true.
-                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox("Do you want to abort the running process?", Buttons: 0x4) == 6) { // Yes button was selected.
+                if (!HasUserCancelled && Messaging.MBMessageBox.mbMsgBox("Do you want to abort the running process?", Buttons: 0x4) == MBMessageBox.mbYes) { // Yes button was selected.
                     this.HasUserCancelled = true;
                     this.btnCancel.Enabled = false;
                     if (IsRunningMoveDataDriveProcess && lblOutput.Text.Length > 0) {

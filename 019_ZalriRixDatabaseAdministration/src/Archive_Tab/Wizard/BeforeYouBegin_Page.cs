@@ -41,7 +41,7 @@ namespace ZalriRix.DatabaseAdministration.Archive_Tab.Wizard
         private void BeforeYouBegin_WizardCancel(object sender, CancelEventArgs e)
         {
             // Nothing has been done yet, but the user confirms as on the other pages.
-            if (MBMessageBox.mbMsgBox("Are you sure you want to cancel the wizard?", 4) == 7)
+            if (MBMessageBox.mbMsgBox("Are you sure you want to cancel the wizard?", 4) == MBMessageBox.mbNo)
             {
                 e.Cancel = true;
             }
