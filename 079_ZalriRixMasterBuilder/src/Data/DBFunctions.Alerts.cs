@@ -62,7 +62,7 @@ namespace ZalriRix.MasterBuilder.Data
             // or a copy already requested by the caller, goes straight to the designer.
             if (StrucType == "1" && (! isCopy)) // Canned Query
             {
-                if (MBMessageBox.mbMsgBox("The selected query is a system query and cannot be changed. You can make a copy of this query, using a different name, and make as many modifications as you want.\r\n\nDo you want to make a copy?", 36) == 6)
+                if (MBMessageBox.mbMsgBox("The selected query is a system query and cannot be changed. You can make a copy of this query, using a different name, and make as many modifications as you want.\r\n\nDo you want to make a copy?", 36) == MBMessageBox.mbYes)
                 {
                     // Accepting turns the edit into a copy, so the system query row is left as it
                     // is.
@@ -851,7 +851,7 @@ namespace ZalriRix.MasterBuilder.Data
         public static bool Dbs_Cnf_Del()
         {
             // The answer is counted as agreement only when the message box returns 6.
-            return MBMessageBox.mbMsgBox("Reminder: You are about to delete this record." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") == 6;
+            return MBMessageBox.mbMsgBox("Reminder: You are about to delete this record." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") == MBMessageBox.mbYes;
         }
 
         public static void Del_NotFnd_Msg()

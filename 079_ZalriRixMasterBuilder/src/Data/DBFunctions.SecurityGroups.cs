@@ -447,25 +447,25 @@ namespace ZalriRix.MasterBuilder.Data
                 case 1: //Bid
                     // Style 36 is a Yes/No question; any answer other than 6 (Yes) blocks the
                     // save.
-                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Bid system status.\n\nDo you want to save this entry anyway?", 36, "") != 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Bid system status.\n\nDo you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                     {
                         retVal = true;
                     }
                     break;
                 case 2: //Refused
-                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Refused system status.\n\nDo you want to save this entry anyway?", 36, "") != 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Refused system status.\n\nDo you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                     {
                         retVal = true;
                     }
                     break;
                 case 5: //Completed
-                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Complete system status.\n\nDo you want to save this entry anyway?", 36, "") != 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Complete system status.\n\nDo you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                     {
                         retVal = true;
                     }
                     break;
                 case 6: //Closed
-                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Closed system status.\n\nDo you want to save this entry anyway?", 36, "") != 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: Job# " + JobNbr.ToString() + " - " + JbNme + " has a Closed system status.\n\nDo you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                     {
                         retVal = true;
                     }
@@ -515,7 +515,7 @@ namespace ZalriRix.MasterBuilder.Data
                     {
                         if (LinNum == 0)
                         {
-                            if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Under Repair, but it is" + " " + "being listed on this entry as operated equipment.\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                            if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Under Repair, but it is" + " " + "being listed on this entry as operated equipment.\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                             {
                                 result = true;
                             }
@@ -523,7 +523,7 @@ namespace ZalriRix.MasterBuilder.Data
                         }
                         else
                         {
-                            if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Under Repair, but it is" + " " + "being listed on this entry as operated equipment. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                            if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Under Repair, but it is" + " " + "being listed on this entry as operated equipment. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                             {
                                 result = true;
                             }
@@ -533,14 +533,14 @@ namespace ZalriRix.MasterBuilder.Data
                 case 3: //Out Of Service    not on operated equipment
                     if (LinNum == 0)
                     {
-                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Out of Service.\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Out of Service.\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                         {
                             result = true;
                         }
                     }
                     else
                     {
-                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Out of Service. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Out of Service. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                         {
                             result = true;
                         }
@@ -549,14 +549,14 @@ namespace ZalriRix.MasterBuilder.Data
                 case 4: //Sold		not on operated equipment
                     if (LinNum == 0)
                     {
-                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Sold.\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Sold.\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                         {
                             result = true;
                         }
                     }
                     else
                     {
-                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Sold. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != 6)
+                        if (MBMessageBox.mbMsgBox("Reminder: Equipment# " + EqpNbr.ToString() + " - " + EqNme + " has a status of Sold. See line " + "" + strMsgStr + ".\n\n" + "Do you want to save this entry anyway?", 36, "") != MBMessageBox.mbYes)
                         {
                             result = true;
                         }

@@ -2071,7 +2071,7 @@ namespace ZalriRix.MasterBuilder.Data
 
         public static void CalculateAlabamaOvertimeFor2023Payroll()
         {
-            if (MBMessageBox.mbMsgBox("This process will calculate applicable Alabama overtime for all 2023 payroll.\n\nSelect OK to continue.", 1) == 2)
+            if (MBMessageBox.mbMsgBox("This process will calculate applicable Alabama overtime for all 2023 payroll.\n\nSelect OK to continue.", 1) == MBMessageBox.mbCancel)
             {
                 return;
             }

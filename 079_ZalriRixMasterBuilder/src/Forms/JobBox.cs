@@ -44,7 +44,7 @@ internal class JobBox
     if (string.IsNullOrEmpty(JobBox.GetJobName(jobNum)))
     {
       // A result of 7 means the user answered No, so nothing is created.
-      if (MBMessageBox.mbMsgBox("No matching record found.\n\nDo you want to open a new one?", 4) == 7)
+      if (MBMessageBox.mbMsgBox("No matching record found.\n\nDo you want to open a new one?", 4) == MBMessageBox.mbNo)
         return string.Empty;
       using (NorveTor.SQL.Connection connection = DatabaseConnection.singleton.Database.CreateConnection())
       {

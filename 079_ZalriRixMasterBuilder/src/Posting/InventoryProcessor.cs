@@ -564,7 +564,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     // warning shows only when the location holds enough stock.
                     if (ExtQty > QtyInLoc)
                     {
-                        if (MBMessageBox.mbMsgBox("Warning: Insufficient quantity in stock at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + strDesc + DesQry + ".\rThis location has only " + QtyInLoc.ToString().Trim() + " item(s) in stock.  Do you want to save anyway?", 36, "") == 7)
+                        if (MBMessageBox.mbMsgBox("Warning: Insufficient quantity in stock at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + strDesc + DesQry + ".\rThis location has only " + QtyInLoc.ToString().Trim() + " item(s) in stock.  Do you want to save anyway?", 36, "") == MBMessageBox.mbNo)
                         {
                             return -1;
                         }
@@ -573,7 +573,7 @@ namespace ZalriRix.MasterBuilder.Posting
                     {
                         if (ExtQty > QtyAvail)
                         {
-                            if (MBMessageBox.mbMsgBox("Warning: Insufficient quantity available at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + strDesc + DesQry + ".\rThis location has only " + QtyAvail.ToString().Trim() + " item(s) available.  Do you want to save anyway?", 36, "") == 7)
+                            if (MBMessageBox.mbMsgBox("Warning: Insufficient quantity available at Location# " + LocNum.ToString().Trim() + " for Part " + PrtNum.ToString().Trim() + " - " + strDesc + DesQry + ".\rThis location has only " + QtyAvail.ToString().Trim() + " item(s) available.  Do you want to save anyway?", 36, "") == MBMessageBox.mbNo)
                             {
                                 // Unlike the on-hand warning, a No here does not return, so the
                                 // void check below still runs.
@@ -1119,7 +1119,7 @@ namespace ZalriRix.MasterBuilder.Posting
                 // and 0.004 does not. A reply of 6 is Yes.
                 if (Math.Abs(invLedAmount - valueOfInventory) > 0.004m)
                 {
-                    if (MBMessageBox.mbMsgBox("Your Inventory ledger account has a current balance of " + StringUtilities.MBString.Str_Fmt_Cur(invLedAmount) + ". The total value of all parts in stock is " + StringUtilities.MBString.Str_Fmt_Cur(valueOfInventory) + ". There is a difference of " + StringUtilities.MBString.Str_Fmt_Cur(Math.Abs(invLedAmount - valueOfInventory)) + ". Do you want the program to create an adjusting journal entry in the current period?", 4) == 6)
+                    if (MBMessageBox.mbMsgBox("Your Inventory ledger account has a current balance of " + StringUtilities.MBString.Str_Fmt_Cur(invLedAmount) + ". The total value of all parts in stock is " + StringUtilities.MBString.Str_Fmt_Cur(valueOfInventory) + ". There is a difference of " + StringUtilities.MBString.Str_Fmt_Cur(Math.Abs(invLedAmount - valueOfInventory)) + ". Do you want the program to create an adjusting journal entry in the current period?", 4) == MBMessageBox.mbYes)
                     {
                         // Period 0 is not postable, so the entry is refused rather than posted
                         // there.
@@ -1150,7 +1150,7 @@ namespace ZalriRix.MasterBuilder.Posting
                 //Get the option to print the audit report
                 if (!skipOptionToPrintReport)
                 {
-                    if (MBMessageBox.mbMsgBox(errorCount + " audit error(s)" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to print an audit report?", 36, "") == 6)
+                    if (MBMessageBox.mbMsgBox(errorCount + " audit error(s)" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to print an audit report?", 36, "") == MBMessageBox.mbYes)
                     {
                         GlobalConstants.DlgTtl = "Inventory Audit";
                         entText = new StringBuilder("");

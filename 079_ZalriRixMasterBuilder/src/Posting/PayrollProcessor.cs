@@ -1143,7 +1143,7 @@ namespace ZalriRix.MasterBuilder.Posting
                         string s = BuildMessageForAuditErrors(auditErrors, uncomputedRecords, unpostedRecords, quarterDateErrors);
                         // A result of 6 means the user chose Yes, and the log lines are then
                         // loaded into the report grid for printing.
-                        if (MBMessageBox.mbMsgBox(s, 36, "") == 6)
+                        if (MBMessageBox.mbMsgBox(s, 36, "") == MBMessageBox.mbYes)
                         {
                             GlobalConstants.DlgTtl = "Payroll Audit";
                             if (employee > 0)

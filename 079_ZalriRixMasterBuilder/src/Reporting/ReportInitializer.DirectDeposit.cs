@@ -138,7 +138,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 					{
 						// A reprint may send a duplicate email, so the user confirms again; a No
 						// answer (7) prints everything and sends no email.
-						if (isReprint && MBMessageBox.mbMsgBox("An email receipt might have already been sent to the vendor(s).\n\nDo you want to send the email(s)?", 4, "") == 7)
+						if (isReprint && MBMessageBox.mbMsgBox("An email receipt might have already been sent to the vendor(s).\n\nDo you want to send the email(s)?", 4, "") == MBMessageBox.mbNo)
 						{
 							vendorNumbersForDirectDepositEmail.Clear();
 						}
@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Reporting
 							PayableReports._directDepositEmailReceiptFilePaths.Clear();
 							// Yes (6) clears the list, so the print run also covers the emailed
 							// vendors; otherwise they are left out of the printed receipts.
-							if (!PrintingStopLight.IsRed && MBMessageBox.mbMsgBox("Do you also want to print the emailed payments receipts?", 36, "") == 6)
+							if (!PrintingStopLight.IsRed && MBMessageBox.mbMsgBox("Do you also want to print the emailed payments receipts?", 36, "") == MBMessageBox.mbYes)
 							{
 								vendorNumbersForDirectDepositEmail.Clear();
 							}

@@ -183,7 +183,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         strMsg = DBFunctions.GetUserDefOrLocalizedDataIfExists(FldInf.FldDsc, FldInf.UsrDsc, FldInf.CanDsc);
                         // Style 292 asks a Yes/No question and 7 is the No result; on No the pick
                         // is dropped and Changes is left untouched.
-                        if (MBMessageBox.mbMsgBox("The '" + strMsg + "' field will change from " + strDlgDrl.Trim() + " to " + GlobalConstants.DlgTxt.Trim() + ".\n\nDo you want to accept this change?", 292) == 7)
+                        if (MBMessageBox.mbMsgBox("The '" + strMsg + "' field will change from " + strDlgDrl.Trim() + " to " + GlobalConstants.DlgTxt.Trim() + ".\n\nDo you want to accept this change?", 292) == MBMessageBox.mbNo)
                         {
                             GlobalConstants.DlgTxt = string.Empty;
                             return;

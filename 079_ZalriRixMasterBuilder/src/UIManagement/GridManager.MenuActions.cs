@@ -304,7 +304,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             if (Math.Abs(GridX.ColSel - firstCol) >= GridX.LastVisibleColumn - 1 && Math.Abs(GridX.RowSel - GridX.Row) == GridX.Rows - 2)
             {
                 GridX.Redraw = true;
-                if (MBMessageBox.mbMsgBox("Reminder: Entire grid will be cleared.\n\nDo you want to continue?", 4, "") == 6)
+                if (MBMessageBox.mbMsgBox("Reminder: Entire grid will be cleared.\n\nDo you want to continue?", 4, "") == MBMessageBox.mbYes)
                 {
                     FormManager.Frm_Set_Fcs(GridX);
                     Clr_Grd(GridX);
@@ -438,7 +438,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                         return;
                     }
                     // 6 is the Yes answer of the Yes/No message box.
-                    if (MBMessageBox.mbMsgBox("Reminder: Entire grid will be cleared.\n\nDo you want to continue?", 36, "") == 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: Entire grid will be cleared.\n\nDo you want to continue?", 36, "") == MBMessageBox.mbYes)
                     {
                         FormManager.Frm_Set_Fcs(GridX);
                         Clr_Grd(GridX);

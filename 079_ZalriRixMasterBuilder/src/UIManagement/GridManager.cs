@@ -108,7 +108,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
             // returns true.
             Object Form_MIN2 = 36;
             Object[] tempRefParam10 = new Object[] { "Reminder: This application will be updated with current job cost information." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", Form_MIN2, "" };
-            if (MBMessageBox.mbMsgBox((String)tempRefParam10[0], Convert.ToInt32(tempRefParam10[1]), Convert.ToString(tempRefParam10[2])) == 6)
+            if (MBMessageBox.mbMsgBox((String)tempRefParam10[0], Convert.ToInt32(tempRefParam10[1]), Convert.ToString(tempRefParam10[2])) == MBMessageBox.mbYes)
             {
 
                 if (Opt == 1)
@@ -418,7 +418,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                     Form_MIN2 = 257;
                     object[] tempRefParam11 = new Object[] { "Warning: The following " + msgCodesType + " have job costs but do not have budget amounts: " + GlobalConstants.CrtLnf +
                       GlobalConstants.CrtLnf + NotFnd.Trim() + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "The percentage completed for these " + msgCodesType + " will not be included in this update.", Form_MIN2, "" };
-                    if (MBMessageBox.mbMsgBox((String)tempRefParam11[0], Convert.ToInt32(tempRefParam11[1]), Convert.ToString(tempRefParam11[2])) == 2)
+                    if (MBMessageBox.mbMsgBox((String)tempRefParam11[0], Convert.ToInt32(tempRefParam11[1]), Convert.ToString(tempRefParam11[2])) == MBMessageBox.mbCancel)
                     {
                         MBMessageBox.mbMsgBox("Update canceled. Review the budget, change orders and job costs, then rerun this update.");
                         return false;
@@ -430,7 +430,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 {
                     Form_MIN2 = 257;
                     object[] tempRefParam12 = new Object[] { "Warning: The following " + msgCodesType + " have job costs but are not included in this application: " + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + dli.ToString().Trim() + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "The percentage completed for these " + msgCodesType + " will not be included in this update.", Form_MIN2, "" };
-                    if (MBMessageBox.mbMsgBox((String)tempRefParam12[0], Convert.ToInt32(tempRefParam12[1]), Convert.ToString(tempRefParam12[2])) == 2)
+                    if (MBMessageBox.mbMsgBox((String)tempRefParam12[0], Convert.ToInt32(tempRefParam12[1]), Convert.ToString(tempRefParam12[2])) == MBMessageBox.mbCancel)
                     {
                         MBMessageBox.mbMsgBox("Update canceled. Add " + msgCodesType + " to this application or correct cost codes on cost records, then rerun this update.");
                         return false;
@@ -442,7 +442,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 {
                     Form_MIN2 = 257;
                     object[] tempRefParam13 = new Object[] { "Warning: The following " + msgCodesType + " have budget amounts but are not included in this application: " + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + CmdReg.Trim() + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "The percentage completed for these " + msgCodesType + " will not be included in this update.", Form_MIN2, "" };
-                    if (MBMessageBox.mbMsgBox((String)tempRefParam13[0], Convert.ToInt32(tempRefParam13[1]), Convert.ToString(tempRefParam13[2])) == 2)
+                    if (MBMessageBox.mbMsgBox((String)tempRefParam13[0], Convert.ToInt32(tempRefParam13[1]), Convert.ToString(tempRefParam13[2])) == MBMessageBox.mbCancel)
                     {
                         MBMessageBox.mbMsgBox("Update canceled. Add " + msgCodesType + " to this application or correct the cost codes on the budget, then rerun this update.");
                         return false;
@@ -454,7 +454,7 @@ namespace ZalriRix.MasterBuilder.UIManagement
                 {
                     Form_MIN2 = 257;
                     object[] tempRefParam14 = new Object[] { "Warning: The following " + msgCodesType + " have change order amounts but do not have budget amounts and are not included on this application: " + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + CmbTxt.Trim() + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "The percentage completed for these " + msgCodesType + " will not be included in this update.", Form_MIN2, "" };
-                    if (MBMessageBox.mbMsgBox((String)tempRefParam14[0], Convert.ToInt32(tempRefParam14[1]), Convert.ToString(tempRefParam14[2])) == 2)
+                    if (MBMessageBox.mbMsgBox((String)tempRefParam14[0], Convert.ToInt32(tempRefParam14[1]), Convert.ToString(tempRefParam14[2])) == MBMessageBox.mbCancel)
                     {
                         MBMessageBox.mbMsgBox("Update canceled. Add " + msgCodesType + " to this application and review the budget, change orders and job costs, then rerun this update.");
                         return false;

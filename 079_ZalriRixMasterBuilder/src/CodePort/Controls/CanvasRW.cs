@@ -3420,7 +3420,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 						" font used for the following report text, " + invalidFontItems + ", is not installed on this computer." +
 				        GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "If you want to switch the font to Arial automatically, click Yes." + 
 				        GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "If you want the system to create the report with as much data as it could recover, click No.",
-						4 + 32, "") == 6)
+						4 + 32, "") == MBMessageBox.mbYes)
 				{
                     OpenFile(ref fileName, ref header, true);
                     return;

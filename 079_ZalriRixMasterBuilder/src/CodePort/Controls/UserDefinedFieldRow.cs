@@ -238,7 +238,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     // A result of 7 leaves the field in place; any other result goes on to
                     // DeleteMe.
                     if (MBMessageBox.mbMsgBox(warning +
-                                              " This data will be permanently deleted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == 7)
+                                              " This data will be permanently deleted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == MBMessageBox.mbNo)
                     {
                         return;
                     }
@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
                     if (!string.IsNullOrEmpty(authorFromFieldInfo))
                     {
                         // added by user- allow prompt to prevent accidental deletes
-                        if (MBMessageBox.mbMsgBox("Warning: The custom field " + description + authorText + " will be permanently deleted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == 7)
+                        if (MBMessageBox.mbMsgBox("Warning: The custom field " + description + authorText + " will be permanently deleted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == MBMessageBox.mbNo)
                         {
                             return;
                         }

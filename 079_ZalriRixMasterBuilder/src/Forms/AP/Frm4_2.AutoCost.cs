@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         return;
                     }
                     //If there is a Discount Rate then check for a Disc Amt
-                    if (DscRte > 0 && ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[19].Text) == 0 && MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice. Do you want to save this record anyway?\n\nClick 'Yes' to save the record without a discount.\n\nClick 'No' to stop and add a discount before saving.", 36, "") != 6)
+                    if (DscRte > 0 && ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[19].Text) == 0 && MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice. Do you want to save this record anyway?\n\nClick 'Yes' to save the record without a discount.\n\nClick 'No' to stop and add a discount before saving.", 36, "") != MBMessageBox.mbYes)
                     {
                         ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[19]);
                         Application.DoEvents();

@@ -345,7 +345,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[5]);
 						return;
 					}
-					else if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The selected vendor does not have a rate for workers' compensation.\n\nDo you want to clear the existing workers' compensation amount?", 4) == 6)
+					else if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The selected vendor does not have a rate for workers' compensation.\n\nDo you want to clear the existing workers' compensation amount?", 4) == MBMessageBox.mbYes)
 					{
 						Text1[14].Text = string.Empty;
 						Dsp_Ttl(db);

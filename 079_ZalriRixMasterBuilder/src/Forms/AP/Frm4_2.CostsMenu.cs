@@ -583,7 +583,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					// gives 0.00, so that line is flagged.
 					av_Grd = MBNumber.Rnd_Num(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(avRw, 5)) * ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(avRw, 6)), 2);
 					// An answer of 7 (No) stops the save; Yes goes on to check the next line.
-					if (Math.Abs(av_Grd) < (decimal)0.004 && MBMessageBox.mbMsgBox("Warning: There is no Total amount on line " + avRw + ". Do you want to save anyway?", Messagecmd.MsgYesNo + Messagecmd.MsgQuestion) == 7)
+					if (Math.Abs(av_Grd) < (decimal)0.004 && MBMessageBox.mbMsgBox("Warning: There is no Total amount on line " + avRw + ". Do you want to save anyway?", Messagecmd.MsgYesNo + Messagecmd.MsgQuestion) == MBMessageBox.mbNo)
                         return;
 				}
             }
@@ -592,7 +592,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			if (DscRte > 0 && ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[19].Text) == 0)
 			{
 				// Any answer but 6 (Yes) stops the save so a discount can be added.
-				if (MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice. Do you want to save this record anyway?" + "\n\n" + "Click 'Yes' to save the record without a discount." + "\n\n" + "Click 'No' to stop and add a discount before saving.", Messagecmd.MsgYesNo + Messagecmd.MsgQuestion, "") != 6)
+				if (MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice. Do you want to save this record anyway?" + "\n\n" + "Click 'Yes' to save the record without a discount." + "\n\n" + "Click 'No' to stop and add a discount before saving.", Messagecmd.MsgYesNo + Messagecmd.MsgQuestion, "") != MBMessageBox.mbYes)
 				{
 					if (GateKeeper.GetProductEdition() == ProductEdition.Website)
 					{

@@ -589,7 +589,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                             // never appears again and the row is relabeled.
                                             if (MBMessageBox.mbMsgBox(
                                                     "Reminder: You have manually entered a sales tax amount. The program will no longer automatically compute sales tax for this record." +
-                                                    "\n\nDo you want to continue?", 4) == 6)
+                                                    "\n\nDo you want to continue?", 4) == MBMessageBox.mbYes)
                                             {
                                                 blnSkipSalesTax = true;
                                                 Grid1.set_TextMatrix(Grid1.Row, 2, "Sales Tax (manually entered)");

@@ -184,7 +184,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                         // result. Yes records the row and moves on to the next
                                         // one. No returns true at once.
                                         if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Warning: " + messageText + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save anyway?",
-                                            (int) Interaction.MsgBoxStyle.YesNo + (int) Interaction.MsgBoxStyle.Exclamation + (int) Interaction.MsgBoxStyle.DefaultButton2) == 6)
+                                            (int) Interaction.MsgBoxStyle.YesNo + (int) Interaction.MsgBoxStyle.Exclamation + (int) Interaction.MsgBoxStyle.DefaultButton2) == MBMessageBox.mbYes)
                                         {     // User has elected to save the over-subbed record
                                             // Don't change process appr - we can save anyway
                                             string testString = subcontractLineItem + "\t" + recordNumber.ToString() + "\t" + MBString.Str_Num_Val(this.Text1[6].Text).ToString() + "\t" + MBString.Str_Num_Val(poPhase).ToString() + "\t";
@@ -269,7 +269,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     // A second confirmation with No as the default; 7 is the No result.
                     if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("You have selected to remove all payable invoices that are Paid or Void, have no Job#, and were posted and paid in fiscal year "
                         + yearPriorTo.ToString() + " or earlier." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?",
-                        (int) Interaction.MsgBoxStyle.YesNo + (int) Interaction.MsgBoxStyle.DefaultButton2) == 7)
+                        (int) Interaction.MsgBoxStyle.YesNo + (int) Interaction.MsgBoxStyle.DefaultButton2) == MBMessageBox.mbNo)
                         return;
 
                     bool success = false;

@@ -725,7 +725,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             // empty text, so any entry satisfies it.
                             if (Text1[63].Text == "" && invoiceTotalAtLastUseTaxWarningMessageIgrnored != remainingInvoiceBalance)
                             {
-                                if (MBMessageBox.mbMsgBox("Warning: This Vendor requires a warning when an invoice does not include use tax.\n\nDo you want to save anyway?", 36) == 7)
+                                if (MBMessageBox.mbMsgBox("Warning: This Vendor requires a warning when an invoice does not include use tax.\n\nDo you want to save anyway?", 36) == MBMessageBox.mbNo)
                                 {
                                     return SaveOutcome4_2.Cancelled;
                                 }
@@ -797,7 +797,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         }
                         else if (invoiceTotalAtLastPOWarningMessageIgrnored != remainingInvoiceBalance)
                         {
-                            if (MBMessageBox.mbMsgBox("Warning: This record has no " + noPOSubcontractMessage + ".\n\nDo you want to continue?", 36) == 7)
+                            if (MBMessageBox.mbMsgBox("Warning: This record has no " + noPOSubcontractMessage + ".\n\nDo you want to continue?", 36) == MBMessageBox.mbNo)
                             {
                                 return SaveOutcome4_2.Cancelled;
                             }
@@ -996,7 +996,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 // the user confirms.
                                 if (strMsg != "" && StsMsg == 0)
                                 {
-                                    if (MBMessageBox.mbMsgBox(strMsg, 36, "") != 6)
+                                    if (MBMessageBox.mbMsgBox(strMsg, 36, "") != MBMessageBox.mbYes)
                                     {
                                         return SaveOutcome4_2.Cancelled;
                                     }
@@ -1174,7 +1174,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         if (curBalTotAmt > 0)
                         {
                             RefRcd = 0;
-                            if (MBMessageBox.mbMsgBox("Unable to apply invoices with secondary payees against referenced credits.\n\nDo you want to save anyway?", 36, "") == 7)
+                            if (MBMessageBox.mbMsgBox("Unable to apply invoices with secondary payees against referenced credits.\n\nDo you want to save anyway?", 36, "") == MBMessageBox.mbNo)
                             {
                                 return SaveOutcome4_2.Cancelled;
                             }
@@ -1237,7 +1237,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             if (CstMsg == 0)
                             {
                                 CstMsg = -1;
-                                if (MBMessageBox.mbMsgBox("Do you want to post job costs?", 36, "") == 6)
+                                if (MBMessageBox.mbMsgBox("Do you want to post job costs?", 36, "") == MBMessageBox.mbYes)
                                 {
                                     FormManager.Frm_Shw_Frm(PayCst, 0);
                                     return SaveOutcome4_2.Cancelled;
@@ -1262,7 +1262,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         if (curNtPchTax == 0 && curEqpCnt > 0 && EqpMsg == 0)
                         {
                             EqpMsg = -1;
-                            if (MBMessageBox.mbMsgBox("Do you want to post equipment costs?", 36, "") == 6)
+                            if (MBMessageBox.mbMsgBox("Do you want to post equipment costs?", 36, "") == MBMessageBox.mbYes)
                             {
                                 FormManager.Frm_Shw_Frm(PayEqp, 0);
                                 return SaveOutcome4_2.Cancelled;
@@ -1630,7 +1630,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         if (strSecPay != mstrOrgSecPay)
                         {
                             if (MBMessageBox.mbMsgBox("Unable to save. The Secondary Payees information has been changed by another process. Your changes will be lost." +
-                                                      GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to refresh this record?", 4) == 6)
+                                                      GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to refresh this record?", 4) == MBMessageBox.mbYes)
                             {
                                 Dsp_Rcd(connection, curRec);
                                 FormManager.Frm_Nxt_Tab(this);

@@ -102,7 +102,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         // counts as no total.
                         Amt = MBNumber.Rnd_Num((MBString.Str_Num_Val(Grid1.get_TextMatrix(Row, 5)) * (MBString.Str_Num_Val(Grid1.get_TextMatrix(Row, 6)))), 2);
 
-                        if ((System.Math.Abs(Amt) < (0.004M)) && (MBMessageBox.mbMsgBox("Warning: There is no Total amount on line " + Row + ".\n\nDo you want to save anyway?", 32) == 7))
+                        if ((System.Math.Abs(Amt) < (0.004M)) && (MBMessageBox.mbMsgBox("Warning: There is no Total amount on line " + Row + ".\n\nDo you want to save anyway?", 32) == MBMessageBox.mbNo))
                         {
                             return;
                         }
@@ -114,7 +114,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 {
                     // Any answer other than Yes stops the save and moves focus to the discount
                     // field. Pending focus messages are processed before returning.
-                    if (MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice.\n\nDo you want to save this record anyway?\n\nClick 'Yes' to save the record without a discount.\n\nClick 'No' to stop and add a discount before saving.", 36) != 6)
+                    if (MBMessageBox.mbMsgBox("Reminder: The vendor has a discount rate but no discount amount was entered on this invoice.\n\nDo you want to save this record anyway?\n\nClick 'Yes' to save the record without a discount.\n\nClick 'No' to stop and add a discount before saving.", 36) != MBMessageBox.mbYes)
                     {
                         FormManager.Frm_Set_Fcs(Text1[19]);//Set Focus to 'Dsc   '
                         System.Windows.Forms.Application.DoEvents();

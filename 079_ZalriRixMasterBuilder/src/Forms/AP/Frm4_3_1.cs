@@ -291,7 +291,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 									{
 										// 36 asks a Yes/No question and 6 is the Yes reply. Yes
 										// reopens the invoice and pays only this row.
-										if (MBMessageBox.mbMsgBox("Pay review status invoice?", 36, "") == 6)
+										if (MBMessageBox.mbMsgBox("Pay review status invoice?", 36, "") == MBMessageBox.mbYes)
 										{
 											Grid1.set_TextMatrix(X2, (int)GridColumn.Status, "Open");
 											Grid1.set_TextMatrix(X1, (int)GridColumn.SetToPay, MBString.Str_Fmt_Cur(canpay));
@@ -507,7 +507,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
 				if (HitSet)
 				{
-					if (MBMessageBox.mbMsgBox("Changing status to Review will remove the Set To Pay amounts for this invoice.\n\nDo you want to continue?", 36, "") == 6)
+					if (MBMessageBox.mbMsgBox("Changing status to Review will remove the Set To Pay amounts for this invoice.\n\nDo you want to continue?", 36, "") == MBMessageBox.mbYes)
 					{
 						// Lets the grid repaint after the dialog closes, before the cells are
 						// changed.
@@ -1578,7 +1578,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				string Frmt = string.Empty;
 				string Flds = string.Empty;
 
-				if (Changes != 0 && MBMessageBox.mbMsgBox("Reminder: Changes have not been saved and will not be included in totals.\n\nDo you want to continue?", 36, "") != 6)
+				if (Changes != 0 && MBMessageBox.mbMsgBox("Reminder: Changes have not been saved and will not be included in totals.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				{
 					// Cancel - do no totals
 					return;
@@ -2034,7 +2034,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 			//key pressed while showing security will close the window
 			if (IsShowingSecurity && KeyAscii != 118)
 			{
-				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}

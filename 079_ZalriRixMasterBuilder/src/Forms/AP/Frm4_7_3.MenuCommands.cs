@@ -180,7 +180,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					// save.
 					decimal Ttlext = ZalriRix.NumberUtilities.MBNumber.Rnd_Num(ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Row, 5)) * ZalriRix.StringUtilities.MBString.Str_Num_Val(Grid1.get_TextMatrix(Row, 6)), 2);
 					if (System.Math.Abs(Ttlext) < 0.004M && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Warning: There is no Total amount on line " + Row + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save anyway?",
-						36) == 7)
+						36) == MBMessageBox.mbNo)
 					{
 						return;
 					}
@@ -593,7 +593,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 								// A total receipt replaces the existing rows with one calculated
 								// row, so the user confirms before any rows are lost. A reply of 7
 								// (No) cancels.
-								if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Warning: Existing grid rows will be cleared when the sales taxes are calculated and the grid is populated from the Optional Total Receipt.\n\nDo you want to continue?", 36) == 7)
+								if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Warning: Existing grid rows will be cleared when the sales taxes are calculated and the grid is populated from the Optional Total Receipt.\n\nDo you want to continue?", 36) == MBMessageBox.mbNo)
 								{
 									return;
 								}
@@ -606,7 +606,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 								// way.
 								if (Grid1.get_TextMatrix(0, 0).ToUpper() != "ROW")
 								{
-									if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Do you want to allow normal receipt entry in the grid?", 36) == 6)
+									if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Do you want to allow normal receipt entry in the grid?", 36) == MBMessageBox.mbYes)
 									{
 										Grid1.set_TextMatrix(0, 0, "Row");
 									}

@@ -527,7 +527,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                     {
                                         // Declining returns true at once. Alerts already collected
                                         // stay in the list.
-                                        if (MBMessageBox.mbMsgBox("Warning: " + strMsg + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save anyway?", 308) != 6)
+                                        if (MBMessageBox.mbMsgBox("Warning: " + strMsg + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to save anyway?", 308) != MBMessageBox.mbYes)
                                         {
                                             return true;
                                         }

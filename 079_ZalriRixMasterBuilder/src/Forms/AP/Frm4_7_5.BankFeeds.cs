@@ -212,7 +212,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				MBMessageBox.mbMsgBox("You need to first select a card issuer.");
 				return;
 			}
-			if (GrdChg == -1 && MBMessageBox.mbMsgBox("Your changes have not been saved. Continuing will clear the grid and unsaved changes will be lost.\n\nDo you want to continue?", 36) != 6)
+			if (GrdChg == -1 && MBMessageBox.mbMsgBox("Your changes have not been saved. Continuing will clear the grid and unsaved changes will be lost.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
 			{
 				return;
 			}

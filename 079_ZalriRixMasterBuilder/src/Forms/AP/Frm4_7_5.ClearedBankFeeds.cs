@@ -117,7 +117,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							bankFeedsTransactions[index].UserAssignedLedgerRecordMatches.Clear();
 						}
 						else if (MBMessageBox.mbMsgBox("Opening this item will also open all other associated items tied to this item's bank feed transaction." +
-							GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") == 6)
+							GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") == MBMessageBox.mbYes)
 						{
 							foreach (decimal ledgerRecord in bankFeedsTransactions[index].UserAssignedLedgerRecordMatches)
 							{

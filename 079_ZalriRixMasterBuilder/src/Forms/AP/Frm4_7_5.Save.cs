@@ -71,7 +71,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 						g_RET_TXT = "The PDF report file cannot be created because the Report Printing window is open.\n\n";
 						g_RET_TXT = g_RET_TXT + "To close the Report Printing window and create the PDF report file, click Yes.\n\n";
 						g_RET_TXT = g_RET_TXT + "To quit the final credit card reconciliation process and cancel the PDF report file creation, click No.";
-						if (MBMessageBox.mbMsgBox(g_RET_TXT, 4) == 6)
+						if (MBMessageBox.mbMsgBox(g_RET_TXT, 4) == MBMessageBox.mbYes)
 						{//4 = Yes/No buttons, 6 = Yes
 							FormManager.Form_Unload_Form("ReportPrinting");
 							System.Windows.Forms.Application.DoEvents();
@@ -311,7 +311,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 					New_Rcd();
 				}
                 
-				if (reconciledNbrLin != 1 && difference > 0 && MBMessageBox.mbMsgBox("Do you want to make a payment on your credit card?", 36, "") == 6)
+				if (reconciledNbrLin != 1 && difference > 0 && MBMessageBox.mbMsgBox("Do you want to make a payment on your credit card?", 36, "") == MBMessageBox.mbYes)
 				{//36 = Yes/No buttons with question icon, 6 = Yes
 					Frm4_7_6.DefInstance._AddTranIssuerAccount = selectedAccount;
 					FormManager.Frm_Shw_Frm(Frm4_7_6.DefInstance, QuickTransactionFormModality.Modal);

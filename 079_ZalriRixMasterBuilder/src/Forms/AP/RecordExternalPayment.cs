@@ -199,7 +199,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 							else
 							{
 								msg += "Click No to cancel.";
-								if (MBMessageBox.mbMsgBox(msg, 4) == 7)//No
+								if (MBMessageBox.mbMsgBox(msg, 4) == MBMessageBox.mbNo)//No
 									return;
 							}
 						}

@@ -596,7 +596,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                         {
                             UpdateYearQuestion = UpdateYearQuestion + "Click No to cancel.";
 
-                            if (MBMessageBox.mbMsgBox(UpdateYearQuestion, BoxButtons.YesNo) == 7)
+                            if (MBMessageBox.mbMsgBox(UpdateYearQuestion, BoxButtons.YesNo) == MBMessageBox.mbNo)
                             {
                                 return;
                             }

@@ -113,7 +113,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					MBMessageBox.mbMsgBox("Unable to combine. Both " + noun.ToLower() + "s need to exist.");
 					return;
 				}
-				if (MBMessageBox.mbMsgBox(noun + " " + from.ToString() + " will be combined into " + noun.ToLower() + " " + into.ToString() + " and deleted.\n\nDo you want to continue?", 292) != 6)
+				if (MBMessageBox.mbMsgBox(noun + " " + from.ToString() + " will be combined into " + noun.ToLower() + " " + into.ToString() + " and deleted.\n\nDo you want to continue?", 292) != MBMessageBox.mbYes)
 				{
 					return;
 				}

@@ -360,7 +360,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 			string CtrVal = null;
 			string MskFld = null;
 			if (Changes == -1) {
-				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", 4) != 6) {
+				if (MBMessageBox.mbMsgBox("Your changes have not been saved." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to begin posting anyway?", 4) != MBMessageBox.mbYes) {
 					return;
 				}
 			}
@@ -398,7 +398,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 					if (response == 7) {
 						postMultipleToCurrentPeriod = true;
 					}
-				} else if (MBMessageBox.mbMsgBox("Reminder: " + recordNumberStringArray.Count + hldmsg + "  will be posted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == 7) {
+				} else if (MBMessageBox.mbMsgBox("Reminder: " + recordNumberStringArray.Count + hldmsg + "  will be posted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4) == MBMessageBox.mbNo) {
 					return;
 				}
 

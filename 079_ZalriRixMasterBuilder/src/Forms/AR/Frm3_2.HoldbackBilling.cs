@@ -644,7 +644,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				{
 					// A No answer still returns true and keeps the entered amount, but the flag
 					// stays off, so the prompt can appear again.
-					if (MBMessageBox.mbMsgBox("Reminder: You have manually entered a Holdback Amount. The program will no longer automatically compute holdback for this record.\n\nDo you want to continue?", 4) == 6)//Yes = 6; No = 7
+					if (MBMessageBox.mbMsgBox("Reminder: You have manually entered a Holdback Amount. The program will no longer automatically compute holdback for this record.\n\nDo you want to continue?", 4) == MBMessageBox.mbYes)//Yes = 6; No = 7
 					{
 						blnHoldbackManuallyEntered = true;
 					}

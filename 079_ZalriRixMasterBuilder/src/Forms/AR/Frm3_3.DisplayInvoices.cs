@@ -59,7 +59,7 @@ internal partial class Frm3_3: VbxForm {
 		if (GrdChg == -1 &&
 		   MBMessageBox.mbMsgBox("Your changes have not been saved. Displaying will clear existing grid and changes will be lost." +
 		 GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?",
-		36, "") == 7) {
+		36, "") == MBMessageBox.mbNo) {
 			return;
 		}
 

@@ -602,7 +602,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 if (Doesnt_Exist == true)
                 {
                     // 36: a question with Yes and No; 6 is Yes.
-                    if (MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved.\n\nDo you want to save this " + RecNme + " now?", 36) == 6)
+                    if (MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved.\n\nDo you want to save this " + RecNme + " now?", 36) == MBMessageBox.mbYes)
                     {
                         // The save runs with SavBtn -1, and a nonzero SavSuc afterwards counts as
                         // success.

@@ -398,7 +398,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             if (this.IsShowingFieldHistory && ActiveControl != this.Text1[0] && KeyAscii != 123) //Make the return key available to view detailed tooltips.
             {
                 // A result of 6 is Yes in the 4 style Yes/No box, and Yes leaves the current mode.
-                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewFieldHistory.PerformClick();
                 }
@@ -408,7 +408,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // working.
             if (this.IsShowingSecurity && ActiveControl != this.Text1[0] && KeyAscii != 118) //Key "V" is used to view security (ALT+V) and therefore is not being blocked.
             {
-                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewSecurity.PerformClick();
                 }

@@ -496,7 +496,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("There were no refused or closed jobs that could be removed.");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox(removable.ToString() + " refused or closed jobs can be removed.\n\nReminder: You should have a backup of this company data before continuing.\n\nDo you want to continue?", 260) != 6)
+			if (MBMessageBox.mbMsgBox(removable.ToString() + " refused or closed jobs can be removed.\n\nReminder: You should have a backup of this company data before continuing.\n\nDo you want to continue?", 260) != MBMessageBox.mbYes)
 			{
 				return;
 			}
@@ -641,7 +641,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			decimal job = MBString.Str_Num_Val(Text1[0].Text);
 			if (job == 0) return;
 			if (MessageStrings.Sec_Msg(GlobalConstants.CurUsr, FrmSave)) return;
-			if (MBMessageBox.mbMsgBox("The retention held on the open payable invoices of job " + job.ToString() + " will be released.\n\nDo you want to continue?", 36) != 6)
+			if (MBMessageBox.mbMsgBox("The retention held on the open payable invoices of job " + job.ToString() + " will be released.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
 			{
 				return;
 			}

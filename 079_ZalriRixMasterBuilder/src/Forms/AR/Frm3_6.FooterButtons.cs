@@ -873,7 +873,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			if (IsShowingFieldHistory && ActiveControl != Text1[0] && KeyAscii != 123)
 			{
-				if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+				if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
 				{
 					Mnu_ViewFieldHistory.PerformClick();
 				}
@@ -881,7 +881,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != 118)
 			{
-				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}

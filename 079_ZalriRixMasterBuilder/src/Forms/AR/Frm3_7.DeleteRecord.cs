@@ -140,7 +140,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
               }
 
               S_Msg = " Warning: This record will be voided." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-              if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == 6)) {
+              if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == MBMessageBox.mbYes)) {
                 return;
               }
               try {
@@ -165,7 +165,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
           case 3 :
             if (B_UseAIAMod) {
               S_Msg = " Warning: Voiding this record changes its Status to Submitted." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-              if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == 6)) {
+              if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == MBMessageBox.mbYes)) {
                 return;
               }
               ChangeCurrentRecordToSubmitted();
@@ -186,7 +186,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
             }
             // -- Check for subsequent Progress Billing Application being used. ask if ok to void.
             S_Msg = " Warning: This record will be changed to Submitted and subsequent records for this job/phase will be voided." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-            if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == 6)) { return; }
+            if (!(MBMessageBox.mbMsgBox(S_Msg, 36) == MBMessageBox.mbYes)) { return; }
             // Later applications are those with a higher record number on the same job and phase.
             S_Qry = "Select recnum,lgrrec,status From aiafrm Where recnum > " + MBString.Str_Num_Val(Text1[0].Text).ToString() + " and jobnum = " + MBString.Str_Num_Val(Text1[7].Text).ToString() + " and phsnum = " + MBString.Str_Num_Val(Text1[30].Text).ToString();
 
@@ -499,7 +499,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
           // A nonzero grid total means existing billing would be overwritten, so the user must
           // confirm first.
           if (L_Amt > 0) {
-            if (!(MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36) == 6)) {
+            if (!(MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36) == MBMessageBox.mbYes)) {
               return;
             }
           }

@@ -400,7 +400,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                         overrideMessage = "Reminder: You are overriding calculated amounts. The program will no longer automatically compute the values for these grid cells.\n\nIf you later change your mind, press Delete to remove the overrides and resume having the amounts calculated.\n\nDo you want to continue?";
                                     }
 
-                                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == 6)
+                                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == MBMessageBox.mbYes)
                                     {
                                         SetGridColumnOverridden(col, row, false);
                                         resultDisplayed = true;
@@ -640,7 +640,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         overrideMessage = "Reminder: You are overriding a calculated amount. The program will no longer automatically compute the value for Holdback.\n\nIf you later change your mind, press Delete to remove the override and resume having the Holdback total calculated.\n\nDo you want to continue?";
                     }
-                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == 6)
+                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == MBMessageBox.mbYes)
                     {
                         chkRetentionTotalOverridden.Checked = true;
                         Text1[27].ForeColor = Color.Red;

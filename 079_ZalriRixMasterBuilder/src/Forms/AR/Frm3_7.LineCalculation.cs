@@ -250,7 +250,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 // and only a Yes answer lets the import replace it (36 is a Yes/No question box,
                 // and 6 is Yes).
                 tmpBdg = GridManager.Grd_Ttl(Grid1, 1);
-                if (tmpBdg > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36) != 6)
+                if (tmpBdg > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
                 {                     
                         return;
                 }
@@ -432,7 +432,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             // Column 10 holds the completed retention rate for each line. The primary rate is
             // copied onto every line only when no line has a rate and the user answers Yes. newRte
             // stays 0 otherwise.
-            if (MBString.Str_Num_Val(Text1[2].Text) > 0 && !GridHasRetention(rteVals) && MBMessageBox.mbMsgBox(RetTxt + " rates have not been assigned to lines.\n\nDo you want to apply " + retTxt + " rate to all line items?", 36) == 6)
+            if (MBString.Str_Num_Val(Text1[2].Text) > 0 && !GridHasRetention(rteVals) && MBMessageBox.mbMsgBox(RetTxt + " rates have not been assigned to lines.\n\nDo you want to apply " + retTxt + " rate to all line items?", 36) == MBMessageBox.mbYes)
             {
                 newRte = MBString.Str_Num_Val(Text1[2].Text);
             }
@@ -459,7 +459,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 GridManager.GridColumnValues taxVals = GridManager.Grd_Get(Grid1, 1, 0, taxCols);
                 // US edition only: if a tax rate is set and no line is marked taxable, a Yes
                 // answer marks every line up to the last used row as taxable.
-                if (MBString.Str_Num_Val(Text1[14].Text) > 0 && !GridHasTaxableYes(taxVals) && MBMessageBox.mbMsgBox("No lines have been designated as taxable amounts.\n\nDo you want to set all line items as taxable?", 36) == 6)
+                if (MBString.Str_Num_Val(Text1[14].Text) > 0 && !GridHasTaxableYes(taxVals) && MBMessageBox.mbMsgBox("No lines have been designated as taxable amounts.\n\nDo you want to set all line items as taxable?", 36) == MBMessageBox.mbYes)
                 {
                     for (int i = 1; i <= pos; i++)
                     {
@@ -625,7 +625,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     if (queryResults.Count > 0)
                     {
                         tmpCrt = "Reminder: Change orders will be added as additional line items." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-                        if (MBMessageBox.mbMsgBox(tmpCrt, 36) == 6)
+                        if (MBMessageBox.mbMsgBox(tmpCrt, 36) == MBMessageBox.mbYes)
                         {
                             // Column 6 is cleared on every line first. Rerunning then replaces the
                             // change order amounts instead of adding to them, and lines whose
@@ -744,7 +744,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     else
                     {
                         TmpCrt = "Reminder: Change orders will be added to line items with the same cost codes." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-                        if (MBMessageBox.mbMsgBox(TmpCrt, 36) == 6)
+                        if (MBMessageBox.mbMsgBox(TmpCrt, 36) == MBMessageBox.mbYes)
                         {
                             TmpStr = GridManager.Grd_Get(Grid1, 1, 0, 2, 2);
                             foreach(string queryResult in queryResults)
@@ -841,7 +841,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     else
                     {
                         TmpCrt = "Reminder: Change orders will be added to line items with the same division numbers." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-                        if (MBMessageBox.mbMsgBox(TmpCrt, 36) == 6)
+                        if (MBMessageBox.mbMsgBox(TmpCrt, 36) == MBMessageBox.mbYes)
                         {
                             // In division mode the grid text is taken from column 1. A division
                             // with no matching line is listed once in the warning.

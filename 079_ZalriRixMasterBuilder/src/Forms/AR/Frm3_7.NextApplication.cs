@@ -75,7 +75,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                     {
                         // 36 asks a Yes/No question, and 6 is the Yes result. Any other answer
                         // leaves the grid untouched.
-                        if (MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36, "") != 6)
+                        if (MBMessageBox.mbMsgBox("Reminder: Importing will delete existing progress billing.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                         {
                             return;
                         }
@@ -292,7 +292,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 return;
             }
 
-            if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", 36, "") == 6)
+            if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", 36, "") == MBMessageBox.mbYes)
             {
                 // The form text is captured before the status change so Frm_Pst_Txt can paste it
                 // into the new record after New_Rcd clears the form.
@@ -669,7 +669,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
             if (GateKeeper.GetProductEdition() == ProductEdition.Construction)
                 retentionOrHoldback = "holdback";
 
-            if (MBMessageBox.mbMsgBox("This will set all " + retentionOrHoldback + " rates to zero and recalculate the application.\n\nDo you want to continue?", 36, "") != 6)
+            if (MBMessageBox.mbMsgBox("This will set all " + retentionOrHoldback + " rates to zero and recalculate the application.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
             {
                 return;
             }

@@ -185,7 +185,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
 												tmp = "holdback";
 											// A return value of 7 is taken as "No". Any other
 											// answer posts the status-only update.
-											if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("This application contains no billing amount; it only adjusts " + tmp + ". Posting this application allows you to create the Next application; however, no invoice or ledger transaction is created." + "\n\nDo you want to post this application?", 36) != 7)
+											if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("This application contains no billing amount; it only adjusts " + tmp + ". Posting this application allows you to create the Next application; however, no invoice or ledger transaction is created." + "\n\nDo you want to post this application?", 36) != MBMessageBox.mbNo)
 											{
 												// In a retention-only posting, lgrrec is given as an
 												// empty value, since no ledger transaction is

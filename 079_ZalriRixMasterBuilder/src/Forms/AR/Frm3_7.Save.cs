@@ -165,7 +165,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Unable to submit application. Status needs to be Open!");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("This application will be changed to Submitted.\n\nDo you want to continue?", 36, "") != 6)
+			if (MBMessageBox.mbMsgBox("This application will be changed to Submitted.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				return;
 
 			decimal record = MBString.Str_Num_Val(Text1[0].Text);

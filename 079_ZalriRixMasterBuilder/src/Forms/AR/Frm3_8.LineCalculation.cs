@@ -112,7 +112,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Unable to void. This request is already voided.");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("You are about to void this record.\n\nDo you want to continue?", 36) != 6)
+			if (MBMessageBox.mbMsgBox("You are about to void this record.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
 			{
 				return;
 			}
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Job# needs to be entered first.");
 				return;
 			}
-			if (GridManager.Fnd_Lst(Grid1) > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will replace the existing lines.\n\nDo you want to continue?", 36) != 6)
+			if (GridManager.Fnd_Lst(Grid1) > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will replace the existing lines.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
 			{
 				return;
 			}
@@ -253,7 +253,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			DataTable changes = ReadApprovedChanges();
 			if (changes == null) return;
-			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be added to line items with the same cost codes.\n\nDo you want to continue?", 36) != 6) return;
+			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be added to line items with the same cost codes.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes) return;
 
 			string missing = string.Empty;
 			int lastRow = GridManager.Fnd_Lst(Grid1);
@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 		{
 			DataTable changes = ReadApprovedChanges();
 			if (changes == null) return;
-			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be appended as new lines.\n\nDo you want to continue?", 36) != 6) return;
+			if (MBMessageBox.mbMsgBox("Reminder: Change orders will be appended as new lines.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes) return;
 
 			int row = GridManager.Fnd_Lst(Grid1);
 			foreach (DataRow change in changes.Rows)

@@ -1011,7 +1011,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                         overrideMessage = "Reminder: You are overriding calculated amounts. The program will no longer automatically compute the values for these grid cells.\n\nIf you later change your mind, press Delete to remove the overrides and resume having the amounts calculated.\n\nDo you want to continue?";
                                     }
 
-                                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == 6)
+                                    if (MBMessageBox.mbMsgBox(overrideMessage, 4) == MBMessageBox.mbYes)
                                     {
                                         SetGridColumnOverridden(col, row, false);
                                         resultDisplayed = true;

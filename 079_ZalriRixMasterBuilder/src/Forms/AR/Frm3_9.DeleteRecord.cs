@@ -254,7 +254,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             Msg = " Warning: This record will be voided." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
                             // 6 is the Yes result of the message box. Any other answer returns
                             // without changes.
-                            if (MBMessageBox.mbMsgBox(Msg, 36, "") == 6 /*Yes*/ )
+                            if (MBMessageBox.mbMsgBox(Msg, 36, "") == MBMessageBox.mbYes /*Yes*/ )
                             {
                                 try
                                 {
@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                             return;
                         }
                         Msg = " Warning: This record will be changed to Submitted and subsequent records for this job/phase will be voided." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
-                        if (MBMessageBox.mbMsgBox(Msg, 36, "") == 6 /*Yes*/ )
+                        if (MBMessageBox.mbMsgBox(Msg, 36, "") == MBMessageBox.mbYes /*Yes*/ )
                         {
                             // Later applications are those with a higher recnum for the same job
                             // and phase. The values are inserted as numbers, parsed from the text
@@ -588,7 +588,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 }
                 // 7 is the No result. Cancelling here is reported as a failed verification, so the
                 // caller simply returns.
-                if (MBMessageBox.mbMsgBox("You are about to void this record.\n\nDo you want to continue?", 36) == 7)
+                if (MBMessageBox.mbMsgBox("You are about to void this record.\n\nDo you want to continue?", 36) == MBMessageBox.mbNo)
                 {
                     return false;
                 }

@@ -174,7 +174,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Unable to submit application. Status needs to be Open!");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("This application will be changed to Submitted.\n\nDo you want to continue?", 36, "") != 6)
+			if (MBMessageBox.mbMsgBox("This application will be changed to Submitted.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				return;
 
 			using (Connection db = DatabaseConnection.singleton.Database.CreateConnection())
@@ -237,7 +237,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Unable to create next application. Changes have been made to the application!");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", 36, "") != 6)
+			if (MBMessageBox.mbMsgBox("Reminder: A new record will be created and this one will become Closed.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				return;
 
 			decimal newRecord = 0;
@@ -533,7 +533,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 				MBMessageBox.mbMsgBox("Job# needs to be entered first.");
 				return;
 			}
-			if (GridManager.Fnd_Lst(Grid1) > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will replace the existing lines.\n\nDo you want to continue?", 36) != 6)
+			if (GridManager.Fnd_Lst(Grid1) > 0 && MBMessageBox.mbMsgBox("Reminder: Importing will replace the existing lines.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
 				return;
 
 			DataTable items;

@@ -1492,7 +1492,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                         // 36 and 6 follow the message-box convention of Yes/No with a question
                         // icon, and Yes. Any answer other than Yes puts the combo back to its
                         // previous coverage and leaves both grids as they were.
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Both grids below will be cleared and disabled.\n\nDo you want to continue?", 36, "") != 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Both grids below will be cleared and disabled.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                         {
                             // LstDspCmb holds the coverage that was last applied, so declining the
                             // prompt restores the selection in force before the change.
@@ -1506,7 +1506,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 case 2:
                     if (Grid2.get_TextMatrix(1, 1) != "" && Opr == 1)
                     {
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The Equipment grid will be cleared and disabled.\n\nDo you want to continue?", 36, "") != 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The Equipment grid will be cleared and disabled.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                         {
                             ListBoxManager.Lst_Dft_Cmb(1, Dsp_Cmb, LstDspCmb);
                             return;
@@ -1518,7 +1518,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                 case 3:
                     if (Grid1.get_TextMatrix(1, 1) != "" && Opr == 1)
                     {
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The Locations grid will be cleared and disabled.\n\nDo you want to continue?", 36, "") != 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The Locations grid will be cleared and disabled.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                         {
                             ListBoxManager.Lst_Dft_Cmb(1, Dsp_Cmb, LstDspCmb);
                             return;

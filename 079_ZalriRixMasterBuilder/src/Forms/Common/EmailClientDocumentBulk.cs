@@ -1677,7 +1677,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     {
                         // mbMsgBox style 4 shows Yes and No buttons. 6 is the Yes result, as the
                         // comment in chk_SaveAsAttachment_Click notes.
-                        if (MBMessageBox.mbMsgBox("Do you want to update the other recipients that have the same client or job?", 4) == 6)
+                        if (MBMessageBox.mbMsgBox("Do you want to update the other recipients that have the same client or job?", 4) == MBMessageBox.mbYes)
                         {
                             foreach (ListViewItem item in lstEmailRecipients.Items)
                             {
@@ -2346,7 +2346,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             if (ZalriRix.BusinessLogic.Security.IsUserSupervisor(GlobalConstants.CurUsr))
             {
                 string textMessage = "Do you want to save this selection as a default for this report?";
-                if (MBMessageBox.mbMsgBox(textMessage, 4) == 6) // 6: yes button
+                if (MBMessageBox.mbMsgBox(textMessage, 4) == MBMessageBox.mbYes) // 6: yes button
                 {
                     string fieldToSearch = MBString.Str_Pad_Wrd("DocumentEmailAttachmentSetting" + GlobalValues.RptFnm.ToUpper(), 150, false).ToUpper();
                     using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())

@@ -2349,7 +2349,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 
                     if (indexsToUpdate.Count > 0)
                     {
-                        if (MBMessageBox.mbMsgBox("Do you want to update the other recipients that have the same vendor?", 4) == 6)
+                        if (MBMessageBox.mbMsgBox("Do you want to update the other recipients that have the same vendor?", 4) == MBMessageBox.mbYes)
                         {
                             foreach (ListViewItem item in this.lstEmailRecipients.Items)
                             {
@@ -2866,7 +2866,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             if (Security.IsUserSupervisor(GlobalConstants.CurUsr))
             {
                 string message = "Do you want to save this selection as a default for this report?";
-                if (MBMessageBox.mbMsgBox(message, 4) == 6)
+                if (MBMessageBox.mbMsgBox(message, 4) == MBMessageBox.mbYes)
                 {
                     string lookUpID = ("DocumentEmailAttachmentSetting" + RE.GlobalValues.RptFnm.ToUpper()).Str_Pad_Wrd(150).ToUpper();
                     using (var connection = DatabaseConnection.singleton.Database.CreateConnection())

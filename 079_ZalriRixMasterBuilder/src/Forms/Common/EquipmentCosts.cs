@@ -1074,7 +1074,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 					{
 						// A return value of 6 is taken as the Yes answer, the same check Std_Msg's
 						// result gets.
-						if (MBMessageBox.mbMsgBox(GotToSourceMessage, 4) == 6)
+						if (MBMessageBox.mbMsgBox(GotToSourceMessage, 4) == MBMessageBox.mbYes)
 						{
 							using (Connection conn7 = DatabaseConnection.singleton.Database.CreateConnection())
 							{
@@ -1144,7 +1144,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
 							// This flag stays set while the dialog is open, so Grid1_KeyPressEvent
 							// does not pass the pending keystroke to the grid.
 							_isMessagingToUnlock = true;
-							if (MBMessageBox.mbMsgBox(GotToSourceMessage, 4) == 6)
+							if (MBMessageBox.mbMsgBox(GotToSourceMessage, 4) == MBMessageBox.mbYes)
 							{
 								_isMessagingToUnlock = false;
 								using (Connection conn7 = DatabaseConnection.singleton.Database.CreateConnection())

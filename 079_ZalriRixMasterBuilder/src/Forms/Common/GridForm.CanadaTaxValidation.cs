@@ -527,7 +527,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
             
             // The user must confirm before any ledger data changes. Any reply other than 6
             // cancels.
-            if (MBMessageBox.mbMsgBox("Reminder: All ledger accounts set up to accept departments will be updated with the departments from this list.\n\nDo you want to continue?", 36, "") != 6)
+            if (MBMessageBox.mbMsgBox("Reminder: All ledger accounts set up to accept departments will be updated with the departments from this list.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                 return;
             
             Application.DoEvents();

@@ -644,7 +644,7 @@ namespace ZalriRix.MasterBuilder.Forms.Common
                     }
                     break;
                 case 2:
-                    if ( MBMessageBox.mbMsgBox( "This will overwrite the current settings for this grid view.\n\nDo you want to continue?", 4 ) == 7 )
+                    if ( MBMessageBox.mbMsgBox( "This will overwrite the current settings for this grid view.\n\nDo you want to continue?", 4 ) == MBMessageBox.mbNo )
                     {
                         return;
                     }

@@ -576,7 +576,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 					strMsg = strMsg + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?";
 					strMsg = strMsg + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Click No if you want to post to the current period " + LedgerProps.DefaultPeriod + " of fiscal year " + Yr + ".";
 
-					if (MBMessageBox.mbMsgBox(strMsg, 4) == 7) // Yes/No, answered No
+					if (MBMessageBox.mbMsgBox(strMsg, 4) == MBMessageBox.mbNo) // Yes/No, answered No
 					{
 						lastCol = LedgerProps.DefaultPeriod;
 						currentYear = Yr;
@@ -782,7 +782,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 				if (LnDte.ToString().Length > 0)
 				{
 					// set strings for posting to jurnl file
-					if (MBMessageBox.mbMsgBox("Warning: Equipment found that was not last posted in the prior month. See the following line(s): " + LnDte.ToString().Substring(0, LnDte.ToString().Length - 2) + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to post anyway?", 36, "") == 7)
+					if (MBMessageBox.mbMsgBox("Warning: Equipment found that was not last posted in the prior month. See the following line(s): " + LnDte.ToString().Substring(0, LnDte.ToString().Length - 2) + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to post anyway?", 36, "") == MBMessageBox.mbNo)
 					{
 						return;
 					}
@@ -1148,7 +1148,7 @@ namespace ZalriRix.MasterBuilder.Forms.Equipment
 		{
 			if (IsShowingSecurity && KeyAscii != 'v')
 			{
-				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+				if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}

@@ -344,7 +344,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             {
                 // A result of 6 matches DialogResult.Yes and turns history mode off through the
                 // menu handler.
-                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                     Mnu_ViewFieldHistory.PerformClick();
 
                 return true;

@@ -288,7 +288,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
             {
                 return;
             }
-            if (SMB.Messaging.MBMessageBox.mbMsgBox("You have selected to remove part " + Text1[0].Text + " from the database.\n\nDo you want to continue?", 4) == 7)
+            if (SMB.Messaging.MBMessageBox.mbMsgBox("You have selected to remove part " + Text1[0].Text + " from the database.\n\nDo you want to continue?", 4) == MBMessageBox.mbNo)
             {
                 return;
             }

@@ -292,7 +292,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating {
 											{
 												str3 = "0.000000";
 											}
-											if (MBMessageBox.mbMsgBox("You have changed the " + str1 + ".\n\nDo you want the " + str2 + " updated to " + str3 + "?", 4)==6)
+											if (MBMessageBox.mbMsgBox("You have changed the " + str1 + ".\n\nDo you want the " + str2 + " updated to " + str3 + "?", 4)==MBMessageBox.mbYes)
 											{
 												Text1[30].Text = str3;
 											}

@@ -535,7 +535,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				}
 				if (Doesnt_Exist == true)
 				{
-					if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved.\n\nDo you want to save this " + RecNme + " now?", (int) GlobalConstants.enuMBMessageBoxIcons.Question + (int) GlobalConstants.enuMBMessageBoxButtons.YesNo) == 6)
+					if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Before entering " + Dscrpt + ", the " + RecNme + " record needs to be saved.\n\nDo you want to save this " + RecNme + " now?", (int) GlobalConstants.enuMBMessageBoxIcons.Question + (int) GlobalConstants.enuMBMessageBoxButtons.YesNo) == MBMessageBox.mbYes)
 					{
 						// Callers pass the form's own SavBtn and SavSuc, so the save runs with
 						// SavBtn -1, and a nonzero SavSuc afterwards counts as success.

@@ -755,7 +755,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		    }
 
 			msg += "\n\nDo you want to continue?";
-			if (MBMessageBox.mbMsgBox(msg, 4) == 7)
+			if (MBMessageBox.mbMsgBox(msg, 4) == MBMessageBox.mbNo)
 			{
                 SSTab1.SelectedIndex = 1;
                 // FrmLod is held at -1 while the item and phase combos are changed, then reset to

@@ -309,7 +309,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
                 if (txtNew.Text.Length > 0)
                     if (MBString.Str_Num_Val(txtOld.Text) != MBString.Str_Num_Val(txtNew.Text))
                     {
-                        if (MBMessageBox.mbMsgBox("You have selected an existing " + lblType.Text + " for the 'create new' option.\n\nDo you want to 'replace with' the selected " + lblType.Text + " rather than create a new one?", 4) == 7)
+                        if (MBMessageBox.mbMsgBox("You have selected an existing " + lblType.Text + " for the 'create new' option.\n\nDo you want to 'replace with' the selected " + lblType.Text + " rather than create a new one?", 4) == MBMessageBox.mbNo)
                         {
                             txtNew.Text = txtOld.Text;
                             FormManager.Frm_Set_Fcs(txtNew);

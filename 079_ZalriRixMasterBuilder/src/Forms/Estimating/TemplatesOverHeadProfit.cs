@@ -134,7 +134,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 				whichTakeoff = "entire";
 			}
 
-			if (Messaging.MBMessageBox.mbMsgBox("Reminder: This will update the " + whichTakeoff + " takeoff.\n\nDo you want to continue?", 4) == 6) {
+			if (Messaging.MBMessageBox.mbMsgBox("Reminder: This will update the " + whichTakeoff + " takeoff.\n\nDo you want to continue?", 4) == MBMessageBox.mbYes) {
 				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}

@@ -440,7 +440,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 							if (aer > 0 && CallingForm != "Frm7_3")
 							{
 								// YES = 6
-								if (MBMessageBox.mbMsgBox("Recalculating account balances can resolve certain types of audit errors automatically. Recalculating takes a little longer than the audit that was just completed." + "\n\n" + "Do you want to recalculate balances now?", 4) == 6)
+								if (MBMessageBox.mbMsgBox("Recalculating account balances can resolve certain types of audit errors automatically. Recalculating takes a little longer than the audit that was just completed." + "\n\n" + "Do you want to recalculate balances now?", 4) == MBMessageBox.mbYes)
 								{
 
 									Ledger.Lgr_Aud_Bks(db, ref myCtl1, ref myCtl2, true);//repair
@@ -528,7 +528,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						}
 
 						// YES = 6
-						if (MBMessageBox.mbMsgBox(ttl, 36, "") == 6)
+						if (MBMessageBox.mbMsgBox(ttl, 36, "") == MBMessageBox.mbYes)
 						{
 
 							// 7-3 Backdoor fiscal year advancement: if user confirmed and audit had errors,
@@ -1002,7 +1002,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				Label1.Text = "AUDIT COMPLETE!   ";
 				Label2.Text = "                " + numErrors.ToString() + " error(s) found!";
 				Application.DoEvents();
-                if (MBMessageBox.mbMsgBox("Audit Complete! " + numErrors.ToString() + " error(s) found." + "\n\n" + "Do you want to print the audit report?", 36, "") == 6)
+                if (MBMessageBox.mbMsgBox("Audit Complete! " + numErrors.ToString() + " error(s) found." + "\n\n" + "Do you want to print the audit report?", 36, "") == MBMessageBox.mbYes)
 				{
 					GlobalConstants.DlgTtl = "Audit Report";
 

@@ -388,7 +388,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
                     if (dtaDsc.Substring(0, Math.Min(dtaDsc.Length, 10)) == FlCrDtLong)
                     {
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("A positive pay file for GL account " + Text1[1].Text + " was already created for today." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to create another file for today?", 4, "") == 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("A positive pay file for GL account " + Text1[1].Text + " was already created for today." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to create another file for today?", 4, "") == MBMessageBox.mbYes)
                         {
                             break;
                         }
@@ -603,7 +603,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                         // The writer is closed before Notepad opens so that the file contents are
                         // on disk. The finally block calls Dispose again.
                         fileWriter.Dispose();
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Do you want to display the positive pay file?", 4) == 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Do you want to display the positive pay file?", 4) == MBMessageBox.mbYes)
                         {
                             try
                             {
@@ -1258,7 +1258,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                 // again.
                 if (!ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "pospay", ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[1].Text).ToString(), "recnum"))
                 {
-                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to continue. You need to define file settings for this account..\n\nDo you want to define the settings now?", 4) == 6)
+                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Unable to continue. You need to define file settings for this account..\n\nDo you want to define the settings now?", 4) == MBMessageBox.mbYes)
                     {
                         cmd_GoToSettings.PerformClick();
                         if (ZalriRix.DataAccess.MiddleMan.RecordExists(connection, "pospay", ZalriRix.StringUtilities.MBString.Str_Num_Val(Text1[1].Text).ToString(), "recnum"))

@@ -407,7 +407,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
                     // 260 asks Yes/No with the second button as default. A reply of 7 (No) leaves
                     // the record unsaved with Changes still set.
-                    if (MBString.Str_Num_Val(Text1[32].Text) == 0 && MBMessageBox.mbMsgBox("Reminder: This entry has no amount.\n\nDo you want to save?", 260) == 7)
+                    if (MBString.Str_Num_Val(Text1[32].Text) == 0 && MBMessageBox.mbMsgBox("Reminder: This entry has no amount.\n\nDo you want to save?", 260) == MBMessageBox.mbNo)
                     {
                         return;
                     }
@@ -448,7 +448,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                             // next save attempt. The flag is cleared only after a successful save
                             // or in New_Rcd.
                             CstMsg = -1;
-                            if (MBMessageBox.mbMsgBox("Do you want to post job costs?", 36) == 6)
+                            if (MBMessageBox.mbMsgBox("Do you want to post job costs?", 36) == MBMessageBox.mbYes)
                             {
                                 FormManager.Frm_Shw_Frm(DepCst);
                                 goto ErrSav;
@@ -463,7 +463,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                             EqpMsg = -1;
                             if (!DepEqp.Visible)
                             {
-                                if (MBMessageBox.mbMsgBox("Do you want to post equipment costs?", 36) == 6)
+                                if (MBMessageBox.mbMsgBox("Do you want to post equipment costs?", 36) == MBMessageBox.mbYes)
                                 {
                                     FormManager.Frm_Shw_Frm(DepEqp);
                                     goto ErrSav;

@@ -203,7 +203,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
                                     MBMessageBox.mbMsgBox("Unable to void. This transaction was part of a transfer of funds, and the offsetting transaction record# " + oldBank + " has a Status of 'Cleared'.");
                                     return;
                                 }
-                                else if(MBMessageBox.mbMsgBox("This transaction was part of a transfer of funds. The offsetting transaction record# " + oldBank + " will also be voided.\n\nDo you want to continue?",4) == 7) {
+                                else if(MBMessageBox.mbMsgBox("This transaction was part of a transfer of funds. The offsetting transaction record# " + oldBank + " will also be voided.\n\nDo you want to continue?",4) == MBMessageBox.mbNo) {
                                     return;
                                 }
                             }
@@ -319,7 +319,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
                                             MBMessageBox.mbMsgBox("A credit transaction for the client has been issued in Paya Exchange.");
                                         }
                                         else {
-                                            if(MBMessageBox.mbMsgBox(message,4) == 7) {
+                                            if(MBMessageBox.mbMsgBox(message,4) == MBMessageBox.mbNo) {
                                                 return;
                                             }
                                             MBMessageBox.mbMsgBox(reminder);
@@ -332,7 +332,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
                                             MBMessageBox.mbMsgBox("The electronic receipt has been voided in Paya Exchange.");
                                         }
                                         else {
-                                            if(MBMessageBox.mbMsgBox(message,4) == 7) {
+                                            if(MBMessageBox.mbMsgBox(message,4) == MBMessageBox.mbNo) {
                                                 return;
                                             }
                                             MBMessageBox.mbMsgBox(reminder);
@@ -341,7 +341,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL {
 
                                     case ReceiptsResponseHandler.TransactionSettlementResponse.UnKnown:
                                         // patrons may still void a gl transaction when there is no internet
-                                        if(MBMessageBox.mbMsgBox(message,4) == 7) {
+                                        if(MBMessageBox.mbMsgBox(message,4) == MBMessageBox.mbNo) {
                                             return;
                                         }
                                         MBMessageBox.mbMsgBox(reminder);

@@ -528,7 +528,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
                     // The repair runs only when mbMsgBox returns 6.
                     if (MBMessageBox.mbMsgBox(repairMessage + "\n\n" +
-                        "Do you want to fix these records now?", 260) == 6)
+                        "Do you want to fix these records now?", 260) == MBMessageBox.mbYes)
                     {
                         // The repair is not limited to the displayed record; it acts on every
                         // similar record in the database.

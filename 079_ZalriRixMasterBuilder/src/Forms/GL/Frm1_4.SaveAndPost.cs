@@ -187,7 +187,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					{
 						// mbMsgBox style 4 asks a Yes/No question, and 6 means Yes. Yes skips this
 						// entry (0). No stops the whole run (2).
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;
@@ -199,7 +199,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					else if (DBFunctions.Dbs_Grd_Vld(Grid1, 0, true) != 0)
 					{
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;
@@ -226,7 +226,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 
 					else if (LedgerProcessor.Lgr_Mak_Grd(0, 4, 0, ref curCtlAccount, ref curEquipAccount, ref intNormalCreditBalance, ref curEquipAllocationAmount, ref curAllocationAmount, ref strCodeOrNo, Grid1, ref strNewAcctNum, blnFileExists, ref adblCtlTotals) != 0)
 					{
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;
@@ -238,7 +238,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					else if (LedgerProcessor.Lgr_Vfy_Cst(conn, curCtlAccount, intNormalCreditBalance, curAllocationAmount, RecCst, adblCtlTotals) != 0)
 					{
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;
@@ -250,7 +250,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					else if (LedgerProcessor.Lgr_Vfy_Eqc(conn, curEquipAccount, curEquipAllocationAmount, RecEqp) != 0)
 					{
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;
@@ -262,7 +262,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 					}
 					else if (!RecCst.BudgetIsVerified(conn, true))
 					{
-						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == 6)
+						if (MBMessageBox.mbMsgBox("Do you want to skip this transaction and continue posting?", 4) == MBMessageBox.mbYes)
 						{
 							returnSave = 0;
 							Cursor.Current = Cursors.Default;

@@ -91,7 +91,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 							// A return value of 6 is the Yes button. Report Printing is unloaded
 							// first because the silent PDF generation cannot run while that window
 							// is open.
-							if (MBMessageBox.mbMsgBox(ReportPrintingOpenMsg, MBMessageBox.DialogButtons.YesNo) == 6)
+							if (MBMessageBox.mbMsgBox(ReportPrintingOpenMsg, MBMessageBox.DialogButtons.YesNo) == MBMessageBox.mbYes)
 							{
 								FormManager.Form_Unload_Form("ReportPrinting");
 								// Lets the unload finish processing its messages before PrintPDF

@@ -218,7 +218,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 						MBMessageBox.mbMsgBox("Only the latest saved reconciliation of this account can be undone.");
 						return;
 					}
-					if (MBMessageBox.mbMsgBox("Undo Final will return the items of this reconciliation to a trial state and remove the saved reconciliation." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") != 6)
+					if (MBMessageBox.mbMsgBox("Undo Final will return the items of this reconciliation to a trial state and remove the saved reconciliation." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 36, "") != MBMessageBox.mbYes)
 					{
 						return;
 					}

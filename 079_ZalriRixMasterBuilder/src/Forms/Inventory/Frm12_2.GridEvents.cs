@@ -653,7 +653,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 								}
 								// 0x104 asks Yes/No with No as the default; a reply of 7 means No
 								// and stops the void.
-								if (JbJobNum.ToString().Length > 0 && MBMessageBox.mbMsgBox("Warning: Cost on the following jobs are currently being processed for T+M billing." + GlobalConstants.CrtLnf + JbJobNum.ToString() + "Voiding this record can inappropriately effect the billing process." + "\n\nDo you want to continue?", 0x104, "") == 7)
+								if (JbJobNum.ToString().Length > 0 && MBMessageBox.mbMsgBox("Warning: Cost on the following jobs are currently being processed for T+M billing." + GlobalConstants.CrtLnf + JbJobNum.ToString() + "Voiding this record can inappropriately effect the billing process." + "\n\nDo you want to continue?", 0x104, "") == MBMessageBox.mbNo)
 								{
 									Cursor.Current = Cursors.Default;
 									return;

@@ -115,7 +115,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 									PeriodHelper.GetPostingPeriodFromDate(connection, Text1[11].Text, out datePeriod, out dateYear, true);
 									string message = "The program was unable to post this transaction to period " + datePeriod + " of fiscal year " + dateYear + ", based on transaction date of " + Text1[11].Text + ".";
 									message = message + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to post to the current period " + period + " of fiscal year " + postingYear + ".";
-									if (MBMessageBox.mbMsgBox(message, 4) == 6)
+									if (MBMessageBox.mbMsgBox(message, 4) == MBMessageBox.mbYes)
 									{
 										FormManager.UpdatePeriodInfoFields(connection, mbToolBar1, Text1[29], Text1[27], Text1[25]);
 									}

@@ -840,7 +840,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
 
                             // 36 asks a Yes/No question, and 6 is Yes. On Yes the loop goes on to
                             // the next line and skips this line's balance check.
-                            if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Purchase order doesn't match invoice on line#" + IX + ". Do you want to save anyway? (Purchase order will NOT be updated!)", 36, "") == 6)
+                            if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Purchase order doesn't match invoice on line#" + IX + ". Do you want to save anyway? (Purchase order will NOT be updated!)", 36, "") == MBMessageBox.mbYes)
                             {
                                 continue;
                             }
@@ -852,7 +852,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                         Bln = MBString.Str_Num_Val(Array_Renamed[4]) - MBString.Str_Num_Val(Array_Renamed[5]) - MBString.Str_Num_Val(Array_Renamed[6]);
                         if (Bln < MBString.Str_Num_Val(Grid1.get_TextMatrix(IX, (int)GridColumn.Quantity)))
                         {
-                            if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Line#" + IX + " quantity exceeds PO balance.\n\nDo you want to save anyway?", 36, "") != 6)
+                            if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Line#" + IX + " quantity exceeds PO balance.\n\nDo you want to save anyway?", 36, "") != MBMessageBox.mbYes)
                             {
                                 return false;
                             }
@@ -1173,7 +1173,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                     // clears it again.
                     if (Mgs1 != "" && StsMsg == 0)
                     {
-                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(Mgs1, 36, "") != 6)
+                        if (ZalriRix.Messaging.MBMessageBox.mbMsgBox(Mgs1, 36, "") != MBMessageBox.mbYes)
                         {
                             goto Save6_6_6_Exit;
                         }
@@ -1517,7 +1517,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                     //Ask whether to print or not
 
-                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The record has been saved.\n\nDo you want to print a receipt?", 36, "") == 6)
+                    if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The record has been saved.\n\nDo you want to print a receipt?", 36, "") == MBMessageBox.mbYes)
                     {
                         //Set receipt data string
                         ZalriRix.ReportManager.GlobalValues.PORcptDta = Text1[1].Text + "\t";
@@ -2648,7 +2648,7 @@ namespace ZalriRix.MasterBuilder.Forms.Inventory
             if (IsShowingSecurity && KeyAscii != 'v') //allow the v char or ctrl+v through for the view security toggle
             {
                 if (showMessage && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want "
-                    + "to exit this mode and return to normal entry mode?", 4) == 6)
+                    + "to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewSecurity.PerformClick();
                 }

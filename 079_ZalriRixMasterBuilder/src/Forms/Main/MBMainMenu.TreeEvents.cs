@@ -62,7 +62,7 @@ internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.Vbx
 		sb.Append( "Because checking out a license can restrict other users’ access to " + ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName + ", use this option only when necessary.\r\n\n");
 		sb.Append( "Do you want to check out a license use?");
 		
-		if ( ZalriRix.Messaging.MBMessageBox.mbMsgBox(sb.ToString(), 4) != 6)
+		if ( ZalriRix.Messaging.MBMessageBox.mbMsgBox(sb.ToString(), 4) != MBMessageBox.mbYes)
 		{
 			return;
 		}
@@ -143,7 +143,7 @@ internal partial class MBMainMenu : ZalriRix.MasterBuilder.CodePort.Controls.Vbx
 			{
 				if ( frm.ProductName == ZalriRix.MasterBuilder.AppInit.GateKeeper.FullProdName && frm.Name != "Lookup" && frm.Name != "ButtonIcons" && frm.Name != "WizardFields" && frm.Name != "CompanyList" && frm.Name != "MBMainMenu" && frm.Name != "TakeoffLaunch" && frm.Name != "CommonDialog" && frm.Name != "ReportPrinting" && frm.Visible )
 				{
-					if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You have open windows. If you exit now you will lose any unsaved data.\n\nDo you want to exit?", 4) == 7)
+					if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("Reminder: You have open windows. If you exit now you will lose any unsaved data.\n\nDo you want to exit?", 4) == MBMessageBox.mbNo)
 					{
 						eventArgs.Cancel = true;
 						return;

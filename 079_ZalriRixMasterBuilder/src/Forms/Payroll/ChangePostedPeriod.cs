@@ -903,7 +903,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					{
 						// 36 requests Yes/No buttons with a question icon, and 6 is the Yes
 						// result. A locked period is allowed only after the user confirms.
-						if (MBMessageBox.mbMsgBox("Warning: Posting period " + postingPeriod.ToString() + " of fiscal year " + postingYear.ToString() + " is locked." + "\r\n\r\n" + "Do you want to change the records to this period?", 36, "") != 6)
+						if (MBMessageBox.mbMsgBox("Warning: Posting period " + postingPeriod.ToString() + " of fiscal year " + postingYear.ToString() + " is locked." + "\r\n\r\n" + "Do you want to change the records to this period?", 36, "") != MBMessageBox.mbYes)
 						{
 							return;
 						}
@@ -921,7 +921,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 					}
 					if (hasTransactionsWithActiveBankingStatus)
 					{
-						if (MBMessageBox.mbMsgBox("Warning: Your selection criteria includes a record or records that are 'active' on a bank reconciliation." + "\r\n\r\n" + "Do you want to continue?", 4, "") != 6)
+						if (MBMessageBox.mbMsgBox("Warning: Your selection criteria includes a record or records that are 'active' on a bank reconciliation." + "\r\n\r\n" + "Do you want to continue?", 4, "") != MBMessageBox.mbYes)
 						{
 							return;
 						}
@@ -949,7 +949,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				{
 					message = message.Replace("checking", "chequing");
 				}
-				if (MBMessageBox.mbMsgBox(message + "\r\n\r\n" + "Ledger balances will be recalculated." + "\r\n\r\n" + "Do you want to change the ledger posting for the selected records?", 36, "") != 6)
+				if (MBMessageBox.mbMsgBox(message + "\r\n\r\n" + "Ledger balances will be recalculated." + "\r\n\r\n" + "Do you want to change the ledger posting for the selected records?", 36, "") != MBMessageBox.mbYes)
 				{
 					return;
 				}

@@ -87,7 +87,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				msg = "Reminder: You are about to create payroll records for the selected salaried employees.\n\nDo you want to continue?";
 			}
 
-            if (MBMessageBox.mbMsgBox(msg, 4) == 7) { return; }
+            if (MBMessageBox.mbMsgBox(msg, 4) == MBMessageBox.mbNo) { return; }
 
 			using (NorveTor.SQL.Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
 			{

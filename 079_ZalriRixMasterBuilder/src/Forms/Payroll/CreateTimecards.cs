@@ -295,7 +295,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				Text1[2].Focus();
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("Reminder: You are about to create payroll records for the selected employees.\n\nDo you want to continue?", 4) == 7)
+			if (MBMessageBox.mbMsgBox("Reminder: You are about to create payroll records for the selected employees.\n\nDo you want to continue?", 4) == MBMessageBox.mbNo)
 			{
 				return;
 			}

@@ -160,7 +160,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 
                 // A reply of 6 means the user chose Yes on the Yes/No prompt (style 4). Any other
                 // reply leaves every employee unchanged.
-                if (MBMessageBox.mbMsgBox("Each employee's indexed value of Quebec personal tax credits will be adjusted by the indexation factor of " + indexationFactor.ToString() + "% for tax year " + taxYear.ToString() + ".\n\nDo you want to continue?", 4) == 6)
+                if (MBMessageBox.mbMsgBox("Each employee's indexed value of Quebec personal tax credits will be adjusted by the indexation factor of " + indexationFactor.ToString() + "% for tax year " + taxYear.ToString() + ".\n\nDo you want to continue?", 4) == MBMessageBox.mbYes)
                 {
                     Cursor = Cursors.WaitCursor;
                     string sql = string.Empty;

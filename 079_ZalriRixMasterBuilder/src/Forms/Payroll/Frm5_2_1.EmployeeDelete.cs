@@ -137,7 +137,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				MBMessageBox.mbMsgBox("Unable to delete. " + (firstRow == lastRow ? "This calculation has" : "These calculations have") + " quarter-to-date or year-to-date amounts.");
 				return true;
 			}
-			if (confirmDeletion && MBMessageBox.mbMsgBox("Do you want to delete the selected calculation lines?", 36) != 6)
+			if (confirmDeletion && MBMessageBox.mbMsgBox("Do you want to delete the selected calculation lines?", 36) != MBMessageBox.mbYes)
 			{
 				return true;
 			}

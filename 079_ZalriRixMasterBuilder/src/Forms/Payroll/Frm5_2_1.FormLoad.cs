@@ -762,7 +762,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
             {
                 // Style 36 is Yes/No with a question icon, and 6 is Yes. Any other answer abandons
                 // the copy.
-                if (MBMessageBox.mbMsgBox("Changes need to be saved prior to copying this employee record.\n\nDo you want to save changes now?", 36, "") == 6)
+                if (MBMessageBox.mbMsgBox("Changes need to be saved prior to copying this employee record.\n\nDo you want to save changes now?", 36, "") == MBMessageBox.mbYes)
                 {
                     // SavBtn is -1 only for the duration of this save. SavSuc stays 0 unless the
                     // save succeeds.

@@ -77,7 +77,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // Style 4 shows a Yes/No box, and a return of 6 means Yes. The flag only
                         // goes to true, never back to false. Any earlier true passed in by ref
                         // survives a No answer.
-                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == 6)
+                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == MBMessageBox.mbYes)
                         {
                             isDisablingRemoteUser = true; //setting a user record to inactive
                         }
@@ -126,7 +126,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // undefined-type check below. A Yes answer falls through, but
                         // invalidPayperiod is always empty for values above 4, so the second
                         // prompt cannot also appear.
-                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == 7)
+                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == MBMessageBox.mbNo)
                         {
                             cancelSave = true;
                             return;
@@ -144,7 +144,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // A No answer here is the only other way this method sets cancelSave. It
                         // stays false on every other path, including employees with no active
                         // user-type remids row.
-                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == 7)
+                        if (MBMessageBox.mbMsgBox(warningMessage, 4) == MBMessageBox.mbNo)
                         {
                             cancelSave = true;
                             return;
@@ -529,7 +529,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             // value is updated.
                             if (!blnSkipMsge)
                             {
-                                if (MBMessageBox.mbMsgBox("Warning: Changing the Status to 'None' will clear all fields on this row.\n\nDo you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "To retain the information on this row, answer 'No' and select 'Inactive' for the Status.", 260) == 6)
+                                if (MBMessageBox.mbMsgBox("Warning: Changing the Status to 'None' will clear all fields on this row.\n\nDo you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "To retain the information on this row, answer 'No' and select 'Inactive' for the Status.", 260) == MBMessageBox.mbYes)
                                 {
                                     Enable_DirectDep_Fields(Index, false);
                                 }
@@ -643,7 +643,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         {
                             if (!blnSkipMsge)
                             {
-                                if (MBMessageBox.mbMsgBox("Warning: Changing the Status to 'None' will clear all fields on this row.\n\nDo you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "To retain the information on this row, answer 'No' and select 'Inactive' for the Status.", 260) == 6)
+                                if (MBMessageBox.mbMsgBox("Warning: Changing the Status to 'None' will clear all fields on this row.\n\nDo you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "To retain the information on this row, answer 'No' and select 'Inactive' for the Status.", 260) == MBMessageBox.mbYes)
                                 {
                                     Enable_DirectDep_Fields(Index, false);
                                 }

@@ -151,7 +151,7 @@ using ZalriRix.StringUtilities;
 			// user chooses to leave the mode.
 			if (IsShowingFieldHistory && this.ActiveControl != Text1[0] && KeyAscii != (int) System.Windows.Forms.Keys.F12)
 			{
-				if (showMessage && Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6) //YES
+				if (showMessage && Messaging.MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes) //YES
 				{
 					Mnu_ViewFieldHistory.PerformClick();
 				}
@@ -159,7 +159,7 @@ using ZalriRix.StringUtilities;
 			}
 			if (IsShowingSecurity && this.ActiveControl != Text1[0] && KeyAscii != (int) System.Windows.Forms.Keys.F7)
 			{
-				if (showMessage && Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6) //YES
+				if (showMessage && Messaging.MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes) //YES
 				{
 					Mnu_ViewSecurity.PerformClick();
 				}

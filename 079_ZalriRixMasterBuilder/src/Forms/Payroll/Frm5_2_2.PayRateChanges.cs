@@ -759,14 +759,14 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                             // Either way, only a reply of 6 writes the new rate.
                             if (Grid1.get_ColWidth(13) > 0)
                             {
-                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == 6)
+                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == MBMessageBox.mbYes)
                                 {
                                     Grid1.set_TextMatrix(v, 13, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                                 }
                             }
                             else
                             {
-                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == 6)
+                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == MBMessageBox.mbYes)
                                 {
                                     Grid1.set_TextMatrix(v, 13, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                                 }
@@ -790,14 +790,14 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         {
                             if (Grid1.get_ColWidth(15) > 0)
                             {
-                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to Paygroup# " + CurGroup.ToString() + "'s Piece rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == 6)
+                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to Paygroup# " + CurGroup.ToString() + "'s Piece rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == MBMessageBox.mbYes)
                                 {
                                     Grid1.set_TextMatrix(v, 15, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                                 }
                             }
                             else
                             {
-                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to Paygroup# " + CurGroup.ToString() + "'s Piece rate?", 36) == 6)
+                                if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to Paygroup# " + CurGroup.ToString() + "'s Piece rate?", 36) == MBMessageBox.mbYes)
                                 {
                                     Grid1.set_TextMatrix(v, 15, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                                 }
@@ -993,7 +993,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         if (Grid1.get_ColWidth(13) > 0)
                         {
                             // Only a reply of 6 writes the rate, formatted back into column 13.
-                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == 6)
+                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == MBMessageBox.mbYes)
                             {
                                 Grid1.set_TextMatrix(v, 13, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                             }
@@ -1001,7 +1001,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // If user doesn't see the Pay Rate
                         else
                         {
-                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == 6)
+                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Pay Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == MBMessageBox.mbYes)
                             {
                                 Grid1.set_TextMatrix(v, 13, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                             }
@@ -1037,7 +1037,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // If user sees the piece rate
                         if (Grid1.get_ColWidth(15) > 0)
                         {
-                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == 6)
+                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to " + PopupData + " rate of " + StringUtilities.MBString.Str_Fmt_Num(NewRate, 4) + "?", 36) == MBMessageBox.mbYes)
                             {
                                 Grid1.set_TextMatrix(v, 15, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                             }
@@ -1045,7 +1045,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         // If user doesn't see the piece rate
                         else
                         {
-                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == 6)
+                            if (Messaging.MBMessageBox.mbMsgBox("Do you want to change the Piece Rate on line " + v.ToString() + " to " + PopupData + " rate?", 36) == MBMessageBox.mbYes)
                             {
                                 Grid1.set_TextMatrix(v, 15, StringUtilities.MBString.Str_Fmt_Num(NewRate, 4));
                             }

@@ -524,7 +524,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                 this.Cursor = Cursors.Default;
 
                                 // Yes/No with No as the default button; 7 is the No answer
-                                if (MBMessageBox.mbMsgBox(confirmationMessageIfAny, 260) == 7)
+                                if (MBMessageBox.mbMsgBox(confirmationMessageIfAny, 260) == MBMessageBox.mbNo)
                                     return false;
                             }
                         }

@@ -34,7 +34,7 @@ internal partial class Frm5_2_3 : VbxForm
                                   "\n   " + cnt + " Payroll records will revert to 1-Open status." +
                                   "\n   " + cnt + " Employee records will be updated accordingly." +
                                   "\n   " + cnt + " Job and equipment costs will be deleted." +
-                                  "\n\nClick OK to continue.", 257) == 2)
+                                  "\n\nClick OK to continue.", 257) == MBMessageBox.mbCancel)
         {
             return; //Cancelled
         }

@@ -147,7 +147,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                      + dot.ToString() +  "  Attribute the wages earned as a non-resident to the employee’s home state.\n\n" 
                                                      + dot.ToString() +  "  Calculate withholdings on those wages as if they were earned in the employee’s home state.\n\n" 
                                                     + "Click OK to continue.", 1
-                                                    ) == 2 )
+                                                    ) == MBMessageBox.mbCancel )
 							return;
 					}
 					else
@@ -157,7 +157,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                                                     + dot.ToString() + "  Attribute the wages earned as a non-resident to the state where the wages were earned.\n\n"
                                                     + dot.ToString() + "  Not compute any withholdings on those wages.\n\n"
                                                     + "Click OK to continue.", 1
-                                                    ) == 2 )
+                                                    ) == MBMessageBox.mbCancel )
 							return;
 					}
 

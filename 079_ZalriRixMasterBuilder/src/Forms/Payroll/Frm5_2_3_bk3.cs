@@ -507,7 +507,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			{
 				message = "Reminder: " + RcdCnt.ToString() + " record(s) will be computed!";
 			}
-			if (MBMessageBox.mbMsgBox(message, 65, "") != 1)
+			if (MBMessageBox.mbMsgBox(message, 65, "") != MBMessageBox.mbOK)
 			{
 				RcdCnt = 0;
 				return string.Empty;

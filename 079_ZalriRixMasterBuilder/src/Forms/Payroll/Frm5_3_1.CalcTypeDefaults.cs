@@ -81,7 +81,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 								// Only a return of 1 counts as OK. Any other answer takes the else
 								// branch, which resets the method the same way the default case
 								// does.
-								if (MBMessageBox.mbMsgBox("State Income Tax calculations should use '17 - Tables' for the Calculation Method, except for certain special taxes, such as the Oregon Statewide Transit Tax or the Vermont Child Care Contribution tax.\n\nIf you are entering a calculation for a special state income tax, click OK and then select that tax in the dialog that appears next.", 1) == 1)
+								if (MBMessageBox.mbMsgBox("State Income Tax calculations should use '17 - Tables' for the Calculation Method, except for certain special taxes, such as the Oregon Statewide Transit Tax or the Vermont Child Care Contribution tax.\n\nIf you are entering a calculation for a special state income tax, click OK and then select that tax in the dialog that appears next.", 1) == MBMessageBox.mbOK)
 								{
 									// Starts empty, so a cancelled dialog or any selection other
 									// than exactly one item falls into the default branch and

@@ -410,7 +410,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 				MBMessageBox.mbMsgBox("You have not been granted rights to delete records in this company!");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("Delete timecard " + currentCard.ToString() + "?", 4 + 32) != 6)
+			if (MBMessageBox.mbMsgBox("Delete timecard " + currentCard.ToString() + "?", 4 + 32) != MBMessageBox.mbYes)
 			{
 				return;
 			}

@@ -509,7 +509,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			}
             
             // A return of 6 is the Yes answer; anything else leaves the grid unchanged.
-            if (original == -1 && MBMessageBox.mbMsgBox("The original proposal has already been set for this job and phase.\n\nDo you want to continue?", 36, "") != 6)
+            if (original == -1 && MBMessageBox.mbMsgBox("The original proposal has already been set for this job and phase.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 			{
 				return;
 			}

@@ -322,7 +322,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 // 36 asks a Yes/No question, and 6 is the Yes answer. Any other answer cancels the
                 // import.
-                if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing grid.\r\n\r\nDo you want to continue?", 36, "") != 6)
+                if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing grid.\r\n\r\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
                 {
                     return false;
                 }

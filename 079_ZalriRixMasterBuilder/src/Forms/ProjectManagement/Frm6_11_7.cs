@@ -235,7 +235,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				MBMessageBox.mbMsgBox("You have not been granted rights to delete records in this company!");
 				return;
 			}
-			if (MBMessageBox.mbMsgBox("Delete punch list " + recnum.ToString() + "?", 4 + 32) != 6)
+			if (MBMessageBox.mbMsgBox("Delete punch list " + recnum.ToString() + "?", 4 + 32) != MBMessageBox.mbYes)
 			{
 				return;
 			}

@@ -584,7 +584,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			if (total > 0)
 			{
 				// if the total is greater than 0, someone already has a budget in there that will be overwritten
-				if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing budget." + "\n" + "\n" + "Do you want to continue?", 36, "") != 6)
+				if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing budget." + "\n" + "\n" + "Do you want to continue?", 36, "") != MBMessageBox.mbYes)
 				{
 					return;
 				}

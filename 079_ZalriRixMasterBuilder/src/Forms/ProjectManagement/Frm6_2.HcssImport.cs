@@ -428,7 +428,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			if (totalinGrid > 0)
 			{
 				// 36 requests a question icon with Yes and No buttons, and 6 is the Yes answer.
-				if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing budget.\n\nDo you want to continue?", 36, "") != 6)
+				if (MBMessageBox.mbMsgBox("Reminder: Importing a template will overwrite the existing budget.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				{
 					return;
 				}

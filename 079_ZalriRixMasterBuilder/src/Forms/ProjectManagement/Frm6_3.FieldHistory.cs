@@ -534,7 +534,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // a view mode is on. Answering Yes (6) leaves the mode.
             if (IsShowingFieldHistory && ActiveControl != Text1[0] && KeyAscii != (int)Keys.F12) // Cancel any keystrokes in fields if we're displaying field history
             {
-                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewFieldHistory.PerformClick();
                 }
@@ -542,7 +542,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             }
             else if (IsShowingSecurity && ActiveControl != Text1[0] && KeyAscii != (int)Keys.F7) // Cancel any keystrokes in fields if we're displaying security
             {
-                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewSecurity.PerformClick();
                 }

@@ -723,7 +723,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				StrDlgMsg = "There are change orders exported from the takeoff that have not been processed.\n\n";
 				StrDlgMsg = StrDlgMsg + "Do you want to exit?";
 				// Answering No to "exit?" loads the next pending change order.
-				if (MBMessageBox.mbMsgBox(StrDlgMsg, 4) == 7)
+				if (MBMessageBox.mbMsgBox(StrDlgMsg, 4) == MBMessageBox.mbNo)
 				{
 					Import_CO();
 					eventArgs.Cancel = true;

@@ -285,7 +285,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				if (Text1[0].Text != "" && ChgStas == 1)
 				{
 					// 6 is the Yes answer, and any other answer cancels the save.
-					if(MBMessageBox.mbMsgBox("Warning: This change order has already been Approved.\n\nDo you want to save changes?", 36,"")!=6)
+					if(MBMessageBox.mbMsgBox("Warning: This change order has already been Approved.\n\nDo you want to save changes?", 36,"")!=MBMessageBox.mbYes)
 					{
 						return;
 					}						
@@ -305,7 +305,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 						// Answering No (7) returns focus to the job field so another job can be
 						// entered.
 						if (MBMessageBox.mbMsgBox("Reminder: The job has a completed or closed system status." +
-						    						"\n\nDo you want to save this change order anyway?", 36) == 7)
+						    						"\n\nDo you want to save this change order anyway?", 36) == MBMessageBox.mbNo)
 						{
 							FormManager.Frm_Set_Fcs(Text1[3]);
 							return;

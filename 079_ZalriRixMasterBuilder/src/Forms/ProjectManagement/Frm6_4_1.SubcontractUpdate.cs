@@ -671,7 +671,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         if (MBDate.Parse(approvedDate) > tmpDate)
                         {
                             // Any answer other than 6 is treated as declining.
-                            if (MBMessageBox.mbMsgBox(message, 292, "") != 6)
+                            if (MBMessageBox.mbMsgBox(message, 292, "") != MBMessageBox.mbYes)
                             {
                                 ReturnValue = -1;
                             }
@@ -691,7 +691,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                     // date. The day is ignored.
                     if (tmpDate.Month != ApprovedDatemonth || tmpDate.Year != ApprovedDateYear)
                     {
-                        if (MBMessageBox.mbMsgBox(message, 292, "") != 6)
+                        if (MBMessageBox.mbMsgBox(message, 292, "") != MBMessageBox.mbYes)
                         {
                             ReturnValue = -1;
                         }

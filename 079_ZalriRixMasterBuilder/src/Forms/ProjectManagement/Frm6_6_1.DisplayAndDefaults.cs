@@ -419,7 +419,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 					}
 					if (DueDte != Text1[29].Text)
 					{
-						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The terms have changed for the vendor.\n\nDo you want to have the program update the Terms entry?", 4) == 6)
+						if (ZalriRix.Messaging.MBMessageBox.mbMsgBox("The terms have changed for the vendor.\n\nDo you want to have the program update the Terms entry?", 4) == MBMessageBox.mbYes)
 						{
 							Text1[29].Text = DueDte;
 						}

@@ -917,7 +917,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                         "Do you want to continue?" + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
                         "Clicking 'No' will set the vendor back to the previous.";
                     if (MBMessageBox.mbMsgBox(messageText,
-                        MBMessageBox._Buttons.mbYesNo) == 7)
+                        MBMessageBox._Buttons.mbYesNo) == MBMessageBox.mbNo)
                     {
                         // True tells the caller to put the previous vendor back.
                         isCancel = true;

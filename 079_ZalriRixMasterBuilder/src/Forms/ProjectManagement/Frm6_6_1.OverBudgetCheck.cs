@@ -365,7 +365,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                                 {
                                     //Warn the PO
                                     if (MBMessageBox.mbMsgBox("Warning: " + messageItem + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + 
-                                        "Do you want to save anyway?", 308, "") == 6)
+                                        "Do you want to save anyway?", 308, "") == MBMessageBox.mbYes)
                                     {
                                         // The entry is tab-separated in this order: job, phase,
                                         // cost code, cost type, actual + committed, budget +
@@ -631,7 +631,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if ((MBMessageBox.mbMsgBox("You have selected to remove all purchase orders that are Closed, have no Job#, and have an Order Date on or before " +
                     cutoffDate + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
-                    "Do you want to continue?", 260) == 7))
+                    "Do you want to continue?", 260) == MBMessageBox.mbNo))
                 {
                     return;
                 }

@@ -40,7 +40,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 // 6 is the Yes result of a Yes/No message box. Any other answer ends the update
                 // without a message.
-                if (MBMessageBox.mbMsgBox("You have chosen to update both the Vendor Price and Default Cost for parts. Lines without part prices will not be updated.\n\nDo you want to continue?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "") == 6)
+                if (MBMessageBox.mbMsgBox("You have chosen to update both the Vendor Price and Default Cost for parts. Lines without part prices will not be updated.\n\nDo you want to continue?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "") == MBMessageBox.mbYes)
                 {
                     this.Cursor = Cursors.WaitCursor;
                     for (int row = 1; row <= rowCount; row++)
@@ -133,7 +133,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 
             if (rowCount > 0)
             {
-                if (MBMessageBox.mbMsgBox("You have chosen to update the Vendor Price for parts. Lines without part prices will not be updated.\n\nDo you want to continue?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "") == 6)
+                if (MBMessageBox.mbMsgBox("You have chosen to update the Vendor Price for parts. Lines without part prices will not be updated.\n\nDo you want to continue?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "") == MBMessageBox.mbYes)
                 {
                     this.Cursor = Cursors.WaitCursor;
                     for (int row = 1; row <= rowCount; row++)

@@ -323,7 +323,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 // The key is swallowed whatever the reply, even when the user leaves the mode, so
                 // the keystroke that raised the reminder is never entered. A reply of 6 clicks the
                 // menu item that turns the mode off.
-                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewFieldHistory.PerformClick();
                 }
@@ -333,7 +333,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             // The same rule applies in security mode, with F7 as the key that is let through.
             if (IsShowingSecurity && !(ActiveControl == Text1[0]) && KeyAscii != (int)Keys.F7)
             {
-                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
                 {
                     Mnu_ViewSecurity.PerformClick();
                 }

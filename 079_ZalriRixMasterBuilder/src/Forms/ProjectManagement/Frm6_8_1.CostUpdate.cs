@@ -63,7 +63,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 				// 36 and 6 are the message box Yes/No style and the Yes result. The prompt is
 				// skipped when the update comes from creating a change order, and that flag is
 				// reset below so it applies only once.
-				if (!isUpdatingFromCreateChangeOrder && MBMessageBox.mbMsgBox("Reminder: Budget (+ changes) and cost data will be updated. Do you want to continue?", 36) != 6)
+				if (!isUpdatingFromCreateChangeOrder && MBMessageBox.mbMsgBox("Reminder: Budget (+ changes) and cost data will be updated. Do you want to continue?", 36) != MBMessageBox.mbYes)
 				{
 					return;
 				}

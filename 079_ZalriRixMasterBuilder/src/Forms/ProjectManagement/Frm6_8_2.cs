@@ -3393,7 +3393,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 if (showMessage)
                 {
-                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                    if (MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                     {
                         this.Mnu_ViewFieldHistory.PerformClick();
                     }
@@ -3404,7 +3404,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
                 this.ActiveControl != Text1[0] && KeyAscii != 118)
             {
                 var msg = "Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?";
-                if (showMessage && MBMessageBox.mbMsgBox(msg, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(msg, 4) == MBMessageBox.mbYes)
                 {
                     this.Mnu_ViewSecurity.PerformClick();
                 }

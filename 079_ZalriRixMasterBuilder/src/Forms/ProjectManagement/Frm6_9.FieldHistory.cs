@@ -623,13 +623,13 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
             {
                 // Button style 4 is Yes/No and 6 is Yes. Answering Yes leaves the mode through the
                 // menu's own click handler, so indicators and custom fields are reset too.
-                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == 6)
+                if (showMessage && MBMessageBox.mbMsgBox(RecordHistory.InViewHistoryModeReminderMessageText, 4) == MBMessageBox.mbYes)
                     Mnu_ViewFieldHistory.PerformClick();
                 return true;
             }
             else if (IsShowingSecurity && this.ActiveControl != Text1[0] && KeyAscii != 118)
             {
-                if(showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == 6)
+                if(showMessage && MBMessageBox.mbMsgBox("Reminder: Entry cannot be done while viewing security.\n\nDo you want to exit this mode and return to normal entry mode?", 4) == MBMessageBox.mbYes)
                     Mnu_ViewSecurity.PerformClick();
                 return true;
             }

@@ -493,7 +493,7 @@ namespace ZalriRix.MasterBuilder.Forms.ProjectManagement
 			{
 				// Style 36 is a Yes/No question box, and 6 is the Yes result. Any other answer
 				// leaves the grid untouched.
-				if (MBMessageBox.mbMsgBox("The original proposal has already been set for this job and phase.\n\nDo you want to continue?", 36, "") != 6)
+				if (MBMessageBox.mbMsgBox("The original proposal has already been set for this job and phase.\n\nDo you want to continue?", 36, "") != MBMessageBox.mbYes)
 				{
 					return;
 				}

@@ -282,7 +282,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 					// the zero-balance check that follows.
 					if (MBString.Str_Num_Val(Text1[86].Text) == 0 && MBString.Str_Num_Val(Text1[89].Text) == 0)
 					{
-						if (MBMessageBox.mbMsgBox("Reminder: This is a 'No Charge' invoice." + "\n\n" + "Do you want to continue?", 4) == 7)
+						if (MBMessageBox.mbMsgBox("Reminder: This is a 'No Charge' invoice." + "\n\n" + "Do you want to continue?", 4) == MBMessageBox.mbNo)
 						{
 							return -1;
 						}
@@ -345,7 +345,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 			if (Text1[41].BackColor == System.Drawing.SystemColors.Window && Math.Abs(MBString.Str_Num_Val(Text1[41].Text)) > 0)
 			{
 				//there is a deposit amount that will cause a credit invoice, remind user
-				if (MBMessageBox.mbMsgBox("Reminder: This record has a Deposit amount which will cause a credit invoice to be posted." + "\n\n" + "Do you want to continue?", 36, "") != 6)
+				if (MBMessageBox.mbMsgBox("Reminder: This record has a Deposit amount which will cause a credit invoice to be posted." + "\n\n" + "Do you want to continue?", 36, "") != MBMessageBox.mbYes)
 				{
 					FormManager.Frm_Set_Fcs(Text1[41]);
 					return -1;

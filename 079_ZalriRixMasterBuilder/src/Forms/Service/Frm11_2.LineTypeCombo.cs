@@ -316,7 +316,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 
 			// Style 4 asks a yes/no question, and 6 is the Yes result. Only Yes rewrites column 4
 			// of rows 1 through gridRows with the trimmed combo text. Row 0 is not touched.
-			if (MBMessageBox.mbMsgBox("Do you want to change the priority in the dispatch grid to " + cmbPriority.Text.Trim() + "?", 4) == 6)
+			if (MBMessageBox.mbMsgBox("Do you want to change the priority in the dispatch grid to " + cmbPriority.Text.Trim() + "?", 4) == MBMessageBox.mbYes)
 			{
 				for (var row = 1; row <= gridRows; row++)
 				{

@@ -41,7 +41,7 @@ namespace ZalriRix.MasterBuilder.Forms.Service
 				}
 				// In batch posting, an answer of 7 to this prompt sets StpBtc to -1 so the caller
 				// stops the loop.
-				if (Opr == 2 && RptWrk == -1 && MBMessageBox.mbMsgBox("Do you want to continue posting other records?", 36, "") == 7)
+				if (Opr == 2 && RptWrk == -1 && MBMessageBox.mbMsgBox("Do you want to continue posting other records?", 36, "") == MBMessageBox.mbNo)
 				{
 					StpBtc = -1;
 				}

@@ -383,7 +383,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 						// setup is not, so existing vendor entries are never overwritten. The copy
 						// order pairs each payroll field with its vendor counterpart.
 						if(Text1[40].Text.Length == 0 && Text1[50].Text.Length > 0) {
-							if(MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor EFT Payment Setup?", 4, "") == 6) {
+							if(MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor EFT Payment Setup?", 4, "") == MBMessageBox.mbYes) {
 								//Copy the values from the Payroll Direct Deposit Setup to the Vendor EFT Payment Setup
 								Text1[40].Text = Text1[50].Text;
 								Text1[41].Text = Text1[51].Text;
@@ -403,7 +403,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 					else 
 					{
 						if(Text1[24].Text.Length == 0 && Text1[12].Text.Length > 0) {
-							if(MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor ACH Payment Setup?", 4, "") == 6) {
+							if(MBMessageBox.mbMsgBox("Do you want to copy the Payroll Direct Deposit Setup entries to the Vendor ACH Payment Setup?", 4, "") == MBMessageBox.mbYes) {
 								//Copy the values from the Payroll Direct Deposit Setup to the Vendor ACH Payment Setup
 								Text1[24].Text = Text1[12].Text;
 								Text1[25].Text = Text1[11].Text;
@@ -715,7 +715,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 			}
 			// Style 4 is a Yes/No box, which returns 6 for Yes and 7 for No. Any answer other than
 			// No goes ahead.
-			if (MBMessageBox.mbMsgBox(msg, 4) == 7)
+			if (MBMessageBox.mbMsgBox(msg, 4) == MBMessageBox.mbNo)
 			{
 				return;
 			}

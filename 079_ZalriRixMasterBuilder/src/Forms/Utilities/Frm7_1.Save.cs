@@ -100,7 +100,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           if (this.Text1[38].Text != "" && this.Text1[10].Text != "")
           {
             stateTaxId = MiddleMan.GetField(connection, "stetax", "stetax", this.Text1[10].Text.ToUpper(), "state_");
-            if (stateTaxId == "" && MBMessageBox.mbMsgBox("Warning: There is no State Tax Id# for the company.\n\nDo you want to continue?", 36) != 6)
+            if (stateTaxId == "" && MBMessageBox.mbMsgBox("Warning: There is no State Tax Id# for the company.\n\nDo you want to continue?", 36) != MBMessageBox.mbYes)
               return;
           }
           // These checks use Length without Trim, so a name made only of spaces counts as entered.
@@ -189,9 +189,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
           }
           // This comes after all hard errors. A custom origin that is filled in but not selected
           // only asks for confirmation, and a reply of code 7 cancels the save.
-          if (this.Text1[74].Text.Length > 0 && !this.radioOriginRouting4.Checked && MBMessageBox.mbMsgBox("Custom Immediate Origin will not be used in the payroll ACH file creation unless the 'Custom' option is chosen.\n\nDo you want to save anyway?", 260) == 7)
+          if (this.Text1[74].Text.Length > 0 && !this.radioOriginRouting4.Checked && MBMessageBox.mbMsgBox("Custom Immediate Origin will not be used in the payroll ACH file creation unless the 'Custom' option is chosen.\n\nDo you want to save anyway?", 260) == MBMessageBox.mbNo)
             return;
-          if (this.Text1[76].Text.Length > 0 && !this.radioOriginRoutingVendor4.Checked && MBMessageBox.mbMsgBox("Custom Immediate Origin will not be used in the vendor ACH file creation unless the 'Custom' option is chosen.\n\nDo you want to save anyway?", 260) == 7)
+          if (this.Text1[76].Text.Length > 0 && !this.radioOriginRoutingVendor4.Checked && MBMessageBox.mbMsgBox("Custom Immediate Origin will not be used in the vendor ACH file creation unless the 'Custom' option is chosen.\n\nDo you want to save anyway?", 260) == MBMessageBox.mbNo)
             return;
         }
         else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)

@@ -106,7 +106,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     Ve = ZalriRix.DB.CBFunctions.Dbs_Get_Fld(GlobalConstants.DtaPth, "stetax", "stetax", Text1[10].Text.ToUpper(), "state_");
                     // The save goes on only when the reply equals 6; any other reply leaves the
                     // form open with nothing written.
-                    if (Ve == "" && MBMessageBox.mbMsgBox("Warning: There is no State Tax Id# for the company. Do you want to continue?", 36) != 6)
+                    if (Ve == "" && MBMessageBox.mbMsgBox("Warning: There is no State Tax Id# for the company. Do you want to continue?", 36) != MBMessageBox.mbYes)
                     {
                         return;
                     }

@@ -1678,8 +1678,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         {
           int keepThisFiscalYear = fiscalYears[0];
           if (MBMessageBox.mbMsgBox("This process will remove all accounting data starting with fiscal year " + (keepThisFiscalYear + 1).ToString() + ", while retaining accounting data only for fiscal year " + keepThisFiscalYear.ToString() + "." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
-            "Do you want to continue?", 260) == 6 &&
-            MBMessageBox.mbMsgBox("You should have backups of this company data before continuing." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == 6)
+            "Do you want to continue?", 260) == MBMessageBox.mbYes &&
+            MBMessageBox.mbMsgBox("You should have backups of this company data before continuing." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == MBMessageBox.mbYes)
           {
             using (var progressIndicator = new ProgressIndicator(GlobalConstants.dpiFactor))
             {
@@ -1732,8 +1732,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
         {
           int removeThisFiscalYear = fiscalYears[0];
           if (MBMessageBox.mbMsgBox("This process will remove all accounting data for fiscal year " + removeThisFiscalYear.ToString() + ", while retaining accounting data for all subsequent fiscal years." +
-            GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == 6 &&
-            MBMessageBox.mbMsgBox("You should have backups of this company data before continuing." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == 6)
+            GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == MBMessageBox.mbYes &&
+            MBMessageBox.mbMsgBox("You should have backups of this company data before continuing." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == MBMessageBox.mbYes)
           {
             using (var progressIndicator = new ProgressIndicator(GlobalConstants.dpiFactor))
             {
@@ -3149,10 +3149,10 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
       }
       else if (dupCount == 1)
       {
-        if (MBMessageBox.mbMsgBox("One duplicated Link# number found." + "\n\nDo you want to repair it now?", 4) == 7)
+        if (MBMessageBox.mbMsgBox("One duplicated Link# number found." + "\n\nDo you want to repair it now?", 4) == MBMessageBox.mbNo)
         { return; }
       }
-      else if (MBMessageBox.mbMsgBox($"{dupCount} duplicated Link# numbers found." + "\n\nDo you want to repair them now?", 4) == 7)
+      else if (MBMessageBox.mbMsgBox($"{dupCount} duplicated Link# numbers found." + "\n\nDo you want to repair them now?", 4) == MBMessageBox.mbNo)
       { return; }
 
       Cursor.Current = Cursors.WaitCursor;

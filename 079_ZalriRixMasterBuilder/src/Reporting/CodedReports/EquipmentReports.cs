@@ -309,7 +309,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
 				// Flags 1 + 64 give OK/Cancel with an information icon; a return of 2 means
 				// Cancel.
-				if (MBMessageBox.mbMsgBox("Reminder: " + intNxtRow + " " + check + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + check + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + Checking + " account " + strBnkAct + GlobalConstants.CrtLnf + "Date on " + check + "(s): " + GlobalValues.VarDta[13] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + f, 1 + 64) == 2)
+				if (MBMessageBox.mbMsgBox("Reminder: " + intNxtRow + " " + check + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + check + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + Checking + " account " + strBnkAct + GlobalConstants.CrtLnf + "Date on " + check + "(s): " + GlobalValues.VarDta[13] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + f, 1 + 64) == MBMessageBox.mbCancel)
 				{
 					PrintingStopLight.IsRed = true;
 					return;
@@ -342,7 +342,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 				if (InfLst != "")
 				{
 					// Buttons 4 + 256 give Yes/No with No as default; a return of 7 means No.
-					if (MBMessageBox.mbMsgBox("Warning: The starting " + check + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + InfLst + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4 + 256) == 7)
+					if (MBMessageBox.mbMsgBox("Warning: The starting " + check + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + InfLst + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4 + 256) == MBMessageBox.mbNo)
 					{
 						PrintingStopLight.IsRed = true;
 						return;

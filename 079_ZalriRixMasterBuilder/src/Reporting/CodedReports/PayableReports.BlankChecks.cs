@@ -512,7 +512,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         "First " + ttx + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf +
                         bst + " account " + accountText + GlobalConstants.CrtLnf + "Date on " + ttx + "(s): " +
                         GlobalValues.VarDta[11] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + hdr,
-                        65) == 2)
+                        65) == MBMessageBox.mbCancel)
                     {
                         PrintingUtilities.PrintingStopLight.IsRed = true;
                         return;
@@ -537,7 +537,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     }
                     if (existingChecks != "" && ZalriRix.Messaging.MBMessageBox.mbMsgBox("Warning: The starting " + ttx +
                                                                              " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + existingChecks + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
-                                                                             "Do you want to continue?", 260) == 7)
+                                                                             "Do you want to continue?", 260) == MBMessageBox.mbNo)
                     {
                         PrintingUtilities.PrintingStopLight.IsRed = true;
                         return;

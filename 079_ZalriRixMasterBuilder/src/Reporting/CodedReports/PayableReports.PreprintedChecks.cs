@@ -468,7 +468,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 					if (MBMessageBox.mbMsgBox("Reminder: " + TotChk.ToString() + " " + ckLwc + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
 						"First " + ckLwc + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf +
 						chkAct + " account " + VarTxt + GlobalConstants.CrtLnf +
-						"Date on " + ckLwc + "(s): " + GlobalValues.VarDta[11] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + RmdTxt, 65) == 2)
+						"Date on " + ckLwc + "(s): " + GlobalValues.VarDta[11] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + RmdTxt, 65) == MBMessageBox.mbCancel)
 					{
 						PrintingStopLight.IsRed = true;
 						return;
@@ -490,7 +490,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 					{
 						// Flags 260 show Yes and No with No as the default. A return of 7 means
 						// No.
-						if (MBMessageBox.mbMsgBox("Warning: The starting "+ckLwc+" number already exists in the General Ledger:" + GlobalConstants.CrtLnf + Frs1 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == 7)
+						if (MBMessageBox.mbMsgBox("Warning: The starting "+ckLwc+" number already exists in the General Ledger:" + GlobalConstants.CrtLnf + Frs1 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == MBMessageBox.mbNo)
 						{
 							PrintingStopLight.IsRed = true;
 							return;

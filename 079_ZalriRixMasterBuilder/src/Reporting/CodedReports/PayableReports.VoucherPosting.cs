@@ -361,7 +361,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     if (MBMessageBox.mbMsgBox("Reminder: " + voucherCount.ToString() + " voucher(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf +
                         "First voucher form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf +
                         "Clearing account " + clearingDescription + GlobalConstants.CrtLnf +
-                        "Date on voucher(s): " + GlobalValues.VarDta[2] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + screenReminder, 65) == 2)
+                        "Date on voucher(s): " + GlobalValues.VarDta[2] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + screenReminder, 65) == MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

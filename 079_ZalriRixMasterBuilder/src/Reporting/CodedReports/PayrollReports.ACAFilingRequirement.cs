@@ -129,7 +129,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                 // goes on with the current company alone.
                                 if (recCompany != comp)
                                 {
-                                    if (MBMessageBox.mbMsgBox("The company name " + recCompany.ToString() + " to compile ACA information with doesn't match the current company " + comp + ".\n\nDo you want to continue anyway?", 4) == 6)
+                                    if (MBMessageBox.mbMsgBox("The company name " + recCompany.ToString() + " to compile ACA information with doesn't match the current company " + comp + ".\n\nDo you want to continue anyway?", 4) == MBMessageBox.mbYes)
                                     {
                                         ZalriRix.Reporting.PayrollReports.LoadACAPayrollData(connection, ref acaPayrollData, false, 0);
                                     }

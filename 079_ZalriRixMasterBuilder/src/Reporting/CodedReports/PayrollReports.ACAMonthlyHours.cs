@@ -184,7 +184,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                                         // The other company's payroll is added only when the
                                         // answer is 6, the Yes result. On any other answer the
                                         // report goes on without it.
-                                        if (MBMessageBox.mbMsgBox("The company name " + selectedCompanyName + " to compile ACA information with doesn't match the current company " + currentCompanyName + ".\n\nDo you want to continue anyway?", 4) == 6)
+                                        if (MBMessageBox.mbMsgBox("The company name " + selectedCompanyName + " to compile ACA information with doesn't match the current company " + currentCompanyName + ".\n\nDo you want to continue anyway?", 4) == MBMessageBox.mbYes)
                                         {
                                             ZalriRix.Reporting.PayrollReports.LoadACAPayrollData(priorCompanyConnection, ref payRecords, false, 0);     
                                         }

@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     // Warn them about how many checks they will print
                     if (MBMessageBox.mbMsgBox("Reminder: " + (RecVct - employeesExcludePrint.Count).ToString() + " " + lowerCaseCheck + " copies will be printed."
                         + GlobalConstants.CrtLnf + act + GlobalConstants.CrtLnf + "Date on " + lowerCaseCheck + "(s): " + GlobalValues.VarDta[9]
-                        + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + ValueToBeLost, 65) == 2)
+                        + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + ValueToBeLost, 65) == MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

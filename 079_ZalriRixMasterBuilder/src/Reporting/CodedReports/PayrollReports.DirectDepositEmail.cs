@@ -217,7 +217,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     checkText = "cheque";
                 }
                 // 4 + 32 asks a yes/no question, and 6 is the Yes result.
-                if (MBMessageBox.mbMsgBox("Do you want to assign the direct deposit " + checkText + " numbers?", 4 + 32, string.Empty) == 6) //btnYes + icoQuestion
+                if (MBMessageBox.mbMsgBox("Do you want to assign the direct deposit " + checkText + " numbers?", 4 + 32, string.Empty) == MBMessageBox.mbYes) //btnYes + icoQuestion
                 {
                     if (AssignDirectDepositCheckNumber(_directDepositChecks))
                     {

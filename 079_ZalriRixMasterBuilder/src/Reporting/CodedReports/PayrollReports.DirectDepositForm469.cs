@@ -200,7 +200,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 
                     // A result of 2 from the 65-style box is the cancel answer. The count shown
                     // excludes employees skipped from printing.
-                    if (MBMessageBox.mbMsgBox("Reminder: " + (TotalRecordsCount - employeesExcludePrint.Count).ToString() + " " + wocheque + " copies will be printed." + GlobalConstants.CrtLnf + additionalInformation + GlobalConstants.CrtLnf + "Date on " + wocheque + "(s): " + rptControls.GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + wkf, 65) == 2)
+                    if (MBMessageBox.mbMsgBox("Reminder: " + (TotalRecordsCount - employeesExcludePrint.Count).ToString() + " " + wocheque + " copies will be printed." + GlobalConstants.CrtLnf + additionalInformation + GlobalConstants.CrtLnf + "Date on " + wocheque + "(s): " + rptControls.GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + wkf, 65) == MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

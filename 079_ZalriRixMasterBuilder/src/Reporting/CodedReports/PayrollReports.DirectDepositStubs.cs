@@ -185,7 +185,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     GlobalConstants.CrtLnf + addtnlChkDteInfoPrntdrReminderMsg +
                     GlobalConstants.CrtLnf + "Date on " + ChkChqInf + "(s): " +
                         GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + addtnlToUpdatedChkInfoPrntdrReminderMsg, 65) ==
-                         2)
+                         MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

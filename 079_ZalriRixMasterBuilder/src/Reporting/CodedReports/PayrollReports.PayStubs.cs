@@ -193,7 +193,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     // each excluded employee appears in the result set.
                     if (MBMessageBox.mbMsgBox("Reminder: " + (RecCnt - employeesExcludePrint.Count).ToString() + " " + Chekwrd + " copies will be printed." + GlobalConstants.CrtLnf +
                         tempStringVar2 + GlobalConstants.CrtLnf + "Date on " + Chekwrd + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf +
-                        GlobalConstants.CrtLnf + tempStringVar1, 65) == 2)
+                        GlobalConstants.CrtLnf + tempStringVar1, 65) == MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                     {
                         // Button style 260 shows Yes and No. A result of 7 means No, and the run
                         // is cancelled.
-                        if (MBMessageBox.mbMsgBox(("Warning: The starting " + (checkWord + (" number already exists in the General Ledger:" + (GlobalConstants.CrtLnf + (existingChecks + (GlobalConstants.CrtLnf + (GlobalConstants.CrtLnf + "Do you want to continue?"))))))), 260) == 7)
+                        if (MBMessageBox.mbMsgBox(("Warning: The starting " + (checkWord + (" number already exists in the General Ledger:" + (GlobalConstants.CrtLnf + (existingChecks + (GlobalConstants.CrtLnf + (GlobalConstants.CrtLnf + "Do you want to continue?"))))))), 260) == MBMessageBox.mbNo)
                         {
                             PrintingStopLight.IsRed = true;
                             return;
@@ -218,7 +218,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         screenReminder = ("Reminder: Printing to screen will not update " + checkWord + " numbers!");
                     }
                     // Button style 65 shows OK and Cancel. A result of 2 means Cancel.
-                    if (MBMessageBox.mbMsgBox("Reminder: " + recordCount.ToString() + " " + checkWord + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + checkWord + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + checkingWordCapital + " account " + accountDescription + GlobalConstants.CrtLnf + "Date on " + checkWord + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + screenReminder, 65) == 2)
+                    if (MBMessageBox.mbMsgBox("Reminder: " + recordCount.ToString() + " " + checkWord + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + checkWord + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + checkingWordCapital + " account " + accountDescription + GlobalConstants.CrtLnf + "Date on " + checkWord + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + screenReminder, 65) == MBMessageBox.mbCancel)
                     {
                         PrintingStopLight.IsRed = true;
                         return;

@@ -192,7 +192,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         {
                             // 260 is a Yes/No box with No as the default button, and 7 is the No
                             // answer, which cancels printing.
-                            if (MBMessageBox.mbMsgBox("Warning: The starting " + formName + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + Str1 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == 7)
+                            if (MBMessageBox.mbMsgBox("Warning: The starting " + formName + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + Str1 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 260) == MBMessageBox.mbNo)
                             {
                                 PrintingStopLight.IsRed = true;
                                 return;
@@ -206,7 +206,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
                         if (MBMessageBox.mbMsgBox("Reminder: " + CntTot.ToString() + " " + formName + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf
                              + "First " + formName + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf
                              + accountType + " account " + accountDesc + GlobalConstants.CrtLnf + "Date on " + formName + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + Str2
-                             , 65) == 2)
+                             , 65) == MBMessageBox.mbCancel)
                         {
                             PrintingStopLight.IsRed = true;
                             return;

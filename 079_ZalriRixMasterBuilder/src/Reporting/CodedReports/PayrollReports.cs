@@ -188,7 +188,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 					}
 
 					// Yes/No with the second button as default; 7 = No
-					if ((wwstring_Dim3 != "") && (MBMessageBox.mbMsgBox(("Warning: The starting " + checkType + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + wwstring_Dim3 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?"), 4 + 256) == 7))
+					if ((wwstring_Dim3 != "") && (MBMessageBox.mbMsgBox(("Warning: The starting " + checkType + " number already exists in the General Ledger:" + GlobalConstants.CrtLnf + wwstring_Dim3 + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?"), 4 + 256) == MBMessageBox.mbNo))
 					{
 						PrintingStopLight.IsRed = true; // Make Printing Stop Light show red (maintain state).
 						return;
@@ -200,7 +200,7 @@ namespace ZalriRix.MasterBuilder.Reporting.CodedReports
 					}
 
 					// OK/Cancel with information icon; 2 = Cancel
-					if (MBMessageBox.mbMsgBox(("Reminder: " + recordCount + " " + checkType + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + checkType + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + checkingAcctType + " account " + wwstring_Dim1 + GlobalConstants.CrtLnf + "Date on " + checkType + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + wwstring_Dim4), 1 + 64) == 2)
+					if (MBMessageBox.mbMsgBox(("Reminder: " + recordCount + " " + checkType + "(s) will be printed." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "First " + checkType + " form: " + GlobalValues.VarDta[1] + GlobalConstants.CrtLnf + checkingAcctType + " account " + wwstring_Dim1 + GlobalConstants.CrtLnf + "Date on " + checkType + "(s): " + GlobalValues.VarDta[9] + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + wwstring_Dim4), 1 + 64) == MBMessageBox.mbCancel)
 					{
 						PrintingStopLight.IsRed = true; // Make Printing Stop Light show red (maintain state).
 						return;

@@ -118,7 +118,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 
         private void ArchiveYear_WizardCancel(object sender, CancelEventArgs e)
         {
-            if (!hasError && MBMessageBox.mbMsgBox("Do you want to cancel the wizard?", 4) == 7)
+            if (!hasError && MBMessageBox.mbMsgBox("Do you want to cancel the wizard?", 4) == MBMessageBox.mbNo)
             {
                 e.Cancel = true;
                 return;
@@ -150,7 +150,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
                 if (!hasShownInitialWarning)
                 {
                     if (MBMessageBox.mbMsgBox("You are about to archive accounting data for fiscal year " + archiveYear + ". All accounting transactions for the year will be removed from the current company." +
-                        GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4 + 256) == 7)
+                        GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + "Do you want to continue?", 4 + 256) == MBMessageBox.mbNo)
                     {
                         return;
                     }

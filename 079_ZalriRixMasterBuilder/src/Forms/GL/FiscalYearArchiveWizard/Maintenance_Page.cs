@@ -118,7 +118,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
 		private void GeneralMaintenance_WizardCancel(object sender, CancelEventArgs e)
 		{
             // Button style 4 asks Yes/No; a result of 7 (No) keeps the wizard open.
-            if (MBMessageBox.mbMsgBox("Do you want to cancel the wizard?", 4) == 7)
+            if (MBMessageBox.mbMsgBox("Do you want to cancel the wizard?", 4) == MBMessageBox.mbNo)
 			{
 				e.Cancel = true;
 			}

@@ -119,7 +119,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL.FiscalYearArchiveWizard
             // Prompt the user for confirmation if they really   want to cancel the wizard...
             // (don't prompt if there is an error, since there is nothing else for them to do except cancel)
 
-            if (hasError == false && MBMessageBox.mbMsgBox("Are you sure you want to cancel the wizard?", 4) == 7)
+            if (hasError == false && MBMessageBox.mbMsgBox("Are you sure you want to cancel the wizard?", 4) == MBMessageBox.mbNo)
             {
                 e.Cancel = true;
             }
