@@ -21,7 +21,7 @@ namespace ZalriRix.Reporting
 
       try
       {
-        string DataMask = "", MyQry = "", MyCrt = "";
+        string FldLst = "", MyQry = "", MyCrt = "";
         int FldCt = 0, Column = 0, QryCt;
         string sFld = "", xFlds = "";
         string[] RegLns = new string[2];
@@ -38,12 +38,12 @@ namespace ZalriRix.Reporting
         mDrillDownController = drillDownController;
         mDrillReportRPF = "02040021.RPF";
 
-        DataMask = GlobalValues.AllFld;
-        DataMask += ",lgract.acttyp,lgract.recnum,lgract.lngnme,lgract.begbal,lgract.endbal";
+        FldLst = GlobalValues.AllFld;
+        FldLst += ",lgract.acttyp,lgract.recnum,lgract.lngnme,lgract.begbal,lgract.endbal";
         xFlds = StandardReports.Rpt_Fld_Clc();
         MyCrt = StandardReports.Rpt_Whr_Fld();
-        DataMask = DataMask + xFlds + MyCrt;
-        if (StandardReports.Rpt_Chk_Scr(ref DataMask) == -1)
+        FldLst = FldLst + xFlds + MyCrt;
+        if (StandardReports.Rpt_Chk_Scr(ref FldLst) == -1)
         {
           PrintingStopLight.IsRed = true;
           return;
@@ -399,7 +399,7 @@ namespace ZalriRix.Reporting
     {
       try
       {
-        string DataMask = "", MyQry = "", MyCrt = "";
+        string FldLst = "", MyQry = "", MyCrt = "";
         int FldCt = 0, Column = 0, QryCt;
         string sFld = "", xFlds = "";
         string[] RegLns = new string[2];
@@ -451,13 +451,13 @@ namespace ZalriRix.Reporting
 
         // Here the period is verified before the field screen check, which is the reverse of the
         // income statement's order. A failed period check returns without setting the stop light.
-        DataMask = GlobalValues.AllFld;
-        DataMask += ",lgract.acttyp,lgract.recnum,lgract.lngnme,lgract.begbal,lgract.endbal";
+        FldLst = GlobalValues.AllFld;
+        FldLst += ",lgract.acttyp,lgract.recnum,lgract.lngnme,lgract.begbal,lgract.endbal";
 
         xFlds = StandardReports.Rpt_Fld_Clc();
         MyCrt = StandardReports.Rpt_Whr_Fld();
-        DataMask = DataMask + xFlds + MyCrt;
-        if (StandardReports.Rpt_Chk_Scr(ref DataMask) == -1)
+        FldLst = FldLst + xFlds + MyCrt;
+        if (StandardReports.Rpt_Chk_Scr(ref FldLst) == -1)
         {
           PrintingStopLight.IsRed = true;
           return;
@@ -718,18 +718,18 @@ namespace ZalriRix.Reporting
     {
       decimal temp_ret_earnings = 0, DtmRcd;
       int FldCt = 0, FirstAcctType = 0, DtmFil, QryCt;
-      string DataMask = "", MyQry = "";
+      string FldLst = "", MyQry = "";
       string[] DtmNme = new string[2];
 
-      DataMask = "lgract.recnum,lgract.acttyp";
+      FldLst = "lgract.recnum,lgract.acttyp";
       // Only income statement account types (11 and up) feed retained earnings. Balance sheet
       // accounts carry their own balances from period to period.
-      MyQry = "Select " + DataMask + " From lgract Where lgract.acttyp >= 11 Order By lgract.acttyp";
+      MyQry = "Select " + FldLst + " From lgract Where lgract.acttyp >= 11 Order By lgract.acttyp";
 
       int[] DtmCls = new int[2];
       string[] RcdFld = new string[3];
 
-      QryCt = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), MyQry, RcdFld, ref DataMask, ref FldCt, ref DtmCls, ref DtmNme, ref FirstAcctType);
+      QryCt = CBFunctions.Dbs_Opn_Qry(0, DataFunctions.GetDataPath(), MyQry, RcdFld, ref FldLst, ref FldCt, ref DtmCls, ref DtmNme, ref FirstAcctType);
 
       while (QryCt != 0)
       {
@@ -757,7 +757,7 @@ namespace ZalriRix.Reporting
           temp_ret_earnings = temp_ret_earnings -
           AccumulatePriorYearAccountBeginningBalance(DtmRcd, firstAvailableYear, postingYear1 - 1);
         }
-        QryCt = CBFunctions.Dbs_Nxt_Qry(0, RcdFld, DataMask, FldCt, DtmCls, DtmNme);
+        QryCt = CBFunctions.Dbs_Nxt_Qry(0, RcdFld, FldLst, FldCt, DtmCls, DtmNme);
       }     //  End While Loop
       QryCt = CBFunctions.Dbs_Cls_Qry(ref FldCt, DtmNme);
 

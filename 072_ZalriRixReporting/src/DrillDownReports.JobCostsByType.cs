@@ -95,7 +95,7 @@ namespace ZalriRix.Reporting
 
                 // The buckets are reset for each job. RepVal carries the totals across all jobs.
                 vals = new decimal[7];
-                decimal VoiceOut = 0;
+                decimal JobCstTot = 0;
                 while (ResQry != 0)
                 {
                     int cstTyp = (int)MBString.Str_Num_Val(WrkAry[1]);
@@ -108,19 +108,19 @@ namespace ZalriRix.Reporting
                     }
                     decimal cstAmt = MBString.Str_Num_Val(WrkAry[2]);
                     vals[cstTyp] += cstAmt;
-                    // VoiceOut is the job's total over all cost types. It is kept separately from
+                    // JobCstTot is the job's total over all cost types. It is kept separately from
                     // the buckets so it always equals the sum of every posted amount read.
-                    VoiceOut += cstAmt;
+                    JobCstTot += cstAmt;
                     ResQry = CBFunctions.Dbs_Nxt_Qry(0, WrkAry, CrtFldLst, QryNum, CrtSrt, RepRcn);
                 }
 
-                CrtJobTot += VoiceOut;   //keep track
+                CrtJobTot += JobCstTot;   //keep track
 
                 ResQry = CBFunctions.Dbs_Cls_Qry(ref QryNum, RepRcn);
 
                 // A job is printed only when its costs do not net to zero. This skips jobs with no
                 // posted costs and also jobs whose entries cancel out.
-                if (VoiceOut != 0)
+                if (JobCstTot != 0)
                 {
                     int cnt;
                     for (cnt = 0; cnt < vals.Length; cnt++)
@@ -137,7 +137,7 @@ namespace ZalriRix.Reporting
                     mathValues[5] = MBString.Str_Fmt_Num(vals[3]);
                     mathValues[6] = MBString.Str_Fmt_Num(vals[4]);
                     mathValues[7] = MBString.Str_Fmt_Num(vals[5]);
-                    mathValues[8] = MBString.Str_Fmt_Num(VoiceOut);
+                    mathValues[8] = MBString.Str_Fmt_Num(JobCstTot);
                     ReportUtilities.Rpt_Usg_Str("jobcst.jobnum,actrec.jobnme,jobcst*matcst,jobcst*labcst,jobcst*eqpcst,jobcst*subcst,jobcst*othcst,jobcst.cstamt", RptLns[1], mathValues, ref PrdAry, ref RepPrdCnt, ref GlobalValues.RptHdr);
 
                     var stillNeedsProcessing = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, PrdAry, ref CrtRpgNew);

@@ -23,10 +23,10 @@ namespace ZalriRix.Reporting
 
             string tmpStr = string.Empty;
             string DCD0007NME = string.Empty;
-            decimal CMPCDE = 0;
-            decimal CMPJOB = 0;
-            decimal CMPGRS = 0;
-            decimal CMPTYP = 0;
+            decimal CDEFRM = 0;
+            decimal JOBFRM = 0;
+            decimal CDETHR = 0;
+            decimal JOBTHR = 0;
             decimal CMPWGE = 0;
             decimal CMPSTE = 0;
             decimal WRKRTE = 0;
@@ -86,7 +86,7 @@ namespace ZalriRix.Reporting
                 }
 
                 // The same rule applies to the comp code row, whose two selections become the code
-                // range CMPCDE to CMPGRS.
+                // range CDEFRM to CDETHR.
                 if (ReportObjects.WhereType[5] != "Between" && ReportObjects.Selection1[5].Length > 0)
                 {
                     PrintingStopLight.IsRed = true;
@@ -205,10 +205,10 @@ namespace ZalriRix.Reporting
                     return;
                 }
 
-                CMPJOB = MBString.Str_Num_Val(ReportObjects.Selection1[4]);
-                CMPTYP = MBString.Str_Num_Val(ReportObjects.Selection2[4]);
-                CMPCDE = MBString.Str_Num_Val(ReportObjects.Selection1[5]);
-                CMPGRS = MBString.Str_Num_Val(ReportObjects.Selection2[5]);
+                JOBFRM = MBString.Str_Num_Val(ReportObjects.Selection1[4]);
+                JOBTHR = MBString.Str_Num_Val(ReportObjects.Selection2[4]);
+                CDEFRM = MBString.Str_Num_Val(ReportObjects.Selection1[5]);
+                CDETHR = MBString.Str_Num_Val(ReportObjects.Selection2[5]);
 
                 CmpInt = CBFunctions.Dbs_Qry_Fil("T", DbsNum, DataFunctions.GetDataPath(), ref CDEMOD, ref GlobalValues.RptSql, ref CMPSTR, ref FILNME);
 
@@ -262,9 +262,9 @@ namespace ZalriRix.Reporting
                         // without error.
                         if (CDENUM > 0)
                         {
-                            if ((JOBNUM >= CMPJOB && JOBNUM <= CMPTYP) || (CMPJOB == 0 && CMPTYP == 0))
+                            if ((JOBNUM >= JOBFRM && JOBNUM <= JOBTHR) || (JOBFRM == 0 && JOBTHR == 0))
                             {
-                                if ((CDENUM >= CMPCDE && CDENUM <= CMPGRS) || (CMPCDE == 0 && CMPGRS == 0))
+                                if ((CDENUM >= CDEFRM && CDENUM <= CDETHR) || (CDEFRM == 0 && CDETHR == 0))
                                 {
                                     tmpStr = CBFunctions.Dbs_Get_Fld(DataFunctions.GetDataPath(), "wkrcmp", "taxste", CDENUM.ToString(), "recnum");
                                     CdeInt = (int)CDENUM;
