@@ -271,8 +271,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 {
                     using (NorveTor.SQL.Transaction trans = dbConn.BeginTransaction())
                     {
-                        string tempRefParam2 = string.Empty;
-                        DataAccess.MiddleMan.AddNewParentRecord(trans, "lgrsub", vals, out tempRefParam2);
+                        DataAccess.MiddleMan.AddNewParentRecord(trans, "lgrsub", vals, out _);
                         trans.Commit();
                     }
                 }

@@ -599,13 +599,11 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 				strSQL += " And recnum <> " + _payableInvoiceToVoid.RecordNumber.ToString();
 			}
 			
-			string[] tempRefParam = new string[2];
 			ZalriRix.DataAccess.RowData readDataResult = ZalriRix.DataAccess.MiddleMan_Extensions.ReadData(connection, strSQL);
 			List<string> dataresult = readDataResult.GetFieldData();
 			if (dataresult.Count > 0)
 			{
-				tempRefParam = MBString.ConvertToStringArray(dataresult[0]);
-				if (MBMessageBox.mbMsgBox(@"This Vendor already has an invoice record (Record# " + tempRefParam[1] + @") with Invoice# " + Text1[1].Text + @"." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + @"Do you want to save anyway?", (int)MessageBoxButtons.YesNo + (int)MessageBoxIcon.Question, "") != (int)DialogResult.Yes)
+				if (MBMessageBox.mbMsgBox(@"This Vendor already has an invoice record (Record# " + MBString.ConvertToStringArray(dataresult[0])[1] + @") with Invoice# " + Text1[1].Text + @"." + GlobalConstants.CrtLnf + GlobalConstants.CrtLnf + @"Do you want to save anyway?", (int)MessageBoxButtons.YesNo + (int)MessageBoxIcon.Question, "") != (int)DialogResult.Yes)
 				{
 					returnValue = -1;
 				}

@@ -509,8 +509,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                 // A sender index of 0 is Post Payments. Any other button, which here is Cancel,
                 // just closes the form.
-                object[] tempRefParam4 = Command1;
-                if (Array.IndexOf(tempRefParam4, eventSender) == 0)
+                if (Array.IndexOf(Command1, eventSender) == 0)
                 {
                     // Combo text is turned into a number. Zero, including empty text, counts as
                     // nothing selected.
@@ -910,8 +909,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
         private void Text1_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
-            object[] tempRefParam2 = Text1;
-            FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(tempRefParam2, eventSender)]);
+            FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, eventSender)]);
         }
 
         private void Text1_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
@@ -920,16 +918,14 @@ namespace ZalriRix.MasterBuilder.Forms.AP
             // The upper word of KeyData holds the modifier bits, so dividing by 0x10000 turns them
             // into a Shift mask.
             int Shift = (int)eventArgs.KeyData / 0x10000;
-            object[] tempRefParam4 = Text1;
-            FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(tempRefParam4, eventSender)], KeyCode, Shift, ref Changes);
+            FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
 
         }
 
         private void Text1_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
         {
             int KeyAscii = eventArgs.KeyChar;
-            object[] tempRefParam2 = Text1;
-            FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(tempRefParam2, eventSender)]);
+            FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
 
             if (KeyAscii == 0)
             {
@@ -941,18 +937,16 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         private void Text1_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             int result = 0;
-            object[] tempRefParam2 = Text1;
-            result = FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(tempRefParam2, eventSender)]);
+            result = FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
 
 
             using (Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
             {
                 //Veriffy the date is valid, and get the posting period and fiscal year
 
-                object[] tempRefParam3 = Text1;
                 // Only the date box, index 2, changes the period. A true return marks the change
                 // so that posting asks the user to confirm it.
-                if (Array.IndexOf(tempRefParam3, eventSender) == 2)
+                if (Array.IndexOf(Text1, eventSender) == 2)
                 {
                     if (FormManager.SetPostingPeriodFromDate(conn, mbToolBar1, Text1[2].Text))
                     {
@@ -1025,8 +1019,7 @@ namespace ZalriRix.MasterBuilder.Forms.AP
         // Displays the calendar
         private void Btn_Wnd_Click(System.Object eventSender, System.EventArgs eventArgs)
         {
-            object[] tempRefParam2 = Btn_Wnd;
-            FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(tempRefParam2, eventSender)], ref Changes);
+            FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
         }
         #endregion
 

@@ -410,8 +410,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 			}
 			else if (LstFcs == 0)
 			{
-				System.Int32 tempRefParam = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
-				z = tempRefParam;
+				z = FormManager.Frm_Txt_Lfc(Text1[System.Array.IndexOf(Text1, eventSender)]);
 				if (Form.ActiveForm != null)
 				{
 					// The record lookup and phone search run only when this form is still the

@@ -38,8 +38,7 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 			{
 				return;
 			}
-			decimal tempRefParam = MBString.Str_Num_Val(Text1[0].Text);
-			if (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this, tempRefParam) == 0)
+			if (ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Vfy_Txt(this, MBString.Str_Num_Val(Text1[0].Text)) == 0)
 			{
 				return;
 			}
@@ -547,7 +546,6 @@ namespace ZalriRix.MasterBuilder.Forms.Estimating
 		{
 			if (Ok_To_Edit_Cell())
 			{
-				var tempRefParam1 = Btn_Gtx[2];
 				ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Scrl(Grid2, Btn_Gtx[2], Text4);
 			}
 		}

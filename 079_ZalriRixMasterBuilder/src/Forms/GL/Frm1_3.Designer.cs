@@ -280,8 +280,7 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 			//PURPOSE:  ASSIGN POP UP MENU BUTTON CLICKS
 			Grid1.Refresh();
 			
-			object[] tempRefParam = Mnu_Pop;
-			switch (System.Array.IndexOf<object>(tempRefParam, eventSender))
+			switch (System.Array.IndexOf<object>(Mnu_Pop, eventSender))
 			{
 
 				case 0: 
@@ -293,14 +292,12 @@ namespace ZalriRix.MasterBuilder.Forms.GL
 				case 9: 
 				case 10: 
 					 
-					object[] tempRefParam2 = Mnu_Pop;
-					ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Btn(Grid1, System.Array.IndexOf<object>(tempRefParam2, eventSender), ref Changes, Text2, Btn_Gtx[1]);
+					ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Btn(Grid1, System.Array.IndexOf<object>(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1]);
 					EntDta = Grid1.CtlText;
 					Dsp_Ttl();
 					break;
 				default:
-					object[] tempRefParam3 = Mnu_Pop;
-					ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Btn(Grid1, System.Array.IndexOf<object>(tempRefParam3, eventSender), ref Changes, Text2, Btn_Gtx[1]);
+					ZalriRix.MasterBuilder.UIManagement.GridManager.Grd_Btn(Grid1, System.Array.IndexOf<object>(Mnu_Pop, eventSender), ref Changes, Text2, Btn_Gtx[1]);
 					EntDta = Grid1.CtlText;
 					break;
 			}

@@ -319,11 +319,10 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
                         case 11:
                             if (Grid1.get_TextMatrix(Grid1.Row, 11) == "")
                             {
-                                var tempVar = ZalriRix.StringUtilities.MBString.Str_Num_Val(PayRecCmb[0].Text);
                                 // When PayRecCmb[0] holds 4, every row defaults to
                                 // GetDefaultPayType(Mtb, 9). Otherwise row 1, or an employee with
                                 // OTExmpt not 0, always gets GetDefaultPayType(Mtb, 1).
-                                if (tempVar == 4)
+                                if (ZalriRix.StringUtilities.MBString.Str_Num_Val(PayRecCmb[0].Text) == 4)
                                 {
                                     GridManager.Grd_Dft(2, Text2, Grid1, ZalriRix.BusinessLogic.Payroll.GetDefaultPayType(Mtb, 9));
                                 }

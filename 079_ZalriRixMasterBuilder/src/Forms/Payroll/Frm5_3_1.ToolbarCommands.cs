@@ -457,8 +457,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			{
 				if (((ZalriRix.MasterBuilder.CodePort.Controls.VbxCheckBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
 				{
-					VbxCheckBox tempRefParam = (VbxCheckBox) eventSender;
-					UIManagement.RecordHistory.ShowFieldHistory(headerHistories, tempRefParam.DataField, "Payroll Calculation", Text1[0].Text, this);
+					UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ((VbxCheckBox) eventSender).DataField, "Payroll Calculation", Text1[0].Text, this);
 				}
 				eventArgs.Handled = true;
 				return;
@@ -627,8 +626,7 @@ namespace ZalriRix.MasterBuilder.Forms.Payroll
 			{
 				if (((ZalriRix.MasterBuilder.CodePort.Controls.VbxComboBox)eventSender).HasChangeHistory && eventArgs.KeyCode == Keys.F12)
 				{
-					VbxComboBox tempRefParam = (VbxComboBox) eventSender;
-					UIManagement.RecordHistory.ShowFieldHistory(headerHistories, tempRefParam.DataField, "Payroll Calculation", Text1[0].Text, this);
+					UIManagement.RecordHistory.ShowFieldHistory(headerHistories, ((VbxComboBox) eventSender).DataField, "Payroll Calculation", Text1[0].Text, this);
 				}
 				eventArgs.Handled = true;
 				return;

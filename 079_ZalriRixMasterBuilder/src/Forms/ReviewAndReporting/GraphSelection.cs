@@ -499,11 +499,9 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
         private void Btn_Wnd_Click(Object eventSender, EventArgs eventArgs)
         {
 
-            VbxTextBox[] tempRefParam = Text1;
-            object[] tempRefParam2 = Btn_Wnd;
             // Btn_Wnd and Text1 share indices, so window button 1 acts on Text1[1] and button 2 on
             // Text1[2].
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(tempRefParam[Array.IndexOf(tempRefParam2, eventSender)], ref Changes);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Wnd_Clk(Text1[Array.IndexOf(Btn_Wnd, eventSender)], ref Changes);
         }
 
         private void cmd_Cancel_Click(Object eventSender, EventArgs eventArgs)
@@ -596,11 +594,10 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
         private void Text1_Enter(Object eventSender, EventArgs eventArgs)
         {
-            VbxTextBox[] tempRefParam = Text1;
             // Entering the range end while it is empty copies the range start into it. This
             // happens only when Frm_Txt_Lfc on Text1[1] returns -1. The text is selected so typing
             // replaces it.
-            if (Array.IndexOf(tempRefParam, eventSender) == 2)
+            if (Array.IndexOf(Text1, eventSender) == 2)
             {
                 if (Text1[2].Text == "" && ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[1]) == -1)
                 {
@@ -610,9 +607,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
                 }
             }
             ref int Changes = ref this.Changes;
-            VbxTextBox[] tempRefParam35 = Text1;
-            VbxTextBox[] tempRefParam36 = Text1;
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Gfc(ref Changes, tempRefParam35[Array.IndexOf(tempRefParam36, eventSender)]);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Gfc(ref Changes, Text1[Array.IndexOf(Text1, eventSender)]);
         }
 
         private void Text1_KeyDown(Object eventSender, KeyEventArgs eventArgs)
@@ -621,17 +616,13 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
             // Modifier flags sit above the low 16 bits of KeyData, so dividing by 0x10000 gives 1
             // for Shift, 2 for Ctrl and 4 for Alt. For example, Ctrl+F5 is 0x20074, which gives 2.
             int Shift = (int)eventArgs.KeyData / 0x10000;
-            VbxTextBox[] tempRefParam = Text1;
-            VbxTextBox[] tempRefParam2 = Text1;
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn(tempRefParam[Array.IndexOf(tempRefParam2, eventSender)], KeyCode, Shift, ref Changes);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Key_Dwn(Text1[Array.IndexOf(Text1, eventSender)], KeyCode, Shift, ref Changes);
         }
 
         private void Text1_KeyPress(Object eventSender, KeyPressEventArgs eventArgs)
         {
             int KeyAscii = eventArgs.KeyChar;
-            object[] tempRefParam2 = Text1;
-            VbxTextBox[] tempRefParam3 = Text1;
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, tempRefParam3[Array.IndexOf(tempRefParam2, eventSender)]);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lng(ref Changes, ref KeyAscii, Text1[Array.IndexOf(Text1, eventSender)]);
             // A KeyAscii of 0 from Frm_Txt_Lng suppresses the key. Any other value, changed or
             // not, is written back as the typed character.
             if (KeyAscii == 0)
@@ -643,9 +634,7 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 
         private void Text1_Leave(Object eventSender, EventArgs eventArgs)
         {
-            VbxTextBox[] tempRefParam = Text1;
-            object[] tempRefParam2 = Text1;
-            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(tempRefParam[Array.IndexOf(tempRefParam2, eventSender)]);
+            ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Txt_Lfc(Text1[Array.IndexOf(Text1, eventSender)]);
         }
 
         private void InitializeBtn_Cmd()
