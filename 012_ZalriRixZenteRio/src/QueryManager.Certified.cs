@@ -1,4 +1,4 @@
-// Certified payroll reports, moved from QueryManager.cs: they need 033 Reporting (PayrollReports, EmployeeFringeBenefitHours) and QueryManager.FederalCertified-13.
+// Certified payroll reports, moved from QueryManager.cs: they need 033 Reporting (PayrollReports, EmployeeFringeBenefitHours) and QueryManager.FederalCertified, .StateCertified and .IllinoisCertified.
 using System;
 using System.Collections.Generic;
 using System.Data;
