@@ -22,7 +22,7 @@ namespace ZalriRix.FaxServer
         public static extern int FindWindow(string lpClassName, string lpWindowName);
 
         [DllImport("user32.dll")]
-        public static extern int GetWindowThreadProcessId(int hWnd, int lpdwProcessId);
+        public static extern int GetWindowThreadProcessId(int hWnd, out int lpdwProcessId);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int GetWindowText(IntPtr hWnd, out STRINGBUFFER lpString, int nMaxCount);

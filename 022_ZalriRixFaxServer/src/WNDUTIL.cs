@@ -49,12 +49,12 @@ namespace ZalriRix.FaxServer
             int processId=0;
             if (hwnd > 0)
             {
-                processId = NativeWIN32.GetWindowThreadProcessId(hwnd, threadId);
-                if (threadId != 0)
+                threadId = NativeWIN32.GetWindowThreadProcessId(hwnd, out processId);
+                if (processId != 0)
                 {
                     try
                     {
-                        Process myProcess = Process.GetProcessById(threadId);
+                        Process myProcess = Process.GetProcessById(processId);
                         myProcess.CloseMainWindow();
                         myProcess.WaitForExit(5000);
                         if (myProcess.HasExited == false)

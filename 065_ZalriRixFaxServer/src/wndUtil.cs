@@ -23,9 +23,7 @@ namespace ZalriRix.FaxServer
             int iPID = 0;
             if (iWnd > 0)
             {
-                // The PID is passed by value, so iPID stays 0 here and the process branch below is
-                // not reached.
-                NativeWIN32.GetWindowThreadProcessId(iWnd, iPID);
+                NativeWIN32.GetWindowThreadProcessId(iWnd, out iPID);
                 if (iPID != 0)
                 {
                     try
