@@ -401,13 +401,13 @@ namespace ZalriRix.Reporting
                        /**Format budget proposed committed total change net committed and prorate */
 
                        Rr[1] = MBString.Str_Fmt_Num(TotMtl);
-                       // The job total for committed adds TotPrm and TotTtlPc. Column 4 subtracts
-                       // actuals from that sum, and column 5 subtracts the sum from the proposal
-                       // total.
-                       Rr[2] = MBString.Str_Fmt_Num(TotPrm + TotTtlPc);
+                       // The job total for committed is TotPrm, which already holds the proposals
+                       // shown as committed. Column 4 subtracts actuals from it, and column 5
+                       // subtracts it from the proposal total.
+                       Rr[2] = MBString.Str_Fmt_Num(TotPrm);
                        Rr[3] = MBString.Str_Fmt_Num(TotOth);
-                       Rr[4] = MBString.Str_Fmt_Num(TotPrm + TotTtlPc - TotOth);
-                       Rr[5] = MBString.Str_Fmt_Num(TotMtl - (TotPrm + TotTtlPc));
+                       Rr[4] = MBString.Str_Fmt_Num(TotPrm - TotOth);
+                       Rr[5] = MBString.Str_Fmt_Num(TotMtl - TotPrm);
 
                       // Print Total line 
                       ReportUtilities.Rpt_Usg_Str(Cnn, "sbcgln*budchg,sbcgln*comcst,sbcgln*cstdte,sbcgln*comdte,sbcgln*bdgcom", RptLns[6], Rr, ref RdrHdr, ref LinCnt, ref GlobalValues.RptHdr, PageObject.eRowType.RPT_GTL_DTL);

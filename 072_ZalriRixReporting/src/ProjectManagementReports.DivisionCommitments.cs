@@ -347,8 +347,7 @@ namespace ZalriRix.Reporting
                                     StrPst[4] = MBString.Str_Fmt_Num(PrpAmtTemp[DblCh2]);
                                     DblAct3 += MBString.Str_Num_Val(StrPst[4]);
                                     DblJobCmt += MBString.Str_Num_Val(StrPst[4]);
-                                    // Uncommitted codes add their budget to DblAct4 as well. The
-                                    // job total line adds DblAct4 to DblJobCmt.
+                                    // Uncommitted codes add their budget to DblAct4 as well.
                                     DblAct4 += MBString.Str_Num_Val(StrPst[4]);
                                     StrPst[5] = "*";
                                     StrPst[7] = MBString.Str_Fmt_Num(PrpAmtTemp[DblCh2] - dblJstAmt[DblCh2]);
@@ -371,10 +370,10 @@ namespace ZalriRix.Reporting
                         // The job total row uses its own accumulators. The per-division DblAct
                         // values are reset by PrtDiv and below.
                         StrPst[1] = MBString.Str_Fmt_Num(DblJobRts);
-                        StrPst[2] = MBString.Str_Fmt_Num(DblJobCmt + DblAct4);
+                        StrPst[2] = MBString.Str_Fmt_Num(DblJobCmt);
                         StrPst[3] = MBString.Str_Fmt_Num(DblJobCst);
-                        StrPst[4] = MBString.Str_Fmt_Num(DblJobCmt + DblAct4 - DblJobCst);
-                        StrPst[5] = MBString.Str_Fmt_Num(DblJobRts - (DblJobCmt + DblAct4));
+                        StrPst[4] = MBString.Str_Fmt_Num(DblJobCmt - DblJobCst);
+                        StrPst[5] = MBString.Str_Fmt_Num(DblJobRts - DblJobCmt);
                         ReportUtilities.Rpt_Usg_Str("sbcgln*budchg,sbcgln*comcst,sbcgln*cstdte,sbcgln*comdte,sbcgln*bdgcom", RptLns[6], StrPst, ref StrFrmHdr, ref IntIdrPag, ref GlobalValues.RptHdr, PageObject.eRowType.ReportTotal);
                         // Resets per-job totals so the next selected job starts from zero.
                         DblAct = new decimal(0);

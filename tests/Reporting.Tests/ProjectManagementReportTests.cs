@@ -91,6 +91,22 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void CommittedCostDeveloper_ProposalWithNoCommitment_CountsOnceInTheJobTotal()
+        {
+            // Job 93 has a 500 proposal on code 980 and no purchase order or subcontract, so the
+            // proposal stands as committed: the job total commits 500.
+            company.Execute("INSERT INTO cstdiv (recnum, divnme) VALUES (98, N'Paving')");
+            company.Execute("INSERT INTO cstcde (recnum, cdenme, divnum) VALUES (980, N'Asphalt', 98)");
+            company.Execute("INSERT INTO actrec (recnum, jobnme, status) VALUES (93, N'East Lot', 4)");
+            company.Execute("INSERT INTO prplin (recnum, cstcde, ttlprp) VALUES (93, 980, 500)");
+
+            string text = company.RunReport("06011251.rpf", "actrec.recnum", "actrec.recnum", "Between", "93", "93",
+                new[] { "Division", "sbcgln*divnum", "sbcgln*divnme" }, new[] { "Code", "sbcgln*cstcde", "sbcgln*cdedsc", "sbcgln*budchg" },
+                new[] { "Blank" }, new[] { "Blank" }, new[] { "Blank" }, new[] { "Total", "Job total", "sbcgln*budchg", "sbcgln*comcst" });
+            Assert.Matches(@"Job total\s+500\.00\s+500\.00\s", text);
+        }
+
+        [SqlStubFact]
         public void JobReports_NoJobFound_PutBackTheCallersDataField()
         {
             // Each body points the first criterion at actrec.recnum while it runs. A company with
