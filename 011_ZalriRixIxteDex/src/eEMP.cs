@@ -82,7 +82,7 @@ namespace ZalriRix.IxteDex
         PuertoRicoOtherEmployment,
         PuertoRicoOtherPaymentConcept,
         /// <summary>
-        /// This is the last member, with the value 77. Add new fields after it, and add them in the
+        /// This is the last member, with the value 75. Add new fields after it, and add them in the
         /// same place in EMP.Definition.
         /// </summary>
         DentalBenefits

@@ -33,8 +33,8 @@ namespace ZalriRix.IxteDex.Assemblers
         {
             // The tag "EMP" comes first, and the entries then follow eEMP's implicit numbering
             // one-for-one. Inserting a name here without also adding it at the same spot in eEMP
-            // shifts every later position. For example, DentalBenefits is eEMP value 77 and sits
-            // at index 78.
+            // shifts every later position. For example, DentalBenefits is eEMP value 75 and sits
+            // at index 76.
             return
                 new string[]
                 {
