@@ -107,7 +107,7 @@ namespace NorveTor.ActPlugin
                     _application.ApplicationState.LayoutLoaded += ApplicationState_LayoutLoaded;
 
                     var allLegacyAssociations = GetAllLegacyAssociations();
-                    if (allLegacyAssociations.Count > 0)
+                    if (allLegacyAssociations.Count > 0 || GetAllLegacyOpportunityAssociations().Count > 0)
                     {
                         var errors = string.Empty;
                         //migrate all associations from the legacy custom table to the new custom table

@@ -7,6 +7,7 @@ using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
 using Act.Framework.Features;
+using Act.Framework.Opportunities;
 using Act.UI;
 using Data.Tests;
 using Microsoft.Win32;
@@ -95,6 +96,38 @@ namespace Api.Tests
             Assert.False(ApiManager.FindEntityNameInResponseString(head + tail, "Acme Supply", ""));
             Assert.False(ApiManager.FindEntityNameInResponseString(head + "<z:row Name=\"ACME\"/>" + tail, "Acme Supply", "ACME"));
             Assert.Equal("Lee", ApiManager.ParseEmployeeListResponse(head + "<z:row ObjectID=\"7\" EmployeeStatus=\"1\" LastName=\"Lee\"/>" + tail)[7]);
+        }
+
+        /// <summary>
+        /// At logon the tab plug-in moves the old links into its new tables: an opportunity's old
+        /// link is moved even when no company has an old link, and the old row is marked deleted.
+        /// </summary>
+        [Fact]
+        public void LogonMovesAnOpportunitysOldLinkWithoutOldCompanyLinks()
+        {
+            var host = new ActApplication();
+            var framework = new ActFramework("Chris");
+            Opportunity opportunity = framework.Opportunities.CreateOpportunity();
+            opportunity.Update();
+            framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
+            framework.CustomEntities.CreateCustomSubEntity("S100CSQLCOMPANYASSOCIATIONS", "Companies", ParentEntity.CompanyAssociated, true, "Companies");
+            framework.CustomEntities.CreateCustomSubEntity("S100CSQLOPPASSOCIATIONS", "Opportunities", ParentEntity.Opportunity, true, "Opportunities");
+            framework.CustomEntities.CreateCustomSubEntity("S100COPPASSOCIATIONS", "Old opportunities", ParentEntity.Opportunity, true, "Old opportunities");
+            framework.Database.UnlockDatabase();
+            CustomSubEntity old = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100COPPASSOCIATIONS").CreateCustomEntity();
+            old.SetOpportunities(framework.Opportunities.GetOpportunityAsOpportunityList(opportunity));
+            old.CustomEntityFields["RENBEREN_JOB_ID"] = 4;
+            old.CustomEntityFields["RENBEREN_CLIENT_ID"] = 2;
+            old.Update();
+            host.LogOn(framework);
+
+            object plugin = Activator.CreateInstance(typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.CustomTabPagePlugin"), true);
+            plugin.GetType().GetField("_application", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, host);
+            plugin.GetType().GetMethod("ApplicationAfterLogon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { host, EventArgs.Empty });
+
+            CustomSubEntity moved = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLOPPASSOCIATIONS").GetCustomSubEntities(opportunity, null).Single();
+            Assert.Equal(4, moved.CustomEntityFields["RENBEREN_JOB_ID"]);
+            Assert.Equal(1, old.CustomEntityFields["RENBEREN_DELETED"]);
         }
 
         [SqlStubFact]
