@@ -607,7 +607,13 @@ namespace ZalriRix.ReportManager
 						if (dhDate >= daysAgo)
 						{
 							//2015-02-19 Show any entries for the supplied company name or any entries registered against all companies
-							if (company.ToUpper() == companyName.ToUpper() || companyName.Length == 0 || company.Length == 0)
+							// An empty company returns the raw lines; InitializeStartupLogFile uses this to
+							// reload the file.
+							if (companyName.Length == 0)
+							{
+								events.Add(data);
+							}
+							else if (company.ToUpper() == companyName.ToUpper() || company.Length == 0)
 							{
 								if (Machine.IsSageCloud())
 								{

@@ -84,6 +84,31 @@ namespace Reporting.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void CloseStartupLogFile_KeepsTheCompanyOfTheEntriesItReloaded()
+        {
+            // The program names its folders with backslashes (MONO_IOMAP maps them for it).
+            string log = AlertLoggingHandler.GetStartupEventLogFilePath().Replace('\\', Path.DirectorySeparatorChar);
+            string kept = File.Exists(log) ? File.ReadAllText(log) : null;
+            // An entry of an earlier run that could not open its company.
+            string entry = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.GetCultureInfo("en-US")) + " 10:15:00;  Acme;  Unable to process alerts: The database connection was invalid";
+            File.WriteAllText(log, entry + "\r\n");
+            try
+            {
+                AlertLoggingHandler.InitializeStartupLogFile();
+                AlertLoggingHandler.CloseStartupLogFile();
+
+                Assert.Equal(new[] { entry }, File.ReadAllLines(log));
+            }
+            finally
+            {
+                if (kept == null)
+                    File.Delete(log);
+                else
+                    File.WriteAllText(log, kept);
+            }
+        }
     }
 
     /// <summary>
