@@ -106,6 +106,7 @@ namespace ZalriRix.ReportManager
                     rebuiltForm.Add(rebuiltLine);
                 }
 
+                reader.Close();
                 WriteRebuiltFile(formPath, rebuiltForm);
             }
         }
@@ -213,6 +214,7 @@ namespace ZalriRix.ReportManager
 
                 AddNoPrintLine(version, lineNumber, rebuiltRpf, jobWarning, clientWarning, vendorWarning);
 
+                reader.Close();
                 WriteRebuiltFile(reportPath, rebuiltRpf);
 
             }
