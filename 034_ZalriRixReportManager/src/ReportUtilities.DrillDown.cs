@@ -653,9 +653,10 @@ namespace ZalriRix.ReportManager
                     }
                     else
                     {
-                        // reportCalcs is passed by ref but is a local copy here, so the caller's
-                        // text is unchanged.
-                        fieldName = CalcProcessing.GetNextField(ref reportCalcs, ".");
+                        // The field is taken from a copy of this calc's expression, which
+                        // FieldIsWorthy still reads whole.
+                        aCalc = calc;
+                        fieldName = CalcProcessing.GetNextField(ref aCalc, ".");
                         if (CalcProcessing.IsNormalField(fieldName))
                         {
                             returnValue = CalcProcessing.FieldIsWorthy(drillDownController, ref fieldName, calc);

@@ -529,9 +529,10 @@ namespace ZalriRix.ReportManager
                     }
                     else
                     {
-                        // reportCalcs is a by-value parameter here, so consuming it does not
-                        // change GlobalValues.RepClc.
-                        fieldName = CalcProcessing.GetNextField(ref reportCalcs, ".");
+                        // The field is taken from a copy of this calc's expression, which
+                        // FieldIsWorthy still reads whole.
+                        tempString = straTemp004;
+                        fieldName = CalcProcessing.GetNextField(ref tempString, ".");
 
                         if (CalcProcessing.IsNormalField(fieldName))
                         {

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Data.Tests;
 using Xunit;
+using ZalriRix.DataAccess;
+using ZalriRix.DrillDown;
 using ZalriRix.ReportManager;
 
 namespace Reporting.Tests
@@ -51,6 +54,31 @@ namespace Reporting.Tests
         public void IsValidSqlCalc_StatementWithoutItsClosingBracketIsInvalid()
         {
             Assert.False(Within(() => ReportUtilities.IsValidSqlCalc("[SELECT actrec.jobnme FROM actrec WHERE actrec.recnum = 1")));
+        }
+
+        [SqlStubFact]
+        public void CodedReportMiracleWorker_DrillsACalculationToTheFieldOfItsOwnExpression()
+        {
+            SaraCompany.OnOwnCompany("drill_", () =>
+            {
+                MiddleMan.LoadStaticColumnProperties(DatabaseConnection.singleton.Database);
+                MiddleMan.LoadStaticFieldProperties(DatabaseConnection.singleton.Database);
+                Controller controller = new Controller(DatabaseConnection.singleton.Database);
+                controller.Init(false);
+                // The second calculation is a cost's job, which drills to the job record.
+                GlobalValues.RepClc = "jobcst^clcone\tAccount\tlgract.lngnme\tjobcst^clctwo\tJob\tjobcst.jobnum\t";
+                int row = 0;
+                try
+                {
+                    ReportUtilities.CodedReportMiracleWorker("\t\t\tjobcst^clctwo\t", "Detail\tText,0,10,120,16,left\tArial\t12\t", controller, ref row);
+                }
+                finally
+                {
+                    GlobalValues.RepClc = "";
+                }
+
+                Assert.Equal("actrec.recnum", controller.FindPropInCollection(0, CalcProcessing.GetReportPageNumber(), row)?.ddFieldName);
+            });
         }
 
         [Fact]
