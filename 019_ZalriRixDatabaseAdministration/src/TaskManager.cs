@@ -187,7 +187,8 @@ namespace ZalriRix.DatabaseAdministration
             else
             {
                 strCommandLine += " /UserID \"" + userAccountForTasks + "\"";
-                strCommandLine += " /Password \"" + userAccountPassword + "\"";
+                // The password goes to the task writer on its standard input, not on its command line.
+                strCommandLine += " /Password \"" + string.Empty + "\" /PasswordOnInput";
             }
 
             strCommandLine += " /IsSageCloud " + Cloud.IsSageCloud();
@@ -198,16 +199,23 @@ namespace ZalriRix.DatabaseAdministration
             if (File.Exists(strTaskWriterExe))
             {
                 ProcessStartInfo StartInfo = new ProcessStartInfo();
-                StartInfo.FileName = strTaskWriterExe;
+                // The full path: without the shell, Mono does not find a program by a relative path.
+                StartInfo.FileName = Path.GetFullPath(strTaskWriterExe);
                 StartInfo.Arguments = strCommandLine;
                 StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 StartInfo.CreateNoWindow = true;
-                StartInfo.UseShellExecute = true;
+                StartInfo.UseShellExecute = false;
+                StartInfo.RedirectStandardInput = true;
 
                 try
                 {
                     using (Process p = Process.Start(StartInfo))
                     {
+                        using (StreamWriter input = new StreamWriter(p.StandardInput.BaseStream, new UTF8Encoding(false)))
+                        {
+                            if (userAccountForTasks != "SYSTEM")
+                                input.Write(userAccountPassword);
+                        }
                         // The call blocks until the task writer exits; only exit code 0 counts as
                         // success.
                         p.WaitForExit();

@@ -252,6 +252,12 @@ namespace ZalriRix.TaskWriter
                         windowsUserID = windowsUserID.Replace(strCmdArgBadSlashSlash, "\\");
 
                         windowsPassword = newSaveCommandLine["Password"].ToString();
+                        // A caller that keeps the account's password off the command line sends
+                        // it on standard input instead, where it is read as the /Password value.
+                        if (newSaveCommandLine.ContainsParameter("PasswordOnInput"))
+                        {
+                            windowsPassword = new System.IO.StreamReader(Console.OpenStandardInput(), Encoding.UTF8).ReadToEnd();
+                        }
                         windowsPassword = windowsPassword.Replace(strCmdArgBadChars, "/");
                         windowsPassword = windowsPassword.Replace(strCmdArgBadSlashSlash, "\\");
 
