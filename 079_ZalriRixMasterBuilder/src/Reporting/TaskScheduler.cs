@@ -436,10 +436,11 @@ namespace ZalriRix.MasterBuilder.Reporting
             }
             else
             {
-                // As in the alert version, the user and password here are quoted with the
-                // slash and backslash substitution.
+                // As in the alert version, the user here is quoted with the slash and backslash
+                // substitution. The password goes to the task writer on its standard input, not
+                // on its command line.
                 arguments += " /UserID \"" + windowsUser.Replace("/", MBString.CHR165).Replace("\\", MBString.CHR163) + "\"";
-                arguments += " /Password \"" + windowsPassword.Replace("/", MBString.CHR165).Replace("\\", MBString.CHR163) + "\"";
+                arguments += " /Password \"" + string.Empty + "\" /PasswordOnInput";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Sara.exe\"";
             arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
@@ -450,16 +451,23 @@ namespace ZalriRix.MasterBuilder.Reporting
                 try
                 {
                     ProcessStartInfo travisRequest = new ProcessStartInfo();
-                    travisRequest.FileName = travis;
+                    // The full path: without the shell, Mono does not find a program by a relative path.
+                    travisRequest.FileName = Path.GetFullPath(travis);
                     travisRequest.Arguments = arguments;
                     travisRequest.WindowStyle = ProcessWindowStyle.Hidden;
                     travisRequest.CreateNoWindow = true;
                     // The writer runs with no visible window, and WaitForExit blocks the calling
                     // thread until the writer finishes.
-                    travisRequest.UseShellExecute = true;
+                    travisRequest.UseShellExecute = false;
+                    travisRequest.RedirectStandardInput = true;
 
                     using (Process heDeliversPizzas = Process.Start(travisRequest))
                     {
+                        using (StreamWriter input = new StreamWriter(heDeliversPizzas.StandardInput.BaseStream, new UTF8Encoding(false)))
+                        {
+                            if (windowsUser != "SYSTEM")
+                                input.Write(windowsPassword);
+                        }
                         heDeliversPizzas.WaitForExit();
                         HResult = heDeliversPizzas.ExitCode;
                         if (HResult == 0)
@@ -550,7 +558,8 @@ namespace ZalriRix.MasterBuilder.Reporting
             else
             {
                 arguments += " /UserID \"" + windowsUser + "\"";
-                arguments += " /Password \"" + windowsPassword + "\"";
+                // The password goes to the task writer on its standard input, not on its command line.
+                arguments += " /Password \"" + string.Empty + "\" /PasswordOnInput";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Saam.exe\"";
             arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
@@ -561,14 +570,21 @@ namespace ZalriRix.MasterBuilder.Reporting
                 try
                 {
                     ProcessStartInfo travisRequest = new ProcessStartInfo();
-                    travisRequest.FileName = travis;
+                    // The full path: without the shell, Mono does not find a program by a relative path.
+                    travisRequest.FileName = Path.GetFullPath(travis);
                     travisRequest.Arguments = arguments;
                     travisRequest.WindowStyle = ProcessWindowStyle.Hidden;
                     travisRequest.CreateNoWindow = true;
-                    travisRequest.UseShellExecute = true;
+                    travisRequest.UseShellExecute = false;
+                    travisRequest.RedirectStandardInput = true;
 
                     using (Process heDeliversPizzas = Process.Start(travisRequest))
                     {
+                        using (StreamWriter input = new StreamWriter(heDeliversPizzas.StandardInput.BaseStream, new UTF8Encoding(false)))
+                        {
+                            if (windowsUser != "SYSTEM")
+                                input.Write(windowsPassword);
+                        }
                         heDeliversPizzas.WaitForExit();
                         HResult = heDeliversPizzas.ExitCode;
                         if (HResult == 0)
