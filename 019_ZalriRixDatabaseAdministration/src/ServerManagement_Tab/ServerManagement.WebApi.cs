@@ -396,6 +396,11 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     }
 
                     //  3. make sure the correct setup filename is selected (based on the major version for the sql server instance we're trying to remove)
+                    if (!System.IO.File.Exists(path: this.txtFileLocation.Text)) {
+                        Messaging.MBMessageBox.mbMsgBox("Unable to find the specified setup file '" + txtFileLocation.Text + "'.");
+                        this.txtFileLocation.Focus();
+                        return false;
+                    }
                     FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(fileName: txtFileLocation.Text);
                     // Removal needs a setup file with exactly the same major version as the
                     // instance, whether newer or older.
