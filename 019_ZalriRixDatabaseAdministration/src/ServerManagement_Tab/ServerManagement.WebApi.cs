@@ -405,7 +405,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     // Removal needs a setup file with exactly the same major version as the
                     // instance, whether newer or older.
                     if (fileVersionInfo.ProductMajorPart != server.GetVersion().Major) {
-                        Messaging.MBMessageBox.mbMsgBox("Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.FileVersion)) + ".");
+                        Messaging.MBMessageBox.mbMsgBox("Unable to use the designated SQL Server setup file to remove the selected SQL Server instance. The setup file needs to be the same version as the instance to remove.\n\nYou have selected to remove an instance of " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(server.GetVersion()) + ", but the setup file is for " + RENBEREN.Database.MinimumSQLServerVersion.GetDescription(new Version(fileVersionInfo.ProductVersion)) + ".");
                         return false;
                     }
 
