@@ -86,8 +86,9 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
 		}
 
 		/// <summary>
-		/// The second set is copied after the first. The tables marked as dependencies for paypst
-		/// are listed ahead of it here, and paypst is listed ahead of actrec and employ.
+		/// The second set is copied after the first. The tables marked "Dependency for PAYPST" are
+		/// listed after paypst, which refers to none of them, and ahead of payrec in the third set;
+		/// paypst is listed ahead of employ and actrec.
 		/// </summary>
 		internal static string[] GetSecondSet()
 		{
