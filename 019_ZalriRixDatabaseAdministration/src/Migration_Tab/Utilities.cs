@@ -63,8 +63,8 @@ namespace ZalriRix.DatabaseAdministration.Migration_Tab
                                 // For fields with a compound relationship ... see if the first part of the key is zero and set it to zero if it is not filled.
                                 if ((fieldValue.Length > 0) && (FldDta[parentFieldNumber + 1].Length == 0))
                                 {
-                                    // Writing "0" into the parent slot means that when the parent
-                                    // field is handled later, it is emitted as 0 rather than NULL.
+                                    // The parent field comes earlier and is already written; the
+                                    // "0" is the job part of the compound check below.
                                     FldDta[parentFieldNumber + 1] = "0";
                                 }
                                 // For fields with a compound relationship...see if the first part of the key references  a zero record and the second part of the key is not zero
