@@ -148,11 +148,11 @@ namespace ZalriRix.DataAccess
             string unTables = string.Empty;
             string joinList = string.Empty;
             string addJoin = string.Empty;
-            // Zero means the FROM text holds no JOIN and is a single table name.
+            // Zero means the FROM text holds no JOIN; the first table of a comma list is the one read.
             int joinInd = sqlTbl.ToUpper().IndexOf("JOIN") + 1;
             if (joinInd == 0)
             {
-                string table = sqlTbl.Trim();
+                string table = sqlTbl.Split(',')[0].Trim();
                 string fldTbl = GetFieldRelatedToJob(table);
                 if (fldTbl.Length > 0)
                 {

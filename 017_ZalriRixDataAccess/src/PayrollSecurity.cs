@@ -149,9 +149,9 @@ namespace ZalriRix.DataAccess
             // IndexOf plus one makes 0 mean "no JOIN found" and any positive value mean a JOIN was
             // found.
             int where = sqlTbl.ToUpper().IndexOf("JOIN") + 1;
-            if (where == 0) //can only have 1 table here, just add join to employ
+            if (where == 0) //no join here: the first table of the list is the one read, just add join to employ
             {
-                string originalTbl = sqlTbl.Trim();
+                string originalTbl = sqlTbl.Split(',')[0].Trim();
                 string field = GetFieldRelatedToEmployee(originalTbl);
                 if (field.Length > 0)
                 {
@@ -307,9 +307,9 @@ namespace ZalriRix.DataAccess
             string newJoins = string.Empty;
 
             int where = sqlTbl.ToUpper().IndexOf("JOIN") + 1;
-            if (where == 0) //can only have 1 table here, just add join to payrec
+            if (where == 0) //no join here: the first table of the list is the one read, just add join to payrec
             {
-                string originalTbl = sqlTbl.Trim();
+                string originalTbl = sqlTbl.Split(',')[0].Trim();
                 string field = GetFieldRelatedToPayrollRecord(originalTbl);
                 if (field.Length > 0)
                 {

@@ -67,6 +67,7 @@ namespace Data.Tests
         /// <summary>
         /// A user under job-level security, kept from job 2, reads job costs with an Or of both jobs, and a
         /// user without payroll rights reads employees so: the security filter holds for the whole clause.
+        /// So are job costs and payroll records listed with another table.
         /// </summary>
         [SqlStubFact]
         public void SecurityFiltersHoldForAWhereClauseWithAnOr()
@@ -82,7 +83,8 @@ namespace Data.Tests
                         using (var command = connection.CreateCommand())
                             command.ExecuteNonQuery("INSERT INTO [dbo].[actrec] ([recnum],[jobnme],[usrlst]) VALUES (1, N'Park Lane', N'|PAT|'), (2, N'Hill Road', N'|LEE|');"
                                 + " INSERT INTO [dbo].[jobcst] ([jobnum],[dscrpt]) VALUES (1, N'Concrete'), (2, N'Lumber');"
-                                + " INSERT INTO [dbo].[employ] ([recnum],[lstnme],[admacs]) VALUES (1, N'Lane', 0), (2, N'Boss', 1)");
+                                + " INSERT INTO [dbo].[employ] ([recnum],[lstnme],[admacs]) VALUES (1, N'Lane', 0), (2, N'Boss', 1);"
+                                + " INSERT INTO [dbo].[payrec] ([empnum]) VALUES (1), (2)");
                         MiddleMan.LoadStaticColumnProperties(connection);
                         MiddleMan.LoadStaticFieldProperties(database);
 
@@ -93,6 +95,8 @@ namespace Data.Tests
                         {
                             Assert.Equal(new[] { "1\tConcrete" },
                                 connection.ReadData("Select jobnum,dscrpt from jobcst where jobnum = 2 or jobnum = 1 order by jobnum").GetFieldData());
+                            Assert.Equal(new[] { "1\tConcrete" },
+                                connection.ReadData("Select jobnum,dscrpt from jobcst, cstcde order by jobnum").GetFieldData());
                         }
                         finally
                         {
@@ -100,11 +104,14 @@ namespace Data.Tests
                         }
 
                         // A user without payroll administration reads no employee of restricted access.
+                        PayrollSecurity.PopulatePayrollTablesRelatedToEmployeeList();
                         PayrollSecurity.PayrollAdminExists = true;
                         try
                         {
                             Assert.Equal(new[] { "1\tLane" },
                                 connection.ReadData("Select recnum,lstnme from employ where recnum = 2 or recnum = 1 order by recnum").GetFieldData());
+                            Assert.Equal(new[] { "1" },
+                                connection.ReadData("Select empnum from payrec, jobcst order by empnum").GetFieldData());
                         }
                         finally
                         {
