@@ -995,12 +995,15 @@ namespace ZalriRix.DataAccess
                         }
                         if (column.IsEncryptedColumn)
                         {
-                            // Values of 24 characters or more are taken as already encrypted and
-                            // stored as they are. Shorter values are encrypted first.
-                            if (data.DataValue.Length < 24)
+                            // Values of 24 characters or more that decrypt are taken as already
+                            // encrypted and stored as they are. Other values are encrypted first.
+                            bool killDecryptMsg = MBString.KillDecryptMsg;
+                            MBString.KillDecryptMsg = true;
+                            if (data.DataValue.Length < 24 || MBString.omDecryptEx(data.DataValue, table, column.Name).Length == 0)
                             {
                                 data.DataValue = MBString.omEncryptEx(data.DataValue);
                             }
+                            MBString.KillDecryptMsg = killDecryptMsg;
                         }
                         column.DataValue = data.DataValue;
                         column.DataChanged = true;

@@ -47,6 +47,20 @@ namespace Data.Tests
                         }
                         Assert.Equal("100.50\t1.25", MiddleMan.GetField(connection, "acrinv", "invbal,dsctkn", "AR-1", "invnum"));
 
+                        // A secure field's value is stored encrypted, one of 24 characters too (which,
+                        // encrypted, is then longer than the column holds).
+                        string key = new string('K', 24);
+                        Xunit.Record.Exception(() =>
+                        {
+                            using (var transaction = connection.BeginTransaction())
+                            {
+                                MiddleMan.IsUpdatedRecord(transaction, "cmpany", "ccdmky", key, "", "");
+                                transaction.Commit();
+                            }
+                        });
+                        using (var command = connection.CreateCommand())
+                            Assert.NotEqual(key, command.ExecuteScalar("SELECT [ccdmky] FROM [dbo].[cmpany]"));
+
                         // A company copy marks cmpany.docopy until it is done.
                         Assert.False(NorveTor.Database.Database_Extensions.IsCopyInProgress(database));
                         using (var command = connection.CreateCommand())

@@ -13,7 +13,7 @@ namespace ZalriRix.MasterBuilder.Data
 		/// Rewrites the encryptable fields (employee and bank account numbers ...) of every record in
 		/// the mode MiddleMan.SetEncryption has just set: encrypted when it is on, plain when it is
 		/// off. Fields that are always encrypted stay as they are. Values of 24 characters or more
-		/// are the encrypted ones, as the reads and saves of MiddleMan take them.
+		/// are the encrypted ones, as the reads of MiddleMan take them.
 		/// </summary>
 		public static void DoFieldEncryption(Transaction transaction, ProgressIndicator progressIndicator)
 		{
