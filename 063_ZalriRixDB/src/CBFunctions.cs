@@ -86,6 +86,38 @@ namespace ZalriRix.DB
         }
 
         /// <summary>
+        /// As the other overloads, for a query in the server's own form ("Select t.f1,t.f2 from t
+        /// where t.f3 = @p0") whose values come as the parameters @p0, @p1 ... in that order.
+        /// </summary>
+        public static int Dbs_Opn_Qry(int fileNumber, string query, string fieldList, string[] values, ref int handle, params object[] parameters)
+        {
+            List<string> rows;
+            try
+            {
+                using (Connection connection = Company.CreateConnection())
+                using (Command command = connection.CreateCommand())
+                {
+                    for (int i = 0; i < parameters.Length; i++)
+                        command.SetParameter("@p" + i, parameters[i]);
+                    rows = Core.Read(command, query, fieldList).GetFieldData();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Exception(ex);
+                handle = 0;
+                return 0;
+            }
+
+            lock (cursors)
+            {
+                handle = ++lastHandle;
+                cursors.Add(handle, new Cursor { Rows = rows });
+            }
+            return Dbs_Nxt_Qry(fileNumber, values, fieldList, handle, null, null);
+        }
+
+        /// <summary>
         /// Reads the cursor's next row into values[1..]; -1 when a row was read, 0 at the end.
         /// </summary>
         public static int Dbs_Nxt_Qry(int fileNumber, string[] values, string fieldList, int handle, int[] fieldLengths, string[] fieldTypes)

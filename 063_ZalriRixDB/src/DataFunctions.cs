@@ -647,13 +647,13 @@ namespace ZalriRix.DB
             string GrpNbr = String.Empty;
 
 
-            ChkFld = "group1,group2,group3,group4,group5";
+            ChkFld = "usrlst.group1,usrlst.group2,usrlst.group3,usrlst.group4,usrlst.group5";
             ChkStr = MBString.omEncryptEx(passWord);
-            ChkQry = "Select " + ChkFld + " From Usrlst Where Ucase$(Usrlst.usrnme) = '" + MBString.Str_Pad_Wrd(userName.ToUpper(), 20) + " ' And Ucase$(Usrlst.UsrPsw) = '" + MBString.Str_Pad_Wrd(ChkStr.ToUpper(), 20) + " '";
+            ChkQry = "Select " + ChkFld + " From usrlst Where UPPER(usrlst.usrnme) = @p0 And UPPER(usrlst.usrpsw) = @p1";
 
             QryDev = 0;
 
-            RtnErr = CBFunctions.Dbs_Opn_Qry(QryDev, GetDataPath(), ChkQry, QryDta, ref ChkFld, ref TotNum, ref ErrFld, ref ErrMsg, ref ErrDev);
+            RtnErr = CBFunctions.Dbs_Opn_Qry(QryDev, ChkQry, ChkFld, QryDta, ref TotNum, MBString.Str_Pad_Wrd(userName.ToUpper(), 20), MBString.Str_Pad_Wrd(ChkStr.ToUpper(), 20));
 
             if (RtnErr != 0)
             {
@@ -725,12 +725,12 @@ namespace ZalriRix.DB
             String GrpNbr = String.Empty;
 
 
-            ChkFld = "group1,group2,group3,group4,group5";
-            ChkQry = "Select " + ChkFld + " From Usrlst Where Ucase$(Usrlst.usrnme) = '" + MBString.Str_Pad_Wrd(userName.ToUpper(), 20) + " '";
+            ChkFld = "usrlst.group1,usrlst.group2,usrlst.group3,usrlst.group4,usrlst.group5";
+            ChkQry = "Select " + ChkFld + " From usrlst Where UPPER(usrlst.usrnme) = @p0";
 
             QryDev = 0;
 
-            RtnErr = CBFunctions.Dbs_Opn_Qry(QryDev, GetDataPath(), ChkQry, QryDta, ref ChkFld, ref TotNum, ref ErrFld, ref ErrMsg, ref ErrDev);
+            RtnErr = CBFunctions.Dbs_Opn_Qry(QryDev, ChkQry, ChkFld, QryDta, ref TotNum, MBString.Str_Pad_Wrd(userName.ToUpper(), 20));
 
             if (RtnErr != 0)
             {
