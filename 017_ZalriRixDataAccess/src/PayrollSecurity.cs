@@ -557,11 +557,15 @@ namespace ZalriRix.DataAccess
         public static bool UserIsPayrollAdmin(NorveTor.SQL.Transaction transaction, string userName)
         {
             bool isUserPayrollAdmin = false;
-            // The username is padded to 128 characters, and the literal keeps a trailing space, to
-            // match fixed-width stored values. Single quotes are doubled for the SQL literal.
-            string adminSql = "Select usrnme from usrlst Where UCase$(usrnme) = '" + MBString.Str_Pad_Wrd(userName.ToUpper(), 128).Replace("'", "''") + " ' And UCase$(pyradm) = 'Y '";
+            // The username, padded to 128 characters to match fixed-width stored values, goes to
+            // the query as a parameter.
+            string adminSql = "Select usrlst.usrnme from usrlst Where UPPER(usrlst.usrnme) = @usrnme And UPPER(usrlst.pyradm) = 'Y'";
             RowData usrlstData;
-            usrlstData = MiddleMan.ReadData(transaction, adminSql);
+            using (NorveTor.SQL.Command command = transaction.CreateCommand())
+            {
+                command.SetParameter("usrnme", MBString.Str_Pad_Wrd(userName.ToUpper(), 128));
+                usrlstData = Core.Read(command, adminSql, "usrlst.usrnme");
+            }
             if (usrlstData.Count() > 0)
             {
                 isUserPayrollAdmin = true;

@@ -117,6 +117,12 @@ namespace Data.Tests
                             JobSecurity.UserSubjectToJobSecurity = false;
                         }
 
+                        // A payroll administrator is one, an apostrophe in the name or not.
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("INSERT INTO [dbo].[usrlst] ([usrnme],[pyradm]) VALUES (N'PAT O''HARA', N'Y')");
+                        Assert.False(PayrollSecurity.IsUserSubjectToPayrollSecurity(connection, "Pat O'Hara"));
+                        Assert.True(PayrollSecurity.IsUserSubjectToPayrollSecurity(connection, "Lee"));
+
                         // A user without payroll administration reads no employee of restricted access.
                         PayrollSecurity.PopulatePayrollTablesRelatedToEmployeeList();
                         PayrollSecurity.PayrollAdminExists = true;
