@@ -188,7 +188,7 @@ namespace ZalriRix.DatabaseAdministration
             {
                 strCommandLine += " /UserID \"" + userAccountForTasks + "\"";
                 // The password goes to the task writer on its standard input, not on its command line.
-                strCommandLine += " /Password \"" + string.Empty + "\" /PasswordOnInput";
+                strCommandLine += " /Password \"\" /PasswordOnInput";
             }
 
             strCommandLine += " /IsSageCloud " + Cloud.IsSageCloud();

@@ -77,11 +77,7 @@ namespace ZalriRix.DB
             if (fieldTypes == null || fieldTypes.Length < fieldCount + 1)
                 Array.Resize(ref fieldTypes, fieldCount + 1);
 
-            lock (cursors)
-            {
-                handle = ++lastHandle;
-                cursors.Add(handle, new Cursor { Rows = rows });
-            }
+            handle = OpenCursor(rows);
             return Dbs_Nxt_Qry(fileNumber, values, fieldList, handle, fieldLengths, fieldTypes);
         }
 
@@ -109,12 +105,20 @@ namespace ZalriRix.DB
                 return 0;
             }
 
+            handle = OpenCursor(rows);
+            return Dbs_Nxt_Qry(fileNumber, values, fieldList, handle, null, null);
+        }
+
+        /// <summary>
+        /// Keeps the rows as a new cursor and returns its handle.
+        /// </summary>
+        private static int OpenCursor(List<string> rows)
+        {
             lock (cursors)
             {
-                handle = ++lastHandle;
-                cursors.Add(handle, new Cursor { Rows = rows });
+                cursors.Add(++lastHandle, new Cursor { Rows = rows });
+                return lastHandle;
             }
-            return Dbs_Nxt_Qry(fileNumber, values, fieldList, handle, null, null);
         }
 
         /// <summary>

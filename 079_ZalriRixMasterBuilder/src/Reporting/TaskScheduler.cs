@@ -440,7 +440,7 @@ namespace ZalriRix.MasterBuilder.Reporting
                 // substitution. The password goes to the task writer on its standard input, not
                 // on its command line.
                 arguments += " /UserID \"" + windowsUser.Replace("/", MBString.CHR165).Replace("\\", MBString.CHR163) + "\"";
-                arguments += " /Password \"" + string.Empty + "\" /PasswordOnInput";
+                arguments += " /Password \"\" /PasswordOnInput";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Sara.exe\"";
             arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
@@ -559,7 +559,7 @@ namespace ZalriRix.MasterBuilder.Reporting
             {
                 arguments += " /UserID \"" + windowsUser + "\"";
                 // The password goes to the task writer on its standard input, not on its command line.
-                arguments += " /Password \"" + string.Empty + "\" /PasswordOnInput";
+                arguments += " /Password \"\" /PasswordOnInput";
             }
             arguments += " /ExecuteProgram \"Sage.100.Contractor.Saam.exe\"";
             arguments += " /IsSageCloud " + Sage.Cloud.IsSageCloud().ToString();
