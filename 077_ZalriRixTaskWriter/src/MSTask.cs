@@ -164,7 +164,7 @@ namespace ZalriRix.TaskWriter
 			[PreserveSig]  
 			new int GetRunTimes ( ref SYSTEMTIME pstBegin, ref SYSTEMTIME pstEnd, 
 				out UInt16 count,
-				out SYSTEMTIME rgstTaskTimes );
+				out IntPtr rgstTaskTimes );	// Native array of count SYSTEMTIMEs, to be read and then freed with Marshal.FreeCoTaskMem
 			[PreserveSig]  
 			new int GetNextRunTime ( ref SYSTEMTIME pstNextRun ) ;
 			[PreserveSig]  
@@ -368,7 +368,7 @@ namespace ZalriRix.TaskWriter
 			[PreserveSig]  
 			int GetRunTimes ( ref SYSTEMTIME  pstBegin, ref SYSTEMTIME  pstEnd, 
 				out UInt16 count,
-				out SYSTEMTIME rgstTaskTimes );
+				out IntPtr rgstTaskTimes );	// Native array of count SYSTEMTIMEs, to be read and then freed with Marshal.FreeCoTaskMem
 			[PreserveSig]  
 			int GetNextRunTime ( ref SYSTEMTIME pstNextRun ) ;
 			[PreserveSig]  
