@@ -1478,6 +1478,13 @@ namespace ZalriRix.MasterBuilder.Forms.AP
 
                             if (TmpPthDta.Length == 0 || intSecPay == -1)
                             {
+                                // A voiding copy's freight and variance are posted in this
+                                // transaction, so they commit or roll back with the invoice.
+                                if (cblnIsRecVoid)
+                                {
+                                    Pst_Fvc(transaction, curDef);
+                                }
+
                                 _dropMan.UpdateAttachments(Str_Num_Val(Text1[5].Text), curDef);
                                 _dropMan.Save(transaction);
 
@@ -1555,31 +1562,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                     {
                         Sage.Diagnostics.Log.Exception(ex, "", "");
                         MessageStrings.ShowSQLErrorMessage(ex.Message);
+                        Changes = -1;
                         return SaveOutcome4_2.Cancelled;
-                    }
-
-                    // Freight and variance for a voiding copy are posted on a separate connection,
-                    // after the main transaction has committed. If this step fails, Cancelled is
-                    // returned, but the invoice and ledger entries written above stay committed.
-                    if ((TmpPthDta.Length == 0 || intSecPay == -1) && cblnIsRecVoid == true)
-                    {
-                        using (Connection conn = DatabaseConnection.singleton.Database.CreateConnection())
-                        {
-                            try
-                            {
-                                using (Transaction transaction = conn.BeginTransaction())
-                                {
-                                    Pst_Fvc(transaction, curDef);
-                                    transaction.Commit();
-                                }
-                            }
-                            catch (SQLException ex)
-                            {
-                                Sage.Diagnostics.Log.Exception(ex, "", "");
-                                MessageStrings.ShowSQLErrorMessage(ex.Message);
-                                return SaveOutcome4_2.Cancelled;
-                            }
-                        }
                     }
                 }
                 else // Update the data, since the log number is greater than 0.
