@@ -171,6 +171,45 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AP_4_7_3_Invoice_Over_Subcontract_Applies_The_Tolerance_Type_Set()
+        {
+            Ui.Run(() =>
+            {
+                // A subcontract line of 10,000.00 with 1,000.00 remaining, billed 1,050.00: 50.00 over.
+                MainProgramFixture.Insert("subcon", "recnum\tctcnum", "4730\t4730");
+                MainProgramFixture.Insert("sbcnln", "recnum\tlinref\tdscrpt\tcntrct\tremain", "4730\tSL-4730\tFraming\t10000\t1000");
+                MainProgramFixture.Insert("mscdta", "dtanme", "INVOICEOVERSUBCONTRACT");
+                AP.Frm4_7_3 screen = AP.Frm4_7_3.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(4, 7, 3, screen);
+                    screen.Text1[4].Text = "4730";
+                    screen.Grid1.set_TextMatrix(1, ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "apivln.linref"), "SL-4730");
+                    screen.Grid1.set_TextMatrix(1, ZalriRix.MasterBuilder.UIManagement.GridManager.GetColumnNumberOfField(screen.Grid1, "apivln.extttl"), "1050");
+                    // Warning, then the tolerance type (0 none, 1 amount, 2 percent), amount, percent, maximum, as the settings dialog saves it.
+                    foreach (var setting in new[] { "1,1,100,0,0", "1,2,0,1,0", "1,0,0,0,0" })
+                    {
+                        using (NorveTor.SQL.Connection connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                        {
+                            using (NorveTor.SQL.Transaction transaction = connection.BeginTransaction())
+                            {
+                                Assert.True(ZalriRix.DataAccess.MiddleMan.IsUpdatedRecord(transaction, "mscdta", "dtalin", setting, "INVOICEOVERSUBCONTRACT", "dtanme"));
+                                transaction.Commit();
+                            }
+                            var over = new System.Collections.Generic.Dictionary<int, string>();
+                            typeof(AP.Frm4_7_3).GetMethod("InvoiceOverSubcontract", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                                .Invoke(screen, new object[] { connection, true, over });
+                            // 100.00, or 1 percent of 10,000.00, covers the 50.00; no tolerance flags it.
+                            Assert.True((setting == "1,0,0,0,0") == (over.Count == 1), setting + ": " + string.Join(" | ", over.Values));
+                        }
+                    }
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
         public void Payroll_5_2_1_Shows_An_Employee_By_Number()
         {
             Ui.Run(() =>

@@ -373,8 +373,8 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                 dblOverBudgetMaximumAllowed = 0;
 
                 JobWarnings.GetOverBudgetSetting(connection, JobWarnings.TransactionType.Invoice,
-                    ref lngOverBudgetMessageSetting, ref lngOverBudgetToleranceType, ref dblOverBudgetTolerancePercent,
-                    ref dblOverBudgetToleranceDollars, ref dblOverBudgetMaximumAllowed);
+                    ref lngOverBudgetMessageSetting, ref lngOverBudgetToleranceType, ref dblOverBudgetToleranceDollars,
+                    ref dblOverBudgetTolerancePercent, ref dblOverBudgetMaximumAllowed);
 
                 // Any other message setting turns the check off.
                 if (lngOverBudgetMessageSetting == JobWarnings.WarningMessageType.ShowWarningMessage || lngOverBudgetMessageSetting == JobWarnings.WarningMessageType.StopWarningMessage)
@@ -409,10 +409,10 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                             overBudgetRow = 0;
                             decMaxAllowed = 0;
                             decCurrentOverTolrance = System.Math.Abs(decA1pctdEcmnm);
-                            // The dollar tolerance setting is applied as a percentage of the
-                            // line's contract amount. For example, a setting of 5 on a 10,000.00
-                            // contract gives 500.00.
-                            decTolranceAmt = MBNumber.Rnd_Num((dblOverBudgetToleranceDollars / 100 * decCurrentAmt), 2);
+                            // The percent tolerance setting is applied to the line's contract
+                            // amount. For example, a setting of 5 on a 10,000.00 contract gives
+                            // 500.00.
+                            decTolranceAmt = MBNumber.Rnd_Num((dblOverBudgetTolerancePercent / 100 * decCurrentAmt), 2);
 
                             // Lines within their remaining balance are never flagged, whatever the
                             // tolerance.
@@ -422,21 +422,21 @@ namespace ZalriRix.MasterBuilder.Forms.AP
                                 {
                                     // With no tolerance, any amount over the remaining balance is
                                     // flagged, and the tolerance shown is 0.
-                                    case JobWarnings.WarningToleranceType.None:
+                                    case JobWarnings.WarningToleranceType.NoTolerance:
                                         //No tolerance  
                                         overBudgetRow = intLine;
                                             break;
                                     case JobWarnings.WarningToleranceType.TolerancePercent:
-                                        if ((decCurrentOverTolrance > dblOverBudgetTolerancePercent))
+                                        if ((decCurrentOverTolrance > decTolranceAmt))
                                         {
-                                            decMaxAllowed = dblOverBudgetTolerancePercent;
+                                            decMaxAllowed = decTolranceAmt;
                                             overBudgetRow = intLine;
                                         }
                                         break;
                                     case JobWarnings.WarningToleranceType.ToleranceAmount:
-                                        if ((decCurrentOverTolrance > decTolranceAmt))
+                                        if ((decCurrentOverTolrance > dblOverBudgetToleranceDollars))
                                         {
-                                            decMaxAllowed = decTolranceAmt;
+                                            decMaxAllowed = dblOverBudgetToleranceDollars;
                                             overBudgetRow = intLine;
                                         }
                                         break;
