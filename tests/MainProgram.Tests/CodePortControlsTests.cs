@@ -145,5 +145,21 @@ namespace MainProgram.Tests
             ZalriRix.MasterBuilder.UIManagement.ListBoxManager.Lst_Set_Itm(combo, ref positions);
             Assert.Equal("Open", combo.Items[0]);
         }
+
+        [Fact]
+        public void DashboardTitleBar_One_Click_On_The_X_Closes_The_Panel_Once()
+        {
+            DashboardTitleBar bar = new DashboardTitleBar();
+            Form form = new Form();
+            form.Controls.Add(bar);
+            form.Show();
+            int closes = 0;
+            bar.PanelCloseClicked += sender => closes++;
+            System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            foreach (int msg in new[] { 0x201, 0x202 })
+                wndProc.Invoke(bar.lblClose, new object[] { Message.Create(bar.lblClose.Handle, msg, (System.IntPtr)(msg == 0x201 ? 1 : 0), (System.IntPtr)((4 << 16) | 4)) });
+            form.Close();
+            Assert.Equal(1, closes);
+        }
     }
 }

@@ -301,8 +301,9 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 		}
 
 		/// <summary>
-		/// Every remove path goes through here: the strip click, the X label's Click, and its
-		/// LinkClicked. Each one marks this panel as current and then raises PanelCloseClicked.
+		/// Every remove path goes through here: the strip click and the X label's LinkClicked
+		/// (one click on the X raises both Click and LinkClicked, so only LinkClicked is wired).
+		/// Each one marks this panel as current and then raises PanelCloseClicked.
 		/// Nothing happens when there is no subscriber.
 		/// </summary>
 		private void RemovePanel(object sender)
@@ -413,7 +414,6 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 			this.lblClose.Text = "X";
 			this.lblClose.VisitedLinkColor = System.Drawing.SystemColors.HotTrack;
 			this.lblClose.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblClose_LinkClicked);
-			this.lblClose.Click += new System.EventHandler(this.lblClose_Click);
 			this.lblClose.MouseEnter += new System.EventHandler(this.lblClose_MouseEnter);
 			this.lblClose.MouseLeave += new System.EventHandler(this.lblClose_MouseLeave);
 
