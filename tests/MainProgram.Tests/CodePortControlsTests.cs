@@ -161,5 +161,16 @@ namespace MainProgram.Tests
             form.Close();
             Assert.Equal(1, closes);
         }
+
+        [Fact]
+        public void VbxGraphics_Draw_Over_The_Back_Colour_Leaves_The_Paint_Graphics_Usable()
+        {
+            using (System.Drawing.Bitmap screen = new System.Drawing.Bitmap(10, 10))
+            using (System.Drawing.Graphics paint = System.Drawing.Graphics.FromImage(screen))
+            {
+                new VbxGraphics(new System.Drawing.Size(10, 10)).Draw(paint, System.Drawing.Color.White);
+                paint.FillRectangle(System.Drawing.Brushes.Red, 0, 0, 1, 1);
+            }
+        }
     }
 }

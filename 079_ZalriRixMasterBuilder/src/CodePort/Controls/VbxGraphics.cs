@@ -74,9 +74,6 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
 						copyGraphics.FillRectangle(backColorBrush, new Rectangle(new Point(0,0),mDrawBitmap.Size));
 						Draw(copyGraphics, new Point(0,0));
 						graphics.DrawImage(copyImage, new Point(0,0));
-						// This disposes the Graphics the caller passed in, so the caller must not
-						// draw with it after this call.
-						graphics.Dispose();
 					}
 				}
 			}
