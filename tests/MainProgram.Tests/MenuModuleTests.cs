@@ -1036,5 +1036,36 @@ namespace MainProgram.Tests
                 MainProgramFixture.CloseQuietly(screen);
             });
         }
+
+        [SqlStandInFact]
+        public void Desktop_Map_Saved_And_Read_Again_At_Scale_1_5_Keeps_A_Shortcut_In_Its_Cell()
+        {
+            Ui.Run(() =>
+            {
+                string title = "Scale " + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+                var pages = new ZalriRix.MasterBuilder.DesktopManagement.TabPageManager();
+                pages.SetTitles(new System.Collections.Generic.List<string> { title });
+                pages.GetPage(0).MapFile = title + ".map";
+                double factor = GlobalConstants.dpiFactor;
+                GlobalConstants.dpiFactor = 1.5;
+                try
+                {
+                    // 195 at a factor of 1.5 is the third column (130 at 96 DPI), as a load puts it.
+                    pages.GetPage(0).Shortcuts.Add(new ZalriRix.MasterBuilder.DesktopManagement.ShortCut("Ledger", "195", "195", "1-7", 1, "", "", "", false));
+                    using (var watch = new DialogWatch())
+                    {
+                        pages.SavePages();
+                        pages.LoadPages(false);
+                        Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                    }
+                    Assert.Equal(new System.Drawing.Point(195, 195), pages.GetPage(0).Shortcuts.Single().Location);
+                }
+                finally
+                {
+                    GlobalConstants.dpiFactor = factor;
+                    System.IO.File.Delete(ZalriRix.PathUtilities.PathHelper.UserMapsFolderSQL(GlobalConstants.CurUsr) + title + ".map");
+                }
+            });
+        }
     }
 }

@@ -184,10 +184,10 @@ namespace ZalriRix.MasterBuilder.DesktopManagement
         }
 
         /// <summary>
-        /// Converts a shortcut position to 96 DPI and snaps it up to the next multiple of 65. For
-        /// example, with dpiFactor 1.5 and X 300: 300/1.5 = 200, 200/65 = 3, and (3+1)*65 = 260. A
-        /// value already on the grid also moves up: 130 becomes 195. Zero or negative coordinates
-        /// become 0. At dpiFactor 1 or less the point is returned unchanged.
+        /// Converts a shortcut position to 96 DPI and snaps it up to the nearest multiple of 65 at
+        /// or above it. For example, with dpiFactor 1.5 and X 300: 300/1.5 = 200, and (200+64)/65*65
+        /// = 260. A value already on the grid stays: 195 gives 130, which loads back as 195. Zero or
+        /// negative coordinates become 0. At dpiFactor 1 or less the point is returned unchanged.
         /// </summary>
         private Point SetToGrid96DPI(Point pt)
         {
@@ -200,10 +200,10 @@ namespace ZalriRix.MasterBuilder.DesktopManagement
                 // pt.X has to be > 0 to do anything
 
                 if (pt.X > 0)
-                    x = ((int)(pt.X / GlobalConstants.dpiFactor) / 65 + 1) * 65;
+                    x = ((int)(pt.X / GlobalConstants.dpiFactor) + 64) / 65 * 65;
 
                 if (pt.Y > 0)
-                    y = ((int)(pt.Y / GlobalConstants.dpiFactor) / 65 + 1) * 65;
+                    y = ((int)(pt.Y / GlobalConstants.dpiFactor) + 64) / 65 * 65;
 
             
                 return new Point(x, y);
