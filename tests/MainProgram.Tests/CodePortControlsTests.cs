@@ -172,5 +172,15 @@ namespace MainProgram.Tests
                 paint.FillRectangle(System.Drawing.Brushes.Red, 0, 0, 1, 1);
             }
         }
+
+        [Fact]
+        public void EFT_Assembler_Builds_A_Payment_Detail_Record_In_Field_Order()
+        {
+            var map = new ZalriRix.MasterBuilder.ACH.Assemblers.PaymentDetailMap();
+            map.SetData(ZalriRix.MasterBuilder.ACH.ePaymentDetail.TraceNumber, "T");
+            map.SetData(ZalriRix.MasterBuilder.ACH.ePaymentDetail.RecordTypeCode, "6");
+            map.SetData(ZalriRix.MasterBuilder.ACH.ePaymentDetail.Amount, "100");
+            Assert.Equal("6100T", new ZalriRix.MasterBuilder.EFT.Assembler().GenerateRecordFile(ZalriRix.MasterBuilder.EFT.Assembler.eRecordType.PaymentDetail, map));
+        }
     }
 }

@@ -35,7 +35,9 @@ namespace ZalriRix.MasterBuilder.EFT
 		}
 
 		/// <summary>
-		/// Only the header and footer have definitions here; any other record type yields null.
+		/// The payment detail takes the program's PaymentDetail definition (ACH.Assemblers), whose
+		/// fields a PaymentDetailMap fills; its element zero is the record's name, which no map
+		/// holds, so it adds nothing.
 		/// </summary>
 		private string [] GetRecordDefiniton(eRecordType recordType)
 		{
@@ -43,6 +45,8 @@ namespace ZalriRix.MasterBuilder.EFT
 			{
                 case eRecordType.FileHeader:
                     return FileHeader.Definition();
+                case eRecordType.PaymentDetail:
+                    return ACH.Assemblers.PaymentDetail.Definition();
 				case eRecordType.FileFooter:
 					return FileFooter.Definition();
                 default:
