@@ -118,6 +118,26 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void GL_1_11_Opens_And_Switches_Between_Its_Date_Options()
+        {
+            Ui.Run(() =>
+            {
+                // The company's field definitions ask for no calendar button on 1-11's date boxes.
+                GL.Frm1_11 screen = GL.Frm1_11.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(1, 11, 0, screen);
+                    screen.Option1[2].Checked = true;
+                    Assert.True(screen.Text1[7].Enabled && !screen.Text1[6].Enabled);
+                    screen.Option1[1].Checked = true;
+                    Assert.True(screen.Text1[6].Enabled && !screen.Text1[7].Enabled);
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
         public void AR_3_2_Shows_A_Receivable_Invoice_By_Its_Record_Number()
         {
             Ui.Run(() =>

@@ -110,8 +110,13 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             Text1[8].Text = "";
             Text1[8].BackColor = Text1[8].FindForm().BackColor;
             Text1[8].Enabled = false;
-            this.Btn_Wnd[7].Enabled = false;
-            this.Btn_Wnd[8].Enabled = false;
+            // Btn_Wnd holds only slot 0 until Frm_Frm_Lod adds a box's lookup or calendar button,
+            // which it does only where the box's field definition asks for one.
+            if (this.Btn_Wnd.Length > 8)
+            {
+                this.Btn_Wnd[7].Enabled = false;
+                this.Btn_Wnd[8].Enabled = false;
+            }
             Check1[4].Checked = false;
             Check1[4].Enabled = false;
 
@@ -1356,11 +1361,17 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                         Text1[8].Text = "";
                         Text1[8].BackColor = Text1[8].FindForm().BackColor;
                         Text1[8].Enabled = false;
-                        this.Btn_Wnd[7].Enabled = false;
-                        this.Btn_Wnd[8].Enabled = false;
+                        if (this.Btn_Wnd.Length > 8)
+                        {
+                            this.Btn_Wnd[7].Enabled = false;
+                            this.Btn_Wnd[8].Enabled = false;
+                        }
                         Text1[6].Enabled = true;
                         Text1[6].BackColor = System.Drawing.SystemColors.Window;
-                        this.Btn_Wnd[6].Enabled = true;
+                        if (this.Btn_Wnd.Length > 6 && this.Btn_Wnd[6] != null)
+                        {
+                            this.Btn_Wnd[6].Enabled = true;
+                        }
                         Check1[4].Checked = false;
                         Check1[4].Enabled = false;
                         ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[6]);
@@ -1370,9 +1381,15 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                         Text1[7].BackColor = System.Drawing.SystemColors.Window;
                         Text1[8].Enabled = true;
                         Text1[8].BackColor = System.Drawing.SystemColors.Window;
-                        this.Btn_Wnd[7].Enabled = true;
-                        this.Btn_Wnd[8].Enabled = true;
-                        this.Btn_Wnd[6].Enabled = false;
+                        if (this.Btn_Wnd.Length > 8)
+                        {
+                            this.Btn_Wnd[7].Enabled = true;
+                            this.Btn_Wnd[8].Enabled = true;
+                        }
+                        if (this.Btn_Wnd.Length > 6 && this.Btn_Wnd[6] != null)
+                        {
+                            this.Btn_Wnd[6].Enabled = false;
+                        }
                         Text1[6].BackColor = Text1[6].FindForm().BackColor;
                         Text1[6].Enabled = false;
                         Check1[4].Enabled = true;
