@@ -514,6 +514,30 @@ namespace MainProgram.Tests
         /// checked copy that no column tells apart from its twin is refused (IsValidDuplicateRecordRemoval).
         /// </summary>
         [SqlStandInFact]
+        public void Utilities_7_4_Marks_No_Empty_Row_For_Outlook_When_Dragged_Up_From_Below_The_Contacts()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("actpay", "recnum\tvndnme", "7401\tTile Co");
+                MainProgramFixture.Insert("vndcnt", "recnum\tcntnme\tlinref", "7401\tPat Smith\t1");
+                Utilities.Frm7_4 screen = Utilities.Frm7_4.DefInstance;
+                using (var watch = new DialogWatch())
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(7, 4, 0, screen);
+                    int last = ZalriRix.MasterBuilder.UIManagement.GridManager.Fnd_Lst(screen.Grid1);
+                    // From the second empty row below the contacts up to the first, then "add to Outlook" (Btn_Grd 12).
+                    screen.Grid1.Row = last + 2;
+                    screen.Grid1.RowSel = 1;
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screen.Btn_Grd[12], new object[] { System.EventArgs.Empty });
+                    // Column 5 is the Outlook link status.
+                    Assert.Equal("Add||", string.Join("|", Enumerable.Range(last, 3).Select(row => screen.Grid1.get_TextMatrix(row, 5))));
+                    Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+            });
+        }
+
+        [SqlStandInFact]
         public void Utilities_Data_Migration_Refuses_A_Duplicate_Identical_To_Its_Twin()
         {
             Ui.Run(() =>

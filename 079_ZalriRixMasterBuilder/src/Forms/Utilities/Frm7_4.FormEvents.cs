@@ -501,14 +501,15 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                 GridManager.Grd_Lvc(Grid1);
                 int startRow = Grid1.Row;
                 int endRow = Grid1.RowSel;
-                // RowSel can extend past the last data row, so the range is clamped to it.
-                if (endRow > lastRow)
-                {
-                    endRow = lastRow;
-                }
                 if (endRow < startRow)
                 {
                     MBNumber.Swp_Num_Int(ref startRow, ref endRow);
+                }
+                // Either end of the selection can lie past the last data row, so the ordered
+                // range is clamped to it.
+                if (endRow > lastRow)
+                {
+                    endRow = lastRow;
                 }
                 Grid1.Col = _outlookLinkCol;
                 GridManager.Grd_Lvc(Grid1);
