@@ -99,8 +99,8 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
             {
                 // Only rows flagged v19flg = 1 for this machine are read. The machine name has
                 // single quotes doubled so it can sit inside the SQL literal. The literal ends
-                // with a space before the closing quote, so it matches only names stored with that
-                // trailing space.
+                // with a space before the closing quote, which the comparison ignores, as SQL
+                // Server ignores trailing spaces.
                 DataAccess.RowData rowData = DataAccess.MiddleMan.ReadData(dataConnection, $"Select tskgid from rptscd where v19flg = 1 and mchnam = '{Environment.MachineName.Replace("'", "''")} '");
                 List<string> recordList = rowData.GetFieldData();
                 foreach (string record in recordList)
