@@ -111,7 +111,8 @@ namespace MainProgram.Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
         public readonly List<string> Seen = new List<string>();
 
-        public DialogWatch()
+        /// <param name="answer">What each dialog is answered; Cancel unless a test answers a question.</param>
+        public DialogWatch(DialogResult answer = DialogResult.Cancel)
         {
             timer.Tick += (s, e) =>
             {
@@ -122,7 +123,7 @@ namespace MainProgram.Tests
                     Seen.Add(form.Text + ": " + message + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text))
                         + " @ " + string.Join(" < ", new System.Diagnostics.StackTrace().GetFrames().Select(f => f.GetMethod())
                             .Where(m => m.DeclaringType?.Namespace?.StartsWith("ZalriRix") == true).Select(m => m.DeclaringType.Name + "." + m.Name).Take(12)));
-                    form.DialogResult = DialogResult.Cancel;
+                    form.DialogResult = answer;
                 }
             };
             timer.Start();

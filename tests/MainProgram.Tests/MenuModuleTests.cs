@@ -819,6 +819,25 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AR_3_7_Voiding_A_Paid_Application_With_No_Later_One_Sets_It_To_Submitted()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("aiafrm", "recnum\tstatus\tjobnum", "3704\t4\t3704");
+                AR.Frm3_7 screen = AR.Frm3_7.DefInstance;
+                using (var watch = new DialogWatch(DialogResult.Yes))
+                {
+                    MainProgramFixture.OpenAsTheMenuDoes(3, 7, 0, screen);
+                    MainProgramFixture.TypeAndLeave(screen.Text1[0], "3704");
+                    screen.Mnu_Delete_Click(screen, System.EventArgs.Empty);
+                    Assert.True(watch.Seen.Count == 1, string.Join(" | ", watch.Seen));
+                }
+                MainProgramFixture.CloseQuietly(screen);
+                Assert.Equal("2", MainProgramFixture.Field("aiafrm", "status", "3704", "recnum").Trim());
+            });
+        }
+
+        [SqlStandInFact]
         public void AP_4_4_Shows_And_Saves_A_Contacts_Email_In_Its_Own_Column()
         {
             Ui.Run(() =>

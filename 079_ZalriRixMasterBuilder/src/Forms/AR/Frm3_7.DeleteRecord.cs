@@ -194,9 +194,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR {
             string[] ArrOut = new string[4];
             RowData rowData_1 = connection.ReadData(S_Qry);
             System.Collections.Generic.List<string> rowarray_0 = rowData_1.GetFieldData();
-            // With no later applications the method returns here, so the current record is neither
-            // voided nor set to Submitted.
-            if (rowarray_0.Count <= 0) { return; }
             // Each qualifying later row is checked before anything is written, so one blocked
             // invoice stops the whole void with no record changed.
             foreach (var row in rowarray_0) {
