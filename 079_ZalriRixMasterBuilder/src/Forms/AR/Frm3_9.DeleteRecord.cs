@@ -316,12 +316,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 
                             RowData data = conn.ReadData(TmpSql);
                             List<string> scratchList = data.GetFieldData();
-                            // If there are no later applications, the method returns without
-                            // voiding anything, including the current application.
-                            if (scratchList.Count <= 0)
-                            {
-                                return;
-                            }
                             foreach (String str in scratchList)
                             {
                                 // Indexes 1, 2 and 3 hold recnum, lgrrec and status, in the order
@@ -389,10 +383,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
                                 {
                                     var withBlock = data1;
                                     List<string> scratchList2 = withBlock.GetFieldData();
-                                    if (scratchList2.Count <= 0)
-                                    {
-                                        return;
-                                    }
                                     foreach (String str in scratchList2)
                                     {
                                         Liste = str.ConvertToStringArray();
