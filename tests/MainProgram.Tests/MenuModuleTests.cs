@@ -838,6 +838,37 @@ namespace MainProgram.Tests
         }
 
         [SqlStandInFact]
+        public void AR_3_11_Shows_A_Recurring_Invoice_In_The_Period_Of_Its_Date()
+        {
+            Ui.Run(() =>
+            {
+                // A date five months into the fiscal year is in period 5; the screen stands at period 1 before.
+                System.DateTime yearEnd = ZalriRix.DateUtilities.MBDate.Parse(ZalriRix.BusinessLogic.LedgerProps.FiscalYearEnd);
+                MainProgramFixture.Insert("rccrec", "recnum\tnxtdte", "3111\t" + yearEnd.AddMonths(-7).ToString("MM/dd/yyyy"));
+                AR.Frm3_11 screen = AR.Frm3_11.DefInstance;
+                bool fromDate = GlobalConstants.UsePeriodSetFromDate;
+                GlobalConstants.UsePeriodSetFromDate = true;
+                try
+                {
+                    using (var watch = new DialogWatch())
+                    {
+                        MainProgramFixture.OpenAsTheMenuDoes(3, 11, 0, screen);
+                        screen.mbToolBar1.SetPostingPeriodOnButton(1, yearEnd.Year);
+                        MainProgramFixture.TypeAndLeave(screen.Text1[0], "3111");
+                        screen.mbToolBar1.GetPeriodAndYearFromButton(out int period, out int year);
+                        Assert.Equal(5, period);
+                        Assert.True(watch.Seen.Count == 0, string.Join(" | ", watch.Seen));
+                    }
+                }
+                finally
+                {
+                    GlobalConstants.UsePeriodSetFromDate = fromDate;
+                    MainProgramFixture.CloseQuietly(screen);
+                }
+            });
+        }
+
+        [SqlStandInFact]
         public void AP_4_4_Shows_And_Saves_A_Contacts_Email_In_Its_Own_Column()
         {
             Ui.Run(() =>

@@ -428,6 +428,7 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 					// Totals are recalculated only after the rates are set, so they use the new
 					// customer's rates.
 					Mnu_Calculate.PerformClick();
+                }
 
 					if (GlobalConstants.UsePeriodSetFromDate)
 					{
@@ -454,7 +455,6 @@ namespace ZalriRix.MasterBuilder.Forms.AR
 							}
 						}
 					}
-                }
                 #endregion Upgrade Support
 				// Calling EnterCell syncs the grid's edit box with the current cell of the new
 				// rows.
