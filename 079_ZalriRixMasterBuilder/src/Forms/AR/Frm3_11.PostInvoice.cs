@@ -177,14 +177,14 @@ internal partial class Frm3_11
                 if (GateKeeper.GetProductEdition() == ProductEdition.GeneralLedger)
                 {
                     // In the General Ledger edition the tax is calculated here and added to the
-                    // total in Text1[25]. Running this twice on the same screen would add the tax
-                    // twice, so the total depends on this method posting only once.
+                    // taxable and non-taxable amounts (Text1[24], Text1[26]) for the total in
+                    // Text1[25], so posting the same screen again does not add the tax twice.
                     lclSls = LedgerProcessor.Lgr_Clc_Stx(Db, Str_Num_Val(Text1[24].Text), Str_Num_Val(Text1[3].Text), Str_Num_Val(Text1[9].Text), "3-2", intRte, lngPst, lngRtn, odmpos, odmYr);
                     //show the tax amount now
                     Text1[21].Text = lclSls.ToString();
 
                     // add it to the invoice total
-                    Text1[25].Text = (Str_Num_Val(Text1[25].Text) + lclSls).ToString();
+                    Text1[25].Text = (Str_Num_Val(Text1[24].Text) + Str_Num_Val(Text1[26].Text) + lclSls).ToString();
                 }
                 else if (GateKeeper.GetProductEdition() == ProductEdition.Canada)
                 {
