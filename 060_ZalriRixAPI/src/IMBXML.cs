@@ -180,6 +180,8 @@ namespace ZalriRix.API
 					        if (fldLib.LoadCompanySpecific(mbAPIGlobal.GetSession().company) == false)
 					        {
 					            mod_log.logMsg("Error in submitXML in mbxmlapi Loading Company Specific Field Library");
+					            // A fresh company object, so the next request loads this company again.
+					            mbAPIGlobal.GetController().aCompany = new mbAPICompany();
 					            errorNode = createErrorNode(document, "MBXMLSessionRs", enumErrorNumber.eInternalError, "Error");
 					            theMBXMLRsElem.AppendChild(errorNode);
 					            return theMBXMLRsElem.OuterXml;

@@ -523,11 +523,6 @@ namespace ZalriRix.API
                     InitCommon(mbAPIGlobal.DataSource.Length > 0 ? strCompanyName : strDefaultCompany);
                 }
 
-                // The name is stored before the load succeeds. A later call with the same name
-                // will therefore return true straight away, even if this load failed partway
-                // through.
-                mStrCompanyName = strCompanyName;
-
                 rs.path = Path.Combine(PathHelper.DataRoot, strCompanyName) + "\\";
                 strSQL = "Select fldlib.QwkMtc,fldlib.LckEdt,fldlib.UsrReq,fldlib.GrpAcs,fldlib.FldCse from fldlib where fldlib.fldnme <> '' order by fldlib.tblnam, fldlib.fldnum";
 
@@ -540,8 +535,7 @@ namespace ZalriRix.API
 
                 // This overwrites the count with the company row count. If the company file has
                 // more rows than the common one, the loop below runs past the end of the array and
-                // throws. The catch block then returns false, and the company name has already
-                // been recorded at that point.
+                // throws. The catch block then returns false.
                 mvarFieldLibraryCount = rs.RowCount;
 
                 for (i = 1; i <= (mvarFieldLibraryCount); ++i)
@@ -555,6 +549,7 @@ namespace ZalriRix.API
 
                 mbAPIdbs.Dbs_CloseTableByName(PathHelper.DataRoot + strCompanyName + "\\" + "fldlib");
                 rs = null;
+                mStrCompanyName = strCompanyName;
                 return true;
             }
             catch (Exception e)

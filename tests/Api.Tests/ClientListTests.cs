@@ -60,6 +60,37 @@ namespace Api.Tests
             Assert.DoesNotContain("Acme Supply", Answer(responses[1], "SQLRunRs").InnerXml);
         }
 
+        /// <summary>
+        /// A company whose field library fails to load (it holds no fields) is refused at sign-in
+        /// each time, not taken as loaded on the second request.
+        /// </summary>
+        [SqlStubFact]
+        public void CompanyWhoseFieldLibraryFailsToLoadIsRefusedEachTime()
+        {
+            Func<string, string> query = name => ApiManager.GetXmlForQuery("select Name from Client", name, User);
+            string[] responses = Submit(name =>
+            {
+                using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+                using (var connection = server.GetDatabase(name).CreateConnection())
+                using (var command = connection.CreateCommand())
+                    command.ExecuteNonQuery("DELETE FROM fldlib");
+                return query(name);
+            }, name =>
+            {
+                // Lets 017's termination watcher of the first request's open begin its wait: a close
+                // just after an open is not always seen by it under Mono, and the next open then waits
+                // for the stand-in's five minutes.
+                System.Threading.Thread.Sleep(2000);
+                return query(name);
+            });
+            foreach (string response in responses)
+            {
+                var answer = new XmlDocument();
+                answer.LoadXml(response);
+                Assert.NotNull(answer.SelectSingleNode("//MBXMLSessionRs"));
+            }
+        }
+
         private static XmlNode Answer(string response, string element)
         {
             var answer = new XmlDocument();
