@@ -242,6 +242,7 @@ namespace ZalriRix.API
 			// is loaded from it before the remaining children are read as amounts.
 			s[1] = currElem.SelectSingleNode("./ObjectID").InnerText;
 
+			currLineId.dataHandlerObj = mbAPIGlobal.GetController().DHFactory.getInstance(currElem.Name == WORKORDERREF ? WORKORDER : ARINVOICE, "Mod");
 			rt = currLineId.dataHandlerObj.ReadByObjRef(ref s);
 
 			if (!rt)
