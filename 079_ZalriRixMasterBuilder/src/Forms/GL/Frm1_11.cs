@@ -110,13 +110,8 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             Text1[8].Text = "";
             Text1[8].BackColor = Text1[8].FindForm().BackColor;
             Text1[8].Enabled = false;
-            // Btn_Wnd holds only slot 0 until Frm_Frm_Lod adds a box's lookup or calendar button,
-            // which it does only where the box's field definition asks for one.
-            if (this.Btn_Wnd.Length > 8)
-            {
-                this.Btn_Wnd[7].Enabled = false;
-                this.Btn_Wnd[8].Enabled = false;
-            }
+            EnableWndButton(7, false);
+            EnableWndButton(8, false);
             Check1[4].Checked = false;
             Check1[4].Enabled = false;
 
@@ -1339,6 +1334,19 @@ namespace ZalriRix.MasterBuilder.Forms.GL
             ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(this.Text1[1]);
         }
 
+        /// <summary>
+        /// Btn_Wnd holds only slot 0 until Frm_Frm_Lod adds a box's lookup or calendar button,
+        /// which it does only where the box's field definition asks for one, leaving the slots
+        /// between empty; a box without its button is left as it is.
+        /// </summary>
+        private void EnableWndButton(int index, bool enabled)
+        {
+            if (index < this.Btn_Wnd.Length && this.Btn_Wnd[index] != null)
+            {
+                this.Btn_Wnd[index].Enabled = enabled;
+            }
+        }
+
         private void Option1_CheckedChanged(System.Object eventSender, System.EventArgs eventArgs)
         {
             // The designer sets _Option1_1.Checked while InitializeComponent runs, before the
@@ -1361,17 +1369,11 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                         Text1[8].Text = "";
                         Text1[8].BackColor = Text1[8].FindForm().BackColor;
                         Text1[8].Enabled = false;
-                        if (this.Btn_Wnd.Length > 8)
-                        {
-                            this.Btn_Wnd[7].Enabled = false;
-                            this.Btn_Wnd[8].Enabled = false;
-                        }
+                        EnableWndButton(7, false);
+                        EnableWndButton(8, false);
                         Text1[6].Enabled = true;
                         Text1[6].BackColor = System.Drawing.SystemColors.Window;
-                        if (this.Btn_Wnd.Length > 6 && this.Btn_Wnd[6] != null)
-                        {
-                            this.Btn_Wnd[6].Enabled = true;
-                        }
+                        EnableWndButton(6, true);
                         Check1[4].Checked = false;
                         Check1[4].Enabled = false;
                         ZalriRix.MasterBuilder.UIManagement.FormManager.Frm_Set_Fcs(Text1[6]);
@@ -1381,15 +1383,9 @@ namespace ZalriRix.MasterBuilder.Forms.GL
                         Text1[7].BackColor = System.Drawing.SystemColors.Window;
                         Text1[8].Enabled = true;
                         Text1[8].BackColor = System.Drawing.SystemColors.Window;
-                        if (this.Btn_Wnd.Length > 8)
-                        {
-                            this.Btn_Wnd[7].Enabled = true;
-                            this.Btn_Wnd[8].Enabled = true;
-                        }
-                        if (this.Btn_Wnd.Length > 6 && this.Btn_Wnd[6] != null)
-                        {
-                            this.Btn_Wnd[6].Enabled = false;
-                        }
+                        EnableWndButton(7, true);
+                        EnableWndButton(8, true);
+                        EnableWndButton(6, false);
                         Text1[6].BackColor = Text1[6].FindForm().BackColor;
                         Text1[6].Enabled = false;
                         Check1[4].Enabled = true;
