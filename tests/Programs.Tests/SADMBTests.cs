@@ -86,5 +86,32 @@ namespace Programs.Tests
                 "__SADMB_LastResultsLog.txt",
             }, Directory.GetFiles(_folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
         }
+
+        [Fact]
+        public void LogSettingsMonitorLogsALoggingDisabledFlagOnce()
+        {
+            // As the program's start: the log file, then the folder of flag files the monitor watches.
+            string settings = Path.Combine(_folder, "LogSettings");
+            Sage.Diagnostics.Log.Settings.FileName = Path.Combine(_folder, "SADMB.slg");
+            Type log = typeof(Sage.Diagnostics.Log).GetNestedType("Internal", BindingFlags.NonPublic);
+            object current = log.GetProperty("CurrentLog").GetValue(null);
+            Func<long> records = () => (long)log.GetProperty("RecordCount").GetValue(current);
+            Sage.Diagnostics.Log.Settings.SetSettingsDirectory(settings);
+            try
+            {
+                System.Threading.Thread.Sleep(500);
+                File.Create(Path.Combine(settings, "LoggingDisabled")).Close();
+                System.Threading.Thread.Sleep(500);
+                long written = records();
+                System.Threading.Thread.Sleep(1000);
+
+                Assert.Equal(written, records());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(settings, "LoggingDisabled"));
+                System.Threading.Thread.Sleep(300);
+            }
+        }
     }
 }

@@ -105,19 +105,19 @@ namespace Sage.Diagnostics
                                     Sage.Diagnostics.Log.Internal.Write($"{nameof(LoggingDisabled)}={LoggingDisabled}", Information_);
                                 }
 
-                                if ( CustomerLoggingEnabled != File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled")) )
+                                if ( _CustomerLoggingEnabled != File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled")) )
                                 {
                                     CustomerLoggingEnabled = File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled"));
                                     Sage.Diagnostics.Log.Internal.Write($"{nameof(CustomerLoggingEnabled)}={CustomerLoggingEnabled}", Information_);
                                 }
 
-                                if ( DeveloperLoggingEnabled != File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled")) )
+                                if ( _DeveloperLoggingEnabled != File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled")) )
                                 {
                                     DeveloperLoggingEnabled = File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled"));
                                     Sage.Diagnostics.Log.Internal.Write($"{nameof(DeveloperLoggingEnabled)}={DeveloperLoggingEnabled}", Information_);
                                 }
 
-                                if ( SupportLoggingEnabled != File.Exists(Path.Combine(dirName, "SupportLoggingEnabled")) )
+                                if ( _SupportLoggingEnabled != File.Exists(Path.Combine(dirName, "SupportLoggingEnabled")) )
                                 {
                                     SupportLoggingEnabled = File.Exists(Path.Combine(dirName, "SupportLoggingEnabled"));
                                     Sage.Diagnostics.Log.Internal.Write($"{nameof(SupportLoggingEnabled)}={SupportLoggingEnabled}", Information_);

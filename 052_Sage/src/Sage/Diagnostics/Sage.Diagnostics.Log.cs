@@ -1987,21 +1987,21 @@ namespace Sage.Diagnostics
                 }
 
                 // Check "CustomerLoggingEnabled" flag file
-                if (CustomerLoggingEnabled != File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled")))
+                if (_CustomerLoggingEnabled != File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled")))
                 {
                   CustomerLoggingEnabled = File.Exists(Path.Combine(dirName, "CustomerLoggingEnabled"));
                   Sage.Diagnostics.Log.Internal.Write(string.Format("{0}={1}", "CustomerLoggingEnabled", CustomerLoggingEnabled), Information_);
                 }
 
                 // Check "DeveloperLoggingEnabled" flag file
-                if (DeveloperLoggingEnabled != File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled")))
+                if (_DeveloperLoggingEnabled != File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled")))
                 {
                   DeveloperLoggingEnabled = File.Exists(Path.Combine(dirName, "DeveloperLoggingEnabled"));
                   Sage.Diagnostics.Log.Internal.Write(string.Format("{0}={1}", "DeveloperLoggingEnabled", DeveloperLoggingEnabled), Information_);
                 }
 
                 // Check "SupportLoggingEnabled" flag file
-                if (SupportLoggingEnabled != File.Exists(Path.Combine(dirName, "SupportLoggingEnabled")))
+                if (_SupportLoggingEnabled != File.Exists(Path.Combine(dirName, "SupportLoggingEnabled")))
                 {
                   SupportLoggingEnabled = File.Exists(Path.Combine(dirName, "SupportLoggingEnabled"));
                   Sage.Diagnostics.Log.Internal.Write(string.Format("{0}={1}", "SupportLoggingEnabled", SupportLoggingEnabled), Information_);
