@@ -578,7 +578,7 @@ namespace NorveTor.Database.Common
 
             private bool _dirty = false;
 
-            private List<Setting> _deleted = new List<Setting>();
+            internal List<Setting> _deleted = new List<Setting>();
 
             #endregion Fields
 
@@ -705,6 +705,16 @@ namespace NorveTor.Database.Common
             if (!items._Dirty)
                 return;
 
+            foreach (var item in items._deleted)
+            {
+                using (var command = transaction.CreateCommand())
+                {
+                    BindParametersForDelete(command, item);
+
+                    command.ExecuteStoredProcedure("[Common].[Setting_DELETE]").Dispose();
+                }
+            }
+
             using (var command = transaction.CreateCommand())
             {
                 BindParametersForUpsert(command, items);
@@ -719,6 +729,8 @@ namespace NorveTor.Database.Common
                     }
                 }
             }
+
+            items._deleted.Clear();
         }
 
         #endregion SqlCommand Methods
