@@ -296,11 +296,11 @@ namespace ZalriRix.ZenteRio
                             record = assembler.GenerateRecordFile(Assembler.eRecordType.ALE, ale);
                             file.WriteAufRecord(record);
                         }
-
-                        file.CloseAufFile();
-                        file = null;
-                        assembler = null;
                     }
+
+                    file.CloseAufFile();
+                    file = null;
+                    assembler = null;
                 }
             }
         }
