@@ -366,11 +366,11 @@ namespace ZalriRix.ZenteRio
                             aleMap = null;
                         }
 
-                        aufFile.CloseAufFile();
-                        aufFile = null;
-                        assembler = null;
-
                     } // end of countEmployees > 0    
+
+                    aufFile.CloseAufFile();
+                    aufFile = null;
+                    assembler = null;
                 }
             }
         }
