@@ -19,7 +19,7 @@ public struct PayCalc
 	public int CalcType;
 	public decimal CalcRate;
 	public decimal WageMax;
-	[MarshalAs(UnmanagedType.ByValTStr, SizeConst=2)]
+	[MarshalAs(UnmanagedType.ByValTStr, SizeConst=3)]
 	public string TaxState;
 	public int TaxLocality;
 	/// <summary>
@@ -34,7 +34,7 @@ public struct PayCalc
 	public bool SubjectToSdi;
 	public bool SubjectToLocalTax;
 	public int W2Box;
-	[MarshalAs(UnmanagedType.ByValTStr, SizeConst=2)]
+	[MarshalAs(UnmanagedType.ByValTStr, SizeConst=3)]
 	public string W2BoxCode;
 	public int T4Box;
 	public bool ExcludeFromT4;

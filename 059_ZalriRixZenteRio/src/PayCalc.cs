@@ -23,7 +23,7 @@ namespace ZalriRix.ZenteRio
         /// <summary>
         /// This field holds two characters, the size of a state abbreviation.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 3)]
         public String TaxState;
         public int TaxLocality;
         public bool SubjectToSocial;
@@ -35,7 +35,7 @@ namespace ZalriRix.ZenteRio
         public bool SubjectToSdi;
         public bool SubjectToLocalTax;	//LWIT
         public int W2Box;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 3)]
         public String W2BoxCode;
         public int T4Box;
         public bool ExcludeFromT4;
