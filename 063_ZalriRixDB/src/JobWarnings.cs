@@ -144,14 +144,14 @@ namespace ZalriRix.DB
                     fieldHandle = new string[4];
                     fieldType = new int[4];
                     retCode = CBFunctions.Dbs_Opn_Qry(dbsqlConnection, DataFunctions.GetDataPath(), sqlString, outSelectedFields, ref sqlTables, ref dbsqlHandle, ref fieldType, ref fieldHandle, ref numFields);
-                    // The query returns -1 when a row was found; only then is the value read and
-                    // the query closed.
+                    // The query returns -1 when a row was found; only then is the value read. The
+                    // query is closed either way.
                     if (retCode == -1)
                     {
                         // Index 1 holds the first selected column.
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 2:
@@ -163,8 +163,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 3:
@@ -176,8 +176,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 4:
@@ -189,8 +189,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 5:
@@ -202,8 +202,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 6:
@@ -215,8 +215,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 7:
@@ -225,8 +225,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 8:
@@ -238,8 +238,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
 
                 case 9:
@@ -251,8 +251,8 @@ namespace ZalriRix.DB
                     if (retCode == -1)
                     {
                         totalAmount = MBString.Str_Num_Val(outSelectedFields[1]);
-                        retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     }
+                    retCode = CBFunctions.Dbs_Cls_Qry(ref dbsqlHandle, fieldHandle);
                     break;
             }
             return totalAmount;

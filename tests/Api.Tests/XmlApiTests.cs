@@ -56,5 +56,39 @@ namespace Api.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// The budget look-up that the purchase order and subcontract handlers make for each line
+        /// closes its query when the job, phase and cost code have no budget line, for every cost type.
+        /// </summary>
+        [SqlStubFact]
+        public void BudgetLookUpWithoutABudgetLineLeavesNoQueryOpen()
+        {
+            string name = "apitests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var cursors = (System.Collections.IDictionary)typeof(ZalriRix.DB.CBFunctions).GetField("cursors", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
+                    DatabaseConnection.Server = server;
+                    DatabaseConnection.singleton.Database = server.GetDatabase(name);
+                    int open = cursors.Count;
+                    for (int costType = 1; costType <= 9; costType++)
+                        Assert.Equal(0m, ZalriRix.DB.JobWarnings.BudgetTotal(42, 0, 1, costType));
+                    Assert.Equal(open, cursors.Count);
+                }
+                finally
+                {
+                    DatabaseConnection.singleton.Database = null;
+                    DatabaseConnection.Server = null;
+                    if (server.DoesDatabaseExist(name))
+                        using (var master = server.GetMasterDatabase())
+                        using (var connection = master.CreateConnection())
+                        using (var command = connection.CreateCommand())
+                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                }
+            }
+        }
     }
 }
