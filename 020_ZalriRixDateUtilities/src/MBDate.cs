@@ -1454,7 +1454,7 @@ namespace ZalriRix.DateUtilities
         }
 
         /// <summary>
-        /// Reverses the date specified to almost YYYYMMDD format
+        /// Reverses the date specified to YYYYMMDD format
         /// </summary>
         /// <param name="date"></param>
         /// <returns></returns>
@@ -1462,9 +1462,9 @@ namespace ZalriRix.DateUtilities
         {
             if (MbIsDate(date))
             {
-                // The pattern is yyyyddMM, so 15/03/2020 becomes 20201503; these numbers do not
-                // sort in date order.
-                return Int32.Parse(DateTime.Parse(date, culture).ToString("yyyyddMM"));
+                // The pattern is yyyyMMdd, so 15/03/2020 becomes 20200315; these numbers sort in
+                // date order.
+                return Int32.Parse(DateTime.Parse(date, culture).ToString("yyyyMMdd"));
             }
 
             return 0;

@@ -919,8 +919,8 @@ namespace ZalriRix.DateUtilities
 		{
 			if (MbIsDate(date))
 			{
-				// The output order is year, day, month, not year, month, day.
-				return int.Parse(DateTime.Parse(date, culture).ToString("yyyyddMM"));
+				// The output order is year, month, day, so the numbers sort in date order.
+				return int.Parse(DateTime.Parse(date, culture).ToString("yyyyMMdd"));
 			}
 			return 0;
 		}

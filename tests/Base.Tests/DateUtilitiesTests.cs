@@ -40,5 +40,14 @@ namespace Base.Tests
             Assert.Equal(15m, MBDate.Dte_Tim_Val("3PM"));
             Assert.Equal(9m, MBDate.Dte_Tim_Val("9AM"));
         }
+
+        [Fact]
+        public void ReversedDatesOrderAsTheDates()
+        {
+            MBDate.SetDateFormat("US");
+
+            Assert.Equal(20210314, MBDate.ReverseDate("03/14/2021"));
+            Assert.True(MBDate.ReverseDate("01/31/2021") < MBDate.ReverseDate("02/01/2021"));
+        }
     }
 }
