@@ -1850,7 +1850,7 @@ namespace ZalriRix.BusinessLogic
 		/// the first failed check, with a message box or apiErrorMessage depending on isAPI, and 0
 		/// otherwise.
 		/// </summary>
-		public static int Lgr_Vfy_Prt(Connection connection, bool isAPI, decimal [] LgrDed, int Opr, int Rvers, decimal PartNum, decimal Act, decimal Srclocat, decimal Dstlocat, ref decimal PartQty, ref string SerNum, ref string Igd, int Lnm, decimal InvCst, ref decimal curInvLinValue, ref decimal curInvWACValue, ref decimal InvTtl, bool blnInvWarn, decimal [] curInv_Part, decimal [] curInv_QtyRmn, decimal [] curInv_Price, int intInvMethod, ref decimal curArcInv, ref decimal curInvAmt, out string apiErrorMessage)
+		public static int Lgr_Vfy_Prt(Connection connection, bool isAPI, decimal [] LgrDed, int Opr, int Rvers, decimal PartNum, decimal Act, decimal Srclocat, decimal Dstlocat, ref decimal PartQty, ref string SerNum, ref string Igd, int Lnm, decimal InvCst, ref decimal curInvLinValue, ref decimal curInvWACValue, ref decimal InvTtl, bool blnInvWarn, ref decimal [] curInv_Part, ref decimal [] curInv_QtyRmn, ref decimal [] curInv_Price, int intInvMethod, ref decimal curArcInv, ref decimal curInvAmt, out string apiErrorMessage)
 		{
 			apiErrorMessage = string.Empty;
 			string curSqlBalStr = string.Empty;
@@ -1998,7 +1998,7 @@ namespace ZalriRix.BusinessLogic
 							curInvWACValue = MBNumber.Rnd_Num(PartQty *  MBString.Str_Num_Val(MiddleMan.GetField(connection, "tkfprt", "avgcst", PartNum.ToString(), "recnum")), 2);
 							if(intInvMethod > 1)
 							{
-								curInvLinValue = Lgr_Inv_Value(connection, PartNum, Math.Abs(PartQty), curInv_Part, curInv_QtyRmn, curInv_Price, intInvMethod);
+								curInvLinValue = Lgr_Inv_Value(connection, PartNum, Math.Abs(PartQty), ref curInv_Part, ref curInv_QtyRmn, ref curInv_Price, intInvMethod);
 								if (InventoryProcessor.Vfy_Valid_Line_Value(isAPI, out apiErrorMessage, curInvLinValue, PartNum)) { return -1; }
 								// Layer values come back positive for the absolute quantity, so
 								// the sign is flipped to match the outgoing quantity.
@@ -2042,7 +2042,7 @@ namespace ZalriRix.BusinessLogic
 						{
 							if(intInvMethod > 1)
 							{
-								curInvLinValue = Lgr_Inv_Value(connection, PartNum, PartQty, curInv_Part, curInv_QtyRmn, curInv_Price, intInvMethod);
+								curInvLinValue = Lgr_Inv_Value(connection, PartNum, PartQty, ref curInv_Part, ref curInv_QtyRmn, ref curInv_Price, intInvMethod);
 								if (InventoryProcessor.Vfy_Valid_Line_Value(isAPI, out apiErrorMessage, curInvLinValue, PartNum))
 								{
 									return -1;
@@ -2125,7 +2125,7 @@ namespace ZalriRix.BusinessLogic
 								row = -1;
 								if(intInvMethod > 1)
 								{
-									curInvLinValue = Lgr_Inv_Value(connection, PartNum, Math.Abs(PartQty), curInv_Part, curInv_QtyRmn, curInv_Price, intInvMethod);
+									curInvLinValue = Lgr_Inv_Value(connection, PartNum, Math.Abs(PartQty), ref curInv_Part, ref curInv_QtyRmn, ref curInv_Price, intInvMethod);
 									if (InventoryProcessor.Vfy_Valid_Line_Value(isAPI, out apiErrorMessage, curInvLinValue, PartNum))
 									{
 										return -1;
@@ -2304,10 +2304,10 @@ namespace ZalriRix.BusinessLogic
 					curInv_QtyRmn[lngPrtFnd] = curInv_QtyRmn[lngPrtFnd] - curLinInvRmn;
 					curLinInvRmn = 0;
 				}
-				// If the last layer of the array is used up and quantity is still owed, the value
+				// If the part's last layer is used up and quantity is still owed, the value
 				// is set to 0. The caller checks the value through Vfy_Valid_Line_Value and
 				// returns -1 when that check is true.
-				if (curInv_Part.GetUpperBound(0) == lngPrtFnd && curLinInvRmn > 0)
+				if ((curInv_Part.GetUpperBound(0) == lngPrtFnd || curInv_Part[lngPrtFnd + 1] != curPartNum) && curLinInvRmn > 0)
 				{
 					curInvLinValue = 0;
 					break;
@@ -2320,7 +2320,7 @@ namespace ZalriRix.BusinessLogic
 			return MBNumber.Rnd_Num(curInvLinValue, 2);
 		}
 		
-		private static decimal Lgr_Inv_Value(Connection connection, decimal curPartNum, decimal curPartQty, decimal[] curInv_Part, decimal[] curInv_QtyRmn, decimal[] curInv_Price, int intInvMethod)
+		private static decimal Lgr_Inv_Value(Connection connection, decimal curPartNum, decimal curPartQty, ref decimal[] curInv_Part, ref decimal[] curInv_QtyRmn, ref decimal[] curInv_Price, int intInvMethod)
 		{
 			string curSqlBalStr = string.Empty;
 			string strFld = string.Empty;

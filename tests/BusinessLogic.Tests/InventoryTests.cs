@@ -54,6 +54,57 @@ namespace BusinessLogic.Tests
             });
         }
 
+        [SqlStubFact]
+        public void TwoInvoiceLinesOfOnePartTakeSuccessiveFifoLayers()
+        {
+            WithLayers(line =>
+            {
+                // The first line takes 3 at 2.00; the second the last 2 at 2.00 and 1 at 3.00.
+                Assert.Equal(6.00m, line(10, 3));
+                Assert.Equal(7.00m, line(10, 3));
+            });
+        }
+
+        [SqlStubFact]
+        public void AnInvoiceLineTakingMoreThanThePartsLayersHoldIsRefused()
+        {
+            WithLayers(line =>
+            {
+                // Part 11's layer follows part 10's, which hold 12 after the first line.
+                Assert.Equal(6.00m, line(10, 3));
+                Assert.Equal(4.00m, line(11, 1));
+                Assert.Null(line(10, 13));
+            });
+        }
+
+        /// <summary>
+        /// Parts 10 and 11 at location 1, valued first in, first out: part 10 holds 5 bought at 2.00, then
+        /// 10 at 3.00, and part 11 holds 5 at 4.00. Each line of one invoice is checked by GL.Lgr_Vfy_Prt
+        /// with the same layer arrays, as 079's ledger grid does; a line gives its value, or null if refused.
+        /// </summary>
+        private static void WithLayers(Action<Func<decimal, decimal, decimal?>> test)
+        {
+            WithPart(connection =>
+            {
+                using (var command = connection.CreateCommand())
+                {
+                    command.ExecuteNonQuery("UPDATE [dbo].[tkfprt] SET [serinv] = N'0', [qtyohn] = 15");
+                    command.ExecuteNonQuery("INSERT INTO [dbo].[tkfprt] ([recnum],[prtnme],[stkitm],[serinv],[qtyohn]) VALUES (11, N'Gasket', 1, N'0', 5)");
+                    command.ExecuteNonQuery("INSERT INTO [dbo].[invloc] ([recnum],[locnme]) VALUES (1, N'Yard')");
+                    command.ExecuteNonQuery("INSERT INTO [dbo].[invbal] ([prtnum],[prtprc],[qtyrmn],[trndte],[trntme]) VALUES (10, 2, 5, '2025-01-01', N'08:00'), (10, 3, 10, '2025-02-01', N'08:00'), (11, 4, 5, '2025-01-01', N'08:00')");
+                }
+                decimal[] parts = new decimal[1], remaining = new decimal[1], prices = new decimal[1];
+                decimal lineValue = 0, averageValue = 0, total = 0, archive = 0, amount = 0;
+                int number = 0;
+                test((part, quantity) =>
+                {
+                    string serial = "", rows = "", error;
+                    number++;
+                    return GL.Lgr_Vfy_Prt(connection, true, new decimal[10], 22, 0, part, 0, 1, 0, ref quantity, ref serial, ref rows, number, 0, ref lineValue, ref averageValue, ref total, false, ref parts, ref remaining, ref prices, 3, ref archive, ref amount, out error) == 0 ? lineValue : (decimal?)null;
+                });
+            });
+        }
+
         private static void WithPart(Action<Connection> test)
         {
             string name = "inventory_" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -423,7 +423,7 @@ namespace ZalriRix.MasterBuilder.Posting
                                 case 26:
                                     {
                                         var aa = "";
-                                        if (GL.Lgr_Vfy_Prt(connection, false, LedgerProps.LgrDed, Opr, Rvers, partNumber, account, fromLocation, toLocation, ref quantity, ref serialNumber, ref Igd, row, unitPrice, ref lineCost, ref lineInventoryCost, ref inventoryCostTotal, act, partAccounts, partSubaccounts, partAmounts, inventoryMethod, ref dblArcInv, ref dblInvAmt, out aa) != 0)
+                                        if (GL.Lgr_Vfy_Prt(connection, false, LedgerProps.LgrDed, Opr, Rvers, partNumber, account, fromLocation, toLocation, ref quantity, ref serialNumber, ref Igd, row, unitPrice, ref lineCost, ref lineInventoryCost, ref inventoryCostTotal, act, ref partAccounts, ref partSubaccounts, ref partAmounts, inventoryMethod, ref dblArcInv, ref dblInvAmt, out aa) != 0)
                                         {
                                             FormManager.Frm_Set_Fcs(GridX);
                                             return -1;
