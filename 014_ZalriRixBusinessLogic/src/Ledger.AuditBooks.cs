@@ -22,8 +22,8 @@ namespace ZalriRix.BusinessLogic
         /// With isDoingRepair true, each mismatch is written back to the stored balance instead,
         /// the report file is deleted, and 0 is returned. A stop request, a missing fiscal year
         /// definition or any exception sends control to ledgerExit, which clears the labels,
-        /// deletes the report and returns 0. A caller therefore cannot tell an aborted run from a
-        /// clean one by the return value alone.
+        /// deletes the report and returns 0, or throws a database error again. A caller therefore
+        /// cannot tell a stopped run from a clean one by the return value alone.
         /// </summary>
         public static int Lgr_Aud_Bks( Transaction transaction , ref Control Label1, ref Control Label2, bool isDoingRepair, out string errorLog)
         {
@@ -97,6 +97,7 @@ namespace ZalriRix.BusinessLogic
             errorLog = string.Empty; 
 
             ZalriRix.FileUtilities.GenWriter genWriter = null;
+            NorveTor.SQL.Exceptions.SQLException databaseError = null;
 
             try
             {
@@ -2324,11 +2325,12 @@ namespace ZalriRix.BusinessLogic
             catch (Exception err)
             {
                 Sage.Diagnostics.Log.Exception(err, "", "");
+                databaseError = err as NorveTor.SQL.Exceptions.SQLException;
                 goto ledgerExit;
             }
 
         // Reached on a stop request, missing fiscal year definitions or an exception. It discards
-        // any partial report and returns 0.
+        // any partial report and returns 0, or throws a database error again.
         ledgerExit:
             Label1.Text = "";
             Label2.Text = "";
@@ -2344,6 +2346,10 @@ namespace ZalriRix.BusinessLogic
             catch (Exception cleanupErr)
             {
                 Sage.Diagnostics.Log.Exception(cleanupErr, "", "");
+            }
+            if (databaseError != null)
+            {
+                throw databaseError;
             }
             return 0;
         }

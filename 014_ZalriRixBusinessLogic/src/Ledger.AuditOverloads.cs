@@ -20,8 +20,7 @@ namespace ZalriRix.BusinessLogic
         
         /// <summary>
         /// Runs the audit inside one transaction and commits it only if the audit returns without
-        /// throwing. A SQLException is logged rather than rethrown, so callers then get 0 and
-        /// whatever errorLog held; other exceptions still propagate.
+        /// throwing. A SQLException is logged and rethrown, as other exceptions propagate.
         /// </summary>
         public static int Lgr_Aud_Bks(Connection connection, ref Control Label1, ref Control Label2, bool isDoingRepair, out string errorLog)
         {
@@ -39,6 +38,7 @@ namespace ZalriRix.BusinessLogic
             catch (SQLException ex)
             {
                 Sage.Diagnostics.Log.Exception(ex, "", "");
+                throw;
             }
 
             return RetVal;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using NorveTor.Database;
 using NorveTor.SQL;
+using NorveTor.SQL.Exceptions;
 using Data.Tests;
 using Xunit;
 using ZalriRix.BusinessLogic;
@@ -60,6 +61,45 @@ namespace BusinessLogic.Tests
                         string report;
                         Assert.Equal(1, Ledger.Lgr_Aud_Bks(connection, ref label1, ref label2, false, out report));
                         Assert.Single(File.ReadAllLines(report), line => line.Contains("Record:"));
+                    }
+                }
+                finally
+                {
+                    PathHelper.CompanyShareName = string.Empty;
+                    MiddleMan.FlushCaches();
+                    using (var master = server.GetMasterDatabase())
+                    using (var connection = master.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                        command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
+                    if (Directory.Exists(share))
+                        Directory.Delete(share, true);
+                }
+            }
+        }
+
+        [SqlStubFact]
+        public void AnAuditThatTheDatabaseStopsThrowsInsteadOfReportingNoErrors()
+        {
+            string name = "lgraudit_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string share = Path.Combine(Path.GetTempPath(), name);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    using (var database = Server_Extensions.CreateNewRalviZoDatabase(server, name, false, LocalizedVersion.UnitedStates))
+                    using (var connection = database.CreateConnection())
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.ExecuteNonQuery("UPDATE [dbo].[prdsts] SET [postyr] = 2026");
+                            // The ledger transaction lines can't be read.
+                            command.ExecuteNonQuery("DROP TABLE [dbo].[lgtnln]");
+                        }
+                        MiddleMan.LoadStaticColumnProperties(connection);
+                        PathHelper.CompanyShareName = Directory.CreateDirectory(share).FullName;
+                        Control label1 = new Label(), label2 = new Label();
+                        string report;
+                        Assert.Throws<SQLException>(() => Ledger.Lgr_Aud_Bks(connection, ref label1, ref label2, false, out report));
                     }
                 }
                 finally
