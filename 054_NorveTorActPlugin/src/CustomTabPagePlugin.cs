@@ -116,13 +116,6 @@ namespace NorveTor.ActPlugin
                         {
                             try
                             {
-                                // Legacy rows for this company are flagged RENBEREN_DELETED = 1
-                                // before the new rows are written, so a later logon finds no live
-                                // legacy rows for it and does not migrate them a second time. The
-                                // legacy list was read in full beforehand, so flagging here does
-                                // not empty the loop below.
-                                DeleteAllLegacyCompanyAssociations(comp as Company);
-
                                 //for each company create in the new table all associations for that company from the old custom table in Act!
                                 foreach (var association in allLegacyAssociations)
                                 {
@@ -138,6 +131,13 @@ namespace NorveTor.ActPlugin
                                             association.EntityName, association.Drive);
                                     }
                                 }
+
+                                // Legacy rows for this company are flagged RENBEREN_DELETED = 1
+                                // once its new rows are written, so a later logon finds no live
+                                // legacy rows for it and does not migrate them a second time. If a
+                                // write throws, they stay live and a later logon migrates all of
+                                // this company's legacy rows again, those already written included.
+                                DeleteAllLegacyCompanyAssociations(comp as Company);
                             }
                             catch (Exception ex)
                             {

@@ -130,6 +130,50 @@ namespace Api.Tests
             Assert.Equal(1, old.CustomEntityFields["RENBEREN_DELETED"]);
         }
 
+        /// <summary>
+        /// A company's old link that its new table cannot take (a job's name runs to 50 characters,
+        /// the new table's to 40) is not moved, and stays a live old link for a later logon.
+        /// </summary>
+        [Fact]
+        public void LogonKeepsACompanysOldLinkThatCouldNotBeMoved()
+        {
+            var host = new ActApplication();
+            var framework = new ActFramework("Chris");
+            framework.Features.Grant(FeatureManager.Database_DefineFields);
+            Company company = framework.Companies.CreateCompany();
+            company.Update();
+            Type factory = typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.RENBERENCompanyAssociationDescriptorFactory");
+            ((RENBERENCompanySubEntityDescriptorFactory)Activator.CreateInstance(factory, framework)).CreateCustomSubEntity();
+            framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
+            framework.CustomEntities.CreateCustomSubEntity("S100CCOMPANYASSOCIATIONS", "Old companies", ParentEntity.Company, true, "Old companies");
+            framework.Database.UnlockDatabase();
+            CustomSubEntity old = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CCOMPANYASSOCIATIONS").CreateCustomEntity();
+            old.SetCompanies(framework.Companies.GetCompanyAsCompanyList(company));
+            old.CustomEntityFields["RENBEREN_COMPANY_NAME"] = "Acme";
+            old.CustomEntityFields["RENBEREN_ENTITY_TYPE"] = "Job";
+            old.CustomEntityFields["RENBEREN_ENTITY_ID"] = 4;
+            old.CustomEntityFields["RENBEREN_ENTITY_NAME"] = "Riverside Elementary School Gymnasium Renovation";
+            old.Update();
+            host.LogOn(framework);
+
+            object plugin = Activator.CreateInstance(typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.CustomTabPagePlugin"), true);
+            plugin.GetType().GetField("_application", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, host);
+            using (var watch = new Timer { Interval = 300 })
+            {
+                // The migration's warning is closed.
+                watch.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        form.DialogResult = DialogResult.OK;
+                };
+                watch.Start();
+                plugin.GetType().GetMethod("ApplicationAfterLogon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { host, EventArgs.Empty });
+            }
+
+            Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLCOMPANYASSOCIATIONS").GetCustomSubEntities(company, null));
+            Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
+        }
+
         [SqlStubFact]
         public void CreateVendorAddsTheVendorWithItsContactAndKeepsTheAssociation()
         {
