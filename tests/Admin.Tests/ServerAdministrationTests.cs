@@ -1,9 +1,15 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using NorveTor.Database;
 using NorveTor.SQL;
 using Xunit;
+using ZalriRix.DatabaseAdministration.ServerManagement_Tab;
 
 namespace Admin.Tests
 {
@@ -207,6 +213,43 @@ namespace Admin.Tests
         public void ReleaseNameFollowsTheMajorVersion(string version, string name)
         {
             Assert.Equal(name, Server.VersionName(new Version(version)));
+        }
+
+        /// <summary>
+        /// Server Management's Test API: when another site answers on the API's port with its own
+        /// page, the API did not respond as expected.
+        /// </summary>
+        [Fact]
+        public void TestApiFailsWhenAnotherSiteAnswersOnThePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ushort oldPort = ServerManagement.WebsitePort;
+            using (var site = new HttpListener())
+            using (var tab = new ServerManagement())
+            {
+                site.Prefixes.Add("http://*:" + port + "/");
+                site.Start();
+                Task.Run(() =>
+                {
+                    HttpListenerContext context = site.GetContext();
+                    byte[] page = Encoding.ASCII.GetBytes("<html><body>Welcome</body></html>");
+                    context.Response.ContentType = "text/html";
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                });
+                try
+                {
+                    ServerManagement.WebsitePort = (ushort)port;
+                    Assert.False((bool)typeof(ServerManagement).GetMethod("TestApi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, null));
+                }
+                finally
+                {
+                    ServerManagement.WebsitePort = oldPort;
+                }
+            }
         }
 
         [Fact]

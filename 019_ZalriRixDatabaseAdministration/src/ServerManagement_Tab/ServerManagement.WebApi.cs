@@ -2,6 +2,7 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.Linq;
     using System.Windows.Forms;
     using Sage.Diagnostics;
     using NorveTor.SharedBetweenClientAndServer_v1;
@@ -71,8 +72,8 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
         }
         /// <summary>
         /// Returns true when the action completes with no exception. It also returns true when
-        /// every feedback code taken from the exception is 2011 or 2013. If any other code appears,
-        /// it returns false and logs each of those codes.
+        /// the exception carries feedback codes and every one is 2011 or 2013. If any other code
+        /// appears, or none, it returns false and logs each other code.
         /// </summary>
         private bool TestAPICall(string endpointName, TestWebAPI.Parameters parameters, Action action) {
             Log.SetCurrentThreadName("WebAPI Tester");
@@ -86,9 +87,10 @@ namespace ZalriRix.DatabaseAdministration.ServerManagement_Tab {
                     action.Invoke();
                 }
                 catch (Exception ex) {
-                    // If the exception yields no feedback codes at all, the loop never runs and
-                    // returnValue stays true, so the test reports success.
-                    foreach(FeedbackCode code in FeedbackCode.GetCodesFromException(exception: ex)) {
+                    // An exception that yields no feedback codes at all is a failure.
+                    IEnumerable<FeedbackCode> codes = FeedbackCode.GetCodesFromException(exception: ex);
+                    returnValue = codes.Any();
+                    foreach(FeedbackCode code in codes) {
                         if (code.Number == 2011 || code.Number == 2013) {
                             // This leaves returnValue unchanged. It cannot undo a false set by an
                             // earlier code in the same exception.
