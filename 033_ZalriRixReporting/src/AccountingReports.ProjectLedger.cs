@@ -798,9 +798,12 @@ namespace ZalriRix.Reporting
                         }
                     }
 
-                    // Reset the data fields and user criteria statement.
-                    ZalriRix.ReportManager.ReportObjects.DataField1[2] = sLgrtrnRecCol;
-                    ZalriRix.ReportManager.ReportObjects.DataField2[2] = sLgrsubRecCol;
+                    // Reset the data fields (saved only outside a drilldown) and user criteria statement.
+                    if (!drillDown)
+                    {
+                        ZalriRix.ReportManager.ReportObjects.DataField1[2] = sLgrtrnRecCol;
+                        ZalriRix.ReportManager.ReportObjects.DataField2[2] = sLgrsubRecCol;
+                    }
                     ZalriRix.ReportManager.GlobalValues.RepSel = sSaveRepSel;
                 }
                 catch (CustomErrorException ex)

@@ -522,8 +522,11 @@ namespace ZalriRix.Reporting
 						}
 					}
 				}
-				ReportObjects.DataField1[2] = savedDataField1;
-				ReportObjects.DataField2[2] = savedDataField2;
+				if (!DDManager.IsDrillDownInEffect())
+				{
+					ReportObjects.DataField1[2] = savedDataField1;
+					ReportObjects.DataField2[2] = savedDataField2;
+				}
 			}
 			catch (CustomErrorException)
 			{

@@ -408,6 +408,42 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void GeneralLedger_SubaccountLedgerInDrillDown_PutsBackTheCallersDataFields()
+        {
+            // A drill-down into the subaccount ledger (02040051) of a company with one subaccount.
+            SaraCompany.OnOwnCompany("subledger_", () =>
+            {
+                try
+                {
+                    using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.ExecuteNonQuery("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300)");
+                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+                    }
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.RepWhr = "";
+                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
+                    GlobalValues.ObjDta = new System.Collections.Generic.List<PageObject>();
+                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                    ReportObjects.DataField1[2] = ReportObjects.DataField2[2] = "lgrsub.recnum";
+                    ZalriRix.DrillDown.DDManager.mIsDrillDownInEffect = true;
+                    AccountingReports.Rpt02040051(Enumerable.Repeat("Line\t5\t22\tText,0,10,120,16,left\tDejaVu Sans,10,False,False,False,Black,White\tx\t30,,False,solid,1,\t", 10).ToArray(), null);
+                    Assert.Equal("lgrsub.recnum lgrsub.recnum", ReportObjects.DataField1[2] + " " + ReportObjects.DataField2[2]);
+                }
+                finally
+                {
+                    ZalriRix.DrillDown.DDManager.mIsDrillDownInEffect = false;
+                    GlobalValues.FscYrd = "";
+                    GlobalValues.ObjDta = null;
+                    ReportObjects.Initialize();
+                }
+            });
+        }
+
+        [SqlStubFact]
         public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
         {
             // The period-zero run with no criterion entered, on a company without ledger lines.
