@@ -143,6 +143,8 @@ namespace ZalriRix.ReportManager
                     mblnForcePage = false;
                     realLastRows = GetNonCodedDetailRows(strRPFline, strDetail, ref startingDetailLine, strHeader.Length);
                     MiracleWorker(strRPFline, realLastRows, drillDownController, startingDetailLine, strHeaders, strFieldNames, subtotalLevel);
+                    // The whole detail after the header has been passed, so none is left below.
+                    lengthPrintedDetail = strDetail.Length;
                 }
                 else
                 {

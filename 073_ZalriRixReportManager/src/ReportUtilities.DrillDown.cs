@@ -176,6 +176,8 @@ namespace ZalriRix.ReportManager
                     mblnForcePage = false;
                     detailToPass = GetNonCodedDetailRows(strRPFline, strDetail, ref detailRow, strHeader.Length);
                     MiracleWorker(strRPFline, detailToPass, drillDownController, detailRow, strHeaders, strFieldNames, subtotalLevel);
+                    // The whole detail after the header has been passed, so none is left below.
+                    lengthPrintedDetail = strDetail.Length;
                 }
                 else
                 {
