@@ -69,6 +69,29 @@ namespace ZalriRix.MasterBuilder.Data
 		}
 
 		/// <summary>
+		/// Rolls back the shared transaction, if one is open.
+		/// </summary>
+		public static bool Dbs_RollBackTran()
+		{
+			if (_tranTransaction == null)
+			{
+				return true;
+			}
+			try
+			{
+				_tranTransaction.Rollback();
+				return true;
+			}
+			finally
+			{
+				_tranTransaction.Dispose();
+				_tranConnection.Dispose();
+				_tranTransaction = null;
+				_tranConnection = null;
+			}
+		}
+
+		/// <summary>
 		/// Runs work in the shared transaction when one is open, else in its own, committed at once.
 		/// </summary>
 		private static T InCompanyTransaction<T>(Func<Transaction, T> work)

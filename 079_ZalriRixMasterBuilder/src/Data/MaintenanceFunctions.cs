@@ -493,6 +493,10 @@ namespace ZalriRix.MasterBuilder.Data
 						{
 							DBFunctions.Dbs_CommitTran();
 						}
+						else
+						{
+							DBFunctions.Dbs_RollBackTran();
+						}
 
 						if (pbarPerformMaintenance != null)
 							pbarPerformMaintenance.Value = Math.Min(100, intpgrbarorigvalue + (pbarPortionForSimpleTask * progTotal / path));
@@ -683,6 +687,10 @@ namespace ZalriRix.MasterBuilder.Data
 						{
 							DBFunctions.Dbs_CommitTran();
 						}
+						else
+						{
+							DBFunctions.Dbs_RollBackTran();
+						}
 
 						if (pbarPerformMaintenance != null)
 							pbarPerformMaintenance.Value = Math.Min(100, intpgrbarorigvalue + (pbarPortionForSimpleTask * z / iCountObjs));
@@ -801,6 +809,8 @@ namespace ZalriRix.MasterBuilder.Data
 						//remove the po ...
 					if (DBFunctions.Dbs_Del_Rcd(GlobalConstants.DtaPth, "pchord", open[1], "recnum", -1, -1) != 0) {
 						DBFunctions.Dbs_CommitTran();
+					} else {
+						DBFunctions.Dbs_RollBackTran();
 					}
 
 					if (pbarPerformMaintenance != null)
