@@ -50,22 +50,7 @@ namespace ZalriRix.MasterBuilder.Data
 		/// </summary>
 		public static bool Dbs_CommitTran()
 		{
-			if (_tranTransaction == null)
-			{
-				return true;
-			}
-			try
-			{
-				_tranTransaction.Commit();
-				return true;
-			}
-			finally
-			{
-				_tranTransaction.Dispose();
-				_tranConnection.Dispose();
-				_tranTransaction = null;
-				_tranConnection = null;
-			}
+			return Dbs_EndTran(true);
 		}
 
 		/// <summary>
@@ -73,13 +58,25 @@ namespace ZalriRix.MasterBuilder.Data
 		/// </summary>
 		public static bool Dbs_RollBackTran()
 		{
+			return Dbs_EndTran(false);
+		}
+
+		private static bool Dbs_EndTran(bool commit)
+		{
 			if (_tranTransaction == null)
 			{
 				return true;
 			}
 			try
 			{
-				_tranTransaction.Rollback();
+				if (commit)
+				{
+					_tranTransaction.Commit();
+				}
+				else
+				{
+					_tranTransaction.Rollback();
+				}
 				return true;
 			}
 			finally
