@@ -22,39 +22,24 @@ namespace Api.Tests
         [SqlStubFact]
         public void CompanyListRequestAnswersWithTheServersCompanies()
         {
-            string name = "apitests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            OnCompany((server, name) =>
             {
-                try
-                {
-                    Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
-                    DatabaseConnection.Server = server;
-                    var api = new IMBXML();
-                    Assert.Equal(0, api.SetDataSource(SqlStub.Address));
+                var api = new IMBXML();
+                Assert.Equal(0, api.SetDataSource(SqlStub.Address));
 
-                    var request = new XmlDocument();
-                    request.LoadXml("<api:MBXML xmlns:api=\"http://ralvizo.com/api\"><CompanyNamesGetRq requestID=\"1\"><User>" + SqlStub.User + "</User></CompanyNamesGetRq></api:MBXML>");
-                    XmlElement response = request.CreateElement("api", "MBXML", "http://ralvizo.com/api");
-                    object[] arguments = { request.DocumentElement, response };
-                    typeof(IMBXML).GetMethod("processRqWithoutSession", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(api, arguments);
-                    response = (XmlElement)arguments[1];
+                var request = new XmlDocument();
+                request.LoadXml("<api:MBXML xmlns:api=\"http://ralvizo.com/api\"><CompanyNamesGetRq requestID=\"1\"><User>" + SqlStub.User + "</User></CompanyNamesGetRq></api:MBXML>");
+                XmlElement response = request.CreateElement("api", "MBXML", "http://ralvizo.com/api");
+                object[] arguments = { request.DocumentElement, response };
+                typeof(IMBXML).GetMethod("processRqWithoutSession", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(api, arguments);
+                response = (XmlElement)arguments[1];
 
-                    Console.WriteLine("sent: " + request.OuterXml);
-                    Console.WriteLine("came back: " + response.OuterXml);
-                    XmlNode answer = response.SelectSingleNode("CompanyNamesGetRs");
-                    Assert.NotNull(answer);
-                    Assert.NotNull(answer.SelectSingleNode("Company[text()='" + name + "']"));
-                }
-                finally
-                {
-                    DatabaseConnection.Server = null;
-                    if (server.DoesDatabaseExist(name))
-                        using (var master = server.GetMasterDatabase())
-                        using (var connection = master.CreateConnection())
-                        using (var command = connection.CreateCommand())
-                            command.ExecuteNonQuery("DROP DATABASE [" + name + "]");
-                }
-            }
+                Console.WriteLine("sent: " + request.OuterXml);
+                Console.WriteLine("came back: " + response.OuterXml);
+                XmlNode answer = response.SelectSingleNode("CompanyNamesGetRs");
+                Assert.NotNull(answer);
+                Assert.NotNull(answer.SelectSingleNode("Company[text()='" + name + "']"));
+            });
         }
 
         /// <summary>
@@ -64,14 +49,11 @@ namespace Api.Tests
         [SqlStubFact]
         public void BudgetLookUpWithoutABudgetLineLeavesNoQueryOpen()
         {
-            string name = "apitests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var cursors = (System.Collections.IDictionary)typeof(ZalriRix.DB.CBFunctions).GetField("cursors", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            OnCompany((server, name) =>
             {
                 try
                 {
-                    Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
-                    DatabaseConnection.Server = server;
                     DatabaseConnection.singleton.Database = server.GetDatabase(name);
                     int open = cursors.Count;
                     for (int costType = 1; costType <= 9; costType++)
@@ -81,6 +63,27 @@ namespace Api.Tests
                 finally
                 {
                     DatabaseConnection.singleton.Database = null;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Makes a company with the project's scripts, sets its server as the API's, runs the test
+        /// and drops the company again.
+        /// </summary>
+        private static void OnCompany(Action<Server, string> test)
+        {
+            string name = "apitests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var server = new Server(SqlStub.Address, SqlStub.User, SqlStub.Password))
+            {
+                try
+                {
+                    Server_Extensions.CreateNewRalviZoDatabase(server, name, true, LocalizedVersion.UnitedStates).Dispose();
+                    DatabaseConnection.Server = server;
+                    test(server, name);
+                }
+                finally
+                {
                     DatabaseConnection.Server = null;
                     if (server.DoesDatabaseExist(name))
                         using (var master = server.GetMasterDatabase())
