@@ -237,8 +237,8 @@ namespace ZalriRix.Reporting{
                             }
                             QrySts = CBFunctions.Dbs_Nxt_Qry(SndPgm, MtgDta, StrQryFld, QryHdl, MtgAry, MtgCtl);
                         }
-                        QrySts = CBFunctions.Dbs_Cls_Qry(ref QryHdl, MtgCtl);
                     }
+                    QrySts = CBFunctions.Dbs_Cls_Qry(ref QryHdl, MtgCtl);
                     // Rpt_End_Rpt runs once per report, after its meetings, whether or not any
                     // meetings were found.
                     ReportUtilities.Rpt_End_Rpt(ref StrHdr);
