@@ -489,7 +489,7 @@ namespace ZalriRix.ReportManager
 				rowsOnPrintCodedFieldsForSC = 0;
 				for (int i = 0; i < lineFields.GetUpperBound(0); i++)
 				{
-					if (lineFields[i].Length > 0)
+					if (lineFields[i].Length > 0 && i <= lineValues.GetUpperBound(0))
 					{
 						// Removing "(" and "$" lets bracketed and currency amounts pass the
 						// non-zero test. A non-empty drillRecordValue lets every column pass it.

@@ -363,7 +363,7 @@ namespace ZalriRix.ReportManager
                 // prop uses detailFields[i - 2] as the cell's left position.
                 for (int i = 0; i < strReportFields.GetUpperBound(0); i++)
                 {
-                    if (strReportFields[i].Length > 0)
+                    if (strReportFields[i].Length > 0 && i <= detailFields.GetUpperBound(0))
                     {
                         //we need to check here to see if the current row of data has a value
                         //if it doesn't, we don't want to create a prop

@@ -82,6 +82,17 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void CodedReportMiracleWorker_PassesOverAColumnThePrintedRowLacks()
+        {
+            Controller controller = new Controller(null);
+            int row = 0;
+            // The definition has a field in its fourth column; the printed row ends after three.
+            ReportUtilities.CodedReportMiracleWorker("\t\t\tjobcst^clctwo\t", "Detail\tText,0,10,120,16,left\tArial", controller, ref row);
+
+            Assert.Null(controller.FindPropInCollection(0, CalcProcessing.GetReportPageNumber(), row));
+        }
+
+        [Fact]
         public void Rpt_Sze_Txt_BreaksALineWithoutCommaOrSpaceAtTheWidth()
         {
             // A 70-character selection subtitle with nowhere to break it.
