@@ -174,6 +174,15 @@ namespace MainProgram.Tests
         }
 
         [Fact]
+        public void Report_Object_Print_Zero_Is_Kept_Apart_From_No_Print()
+        {
+            var pageObject = new ZalriRix.ReportManager.PageObject();
+            new ZalriRix.MasterBuilder.Reporting.PageObjectPropManager().SetNewValue(pageObject, true, "printzero");
+            Assert.True(pageObject.PrintZero);
+            Assert.False(pageObject.NoPrint);
+        }
+
+        [Fact]
         public void EFT_Assembler_Builds_A_Payment_Detail_Record_In_Field_Order()
         {
             var map = new ZalriRix.MasterBuilder.ACH.Assemblers.PaymentDetailMap();

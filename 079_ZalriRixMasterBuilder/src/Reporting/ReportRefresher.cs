@@ -672,9 +672,8 @@ namespace ZalriRix.MasterBuilder.Reporting
         case "nototal":
           pageObject.Nototal = newValue;
           break;
-        // Printzero writes to NoPrint, the same property as noprint.
         case "printzero":
-          pageObject.NoPrint = newValue;
+          pageObject.PrintZero = newValue;
           break;
       }
     }
