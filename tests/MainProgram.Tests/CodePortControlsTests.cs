@@ -183,6 +183,22 @@ namespace MainProgram.Tests
         }
 
         [Fact]
+        public void Report_Object_Properties_With_An_Empty_Top_Stay_Open_On_OK_And_Close_On_Cancel()
+        {
+            using (var props = new ZalriRix.MasterBuilder.Forms.ReviewAndReporting.PropertyBase())
+            {
+                props.Populate(new ZalriRix.ReportManager.PageObject(), "Report", 0);
+                props.Show();
+                props.Controls.Find("txtTop", true)[0].Text = "";
+                props.btnOK.PerformClick();
+                Assert.True(props.Visible);
+                Assert.False(props.IsOK);
+                props.btnCancel.PerformClick();
+                Assert.False(props.Visible);
+            }
+        }
+
+        [Fact]
         public void EFT_Assembler_Builds_A_Payment_Detail_Record_In_Field_Order()
         {
             var map = new ZalriRix.MasterBuilder.ACH.Assemblers.PaymentDetailMap();

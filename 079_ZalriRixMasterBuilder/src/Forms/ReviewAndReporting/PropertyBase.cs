@@ -157,9 +157,19 @@ namespace ZalriRix.MasterBuilder.Forms.ReviewAndReporting
 		}
 		void HideThisForm()
         {           
-			// Runs for both OK and Cancel; int.Parse throws FormatException if the Top box does
-			// not hold an integer.
-			PageObject.Top = int.Parse(txtTop.Text);
+			// Runs for both OK and Cancel. Cancel closes whatever the Top box holds; OK keeps the
+			// form open, with the box to correct, until it holds an integer.
+			int top;
+			if (int.TryParse(txtTop.Text, out top))
+			{
+				PageObject.Top = top;
+			}
+			else if (IsOK)
+			{
+				IsOK = false;
+				txtTop.Focus();
+				return;
+			}
 			if(Owner != null)
             {
 				Owner.Activate();
