@@ -937,7 +937,7 @@ ORDER BY [name]
 
             if (this.HasFirewallException("Sage 100 Contractor SQL Server Browser"))
             {
-                string path = Server.GetServiceExecutable("SQLBrowser").Trim(new char[] { '"' });
+                string path = Server.GetServiceExecutable("SQLBrowser")?.Trim(new char[] { '"' });
 
                 ProcessStartInfo startInfo2 = new ProcessStartInfo();
                 startInfo2.FileName = "netsh.exe";
@@ -984,8 +984,10 @@ ORDER BY [name]
             if (!this.HasFirewallException("Sage 100 Contractor SQL Server Browser"))
             {
                 // ImagePath may be quoted, so the quotes are trimmed before the path is put into
-                // the netsh argument.
-                string path = Server.GetServiceExecutable("SQLBrowser").Trim(new char[] { '"' });
+                // the netsh argument. Without the Browser installed there is no program to allow.
+                string path = Server.GetServiceExecutable("SQLBrowser")?.Trim(new char[] { '"' });
+                if (path == null)
+                    return;
 
                 ProcessStartInfo startInfo2 = new ProcessStartInfo();
                 startInfo2.FileName = "netsh.exe";

@@ -252,6 +252,35 @@ namespace Admin.Tests
             }
         }
 
+        /// <summary>
+        /// Firewall exceptions on a machine without the SQL Server Browser installed (as here): the
+        /// instance's rule stands and the Browser's, with no program to name, is not made. netsh is
+        /// 019's stand-in beside the tests; the instance's rule is made with it, as its SQLBinRoot
+        /// needs a real server.
+        /// </summary>
+        [Fact]
+        public void FirewallJob_WithoutTheBrowserInstalledTheBrowserRuleIsLeftOut()
+        {
+            string oldPath = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + oldPath);
+            Action<string> netsh = args => { using (var p = System.Diagnostics.Process.Start("netsh.exe", "advfirewall firewall " + args)) p.WaitForExit(); };
+            try
+            {
+                netsh("delete rule name=\"Sage 100 Contractor SQL Server Browser\"");
+                netsh("add rule name=\"Sage 100 Contractor SQL - ADMINTESTS\" dir=in action=allow program=\"sqlservr.exe\" enable=yes");
+                using (var server = new Server(@"HOST\ADMINTESTS", "someone", "secret"))
+                {
+                    server.CreateFirewallExceptionsForSQLServer();
+                    Assert.False(server.HasFirewallExceptions());
+                }
+            }
+            finally
+            {
+                netsh("delete rule name=\"Sage 100 Contractor SQL - ADMINTESTS\"");
+                Environment.SetEnvironmentVariable("PATH", oldPath);
+            }
+        }
+
         [Fact]
         public void CompanyOfABackupIsItsBakEntry()
         {
