@@ -206,9 +206,9 @@ namespace NorveTor.SQL
                     return "Full";
 
                 case Database.RecoveryMode.BulkLogged:
-                    // Returns "Bulk" for BulkLogged, not the enum name. Callers that put this in
-                    // T-SQL get this text.
-                    return "Bulk";
+                    // Returns "BULK_LOGGED" for BulkLogged, not the enum name: the word
+                    // ALTER DATABASE ... SET RECOVERY takes.
+                    return "BULK_LOGGED";
 
                 case Database.RecoveryMode.Simple:
                     return "Simple";

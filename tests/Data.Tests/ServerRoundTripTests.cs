@@ -13,6 +13,12 @@ namespace Data.Tests
                 Assert.False(server.ConnectionPossible(2));
         }
 
+        [Fact]
+        public void BulkLoggedRecoveryIsNamedAsAlterDatabaseTakesIt()
+        {
+            Assert.Equal("BULK_LOGGED", Database.RecoveryMode.BulkLogged.SQLString());
+        }
+
         [SqlStubFact]
         public void ParameterisedCommandRunsInATransaction()
         {
