@@ -762,9 +762,11 @@ namespace ZalriRix.API
 
       // Writes the ledger transaction and returns its number through LC_con_trnnum. Every payment
       // record below stores that number, so the payment records must be written after this call.
-      mbAPIdbs.Dbs_Lgr_Rcd(mbAPIGlobal.GetDBPath(), ref LgrDta, ref LC_con_trnnum);
+      // The grid's ledger lines are then posted under the transaction's record.
+      int LgrTrnRec = mbAPIdbs.Dbs_Lgr_Rcd(mbAPIGlobal.GetDBPath(), ref LgrDta, ref LC_con_trnnum);
 
       int ViewPer = mbGlobals.CmpPer();
+      mbAPIdbs.Dbs_Lgr_Grd(mbAPIGlobal.GetDBPath(), ref Grd, LgrTrnRec, ViewPer, mbGlobals.CurrentFiscalYear());
       decimal cashnum = MBString.Str_Num_Val(mvarHeader.account.ToString());
       decimal depNum = MBString.Str_Num_Val(mvarHeader.depositnumber.ToString());
       string fieldNxt = "nxtdep";
