@@ -1303,7 +1303,10 @@ namespace ZalriRix.API
 										// the source is on a network drive.
 										string convertedUNC = ZalriRix.FileUtilities.PathUtils.ConvertAttachmentPathToUNC(target, ref netResource);
                                      
-										SaveCopyOfAttachmentFile(ref convertedUNC);
+										if (!SaveCopyOfAttachmentFile(ref convertedUNC)) {
+											mbAPIdbs.Dbs_Cbs_Err("DH.SaveData");
+											return 0;
+										}
 
                                         //'strip off DBPath
                                         if (convertedUNC.Contains(mbAPIGlobal.GetDBPath()))
@@ -2730,7 +2733,8 @@ namespace ZalriRix.API
         /// Save a copy of the attachment file in the Attachments directory.
         /// </summary>
         /// <param name="attachmentFileLocation">Address of the file to be attached</param>
-        internal void SaveCopyOfAttachmentFile(ref string attachmentFileLocation)
+        /// <returns>False when the file could not be copied.</returns>
+        internal bool SaveCopyOfAttachmentFile(ref string attachmentFileLocation)
         {	
                      
             string targetLocation = "";
@@ -2748,14 +2752,15 @@ namespace ZalriRix.API
                     
             Directory.CreateDirectory(targetDirectory);
 
-            // A failed copy is swallowed, and the caller still receives the new target path even
-            // though no file may exist there.
+            // A failed copy returns false and leaves the ref argument as it was, so the caller
+            // fails the save instead of storing a path to a copy that does not exist.
             try{File.Copy (attachmentFileLocation, targetLocation);}
-            catch{}    
+            catch{return false;}    
 
             // The ref argument is replaced with the copy's full path, so the caller stores the
             // copy's location rather than the source file.
             attachmentFileLocation = targetLocation;
+            return true;
         }
 
         internal void RemoveAttachedDirectory(string target)

@@ -68,6 +68,29 @@ namespace Api.Tests
         }
 
         /// <summary>
+        /// An attachment whose file is missing is not copied, so the data handler keeps the path as
+        /// given and answers false, instead of handing back the path of a copy that does not exist.
+        /// </summary>
+        [Fact]
+        public void AttachmentWhoseFileIsMissingIsNotTakenAsCopied()
+        {
+            bool existed = System.IO.Directory.Exists("Attachments");
+            Type type = typeof(IMBXML).Assembly.GetType("ZalriRix.API.mbAPIDataHandler");
+            object[] arguments = { "/tmp/no such folder/drawing.pdf" };
+            try
+            {
+                object copied = type.GetMethod("SaveCopyOfAttachmentFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Activator.CreateInstance(type, true), arguments);
+                Assert.Equal("/tmp/no such folder/drawing.pdf", arguments[0]);
+                Assert.Equal(false, copied);
+            }
+            finally
+            {
+                if (!existed && System.IO.Directory.Exists("Attachments"))
+                    System.IO.Directory.Delete("Attachments", true);
+            }
+        }
+
+        /// <summary>
         /// Makes a company with the project's scripts, sets its server as the API's, runs the test
         /// and drops the company again.
         /// </summary>
