@@ -591,13 +591,14 @@ namespace ZalriRix.API
         }
 		
 		/// <summary>
-		/// Checks if linestables tables have any instances for the db object.
+		/// Checks if linestables tables have any instances for the db object; a lines table is
+		/// checked at its current line.
 		/// Returns true/flase depending on whether instance indices are found.
 		/// </summary>
 		/// <param name="strTable"></param>
         public bool isExistingInstance(string strTable)
         {
-			return isExistingInstance(strTable, 0);;
+			return isExistingInstance(strTable, mCurrentLine);;
 		}
 		#endregion
 
