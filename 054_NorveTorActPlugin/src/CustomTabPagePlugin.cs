@@ -155,12 +155,6 @@ namespace NorveTor.ActPlugin
                         {
                             try
                             {
-                                // Unlike the company pass, every legacy opportunity row is flagged
-                                // deleted in one sweep before any new row is created, and the
-                                // whole pass shares one try. An exception partway through stops
-                                // the remaining opportunities, but their legacy rows are already
-                                // flagged and will not be picked up again on the next logon.
-                                DeleteAllLegacyOpportunityAssociationsAssociations();
                                 var opportunities = _application.ActFramework.Opportunities.GetOpportunities(null);
                                 foreach (MutableEntity opp in opportunities)
                                 {
@@ -176,6 +170,13 @@ namespace NorveTor.ActPlugin
                                         }
                                     }
                                 }
+
+                                // Unlike the company pass, every legacy opportunity row is flagged
+                                // deleted in one sweep, once all new rows are written, and the
+                                // whole pass shares one try. If a write throws, no legacy row is
+                                // flagged, and a later logon migrates them all again, those
+                                // already written included.
+                                DeleteAllLegacyOpportunityAssociationsAssociations();
                             }
                             catch (Exception ex)
                             {

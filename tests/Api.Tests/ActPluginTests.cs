@@ -174,6 +174,51 @@ namespace Api.Tests
             Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
         }
 
+        /// <summary>
+        /// An opportunity's old link that its new table cannot take (a job's name over 40
+        /// characters) is not moved, and stays a live old link for a later logon.
+        /// </summary>
+        [Fact]
+        public void LogonKeepsAnOpportunitysOldLinkThatCouldNotBeMoved()
+        {
+            var host = new ActApplication();
+            var framework = new ActFramework("Chris");
+            framework.Features.Grant(FeatureManager.Database_DefineFields);
+            Opportunity opportunity = framework.Opportunities.CreateOpportunity();
+            opportunity.Update();
+            Type factory = typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.RENBERENOpportunityAssociationDescriptorFactory");
+            ((RENBERENOpportunitySubEntityDescriptorFactory)Activator.CreateInstance(factory, framework)).CreateCustomSubEntity();
+            framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
+            framework.CustomEntities.CreateCustomSubEntity("S100CSQLCOMPANYASSOCIATIONS", "Companies", ParentEntity.CompanyAssociated, true, "Companies");
+            framework.CustomEntities.CreateCustomSubEntity("S100COPPASSOCIATIONS", "Old opportunities", ParentEntity.Opportunity, true, "Old opportunities");
+            framework.Database.UnlockDatabase();
+            CustomSubEntity old = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100COPPASSOCIATIONS").CreateCustomEntity();
+            old.SetOpportunities(framework.Opportunities.GetOpportunityAsOpportunityList(opportunity));
+            old.CustomEntityFields["RENBEREN_COMPANY_NAME"] = "Acme";
+            old.CustomEntityFields["RENBEREN_JOB_ID"] = 4;
+            old.CustomEntityFields["RENBEREN_JOB_NAME"] = "Riverside Elementary School Gymnasium Renovation";
+            old.CustomEntityFields["RENBEREN_CLIENT_ID"] = 2;
+            old.Update();
+            host.LogOn(framework);
+
+            object plugin = Activator.CreateInstance(typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.CustomTabPagePlugin"), true);
+            plugin.GetType().GetField("_application", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, host);
+            using (var watch = new Timer { Interval = 300 })
+            {
+                // The migration's warning is closed.
+                watch.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        form.DialogResult = DialogResult.OK;
+                };
+                watch.Start();
+                plugin.GetType().GetMethod("ApplicationAfterLogon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { host, EventArgs.Empty });
+            }
+
+            Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLOPPASSOCIATIONS").GetCustomSubEntities(opportunity, null));
+            Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
+        }
+
         [SqlStubFact]
         public void CreateVendorAddsTheVendorWithItsContactAndKeepsTheAssociation()
         {
