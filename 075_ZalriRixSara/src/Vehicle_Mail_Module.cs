@@ -29,7 +29,7 @@ namespace ZalriRix.Sara
         [DllImport("rasapi32.dll", EntryPoint = "RasEnumEntriesA")]
         public static extern int RasEnumEntriesA(string Reserved, string lpszPhonebook, object lprasentryname, int lpcb, int lpcEntries);
         [DllImport("wininet.dll", EntryPoint = "InternetDial")]
-        public static extern int InternetDial(int hwnd, string sConnectoid, int dwFlags, int lpdwConnection, int dwReserved);
+        public static extern int InternetDial(int hwnd, string sConnectoid, int dwFlags, ref int lpdwConnection, int dwReserved);
 
         /// <summary>
         /// Returns true when already online or when a dial-up entry connects. Any exception gives
@@ -84,7 +84,7 @@ namespace ZalriRix.Sara
                         // NUL, IndexOf gives -1, Substring throws, and the catch below makes the
                         // method return false.
                         entryName = entryText.Substring(0, Math.Min(entryText.Length, entryText.IndexOf("\0")));
-                        InternetDial(FormX.Handle.ToInt32(), entryName, 0x2f, this.mlConnectionNumber, 0);
+                        InternetDial(FormX.Handle.ToInt32(), entryName, 0x2f, ref this.mlConnectionNumber, 0);
                         startSeconds = (float)DateTime.Now.TimeOfDay.TotalSeconds;
                         withinTimeout = true;
                         while (!isOnline && withinTimeout)
@@ -112,7 +112,7 @@ namespace ZalriRix.Sara
             return connected;
         }
 
-        public CSendMail()
+        ~CSendMail()
         {
             if (this.mblnHangup)
             {
