@@ -559,6 +559,27 @@ namespace MainProgram.Tests
             });
         }
 
+        [SqlStandInFact]
+        public void Utilities_Execute_Sql_Commits_An_Update_Typed_After_A_Delete_That_Failed()
+        {
+            Ui.Run(() =>
+            {
+                MainProgramFixture.Insert("lgract", "recnum\tshtnme\tlngnme\tacttyp\tdbtcrd", "1075\tPetty\tPetty cash\t1\t1");
+                var screen = new Utilities.ExecuteSql();
+                var click = typeof(Utilities.ExecuteSql).GetMethod("Btn_Sql_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                using (var watch = new DialogWatch())
+                {
+                    screen.Text1.Text = "delete from nosuch where recnum = 1";
+                    click.Invoke(screen, new object[] { screen.Btn_Sql[1], System.EventArgs.Empty });
+                    screen.Text1.Text = "update lgract set shtnme = Cash where recnum = 1075";
+                    click.Invoke(screen, new object[] { screen.Btn_Sql[1], System.EventArgs.Empty });
+                    Assert.Contains("Unable to execute", string.Join(" | ", watch.Seen));
+                }
+                Assert.Equal("Cash", MainProgramFixture.Field("lgract", "shtnme", "1075", "recnum"));
+                screen.Dispose();
+            });
+        }
+
         /// <summary>
         /// The report printing screen's Schedule (ReportPrinting.FormEvents.cs:494-504): ReportScheduling saves
         /// the schedule in rptscd and has the task writer, which the programs folder holds as

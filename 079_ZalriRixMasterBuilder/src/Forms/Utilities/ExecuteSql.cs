@@ -416,6 +416,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
 				}
 				catch
 				{
+					DBFunctions.Dbs_RollBackTran();
 				}
 				Cursor.Current = Cursors.Default;
 				MBMessageBox.mbMsgBox("Unable to execute statement!");
