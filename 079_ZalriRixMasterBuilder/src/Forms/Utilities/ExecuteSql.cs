@@ -459,7 +459,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                     progress.Show(this);
 
                     // The transaction names every table touched by both passes. It is committed
-                    // only after the second pass finishes.
+                    // only after the second pass finishes, and rolled back when a header delete fails.
                     DBFunctions.Dbs_BeginTran("ACPINV,ACPPMT,APIVLN,ATCHMT,ATTDTL,SCDPAY");
                     // The array is 1-based to match recsDeleted, so slot 0 stays null. For
                     // example, 5 rows give a length of 6 with indexes 1 to 5.
@@ -479,8 +479,9 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                             MBMessageBox.mbMsgBox("Job removal failed while deleting A/P invoice " +
                                                           "information for invoices with no job.");
                             // The open reader is released before leaving so the result set is not
-                            // left held.
+                            // left held, and the headers deleted so far are put back.
                             FileIO.KillReader(lRow, acpinvSearchKey);
+                            DBFunctions.Dbs_RollBackTran();
                             return;
                         }
 
@@ -563,6 +564,7 @@ namespace ZalriRix.MasterBuilder.Forms.Utilities
                         {
                             MBMessageBox.mbMsgBox("Job removal failed while deleting purchase order information");
                             FileIO.KillReader(lRow, pchordSearchKey);
+                            DBFunctions.Dbs_RollBackTran();
                             return;
                         }
 
