@@ -163,6 +163,25 @@ namespace MainProgram.Tests
         }
 
         [Fact]
+        public void Desktop_Edit_Link_Clicked_Again_In_Edit_Mode_Keeps_The_Edits_For_Apply()
+        {
+            Form form = new Form();
+            Desktop desktop = new Desktop { Dock = DockStyle.Fill };
+            form.Controls.Add(desktop);
+            form.Show();
+            System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(Desktop).GetField("linkZone", own).SetValue(desktop, new System.Drawing.Rectangle(4, 4, 58, 14));
+            System.Reflection.MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", own);
+            MouseEventArgs onLink = new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0);
+            mouseDown.Invoke(desktop, new object[] { onLink });
+            ((Button)desktop.Controls.Find("btnClearAll", true).Single()).PerformClick();
+            mouseDown.Invoke(desktop, new object[] { onLink });
+            bool changes = (bool)typeof(Desktop).GetField("changes", own).GetValue(desktop);
+            form.Close();
+            Assert.True(changes);
+        }
+
+        [Fact]
         public void VbxGraphics_Draw_Over_The_Back_Colour_Leaves_The_Paint_Graphics_Usable()
         {
             using (System.Drawing.Bitmap screen = new System.Drawing.Bitmap(10, 10))

@@ -822,8 +822,8 @@ namespace ZalriRix.MasterBuilder.CodePort.Controls
             mouseDown = new Point(e.X + hScrollBar1.Value, e.Y + vScrollBar1.Value);
 
             // linkZone is computed after the paint transform is reset, so it is tested with raw
-            // control coordinates rather than mouseDown.
-            if (linkZone.Contains(new Point(e.X, e.Y)))
+            // control coordinates rather than mouseDown. In edit mode the link starts nothing.
+            if (!pnlEdit.Visible && linkZone.Contains(new Point(e.X, e.Y)))
             {
                 lnkEdit_LinkClicked();
             }
