@@ -465,11 +465,9 @@ namespace ZalriRix.Reporting
                                         subjectToJobSecurity = false;
                                         if (ZalriRix.ReportManager.GlobalValues.UserSubjectToJobLevelSecurity)
                                         {
-                                            // At this point SrcLns still holds the last
-                                            // transaction read for the previous subaccount (or is
-                                            // empty before the first), so the job number checked
-                                            // for the heading comes from that row.
-                                            string jbnum = SrcLns[8];
+                                            // The heading is checked by the ledger record of this
+                                            // subaccount's first transaction (none without one).
+                                            string jbnum = dataReslut.Count > 0 ? MBString.ConvertToStringArray(dataReslut[0])[8] : "";
                                             decimal jbnumIdx = MBString.Str_Num_Val(jbnum);
                                             if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(oSQLConnection01, jbnumIdx, true))
                                             {

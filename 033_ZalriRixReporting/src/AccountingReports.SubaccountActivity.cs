@@ -361,11 +361,12 @@ namespace ZalriRix.Reporting
                                         }
 
                                         // The subaccount line itself is checked against job
-                                        // security before anything for it is printed.
+                                        // security before anything for it is printed, by the
+                                        // ledger record of its first transaction (none without one).
                                         bool restrictedJob = false;
                                         if (GlobalValues.UserSubjectToJobLevelSecurity)
                                         {
-                                            decimal jobrec = MBString.Str_Num_Val(RptFlds[10]);
+                                            decimal jobrec = ledgerTransactions.Count > 0 ? MBString.Str_Num_Val(MBString.ConvertToStringArray(ledgerTransactions[0])[10]) : 0;
 
                                             if (JobSecurity.NoJobSecurityAccessToCostRecordsForTransaction(conn, jobrec, true))
                                             {

@@ -444,6 +444,59 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void GeneralLedger_SubaccountActivity_UnderJobSecurityChecksTheSubaccountsOwnTransaction()
+        {
+            // A user under job security who may see job 1; the one subaccount's one transaction costs job 1.
+            SaraCompany.OnOwnCompany("subactivity_", () =>
+            {
+                string form = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "subactivity_" + Guid.NewGuid().ToString("N") + ".frm");
+                try
+                {
+                    using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.ExecuteNonQuery("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300);"
+                            + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status, lgrrec) VALUES (N'T-5', 1, " + DateTime.Today.Year + ", 1, 77); INSERT INTO jobcst (jobnum, lgrrec) VALUES (1, 77);"
+                            + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt) SELECT recnum, 1300, 1, 40 FROM lgrtrn WHERE trnnum = N'T-5'");
+                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+                    }
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    ReportUtilities._reportPages = new ReportPages();
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
+                    GlobalValues.DspPgn = GlobalValues.PagNbr = GlobalValues.PagRpc = 1;
+                    SaraCompany.WriteReport(form + ".rpf", form, "lgrsub.recnum", "", Row("Line"));
+                    var objects = new System.Collections.Generic.List<PageObject>();
+                    new ReportFileReader().ReadFormDesign("", form, ref objects);
+                    ReportObjects.PeriodYearSelection1 = "1";
+                    ReportObjects.PeriodYearSelection2 = "12";
+                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                    ZalriRix.DataAccess.JobSecurity.CurrentUser = "CLERK";
+                    ZalriRix.DataAccess.JobSecurity.UserJobList = new System.Collections.Generic.List<decimal> { 1 };
+                    GlobalValues.UserSubjectToJobLevelSecurity = ZalriRix.DataAccess.JobSecurity.UserSubjectToJobSecurity = true;
+                    string[] lines = Enumerable.Repeat("Line\t5\t22\tText,0,10,300,16,left\tDejaVu Sans,10,False,False,False,Black,White\tx\t30,,False,solid,1,\t", 10).ToArray();
+                    lines[4] = lines[4].Replace("\tx\t", "\tlgrtrn.trnnum\t");
+                    lines[9] = lines[9].Replace("\tx\t", "\tjobscr*blkmsg\t");
+                    AccountingReports.Rpt02040053(lines, null);
+                    string text = string.Join("\n", ReportUtilities.GetReportPages().SelectMany(page => page.Cast<string>()));
+                    Assert.Contains("T-5", text);
+                    Assert.DoesNotContain("blocked", text);
+                }
+                finally
+                {
+                    GlobalValues.UserSubjectToJobLevelSecurity = ZalriRix.DataAccess.JobSecurity.UserSubjectToJobSecurity = false;
+                    ZalriRix.DataAccess.JobSecurity.UserJobList.Clear();
+                    GlobalValues.FscYrd = "";
+                    GlobalValues.ObjDta = null;
+                    ReportObjects.Initialize();
+                    System.IO.File.Delete(form);
+                    System.IO.File.Delete(form + ".rpf");
+                }
+            });
+        }
+
+        [SqlStubFact]
         public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
         {
             // The period-zero run with no criterion entered, on a company without ledger lines.
