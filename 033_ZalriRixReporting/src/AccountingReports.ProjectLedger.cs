@@ -83,10 +83,10 @@ namespace ZalriRix.Reporting
 
                 mDrillDownController = drillDownController;
 
+                string sSaveRepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
+                bool bFieldsSaved = false;
                 try
                 {
-
-                    string sSaveRepSel = ZalriRix.ReportManager.GlobalValues.RepSel;
 
                     bool drillDown = DDManager.IsDrillDownInEffect();
 
@@ -114,6 +114,7 @@ namespace ZalriRix.Reporting
                         // Save Ledger Subaccount DataFields
                         sLgrsubRecCol = ZalriRix.ReportManager.ReportObjects.DataField2[2];
                         sLgrtrnRecCol = ZalriRix.ReportManager.ReportObjects.DataField1[2];
+                        bFieldsSaved = true;
 
                         // setup ledger subaccount (lgrsub) criteria
                         ZalriRix.ReportManager.ReportObjects.DataField2[2] = "lgrsub.ctract";
@@ -795,14 +796,6 @@ namespace ZalriRix.Reporting
 
                         }
                     }
-
-                    // Reset the data fields (saved only outside a drilldown) and user criteria statement.
-                    if (!drillDown)
-                    {
-                        ZalriRix.ReportManager.ReportObjects.DataField1[2] = sLgrtrnRecCol;
-                        ZalriRix.ReportManager.ReportObjects.DataField2[2] = sLgrsubRecCol;
-                    }
-                    ZalriRix.ReportManager.GlobalValues.RepSel = sSaveRepSel;
                 }
                 catch (CustomErrorException ex)
                 {
@@ -820,6 +813,17 @@ namespace ZalriRix.Reporting
                     // Any other failure is logged and rethrown as a CustomErrorException naming
                     // this report, so callers only handle the two exception types.
                     throw new CustomErrorException("Error in Rpt02040051. " + e.Message);
+                }
+                finally
+                {
+                    // Reset the data fields (saved only outside a drilldown) and user criteria
+                    // statement, however the report ends.
+                    if (bFieldsSaved)
+                    {
+                        ZalriRix.ReportManager.ReportObjects.DataField1[2] = sLgrtrnRecCol;
+                        ZalriRix.ReportManager.ReportObjects.DataField2[2] = sLgrsubRecCol;
+                    }
+                    ZalriRix.ReportManager.GlobalValues.RepSel = sSaveRepSel;
                 }
             }
         }

@@ -50,6 +50,7 @@ namespace ZalriRix.Reporting
 			string savedRepSel = "";
 			string savedDataField1 = "";
 			string savedDataField2 = "";
+			bool dataFieldsSaved = false;
 			string whereClause = "";
 			string accountInfo = "";
 			string accountName = "";
@@ -90,9 +91,10 @@ namespace ZalriRix.Reporting
 					savedRepSel = GlobalValues.RepSel;
 					savedDataField1 = ReportObjects.DataField1[2];
 					savedDataField2 = ReportObjects.DataField2[2];
+					dataFieldsSaved = true;
 					// The range fields are pointed at lgrsub.ctract only while the WHERE clause is
-					// built. RepSel is restored right after, and the data fields are restored at
-					// the end of the try block; an exception skips that restore.
+					// built. RepSel is restored right after, and the data fields are restored in
+					// the finally, however the report ends.
 					ReportObjects.DataField1[2] = "lgrsub.ctract";
 					ReportObjects.DataField2[2] = "lgrsub.ctract";
 					ReportUtilities.Rpt_Whr_Rpt("lgrsub.ctract,lgrsub.recnum", ref whereClause);
@@ -522,11 +524,6 @@ namespace ZalriRix.Reporting
 						}
 					}
 				}
-				if (!DDManager.IsDrillDownInEffect())
-				{
-					ReportObjects.DataField1[2] = savedDataField1;
-					ReportObjects.DataField2[2] = savedDataField2;
-				}
 			}
 			catch (CustomErrorException)
 			{
@@ -541,6 +538,14 @@ namespace ZalriRix.Reporting
 				// Only unexpected exceptions are wrapped and given the report's name. The custom
 				// and no-record exceptions pass through unchanged.
 				throw new CustomErrorException("Error in Rpt02040051. " + ex.Message);
+			}
+			finally
+			{
+				if (dataFieldsSaved)
+				{
+					ReportObjects.DataField1[2] = savedDataField1;
+					ReportObjects.DataField2[2] = savedDataField2;
+				}
 			}
 		}
 

@@ -444,6 +444,33 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void GeneralLedger_SubaccountLedger_NoSubaccountFound_PutsBackTheCallersDataFields()
+        {
+            // The subaccount ledger (02040051) for periods 1 to 12 of a company without subaccounts.
+            SaraCompany.OnOwnCompany("subledger_", () =>
+            {
+                try
+                {
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
+                    ReportObjects.PeriodYearSelection1 = "1";
+                    ReportObjects.PeriodYearSelection2 = "12";
+                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                    ReportObjects.DataField1[2] = ReportObjects.DataField2[2] = "lgrsub.recnum";
+                    Assert.Throws<NoRecordsFoundException>(() => AccountingReports.Rpt02040051(Enumerable.Repeat("", 10).ToArray(), null));
+                    Assert.Equal("lgrsub.recnum lgrsub.recnum", ReportObjects.DataField1[2] + " " + ReportObjects.DataField2[2]);
+                }
+                finally
+                {
+                    GlobalValues.FscYrd = "";
+                    ReportObjects.Initialize();
+                }
+            });
+        }
+
+        [SqlStubFact]
         public void GeneralLedger_SubaccountActivity_UnderJobSecurityChecksTheSubaccountsOwnTransaction()
         {
             // A user under job security who may see job 1; the one subaccount's one transaction costs job 1.
