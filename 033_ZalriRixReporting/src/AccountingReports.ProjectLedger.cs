@@ -443,12 +443,6 @@ namespace ZalriRix.Reporting
                                             // Parse the each colon portion in sBlockPtr .
                                             CodedReportMiracleWorker(RptLns[1], sBlockPtr, mDrillDownController, ref nBottomRow, "lgract.recnum", "lgract*actnme", "", "", false);
 
-                                            // Marks that the first detail line of this account has
-                                            // not yet been printed, so its guids can be kept as
-                                            // the start of the sum range.
-                                            gIntHeadGuid = true;
-
-
                                             // Print the Account detail heading.
                                             ZalriRix.ReportManager.ReportUtilities.Rpt_Usg_Str(oSQLConnection01, "", RptLns[2], Fields, ref sDataLn, ref nLedNums, ref ZalriRix.ReportManager.GlobalValues.RptHdr);  // Append record
 
@@ -517,6 +511,10 @@ namespace ZalriRix.Reporting
                                         // The running balance starts at the beginning balance and
                                         // changes with each posted transaction.
                                         dCheckSum = dSubAcctBegBal;
+                                        // Marks that the first detail line of this subaccount has
+                                        // not yet been printed, so its guids can be kept as the
+                                        // start of the sum range.
+                                        gIntHeadGuid = true;
 
                                         foreach (var src in dataReslut)
                                         {

@@ -343,7 +343,6 @@ namespace ZalriRix.Reporting
                                             paramValues[1] = currentGLACT.ToString().Trim() + "  " + actnme;
                                             ReportUtilities.Rpt_Wid_Orp(conn, "1,2,3", RptLns, GlobalValues.RptHdr, ref sAcc, ref iCw);
                                             ReportUtilities.Rpt_Usg_Str(conn, "lgract*actnme", RptLns[1], paramValues, ref sAcc, ref iCw, ref GlobalValues.RptHdr);
-                                            firstSubAccountLine = true;
 
                                             // The rows printed since bottomDetailStartGuid are
                                             // collected and linked to the account record. This
@@ -408,6 +407,7 @@ namespace ZalriRix.Reporting
                                             // That is why subaccountEndingAmount is not reset
                                             // after each subtotal.
                                             subaccountEndingAmount = ledgerSubAccountBeginningBalance;
+                                            firstSubAccountLine = true;
 
                                             foreach (String currentLdgrLine in ledgerTransactions)
                                             {
@@ -603,8 +603,8 @@ namespace ZalriRix.Reporting
                                                         if (horizontalFormula.Length > 0)
                                                             lastEndingFormula = ReportUtilities.GetLastHorizontalFormula();
 
-                                                        // firstSubAccountLine is set only at an account
-                                                        // heading. While it is true, this row's debit and
+                                                        // firstSubAccountLine is set at each subaccount's
+                                                        // opening line. While it is true, this row's debit and
                                                         // credit GUIDs are taken as the start of the Sum
                                                         // range; later rows only move the end of the range.
                                                         // Both branches make this row's ending cell the

@@ -278,7 +278,6 @@ namespace ZalriRix.Reporting
 									ReportUtilities.Rpt_Usg_Str("lgract*actnme", RptLns[1], printLine, ref reportText, ref lineWidth, ref GlobalValues.RptHdr);
 									bottomRows = ReportUtilities.GetBottomDetailRows(RptLns[1] + GlobalValues.CrtLnf, reportText, ref detailRow);
 									ReportUtilities.CodedReportMiracleWorker(RptLns[1], bottomRows, mDrillDownController, ref detailRow, "lgract.recnum", "lgract*actnme", "", "", false);
-									newAccount = true;
 									ReportUtilities.Rpt_Usg_Str("", RptLns[2], printLine, ref reportText, ref lineWidth, ref GlobalValues.RptHdr);
 									lastAccountNumber = accountNumber;
 								}
@@ -328,6 +327,7 @@ namespace ZalriRix.Reporting
 								// The running balance starts from the opening balance, whether or
 								// not the opening row was blocked.
 								runningBalance = beginningBalance;
+								newAccount = true;
 								while (queryStatus != 0)
 								{
 									// Each transaction is checked again. A blocked flag left over
@@ -400,7 +400,7 @@ namespace ZalriRix.Reporting
 										}
 										// GetLastReportGUIDs(3) returns the debit, credit and
 										// balance cells of the row just written. The first row
-										// after a new account heading fixes the start of the Sum
+										// after a subaccount's opening row fixes the start of the Sum
 										// ranges, and every later row moves the end. balanceGuid
 										// always moves forward so the next row's formula refers to
 										// this row.

@@ -382,7 +382,6 @@ namespace ZalriRix.Reporting
                                     ReportUtilities.Rpt_Wid_Orp("1,2,3", RptLns,ReportManager.GlobalValues.RptHdr, ref hdr, ref hdra);
                                     
                                     ReportUtilities.Rpt_Usg_Str("lgract*actnme", RptLns[1], xo, ref hdr, ref hdra, ref ReportManager.GlobalValues.RptHdr);
-                                    first_detail_ln = true;
 
                                     ctp = ReportUtilities.GetBottomDetailRows((RptLns[1] + ReportManager.GlobalValues.CrtLnf), hdr, ref bdr);
                                     ReportUtilities.CodedReportMiracleWorker(RptLns[1], ctp, mDrillDownController, ref bdr, "lgract.recnum",
@@ -447,6 +446,7 @@ namespace ZalriRix.Reporting
                                     ReportUtilities.Rpt_Usg_Str("", RptLns[2], xo, ref hdr, ref hdra, ref ReportManager.GlobalValues.RptHdr);
 
                                     var run_bal = beginningBalance;
+                                    first_detail_ln = true;
 
                                     while (clr != 0)
                                     {
@@ -657,7 +657,7 @@ namespace ZalriRix.Reporting
                                                     rf5 = ReportUtilities.GetLastHorizontalFormula();
                                                 }
 
-                                                // The first detail line under an account fixes where
+                                                // The first detail line under a subaccount fixes where
                                                 // the debit and credit SUM ranges start (rf1, rf3).
                                                 // Later lines only move the range end (rf2, rf4).
                                                 // rf6 always moves on to the newest balance cell.

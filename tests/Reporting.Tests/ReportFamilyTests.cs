@@ -524,6 +524,56 @@ namespace Reporting.Tests
         }
 
         [SqlStubFact]
+        public void GeneralLedger_SubaccountLedgerForExcel_SumsTheLinesOfEachSubaccount()
+        {
+            // Two subaccounts of one account, a transaction each, printed for Excel.
+            SaraCompany.OnOwnCompany("subexcel_", () =>
+            {
+                string form = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "subexcel_" + Guid.NewGuid().ToString("N") + ".frm");
+                try
+                {
+                    using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.ExecuteNonQuery("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300), (2, N'Crane', 1300);"
+                            + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status) VALUES (N'T-1', 1, " + DateTime.Today.Year + ", 1), (N'T-2', 1, " + DateTime.Today.Year + ", 1);"
+                            + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt, crdamt) SELECT recnum, 1300, CAST(SUBSTRING(trnnum, 3, 1) AS int), 40, 10 FROM lgrtrn");
+                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+                    }
+                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                    ReportObjects.Initialize();
+                    ReportUtilities._reportPages = new ReportPages();
+                    GlobalValues.RptHdr = "";
+                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
+                    GlobalValues.DspPgn = GlobalValues.PagNbr = GlobalValues.PagRpc = 1;
+                    SaraCompany.WriteReport(form + ".rpf", form, "lgrsub.recnum", "", Row("Line"));
+                    var objects = new System.Collections.Generic.List<PageObject>();
+                    new ReportFileReader().ReadFormDesign("", form, ref objects);
+                    ReportObjects.PeriodYearSelection1 = "1";
+                    ReportObjects.PeriodYearSelection2 = "12";
+                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                    GlobalValues.IsExcelOutput = true;
+                    Func<string[], string> line = cells => "Line\t5\t22\t" + string.Concat(cells.Select((text, i) => "Text,0," + (10 + 130 * i) + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + text + "\t30,,False,solid,1,\t"));
+                    string[] lines = Enumerable.Repeat(line(new[] { "x" }), 10).ToArray();
+                    lines[4] = line(new[] { "lgrtrn.trnnum", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
+                    lines[6] = line(new[] { "lgrsub*ttlnme", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
+                    AccountingReports.Rpt02040051(lines, null);
+                    string text = string.Join("\n", ReportUtilities.GetReportPages().SelectMany(page => page.Cast<string>()));
+                    Assert.Equal(4, text.Split(new[] { "Sum(" }, StringSplitOptions.None).Length - 1);
+                }
+                finally
+                {
+                    GlobalValues.IsExcelOutput = false;
+                    GlobalValues.FscYrd = "";
+                    GlobalValues.ObjDta = null;
+                    ReportObjects.Initialize();
+                    System.IO.File.Delete(form);
+                    System.IO.File.Delete(form + ".rpf");
+                }
+            });
+        }
+
+        [SqlStubFact]
         public void Receivables_DebitsAndCredits_WithoutCriteriaOrLinesPutsBackTheCallersDataFields()
         {
             // The period-zero run with no criterion entered, on a company without ledger lines.
