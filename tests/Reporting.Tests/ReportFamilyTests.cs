@@ -476,50 +476,29 @@ namespace Reporting.Tests
             // A user under job security who may see job 1; the one subaccount's one transaction costs job 1.
             SaraCompany.OnOwnCompany("subactivity_", () =>
             {
-                string form = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "subactivity_" + Guid.NewGuid().ToString("N") + ".frm");
+                string text;
                 try
                 {
-                    using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
-                    using (var command = connection.CreateCommand())
+                    text = LedgerReportPages("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300);"
+                        + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status, lgrrec) VALUES (N'T-5', 1, " + DateTime.Today.Year + ", 1, 77); INSERT INTO jobcst (jobnum, lgrrec) VALUES (1, 77);"
+                        + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt) SELECT recnum, 1300, 1, 40 FROM lgrtrn WHERE trnnum = N'T-5'", () =>
                     {
-                        command.ExecuteNonQuery("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300);"
-                            + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status, lgrrec) VALUES (N'T-5', 1, " + DateTime.Today.Year + ", 1, 77); INSERT INTO jobcst (jobnum, lgrrec) VALUES (1, 77);"
-                            + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt) SELECT recnum, 1300, 1, 40 FROM lgrtrn WHERE trnnum = N'T-5'");
-                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
-                    }
-                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
-                    ReportObjects.Initialize();
-                    ReportUtilities._reportPages = new ReportPages();
-                    GlobalValues.RptHdr = "";
-                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
-                    GlobalValues.DspPgn = GlobalValues.PagNbr = GlobalValues.PagRpc = 1;
-                    SaraCompany.WriteReport(form + ".rpf", form, "lgrsub.recnum", "", Row("Line"));
-                    var objects = new System.Collections.Generic.List<PageObject>();
-                    new ReportFileReader().ReadFormDesign("", form, ref objects);
-                    ReportObjects.PeriodYearSelection1 = "1";
-                    ReportObjects.PeriodYearSelection2 = "12";
-                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
-                    ZalriRix.DataAccess.JobSecurity.CurrentUser = "CLERK";
-                    ZalriRix.DataAccess.JobSecurity.UserJobList = new System.Collections.Generic.List<decimal> { 1 };
-                    GlobalValues.UserSubjectToJobLevelSecurity = ZalriRix.DataAccess.JobSecurity.UserSubjectToJobSecurity = true;
-                    string[] lines = Enumerable.Repeat("Line\t5\t22\tText,0,10,300,16,left\tDejaVu Sans,10,False,False,False,Black,White\tx\t30,,False,solid,1,\t", 10).ToArray();
-                    lines[4] = lines[4].Replace("\tx\t", "\tlgrtrn.trnnum\t");
-                    lines[9] = lines[9].Replace("\tx\t", "\tjobscr*blkmsg\t");
-                    AccountingReports.Rpt02040053(lines, null);
-                    string text = string.Join("\n", ReportUtilities.GetReportPages().SelectMany(page => page.Cast<string>()));
-                    Assert.Contains("T-5", text);
-                    Assert.DoesNotContain("blocked", text);
+                        ZalriRix.DataAccess.JobSecurity.CurrentUser = "CLERK";
+                        ZalriRix.DataAccess.JobSecurity.UserJobList = new System.Collections.Generic.List<decimal> { 1 };
+                        GlobalValues.UserSubjectToJobLevelSecurity = ZalriRix.DataAccess.JobSecurity.UserSubjectToJobSecurity = true;
+                        string[] lines = Enumerable.Repeat("Line\t5\t22\tText,0,10,300,16,left\tDejaVu Sans,10,False,False,False,Black,White\tx\t30,,False,solid,1,\t", 10).ToArray();
+                        lines[4] = lines[4].Replace("\tx\t", "\tlgrtrn.trnnum\t");
+                        lines[9] = lines[9].Replace("\tx\t", "\tjobscr*blkmsg\t");
+                        AccountingReports.Rpt02040053(lines, null);
+                    });
                 }
                 finally
                 {
                     GlobalValues.UserSubjectToJobLevelSecurity = ZalriRix.DataAccess.JobSecurity.UserSubjectToJobSecurity = false;
                     ZalriRix.DataAccess.JobSecurity.UserJobList.Clear();
-                    GlobalValues.FscYrd = "";
-                    GlobalValues.ObjDta = null;
-                    ReportObjects.Initialize();
-                    System.IO.File.Delete(form);
-                    System.IO.File.Delete(form + ".rpf");
                 }
+                Assert.Contains("T-5", text);
+                Assert.DoesNotContain("blocked", text);
             });
         }
 
@@ -529,48 +508,67 @@ namespace Reporting.Tests
             // Two subaccounts of one account, a transaction each, printed for Excel.
             SaraCompany.OnOwnCompany("subexcel_", () =>
             {
-                string form = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "subexcel_" + Guid.NewGuid().ToString("N") + ".frm");
+                string text;
                 try
                 {
-                    using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
-                    using (var command = connection.CreateCommand())
+                    text = LedgerReportPages("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300), (2, N'Crane', 1300);"
+                        + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status) VALUES (N'T-1', 1, " + DateTime.Today.Year + ", 1), (N'T-2', 1, " + DateTime.Today.Year + ", 1);"
+                        + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt, crdamt) SELECT recnum, 1300, CAST(SUBSTRING(trnnum, 3, 1) AS int), 40, 10 FROM lgrtrn", () =>
                     {
-                        command.ExecuteNonQuery("INSERT INTO lgract (recnum, lngnme, acttyp, dbtcrd) VALUES (1300, N'Equipment', 3, 1); INSERT INTO lgrsub (recnum, lngnme, ctract) VALUES (1, N'Loader', 1300), (2, N'Crane', 1300);"
-                            + " INSERT INTO lgrtrn (trnnum, actprd, postyr, status) VALUES (N'T-1', 1, " + DateTime.Today.Year + ", 1), (N'T-2', 1, " + DateTime.Today.Year + ", 1);"
-                            + " INSERT INTO lgtnln (recnum, lgract, subact, dbtamt, crdamt) SELECT recnum, 1300, CAST(SUBSTRING(trnnum, 3, 1) AS int), 40, 10 FROM lgrtrn");
-                        ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
-                    }
-                    ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
-                    ReportObjects.Initialize();
-                    ReportUtilities._reportPages = new ReportPages();
-                    GlobalValues.RptHdr = "";
-                    GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
-                    GlobalValues.DspPgn = GlobalValues.PagNbr = GlobalValues.PagRpc = 1;
-                    SaraCompany.WriteReport(form + ".rpf", form, "lgrsub.recnum", "", Row("Line"));
-                    var objects = new System.Collections.Generic.List<PageObject>();
-                    new ReportFileReader().ReadFormDesign("", form, ref objects);
-                    ReportObjects.PeriodYearSelection1 = "1";
-                    ReportObjects.PeriodYearSelection2 = "12";
-                    ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
-                    GlobalValues.IsExcelOutput = true;
-                    Func<string[], string> line = cells => "Line\t5\t22\t" + string.Concat(cells.Select((text, i) => "Text,0," + (10 + 130 * i) + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + text + "\t30,,False,solid,1,\t"));
-                    string[] lines = Enumerable.Repeat(line(new[] { "x" }), 10).ToArray();
-                    lines[4] = line(new[] { "lgrtrn.trnnum", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
-                    lines[6] = line(new[] { "lgrsub*ttlnme", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
-                    AccountingReports.Rpt02040051(lines, null);
-                    string text = string.Join("\n", ReportUtilities.GetReportPages().SelectMany(page => page.Cast<string>()));
-                    Assert.Equal(4, text.Split(new[] { "Sum(" }, StringSplitOptions.None).Length - 1);
+                        GlobalValues.IsExcelOutput = true;
+                        Func<string[], string> line = cells => "Line\t5\t22\t" + string.Concat(cells.Select((cell, i) => "Text,0," + (10 + 130 * i) + ",120,16,left\tDejaVu Sans,10,False,False,False,Black,White\t" + cell + "\t30,,False,solid,1,\t"));
+                        string[] lines = Enumerable.Repeat(line(new[] { "x" }), 10).ToArray();
+                        lines[4] = line(new[] { "lgrtrn.trnnum", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
+                        lines[6] = line(new[] { "lgrsub*ttlnme", "lgrsub*dbtamt", "lgrsub*crdamt", "lgrsub*endamt" });
+                        AccountingReports.Rpt02040051(lines, null);
+                    });
                 }
                 finally
                 {
                     GlobalValues.IsExcelOutput = false;
-                    GlobalValues.FscYrd = "";
-                    GlobalValues.ObjDta = null;
-                    ReportObjects.Initialize();
-                    System.IO.File.Delete(form);
-                    System.IO.File.Delete(form + ".rpf");
                 }
+                Assert.Equal(4, text.Split(new[] { "Sum(" }, StringSplitOptions.None).Length - 1);
             });
+        }
+
+        /// <summary>
+        /// Writes the rows given (SQL) to the company, runs a ledger report over periods 1 to 12 of
+        /// this year with a form of one "Line" row, and gives the text of its pages.
+        /// </summary>
+        private static string LedgerReportPages(string rows, Action run)
+        {
+            string form = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger_" + Guid.NewGuid().ToString("N") + ".frm");
+            try
+            {
+                using (var connection = ZalriRix.DataAccess.DatabaseConnection.singleton.Database.CreateConnection())
+                using (var command = connection.CreateCommand())
+                {
+                    command.ExecuteNonQuery(rows);
+                    ZalriRix.DataAccess.MiddleMan.LoadStaticColumnProperties(connection);
+                }
+                ZalriRix.DateUtilities.MBDate.SetDateFormat("US");
+                ReportObjects.Initialize();
+                ReportUtilities._reportPages = new ReportPages();
+                GlobalValues.RptHdr = "";
+                GlobalValues.FscYrd = "12/31/" + DateTime.Today.Year;
+                GlobalValues.DspPgn = GlobalValues.PagNbr = GlobalValues.PagRpc = 1;
+                SaraCompany.WriteReport(form + ".rpf", form, "lgrsub.recnum", "", Row("Line"));
+                var objects = new System.Collections.Generic.List<PageObject>();
+                new ReportFileReader().ReadFormDesign("", form, ref objects);
+                ReportObjects.PeriodYearSelection1 = "1";
+                ReportObjects.PeriodYearSelection2 = "12";
+                ZalriRix.PrintingUtilities.PrintingStopLight.IsRed = false;
+                run();
+                return string.Join("\n", ReportUtilities.GetReportPages().SelectMany(page => page.Cast<string>()));
+            }
+            finally
+            {
+                GlobalValues.FscYrd = "";
+                GlobalValues.ObjDta = null;
+                ReportObjects.Initialize();
+                System.IO.File.Delete(form);
+                System.IO.File.Delete(form + ".rpf");
+            }
         }
 
         [SqlStubFact]
