@@ -156,19 +156,7 @@ namespace Api.Tests
             old.Update();
             host.LogOn(framework);
 
-            object plugin = Activator.CreateInstance(typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.CustomTabPagePlugin"), true);
-            plugin.GetType().GetField("_application", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, host);
-            using (var watch = new Timer { Interval = 300 })
-            {
-                // The migration's warning is closed.
-                watch.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        form.DialogResult = DialogResult.OK;
-                };
-                watch.Start();
-                plugin.GetType().GetMethod("ApplicationAfterLogon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { host, EventArgs.Empty });
-            }
+            LogOnThroughThePlugin(host);
 
             Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLCOMPANYASSOCIATIONS").GetCustomSubEntities(company, null));
             Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
@@ -201,11 +189,21 @@ namespace Api.Tests
             old.Update();
             host.LogOn(framework);
 
+            LogOnThroughThePlugin(host);
+
+            Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLOPPASSOCIATIONS").GetCustomSubEntities(opportunity, null));
+            Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
+        }
+
+        /// <summary>
+        /// Runs the tab plug-in's logon for the host; the migration's warning, when one shows, is closed.
+        /// </summary>
+        private static void LogOnThroughThePlugin(ActApplication host)
+        {
             object plugin = Activator.CreateInstance(typeof(RENBERENActCompanyUserControl).Assembly.GetType("NorveTor.ActPlugin.CustomTabPagePlugin"), true);
             plugin.GetType().GetField("_application", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, host);
             using (var watch = new Timer { Interval = 300 })
             {
-                // The migration's warning is closed.
                 watch.Tick += (s, e) =>
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
@@ -214,9 +212,6 @@ namespace Api.Tests
                 watch.Start();
                 plugin.GetType().GetMethod("ApplicationAfterLogon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { host, EventArgs.Empty });
             }
-
-            Assert.Empty(framework.CustomEntities.GetSubEntityManager<CustomSubEntity>("S100CSQLOPPASSOCIATIONS").GetCustomSubEntities(opportunity, null));
-            Assert.Null(old.CustomEntityFields["RENBEREN_DELETED"]);
         }
 
         [SqlStubFact]
